@@ -1,0 +1,531 @@
+using System;
+using System.Collections.Generic;
+using Datas;
+using ValtaNix;
+using ScrollGrid;
+using UnityEngine;
+
+/// <summary>
+/// Base dialog for scrolling grids of ships, squadrons and army units. GridItemList keeps at most
+/// one GridItem_BaseInfo per grid type, and ShowItemList copies the whole list into the grid.
+/// </summary>
+public class BaseGridDlg : UIForm
+{
+    // Fields
+    protected InfinityGrid Grid;
+    protected List<object> GridItemList = new List<object>();
+    protected BaseGridDlg.ShowState m_State;
+    protected BaseGridDlg.RepairSide RepairType;
+
+    // Methods
+    public override void Init() {
+        base.Init();
+    }
+
+    public override void BindUIControls() {
+        base.BindUIControls();
+    }
+
+    public override void BindUIEvents() {
+        base.BindUIEvents();
+    }
+
+    public override void Close() {
+        base.Close();
+    }
+
+    public override void Close_End() {
+        base.Close_End();
+    }
+
+    /// <summary>
+    /// Removes every data row on close, so a reopened dialog starts from an empty grid until
+    /// ShowItemList runs again.
+    /// </summary>
+    public override void CloseProcess() {
+        base.CloseProcess();
+        if (this.Grid == null) {
+            return;
+        }
+        this.Grid.RemoveRange(0, this.Grid._dataManager._TotalDataCount);
+    }
+
+    protected void CheckSquadron() {}
+
+    protected void ClearGrid() {
+        if (this.Grid == null) {
+            return;
+        }
+        this.Grid.RemoveRange(0, this.Grid._dataManager._TotalDataCount);
+    }
+
+    /// <summary>
+    /// Returns the first extension window item found in rolling-object order, or null. Rolling
+    /// objects with _idx of -1 are not bound to data and are skipped.
+    /// </summary>
+    protected ExtWindowItem_Base GetFirstItem() {
+        for (int i = 0; i < this.Grid._rollingObjManager.RollingObjList.Count; i++)
+        {
+            RollingObject rollingObject = this.Grid._rollingObjManager.RollingObjList[i];
+            if (rollingObject == null || rollingObject._idx == -1 || rollingObject._idx >= int.MaxValue)
+            {
+                continue;
+            }
+            GridItem_Base component = rollingObject._obj.GetComponent<GridItem_Base>();
+            if (component == null || component.Info == null || component.Info.objectList == null)
+            {
+                continue;
+            }
+            for (int j = 0; j < component.Info.objectList.Count; j++)
+            {
+                ExtWindowItem_Base extensionWindowItem = component.GetExtensionWindowItem(component.Info.objectList[j] as ExtWindowItem_BaseInfo);
+                if (extensionWindowItem != null)
+                {
+                    return extensionWindowItem;
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The grid's template item needs a GridItem_Base, because every lookup here calls
+    /// GetComponent&lt;GridItem_Base&gt; on the rolling objects. It is hidden because it only
+    /// serves as a template, and the grid starts with no data.
+    /// </summary>
+    protected void InitGrid(GameObject go) {
+        if (go == null) {
+            return;
+        }
+        this.Grid = go.GetComponent<InfinityGrid>();
+        if ((UnityEngine.Object)this.Grid == (UnityEngine.Object)null) {
+            return;
+        }
+        GameObject item = this.Grid._serializeInfo.item;
+        if ((UnityEngine.Object)item.GetComponent<GridItem_Base>() == (UnityEngine.Object)null) {
+            item.AddComponent<GridItem_Base>();
+        }
+        item.SetActive(false);
+        this.Grid.Init(new List<object>(), item, new Type[0]);
+    }
+
+    /// <summary>
+    /// Empties both the grid and GridItemList. Call it before the Set*List methods so that entries
+    /// from an earlier fill are not kept.
+    /// </summary>
+    protected void InitItemList() {
+        if (this.Grid == null) {
+            return;
+        }
+        this.Grid.Clear();
+        this.Grid.RemoveRange(0, this.Grid._dataManager._TotalDataCount);
+        this.GridItemList.Clear();
+    }
+
+    public override void Open() {
+        base.Open();
+    }
+
+    /// <summary>
+    /// Collects entries flagged IsRepairing that are also of type T. Entries of another type are
+    /// skipped even when they are repairing.
+    /// </summary>
+    protected List<T> GetRepairingList<T>() where T : class {
+        List<T> list = new List<T>();
+        foreach (object current in this.GridItemList)
+        {
+            GridItem_BaseInfo gridItem_BaseInfo = current as GridItem_BaseInfo;
+            if (gridItem_BaseInfo == null || gridItem_BaseInfo.objectList == null)
+            {
+                continue;
+            }
+            foreach (object current2 in gridItem_BaseInfo.objectList)
+            {
+                ExtWindowItem_BaseInfo extWindowItem_BaseInfo = current2 as ExtWindowItem_BaseInfo;
+                if (extWindowItem_BaseInfo == null)
+                {
+                    continue;
+                }
+                if (extWindowItem_BaseInfo.IsRepairing)
+                {
+                    T item = current2 as T;
+                    if (item != null)
+                    {
+                        list.Add(item);
+                    }
+                }
+            }
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// Collects entries whose waitFieldCommand is true. The Set*List methods create entries with it
+    /// set to false, so this list starts empty after a fill.
+    /// </summary>
+    protected List<T> GetSelectList<T>() where T : class {
+        List<T> list = new List<T>();
+        foreach (object current in this.GridItemList)
+        {
+            GridItem_BaseInfo gridItem_BaseInfo = current as GridItem_BaseInfo;
+            if (gridItem_BaseInfo == null || gridItem_BaseInfo.objectList == null)
+            {
+                continue;
+            }
+            foreach (object current2 in gridItem_BaseInfo.objectList)
+            {
+                ExtWindowItem_BaseInfo extWindowItem_BaseInfo = current2 as ExtWindowItem_BaseInfo;
+                if (extWindowItem_BaseInfo == null)
+                {
+                    continue;
+                }
+                if (extWindowItem_BaseInfo.waitFieldCommand)
+                {
+                    T item = current2 as T;
+                    if (item != null)
+                    {
+                        list.Add(item);
+                    }
+                }
+            }
+        }
+        return list;
+    }
+
+    protected ExtWindowItem_Base GetItem(ExtWindowItem_BaseInfo extInfo) {
+        for (int i = 0; i < this.Grid._rollingObjManager.RollingObjList.Count; i++)
+        {
+            RollingObject rollingObject = this.Grid._rollingObjManager.RollingObjList[i];
+            if (rollingObject == null || rollingObject._idx == -1)
+            {
+                continue;
+            }
+            GridItem_Base component = rollingObject._obj.GetComponent<GridItem_Base>();
+            if (!(component == null) && component.Info != null && component.Info.objectList != null)
+            {
+                for (int j = 0; j < component.Info.objectList.Count; j++)
+                {
+                    ExtWindowItem_Base extensionWindowItem = component.GetExtensionWindowItem(extInfo);
+                    if (!(extensionWindowItem == null) && extensionWindowItem.Info != null && extensionWindowItem.Info.m_eGridType == extInfo.m_eGridType)
+                    {
+                        return extensionWindowItem;
+                    }
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The army grid always holds exactly one entry, built from the callbacks alone.
+    /// </summary>
+    protected void SetArmyList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+        List<object> list = new List<object>();
+        ExtWindowItem_BaseInfo item = new ExtWindowItem_BaseInfo_Army(stateType, forceType, checkAfterFunc, selectCallback, updateCallback);
+        list.Add(item);
+        this.SetGridList(GridItem_Base.GridType.eGridTypeArmy, list);
+    }
+
+    /// <summary>
+    /// Only ship, squadron and army types are stored, and any other type is ignored. If an entry of
+    /// the same type already exists, its objectList is replaced in place. This keeps its position
+    /// in the grid and avoids a duplicate row.
+    /// </summary>
+    protected void SetGridList(GridItem_Base.GridType type, List<object> objectList) {
+        switch (type)
+        {
+            case GridItem_Base.GridType.eGridTypeShip:
+            case GridItem_Base.GridType.eGridTypeSquadron:
+            case GridItem_Base.GridType.eGridTypeArmy:
+                bool result = false;
+                for (int i = 0; i < this.GridItemList.Count; i++)
+                {
+                    GridItem_BaseInfo gridItem_BaseInfo = this.GridItemList[i] as GridItem_BaseInfo;
+                    if (gridItem_BaseInfo == null || gridItem_BaseInfo.m_eGridType != type)
+                    {
+                        continue;
+                    }
+                    gridItem_BaseInfo.objectList = objectList;
+                    result = true;
+                    break;
+                }
+                if (result)
+                {
+                    return;
+                }
+                GridItem_BaseInfo item = new GridItem_BaseInfo(type, objectList);
+                this.GridItemList.Add(item);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Drops null values, then delegates to the list overload.
+    /// </summary>
+    protected void SetShipList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Dictionary<long, Ship> allShipList, List<long> selectList, Func<Ship, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+        List<Ship> list = new List<Ship>();
+        foreach (KeyValuePair<long, Ship> current in allShipList)
+        {
+            Ship value = current.Value;
+            if (value == null)
+            {
+                continue;
+            }
+            list.Add(value);
+        }
+        this.SetShipList(stateType, forceType, list, selectList, checkBeforeFunc, checkAfterFunc, selectCallback, updateCallback);
+    }
+
+    protected void SetShipList(ExtWindowItem_Base.StateType stateType, ForceType forceType, List<Ship> allShipList, List<long> selectList, Func<Ship, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+        List<Ship> list = new List<Ship>();
+        for (int i = 0; i < allShipList.Count; i++)
+        {
+            Ship ship = allShipList[i];
+            // The second argument is true only for carrier forces.
+            if (checkBeforeFunc != null && !checkBeforeFunc(ship, forceType == ForceType.eForceTypeCarrier))
+            {
+                continue;
+            }
+            // A null selectList means no filtering by UID. Otherwise only ships whose UID is in it
+            // are kept.
+            if (selectList != null && !selectList.Contains(ship.ShipUID))
+            {
+                continue;
+            }
+            list.Add(allShipList[i]);
+        }
+        // When nothing passes the filters, the ship entry in GridItemList is left unchanged rather
+        // than cleared.
+        if (list.Count <= 0)
+        {
+            return;
+        }
+        // Sorts in descending order by ShipKind, then total gun power, then GetCurMaxLodage, then
+        // ShipUID. For example, with equal kinds, gun power 10+20+5=35 sorts after 15+15+10=40.
+        list.Sort((Ship current, Ship next) => {
+            int num = 0;
+            if (current != null && next != null)
+            {
+                num = next.ShipKind.CompareTo(current.ShipKind);
+                if (num != 0)
+                {
+                    return num;
+                }
+                int i = current.m_curGunPowerToAircraft + current.m_curGunPowerToShip + current.m_curGunPowerToTroop;
+                num = (next.m_curGunPowerToAircraft + next.m_curGunPowerToShip + next.m_curGunPowerToTroop).CompareTo(i);
+                if (num != 0)
+                {
+                    return num;
+                }
+                num = next.GetCurMaxLodage().CompareTo(current.GetCurMaxLodage());
+                if (num != 0)
+                {
+                    return num;
+                }
+            }
+            num = next.ShipUID.CompareTo(current.ShipUID);
+            if (num != 0)
+            {
+                return num;
+            }
+            return num;
+        });
+        List<object> list2 = new List<object>();
+        // Counts only ships that get an entry, so shipIndex has no gaps. With three ships where
+        // the second has no ShipInfoData, the indices are 0 and 1.
+        int num2 = 0;
+        for (int j = 0; j < list.Count; j++)
+        {
+            ShipInfoData shipInfoData = ShipInfo.Find(list[j].ShipKind);
+            if (shipInfoData == null)
+            {
+                continue;
+            }
+            Ship ship2 = list[j];
+            if (ship2 == null)
+            {
+                continue;
+            }
+            ExtWindowItem_BaseInfo_Ship item = new ExtWindowItem_BaseInfo_Ship(stateType, forceType, shipInfoData, checkAfterFunc, selectCallback, updateCallback);
+            item.shipUID = list[j].ShipUID;
+            item.shipIndex = num2;
+            item.strName = NTextManager.Instance.GetText(shipInfoData.Name);
+            item.waitFieldCommand = false;
+            list2.Add(item);
+            num2++;
+        }
+        this.SetGridList(GridItem_Base.GridType.eGridTypeShip, list2);
+    }
+
+    /// <summary>
+    /// Drops null values, then delegates to the list overload.
+    /// </summary>
+    protected void SetSquadronList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Dictionary<long, Squadron> allSquadronList, List<long> selectList, Func<Squadron, bool, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+        List<Squadron> list = new List<Squadron>();
+        foreach (KeyValuePair<long, Squadron> current in allSquadronList)
+        {
+            Squadron value = current.Value;
+            if (value == null)
+            {
+                continue;
+            }
+            list.Add(value);
+        }
+        this.SetSquadronList(stateType, forceType, list, selectList, checkBeforeFunc, checkAfterFunc, selectCallback, updateCallback);
+    }
+
+    protected void SetSquadronList(ExtWindowItem_Base.StateType stateType, ForceType forceType, List<Squadron> allSquadronList, List<long> selectList, Func<Squadron, bool, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+        List<Squadron> list = new List<Squadron>();
+        foreach (Squadron current in allSquadronList)
+        {
+            // The second argument is always true. The third is true only for carrier forces.
+            if (checkBeforeFunc != null && !checkBeforeFunc(current, true, forceType == ForceType.eForceTypeCarrier))
+            {
+                continue;
+            }
+            if (selectList != null && !selectList.Contains(current.m_lSquadronID))
+            {
+                continue;
+            }
+            list.Add(current);
+        }
+        // An empty result leaves the existing squadron entry untouched.
+        if (list.Count <= 0)
+        {
+            return;
+        }
+        // Sorts in descending order by AircraftPriority, which is compared only when both
+        // AircraftInfo lookups succeed. Ties fall to the sum of gun power against aircraft and
+        // ships, then to m_lSquadronID.
+        list.Sort((Squadron current, Squadron next) => {
+            int num = 0;
+            if (current != null && next != null)
+            {
+                AircraftInfoData aircraftInfoData = AircraftInfo.Find(current.m_iAircraftKind, current.m_sSquadronLevel);
+                AircraftInfoData aircraftInfoData2 = AircraftInfo.Find(next.m_iAircraftKind, next.m_sSquadronLevel);
+                if (aircraftInfoData != null && aircraftInfoData2 != null)
+                {
+                    num = aircraftInfoData2.AircraftPriority.CompareTo(aircraftInfoData.AircraftPriority);
+                    if (num != 0)
+                    {
+                        return num;
+                    }
+                }
+                long i = current.GetGunPowerToAircraft() + current.GetGunPowerToShip();
+                num = (next.GetGunPowerToAircraft() + next.GetGunPowerToShip()).CompareTo(i);
+                if (num != 0)
+                {
+                    return num;
+                }
+            }
+            num = next.m_lSquadronID.CompareTo(current.m_lSquadronID);
+            if (num != 0)
+            {
+                return num;
+            }
+            return num;
+        });
+        List<object> list2 = new List<object>();
+        for (int i = 0; i < list.Count; i++)
+        {
+            Squadron squadron = list[i];
+            if (squadron == null)
+            {
+                continue;
+            }
+            ExtWindowItem_BaseInfo_Squadron item = new ExtWindowItem_BaseInfo_Squadron(stateType, forceType, squadron, checkAfterFunc, selectCallback, updateCallback);
+            item.waitFieldCommand = false;
+            list2.Add(item);
+        }
+        this.SetGridList(GridItem_Base.GridType.eGridTypeSquadron, list2);
+    }
+
+    public override void Show() {
+        base.Show();
+        this.Grid.CenterOnTarget(0);
+    }
+
+    /// <summary>
+    /// Inserts all entries at index 0, so the rows follow GridItemList order. The panel is updated
+    /// before ResetPosition so that the scroll view resets against the new content.
+    /// </summary>
+    protected void ShowItemList() {
+        if (this.Grid == null) {
+            return;
+        }
+        this.Grid.InsertRange(0, this.GridItemList);
+        this.Grid.UpdateSnap(true);
+        GameObject gameObject = this.Grid.transform.parent.gameObject;
+        if (gameObject != null) {
+            gameObject.GetComponent<UIPanel>().Update();
+            gameObject.GetComponent<UIScrollView>().ResetPosition();
+        }
+    }
+
+    public override void UIUpdate() {
+        base.UIUpdate();
+    }
+
+    /// <summary>
+    /// Does nothing while the dialog is inactive or hidden. Only bound rolling objects whose entry
+    /// matches the given type are refreshed, and off-screen data is refreshed when it scrolls into
+    /// view.
+    /// </summary>
+    protected void UpdateGridItemInfo(GridItem_Base.GridType type) {
+        if (!this.gameObject.activeInHierarchy || !this.Visible) {
+            return;
+        }
+        for (int i = 0; i < this.Grid._rollingObjManager.RollingObjList.Count; i++) {
+            RollingObject rollingObject = this.Grid._rollingObjManager.RollingObjList[i];
+            if (rollingObject == null)
+            {
+                continue;
+            }
+            if (rollingObject._idx == -1)
+            {
+                continue;
+            }
+            GridItem_Base component = rollingObject._obj.GetComponent<GridItem_Base>();
+            if (component == null)
+            {
+                continue;
+            }
+            if (component.Info == null)
+            {
+                continue;
+            }
+            if (component.Info.m_eGridType == type)
+            {
+                component.UpdateItem();
+            }
+        }
+    }
+
+    // Nested Types
+    public enum RepairSide {
+        NONE,
+        ISLE_REPAIR,
+        CARRIER_REPAIR,
+        DEPARTURE_REPAIR,
+        CARRIER_DEPARTURE_REPAIR
+    }
+
+    public enum ShowState {
+        NONE,
+        ALL,
+        SHIP,
+        SQUADRON,
+        ARMY,
+        ONE_SHIP,
+        SHIP_N_SQUADRON,
+        ON_CARRIER_SHIP,
+        ON_CARRIER_SQUADRON,
+        ON_CARRIER_ARMY,
+        DEPARTURE_SHIP,
+        DEPARTURE_SQUADRON,
+        DEPARTURE_ARMY,
+        CARRIER_DEPARTURE_SHIP,
+        CARRIER_DEPARTURE_SQUADRON,
+        CARRIER_DEPARTURE_ARMY
+    }
+}

@@ -1,0 +1,561 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Forces overview dialog: header totals against capacity, plus a foldable scroll list per unit
+/// type with detail pop-ups and camera-jump buttons.
+/// </summary>
+public class CorpsStatusDlg : UIForm
+{
+	public enum Components
+	{
+		Label_Title,
+		Label_Detail_Power,
+		Label_Detail_Consume,
+		Label_Detail_Aircraft,
+		Label_Detail_Missile,
+		Label_Detail_Ship,
+		Label_Detail_Army,
+		Label_Detail_Power_Num,
+		Label_Detail_Consume_Num,
+		Label_Detail_Aircraft_Num,
+		Label_Detail_Missile_Num,
+		Label_Detail_Ship_Num,
+		Label_Detail_Army_Num,
+		Btn_Back,
+		RootGrid,
+		UIGrid,
+		ScrollView
+	}
+
+	public enum eUICorpsType
+	{
+		CARRIER,
+		SHIP,
+		SQUADRON,
+		ARMY,
+		MISSILE
+	}
+
+	private UIPanel firstPanel;
+
+	private UIScrollViewJC scrollView;
+
+	private JCUIGrid uiGrid;
+
+	private SAssetAttackOrgan sasset;
+
+	private List<JCGridItem> list = new List<JCGridItem>();
+
+	/// <summary>
+	/// Sections start unfolded; the flags survive rebuilds for as long as this instance lives.
+	/// </summary>
+	private bool shipOpen = true;
+
+	private bool airOpen = true;
+
+	private bool armyOpen = true;
+
+	private bool missileOpen = true;
+
+	public override void BindUIControls()
+	{
+		base.BindUIControls();
+		BindControl<Components>();
+		// firstPanel and scrollView are both read from the ScrollView object.
+		firstPanel = GetControl<UIPanel>(Components.ScrollView);
+		scrollView = GetControl<UIScrollViewJC>(Components.ScrollView);
+		uiGrid = GetControl<JCUIGrid>(Components.UIGrid);
+		sasset = SAssetAttackOrgan.Load();
+	}
+
+	public override void BindUIEvents()
+	{
+		base.BindUIEvents();
+		BindEvent<UIButton>(Components.Btn_Back, Close);
+	}
+
+	public override void Open()
+	{
+		base.Open();
+		SetUI(false);
+		// These are static events, so every subscription here must be removed in Close. Otherwise
+		// a closed dialog stays referenced and keeps rebuilding.
+		Territory.onUpdateUnitInfo += Territory_onUpdateUnitInfo;
+		Territory.onUpdateMissileInfo += Territory_onUpdateMissileInfo;
+	}
+
+	public override void Close()
+	{
+		base.Close();
+		Territory.onUpdateUnitInfo -= Territory_onUpdateUnitInfo;
+		Territory.onUpdateMissileInfo -= Territory_onUpdateMissileInfo;
+	}
+
+	/// <summary>
+	/// Gathers carriers, ships, squadrons, army and missiles, fills the header counts, then
+	/// rebuilds every scroll entry.
+	/// </summary>
+	private void SetUI(bool scrollLock = true)
+	{
+		List<Carrier> list = new List<Carrier>();
+		Dictionary<long, Carrier> carrierList = NrTSingleton<User>.Instance.GetCarrierList();
+		foreach (KeyValuePair<long, Carrier> item in carrierList)
+		{
+			Carrier value = item.Value;
+			// Carriers with bit 1 set in m_iCarrierStatus are left out of the scroll list; other
+			// bits are ignored.
+			if ((value.m_iCarrierStatus & 1) != 1)
+			{
+				list.Add(value);
+			}
+		}
+		List<Ship> list2 = new List<Ship>();
+		foreach (Ship item2 in NrTSingleton<User>.Instance._ListShipInfo)
+		{
+			if (item2.IsOnTerritoryShip())
+			{
+				list2.Add(item2);
+			}
+		}
+		// Bunker ships are counted only while neither deployed nor sailing, and are sorted along
+		// with the territory ships.
+		foreach (KeyValuePair<long, Ship> item3 in NrTSingleton<User>.Instance._dicShipBunkerInfo)
+		{
+			Ship value2 = item3.Value;
+			if (value2.IsBunkerUnit && !value2.IsDeploy && !value2.IsSailing)
+			{
+				list2.Add(value2);
+			}
+		}
+		list2.Sort(new Ship.ShipComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ATTACK_DIVISION));
+		List<Squadron> list3 = new List<Squadron>();
+		Dictionary<long, Squadron> m_DicSquadron = NrTSingleton<User>.Instance.m_DicSquadron;
+		foreach (KeyValuePair<long, Squadron> item4 in m_DicSquadron)
+		{
+			if (item4.Value.IsOnTerritory())
+			{
+				list3.Add(item4.Value);
+			}
+		}
+		// The sort runs before bunker squadrons are appended, so those stay after the sorted
+		// territory squadrons, in dictionary order. Ships, by contrast, are sorted together with
+		// their bunker entries.
+		list3.Sort(new Squadron.SquadronComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ALL));
+		Dictionary<long, Squadron> m_DicSquadronBunkerInfo = NrTSingleton<User>.Instance.m_DicSquadronBunkerInfo;
+		foreach (KeyValuePair<long, Squadron> item5 in m_DicSquadronBunkerInfo)
+		{
+			Squadron value3 = item5.Value;
+			// Bunker squadrons with an aircraft kind of 0 or less are left out.
+			if (value3.m_iAircraftKind > 0 && value3.IsBunkerUnit && !value3.IsDeploy && !value3.IsSailing)
+			{
+				list3.Add(item5.Value);
+			}
+		}
+		List<KeyValuePair<int, int>> list4 = new List<KeyValuePair<int, int>>();
+		Dictionary<int, PROTOCOL.COMMON.UNIT_INFO> unitDic = NrTSingleton<Territory>.Instance.UnitDic;
+		foreach (KeyValuePair<int, PROTOCOL.COMMON.UNIT_INFO> item6 in unitDic)
+		{
+			int key = item6.Key;
+			PROTOCOL.COMMON.UNIT_INFO value4 = item6.Value;
+			// Unit kinds with a zero count are dropped, so each pair is (key, count) for a kind
+			// actually present.
+			if (item6.Value.i32Cnt > 0)
+			{
+				list4.Add(new KeyValuePair<int, int>(key, value4.i32Cnt));
+			}
+		}
+		list4.Sort(new ArmyComparer());
+		List<PROTOCOL.COMMON.MISSILE_INFO> missileList = NrTSingleton<Territory>.Instance.GetMissileList();
+		missileList.Sort(new MissileComparer());
+		SetUI_Title(list2, list3, list4, missileList);
+		SetUI_ScrollView(list, list2, list3, list4, missileList, scrollLock);
+	}
+
+	private void SetUI_Title(List<Ship> shipList, List<Squadron> squadronList, List<KeyValuePair<int, int>> army, List<PROTOCOL.COMMON.MISSILE_INFO> missileList)
+	{
+		SetText(Components.Label_Title, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CURRENT_TITLE"));
+		SetText(Components.Label_Detail_Ship, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIP"));
+		SetText(Components.Label_Detail_Aircraft, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AIRCRAFT"));
+		SetText(Components.Label_Detail_Army, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY"));
+		SetText(Components.Label_Detail_Missile, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MISSILE"));
+		SetText(Components.Label_Detail_Power, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_POWER"));
+		SetText(Components.Label_Detail_Consume, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIER"));
+		// Stays 0 when the building or its data row is missing, leaving only the bunker slots as
+		// ship capacity.
+		int num = 0;
+		TerritoryBuildingController buildingController_ByKind = TerritoryController.Instance.GetBuildingController_ByKind(7);
+		if (null != buildingController_ByKind)
+		{
+			Datas.BuildingInfoData buildingInfoData = Datas.BuildingInfo.Find(buildingController_ByKind.BuildingData.kind, buildingController_ByKind.BuildingData.Level);
+			if (buildingInfoData != null)
+			{
+				num = (int)buildingInfoData.Value3;
+			}
+		}
+		int value = NrTSingleton<User>.Instance.MaxSquadronSlotCountByHangarLv();
+		int underBunkerOpenSlotCount = NrTSingleton<Territory>.Instance.GetUnderBunkerOpenSlotCount();
+		// Ship capacity is the building's Value3 plus the open bunker slots: Value3 10, 2 open
+		// slots and 7 ships shows "7 / 12". The same bunker slots are added to aircraft capacity.
+		SetText(Components.Label_Detail_Ship_Num, $"{shipList.Count} / {num + underBunkerOpenSlotCount}");
+		SetText(Components.Label_Detail_Aircraft_Num, $"{squadronList.Count} / {value + underBunkerOpenSlotCount}");
+		int num2 = 0;
+		foreach (KeyValuePair<int, int> item in army)
+		{
+			num2 += item.Value;
+		}
+		// The army total also counts units in the hospital, on top of the stationed counts.
+		num2 += NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
+		int num3 = (int)PublicMethod.GetCurrentBuildingMaxAmount(25, 0);
+		// The base capacity is passed through the buff manager so buffs raise the shown maximum.
+		num3 = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(8003, num3, default(GameLogic.BuffEx.BuffCondition));
+		SetText(Components.Label_Detail_Army_Num, $"{num2} / {num3}");
+		int num4 = 0;
+		foreach (PROTOCOL.COMMON.MISSILE_INFO item2 in missileList)
+		{
+			num4 += item2.i32Cnt;
+		}
+		num4 += NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
+		int num5 = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
+		num5 = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(4208, num5, default(GameLogic.BuffEx.BuffCondition));
+		SetText(Components.Label_Detail_Missile_Num, $"{num4} / {num5}");
+		SetText(Components.Label_Detail_Power_Num, $"{NrTSingleton<User>.Instance.LORD.GetBattlePower()}");
+		long num6 = NrTSingleton<Territory>.Instance.BuffedConsumeFoodPerHour();
+		PublicUIMethod.ThousandSeparateString(num6);
+		// This counts every carrier GetCarrierList returns, including those filtered out of the
+		// scroll list by status bit 1.
+		SetText(Components.Label_Detail_Consume_Num, $"{NrTSingleton<User>.Instance.GetCarrierList().Count}");
+	}
+
+	/// <summary>
+	/// Destroys all current entries and recreates them in a fixed order: carriers (only once
+	/// unlocked), ships, aircraft, army and missiles. Each section gets a header, its rows when
+	/// unfolded and not empty, and a move button.
+	/// </summary>
+	private void SetUI_ScrollView(List<Carrier> carrierList, List<Ship> shipList, List<Squadron> squadronList, List<KeyValuePair<int, int>> armyList, List<PROTOCOL.COMMON.MISSILE_INFO> missileList, bool _lock)
+	{
+		Vector2 clipOffset = firstPanel.clipOffset;
+		foreach (JCGridItem item in list)
+		{
+			// Destroy only takes effect at the end of the frame, so each old item is detached
+			// first to keep it out of the grid's children when ResetPosition lays out the new
+			// list.
+			item.transform.SetParent(null);
+			UnityEngine.Object.Destroy(item.gameObject);
+		}
+		list.Clear();
+		if (NrTSingleton<Territory>.Instance.IsCarrierUnlock())
+		{
+			CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OnlyTitle, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIER"), false, null));
+			EventDelegate eventDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+			EventDelegate.Parameter parameter = new EventDelegate.Parameter();
+			parameter.value = eUICorpsType.CARRIER;
+			// NGUI's EventDelegate finds OnClick_MoveBtn by name and sizes parameters to its
+			// single argument, so index 0 carries the section type. Renaming the method breaks
+			// these buttons without a compile error.
+			eventDelegate.parameters[0] = parameter;
+			SAssetUnitTexture sAssetUnitTexture = SAssetUnitTexture.Load();
+			// Rows hold five entries, so (Count - 1) / 5 is the last row index: 12 carriers gives
+			// 11 / 5 = 2, three rows. With no carriers, -1 / 5 truncates to 0, so one row is still
+			// built; the other sections skip their rows when empty.
+			int num = (carrierList.Count - 1) / 5;
+			for (int i = 0; i <= num; i++)
+			{
+				JCGridItem jCGridItem = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotCarrierData(i, 0, carrierList));
+				GridItem_Slot gridItem_Slot = jCGridItem as GridItem_Slot;
+				gridItem_Slot.OnClickCarrierEvent += OnClick_SlotEventCarrier;
+			}
+			if (carrierList.Count > 0)
+			{
+				CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
+			}
+			else
+			{
+				CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
+			}
+		}
+		// The fold handlers are also bound by method-name strings and must match OnClick_ShipOpen
+		// and its siblings exactly.
+		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIP"), shipOpen, new EventDelegate(this, "OnClick_ShipOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{shipList.Count}"));
+		if (shipOpen && shipList.Count > 0)
+		{
+			int num2 = (shipList.Count - 1) / 5;
+			for (int j = 0; j <= num2; j++)
+			{
+				JCGridItem jCGridItem2 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotShipData(j, shipList.Count, 0, shipList));
+				GridItem_Slot gridItem_Slot2 = jCGridItem2 as GridItem_Slot;
+				gridItem_Slot2.OnClickShipEvent += OnClick_SlotEventShip;
+			}
+		}
+		EventDelegate eventDelegate2 = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter parameter2 = new EventDelegate.Parameter();
+		parameter2.value = eUICorpsType.SHIP;
+		eventDelegate2.parameters[0] = parameter2;
+		// A move button is added even when the section is empty; only the prefab changes.
+		if (shipList.Count > 0)
+		{
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate2, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
+		}
+		else
+		{
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate2, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
+		}
+		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AIRCRAFT"), airOpen, new EventDelegate(this, "OnClick_AirOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{squadronList.Count}"));
+		if (airOpen && squadronList.Count > 0)
+		{
+			int num3 = (squadronList.Count - 1) / 5;
+			for (int k = 0; k <= num3; k++)
+			{
+				JCGridItem jCGridItem3 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotAirData(k, 0, squadronList));
+				GridItem_Slot gridItem_Slot3 = jCGridItem3 as GridItem_Slot;
+				gridItem_Slot3.OnClickAirEvent += OnClick_SlotEventSquadron;
+			}
+		}
+		EventDelegate eventDelegate3 = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter parameter3 = new EventDelegate.Parameter();
+		parameter3.value = eUICorpsType.SQUADRON;
+		eventDelegate3.parameters[0] = parameter3;
+		if (squadronList.Count > 0)
+		{
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate3, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
+		}
+		else
+		{
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate3, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
+		}
+		int num4 = NrTSingleton<Territory>.Instance.TerritoryUnitCount();
+		int num5 = NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
+		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.TwoValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY"), armyOpen, new EventDelegate(this, "OnClick_ArmyOpen"), ValtaNix.NTextManager.Instance.GetText("UI_CARRIER_CURRENT_ARMY"), $"{num4}", ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY_DAMAGED"), $"{num5}"));
+		if (armyOpen && armyList.Count > 0)
+		{
+			int num6 = (armyList.Count - 1) / 5;
+			for (int l = 0; l <= num6; l++)
+			{
+				JCGridItem jCGridItem4 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotArmyData(l, armyList.Count, 0, armyList));
+				GridItem_Slot gridItem_Slot4 = jCGridItem4 as GridItem_Slot;
+				gridItem_Slot4.OnClickArmyEvent += OnClick_SlotEventArmy;
+			}
+		}
+		EventDelegate eventDelegate4 = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter parameter4 = new EventDelegate.Parameter();
+		parameter4.value = eUICorpsType.ARMY;
+		eventDelegate4.parameters[0] = parameter4;
+		if (armyList.Count > 0)
+		{
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate4, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
+		}
+		else
+		{
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate4, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
+		}
+		int num7 = 0;
+		for (int m = 0; m < missileList.Count; m++)
+		{
+			num7 += missileList[m].i32Cnt;
+		}
+		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MISSILE"), missileOpen, new EventDelegate(this, "OnClick_MissileOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{num7}"));
+		if (missileOpen && missileList.Count > 0)
+		{
+			int num8 = (missileList.Count - 1) / 5;
+			for (int n = 0; n <= num8; n++)
+			{
+				JCGridItem jCGridItem5 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotMissileData(n, missileList.Count, 0, missileList));
+				GridItem_Slot gridItem_Slot5 = jCGridItem5 as GridItem_Slot;
+				gridItem_Slot5.OnClickMissileEvent += OnClick_SlotEventMissile;
+			}
+		}
+		EventDelegate eventDelegate5 = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter parameter5 = new EventDelegate.Parameter();
+		parameter5.value = eUICorpsType.MISSILE;
+		eventDelegate5.parameters[0] = parameter5;
+		if (missileList.Count > 0)
+		{
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate5, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
+		}
+		else
+		{
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate5, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
+		}
+		uiGrid.ResetPosition(list);
+		// Fold toggles call SetUI with the default true and keep the current scroll offset. Open
+		// and the update handlers pass false.
+		if (!_lock)
+		{
+			scrollView.ResetPosition();
+		}
+	}
+
+	private void OnClick_SlotEventShip(GridItem_SlotData data, Ship ship, int index, SlotItem item)
+	{
+		if (ship == null)
+		{
+			return;
+		}
+		GridItem_SlotShipData gridItem_SlotShipData = data as GridItem_SlotShipData;
+		ShipyardDetailDlg shipyardDetailDlg = UIFormManager.Instance.OpenUIForm<ShipyardDetailDlg>("Popup_Hangar_2");
+		if ((UnityEngine.Object)shipyardDetailDlg != (UnityEngine.Object)null)
+		{
+			// Set before InitPopUp, which fills the pop-up for this ship.
+			shipyardDetailDlg.IsFromBunker = false;
+			shipyardDetailDlg.InitPopUp(ship.ShipKind, ship);
+		}
+	}
+
+	private void OnClick_SlotEventSquadron(GridItem_SlotData data, Squadron air, int index, SlotItem item)
+	{
+		if (air == null)
+		{
+			return;
+		}
+		GridItem_SlotAirData gridItem_SlotAirData = data as GridItem_SlotAirData;
+		Popup_Hangar popup_Hangar = UIFormManager.Instance.OpenUIForm<Popup_Hangar>("Popup_Hangar_2");
+		if (!(popup_Hangar == null) && air != null)
+		{
+			Datas.AircraftInfoData infoData = Datas.AircraftInfo.Find(air.m_iAircraftKind, air.m_sSquadronLevel);
+			popup_Hangar.InitPopUp(Popup_Hangar.eCurrentType.eTypeMoreInfoHaveSquadron, air, infoData);
+		}
+	}
+
+	private void OnClick_SlotEventArmy(GridItem_SlotData data, KeyValuePair<int, int> armyPair, int index, SlotItem item)
+	{
+		// A key of 0, as in a default pair, means there is no unit to show.
+		if (armyPair.Key == 0)
+		{
+			return;
+		}
+		GridItem_SlotArmyData gridItem_SlotArmyData = data as GridItem_SlotArmyData;
+		BarrackDetailDlg uIForm = UIFormManager.Instance.GetUIForm<BarrackDetailDlg>(typeof(BarrackDetailDlg).Name);
+		if ((bool)uIForm)
+		{
+			// Both fields are set before Open so they are in place when the form opens.
+			uIForm.currentTier = armyPair.Key;
+			uIForm.SetOnlyDetialInfo(false);
+			uIForm.Open();
+		}
+	}
+
+	private void OnClick_SlotEventMissile(GridItem_SlotData data, PROTOCOL.COMMON.MISSILE_INFO missile, int index, SlotItem item)
+	{
+		if (missile == null)
+		{
+			return;
+		}
+		GridItem_SlotMissileData gridItem_SlotMissileData = data as GridItem_SlotMissileData;
+		MissileFactoryDetailDlg.OpenMissileFactoryDetailDlg(missile.i32MissileKind);
+	}
+
+	private void OnClick_SlotEventCarrier(GridItem_SlotData data, Carrier carrier, int index, SlotItem item)
+	{
+		if (carrier == null)
+		{
+			return;
+		}
+		GridItem_SlotCarrierData gridItem_SlotCarrierData = data as GridItem_SlotCarrierData;
+		CarrierPopupDetailDlg carrierPopupDetailDlg = UIFormManager.Instance.OpenUIForm<CarrierPopupDetailDlg>(typeof(CarrierPopupDetailDlg).Name);
+		if (carrierPopupDetailDlg != null)
+		{
+			carrierPopupDetailDlg.SetCarrier(carrier);
+		}
+	}
+
+	/// <summary>
+	/// Instantiates the prefab under the grid, hands it its data and records it in list so the next
+	/// rebuild destroys it.
+	/// </summary>
+	private JCGridItem CreateItem(List<JCGridItem> list, GameObject itemPrefab, GridItemData data)
+	{
+		GameObject item = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
+		JCGridItem component = item.GetComponent<JCGridItem>();
+		component.SetData(data);
+		list.Add(component);
+		return component;
+	}
+
+	private void CreateItem(List<JCGridItem> list, GameObject itemPrefab)
+	{
+		GameObject item = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
+		JCGridItem component = item.GetComponent<JCGridItem>();
+		list.Add(component);
+	}
+
+	private void OnClick_MoveBtn(eUICorpsType type)
+	{
+		switch (type)
+		{
+		case eUICorpsType.CARRIER:
+			// Close runs first so the dialog and its event subscriptions are gone before the
+			// camera moves.
+			Close();
+			PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
+			PublicMethod.SetTargetCameraPos(64, 0f);
+			break;
+		case eUICorpsType.SHIP:
+			Close();
+			PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
+			PublicMethod.SetTargetCameraPos(7, 0f);
+			break;
+		case eUICorpsType.SQUADRON:
+			Close();
+			PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
+			PublicMethod.SetTargetCameraPos(21, 0f);
+			break;
+		case eUICorpsType.ARMY:
+			Close();
+			PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
+			PublicMethod.SetTargetCameraPos(6, 0f);
+			break;
+		case eUICorpsType.MISSILE:
+			Close();
+			PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
+			PublicMethod.SetTargetCameraPos(24, 0f);
+			break;
+		}
+	}
+
+	private void OnClick_ShipOpen()
+	{
+		shipOpen = !shipOpen;
+		SetUI();
+	}
+
+	private void OnClick_AirOpen()
+	{
+		airOpen = !airOpen;
+		SetUI();
+	}
+
+	private void OnClick_ArmyOpen()
+	{
+		armyOpen = !armyOpen;
+		SetUI();
+	}
+
+	private void OnClick_MissileOpen()
+	{
+		missileOpen = !missileOpen;
+		SetUI();
+	}
+
+	private void Territory_onUpdateUnitInfo(PROTOCOL.COMMON.UNIT_INFO obj)
+	{
+		// SetUI(false) resets the scroll view, so its position is saved and restored around the
+		// rebuild, and the anchors are refreshed to follow it.
+		Vector3 position = scrollView.transform.position;
+		SetUI(false);
+		scrollView.transform.position = position;
+		firstPanel.UpdateAnchors();
+	}
+
+	private void Territory_onUpdateMissileInfo(PROTOCOL.COMMON.MISSILE_INFO obj)
+	{
+		Vector3 position = scrollView.transform.position;
+		SetUI(false);
+		scrollView.transform.position = position;
+		firstPanel.UpdateAnchors();
+	}
+
+	public static CorpsStatusDlg OpenCorpsStatusDlg()
+	{
+		return UIFormManager.Instance.OpenUIForm<CorpsStatusDlg>("CorpsStatusDlg_2");
+	}
+}

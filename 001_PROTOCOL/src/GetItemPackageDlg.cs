@@ -1,0 +1,241 @@
+using Network;
+using PROTOCOL.GAME;
+using PROTOCOL.GAME.ITEM;
+using ScrollGrid;
+using ValtaNix;
+using Recycler;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Popup listing received items. Rows with the same item kind are merged unless the caller asks
+/// otherwise, and the list keeps growing across AddItem calls until Close_End.
+/// </summary>
+public class GetItemPackageDlg : UIForm
+{
+    public enum Components
+    {
+        Scroll_Position,
+        Back_Collider,
+
+        Button_Confirm,
+        Button_x,
+
+        Label_Title,
+        Label_Confirm,
+
+        Grid_ResourcePackage,
+        FX_UI_GetItemPackage,
+    }
+
+    public class ItemInfo
+    {
+        public int ItemKind;
+        public int ItemCount;
+
+        public ItemInfo(int kind, int count)
+        {
+            ItemKind = kind;
+            ItemCount = count;            
+        }
+    }
+
+    private GameObject _goEffectFireWorks;
+    private InfinityGrid                    _grid;
+    private List<ItemInfo>                  _items  = new List<ItemInfo>();
+    private EVENT.EndCallback               _closeCallback;      
+    private GameObject                      _goFX;
+    private bool                            _FX;
+
+    public override void BindUIControls()
+    {
+        base.BindUIControls();
+        this.BindControl<Components>();
+    }
+
+    public override void BindUIEvents()
+    {
+        base.BindUIEvents();
+
+        this.BindEvent<UIButton>(Components.Button_Confirm, new UIEventListener.VoidDelegate(Click_Confirm));
+        this.BindEvent<UIButton>(Components.Button_x, Click_X);
+        this.BindEvent<UIButton>(Components.Back_Collider, OnClick_EmptySpace);
+    }
+
+    public void SetFX(bool fx)
+    {
+        _FX = fx;
+    }
+
+    public override void Init()
+    {
+        base.Init();
+        //--------------------------------------
+        _grid = GetControl<InfinityGrid>(Components.Grid_ResourcePackage);
+        //--------------------------------------
+        SetText(Components.Label_Confirm, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"));
+        //--------------------------------------
+        InitGrid();
+    }
+
+    /// <summary>
+    /// Nothing opens while the list is empty, so AddItem must come first. SetFX, SetTitle and
+    /// SetCallback should also be called before this.
+    /// </summary>
+    public override void Open()
+    {
+        //--아이템이 있을 경우에만 오픈
+        if(_items.Count == 0)
+            return;
+
+        // The GameObject is named after the class before it is shown, so the tutorial check in
+        // Click_Confirm receives the class name as the dialog name.
+        name = GetType().Name;
+        //----------------------------
+        base.Open();
+        CreateEffect();
+        //-----------------------------
+        UpdateGrid();
+    }
+
+    /// <summary>
+    /// The callback runs on every close, after the effects are released, and stays set for later
+    /// openings.
+    /// </summary>
+    public override void Close()
+    {
+        base.Close();
+        ReleaseEffect();
+        //---------------------------------
+        if(null != _closeCallback)
+            _closeCallback();
+    }
+
+    /// <summary>
+    /// Items are dropped only here, so anything added between Close and Close_End is lost.
+    /// </summary>
+    public override void Close_End()
+    {
+        base.Close_End();
+        ClearGrid();
+        _items.Clear();
+    }
+
+    /// <summary>
+    /// Example: (7, 3) then (7, 2) gives one row of 5. With isMergeItem false the second call gets
+    /// its own row, and a later merging call adds to the first row of that kind.
+    /// </summary>
+    public void AddItem(int itemKind, int itemCount, bool isMergeItem = true)
+    {
+        var nowItem = GetItem(itemKind);
+
+        if(null != nowItem && isMergeItem)
+            nowItem.ItemCount += itemCount;
+        else
+            _items.Add(new ItemInfo(itemKind, itemCount));
+    }
+
+    public void SetTitle(string title)
+    {
+        SetText(Components.Label_Title, title);
+    }
+
+    /// <summary>
+    /// The template row is hidden so only the data-bound copies show, and the grid starts empty.
+    /// </summary>
+    private void InitGrid()
+    {
+        _grid._serializeInfo.item.name = "GridItem_Package";
+        _grid._serializeInfo.item.AddComponent<GridItem_Package>();
+        _grid._serializeInfo.item.SetActive(false);
+
+        _grid.Init(new List<object>(), _grid._serializeInfo.item);
+    }
+
+    private void ClearGrid()
+    {
+        _grid.RemoveRange(0, _grid._dataManager._TotalDataCount);
+    }
+
+    /// <summary>
+    /// This does not clear the grid first and relies on Close_End having emptied it. Rows keep the
+    /// order of the AddItem calls.
+    /// </summary>
+    private void UpdateGrid()
+    {
+        var items       = _items.GetEnumerator();
+        var datas       = new List<object>();
+        //------------------------------------
+        while (items.MoveNext())
+        {
+            datas.Add(new GridItem_PackageInfo(items.Current.ItemKind, items.Current.ItemCount));
+        }
+        //------------------------------------
+        _grid.InsertRange(0, datas);
+    }
+
+    private ItemInfo GetItem(int itemKind)
+    {
+        return _items.Find(first => first.ItemKind == itemKind);
+    }
+    
+    void Click_X()
+    {
+        PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
+        Close();
+    }
+
+    private void Click_Confirm(GameObject go)
+    {
+        TutorialManager.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, gameObject.name, go.name);
+        AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "select_lordlevel_3_2", AudioManager.ePlayType.FORCE);
+        Close();
+    }
+
+    private void OnClick_EmptySpace()
+    {
+        Close();
+    }
+
+    public void SetCallback(EVENT.EndCallback callback)
+    {
+        _closeCallback  = callback;
+    }
+
+    /// <summary>
+    /// The FX object is toggled either way, so a popup opened without the effect hides it.
+    /// </summary>
+    private void CreateEffect()
+    {
+        SetActive(Components.FX_UI_GetItemPackage, _FX);
+        if(true == _FX )
+        {
+            _goFX = FXManager.Instance.AcquireInstance(KIND_FX.FX_UI_POPUP_GET_PACKAGE, GetGameObject(Components.Scroll_Position));
+            StartCoroutine(AudioManager.Instance.Increasing_VolumBGM());
+            AudioManager.Instance.PlaySFX(_goFX, "event_giftpopup_3", AudioManager.ePlayType.OVERLAP);
+        }
+    }
+
+    private void ReleaseEffect()
+    {
+        if (null != _goFX)
+        {
+            FXManager.Instance.ReleaseInstance (KIND_FX.FX_UI_POPUP_GET_PACKAGE, _goFX);
+            _goFX = null;
+        }
+
+        if(null != _goEffectFireWorks)
+        {
+            FXManager.Instance.ReleaseInstance( KIND_EFF.UI_DUNGEON_RESULT_POPUP_EFF_ITEM_UPGRADE06, _goEffectFireWorks );
+            _goEffectFireWorks = null;
+        }
+
+        // The effect must be requested again with SetFX(true) before each Open.
+        _FX         = false;
+    }
+
+    public void AcquireInstanceFireWorksEffect()
+    {
+        _goEffectFireWorks = FXManager.Instance.AcquireInstance( KIND_EFF.UI_DUNGEON_RESULT_POPUP_EFF_ITEM_UPGRADE06, GetGameObject( Components.Scroll_Position ) );
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using PROTOCOL;
+using Packet;
+using DunGeon;
+using GameLogic.Field;
+using ValtaNix;
+using ReflectionHelper;
+
+/////////////////////////////////////////////////////////////
+/// <desc>
+/// 사용자가 선택한 UI 정보를 전달하기 위한 목적으로 사용됨.
+/// </desc>
+/////////////////////////////////////////////////////////////
+public class MainFieldSelectDlgSelector : MonoBehaviour
+{
+    /// <summary>
+    /// Carries the selector for the object this component is attached to.
+    /// </summary>
+    public MainFieldSelectDlg.Selector selector;
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class MonsterCam : MonoBehaviour
+{
+	public CamComponent  	TargetCam;
+	public CamComponent.CamControllStock	ControllStock;
+	public DummyForMonsterCam	Dummy;
+
+	public float	Zoom = 0.0f;
+	public Vector3	reviseCamPosition = Vector3.zero;
+
+	public void Awake()
+	{
+		ControllStock.Init();
+	}
+
+	internal void SetDummyInfo(Transform transform, int monsterKind)
+	{
+		this.Dummy.SetInfo (transform, monsterKind);
+		Dummy.HideNear ();
+	}
+
+	/// <summary>
+	/// Reverses SetDummyInfo: restore what HideNear hid, then reset the dummy.
+	/// </summary>
+	internal void UndoRemoves()
+	{
+		Dummy.UndoHideNear ();
+		Dummy.Reset ();
+	}
+}

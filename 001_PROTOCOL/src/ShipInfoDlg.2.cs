@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using ValtaNix;
+using PROTOCOL.COMMON;
+using TitleContents;
+using UnityEngine;
+
+public class ShipInfoDlg : UIForm
+{
+	public enum Components
+	{
+		Label_UserName,
+		Label_Num,
+		Grid_Ship
+	}
+
+	private FieldWorkInfo _fieldWorkInfo;
+
+	private ScrollGrid.InfinityGrid _gridShip;
+
+	private UILabel _label_Num;
+
+	public override void Init()
+	{
+		base.Init();
+		_gridShip = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Ship);
+		GameObject item = _gridShip._serializeInfo.item;
+		item.AddComponent<GridItem_WorkingShip>();
+		item.SetActive(false);
+		_gridShip.Init(new List<object>(), item);
+	}
+
+	public override void BindUIControls()
+	{
+		base.BindUIControls();
+		BindControl<Components>();
+		_label_Num = GetControl<UILabel>(Components.Label_Num);
+	}
+
+	public override void BindUIEvents()
+	{
+	}
+
+	public override void Close()
+	{
+		base.Close();
+	}
+
+	public override void Open()
+	{
+		base.Open();
+		SetGridItem();
+	}
+
+	public void SetFieldWorkInfo(FieldWorkInfo info)
+	{
+		_fieldWorkInfo = info;
+	}
+
+	private void SetGridItem()
+	{
+		if (_gridShip._dataManager != null)
+		{
+			_gridShip.RemoveRange(0, _gridShip._dataManager._TotalDataCount);
+		}
+
+		List<object> list = new List<object>();
+		list.Clear();
+		if (NrTSingleton<Territory>.Instance.ShipDic.Count <= 0)
+			return;
+		int num = 0;
+		for (int i = 0; i < _fieldWorkInfo.ShipID.Count; i++)
+		{
+			SHIP_INFO shipInfo = NrTSingleton<Territory>.Instance.GetShipInfo(_fieldWorkInfo.ShipID[i]);
+			if (shipInfo == null)
+				continue;
+			Datas.ShipInfoData shipInfoData = Datas.ShipInfo.Find(shipInfo.ShipKind);
+			if (shipInfoData == null)
+				continue;
+			num++;
+			GridItem_ShipInfo gridItem_ShipInfo = new GridItem_ShipInfo(shipInfoData);
+			list.Add(gridItem_ShipInfo);
+		}
+
+		_gridShip.InsertRange(0, list);
+		_gridShip.CenterOnTarget(0);
+		int num2 = 0;
+		string arg = string.Format(NTextManager.Instance.GetText("MEASURE_SHIP_COUNT_FORMAT"), num);
+		_label_Num.text = $"해적선 : {arg}     총해적수 : {num2}";
+	}
+}

@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps the links between a screen's controls and the handler objects they call, so the links can
+/// be rebuilt later by target name. The three serialized lists are parallel. Entry i of each
+/// describes one link, so entries must be added and removed together.
+/// </summary>
+public class UIEventData : MonoBehaviour
+{
+	private bool isDestroy;
+
+	private Transform uievent;
+
+	[SerializeField]
+	private List<Component> mcontrols = new List<Component>();
+
+	[SerializeField]
+	private List<string> mtargets = new List<string>();
+
+	[SerializeField]
+	private List<EventDelegate> methods = new List<EventDelegate>();
+
+	private List<Component> ControlList
+	{
+		get
+		{
+			return this.mcontrols;
+		}
+		set
+		{
+			this.mcontrols = value;
+		}
+	}
+
+	private List<string> TargetList
+	{
+		get
+		{
+			return this.mtargets;
+		}
+		set
+		{
+			this.mtargets = value;
+		}
+	}
+
+	private List<EventDelegate> MethodList
+	{
+		get
+		{
+			return this.methods;
+		}
+		set
+		{
+			this.methods = value;
+		}
+	}
+
+	private void Awake()
+	{
+		// Start binds and then destroys this component by default. Calling SetBindEvent or
+		// SetDestroy(false) between Awake and Start turns that off.
+		this.isDestroy = true;
+	}
+
+	private void Start()
+	{
+		// With nothing recorded, this returns before the lookup, so no "UIEvent" object is needed
+		// and the component stays.
+		if (this.mcontrols.Count == 0)
+		{
+			return;
+		}
+		// GameObject.Find only sees active objects. If none is named "UIEvent", reading transform
+		// throws.
+		this.uievent = GameObject.Find("UIEvent").transform;
+		if (this.isDestroy)
+		{
+			this.Set_EventData(this.uievent);
+		}
+	}
+
+	public void SetBindEvent(Transform UIObject)
+	{
+		// Stops Start from binding a second time and from destroying this component.
+		this.isDestroy = false;
+		this.uievent = GameObject.Find("UIEvent").transform;
+		for (int i = 0; i < this.ControlList.Count; i++)
+		{
+			Component component = this.ControlList[i];
+			// Transform.Find with a bare name searches direct children only, so a control nested
+			// deeper is skipped.
+			Transform transform = UIObject.Find(component.gameObject.name);
+			if (!(transform == null))
+			{
+				if (component is UIButtonMessage)
+				{
+					transform.GetComponent<UIButtonMessage>().target = this.uievent.Find(this.TargetList[i]).gameObject;
+				}
+				else if (component is UIToggle)
+				{
+					// GetComponent<MonoBehaviour> takes the first script on the target object, and
+					// that script becomes the delegate's target.
+					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
+					// EventDelegate.Set replaces the list's contents instead of appending to them.
+					EventDelegate.Set(transform.GetComponent<UIToggle>().onChange, this.MethodList[i]);
+				}
+				else if (component is UIInput)
+				{
+					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
+					EventDelegate.Set(transform.GetComponent<UIInput>().onSubmit, this.MethodList[i]);
+				}
+				else if (component is UISlider)
+				{
+					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
+					EventDelegate.Set(transform.GetComponent<UISlider>().onChange, this.MethodList[i]);
+				}
+				else if (component is UIButton)
+				{
+					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
+					EventDelegate.Set(transform.GetComponent<UIButton>().onClick, this.MethodList[i]);
+				}
+			}
+		}
+	}
+
+	public void SetDestroy(bool _isDestroy)
+	{
+		this.isDestroy = _isDestroy;
+	}
+
+	public void Set_UITarget2(GameObject prefab)
+	{
+		Component[] componentsInChildren = prefab.transform.GetComponentsInChildren(typeof(Component), true);
+		for (int i = 0; i < componentsInChildren.Length; i++)
+		{
+			UIToggle uitoggle = componentsInChildren[i] as UIToggle;
+			UISlider uislider = componentsInChildren[i] as UISlider;
+			UIButton uibutton = componentsInChildren[i] as UIButton;
+			if (!uitoggle)
+			{
+				if (!uislider)
+				{
+					if (uibutton)
+					{
+					}
+				}
+			}
+		}
+	}
+
+	public void Set_UITarget(GameObject prefab)
+	{
+		// Clearing first keeps a second run from duplicating entries.
+		this.ControlList.Clear();
+		this.TargetList.Clear();
+		this.MethodList.Clear();
+		// Passing true includes inactive children, so hidden controls are recorded too.
+		Component[] componentsInChildren = prefab.transform.GetComponentsInChildren(typeof(UIButtonMessage), true);
+		Component[] componentsInChildren2 = prefab.transform.GetComponentsInChildren(typeof(UIToggle), true);
+		Component[] componentsInChildren3 = prefab.transform.GetComponentsInChildren(typeof(UIInput), true);
+		Component[] componentsInChildren4 = prefab.transform.GetComponentsInChildren(typeof(UISlider), true);
+		Component[] componentsInChildren5 = prefab.transform.GetComponentsInChildren(typeof(UIButton), true);
+		for (int i = 0; i < componentsInChildren.Length; i++)
+		{
+			UIButtonMessage uibuttonMessage = componentsInChildren[i] as UIButtonMessage;
+			// Links without a target are dropped, because rebinding finds the target by name. A
+			// button message has no delegate, so a null entry keeps the lists aligned.
+			if (!(uibuttonMessage.target == null))
+			{
+				this.ControlList.Add(uibuttonMessage);
+				this.TargetList.Add(uibuttonMessage.target.name);
+				this.MethodList.Add(null);
+			}
+		}
+		for (int j = 0; j < componentsInChildren2.Length; j++)
+		{
+			UIToggle uitoggle = componentsInChildren2[j] as UIToggle;
+			// Each delegate gets its own entry, so one control can appear several times.
+			for (int k = 0; k < uitoggle.onChange.Count; k++)
+			{
+				if (!(uitoggle.onChange[k].target == null))
+				{
+					this.ControlList.Add(uitoggle);
+					this.TargetList.Add(uitoggle.onChange[k].target.name);
+					this.MethodList.Add(uitoggle.onChange[k]);
+				}
+			}
+		}
+		for (int l = 0; l < componentsInChildren3.Length; l++)
+		{
+			UIInput uiinput = componentsInChildren3[l] as UIInput;
+			for (int m = 0; m < uiinput.onChange.Count; m++)
+			{
+				if (!(uiinput.onChange[m].target == null))
+				{
+					this.ControlList.Add(uiinput);
+					this.TargetList.Add(uiinput.onChange[m].target.name);
+					this.MethodList.Add(uiinput.onChange[m]);
+				}
+			}
+			for (int n = 0; n < uiinput.onSubmit.Count; n++)
+			{
+				if (!(uiinput.onSubmit[n].target == null))
+				{
+					this.ControlList.Add(uiinput);
+					this.TargetList.Add(uiinput.onSubmit[n].target.name);
+					this.MethodList.Add(uiinput.onSubmit[n]);
+				}
+			}
+		}
+		for (int num = 0; num < componentsInChildren4.Length; num++)
+		{
+			UISlider uislider = componentsInChildren4[num] as UISlider;
+			for (int num2 = 0; num2 < uislider.onChange.Count; num2++)
+			{
+				if (!(uislider.onChange[num2].target == null))
+				{
+					this.ControlList.Add(uislider);
+					this.TargetList.Add(uislider.onChange[num2].target.name);
+					this.MethodList.Add(uislider.onChange[num2]);
+				}
+			}
+		}
+		for (int num3 = 0; num3 < componentsInChildren5.Length; num3++)
+		{
+			UIButton uibutton = componentsInChildren5[num3] as UIButton;
+			for (int num4 = 0; num4 < uibutton.onClick.Count; num4++)
+			{
+				if (!(uibutton.onClick[num4].target == null))
+				{
+					this.ControlList.Add(uibutton);
+					this.TargetList.Add(uibutton.onClick[num4].target.name);
+					this.MethodList.Add(uibutton.onClick[num4]);
+				}
+			}
+		}
+	}
+
+	private void CleanUpList()
+	{
+		// Walking backwards means RemoveAt does not shift entries not yet visited. Unity's == null
+		// is also true for destroyed controls.
+		for (int i = this.mcontrols.Count - 1; i >= 0; i--)
+		{
+			if (this.mcontrols[i] == null)
+			{
+				this.mcontrols.RemoveAt(i);
+				this.mtargets.RemoveAt(i);
+				this.methods.RemoveAt(i);
+			}
+		}
+	}
+
+	public void Set_EventData(Transform uiroot)
+	{
+		this.CleanUpList();
+		for (int i = 0; i < this.mcontrols.Count; i++)
+		{
+			this.Set_EventEachControl(uiroot, i);
+		}
+		// Passing true lets this also remove the component from a prefab asset. Once it is gone
+		// the stored links are gone, so binding happens only once per instance.
+		if (base.transform.GetComponent("UIEventData") != null)
+		{
+			UnityEngine.Object.DestroyImmediate(base.transform.GetComponent("UIEventData"), true);
+		}
+	}
+
+	/// <summary>
+	/// Returns false and leaves the control unchanged when the control has lost that component or
+	/// uiroot has no direct child with the target name. Set_EventData ignores the result and
+	/// carries on with later entries.
+	/// </summary>
+	public bool Set_EventEachControl(Transform uiroot, int i)
+	{
+		if (this.ControlList[i] is UIButtonMessage)
+		{
+			if (this.ControlList[i].GetComponent<UIButtonMessage>() == null)
+			{
+				return false;
+			}
+			if (uiroot.Find(this.TargetList[i]) == null)
+			{
+				return false;
+			}
+			(this.ControlList[i] as UIButtonMessage).target = uiroot.Find(this.TargetList[i]).gameObject;
+		}
+		else if (this.ControlList[i] is UIToggle)
+		{
+			if (this.ControlList[i].GetComponent<UIToggle>() == null)
+			{
+				return false;
+			}
+			if (uiroot.Find(this.TargetList[i]) == null)
+			{
+				return false;
+			}
+			this.MethodList[i].target = uiroot.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
+			EventDelegate.Set((this.ControlList[i] as UIToggle).onChange, this.MethodList[i]);
+		}
+		else if (this.ControlList[i] is UIInput)
+		{
+			if (this.ControlList[i].GetComponent<UIInput>() == null)
+			{
+				return false;
+			}
+			if (uiroot.Find(this.TargetList[i]) == null)
+			{
+				return false;
+			}
+			this.MethodList[i].target = uiroot.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
+			EventDelegate.Set((this.ControlList[i] as UIInput).onSubmit, this.MethodList[i]);
+		}
+		else if (this.ControlList[i] is UISlider)
+		{
+			if (this.ControlList[i].GetComponent<UISlider>() == null)
+			{
+				return false;
+			}
+			if (uiroot.Find(this.TargetList[i]) == null)
+			{
+				return false;
+			}
+			this.MethodList[i].target = uiroot.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
+			EventDelegate.Set((this.ControlList[i] as UISlider).onChange, this.MethodList[i]);
+		}
+		else if (this.ControlList[i] is UIButton)
+		{
+			if (this.ControlList[i].GetComponent<UIButton>() == null)
+			{
+				return false;
+			}
+			if (uiroot.Find(this.TargetList[i]) == null)
+			{
+				return false;
+			}
+			this.MethodList[i].target = uiroot.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
+			EventDelegate.Set((this.ControlList[i] as UIButton).onClick, this.MethodList[i]);
+		}
+		return true;
+	}
+}

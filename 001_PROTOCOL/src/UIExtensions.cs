@@ -1,0 +1,318 @@
+using UnityEngine;
+using System.Collections.Generic;
+using PROTOCOL;
+using PROTOCOL.COMMON;
+using DEFINE;
+using Datas;
+using ValtaNix;
+
+internal static class UIExtensions
+{
+	/// <summary>
+	/// Fills exactly 12 labels with the ship class and stats, each with its bonus over the base
+	/// spec. Null labels, a null ship or an unknown ship kind return without changes; any other
+	/// label count throws.
+	/// </summary>
+	public static void SetUIDetail(this Ship ship, params UILabel[] labels)
+	{
+		if (labels == null) return;
+		if (ship == null) return;
+		if (labels.Length != 12) throw new System.Exception("Ship contetns count not match.");
+
+		ShipInfoData data = ShipInfo.Find(ship.ShipKind);
+		if (data == null) return;
+
+		int data1 = 0, data2 = 0;
+
+		// Class kind 1 is the default, and it stays for any UnitClass outside 1 to 3.
+		string txt = NTextManager.Instance.GetText("UI_SHIP_CLASS_KIND_1");
+		if (data.UnitClass == 1)
+			txt = NTextManager.Instance.GetText("UI_SHIP_CLASS_KIND_1");
+		else if (data.UnitClass == 2)
+			txt = NTextManager.Instance.GetText("UI_SHIP_CLASS_KIND_2");
+		else if (data.UnitClass == 3)
+			txt = NTextManager.Instance.GetText("UI_SHIP_CLASS_KIND_3");
+
+		labels[0].text = txt;
+
+		// The bonus is the current value minus the base spec. For example, a current 120 against a
+		// spec of 100 shows "120[A5E945](+20)[-]".
+		data1 = (ship.GetCurMaxLodage() - data.SpecMaxloadge);
+		labels[1].text = string.Format("{0}", GetUpgradeString(ship.GetCurMaxLodage(), data1));
+
+		data2 = ship.GetCurAccuracy();
+		data1 = (ship.GetCurAccuracy() - data.SpecAccuracy);
+		labels[2].text = string.Format("{0}", GetUpgradeString(data2, data1));
+
+		data2 = ship.GetMaxDurability();
+		data1 = (ship.GetMaxDurability() - data.SpecDurability);
+		// Shows current durability over max durability, and only the max part carries the bonus.
+		labels[3].text = string.Format("{0}/{1}", ship.ShipDuability, GetUpgradeString(data2, data1));
+
+		data2 = ship.GetCurGunPowerToAircraft();
+		data1 = (ship.GetCurGunPowerToAircraft() - data.SpecGunpowerToAircraft);
+		labels[4].text = string.Format("{0}", GetUpgradeString(data2, data1));
+
+		data2 = ship.GetCurGunPowerToShip();
+		data1 = (ship.GetCurGunPowerToShip() - data.SpecGunpowerToShip);
+		labels[4].text = string.Format("{0}", GetUpgradeString(data2, data1));
+
+		data2 = ship.GetCurGunPowerToTroop();
+		data1 = (ship.GetCurGunPowerToTroop() - data.SpecGunpowerToTroop);
+		labels[5].text = string.Format("{0}", GetUpgradeString(data2, data1));
+
+		data2 = ship.GetCurFireSpeed();
+		data1 = (ship.GetCurFireSpeed() - data.SpecFireSpeed);
+		labels[6].text = string.Format("{0}", GetUpgradeString(data2, data1));
+
+		data2 = ship.GetCurArmor();
+		data1 = (ship.GetCurArmor() - data.SpecArmor);
+		labels[7].text = string.Format("{0}", GetUpgradeString(data2, data1));
+
+		// Speed is read with no buff kind applied.
+		data2 = ship.GetCurSpeed(GameDefine.eBUFF_STAT_KIND.None);
+		data1 = (ship.GetCurSpeed(GameDefine.eBUFF_STAT_KIND.None) - data.SpecSpeed);
+		labels[8].text = string.Format("{0}", GetUpgradeString(data2, data1));
+
+		data2 = ship.GetCurTurn();
+		data1 = (ship.GetCurTurn() - data.SpecTurn);
+		labels[9].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		
+		data2 = ship.GetCurCapGunpowder();
+		data1 = (ship.GetCurCapGunpowder() - data.SpecGunpowder);
+		labels[10].text = string.Format("{0}", GetUpgradeString(data2, data1));
+	}
+
+	/// <summary>
+	/// Returns one row per stat in a fixed display order, with an empty list if the ship kind has
+	/// no info. The ship must not be null. isShipYard is only passed on to the value formatting.
+	/// </summary>
+	public static List<Ship.ShipStatusDetailInfo> GetShipStatusDetail(this Ship ship, bool isShipYard = false)
+	{
+		List<Ship.ShipStatusDetailInfo> list = new List<Ship.ShipStatusDetailInfo>();
+		
+		ShipInfoData shipInfo = ShipInfo.Find( ship.ShipKind );
+		if ( shipInfo == null ) return list;
+		
+		Ship.ShipStatusDetailInfo stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CLASS,
+		                                                               NTextManager.Instance.GetText( "UI_SHIP_DETAIL_CLASS" ),
+		                                                               PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CLASS, ship, shipInfo, isShipYard )
+		                                                               );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_AIRCRAFT,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GUNPOWER_AIRCRAFT" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_AIRCRAFT, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_TROOP,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GUNPOWER_TROOP" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_TROOP, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_SHIP,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GUNPOWER_SHIP" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_SHIP, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CRITICAL_ATTACK_RATE,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_CRITICAL_ATTACK_RATE" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CRITICAL_ATTACK_RATE, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_ARMOUR,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_ARMOUR" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_ARMOUR, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_DURABILITY,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_DURABILITY" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_DURABILITY, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_TURN,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_TURN" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_TURN, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_SHOT_SPEED,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_ACCURACY" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_SHOT_SPEED, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_TOTAL_GUNPOWDER,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GUNPOWDER" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_TOTAL_GUNPOWDER, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_SPEED,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_SPEED" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_SPEED, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CHARGE_GAUGE,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GAUGE_RATE" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CHARGE_GAUGE, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_REPAIR_PER_SECOND,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_AUTO_RECOVERY_RATE" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_REPAIR_PER_SECOND, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_MAX_LODAGE,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_MAXLOAD" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_MAX_LODAGE, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_PICKING_SPEED,
+		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_PICKINGSPEED" ),
+		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_PICKING_SPEED, ship, shipInfo, isShipYard )
+		                                     );
+		list.Add(stat);
+		
+		return list;
+	}
+
+	/// <summary>
+	/// A zero bonus returns the plain number. Otherwise the bonus follows in NGUI color markup, so
+	/// (50, 5) gives "50[A5E945](+5)[-]".
+	/// </summary>
+	public static string GetUpgradeString(int curStat, int upgradeStat)
+	{
+		string txt = "{0}[A5E945](+{1})[-]";
+		return (upgradeStat == 0) ? curStat.ToString() : string.Format(txt, curStat.ToString(), upgradeStat);
+	}
+
+	//
+	// 3D Model buffering Models
+	//
+	static Dictionary<long, KeyValuePair<int, GameObject>> shipModels = new Dictionary<long, KeyValuePair<int, GameObject>>();
+
+	/// <summary>
+	/// Returns the cached model for this ship UID, or takes one from the recycler and caches it
+	/// under its recycle key. Every call hides the head-up icon and resets script defaults, so
+	/// cache hits are reinitialized too. Returns null for a null ship or when the recycler yields
+	/// nothing.
+	/// </summary>
+	public static GameObject MakeShipModel(this Ship ship, bool withPainting = false)
+	{
+		if (ship == null) return null;
+		GameObject value = null;
+		
+		if (shipModels.ContainsKey(ship.ShipUID))
+			value = shipModels[ship.ShipUID].Value;
+		else
+		{
+			int key = 0;
+			value = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ.SHIP, ship.ShipKind, out key);
+			if (value == null) return null;
+
+			// The recycle key is kept so the model is released back under the same key.
+			shipModels.Add(ship.ShipUID, new KeyValuePair<int, GameObject>(key, value));
+
+			// The wave object is attached only when the model is first created, not on cache hits.
+			ShipAniController ani = value.GetComponent<ShipAniController>();
+			if (ani != null)
+				ani.MakeShipWaveObject(ShipAniController.eShipWaveType.e_WAVE_TYPE_TERRITORY_IDLE);
+		}
+
+		PublicMethod.VisibleHeadUpIcon(value, false);
+		PublicMethod.ReyclerShipScriptDefaultSetting(value);
+
+		// Painting is applied only on request. Without it, a cached model keeps whatever pattern
+		// it already had.
+		if (withPainting)
+		{
+			ShipDyeController dye = value.GetComponent<ShipDyeController>();
+			if (dye != null)
+			{
+				SHIP_SAIL_PAINTING sailPainting = ship.GetShipSailPaintingInfo();
+				if (sailPainting != null)
+					dye.SetShipPattern(ref sailPainting);
+			}
+		}
+
+		return value;
+	}
+
+	/// <summary>
+	/// Releases the cached model and drops its entry. Nothing happens if this ship has no cached
+	/// model.
+	/// </summary>
+	public static void RemoveShipModel(this Ship ship)
+	{
+		if (ship == null) return;
+		
+		if (shipModels.ContainsKey(ship.ShipUID)) 
+		{
+			KeyValuePair<int, GameObject> kvp = shipModels[ship.ShipUID];
+			GameObject value = kvp.Value;
+			int key = kvp.Key;
+			
+			ReleaseModel(value, key);
+			shipModels.Remove(ship.ShipUID);
+		}
+	}
+
+	public static void RemoveAllShipModels()
+	{
+		// The dictionary is cleared only after the loop, because changing it during enumeration
+		// would throw.
+		Dictionary<long, KeyValuePair<int, GameObject>>.ValueCollection.Enumerator e = shipModels.Values.GetEnumerator();
+		while (e.MoveNext())
+		{
+			GameObject value = e.Current.Value;
+			int key = e.Current.Key;
+
+			ReleaseModel(value, key);
+		}
+
+		shipModels.Clear();
+	}
+
+	/// <summary>
+	/// Undoes the setup from MakeShipModel, showing the icon again and resetting scripts, before
+	/// handing the object back to the recycler.
+	/// </summary>
+	static void ReleaseModel(GameObject model, int kind)
+	{
+		PublicMethod.ReyclerShipScriptDefaultSetting(model);
+		PublicMethod.VisibleHeadUpIcon(model, true);
+		RecycleManager.Instance.ReleaseInstance(kind, model);
+	}
+
+	/// <summary>
+	/// Requires exactly 9 labels, and only labels 0 to 5 are written. A null carrier or an unknown
+	/// carrier kind returns without changes.
+	/// </summary>
+	public static void SetUIDetail(this Carrier carrier, params UILabel[] labels)
+	{
+		if (labels == null) return;
+		if (carrier == null) return;
+		if (labels.Length != 9) throw new System.Exception("Carrier contetns count not match.");
+
+		CarrierInfoData data = CarrierInfo.Find(carrier.m_iCarrierKind);
+		if (data == null) return;
+
+		labels[0].text = string.Format("{0}/{1}", 0, carrier.curSquadronCapacity);
+		labels[1].text = string.Format("{0}/{1}", carrier.GetTotalFreightCount(), carrier.curSpecArmyCapacity);
+		labels[2].text = string.Format("{0}/{1}", 0, carrier.curSpecShipCapacity);
+		labels[3].text = string.Format("{0}/{1}", carrier.m_iCarrierDuability, carrier.curCarrierMaxDurability);
+		labels[4].text = string.Format("{0}", 0);
+		labels[5].text = string.Format("{0}", carrier.curAirCraftRange);
+	}
+}

@@ -1,0 +1,3007 @@
+using UnityEngine;
+
+namespace DEFINE
+{
+    /// <summary>
+    /// Constants and enum codes shared across the client. The numeric values are exchanged with the
+    /// server and stored data, so changing an existing value breaks every peer that still uses the
+    /// old code.
+    /// </summary>
+    public static class GameDefine
+    {
+        #region <상수값 정의>
+
+        // 버전
+        public static int VERSION = 100000;
+        
+        // 디바이스 코드
+        public const short DEVICE_PRODUCT_CODE_LEN = 64;
+        /// <summary>
+        /// The *_NUL sizes are the length plus one, giving room for a trailing NUL terminator in
+        /// fixed native buffers. For example 64 + 1 = 65.
+        /// </summary>
+        public const short DEVICE_PRODUCT_CODE_LEN_NUL = DEVICE_PRODUCT_CODE_LEN + 1;
+        // 디바이스 OS
+        public const short DEVICE_OS_VERSION_LEN = 64;
+        public const short DEVICE_OS_VERSION_LEN_NUL = DEVICE_OS_VERSION_LEN + 1;
+        
+        // 배틀 리플레이 버전.
+        public const short BATTLE_REPLAY_VERSION = 2;
+
+        // 아디
+        public const sbyte ACCOUNT_LEN = 64;
+        /// <summary>
+        /// These lengths are sbyte, so the length plus one must stay at or below 127. Raising
+        /// ACCOUNT_LEN to 127 would overflow and fail to compile as a constant.
+        /// </summary>
+        public const sbyte ACCOUNT_LEN_NUL = ACCOUNT_LEN + 1;
+        // Authkey Length
+        public const sbyte AUTHKEY_LEN = 36;
+        /// <summary>
+        /// Matches the other *_NUL sizes: 36 + 1 = 37. Only the suffix spelling differs.
+        /// </summary>
+        public const sbyte AUTHKEY_LEN_NULL = AUTHKEY_LEN + 1;
+        // 비밀번호
+        public const sbyte PASSWORD_LEN = 20;
+        public const sbyte PASSWORD_LEN_NUL = PASSWORD_LEN + 1;
+        // 하드웨어 코드
+        public const sbyte HARDWARE_CODE_NAME = 64;
+        public const sbyte HARDWARE_CODE_NAME_NUL = HARDWARE_CODE_NAME + 1;
+        // 2차 비밀번호
+        public const sbyte SECONDPASS_LEN = 64;
+        public const sbyte SECONDPASS_LEN_NUL = SECONDPASS_LEN + 1;
+        // GM 명령어 결과 스트링
+        public const int GMSTRING_RESULT = 4096;
+
+        // SOAP 서비스 코드
+        public const int CYLETIX_SOAP_SERVICECODE = 5069;
+        // SOAP 액세스 코드
+        public const int CYLETIX_SOAP_ACCESSCODE = 67;
+
+        // 유저 아이디
+        public const long INVALID_UID = -1;
+        // 캐릭터 아이디
+        public const long INVALID_CID = -1;
+        // ISCharacter.CharUnique 0이 Default
+        public const short INVALID_CHARUNIQUE = -1;
+        /// <summary>
+        /// Sentinel code for "invalid". It is not negative, so a real code must never reach 99999.
+        /// </summary>
+        public const int INVALID_CODE = 99999;
+
+        // 보물 최대 레벨
+        public const short TREASURE_MAX_LEVEL = 8;
+
+        //아이디, 닉넴 길이
+        public const short ID_LEN = 128;
+        public const short ID_LEN_NULL = ID_LEN + 1;
+
+        // 함선그룹 보유 그룹 수
+        public const int SHIPGROUP_SHIP_NUM_MAX = 5;
+        // 화물선 유닛 수 kind 최대수 제한
+        public const int SHIP_FREIGHT_KIND_MAX = 5;
+        // 함선그룹 보유 스쿼드론 그룹 수
+        public const int SHIPGROUP_SQUADRON_NUM_MAX = 3;
+        // 최대 탑재 가능 스쿼드론(인) 수
+        public const int MAX_LOAD_SQUADRON_NUM = 7;
+        // 함선그룹 보유 육군 그룹 수
+        public const int SHIPGROUP_ARMY_NUM_MAX = 11;
+        // 함선그룹 보유 차량 그룹 수
+        public const int SHIPGROUP_VEHICLE_NUM_MAX = 3;
+
+        // 같은 종류의 군대(dwID%1000)를 언제나 같은 index 위치에 넣기 위해
+        public const int ARMY_KIND_OFFSET = 3000;
+
+        public const sbyte CHAR_NAME_LEN = 20;
+        public const sbyte CHAR_NAME_LEN_NUL = CHAR_NAME_LEN + 1;
+
+        public const int NICKNAME_LEN = 20;
+        public const int NICKNAME_LEN_NUL = NICKNAME_LEN + 1;
+
+        // #3955 :: 루아 스크립트에서 사용하던 글자수 제한을 C++로 변경.
+        public const sbyte GUILD_NAME_LEN = 20;
+        public const sbyte GUILD_NAME_LEN_NUL = GUILD_NAME_LEN + 1;
+        public const sbyte GUILD_NICK_NAME_LEN = 3;
+        public const sbyte GUILD_NICK_NAME_LEN_NUL = GUILD_NICK_NAME_LEN + 1;
+
+        public const long GUILD_AI_ID_MIN = 1;
+        public const long GUILD_AI_ID_MAX = 2000;
+        /// <summary>
+        /// Sized from NICKNAME_LEN (20 + 1 = 21), not from a guild name length. A guild member name
+        /// follows the nickname limit.
+        /// </summary>
+        public const short GUILDMEMBER_NAME_LEN_NULL = NICKNAME_LEN + 1;
+
+        // #3955 :: 루아 스크립트에서 사용하던 글자수 제한을 C++로 변경.
+        public const short GUILD_INFOMATION_MESSAGE = 50;
+
+        // #3955 :: 루아 스크립트에서 사용하던 글자수 제한을 C++로 변경.
+        public const short GUILD_RECRUIT_MESSAGE = 50;
+
+        // 길드 신청, 가입 리스트 페이지 요청 단위
+        public const short GUILD_LIST_PAGE_MAX = 6;
+        public const short MASTER_GUILD_MAX = 200;
+
+        public const int GUILD_MEMBER_NEWS_LEN = 127;
+        /// <summary>
+        /// 127 + 1 = 128, which fills a 128-length buffer exactly.
+        /// </summary>
+        public const int GUILD_MEMBER_NEWS_LEN_NULL = GUILD_MEMBER_NEWS_LEN + 1;
+        // 길드원 기본 max
+        public const int MAX_GUILD_MEMBER_DEFAULT = 30;
+
+        public const int GUILD_RELOCATIONPOINT_INIT = 200;
+        public const int GUILD_RELOCATIONPOINT_REFRESH_TIME = 180; // 180초
+
+        // 외교 페널티 불회복 시간
+        public const int GUILD_SUPPORT_LIMIT_TIME = 4 * 3600;
+
+        // 포대 건설 가능 수
+        public const int MAX_GUILD_BUILD_CANNON = 2;
+
+        // 부표 건설 가능 수
+        public const int MAX_GUILD_BUILD_BUOY = 7;
+
+        // 보급 창고 건설 가능 수
+        public const int MAX_GUILD_BUILD_DEPOT = 5;
+
+        // 방벽 건설 가능 수
+        public const int MAX_GUILD_BUILD_FENCE = 100;
+
+        // 광산 건설 가능 수
+        public const int MAX_GUILD_BUILD_MINE = 2;
+
+        // 레이더 건설 가능 수
+        public const int MAX_GUILD_BUILD_RADAR = 2;
+
+        //길드원 개별 소식
+        public const int GUILD_MEMBER_NEWS_WORKER_MAX = 100; //길드원 소식 최대 할당 값
+
+        //스킬레벨업시 요구 자원 최대값
+        public const int GUILD_SKILL_NEED_RESOURCE_MAX = 4;
+
+        // 길드전 보고서 페이지 당 표시 개수
+        public const int GUILD_BATTLE_REPORT_PAGER_MAX = 20;
+
+        // #3955 :: 루아 스크립트에서 사용하던 글자수 제한을 C++로 변경.
+        public const short GUILD_NOTIC_BOARD_MAX = 10;
+
+        public const sbyte MAX_FARM_COUNT = 10;
+
+        public const short MAX_BATTLE_LOBBYROOMS = 20000;
+
+        public const short MAX_MATCHED_UIDS = 20000;
+
+        public const sbyte COMMENT_LEN = 50;
+        public const sbyte COMMENT_LEN_NUL = COMMENT_LEN + 1;
+
+        // #5076 :: 다국어 문구 40자 Trim 관련 변경 사항들...
+        public const short CHAT_MSG_LEN = 200;
+        public const short CHAT_MSG_LEN_NUL = CHAT_MSG_LEN + 1;
+        public const short CHAT_LANGUAGE_LEN = 3;
+        public const short CHAT_LANGUAGE_LEN_NUL = CHAT_LANGUAGE_LEN + 1;
+
+        public const short STORYCOMMENT_MSG_LEN = 50;
+        public const short STORYCOMMENT_MSG_LEN_NUL = STORYCOMMENT_MSG_LEN + 1;
+
+        public const long MAX_PARAM_LENGTH = 20;
+
+        /// <summary>
+        /// (10 + 40) × 10 = 500.
+        /// </summary>
+        public const long MAX_TEXT_MANAGER_DATA = (10 + 40) * 10;
+
+        public const sbyte TERRITORY_NAME_LEN = 30;
+        public const sbyte TERRITORY_NAME_LEN_NUL = TERRITORY_NAME_LEN + 1;
+
+        public const short MAILBOX_COMMENT_LEN = 256;
+        public const short MAILBOX_COMMENT_LEN_NUL = MAILBOX_COMMENT_LEN + 1;
+        public const short MAILBOX_SENDOBJECTNAME_LEN = 64;
+        public const short MAILBOX_SENDOBJECTNAME_LEN_NUL = MAILBOX_SENDOBJECTNAME_LEN + 1;
+
+        public const short MAILBOX_BINARY_DATA_SIZE = 200;
+
+        // 한국서버에 있는 DB 사이즈와 같게
+        public const sbyte RESOURCE_NAME_LEN = 20;
+        public const sbyte RESOURCE_NAME_LEN_NUL = RESOURCE_NAME_LEN + 1;
+
+        public const sbyte MAX_AD_CHAT_LEN = 50;
+        /// <summary>
+        /// Twice the character limit, for example 50 × 2 = 100. This leaves room for characters
+        /// that take two bytes each.
+        /// </summary>
+        public const int AD_CHATBUF_LEN = MAX_AD_CHAT_LEN * 2;
+
+        public const int MAX_CHAT_LEN = 128;
+        public const int MAX_CHAT_LEN_NUL = MAX_CHAT_LEN + 1;
+
+        public const short MAX_NOTICE_LEN = 256;
+        public const short MAX_NOTICE_LEN_NULL = MAX_NOTICE_LEN + 1;
+
+        public const int COMMON_CHAR_LENGTH = 128;
+
+        public const sbyte RESERVED_SLOT_MAX = 20;
+
+        //메시지 길이
+        public const short MESSAGE_LEN = 200;
+
+        /// <summary>
+        /// 1023 + 1 = 1024, so the key plus its terminator fill exactly 1024.
+        /// </summary>
+        public const short SSO_KEY_LEN = 1023;
+        public const short SSO_KEY_LEN_NUL = SSO_KEY_LEN + 1;
+
+        public const int URL_LEN = 1024; // 복호화시 URL 길이가 1024 를 넘지 않음
+        public const int URL_LEN_NUL = URL_LEN + 1;
+
+        public const int URL_OTP_LEN = 256;
+        public const int URL_OTP_LEN_NUL = URL_OTP_LEN + 1;
+
+        // 개인 소유 1000 단위 군대의 유한 수량 설정용 
+        public const short SOLDIER_ONE = 1000;
+
+        public const sbyte MIN_DIFFICULT = 1;
+        public const sbyte MAX_DIFFICULT = 5;
+
+        // 최대 범주
+        public const int MAX_USER_CHARKIND_NUM = 20;
+
+        public const int USER_RESOURCES_TYPE_MAX_COUNT = 5;
+
+        // #1605 :: 캐릭터 생성시 지원하는 최대 종족수, 캐릭터 선택시에 fix.
+        public const sbyte CREATE_CHAR_MAX = 3;
+        
+        // 게스트 아이디는 1명으로 제한.
+        public const sbyte CREATE_CHAR_MAX_GUESTID = 1;
+
+        // 생산스킬 리스트에 저장되는 최대 인원
+        public const sbyte PRODUCT_SKILL_OWN_MAX = 30;
+
+        // 작전에 참가하는 일반 부대의 소유할 수 있는 최대 수량
+        public const sbyte BATTLE_GENERAL_MAX = 5;
+
+        // 우편함에 보관할 수 있는 최대 우편 개수
+        public const short RECEIVE_MAIL_MAX = 32;
+
+        public const sbyte N_NORMARL_AND_MATERIAL_DEFAULT = 15;
+        public const sbyte N_EQUIP_DEFAULT = 15;
+
+        // 아이템 보유 개수 최대값
+        public const int ITEM_OWN_MAX = 1500;
+
+        // #3955 :: 번들패키지 릴리즈. 모든 상품 관련 로직은 서버에 있는 쇼핑몰 데이터를 참조.
+        public const int MAX_GIVE_PACKAGE_ITEM = 10;
+
+        //보물 패키지 내 지급 가능한 최대 보물 개수
+        public const int MAX_GIVE_TREASURE_ITEM = 5;
+
+        // #2474 :: 공통 AdminTool(ItemProto::itemID)과 Editor(km_item::nid)에서 로직상 관련 item 범위.
+        public const int TREASURE_ITEM_START_KIND = 100000;
+        /// <summary>
+        /// Item kind ranges: treasure items start at 100000, treasures at 200000, and treasure-use
+        /// items at 210000. A kind is classified by which start value it is at or above.
+        /// </summary>
+        public const int TREASURE_START_KIND = 200000;
+        public const int TREASURE_USE_ITEM_START_KIND = 210000;
+
+        public const int EQUIPMENT_MAX = 400;
+        public const int EQUIPMENT_OPTION_MAX = 6;
+
+        public const int FIRST_BUILDING_MAX = 10;// #2115 - 건물 슬롯 10칸으로 증가
+
+        // #3100 :: 함선 제작 가능 함수
+        public const int MAX_SHIP_GROUP_PER_COUNT = 10;
+
+        // 무역 수행 가능한 수
+        public const int MAX_SHIP_GROUP_TRADE_COUNT = 1000;
+        // 판매 가능 품목 갯수
+        public const int MAX_BUY_TRADE_COUNT = 8;
+        // #3183 :: Climax - 빛과 어둠의 여신상
+        public const int TRADING_CITY_ITEMNUM_MAX = 8;
+        public const int TRADING_CITY_MAX = 60;
+
+        // 스카우터 개인 스킬 그룹 
+        public const short SCOUT_VALUE_UNKNOWN = -9999;
+        // 스카우터 길드 스킬 그룹
+        public const short BUFF_ELEM_MAX = 32;
+
+        // 스틸 아이템 최대개수
+        public const int BATTLE_ITEM_STEAL_MAX = 3;
+
+        // 유닛 기본 체력
+        public const int UNIT_HP_DEFAULT = 100;
+        // 보급창고 유아이 체력
+        public const int BUILD_HP_DEFAULT = 500;
+
+        //  보급창고에 제공할 수 있는 최대량.
+        public const long MAX_STORAGE_ACQUIRE_RESOURCE = 200000 * 2;
+        //  일반 유닛에서 획득 할 수 있는 최대량.
+        public const long MAX_ACQUIRE_RESOURCE = 300000;
+
+        // #3955 :: 플레이어의 지원 가능군 수. 
+        public const int QUEST_SUPPORT_UNIT_MAX = 3;
+        // #3955 :: 플레이어의 지원 가능 아이템 수. 
+        public const int QUEST_SUPPORT_ITEM_MAX = 3;
+
+        // #6287 :: 기존에 장착 최대치는 6개의 장비이나 빈속이 앞에 올수 없으므로, 기존 7개에서 6개로 변경
+        public const short CHARACTER_ITEM_SLOT_MAX = 6;
+
+        // 군주특성스킬
+        public const short CHARACTER_SKILL_POINT_TYPE_MAX = 1;
+        /// <summary>
+        /// There are three categories, indexed 0 to 2.
+        /// </summary>
+        public const short LORD_SKILL_CATEGORY_MAX = 3;                 // 스킬 종류 번호(0 용맹, 1 탐험, 2 군수)
+
+        /// <summary>
+        /// Each category costs a multiple of this value. For example, level 3 costs 3 × 60 = 180
+        /// points.
+        /// </summary>
+        public const short NEED_SKILL_POINTS_BY_CATEGORY = 60;       // 카테고리별 기준 포인트 치 ( 이 치의 x배를 소모 )
+
+        // Gamble에서 주사위 게임 
+        public const int GAMBLE_DICE_FREE_GET_TIME = 7200; //한번 다이스 아이템을 획득 한 후 남은시간 2시간으로 표시.
+
+
+        public const short GAMBLE_TYPE_DICE = 1;
+        public const short GAMBLE_TYPE_DART = 2;
+        /// <summary>
+        /// The DB numbers gamble types from 1 with no 0, so the max equals the count, which is 2.
+        /// </summary>
+        public const short GAMBLE_TYPE_MAX = 2; //맥스는 0을 제외하니까 2로 해놓음. 숫자는 DB랑 같이 가기 때문에 0은 없고 숫자 번호대로 추가해나가는 방식임.
+
+        // 캐릭 주사위 개수
+        public const short GAMBLE_DICE_MAX = 2;
+
+        // 주사위 슬롯 사이즈
+        public const short GAMBLE_DICE_SLOT_MAX = 5;
+        public const short GAMBLE_DICE_RESOURCE_TYPE_MAX = 4;
+        public const short GAMBLE_JACKPOT_MAX = 3;
+
+        // 스킬 장비 종류는 kind 10001 ~ 10999, 스킬 길드 종류는 20001 ~ 20999
+        public const int SKILL_LORDSKILL_KIND = 10000;
+        public const int SKILL_GUILDSKILL_KIND = 20000;
+
+        #region Define From CM_master.h(C++)
+
+        // 마스터에서 가질 수 있는 최대 장비부위 크래프트
+        public const int MAX_CRAFT_MATERIAL = 6;
+        // 마스터레벨에서 달성이 가능한 장비 최대 등급
+        public const int MAX_EQUIP_GRADE = 6;
+        #endregion Define From CM_master.h(C++)
+
+        public const int MAIL_MESSAGE_LEN = 256;
+        public const int MAIL_MESSAGE_LEN_NUL = MAIL_MESSAGE_LEN + 1;
+        public const int MAIL_TITLE_LEN = 64;
+        public const int MAIL_TITLE_LEN_NUL = MAIL_TITLE_LEN + 1;
+        public const short MAIL_SELECT_MAX = 100;
+        /// <summary>
+        /// Defined as the mail title length, so appending text follows title size: 64, or 65 with
+        /// NUL.
+        /// </summary>
+        public const short MAIL_APPENDING_CHAR_LEN = MAIL_TITLE_LEN;
+        public const short MAIL_APPENDING_CHAR_LEN_NUL = MAIL_TITLE_LEN_NUL;
+        public const short MAIL_BATTLE_CHAR_LEN = 4000;
+        public const short MAIL_BATTLE_CHAR_LEN_NUL = MAIL_BATTLE_CHAR_LEN + 1;
+        
+        // 장비 종류
+        public const int CRAFT_EQUIPMENTTYPE_HEAD = 1;
+        public const int CRAFT_EQUIPMENTTYPE_BODY = 2;
+        public const int CRAFT_EQUIPMENTTYPE_HAND = 3;
+        public const int CRAFT_EQUIPMENTTYPE_FOOT = 4;
+        public const int CRAFT_EQUIPMENTTYPE_WEAPON = 5;
+        public const int CRAFT_EQUIPMENTTYPE_ACCESSORY = 6;
+
+        // 장비 등급 (마스터 리포지터리에서 먼저 적용.)
+        public const short EQUIPMENT_GRADE_DEFAULT = 0;    // 정의되지 않은 값
+        public const short EQUIPMENT_GRADE_1 = 1;    // 진급
+        public const short EQUIPMENT_GRADE_2 = 2;
+        public const short EQUIPMENT_GRADE_3 = 3;
+        public const short EQUIPMENT_GRADE_4 = 4;
+        public const short EQUIPMENT_GRADE_5 = 5;
+        public const short EQUIPMENT_GRADE_6 = 6;    // 전설 (이후로 추가가 필요할 수도 있으므로. 여유를 둠.)
+        public const short EQUIPMENT_GRADE_7 = 7;
+        public const short EQUIPMENT_GRADE_8 = 8;
+        public const short EQUIPMENT_GRADE_9 = 9;
+
+        // 마스터 레벨별 제작 슬롯
+        public const int CRAFT_BASE_SLOT_COUNT = 1;
+        // 아래 슬롯 오픈 정보는 Excel 에서 수정 가능.
+        public const int CRAFT_SLOT_5_OPEN_BY_USER_LEVEL = 20;  // 유저 레벨 20
+        public const int CRAFT_SLOT_6_OPEN_BY_VIP_LEVEL = 30;   // vip 레벨 30
+
+        // 장비 생성 타입
+        public const int EQUIPMENT_CREATE_TYPE_CRAFT = 1;     // 제작소에서 장비 제작
+
+        // 장비 분해
+        public const float EQUIPMENT_DISASSEMBLING_VALUE = -1.0f;  // 분해의 경우.
+
+        // 퀘스트
+        public const byte QUEST_CHALLENGE_TARGET_MAX = 30;
+        
+        // 지형 및 배틀 장애물에 대한 정보
+        public const short BATTLE_CELL_SIZE_X = 128;
+        public const short BATTLE_CELL_SIZE_Y = 128;
+        /// <summary>
+        /// A battle grid is 128 × 128 cells, with 5 cells to a unit.
+        /// </summary>
+        public const sbyte BATTLE_CELL_PER_UNIT = 5;
+        // 건물 종류
+        public const int KIND_BUILD_EMPTY = 0;
+        public const int KIND_BUILD_CASTLE = 1;
+        public const int KIND_BUILD_FARM = 2;
+        public const int KIND_BUILD_IRON = 3;
+        public const int KIND_BUILD_OIL = 4;
+        public const int KIND_BUILD_SILVERMINE = 5;
+        public const int KIND_BUILD_BARRACK = 6;
+        public const int KIND_BUILD_SHIPYARD = 7;
+        public const int KIND_BUILD_DEPOT = 9;
+        public const int KIND_BUILD_MOTHERSHIP = 10;
+        /// <summary>
+        /// KIND_BUILD_EMBASSY shares value 10 with KIND_BUILD_MOTHERSHIP. A switch on building kind
+        /// cannot hold both as separate cases, and a lookup from value back to name cannot tell
+        /// them apart.
+        /// </summary>
+        public const int KIND_BUILD_EMBASSY = 10;
+        public const int KIND_BUILD_POWDERKEG = 11;
+        public const int KIND_BUILD_INN = 12; // 영웅 주점
+        public const int KIND_BUILD_WAREHOUSE = 13;
+        public const int KIND_BUILD_REPOSITORIUM = 14;
+        public const int KIND_BUILD_WATCHTOWER = 15;
+        public const int KIND_BUILD_RAMPART = 16;
+        public const int KIND_BUILD_ROYALSOCIETY = 17;
+        public const int KIND_BUILD_POWCAMP = 18; // 포로수용소
+        public const int KIND_BUILD_HOSPITAL = 19;
+        public const int KIND_BUILD_GAMBLINGHOUSE = 20;
+        public const int KIND_BUILD_AIRFACTORY = 21;
+        public const int KIND_BUILD_HANGAR = 22;
+        public const int KIND_BUILD_WORKSHOP = 23;
+        public const int KIND_BUILD_MISSILEFACTORY = 24;
+        public const int KIND_BUILD_MEALPLACE = 25;
+        public const int KIND_BUILD_AIRPORT_APRON = 26;
+        public const int KIND_BUILD_SECONDBAGGAGE = 52;
+        public const int KIND_BUILD_TRADING_DELEGATION = 53;
+        public const int KIND_BUILD_NOTICEBOARD = 54;
+        public const int KIND_BUILD_MARIGOLD = 56;
+        public const int KIND_BUILD_UNDERBUNKER = 63;
+        public const int KIND_BUILD_CARRIERSSHIPYARD = 64;
+        public const int KIND_BUILD_CHALLENGEGATE = 72;
+        /// <summary>
+        /// KIND_BUILD_END equals KIND_BUILD_CHALLENGEGATE (72), so it marks the last building kind
+        /// inclusively. A range check on it must use &lt;=, or challenge gates fall outside the
+        /// range.
+        /// </summary>
+        public const int KIND_BUILD_END = 72;
+
+        public const int KIND_BUILD_GUILD_FORTRESS = 1401;
+        public const int KIND_BUILD_GUILD_DEPOT = 1411;
+        public const int KIND_BUILD_GUILD_CANNON_TOWER = 1421;
+        public const int KIND_BUILD_GUILD_BUOY = 1431;
+        public const int KIND_BUILD_GUILD_FENCE = 1441;
+
+        public const int KIND_BUILD_GUILD_MINE = 1601;
+        
+        public const int KIND_BUILD_GUILD_RADAR = 1701;
+
+        // 유닛 종류
+        public const int KIND_UNIT_EMPTY = 10000;
+        public const int KIND_UNIT_SALTYDOG = 10001;
+        public const int KIND_UNIT_SWORDSMAN = 10002;
+        public const int KIND_UNIT_GUNBIRD = 10003;
+        public const int KIND_UNIT_SHIELDER = 10004;
+        public const int KIND_UNIT_AMAZON = 10005;
+        public const int KIND_UNIT_MUSKETIER = 10006;
+        public const int KIND_UNIT_PAULDRON = 10007;
+        public const int KIND_UNIT_BERSERKER = 10008;
+        public const int KIND_UNIT_HAWKSEYE = 10009;
+        public const int KIND_UNIT_IRONSKILL = 10010;
+
+        public const int KIND_UNIT_MYLORD = 10100;
+        public const int KIND_UNIT_GUILDMASTER = 10101;
+        public const int KIND_UNIT_GUILDMEMBER = 10102;
+        public const int KIND_UNIT_DROPBOX = 10103;
+        /// <summary>
+        /// KIND_UNIT_END equals KIND_UNIT_DROPBOX (10103), so it is an inclusive upper bound. Any
+        /// unit kind added past the drop box needs this raised as well.
+        /// </summary>
+        public const int KIND_UNIT_END = 10103;
+
+
+        // 건물 최대 레벨
+        public const int BUILD_LEVEL_MAX = 24;
+
+        // 최대 보유 성관문
+        public const sbyte CASTLEGATE_MAX = 4;
+
+        // #2228 :: 일반유저의 건물 제한.
+        public const int BUILDING_OWN_MAX = 250;
+        public const int BUILDING_OWN_USER_MAX = 150;
+
+        // 연합 최대값.
+        public const sbyte TEAM_ALLY_MAX = 4;
+
+        // 수용소에 보유 가능한 부대 최대 수
+        public const sbyte BARRACK_OWN_MAX = 10;
+
+        // 최대보유 인원
+        public const sbyte SKILL_DEVELOP_OWN_MAX = 30;
+
+        // 보유가능 부대
+        public const short UNIT_OWN_MAX = 12;
+
+        // 보유가능 미사일 종류 x 가능 차수
+        public const short MISSILE_OWN_MAX = 9;
+
+        // 보유가능 포대 종류 x 가능 차수
+        public const short TURRET_OWN_MAX = 9;
+
+        //  최대 보유 전투유닛 수
+        public const short BATTLE_UNIT_OWN_MAX = 1500;
+
+        // 최대 보유 자원
+        public const sbyte RESOURCE_OWN_MAX = 20;
+
+        // 최대 보유 장수
+        public const sbyte GENERAL_OWN_MAX = 30;
+        // 최대 노역 장수
+        public const sbyte WORK_OWN_MAX = 30;
+
+        // 지형 및 지물의 종류의 최대치
+        public const sbyte GROUNDKIND_MAX = 100;
+
+        //  유닛 계열 종류
+        public const sbyte UNIT_KIND_RANGE = 30;
+
+
+        // 건물 생산 대기 큐
+        public const sbyte UNITWAITQUE_MAX = 10;
+
+        // 아이템 생산 대기 큐
+        public const sbyte ITEMWAITQUE_MAX = 10;
+
+
+        #region Observer
+        // 유닛종류 시작 값
+        public const int UNITKIND_START_RANGE = (1000);
+        #endregion
+
+        // 보유가능 1회용 공격 유닛
+        public const int DISPOSABLEUNIT_OWN_MAX = 11;
+
+        //함선 정보 
+        //보유가능 함선 전체수
+        public const int SHIP_OWN_MAX = 10;
+
+        //함선 그룹기능 
+        // 유저 최대 함선 그룹 갯수
+        public const int SHIP_GROUP_MAX = 100;
+
+        //함선 최대 업그레이드 단계
+        public const int SHIP_MAX_UPGRADE_COUNT = 16;
+
+        //함선 버서 단계
+        public const int SHIP_MAX_TIER = 12;
+
+        //함선 착용가능한 전용 스킬 수
+        public const int SHIP_SKILL_OWN_MAX = 2;
+
+        // 항모 시스템
+        // 항공모함 갯수
+        public const int CARRIER_OWN_MAX = 6;
+        // 최초 항공모함 구매 시 가능 레벨
+        public const int CARRIER_LEVEL_MAX = 4;
+        // 항공모함 잠금해제 가능 본성레벨
+        public const int CARRIER_UNLOCK_CASTLE_LEVEL = 2;
+
+        // 무기 최종 업그레이드 가능 적용 차수.
+        public const int WEAPON_MAX_TIER = 10;
+
+        // 포대 최종 업그레이드 가능 적용 차수.
+        public const int CANNON_MAX_TIER = 12;
+
+        // 미사일 차수.
+        public const int MISSILE_MAX_TIER = 9;
+        #endregion // </상수값 정의>
+
+        #region <데이터베이스 관련 초기값 정의>
+
+        public const short TRRRITORY_MOVE_ITEM_CNT = 5; // 간단 영역 이동 후 풀리는 소프트 벽 개수
+        public const int BEGINNER_TERRITORY_CASTLE_ID = 100;
+
+        public const sbyte MAX_COLLECT_CNT = 20; // 보석함 퀘스트 아이템의 최대값
+
+        public const sbyte DB_MAX_COLLECT_CNT = 14; // 보석함 퀘스트 아이템 저장되는 갯수
+
+        public const sbyte WOUND_GENERAL_COUNT_MAX = 10;    // 부상병 장수 갯수
+
+
+        // 퀘스트 보상 수량
+        public const sbyte QUEST_REWARD_UNIT_MAX = 5;
+        public const sbyte QUEST_REWARD_ITEM_MAX = 3;
+
+        // userprofile 연결 보상
+        public const long CONNECT_REWARD_PER_SEC = 140;
+
+        // 장수 정보에 부여된 업글 정보 변경 주기
+        public const long GENERAL_UPGRADE_ITEM_CHANGE_SEC = 1800;
+
+        // #1605 :: 캐릭터 생성시 최초 시작 영역에 대한 정보들.
+        public const int BASIC_TERRITORY_CASTLE_ID = 101;
+
+        // 자원채굴시설
+        public const int GUILD_OIL_VOLUME_VAL = 6;
+        public const int GUILD_SILVER_VOLUME_VAL = 24;
+
+        #endregion
+
+        #region Legacy Game Data
+
+        /// <summary>
+        /// A float literal. The extra digits are rounded to single precision.
+        /// </summary>
+        public const float PI = 3.1415926535897932f;        // π
+
+        public const short INVALID_MON_ID = 0;
+        public const sbyte INVALID_MON_POS = -1;
+        public const short INVALID_BFID = 0;
+        public const short INVALID_BFLB_ID = -1;
+
+        public const sbyte INVALID_BATTLE_POS = -1;
+        public const short INVALID_BATTLE_GRID = 0;
+        /// <summary>
+        /// INVALID_BATTLE_GRID is 0, so any real grid id has to be nonzero.
+        /// </summary>
+        public const short DEFAULT_BATTLE_GRID = 103;
+
+        public const sbyte MAX_RECIPE_ITEM = 3;
+
+        public const sbyte MAX_ORDER_ITEM = 10;
+
+
+        // 밸런스 테이블 기초화
+        public const sbyte MAX_PUSH_TYPE = 6;
+        #endregion
+
+        #region Legacy Game Define
+
+        // 존에서 사용할 상태값들
+        public const long ATB_USER = 0x00001;				// 영웅
+        public const long ATB_GENERAL = 0x00002;				// 장수
+        public const long ATB_MONSTER = 0x00004;				// 몬스터
+        public const long ATB_NPC = 0x00008;				// NPC
+        public const long ATB_BLACKSMITH = 0x00010;				// 대장간
+
+        public const long ATB_QUEST = 0x00000020;				// 퀘스트
+        /// <summary>
+        /// 0x40 (bit 6) is skipped between ATB_QUEST and ATB_RESOURCE, so it is unused here.
+        /// </summary>
+        public const long ATB_RESOURCE = 0x00000080;				// 채집물
+        public const long ATB_OBJECT = 0x00000100;				// 오브젝트
+        public const long ATB_BATTLE = 0x00000200;				// 명예의 전장
+        public const long ATB_WIDECOLL = 0x00000400;				// 광역 콜리전
+        public const long ATB_TALK = 0x00000800;				// 말풍선
+        public const long ATB_FINDGOAL = 0x00001000;				// FindGoal
+        public const long ATB_INTERACTION = 0x00002000;				// 인터랙션
+
+        public const long ATB_GOAL = 0x00004000;				// 일정 거리 이상 갔을 때 한번 보내지는 정보.
+
+        public const long ATB_DONTMOVE = 0x00008000;				// 이동 불가	
+        public const long ATB_MOVE = 0x00010000;				// 이동
+        public const long ATB_WARNING = 0x00020000;				// 경계중
+        public const long ATB_INTRUSION = 0x00040000;				// 침입
+        public const long ATB_FIRSTSTRIKE = 0x00080000;				// 선공
+        public const long ATB_RUN = 0x00100000;				// 도망가려함
+        public const long ATB_RUNAWAY = 0x00200000;				// 도망중
+        public const long ATB_TALKTOUSER = 0x00400000;				// 유저말하기
+        public const long ATB_FLY = 0x00800000;				// 날기
+        public const long ATB_FOLLOWUSER = 0x01000000;				// 유저 따라다님
+        public const long ATB_NOSHADOW = 0x02000000;				// 쉐도우 값 안 넣음
+        public const long ATB_COLLECT = 0x04000000;				// 파밍시스템
+        public const long ATB_TRAININGMELEE = 0x08000000;				// 훈련소 장수 근접
+        public const long ATB_TRAININGRANGE = 0x10000000;				// 훈련소 장수 원거리
+        public const long ATB_SLOWSUBCHAR = 0x20000000;				// 함선에 장착된 캐릭터 - 인식 느리게
+        public const long ATB_SCOUTER = 0x40000000;				// #656 #658 :: 목표에 도달했을 때 돌아가는 속성
+        /// <summary>
+        /// 0x80000000 is bit 31. It stays positive only because the constant is long. Narrowed to
+        /// int, it would become the sign bit.
+        /// </summary>
+        public const long ATB_STOPINTALK = 0x80000000;				// #1025 :: 정박시 NPC가 멈추도록 한다.
+
+        /// <summary>
+        /// From here the flags use bits 32 to 40, so storing any attribute mask in an int would
+        /// silently drop them. 0x200000000 (bit 33) is not defined.
+        /// </summary>
+        public const long ATB_FUNCIONNPC = 0x100000000;			// 기능형 npc.
+        public const long ATB_GHOST = 0x0000000400000000;			// 캐릭터가 사망함
+        public const long ATB_MAKECHAR = 0x0000000800000000;			// 제작
+        public const long ATB_COLLECTMONSTER = 0x0000001000000000;			// 가둔다? 수집 몬스터
+        public const long ATB_NONECLICK = 0x0000002000000000;			// #2011 - 클릭할 수 없다.
+
+        public const long ATB_FISH = 0x0000004000000000;			// 낚시용 NPC
+        public const long ATB_MAKESPECIALCHAR = 0x0000008000000000;			// 이벤트용
+        public const long ATB_MOBILEOFF = 0x0000010000000000;           // 모바일에서 보이지 않게 하려면 이값
+
+        public const int MON_TYPE_BOSS = 109;                          //  mon_type_boss
+
+        #region Resource flag
+
+        public const sbyte SELECT_BOX_MAX = 5;
+
+        #endregion
+        #endregion // Legacy Game Define
+
+        // 엔진에서 맵구조 읽을 때 필요한 정의
+        public const sbyte MAPTYPE_WORLD = 0;
+        public const sbyte MAPTYPE_CASTLE = 1;
+        public const sbyte MAPTYPE_DUNGEON = 2;
+        public const sbyte MAPTYPE_GUAN = 3;
+
+
+        public const int HASHLOG_MASTERLEVEL = 98;
+
+      
+        #region AIRCRAFT_1_0 : 해외 서버 진행 함선 스쿼드론 개편
+
+        //[#4294]항공모함 슬롯에 장착가능한 스쿼드론 대수
+        public const int SQUADRON_OWN_MAX = 6;
+
+        // #4254 항공모함시스템
+        //최대 장착 가능 Aircraft 수
+        public const short SQUADRON_PER_AIRCRAFT_MAX = 4;
+
+        // 스쿼드론 탑재갯수 #4294 #4257
+        public const int SQUADRON_LOAD_CARRIER_MAX = 7;
+        public const int SHIP_LOAD_CARRIER_MAX = 5;
+        // 항공기 최대 차수
+        public const int AIRCRAFT_MAX_TIER = 18;
+        
+        //스쿼드론 최대 레벨
+        public const int SQUADRON_MAX_LEVEL = 5;
+
+
+        #endregion
+
+        #region // 경제관련정보 (#5467)
+
+        /// <summary>
+        /// Economy attribute bits 0x01 to 0x1000, one bit per flag. They are long values so they
+        /// can be ORed into a 64-bit mask.
+        /// </summary>
+        public const long ATB_ECO_RANK = 0x01L;  // 계급
+        public const long ATB_ECO_MOVINGRANK = 0x02L; // 단계
+        public const long ATB_ECO_RENEW = 0x04L;  // 개신교
+        public const long ATB_ECO_INTRUSION1 = 0x08L;  // 침입1
+        public const long ATB_ECO_INTRUSION2 = 0x10L;  // 침입2
+        public const long ATB_ECO_INTRUSIONP = 0x20L;  // 침입양
+        public const long ATB_ECO_RANDOMTIMEREGEN = 0x40L;  // 랜덤타임리젠
+        public const long ATB_ECO_UNIONSERVER = 0x80L;  // 연합서버
+        public const long ATB_ECO_SAFETYLEVEL = 0x100L; // 안전레벨
+        public const long ATB_ECO_MILITARY = 0x200L; // 군사
+        public const long ATB_ECO_ALLSERVER = 0x400L; // 모든서버
+        public const long ATB_ECO_PARTY = 0x800L; // 파티
+        public const long ATB_ECO_SPECIALGROUP = 0x1000L; // 특정길드
+        #endregion
+
+        // 이벤트 진행시 식량으로 보내줄 아이템 개수
+        // 즉 이벤트 내의 아이템을 식량으로 보내주는 기능
+        public const int SEND_EVENTITEM_NUM = 30;
+
+        // 모바일 이벤트에 쓰는 아이템을 식량으로 보내줄 아이템 (#7606)
+        public const long MOBILE_EVENT_ITEM = 900059;
+        public const long MOBILE_EVENT_PRIEZE_ITEM = 900050;
+
+        /// <summary>
+        /// Same item kind as MOBILE_EVENT_PRIEZE_ITEM (900050).
+        /// </summary>
+        public const long MOBILE_EVENT_FIRSTPRIEZE_ITEM = 900050;
+        public const long MOBILE_EVENT_FIRSTPRIEZE_ITEM_COUNT = 100;
+
+        //드레곤 사용 아이템 체인지 배틀시 최대값
+        public const sbyte MAX_USEDRAGONBALLMATERIAL_CHANGEITEM = 10;
+
+        // PC방 프리미엄서비스 버프 타입
+        public const sbyte PCROOM_BUFF_TYPE = 11;
+        public const int INVALID_PCROOM_BUFFUNIQUE = -1;
+
+        // Large Group 배틀 고유번호 초기화 용 #6585
+        public const int LGSTARTTEAMUNIQUE = 100000000;
+        public const int LGSTARTMATCHUNIQUE = 100000000;
+
+        // 이벤트 체크에 사용되는 변수 #8224
+        public const int HIDEATTACKUSER_MAX_DAY = 1;
+
+        // 동맹 상점 초기지급량 지급량 수치
+        public const int INITIALIZE_INTIMACY_TRADE_MONEY = 6;
+
+        // 강화 대박 확률 상수 값 (#8557)
+        public const int ITEM_HUGESUCCESS_PROB_MIN = 50;
+        /// <summary>
+        /// The suffix _2, _3 or _4 selects the ceiling. Each one should be at least PROB_MIN, which
+        /// is 50.
+        /// </summary>
+        public const int ITEM_HUGESUCCESS_PROB_MAX_2 = 5000;
+        public const int ITEM_HUGESUCCESS_PROB_MAX_3 = 500;
+        public const int ITEM_HUGESUCCESS_PROB_MAX_4 = 100;
+
+        // 우편 보관기간 #9285 (기존 30일 -> 90일 변경이므로 최대기간도 바꿔준다)
+        public const long MAIL_EXPIRED_TIME = (30 * 3) * 24 * 60 * 60;  // 30일 *3 * 24 시간 * 60분 * 60초
+
+        // 보상 공식(국가 기여도) (#9301)
+        public const short MAX_MINIGAME_RANK = 10;
+
+        // 프리미엄머천트 비활성 -> 활성 되었을 때 초기 지급량 #9788
+        public const int INITIALIZE_TITLEBUFF_TIME = 6;
+
+        // Login시에 DB Update 를 위해 최소 경과 시간.
+        public const int UpdateDB_MINDBLatencyMS = 10000;
+
+        #region Constants from ooDEV rev. 8216
+
+        // #1627 :: 퀘스트 이전 진행 리스트, 이후 진행 리스트
+        public const byte MAX_PRE_QUEST = 2;
+        public const byte MAX_NEXT_QUEST = 2;
+        public const int WORKER_NUM_MAX = 2;
+        public const int WORKER_PLUNDER_NUM = 2;
+
+        public const short MAX_BARRICADELINE = 50;
+
+        public const int MAX_ACHIEVEMENT_STEP = 10;
+
+        // 업적 해금 설명 길이
+        public const int INTRODUCTION_LEN = 134;
+        public const int INTRODUCTION_LEN_NUL = INTRODUCTION_LEN + 1;
+
+        // 숫자 값의 출력 단위를 표시해준다
+        public const string COMMA_NUM_FORMAT = "#,0";
+
+        public const int SCOUT_REFRESH_SEC = 1800;
+
+
+        // 플랫폼 선물 혜택 쿨타임시간 => 24시간 (= 60 * 60 * 24 sec)
+        public const int PLATFORM_PRESENT_COOLTIME_SEC = 60 * 60 * 24;
+
+
+        // TDSHOP 관련 #11314
+        public const short MAX_TDSHOP_ITEM_LIST = 5;
+        public const short FREE_TDSHOP_REFRESH_COUNT = 3;
+        public const short TDSHOP_REFRESH_COST = 5;
+
+        // 길찾기 관련
+        public const short MAX_PATHS = 100;
+
+        // push 보내는 최소 시간 #12147
+        public const short SEND_PUSH_MSG_MIN_SEC = 10 * 60;
+
+        // 문자열을 클라이언트에 보낼 때 숫자형 이벤트타입을 강제 변경해주기 위해서 넣은 값. #12800
+        public const long FORCE_RETURN_VALUE = 999999;
+
+        //--------------------------------------------------------------------------------------------------------------
+        // #12485 [출사표] [TF] (2차개발) 마리골드 을 달성하는 튜토리얼
+        public const int MARIGOLD_TUTORIAL_TOTAL_VALUE = 8; // MARIGOLD_TUTORIAL_INTRO ~ MARIGOLD_TUTORIAL_RELORDNAME, MARIGOLD_TUTORIAL_TRADECITY 까지 필수 8개 중 달성하면 마리골드 받음
+
+        public const int PLATFORM_REWARD_MAX_COUNT = 50;
+        
+        #endregion
+
+        #region 출정 #13811 튜토리얼과 신규유저 보호
+
+        // #13811 튜토리얼과 신규유저 보호
+        public const int SAILING_BEGINNER_PROTECT_LEVEL = 6;
+        /// <summary>
+        /// 3 × 24 × 60 × 60 = 259200 seconds, which is 3 days.
+        /// </summary>
+        public const int SAILING_BEGINNER_PROTECT_TIME = 259200; // 3 * 24 * 60 * 60
+
+        #endregion
+
+        #region 제련소
+
+        public const int ITEM_FOOD_KIND = 1;
+        public const int ITEM_IRON_KIND = 2;
+        public const int ITEM_OIL_KIND = 3;
+        public const int ITEM_SILVER_KIND = 4;
+
+        public const int GAMBLING_FREE_DICEITEM_KIND = 4006;
+        public const int GAMBLING_FREE_DARTITEM_KIND = 4007;
+
+        #endregion // 제련소
+
+        // 출정위치변경(위성지도) #17170
+        public const int GUILD_REGION_MOVE_ITEM_KIND = 32012;
+
+        // 선박전장 도색정보 갯수
+        public const int SHIP_SAILPAINTING_GRID_MAX = 5;
+        // 선박전장 도색 패턴 갯수
+        public const int SHIP_SAILPAINTING_PATTERN_MAX = 16;
+        // 선박전장 도색 이모티콘 갯수
+        public const int SHIP_SAILPAINTING_SYMBOL_MAX = 17;
+        // 선박전장 색상 각인 수
+        public const int SHIP_SAILPAINTING_COLOR_INDEX_MAX = 16;
+
+        // DEV #18874 :: HIS__중__Skill ITEM리스트 알림팝업기능 추가
+        public const int ITEM_WEAPON_LIST_COUNT = 9;
+        public const int ITEM_CANNON_LIST_COUNT = 11;
+
+        // - 돈으로 군주스킬 초기화
+        public const int ITEM_LORD_SKILL_INIT = 4005;
+
+        // 초상화 변경 리스트 갯수
+        public const int MAX_LORD_PORTRAIT_COUNT = 14;
+
+        // [함대전 이벤트] 보상 정보 최대 개수
+        public const int EMPIRE_FLEET_EVENT_REWARD_MAX_COUNT = 5;
+        public const int GUILD_MEMBER_EVENT_REWARD_MAX_COUNT = 30;
+
+        /// <summary>
+        /// The value is 60, so use it as a 60-per-unit factor.
+        /// </summary>
+        public const long MINUTE_PER_SCE = 60; // 60분이 1시간
+
+        // dev #19524 :: HA__Multi__출정 Daily 이벤트 메뉴 구현
+        public const short DAILY_EVENT_LOAD_PAGE_PER_MAX = 100;
+        public const short DAILY_EVENT_MISSION_COUNT = 5; // 일일미션 갯수
+        public const short DAILY_EVENT_REWARDSET_COUNT = 6; // 누적 보상 갯수.
+        public const short DAILY_EVENT_MISSION_SETNUM_MAX = 3; //일일미션 최대 세팅가능 갯수
+        public const short DAILY_EVENT_MISSION_GRADE_MAX = 5; //일일미션 최대 등급 갯수
+        public const short DAILY_EVENT_MISSION_CONDITION_MAX = 30; //일일미션 최대 갯수
+        public const short DAILY_EVENT_MISSION_SUB_CONDITION_MAX = 30; //일일미션 최대 갯수
+        public const short DAILY_EVENT_RANKING_REWARD_MAX = 19; // 일일 이벤트 최대 보상 갯수임
+        public const short DAILY_EVENT_RANKING_REWARD_MAX_COUNT = 5;
+
+        // dev #20194 :: HIS__중__HA개발분__city테이블에 쌓여있는 모든 갱신처리 추적
+        public const int CASTLE_DURABILITIY_REPAIR = 1000;
+        public const int CASTLE_FIRE_DEMAGE = 1;
+        public const int CASTLE_BIGFIRE_DEMAGE = 100;
+        /// <summary>
+        /// 86400 seconds, which is one day.
+        /// </summary>
+        public const int SACK_LIMIT_SECOND = 60 * 60 * 24;
+
+        // dev #20454 :: [길드기여도정책] 크레딧 구매 메시지 삽입.
+        public const int GUILD_LOG_SKILL_MAXLEVEL = 50;
+
+        // dev #21227 [출사표Art.] 출사표 출석부 gui 중 원화 구현
+        public const int KIND_DAILY_BONUS_ATTENDANCE = 2;
+
+        // dev #22405 :: 보물상자 구입 제한 UI 관련 레벨 정보
+        public const int TREASURE_RESTRICTION_POPUP_LEVEL = 30;
+
+        // dev #23816 :: [출정3.0] 견적의뢰서
+        // #23992 [출정3.0] 견적의뢰서 조건_2차 (특정 문서 ID 사용자만 획득 가능)
+        public const int KIND_QUOTESINFO_ITEM = 41101;
+        public const int NEED_QUOTESINFO_ITEM_CNT = 1;
+
+        // dev #23816 :: [출정3.0] 견적의뢰서
+        // 튜토리얼중 강제로 변경한 도시키를 보관할 playerprefs 키
+        public const string PLAYERPREFS_KEY_TUTORIAL_BUYBACK_CITYKIND = "PLAYERPREFS_KEY_TUTORIAL_BUYBACK_CITYKIND";
+        // 국가 스킬 관련 DEV #23092
+        public const int CATEGORY_GUILD_SKILL_COMMON = 500;
+        public const int CATEGORY_GUILD_SKILL_SUMMONEMPIRE = 600;
+
+        public const int KIND_GUILD_SKILL_BUFF_SUMMON_EMPIRE_DURATION = 300; // [스킬] 제국군 소환 지속시간
+        public const int KIND_GUILD_SKILL_BUFF_SUMMON_EMPIRE_COOLTIME = 310; // [스킬] 제국군 소환 쿨타임
+        public const int KIND_GUILD_SKILL_BUFF_INCREASE_SUMMON_EMPIRE = 320; // [스킬] 제국군 소환 숫자 증가
+
+        public const int DROP_BOX_REWARD_MAX_COUNT = 5;
+
+        #region ooDEV - dev #26814 챕터연동 콘텐츠 개발요청 (HoN) - 사본(#26901) / 수정(#27637)
+
+        public const short CARRIER_FIRE_EFFECT_MAX = 3;
+
+        // 스킬 패시브 중 적용할 스킬
+        public const int RADAR_SKILL_ACTIVE_KIND = 23018; // 레이더 스킬
+
+        /// <summary>
+        /// [24.06.25] #29585 appbar 이벤트 관련 VIP 혜택 포맷 수치가 버프 형태로 나가는 버그를 수정합니다.
+        /// </summary>
+        public const int BUFF_VIP_SLOT = 1309010001;
+
+        #endregion // dev #26814 챕터연동 콘텐츠 개발요청 (HoN) - 사본(#26901) / 수정(#27637)
+
+        #region dev #27022 [신규 컨텐츠_해외 선행 적용] (HA) 이벤트 패키지 UI 신규 개발 (우편 패키지 구매)
+
+        /// <summary>
+        /// A conversion factor of 6 used when converting distances.
+        /// </summary>
+        public const float DISTANCE_CONVERSION = 6.0f;
+
+        #endregion // dev #27022 [신규 컨텐츠_해외 선행 적용] (HA) 이벤트 패키지 UI 신규 개발 (우편 패키지 구매)
+
+        /// <summary>
+        /// [25.06.06] 위키백과 기능 변경.
+        /// </summary>
+        public const int ITEM_GUIDE_KIND_NEOPOLYMER = 1002;
+        public const int ITEM_GUIDE_KIND_HONOR_POINT = 1003;
+
+        /// <summary>
+        /// NONE is the last member at 4, not 0, so default(CAMO_IMAGE_KIND) is CAMO_NOR_PATTERN.
+        /// </summary>
+        public enum CAMO_IMAGE_KIND
+        {
+            CAMO_NOR_PATTERN = 0,
+            CAMO_NOR_COLOR,
+            CAMO_CUS_PATTERN,
+            CAMO_MASK_PATTERN,
+            NONE,
+        }
+
+        public enum ReplayStep
+        {
+            /// <summary>
+            /// Invalid is -1. The real steps run from 0 in battle phase order.
+            /// </summary>
+            Invalid = -1,
+            AirFight = 0,
+            SeaFireFight,
+            LandingFight,
+            ManualBattle,
+        }
+
+        public enum eAIRCRAFT_CLASS_TYPE
+        {
+            eAIRCRAFT_CLASS_TYPE_NONE = 0,
+            eAIRCRAFT_CLASS_TYPE_TO_AIRCRAFT,
+            eAIRCRAFT_CLASS_TYPE_TO_SHIP,
+            eAIRCRAFT_CLASS_TYPE_TO_TROOP,
+        }
+
+        public enum eAIRCRAFT_GRADE_TYPE
+        {
+            /// <summary>
+            /// Grades start at 1, so default(0) is not a valid grade.
+            /// </summary>
+            eAIRCRAFT_GRADE_TYPE_NORMAL = 1,
+            eAIRCRAFT_GRADE_TYPE_RARE,
+            eAIRCRAFT_GRADE_TYPE_EPIC,
+            eAIRCRAFT_GRADE_TYPE_LEGEND,
+        }
+
+        public enum eBATTLE_TYPE
+        {
+            CITY_ATTACK = 0,
+            CITY_DEFENCE,
+            RESOURCE_ATTACK,
+            RESOURCE_DEFENCE,
+            CITY_RECON_USER,
+            CITY_RECON_TARGET,
+            RESOURCE_RECON_USER,
+            RESOURCE_RECON_TARGET,
+            TRADECITY_ATTACK,
+            TRADECITY_DEFENCE,
+            CARRIER_ATTACK,
+            CARRIER_DEFENCE,
+            GUILD_BUILDING_ATTACK,
+            GUILD_BUILDING_DEFENCE,
+            CITY_RECON_FORTRESS,
+            TRADECITY_STRIKE_ATTACK,
+            TRADECITY_STRIKE_DEFENCE,
+            TRADECITY_STRIKE_RAID_ATTACK,
+            TRADECITY_STRIKE_RAID_DEFENCE,
+            CITY_STRIKE_ATTACK,
+            CITY_STRIKE_DEFENCE,
+            CITY_STRIKE_RAID_ATTACK,
+            CITY_STRIKE_RAID_DEFENCE,
+            CARRIER_STRIKE_ATTACK,
+            CARRIER_STRIKE_DEFENCE,
+            CARRIER_STRIKE_RAID_ATTACK,
+            CARRIER_STRIKE_RAID_DEFENCE,
+            CARRIER_RECON_USER,
+            CARRIER_RECON_TARGET,
+            /// <summary>
+            /// BATTLE_END is the member count, 29. Use it as an exclusive bound.
+            /// </summary>
+            BATTLE_END,
+        }
+
+        public enum eBLUEPRINT_TYPE
+        {
+            BLUEPRINT_AIRCRAFT = 1,
+            BLUEPRINT_CARRIER = 2,
+        }
+
+        public enum eBUFF_OWNER_TYPE
+        {
+            /// <summary>
+            /// Owner codes jump from 6 to 31, and 63 is kept for cheats. The numbers are not
+            /// contiguous.
+            /// </summary>
+            BUFF_OWNER_NONE = 0,
+            BUFF_LORD_SKILL_PASSIVE = 1,
+            BUFF_SHIP_UPGRADE = 2,
+            BUFF_RESEARCH = 3,
+            BUFF_ITEM_EQUIPMENT = 4,
+            BUFF_TREASURE = 5,
+            BUFF_GUILD_RESEARCH = 6,
+            BUFF_LORD_SKILL_ACTIVE = 31,
+            BUFF_VIP = 32,
+            BUFF_ITEM_PERIOD_CONSUMABLE = 33,
+            BUFF_GUILD_TERRITORY = 34,
+            BUFF_CITY = 35,
+            BUFF_KINGDOM = 36,
+            BUFF_EVENT1 = 37,
+            BUFF_EVENT2 = 38,
+            BUFF_EVENT3 = 39,
+            BUFF_TREASURE_SKILL_ACTIVE = 40,
+            BUFF_GUILD_SKILL_ACTIVE = 41,
+            BUFF_EQUIPMENT_ENCHANT = 42,
+            BUFF_SUBSCRIBER = 43,
+            BUFF_MASTER = 44,
+            BUFF_MASTER_SUPPORTED = 45,
+            BUFF_BUILDING = 46,
+            BUFF_CARRIER_ANCHOR = 47,
+            BUFF_VIP_ACTIVE = 48,
+            BUFF_SHIP_DECOMMISSION = 49,
+            BUFF_SYSTEM_CHEAT = 63,
+        }
+
+        /// <summary>
+        /// Buff stat codes are grouped by thousand: 1xxx for speed and time, 2xxx for resource
+        /// cost, 3xxx for amount, 4xxx for battle, 5xxx for field and trade, 7xxx for guild, and
+        /// 9xxx for items and carriers. Note that the VIP entries at 8xxx are declared after 9204,
+        /// so declaration order does not follow value.
+        /// </summary>
+        public enum eBUFF_STAT_KIND
+        {
+            ZERO = 0,
+            TIME_PRODUCE_ARMORED = 1000,
+            TIME_PRODUCE_TANK = 1001,
+            TIME_PRODUCE_ARTILLERY = 1002,
+            TIME_PRODUCE_CANNON = 1003,
+            SPEED_PRODUCE_MISSILE = 1004,
+            SPEED_CRAFT = 1010,
+            SPEED_SHIP_UPGRADE = 1020,
+            SPEED_BUILD = 1050,
+            TIME_BUILD_INSTANTCOMPLETE = 1051,
+            SPEED_RESEARCH = 1060,
+            SPEED_ARMY_REPAIR = 1070,
+            SPEED_TRAIN_ARMORED = 1090,
+            SPEED_TRAIN_TANK = 1091,
+            SPEED_TRAIN_ARTILLERY = 1092,
+            SPEED_SHIP_BUILDING = 1100,
+            SPEED_PRODUCE_AIRCRAFT = 1120,
+            TIME_ASSALUT_DURATION = 1600,
+            TIME_ASSAULT_COOLDOWN = 1601,
+            RESOURCE_PRODUCE_ARMORED = 2000,
+            RESOURCE_PRODUCE_TANK = 2001,
+            RESOURCE_PRODUCE_ARTILLERY = 2002,
+            RESOURCE_PRODUCE_CANNON = 2003,
+            RESOURCE_PRODUCE_MISSILE = 2004,
+            RESOURCE_CRAFT = 2010,
+            RESOURCE_SHIP_UPGRADE = 2020,
+            RESOURCE_SHIP_REPAIR = 2030,
+            RESOURCE_BUILD = 2040,
+            RESOURCE_RESEARCH = 2050,
+            RESOURCE_ARMY_REPAIR = 2060,
+            RESOURCE_TRAIN_ARMORED = 2070,
+            RESOURCE_TRAIN_TANK = 2071,
+            RESOURCE_TRAIN_ARTILLERY = 2072,
+            RESOURCE_TROOP_FOODCONSUMPTION = 2080,
+            RESOURCE_SHIP_BUILDING = 2090,
+            RESOURCE_PRODUCE_AIRCRAFT = 2110,
+            AMOUNT_PRODUCE_ARMORED = 3000,
+            AMOUNT_PRODUCE_TANK = 3001,
+            AMOUNT_PRODUCE_ARTILLERY = 3002,
+            AMOUNT_PRODUCE_CANNON = 3003,
+            AMOUNT_PRODUCE_MISSILE = 3004,
+            AMOUNT_WAREHOUSE_CAPACITY = 3010,
+            TIME_TREASURE_COOLDOWN = 3011,
+            AMOUNT_TRAIN_ARMORED = 3020,
+            AMOUNT_TRAIN_TANK = 3021,
+            AMOUNT_TRAIN_ARTILLERY = 3022,
+            AMOUNT_HOSPITAL_CAPACITY = 3030,
+            AMOUNT_MAXFLEETS = 3040,
+            AMOUNT_DEPOT_CAPACITY = 3050,
+            AMOUNT_PICK_FARM = 3060,
+            AMOUNT_PICK_SAWMILL = 3061,
+            AMOUNT_PICK_IRON = 3062,
+            AMOUNT_PICK_SILVER = 3063,
+            SPEED_PICK_DEFAULT = 3069,
+            AMOUNT_PRODUCE_FARM = 3070,
+            AMOUNT_PRODUCE_SAWMILL = 3071,
+            AMOUNT_PRODUCE_IRONMINE = 3072,
+            AMOUNT_PRODUCE_SILVERMINE = 3073,
+            AMOUNT_SHIP_MAXLOADAGE = 3080,
+            AMOUNT_CRAFT_MAXOPTIONSLOTS_HEAD = 3090,
+            AMOUNT_CRAFT_MAXOPTIONSLOTS_BODY = 3091,
+            AMOUNT_CRAFT_MAXOPTIONSLOTS_HAND = 3092,
+            AMOUNT_CRAFT_MAXOPTIONSLOTS_FOOT = 3093,
+            AMOUNT_CRAFT_MAXOPTIONSLOTS_WEAPON = 3094,
+            AMOUNT_CRAFT_MAXOPTIONSLOTS_ACCESSORY = 3095,
+            AMOUNT_LORD_STAMINARECOVERY = 3100,
+            AMOUNT_MAXMEMBER_REINFORCEMENT = 3201,
+            AMOUNT_MAXMEMBER_ASSEMBLY = 3202,
+            AMOUNT_MONSTER_REWARD = 3300,
+            BATTLE_SHIP_FOCUS_AIM = 4001,
+            BATTLE_SHIP_DESTROYER_UPGRADE_POINT = 4050,
+            BATTLE_SHIP_DESTROYER_GUNPOWER_SHIP = 4051,
+            BATTLE_SHIP_DESTROYER_GUNPOWER_TROOP = 4052,
+            BATTLE_SHIP_DESTROYER_FIRESPEED = 4053,
+            BATTLE_SHIP_DESTROYER_ARMOR = 4054,
+            BATTLE_SHIP_DESTROYER_MAX_ENDURANCE = 4055,
+            BATTLE_SHIP_DESTROYER_CABIN = 4056,
+            BATTLE_SHIP_DESTROYER_TURNINGABILITY = 4057,
+            BATTLE_SHIP_DESTROYER_CAPACITY = 4058,
+            BATTLE_SHIP_DESTROYER_CAPACITY_GUNPOWDER = 4059,
+            BATTLE_SHIP_SUBMARINE_UPGRADE_POINT = 4060,
+            BATTLE_SHIP_SUBMARINE_GUNPOWER_SHIP = 4061,
+            BATTLE_SHIP_SUBMARINE_GUNPOWER_TROOP = 4062,
+            BATTLE_SHIP_SUBMARINE_FIRESPEED = 4063,
+            BATTLE_SHIP_SUBMARINE_ARMOR = 4064,
+            BATTLE_SHIP_SUBMARINE_MAX_ENDURANCE = 4065,
+            BATTLE_SHIP_SUBMARINE_CABIN = 4066,
+            BATTLE_SHIP_SUBMARINE_TURNINGABILITY = 4067,
+            BATTLE_SHIP_SUBMARINE_CAPACITY = 4068,
+            BATTLE_SHIP_SUBMARINE_CAPACITY_GUNPOWDER = 4069,
+            BATTLE_SHIP_FRIGATE_UPGRADE_POINT = 4070,
+            BATTLE_SHIP_FRIGATE_GUNPOWER_SHIP = 4071,
+            BATTLE_SHIP_FRIGATE_GUNPOWER_TROOP = 4072,
+            BATTLE_SHIP_FRIGATE_FIRESPEED = 4073,
+            BATTLE_SHIP_FRIGATE_ARMOR = 4074,
+            BATTLE_SHIP_FRIGATE_MAX_ENDURANCE = 4075,
+            BATTLE_SHIP_FRIGATE_CABIN = 4076,
+            BATTLE_SHIP_FRIGATE_TURNINGABILITY = 4077,
+            BATTLE_SHIP_FRIGATE_CAPACITY = 4078,
+            BATTLE_SHIP_FRIGATE_CAPACITY_GUNPOWDER = 4079,
+            BATTLE_SHIP_DESTROYER_GUNPOWER_AIRCRAFT = 4080,
+            BATTLE_SHIP_SUBMARINE_GUNPOWER_AIRCRAFT = 4081,
+            BATTLE_SHIP_FRIGATE_GUNPOWER_AIRCRAFT = 4082,
+            BATTLE_SHIP_DESTROYER_REPAIR_SPEED = 4083,
+            BATTLE_SHIP_SUBMARINE_REPAIR_SPEED = 4084,
+            BATTLE_SHIP_FRIGATE_REPAIR_SPEED = 4085,
+            BATTLE_SHIP_UPGRADE_CRITICAL_RATE = 4086,
+            BATTLE_SHIP_UPGRADE_CRITICAL_DAMAGE = 4087,
+            BATTLE_SHIP_UPGRADE_AUTO_RECOVERY = 4088,
+            BATTLE_SHIP_FRIGATE_PASSIVE_ACCURACY = 4089,
+            BATTLE_SHIP_FRIGATE_PASSIVE_TURN = 4090,
+            BATTLE_SHIP_SUBMARINE_PASSIVE_ACCURACY = 4091,
+            BATTLE_SHIP_SUBMARINE_PASSIVE_TURN = 4092,
+            BATTLE_SHIP_DESTROYER_PASSIVE_ACCURACY = 4093,
+            BATTLE_SHIP_DESTROYER_PASSIVE_TURN = 4094,
+            BATTLE_SHIP_DESTROYER_PASSIVE_GUNPOWER = 4095,
+            BATTLE_SHIP_DESTROYER_PASSIVE_AMOUR = 4096,
+            BATTLE_SHIP_UPGRADE_ACCURACY = 4097,
+            BATTLE_SHIP_UPGRADE_GAUGE_RATE = 4098,
+            BATTLE_TROOP_ATTACK_ARMORED = 4100,
+            BATTLE_TROOP_ATTACK_TANK = 4101,
+            BATTLE_TROOP_ATTACK_ARTILLERY = 4102,
+            BATTLE_TROOP_DEFENSE_ARMORED = 4103,
+            BATTLE_TROOP_DEFENSE_TANK = 4104,
+            BATTLE_TROOP_DEFENSE_ARTILLERY = 4105,
+            BATTLE_TROOP_HEALTH_ARMORED = 4106,
+            BATTLE_TROOP_HEALTH_TANK = 4107,
+            BATTLE_TROOP_HEALTH_ARTILLERY = 4108,
+            BATTLE_TROOP_ATTACKSPEED_ARMORED = 4109,
+            BATTLE_TROOP_ATTACKSPEED_TANK = 4110,
+            BATTLE_TROOP_ATTACKSPEED_ARTILLERY = 4111,
+            SHIP_FRIGATE_CRITICAL_PROBABILITY = 4112,
+            SHIP_SUBMARINE_CRITICAL_PROBABILITY = 4113,
+            SHIP_DESTROYER_CRITICAL_PROBABILITY = 4114,
+            SHIP_DAMAGE_RATE_DECREASE = 4115,
+            SHIP_PASSIVE_INTELIGENCE_SKILL_DAMAGE = 4200,
+            SHIP_PASSIVE_INTELIGENCE_SKILL_ACTIVE_BUFF = 4201,
+            MISSILE_FIRESPEED = 4207,
+            MISSILE_MAX_COUNT = 4208,
+            MISSILE_LAUNCH_COUNT_PER_A_TURN = 4209,
+            MISSILE_GUNPOWER_TROOP = 4210,
+            MISSILE_GUNPOWER_AIR = 4220,
+            BATTLE_TROOP_INJURIESFROMDEATH = 4300,
+            BATTLE_TROOP_PRISONERCAPACITY = 4301,
+            BATTLE_TROOP_PRISONER_RATING = 4302,
+            BATTLE_CANNON_COUNT_TO_WALL = 4400,
+            BATTLE_ATTACKSPEED_SQUADRON = 4500,
+            SQUADRON_SPEED = 4501,
+            AIRCRAFT_MAX_ENDURANCE = 4502,
+            AIRCRAFT_ARMOR = 4503,
+            AIRCRAFT_TURNINGABILITY = 4504,
+            AIRCRAFT_CRITICAL_PROBABILITY = 4505,
+            AIRCRAFT_GUNPOWER_SHIP = 4506,
+            AIRCRAFT_GUNPOWER_TROOP = 4507,
+            AIRCRAFT_GUNPOWER_AIR = 4508,
+            AIRCRAFT_FOCUS_AIM = 4509,
+            RESOURCE_AIRCRAFT_REPAIR = 4510,
+            AIRCRAFT_ACTINGPOWER_RECHARGE = 4511,
+            AIRCRAFT_REPAIR_SPEED = 4512,
+            AIRCRAFT_DISTANCE = 4513,
+            DEFENCE_PENETRATION_TO_FRIGATE = 4601,
+            DEFENCE_PENETRATION_TO_DESTROYER = 4602,
+            DEFENCE_PENETRATION_TO_SUBMARINE = 4603,
+            BATTLE_AIRCRAFT_CROWD_CONTROL_VALUE = 4604,
+            BATTLE_AIRCRAFT_CROWD_CONTROL_RATE = 4605,
+            SPEED_SAIL = 5000,
+            RECON_SPEED = 5001,
+            TRADE_TAX = 5100,
+            TRADE_DISCOUNT = 5101,
+            TRADE_STAMINACONSUMPTION = 5102,
+            TRADE_REFRESHPOINT = 5103,
+            TRADE_GAIN = 5104,
+            OPERATIONAL_AUTHORITY_GAIN = 5105,
+            EQUIP_SACK_DECREASE = 5106,
+            TROPHYBOX_REWARD = 5107,
+            RESOURCE_SACK_INCREASE = 5108,
+            BATTLE_SINK_PROBABILITY = 5109,
+            STRIKE_DAMAGE_DECREASE = 5111,
+            LORD_MAXSTAMINA = 5200,
+            LORD_FINDTREASURE = 5201,
+            LORD_EXPERIENCE = 5202,
+            SKILL_00 = 6000,
+            GUILD_MAXMEMBER = 7000,
+            GUILD_TIME_SUPPORT = 7100,
+            GUILD_TIME_SKILLCOOLDOWN = 7101,
+            GUILD_AMOUNT_MAXCANNONTOWER = 7300,
+            GUILD_AMOUNT_MAXDAIRYRESOURCECAPACITY = 7301,
+            GUILD_AMOUNT_MAXBUOY = 7302,
+            GUILD_AMOUNT_MAXDEPOT = 7304,
+            GUILD_AMOUNT_MAXRAMPART = 7306,
+            GUILD_AMOUNT_MAXOCCUPY_CITY = 7307,
+            GUILD_AMOUNT_MAXRESOURCECAPACITY = 7308,
+            GUILD_TIME_CANNONTOWER_SHOT_COOLTIME = 7309,
+            GUILD_TIME_OCCUPY_CITY = 7312,
+            GUILD_RADAR_REUSE_COOLTIME = 7315,
+            GUILD_RADAR_RECON_LEVELUP = 7316,
+            GUILD_AMOUNT_MINE_EQUIP = 7317,
+            GUILD_AMOUNT_MINE_MAX_ATTACK = 7318,
+            GUILD_AMOUNT_MINE_COOLTIME = 7319,
+            GUILD_SUPPORT_CHARGE = 7320,
+            GUILD_SUPPORT_INCREASE = 7321,
+            GUILD_RADAR_USING_TIME = 7322,
+            GUILD_DEFENCESYSTEM_COOLTIME = 7323,
+            GUILD_DEFENCESYSTEM_DAMAGE = 7324,
+            GUILD_SKILL_REPAIR_BUILD = 7400,
+            GUILD_SKILL_PROTECT = 7401,
+            GUILD_SKILL_CURE_HOSPITAL = 7402,
+            GUILD_SKILL_ACCEL_REINFORCENASSEMBLE = 7403,
+            GUILD_SKILL_SUPPORT_SHIP_COUNT = 7404,
+            Guild_SKILL_SUPPORT_AIRCRAFT_COUNT = 7405,
+            GUILD_SKILL_EMPIRE_SUMMON = 7500,
+            GUILD_SKILL_EMPIRE_SUMMON_COOLTIME = 7501,
+            GUILD_SKILL_EMPIRE_SUMMON_DURATION = 7502,
+            GUILD_SKILL_EMPIRE_SUMMON_COUNT = 7503,
+            ITEM_PROTECT = 9000,
+            ITEM_INTERRUPTSCOUT = 9001,
+            RADAR_SCOUT_LEVELUP_When_Scout = 9011,
+            RADAR_SCOUT_LEVELUP_When_be_Scout = 9012,
+            TIME_CARRIER_REPAIR = 9100,
+            RESOURCE_CARRIER_REPAIR = 9102,
+            CARRIER_INTERCEPT = 9103,
+            CARRIER_HEALTH = 9104,
+            CARRIER_SELF_REPAIR = 9105,
+            CARRIER_LOAD_TROOP = 9110,
+            CARRIER_LOAD_AIRCRAFT = 9111,
+            CARRIER_HOSPITAL_CAPACITY = 9113,
+            TIME_CONSTRUCT_ACCELERATION = 9200,
+            TIME_PRODUCE_RESOURCE = 9201,
+            TIME_FLEETRETURN = 9202,
+            AMOUNT_PROTECTSINKCOUNT = 9204,
+            VIP_FREE_TIME_BUILD = 8000,
+            VIP_FREE_REFRESH_MARKET = 8001,
+            VIP_FREE_REFRESH_DICE = 8002,
+            VIP_SOLDIER_COUNT = 8003,
+            VIP_AUTO_HUNT_COUNT = 8004,
+            VIP_STACK_POINT = 8005,
+            CAVE_EXPANSION_SHIP = 9301,
+            CAVE_EXPANSION_TROOP = 9302,
+            DAILYQUEST_REWARD = 9500,
+            MAINQUEST_REWARD = 9501,
+            JUICE_SIZE = 9504,
+            JUICE_SPEED = 9505,
+            JUICE_DUMP_DECREASE = 9506,
+            CLUB_REWARD = 9507,
+            BATTLE_SHIP_DECORATE = 9508,
+            CRAFT_SET_SLOT_ADD = 9509,
+            CRAFT_ENCHANT_TIER_UP = 20101,
+            CRAFT_ENCHANT_TIER_DOWN = 20102,
+            CRAFT_ENCHANT_GOLD_SALE = 20103,
+            CRAFT_ENCHANT_TIER_DOUBLEUP = 20104,
+            /// <summary>
+            /// A placeholder code far outside every group range.
+            /// </summary>
+            TEMP_BUFF = 999999999,
+        }
+
+        public enum eBUILD_STATUS
+        {
+            BUILDED = 0,
+            BUILDING,
+            EXTENDING,
+            REMOVEING,
+            REMOVEED,
+            BUILDINGLOCK,
+        }
+
+        public enum eBattleUserType
+        {
+            eBATTLE_USER_ISEL = 0,
+            eBATTLE_USER_MONSTER,
+            eBATTLE_USER_RESOURCE,
+            eBATTLE_USER_RALLY_TROOP,
+            eBATTLE_USER_TRADE_CITY_TROOP,
+            eBATTLE_USER_RESOURCE_MONSTER,
+            eBATTLE_USER_GUILD_OBJECT,
+            eBATTLE_USER_AI_VETERAN,
+            eBATTLE_USER_EMPEROR,
+            eBATTLE_USER_CARRIER,
+        }
+
+        public enum eCHAT_CATEGORY
+        {
+            GENERAL = 0,
+            GUILD,
+            PERSONAL,
+            GROUP,
+            SYSTEM,
+            /// <summary>
+            /// END is the count, 5, and is exclusive.
+            /// </summary>
+            END,
+        }
+
+        public enum eCHAT_TYPE
+        {
+            NORMAL = 0,
+            EQUIP,
+            GUILD_JOIN,
+            GUILD_LEAVE,
+            GUILD_KICKED,
+            GUILD_RALLY,
+            CHATROOM_JOIN,
+            CHATROOM_LEAVE,
+            CHATROOM_KICKED,
+            MAIL_SHARE,
+            COORD_SHARE,
+            CITYOCCUPATION_REMAIN_TIME,
+            CITYOCCUPATION_WAR_START,
+            CITYOCCUPATION_WAR_END_TIME,
+            CITYOCCUPATION_WAR_END,
+            CITYOCCUPATION_RELAY_WIN,
+            CITYOCCUPATION_STRUGGLE,
+            CHATTYPE_FREEPACKAGE_GET,
+            CITYOCCUPATION_EMPTY_WIN,
+            CITYOCCUPATION_DEFENCE_SUCCES,
+            CHATTYPE_SYSTEM_COMMON_TEXTKEY,
+            CHATTYPE_SYSTEM_COMMON,
+            CHATTYPE_DISASSEMBLE_CRITICAL,
+            CHATTYPE_EQUIPMENT_REFORGE,
+            CITYOCCUPATION_SAIL_BACK,
+            PLUNDER_EQUIP,
+            CITYOCCUPATION_STRIKE_ATTACK_SUCCESS,
+            CITYOCCUPATION_STRIKE_DEFENSE_SUCCESS,
+            GUILD_RESEARCH_SUPPORT_REQUEST,
+            GUILD_BUILDING_BUILD_SUPPORT_REQUEST,
+            /// <summary>
+            /// END is the count and is exclusive. Add new types just before it.
+            /// </summary>
+            END,
+        }
+
+        public enum eCOMBAT_ABILITY_TYPE
+        {
+            COMBAT_ABILITY_NONE = 0,
+            COMBAT_ABILITY_GUNPOWER_TO_AIRCRAFT,
+            COMBAT_ABILITY_GUNPOWER_TO_SHIP,
+            COMBAT_ABILITY_GUNPOWER_TO_TROOP,
+            COMBAT_ABILITY_FIRE_SPEED,
+            COMBAT_ABILITY_ARMOR,
+            COMBAT_ABILITY_SPEED,
+            COMBAT_ABILITY_TURN,
+            COMBAT_ABILITY_FOCUS_RATE,
+            COMBAT_ABILITY_ACCURACY_RATE,
+            COMBAT_ABILITY_ATTACK_CROWD_CONTROL,
+        }
+
+        public enum eCOMBAT_HIT_TYPE
+        {
+            eHIT = 0,
+            eMISS,
+            eEVADE,
+            eBUFF,
+        }
+
+        public enum eCOMMAND_TYPE
+        {
+            EMPTY = 0,
+            BUILD_TYPE = 1,
+            EXTEND_TYPE = 2,
+            REMOVE_TYPE = 3,
+            SKILL_TYPE = 4,
+            ARMY_TYPE = 5,
+            SHIP_TYPE = 6,
+            ACCELERATION = 9,
+            SHIP_UPGRADE = 10,
+            SQUADRON_TYPE = 11,
+            MISSILE_TYPE = 12,
+            ROYALSOCIETY_SKILL_TYPE = 13,
+            CRAFT_EQUIPMENT = 14,
+            ISLE_FIRE_TYPE = 16,
+            FIELD_GUILD_BUILD_TYPE = 17,
+            FIELD_GUILD_EXTEND_TYPE = 18,
+            FIELD_GUILD_DEPOT_RESOURCE_SET_TYPE = 19,
+            FIELD_GUILD_DEPOT_RESOURCE_GET_TYPE = 20,
+            FIELD_GUILD_SKILL_RESEARCH_TYPE = 21,
+            BUILDING_REPAIR_TYPE = 22,
+            HOSPITAL_TREATMENT_TYPE = 23,
+            ISLE_SHIELD_TYPE = 25,
+            ACCELERATION_GOLD = 26,
+            POWCAMP_COAX_TYPE = 27,
+            ITEM_PERIOD_USE = 28,
+            ACTIVE_SKILL_TYPE = 29,
+            VIP_ACTIVE_SKILL_TYPE = 30,
+            GAMBLING_TYPE = 31,
+            ISLE_BEGINNER_SHIELD_TYPE = 32,
+            ACCELERATION_NPC = 33,
+            ISLE_FIRE_DURABILITY_TYPE = 34,
+            GUILD_SKILL_TYPE = 35,
+            SHIP_RECOVERY = 36,
+            EQUIPMENT_PLUNDER_TYPE = 37,
+            SHIELD_RESTRICTION_TYPE = 38,
+            ARMY_LACK_ITEM_TYPE = 39,
+            SHIP_LACK_ITEM_TYPE = 40,
+            CRAFT_EQUIPMENT_2 = 41,
+            MASTER_BUFF_SUPPORT_TYPE = 42,
+            REGEN_EMPIRE = 43,
+            SQUADRON_COOLDOWN = 44,
+            CARRIER_REPAIR_TYPE = 45,
+            CARRIER_UPGRADE_TYPE = 46,
+            CARRIER_ARMY_REPAIR = 47,
+            CARRIER_FIRE_DURABILITY_TYPE = 48,
+            SHIP_REPAIR_TYPE = 49,
+            SQUADRON_REPAIR_TYPE = 50,
+            /// <summary>
+            /// Cancel commands are numbered above CANCEL_TYPE_MIN (100), so a code greater than 100
+            /// can be recognised as a cancel. Keep new non-cancel commands below 100.
+            /// </summary>
+            CANCEL_TYPE_MIN = 100,
+            BUILD_CANCEL_TYPE = 101,
+            EXTEND_CANCEL_TYPE = 102,
+            ITEMMAKE_CANCEL_TYPE = 103,
+            SKILL_CANCEL_TYPE = 104,
+            REMOVEBUILDING_CANCEL_TYPE = 105,
+            PIRATES_CANCEL_TYPE = 106,
+            SHIP_UPGRADE_CANCLE_TYPE = 107,
+            EQUIPMENT_PLUNDER_CANCEL_TYPE = 108,
+        }
+
+        public enum eCOMMON_UNIT_TYPE
+        {
+            SHIP = 0,
+            SQUADRON,
+            ARMY,
+            MISSILE,
+        }
+
+        public enum eCROWD_CONTROL_KIND
+        {
+            CROWD_CONTROL_NULL = 0,
+            CROWD_CONTROL_FLOODING,
+            CROWD_CONTROL_ELECTRIC_SHOCK,
+            CROWD_CONTROL_FIRE,
+        }
+
+        public enum eDAILY_ETC_EVENT_TYPE
+        {
+            NORMAL = 0,
+            SHIP_EFFECT,
+            REVIEW_EVENT,
+            SHIP_N_REVIEW,
+        }
+
+        public enum eDAILY_EVENT_STEP
+        {
+            DAILY_EVENT_STEP_TOTAL = 0,
+            DAILY_EVENT_STEP_MONDAY,
+            DAILY_EVENT_STEP_TUESDAY,
+            DAILY_EVENT_STEP_WEDNESDAY,
+            DAILY_EVENT_STEP_THURSDAY,
+            DAILY_EVENT_STEP_FRIDAY,
+        }
+
+        public enum eDAILY_ITEM_TYPE
+        {
+            ITEM = 0,
+            SOLDER,
+            SHIP,
+            SQUADRON,
+        }
+
+        public enum eDEPARTURE_SIDE : short
+        {
+            eINVALID = -1,
+            eHOMEBASE_SIDE = 0,
+            /// <summary>
+            /// eSTART shares value 0 with eHOMEBASE_SIDE, so Enum.ToString and parsing may return
+            /// either name for 0. Compare values, not names.
+            /// </summary>
+            eSTART = 0,
+            eCARRIER_SIDE = 1,
+            eDEPLOY = 2,
+        }
+
+        public enum eDICE_CARD_SLOT_STATE
+        {
+            CARD_SLOT_EMPTY = 0,
+            CARD_SLOT_FOOD,
+            CARD_SLOT_IRON,
+            CARD_SLOT_OIL,
+            CARD_SLOT_SILVER,
+            /// <summary>
+            /// CARD_SLOT_MAX is 5, the count of states. It equals GAMBLE_DICE_SLOT_MAX, though
+            /// nothing here links the two.
+            /// </summary>
+            CARD_SLOT_MAX,
+        }
+
+        public enum eEVENTCONDITION_TYPE
+        {
+            COLLECT_FOOD = 110,
+            COLLECT_IRON = 111,
+            COLLECT_OIL = 112,
+            COLLECT_SILVER = 113,
+            COLLECT_RESOURCEALL = 114,
+            COLLECT_RESOURCEALL_TIME = 115,
+            KILL_MONSTER = 120,
+            COND_KILLMON_COUNT = 121,
+            KILL_EVENT_MONSTER = 122,
+            ATTACK_SAILING_MONSTER = 123,
+            RECRUIT_UNIT = 130,
+            PERSUADE_UNIT = 131,
+            HEAL_UNIT = 132,
+            USE_SHIPYARD = 140,
+            BUILD_SHIP = 141,
+            REPAIR_SHIP = 142,
+            UPGRADE_SHIP = 143,
+            BUILD_SHIP_START = 144,
+            SHIP_PAINT = 145,
+            START_UPGRADE_SHIP = 146,
+            TRADE = 150,
+            SHARE_TRADEINFO = 160,
+            GOTO_TRADECITY = 161,
+            UPGRADE_BUILDING = 170,
+            CREATE_BUILDING = 171,
+            UPGRADE_OR_CREATE_BUILDING = 172,
+            UPGRADE_RESEARCH = 180,
+            UPGRADE_RESEARCH2 = 181,
+            DONATION_GUILD = 190,
+            SUPPORT_GUILD_WORK = 200,
+            USE_WORKSHOP = 210,
+            DISAMBLE_EQUIP = 211,
+            CREATE_EQUIP = 212,
+            CRAFT_EQUIP_HEAD = 213,
+            CRAFT_EQUIP_BODY = 214,
+            CRAFT_EQUIP_HAND = 215,
+            CRAFT_EQUIP_FOOT = 216,
+            CRAFT_EQUIP_WEAPON = 217,
+            CRAFT_EQUIP_ACCESSORY = 218,
+            ACQUIRE_TREASURE = 220,
+            GAMBLE = 230,
+            DELEGATION = 240,
+            USE_ITEM = 250,
+            COLLECT_BAGAGE = 260,
+            USE_ASSAULT = 270,
+            KILL_UNIT = 280,
+            PLUNDER_RESOURCE = 290,
+            DEFEND_SUCCESS = 310,
+            RECON = 320,
+            UNIT_ORGANIZE = 330,
+            POSSESE_RESOURCE = 340,
+            RESOURCEBUILD_NUM = 350,
+            PRODUCT_MUNTION = 360,
+            PRODUCT_WEAPON = 361,
+            PRODUCT_CANNON = 362,
+            CHECK_MARKETPRICE = 370,
+            HAVE_SHIP = 380,
+            HAVE_ARMY = 381,
+            HAVE_MUNITION = 382,
+            HAVE_WEAPON = 383,
+            HAVE_CANNON = 384,
+            NPC_ATTACK_WIN = 390,
+            NPC_PLUNDER = 391,
+            NPC_ATTACK_COUNT = 392,
+            NPC_ATTACK_WIN_NO_BATTLEPOWER = 393,
+            NPC_LEGEND_ATTCK_WIN = 394,
+            NPC_ATTACK_SAILING = 395,
+            BATTLEPOWER = 400,
+            BATTLEREPLAY = 410,
+            OPEN_RESOURCE_AREA = 420,
+            CHANGE_NAME = 440,
+            SHIPCREW_MANAGE = 450,
+            DELEGATION_USE_SILVER = 460,
+            TREASURE_SKILL_USE = 470,
+            TERITORY_DROP_BOX = 480,
+            EQUIP_HEAD = 500,
+            EQUIP_BODY = 501,
+            EQUIP_HAND = 502,
+            EQUIP_FOOT = 503,
+            EQUIP_WEAPON = 504,
+            EQUIP_ACCESSORY = 505,
+            PRODUCTION_RESOURCE = 510,
+            NPC_ATTACK_WIN_OVER = 520,
+            NPC_ATTACK_WIN_FORCE = 521,
+            RESEARCH_PROGRESS = 530,
+            COLLECT_TREASURE_SET = 540,
+            RECRUIT_UNIT_OVER = 551,
+            BUILD_SHIP_OVER = 552,
+            PRODUCT_WEAPON_OVER = 553,
+            PRODUCT_CANNON_OVER = 554,
+            CRAFT_EQUIP_HEAD_OVER = 560,
+            CRAFT_EQUIP_BODY_OVER = 561,
+            CRAFT_EQUIP_HAND_OVER = 562,
+            CRAFT_EQUIP_FOOT_OVER = 563,
+            CRAFT_EQUIP_WEAPON_OVER = 564,
+            CRAFT_EQUIP_ACCESSORY_OVER = 565,
+            ACQUIRE_STRIKELICENSE = 570,
+            RECRUIT_UNIT_OVER_START = 580,
+            PRODUCT_WEAPON_OVER_START = 581,
+            PRODUCT_CANNON_OVER_START = 582,
+            CITY_CAPUTRE = 590,
+            USE_GUILD_NPC = 601,
+            CRAFT_SLOT4_TIER = 800,
+            CRAFT_SLOT5_TIER = 801,
+            CRAFT_SLOT6_TIER = 802,
+            /// <summary>
+            /// Declared among the 800s even though COND_DAILYEVENT_REWARD (700) follows, so the
+            /// members are not in ascending order. Never rely on member order.
+            /// </summary>
+            COND_EQUIP_REINFORCE_BATTLEPOWER = 820,
+            COND_DAILYEVENT_REWARD = 700,
+            COND_DAILYEVENT_RANKING = 701,
+            COND_WEEK_EVENT_REWARD = 710,
+            COND_BOOTY_EQUIP = 810,
+            COND_BOOTY_EQUIP_GET = 811,
+            EQUIP_ENCHANT_HEAD = 821,
+            EQUIP_ENCHANT_BODY = 822,
+            EQUIP_ENCHANT_HAND = 823,
+            EQUIP_ENCHANT_FOOT = 824,
+            EQUIP_ENCHANT_WEAPON = 825,
+            EQUIP_ENCHANT_ACCESSORY = 826,
+            EQUIP_DISASSEMBLE_HEAD = 831,
+            EQUIP_DISASSEMBLE_BODY = 832,
+            EQUIP_DISASSEMBLE_HAND = 833,
+            EQUIP_DISASSEMBLE_FOOT = 834,
+            EQUIP_DISASSEMBLE_WEAPON = 835,
+            EQUIP_DISASSEMBLE_ACCESSORY = 836,
+            MASTER_LEVEL = 840,
+            KILL_LEGENDARY_EMPEROR = 850,
+            AIRCRAFT_CREATE = 851,
+            AIRCRAFT_DEPLOYMENT = 852,
+            AIRCRAFT_SALE = 854,
+            AIRCRAFT_UPGRADE = 855,
+            AIRCRAFT_REPAIR = 856,
+            BUNKER_KEEP_SHIP_OR_AIR = 858,
+            BUNKER_RECALL_REFUGE_UNIT = 859,
+            CARRIER_TIER_UPGRADE = 860,
+            CARRIER_DEPLOYMENT_UNIT_ALL_SLOT = 861,
+            AIRCRAFT_GET_BLUEPRINT_FIRST = 862,
+            AIRCRAFT_GET_BY_ATTRIBUTE = 863,
+            AIRCRAFT_GET_BY_GRADE = 864,
+            MISSILE_FIRST_GET_ANTI_AIR = 868,
+            MISSILE_FIRST_GET_ANTI_GROUND = 869,
+            MISSILE_CREATE = 870,
+            MISSILE_USE = 871,
+            GUILD_CREATE_OR_JOIN = 872,
+            GUILD_ATTENDANCE = 873,
+            GUILD_SKILL = 874,
+            GUILD_CONTRIBUTE = 875,
+            GUILD_RALLY_JOIN_OR_CALL = 876,
+            GUILD_RESOURCE_SUPPORT_REQUEST = 877,
+            GUILD_RESOURCE_SUPPORT_SEND = 878,
+            CARRIER_FORWARD_SET = 886,
+            CARRIER_FORWARD_SET_SAILING = 887,
+            CARRIER_REPAIR_UNIT = 888,
+            STRIKE_ATTACK = 889,
+            STRIKE_LOSS_DURING_BATTLE = 891,
+            MANUAL_BATTLE_WIN = 892,
+            MANUAL_BATTLE_DEFEAT = 893,
+            MANUAL_BATTLE_ONLY_SHIP_TIRE = 894,
+            MANUAL_BATTLE_SHIP_ATTRIBUTE = 895,
+            MANUAL_BATTLE_CC_FROM_SUBMARINE = 896,
+            BATTLE_REPLAY_WATCH_FIRST = 897,
+            DAMAGE_RESTORATION_COUNT = 899,
+            START_UPGRADE_BUILDING = 900,
+            START_BUILDING = 901,
+            START_PRODUCT_ARICRAFT = 903,
+            START_PRODUCT_ARMY = 904,
+            START_PRODUCT_MISSILE = 905,
+            START_UPGRADE_RESEARCH = 906,
+            START_LORD_SKILLUPGRADE = 907,
+            RECONNAISSANCE_EMPIRE = 908,
+            BLACKMARKET_PURCHASE_ITEM = 909,
+            QUEST_COMPLETE = 910,
+            STRIKE_ATTACK_NPC = 911,
+            SQUADRON_DEFENCE_SET = 912,
+            USE_ACCELERATION = 913,
+            FIELDWORK_RESOURCE = 914,
+            STRIKE_ATTACK_SAILING_NPC = 915,
+            RECONNAISSANCE_SAILING_NPC = 916,
+            CARRIER_BACKDOWN_SET = 917,
+            BATTLE_POWER_RESEARCH = 918,
+            BATTLE_POWER_BUILDINGUPGRADE = 919,
+            BATTLE_USER_ISLE_ATTACK = 920,
+            BATTLE_USER_CARRIER_ATTACK = 921,
+            BATTLE_USER_ATTACK = 922,
+            CARRIER_UNLOCK = 923,
+            BATTLE_AI_CARRIER_FLEET_WITH_SEVERAL_UNITS = 924,
+            BATTLE_AI_ISLE_FLEET_WITH_SEVERAL_UNITS = 925,
+            REWARD_GET_SUM_KIND = 926,
+            USE_ITEM_PACKAGE = 927,
+            CALL_DROP_BOX = 928,
+            ATTACK_MONSTER_FROM_CARRIER = 929,
+            ATTACK_STRIKE_FROM_CARRIER = 930,
+            RESOURCE_COLLECT_FROM_CARRIER = 931,
+            GUILD_SHOP_PURCHASE = 932,
+            GET_BLUEPRINT_FROM_MONSTER = 999,
+        }
+
+        public enum eEVENT_RANK_CATEGORY
+        {
+            EVENT_WEEKLLY = 0,
+            EVENT_MONDAY,
+            EVENT_TUESDAY,
+            EVENT_WEDNESDAY,
+            EVENT_THURSDAY,
+            EVENT_FRIDAY,
+            EVENT_WEEKLY_BAKCUP,
+            /// <summary>
+            /// The end marker is the count, 7, and is exclusive.
+            /// </summary>
+            _EVENT_END_,
+        }
+
+        public enum eEXCHANGE_GOLD_TO
+        {
+            EXCHANGE_UNASSIGNED = 0,
+            EXCHANGE_FOOD,
+            EXCHANGE_IRON,
+            EXCHANGE_OIL,
+            EXCHANGE_SILVER,
+            EXCHANGE_TIMESEC,
+        }
+
+        public enum eFIELD_CARRIER_MOVE
+        {
+            /// <summary>
+            /// These codes continue eFIELD_MOVE_BASE.CarrierMove (175). Each group of field-move
+            /// enums starts at its base value (GoTo 1, Combat 40, Return 50, Occupancy 75, Collect
+            /// 100, Event 150), so one int names both the group and the step. For example 176 is
+            /// GOTO_CARRIER_GROUP_MOVE_NEAR.
+            /// </summary>
+            GOTO_CARRIER_BEGIN = 175,
+            GOTO_CARRIER_GROUP_MOVE_NEAR,
+            GOTO_CARRIER_GROUP_MOVE_IN,
+            GOTO_CARRIER_GROUP_MOVE_OUT,
+            GOTO_CARRIER_RETURN_GROUP_MOVE_NEAR,
+            GOTO_CARRIER_RETURN_GROUP_MOVE_IN,
+            GOTO_CARRIER_RETURN_GROUP_MOVE_OUT,
+            GOTO_CANT_CARRIER_GROUP_MOVE,
+            GOTO_CARRIER_END,
+        }
+
+        public enum eFIELD_CARRIER_STATUS
+        {
+            /// <summary>
+            /// Bit flags from 1 to 16 that may be combined. Test them with &amp; and give any new
+            /// flag the next power of two.
+            /// </summary>
+            FIELD_CARRIER_FLAG_DEPLOY = 1,
+            FIELD_CARRIER_FLAG_FIRE = 2,
+            FIELD_CARRIER_FLAG_SHIELD = 4,
+            FIELD_CARRIER_FLAG_SHIELD_SYSTEM = 8,
+            FIELD_CARRIER_FLAG_SMOKE = 16,
+        }
+
+        public enum eFIELD_COMMAND_TYPE
+        {
+            FIELD_COMMAND_NONE = 0,
+            RECONNAISSANCE,
+            RALLY,
+            ASSAULT,
+            TRADE_CITY,
+            RESOURCE_COLLECT,
+            BATTLE_MONSTER,
+            BATTLE_USER,
+            GUILD_DEPOT_RESOURCE,
+            BATTLE_GUILD_OBJECT,
+            EVENT,
+            EXPIRE_MONSTER,
+            RESOURCE_SUPPORT,
+            CARRIER_GROUP_MOVE,
+            CARRIER_UNIT_SUPPLY,
+            /// <summary>
+            /// This is a count used as an exclusive bound. Insert new commands before it.
+            /// </summary>
+            __FIELD_COMMAND_COUNT__,
+        }
+
+        public enum eFIELD_ISLE_STATUS
+        {
+            /// <summary>
+            /// These are bit flags, each a power of two from 1 to 64, so one isle status can hold
+            /// several at once. Test them with &amp;. A new flag needs the next free bit, which is
+            /// 128.
+            /// </summary>
+            FIELD_ISLEFLAG_FIRE = 1,
+            FIELD_ISLEFLAG_SHIELD = 2,
+            FIELD_ISLEFLAG_ASSAULT = 4,
+            FIELD_ISLEFLAG_BIGFIRE_CASTLE = 8,
+            FIELD_ISLEFLAG_FIRE_CASTLE = 16,
+            FIELD_ISLEFLAG_SHIELD_SYSTEM = 32,
+            FIELD_ISLEFLAG_SMOKE = 64,
+        }
+
+        public enum eFIELD_MOVE_BASE
+        {
+            /// <summary>
+            /// Group base codes for field moves. The gaps between them limit how many steps a group
+            /// can hold. eFIELD_MOVE_GOTO runs from 1 to GOTO_ENDMAX = 30, which is under Combat's
+            /// 40, so adding ten more GOTO steps would run into the combat range.
+            /// </summary>
+            None = 0,
+            GoTo = 1,
+            Combat = 40,
+            Return = 50,
+            Occupancy = 75,
+            Collect = 100,
+            ForceReturn = 125,
+            Event = 150,
+            CarrierMove = 175,
+        }
+
+        public enum eFIELD_MOVE_COLLECT
+        {
+            COLLECT_BEGIN = 100,
+        }
+
+        public enum eFIELD_MOVE_COMBAT
+        {
+            /// <summary>
+            /// Starts at the Combat base of 40 and runs to 45.
+            /// </summary>
+            COMBAT_BEGIN = 40,
+            COMBAT_COMMON,
+            COMBAT_RALLY_FLEETS,
+            COMBAT_MANUAL_WAIT,
+            COMBAT_MANUAL,
+            COMBAT_STRIKE,
+        }
+
+        public enum eFIELD_MOVE_EVENT
+        {
+            EVENT_BEGIN = 150,
+            EVENT_SANTA_GOTO,
+        }
+
+        public enum eFIELD_MOVE_GOTO
+        {
+            /// <summary>
+            /// Starts at the GoTo base of 1. Inserting a member in the middle shifts every later
+            /// code, so add new steps just before GOTO_ENDMAX.
+            /// </summary>
+            GOTO_BEGIN = 1,
+            GOTO_RECONNAISSANCE,
+            GOTO_RALLY_POINT,
+            GOTO_FLEET_SUPPORT,
+            GOTO_RALLY_ATTACK,
+            GOTO_ASSAULT_BLOCK,
+            GOTO_WITHDRAW_TRADE,
+            GOTO_TRADE_CITY,
+            GOTO_BATTLE,
+            GOTO_RESOURCE,
+            GOTO_EMPTY_RALLY,
+            GOTO_RALLY_FLEETS,
+            GOTO_TRADE_CITY_AI_BUY,
+            GOTO_TRADE_CITY_AI_SELL,
+            GOTO_TRADE_CITY_POPULATION_MOVE,
+            GOTO_RECONNAISSANCE_USER,
+            GOTO_GUILD_DEPOT_SET,
+            GOTO_GUILD_DEPOT_GET,
+            GOTO_GUILD_DESTROY_RESOURCE_RETURN,
+            GOTO_RALLY_SUPPORT,
+            GOTO_RESOURCE_USER,
+            GOTO_TRADE_CITY_FROM_TRADE_CITY,
+            GOTO_RESOURCE_SUPPORT,
+            GOTO_MANUAL_BATTLE,
+            GOTO_FORTRESS_FLEET_SUPPORT,
+            GOTO_CARRIER_FLEET_SUPPORT,
+            GOTO_CARRIER_UNIT_SUPPLY,
+            GOTO_STRIKE,
+            GOTO_STRIKE_TRADECITY,
+            GOTO_ENDMAX,
+        }
+
+        public enum eFIELD_MOVE_OCCUPANCY
+        {
+            /// <summary>
+            /// Starts at the Occupancy base of 75 and ends at 84, below Collect at 100.
+            /// </summary>
+            OCCUPANCY_BEGIN = 75,
+            OCCUPANCY_RALLY_ATTACK_WAIT,
+            OCCUPANCY_ASSAULT_ATTACK_WAIT,
+            OCCUPANCY_WAIT_TRADE_CITY,
+            OCCUPANCY_TROOP_TRADE_CITY,
+            OCCUPANCY_RESOURCE,
+            OCCUPANCY_EVENT_LUNAR_NEW_YEAR,
+            OCCUPANCY_FLEET_SUPPORT,
+            OCCUPANCY_ATACK_WAIT,
+            OCCUPANCY_RALLY_ATACK_READY_CHECK,
+        }
+
+        public enum eFIELD_MOVE_RETURN
+        {
+            /// <summary>
+            /// Starts at the Return base of 50. RETURN_END is 60, which stays below Occupancy at
+            /// 75.
+            /// </summary>
+            RETURN_BEGIN = 50,
+            RETURN_RECONNAISSANCE,
+            RETURN_COMMON,
+            RETURN_ASSAULT,
+            RETURN_TRADE_CITY,
+            RETURN_RESOURCE,
+            RETURN_GUILD_DEPOT_SET,
+            RETURN_GUILD_DEPOT_GET,
+            RETURN_AI_TRADE_CITY,
+            RETURN_MILITARY_SUPPORT,
+            RETURN_END,
+        }
+
+        public enum eFIELD_OBJECT_STATUS
+        {
+            eFIELD_OBJECT_STATUS_NONE = 0,
+            eFIELD_OBJECT_STATUS_NPC_DEFENCE,
+            eFIELD_OBJECT_STATUS_COLLECT,
+            eFIELD_OBJECT_STATUS_BATTLE,
+        }
+
+        public enum eFREIGHT_COMMAND_TYPE
+        {
+            eFREIGHT_COMMAND_TYPE_SAVE = 0,
+            eFREIGHT_COMMAND_TYPE_UPDATE,
+        }
+
+        public enum eFREIGHT_TYPE
+        {
+            eFREIGHT_TYPE_NONE = -1,
+            eFREIGHT_TYPE_SOL = 0,
+            eFREIGHT_TYPE_GUNPOWDER = 1,
+        }
+
+        public enum eField_Occupancy
+        {
+            OCCUPANCY_EMPTY = 0,
+            /// <summary>
+            /// FleetCommand shares value 0 with OCCUPANCY_EMPTY, so a zero occupancy reads as both.
+            /// Name-based formatting of this enum is ambiguous at 0.
+            /// </summary>
+            FleetCommand = 0,
+            OCCUPANCY_MONSTER = 1,
+            OCCUPANCY_RESOURCE = 2,
+            TRADE_CITY = 3,
+            OCCUPANCY_ALLY_CANONTOWER = 4,
+            OCCUPANCY_ALLY_FENCE = 5,
+            OCCUPANCY_ISLE = 6,
+            OCCUPANCY_ALLY_BUOY = 7,
+            OCCUPANCY_ALLY_FOTRESS = 8,
+            OCCUPANCY_ALLY_DEPOT = 9,
+            Ruins = 10,
+            OCCUPANCY_ASSAULTISLE = 11,
+            OCCUPANCY_FIXTURE = 15,
+            /// <summary>
+            /// OCCUPANCY_MAX is 16, one past the highest code, 15. Codes 12 to 14 are unassigned.
+            /// </summary>
+            OCCUPANCY_MAX = 16,
+        }
+
+        /// <summary>
+        /// This is private, so it is only usable inside GameDefine.
+        /// </summary>
+        private enum eGAMBLE_DICEGAME_KINDS
+        {
+            DICE_NONE = 0,
+            DICE_SNIFFLING,
+            DICE_SUM_TOTAL,
+            DICE_DOUBLE,
+        }
+
+        public enum eGM_INMEM_UPDATE_TYPE
+        {
+            GM_INMEM_UPDATE_NONE = 0,
+            GM_INMEM_UPDATE_ASSET,
+            GM_INMEM_UPDATE_UNIT,
+            GM_INMEM_UPDATE_SHIP,
+            GM_INMEM_UPDATE_SHIP_FREIGHT,
+            GM_INMEM_UPDATE_SHIP_UPGRADE,
+            GM_INMEM_UPDATE_BUILD,
+        }
+
+        public enum eGUILDBUILDSTATUS
+        {
+            GUILDBUILDSTATUS_BUILDING = 0,
+            GUILDBUILDSTATUS_BUILDED,
+            GUILDBUILDSTATUS_NORELOCATION,
+        }
+
+        public enum eGUILDTYPE
+        {
+            MYGUILD = 0,
+            EMPIREGUILD,
+            ENEMYGUILD,
+        }
+
+        public enum eGUILD_RANK_AUTHORITH
+        {
+            G_AUTHORITY_NONE = 0,
+            G_NAME_CHANGE,
+            G_FLAG_CHANGE,
+            G_RANK_CHANGE,
+            G_FORT_MANAGE,
+            G_FUND_DISTRIBUTION,
+            G_TRADECITY_TAX,
+            G_TRADECITY_DISCARD,
+            G_MASTER_CHANGE,
+            G_GUILD_DISSOLUTION,
+            G_EXPLATION_CHANGE,
+            G_JOIN_CONDITION_MANAGE,
+            G_LANGUAGE_MANAGE,
+            G_NOTIC_MANAGE,
+            G_MEMBER_INVITE,
+            G_MEMBER_EXILE,
+            G_WAITING_MANAGE,
+            G_GUILDBUILD_MANAGE,
+            G_CANNON_SHOT,
+            G_RESAERCH_MANAGE,
+            G_USE_SKILL,
+            G_LEVELUP_SKILL,
+            G_EVENT_START,
+            G_RANK_DOWN,
+            G_RANK_UP,
+            G_GUILD_SECESSTION,
+            G_AUTHORITY_VIEW,
+            G_MEMBER_VIEW,
+            G_MEMBER_CONNECTION_VIEW,
+            G_NATIONAL_FLAG,
+            G_MEMBER_RECOMMEND,
+            /// <summary>
+            /// The end marker is the count of authority types, 31.
+            /// </summary>
+            G_RANK_AUTHORITH_END,
+        }
+
+        public enum eHELPNDT_GROUP_TYPE
+        {
+            HELPNDT_GROUP_NONE = 0,
+            HELPNDT_GROUP_MAINPAGE,
+            HELPNDT_GROUP_MYPAGE,
+            HELPNDT_GROUP_GUILDBUILD,
+            HELPNDT_GROUP_TRADEINFO,
+        }
+
+        public enum eITEM_TYPE
+        {
+            ITEM_NATIVE_RESOURCE = 0,
+            ITEM_TYPE_RESOURCE,
+            ITEM_TYPE_ACCELATOR,
+            ITEM_TYPE_BUFF,
+            ITEM_TYPE_TICKET,
+            ITEM_TYPE_MATERIAL,
+            ITEM_TYPE_TREASUREITEM,
+            ITEM_TYPE_TREASURE,
+            ITEM_TYPE_EQUIPMENT,
+            ITEM_TYPE_POINT,
+            ITEM_TYPE_CRAFT_MATERIAL,
+            ITEM_TYPE_SELFCONSUMABLE,
+            ITEM_TYPE_COMBINATION,
+            ITEM_TYPE_BLUEPRINT,
+            ITEM_TYPE_KEYITEM,
+            ITEM_TYPE_UNIT,
+            ITEM_TYPE_EQUIPMENT_UNIQUE,
+        }
+
+        public enum eITEM_USE_TYPE
+        {
+            RESOURCE_NONE = 0,
+            RESOURCE_VALUE = 1,
+            RESOURCE_PACKAGE = 2,
+            CASH_SHOP_PACKAGE = 3,
+            RESOURCE_ITEM = 4,
+            NEED_KEY_PACKAGE_ITEM = 5,
+            GUILD_JOIN_ITEM = 6,
+            NEED_KEY_RESOURCE_PACKAGE_ITEM = 7,
+            RESOURCE_PACKAGE_IN_ONE_ITEM = 8,
+            NEED_KEY_RESOURCE_PACKAGE_ITEM_IN_ONE_ITEM = 9,
+            RESOURCE_PACKAGE_ITEM = 10,
+            /// <summary>
+            /// From here the members reuse values already used above: CONSTRUCTION_ITEM is 4 like
+            /// RESOURCE_ITEM, and the ACCELATOR_* members repeat 1 to 16. The enum holds several
+            /// separate code tables, so a value only means something together with its item type.
+            /// Switching on two members that share a value will not compile.
+            /// </summary>
+            CONSTRUCTION_ITEM = 4,
+            ACCELATOR_COMMON = 1,
+            ACCELATOR_HEAL = 2,
+            ACCELATOR_RESARCH = 3,
+            ACCELATOR_RECRUIT = 4,
+            ACCELATOR_BUILDING = 5,
+            ACCELATOR_SHIP = 6,
+            ACCELATOR_SHIP_UPGRADE = 7,
+            ACCELATOR_CREFT = 8,
+            ACCELATOR_MARCH = 9,
+            ACCELATOR_STARPORT = 10,
+            ACCELATOR_MISSILEFACTORY = 11,
+            ACCELATOR_ASSEMBLE = 12,
+            ACCELATOR_SQUADRON_RECOVERY = 13,
+            ACCELATOR_SHIP_REPAIR = 14,
+            ACCELATOR_SQUADRON_REPAIR = 15,
+            ACCELATOR_CARRIER_UPGRADE = 16,
+            FORGE_ARMORED = 1000,
+            FORGE_TANK = 1001,
+            FORGE_ARTILLERY = 1002,
+            FORGE_CANNON = 1003,
+            FORGE_GUNPOWDER = 1004,
+            ITEM_GET_WORK = 2000,
+            /// <summary>
+            /// COMBINATION_ITEM_GET, BUFF_SHIELD_TYPE and BUFF_VIP_ACTIVE_TYPE collide with values
+            /// above too (1, 2 and 5). Which meaning applies depends on the item type.
+            /// </summary>
+            COMBINATION_ITEM_GET = 1,
+            BUFF_SHIELD_TYPE = 2,
+            BUFF_VIP_ACTIVE_TYPE = 5,
+        }
+
+        public enum eKEYITEM_TYPE
+        {
+            KEYITEM_1 = 1,
+            KEYITEM_2,
+            KEYITEM_3,
+            KEYITEM_4,
+        }
+
+        public enum eLanguage_TYPE
+        {
+            WORLD = 0,
+            KOREAN,
+            ENGLISH,
+            ZH_CN,
+            JAPANESE,
+            GERMAN,
+            SPANISH,
+            FRENCH,
+            DUTCH,
+            ITALIAN,
+            ZH_HK,
+            PORTUGUESE,
+            DANISH,
+            FINNISH,
+            NORWEGIAN,
+            SWEDISH,
+            RUSSIAN,
+            POLISH,
+            TURKISH,
+            UKRAINIAN,
+            CROATIAN,
+            /// <summary>
+            /// END is the count, 21. WORLD is 0 and is not a language.
+            /// </summary>
+            END,
+        }
+
+        public enum eMAIL_CATEGORY
+        {
+            NEW = 0,
+            BATTLE,
+            MESSAGE,
+            NOTICE,
+            GUILD_BOARD,
+            /// <summary>
+            /// END is the count and is exclusive.
+            /// </summary>
+            END,
+        }
+
+        public enum eMAIL_REWARD_ITEM_TYPE
+        {
+            ITEM = 0,
+            SHIP,
+            SQUADRON,
+            SOLDER,
+        }
+
+        public enum eMAIL_TYPE
+        {
+            BATTLE_CITY = 0,
+            BATTLE_RESOURCE = 1,
+            RECON_CITY = 2,
+            RECON_RESOURCE = 3,
+            GUILD_INVITE = 4,
+            GUILD_JOIN = 5,
+            GUILD_KICKED = 6,
+            EVENT_REWARD = 7,
+            GUILD_NOTICE_BOARD = 8,
+            MAIL_TYPE_AI_MESSAGE = 9,
+            MAIL_TYPE_RECON_FAILED_BY_SHIELD = 10,
+            MAIL_TYPE_RECON_FAILED_BY_LEAVING = 11,
+            MAIL_TYPE_APPENDING = 12,
+            MAIL_TYPE_APPENDING_NOT_TEXTKEY = 13,
+            MAIL_TYPE_PERSONAL = 14,
+            MAIL_TYPE_GUILD_RANKCHANGED = 15,
+            MAIL_TYPE_EQUIPMENT = 16,
+            MAIL_TYPE_MAILBOX_STORE = 17,
+            MAIL_TYPE_QUEST_REWARD = 18,
+            MAIL_TYPE_TELEPORT_MYCITY = 19,
+            MAIL_TYPE_BATTLE_POWER_GAP = 20,
+            MAIL_TYPE_APPENDING_MONTH_REWARD = 21,
+            MAIL_TYPE_MAILSHOP = 22,
+            MAIL_TYPE_GUILDATTENDANCE = 23,
+            MAIL_TYPE_APPENDING_ACCUMPAYMENT_REWARD = 24,
+            MAIL_TYPE_APPENDING_SEASON_REWARD = 25,
+            MAIL_TYPE_APPENDING_CONTENTS_REWARD = 26,
+            MAIL_TYPE_APPENDING_PREMIUM_REWARD = 27,
+            MAIL_TYPE_MEMBER_COMRADESHIP_RANK = 29,
+            MAIL_TYPE_MEMBER_COMRADESHIP_THANKS = 30,
+            MAIL_TYPE_MEMBER_COMRADESHIP_RANK_EXPIRE = 31,
+            MAIL_TYPE_BATTLE_AIRSTRIKE = 32,
+            MAIL_TYPE_BATTLE_AIRSTRIKE_POWER_GAP = 33,
+            MAIL_TYPE_APPENDING_RESTORATION_RESOURCE = 34,
+            MAIL_TYPE_APPENDING_AI_REWARD = 35,
+            MAIL_TYPE_HELL_EVENT_REWARD = 36,
+            MAIL_TYPE_APPENDING_CHANGE_EVENT_ITEM = 37,
+            MAIL_TYPE_APPENDING_GUILD_DEPOT_PAYBACK = 38,
+            MAIL_TYPE_RECON_FORTESS = 39,
+            MAIL_TYPE_RECON_CARRIER = 40,
+            MAIL_TYPE_RECON_BLOCK_BY_ITEM = 41,
+            MAIL_TYPE_RECON_FAILED_BY_ITEM = 42,
+            MAIL_TYPE_APPENDING_ATTENDANCE_SHORT_TERM = 43,
+            MAIL_TYPE_APPENDING_GUILD_JOIN_EVENT = 44,
+            MAIL_TYPE_DAILY_RANKING_REWARD = 45,
+            /// <summary>
+            /// MAIL_TYPE_MAX is a fixed ceiling of 99, not the count of members. Value 28 is not
+            /// assigned.
+            /// </summary>
+            MAIL_TYPE_MAX = 99,
+        }
+
+        public enum eMARIGOLD_TUTORIAL_STATUS
+        {
+            MARIGOLD_TUTORIAL_INTRO = 1,
+            MARIGOLD_TUTORIAL_SHIPWRECK = 2,
+            MARIGOLD_TUTORIAL_TREASURE = 4,
+            MARIGOLD_TUTORIAL_WORKSHOP = 8,
+            MARIGOLD_TUTORIAL_REPLAY_EMPIRE = 16,
+            MARIGOLD_TUTORIAL_REPLAY_RESOURCE = 32,
+            MARIGOLD_TUTORIAL_RELORDNAME = 64,
+            MARIGOLD_TUTORIAL_FORESTOPEN = 128,
+            MARIGOLD_TUTORIAL_TRADEITEMGUID = 256,
+            MARIGOLD_TUTORIAL_TRADECITY = 512,
+            MARIGOLD_TUTORIAL_ITEMGUIDE = 1024,
+            MARIGOLD_TUTORIAL_EMPIRE_ATTACK = 2048,
+            MARIGOLD_TUTORIAL_PAINT_SHIP = 8192,
+            MARIGOLD_TUTORIAL_UNLOCK_UNIT_TIER_2 = 16384,
+            MARIGOLD_TUTORIAL_UNLOCK_UNIT_TIER_3 = 32768,
+            MARIGOLD_TUTORIAL_UNLOCK_SHIP_TIER_2 = 65536,
+            MARIGOLD_TUTORIAL_UNLOCK_SHIP_TIER_3 = 131072,
+            MARIGOLD_TUTORIAL_LEVELUP = 1048576,
+            /// <summary>
+            /// The tutorial flags are single bits from 1 up to 1048576 (bit 20). No member takes
+            /// 4096, so that bit is unassigned. MARIGOLD_TUTORIAL_END is 1048577, which is LEVELUP
+            /// | INTRO rather than a bit of its own, so never test it as a flag with &amp;.
+            /// </summary>
+            MARIGOLD_TUTORIAL_END = 1048577,
+        }
+
+        public enum eMISSILE_TARGET_TYPE
+        {
+            MISSILE_NONE = 0,
+            MISSILE_LAND_TO_LAND,
+            MISSILE_LAND_TO_AIR,
+        }
+
+        public enum eMONSTER_FIND_TYPE
+        {
+            MONSTER_FIND_NONE = 0,
+            MONSTER_FIND_GENERAL,
+            MONSTER_FIND_EMPEROR,
+            MONSTER_FIND_QUEST_EMPEROR,
+            MONSTER_FIND_RESOURCE,
+        }
+
+        private enum eMasterCraft_Type
+        {
+            MASTER_NONE = 0,
+            MASTER_CRAFT_HEAD,
+            MASTER_CRAFT_BODY,
+            MASTER_CRAFT_HAND,
+            MASTER_CRAFT_FOOT,
+            MASTER_CRAFT_WEAPON,
+            MASTER_CRAFT_ACCESSORY,
+        }
+
+        private enum eMasterType
+        {
+            MASTER_NONE = 0,
+            MASTER_CRAFT,
+        }
+
+        public enum eNEED_RESOURCE_TYPE
+        {
+            NEED_NONE = 0,
+            NEED_RESOURCE_TYPE,
+            NEED_CANNON_TYPE,
+            NEED_FORGE_TYPE,
+            NEED_ROYAL_SKILL_TYPE,
+            NEED_BUILD_TYPE,
+            NEED_BLUEPRINT_TYPE,
+            NEED_KEYITEM_TYPE,
+            NEED_CARRIER_KEYITEM_TYPE,
+        }
+
+        public enum ePKQUESTION_TYPE
+        {
+            PKQUESTION_None = 0,
+            PKQUESTION_Island,
+            PKQUESTION_Resource,
+        }
+
+        public enum ePLAYER_CONTROL_TYPE
+        {
+            ePLAYER_CONTROL_TYPE_NONE = 0,
+            ePLAYER_CONTROL_TYPE_NPC,
+            ePLAYER_CONTROL_TYPE_USER,
+        }
+
+        public enum ePLAYER_PLATFORM_TYPE
+        {
+            E_PLAYER_PLATFORM_NONE = 0,
+            E_PLAYER_PLATFORM_AND,
+            E_PLAYER_PLATFORM_IOS,
+            E_PLAYER_PLATFORM_MAX,
+        }
+
+        public enum ePROTECTION_LOG_TYPE
+        {
+            ePROTECTION_LOG_NONE = 0,
+            ePROTECTION_LOG_ACTIVATION,
+            ePROTECTION_LOG_ACTIVATION_OPERATION_TOOL,
+            ePROTECTION_LOG_ACTIVATION_SEVER_CHECK,
+            ePROTECTION_LOG_DISABLED_TIMEOUT,
+            ePROTECTION_LOG_DISABLED_SCOUTING_USER_ISLE,
+            ePROTECTION_LOG_DISABLED_SCOUTING_USER_RESOURCE,
+            ePROTECTION_LOG_DISABLED_SCOUTING_EMPIRE_ISLE,
+            ePROTECTION_LOG_DISABLED_ATTACK_USER_ISLE,
+            ePROTECTION_LOG_DISABLED_ATTACK_USER_RESOURCE,
+            ePROTECTION_LOG_DISABLED_ATTACK_EMPIRE_ISLE,
+            ePROTECTION_LOG_DISABLED_RALLY,
+            ePROTECTION_LOG_DISABLED_RALLY_SUPPORT,
+            ePROTECTION_LOG_ACTIVATION_NEW_USER,
+            ePROTECTION_LOG_DISABLED_NEW_USER_UPGRADE,
+            ePROTECTION_LOG_ACTIVATION_GUILD_SKILL,
+        }
+
+        public enum ePUSH_EVENT_TYPE
+        {
+            PUSH_EVENT_NONE = 0,
+            PUSH_EVENT_LOGIN,
+        }
+
+        public enum eRALLY_STATUS_TYPE
+        {
+            eRALLY_WAIT = 0,
+            eRALLY_ATTACK,
+            eRALLY_SUPPORT,
+        }
+
+        public enum eREPAIR_TYPE
+        {
+            eTypeAllRepair = 0,
+            eTypeShipRepair,
+            eTypeSquadronRepair,
+            /// <summary>
+            /// eTypeMax is an exclusive count.
+            /// </summary>
+            eTypeMax,
+        }
+
+        public enum eREPAIR_UNIT_TYPE
+        {
+            eUNIT_NONE = 0,
+            eUNIT_SHIP,
+            eUNIT_SQUADRON,
+        }
+
+        public enum eREPLAY_SHIP_BULLET_TYPE
+        {
+            eBULLET_TYPE_MISSILE = 0,
+            eBULLET_TYPE_TORPEDO,
+            eBULLET_TYPE_CANNON,
+            eBULLET_TYPE_BUFF,
+        }
+
+        public enum eREQUIRE_TYPE
+        {
+            eBREAD = 0,
+            eWOOD,
+            eIRON,
+            eSILVER,
+            /// <summary>
+            /// eMAX is 4 and works as a count bound.
+            /// </summary>
+            eMAX,
+        }
+
+        public enum eRESOURCE_DEFENDER_TYPE
+        {
+            eRESOURCE_DEFENDER_TYPE_NONE = 0,
+            eRESOURCE_DEFENDER_TYPE_NPC,
+            eRESOURCE_DEFENDER_TYPE_USER,
+        }
+
+        public enum eRESOURCE_ISLE_TYPE
+        {
+            ISLE_FOOD = 1,
+            ISLE_IRON = 2,
+            ISLE_OIL = 3,
+            ISLE_SILVER = 4,
+            ISLE_GOLD = 5,
+            /// <summary>
+            /// Guild isle types are the base type plus 100. For example ISLE_FOOD 1 maps to 101.
+            /// </summary>
+            ISLE_GUILD_FOOD = 101,
+            ISLE_GUILD_IRON = 102,
+            ISLE_GUILD_OIL = 103,
+            ISLE_GUILD_SILVER = 104,
+            ISLE_GUILD_GOLD = 105,
+        }
+
+        public enum eRESOURCE_TYPE
+        {
+            eZERO = 0,
+            eFOOD = 1,
+            eIRON = 2,
+            eOIL = 3,
+            eSILVERMINE = 4,
+            eGOLDMINE = 5,
+            eITEM = 6,
+            eHONOR_POINT = 7,
+            eSTAMINA = 8,
+            eEXPERIENCE = 9,
+            eVIP_POINT = 10,
+            eBAC = 11,
+            /// <summary>
+            /// Aircraft stamina sits at 101, away from the 0–11 resource codes.
+            /// </summary>
+            eAIRCRAFT_STAMINA = 101,
+        }
+
+        public enum eRallyUserType
+        {
+            eRallyUserLeader = 0,
+            eRallyUserNormal,
+        }
+
+        public enum eSCENE_TYPE
+        {
+            SCENE_TERRITORY = 1,
+            SCENE_FIELD,
+            SCENE_STORY,
+            SCENE_INTRO,
+        }
+
+        public enum eSHIPGROUP_TRADE_GET_UITYPE
+        {
+            SHIPGROUP_TRADE_UI_NONE = 0,
+            SHIPGROUP_TRADE_UI_TRADECITY_SELL,
+            SHIPGROUP_TRADE_UI_SHIPSTOCK_RECOMMEND,
+        }
+
+        public enum eSHIP_CLASS_TYPE
+        {
+            eSHIP_CLASS_TYPE_NONE = 0,
+            eSHIP_CLASS_TYPE_DESTROYER,
+            eSHIP_CLASS_TYPE_FRIGATE,
+            eSHIP_CLASS_TYPE_SUBMARINE,
+        }
+
+        public enum eSHIP_SKILL_KIND
+        {
+            eSHIP_SKILL_NONE = 0,
+            eSHIP_SKILL_CRITICAL_ATTACK = 1,
+            eSHIP_SKILL_LASER_GUIDED_ATTACK = 2,
+            eSHIP_SKILL_MULTIPLE_LAUNCH = 3,
+            eSHIP_SKILL_WIRED_TORPEDO = 4,
+            eSHIP_SKILL_SHIP_GUN_RAPID_FIRE = 100,
+            eSHIP_SKILL_SHIP_MISSILE_HORIZON = 101,
+            eSHIP_SKILL_ANTI_SUBMARINE_ROCKET = 102,
+            eSHIP_SKILL_SONAR = 103,
+            eSHIP_SKILL_SHIP_MISSILE_VERTICAL = 200,
+            eSHIP_SKILL_POINT_ATTACK = 201,
+            eSHIP_SKILL_AEGIS_RADAR = 202,
+            eSHIP_SKILL_MOBILE_WATER_MINE = 300,
+            eSHIP_SKILL_SHIP_MISSILE_SUBMARINE = 301,
+            eSHIP_SKILL_TORPEDO_HIGH_SPEED = 302,
+            eSHIP_SKILL_SUBMARIN_STEALTH = 303,
+        }
+
+        public enum eSHIP_SKILL_PASSIVE_BUFF_KIND
+        {
+            ePASSIVE_BUFF_NONE = 0,
+            ePASSIVE_BUFF_GUNPOWER_TO_AIR,
+            ePASSIVE_BUFF_GUNPOWER_TO_SHIP,
+            ePASSIVE_BUFF_GUNPOWER_TO_ARMY,
+            ePASSIVE_BUFF_VS_SUBMARINE_TURN,
+            ePASSIVE_BUFF_VS_DESTROYER_ACCURACY,
+        }
+
+        public enum eSHIP_SKILL_SPECIAL_ABILITY
+        {
+            eSPECIAL_ABILITY_NONE = 0,
+            eSPECIAL_ABILITY_AFTER_HITTING_PERFECT_HIT,
+            eSPECIAL_ABILITY_CROWD_CONTROL_POWER_INCREASE,
+            eSPECIAL_ABILITY_ACTIVE_BUFF_ACCURACY,
+            eSPECIAL_ABILITY_FIRST_PERFECT_HIT,
+            eSPECIAL_ABILITY_ACTIVE_BUFF_TURN,
+            eSPECIAL_ABILITY_SKILL_POINT_DECREASE,
+            eSPECIAL_ABILITY_VS_DESTROYER_DAMAGE_INCREASE,
+            eSPECIAL_ABILITY_ACTIVE_BUFF_ATTACK_CROWD_CONTROL,
+        }
+
+        public enum eSHIP_SKILL_TYPE
+        {
+            eSHIP_SKILL_TYPE_NONE = 0,
+            eSHIP_SKILL_TYPE_CRITICAL_ATTACK,
+            eSHIP_SKILL_TYPE_ACTIVE_SKILL,
+        }
+
+        public enum eSHIP_STATUS_TYPE
+        {
+            eSHIP_DETAIL_CLASS = 0,
+            eSHIP_DETAIL_GUNPOWER_AIRCRAFT,
+            eSHIP_DETAIL_GUNPOWER_SHIP,
+            eSHIP_DETAIL_GUNPOWER_TROOP,
+            eSHIP_DETAIL_CRITICAL_ATTACK_RATE,
+            eSHIP_DETAIL_ARMOUR,
+            eSHIP_DETAIL_DURABILITY,
+            eSHIP_DETAIL_TURN,
+            eSHIP_DETAIL_ACCURACY,
+            eSHIP_DETAIL_GUNPOWDER,
+            eSHIP_DETAIL_SPEED,
+            eSHIP_DETAIL_GAUGE_RATE,
+            eSHIP_DETAIL_AUTO_RECOVERY_RATE,
+            eSHIP_DETAIL_MAXLOAD,
+            eSHIP_DETAIL_PICKINGSPEED,
+        }
+
+        public enum eSHOP_POSITION_TYPE
+        {
+            MAIN_SHOP = 0,
+            WIDGET_SHOP,
+        }
+
+        public enum eSHOP_STATUS_TYPE
+        {
+            NORMAL = 0,
+            FREE,
+        }
+
+        public enum eSHOP_TYPE
+        {
+            /// <summary>
+            /// MAIN_SHOP_NONE is -1, so default(0) is BASIC, not "none".
+            /// </summary>
+            MAIN_SHOP_NONE = -1,
+            MAIN_SHOP_BASIC = 0,
+            MAIN_SHOP_REWARD,
+            MAIN_SHOP_LIMITED_TIME,
+            MAIN_SHOP_STEP,
+            MAIN_SHOP_GOLD,
+            MAIN_SHOP_ARMADA,
+            MAIN_SHOP_NEO,
+            MAIN_SHOP_AIRCRAFT_BLUEPRINT,
+            MAIN_SHOP_PERIOD,
+        }
+
+        public enum eSQUADRON_DEFENSE_TYPE
+        {
+            eDEFENSE_TYPE_NONE = 0,
+            eDEFENSE_TYPE_TERRITORY,
+            eDEFENSE_TYPE_CARRIER,
+            eDEFENSE_TYPE_MAX,
+        }
+
+        public enum eSQUADRON_STATUS
+        {
+            SQUADRON_STATUS_NONE = 0,
+            SQUADRON_STATUS_REPAIR,
+        }
+
+        public enum eSTAT_TABLE_TYPE
+        {
+            eSTAT_TABLE_TYPE_COMMON = 0,
+            eSTAT_TABLE_TYPE_ITEM,
+            eSTAT_TABLE_TYPE_SKILL,
+            eSTAT_TABLE_TYPE_EQUIPMEMNT,
+            eSTAT_TABLE_TYPE_GUILD,
+            eSTAT_TABLE_TYPE_SHIP,
+            eSTAT_TABLE_TYPE_UNIT,
+        }
+
+        public enum eTARGET_TYPE
+        {
+            TARGET_BUILDING = 1,
+            TARGET_SHIP_GROUP,
+        }
+
+        public enum eTDSHOP_DISCOUNT_TYPE
+        {
+            NORMAL = 0,
+            SMALL_DISCOUNT,
+            MIDLE_DISCOUNT,
+            LARGE_DISCOUNT,
+            /// <summary>
+            /// TYPE_COUNT is the number of discount types, 4.
+            /// </summary>
+            TYPE_COUNT,
+        }
+
+        public enum eTICKET_TYPE
+        {
+            TICKET_LORD_PORTRAIT = 1,
+            TICKET_LORD_NAME = 2,
+            TICKET_SELL_REGIST = 3,
+            TICKET_TERRITORY_RANDOM_MOVE = 4,
+            TICKET_TERRITORY_SPECIFIC_MOVE = 5,
+            TICKET_ASSAULT_BLOCK = 6,
+            TICKET_LORD_SKILL_INIT = 9,
+            TICKET_DICE = 10,
+            TICKET_DART = 11,
+            TICKET_ASSAULT_USE = 12,
+            TICKET_ATTACK_AI = 13,
+            TICKET_TRADECITY_QUOTES = 14,
+            TICKET_AUTO_BATTLE = 16,
+            TICKET_SMITH_GLOVE = 17,
+            TICKET_RESOURCE_FIELD_LICENSE = 18,
+            TICKET_LEGEND_EMPEROR_CHALLENGE_STAMP = 20,
+            TICKET_SHIP_NAME = 21,
+            TICKET_TERRITORY_GUILD_MOVE = 22,
+        }
+
+        public enum eTRADECITY_CONTINENT_TYPE
+        {
+            TRADECITY_INDIA = 1,
+            TRADECITY_EUROPE,
+            TRADECITY_ASIA,
+            TRADECITY_SOUTHAMERICA,
+            TRADECITY_NORTHAMERICA,
+            TRADECITY_AFRICA,
+        }
+
+        public enum eTRADECITY_OCCUPATION
+        {
+            eTRADECITY_OCCUPATION_NONE = 0,
+            eTRADECITY_OCCUPATION_PEACE,
+            eTRADECITY_OCCUPATION_BATTLE_WAIT,
+            eTRADECITY_OCCUPATION_BATTLE_START,
+            eTRADECITY_OCCUPATION_BATTLE_ACTION,
+            eTRADECITY_OCCUPATION_BATTLE_END,
+            eTRADECITY_OCCUPATION_COMPLETE,
+        }
+
+        public enum eTRADECITY_STATE_NOTICE
+        {
+            OCCUPY_RELAY_SUCCESS_NONE = 0,
+            OCCUPY_RELAY_SUCCESS_ATTACK,
+            OCCUPY_RELAY_SUCCESS_OCCUPY,
+            OCCUPY_RELAY_SUCCESS_DEFEND,
+            OCCUPY_RELAY_SUCCESS_DEFEND_CONSECUTIVELY,
+            OCCUPY_RELAY_WIN,
+            OCCUPY_RELAY_END,
+        }
+
+        public enum eTRADE_ALARM_REASON
+        {
+            eTRADE_ALARM_REASON_DEFAULT = 0,
+            eTRADE_ALARM_REASON_SILVER_SHORTTAGE,
+            eTRADE_ALARM_REASON_DEFFERENT_QUOTES_SELL,
+            eTRADE_ALARM_REASON_DEFFERENT_QUOTES_BUY,
+            eTRADE_ALARM_REASON_ITEMCOUNT_SHORTTAGE,
+            eTRADE_ALARM_REASON_ARRIVE_CITY,
+            eTRADE_ALARM_REASON_TRADECITY_REMOVE_SILVER,
+            eTRADE_ALARM_REASON_TRADE_AUTOMATIC_SALE,
+            eTRADE_ALARM_REASON_NOT_TRADETRADE_SHIP_RETURN,
+        }
+
+        public enum eTREASURE_SKILL_TYPE
+        {
+            COMMAND_OF_MASTER = 100,
+            BUMPER_YEAR = 200,
+            SAIL_BACK = 300,
+            FLEET_TACTICS = 400,
+            SURVIVAL_STRATEGY = 500,
+            WHISPER_OF_CURSE = 600,
+            EMERGENCY_REPAIR = 700,
+        }
+
+        public enum eTUTORIAL_EVENTLOCATION
+        {
+            LOCATION_FIELD_TERRITORY = 0,
+            LOCATION_TERRITORY,
+            LOCATION_FIELD,
+        }
+
+        public enum eTUTORIAL_TYPE
+        {
+            INTRO = 0,
+            SHIPWRECK = 1,
+            TREASURE = 2,
+            WORKSHOP = 3,
+            RELORDNAME = 6,
+            FORESTOPEN = 7,
+            TRADEITEMGUID = 8,
+            TRADECITY = 9,
+            ITEMGUIDE = 10,
+            EMPIRE_ATTACK = 11,
+            BUILD_FARM = 13,
+            BUILD_FARM_COMPLETE = 14,
+            BUILD_LUMBERMILL = 15,
+            BUILD_LUMBERMILL_COMPLETE = 16,
+            BUILD_SHIP = 17,
+            BUILD_SHIP_COMPLETE = 18,
+            RECRUIT_UNIT = 19,
+            USE_ACCEL = 20,
+            LAUNCHING_CEREMONY = 21,
+            ORGANIZE_UNIT = 22,
+            CHANGE_NAME = 23,
+            CHANGE_NAME_COMPLETE = 24,
+            KILL_MONSTER = 25,
+            GLASS_REPORT = 26,
+            REPAIR_SHIP = 27,
+            UPGRADE_SHIP = 28,
+            PAINT_SHIP = 29,
+            USE_ITEM = 30,
+            USE_ITEM_COMPLETE = 31,
+            LORD_LEVELUP = 32,
+            HOSPITAL = 33,
+            POWCAMP = 34,
+            ROYALSOCIETY = 35,
+            UNIT_FIRST_RECRUIT_TIER_1 = 36,
+            UNIT_FIRST_RECRUIT_TIER_2 = 37,
+            UNIT_FIRST_RECRUIT_TIER_3 = 38,
+            UNIT_FIRST_RECRUIT_TIER_4 = 39,
+            UNIT_FIRST_RECRUIT_TIER_5 = 40,
+            UNIT_FIRST_RECRUIT_TIER_6 = 41,
+            UNIT_FIRST_RECRUIT_TIER_7 = 42,
+            UNIT_FIRST_RECRUIT_TIER_8 = 43,
+            UNIT_FIRST_RECRUIT_TIER_9 = 44,
+            UNIT_FIRST_RECRUIT_TIER_10 = 45,
+            REPLAY_RESOURCE = 46,
+            REPLAY_AI = 47,
+            TRADECITY_ITEM = 48,
+            TRADECITY_SAIL = 49,
+            SHIPWRECK_COMPLETE = 50,
+            TRADECITY_BUY = 51,
+            TRADECITY_BUYBACK = 52,
+            TRADECITY_CELL = 53,
+            TRADECITY_SELLBACK = 54,
+            BUILD_SHIP_WAIT = 55,
+            KILL_MONSTER_COMPLETE = 56,
+            UNLOCK_UNIT_TIER2 = 57,
+            UNLOCK_UNIT_TIER3 = 58,
+            UNLOCK_SHIP_TIER2 = 59,
+            UNLOCK_SHIP_TIER3 = 60,
+            EQUIP_TREASURE_PACKAGE = 61,
+            NEW_PACKAGE = 62,
+            SHIPCREW_MANAGE = 63,
+            EMPIRE_SHIP = 64,
+            ATTACK_RESOURCE = 65,
+            ATTACK_RESOURCE_COMPLETE = 66,
+            ATTACK_AI = 67,
+            UNIT_FIRST_RECRUIT_TIER_11 = 68,
+            UNIT_FIRST_RECRUIT_TIER_12 = 69,
+            UNIT_FIRST_RECRUIT_TIER_13 = 70,
+            UNIT_FIRST_RECRUIT_TIER_14 = 71,
+            UNIT_FIRST_RECRUIT_TIER_15 = 72,
+            BUILD_AIRCRAFT = 73,
+            BUILD_AIRCRAFT_COMPLETE = 74,
+            RESTORATION_RESOURCE = 75,
+            MANUALBATTLE_SHIP_SYNASTRY = 76,
+            MANUALBATTLE_SHIP_GROUP = 77,
+            INTRO_SCENE_1 = 78,
+            INTRO_SCENE_2_PHASE_1_1 = 79,
+            INTRO_SCENE_2_PHASE_1_2 = 80,
+            INTRO_SCENE_2_PHASE_1_3 = 81,
+            INTRO_SCENE_2_PHASE_2_1 = 82,
+            INTRO_SCENE_2_PHASE_2_2 = 83,
+            INTRO_END = 84,
+            TUTORIAL_NOTICE = 85,
+            QUEST_INDICATOR_CARRIER_DEPLOY = 86,
+            CARRIER_NOTICE = 87,
+            ATTACK_ORGANNIZATION_WARNING = 88,
+            /// <summary>
+            /// High index blocks (10000, 50000, 70000) mark separate tutorial families. The normal
+            /// steps run from 0 to 88, with gaps.
+            /// </summary>
+            FIRST_KILL_TUTORIAL_INTRO_INDEX = 10000,
+            QUEST_GUIDE_START_INDEX = 50000,
+            QUEST_GUIDE_START_NPC_TALK = 50001,
+            RESOURCE_DOWNLOAD_MINIGAME_TUTORIAL_INDEX = 70000,
+            RESOURCE_DOWNLOAD_MINIGAME_TUTORIAL_TALK = 70001,
+            RESOURCE_DOWNLOAD_MINIGAME_TUTORIAL_BATTLE = 70002,
+            RESOURCE_DOWNLOAD_MINIGAME_TUTORIAL_SKILL_GAUGE = 70003,
+        }
+
+        public enum eUI_ATTACK_USE_ITEM_TYPE
+        {
+            Stemina = 0,
+            PlunderPoint,
+        }
+
+        public enum eUNIT_CLASS_TYPE
+        {
+            eUNIT_CLASS_TYPE_NONE = 0,
+            eUNIT_CLASS_TYPE_ARMORED,
+            eUNIT_CLASS_TYPE_TANK,
+            eUNIT_CLASS_TYPE_ARTILLERY,
+        }
+
+        public enum eUSER_LIMIT_COUNTTYPE
+        {
+            eUSER_LIMIT_COUNTTYPE_TRADE_UPLOAD = 0,
+            eUSER_LIMIT_COUNTTYPE_TRADE_DOWNLOAD = 1,
+            eUSER_LIMIT_COUNTTYPE_POWCAMP_NEW = 2,
+            eUSER_LIMIT_COUNTTYPE_HOSPITAL_NEW = 3,
+            eUSER_LIMIT_COUNTTYPE_AUTO_BATTLE = 4,
+            eUSER_LIMIT_COUNTTYPE_ITEM_ENCHANT_COUNT = 5,
+            eUSER_LIMIT_COUNTTYPE_CARRIER_HOSPITAL_NEW = 6,
+            /// <summary>
+            /// Per-ship-kind counters are 100 plus the kind, from 101 to 112.
+            /// </summary>
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND01 = 101,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND02 = 102,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND03 = 103,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND04 = 104,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND05 = 105,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND06 = 106,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND07 = 107,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND08 = 108,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND09 = 109,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND010 = 110,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND011 = 111,
+            eUSER_LIMIT_COUNTTYPE_SHIP_KIND012 = 112,
+            eUSER_LIMIT_COUNTTYPE_ASSAULT_COOLTIME = 1000,
+            eUSER_LIMIT_COUNTTYPE_WORKSLOT = 2000,
+            eUSER_LIMIT_COUNTTYPE_GUILD_LEAVED = 3000,
+            eUSER_LIMIT_COUNTTYPE_FORWARD_DEPLOY_COOLTIME = 4000,
+            eUSER_LIMIT_COUNTTYPE_MOVE_ISLE_COOLTIME = 4001,
+        }
+
+        public enum eWT_ACTION_TYPE
+        {
+            eATTACK = 0,
+            eRALLY_WAIT,
+            eRALLY_ATTACK,
+            eRALLY_MOVE_POINT,
+            eSUPPORT,
+            eWT_SUPPORT_OCCUPATION,
+            eRECON,
+            eRECON_MOVING,
+            eRETURN_COMMON,
+            eWT_RALLY_SUPPORT,
+            eWT_ATTACK_STRIKE,
+        }
+
+        public enum eWT_TARGET_ISLE_TYPE
+        {
+            eISLE = 0,
+            eRESOURCE,
+            eTRADECITY,
+            eEMPIRE,
+            eWT_GUILD_OBJECT,
+        }
+
+        public enum eWT_USER_TYPE
+        {
+            eMINE = 0,
+            eMEMBER,
+            eENEMY,
+            eRESOURCE_DEFENDER,
+            eWT_MONSTER,
+            eWT_EMPTY,
+        }
+    }
+
+}

@@ -1,0 +1,110 @@
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::System.Collections.Generic;
+using global::FlatBuffers;
+
+/// <summary>
+/// Completion notice with 14 fields. CarrierKind (id 13, slot 30) is the only field beyond the
+/// extend and remove notices.
+/// </summary>
+public sealed class GS_WORK_COMPLETE_NFY : Table {
+  public static GS_WORK_COMPLETE_NFY GetRootAsGS_WORK_COMPLETE_NFY(ByteBuffer _bb) { return GetRootAsGS_WORK_COMPLETE_NFY(_bb, new GS_WORK_COMPLETE_NFY()); }
+  public static GS_WORK_COMPLETE_NFY GetRootAsGS_WORK_COMPLETE_NFY(ByteBuffer _bb, GS_WORK_COMPLETE_NFY obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_WORK_COMPLETE_NFY __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+  /// <summary>
+  /// Every getter returns 0 for an absent field, including CurLevel and GoldCur. A reader cannot
+  /// tell an unsent value from a real 0.
+  /// </summary>
+  public long IDX { get { int o = __offset(4); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public long TargetIDX { get { int o = __offset(6); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public sbyte CommandType { get { int o = __offset(8); return o != 0 ? bb.GetSbyte(o + bb_pos) : (sbyte)0; } }
+  public int Kind { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int Num { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int SkillKind { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long TotalExp { get { int o = __offset(16); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public short CurLevel { get { int o = __offset(18); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
+  public long GoldCur { get { int o = __offset(20); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public long ProductionStartTime { get { int o = __offset(22); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public long Value1 { get { int o = __offset(24); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public long Value2 { get { int o = __offset(26); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public long Value3 { get { int o = __offset(28); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  /// <summary>
+  /// A buffer written with the 13-field layout has no slot 30. In that case CarrierKind reads 0
+  /// instead of failing.
+  /// </summary>
+  public int CarrierKind { get { int o = __offset(30); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+
+  /// <summary>
+  /// The parameter order follows field ids, not write order. Target_IDX maps to TargetIDX and
+  /// Gold_Cur maps to GoldCur.
+  /// </summary>
+  public static Offset<GS_WORK_COMPLETE_NFY> CreateGS_WORK_COMPLETE_NFY(FlatBufferBuilder builder,
+      long IDX = 0,
+      long Target_IDX = 0,
+      sbyte CommandType = 0,
+      int Kind = 0,
+      int Num = 0,
+      int SkillKind = 0,
+      long TotalExp = 0,
+      short CurLevel = 0,
+      long Gold_Cur = 0,
+      long ProductionStartTime = 0,
+      long Value1 = 0,
+      long Value2 = 0,
+      long Value3 = 0,
+      int CarrierKind = 0) {
+    // The 14 must match the highest field id plus one. Here that is CarrierKind at id 13.
+    builder.StartObject(14);
+    GS_WORK_COMPLETE_NFY.AddValue3(builder, Value3);
+    GS_WORK_COMPLETE_NFY.AddValue2(builder, Value2);
+    GS_WORK_COMPLETE_NFY.AddValue1(builder, Value1);
+    GS_WORK_COMPLETE_NFY.AddProductionStartTime(builder, ProductionStartTime);
+    GS_WORK_COMPLETE_NFY.AddGoldCur(builder, Gold_Cur);
+    GS_WORK_COMPLETE_NFY.AddTotalExp(builder, TotalExp);
+    GS_WORK_COMPLETE_NFY.AddTargetIDX(builder, Target_IDX);
+    GS_WORK_COMPLETE_NFY.AddIDX(builder, IDX);
+    // CarrierKind is an int, so it is grouped with the other 4-byte fields ahead of the short and
+    // the sbyte.
+    GS_WORK_COMPLETE_NFY.AddCarrierKind(builder, CarrierKind);
+    GS_WORK_COMPLETE_NFY.AddSkillKind(builder, SkillKind);
+    GS_WORK_COMPLETE_NFY.AddNum(builder, Num);
+    GS_WORK_COMPLETE_NFY.AddKind(builder, Kind);
+    GS_WORK_COMPLETE_NFY.AddCurLevel(builder, CurLevel);
+    GS_WORK_COMPLETE_NFY.AddCommandType(builder, CommandType);
+    return GS_WORK_COMPLETE_NFY.EndGS_WORK_COMPLETE_NFY(builder);
+  }
+
+  /// <summary>
+  /// StartObject(14) must come before any Add call, and End must come after the last one.
+  /// </summary>
+  public static void StartGS_WORK_COMPLETE_NFY(FlatBufferBuilder builder) { builder.StartObject(14); }
+  public static void AddIDX(FlatBufferBuilder builder, long IDX) { builder.AddLong(0, IDX, 0); }
+  public static void AddTargetIDX(FlatBufferBuilder builder, long TargetIDX) { builder.AddLong(1, TargetIDX, 0); }
+  public static void AddCommandType(FlatBufferBuilder builder, sbyte CommandType) { builder.AddSbyte(2, CommandType, 0); }
+  public static void AddKind(FlatBufferBuilder builder, int Kind) { builder.AddInt(3, Kind, 0); }
+  public static void AddNum(FlatBufferBuilder builder, int Num) { builder.AddInt(4, Num, 0); }
+  public static void AddSkillKind(FlatBufferBuilder builder, int SkillKind) { builder.AddInt(5, SkillKind, 0); }
+  public static void AddTotalExp(FlatBufferBuilder builder, long TotalExp) { builder.AddLong(6, TotalExp, 0); }
+  public static void AddCurLevel(FlatBufferBuilder builder, short CurLevel) { builder.AddShort(7, CurLevel, 0); }
+  public static void AddGoldCur(FlatBufferBuilder builder, long GoldCur) { builder.AddLong(8, GoldCur, 0); }
+  public static void AddProductionStartTime(FlatBufferBuilder builder, long ProductionStartTime) { builder.AddLong(9, ProductionStartTime, 0); }
+  public static void AddValue1(FlatBufferBuilder builder, long Value1) { builder.AddLong(10, Value1, 0); }
+  public static void AddValue2(FlatBufferBuilder builder, long Value2) { builder.AddLong(11, Value2, 0); }
+  public static void AddValue3(FlatBufferBuilder builder, long Value3) { builder.AddLong(12, Value3, 0); }
+  public static void AddCarrierKind(FlatBufferBuilder builder, int CarrierKind) { builder.AddInt(13, CarrierKind, 0); }
+  public static Offset<GS_WORK_COMPLETE_NFY> EndGS_WORK_COMPLETE_NFY(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_WORK_COMPLETE_NFY>(o);
+  }
+  /// <summary>
+  /// Finish writes the root offset that GetRootAs reads back, with optional size prefix or
+  /// identifier left unused here.
+  /// </summary>
+  public static void FinishGS_WORK_COMPLETE_NFYBuffer(FlatBufferBuilder builder, Offset<GS_WORK_COMPLETE_NFY> offset) { builder.Finish(offset.Value); }
+};
+
+
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[AddComponentMenu("NGUI/Interaction/Button Activate")]
+public class UIButtonActivate : MonoBehaviour
+{
+	public UIButtonActivate()
+	{
+	}
+
+	private void OnClick()
+	{
+		bool flag = this.target != null;
+		if (flag)
+		{
+			// Sets the target to state on every click rather than toggling it. A null target is
+			// ignored.
+			NGUITools.SetActive(this.target, this.state);
+		}
+	}
+
+	public GameObject target;
+
+	public bool state = true;
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.ImageEffects
+{
+    public enum BloomScreenBlendMode
+    {
+        Screen,
+        Add,
+    }
+
+    public enum HDRBloomMode
+    {
+        Auto,
+        On,
+        Off,
+    }
+}
