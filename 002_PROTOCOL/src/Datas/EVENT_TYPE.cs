@@ -1,0 +1,15 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace Datas
+{
+
+public enum EVENT_TYPE : int
+{
+  EVENT_TYPE_DAILY = 0,
+  EVENT_TYPE_PAYBACK = 1,
+  FREE_GUILD_JOIN = 2,
+  GUILD_JOIN = 3,
+};
+
+
+}

@@ -1,0 +1,80 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace Datas
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class QuestEpicChapterInfoData : Table {
+  public static QuestEpicChapterInfoData GetRootAsQuestEpicChapterInfoData(ByteBuffer _bb) { return GetRootAsQuestEpicChapterInfoData(_bb, new QuestEpicChapterInfoData()); }
+  public static QuestEpicChapterInfoData GetRootAsQuestEpicChapterInfoData(ByteBuffer _bb, QuestEpicChapterInfoData obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public QuestEpicChapterInfoData __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+  public string BlIconAtlas { get { int o = __offset(4); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetBlIconAtlasBytes() { return __vector_as_arraysegment(4); }
+  public string BlIconSprite { get { int o = __offset(6); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetBlIconSpriteBytes() { return __vector_as_arraysegment(6); }
+  public string BtnIconAtlas { get { int o = __offset(8); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetBtnIconAtlasBytes() { return __vector_as_arraysegment(8); }
+  public int BtnIconSprite { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int ChapterDesc { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int ChapterState { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int ChapterTitle { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public eEventID CompleteEvent { get { int o = __offset(18); return (eEventID)(o != 0 ? bb.GetInt(o + bb_pos) : (int)0); } }
+  public string Dialog { get { int o = __offset(20); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetDialogBytes() { return __vector_as_arraysegment(20); }
+  public int RewardItemLength { get { int o = __offset(22); return o != 0 ? __vector_len(o) : 0; } }
+  public IntList GetRewardItem(int j) { return GetRewardItem(new IntList(), j); }
+  public IntList GetRewardItem(IntList obj, int j) { int o = __offset(22); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public int Kind { get { int o = __offset(24); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+
+  public static Offset<QuestEpicChapterInfoData> CreateQuestEpicChapterInfoData(FlatBufferBuilder builder,
+      StringOffset blIconAtlasOffset = default(StringOffset),
+      StringOffset blIconSpriteOffset = default(StringOffset),
+      StringOffset btnIconAtlasOffset = default(StringOffset),
+      int btnIconSprite = 0,
+      int chapterDesc = 0,
+      int chapterState = 0,
+      int chapterTitle = 0,
+      eEventID completeEvent = (eEventID)0,
+      StringOffset dialogOffset = default(StringOffset),
+      VectorOffset rewardItemOffset = default(VectorOffset),
+      int kind = 0) {
+    builder.StartObject(11);
+    QuestEpicChapterInfoData.AddKind(builder, kind);
+    QuestEpicChapterInfoData.AddRewardItem(builder, rewardItemOffset);
+    QuestEpicChapterInfoData.AddDialog(builder, dialogOffset);
+    QuestEpicChapterInfoData.AddCompleteEvent(builder, completeEvent);
+    QuestEpicChapterInfoData.AddChapterTitle(builder, chapterTitle);
+    QuestEpicChapterInfoData.AddChapterState(builder, chapterState);
+    QuestEpicChapterInfoData.AddChapterDesc(builder, chapterDesc);
+    QuestEpicChapterInfoData.AddBtnIconSprite(builder, btnIconSprite);
+    QuestEpicChapterInfoData.AddBtnIconAtlas(builder, btnIconAtlasOffset);
+    QuestEpicChapterInfoData.AddBlIconSprite(builder, blIconSpriteOffset);
+    QuestEpicChapterInfoData.AddBlIconAtlas(builder, blIconAtlasOffset);
+    return QuestEpicChapterInfoData.EndQuestEpicChapterInfoData(builder);
+  }
+
+  public static void StartQuestEpicChapterInfoData(FlatBufferBuilder builder) { builder.StartObject(11); }
+  public static void AddBlIconAtlas(FlatBufferBuilder builder, StringOffset blIconAtlasOffset) { builder.AddOffset(0, blIconAtlasOffset.Value, 0); }
+  public static void AddBlIconSprite(FlatBufferBuilder builder, StringOffset blIconSpriteOffset) { builder.AddOffset(1, blIconSpriteOffset.Value, 0); }
+  public static void AddBtnIconAtlas(FlatBufferBuilder builder, StringOffset btnIconAtlasOffset) { builder.AddOffset(2, btnIconAtlasOffset.Value, 0); }
+  public static void AddBtnIconSprite(FlatBufferBuilder builder, int btnIconSprite) { builder.AddInt(3, btnIconSprite, 0); }
+  public static void AddChapterDesc(FlatBufferBuilder builder, int chapterDesc) { builder.AddInt(4, chapterDesc, 0); }
+  public static void AddChapterState(FlatBufferBuilder builder, int chapterState) { builder.AddInt(5, chapterState, 0); }
+  public static void AddChapterTitle(FlatBufferBuilder builder, int chapterTitle) { builder.AddInt(6, chapterTitle, 0); }
+  public static void AddCompleteEvent(FlatBufferBuilder builder, eEventID completeEvent) { builder.AddInt(7, (int)completeEvent, 0); }
+  public static void AddDialog(FlatBufferBuilder builder, StringOffset dialogOffset) { builder.AddOffset(8, dialogOffset.Value, 0); }
+  public static void AddRewardItem(FlatBufferBuilder builder, VectorOffset rewardItemOffset) { builder.AddOffset(9, rewardItemOffset.Value, 0); }
+  public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(10, kind, 0); }
+  public static VectorOffset CreateRewardItemVector(FlatBufferBuilder builder, Offset<IntList>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
+  public static void StartRewardItemVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static Offset<QuestEpicChapterInfoData> EndQuestEpicChapterInfoData(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<QuestEpicChapterInfoData>(o);
+  }
+};
+
+
+}

@@ -1,0 +1,11 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace Datas
+{
+
+public enum eStatDefine : int
+{
+};
+
+
+}

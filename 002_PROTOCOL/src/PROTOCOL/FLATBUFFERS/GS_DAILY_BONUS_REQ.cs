@@ -1,0 +1,28 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class GS_DAILY_BONUS_REQ : Table {
+  public static GS_DAILY_BONUS_REQ GetRootAsGS_DAILY_BONUS_REQ(ByteBuffer _bb) { return GetRootAsGS_DAILY_BONUS_REQ(_bb, new GS_DAILY_BONUS_REQ()); }
+  public static GS_DAILY_BONUS_REQ GetRootAsGS_DAILY_BONUS_REQ(ByteBuffer _bb, GS_DAILY_BONUS_REQ obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_DAILY_BONUS_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+
+  public static Offset<GS_DAILY_BONUS_REQ> CreateGS_DAILY_BONUS_REQ(FlatBufferBuilder builder) {
+    builder.StartObject(0);
+    return GS_DAILY_BONUS_REQ.EndGS_DAILY_BONUS_REQ(builder);
+  }
+
+  public static void StartGS_DAILY_BONUS_REQ(FlatBufferBuilder builder) { builder.StartObject(0); }
+  public static Offset<GS_DAILY_BONUS_REQ> EndGS_DAILY_BONUS_REQ(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_DAILY_BONUS_REQ>(o);
+  }
+};
+
+
+}

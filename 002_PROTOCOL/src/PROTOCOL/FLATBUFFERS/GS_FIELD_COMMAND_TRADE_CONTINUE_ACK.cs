@@ -1,0 +1,37 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class GS_FIELD_COMMAND_TRADE_CONTINUE_ACK : Table {
+  public static GS_FIELD_COMMAND_TRADE_CONTINUE_ACK GetRootAsGS_FIELD_COMMAND_TRADE_CONTINUE_ACK(ByteBuffer _bb) { return GetRootAsGS_FIELD_COMMAND_TRADE_CONTINUE_ACK(_bb, new GS_FIELD_COMMAND_TRADE_CONTINUE_ACK()); }
+  public static GS_FIELD_COMMAND_TRADE_CONTINUE_ACK GetRootAsGS_FIELD_COMMAND_TRADE_CONTINUE_ACK(ByteBuffer _bb, GS_FIELD_COMMAND_TRADE_CONTINUE_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_FIELD_COMMAND_TRADE_CONTINUE_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+  public int Data { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int Result { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+
+  public static Offset<GS_FIELD_COMMAND_TRADE_CONTINUE_ACK> CreateGS_FIELD_COMMAND_TRADE_CONTINUE_ACK(FlatBufferBuilder builder,
+      int Data = 0,
+      int Result = 0) {
+    builder.StartObject(2);
+    GS_FIELD_COMMAND_TRADE_CONTINUE_ACK.AddResult(builder, Result);
+    GS_FIELD_COMMAND_TRADE_CONTINUE_ACK.AddData(builder, Data);
+    return GS_FIELD_COMMAND_TRADE_CONTINUE_ACK.EndGS_FIELD_COMMAND_TRADE_CONTINUE_ACK(builder);
+  }
+
+  public static void StartGS_FIELD_COMMAND_TRADE_CONTINUE_ACK(FlatBufferBuilder builder) { builder.StartObject(2); }
+  public static void AddData(FlatBufferBuilder builder, int Data) { builder.AddInt(0, Data, 0); }
+  public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(1, Result, 0); }
+  public static Offset<GS_FIELD_COMMAND_TRADE_CONTINUE_ACK> EndGS_FIELD_COMMAND_TRADE_CONTINUE_ACK(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_FIELD_COMMAND_TRADE_CONTINUE_ACK>(o);
+  }
+  public static void FinishGS_FIELD_COMMAND_TRADE_CONTINUE_ACKBuffer(FlatBufferBuilder builder, Offset<GS_FIELD_COMMAND_TRADE_CONTINUE_ACK> offset) { builder.Finish(offset.Value); }
+};
+
+
+}

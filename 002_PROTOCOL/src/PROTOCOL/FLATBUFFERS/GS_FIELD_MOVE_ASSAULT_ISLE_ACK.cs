@@ -1,0 +1,45 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class GS_FIELD_MOVE_ASSAULT_ISLE_ACK : Table {
+  public static GS_FIELD_MOVE_ASSAULT_ISLE_ACK GetRootAsGS_FIELD_MOVE_ASSAULT_ISLE_ACK(ByteBuffer _bb) { return GetRootAsGS_FIELD_MOVE_ASSAULT_ISLE_ACK(_bb, new GS_FIELD_MOVE_ASSAULT_ISLE_ACK()); }
+  public static GS_FIELD_MOVE_ASSAULT_ISLE_ACK GetRootAsGS_FIELD_MOVE_ASSAULT_ISLE_ACK(ByteBuffer _bb, GS_FIELD_MOVE_ASSAULT_ISLE_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_FIELD_MOVE_ASSAULT_ISLE_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+  public int CellX { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int CellY { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int Result { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int UseItemKind { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+
+  public static Offset<GS_FIELD_MOVE_ASSAULT_ISLE_ACK> CreateGS_FIELD_MOVE_ASSAULT_ISLE_ACK(FlatBufferBuilder builder,
+      int CellX = 0,
+      int CellY = 0,
+      int Result = 0,
+      int UseItemKind = 0) {
+    builder.StartObject(4);
+    GS_FIELD_MOVE_ASSAULT_ISLE_ACK.AddUseItemKind(builder, UseItemKind);
+    GS_FIELD_MOVE_ASSAULT_ISLE_ACK.AddResult(builder, Result);
+    GS_FIELD_MOVE_ASSAULT_ISLE_ACK.AddCellY(builder, CellY);
+    GS_FIELD_MOVE_ASSAULT_ISLE_ACK.AddCellX(builder, CellX);
+    return GS_FIELD_MOVE_ASSAULT_ISLE_ACK.EndGS_FIELD_MOVE_ASSAULT_ISLE_ACK(builder);
+  }
+
+  public static void StartGS_FIELD_MOVE_ASSAULT_ISLE_ACK(FlatBufferBuilder builder) { builder.StartObject(4); }
+  public static void AddCellX(FlatBufferBuilder builder, int CellX) { builder.AddInt(0, CellX, 0); }
+  public static void AddCellY(FlatBufferBuilder builder, int CellY) { builder.AddInt(1, CellY, 0); }
+  public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(2, Result, 0); }
+  public static void AddUseItemKind(FlatBufferBuilder builder, int UseItemKind) { builder.AddInt(3, UseItemKind, 0); }
+  public static Offset<GS_FIELD_MOVE_ASSAULT_ISLE_ACK> EndGS_FIELD_MOVE_ASSAULT_ISLE_ACK(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_FIELD_MOVE_ASSAULT_ISLE_ACK>(o);
+  }
+  public static void FinishGS_FIELD_MOVE_ASSAULT_ISLE_ACKBuffer(FlatBufferBuilder builder, Offset<GS_FIELD_MOVE_ASSAULT_ISLE_ACK> offset) { builder.Finish(offset.Value); }
+};
+
+
+}

@@ -1,0 +1,29 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class GS_GAMBLE_UPDATE_ACK : Table {
+  public static GS_GAMBLE_UPDATE_ACK GetRootAsGS_GAMBLE_UPDATE_ACK(ByteBuffer _bb) { return GetRootAsGS_GAMBLE_UPDATE_ACK(_bb, new GS_GAMBLE_UPDATE_ACK()); }
+  public static GS_GAMBLE_UPDATE_ACK GetRootAsGS_GAMBLE_UPDATE_ACK(ByteBuffer _bb, GS_GAMBLE_UPDATE_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_GAMBLE_UPDATE_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+
+  public static Offset<GS_GAMBLE_UPDATE_ACK> CreateGS_GAMBLE_UPDATE_ACK(FlatBufferBuilder builder) {
+    builder.StartObject(0);
+    return GS_GAMBLE_UPDATE_ACK.EndGS_GAMBLE_UPDATE_ACK(builder);
+  }
+
+  public static void StartGS_GAMBLE_UPDATE_ACK(FlatBufferBuilder builder) { builder.StartObject(0); }
+  public static Offset<GS_GAMBLE_UPDATE_ACK> EndGS_GAMBLE_UPDATE_ACK(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_GAMBLE_UPDATE_ACK>(o);
+  }
+  public static void FinishGS_GAMBLE_UPDATE_ACKBuffer(FlatBufferBuilder builder, Offset<GS_GAMBLE_UPDATE_ACK> offset) { builder.Finish(offset.Value); }
+};
+
+
+}

@@ -1,0 +1,64 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class GS_GUILD_LIST_REQ : Table {
+  public static GS_GUILD_LIST_REQ GetRootAsGS_GUILD_LIST_REQ(ByteBuffer _bb) { return GetRootAsGS_GUILD_LIST_REQ(_bb, new GS_GUILD_LIST_REQ()); }
+  public static GS_GUILD_LIST_REQ GetRootAsGS_GUILD_LIST_REQ(ByteBuffer _bb, GS_GUILD_LIST_REQ obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_GUILD_LIST_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+  public int CurPage { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int MasterNameVectorBlockLength { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
+  public int GetMasterNameVectorBlock(int j) { int o = __offset(6); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public ArraySegment<byte>? GetMasterNameVectorBlockBytes() { return __vector_as_arraysegment(6); }
+  public int GuildNameVectorBlockLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
+  public int GetGuildNameVectorBlock(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public ArraySegment<byte>? GetGuildNameVectorBlockBytes() { return __vector_as_arraysegment(8); }
+  public int GuildNameLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
+  public int GetGuildName(int j) { int o = __offset(10); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public ArraySegment<byte>? GetGuildNameBytes() { return __vector_as_arraysegment(10); }
+  public int MasterNameLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
+  public int GetMasterName(int j) { int o = __offset(12); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public ArraySegment<byte>? GetMasterNameBytes() { return __vector_as_arraysegment(12); }
+
+  public static Offset<GS_GUILD_LIST_REQ> CreateGS_GUILD_LIST_REQ(FlatBufferBuilder builder,
+      int CurPage = 0,
+      VectorOffset MasterNameVectorBlockOffset = default(VectorOffset),
+      VectorOffset GuildNameVectorBlockOffset = default(VectorOffset),
+      VectorOffset GuildNameOffset = default(VectorOffset),
+      VectorOffset MasterNameOffset = default(VectorOffset)) {
+    builder.StartObject(5);
+    GS_GUILD_LIST_REQ.AddMasterName(builder, MasterNameOffset);
+    GS_GUILD_LIST_REQ.AddGuildName(builder, GuildNameOffset);
+    GS_GUILD_LIST_REQ.AddGuildNameVectorBlock(builder, GuildNameVectorBlockOffset);
+    GS_GUILD_LIST_REQ.AddMasterNameVectorBlock(builder, MasterNameVectorBlockOffset);
+    GS_GUILD_LIST_REQ.AddCurPage(builder, CurPage);
+    return GS_GUILD_LIST_REQ.EndGS_GUILD_LIST_REQ(builder);
+  }
+
+  public static void StartGS_GUILD_LIST_REQ(FlatBufferBuilder builder) { builder.StartObject(5); }
+  public static void AddCurPage(FlatBufferBuilder builder, int CurPage) { builder.AddInt(0, CurPage, 0); }
+  public static void AddMasterNameVectorBlock(FlatBufferBuilder builder, VectorOffset MasterNameVectorBlockOffset) { builder.AddOffset(1, MasterNameVectorBlockOffset.Value, 0); }
+  public static void AddGuildNameVectorBlock(FlatBufferBuilder builder, VectorOffset GuildNameVectorBlockOffset) { builder.AddOffset(2, GuildNameVectorBlockOffset.Value, 0); }
+  public static void AddGuildName(FlatBufferBuilder builder, VectorOffset GuildNameOffset) { builder.AddOffset(3, GuildNameOffset.Value, 0); }
+  public static void AddMasterName(FlatBufferBuilder builder, VectorOffset MasterNameOffset) { builder.AddOffset(4, MasterNameOffset.Value, 0); }
+  public static VectorOffset CreateMasterNameVectorBlockVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static void StartMasterNameVectorBlockVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateGuildNameVectorBlockVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static void StartGuildNameVectorBlockVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateGuildNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static void StartGuildNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateMasterNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static void StartMasterNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static Offset<GS_GUILD_LIST_REQ> EndGS_GUILD_LIST_REQ(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_GUILD_LIST_REQ>(o);
+  }
+};
+
+
+}

@@ -1,0 +1,29 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class GS_MAIL_NEW_LIST_GET_ACK : Table {
+  public static GS_MAIL_NEW_LIST_GET_ACK GetRootAsGS_MAIL_NEW_LIST_GET_ACK(ByteBuffer _bb) { return GetRootAsGS_MAIL_NEW_LIST_GET_ACK(_bb, new GS_MAIL_NEW_LIST_GET_ACK()); }
+  public static GS_MAIL_NEW_LIST_GET_ACK GetRootAsGS_MAIL_NEW_LIST_GET_ACK(ByteBuffer _bb, GS_MAIL_NEW_LIST_GET_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_MAIL_NEW_LIST_GET_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+
+  public static Offset<GS_MAIL_NEW_LIST_GET_ACK> CreateGS_MAIL_NEW_LIST_GET_ACK(FlatBufferBuilder builder) {
+    builder.StartObject(0);
+    return GS_MAIL_NEW_LIST_GET_ACK.EndGS_MAIL_NEW_LIST_GET_ACK(builder);
+  }
+
+  public static void StartGS_MAIL_NEW_LIST_GET_ACK(FlatBufferBuilder builder) { builder.StartObject(0); }
+  public static Offset<GS_MAIL_NEW_LIST_GET_ACK> EndGS_MAIL_NEW_LIST_GET_ACK(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_MAIL_NEW_LIST_GET_ACK>(o);
+  }
+  public static void FinishGS_MAIL_NEW_LIST_GET_ACKBuffer(FlatBufferBuilder builder, Offset<GS_MAIL_NEW_LIST_GET_ACK> offset) { builder.Finish(offset.Value); }
+};
+
+
+}

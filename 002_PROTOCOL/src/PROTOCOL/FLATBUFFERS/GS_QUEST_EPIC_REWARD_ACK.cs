@@ -1,0 +1,54 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class GS_QUEST_EPIC_REWARD_ACK : Table {
+  public static GS_QUEST_EPIC_REWARD_ACK GetRootAsGS_QUEST_EPIC_REWARD_ACK(ByteBuffer _bb) { return GetRootAsGS_QUEST_EPIC_REWARD_ACK(_bb, new GS_QUEST_EPIC_REWARD_ACK()); }
+  public static GS_QUEST_EPIC_REWARD_ACK GetRootAsGS_QUEST_EPIC_REWARD_ACK(ByteBuffer _bb, GS_QUEST_EPIC_REWARD_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_QUEST_EPIC_REWARD_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+  public GS_ASSET_UPDATE_NFY AsestTotal { get { return GetAsestTotal(new GS_ASSET_UPDATE_NFY()); } }
+  public GS_ASSET_UPDATE_NFY GetAsestTotal(GS_ASSET_UPDATE_NFY obj) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
+  public int ExpTotal { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int RewardsLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
+  public ITEM GetRewards(int j) { return GetRewards(new ITEM(), j); }
+  public ITEM GetRewards(ITEM obj, int j) { int o = __offset(8); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public int QuestKind { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int Result { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+
+  public static Offset<GS_QUEST_EPIC_REWARD_ACK> CreateGS_QUEST_EPIC_REWARD_ACK(FlatBufferBuilder builder,
+      Offset<GS_ASSET_UPDATE_NFY> AsestTotalOffset = default(Offset<GS_ASSET_UPDATE_NFY>),
+      int ExpTotal = 0,
+      VectorOffset RewardsOffset = default(VectorOffset),
+      int QuestKind = 0,
+      int Result = 0) {
+    builder.StartObject(5);
+    GS_QUEST_EPIC_REWARD_ACK.AddResult(builder, Result);
+    GS_QUEST_EPIC_REWARD_ACK.AddQuestKind(builder, QuestKind);
+    GS_QUEST_EPIC_REWARD_ACK.AddRewards(builder, RewardsOffset);
+    GS_QUEST_EPIC_REWARD_ACK.AddExpTotal(builder, ExpTotal);
+    GS_QUEST_EPIC_REWARD_ACK.AddAsestTotal(builder, AsestTotalOffset);
+    return GS_QUEST_EPIC_REWARD_ACK.EndGS_QUEST_EPIC_REWARD_ACK(builder);
+  }
+
+  public static void StartGS_QUEST_EPIC_REWARD_ACK(FlatBufferBuilder builder) { builder.StartObject(5); }
+  public static void AddAsestTotal(FlatBufferBuilder builder, Offset<GS_ASSET_UPDATE_NFY> AsestTotalOffset) { builder.AddOffset(0, AsestTotalOffset.Value, 0); }
+  public static void AddExpTotal(FlatBufferBuilder builder, int ExpTotal) { builder.AddInt(1, ExpTotal, 0); }
+  public static void AddRewards(FlatBufferBuilder builder, VectorOffset RewardsOffset) { builder.AddOffset(2, RewardsOffset.Value, 0); }
+  public static void AddQuestKind(FlatBufferBuilder builder, int QuestKind) { builder.AddInt(3, QuestKind, 0); }
+  public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(4, Result, 0); }
+  public static VectorOffset CreateRewardsVector(FlatBufferBuilder builder, Offset<ITEM>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
+  public static void StartRewardsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static Offset<GS_QUEST_EPIC_REWARD_ACK> EndGS_QUEST_EPIC_REWARD_ACK(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_QUEST_EPIC_REWARD_ACK>(o);
+  }
+  public static void FinishGS_QUEST_EPIC_REWARD_ACKBuffer(FlatBufferBuilder builder, Offset<GS_QUEST_EPIC_REWARD_ACK> offset) { builder.Finish(offset.Value); }
+};
+
+
+}

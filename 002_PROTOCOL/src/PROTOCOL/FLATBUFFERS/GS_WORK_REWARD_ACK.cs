@@ -1,0 +1,29 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class GS_WORK_REWARD_ACK : Table {
+  public static GS_WORK_REWARD_ACK GetRootAsGS_WORK_REWARD_ACK(ByteBuffer _bb) { return GetRootAsGS_WORK_REWARD_ACK(_bb, new GS_WORK_REWARD_ACK()); }
+  public static GS_WORK_REWARD_ACK GetRootAsGS_WORK_REWARD_ACK(ByteBuffer _bb, GS_WORK_REWARD_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_WORK_REWARD_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+
+  public static Offset<GS_WORK_REWARD_ACK> CreateGS_WORK_REWARD_ACK(FlatBufferBuilder builder) {
+    builder.StartObject(0);
+    return GS_WORK_REWARD_ACK.EndGS_WORK_REWARD_ACK(builder);
+  }
+
+  public static void StartGS_WORK_REWARD_ACK(FlatBufferBuilder builder) { builder.StartObject(0); }
+  public static Offset<GS_WORK_REWARD_ACK> EndGS_WORK_REWARD_ACK(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_WORK_REWARD_ACK>(o);
+  }
+  public static void FinishGS_WORK_REWARD_ACKBuffer(FlatBufferBuilder builder, Offset<GS_WORK_REWARD_ACK> offset) { builder.Finish(offset.Value); }
+};
+
+
+}
