@@ -68,24 +68,22 @@ namespace FlatBuffers
             Pad(alignSize);
         }
 
-        public void PutBool(bool x) { _bb.PutByte(_space -= 1, (byte)(x ? 1 : 0)); }
-        public void PutSbyte(sbyte x) { _bb.PutByte(_space -= 1, (byte)x); }
+        private void PutBool(bool x) { _bb.PutByte(_space -= 1, (byte)(x ? 1 : 0)); }
+        private void PutSbyte(sbyte x) { _bb.PutByte(_space -= 1, (byte)x); }
         public void PutByte(byte x) { _bb.PutByte(_space -= 1, x); }
         public void PutShort(short x) { _bb.PutShort(_space -= 2, x); }
-        public void PutUshort(ushort x) { _bb.PutShort(_space -= 2, (short)x); }
         public void PutInt(int x) { _bb.PutInt(_space -= 4, x); }
-        public void PutUint(uint x) { _bb.PutInt(_space -= 4, (int)x); }
+        private void PutUint(uint x) { _bb.PutInt(_space -= 4, (int)x); }
         public void PutLong(long x) { _bb.PutLong(_space -= 8, x); }
-        public void PutUlong(ulong x) { _bb.PutLong(_space -= 8, (long)x); }
+        private void PutUlong(ulong x) { _bb.PutLong(_space -= 8, (long)x); }
         public void PutFloat(float x) { _bb.PutInt(_space -= 4, BitConverter.SingleToInt32Bits(x)); }
-        public void PutDouble(double x) { _bb.PutLong(_space -= 8, BitConverter.DoubleToInt64Bits(x)); }
+        private void PutDouble(double x) { _bb.PutLong(_space -= 8, BitConverter.DoubleToInt64Bits(x)); }
 
         // Aligned writes of one value: vector elements, and the table fields below.
         public void AddBool(bool x) { Prep(1, 0); PutBool(x); }
         public void AddSbyte(sbyte x) { Prep(1, 0); PutSbyte(x); }
         public void AddByte(byte x) { Prep(1, 0); PutByte(x); }
         public void AddShort(short x) { Prep(2, 0); PutShort(x); }
-        public void AddUshort(ushort x) { Prep(2, 0); PutUshort(x); }
         public void AddInt(int x) { Prep(4, 0); PutInt(x); }
         public void AddUint(uint x) { Prep(4, 0); PutUint(x); }
         public void AddLong(long x) { Prep(8, 0); PutLong(x); }
@@ -141,7 +139,6 @@ namespace FlatBuffers
         public void AddSbyte(int o, sbyte x, sbyte d) { if (x != d) { AddSbyte(x); Slot(o); } }
         public void AddByte(int o, byte x, byte d) { if (x != d) { AddByte(x); Slot(o); } }
         public void AddShort(int o, short x, short d) { if (x != d) { AddShort(x); Slot(o); } }
-        public void AddUshort(int o, ushort x, ushort d) { if (x != d) { AddUshort(x); Slot(o); } }
         public void AddInt(int o, int x, int d) { if (x != d) { AddInt(x); Slot(o); } }
         public void AddUint(int o, uint x, uint d) { if (x != d) { AddUint(x); Slot(o); } }
         public void AddLong(int o, long x, long d) { if (x != d) { AddLong(x); Slot(o); } }

@@ -1,7 +1,6 @@
 // Stand-in for the FlatBuffers runtime (outside code): the base classes of the game's generated tables
 // and structs, in the old class form they derive from (fields bb and bb_pos). Written from those callers.
 using System;
-using System.Runtime.InteropServices;
 using System.Text;
 
 namespace FlatBuffers
@@ -58,27 +57,6 @@ namespace FlatBuffers
             if (o == 0)
                 return null;
             return new ArraySegment<byte>(bb.Data, __vector(o), __vector_len(o));
-        }
-
-        /// <summary>The bytes of the vector in the field at vtableOffset; empty when absent.</summary>
-        protected Span<byte> __vector_as_span(int vtableOffset)
-        {
-            return __vector_as_span<byte>(vtableOffset, 1);
-        }
-
-        protected Span<T> __vector_as_span<T>(int vtableOffset) where T : struct
-        {
-            return __vector_as_span<T>(vtableOffset, Marshal.SizeOf<T>());
-        }
-
-        /// <summary>The elements (elementSize bytes each) of the vector in the field at vtableOffset; empty when absent.</summary>
-        protected Span<T> __vector_as_span<T>(int vtableOffset, int elementSize) where T : struct
-        {
-            int o = __offset(vtableOffset);
-            if (o == 0)
-                return new Span<T>();
-            Span<byte> bytes = new Span<byte>(bb.Data, __vector(o), __vector_len(o) * elementSize);
-            return MemoryMarshal.Cast<byte, T>(bytes);
         }
     }
 
