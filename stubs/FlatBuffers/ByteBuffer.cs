@@ -27,6 +27,7 @@ namespace FlatBuffers
         public byte Get(int index) { return _buffer[index]; }
         public sbyte GetSbyte(int index) { return (sbyte)_buffer[index]; }
         public short GetShort(int index) { return BinaryPrimitives.ReadInt16LittleEndian(_buffer.AsSpan(index, 2)); }
+        public ushort GetUshort(int index) { return BinaryPrimitives.ReadUInt16LittleEndian(_buffer.AsSpan(index, 2)); }
         public int GetInt(int index) { return BinaryPrimitives.ReadInt32LittleEndian(_buffer.AsSpan(index, 4)); }
         public uint GetUint(int index) { return BinaryPrimitives.ReadUInt32LittleEndian(_buffer.AsSpan(index, 4)); }
         public long GetLong(int index) { return BinaryPrimitives.ReadInt64LittleEndian(_buffer.AsSpan(index, 8)); }

@@ -72,6 +72,7 @@ namespace FlatBuffers
         private void PutSbyte(sbyte x) { _bb.PutByte(_space -= 1, (byte)x); }
         public void PutByte(byte x) { _bb.PutByte(_space -= 1, x); }
         public void PutShort(short x) { _bb.PutShort(_space -= 2, x); }
+        private void PutUshort(ushort x) { _bb.PutShort(_space -= 2, (short)x); }
         public void PutInt(int x) { _bb.PutInt(_space -= 4, x); }
         private void PutUint(uint x) { _bb.PutInt(_space -= 4, (int)x); }
         public void PutLong(long x) { _bb.PutLong(_space -= 8, x); }
@@ -84,6 +85,7 @@ namespace FlatBuffers
         public void AddSbyte(sbyte x) { Prep(1, 0); PutSbyte(x); }
         public void AddByte(byte x) { Prep(1, 0); PutByte(x); }
         public void AddShort(short x) { Prep(2, 0); PutShort(x); }
+        public void AddUshort(ushort x) { Prep(2, 0); PutUshort(x); }
         public void AddInt(int x) { Prep(4, 0); PutInt(x); }
         public void AddUint(uint x) { Prep(4, 0); PutUint(x); }
         public void AddLong(long x) { Prep(8, 0); PutLong(x); }
@@ -139,6 +141,7 @@ namespace FlatBuffers
         public void AddSbyte(int o, sbyte x, sbyte d) { if (x != d) { AddSbyte(x); Slot(o); } }
         public void AddByte(int o, byte x, byte d) { if (x != d) { AddByte(x); Slot(o); } }
         public void AddShort(int o, short x, short d) { if (x != d) { AddShort(x); Slot(o); } }
+        public void AddUshort(int o, ushort x, ushort d) { if (x != d) { AddUshort(x); Slot(o); } }
         public void AddInt(int o, int x, int d) { if (x != d) { AddInt(x); Slot(o); } }
         public void AddUint(int o, uint x, uint d) { if (x != d) { AddUint(x); Slot(o); } }
         public void AddLong(int o, long x, long d) { if (x != d) { AddLong(x); Slot(o); } }
