@@ -14,8 +14,7 @@ public sealed class ItemInfoData : Table {
   public int AddingType { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int CountMinimum { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int GainType { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int NameLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
-  public byte GetName(int j) { int o = __offset(10); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
+  public string Name { get { int o = __offset(10); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetNameBytes() { return __vector_as_arraysegment(10); }
   public int Grade { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public string Icon { get { int o = __offset(14); return o != 0 ? __string(o + bb_pos) : null; } }
@@ -45,7 +44,7 @@ public sealed class ItemInfoData : Table {
   public static void AddAddingType(FlatBufferBuilder builder, int addingType) { builder.AddInt(0, addingType, 0); }
   public static void AddCountMinimum(FlatBufferBuilder builder, int countMinimum) { builder.AddInt(1, countMinimum, 0); }
   public static void AddGainType(FlatBufferBuilder builder, int gainType) { builder.AddInt(2, gainType, 0); }
-  public static void AddName(FlatBufferBuilder builder, VectorOffset nameOffset) { builder.AddOffset(3, nameOffset.Value, 0); }
+  public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(3, nameOffset.Value, 0); }
   public static void AddGrade(FlatBufferBuilder builder, int grade) { builder.AddInt(4, grade, 0); }
   public static void AddIcon(FlatBufferBuilder builder, StringOffset iconOffset) { builder.AddOffset(5, iconOffset.Value, 0); }
   public static void AddIconAtlas(FlatBufferBuilder builder, StringOffset iconAtlasOffset) { builder.AddOffset(6, iconAtlasOffset.Value, 0); }
@@ -64,8 +63,6 @@ public sealed class ItemInfoData : Table {
   public static void AddValue6(FlatBufferBuilder builder, int value6) { builder.AddInt(19, value6, 0); }
   public static void AddValue7(FlatBufferBuilder builder, int value7) { builder.AddInt(20, value7, 0); }
   public static void AddVolume(FlatBufferBuilder builder, StringOffset volumeOffset) { builder.AddOffset(21, volumeOffset.Value, 0); }
-  public static VectorOffset CreateNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
-  public static void StartNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static Offset<ItemInfoData> EndItemInfoData(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<ItemInfoData>(o);

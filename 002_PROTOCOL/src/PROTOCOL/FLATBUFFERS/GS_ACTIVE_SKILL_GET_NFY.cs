@@ -11,13 +11,21 @@ public sealed class GS_ACTIVE_SKILL_GET_NFY : Table {
   public static GS_ACTIVE_SKILL_GET_NFY GetRootAsGS_ACTIVE_SKILL_GET_NFY(ByteBuffer _bb, GS_ACTIVE_SKILL_GET_NFY obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public GS_ACTIVE_SKILL_GET_NFY __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
+  public int SkillsLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
+  public int GetSkills(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public ArraySegment<byte>? GetSkillsBytes() { return __vector_as_arraysegment(4); }
 
-  public static Offset<GS_ACTIVE_SKILL_GET_NFY> CreateGS_ACTIVE_SKILL_GET_NFY(FlatBufferBuilder builder) {
-    builder.StartObject(0);
+  public static Offset<GS_ACTIVE_SKILL_GET_NFY> CreateGS_ACTIVE_SKILL_GET_NFY(FlatBufferBuilder builder,
+      VectorOffset SkillsOffset = default(VectorOffset)) {
+    builder.StartObject(1);
+    GS_ACTIVE_SKILL_GET_NFY.AddSkills(builder, SkillsOffset);
     return GS_ACTIVE_SKILL_GET_NFY.EndGS_ACTIVE_SKILL_GET_NFY(builder);
   }
 
-  public static void StartGS_ACTIVE_SKILL_GET_NFY(FlatBufferBuilder builder) { builder.StartObject(0); }
+  public static void StartGS_ACTIVE_SKILL_GET_NFY(FlatBufferBuilder builder) { builder.StartObject(1); }
+  public static void AddSkills(FlatBufferBuilder builder, VectorOffset SkillsOffset) { builder.AddOffset(0, SkillsOffset.Value, 0); }
+  public static VectorOffset CreateSkillsVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static void StartSkillsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_ACTIVE_SKILL_GET_NFY> EndGS_ACTIVE_SKILL_GET_NFY(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_ACTIVE_SKILL_GET_NFY>(o);

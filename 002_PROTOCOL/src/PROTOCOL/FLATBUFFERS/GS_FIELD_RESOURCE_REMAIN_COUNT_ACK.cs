@@ -11,13 +11,21 @@ public sealed class GS_FIELD_RESOURCE_REMAIN_COUNT_ACK : Table {
   public static GS_FIELD_RESOURCE_REMAIN_COUNT_ACK GetRootAsGS_FIELD_RESOURCE_REMAIN_COUNT_ACK(ByteBuffer _bb, GS_FIELD_RESOURCE_REMAIN_COUNT_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public GS_FIELD_RESOURCE_REMAIN_COUNT_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
+  public int Count { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int Result { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
-  public static Offset<GS_FIELD_RESOURCE_REMAIN_COUNT_ACK> CreateGS_FIELD_RESOURCE_REMAIN_COUNT_ACK(FlatBufferBuilder builder) {
-    builder.StartObject(0);
+  public static Offset<GS_FIELD_RESOURCE_REMAIN_COUNT_ACK> CreateGS_FIELD_RESOURCE_REMAIN_COUNT_ACK(FlatBufferBuilder builder,
+      int Count = 0,
+      int Result = 0) {
+    builder.StartObject(2);
+    GS_FIELD_RESOURCE_REMAIN_COUNT_ACK.AddResult(builder, Result);
+    GS_FIELD_RESOURCE_REMAIN_COUNT_ACK.AddCount(builder, Count);
     return GS_FIELD_RESOURCE_REMAIN_COUNT_ACK.EndGS_FIELD_RESOURCE_REMAIN_COUNT_ACK(builder);
   }
 
-  public static void StartGS_FIELD_RESOURCE_REMAIN_COUNT_ACK(FlatBufferBuilder builder) { builder.StartObject(0); }
+  public static void StartGS_FIELD_RESOURCE_REMAIN_COUNT_ACK(FlatBufferBuilder builder) { builder.StartObject(2); }
+  public static void AddCount(FlatBufferBuilder builder, int Count) { builder.AddInt(0, Count, 0); }
+  public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(1, Result, 0); }
   public static Offset<GS_FIELD_RESOURCE_REMAIN_COUNT_ACK> EndGS_FIELD_RESOURCE_REMAIN_COUNT_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_FIELD_RESOURCE_REMAIN_COUNT_ACK>(o);

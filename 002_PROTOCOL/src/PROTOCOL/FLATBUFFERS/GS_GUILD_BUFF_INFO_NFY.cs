@@ -11,13 +11,21 @@ public sealed class GS_GUILD_BUFF_INFO_NFY : Table {
   public static GS_GUILD_BUFF_INFO_NFY GetRootAsGS_GUILD_BUFF_INFO_NFY(ByteBuffer _bb, GS_GUILD_BUFF_INFO_NFY obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public GS_GUILD_BUFF_INFO_NFY __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
+  public int BuffInfoLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
+  public int GetBuffInfo(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public ArraySegment<byte>? GetBuffInfoBytes() { return __vector_as_arraysegment(4); }
 
-  public static Offset<GS_GUILD_BUFF_INFO_NFY> CreateGS_GUILD_BUFF_INFO_NFY(FlatBufferBuilder builder) {
-    builder.StartObject(0);
+  public static Offset<GS_GUILD_BUFF_INFO_NFY> CreateGS_GUILD_BUFF_INFO_NFY(FlatBufferBuilder builder,
+      VectorOffset BuffInfoOffset = default(VectorOffset)) {
+    builder.StartObject(1);
+    GS_GUILD_BUFF_INFO_NFY.AddBuffInfo(builder, BuffInfoOffset);
     return GS_GUILD_BUFF_INFO_NFY.EndGS_GUILD_BUFF_INFO_NFY(builder);
   }
 
-  public static void StartGS_GUILD_BUFF_INFO_NFY(FlatBufferBuilder builder) { builder.StartObject(0); }
+  public static void StartGS_GUILD_BUFF_INFO_NFY(FlatBufferBuilder builder) { builder.StartObject(1); }
+  public static void AddBuffInfo(FlatBufferBuilder builder, VectorOffset BuffInfoOffset) { builder.AddOffset(0, BuffInfoOffset.Value, 0); }
+  public static VectorOffset CreateBuffInfoVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static void StartBuffInfoVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_GUILD_BUFF_INFO_NFY> EndGS_GUILD_BUFF_INFO_NFY(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_GUILD_BUFF_INFO_NFY>(o);

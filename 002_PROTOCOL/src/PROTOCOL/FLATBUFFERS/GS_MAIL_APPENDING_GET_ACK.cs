@@ -15,8 +15,8 @@ public sealed class GS_MAIL_APPENDING_GET_ACK : Table {
   public GS_ASSET_UPDATE_NFY AddAsset { get { return GetAddAsset(new GS_ASSET_UPDATE_NFY()); } }
   public GS_ASSET_UPDATE_NFY GetAddAsset(GS_ASSET_UPDATE_NFY obj) { int o = __offset(6); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
   public int MailItemLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetMailItem(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetMailItemBytes() { return __vector_as_arraysegment(8); }
+  public MAIL_ITEM GetMailItem(int j) { return GetMailItem(new MAIL_ITEM(), j); }
+  public MAIL_ITEM GetMailItem(MAIL_ITEM obj, int j) { int o = __offset(8); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int ReqMailCnt { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public byte Result { get { int o = __offset(12); return o != 0 ? bb.Get(o + bb_pos) : (byte)0; } }
 
@@ -41,7 +41,7 @@ public sealed class GS_MAIL_APPENDING_GET_ACK : Table {
   public static void AddMailItem(FlatBufferBuilder builder, VectorOffset MailItemOffset) { builder.AddOffset(2, MailItemOffset.Value, 0); }
   public static void AddReqMailCnt(FlatBufferBuilder builder, int ReqMailCnt) { builder.AddInt(3, ReqMailCnt, 0); }
   public static void AddResult(FlatBufferBuilder builder, byte Result) { builder.AddByte(4, Result, 0); }
-  public static VectorOffset CreateMailItemVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateMailItemVector(FlatBufferBuilder builder, Offset<MAIL_ITEM>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartMailItemVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_MAIL_APPENDING_GET_ACK> EndGS_MAIL_APPENDING_GET_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();
