@@ -12,20 +12,20 @@ public sealed class GS_CARRIER_HOSPITAL_GET_REQ : Table {
   public GS_CARRIER_HOSPITAL_GET_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int UID { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public long CarrierID { get { int o = __offset(6); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public int CARRIERID { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_CARRIER_HOSPITAL_GET_REQ> CreateGS_CARRIER_HOSPITAL_GET_REQ(FlatBufferBuilder builder,
       int UID = 0,
-      long CarrierID = 0) {
+      int CARRIERID = 0) {
     builder.StartObject(2);
-    GS_CARRIER_HOSPITAL_GET_REQ.AddCarrierID(builder, CarrierID);
+    GS_CARRIER_HOSPITAL_GET_REQ.AddCARRIERID(builder, CARRIERID);
     GS_CARRIER_HOSPITAL_GET_REQ.AddUID(builder, UID);
     return GS_CARRIER_HOSPITAL_GET_REQ.EndGS_CARRIER_HOSPITAL_GET_REQ(builder);
   }
 
   public static void StartGS_CARRIER_HOSPITAL_GET_REQ(FlatBufferBuilder builder) { builder.StartObject(2); }
   public static void AddUID(FlatBufferBuilder builder, int UID) { builder.AddInt(0, UID, 0); }
-  public static void AddCarrierID(FlatBufferBuilder builder, long CarrierID) { builder.AddLong(1, CarrierID, 0); }
+  public static void AddCARRIERID(FlatBufferBuilder builder, int CARRIERID) { builder.AddInt(1, CARRIERID, 0); }
   public static Offset<GS_CARRIER_HOSPITAL_GET_REQ> EndGS_CARRIER_HOSPITAL_GET_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_CARRIER_HOSPITAL_GET_REQ>(o);

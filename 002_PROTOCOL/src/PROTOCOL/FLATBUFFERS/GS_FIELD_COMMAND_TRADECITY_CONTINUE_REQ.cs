@@ -16,10 +16,10 @@ public sealed class GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ : Table {
   public int Value2 { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Value3 { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public long ShipGroupID { get { int o = __offset(12); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
-  public int Value5 { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Value6 { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Value7 { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Value8 { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int FromCityPositionX { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int FromCityPositionY { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int ToCityPositionX { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int ToCityPositionY { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public bool Value9 { get { int o = __offset(22); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
 
   public static Offset<GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ> CreateGS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ(FlatBufferBuilder builder,
@@ -28,17 +28,17 @@ public sealed class GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ : Table {
       int Value2 = 0,
       int Value3 = 0,
       long ShipGroupID = 0,
-      int Value5 = 0,
-      int Value6 = 0,
-      int Value7 = 0,
-      int Value8 = 0,
+      int FromCityPositionX = 0,
+      int FromCityPositionY = 0,
+      int ToCityPositionX = 0,
+      int ToCityPositionY = 0,
       bool Value9 = false) {
     builder.StartObject(10);
     GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddShipGroupID(builder, ShipGroupID);
-    GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddValue8(builder, Value8);
-    GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddValue7(builder, Value7);
-    GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddValue6(builder, Value6);
-    GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddValue5(builder, Value5);
+    GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddToCityPositionY(builder, ToCityPositionY);
+    GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddToCityPositionX(builder, ToCityPositionX);
+    GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddFromCityPositionY(builder, FromCityPositionY);
+    GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddFromCityPositionX(builder, FromCityPositionX);
     GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddValue3(builder, Value3);
     GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddValue2(builder, Value2);
     GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.AddToCityKind(builder, ToCityKind);
@@ -53,10 +53,10 @@ public sealed class GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ : Table {
   public static void AddValue2(FlatBufferBuilder builder, int Value2) { builder.AddInt(2, Value2, 0); }
   public static void AddValue3(FlatBufferBuilder builder, int Value3) { builder.AddInt(3, Value3, 0); }
   public static void AddShipGroupID(FlatBufferBuilder builder, long ShipGroupID) { builder.AddLong(4, ShipGroupID, 0); }
-  public static void AddValue5(FlatBufferBuilder builder, int Value5) { builder.AddInt(5, Value5, 0); }
-  public static void AddValue6(FlatBufferBuilder builder, int Value6) { builder.AddInt(6, Value6, 0); }
-  public static void AddValue7(FlatBufferBuilder builder, int Value7) { builder.AddInt(7, Value7, 0); }
-  public static void AddValue8(FlatBufferBuilder builder, int Value8) { builder.AddInt(8, Value8, 0); }
+  public static void AddFromCityPositionX(FlatBufferBuilder builder, int FromCityPositionX) { builder.AddInt(5, FromCityPositionX, 0); }
+  public static void AddFromCityPositionY(FlatBufferBuilder builder, int FromCityPositionY) { builder.AddInt(6, FromCityPositionY, 0); }
+  public static void AddToCityPositionX(FlatBufferBuilder builder, int ToCityPositionX) { builder.AddInt(7, ToCityPositionX, 0); }
+  public static void AddToCityPositionY(FlatBufferBuilder builder, int ToCityPositionY) { builder.AddInt(8, ToCityPositionY, 0); }
   public static void AddValue9(FlatBufferBuilder builder, bool Value9) { builder.AddBool(9, Value9, false); }
   public static Offset<GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ> EndGS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();

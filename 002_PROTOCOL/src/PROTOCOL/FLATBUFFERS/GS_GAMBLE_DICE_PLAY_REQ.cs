@@ -15,26 +15,26 @@ public sealed class GS_GAMBLE_DICE_PLAY_REQ : Table {
   public DICE_PLAY_INFO GetPlayInfo(DICE_PLAY_INFO obj) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
   public short DiceFreeCount { get { int o = __offset(6); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public long UseGoldNum { get { int o = __offset(8); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
-  public short Value3 { get { int o = __offset(10); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
-  public short Value4 { get { int o = __offset(12); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
-  public short Value5 { get { int o = __offset(14); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
-  public short Value6 { get { int o = __offset(16); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
+  public short SelectDiceUseGoldPlayCount0 { get { int o = __offset(10); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
+  public short SelectDiceUseGoldPlayCount1 { get { int o = __offset(12); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
+  public short SelectDiceUseGoldPlayCount2 { get { int o = __offset(14); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
+  public short SelectDiceUseGoldPlayCount3 { get { int o = __offset(16); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
 
   public static Offset<GS_GAMBLE_DICE_PLAY_REQ> CreateGS_GAMBLE_DICE_PLAY_REQ(FlatBufferBuilder builder,
       Offset<DICE_PLAY_INFO> PlayInfoOffset = default(Offset<DICE_PLAY_INFO>),
       short DiceFreeCount = 0,
       long UseGoldNum = 0,
-      short Value3 = 0,
-      short Value4 = 0,
-      short Value5 = 0,
-      short Value6 = 0) {
+      short SelectDiceUseGoldPlayCount0 = 0,
+      short SelectDiceUseGoldPlayCount1 = 0,
+      short SelectDiceUseGoldPlayCount2 = 0,
+      short SelectDiceUseGoldPlayCount3 = 0) {
     builder.StartObject(7);
     GS_GAMBLE_DICE_PLAY_REQ.AddUseGoldNum(builder, UseGoldNum);
     GS_GAMBLE_DICE_PLAY_REQ.AddPlayInfo(builder, PlayInfoOffset);
-    GS_GAMBLE_DICE_PLAY_REQ.AddValue6(builder, Value6);
-    GS_GAMBLE_DICE_PLAY_REQ.AddValue5(builder, Value5);
-    GS_GAMBLE_DICE_PLAY_REQ.AddValue4(builder, Value4);
-    GS_GAMBLE_DICE_PLAY_REQ.AddValue3(builder, Value3);
+    GS_GAMBLE_DICE_PLAY_REQ.AddSelectDiceUseGoldPlayCount3(builder, SelectDiceUseGoldPlayCount3);
+    GS_GAMBLE_DICE_PLAY_REQ.AddSelectDiceUseGoldPlayCount2(builder, SelectDiceUseGoldPlayCount2);
+    GS_GAMBLE_DICE_PLAY_REQ.AddSelectDiceUseGoldPlayCount1(builder, SelectDiceUseGoldPlayCount1);
+    GS_GAMBLE_DICE_PLAY_REQ.AddSelectDiceUseGoldPlayCount0(builder, SelectDiceUseGoldPlayCount0);
     GS_GAMBLE_DICE_PLAY_REQ.AddDiceFreeCount(builder, DiceFreeCount);
     return GS_GAMBLE_DICE_PLAY_REQ.EndGS_GAMBLE_DICE_PLAY_REQ(builder);
   }
@@ -43,10 +43,10 @@ public sealed class GS_GAMBLE_DICE_PLAY_REQ : Table {
   public static void AddPlayInfo(FlatBufferBuilder builder, Offset<DICE_PLAY_INFO> PlayInfoOffset) { builder.AddOffset(0, PlayInfoOffset.Value, 0); }
   public static void AddDiceFreeCount(FlatBufferBuilder builder, short DiceFreeCount) { builder.AddShort(1, DiceFreeCount, 0); }
   public static void AddUseGoldNum(FlatBufferBuilder builder, long UseGoldNum) { builder.AddLong(2, UseGoldNum, 0); }
-  public static void AddValue3(FlatBufferBuilder builder, short Value3) { builder.AddShort(3, Value3, 0); }
-  public static void AddValue4(FlatBufferBuilder builder, short Value4) { builder.AddShort(4, Value4, 0); }
-  public static void AddValue5(FlatBufferBuilder builder, short Value5) { builder.AddShort(5, Value5, 0); }
-  public static void AddValue6(FlatBufferBuilder builder, short Value6) { builder.AddShort(6, Value6, 0); }
+  public static void AddSelectDiceUseGoldPlayCount0(FlatBufferBuilder builder, short SelectDiceUseGoldPlayCount0) { builder.AddShort(3, SelectDiceUseGoldPlayCount0, 0); }
+  public static void AddSelectDiceUseGoldPlayCount1(FlatBufferBuilder builder, short SelectDiceUseGoldPlayCount1) { builder.AddShort(4, SelectDiceUseGoldPlayCount1, 0); }
+  public static void AddSelectDiceUseGoldPlayCount2(FlatBufferBuilder builder, short SelectDiceUseGoldPlayCount2) { builder.AddShort(5, SelectDiceUseGoldPlayCount2, 0); }
+  public static void AddSelectDiceUseGoldPlayCount3(FlatBufferBuilder builder, short SelectDiceUseGoldPlayCount3) { builder.AddShort(6, SelectDiceUseGoldPlayCount3, 0); }
   public static Offset<GS_GAMBLE_DICE_PLAY_REQ> EndGS_GAMBLE_DICE_PLAY_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_GAMBLE_DICE_PLAY_REQ>(o);

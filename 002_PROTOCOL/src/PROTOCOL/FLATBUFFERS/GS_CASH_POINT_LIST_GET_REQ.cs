@@ -1,0 +1,36 @@
+// Written from its callers, in the form of the generated tables beside it.
+
+namespace PROTOCOL.FLATBUFFERS
+{
+
+using global::System;
+using global::FlatBuffers;
+
+public sealed class GS_CASH_POINT_LIST_GET_REQ : Table {
+  public static GS_CASH_POINT_LIST_GET_REQ GetRootAsGS_CASH_POINT_LIST_GET_REQ(ByteBuffer _bb) { return GetRootAsGS_CASH_POINT_LIST_GET_REQ(_bb, new GS_CASH_POINT_LIST_GET_REQ()); }
+  public static GS_CASH_POINT_LIST_GET_REQ GetRootAsGS_CASH_POINT_LIST_GET_REQ(ByteBuffer _bb, GS_CASH_POINT_LIST_GET_REQ obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public GS_CASH_POINT_LIST_GET_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+  public int Serverid { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long Userid { get { int o = __offset(6); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+
+  public static Offset<GS_CASH_POINT_LIST_GET_REQ> CreateGS_CASH_POINT_LIST_GET_REQ(FlatBufferBuilder builder,
+      int Serverid = 0,
+      long Userid = 0) {
+    builder.StartObject(2);
+    GS_CASH_POINT_LIST_GET_REQ.AddUserid(builder, Userid);
+    GS_CASH_POINT_LIST_GET_REQ.AddServerid(builder, Serverid);
+    return GS_CASH_POINT_LIST_GET_REQ.EndGS_CASH_POINT_LIST_GET_REQ(builder);
+  }
+
+  public static void StartGS_CASH_POINT_LIST_GET_REQ(FlatBufferBuilder builder) { builder.StartObject(2); }
+  public static void AddServerid(FlatBufferBuilder builder, int Serverid) { builder.AddInt(0, Serverid, 0); }
+  public static void AddUserid(FlatBufferBuilder builder, long Userid) { builder.AddLong(1, Userid, 0); }
+  public static Offset<GS_CASH_POINT_LIST_GET_REQ> EndGS_CASH_POINT_LIST_GET_REQ(FlatBufferBuilder builder) {
+    int o = builder.EndObject();
+    return new Offset<GS_CASH_POINT_LIST_GET_REQ>(o);
+  }
+};
+
+
+}
