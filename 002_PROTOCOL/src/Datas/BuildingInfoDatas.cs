@@ -12,8 +12,8 @@ public sealed class BuildingInfoDatas : Table {
   public BuildingInfoDatas __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int BuildingInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetBuildingInfos(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetBuildingInfosBytes() { return __vector_as_arraysegment(4); }
+  public BuildingInfoData GetBuildingInfos(int j) { return GetBuildingInfos(new BuildingInfoData(), j); }
+  public BuildingInfoData GetBuildingInfos(BuildingInfoData obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
 
   public static Offset<BuildingInfoDatas> CreateBuildingInfoDatas(FlatBufferBuilder builder,
       VectorOffset buildingInfosOffset = default(VectorOffset)) {
@@ -24,7 +24,7 @@ public sealed class BuildingInfoDatas : Table {
 
   public static void StartBuildingInfoDatas(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddBuildingInfos(FlatBufferBuilder builder, VectorOffset buildingInfosOffset) { builder.AddOffset(0, buildingInfosOffset.Value, 0); }
-  public static VectorOffset CreateBuildingInfosVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateBuildingInfosVector(FlatBufferBuilder builder, Offset<BuildingInfoData>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartBuildingInfosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<BuildingInfoDatas> EndBuildingInfoDatas(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -12,8 +12,8 @@ public sealed class CrowdControlUiInfoDatas : Table {
   public CrowdControlUiInfoDatas __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int CrowdControlUiInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetCrowdControlUiInfos(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetCrowdControlUiInfosBytes() { return __vector_as_arraysegment(4); }
+  public CrowdControlUiInfoData GetCrowdControlUiInfos(int j) { return GetCrowdControlUiInfos(new CrowdControlUiInfoData(), j); }
+  public CrowdControlUiInfoData GetCrowdControlUiInfos(CrowdControlUiInfoData obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
 
   public static Offset<CrowdControlUiInfoDatas> CreateCrowdControlUiInfoDatas(FlatBufferBuilder builder,
       VectorOffset crowdControlUiInfosOffset = default(VectorOffset)) {
@@ -24,7 +24,7 @@ public sealed class CrowdControlUiInfoDatas : Table {
 
   public static void StartCrowdControlUiInfoDatas(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddCrowdControlUiInfos(FlatBufferBuilder builder, VectorOffset crowdControlUiInfosOffset) { builder.AddOffset(0, crowdControlUiInfosOffset.Value, 0); }
-  public static VectorOffset CreateCrowdControlUiInfosVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateCrowdControlUiInfosVector(FlatBufferBuilder builder, Offset<CrowdControlUiInfoData>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartCrowdControlUiInfosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<CrowdControlUiInfoDatas> EndCrowdControlUiInfoDatas(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -12,8 +12,8 @@ public sealed class DailybonusInfoDatas : Table {
   public DailybonusInfoDatas __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int DailybonusInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetDailybonusInfos(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetDailybonusInfosBytes() { return __vector_as_arraysegment(4); }
+  public DailybonusInfoData GetDailybonusInfos(int j) { return GetDailybonusInfos(new DailybonusInfoData(), j); }
+  public DailybonusInfoData GetDailybonusInfos(DailybonusInfoData obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
 
   public static Offset<DailybonusInfoDatas> CreateDailybonusInfoDatas(FlatBufferBuilder builder,
       VectorOffset dailybonusInfosOffset = default(VectorOffset)) {
@@ -24,7 +24,7 @@ public sealed class DailybonusInfoDatas : Table {
 
   public static void StartDailybonusInfoDatas(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddDailybonusInfos(FlatBufferBuilder builder, VectorOffset dailybonusInfosOffset) { builder.AddOffset(0, dailybonusInfosOffset.Value, 0); }
-  public static VectorOffset CreateDailybonusInfosVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateDailybonusInfosVector(FlatBufferBuilder builder, Offset<DailybonusInfoData>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartDailybonusInfosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<DailybonusInfoDatas> EndDailybonusInfoDatas(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -12,8 +12,8 @@ public sealed class MissileInfoDatas : Table {
   public MissileInfoDatas __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int MissileInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetMissileInfos(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetMissileInfosBytes() { return __vector_as_arraysegment(4); }
+  public MissileInfoData GetMissileInfos(int j) { return GetMissileInfos(new MissileInfoData(), j); }
+  public MissileInfoData GetMissileInfos(MissileInfoData obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
 
   public static Offset<MissileInfoDatas> CreateMissileInfoDatas(FlatBufferBuilder builder,
       VectorOffset missileInfosOffset = default(VectorOffset)) {
@@ -24,7 +24,7 @@ public sealed class MissileInfoDatas : Table {
 
   public static void StartMissileInfoDatas(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddMissileInfos(FlatBufferBuilder builder, VectorOffset missileInfosOffset) { builder.AddOffset(0, missileInfosOffset.Value, 0); }
-  public static VectorOffset CreateMissileInfosVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateMissileInfosVector(FlatBufferBuilder builder, Offset<MissileInfoData>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartMissileInfosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<MissileInfoDatas> EndMissileInfoDatas(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -12,8 +12,8 @@ public sealed class MonsterAirforceInfoDatas : Table {
   public MonsterAirforceInfoDatas __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int MonsterAirforceInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetMonsterAirforceInfos(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetMonsterAirforceInfosBytes() { return __vector_as_arraysegment(4); }
+  public MonsterAirforceInfoData GetMonsterAirforceInfos(int j) { return GetMonsterAirforceInfos(new MonsterAirforceInfoData(), j); }
+  public MonsterAirforceInfoData GetMonsterAirforceInfos(MonsterAirforceInfoData obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
 
   public static Offset<MonsterAirforceInfoDatas> CreateMonsterAirforceInfoDatas(FlatBufferBuilder builder,
       VectorOffset monsterAirforceInfosOffset = default(VectorOffset)) {
@@ -24,7 +24,7 @@ public sealed class MonsterAirforceInfoDatas : Table {
 
   public static void StartMonsterAirforceInfoDatas(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddMonsterAirforceInfos(FlatBufferBuilder builder, VectorOffset monsterAirforceInfosOffset) { builder.AddOffset(0, monsterAirforceInfosOffset.Value, 0); }
-  public static VectorOffset CreateMonsterAirforceInfosVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateMonsterAirforceInfosVector(FlatBufferBuilder builder, Offset<MonsterAirforceInfoData>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartMonsterAirforceInfosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<MonsterAirforceInfoDatas> EndMonsterAirforceInfoDatas(FlatBufferBuilder builder) {
     int o = builder.EndObject();

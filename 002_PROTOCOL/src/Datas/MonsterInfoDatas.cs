@@ -12,8 +12,8 @@ public sealed class MonsterInfoDatas : Table {
   public MonsterInfoDatas __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int MonsterInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetMonsterInfos(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetMonsterInfosBytes() { return __vector_as_arraysegment(4); }
+  public MonsterInfoData GetMonsterInfos(int j) { return GetMonsterInfos(new MonsterInfoData(), j); }
+  public MonsterInfoData GetMonsterInfos(MonsterInfoData obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
 
   public static Offset<MonsterInfoDatas> CreateMonsterInfoDatas(FlatBufferBuilder builder,
       VectorOffset monsterInfosOffset = default(VectorOffset)) {
@@ -24,7 +24,7 @@ public sealed class MonsterInfoDatas : Table {
 
   public static void StartMonsterInfoDatas(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddMonsterInfos(FlatBufferBuilder builder, VectorOffset monsterInfosOffset) { builder.AddOffset(0, monsterInfosOffset.Value, 0); }
-  public static VectorOffset CreateMonsterInfosVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateMonsterInfosVector(FlatBufferBuilder builder, Offset<MonsterInfoData>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartMonsterInfosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<MonsterInfoDatas> EndMonsterInfoDatas(FlatBufferBuilder builder) {
     int o = builder.EndObject();

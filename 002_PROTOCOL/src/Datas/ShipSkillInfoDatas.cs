@@ -12,8 +12,8 @@ public sealed class ShipSkillInfoDatas : Table {
   public ShipSkillInfoDatas __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int ShipSkillInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetShipSkillInfos(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetShipSkillInfosBytes() { return __vector_as_arraysegment(4); }
+  public ShipSkillInfoData GetShipSkillInfos(int j) { return GetShipSkillInfos(new ShipSkillInfoData(), j); }
+  public ShipSkillInfoData GetShipSkillInfos(ShipSkillInfoData obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
 
   public static Offset<ShipSkillInfoDatas> CreateShipSkillInfoDatas(FlatBufferBuilder builder,
       VectorOffset shipSkillInfosOffset = default(VectorOffset)) {
@@ -24,7 +24,7 @@ public sealed class ShipSkillInfoDatas : Table {
 
   public static void StartShipSkillInfoDatas(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddShipSkillInfos(FlatBufferBuilder builder, VectorOffset shipSkillInfosOffset) { builder.AddOffset(0, shipSkillInfosOffset.Value, 0); }
-  public static VectorOffset CreateShipSkillInfosVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateShipSkillInfosVector(FlatBufferBuilder builder, Offset<ShipSkillInfoData>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartShipSkillInfosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<ShipSkillInfoDatas> EndShipSkillInfoDatas(FlatBufferBuilder builder) {
     int o = builder.EndObject();
