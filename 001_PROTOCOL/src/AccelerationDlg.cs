@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using PROTOCOL.GAME.RESPONSE;
 using PROTOCOL.GAME.ID;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;

@@ -1,21 +1,13 @@
 using FlatBuffers;
 using Dradevo;
 using LitJson;
-using NDream.AirConsole;
 using ValtaNix;
-using NrTown;
 using PROTOCOL;
-using PROTOCOL.BASIC;
-using PROTOCOL.CITY;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
-using PROTOCOL.GAME.REWARD;
-using PROTOCOL.GAME.REWARD.COMMON;
 using ScrollGrid;
 using System;
-using TDF;
-using TownData;
 using UnityEngine;
 using UserProfile;
 

@@ -5,7 +5,6 @@ using GameLogic.BuffEx;
 using PROTOCOL.FLATBUFFERS;
 using Datas;
 using DEFINE;
-using Effect;
 
 public class ActiveSkillManager : NrTSingleton<ActiveSkillManager>
 {

@@ -1,6 +1,5 @@
 using Datas;
 using System.Collections.Generic;
-using DataCompare;
 using DEFINE;
 
 public class Aircraft

@@ -4,14 +4,10 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ValtaNix;
-using UnityForms;
 using DEFINE;
 using Datas;
 using UnityEngine;
 using GameLogic.Field;
-using UnityEngine.Rendering;
-using UnityEventExtension;
-using NDream.UI.ParticleSystemBinder;
 
 
 /// <summary>

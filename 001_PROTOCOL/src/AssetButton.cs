@@ -1,12 +1,6 @@
 using UnityEngine;
-using Protocol;
-using Network;
-using Global;
-using Multiport.Pushy;
 using ValtaNix;
 using PROTOCOL;
-using PROTOCOL.GAME.ACK;
-using PROTOCOL.GAME.REQ;
 using PROTOCOL.GAME.ID;
 using DEFINE;
 using PROTOCOL.GAME;

@@ -1,16 +1,13 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Shared;
 using GameLogic.BuffEx;
 using System.IO;
 using Datas;
 using ValtaNix;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
-using NewResource.Scene.Field.BattleObject.Squad.Ship;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
-using NScene.Fields;
 
 public class AttackOrganizationDlg : UIForm
 {

@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using DEFINE;
-using SolmeVio.AssetBundle;
 using ValtaNix;
-using NSerialize;
-using OutPacket;
 using UnityEngine;
-using Protocol;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using PROTOCOL.GAME.ID;
-using PROTOCOL.GAME.STATUS;
 using GameLogic.Field;
 
 /// <summary>

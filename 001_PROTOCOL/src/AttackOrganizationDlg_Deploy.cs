@@ -1,22 +1,14 @@
 using System;
 using System.Collections.Generic;
 using DEFINE;
-using SolmeVio.AssetBundle;
 using ValtaNix;
-using NSerialize;
-using OutPacket;
 using UnityEngine;
-using Protocol;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using PROTOCOL.GAME.ID;
 using PROTOCOL;
-using PROTOCOL.GAME.STATUS;
 using GameLogic;
-using Constants;
 using Datas;
-using Multiplay.Constants;
-using Bundles;
 using GameLogic.BuffEx;
 using GameLogic.Field;
 

@@ -1,18 +1,12 @@
 using System;
 using System.Collections.Generic;
 using DEFINE;
-using SolmeVio.AssetBundle;
 using ValtaNix;
-using NSerialize;
-using OutPacket;
 using UnityEngine;
-using Protocol;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using PROTOCOL.GAME.ID;
-using PROTOCOL.GAME.STATUS;
 using GameLogic;
-using Bundles;
 using GameLogic.Field;
 
 public class AttackOrganizationDlg_MilSpt : AttackOrganizationDlg

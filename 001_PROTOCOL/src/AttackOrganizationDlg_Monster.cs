@@ -7,7 +7,6 @@ using PROTOCOL.GAME.ID;
 using UnityEngine;
 using Datas;
 using PROTOCOL.FLATBUFFERS;
-using NUIComs;
 
 /// <summary>
 /// Dialog that sends one fleet to attack a single monster cell. The stamina cost is fixed, and the

@@ -10,7 +10,6 @@ using UnityEngine;
 using Datas;
 using PROTOCOL.FLATBUFFERS;
 using ValtaNix;
-using NUIComs;
 
 /// <summary>
 /// One dialog both creates and joins rallies. mRallyID decides which: 0 or less means create.

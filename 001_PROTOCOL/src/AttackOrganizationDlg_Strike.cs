@@ -7,7 +7,6 @@ using PROTOCOL.GAME.ID;
 using UnityEngine;
 using Datas;
 using PROTOCOL.FLATBUFFERS;
-using NUIComs;
 
 /// <summary>
 /// Airstrike dialog. A trade-city kind above 0 sends a trade-city strike; otherwise the strike goes

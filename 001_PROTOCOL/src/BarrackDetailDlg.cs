@@ -1,7 +1,6 @@
 using DEFINE;
 using DG.Tweening;
 using PROTOCOL;
-using PROTOCOL.BARRACK;
 using PROTOCOL.COMMON;
 using PROTOCOL.GAME;
 using System;
@@ -10,8 +9,6 @@ using System.Text;
 using UnityEngine;
 
 using ValtaNix;
-using GameMessage;
-using NewTutorial;
 
 public class BarrackDetailDlg: UIForm
 {

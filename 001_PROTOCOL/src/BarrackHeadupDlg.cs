@@ -5,7 +5,6 @@ using FlatBuffers;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
-using PROTOCOL.GAME.IDS;
 using UnityEngine;
 #endregion
 

@@ -5,9 +5,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Net.Mime;
 using ValtaNix;
-using UnityEngine.Assertions;
 using ScrollGrid;
-using NDream.AirConsole.UI;
 
 // UI Form 으로 작동 하기 때문에 스크립트와 component를 연결 시켜주어야 합니다.
 // 매직스트링 기반으로 작동 함으로 카멜케이스를 사용 하지 않았습니다.

@@ -4,12 +4,10 @@ using ScrollGrid;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
-using EventBindings;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using DEFINE;
 using Datas;
-using Protocol.Extensions;
 
 /// <summary>
 /// 가속 보내기 필요 데이터 및 Grid 초기화

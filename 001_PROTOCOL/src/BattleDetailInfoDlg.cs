@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using NDream.AirConsole;
-using NkTm_GlobalProtocol;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using NKM;
-using NkTm_GlobalProtocol;
 using UnityEngine;
 
 /// <summary>

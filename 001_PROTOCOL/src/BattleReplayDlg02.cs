@@ -1,7 +1,4 @@
-using DataCenter;
-using NkNetwork;
 using ValtaNix;
-using ValtaNix.Text;
 using UnityEngine;
 using System.Text;
 using System.Collections;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GAME;
 using ValtaNix;
 using PROTOCOL.GAME;
 

@@ -2,7 +2,6 @@ using DEFINE;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using System.Collections.Generic;
-using TBoard;
 
 
 /// <summary>

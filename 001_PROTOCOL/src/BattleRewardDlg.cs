@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
-using GAME;
 using ValtaNix;
 using UnityEngine;
 
@@ -9,7 +8,6 @@ using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;
 
-using Json;
 
 /// <summary>
 /// Lists the reward items of the quest table row set by setTableKey and sends the claim request for

@@ -3,7 +3,6 @@ using DG.Tweening;
 using System;
 using Datas;
 using Framework.CFSM;
-using ReplayData;
 
 /// <summary>
 /// Pooled replay shot. ShotEnemy only places and arms it and starts no tween, so any motion comes

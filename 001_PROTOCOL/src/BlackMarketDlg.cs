@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System;
 using SAsset;
 using GameLogic.BuffEx;
-using PROTOCOL.GAME.PACKET;
 using FlatBuffers;
 
 public class BlackMarketDlg : UIForm

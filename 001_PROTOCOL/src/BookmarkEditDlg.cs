@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using ValtaNix;
-using FieldSystem;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using Datas;

@@ -2,7 +2,6 @@ using Datas;
 using DEFINE;
 using GameLogic.BuffEx;
 using ValtaNix;
-using NrGlobal;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using ScrollGrid;

@@ -1,7 +1,6 @@
 using Datas;
 using DEFINE;
 using ValtaNix;
-using NrGlobal;
 using PROTOCOL;
 using ScrollGrid;
 using System.Collections.Generic;

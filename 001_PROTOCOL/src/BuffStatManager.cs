@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using GameLogic.BuffEx;
-using NDream.AirConsole;
 using UnityEngine;
 
 public class BuffStatManager

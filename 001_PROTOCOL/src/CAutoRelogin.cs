@@ -1,4 +1,3 @@
-using DataCache;
 using DEFINE;
 using ValtaNix;
 using PROTOCOL;

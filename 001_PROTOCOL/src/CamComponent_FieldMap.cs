@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using DG.Tweening;
-using NDream.AirCat;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using GameLogic.Field;
-using NDream.AirCat;
 using UnityEngine;
 
 /// <summary>

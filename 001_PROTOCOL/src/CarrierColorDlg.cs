@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
-using ProtoTypes;
 using PROTOCOL;
-using NGUI;
-using NGUI.UI;
-using UI;
 using ScrollGrid;
 using ValtaNix;
 using System;

@@ -3,7 +3,6 @@ using Datas;
 using UnityEngine;
 using System.Collections.Generic;
 using ValtaNix;
-using SDATA;
 
 public class CarrierDetailShipDlg : UIForm
 {

@@ -1,7 +1,6 @@
 #region My NameSpace
 using DEFINE;
 using PROTOCOL;
-using PROTOCOL.GAME.IDS;
 using FlatBuffers;
 using PROTOCOL.COMMON;
 using PROTOCOL.GAME;

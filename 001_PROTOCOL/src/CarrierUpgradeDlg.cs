@@ -1,5 +1,3 @@
-using DataContractGFD;
-using DataContractMobile.CarrierDataContract;
 using DEFINE;
 using FlatBuffers;
 using ValtaNix;

@@ -1,7 +1,5 @@
-using DataContractJson;
 using DG.Tweening;
 using FlatBuffers;
-using SolmeVio.AirFloating;
 using ValtaNix;
 using ScrollGrid;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Define;
 using PROTOCOL.GAME.ID;
 
 #pragma warning disable 0219 // 할당됐지만 사용되지 않은 변수

@@ -1,16 +1,10 @@
 using UnityEngine;
-using DRAGON_EMPEROR_PACKET;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using Datas;
-using NrCommService;
-using NrCommService.Model;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
-using Pathfinding;
 using ValtaNix;
-using NDream.UI;
-using Grid;
 
 //==================================================================
 // 제목 : 성벽 내구도 다이얼로그

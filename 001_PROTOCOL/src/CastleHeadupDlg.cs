@@ -1,5 +1,4 @@
 using System;
-using Define;
 using PROTOCOL.GAME.ID;
 
 using UnityEngine;

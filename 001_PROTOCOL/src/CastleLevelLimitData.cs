@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NDream.AirConsole;
 using UnityEngine;
 
 public class CastleLevelLimitData

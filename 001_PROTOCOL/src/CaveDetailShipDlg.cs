@@ -1,12 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PROTOCOL;
-using Protocol;
 using PROTOCOL.GAME;
-using Network.Handler;
 using DATA = PROTOCOL.GAME.Log;
 using Datas;
-using PROTOCOL.Extensions;
 using ValtaNix;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PROTOCOL;
-using PROTOCOL.Extensions;
 using Datas;
 using ScrollGrid;
 using ValtaNix;

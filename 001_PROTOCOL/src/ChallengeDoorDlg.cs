@@ -4,7 +4,6 @@ using ScrollGrid;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using static Datas;
 /// <summary>
 /// Pages through the emperor lineups one period at a time. _currentPeriod always stays in

@@ -2,7 +2,6 @@ using System.Collections;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using UnityEngine;
-using UnityForms;
 
 /// <summary>
 /// Holds the challenge-gate counters last pushed by the server and polls for the free recharge.

@@ -1,8 +1,6 @@
 using ValtaNix;
 using System;
-using TownData;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class ChallengeGateHeadupDlg : HeadupDlg
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ScrollGrid;
-using SolmeVio;
+using NDream;
 
 /// <summary>
 /// Shows challenge quests grouped as completed, then processing, then rewarded.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ValtaNix;
 
-using NDream.AssetBundles;
 
 
 using ScrollGrid;

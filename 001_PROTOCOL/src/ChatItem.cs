@@ -11,7 +11,6 @@ using WWW = UnityEngine.WWW;
 using PROTOCOL;
 using Datas;
 using DEFINE;
-using SolmeVio.AR;
 using PROTOCOL.COMMON;
 using ValtaNix;
 
@@ -576,14 +575,14 @@ public class ChatItem : DynamicGridItem
                         }
                         else
                         {
-                            SolmeVio.WDebug.FLogError(wwwinner.error);
+                            NDream.WDebug.FLogError(wwwinner.error);
                         }
                     }
                 }
             }
             else
             {
-                SolmeVio.WDebug.FLogError(www.error);
+                NDream.WDebug.FLogError(www.error);
             }
         }
     }
@@ -1657,7 +1656,7 @@ public class ChatItem : DynamicGridItem
             CraftEquipmentMaterialInfoData equipmentMaterialInfo = Datas.CraftEquipmentMaterialInfo.Find(materials[i]);
             if(equipmentMaterialInfo == null)
             {
-                SolmeVio.WDebug.FLogError("materialInfo == null");
+                NDream.WDebug.FLogError("materialInfo == null");
                 continue;
             }
 
@@ -1703,7 +1702,7 @@ public class ChatItem : DynamicGridItem
         // showed before.
         if (appearanceInfo == null)
         {
-            SolmeVio.WDebug.FLogError("appearanceInfo == null");
+            NDream.WDebug.FLogError("appearanceInfo == null");
             return;
         }
 

@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
-using NrKernal;
 using ValtaNix;
-using SolmeVio.AR;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
 using PROTOCOL.COMMON;
-using Protocol;
 using PROTOCOL.FLATBUFFERS;
-using NGUI.EventExtention;
 using FlatBuffers;
 using CHAT;
 using UnityEngine;

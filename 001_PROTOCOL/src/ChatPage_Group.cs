@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using NrKernal; 
 using ValtaNix;
-using SolmeVio.AR;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
 using PROTOCOL.COMMON;
-using Protocol;
-using NGUI.EventExtention;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using CHAT;

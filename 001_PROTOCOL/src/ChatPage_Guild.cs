@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NrKernal;
 using ValtaNix;
 using DEFINE;
 using PROTOCOL;

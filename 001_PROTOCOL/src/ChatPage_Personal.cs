@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using NrKernal;
 using ValtaNix;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.COMMON;
-using Protocol;
-using NGUI.EventExtention;
 using PROTOCOL.FLATBUFFERS;
 using CHAT;
 using UnityEngine;

@@ -3,7 +3,6 @@ using PROTOCOL;
 using ScrollGrid;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Lists the members of the group room given by SetMode. SetMode must run before Open, because

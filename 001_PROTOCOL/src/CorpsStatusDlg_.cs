@@ -1,5 +1,3 @@
-using ClientCommon;
-using ClientDataContracts;
 using DG.Tweening;
 using Datas;
 using GameLogic;

@@ -1,4 +1,3 @@
-using ClientDataContracts;
 using DG.Tweening;
 using Datas;
 using GameLogic;

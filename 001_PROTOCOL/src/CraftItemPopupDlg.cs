@@ -3,8 +3,6 @@ using GameLogic;
 using Datas;
 using System;
 using ValtaNix;
-using ClientDataContracts;
-using ClientCommon;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;

@@ -2,12 +2,9 @@ using Datas;
 using FlatBuffers;
 using ValtaNix;
 using PROTOCOL;
-using PROTOCOL.ITEM;
-using SERVICE;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// 재료 그리드 아이템.

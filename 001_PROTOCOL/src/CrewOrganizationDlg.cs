@@ -1,4 +1,3 @@
-using SolmeVio.AudioManager;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;

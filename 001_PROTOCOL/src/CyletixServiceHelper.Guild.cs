@@ -1,6 +1,5 @@
 using DEFINE;
 using PROTOCOL.COMMON;
-using PROTOCOL.FUNCTION;
 
 /// <summary>
 /// Client-side record of one guild member. It is filled from the COMMON message, from the

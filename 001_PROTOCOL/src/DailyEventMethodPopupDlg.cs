@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ScrollGrid;
 using Quest;
 using ValtaNix;
-using ItemInfoTool;
 
 /// <summary>
 /// Lists how points are earned for the kinds passed in; SetPointKind and SetTitleString must run

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Diagnostics;
-using UnityEngine.Assertions;
 using Debug = UnityEngine.Debug;
-using UnityEngine.UI;
 
 public class DebugDlg : UIForm
 {

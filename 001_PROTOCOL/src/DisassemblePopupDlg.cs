@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using DEFINE;
-using NDream.AssetBundle;
 using ValtaNix;
-using PROTOCOL.FLATBUFFERS.ICW;
 using PROTOCOL.GAME.ID;
 using UnityEngine;
-using UnityExtension;
-using UnityExtension.UI;
 
 /// <summary>
 /// Confirmation popup for scrapping a unit. It works out reward points from durability and upgrade

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Welmeza;
 
 public class DradevoTrackerFunnel : MonoBehaviour {

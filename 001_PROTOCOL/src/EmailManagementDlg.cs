@@ -1,5 +1,3 @@
-using SolmeVio.AirConsole;
-using SolmeVio.AirConsole.Util;
 using ValtaNix;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using DataQuery;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.BASE;
@@ -10,7 +9,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using UnityForms;
 
 /// <summary>
 /// Upgrade window for one equipment item. The equipment and buff ids arrive with a server ack and

@@ -5,7 +5,6 @@ using ScrollGrid;
 using ValtaNix;
 using DEFINE;
 using EVENT;
-using DATA;
 using Datas;
 using RANKING;
 

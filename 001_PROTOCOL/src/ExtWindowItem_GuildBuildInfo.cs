@@ -1,7 +1,6 @@
 using System;
 using PROTOCOL.COMMON;
 using UnityEngine;
-using STATICDATA;
 using Datas;
 using ValtaNix;
 using NRandom = ValtaNix.Random;

@@ -1,7 +1,6 @@
 using ValtaNix;
 using UnityEngine;
 using PROTOCOL;
-using PROTOCOL.WORLD;
 
 /// <summary>
 /// Data for one work-slot row; _bemptyslot marks a slot without work, and _listIndex defaults to 0.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 using PROTOCOL.COMMON;
-using ClientCommon;
 using ValtaNix;
 
 /// <summary>

@@ -1,9 +1,7 @@
 using UnityEngine;
 
-using SolraRa;
 using GameLogic;
 using GameLogic.Field;
-using GameLogic.Interfaces;
 using NDream;
 using Datas;
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using DataPool;
 using Datas;
 using DEFINE;
 using GameLogic.Field;
-using NrCustomAsset;
-using NDebugLog;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using UnityEngine;

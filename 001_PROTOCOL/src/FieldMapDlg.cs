@@ -1,18 +1,14 @@
 using UnityEngine;
 using System;
-using NrCore;
 using ValtaNix;
 using System.Collections.Generic;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.REQ;
 using ScrollGrid;
 using GameLogic.Field;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
-using PROTOCOL.GAME.RES;
-using TABLE;
 
 /// <summary>
 /// Field map screen: port list grid, overlay toggles and the detail panel. The grid is refilled

@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using SolmeVio;
-using SolmeVio.AR;
+using NDream;
 using ValtaNix;
-using PROTOCOL.Game;
-using Log;
-using SolmeVio.AssetBundleManager;
 using DEFINE;
 
 /// <summary>

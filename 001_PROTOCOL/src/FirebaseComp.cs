@@ -1,8 +1,5 @@
 using System;
 using ValtaNix;
-using NDream.AR;
-using ValtaNix.NPlatform;
-using NUnityGateway;
 
 using UnityEngine;
 

@@ -2,17 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
-using Shared;
 using GameLogic.Field;
-using UnityEngine.UI;
-using PROTOCOL.GAME.DATA.SHIP;
-using PROTOCOL.GAME.DATA;
-using GAME;
-using LOBBY;
 using PROTOCOL;
-using PROTOCOL.GAME.REQ;
-using NrevClientCommon;
 using ValtaNix;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using DEFINE;
-using NrobotLogic;
 using Datas;
 using UnityEngine;
 

@@ -10,7 +10,6 @@ using FlatBuffers;
 using ValtaNix;
 using DEFINE;
 using GameLogic.Field;
-using NrobotLogic;
 
 /// <summary>
 /// Lists the allied fleets supporting a map target, with totals, and lets the player send a support

@@ -1,4 +1,3 @@
-using DataTable;
 using System;
 using UnityEngine;
 

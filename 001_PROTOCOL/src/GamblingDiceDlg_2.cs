@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ValtaNix;
 using System;
-using PROTOCOL.BASIC;
 using PROTOCOL.GAME.ID;
 using FlatBuffers;
 using System.Text;

@@ -1,16 +1,8 @@
 using System;
-using DataQuery;
-using NrImageDownloader;
-using NTUTIL;
-using GameLog;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using FlatBuffers;
 using UnityEngine;
-using ClientCommon.UI.WidgetControl;
-using ClientFunction.ItemSeason;
-using ClientFunction.ItemSeason.UIMessageItem;
-using ClientFunction.ItemSeason.DataClass;
 
 
 

@@ -2,11 +2,7 @@ using System.Collections;
 using UnityEngine;
 using GameLogic.Field;
 using Datas;
-using UnityEngine.UI;
 using System.Collections.Generic;
-using GameLogic.Battle;
-using TutorialSystem;
-using Content.Controllers;
 
 public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
 {

@@ -1,8 +1,6 @@
 using ValtaNix;
 using ValtaNix.Net;
-using ValtaNix.NPlatform;
 using PROTOCOL;
-using StageNetWork;
 using UnityEngine;
 using DG.Tweening;
 

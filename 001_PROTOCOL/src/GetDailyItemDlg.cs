@@ -1,8 +1,4 @@
 using System;
-using DataQuery;
-using NrImageDownloader;
-using NTUTIL;
-using GameLog;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using FlatBuffers;
@@ -10,7 +6,6 @@ using ValtaNix;
 using DEFINE;
 using UnityEngine;
 using System.Collections.Generic;
-using ClientCommon.UI.WidgetControl;
 
 /// <summary>
 /// Popup for one day of the daily login bonus. It fills a grid with that day's rewards and claims

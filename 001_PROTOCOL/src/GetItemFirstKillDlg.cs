@@ -1,12 +1,7 @@
-using DataQuery;
-using NrImageDownloader;
-using NTUTIL;
-using GameLog;
 using PROTOCOL;
 using ValtaNix;
 using UnityEngine;
 using System.Collections.Generic;
-using ClientCommon.UI.WidgetControl;
 
 /// <summary>
 /// Dialog listing a quest's first-kill rewards in a scrolling grid.

@@ -1,11 +1,6 @@
-using DataQuery;
-using NrImageDownloader;
-using NTUTIL;
-using GameLog;
 using PROTOCOL;
 using ValtaNix;
 using UnityEngine;
-using ClientCommon.UI.WidgetControl;
 
 /// <summary>
 /// Popup showing one obtained item: icon, name, count, description and volume label.

@@ -1,6 +1,4 @@
-using Network;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.ITEM;
 using ScrollGrid;
 using ValtaNix;
 using Recycler;

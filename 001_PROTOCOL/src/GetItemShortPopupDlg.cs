@@ -1,4 +1,3 @@
-using PROTOCOL.GAME.ITEM;
 using ScrollGrid;
 using ValtaNix;
 using Recycler;

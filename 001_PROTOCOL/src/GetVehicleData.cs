@@ -1,5 +1,4 @@
 using Datas;
-using NrUtilsForCSharp;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,7 @@
 
 using System;
 using System.Collections.Generic;
-using SolmeVio;
+using NDream;
 using ValtaNix;
 using Datas;
 using DEFINE;

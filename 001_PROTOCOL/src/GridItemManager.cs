@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Datas;
-using JetBrains.Annotations;
 using PROTOCOL.BASE;
-using StageHelper;
 using UnityEngine;
 
 /// <summary>

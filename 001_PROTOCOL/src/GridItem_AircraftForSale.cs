@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using PROTOCOL;

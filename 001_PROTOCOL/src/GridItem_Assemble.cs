@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GameLogic.Field;
-using GameLogic.World;
 
 public class GridItem_Assemble : InfinityGridItem
 {

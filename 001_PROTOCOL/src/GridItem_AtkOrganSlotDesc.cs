@@ -1,5 +1,4 @@
 using DEFINE;
-using NDream.AirFloating;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,8 +2,6 @@ using Datas;
 using System;
 using UnityEngine;
 using ValtaNix;
-using NrTerritoryCommand;
-using GameLogic.World;
 
 public class GridItem_AttackList : InfinityGridItem
 {

@@ -1,11 +1,7 @@
-using System.Runtime.Remoting.Messaging;
 using UnityEngine;
-using UnityEngine.UI;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.REQUEST;
-using PROTOCOL.GAME.RESPONSE;
 
 /// <summary>
 /// GridItem Class

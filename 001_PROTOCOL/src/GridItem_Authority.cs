@@ -1,12 +1,7 @@
-using System.Runtime.Remoting.Messaging;
 using UnityEngine;
-using UnityEngine.UI;
 
 using OBB = GeometricTools.OrientedBoundingBox;
 using ValtaNix;
-using Updater;
-using SolmeVio.AR;
-using SolmeVio.ARPG;
 
 /// <summary>
 /// GridItem 들의 내부자료에 사용

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-using InfinityGrid;
 using PROTOCOL;
-using PROTOCOL.GAME.REQUEST;
-using PROTOCOL.GAME.RESPONSE;
 
 
 #region : 인피니티 그리드(1줄짜리) 인포 클래스

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
-using System.Runtime.Remoting.Messaging;
 using UnityEngine;
-using UnityEngine.UI;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.REQUEST;
-using PROTOCOL.GAME.RESPONSE;
 
 #region : 인피니티 그리드(1줄짜리) 인포 클래스
 public class GridItem_BattleDetailInfo : InfinityGridItemInfo

@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
 using ValtaNix;
-using NDream.AirFloat;
 using Datas;
 using JsonBattle;
-using NUF;
 using DG.Tweening;
-using BattleEmpireLogic;
 using PlayerCost = NDreamData.PlayerCost;
 using UnityEngine;
 using NDream;
-using BattleServer.Logic.ULBattle;
-using BattleServer.CNetCs.CReport;
 using UserProfile;
 
 public class GridItem_BattleDetailN2 : InfinityGridItem

@@ -2,7 +2,6 @@ using UnityEngine;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;
-using TABLE;
 
 /// <summary>
 /// One score-reward slot. tbIndex, rewardType and arriveScore must be set before setGridData.

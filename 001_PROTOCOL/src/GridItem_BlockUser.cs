@@ -3,7 +3,6 @@ using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
-using NrTableUICondition;
 
 public class GridItem_BlockUser : InfinityGridItem
 {

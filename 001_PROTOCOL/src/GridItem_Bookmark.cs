@@ -1,4 +1,3 @@
-using NrUserStatus;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;

@@ -1,4 +1,3 @@
-using NrTableUICondition;
 
 /// <summary>
 /// One buff popup row, or a title row when isTitle is set. The two-argument constructor fills only

@@ -1,5 +1,3 @@
-using BBSimpleJSON;
-using BigWorld;
 using DEFINE;
 using Datas;
 using ValtaNix;

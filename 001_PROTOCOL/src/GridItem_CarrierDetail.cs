@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
-using DataBase;
 using Datas;
 using DEFINE;
 using PROTOCOL;
-using NrCharUtils;
 
 /// <summary>
 /// Data for one carrier detail row. Index selects how GridItem_CarrierDetail formats the row.

@@ -1,7 +1,6 @@
 using ScrollGrid;
 using DG.Tweening;
 using UnityEngine;
-using TBoxData;
 using ValtaNix;
 
 /// <summary>

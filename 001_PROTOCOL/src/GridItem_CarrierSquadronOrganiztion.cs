@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Kingdoms;
 
 /// <summary>
 /// One row per aircraft kind in squadron organization. The slider, the input box and the plus and
@@ -112,7 +111,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
             // tutorial step and locks the slider there.
             if(guide.Kind == 22 && ((UIProgressBar)sliderAircraft).value >= maxOwnValue)
             {
-                NrTSingleton<Kingdoms.TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.UNIT_ORGANIZATION);
+                NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.UNIT_ORGANIZATION);
                 bLockSlider = true;
             }
         }

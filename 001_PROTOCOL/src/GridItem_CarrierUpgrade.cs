@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Kingdoms;
 
 /// <summary>
 /// Row showing one carrier stat with its current value, an optional increase and a help tooltip.

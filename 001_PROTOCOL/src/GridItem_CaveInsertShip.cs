@@ -1,8 +1,5 @@
 using UnityEngine;
-using Boomlagoon.JSON;
 using Datas;
-using Kingdoms;
-using NrTown;
 using ValtaNix;
 
 /// <summary>

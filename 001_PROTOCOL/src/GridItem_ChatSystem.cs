@@ -10,7 +10,7 @@ using DEFINE;
 using Datas;
 using System.Text;
 using CHAT;
-using SolmeVio;
+using NDream;
 
 public class GridItem_ChatSystem : InfinityGridItem
 {

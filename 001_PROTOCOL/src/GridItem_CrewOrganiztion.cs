@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using NrTown;
 using Datas;
 using ValtaNix;
 using PROTOCOL.COMMON;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using EVENT;
 using Datas;
-using NrTown;
 
 using PROTOCOL;
 using PROTOCOL.COMMON;

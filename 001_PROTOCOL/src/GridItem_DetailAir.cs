@@ -1,5 +1,4 @@
 using DEFINE;
-using JCLib;
 using UnityEngine;
 using Datas;
 using ValtaNix;

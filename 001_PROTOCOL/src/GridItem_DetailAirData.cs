@@ -2,7 +2,6 @@ using Datas;
 using DEFINE;
 
 using UnityEngine;
-using UnityEngine.Events;
 
 /// <summary>
 /// Row data for one air squadron. The item writes selected back when its layout toggles. Tier and

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using JCLib;
 using ValtaNix;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
 using DG.Tweening;
-using JetBrains.Annotations;
-using StageHelper;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using DEFINE;
 using Datas;
 using UnityEngine;
-using NSharedDefine;
 using ValtaNix;
 
 public class GridItem_GuideListInfo : InfinityGridItemInfo

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.Guild;
 using UnityEngine;
 
 

@@ -1,7 +1,6 @@
 using System;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.Guild;
 using PROTOCOL.GAME.ID;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;

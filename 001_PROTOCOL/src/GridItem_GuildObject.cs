@@ -4,27 +4,6 @@ using GameLogic;
 using GameLogic.Field;
 using ValtaNix;
 
-/// <summary>
-/// Row data for one guild mail entry. type starts as NONE and must be set before binding, or only
-/// the time, battle figures and coordinate are filled in.
-/// </summary>
-public class GridItem_GuildObjectInfo
-{
-    public enum Guild_Mail_Type : int
-    {
-        NONE = -1,
-        OBJECT, //길드건물
-        CANNON,//길드침공
-    }
-    public Guild_Mail_Type type;
-    public MAIL_GUILD_NOTE_BASE guildobject;
-    public GridItem_GuildObjectInfo(MAIL_GUILD_NOTE_BASE guildobject)
-    {
-        this.guildobject = guildobject;
-        type = Guild_Mail_Type.NONE;
-    }
-}
-
 public class GridItem_GuildObject : InfinityGridItem
 {
     public enum Components

@@ -1,6 +1,4 @@
-using GameMessage.Private;
 using ValtaNix;
-using NrevaSky.Scripts;
 using System;
 using UnityEngine;
 

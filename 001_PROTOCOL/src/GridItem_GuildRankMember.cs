@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataInfo;
 using UserProfile;
 
 /// <summary>

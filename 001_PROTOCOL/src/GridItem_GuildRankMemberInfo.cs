@@ -1,5 +1,4 @@
 using DEFINE;
-using GameMessage.Private;
 
 /// <summary>
 /// Row data for the guild rank list. The constructor copies each argument unchanged, storing rank

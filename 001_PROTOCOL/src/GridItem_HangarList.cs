@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Text;
 using System.Collections;
-using Nrease.Communication;
-using Define;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using ValtaNix;

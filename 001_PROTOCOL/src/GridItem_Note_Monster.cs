@@ -4,12 +4,8 @@ using System.Collections.Generic;
 using DEFINE;
 using UnityEngine;
 using NDream;
-using NDream.AirConsole;
 using ValtaNix;
-using NkLogic;
 using PROTOCOL;
-using NkUISound;
-using WebAPI;
 
 #region [ InfinityGridItem interface ]
 

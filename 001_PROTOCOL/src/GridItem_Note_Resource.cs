@@ -2,7 +2,6 @@ using System;
 using DEFINE;
 using UnityEngine;
 using ValtaNix;
-using NkLogic;
 using PROTOCOL;
 
 #region [ InfinityGridItem interface ]

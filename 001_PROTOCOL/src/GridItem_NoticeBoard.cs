@@ -5,7 +5,6 @@ using NDream;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using UnityEngine;
-using NkLogic;
 
 /// <summary>
 /// Rows start collapsed, since IsExtension is false.

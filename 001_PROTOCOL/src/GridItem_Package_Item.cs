@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using NSFormDefine;
 using ValtaNix;
 using UnityEngine;
-using UnityEngine.Networking;
-using NDNLib.UIForm;
 
 public class GridItem_Package_Item : InfinityGridItem
 {

@@ -1,4 +1,3 @@
-using NDNLib.UIForm;
 using ValtaNix;
 using UnityEngine;
 

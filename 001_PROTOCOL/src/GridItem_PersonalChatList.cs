@@ -1,7 +1,6 @@
 using DEFINE;
 using PROTOCOL.COMMON;
 using UnityEngine;
-using NDNLib.UIForm;
 
 public class GridItem_PersonalChatListInfo : InfinityGridItemInfo
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DEFINE;
 using ValtaNix;
-using NDream.AirFloat;
 using Welmeza;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using NUtility;
 using ValtaNix;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.GAME.ID;
-using UnityEngine.Events;
 using DEFINE;
 using ValtaNix;
 using Datas;

@@ -4,7 +4,6 @@ using ValtaNix;
 using DEFINE;
 using NDream;
 using PROTOCOL;
-using PROTOCOL.WORLD;
 
 /// <summary>
 /// Ship 셀 표현 정보

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.Text;
-using Protocols;
 
 public class GridItem_ShipUpgrade : InfinityGridItem
 {
@@ -97,7 +96,7 @@ public class GridItem_ShipUpgrade : InfinityGridItem
 		int currentCount = 0; // 현재 업그레이드 횟수
 		int maxCount = 0; // 업그레이드 최대 횟수
 		
-		Ship ship = NrTSingleton<Protocols.User>.Instance.GetShipInfo(TerritoryObjectController.CurTerritoryObjectController.ObjectData.shipID);
+		Ship ship = NrTSingleton<User>.Instance.GetShipInfo(TerritoryObjectController.CurTerritoryObjectController.ObjectData.shipID);
 		// Returning here leaves the count and master labels as they were.
 		if( null == ship )
 		{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocols;
 
 public class GridItem_ShipUpgradeInfo2 : InfinityGridItemInfo
 {
@@ -50,7 +49,7 @@ public class GridItem_ShipUpgradeInfo2 : InfinityGridItemInfo
 			{
 				continue;
 			}
-			Ship ship = NrTSingleton<Protocols.User>.Instance.GetSearchShipInfo(shipID);
+			Ship ship = NrTSingleton<User>.Instance.GetSearchShipInfo(shipID);
 
 			if(null == ship)
 			{

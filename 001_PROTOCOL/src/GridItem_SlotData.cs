@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NrbLibrary.Collections;
-using UnityEngine.Serialization;
 
 /// <summary>
 /// Data for one row of five slots. Row r covers the flat slot indices r*5 to r*5+4. For example,

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NrbLibrary.Collections;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using PROTOCOL;
-using PROTOCOL.BASIC;
 using PROTOCOL.GAME;
-using PROTOCOL.CASH;
 using UserProfile;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using DEFINE;
 using ValtaNix;
-using NSettingRestrict;
 using PROTOCOL.COMMON;
 using System;
 using System.Collections.Generic;

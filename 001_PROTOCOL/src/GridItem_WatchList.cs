@@ -1,6 +1,5 @@
 using Datas;
 using DEFINE;
-using GameEvent;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;

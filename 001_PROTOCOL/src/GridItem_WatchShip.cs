@@ -1,5 +1,4 @@
 using UnityEngine;
-using NUI;
 
 public class WatchShipInfo : InfinityGridItemInfo
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.RESPONSE_BATTERY;
-using PROTOCOL.GAME.RESPONSE_CARRIER_STATE;
 
 
 public class GridItem_WorkingShip : InfinityGridItem

@@ -3,9 +3,7 @@ using DEFINE;
 using PROTOCOL;
 using Welmeza;
 using ValtaNix;
-using Welmeza.Common;
 using Datas;
-using PROTOCOL.AIRFLOAT;
 
 public class GridItem_primium : InfinityGridItem
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Define;
-using NrUtils;
 using ValtaNix;
 using Datas;
 

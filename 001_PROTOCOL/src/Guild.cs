@@ -9,10 +9,6 @@ using PROTOCOL.COMMON;
 
 using UnityEngine;
 
-using NDream.AR;
-using NGUI_Extensions;
-using UnityEngine.UI;
-using NGUI_Test;
 
 //길드 정보
 public class Guild

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using ValtaNix;
 using UnityEngine;
-using Proto;
-using TABLE;
 
 /// <summary>
 /// Read-only table of what each guild rank may do, built from GuildRankAuthorityInfo each time the

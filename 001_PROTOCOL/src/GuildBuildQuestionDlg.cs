@@ -1,18 +1,10 @@
 using UnityEngine;
 using PROTOCOL;
-using Protocol;
-using ProtocolHelper;
-using Shared;
-using WebCommon;
 using DEFINE;
 using Holoville.HOTween;
 using ScrollGrid;
 using ValtaNix;
-using SolmeVio.AirSync;
 using PROTOCOL.GAME.ID;
-using StageDefine;
-using Statistical;
-using WebCommon.ClientData;
 
 /// <summary>
 /// Help dialog listing guild buildings; SetScrollPos jumps the list to one entry.

@@ -1,15 +1,8 @@
 using UnityEngine;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.Struct;
 using PROTOCOL.COMMON;
-using PROTOCOL.USER;
-using PROTOCOL.WORLD;
-using PROTOCOL.BATTLE;
 using PROTOCOL.FLATBUFFERS;
-using ProtocolHelper;
-using Shared;
-using WebCommon;
 using DEFINE;
 using Holoville.HOTween;
 using System;
@@ -18,13 +11,8 @@ using System.Collections.Generic;
 using ScrollGrid;
 using ValtaNix;
 using PROTOCOL.GAME.ID;
-using UniLua;
-using StageDefine;
-using SolmeVio.AirSync;
 using FlatBuffers;
 using RSG;
-using Statistical;
-using WebCommon.ClientData;
 
 public class GuildBuildSupportDlg2 : UIForm
 {

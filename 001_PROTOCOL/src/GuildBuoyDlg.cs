@@ -1,23 +1,15 @@
 using UnityEngine;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
-using Protocol;
-using ProtocolHelper;
-using Shared;
-using WebCommon;
 using DEFINE;
 using Holoville.HOTween;
 using System;
 using System.Collections.Generic;
 using ScrollGrid;
 using ValtaNix;
-using SolmeVio;
-using SolmeVio.AirSync;
+using NDream;
 using FlatBuffers;
 using PROTOCOL.GAME.ID;
-using StageDefine;
-using Statistical;
-using WebCommon.ClientData;
 
 /// <summary>
 /// Details for a guild buoy. Set must run before Open; Refresh simply runs Open again with the

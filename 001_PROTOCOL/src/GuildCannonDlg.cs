@@ -1,22 +1,14 @@
 using UnityEngine;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
-using Protocol;
-using ProtocolHelper;
-using Shared;
-using WebCommon;
 using DEFINE;
 using Holoville.HOTween;
 using System;
 using ScrollGrid;
 using ValtaNix;
-using SolmeVio;
-using SolmeVio.AirSync;
+using NDream;
 using FlatBuffers;
 using PROTOCOL.GAME.ID;
-using StageDefine;
-using Statistical;
-using WebCommon.ClientData;
 
 /// <summary>
 /// Details for a guild cannon tower. SetCell must run before Open, and Refresh reruns Open.

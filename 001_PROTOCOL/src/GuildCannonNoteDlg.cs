@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameMessage.Private;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;

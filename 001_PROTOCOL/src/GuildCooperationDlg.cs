@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using GameMessage;
-using GameMessage.Private;
-using CustomLib;
 using ValtaNix;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;

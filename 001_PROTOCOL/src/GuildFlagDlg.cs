@@ -4,7 +4,6 @@ using ScrollGrid;
 using System.Collections.Generic;
 using PROTOCOL;
 using System.Linq;
-using NDream.Log;
 
 public class GuildFlagDlg : UIForm
 {

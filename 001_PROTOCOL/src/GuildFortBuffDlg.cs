@@ -1,4 +1,3 @@
-using NGUI.Extensions;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,18 +2,12 @@ using System.Collections.Generic;
 using ScrollGrid;
 using UnityEngine;
 using ValtaNix;
-using NScript;
-using SolmeVio.AnimatedSprite;
-using Protocol;
-using BasicDS;
 using PROTOCOL;
-using DataContext;
 using Datas;
-using UnityEngine.UI;
 using PROTOCOL.GAME.ID;
 using DEFINE;
 using FlatBuffers;
-using SolmeVio;
+using NDream;
 using System;
 
 /// <summary>

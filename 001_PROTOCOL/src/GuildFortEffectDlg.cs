@@ -1,8 +1,5 @@
-using DataContext;
 using DEFINE;
-using SolmeVio.AnimatedSprite;
 using ValtaNix;
-using NScript;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using UnityEngine;

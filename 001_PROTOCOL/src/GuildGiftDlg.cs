@@ -1,8 +1,5 @@
-using DataContext;
 using DEFINE;
-using SolmeVio.AnimatedSprite;
 using ValtaNix;
-using NScript;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using ScrollGrid;
@@ -11,7 +8,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PROTOCOL.GAME.ID;
 using FlatBuffers;
-using SolmeVio;
+using NDream;
 
 /// <summary>
 /// Guild gift list. Rows hold copies of the GuildPresent entries, so later server changes reach a

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using NrCore;
 using ValtaNix;
 
 public class GuildGiftDlg2 : UIForm

@@ -1,4 +1,3 @@
-using NrCore;
 using ValtaNix;
 using ScrollGrid;
 using System;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ProtoBuf;
 using DataMessages = PROTOCOL.FLATBUFFERS;
-using NTLib;
 using FlatBuffers;
 
 public class GuildLordInfoDlg : UIForm

@@ -13,7 +13,6 @@ using FLATBUFFERSPROTOCOL= PROTOCOL.FLATBUFFERS;
 using PACKET_GAME = PROTOCOL.GAME;
 using Protocols = PROTOCOL.GAME;
 
-using Message;
 
 /// <summary>
 /// Profile dialog for another lord. SetLord stores who is shown, and Open or Refresh draws it

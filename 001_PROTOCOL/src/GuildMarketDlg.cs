@@ -6,9 +6,6 @@ using DEFINE;
 using IOEncoding = System.Text.Encoding;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
-using Proudnet;
-using AssetExtension;
-using UpdateCore;
 
 /// <summary>
 /// Guild shop screen: the player's honour points and resources, the guild master and flag, four

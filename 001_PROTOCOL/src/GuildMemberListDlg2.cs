@@ -1,8 +1,6 @@
 using UnityEngine;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.RequestEtc;
-using PROTOCOL.GAME.ResponseEtc;
 using System;
 using System.Collections.Generic;
 using FlatBuffers;

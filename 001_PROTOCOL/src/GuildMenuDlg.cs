@@ -4,7 +4,6 @@ using ValtaNix;
 using PROTOCOL.GAME.ID;
 using Datas;
 using DEFINE;
-using Ndream;
 using FlatBuffers;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Define;
 using DEFINE;
 using ValtaNix;
 using UnityEngine;

@@ -4,7 +4,6 @@ using PROTOCOL.FLATBUFFERS;
 using DEFINE;
 using Datas;
 using ValtaNix;
-using NUIDrawerSystem;
 using PROTOCOL;
 
 /// <summary>

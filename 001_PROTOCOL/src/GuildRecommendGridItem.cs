@@ -1,4 +1,3 @@
-using DataTable;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;

@@ -1,13 +1,10 @@
 using UnityEngine;
-using Protocol;
 using System.Collections.Generic;
-using PacketStruct;
 using GameLogic;
 using Skill.Tree;
 using Skill.Tree.Condition;
 using DEFINE;
 using Datas;
-using NDream.AR;
 using ValtaNix;
 using System;
 

@@ -1,4 +1,3 @@
-using NDream.AudioManager;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DEFINE;
 using FlatBuffers;
-using NDream.AirConsole;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;

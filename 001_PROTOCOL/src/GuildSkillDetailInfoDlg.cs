@@ -1,4 +1,3 @@
-using DataTable;
 using ScrollGrid;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using PROTOCOL;
-using PROTOCOL.GAME.RES;
 using Skill.Tree;
 using Skill.Tree.Condition;
 using System;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// Statistics screen with three tabs. Each tab has On, Off and content objects selected through the

@@ -115,7 +115,7 @@ public class GuildStorageDetailDlg : UIForm
 		PROTOCOL.COMMON.FIELD_GUILD_INFO guildbuild = NrTSingleton<GuildManager>.Instance.GetLocationBuildInfoFromCell((int)_cell_x, (int)_cell_y);
 		if (null == guildbuild)
 		{
-			SolmeVio.WDebug.FLogError("Storage Click_Remove null == guildbuild");
+			NDream.WDebug.FLogError("Storage Click_Remove null == guildbuild");
 			return;
 		}
 

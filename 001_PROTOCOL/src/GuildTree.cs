@@ -1,15 +1,10 @@
 using UnityEngine;
 
 using Skill.Tree;
-using Skill.Augment;
 
 using Datas;
-using NDream.AssetBundles;
 using NDream;
-using ValtaNix.Tree;
-using ValtaNix.Tree.String;
 using Skill.Tree.Condition;
-using Constants;
 using Skill.Tree.Condition.Resource;
 using Skill.Tree.Condition.Item;
 using Skill.Tree.Condition.Building;
@@ -62,7 +57,7 @@ public class GuildTree
                 stock._level = data.Level;
 
                 //! 능력 레벨 변경시 갱신
-                NDream.UIValue nodeValue = node.GetValue();
+                UIValue nodeValue = node.GetValue();
             }
         }
         else
@@ -136,7 +131,7 @@ public class GuildTree
 
         UINode newNode = new UINode(new IStock() { _kind = info.Kind, _level = info.Level });
 
-        NDream.UIValue newValue = newNode.GetValue();
+        UIValue newValue = newNode.GetValue();
 
         node = _tree.AddNode(newNode) as UINode;
 

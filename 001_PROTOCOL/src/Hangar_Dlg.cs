@@ -1,10 +1,7 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System.Collections.Generic;
 using Datas;
 using ScrollGrid;
-using LegendaryMonsterBook;
-using ChannelKcp;
 using ValtaNix;
 
 /// <summary>

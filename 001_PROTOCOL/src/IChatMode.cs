@@ -1,13 +1,10 @@
 using System.Collections.Generic;
-using NrKernal; 
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME;
 using PROTOCOL.COMMON;
-using Protocol;
 using ValtaNix;
-using NGUI.EventExtention;
 using UnityEngine;
 using eCHAT_CATEGORY = DEFINE.GameDefine.eCHAT_CATEGORY;
 

@@ -8,7 +8,6 @@ using DEFINE;
 
 using Quest;
 using Datas;
-using GameEvent;
 using GameLogic.Field;
 using ConditionType = DEFINE.GameDefine.eEVENTCONDITION_TYPE;
 

@@ -1,7 +1,6 @@
 using Datas;
 using DEFINE;
 using FlatBuffers;
-using SolmeVio.AudioManager;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.BASE;

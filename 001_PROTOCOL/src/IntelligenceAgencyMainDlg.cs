@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ValtaNix;
 using ScrollGrid;
-using Protocol;
 
 
 /// <summary>

@@ -1,7 +1,5 @@
-using EZ3DText;
 using FlatBuffers;
 using ValtaNix;
-using NrUIUtilExtention;
 using PROTOCOL.FLATBUFFERS;
 using UnityEngine;
 

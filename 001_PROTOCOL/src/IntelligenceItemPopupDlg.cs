@@ -1,4 +1,3 @@
-using NrUIUtilExtention;
 using UnityEngine;
 
 /// <summary>

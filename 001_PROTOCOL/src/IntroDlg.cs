@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using NGUI_IR_Functor;
 /// <summary>
 /// Intro cutscene overlay. The first tap shows a skip prompt, and a second tap while the prompt is
 /// up closes the dialog.

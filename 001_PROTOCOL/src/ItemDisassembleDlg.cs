@@ -1,6 +1,5 @@
 using Datas;
 using FlatBuffers;
-using SolmeVio.AudioManager;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.BASE;

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.COMMON;
-using WebCommon;
-using SceneManager;
 using FlatBuffers;
 using Datas;
 using ScrollGrid;
 using DG.Tweening;
 using ValtaNix;
-using NrInput;
-using SolmeVio.NGUI.UI;
 using UnityEngine;
 
 //-------------------------------------------------------------------

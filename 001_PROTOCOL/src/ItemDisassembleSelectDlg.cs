@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;
-using WebCommon;
-using SceneManager;
 using Datas;
 using ScrollGrid;
-using SolmeVio.AR;
 using UnityEngine;
-using UnityEngine.Events;
-using NrInput;
-using SolmeVio.NGUI.UI;
 
 //-------------------------------------------------------------------
 // 아이템의 분해 선택창의 스크립트.

@@ -2,13 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using WebCommon;
-using SceneManager;
-using NrInput;
-using TBoxData;
 using ValtaNix;
-using SolmeVio.AR;
-using SolmeVio.NGUI.UI;
 using ScrollGrid;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Protocol;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;

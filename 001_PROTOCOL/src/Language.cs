@@ -1,4 +1,3 @@
-using NDream.Unity;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,9 +1,7 @@
-using UnityForms;
 using UnityEngine;
 using System.Collections.Generic;
 using PROTOCOL;
 using System.Text;
-using ClientSystem;
 using System;
 using FlatBuffers;
 

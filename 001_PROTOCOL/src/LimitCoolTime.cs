@@ -1,7 +1,4 @@
-using UnityForms;
 using UnityEngine;
-using ClientSystem;
-using Shared_Territory;
 
 
 

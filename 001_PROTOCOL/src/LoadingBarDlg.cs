@@ -1,7 +1,5 @@
-using UnityForms;
 using System;
 using UnityEngine;
-using ClientSystem;
 
 public class LoadingBarDlg : UIForm
 {

@@ -1,4 +1,3 @@
-using UnityForms;
 using UnityEngine;
 
 public class LoadingMarkDlg : UIForm

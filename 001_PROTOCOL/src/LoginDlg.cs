@@ -1,4 +1,3 @@
-using Global;
 using ValtaNix;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using ValtaNix;
 using FlatBuffers;
 using ValtaNix.AuthServer.PROTOCOL;
-using ValtaNix.AuthServer.PROTOCOL.GAME;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
@@ -116,7 +115,7 @@ public class LoginStageWorker : NrTSingleton<LoginStageWorker>
 		GameFramework gameFrameWork = GameFramework.Instance;
 		if (gameFrameWork == null)
 		{
-			SolmeVio.WDebug.FLogError("GameFrameWork is null");
+			NDream.WDebug.FLogError("GameFrameWork is null");
 			return false;
 		}
 		
@@ -125,7 +124,7 @@ public class LoginStageWorker : NrTSingleton<LoginStageWorker>
 		
 		if (false == BaseNet_Game.GetInstance().ConnectGameServer(strIP, iPort))
 		{
-			SolmeVio.WDebug.FLogErrorFormat("Failed to connect to the gameserver. ip:{0}, port:{1}", strIP, iPort);
+			NDream.WDebug.FLogErrorFormat("Failed to connect to the gameserver. ip:{0}, port:{1}", strIP, iPort);
 			return false;
 		}
 

@@ -1,5 +1,3 @@
-using Define;
-using Global;
 using ValtaNix;
 using System.Collections.Generic;
 using System.Text;

@@ -1,20 +1,13 @@
-using DataInformation.NInformation;
 using FlatBuffers;
 using ICSharpCode.SharpZipLib.Zip;
-using InGameCashShopDlgHelper;
 using ValtaNix;
-using NUIRenderTexture.Model;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 using RSG;
 using System;
 using UnityEngine;
-using UnityEngine.Profiling;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using UserProfile;
-using UserProfile.Nebula;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 

@@ -3,13 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Loading.Model;
 using ScrollGrid;
 
-using InGameCashShopDlgHelper;
 using ValtaNix;
-using NUIRenderTexture.Model;
-using UserProfile.Nebula;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using Object = UnityEngine.Object;

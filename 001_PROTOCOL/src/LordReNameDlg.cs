@@ -1,7 +1,6 @@
 using UnityEngine;
 using DEFINE;
 using Datas;
-using NClient;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;

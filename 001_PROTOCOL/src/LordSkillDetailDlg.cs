@@ -5,7 +5,6 @@ using Datas;
 using Skill.Tree.Condition;
 using Skill.Tree;
 using ValtaNix;
-using MessageCommon;
 
 /// <summary>
 /// Shows one lord skill node. SetNode and SetSkillCategory must be called before Open, because

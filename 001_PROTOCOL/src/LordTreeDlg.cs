@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Skill.Tree;
 using Datas;
-using NSkill;
 
 /// <summary>
 /// 트리를 뿌릴 버튼 인스턴스를 가진 dlg

@@ -4,7 +4,6 @@ using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using System.Collections.Generic;
-using TeamKit.Lang;
 
 /// <summary>
 /// One battle report mail. SetBattleContents rebuilds battleInfo from the flatbuffer report and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using JSONMAIL;
-using TeamKit.Lang;
 using PROTOCOL.FLATBUFFERS;
 using fastJSON;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using JSONMAIL;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
-using TeamKit.Lang;
 using UnityEngine;
 
 public class MailContents_ComradeshipRank : IMailContents

@@ -1,6 +1,5 @@
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.COMMON;
-using TeamKit.Lang;
 
 public class MailContents_Equip : IMailContents
 {

@@ -1,5 +1,4 @@
 using PROTOCOL.FLATBUFFERS;
-using TeamKit.Lang;
 using JSONMAIL;
 using fastJSON;
 

@@ -1,4 +1,3 @@
-using IxleRen.UI.Letter;
 using NDream;
 using ScrollGrid;
 using System;

@@ -1,10 +1,7 @@
 using Datas;
 using DEFINE;
 using FlatBuffers;
-using GameMessage;
-using GameMessage.Private;
 using ValtaNix;
-using NrealPackageSys;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;

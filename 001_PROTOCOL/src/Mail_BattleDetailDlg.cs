@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using JsonFx.Json;
-using NDream.AirFighter;
 
 public class Mail_BattleDetailDlg : UIForm
 {

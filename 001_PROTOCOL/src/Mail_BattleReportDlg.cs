@@ -1,5 +1,4 @@
 using Datas;
-using DataQuery;
 using DEFINE;
 using FlatBuffers;
 using ValtaNix;

@@ -1,5 +1,4 @@
 using FlatBuffers;
-using NDream.Log;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;

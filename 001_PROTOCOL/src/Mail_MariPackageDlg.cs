@@ -1,9 +1,7 @@
 using Datas;
 using FlatBuffers;
-using GameDataConstants;
 using ValtaNix;
 using PROTOCOL.FLATBUFFERS;
-using Server.Utility;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

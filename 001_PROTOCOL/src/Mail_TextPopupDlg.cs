@@ -1,4 +1,3 @@
-using SolmeVio.AudioManager;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using static DEFINE.GameDefine;
 using ValtaNix;
 using UserProfile;
 using System;
-using SolmeVio.Log;
 
 /// <summary>
 /// 메일 텍스트 팝업창

@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ValtaNix;
-using SolmeVio;
+using NDream;
 using ScrollGrid;
 using SimpleJSON;
 using Assets.Scripts.Network.WAS;

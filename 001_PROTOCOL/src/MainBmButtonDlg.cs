@@ -9,13 +9,9 @@ using DEFINE;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
-using ClientCommonLib.FlatBuffers;
 using FlatBuffers;
-using DreamNet;
-using NGUIToolBox;
 using EVENT;
 using System.Linq;
-using Protocol;
 using Datas;
 
 public class MainBmButtonDlg : UIForm

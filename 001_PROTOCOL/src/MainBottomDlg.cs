@@ -2737,7 +2737,7 @@ public class MainBottomDlg : UIForm
 		Quest recommandQuest = NrTSingleton<QuestManager>.Instance.RecommandQuest;
 		if (recommandQuest == null)
 		{
-			SolmeVio.WDebug.FLogError("Recomman Quest is null");
+			NDream.WDebug.FLogError("Recomman Quest is null");
 			return;
 		}
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click");

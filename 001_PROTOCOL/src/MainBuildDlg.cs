@@ -8,8 +8,6 @@ using DEFINE;
 using ScrollGrid;
 using Recycler;
 using ValtaNix;
-using PACKET;
-using SERVICE.MSG;
 
 #region Custom Component Event
 /// <summary>

@@ -1,9 +1,6 @@
-using Common.Utility;
 using Datas;
-using DBDATA;
 using DEFINE;
 using ValtaNix;
-using NrTSingleton.NrTable;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using System;
@@ -788,7 +785,7 @@ public class MainBuildSelectDlg : UIForm
 		_animator = gameObject.GetComponent<Animator>();
 		if (_animator == null)
 		{
-            SolmeVio.WDebug.FLogError("ERROR! ANIMATOR DOESN'T EXIST : MainBuildSelectDlg");
+            NDream.WDebug.FLogError("ERROR! ANIMATOR DOESN'T EXIST : MainBuildSelectDlg");
         }
     }
 

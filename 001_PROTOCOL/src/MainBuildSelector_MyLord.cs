@@ -1,7 +1,6 @@
 using DEFINE;
 using FlatBuffers;
 using ValtaNix;
-using SolmeVio.AirPlay;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
 

@@ -2,7 +2,6 @@ using DEFINE;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;
-using PROTOCOL.GAME.RESPONSE;
 using System;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using DEFINE;
 using Datas;
 using ValtaNix;
-using Protocol;
-using SERVICE;
 using ScrollGrid;
 using System;
 using System.Collections.Generic;

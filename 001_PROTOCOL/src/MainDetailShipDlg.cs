@@ -7,7 +7,6 @@ using ValtaNix;
 using ScrollGrid;
 
 using DEFINE;
-using Protocol;
 using Datas;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using NrTSingleton.NrBuildings;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

@@ -11,8 +11,6 @@ using DEFINE;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using Datas;
-using GameInfoData;
-using NrFriendData;
 using PROTOCOL.GAME;
 
 public class MainFieldSelectDlg : UIForm

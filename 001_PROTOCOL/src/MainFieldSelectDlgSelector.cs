@@ -1,10 +1,7 @@
 using UnityEngine;
 using PROTOCOL;
-using Packet;
-using DunGeon;
 using GameLogic.Field;
 using ValtaNix;
-using ReflectionHelper;
 
 /////////////////////////////////////////////////////////////
 /// <desc>

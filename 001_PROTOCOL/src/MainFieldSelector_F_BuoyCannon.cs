@@ -3,7 +3,6 @@ using PROTOCOL.GAME.ID;
 using Datas;
 using GameLogic.Field;
 using ValtaNix;
-using ReflectionHelper;
 using System;
 using System.Collections;
 using UnityEngine;

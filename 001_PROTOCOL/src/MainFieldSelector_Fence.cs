@@ -1,8 +1,5 @@
-using DataCenter;
 using DEFINE;
 using FlatBuffers;
-using GameMessage;
-using GameMessage.Private;
 using ValtaNix;
 using PROTOCOL.GAME.ID;
 using System;

@@ -1,7 +1,4 @@
-using DataCenter;
 using DEFINE;
-using GameMessage;
-using GameMessage.Private;
 using ValtaNix;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using Datas;
 using DEFINE;
 using GameLogic.Field;
-using NrUCSander;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
 using System;

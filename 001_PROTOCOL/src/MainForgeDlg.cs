@@ -1,15 +1,12 @@
 using UnityEngine;
 using System.Collections;
-using NrClient.Client.Player;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine.UI;
-using NRDataBase;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
 using System.Linq;
 using GameLogic;
-using GameStructInfo;
 using System;
 using DEFINE;
 using ValtaNix;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using DataCenter;
-using NSharedLib;
 using ScrollGrid;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using Datas;
 using DEFINE;
 using FlatBuffers;
-using SolmeVio.AssetBundleManager;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;

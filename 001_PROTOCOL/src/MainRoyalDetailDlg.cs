@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using DEFINE;
 using ValtaNix;
 using PROTOCOL;
-using Unit;
 using Datas;
 using System.Collections.Generic;
 using GameLogic.BuffEx;
 using ScrollGrid;
-using GameLogic.EffectEx;
 using Skill.Tree;
 using FlatBuffers;
 

@@ -2,11 +2,9 @@ using UnityEngine;
 using DEFINE;
 using ValtaNix;
 using PROTOCOL;
-using Unit;
 using Datas;
 using GameLogic.BuffEx;
 using ScrollGrid;
-using GameLogic.EffectEx;
 using Skill.Tree;
 
 //=========================================

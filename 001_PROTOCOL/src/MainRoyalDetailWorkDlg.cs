@@ -2,7 +2,6 @@ using UnityEngine;
 using Datas;
 using ValtaNix;
 using GameLogic.BuffEx;
-using GameLogicEx;
 
 /// <summary>
 /// Detail popup for one running research. It shows the current and next-level bonus, counts down

@@ -1,5 +1,4 @@
 using DEFINE;
-using Fx;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;

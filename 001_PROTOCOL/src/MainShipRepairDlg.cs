@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using ValtaNix;
-using Network;
-using DataManagement;
 using DEFINE;
 
 public class MainShipRepairDlg : UIForm

@@ -1,19 +1,9 @@
-using DarkTonic.MasterAudio;
-using DataAssist;
 using Datas;
 using DEFINE;
-using GameEvent;
-using NDream.AirConsole;
-using NDream.AirConsole.UI;
-using NrUI;
-using NUI;
-using SceneFx;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using WebNative;
 
 public class MainTopDlg : UIForm
 {

@@ -3,11 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ValtaNix;
-using NkGamePlay;
 using DEFINE;
 using Datas;
 using ScrollGrid;
-using Ntreev.Library.Linqs;
 using GameLogic;
 
 public class MainUpgradeDlg : UIForm

@@ -1,5 +1,4 @@
 using FlatBuffers;
-using SolmeVio.AudioManager;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;

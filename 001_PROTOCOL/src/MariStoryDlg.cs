@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boomlagoon.JSON;
 
 /// <summary>
 /// 대화창 다이얼로그.

@@ -3,7 +3,6 @@ using Datas;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;
-using SERVICE.GAME.QUEST.REWARD;
 using System;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using Ntreev.Library.Psd;
-using NkDBConvert;
 using ScrollGrid;
 using Spine.Unity;
 using Spine;

@@ -3,16 +3,11 @@ using System;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
-using Protocol;
-using PROTOCOL.ITEM;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 
 using Datas;
 using ValtaNix;
-using NDream.AR;
-using UnityLog;
-using ClientCommon;
 
 /// <summary>
 /// Shows the monsters of one monster house in the ten lord rows, and keeps the lord list handling:

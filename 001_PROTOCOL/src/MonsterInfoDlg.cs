@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Datas;
-using NkUtil;
-using NsUtil;
 using ValtaNix;
 using DEFINE;
 

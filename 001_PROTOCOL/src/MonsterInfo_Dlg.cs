@@ -1,8 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
-using ClientCommon;
-using NSWord;
-using SolmeVio;
+using NDream;
 using ValtaNix;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using NDream.AirConsole;
 using UnityEngine;
 
 /// <summary>

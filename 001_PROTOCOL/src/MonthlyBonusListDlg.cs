@@ -1,16 +1,9 @@
-using ClientCommon;
 using Datas;
-using PROTOCOL.GAME.STORE;
 using Coffee.UIExtensions;
-using ClientEnums = ClientCommon.EnumDefines.Client;
-using Dradevo.Core;
-using Dradevo.Services;
 using Dradevo.User;
 using ValtaNix;
 using RSG;
-using Schedule;
 using ScrollGrid;
-using TorlaDex.Promotion;
 using UnityEngine;
 
 /// <summary>

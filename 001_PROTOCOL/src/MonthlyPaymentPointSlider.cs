@@ -1,13 +1,11 @@
 using DG.Tweening;
 using Datas;
 using GameLogic;
-using SolmeVio.AudioManager;
 using ValtaNix;
 using PROTOCOL;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UIMessageBoxState;
 
 /// <summary>
 /// Animated bar for monthly purchase points, with one reward icon per table row placed along it.

@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using GameLogic;
 using GameLogic.Field;
 using PROTOCOL;
-using PROTOCOL.AUTH;
 using PROTOCOL.FLATBUFFERS;
-using GameDefine;
-using UnboundLibrary.GUI;
 using FlatBuffers;
 using Datas;
 using DEFINE;
-using NrClientConfigLib;
-using SolmeVio.AudioManager;
 using System;
 
 /// <summary>
@@ -358,7 +353,7 @@ public class MultipleGatherDlg : UIForm
 
     private void OnClick_Return()
     {
-        PublicSoundMethod.PlayClickCommon(SolmeVio.AudioManager.AudioManager.ePlayType.FORCE);
+        PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
         Close();
     }
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using ValtaNix;
-using Nettention.Proud;
 using DEFINE;
-using GAME;
 
 /// <summary>
 /// 건물이름 윈도우

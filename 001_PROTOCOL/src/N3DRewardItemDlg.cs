@@ -1,8 +1,5 @@
 using DEFINE;
 using UnityEngine;
-using Gpm.Ui;
-using ClientMain;
-using GameBalance;
 
 public class N3DRewardItemDlg : UIForm
 {

@@ -1,6 +1,4 @@
 using DEFINE;
-using ClientMain;
-using GameBalance;
 
 /// <summary>
 /// The n3 d work info class to store and rearrange work property

@@ -1,6 +1,5 @@
 using FlatBuffers;
 using GameLogic.Field;
-using SolmeVio.AR;
 using ValtaNix;
 using UnityEngine;
 

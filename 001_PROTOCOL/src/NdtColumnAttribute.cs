@@ -1,7 +1,5 @@
 using UnityEngine;
-using AssemblyCSharp;
 using System;
-using NDream.AirPush;
 
 /// Table 클래스의 Property가 DB에서 가져온 데이터와 연결될 Column의 Name을 설정할 수 있는 Attribute Class
 public sealed class NdtColumnAttribute : Attribute

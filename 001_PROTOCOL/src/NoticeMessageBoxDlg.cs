@@ -1,5 +1,3 @@
-using NL.Define;
-using NL.Extension;
 using PROTOCOL;
 using System;
 using System.Collections.Generic;

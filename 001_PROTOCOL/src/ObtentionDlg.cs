@@ -2,19 +2,11 @@ using UnityEngine;
 using System.Collections;
 using System;
 using PROTOCOL;
-using PROTOCOL.GAME.CS_EQUIPMENT_OPTIONS;
 using ValtaNix;
-using ValtaNix.MiniJSON;
-using ValtaNix.Tea;
-using ValtaNix.Extensions;
-using Common;
-using NL.Define;
 using System.IO;
 using Datas;
-using NL.Extension;
 using PROTOCOL.BASE;
 using CHAT;
-using WorldMapStrategy;
 
 /// <summary>
 /// Reveals a crafted or reforged item step by step. The grade effect and tier show at once, the

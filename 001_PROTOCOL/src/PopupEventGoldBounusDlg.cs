@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using Datas;
 using ValtaNix;
 using DEFINE;
-using SERVICE;
 using EVENT;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
-using PROTOCOL.GAME.REQ;
-using PROTOCOL.GAME.ACK;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Video;
-using UnityEngine.UI;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;

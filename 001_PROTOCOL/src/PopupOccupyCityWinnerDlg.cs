@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using ValtaNix;
 using System.Collections;
 
@@ -29,7 +28,7 @@ public class PopupOccupyCityWinnerDlg : UIForm
         _animator = GetComponent<Animator>();
         if (_animator == null)
         {
-            SolmeVio.WDebug.FLogError("Animator is missing");
+            NDream.WDebug.FLogError("Animator is missing");
         }
     }
 

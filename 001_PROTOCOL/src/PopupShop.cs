@@ -1,20 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ValtaNix;
-using NrUtils;
-using NDream.AssetBundles;
-using Cash;
 using System;
 using System.Linq;
-using NDream.AssetBundle_Package;
-using PROTOCOL.MISSION;
-using WebAccess;
-using Muzzle;
 using Welmeza;
 using PROTOCOL.GAME;
-using PT;
 using Assets.Scripts.Network.WAS;
-using PROTOCOL.SHOP;
 
 /// <summary>
 /// Holds the popup cash-pack offers, at most one per CASHPACK_KIND. It also tracks the offer pinned

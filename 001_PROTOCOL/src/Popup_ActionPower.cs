@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol;
 using Coffee.UIEffects;
 using DEFINE;
-using DataEnum;
-using NkUtil;
-using Nk;
-using Nk.Client;
 
 /// <summary>
 /// Popup listing action-power items in an infinite scrolling grid. The centered item becomes the

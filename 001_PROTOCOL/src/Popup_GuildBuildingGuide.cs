@@ -1,4 +1,3 @@
-using NUI;
 using UnityEngine;
 
 /// <summary>

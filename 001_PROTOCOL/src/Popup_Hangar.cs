@@ -1,17 +1,13 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using SolmeVio.AR;
 using PROTOCOL;
-using PROTOCOL.BATTLE;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using ValtaNix;
 using ValtaNix.Net;
-using ValtaNix.Pattern;
-using ValtaNix.SFX;
 using DEFINE;
 using Datas;
 using ScrollGrid;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Notice popup. The optional OK callback is reached only through the confirm button, never through

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using DEFINE;
-using PROTOCOL.GAME.RESPONSE;
 using UnityEngine;
 
 /// <summary>

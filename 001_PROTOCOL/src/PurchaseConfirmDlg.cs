@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Datas;
-using NrJsonEx;
 using ValtaNix;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using DEFINE;
 using ValtaNix;
 using Datas;
-using Packet;
 using System.Globalization;
 using ScrollGrid;
-using PathologicalGames;
 using DG.Tweening;
 
 /// <summary>

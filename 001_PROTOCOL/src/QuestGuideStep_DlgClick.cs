@@ -1,11 +1,6 @@
 using UnityEngine;
-using UnityEngine.UI;
-using Protocol;
-using Services;
 using System.Collections.Generic;
-using Shared;
 using System.Collections;
-using Network;
 
 /// <summary>
 /// Guide step that waits for a dialog, puts the guide arrow on one of its buttons or toggles, and

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
-using Services;
 using System.Collections;
-using Network;
-using Shared;
 using ScrollGrid;
 
 /// <summary>

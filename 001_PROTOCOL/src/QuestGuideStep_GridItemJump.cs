@@ -1,10 +1,6 @@
 using UnityEngine;
 using Datas;
 using System.Collections.Generic;
-using Services;
-using Network;
-using Protocol;
-using Shared;
 using System.Collections;
 using ScrollGrid;
 

@@ -1,17 +1,12 @@
 using DG.Tweening;
 using DEFINE;
-using GameStruct;
-using MENU;
-using NDream.AR;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
-using SQLITE.MANAGER;
 using SQLITE.QUERY;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using TENSORFLOW;
 using UnityEngine;
 
 /// <summary>

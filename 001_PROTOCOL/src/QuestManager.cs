@@ -6,9 +6,7 @@ using Datas;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using SQLITE.QUERY;
-using SQLITE.MANAGER;
 using ProtoBuf;
-using MENU;
 using System.Linq;
 using LitJson;
 

@@ -6,9 +6,7 @@ using PROTOCOL;
 using UnityEngine;
 using DEFINE;
 using Datas;
-using NrTables;
 using ValtaNix;
-using Shop;
 
 public class QuestsDlg : UIForm
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using NrTableUIGridData;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.GAME;

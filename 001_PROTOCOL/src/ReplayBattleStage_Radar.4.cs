@@ -12,8 +12,6 @@ using DEFINE;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using LITJson;
 
 /// <summary>
 /// Replay battle stage for Radar Core

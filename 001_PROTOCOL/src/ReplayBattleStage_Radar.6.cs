@@ -7,7 +7,6 @@ using PROTOCOL;
 using PROTOCOL.GAME;
 using Framework;
 using Framework.CFSM;
-using Data;
 using DG.Tweening;
 using System;
 

@@ -2,25 +2,13 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using Framework.CFSM;
 using Framework.WellRandom;
-using Framework.ML;
-using NkCommonCore;
-using NkCommonCore.Utils;
-using SolmeVio.AR;
 using DEFINE;
 using PROTOCOL;
-using PROTOCOL.BATTLEDECK;
-using PROTOCOL.BATTLEDECK.ClientToServer;
-using PROTOCOL.BATTLEDECK.Extension;
 using PROTOCOL.FLATBUFFERS;
-using PROTOCOL.GAME.EVENT;
-using PROTOCOL.GAME.EVENT.FLATBUFFERS;
 using String_Manager = Framework.String_Manager;
 using BattleManager = BattleValue.BattleManager;
-using UnionCharSpace;
 using System;
 
 public partial class ReplayBattleStage_Radar : CoState

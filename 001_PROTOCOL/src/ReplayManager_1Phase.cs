@@ -1,5 +1,4 @@
 using DEFINE;
-using DeckKind;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 
 using System.Linq;
-using NDream.AirConsole;
 using DEFINE;
 using DG.Tweening;
 

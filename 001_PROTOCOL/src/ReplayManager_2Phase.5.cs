@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using BattleManager;
+using static BattleManager;
 using DEFINE;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using DoozyUI;
 using CodeStage.AntiCheat.ObscuredTypes;
 using CodeStage.AntiCheat.Common;
 using DG.Tweening;

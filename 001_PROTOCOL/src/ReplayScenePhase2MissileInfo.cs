@@ -1,10 +1,8 @@
 using DEFINE;
 using UnityEngine;
-using LOBBY;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine.Audio;
 using DG.Tweening;
 
 /// <summary>

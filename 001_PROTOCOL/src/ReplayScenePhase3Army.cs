@@ -1,6 +1,5 @@
 using UnityEngine;
 using DEFINE;
-using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using Assets;
 using DG.Tweening;
-using N3DF.Replay;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

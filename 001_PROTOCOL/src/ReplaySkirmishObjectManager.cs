@@ -1,5 +1,4 @@
 using Assets;
-using Sunfish.Replay;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using NDream.AR;
 using ValtaNix;
 using System.Collections;
 using UnityEngine;

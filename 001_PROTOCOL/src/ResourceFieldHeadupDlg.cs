@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
-using Protocol;
-using StageDefine;
 using System.Collections.Generic;
-using ClientDataStructure;
 using Datas;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;

@@ -4,7 +4,6 @@ using UnityEngine;
 using ScrollGrid;
 using DG.Tweening;
 using Datas;                    // RoyalsocietyGroup 
-using NDreamLib;
 using ValtaNix;
 using PROTOCOL.GAME;
 

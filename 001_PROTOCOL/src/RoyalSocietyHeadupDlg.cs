@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using NrUserInfo;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
 using PROTOCOL.FLATBUFFERS;

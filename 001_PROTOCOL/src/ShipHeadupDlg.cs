@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using DEFINE;
-using NrUserInfo;
 using PROTOCOL;
 
 using PROTOCOL.GAME.ID;

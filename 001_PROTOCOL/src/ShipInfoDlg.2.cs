@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ValtaNix;
 using PROTOCOL.COMMON;
-using TitleContents;
 using UnityEngine;
 
 public class ShipInfoDlg : UIForm

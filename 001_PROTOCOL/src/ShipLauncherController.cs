@@ -1,5 +1,4 @@
 using UnityEngine;
-using Shared;
 using System.Collections;
 using Recycler;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityForms;
 
 /// <summary>
 /// Popup listing the two active skills of one ship kind. InitPopUp must run before Open, because

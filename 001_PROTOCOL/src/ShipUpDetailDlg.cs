@@ -2,7 +2,6 @@ using ScrollGrid;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityForms;
 
 /// <summary>
 /// Shows the resources one ship upgrade needs. GridItem_ShipUpgradeInfo must be set before the

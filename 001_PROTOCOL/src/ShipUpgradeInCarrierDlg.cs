@@ -1,8 +1,5 @@
-using ClientDataTable;
 using Datas;
 using GameLogic.BuffEx;
-using GameLogic.Effect;
-using Packet;
 using PROTOCOL.COMMON;
 using ScrollGrid;
 using System;

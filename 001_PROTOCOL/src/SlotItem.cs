@@ -1,4 +1,3 @@
-using NrbLibrary.Collections;
 using UnityEngine;
 
 /// <summary>

@@ -4,24 +4,8 @@ using System.Collections;
 
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.WORLD;
-using PROTOCOL.DPGAME;
-using PROTOCOL.ETC;
 
-using PACKETSTRUCT;
-using packetStructPlayerInfo;
 using Datas;
-using packetStructShipInfo;
-using packetStructMineInfo;
-using packetStructBuffInfo;
-using packetStructTerritoryInfo;
-using packetStructAdventureInfo;
-using packetStructArchiveInfo;
-using packetStructItemSellInfo;
-using packetStructGoldShopInfo;
-using packetStructRandomOptionInfo;
-using packetStructRankingInfo;
-using packetStructAnnex;
 
 using DEFINE;
 

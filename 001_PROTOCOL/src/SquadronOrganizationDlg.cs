@@ -1,6 +1,5 @@
 using Datas;
 using ValtaNix;
-using NrClient;
 using ScrollGrid;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
-using PROTOCOL.GAME.TERRITORY;
 
 /// <summary>
 /// Status screen with a Work tab of fixed categories and a War tab of active battle reports.

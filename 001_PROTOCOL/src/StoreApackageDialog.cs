@@ -1,20 +1,14 @@
 using UnityEngine;
 using System.Collections;
 using ValtaNix;
-using NrUser;
-using NDream.AirConsole;
 using System;
-using NKM;
 using Dradevo.User;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using PROTOCOL.GAME;
-using ValtaNix.Tween;
 using ScrollGrid;
 using PROTOCOL;
-using PROTOCOL.CASH;
 using PROTOCOL.GAME.ID;
-using AccumulatePaySystem;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 
@@ -66,7 +60,7 @@ public class StoreApackageDlg : UIForm
 
 	public void OnEnable()
 	{
-		NrTSingleton<NrUser.User>.Instance.onChangeResource.Add((System.Action<DEFINE.GameDefine.eRESOURCE_TYPE, long, long>) OnChangeUserResource);
+		NrTSingleton<User>.Instance.onChangeResource.Add((System.Action<DEFINE.GameDefine.eRESOURCE_TYPE, long, long>) OnChangeUserResource);
 		// Polls the period countdown once a second, starting after one second. OnDisable cancels
 		// it, so the poll runs only while the form is enabled.
 		InvokeRepeating("CheckAccumPaymentExpireTime", 1f, 1f);
@@ -75,7 +69,7 @@ public class StoreApackageDlg : UIForm
 
 	public void OnDisable()
 	{
-		NrTSingleton<NrUser.User>.Instance.onChangeResource.Remove((System.Action<DEFINE.GameDefine.eRESOURCE_TYPE, long, long>) OnChangeUserResource);
+		NrTSingleton<User>.Instance.onChangeResource.Remove((System.Action<DEFINE.GameDefine.eRESOURCE_TYPE, long, long>) OnChangeUserResource);
 		CancelInvoke("CheckAccumPaymentExpireTime");
 		IsTimeChecking = false;
 	}
@@ -200,9 +194,9 @@ public class StoreApackageDlg : UIForm
 
 		// Lists only shop 2's items. Null entries are skipped, so the row count can be lower than
 		// GetShopItemCount.
-		for (int idx = 0; idx < NrTSingleton<NrUser.User>.Instance.PackageShop.GetShopItemCount(2); ++idx)
+		for (int idx = 0; idx < NrTSingleton<User>.Instance.PackageShop.GetShopItemCount(2); ++idx)
 		{
-			PackageShopItem item = NrTSingleton<NrUser.User>.Instance.PackageShop.GetbyIndex(2, idx);
+			PackageShopItem item = NrTSingleton<User>.Instance.PackageShop.GetbyIndex(2, idx);
 			if (item != null)
 			{
 				packages.Add(new GridItem_packageItemInfo(item));
@@ -248,7 +242,7 @@ public class StoreApackageDlg : UIForm
 		// Leaves through the gold list instead, without going back to the restore form.
 		UIFormManager.Instance.CloseUIForm<StoreApackageDlg>();
 
-		NrTSingleton<NrUser.User>.Instance.SendGS_SHOP_GOLD_LIST_GET_REQ(PackageShop.PAYMENT_LOG_ENTRY_ROUTE.GOLD_BUTTON);
+		NrTSingleton<User>.Instance.SendGS_SHOP_GOLD_LIST_GET_REQ(PackageShop.PAYMENT_LOG_ENTRY_ROUTE.GOLD_BUTTON);
 	}
 
 	private void RestoreForm()
@@ -289,13 +283,13 @@ public class StoreApackageDlg : UIForm
 	/// </summary>
 	public void PurchasePacakage(int shopId, int kind)
 	{
-		PackageShopItem shopItem = NrTSingleton<NrUser.User>.Instance.PackageShop.GetbyKind(shopId, kind);
+		PackageShopItem shopItem = NrTSingleton<User>.Instance.PackageShop.GetbyKind(shopId, kind);
 		if (shopItem == null)
 		{
 			return;
 		}
 
-		if (NrTSingleton<NrUser.User>.Instance.GetLockPurchase())
+		if (NrTSingleton<User>.Instance.GetLockPurchase())
 		{
 			return;
 		}
@@ -305,17 +299,17 @@ public class StoreApackageDlg : UIForm
 		{
 			// Looked up again by shop id and kind, because the confirmation can happen well after
 			// the prompt opened.
-			PackageShopItem shopPackageItem = NrTSingleton<NrUser.User>.Instance.PackageShop.GetbyKind(shopId, kind);
+			PackageShopItem shopPackageItem = NrTSingleton<User>.Instance.PackageShop.GetbyKind(shopId, kind);
 			string sku = shopPackageItem.ProductCode;
 			
 			PublicUIMethod.ShowLoadingSpin(true);
 			PublicSoundMethod.PlayBuyGold();
 			
-			NrTSingleton<NrUser.User>.Instance.LorrorixShop.BuyItem(sku, (string paymentKey) =>
+			NrTSingleton<User>.Instance.LorrorixShop.BuyItem(sku, (string paymentKey) =>
 			{
 				// The server purchase request is sent first with the store's payment key. Logging
 				// comes after.
-				NrTSingleton<NrUser.User>.Instance.PackageShop.SendGS_SHOP_PACKAGE_PURCHASE_REQ(shopItem.PackageKind, paymentKey, LocalUser.UserKey, null);
+				NrTSingleton<User>.Instance.PackageShop.SendGS_SHOP_PACKAGE_PURCHASE_REQ(shopItem.PackageKind, paymentKey, LocalUser.UserKey, null);
 			
 				double price = 0;
 				string currency = string.Empty;
@@ -406,11 +400,11 @@ public class StoreApackageDlg : UIForm
 	{
 		if (_AccumPaymentCloseTimeLabel != null)
 		{
-			if (NrTSingleton<NrUser.User>.Instance.AccumPaymentInfo.ExpireTime != 0)
+			if (NrTSingleton<User>.Instance.AccumPaymentInfo.ExpireTime != 0)
 			{
 				// The displayed time is capped at one day. For example, 90000 seconds left shows
 				// as 86400.
-				long leftSec = System.Math.Min(PublicMethod.leftUTCDueDay(NrTSingleton<NrUser.User>.Instance.AccumPaymentInfo.ExpireTime), (long)86400);
+				long leftSec = System.Math.Min(PublicMethod.leftUTCDueDay(NrTSingleton<User>.Instance.AccumPaymentInfo.ExpireTime), (long)86400);
 				_AccumPaymentCloseTimeLabel.text = string.Format(NTextManager.Instance.GetText("UI_ACCUMULATE_REWARD_TIME_RUNOUT"), PublicMethod.TimeToString(leftSec));
 				SetActive((System.Enum)Components.Sprite_Time_Icon, true);
 				UISprite sprite = GetControl<UISprite>((System.Enum)Components.Sprite_Time_Icon);
@@ -423,7 +417,7 @@ public class StoreApackageDlg : UIForm
 					IsTimeChecking = true;
 					System.Func<object> serializefunc = () =>
 					{
-						return GS_ACCUMPAYMENT_GET_REQ.CreateGS_ACCUMPAYMENT_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<NrUser.User>.Instance.UID);
+						return GS_ACCUMPAYMENT_GET_REQ.CreateGS_ACCUMPAYMENT_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID);
 					};
 					NFlatBufferBuilder.SendBytes<GS_ACCUMPAYMENT_GET_REQ>(ePACKET_ID.GSC_PACKET_CASH, ePACKET_ID.SUB_ACCUMULATE_PAYMENT_GET_REQ, serializefunc);
 					PublicUIMethod.ShowLoadingSpin(true);
@@ -746,9 +740,9 @@ public class AccumPaymentPointSlider : UICom_Parent
 
 	void InitRewardPosition()
 	{
-		System.Collections.Generic.IEnumerator<Datas.ShopAccumulateRewardInfoData> iter = Datas.ShopAccumulateRewardInfo.GetDatasCurrentStep(NrTSingleton<NrUser.User>.Instance.AccumPaymentInfo.RewardTableStep);
-		int max_count = Datas.ShopAccumulateRewardInfo.GetLastPaymentPointCurrentStep(NrTSingleton<NrUser.User>.Instance.AccumPaymentInfo.RewardTableStep);
-		CurrentTableStep = NrTSingleton<NrUser.User>.Instance.AccumPaymentInfo.RewardTableStep;
+		System.Collections.Generic.IEnumerator<Datas.ShopAccumulateRewardInfoData> iter = Datas.ShopAccumulateRewardInfo.GetDatasCurrentStep(NrTSingleton<User>.Instance.AccumPaymentInfo.RewardTableStep);
+		int max_count = Datas.ShopAccumulateRewardInfo.GetLastPaymentPointCurrentStep(NrTSingleton<User>.Instance.AccumPaymentInfo.RewardTableStep);
+		CurrentTableStep = NrTSingleton<User>.Instance.AccumPaymentInfo.RewardTableStep;
 		if ( CurrentTableStep == 1 )
 		{
 			// Matches the square-root bar scale. For example, a maximum of 10000 gives 100 units,
@@ -787,9 +781,9 @@ public class AccumPaymentPointSlider : UICom_Parent
 			_progressbar.value = 0;
 		}
 
-		currentPoint = NrTSingleton<NrUser.User>.Instance.AccumPaymentInfo.AccumPaymentPoint;
-		sliderMaxLength = Datas.ShopAccumulateRewardInfo.GetLastPaymentPointCurrentStep(NrTSingleton<NrUser.User>.Instance.AccumPaymentInfo.RewardTableStep);
-		CurrentTableStep = NrTSingleton<NrUser.User>.Instance.AccumPaymentInfo.RewardTableStep;
+		currentPoint = NrTSingleton<User>.Instance.AccumPaymentInfo.AccumPaymentPoint;
+		sliderMaxLength = Datas.ShopAccumulateRewardInfo.GetLastPaymentPointCurrentStep(NrTSingleton<User>.Instance.AccumPaymentInfo.RewardTableStep);
+		CurrentTableStep = NrTSingleton<User>.Instance.AccumPaymentInfo.RewardTableStep;
 	
 		InitSlideSize();
 		InitRewardPosition();
@@ -905,7 +899,7 @@ public class AccumPaymentPointSlider : UICom_Parent
 	{
 		if (_thumb != null)
 		{
-			long currentPoint = NrTSingleton<NrUser.User>.Instance.AccumPaymentInfo.AccumPaymentPoint;
+			long currentPoint = NrTSingleton<User>.Instance.AccumPaymentInfo.AccumPaymentPoint;
 			Vector3 pos = _thumb.transform.localPosition;
 			pos.x = currentPoint + 20;
 			return pos;	

@@ -2,7 +2,6 @@ using DEFINE;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtocolEnum;
 using Dradevo.User;
 using Network = Assets.Scripts.Network;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SQLITE.QUERY;
-using SQLITE.MANAGER;
 
 /// <summary>
 /// Hands out unread story scripts at random and records each read index per user in local SQLite.

@@ -1,13 +1,7 @@
 using DEFINE;
 using UnityEngine;
-using UnityEngine.UI;
 using PROTOCOL;
 using PROTOCOL.COMMON;
-using PROTOCOL.GAME.POPTAR;
-using NSDefine;
-using NSState;
-using NSGame;
-using EventDeliver;
 using Datas;
 using GameLogic.Buff;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DEFINE;
-using Protocol;
 
 /// <summary>
 /// Empty component with no fields or behaviour of its own.

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PROTOCOL.COMMON;
 using DEFINE;
-using Shared;
-using Protocol;
 using Framework.CFSM;
 
 /// <summary>

@@ -4,7 +4,6 @@ using DEFINE;
 using Datas;
 using ValtaNix;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Idle state waiting for player input. It clears effects and the build form on entry.

@@ -3,7 +3,6 @@ using DEFINE;
 using ValtaNix;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// State after a job has finished, while its reward waits to be collected. The update loop only

@@ -1,6 +1,4 @@
 using Framework.CFSM;
-using NGUI.Meshing;
-using NrTables.Util;
 using PROTOCOL;
 using System;
 using System.Collections;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using QuickEngine.Extensions;
 using System.Collections;
 using System.Collections.Generic;
 using Datas;

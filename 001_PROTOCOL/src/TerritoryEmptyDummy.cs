@@ -1,5 +1,3 @@
-using NDream.AudioManager;
-using NkProtocolSystem.UI.Contents;
 using ValtaNix;
 using System.Collections;
 using UnityEngine;

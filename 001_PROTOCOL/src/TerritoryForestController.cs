@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using System.Linq.Expressions;
 
-using NDream.AudioManager;
 
 /// <summary>
 /// Locked resource-field plate placed on an empty dummy. It is made by CreateController and removed

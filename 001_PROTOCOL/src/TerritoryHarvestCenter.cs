@@ -1,5 +1,4 @@
 using DEFINE;
-using NDream.AudioManager;
 using UnityEngine;
 
 [System.Serializable]

@@ -1,11 +1,8 @@
 using ValtaNix;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using System.Collections;
 using System.Collections.Generic;
 using DEFINE;
-using SolmeVio.AR;
-using SolmeVio.AR.Subscribe;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using FlatBuffers;

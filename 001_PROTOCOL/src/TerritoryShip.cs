@@ -1,4 +1,3 @@
-using DataTable;
 using PROTOCOL;
 using UnityEngine;
 

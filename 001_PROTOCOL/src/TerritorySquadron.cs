@@ -1,5 +1,3 @@
-using Ndream.Log;
-using NUtility;
 using PROTOCOL;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using Framework;
 using System.Diagnostics;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.UI;
 using Debug = UnityEngine.Debug;
 using Stopwatch = System.Diagnostics.Stopwatch;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.AI;
 
 /// <summary>
 /// Crew member on the home-base map that switches between work and rest; tapping it while resting

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.AI;
 
 /// <summary>
 /// Defensive turret built per upgrade level. It fires arcing shots that deal 1 damage on arrival.

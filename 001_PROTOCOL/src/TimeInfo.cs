@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientDataStructs;
 
 /// <summary>
 /// Records when a REPAIR or BATTLE timer completes and its full length.

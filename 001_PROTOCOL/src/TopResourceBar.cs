@@ -1,11 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Define;
 using Datas;
 using PROTOCOL;
-using GameMessage.Private;
-using PROTOCOL.Game;
 using Protocol = GameServerProtocol;
 using DG.Tweening;
 

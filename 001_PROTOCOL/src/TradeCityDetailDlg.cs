@@ -1,12 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 using FlatBuffers;
 using ValtaNix;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using Protocol.DataConvert;
 
 /// <summary>
 /// Row data for one troop stationed in a trade city. pPrentDlg must be set, because both

@@ -1,21 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataContractJson;
-using UnityEngine.UI;
 using System;
-using UnityEngine.EventSystems;
 using ScrollGrid;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.REQUEST;
-using PROTOCOL.GAME.RESPONSE;
-using PROTOCOL.WORLD.REQUEST;
-using PROTOCOL.WORLD.RESPONSE;
 using PROTOCOL.COMMON;
-using PROTOCOL.MISSION;
-using PROTOCOL.LOBBY;
-using PROTOCOL.LOBBY.REQUEST;
-using PROTOCOL.LOBBY.RESPONSE;
 using ValtaNix;
 
 /// <summary>

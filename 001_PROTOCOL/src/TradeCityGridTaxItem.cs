@@ -1,6 +1,5 @@
 using DEFINE;
 using GameLogic.BuffEx;
-using NDream.AudioManager;
 using ValtaNix;
 using PROTOCOL;
 using Datas;

@@ -1,12 +1,10 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using NrUI;
 using System.Collections.Generic;
 using System.Linq;
 using PROTOCOL;
 using PROTOCOL.COMMON;
-using PROTOCOL.GAME.RESPONSE;
 using DEFINE;
 
 /// <summary>

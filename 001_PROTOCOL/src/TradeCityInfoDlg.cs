@@ -1,7 +1,5 @@
 using UnityEngine;
-using NrUI;
 using PROTOCOL;
-using QuickStart;
 
 /// <summary>
 /// Banner over a trade city. It shows a name plate colored by occupation state, the owning guild's

@@ -1,8 +1,5 @@
 using UnityEngine;
 using ValtaNix;
-using Protocol;
-using Protocol.DataConvert;
-using Shared;
 using FlatBuffers;
 using DEFINE;
 using PROTOCOL;

@@ -4,7 +4,6 @@ using Datas;
 using FlatBuffers;
 using GameLogic;
 using GameLogic.Field;
-using NDream.AudioManager;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;

@@ -1,14 +1,10 @@
 using GameLogic.Field;
-using GameLogic.Terrain;
-using SolmeVio.AR;
 using ValtaNix;
-using SytatixCS;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using ScrollGrid;
 using System;
 using System.Collections.Generic;
-using TileClasses;
 using UnityEngine;
 
 /// <summary>

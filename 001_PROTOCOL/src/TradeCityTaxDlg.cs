@@ -1,15 +1,11 @@
 using FlatBuffers;
-using GameLogic.Terrain;
-using SolmeVio.AR;
 using ValtaNix;
-using SytatixCS;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 using ScrollGrid;
 using System;
 using System.Collections.Generic;
-using TileClasses;
 using UnityEngine;
 using TRADEITEM_INFO = PROTOCOL.COMMON.TRADEITEM_INFO;
 using TRADING_HISTORY = PROTOCOL.COMMON.TRADING_HISTORY;

@@ -1,4 +1,3 @@
-using TileClasses;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
-using PROTOCOL.ERROR.ID;
 using FlatBuffers;
 using ValtaNix;
 using PROTOCOL.FLATBUFFERS;

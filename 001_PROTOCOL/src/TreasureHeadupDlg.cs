@@ -1,10 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
-using DevonLocalization.Core;
 using FlatBuffers;
 using PROTOCOL.GAME.ID;
 using UnityEngine;
-using UnityForms;
 
 /// <summary>
 /// Headup icon over the treasure building. _curState is a bit set. At most one button shows, by

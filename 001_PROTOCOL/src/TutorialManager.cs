@@ -1,28 +1,16 @@
-using DataContents;
-using DataCash;
-using BasicInfoType;
-using DLType;
 using ValtaNix;
-using NSConstant;
-using NrKindGenerator;
-using NSBattle;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using ManualBattleUtil;
-using FieldStructureType;
 using EVENT;
-using ManualBattleConstantHashKey;
 using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UI.Tutorial.Menu;
 using DEFINE;
 using GameLogic.Field;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 using Datas;
-using UI;
 /// <summary>
 /// Singleton that owns every tutorial guide on the client. It keeps two lists: _tutorials holds the
 /// guides that can still run, and _tutoServerInfo holds the kind/status pairs the server knows
@@ -400,7 +388,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		guide.UpdateState();
 		this._tutorials.Add(guide);
 
-		SolmeVio.WDebug.FLog(string.Format("Tutorial Added : {0}", (GameDefine.eTUTORIAL_TYPE)kind));
+		NDream.WDebug.FLog(string.Format("Tutorial Added : {0}", (GameDefine.eTUTORIAL_TYPE)kind));
 
 		// The list is kept sorted by Priority, then Kind. The search loops therefore try the
 		// lowest priority value first, and ties do not depend on insertion order.
@@ -499,7 +487,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 
 	public void TutorialSetNfy(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_SET_ACK nfy)
 	{
-		SolmeVio.WDebug.FLog(string.Format("GS_TUTORIAL_SET_ACK. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
+		NDream.WDebug.FLog(string.Format("GS_TUTORIAL_SET_ACK. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
 
 		// A nonzero Result leaves the local record untouched.
 		if (nfy.Result != 0)
@@ -512,7 +500,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 
 	public void TutorialUpdateNfy(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_UPDATE_NFY nfy)
 	{
-		SolmeVio.WDebug.FLog(string.Format("GS_TUTORIAL_UPDATE_NFY. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
+		NDream.WDebug.FLog(string.Format("GS_TUTORIAL_UPDATE_NFY. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
 		
 		if (nfy.Result != 0)
 		{
@@ -524,7 +512,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 
 	public void TutorialUpdateAck(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_UPDATE_ACK nfy)
 	{
-		SolmeVio.WDebug.FLog(string.Format("GS_TUTORIAL_UPDATE_NFY. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
+		NDream.WDebug.FLog(string.Format("GS_TUTORIAL_UPDATE_NFY. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
 		
 		if (nfy.Result != 0)
 		{
@@ -536,7 +524,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 	
 	public void TutorialWorkComplete(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_COMPLETE_ACK nfy)
 	{
-		SolmeVio.WDebug.FLog(string.Format("GS_TUTORIAL_WORK_COMPLETE_ACK. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
+		NDream.WDebug.FLog(string.Format("GS_TUTORIAL_WORK_COMPLETE_ACK. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
 		
 		if (nfy.Result != 0)
 		{
@@ -548,7 +536,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 	
 	public void TutorialWorkFieldComplete(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_FIELD_COMPLETE_ACK nfy)
 	{
-		SolmeVio.WDebug.FLog(string.Format("GS_TUTORIAL_WORK_FIELD_COMPLETE_ACK. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
+		NDream.WDebug.FLog(string.Format("GS_TUTORIAL_WORK_FIELD_COMPLETE_ACK. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)nfy.Kind));
 		
 		if (nfy.Result != 0)
 		{
@@ -560,7 +548,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 	
 	public void TutorialGetNfy(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_GET_ACK nfy)
 	{
-		SolmeVio.WDebug.FLog(string.Format("GS_TUTORIAL_GET_ACK"));
+		NDream.WDebug.FLog(string.Format("GS_TUTORIAL_GET_ACK"));
 		
 		// This is a full snapshot: both lists are emptied first, so guides built earlier in the
 		// session are dropped.
@@ -2451,7 +2439,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 			false
 		);
 		
-		SolmeVio.WDebug.FLog(string.Format("GS_TUTORIAL_SET_REQ. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)kind));
+		NDream.WDebug.FLog(string.Format("GS_TUTORIAL_SET_REQ. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)kind));
 	}
 
 	/// <summary>
@@ -2483,7 +2471,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 			false
 		);
 		
-		SolmeVio.WDebug.FLog(string.Format("GS_TUTORIAL_UPDATE_REQ. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)kind));
+		NDream.WDebug.FLog(string.Format("GS_TUTORIAL_UPDATE_REQ. Kind : {0}", (GameDefine.eTUTORIAL_TYPE)kind));
 	}
 
 

@@ -3,20 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
-using Manager;
 using Datas;
-using ClientCommon;
 using ValtaNix;
 using PROTOCOL;
 using FlatBuffers;
 using PathFind;
 using GameLogic.Field;
-using GameLogic.Field.Storage;
-using GameData.Field.Storage;
 using DEFINE;
-using Tutorial;
-using Util;
-using SolmeVio;
+using static Util;
+using NDream;
 
 /// <summary>
 /// Tutorial step that pans the camera to a field object and marks it with a guide ring, plus a

@@ -1,18 +1,15 @@
 using UnityEngine;
 using System.Collections;
-using ClientCommon;
 using ValtaNix;
 using PROTOCOL;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
-using Manager;
 using PathFind;
 using GameLogic.Field;
 using DEFINE;
-using Tutorial;
 using Datas;
-using Util;
+using static Util;
 
 /// <summary>
 /// Tutorial step that asks the server for a monster cell and hands that cell to the guide's deploy

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using ClientCommon;
-using Tutorial;
-using Manager;
 using GameLogic.Field;
 using DEFINE;
-using Util;
+using static Util;
 
 /// <summary>
 /// Tutorial step that finds the fleet whose field work matches a command type and move type. It

@@ -1,12 +1,7 @@
 using System.Collections;
 using UnityEngine;
-using Util;
+using static Util;
 using DG.Tweening;
-using Protocol;
-using PROTOCOL.GAME.RESPONSE;
-using PROTOCOL.GAME.REQUEST;
-using PROTOCOL.GAME.RESPONSE.ERRORCODE;
-using Framework.FsmSystem;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;
 

@@ -1,6 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using Util;
+using static Util;
 
 /// <summary>
 /// Points an arrow and a one-shot spotlight at a category button in RoyalSocietyDlg or at the first

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using Util;
-using PROTOCOL.GAME.RESPONSE;
+using static Util;
 
 /// <summary>
 /// Highlights a skill icon above a ship in the replay scene. It clears once that ship's

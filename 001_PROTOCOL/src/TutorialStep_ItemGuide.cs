@@ -1,6 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using Util;
+using static Util;
 
 /// <summary>
 /// Guides to an item, or to its use button, in MainItemDlg. The kind comes from the constructor, or

@@ -1,6 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using Util;
+using static Util;
 
 /// <summary>
 /// Points an arrow and a spotlight at the first button of a category in LordTreeDlg.

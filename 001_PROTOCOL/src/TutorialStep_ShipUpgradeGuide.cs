@@ -1,6 +1,3 @@
-using GameMessage;
-using GameMessage.Private;
-using Protocol;
 using System.Collections;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using GameMessage;
-using ValtaNix.Tutorial;
 using UnityEngine;
 
 /// <summary>

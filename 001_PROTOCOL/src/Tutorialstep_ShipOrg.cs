@@ -1,5 +1,3 @@
-using GameMessage;
-using NrTutorial;
 using System.Collections;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-using SolmeVio;
+using NDream;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

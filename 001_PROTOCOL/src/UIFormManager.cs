@@ -1,5 +1,4 @@
-using SolmeVio;
-using SolmeVio.AR;
+using NDream;
 using ValtaNix;
 using System;
 using System.Collections;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using WebAPI;
 using ProtoBuf;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
-using ClientCommon;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using ClientCommon;
 using DEFINE;
 using Datas;
 using ValtaNix;
@@ -11,7 +10,6 @@ using System.Linq;
 using System;
 using UnityEngine;
 using PROTOCOL.GAME.ID;
-using AssetBundles;
 /// <summary>
 /// The screen lists territory units in the upper grid and bunker units in the lower grid, one tab
 /// for ships and one for squadrons. It sends swap requests and applies the server's result to both

@@ -7,7 +7,6 @@ using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 using FlatBuffers;
 using UnityEngine;
-using UnityForms;
 
 /// <summary>
 /// Headup icon over the bunker building. Button priority is FREE, SHELTER, GUILD_REQUEST,

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DEFINE;
-using Protocol;
-using Packet;
 
 /// <summary>
 /// Shows the player's ships, squadrons or armies in one grid; the ShowState passed to Show picks

@@ -1,13 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDataSet;
-using NGUI_Test;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME_DEV;
 using DG.Tweening;
-using PROTOCOL.GAME.ID.MilitaryUnit;
-using GameLogic.Extension;
-using GameUI;
 using GameLogic;
 using GameLogic.Field;
 using PROTOCOL.COMMON;

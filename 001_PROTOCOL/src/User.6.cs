@@ -5,10 +5,8 @@ using GameLogic.BuffEx;
 using ValtaNix;
 using UnityEngine;
 using System;
-using TOSVR.Manager;
 
 using DateTime = System.DateTime;
-using TABLE;
 
 public partial class User : NrTSingleton<User>
 {
@@ -211,7 +209,7 @@ public partial class User : NrTSingleton<User>
 		public int sailTime;
 	}
 
-	public class SailTimeStartInfo
+	public partial class SailTimeStartInfo
 	{
 		public long shipGroupID;
 		public Vector2 startPosition;
@@ -240,11 +238,6 @@ public partial class User : NrTSingleton<User>
 
 			goalInfo.Add(goal);
 		}
-	}
-
-	public class DeveloperPayload
-	{
-		public long userkey;
 	}
 
 	public enum TutorialStep

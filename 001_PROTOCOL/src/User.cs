@@ -4,7 +4,6 @@ using PROTOCOL.FLATBUFFERS;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.iOS;
 
 public partial class User : NrTSingleton<User>
 {
@@ -37,9 +36,7 @@ public partial class User : NrTSingleton<User>
     private long _playtIme;
     private int _masterlevel;
     private int _vipExp;
-    private Int16 _killMonsterLevel;
 
-    private int _killEmperorKind;
     private long _SeasonEventFreeItemRewardedTime;
     private long _GuildLeavedTime;
     private bool _isNoticeGoldFirstPurchase = true;
@@ -58,9 +55,7 @@ public partial class User : NrTSingleton<User>
     private long _needOil;
     private long _needSilver;
 
-    private long _guardTime;
     private long _honorPoint;
-    private Int32 _fame;
 
     private Int64 _bac;
 
@@ -366,7 +361,7 @@ public partial class User : NrTSingleton<User>
     }
     #region SailTime
 
-    public class SailTimeStartInfo
+    public partial class SailTimeStartInfo
     {
         //출항한 함대의 UID
         public long currentFleetUID;

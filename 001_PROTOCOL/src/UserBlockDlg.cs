@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DEFINE;
-using Protocol;
 
 /// <summary>
 /// Lists blocked users. The selected rows are sent in one request to remove them from the block

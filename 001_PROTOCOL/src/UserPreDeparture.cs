@@ -1,11 +1,6 @@
 using Assets.Scripts.Network.WAS;
 using Datas;
-using Deploy;
 using DEFINE;
-using GameMessage;
-using NGui.UI;
-using NrUtilsEx;
-using Milevex.CSharp.Interface;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using SolmeVioLib;
 using Datas;
 using DEFINE;
 using ValtaNix;

@@ -39,7 +39,7 @@ public class VIPLevelUpDlg : UIForm
 
 		if (_animator == null)
 		{
-			SolmeVio.WDebug.FLogError("Animator is missing");
+			NDream.WDebug.FLogError("Animator is missing");
 		}
 			
 		for (int i = 0; i < (int)Components.Label_Buff01; ++i)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Datas;
 using GameLogic.BuffEx;
-using TABLE;
 
 public class VipInfo  {
     public int Level;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using NewItem;
 using ProtoBuf;
-using Packet;
 using DEFINE;
 using ValtaNix;
 

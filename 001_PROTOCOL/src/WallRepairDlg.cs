@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ValtaNix;
-using Packet;
 using UnityEngine;
 
 /// <summary>

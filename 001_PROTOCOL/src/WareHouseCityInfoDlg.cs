@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using DEFINE;
 using System.Linq;
-using NDreamLib;
-using Module.Log;
 using PROTOCOL.GAME;
 
 

@@ -120,7 +120,7 @@ public class WorkshopConfirmDlg : UIForm
         Datas.WorkshopInfoData workshopInfo = Datas.WorkshopInfo.Find(slotCount, grade);
         if (workshopInfo == null)
         {
-            SolmeVio.WDebug.FLogError("workshopInfo == null");
+            NDream.WDebug.FLogError("workshopInfo == null");
             return;
         }
 
@@ -184,7 +184,7 @@ public class WorkshopConfirmDlg : UIForm
             // earlier visibility.
             if (itemDataInfo == null)
             {
-                SolmeVio.WDebug.FLogError("itemDataInfo == null");
+                NDream.WDebug.FLogError("itemDataInfo == null");
                 return;
             }
 
@@ -192,7 +192,7 @@ public class WorkshopConfirmDlg : UIForm
             Datas.CraftEquipmentMaterialInfoData materialInfo = Datas.CraftEquipmentMaterialInfo.Find(itemDataInfo.Value1);
             if (materialInfo == null)
             {
-                SolmeVio.WDebug.FLogError("materialInfo == null");
+                NDream.WDebug.FLogError("materialInfo == null");
                 return;
             }
 

@@ -2,13 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using ValtaNix;
-using SolmeVio.AI;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using Datas;
-using ValtaNix.AI;
-using GameContents;
 
 // 제작
 public class WorkshopDlg : UIForm

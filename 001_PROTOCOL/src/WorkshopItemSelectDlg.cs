@@ -1,6 +1,5 @@
 using UnityEngine;
 using ScrollGrid;
-using NDream.AssetBundles;
 using System.Collections.Generic;
 using ValtaNix;
 using System;

@@ -1,4 +1,3 @@
-using GAME;
 using PROTOCOL.FLATBUFFERS;
 using System;
 using System.Collections.Generic;

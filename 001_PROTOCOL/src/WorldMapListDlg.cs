@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ScrollGrid;
-using NrTingServerDefine;
 using ValtaNix;
 public class WorldMapListDlg : UIForm
 {

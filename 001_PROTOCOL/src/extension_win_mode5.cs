@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using PROTOCOL.COMMON;
 using UnityEngine;
-using STATICDATA;
 using Datas;
 using ValtaNix;
 using NRandom = ValtaNix.Random;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using UnityEngine.Networking;
 
 public class BundleVersion : ButtonMonoBehaviour {
 	public static string LocalRoot { get { return Application.persistentDataPath + "/Bundles/"; } }

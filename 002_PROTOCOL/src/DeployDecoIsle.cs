@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GameLogic.Field.FieldMap;
+using static GameLogic.Field.FieldMap;
 using UnityEngine;
 
 public class DeployDecoIsle : MonoBehaviour

@@ -1,4 +1,4 @@
-using GameLogic.Field.FieldMap;
+using static GameLogic.Field.FieldMap;
 using UnityEngine;
 
 public class DeployTradeIsle : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Dataset;
 using System;
 using System.Collections.Generic;
 using System.Collections;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
-using PROTOCOL.GAME.Chat;
 using PROTOCOL.COMMON;
 
 namespace CHAT

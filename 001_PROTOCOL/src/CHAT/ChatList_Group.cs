@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NeighborHelper;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
-using PROTOCOL.GAME.Chat;
 
 namespace CHAT
 {

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NeighborHelper;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
-using PROTOCOL.GAME.Chat;
 using PROTOCOL.COMMON;
 
 namespace CHAT

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.Chat;
 using PROTOCOL.COMMON;
-using NeighborHelper;
 
 namespace CHAT
 {

@@ -1,4 +1,3 @@
-using NrUtilsForCSharp;
 using ValtaNix;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using NrUtilsForCSharp;
 
 namespace EVENT
 {

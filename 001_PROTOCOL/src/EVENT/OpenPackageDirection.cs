@@ -1,4 +1,3 @@
-using NrUtilsForCSharp;
 using ValtaNix;
 
 namespace EVENT

@@ -3,13 +3,10 @@ using UnityEngine;
 using System.Collections.Generic;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
-using QuadTree;
 using DEFINE;
-using SolmeVio;
-using SolmeVio.AR;
+using NDream;
 using GameLogic.Field;
 using GameLogic;
-using COMMON;
 using Datas;
 using Occupancy = GameLogic.Field.Field.Occupancy;
 

@@ -3,16 +3,11 @@ namespace PROTOCOL {
     using Datas;
     using EVENT;
     using FlatBuffers;
-    using SolmeVio;
-    using SolmeVio.AirPhysics;
+    using NDream;
     using ValtaNix;
-    using NrTown;
     using System;
     using System.Collections.Generic;
-    using Thrift.Collections;
     using UnityEngine;
-    using UnityEngine.Video;
-    using WebCommon;
 
     using UnitHPInfoList_Dictionary = System.Collections.Generic.SortedDictionary<int, FLATBUFFERS.CHANGE_UNIT_HP_INFO>;
     using OriginalMergeList = System.Collections.Generic.SortedDictionary< int, List<FLATBUFFERS.CHECK_MERGE_ORIGINAL_COUNT_ACK_AllocatedList> >;

@@ -5,9 +5,6 @@ using PROTOCOL;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using DEFINE;
-using ValtaNix.NBattleLogic;
-using AnimationOrTween;
-using Module.Log;
 
 namespace PROTOCOL
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.COMMON;
-using NDream.Communicate;
 using ValtaNix;
 using DEFINE;
 

@@ -10,9 +10,9 @@ using PROTOCOL;
 using DEFINE;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
-using Util;
+using static Util;
 using FlatBuffers;
-using SolmeVio;
+using NDream;
 
 
 namespace PROTOCOL

@@ -1,10 +1,7 @@
 using FlatBuffers;
 using System;
 using System.Collections.Generic;
-using NDream.AirConsole;
 using UnityEngine;
-using NDream.UImanagement;
-using UnityEngine.Events;
 using ValtaNix;
 using DEFINE;
 using PROTOCOL.GAME;

@@ -1,19 +1,13 @@
 using System;
 using DEFINE;
-using NrException;
-using NDream.AR;
 using UnityEngine;
 using ValtaNix;
 using PROTOCOL.GAME.ID;
 using FlatBuffers;
-using NDream.Log;
 using NDream;
-using Hospital;
 using PROTOCOL.FLATBUFFERS;
 using Datas;
 using global::PROTOCOL;
-using global::CConstant;
-using ActiveSkill.Table;
 using Assets.Scripts.Network.WAS;
 
 namespace PROTOCOL

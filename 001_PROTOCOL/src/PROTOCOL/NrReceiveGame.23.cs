@@ -5,7 +5,6 @@ using PROTOCOL;
 using PROTOCOL.GAME;
 using FlatBuffers;
 using ValtaNix;
-using Protocol;
 using static ResourceSupportManager;
 using static UICom_AlarmInfo;
 

@@ -7,13 +7,8 @@ using PROTOCOL.GAME;
 using ValtaNix;
 using DEFINE;
 using UnityEngine;
-using NGUI;
 using ProtoBuf;
 using FlatBuffers;
-using PROTOCOL.GAME.R2.CS;
-using PROTOCOL.GAME.R2.SC;
-using PROTOCOL.NRTEST;
-using DSAlliance;
 
 namespace PROTOCOL
 {

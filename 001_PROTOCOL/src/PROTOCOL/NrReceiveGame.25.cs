@@ -1,5 +1,5 @@
 using FlatBuffers;
-using SolmeVio;
+using NDream;
 using ValtaNix;
 using PROTOCOL.FLATBUFFERS;
 using System;

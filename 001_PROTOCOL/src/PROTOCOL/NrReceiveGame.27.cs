@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
-using NGuiExternsion;
 using ValtaNix;
 using UnityEngine;
 using PROTOCOL;

@@ -1,15 +1,10 @@
 using UnityEngine;
 
-using NDREAM;
-using Network;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.COMMON;
 using FlatBuffers;
 using System;
-using Mail;
-using Chat;
-using Friend;
 using ValtaNix;
 using DEFINE;
 using Datas;

@@ -2,21 +2,11 @@ using UnityEngine;
 using System.Collections.Generic;
 using DEFINE;
 using ValtaNix;
-using Language.Lua;
 
 using DG.Tweening;
-using Protocol;
-using GameStateEvent;
 using Field = GameLogic.Field;
-using Resolution;
-using Protocols;
-using SolmeVio;
-using SolmeVio.AirFV.Network;
-using SolmeVio.AirFV.UserInfo;
-using SolmeVio.AirFV;
+using NDream;
 using PROTOCOL;
-using SolmeVio.Effect;
-using NKCDefineManager;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 
@@ -25,7 +15,6 @@ using VideoLobby = global::VideoLobby;
 using MyGS_CHAR_TRAINING_ACK        = PROTOCOL.FLATBUFFERS.GS_CHAR_TRAINING_ACK;
 using MyGS_CHAR_TRAINING_CANCEL_ACK = PROTOCOL.FLATBUFFERS.GS_CHAR_TRAINING_CANCEL_ACK;
 using PROTOCOL.COMMON;
-using UnityEngine.SceneManagement;
 
 using GAME_RIGHT_CODE = PROTOCOL.FLATBUFFERS.GAME_RIGHT_CODE;
 

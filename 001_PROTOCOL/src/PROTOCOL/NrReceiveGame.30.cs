@@ -3,11 +3,9 @@ using System;
 using System.Collections.Generic;
 using PROTOCOL;
 using PROTOCOL.COMMON;
-using PROTOCOL.WORLD;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;
 using ValtaNix;
-using COMMAND;
 using EVENT;
 
 namespace PROTOCOL

@@ -4,17 +4,9 @@ using FlatBuffers;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
-using PROTOCOL.FLATBUFFERS.COMMON;
-using PROTOCOL.GUIDE;
-using NrOption;
-using ShopData;
-using Defines;
 using Datas;
 
 using ValtaNix;
-using NUI;
-using NGUI;
-using SolmeVio.AR;
 using UnityEngine;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;

@@ -12,7 +12,6 @@ using ValtaNix;
 using Datas;
 using Transform = UnityEngine.Transform;
 using Random = UnityEngine.Random;
-using Datas.ExpressionFormula;
 
 namespace PROTOCOL
 {

@@ -3,18 +3,8 @@ using FlatBuffers;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.LOGIN;
-using PROTOCOL.BATTLE;
-using PROTOCOL.ITEM;
 using Datas;
-using PROTOCOL.GAME.Request;
-using com.ootii.Messages;
-using NDream.AirConsole;
 using ValtaNix;
-using PROTOCOL.CHAT;
-using PROTOCOL.Mail;
-using GameEvent;
-using ss;
 
 namespace PROTOCOL
 {

@@ -6,7 +6,6 @@ using UnityEngine;
 using PROTOCOL.COMMON;
 using PROTOCOL;
 using Datas;
-using UnityEngine.EventSystems;
 using Skill.Tree;
 
 namespace PROTOCOL

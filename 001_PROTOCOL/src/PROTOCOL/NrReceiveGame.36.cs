@@ -4,10 +4,6 @@ using UnityEngine;
 using FlatBuffers;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.CHARACTER;
-using PROTOCOL.BATTLE;
-using PROTOCOL.MAP;
-using PROTOCOL.CITY;
 using ValtaNix;
 using PROTOCOL.COMMON;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MENU_ID;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
@@ -8,14 +7,10 @@ using ValtaNix;
 using UnityEngine;
 using UnityEngine.Rendering;
 using DEFINE;
-using UnityEngine.UI;
 using FlatBuffers;
-using NDream.AirConsole;
-using Protocol;
 using GameLogic.BuffEx;
 using Datas;
 using GameLogic;
-using Packet;
 
 namespace PROTOCOL
 {

@@ -1,8 +1,6 @@
 using DEFINE;
 using Datas;
 using FlatBuffers;
-using FlatBuffers.GAME.Common;
-using MTV3;
 using NDream;
 using ValtaNix;
 using PROTOCOL;

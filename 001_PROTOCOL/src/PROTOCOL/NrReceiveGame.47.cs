@@ -4,17 +4,10 @@ namespace PROTOCOL {
 	using System.Collections.Generic;
 	using PROTOCOL;
 	using FlatBuffers;
-	using DBDEFINE;
-	using Protocol;
 	using DEFINE;
 	using Int32 = System.Int32;
 	using Int64 = System.Int64;
-	using PROTOCOL.SIMPLE;
-	using Protoss;
 	using ValtaNix;
-	using DataContent;
-	using Protocol.GS;
-	using Protocol.Essential;
 	
 	internal partial class NrReceiveGame {
 		

@@ -4,7 +4,7 @@ namespace PROTOCOL
     /// Static handlers, one per server reply. Each one reads its FlatBuffers table and then updates
     /// client singletons and any open forms.
     /// </summary>
-    internal class NrReceiveGame
+    internal partial class NrReceiveGame
     {
         /// <summary>
         /// Stores a map tooltip at a position and refreshes the field object there.

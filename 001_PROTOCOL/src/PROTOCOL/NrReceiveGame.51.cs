@@ -1,19 +1,13 @@
 using System;
 
 using ValtaNix;
-using NrImageManager;
-using ValtaNix.PathNavi;
-using SolmeVio.AR;
 using DEFINE;
 
-using NR;
 using Datas;
-using NrTSingleton;
 using PROTOCOL;
 using FlatBuffers;
 using UnityEngine;
 using PROTOCOL.FLATBUFFERS;
-using Protocol;
 namespace PROTOCOL
 {
     partial class NrReceiveGame

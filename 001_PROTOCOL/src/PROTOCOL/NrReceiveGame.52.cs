@@ -2,7 +2,7 @@ using Datas;
 using EVENT;
 using FlatBuffers;
 using GameLogic.Field;
-using SolmeVio;
+using NDream;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;

@@ -1,17 +1,13 @@
 using UnityEngine;
 using System.Collections.Generic;
-using InWebview;
 using ValtaNix;
 using PROTOCOL;
-using PROTOCOL.Game;
 using PROTOCOL.GAME;
 using PROTOCOL.GAME.ID;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using System;
-using PROTOCOL.FLATBUFFERS.GAME.gs;
-using SolmeVio;
-using SolmeVio.AirPlay_lib;
+using NDream;
 using EVENT;
 using RANKING;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using FlatBuffers;
 using UnityEngine;
-using SolmeVio;
+using NDream;
 using EVENT;
 using Assets.Scripts.Network.WAS;
 using GameLogic.Field;

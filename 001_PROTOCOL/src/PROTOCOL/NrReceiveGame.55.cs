@@ -1,4 +1,3 @@
-using BlackJack.BJFramework.Runtime.Table;
 using DEFINE;
 using FlatBuffers;
 using ValtaNix;
@@ -8,7 +7,6 @@ using RANKING;
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace PROTOCOL
 {

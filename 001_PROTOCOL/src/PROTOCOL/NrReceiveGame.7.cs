@@ -3,10 +3,7 @@
 using System;
 using UnityEngine;
 using PROTOCOL.GAME;
-using PROTOCOL.NOTICE;
 using PROTOCOL.COMMON;
-using PROTOCOL.REQUEST;
-using NDebugLog;
 using TutorialStep;
 using DEFINE;
 using ValtaNix;

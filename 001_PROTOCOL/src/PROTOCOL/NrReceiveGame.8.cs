@@ -1,18 +1,12 @@
-using DigitalOpus.MB.Core;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using DG.Tweening;
 using FlatBuffers;
-using msg_hub;
-using NCommonData;
-using NDream.AirConsole;
 using System;
 using System.Reflection;
 using UnityEngine;
-using ValtaNix.SimpleJson;
-using NUI;
 
 namespace PROTOCOL
 {

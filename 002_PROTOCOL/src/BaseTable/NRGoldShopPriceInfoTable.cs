@@ -1,6 +1,5 @@
 using ValtaNix;
 using System.Collections.Generic;
-using BaseTableType;
 
 namespace BaseTable
 {

@@ -3,7 +3,6 @@ namespace Datas
 	using FlatBuffers;
 
 	using UnityEngine;
-	using Misc;
 
 	/// <summary>
 	/// 상수 정보

@@ -1,6 +1,5 @@
 using System.Text;
 using UnityEngine;
-using Consts;
 using DEFINE;
 using PathFind;
 

@@ -1,4 +1,3 @@
-using GameDB;
 using System;
 using System.Collections.Generic;
 using System.IO;

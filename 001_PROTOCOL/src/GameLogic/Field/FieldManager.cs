@@ -1,5 +1,3 @@
-using Excel;
-using Nettention.Proud;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using SolraRa;
 using GameLogic;
-using GameLogic.Interfaces;
 using GameLogic.Field;
 
 namespace GameLogic.Field

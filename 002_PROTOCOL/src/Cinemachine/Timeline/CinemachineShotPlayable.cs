@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Playables;
 using Cinemachine.Utility;
-using UnityEngine.Timeline;
 
 namespace Cinemachine.Timeline
 {

@@ -1,6 +1,4 @@
-using DataCommon;
 using DEFINE;
-using NDebugLog;
 using PROTOCOL.FLATBUFFERS;
 
 namespace PROTOCOL.COMMON

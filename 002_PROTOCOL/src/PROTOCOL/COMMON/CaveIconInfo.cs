@@ -1,5 +1,4 @@
 using DEFINE;
-using NDebugLog;
 using PROTOCOL.FLATBUFFERS;
 
 namespace PROTOCOL.COMMON

@@ -1,6 +1,4 @@
-using DataCommon;
 using DEFINE;
-using NDebugLog;
 using ValtaNix;
 using PROTOCOL.FLATBUFFERS;
 using System;

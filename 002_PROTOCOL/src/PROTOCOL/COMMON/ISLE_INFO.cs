@@ -1,7 +1,5 @@
 using System;
-using DataCommon;
 using DEFINE;
-using NDebugLog;
 using PROTOCOL.FLATBUFFERS;
 
 namespace PROTOCOL.COMMON

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using ValtaNix.AuthServer.PROTOCOL;
-using NNetCs;
 
 namespace ValtaNix.AuthServer
 {

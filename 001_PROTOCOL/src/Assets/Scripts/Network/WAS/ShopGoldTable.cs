@@ -1,7 +1,4 @@
 using UnityEngine;
-using NDream.AirConsole;
-using AssemblyCSharp;
-using NDream.AirPush;
 
 namespace Assets.Scripts.Network.WAS
 {

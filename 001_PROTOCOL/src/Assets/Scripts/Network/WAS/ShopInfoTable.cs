@@ -1,8 +1,5 @@
 using UnityEngine;
-using NDream.AirConsole;
-using AssemblyCSharp;
 using System;
-using NDream.AirPush;
 
 namespace Assets.Scripts.Network.WAS
 {

@@ -3,16 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Datas;
-using NDream.AssetBundles;
 
-using Living;
-using Cash;
-using Reinforce;
-using Guild.Ability;
-using GameEvent;
-using Portal;
-using Donation;
-using Skill.Augment;
 using Skill.Tree.Condition;
 namespace Skill.Tree.Condition.Building
 {
