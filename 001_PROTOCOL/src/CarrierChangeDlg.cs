@@ -241,7 +241,7 @@ public class CarrierChangeDlg : UIForm
             return GS_CARRIER_POSINDEX_UPDATE_REQ.CreateGS_CARRIER_POSINDEX_UPDATE_REQ(fbb, NrTSingleton<User>.Instance.UID, 1, GS_CARRIER_POSINDEX_UPDATE_REQ.CreateCarrierPositionVector(fbb, arrCarrierPos));
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_CARRIER_POSINDEX_UPDATE_REQ>(ID.ePACKET_ID.GS_CARRIER_POSINDEX_UPDATE_REQ, ID.ePACKET_ID.GS_CARRIER_POSINDEX_UPDATE_ACK, action, true);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_CARRIER_POSINDEX_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_POSINDEX_UPDATE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_POSINDEX_UPDATE_ACK, action, true);
     }
     private void OnClickExit()
     {

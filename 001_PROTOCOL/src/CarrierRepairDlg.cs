@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using ResourceDefine = global::DEFINE.GameDefine.eRESOURCE_TYPE;
-using eTutorial_Guide = DEFINE.TutorialGuide.eTutorial_Guide;
 using GameDefine = DEFINE.GameDefine;
 
 public class CarrierRepairDlg : UIForm

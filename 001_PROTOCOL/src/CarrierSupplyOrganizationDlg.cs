@@ -9,7 +9,6 @@ using System;
 using DEFINE;
 using System.Linq;
 using Datas;
-using ContentsManager = GameLogic.ContentsManager;
 
 /// <summary>
 /// Dialog for loading ground troops onto the player's own carrier. It lists owned troops, fills

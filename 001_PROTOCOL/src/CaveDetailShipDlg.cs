@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using DATA = PROTOCOL.GAME.Log;
 using Datas;
 using ValtaNix;
 

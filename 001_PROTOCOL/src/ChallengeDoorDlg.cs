@@ -409,6 +409,6 @@ public class ChallengeDoorDlg : UIForm
 		// The lambda reads _currentPeriod when SendBytes invokes it, not when the lambda is
 		// created.
 		Func<object> buffer = () => PROTOCOL.FLATBUFFERS.GS_LEGEND_EMPEROR_ARMY_INFO_GET_REQ.CreateGS_LEGEND_EMPEROR_ARMY_INFO_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _currentPeriod);
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LEGEND_EMPEROR_ARMY_INFO_GET_REQ>(ID.ePACKET_ID.LOBBY_REQUEST, ID.ePACKET_ID.LOBBY_LEGEND_EMPEROR_ARMY_INFO_GET_SYN, buffer);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LEGEND_EMPEROR_ARMY_INFO_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.LOBBY_REQUEST, PROTOCOL.GAME.ID.ePACKET_ID.LOBBY_LEGEND_EMPEROR_ARMY_INFO_GET_SYN, buffer);
 	}
 }

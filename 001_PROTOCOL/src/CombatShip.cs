@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using DEFINE;
-using Damage;
+using static Damage;
 using Framework.WellRandom;
 using PROTOCOL;
 

@@ -12,7 +12,7 @@ public class EquipmentLootDlg : UIForm
 {
 	private List<object> listGridItem = new List<object>();
 
-	private List<COMMON.PLUNDER_EQUIP_INFO> _infoList = new List<COMMON.PLUNDER_EQUIP_INFO>();
+	private List<PROTOCOL.COMMON.PLUNDER_EQUIP_INFO> _infoList = new List<PROTOCOL.COMMON.PLUNDER_EQUIP_INFO>();
 
 	private InfinityGrid _grid;
 
@@ -94,7 +94,7 @@ public class EquipmentLootDlg : UIForm
 		_infoList.Clear();
 	}
 
-	public void AddItem(COMMON.PLUNDER_EQUIP_INFO item)
+	public void AddItem(PROTOCOL.COMMON.PLUNDER_EQUIP_INFO item)
 	{
 		_infoList.Add(item);
 	}
@@ -145,7 +145,7 @@ public class EquipmentLootDlg : UIForm
 	{
 		for (int i = 0; i < _infoList.Count; i++)
 		{
-			COMMON.PLUNDER_EQUIP_INFO info = _infoList[i];
+			PROTOCOL.COMMON.PLUNDER_EQUIP_INFO info = _infoList[i];
 			if (info == null)
 			{
 				continue;
@@ -175,12 +175,12 @@ public class EquipmentLootDlg : UIForm
 		GridItem_PlunderEquipInfo data = null;
 		// Sorts _infoList in place by COMPLETETIME, earliest first, so the grid and any later
 		// index use that order.
-		_infoList.Sort(delegate(COMMON.PLUNDER_EQUIP_INFO e1, COMMON.PLUNDER_EQUIP_INFO e2)
+		_infoList.Sort(delegate(PROTOCOL.COMMON.PLUNDER_EQUIP_INFO e1, PROTOCOL.COMMON.PLUNDER_EQUIP_INFO e2)
 		{
 			long completeTime = e1.COMPLETETIME;
 			return completeTime.CompareTo(e2.COMPLETETIME);
 		});
-		foreach (COMMON.PLUNDER_EQUIP_INFO item in _infoList)
+		foreach (PROTOCOL.COMMON.PLUNDER_EQUIP_INFO item in _infoList)
 		{
 			data = new GridItem_PlunderEquipInfo(TKString.NEWString(item.AttackerGuildNick), TKString.NEWString(item.AttackerUserName), item.WorkID, item.VALUE1, item.UserID, item.CellX, item.CellY, item.STARTTIME, item.COMPLETETIME, item._EquipItem, true, 0);
 			listGridItem.Add(data);

@@ -52,9 +52,9 @@ public class EquipmentPopupDlg : UIForm
 		Back_Collider
 	}
 
-	private COMMON.EQUIPMENT_INFO selectItem;
+	private PROTOCOL.COMMON.EQUIPMENT_INFO selectItem;
 
-	private COMMON.EQUIPMENT_INFO equipItem;
+	private PROTOCOL.COMMON.EQUIPMENT_INFO equipItem;
 
 	private StringBuilder _sbDesc = new StringBuilder();
 
@@ -81,7 +81,7 @@ public class EquipmentPopupDlg : UIForm
 
 	private void Send_Reforge_Data_Get(long equipid)
 	{
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_REFORGE_DATA_GET_REQ>(ID.ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_REFORGE_DATA_GET_REQ, ID.ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_REFORGE_DATA_GET_ACK, () => PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_REFORGE_DATA_GET_REQ.CreateGS_EQUIPMENT_REFORGE_DATA_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, equipid), false);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_REFORGE_DATA_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_REFORGE_DATA_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_REFORGE_DATA_GET_ACK, () => PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_REFORGE_DATA_GET_REQ.CreateGS_EQUIPMENT_REFORGE_DATA_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, equipid), false);
 	}
 
 	private void OnClick_Enhance()
@@ -90,7 +90,7 @@ public class EquipmentPopupDlg : UIForm
 		{
 			return;
 		}
-		COMMON.EQUIPMENT_INFO equipmentInfo = selectItem;
+		PROTOCOL.COMMON.EQUIPMENT_INFO equipmentInfo = selectItem;
 		PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
 		// Items of grade 6 or higher cannot be enhanced. An alert is shown and no request is sent.
 		if (equipmentInfo._grade >= 6)
@@ -158,7 +158,7 @@ public class EquipmentPopupDlg : UIForm
 	/// previous selectItem and equipItem. An equipped item without a selection is stored but shows
 	/// no panel.
 	/// </summary>
-	public void SetEquipInfoData(COMMON.EQUIPMENT_INFO select, COMMON.EQUIPMENT_INFO equip)
+	public void SetEquipInfoData(PROTOCOL.COMMON.EQUIPMENT_INFO select, PROTOCOL.COMMON.EQUIPMENT_INFO equip)
 	{
 		SetActive(Components.Select_UnequippedItem, isActive: false);
 		SetActive(Components.Select_EquippedItem, isActive: false);
@@ -204,7 +204,7 @@ public class EquipmentPopupDlg : UIForm
 	/// Writes one line per buff: descriptions go to the first label, values to the second. The
 	/// builders are reused, so their length is reset on each call.
 	/// </summary>
-	private void UpdateBuffInfo(COMMON.EQUIPMENT_INFO i_info, Components i_component0, Components i_component1)
+	private void UpdateBuffInfo(PROTOCOL.COMMON.EQUIPMENT_INFO i_info, Components i_component0, Components i_component1)
 	{
 		_sbDesc.Length = 0;
 		_sbValue.Length = 0;
@@ -284,15 +284,15 @@ public class EquipmentPopupDlg : UIForm
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_button_useItem", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
 		long equip_id = 0L;
 		long unequip_id = 0L;
-		COMMON.EQUIPMENT_INFO item = selectItem;
+		PROTOCOL.COMMON.EQUIPMENT_INFO item = selectItem;
 		if (item._state == 0)
 		{
 			equip_id = item._id;
-			COMMON.EQUIPMENT_INFO equipped = null;
-			System.Collections.Generic.List<COMMON.EQUIPMENT_INFO> equipments = NrTSingleton<Inventory>.Instance.GetEquipments();
+			PROTOCOL.COMMON.EQUIPMENT_INFO equipped = null;
+			System.Collections.Generic.List<PROTOCOL.COMMON.EQUIPMENT_INFO> equipments = NrTSingleton<Inventory>.Instance.GetEquipments();
 			for (int i = 0; i < equipments.Count; i++)
 			{
-				COMMON.EQUIPMENT_INFO equipment = equipments[i];
+				PROTOCOL.COMMON.EQUIPMENT_INFO equipment = equipments[i];
 				if (equipment != null && equipment._type == item._type && equipment._state == 1)
 				{
 					equipped = equipment;
@@ -308,7 +308,7 @@ public class EquipmentPopupDlg : UIForm
 		{
 			unequip_id = item._id;
 		}
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_SET_REQ>(ID.ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_SET_REQ, ID.ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_SET_ACK, () => PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_SET_REQ.CreateGS_EQUIPMENT_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, equip_id, unequip_id), false);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_SET_ACK, () => PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_SET_REQ.CreateGS_EQUIPMENT_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, equip_id, unequip_id), false);
 		Close();
 	}
 }

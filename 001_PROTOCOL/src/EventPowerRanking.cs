@@ -43,8 +43,8 @@ public class EventPowerRanking : EVENT.IEvent
             return GS_RANKEVENT_POWER_GET_REQ.EndGS_RANKEVENT_POWER_GET_REQ(fbb);
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_RANKEVENT_POWER_GET_REQ>(ID.ePACKET_ID.GS_RANKEVENT_POWER_GET_REQ,
-            ID.ePACKET_ID.GS_RANKEVENT_POWER_GET_ACK, func, false);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_RANKEVENT_POWER_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_RANKEVENT_POWER_GET_REQ,
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_RANKEVENT_POWER_GET_ACK, func, false);
     }
 
     internal void Set(bool isReward, long myPoint, int myRank, List<RANKING.RankingInfo> rankingList)

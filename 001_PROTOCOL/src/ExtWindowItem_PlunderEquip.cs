@@ -8,7 +8,7 @@ using ValtaNix;
 public class ExtWindowItem_PlunderEquipInfo : ExtensionWindowItemInfo
 {
 	public byte _index = 0;
-	public COMMON.EQUIPMENT_INFO _equipitem = new COMMON.EQUIPMENT_INFO();
+	public PROTOCOL.COMMON.EQUIPMENT_INFO _equipitem = new PROTOCOL.COMMON.EQUIPMENT_INFO();
 }
 
 public class ExtWindowItem_PlunderEquip : ExtensionWindowItem

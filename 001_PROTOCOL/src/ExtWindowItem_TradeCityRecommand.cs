@@ -7,8 +7,8 @@ using ValtaNix;
 /// </summary>
 public class ExtWindowItem_TradeCityRecommandInfo : ExtensionWindowItemInfo
 {
-    public COMMON.QUOTES_TRADECITY_INFO TradeCity = new COMMON.QUOTES_TRADECITY_INFO();
-	public COMMON.QUOTES_TRADEITEM_INFO TradeItem = new COMMON.QUOTES_TRADEITEM_INFO();
+    public PROTOCOL.COMMON.QUOTES_TRADECITY_INFO TradeCity = new PROTOCOL.COMMON.QUOTES_TRADECITY_INFO();
+	public PROTOCOL.COMMON.QUOTES_TRADEITEM_INFO TradeItem = new PROTOCOL.COMMON.QUOTES_TRADEITEM_INFO();
 
 	/// <summary>
 	/// Passed to GetRelativeTimeString for the refresh-time label.

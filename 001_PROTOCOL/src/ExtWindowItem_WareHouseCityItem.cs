@@ -7,7 +7,7 @@ using ValtaNix;
 /// </summary>
 public class ExtWindowItem_WareHouseCityItemInfo : ExtensionWindowItemInfo
 {
-	public COMMON.QUOTES_TRADEITEM_INFO TradeItemInfo = new COMMON.QUOTES_TRADEITEM_INFO();
+	public PROTOCOL.COMMON.QUOTES_TRADEITEM_INFO TradeItemInfo = new PROTOCOL.COMMON.QUOTES_TRADEITEM_INFO();
 	public bool serverQuetes = false;
 	public long TradeCityOccupationGuildID = 0;
 
@@ -15,7 +15,7 @@ public class ExtWindowItem_WareHouseCityItemInfo : ExtensionWindowItemInfo
 	/// The occupation guild ID is read once here; it stays 0 when the user has no record of the
 	/// city.
 	/// </summary>
-	public ExtWindowItem_WareHouseCityItemInfo(COMMON.QUOTES_TRADEITEM_INFO tradeItemInfo)
+	public ExtWindowItem_WareHouseCityItemInfo(PROTOCOL.COMMON.QUOTES_TRADEITEM_INFO tradeItemInfo)
 	{
 		TradeItemInfo = tradeItemInfo;
 

@@ -9,11 +9,11 @@ public class ExtWindowItem_WorkStatusInfo : ExtensionWindowItemInfo
 {
 	public byte _index = 0;
 	public FieldWorkInfo _fieldworkinfo = null;
-	public COMMON.WORK_INFO _workinfo = null;
+	public PROTOCOL.COMMON.WORK_INFO _workinfo = null;
 	public bool _bemptyslot = false;
 	public int _listIndex = 0;
 
-	public ExtWindowItem_WorkStatusInfo(byte index, FieldWorkInfo fieldworkinfo, COMMON.WORK_INFO work_info, bool emptyslot = false, int listIndex = 0)
+	public ExtWindowItem_WorkStatusInfo(byte index, FieldWorkInfo fieldworkinfo, PROTOCOL.COMMON.WORK_INFO work_info, bool emptyslot = false, int listIndex = 0)
 	{
 		_index = index;
 		_fieldworkinfo = fieldworkinfo;

@@ -53,8 +53,8 @@ public class GamblingHouseDlg : UIForm
 
 		// The free-play check is sent on every open, always with the argument 1.
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GAMBLE_FREE_ADD_CHECK_REQ>(
-				ID.ePACKET_ID.GAME_GROUP,
-				ID.ePACKET_ID.GS_GAMBLE_FREE_ADD_CHECK_REQ,
+				PROTOCOL.GAME.ID.ePACKET_ID.GAME_GROUP,
+				PROTOCOL.GAME.ID.ePACKET_ID.GS_GAMBLE_FREE_ADD_CHECK_REQ,
 				() => {
 					Offset<PROTOCOL.FLATBUFFERS.GS_GAMBLE_FREE_ADD_CHECK_REQ> value = PROTOCOL.FLATBUFFERS.GS_GAMBLE_FREE_ADD_CHECK_REQ.CreateGS_GAMBLE_FREE_ADD_CHECK_REQ(
 				FlatBuffers.NFlatBufferBuilder.FBB
@@ -69,8 +69,8 @@ public class GamblingHouseDlg : UIForm
 		if (time <= TimeSpan.Zero)
 		{
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GAMBLE_INIT_REQ>(
-				ID.ePACKET_ID.GAME_GROUP,
-				ID.ePACKET_ID.GS_GAMBLE_INIT_REQ,
+				PROTOCOL.GAME.ID.ePACKET_ID.GAME_GROUP,
+				PROTOCOL.GAME.ID.ePACKET_ID.GS_GAMBLE_INIT_REQ,
 				() => {
 					Offset<PROTOCOL.FLATBUFFERS.GS_GAMBLE_INIT_REQ> value = PROTOCOL.FLATBUFFERS.GS_GAMBLE_INIT_REQ.CreateGS_GAMBLE_INIT_REQ(
 				FlatBuffers.NFlatBufferBuilder.FBB

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using OBB = GeometricTools.OrientedBoundingBox;
 using ValtaNix;
 
 /// <summary>

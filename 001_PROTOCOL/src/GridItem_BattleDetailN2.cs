@@ -4,7 +4,6 @@ using ValtaNix;
 using Datas;
 using JsonBattle;
 using DG.Tweening;
-using PlayerCost = NDreamData.PlayerCost;
 using UnityEngine;
 using NDream;
 using UserProfile;

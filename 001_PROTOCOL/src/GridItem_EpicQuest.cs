@@ -1,5 +1,5 @@
 using UnityEngine;
-using QuestList;
+using static QuestList;
 
 public class GridItem_EpicQuest : InfinityGridItem
 {

@@ -271,7 +271,7 @@ public class GridItem_Event : InfinityGridItem
                     };
 
 
-                   NFlatBufferBuilder.SendBytes<GS_DAILY_EVENT_DATA_GET_REQ>(ID.ePACKET_ID.GS_DAILY_EVENT_DATA_GET_REQ, ID.ePACKET_ID.GS_DAILY_EVENT_DATA_GET_ACK, refAPI, false);
+                   NFlatBufferBuilder.SendBytes<GS_DAILY_EVENT_DATA_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_DAILY_EVENT_DATA_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_DAILY_EVENT_DATA_GET_ACK, refAPI, false);
                 
 				}
                 break;
@@ -287,7 +287,7 @@ public class GridItem_Event : InfinityGridItem
 
 
 
-                    NFlatBufferBuilder.SendBytes<GS_HELLEVENT_SETTING_GET_REQ>(ID.ePACKET_ID.GS_HELLEVENT_SETTING_GET_REQ, ID.ePACKET_ID.GS_HELLEVENT_SETTING_GET_ACK, refAPI, true);
+                    NFlatBufferBuilder.SendBytes<GS_HELLEVENT_SETTING_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_HELLEVENT_SETTING_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_HELLEVENT_SETTING_GET_ACK, refAPI, true);
 
 
 				}

@@ -18,13 +18,13 @@ public class GridItem_PlunderEquipInfo : InfinityGridItemInfo
 	public long _starttime;
 	public long _completetime;
 	public bool _originOwner;
-	public COMMON.EQUIPMENT_INFO _equipitem = new COMMON.EQUIPMENT_INFO();
+	public PROTOCOL.COMMON.EQUIPMENT_INFO _equipitem = new PROTOCOL.COMMON.EQUIPMENT_INFO();
 
 	/// <summary>
 	/// Each argument is stored as given. A null equipitem replaces the field's default instance,
 	/// and extWndIndex goes to ExtWndIndex.
 	/// </summary>
-	public GridItem_PlunderEquipInfo(string targetuserguildnick, string targetusername, long workid, long attackerid, long targetuserid, short target_isle_posx, short target_isle_posy, long starttime, long completetime, COMMON.EQUIPMENT_INFO equipitem, bool originOwner, int extWndIndex = 0)
+	public GridItem_PlunderEquipInfo(string targetuserguildnick, string targetusername, long workid, long attackerid, long targetuserid, short target_isle_posx, short target_isle_posy, long starttime, long completetime, PROTOCOL.COMMON.EQUIPMENT_INFO equipitem, bool originOwner, int extWndIndex = 0)
 	{
 		_targetuserguildnick = targetuserguildnick;
 		_targetusername = targetusername;

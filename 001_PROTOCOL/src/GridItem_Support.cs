@@ -111,8 +111,8 @@ public class GridItem_Support : InfinityGridItem
         int num2 = guildBuildingInfoData.GetResource(1).First - (int)requreAsset.i64Iron;
         int num3 = guildBuildingInfoData.GetResource(2).First - (int)requreAsset.i64Oil;
         int num4 = guildBuildingInfoData.GetResource(3).First - (int)requreAsset.i64Silver;
-        COMMON.ASSET SupportAsset = new COMMON.ASSET();
-        COMMON.ASSET UserSubAsset = new COMMON.ASSET();
+        PROTOCOL.COMMON.ASSET SupportAsset = new PROTOCOL.COMMON.ASSET();
+        PROTOCOL.COMMON.ASSET UserSubAsset = new PROTOCOL.COMMON.ASSET();
         if (_multiple == 0)
         {
             _multiple = 1;

@@ -138,7 +138,7 @@ public class GuildCooperationSupportControl : UIControl
         {
             if (NrTSingleton<GuildManager>.Instance.GetWorkInfoFromIndex(i).UserID != NrTSingleton<User>.Instance.UID)
             {
-                COMMON.GUILD_WORK_INFO work_info = NrTSingleton<GuildManager>.Instance.GetWorkInfoFromIndex(i);
+                PROTOCOL.COMMON.GUILD_WORK_INFO work_info = NrTSingleton<GuildManager>.Instance.GetWorkInfoFromIndex(i);
 
                 // Jobs of other members that have reached their support limit are left out.
                 if (work_info.SupportCount >= work_info.MaxSupportCount)

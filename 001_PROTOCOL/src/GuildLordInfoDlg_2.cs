@@ -10,7 +10,6 @@ using DBDATA = Datas;
 using FLATBUFFERS = FlatBuffers;
 using FLATBUFFERSPROTOCOL= PROTOCOL.FLATBUFFERS;
 
-using PACKET_GAME = PROTOCOL.GAME;
 using Protocols = PROTOCOL.GAME;
 
 

@@ -404,7 +404,7 @@ public class GuildMemberDlg : UIForm
         {
             return GS_GUILD_MEMBER_RANK_CHANGE_REQ.CreateGS_GUILD_MEMBER_RANK_CHANGE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, this._uid, this._memberrank, tRank);
         };
-        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_RANK_CHANGE_REQ>(ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_REQ, ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_ACK, action, false);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_RANK_CHANGE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_ACK, action, false);
     }
 
     /// <summary>
@@ -418,7 +418,7 @@ public class GuildMemberDlg : UIForm
         {
             return GS_GUILD_MEMBER_RANK_CHANGE_REQ.CreateGS_GUILD_MEMBER_RANK_CHANGE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, this._uid, this._memberrank, tRank);
         };
-        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_RANK_CHANGE_REQ>(ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_REQ, ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_ACK, action, false);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_RANK_CHANGE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_ACK, action, false);
     }
 
     private void Click_RankDown()
@@ -449,7 +449,7 @@ public class GuildMemberDlg : UIForm
         {
             return GS_GUILD_MEMBER_RANK_CHANGE_REQ.CreateGS_GUILD_MEMBER_RANK_CHANGE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, this._uid, this._memberrank, tRank);
         };
-        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_RANK_CHANGE_REQ>(ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_REQ, ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_ACK, action, false);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_RANK_CHANGE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_ACK, action, false);
     }
 
     private void OnClick()
@@ -544,7 +544,7 @@ public class GuildMemberDlg : UIForm
         // Asks the server for the lord's data by _uid. What happens with it is left to the ACK
         // handling.
         Func<object> func = () => GS_LORD_GET_REQ.CreateGS_LORD_GET_REQ(NFlatBufferBuilder.FBB, this._uid);
-        NFlatBufferBuilder.SendBytes<GS_LORD_GET_REQ>(ID.ePACKET_ID.GS_LORD_GET_REQ, ID.ePACKET_ID.GS_LORD_GET_ACK, func, true);
+        NFlatBufferBuilder.SendBytes<GS_LORD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_GET_ACK, func, true);
     }
 
     private void Click_Invitation()
@@ -572,7 +572,7 @@ public class GuildMemberDlg : UIForm
             VectorOffset newMemberVector = GS_GUILD_MEMBER_JOIN_REQ.CreateNameNewMemberVector(NFlatBufferBuilder.FBB, TKString.StringBytes(this._charname));
             return GS_GUILD_MEMBER_JOIN_REQ.CreateGS_GUILD_MEMBER_JOIN_REQ(NFlatBufferBuilder.FBB, this._uid, newMemberVector, this._level, 1, 0);
         };
-        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_JOIN_REQ>(ID.ePACKET_ID.GS_GUILD_MEMBER_JOIN_REQ, ID.ePACKET_ID.GS_GUILD_MEMBER_JOIN_ACK, action, false);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_JOIN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_JOIN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_JOIN_ACK, action, false);
         // The form closes right after sending, without waiting for the ACK.
         this.Close();
     }
@@ -596,7 +596,7 @@ public class GuildMemberDlg : UIForm
             VectorOffset newMemberVector = GS_GUILD_MEMBER_JOIN_REQ.CreateNameNewMemberVector(NFlatBufferBuilder.FBB, TKString.StringBytes(this._charname));
             return GS_GUILD_MEMBER_JOIN_REQ.CreateGS_GUILD_MEMBER_JOIN_REQ(NFlatBufferBuilder.FBB, this._uid, newMemberVector, this._level, 0, 0);
         };
-        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_JOIN_REQ>(ID.ePACKET_ID.GS_GUILD_MEMBER_JOIN_REQ, ID.ePACKET_ID.GS_GUILD_MEMBER_JOIN_ACK, action, false);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_JOIN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_JOIN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_JOIN_ACK, action, false);
         this.Close();
     }
 
@@ -632,7 +632,7 @@ public class GuildMemberDlg : UIForm
         // The request carries the viewer's UID as the one expelling and _uid as the member
         // expelled.
         Func<object> action = () => GS_GUILD_MEMBER_OUT_REQ.CreateGS_GUILD_MEMBER_OUT_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, NrTSingleton<User>.Instance.UID, this._uid);
-        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_OUT_REQ>(ID.ePACKET_ID.GS_GUILD_MEMBER_OUT_REQ, ID.ePACKET_ID.GS_GUILD_MEMBER_OUT_ACK, action, false);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_OUT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_OUT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_OUT_ACK, action, false);
     }
 
     private void Click_LordChange()
@@ -665,7 +665,7 @@ public class GuildMemberDlg : UIForm
                     // rank, with 5 as the rank to assign.
                     return GS_GUILD_MEMBER_MASTER_CHANGE_REQ.CreateGS_GUILD_MEMBER_MASTER_CHANGE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildID(), this._uid, NrTSingleton<User>.Instance.UID, NrTSingleton<User>.Instance.GuildMemberRank, (byte)5);
                 };
-                NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_MASTER_CHANGE_REQ>(ID.ePACKET_ID.GS_GUILD_MEMBER_MASTER_CHANGE_REQ, ID.ePACKET_ID.GS_GUILD_MEMBER_MASTER_CHANGE_ACK, action, true);
+                NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_MASTER_CHANGE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_MASTER_CHANGE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_MASTER_CHANGE_ACK, action, true);
             }
         }
         else

@@ -91,8 +91,8 @@ public class GuildShop
 			return packet;
 		};
 		
-		NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_LIST_GET_REQ>(ID.ePACKET_ID.GS_GUILD, 
-		                                                        (ID.ePACKET_ID)GS_GUILD_TYPE.GS_GUILD_SHOP_LIST_GET_REQ, 
+		NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD, 
+		                                                        (PROTOCOL.GAME.ID.ePACKET_ID)GS_GUILD_TYPE.GS_GUILD_SHOP_LIST_GET_REQ, 
 		                                                        createSendPacketBytes, 
 		                                                        false);
 	}

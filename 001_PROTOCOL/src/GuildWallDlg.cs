@@ -111,7 +111,7 @@ public class GuildWallDlg : UIForm
                         NLIBFLAT.NFlatBufferBuilder.FBB,
                         NrTSingleton<User>.Instance.GUILDID,
                         guildbuild.FieldObjectID,
-                        (short)ID.ePACKET_ID.ID_C_BUILD_REMOVE,
+                        (short)PROTOCOL.GAME.ID.ePACKET_ID.ID_C_BUILD_REMOVE,
                         _cell_x, _cell_y, 
                         0, 0,
                         (sbyte)eBUILD_STATE.GUILD_CHECK_ON,
@@ -122,8 +122,8 @@ public class GuildWallDlg : UIForm
                 };
 
                 NLIBFLAT.NFlatBufferBuilder.SendBytes<NUIFLAT.GS_GUILD_BUILD_UPDATE_REQ>(
-                    ID.ePACKET_ID.GUILD_BUILD_UPDATE_REQ,
-                    ID.ePACKET_ID.GUILD_BUILD_UPDATE_ACK,
+                    PROTOCOL.GAME.ID.ePACKET_ID.GUILD_BUILD_UPDATE_REQ,
+                    PROTOCOL.GAME.ID.ePACKET_ID.GUILD_BUILD_UPDATE_ACK,
                     func_insert, false);
             },
             NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), () => { }, MessageBoxDlg.DlgTypeFlag.None, null);

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using DEFINE;
 
 
-using Quest;
 using Datas;
 using GameLogic.Field;
 using ConditionType = DEFINE.GameDefine.eEVENTCONDITION_TYPE;

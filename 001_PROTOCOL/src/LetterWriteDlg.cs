@@ -218,16 +218,16 @@ public class LetterWriteDlg : UIForm
 			}
 			// FlatBuffers needs every vector finished before the table that refers to it is
 			// started. These vectors must therefore come before the Create call below.
-			VectorOffset newTitleVector = FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverUIDVector(fBB, list.ToArray());
-			VectorOffset titleVector = FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateTitleVector(fBB, TKString.StringBytes(title));
-			VectorOffset contentsVector = FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateContentsVector(fBB, TKString.StringBytes(contents));
-			VectorOffset receiverNameVector = FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverNameVector(fBB, TKString.StringBytes(receiverName));
-			VectorOffset bookmarkparamsVector = FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateBookmarkparamsVector(fBB, TKString.StringBytes(stringBuilder.ToString()));
+			VectorOffset newTitleVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverUIDVector(fBB, list.ToArray());
+			VectorOffset titleVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateTitleVector(fBB, TKString.StringBytes(title));
+			VectorOffset contentsVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateContentsVector(fBB, TKString.StringBytes(contents));
+			VectorOffset receiverNameVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverNameVector(fBB, TKString.StringBytes(receiverName));
+			VectorOffset bookmarkparamsVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateBookmarkparamsVector(fBB, TKString.StringBytes(stringBuilder.ToString()));
 			// The guild flag goes on the wire as an sbyte, 1 for guild and 0 otherwise.
 			sbyte toguildmember = (!bToGuildMember) ? (sbyte)0 : (sbyte)1;
-			return FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateGS_MAIL_PERSONAL_SEND_REQ(fBB, newTitleVector, titleVector, contentsVector, receiverNameVector, toguildmember, bookmarkparamsVector);
+			return PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateGS_MAIL_PERSONAL_SEND_REQ(fBB, newTitleVector, titleVector, contentsVector, receiverNameVector, toguildmember, bookmarkparamsVector);
 		};
-		NFlatBufferBuilder.SendBytes<FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_PERSONAL_SEND_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_PERSONAL_SEND_ACK, fnOffset, false);
+		NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_PERSONAL_SEND_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_PERSONAL_SEND_ACK, fnOffset, false);
 	}
 
 
@@ -248,11 +248,11 @@ public class LetterWriteDlg : UIForm
 		{
 			Func<object> fnOffset = delegate
 			{
-				FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ.StartGS_BOOKMARK_LIST_GET_REQ(NFlatBufferBuilder.FBB);
-				Offset<FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ> offset = FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ.EndGS_BOOKMARK_LIST_GET_REQ(NFlatBufferBuilder.FBB);
+				PROTOCOL.FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ.StartGS_BOOKMARK_LIST_GET_REQ(NFlatBufferBuilder.FBB);
+				Offset<PROTOCOL.FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ> offset = PROTOCOL.FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ.EndGS_BOOKMARK_LIST_GET_REQ(NFlatBufferBuilder.FBB);
 				return offset;
 			};
-			NFlatBufferBuilder.SendBytes<FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_LIST_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_LIST_GET_ACK, fnOffset, false);
+			NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_LIST_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_LIST_GET_ACK, fnOffset, false);
 		}
 		else if (null != uIForm)
 		{

@@ -249,15 +249,15 @@ public class MainRoyalTreeDlg : UIForm
 								// oil or silver never greys out a node. Any other unmet condition
 								// does. An unmet parent-skill or building condition also draws the
 								// incoming lines as not yet learned.
-								if (!(conditions[i] is Condition.Resource.Food_More) && !(conditions[i] is Condition.Resource.Iron_More) && !(conditions[i] is Condition.Resource.Oil_More) && !(conditions[i] is Condition.Resource.Silver_More))
+								if (!(conditions[i] is Skill.Tree.Condition.Resource.Food_More) && !(conditions[i] is Skill.Tree.Condition.Resource.Iron_More) && !(conditions[i] is Skill.Tree.Condition.Resource.Oil_More) && !(conditions[i] is Skill.Tree.Condition.Resource.Silver_More))
 								{
 									if (!conditions[i].IsPossible())
 									{
-										if (conditions[i] is Condition.IsLearningParentSkill_And)
+										if (conditions[i] is Skill.Tree.Condition.IsLearningParentSkill_And)
 										{
 											isParentLearned = false;
 										}
-										if (conditions[i] is Condition.Building.Building_More)
+										if (conditions[i] is Skill.Tree.Condition.Building.Building_More)
 										{
 											isParentLearned = false;
 										}
@@ -658,15 +658,15 @@ public class MainRoyalTreeDlg : UIForm
 						{
 							for (int k = 0; k < conditions.Length; k++)
 							{
-								if (!(conditions[k] is Condition.Resource.Food_More) && !(conditions[k] is Condition.Resource.Iron_More) && !(conditions[k] is Condition.Resource.Oil_More) && !(conditions[k] is Condition.Resource.Silver_More))
+								if (!(conditions[k] is Skill.Tree.Condition.Resource.Food_More) && !(conditions[k] is Skill.Tree.Condition.Resource.Iron_More) && !(conditions[k] is Skill.Tree.Condition.Resource.Oil_More) && !(conditions[k] is Skill.Tree.Condition.Resource.Silver_More))
 								{
 									if (!conditions[k].IsPossible())
 									{
-										if (conditions[k] is Condition.IsLearningParentSkill_And)
+										if (conditions[k] is Skill.Tree.Condition.IsLearningParentSkill_And)
 										{
 											isParentLearned = false;
 										}
-										if (conditions[k] is Condition.Building.Building_More)
+										if (conditions[k] is Skill.Tree.Condition.Building.Building_More)
 										{
 											isParentLearned = false;
 										}

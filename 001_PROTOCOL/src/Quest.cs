@@ -456,8 +456,8 @@ public class Quest : IQuest
 			#endregion
 		};
 
-		NFlatBufferBuilder.SendBytes<GS_QUEST_REWARD_GET_REQ>(ID.ePACKET_ID.GS_INSTANT_CONTENTS_SYSTEM_RTYPE,
-			ID.ePACKET_ID.GS_QUEST_REWARD_GET_REQ, messageCreator, false);
+		NFlatBufferBuilder.SendBytes<GS_QUEST_REWARD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_INSTANT_CONTENTS_SYSTEM_RTYPE,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_REWARD_GET_REQ, messageCreator, false);
 	}
 
 	public override void Refresh(int castleLevel)

@@ -7,8 +7,6 @@ using Framework.WellRandom;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
-using String_Manager = Framework.String_Manager;
-using BattleManager = BattleValue.BattleManager;
 using System;
 
 public partial class ReplayBattleStage_Radar : CoState

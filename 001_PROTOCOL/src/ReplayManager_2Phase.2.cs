@@ -8,13 +8,8 @@ using System.Linq;
 using DEFINE;
 using DG.Tweening;
 
-using StarBluePromotePurchase = BattleManager.Result.PromotePurchase.StarBluePromotePurchase;
-using DrawCardType = BattleManager.Result.PromotePurchase.DrawCardType;
-using DestinyDrawPowerPromotePurchase = BattleManager.Result.PromotePurchase.DestinyDrawPowerPromotePurchase;
-using BattleResultEnum = DEFINE.BattleDataEnum.BattleResult;
 using DOTween = DG.Tweening.DOTween;
 
-using DC = DataCenter;
 
 /// <summary>
 /// 리플레이_전투시퀀스 조각을 분리하기엔 애초의 코드가 너무 상호의존적이라 생각.

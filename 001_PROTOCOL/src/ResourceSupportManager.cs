@@ -218,8 +218,8 @@ public class ResourceSupportManager
 
 		FlatBufferBuilder fbb = NFlatBufferBuilder.FBB;
 		NFlatBufferBuilder.SendBytes<GS_MILSPT_REQUEST_GET_REQ>(
-			ID.ePACKET_ID.GS_MILSPT_REQUEST_GET_REQ, 
-			ID.ePACKET_ID.GS_MILSPT_REQUEST_GET_ACK, 
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_MILSPT_REQUEST_GET_REQ, 
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_MILSPT_REQUEST_GET_ACK, 
 			() => { return GS_MILSPT_REQUEST_GET_REQ.CreateGS_MILSPT_REQUEST_GET_REQ(fbb, 1);}, false);
 
 	}

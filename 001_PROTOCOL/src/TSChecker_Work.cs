@@ -16,7 +16,7 @@ public class TSChecker_Work : TutorialStepChecker
 
 	private bool HasWorkOnBuilding(int buildingkind)
 	{
-		COMMON.BUILD_INFO buildinginfo = NrTSingleton<Territory>.Instance.GetBuildInfo(buildingkind);
+		PROTOCOL.COMMON.BUILD_INFO buildinginfo = NrTSingleton<Territory>.Instance.GetBuildInfo(buildingkind);
 		// A building kind that is not built yields false. Otherwise any work on its index passes.
 		if (buildinginfo == null)
 		{

@@ -22,7 +22,7 @@ public class TerritoryCarrier
 
 	public TerritoryCarrier.Status status;
 
-	public COMMON.WORK_INFO workInfo;
+	public PROTOCOL.COMMON.WORK_INFO workInfo;
 
 	public TerritoryCarrier()
 	{
@@ -84,7 +84,7 @@ public class TerritoryCarrier
 	/// Copies only ID, kind, durability, max repair durability and level. Position, progress,
 	/// status and work info are left as they were.
 	/// </summary>
-	public void SetTerritoryCarrier(COMMON.CARRIER_INFO carrierInfo)
+	public void SetTerritoryCarrier(PROTOCOL.COMMON.CARRIER_INFO carrierInfo)
 	{
 		this.carrierID = carrierInfo.CarrierID;
 		this.carrierKind = carrierInfo.CarrierKind;
@@ -93,7 +93,7 @@ public class TerritoryCarrier
 		this.carrierLevel = carrierInfo.CarrierLevel;
 	}
 
-	public void SetWorkInfo(COMMON.WORK_INFO work)
+	public void SetWorkInfo(PROTOCOL.COMMON.WORK_INFO work)
 	{
 		this.workInfo = work;
 	}

@@ -277,7 +277,7 @@ public class TerritoryCarrierController : MonoBehaviour
 	/// Waits one frame, then finds the state by type name and passes it the work info. If no state
 	/// of that type is found, nothing is updated.
 	/// </summary>
-	private IEnumerator CoUpdateState(COMMON.WORK_INFO workInfo, string typeString)
+	private IEnumerator CoUpdateState(PROTOCOL.COMMON.WORK_INFO workInfo, string typeString)
 	{
 		yield return null;
 		Type type = Type.GetType(typeString);
@@ -542,7 +542,7 @@ public class TerritoryCarrierController : MonoBehaviour
 		{
 			if (this._carrierUID > 0L && carrierInfo.GetCarrierCamoInfo() != null)
 			{
-				COMMON.CARRIER_SAIL_PAINTING carrierCamoInfo = carrierInfo.GetCarrierCamoInfo();
+				PROTOCOL.COMMON.CARRIER_SAIL_PAINTING carrierCamoInfo = carrierInfo.GetCarrierCamoInfo();
 				this._carrierDyeController.SetPattern(ref carrierCamoInfo);
 			}
 			else if (NrTSingleton<Territory>.Instance.IsCarrierUnlock())
@@ -664,7 +664,7 @@ public class TerritoryCarrierController : MonoBehaviour
 	/// <summary>
 	/// Equal start and complete times mean no work is pending, so the carrier returns to Normal.
 	/// </summary>
-	public void SetUpdateWork(COMMON.WORK_INFO workInfo)
+	public void SetUpdateWork(PROTOCOL.COMMON.WORK_INFO workInfo)
 	{
 		if (workInfo.STARTTIME == workInfo.COMPLETETIME)
 		{
@@ -674,7 +674,7 @@ public class TerritoryCarrierController : MonoBehaviour
 		this._ObjectData.SetWorkInfo(workInfo);
 	}
 
-	public void SetUpgrade(COMMON.WORK_INFO workInfo)
+	public void SetUpgrade(PROTOCOL.COMMON.WORK_INFO workInfo)
 	{
 		if (workInfo.STARTTIME == workInfo.COMPLETETIME)
 		{

@@ -34,11 +34,11 @@ public class TerritoryObject
     }
 
     public Status status;
-    public List<COMMON.WORK_INFO> workInfo = new List<COMMON.WORK_INFO>();
+    public List<PROTOCOL.COMMON.WORK_INFO> workInfo = new List<PROTOCOL.COMMON.WORK_INFO>();
     #endregion // Class Field
 
     #region Class Function
-    public void DeleteWorkInfo(COMMON.WORK_INFO work)
+    public void DeleteWorkInfo(PROTOCOL.COMMON.WORK_INFO work)
     {
         for (int i = 0; i < workInfo.Count; ++i)
         {
@@ -50,7 +50,7 @@ public class TerritoryObject
         }
     }
 
-    public void SetWorkInfo(COMMON.WORK_INFO work)
+    public void SetWorkInfo(PROTOCOL.COMMON.WORK_INFO work)
     {
         // A null work clears every pending entry instead of adding one.
         if (work == null)
@@ -75,7 +75,7 @@ public class TerritoryObject
     /// <summary>
     /// Returns the live list, so changes made by the caller affect this object.
     /// </summary>
-    public List<COMMON.WORK_INFO> GetWorkInfo()
+    public List<PROTOCOL.COMMON.WORK_INFO> GetWorkInfo()
     {
         return workInfo;
     }

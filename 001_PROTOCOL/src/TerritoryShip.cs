@@ -21,7 +21,7 @@ public class TerritoryShip : TerritoryObject
     /// <summary>
     /// Copies every field from the protocol record; nothing else about the ship is kept.
     /// </summary>
-    public void SetTerritoryShip(COMMON.SHIP_INFO shipInfo)
+    public void SetTerritoryShip(PROTOCOL.COMMON.SHIP_INFO shipInfo)
     {
         this.shipID = shipInfo.shipUID;
         this.shipKind = (int)shipInfo.ShipKind;

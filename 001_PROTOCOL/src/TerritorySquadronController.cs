@@ -304,7 +304,7 @@ public class TerritorySquadronController : MonoBehaviour
     /// Waits one frame before applying. The state is looked up by type name; if none of that type
     /// is found, the update is dropped.
     /// </summary>
-    private IEnumerator CoUpdateState(COMMON.WORK_INFO workInfo, string typeString)
+    private IEnumerator CoUpdateState(PROTOCOL.COMMON.WORK_INFO workInfo, string typeString)
     {
         yield return null;
         CoState state = this._state.FindeState(Type.GetType(typeString));
@@ -316,7 +316,7 @@ public class TerritorySquadronController : MonoBehaviour
         yield break;
     }
 
-    public void SetWorking(COMMON.WORK_INFO workInfo)
+    public void SetWorking(PROTOCOL.COMMON.WORK_INFO workInfo)
     {
     }
 
@@ -324,7 +324,7 @@ public class TerritorySquadronController : MonoBehaviour
     /// Equal start and completion times mean there is nothing to wait for, so the squadron goes
     /// straight back to Normal.
     /// </summary>
-    public void SetUpgrade(COMMON.WORK_INFO workInfo)
+    public void SetUpgrade(PROTOCOL.COMMON.WORK_INFO workInfo)
     {
         if (workInfo.STARTTIME == workInfo.COMPLETETIME)
         {

@@ -51,9 +51,9 @@ public class TerritorySquadronState : CoState
     /// </summary>
     public virtual void UpdateData(object protocol)
     {
-        if (protocol.GetType() == typeof(COMMON.WORK_INFO))
+        if (protocol.GetType() == typeof(PROTOCOL.COMMON.WORK_INFO))
         {
-            COMMON.WORK_INFO workInfo = protocol as COMMON.WORK_INFO;
+            PROTOCOL.COMMON.WORK_INFO workInfo = protocol as PROTOCOL.COMMON.WORK_INFO;
             this._objectStateInfo = new TerritorySquadronState.ObjectStateInfo();
             this._objectStateInfo.KIND = workInfo.KIND;
             this._objectStateInfo.COMMANDTYPE = workInfo.COMMANDTYPE;
@@ -62,9 +62,9 @@ public class TerritorySquadronState : CoState
             this._objectStateInfo.COMPLETETIME = workInfo.COMPLETETIME;
             this._objectStateInfo._WORK_INFO = workInfo;
         }
-        else if (protocol.GetType() == typeof(FLATBUFFERS.GS_COMMAND_ACK))
+        else if (protocol.GetType() == typeof(PROTOCOL.FLATBUFFERS.GS_COMMAND_ACK))
         {
-            FLATBUFFERS.GS_COMMAND_ACK gS_COMMAND_ACK = protocol as FLATBUFFERS.GS_COMMAND_ACK;
+            PROTOCOL.FLATBUFFERS.GS_COMMAND_ACK gS_COMMAND_ACK = protocol as PROTOCOL.FLATBUFFERS.GS_COMMAND_ACK;
             this._objectStateInfo = new TerritorySquadronState.ObjectStateInfo();
             this._objectStateInfo.KIND = gS_COMMAND_ACK.Kind;
             this._objectStateInfo.COMMANDTYPE = (byte)gS_COMMAND_ACK.CommandType;
@@ -103,6 +103,6 @@ public class TerritorySquadronState : CoState
 
         public long COMPLETETIME;
 
-        public COMMON.WORK_INFO _WORK_INFO;
+        public PROTOCOL.COMMON.WORK_INFO _WORK_INFO;
     }
 }

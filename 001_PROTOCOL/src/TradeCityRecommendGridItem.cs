@@ -311,7 +311,7 @@ public class TradeCityRecommendGridItem : InfinityGridItem
 			return packet;
 		};
 		// The packet is built lazily through createPacket. The ACK id is passed before the REQ id.
-		NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ>(ID.ePACKET_ID.GS_FIELD_COMMAND_TRADECITY_CONTINUE_ACK, ID.ePACKET_ID.GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ, createPacket, false);
+		NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_TRADECITY_CONTINUE_ACK, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ, createPacket, false);
 	}
 
 	public GameObject GetSailingButtonObj()

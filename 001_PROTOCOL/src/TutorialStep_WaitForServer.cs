@@ -10,9 +10,9 @@ public class TutorialStep_WaitForServer : TutorialStep
     /// <summary>
     /// This stays END_OF_PACKET only until the constructor sets the real id.
     /// </summary>
-    private ID.ePACKET_ID m_ePacketID = ID.ePACKET_ID.END_OF_PACKET;
+    private PROTOCOL.GAME.ID.ePACKET_ID m_ePacketID = PROTOCOL.GAME.ID.ePACKET_ID.END_OF_PACKET;
 
-    public TutorialStep_WaitForServer(ID.ePACKET_ID ePacketID)
+    public TutorialStep_WaitForServer(PROTOCOL.GAME.ID.ePACKET_ID ePacketID)
         : base(TutorialStep_Type.WAIT_FOR_SERVER, false)
     {
         m_ePacketID = ePacketID;
@@ -51,7 +51,7 @@ public class TutorialStep_WaitForServer : TutorialStep
     {
     }
 
-    public ID.ePACKET_ID GetConditionPacketID()
+    public PROTOCOL.GAME.ID.ePACKET_ID GetConditionPacketID()
     {
         return m_ePacketID;
     }

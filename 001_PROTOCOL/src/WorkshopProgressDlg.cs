@@ -47,8 +47,8 @@ public class WorkshopProgressDlg : UIForm {
 
     State _curState = State.Working;
 
-    COMMON.WORK_INFO _workInfo = null;
-    COMMON.EQUIPMENT_INFO _equipmentInfo = null;
+    PROTOCOL.COMMON.WORK_INFO _workInfo = null;
+    PROTOCOL.COMMON.EQUIPMENT_INFO _equipmentInfo = null;
 
     UIProgressBar _progressBar = null;
     UILabel _lblTimeLeft = null;
@@ -209,7 +209,7 @@ public class WorkshopProgressDlg : UIForm {
 
                 return (res);
             }
-            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_STATE_UPDATE_REQ>(GAME.ID.ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_REQ, GAME.ID.ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_ACK, packet);
+            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_STATE_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_ACK, packet);
 
             Close();
         }
@@ -286,7 +286,7 @@ public class WorkshopProgressDlg : UIForm {
 
 															return (res);
 														}
-														FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_ACCELERATION_REQ>(GAME.ID.ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, GAME.ID.ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, packet);
+														FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, packet);
 				                                    });
             }
         }
@@ -423,17 +423,17 @@ public class WorkshopProgressDlg : UIForm {
 
         switch (equipType)
         {
-            case (int)GAME.BUILDING_WORK_TYPE.INDUSTRY_WEAPON:
+            case (int)PROTOCOL.GAME.BUILDING_WORK_TYPE.INDUSTRY_WEAPON:
                 break;
-            case (int)GAME.BUILDING_WORK_TYPE.INDUSTRY_HEAD:
+            case (int)PROTOCOL.GAME.BUILDING_WORK_TYPE.INDUSTRY_HEAD:
                 break;
-            case (int)GAME.BUILDING_WORK_TYPE.INDUSTRY_BODY:
+            case (int)PROTOCOL.GAME.BUILDING_WORK_TYPE.INDUSTRY_BODY:
                 break;
-            case (int)GAME.BUILDING_WORK_TYPE.INDUSTRY_LEG:
+            case (int)PROTOCOL.GAME.BUILDING_WORK_TYPE.INDUSTRY_LEG:
                 break;
-            case (int)GAME.BUILDING_WORK_TYPE.INDUSTRY_BACK:
+            case (int)PROTOCOL.GAME.BUILDING_WORK_TYPE.INDUSTRY_BACK:
                 break;
-            case (int)GAME.BUILDING_WORK_TYPE.INDUSTRY_ARM:
+            case (int)PROTOCOL.GAME.BUILDING_WORK_TYPE.INDUSTRY_ARM:
                 break;
         }
     }
@@ -444,7 +444,7 @@ public class WorkshopProgressDlg : UIForm {
     /// </summary>
     public void CheckLock()
     {
-        Datas.BuildingInfoData data = Datas.BuildingInfo.Find((int)GAME.BUILDING.WORK_SHOP, TerritoryBuildingController.CurBuildingController.BuildingData.Level);
+        Datas.BuildingInfoData data = Datas.BuildingInfo.Find((int)PROTOCOL.GAME.BUILDING.WORK_SHOP, TerritoryBuildingController.CurBuildingController.BuildingData.Level);
         int index = _workInfo.KIND - 1;
         int openSlotCount = (index < data.WorkShopSlotLength) ? data.GetWorkShopSlot(index) : 0;
 
@@ -458,7 +458,7 @@ public class WorkshopProgressDlg : UIForm {
         }
     }
 
-    public void SetWorkState(COMMON.WORK_INFO workInfo)
+    public void SetWorkState(PROTOCOL.COMMON.WORK_INFO workInfo)
     {
         _workInfo = workInfo;
         _curState = State.Working;
@@ -468,7 +468,7 @@ public class WorkshopProgressDlg : UIForm {
     /// <summary>
     /// A null result is ignored. Otherwise the dialog closes without switching to the Crafted view.
     /// </summary>
-    public void SetCompletedState(COMMON.EQUIPMENT_INFO craftedEquipment)
+    public void SetCompletedState(PROTOCOL.COMMON.EQUIPMENT_INFO craftedEquipment)
     {
         if (craftedEquipment == null)
             return;

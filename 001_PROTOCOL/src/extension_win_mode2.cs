@@ -5,7 +5,6 @@ using PROTOCOL.COMMON;
 using UnityEngine;
 using Datas;
 using ValtaNix;
-using NRandom = ValtaNix.Random;
 
 
 public class ExtWindowItem_DailyEventExplainInfo : ExtensionWindowItemInfo

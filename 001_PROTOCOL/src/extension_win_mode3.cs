@@ -3,7 +3,6 @@ using PROTOCOL.COMMON;
 using UnityEngine;
 using Datas;
 using ValtaNix;
-using NRandom = ValtaNix.Random;
 using PROTOCOL.GAME;
 
 

@@ -5,7 +5,6 @@ using PrivateDradevo.Callback;
 using PrivateDradevo;
 using PrivateDradevo.Helper;
 using PrivateDradevo.SimpleJSON;
-using Dradevo.Auth;
 
 namespace Dradevo{
 		/// <summary>

@@ -294,8 +294,8 @@ partial class NrReceiveGame
             ack.MoveType == (int)DEFINE.GameDefine.eFIELD_MOVE_GOTO.UNLODADING)
         {
             FlatBuffers.NFlatBufferBuilder.SendBytes<FLATBUFFERS.GS_WAREHOUSE_ITEM_GET_REQ>(
-                      ID.ePACKET_ID.GS_WAREHOUSE_ITEM_GET_REQ,
-                      ID.ePACKET_ID.GS_WAREHOUSE_ITEM_GET_ACK,
+                      PROTOCOL.GAME.ID.ePACKET_ID.GS_WAREHOUSE_ITEM_GET_REQ,
+                      PROTOCOL.GAME.ID.ePACKET_ID.GS_WAREHOUSE_ITEM_GET_ACK,
                       () =>
                       {
 
@@ -308,8 +308,8 @@ partial class NrReceiveGame
             if (ack.MoveType == (int)DEFINE.GameDefine.eFIELD_MOVE_GOTO.PICKUP_AIRCRAFT)
             {
                 FlatBuffers.NFlatBufferBuilder.SendBytes<FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ>(
-                      ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_REQ,
-                      ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK,
+                      PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_REQ,
+                      PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK,
                       () =>
                       {
 

@@ -439,7 +439,7 @@ internal partial class NrReceiveGame
                         NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID, nfy.ShipGroupID);
                     return packet;
                 };
-                NFlatBufferBuilder.SendBytes<GS_MANUAL_BATTLE_CANCEL_REQ>(ID.ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_REQ, ID.ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_ACK, fn);
+                NFlatBufferBuilder.SendBytes<GS_MANUAL_BATTLE_CANCEL_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_ACK, fn);
 
                 PopUpAlarmDlg popUpdlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
                 popUpdlg.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_CANCEL"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);

@@ -449,7 +449,7 @@ namespace PROTOCOL
                             };
 
                             NFlatBufferBuilder.SendBytes<FLATBUFFERS.GS_MILSPT_GET_RECEIVED_LIST_REQ>(
-                                ID.ePACKET_ID.GS_MILSPT_GET_RECEIVED_LIST_REQ, ID.ePACKET_ID.GS_MILSPT_GET_RECEIVED_LIST_ACK, del, false);
+                                PROTOCOL.GAME.ID.ePACKET_ID.GS_MILSPT_GET_RECEIVED_LIST_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_MILSPT_GET_RECEIVED_LIST_ACK, del, false);
 
                             var country = TKString.BytesStringDiscard0(ack.GetSendUserNameBytes());
                             if (ack.TransInfo.RecvUserID == NrTSingleton<User>.Instance.UID)

@@ -452,7 +452,7 @@ namespace PROTOCOL
                                         (sbyte)0);
                                     return req;
                                 };
-                        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ>(ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK, ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_REQ, sendMessage);
+                        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_REQ, sendMessage);
                     }
 
                     // This runs once per work inside the loop, and never when WorkCnt is 0.
@@ -597,7 +597,7 @@ namespace PROTOCOL
             };
 
             // The hospital state is requested from the server again after the local update.
-            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_HOSPITAL_GET_REQ>(ID.ePACKET_ID.GS_HOSPITAL_GET_ACK, ID.ePACKET_ID.GS_HOSPITAL_GET_REQ, sendMessage);
+            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_HOSPITAL_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_HOSPITAL_GET_ACK, PROTOCOL.GAME.ID.ePACKET_ID.GS_HOSPITAL_GET_REQ, sendMessage);
         }
 
         public static void GS_WORK_HOSPITAL_COMPLETE_NFY(FlatBuffers.ByteBuffer bytebuff)

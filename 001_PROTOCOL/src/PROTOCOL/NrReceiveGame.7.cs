@@ -4,7 +4,7 @@ using System;
 using UnityEngine;
 using PROTOCOL.GAME;
 using PROTOCOL.COMMON;
-using TutorialStep;
+using static TutorialStep;
 using DEFINE;
 using ValtaNix;
 

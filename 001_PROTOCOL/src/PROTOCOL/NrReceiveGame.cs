@@ -10,7 +10,6 @@ using ValtaNix;
 using Debug = NDream.WDebug;
 using Assets.Scripts.Network;
 using Assets.Scripts.Network.WAS;
-using STORE = PROTOCOL.FLATBUFFERS.STORE;
 
 namespace PROTOCOL
 {

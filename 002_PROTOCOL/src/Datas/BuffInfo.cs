@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using static DEFINE.GameDefine;
-using BUFF_TYPE = DEFINE.GameDefine.eBUFF_TYPE;
 
 namespace Datas
 {

@@ -1,6 +1,5 @@
 using Dradevo;
 using PrivateDradevo.SimpleJSON;
-using Dradevo.Auth;
 
 namespace PrivateDradevo.Callback
 {

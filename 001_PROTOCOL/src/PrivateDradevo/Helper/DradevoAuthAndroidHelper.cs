@@ -1,6 +1,6 @@
 using UnityEngine;
 using Dradevo;
-using Dradevo.Auth;
+using static Dradevo.Auth;
 
 namespace PrivateDradevo.Helper
 {

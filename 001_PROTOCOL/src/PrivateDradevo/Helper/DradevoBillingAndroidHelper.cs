@@ -1,5 +1,4 @@
 using Dradevo;
-using Dradevo.Auth;
 using UnityEngine;
 using PrivateDradevo.SimpleJSON;
 using System.Collections.Generic;
