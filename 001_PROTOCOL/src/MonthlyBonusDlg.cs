@@ -1,6 +1,6 @@
 using Datas;
 using Coffee.UIExtensions;
-using Dradevo.User;
+using static Dradevo.User;
 using ValtaNix;
 using RSG;
 using ScrollGrid;

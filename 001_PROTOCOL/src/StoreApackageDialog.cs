@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using ValtaNix;
 using System;
-using Dradevo.User;
+using static Dradevo.User;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using PROTOCOL.GAME;

@@ -2,7 +2,7 @@ using DEFINE;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Dradevo.User;
+using static Dradevo.User;
 using Network = Assets.Scripts.Network;
 
 public class StoreApackageDlg_2 : UIForm

@@ -9,8 +9,6 @@ namespace PROTOCOL {
     using System.Collections.Generic;
     using UnityEngine;
 
-    using UnitHPInfoList_Dictionary = System.Collections.Generic.SortedDictionary<int, FLATBUFFERS.CHANGE_UNIT_HP_INFO>;
-    using OriginalMergeList = System.Collections.Generic.SortedDictionary< int, List<FLATBUFFERS.CHECK_MERGE_ORIGINAL_COUNT_ACK_AllocatedList> >;
 
     internal partial class NrReceiveGame {
         /* Ship */
