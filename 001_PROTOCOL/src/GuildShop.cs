@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DEFINE;
 using FlatBuffers;
-using NDream.AirConsole;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;
@@ -92,8 +91,8 @@ public class GuildShop
 			return packet;
 		};
 		
-		NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_LIST_GET_REQ>(ID.ePACKET_ID.GS_GUILD, 
-		                                                        (ID.ePACKET_ID)GS_GUILD_TYPE.GS_GUILD_SHOP_LIST_GET_REQ, 
+		NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD, 
+		                                                        (PROTOCOL.GAME.ID.ePACKET_ID)GS_GUILD_TYPE.GS_GUILD_SHOP_LIST_GET_REQ, 
 		                                                        createSendPacketBytes, 
 		                                                        false);
 	}

@@ -1,4 +1,3 @@
-using SolmeVio.AudioManager;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using static DEFINE.GameDefine;
 using ValtaNix;
 using UserProfile;
 using System;
-using SolmeVio.Log;
 
 /// <summary>
 /// 메일 텍스트 팝업창
@@ -681,7 +679,7 @@ public class Mail_TextPopupDlg : UIForm
 		};
 
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MAIL_KEEP_SET_REQ>(
-			ID.ePACKET_ID.GAME_GS_MAIL_KEEP_SET_ACK, ID.ePACKET_ID.GAME_GS_MAIL_KEEP_SET_REQ, messageFunction);
+			PROTOCOL.GAME.ID.ePACKET_ID.GAME_GS_MAIL_KEEP_SET_ACK, PROTOCOL.GAME.ID.ePACKET_ID.GAME_GS_MAIL_KEEP_SET_REQ, messageFunction);
 	}
 
 	private void Click_FindGuildList()
@@ -725,7 +723,7 @@ public class Mail_TextPopupDlg : UIForm
 			};
 			
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MAIL_APPENDING_GET_REQ>(
-				ID.ePACKET_ID.GAME_GS_MAIL_APPENDING_GET_ACK, ID.ePACKET_ID.GAME_GS_MAIL_APPENDING_GET_REQ, messageFunction);
+				PROTOCOL.GAME.ID.ePACKET_ID.GAME_GS_MAIL_APPENDING_GET_ACK, PROTOCOL.GAME.ID.ePACKET_ID.GAME_GS_MAIL_APPENDING_GET_REQ, messageFunction);
 		}
 	}
 	
@@ -874,8 +872,8 @@ public class Mail_TextPopupDlg : UIForm
 			return PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(builder, (byte)CsChat.MESSAGE_KIND.SHARE,
 				message_offset, param_offset);
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ>(ID.ePACKET_ID.GAME_GS_CHAT_GUILDMEMBER_SEND_ACK,
-			ID.ePACKET_ID.GAME_GS_CHAT_GUILDMEMBER_SEND_REQ, messageFunction);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME_GS_CHAT_GUILDMEMBER_SEND_ACK,
+			PROTOCOL.GAME.ID.ePACKET_ID.GAME_GS_CHAT_GUILDMEMBER_SEND_REQ, messageFunction);
 	}
 
 	private void PopupDeleteBox()
