@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+
+namespace ValtaNix
+{
+    /// <summary>
+    /// The game's texts by key, in groups. The main group holds the language tables loaded by
+    /// TableTextLoader; "FirstLoading" holds the few texts the login screens need before them.
+    /// A key asked of a group that is not loaded, or that the group lacks, gives a text containing
+    /// "noTextGroup", which callers test for before trying the FirstLoading group.
+    /// </summary>
+    public class NTextManager
+    {
+        public const string MAIN_GROUP = "Text";
+        public const string FIRSTLOADING_GROUP = "FirstLoading";
+        public const string NO_TEXT = "noTextGroup";
+
+        static NTextManager _instance = null;
+
+        public static NTextManager Instance
+        {
+            get
+            {
+                if (_instance == null)
+                    _instance = new NTextManager();
+                return _instance;
+            }
+        }
+
+        readonly Dictionary<string, Dictionary<string, string>> m_groups = new Dictionary<string, Dictionary<string, string>>();
+
+        /// <summary>
+        /// Reads a text table into a group, replacing what the group held. A table is one entry a
+        /// line, the key and its text split by a tab; blank lines and lines starting with '#' are
+        /// skipped, and "\n" in a text stands for a line break. Returns false, leaving the group as
+        /// it was, when the table can't be read.
+        /// </summary>
+        public bool LoadGroup(string group, IContextLoader loader, string path)
+        {
+            string context;
+            if (!loader.Load(path, out context))
+                return false;
+
+            var texts = new Dictionary<string, string>();
+            foreach (string raw in context.Split('\n'))
+            {
+                string line = raw.TrimEnd('\r');
+                if (line.Length == 0 || line[0] == '#')
+                    continue;
+                int tab = line.IndexOf('\t');
+                if (tab <= 0)
+                    continue;
+                texts[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n");
+            }
+            m_groups[group] = texts;
+            return true;
+        }
+
+        public string GetText(string key)
+        {
+            string text;
+            if (TryGet(MAIN_GROUP, key, out text))
+                return text;
+            return string.Format("{0}:{1}", NO_TEXT, key);
+        }
+
+        public string GetText(string group, string key, string defaultText)
+        {
+            string text;
+            if (TryGet(group, key, out text))
+                return text;
+            return defaultText;
+        }
+
+        /// <summary>
+        /// A text for the login and loading screens: the main tables once loaded, else the
+        /// FirstLoading group, else the key itself.
+        /// </summary>
+        public static string GetLText(string key)
+        {
+            string text;
+            if (Instance.TryGet(MAIN_GROUP, key, out text) || Instance.TryGet(FIRSTLOADING_GROUP, key, out text))
+                return text;
+            return key;
+        }
+
+        bool TryGet(string group, string key, out string text)
+        {
+            text = null;
+            Dictionary<string, string> texts;
+            return key != null && m_groups.TryGetValue(group, out texts) && texts.TryGetValue(key, out text);
+        }
+    }
+}
