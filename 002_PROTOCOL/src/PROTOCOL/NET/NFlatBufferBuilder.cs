@@ -1,0 +1,74 @@
+using System;
+using PROTOCOL;
+using PROTOCOL.GAME.ID;
+
+namespace FlatBuffers
+{
+    /// <summary>
+    /// Builds a request on the one shared builder and sends it to the game server. The caller's
+    /// function creates the table on FBB and returns its offset; the finished buffer goes out under
+    /// the id named after the table type T, the same names the receive side binds its handlers by.
+    /// FBB is replaced by a fresh builder after each send, so offsets made on FBB before the call
+    /// stay valid for the function.
+    /// </summary>
+    public static class NFlatBufferBuilder
+    {
+        public static FlatBufferBuilder FBB
+        {
+            get { return s_fbb; }
+        }
+
+        private static FlatBufferBuilder s_fbb = new FlatBufferBuilder(1024);
+
+        private static readonly object s_lock = new object();
+
+        private static class PacketIdOf<T>
+        {
+            public static readonly int Id = (int)(ePACKET_ID)Enum.Parse(typeof(ePACKET_ID), typeof(T).Name);
+        }
+
+        /// <summary>
+        /// sendId and recvId name the request and the answer it waits for; with showLoadingSpin the
+        /// loading spinner is shown until the answer's handler hides it. Returns false when the
+        /// packet could not be sent.
+        /// </summary>
+        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<object> makeBody, bool showLoadingSpin = false) where T : Table
+        {
+            bool sent;
+            lock (s_lock)
+            {
+                try
+                {
+                    object body = makeBody();
+                    FBB.Finish(OffsetValue(body));
+                    byte[] bytes = FBB.SizedByteArray();
+                    sent = NetFB.Instance.SendPacket(PacketIdOf<T>.Id, bytes, 0, bytes.Length, (int)sendId, (int)recvId);
+                }
+                finally
+                {
+                    s_fbb = new FlatBufferBuilder(1024);
+                }
+            }
+
+            if (sent && showLoadingSpin)
+                PublicUIMethod.ShowLoadingSpin(true);
+
+            return sent;
+        }
+
+        /// <summary>
+        /// The Create methods return an Offset of their table, boxed as object.
+        /// </summary>
+        private static int OffsetValue(object body)
+        {
+            if (body is int)
+                return (int)body;
+
+            var field = body.GetType().GetField("Value");
+            if (field == null)
+                throw new ArgumentException("not a table offset: " + body.GetType().Name);
+
+            return (int)field.GetValue(body);
+        }
+    }
+}
