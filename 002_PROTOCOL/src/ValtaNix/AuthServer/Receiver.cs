@@ -70,12 +70,12 @@ namespace ValtaNix.AuthServer
 
                     if (_eRecvState == RecvState.Recv_Body)
                     {
-                        // Size 0 or a command outside the range SU_LOGIN_ACK to
-                        // SU_OTP_Auth_Set_ACK is treated as a broken stream; the state stays in
+                        // Size 0 or a command outside BEGIN_AU_PACKET to END_AU_PACKET, the
+                        // range the sender uses, is treated as a broken stream; the state stays in
                         // Recv_Body, so the same error repeats on each pass.
                         if (_recvheader.Size == 0 || 
-                            (_recvheader.Command < (ushort)COMMAND.SU_LOGIN_ACK ||
-                            _recvheader.Command > (ushort)COMMAND.SU_OTP_Auth_Set_ACK)
+                            (_recvheader.Command <= (ushort)COMMAND.BEGIN_AU_PACKET ||
+                            _recvheader.Command >= (ushort)COMMAND.END_AU_PACKET)
                         )
                         {
                             _parent.Handle.Occur_PacketError(PACKETERRORTYPE.RECVERR);
