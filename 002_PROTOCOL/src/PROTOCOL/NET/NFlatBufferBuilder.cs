@@ -56,6 +56,11 @@ namespace FlatBuffers
             return sent;
         }
 
+        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<Offset<T>> makeBody, bool showLoadingSpin = false) where T : Table
+        {
+            return SendBytes<T>(sendId, recvId, () => (object)makeBody(), showLoadingSpin);
+        }
+
         /// <summary>
         /// The Create methods return an Offset of their table, boxed as object.
         /// </summary>

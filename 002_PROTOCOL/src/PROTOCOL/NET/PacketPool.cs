@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PROTOCOL
+namespace FlatBuffers
 {
     /// <summary>
     /// Lends table objects for reading received packets: NewPacket hands out a free instance of T,
