@@ -149,32 +149,32 @@ public static class ErrorNetworkHandler
             NETWORK_ERROR result = (NETWORK_ERROR)errorEvent.result;
             switch (result)
             {
-                // A DATA error is ignored: the gate is released and nothing else happens. Auto
-                // relogin has still been switched off above.
-                case NETWORK_ERROR.DATA:
+                // NONE is ignored: the gate is released and nothing else happens. Auto relogin
+                // has still been switched off above.
+                case NETWORK_ERROR.NONE:
                     OnNetworkError();
                     return;
-                case NETWORK_ERROR.RECVFAIL:
+                case NETWORK_ERROR.RECEIVE_FAIL:
                     errorMessage = NTextManager.GetLText("ERROR_RECEIVE_FAIL");
                     msgbox = MSG_BOX_SHOW.DEBUG_TRUE;
                     errorAction = ERROR_ACTION.RELOGIN;
                     break;
-                case NETWORK_ERROR.RECVERROR:
+                case NETWORK_ERROR.SOCKET_ERROR:
                     errorMessage = NTextManager.GetLText("ERROR_SOCKET_ERROR");
                     msgbox = MSG_BOX_SHOW.DEBUG_TRUE;
                     errorAction = ERROR_ACTION.RELOGIN;
                     break;
-                case NETWORK_ERROR.TIMEOUT:
+                case NETWORK_ERROR.RECEIVE_TIEMOUT:
                     errorMessage = NTextManager.GetLText("ERROR_RECEIVE_TIMEOUT");
                     msgbox = MSG_BOX_SHOW.DEBUG_TRUE;
                     errorAction = ERROR_ACTION.RELOGIN;
                     break;
-                case NETWORK_ERROR.DISCONNECT:
+                case NETWORK_ERROR.DISCONNECTED:
                     errorMessage = NTextManager.GetLText("ERROR_DISCONNECTED");
                     msgbox = MSG_BOX_SHOW.DEBUG_TRUE;
                     errorAction = ERROR_ACTION.RELOGIN;
                     break;
-                case NETWORK_ERROR.SOCKETERROR:
+                case NETWORK_ERROR.CLIENT_SOCKET_ERROR:
                     errorMessage = NTextManager.GetLText("ERROR_CLIENT_SOCKET_ERROR");
                     msgbox = MSG_BOX_SHOW.DEBUG_TRUE;
                     errorAction = ERROR_ACTION.CLIENT_RELOGIN;
