@@ -13,7 +13,6 @@ public class UIPageGrid : MonoBehaviour
     private List<UISprite> _dots = new List<UISprite>();
     private int _pageCount;
     private int _curPage = -1;
-    private int _returnPage = -1;
 
     public int PageCount { get { return _pageCount; } }
     public int CurPage { get { return _curPage; } }
@@ -63,7 +62,6 @@ public class UIPageGrid : MonoBehaviour
     /// </summary>
     public void SetReturnDot(int page)
     {
-        _returnPage = page;
         SetPageDot(page);
     }
 }
