@@ -168,12 +168,12 @@ public class UICom_Alarm : UICom_Parent
         if (_info._ani != null)
             _info._ani.Play("PopUpAlarmDlg_Open");
 
-        yield return new WaitForSeconds(2.0f);
+        yield return YieldInstructionCache.WaitForSeconds(2.0f);
 
         if (_info._ani != null)
             _info._ani.Play("PopUpAlarmDlg_Close");
 
-        yield return new WaitForSeconds(0.5f);
+        yield return YieldInstructionCache.WaitForSeconds(0.5f);
 
         if (_info._ani != null)
             _info._ani.Stop();
