@@ -75,6 +75,7 @@ namespace UnityEngine
                 SendToRunning("LateUpdate");
                 RunCoroutines(true);
                 RunDestroys(false);
+                Input.EndFrame();
             }
             finally
             {
@@ -137,6 +138,7 @@ namespace UnityEngine
         {
             Application.RaiseQuitting();
             SendToAll("OnApplicationQuit", null);
+            PlayerPrefs.Save();
             DestroyAll();
         }
 

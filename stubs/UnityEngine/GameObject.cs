@@ -418,6 +418,36 @@ namespace UnityEngine
         }
     }
 
+    // Finds a type by its name or full name in the loaded assemblies (component names in prefab descriptions, GetComponent(string)).
+    internal static class TypeLookup
+    {
+        private static readonly Dictionary<string, Type> s_Cache = new Dictionary<string, Type>();
+
+        internal static Type Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            if (s_Cache.TryGetValue(name, out Type found)) return found;
+            found = null;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(name, false);
+                if (t != null) { found = t; break; }
+            }
+            if (found == null)
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type[] types;
+                    try { types = a.GetTypes(); }
+                    catch (ReflectionTypeLoadException e) { types = e.Types; }
+                    foreach (Type t in types)
+                        if (t != null && t.Name == name) { found = t; break; }
+                    if (found != null) break;
+                }
+            s_Cache[name] = found;
+            return found;
+        }
+    }
+
     // Finds and calls methods by name, for SendMessage, Invoke and the frame loop's messages.
     internal static class Messages
     {
@@ -438,6 +468,14 @@ namespace UnityEngine
             }
             s_NoArg[key] = found;
             return found;
+        }
+
+        // Calls the parameterless method of that name on any object, if it has one.
+        internal static void FindNoArgCall(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null && t != typeof(Object); t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(Flags))
+                    if (m.Name == name && m.GetParameters().Length == 0 && !m.IsGenericMethodDefinition) { Call(target, m, null); return; }
         }
 
         // The method of that name taking the value (or nothing).
