@@ -109,12 +109,22 @@ namespace RSG
 
         public IPromise Then(Action onResolved, Action<Exception> onRejected)
         {
-            return Then(() =>
+            Promise next = new Promise();
+            AddHandlers(() =>
             {
-                if (onResolved != null)
-                    onResolved();
-                return Resolved();
-            }, onRejected);
+                try
+                {
+                    if (onResolved != null)
+                        onResolved();
+                }
+                catch (Exception ex)
+                {
+                    next.Reject(ex);
+                    return;
+                }
+                next.Resolve();
+            }, ex => next.Handle(ex, onRejected));
+            return next;
         }
 
         /// <summary>
@@ -141,25 +151,33 @@ namespace RSG
                     next.Resolve();
                     return;
                 }
-                inner.Then(() => next.Resolve(), ex => next.Reject(ex)).Done();
-            }, ex =>
-            {
-                if (onRejected == null)
-                {
-                    next.Reject(ex);
-                    return;
-                }
-                try
-                {
-                    onRejected(ex);
-                    next.Resolve();
-                }
-                catch (Exception thrown)
-                {
-                    next.Reject(thrown);
-                }
-            });
+                Promise innerPromise = inner as Promise;
+                if (innerPromise != null)
+                    innerPromise.AddHandlers(next.Resolve, next.Reject);
+                else
+                    inner.Then(next.Resolve, next.Reject);
+            }, ex => next.Handle(ex, onRejected));
             return next;
+        }
+
+        /// <summary>Settles this (the next) promise after a rejection upstream.</summary>
+        void Handle(Exception ex, Action<Exception> onRejected)
+        {
+            if (onRejected == null)
+            {
+                Reject(ex);
+                return;
+            }
+            try
+            {
+                onRejected(ex);
+            }
+            catch (Exception thrown)
+            {
+                Reject(thrown);
+                return;
+            }
+            Resolve();
         }
 
         public IPromise Catch(Action<Exception> onRejected)

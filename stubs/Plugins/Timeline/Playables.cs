@@ -89,7 +89,7 @@ namespace UnityEngine.Playables
         {
         }
 
-        public static ScriptPlayable<T> Create(PlayableGraph graph, int inputCount = 0)
+        public static new ScriptPlayable<T> Create(PlayableGraph graph, int inputCount = 0)
         {
             return new ScriptPlayable<T>(graph, inputCount);
         }
