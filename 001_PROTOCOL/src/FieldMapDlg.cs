@@ -1,18 +1,14 @@
 using UnityEngine;
 using System;
-using NrCore;
 using ValtaNix;
 using System.Collections.Generic;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.GAME;
-using PROTOCOL.GAME.REQ;
 using ScrollGrid;
 using GameLogic.Field;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
-using PROTOCOL.GAME.RES;
-using TABLE;
 
 /// <summary>
 /// Field map screen: port list grid, overlay toggles and the detail panel. The grid is refilled
@@ -444,7 +440,7 @@ public class FieldMapDlg : UIForm
             var pkt = PROTOCOL.FLATBUFFERS.GS_SERVERINFO_GET_REQ.CreateGS_SERVERINFO_GET_REQ(NFlatBufferBuilder.FBB);
             return pkt;
         };
-        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SERVERINFO_GET_REQ>(ID.ePACKET_ID.FLATBUFFERS_GAME_REQUEST, ID.ePACKET_ID.FLATBUFFERS_GS_SERVERINFO_GET_REQ, func);
+        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SERVERINFO_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_GAME_REQUEST, PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_GS_SERVERINFO_GET_REQ, func);
     }
 
     void OnClick_Button_Resource()
