@@ -8,7 +8,7 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        static Tweener Make(object target, float duration, Action onStart, Action<float> apply, Func<float> distance)
+        internal static Tweener Make(object target, float duration, Action onStart, Action<float> apply, Func<float> distance)
         {
             Tweener tween = new Tweener();
             tween.target = target;
@@ -172,14 +172,6 @@ namespace DG.Tweening
             float u2 = u * u;
             float u3 = u2 * u;
             return 0.5f * ((2f * p1) + (-p0 + p2) * u + (2f * p0 - 5f * p1 + 4f * p2 - p3) * u2 + (-p0 + 3f * p1 - 3f * p2 + p3) * u3);
-        }
-
-        public static Tweener DOFieldOfView(this Camera target, float endValue, float duration)
-        {
-            float from = 0f;
-            return Make(target, duration, () => from = target.fieldOfView,
-                t => target.fieldOfView = Mathf.LerpUnclamped(from, endValue, t),
-                () => Mathf.Abs(endValue - from));
         }
 
         /// <summary>Ends every tween started on this target; complete sends them to their end first.</summary>
