@@ -2,10 +2,12 @@
 // when no mobile platform is set). Sign-in accepts the device's own account: a guest account keyed
 // by the device id, signed in from the start and again by any login call. Linking other services,
 // e-mail accounts, merging and the SDK's web pages are not available here and answer an error.
+// Replies go the way native ones do (PluginReply).
 using System;
 using System.Collections.Generic;
 using Dradevo;
 using PrivateDradevo.SimpleJSON;
+using com.welmeza.platform.unity.plugin;
 using UnityEngine;
 
 namespace PrivateDradevo.Helper
@@ -56,12 +58,12 @@ namespace PrivateDradevo.Helper
         void LoginReply(string callbackID, string methodName)
         {
             SignInDeviceAccount();
-            DradevoNativeReply.Success(callbackID, methodName, new JSONClass());
+            PluginReply.Success(callbackID, methodName, new JSONClass());
         }
 
         void NotAvailable(string callbackID, string methodName)
         {
-            DradevoNativeReply.Failure(callbackID, methodName, NOT_AVAILABLE, NOT_AVAILABLE_MESSAGE);
+            PluginReply.Failure(callbackID, methodName, NOT_AVAILABLE, NOT_AVAILABLE_MESSAGE);
         }
 
         public bool HasAccessToken() { return signedIn && accessToken.Length > 0; }
@@ -86,7 +88,7 @@ namespace PrivateDradevo.Helper
             JSONClass data = new JSONClass();
             data["profile_ui_state"] = Auth.ProfileUIState.CLOSED.ToString();
             data["profile_ui_data"] = string.Empty;
-            DradevoNativeReply.Success(callbackID, "ShowProfileByUI", data);
+            PluginReply.Success(callbackID, "ShowProfileByUI", data);
         }
 
         public void ShowCustomerServiceByUI(string callbackID, string gameNickName, string gameServerName, string userFieldsJson) { NotAvailable(callbackID, "ShowCustomerServiceByUI"); }
@@ -104,18 +106,18 @@ namespace PrivateDradevo.Helper
         public void Logout(string callbackID)
         {
             SignOut();
-            DradevoNativeReply.Success(callbackID, "Logout", new JSONClass());
+            PluginReply.Success(callbackID, "Logout", new JSONClass());
         }
 
         public void Withdraw(string callbackID)
         {
             SignOut();
             alreadyLogin = false;
-            DradevoNativeReply.Success(callbackID, "Withdraw", new JSONClass());
+            PluginReply.Success(callbackID, "Withdraw", new JSONClass());
         }
 
         /// <summary>The terms count as accepted on this device.</summary>
-        public void ShowClickWrapByUI(string callbackID) { DradevoNativeReply.Success(callbackID, "ShowClickWrapByUI", new JSONClass()); }
+        public void ShowClickWrapByUI(string callbackID) { PluginReply.Success(callbackID, "ShowClickWrapByUI", new JSONClass()); }
         public void RequestMergeAccount(string callbackID, string userkey) { NotAvailable(callbackID, "RequestMergeAccount"); }
         public void RequestVerifyAccount(string callbackID, Auth.AuthType authType) { NotAvailable(callbackID, "RequestVerifyAccount"); }
         public void ManagementEmailAccount(string callbackID, Auth.EmailOperationType operationType, string email, string password) { NotAvailable(callbackID, "ManagementEmailAccount"); }
@@ -125,7 +127,7 @@ namespace PrivateDradevo.Helper
         {
             JSONClass data = new JSONClass();
             data["exists"].AsInt = 0;
-            DradevoNativeReply.Success(callbackID, "CheckExistChineseRealName", data);
+            PluginReply.Success(callbackID, "CheckExistChineseRealName", data);
         }
 
         public void AddChineseRealName(string callbackID, string realName, string idNumber) { NotAvailable(callbackID, "AddChineseRealName"); }

@@ -5,6 +5,7 @@
 using System.Globalization;
 using Dradevo;
 using PrivateDradevo.SimpleJSON;
+using com.welmeza.platform.unity.plugin;
 using UnityEngine;
 
 namespace PrivateDradevo.Helper
@@ -34,7 +35,7 @@ namespace PrivateDradevo.Helper
             data["bill"] = branchURL ?? string.Empty;
             data["sys"] = branchURL ?? string.Empty;
             data["push"] = branchURL ?? string.Empty;
-            DradevoNativeReply.Success(callbackID, "RequestDradevoServiceURL", data);
+            PluginReply.Success(callbackID, "RequestDradevoServiceURL", data);
         }
 
         public string GetDeviceMCC() { return string.Empty; }
@@ -47,12 +48,12 @@ namespace PrivateDradevo.Helper
 
         public void ShowWebviewByUI(string callbackID, bool enableLoadingBar, string url)
         {
-            DradevoNativeReply.Failure(callbackID, "ShowWebviewByUI", -1, "no web view on this device");
+            PluginReply.Failure(callbackID, "ShowWebviewByUI", -1, "no web view on this device");
         }
 
         public void RequestPolicyURL(string callbackID, string language)
         {
-            DradevoNativeReply.Failure(callbackID, "RequestPolicyURL", -1, "no policy page on this device");
+            PluginReply.Failure(callbackID, "RequestPolicyURL", -1, "no policy page on this device");
         }
     }
 }
