@@ -11,6 +11,7 @@ using System.Text;
 using PROTOCOL.FLATBUFFERS;
 using System;
 using ScrollGrid;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 /// <summary>
 /// Dialog for assigning up to three squadrons to fixed defense positions 1 to 3, for either the

@@ -11,6 +11,7 @@ using UnityEngine;
 using RSG;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
+using UNIT_INFO = PROTOCOL.COMMON.UNIT_INFO;
 
 /// <summary>
 /// Troop status dialog for either the home territory or one transport. InitFromTerriroty or

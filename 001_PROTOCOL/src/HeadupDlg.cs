@@ -6,6 +6,7 @@ using PROTOCOL.FLATBUFFERS;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 /// <summary>
 /// Base class for floating icons. It tracks every open icon in a shared static list and turns each

@@ -10,6 +10,7 @@ using PROTOCOL.GAME.ID;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 public class IndustryDlg : UIForm
 {

@@ -4,6 +4,7 @@ using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using System.Collections.Generic;
+using BATTLE_RESULT = JsonBattle.BATTLE_RESULT;
 
 /// <summary>
 /// One battle report mail. SetBattleContents rebuilds battleInfo from the flatbuffer report and

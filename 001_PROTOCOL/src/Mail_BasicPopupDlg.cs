@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UserProfile;
+using ITEM_INFO = PROTOCOL.COMMON.ITEM_INFO;
 
 public class Mail_BasicPopupDlg : UIForm
 {

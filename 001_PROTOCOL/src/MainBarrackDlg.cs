@@ -12,6 +12,7 @@ using FlatBuffers;
 using GameLogic.BuffEx;
 using ScrollGrid;
 using PROTOCOL.GAME.ID;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 /// <summary>
 /// Barrack dialog for choosing an infantry tier and a troop count. It keeps CurHireCount within

@@ -9,6 +9,7 @@ using PROTOCOL.COMMON;
 using ScrollGrid;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 public class MainForge2Dlg : UIForm
 {

@@ -135,7 +135,7 @@ public class MainUpgradeDlg : UIForm
 	void UpdateImmButton()
 	{
 		long imm_need_time = BuffCalculator.GetTimeWithSpeedBuff(User.Instance.GetBuffStatManager(),
-			(int)BuffEx.DefaultBuffType.TimeReduct_Barrack, _buildingData.BuildTime);
+			(int)GameLogic.BuffEx.DefaultBuffType.TimeReduct_Barrack, _buildingData.BuildTime);
 		long free_time = User.GetFreeBuildTime();
 		_needGold = User.Instance.CalcNeedGoldFromMyAssets(_needFood, _needIron, _needOil, _needSilver, imm_need_time - free_time);
 		_needGold += User.Instance.CalcNeedKeyItemToGold(_buildingData.BuildItem, _buildingData.BuildItemCount);
@@ -1124,7 +1124,7 @@ public class MainUpgradeDlg : UIForm
 		Refresh_NeedResources();
 
 		long need_time = BuffCalculator.GetTimeWithSpeedBuff(User.Instance.GetBuffStatManager(),
-			(int)BuffEx.DefaultBuffType.TimeReduct_Barrack, _buildingData.BuildTime);
+			(int)GameLogic.BuffEx.DefaultBuffType.TimeReduct_Barrack, _buildingData.BuildTime);
 		StringBuilder sb = new StringBuilder();
 		TimeSpan ts = new TimeSpan(0, 0, (int)need_time);
 		if (ts.Days > 0)
@@ -1144,7 +1144,7 @@ public class MainUpgradeDlg : UIForm
 			sb.Append(ts.Seconds + NTextManager.Instance.GetText("MEASURE_SECOND_COUNT"));
 		}
 
-		string buff = PublicUIMethod.GetSpeedBuffString((int)BuffEx.DefaultBuffType.TimeReduct_Barrack);
+		string buff = PublicUIMethod.GetSpeedBuffString((int)GameLogic.BuffEx.DefaultBuffType.TimeReduct_Barrack);
 
 		GetControl<UILabel>(Components.Label_UpgradeTime).text = PublicMethod.TimeToString(need_time) + buff;
 	}

@@ -7,6 +7,7 @@ using PROTOCOL.GAME.ID;
 using System;
 using UnityEngine;
 using UserProfile;
+using TERRITORY_INFO = PROTOCOL.COMMON.TERRITORY_INFO;
 
 public class ManagementDlg : UIForm
 {

@@ -12,6 +12,7 @@ using FlatBuffers;
 using GameLogic.BuffEx;
 using PROTOCOL.FLATBUFFERS;
 using DEFINE;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 //==================================================================
 // ShipUpgrade2Dlg
