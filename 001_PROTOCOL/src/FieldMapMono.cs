@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using GameLogic.Field;
+using JetBrains.Annotations;
 using PROTOCOL;
 using NDream;
 using PROTOCOL.FLATBUFFERS;
