@@ -23,7 +23,7 @@ namespace PROTOCOL
             // exceptions alike.
             try
             {
-                var ack = PROTOCOL.GAME.ACK.GS_ITEM_UNIT_USE_ACK.GetRootAsGS_ITEM_UNIT_USE_ACK(bytebuff, packetPool.NewPacket());
+                var ack = PROTOCOL.FLATBUFFERS.GS_ITEM_UNIT_USE_ACK.GetRootAsGS_ITEM_UNIT_USE_ACK(bytebuff, packetPool.NewPacket());
                 // Any nonzero result is an error and returns before the inventory or territory is
                 // touched. The finally block still disposes the pool.
                 if (ack.Result != ushort.MinValue)
@@ -228,7 +228,7 @@ namespace PROTOCOL
             PacketPool<GS_ITEM_USE_ACK> packetPool = new PacketPool<GS_ITEM_USE_ACK>();
             try
             {
-                var ack = PROTOCOL.GAME.ACK.GS_ITEM_USE_ACK.GetRootAsGS_ITEM_USE_ACK(byteBuffer, packetPool.NewPacket());
+                var ack = PROTOCOL.FLATBUFFERS.GS_ITEM_USE_ACK.GetRootAsGS_ITEM_USE_ACK(byteBuffer, packetPool.NewPacket());
                 // 0 is success. The codes -10, -11 and LIMIT_RESOURCE get their own message boxes,
                 // and everything else goes to the generic error handler.
                 if (ack.Result == 0)
@@ -658,7 +658,7 @@ namespace PROTOCOL
 			PacketPool<GS_JOIN_ACK> packetPool = new PacketPool<GS_JOIN_ACK>();
 			try
 			{	
-				var packet = PROTOCOL.GAME.ACK.GS_JOIN_ACK.GetRootAsGS_JOIN_ACK(bytebuff, packetPool.NewPacket());
+				var packet = PROTOCOL.FLATBUFFERS.GS_JOIN_ACK.GetRootAsGS_JOIN_ACK(bytebuff, packetPool.NewPacket());
 
 				// This runs before the result check, so the relogin state is reset on failure as
 				// well as on success.
@@ -746,7 +746,7 @@ namespace PROTOCOL
 
 			try
 			{
-				var ack = PROTOCOL.GAME.ACK.GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK.GetRootAsGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(bytebuff, packetPool.NewPacket());
+				var ack = PROTOCOL.FLATBUFFERS.GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK.GetRootAsGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(bytebuff, packetPool.NewPacket());
 
 				// The loading spinner is hidden before the result check, so it also closes on
 				// failure.

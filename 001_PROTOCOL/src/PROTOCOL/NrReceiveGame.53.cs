@@ -20,7 +20,7 @@ namespace PROTOCOL
             var packetPool = new PacketPool<GS_BLOCKUSER_REMOVE_ACK>();
             try
             {
-                var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_BLOCKUSER_REMOVE_ACK.GetRootAsGS_BLOCKUSER_REMOVE_ACK(bytebuff);
+                var rev_msg = PROTOCOL.FLATBUFFERS.GS_BLOCKUSER_REMOVE_ACK.GetRootAsGS_BLOCKUSER_REMOVE_ACK(bytebuff);
                 if (rev_msg.Result != 0)
                 {
 					WDebug.FLogError("GS_BLOCKUSER_REMOVE_ACK Result:" + rev_msg.Result);
@@ -60,7 +60,7 @@ namespace PROTOCOL
         {
             using (var packetPool = new PacketPool<GS_FAIL_SEND_MESSAGE_ACK>())
             {
-                var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_FAIL_SEND_MESSAGE_ACK.GetRootAsGS_FAIL_SEND_MESSAGE_ACK(bytebuff);
+                var rev_msg = PROTOCOL.FLATBUFFERS.GS_FAIL_SEND_MESSAGE_ACK.GetRootAsGS_FAIL_SEND_MESSAGE_ACK(bytebuff);
 
                 // Only result -100 shows a message. Any other result is dropped silently.
                 if (rev_msg.Result == -100)
@@ -74,7 +74,7 @@ namespace PROTOCOL
         {
             using (var packetPool = new PacketPool<GS_ISLE_STATUS_GET_ACK>())
             {
-                var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_ISLE_STATUS_GET_ACK.GetRootAsGS_ISLE_STATUS_GET_ACK(bytebuff);
+                var rev_msg = PROTOCOL.FLATBUFFERS.GS_ISLE_STATUS_GET_ACK.GetRootAsGS_ISLE_STATUS_GET_ACK(bytebuff);
 
                 if (rev_msg.Result == 0)
                 {
@@ -86,7 +86,7 @@ namespace PROTOCOL
         {
             using (var packetPool = new PacketPool<GS_ASSET_UPDATE_NFY>())
             {
-                var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_ASSET_UPDATE_NFY.GetRootAsGS_ASSET_UPDATE_NFY(bytebuff);
+                var rev_msg = PROTOCOL.FLATBUFFERS.GS_ASSET_UPDATE_NFY.GetRootAsGS_ASSET_UPDATE_NFY(bytebuff);
 
                 // Server values replace the local resource totals outright. They are not added to
                 // them. The on-screen counters are redrawn afterwards.
@@ -106,7 +106,7 @@ namespace PROTOCOL
     	{
     		using (var packetPool = new PacketPool<GS_RT_PATCH_VERSION_NFY>())
     		{
-    			var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_RT_PATCH_VERSION_NFY.GetRootAsGS_RT_PATCH_VERSION_NFY(bytebuff);
+    			var rev_msg = PROTOCOL.FLATBUFFERS.GS_RT_PATCH_VERSION_NFY.GetRootAsGS_RT_PATCH_VERSION_NFY(bytebuff);
     			RTPatch.Instance.CheckVersion(rev_msg.Version, NrTSingleton<Language>.Instance.GetLanguage());
 
     			// The text list is reloaded only when a patch version is held locally and the
@@ -126,7 +126,7 @@ namespace PROTOCOL
     	{
     		using (var packetPool = new PacketPool<GS_RT_PATCH_FILE_ACK>())
     		{
-    			var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_RT_PATCH_FILE_ACK.GetRootAsGS_RT_PATCH_FILE_ACK(bytebuff);
+    			var rev_msg = PROTOCOL.FLATBUFFERS.GS_RT_PATCH_FILE_ACK.GetRootAsGS_RT_PATCH_FILE_ACK(bytebuff);
     			RTPatch.Instance.SaveRTPatchData(rev_msg.Version, rev_msg.Size, rev_msg.GetPatchDataBytes(), NrTSingleton<Language>.Instance.GetLanguage());
     		}
     	}
@@ -136,7 +136,7 @@ namespace PROTOCOL
     	{
     		using (var packetPool = new PacketPool<GS_OUTMEMBER_SET_ACK>())
     		{
-    			var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_OUTMEMBER_SET_ACK.GetRootAsGS_OUTMEMBER_SET_ACK(bytebuff, packetPool.NewPacket());
+    			var rev_msg = PROTOCOL.FLATBUFFERS.GS_OUTMEMBER_SET_ACK.GetRootAsGS_OUTMEMBER_SET_ACK(bytebuff, packetPool.NewPacket());
 
     			if(0 == rev_msg.Result)
     			{
@@ -168,7 +168,7 @@ namespace PROTOCOL
 			
     		using (var packetPool = new PacketPool<GS_OUTMEMBER_COUNT_GET_ACK>())
     		{
-    			var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_OUTMEMBER_COUNT_GET_ACK.GetRootAsGS_OUTMEMBER_COUNT_GET_ACK(bytebuff, packetPool.NewPacket());
+    			var rev_msg = PROTOCOL.FLATBUFFERS.GS_OUTMEMBER_COUNT_GET_ACK.GetRootAsGS_OUTMEMBER_COUNT_GET_ACK(bytebuff, packetPool.NewPacket());
 
     			if (0 == rev_msg.Result)
     			{
@@ -195,7 +195,7 @@ namespace PROTOCOL
     	{
     		using (var packetPool = new PacketPool<GS_USER_CUSTOMIZED_SHOP_TIME_GET_ACK>())
     		{
-    			var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_USER_CUSTOMIZED_SHOP_TIME_GET_ACK.GetRootAsGS_USER_CUSTOMIZED_SHOP_TIME_GET_ACK(bytebuff, packetPool.NewPacket());
+    			var rev_msg = PROTOCOL.FLATBUFFERS.GS_USER_CUSTOMIZED_SHOP_TIME_GET_ACK.GetRootAsGS_USER_CUSTOMIZED_SHOP_TIME_GET_ACK(bytebuff, packetPool.NewPacket());
     			if (0 == rev_msg.Result)
     			{
     				// 결과 확인
@@ -211,7 +211,7 @@ namespace PROTOCOL
 		{
 			using (var packetPool = new PacketPool<GS_CASH_POINT_LIST_GET_ACK>())
 			{
-				var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_CASH_POINT_LIST_GET_ACK.GetRootAsGS_CASH_POINT_LIST_GET_ACK(bytebuff, packetPool.NewPacket());
+				var rev_msg = PROTOCOL.FLATBUFFERS.GS_CASH_POINT_LIST_GET_ACK.GetRootAsGS_CASH_POINT_LIST_GET_ACK(bytebuff, packetPool.NewPacket());
 				if(0 != rev_msg.Result)
 				{
 					return;
@@ -224,7 +224,7 @@ namespace PROTOCOL
 		{
 			using (var packetPool = new PacketPool<GS_CASH_POINT_USER_LIST_GET_ACK>())
 			{
-				var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_CASH_POINT_USER_LIST_GET_ACK.GetRootAsGS_CASH_POINT_USER_LIST_GET_ACK(bytebuff, packetPool.NewPacket());
+				var rev_msg = PROTOCOL.FLATBUFFERS.GS_CASH_POINT_USER_LIST_GET_ACK.GetRootAsGS_CASH_POINT_USER_LIST_GET_ACK(bytebuff, packetPool.NewPacket());
 				if(0 != rev_msg.Result)
 				{
 					return;
@@ -236,7 +236,7 @@ namespace PROTOCOL
 		{
 			using (var packetPool = new PacketPool<GS_MESSAGEBOX_NFY>())
 			{
-				var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_MESSAGEBOX_NFY.GetRootAsGS_MESSAGEBOX_NFY(bytebuff, packetPool.NewPacket());
+				var rev_msg = PROTOCOL.FLATBUFFERS.GS_MESSAGEBOX_NFY.GetRootAsGS_MESSAGEBOX_NFY(bytebuff, packetPool.NewPacket());
 				// Type 0 opens a one-button box with a title and parameters. Type 1 opens a popup
 				// alarm with contents only. Any other type shows nothing.
 				if (0 == rev_msg.Type)
@@ -305,7 +305,7 @@ namespace PROTOCOL
 		{
 			using (var packetPool = new PacketPool<GS_ROLLING_MESSAGE_NFY>())
 			{
-				var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_ROLLING_MESSAGE_NFY.GetRootAsGS_ROLLING_MESSAGE_NFY(bytebuff, packetPool.NewPacket());
+				var rev_msg = PROTOCOL.FLATBUFFERS.GS_ROLLING_MESSAGE_NFY.GetRootAsGS_ROLLING_MESSAGE_NFY(bytebuff, packetPool.NewPacket());
 					
 				// Refresh
 				RollingNoticeDlg.RollingNoticeDataServer.Clear();
@@ -371,7 +371,7 @@ namespace PROTOCOL
 		{
 			using (var packetPool = new PacketPool<GS_USER_PAYBACKPOINT_REWARD_GET_ACK>())
 			{
-				var rev_msg = PROTOCOL.FLATBUFFERS.GAME.gs.GS_USER_PAYBACKPOINT_REWARD_GET_ACK.GetRootAsGS_USER_PAYBACKPOINT_REWARD_GET_ACK(bytebuff);
+				var rev_msg = PROTOCOL.FLATBUFFERS.GS_USER_PAYBACKPOINT_REWARD_GET_ACK.GetRootAsGS_USER_PAYBACKPOINT_REWARD_GET_ACK(bytebuff);
 				if(0 == rev_msg.Result)
 				{
 					// 갱신 요청
@@ -395,7 +395,7 @@ namespace PROTOCOL
 		{
 			using(var packetPool = new PacketPool<GS_PLAYUSER_CHANGE_ACK>())
 			{
-				var result = PROTOCOL.FLATBUFFERS.GAME.gs.GS_PLAYUSER_CHANGE_ACK.GetRootAsGS_PLAYUSER_CHANGE_ACK(bytebuff, packetPool.NewPacket());
+				var result = PROTOCOL.FLATBUFFERS.GS_PLAYUSER_CHANGE_ACK.GetRootAsGS_PLAYUSER_CHANGE_ACK(bytebuff, packetPool.NewPacket());
 				
 				if (0 == result.Result)
 				{
@@ -409,7 +409,7 @@ namespace PROTOCOL
 		{
 			using(var packetPool=new PacketPool<GS_ITEM_COMBINATION_ACK>())
 			{
-				var msg=PROTOCOL.FLATBUFFERS.GAME.gs.GS_ITEM_COMBINATION_ACK.GetRootAsGS_ITEM_COMBINATION_ACK(bytebuff,packetPool.NewPacket());
+				var msg=PROTOCOL.FLATBUFFERS.GS_ITEM_COMBINATION_ACK.GetRootAsGS_ITEM_COMBINATION_ACK(bytebuff,packetPool.NewPacket());
 				if(0==msg.Result)
 				{
 					if(msg.UseItemCurLength>0)
@@ -517,7 +517,7 @@ namespace PROTOCOL
 		{
 			using (var packetPool = new PacketPool<GS_DAILY_EVENT_DATA_GET_ACK>())
 			{
-                var result = PROTOCOL.FLATBUFFERS.GAME.gs.GS_DAILY_EVENT_DATA_GET_ACK.GetRootAsGS_DAILY_EVENT_DATA_GET_ACK(byteBuffer, packetPool.NewPacket());
+                var result = PROTOCOL.FLATBUFFERS.GS_DAILY_EVENT_DATA_GET_ACK.GetRootAsGS_DAILY_EVENT_DATA_GET_ACK(byteBuffer, packetPool.NewPacket());
                 // The event data is stored only when the manager exists. The ShowUI check below
                 // runs either way.
                 if (NrTSingleton<EventManager>.Instance != null)
@@ -549,7 +549,7 @@ namespace PROTOCOL
         {
             using (var packetPool = new PacketPool<GS_DAILY_EVENT_RANKINFO_GET_ACK>())
             {
-                var result = PROTOCOL.FLATBUFFERS.GAME.gs.GS_DAILY_EVENT_RANKINFO_GET_ACK.GetRootAsGS_DAILY_EVENT_RANKINFO_GET_ACK(byteBuffer, packetPool.NewPacket());
+                var result = PROTOCOL.FLATBUFFERS.GS_DAILY_EVENT_RANKINFO_GET_ACK.GetRootAsGS_DAILY_EVENT_RANKINFO_GET_ACK(byteBuffer, packetPool.NewPacket());
                 NrTSingleton<RankManager>.Instance.Set_Daily_Event_RankInfo_Get_Ack(result);
             }            
         }
@@ -558,7 +558,7 @@ namespace PROTOCOL
 		{
 			using(var packetPool = new PacketPool<GS_RANKING_DAILY_SET_ACK>())
 			{
-				var result = PROTOCOL.FLATBUFFERS.GAME.gs.GS_RANKING_DAILY_SET_ACK.GetRootAsGS_RANKING_DAILY_SET_ACK(bytebuff, packetPool.NewPacket());
+				var result = PROTOCOL.FLATBUFFERS.GS_RANKING_DAILY_SET_ACK.GetRootAsGS_RANKING_DAILY_SET_ACK(bytebuff, packetPool.NewPacket());
                 if (NrTSingleton<EventManager>.Instance != null)
                 {
                     // Points are updated first so the slider refresh below reads the new values.
