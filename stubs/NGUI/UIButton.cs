@@ -218,7 +218,7 @@ public class UIProgressBar : MonoBehaviour
 	/// <summary>0 or 1 for a smooth value; otherwise the value snaps to that many evenly spaced steps.</summary>
 	public int numberOfSteps = 0;
 
-	protected float mValue = 1f;
+	[SerializeField] protected float mValue = 1f;
 
 	public float value
 	{
@@ -227,19 +227,22 @@ public class UIProgressBar : MonoBehaviour
 			if (numberOfSteps > 1) return Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
 			return mValue;
 		}
-		set
+		set { Set(value, true); }
+	}
+
+	/// <summary>Sets the value; with notify, onChange runs when it changed.</summary>
+	public void Set(float val, bool notify = true)
+	{
+		float before = value;
+		mValue = Mathf.Clamp01(val);
+		float after = value;
+		if (before == after) return;
+		ForceUpdate();
+		if (notify && current == null && NGUITools.GetActive(this))
 		{
-			float before = this.value;
-			mValue = Mathf.Clamp01(value);
-			float after = this.value;
-			if (before == after) return;
-			ForceUpdate();
-			if (current == null && NGUITools.GetActive(this))
-			{
-				current = this;
-				EventDelegate.Execute(onChange);
-				current = null;
-			}
+			current = this;
+			EventDelegate.Execute(onChange);
+			current = null;
 		}
 	}
 
@@ -295,8 +298,8 @@ public class UIInput : MonoBehaviour
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	string mValue = "";
-	string mDefaultText = "";
+	[SerializeField] string mValue = "";
+	[SerializeField] string mDefaultText = "";
 	Color mDefaultColor = new Color(0.7f, 0.7f, 0.7f, 1f);
 	bool mSelected = false;
 

@@ -12,13 +12,13 @@ public class UILabel : UIWidget
 {
 	public enum Effect { None, Shadow, Outline, Outline8 }
 
-	string mText = "";
-	int mFontSize = 16;
-	bool mApplyGradient = false;
-	Color mGradientTop = Color.white;
-	Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
-	Effect mEffectStyle = Effect.None;
-	Color mEffectColor = Color.black;
+	[SerializeField] string mText = "";
+	[SerializeField] int mFontSize = 16;
+	[SerializeField] bool mApplyGradient = false;
+	[SerializeField] Color mGradientTop = Color.white;
+	[SerializeField] Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
+	[SerializeField] Effect mEffectStyle = Effect.None;
+	[SerializeField] Color mEffectColor = Color.black;
 
 	public string text
 	{

@@ -29,12 +29,12 @@ public class UIPanel : UIRect
 	public int sortingOrder = 0;
 	public bool softBorderPadding = true;
 
-	float mAlpha = 1f;
-	int mDepth = 0;
-	UIDrawCall.Clipping mClipping = UIDrawCall.Clipping.None;
-	Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
-	Vector2 mClipOffset = Vector2.zero;
-	Vector2 mClipSoftness = new Vector2(4f, 4f);
+	[SerializeField] float mAlpha = 1f;
+	[SerializeField] int mDepth = 0;
+	[SerializeField] UIDrawCall.Clipping mClipping = UIDrawCall.Clipping.None;
+	[SerializeField] Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
+	[SerializeField] Vector2 mClipOffset = Vector2.zero;
+	[SerializeField] Vector2 mClipSoftness = new Vector2(4f, 4f);
 	Vector4 mLastClip;
 	Vector3 mLastPos;
 
@@ -206,7 +206,7 @@ public class UIPanel : UIRect
 	}
 
 	/// <summary>Applies the anchors and tells onClipMove when the clip region has moved.</summary>
-	public void Update()
+	public override void Update()
 	{
 		UpdateAnchors();
 		CheckClipMoved();

@@ -42,9 +42,9 @@ public class UIAtlas : MonoBehaviour
 
 public class UISprite : UIWidget
 {
-	UIAtlas mAtlas;
-	string mSpriteName;
-	float mFillAmount = 1f;
+	[SerializeField] UIAtlas mAtlas;
+	[SerializeField] string mSpriteName;
+	[SerializeField] float mFillAmount = 1f;
 	bool mGray = false;
 	protected UISpriteData mSprite;
 
@@ -146,7 +146,7 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
-	Texture mTexture;
+	[SerializeField] Texture mTexture;
 
 	public override Texture mainTexture
 	{

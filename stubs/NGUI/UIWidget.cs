@@ -87,7 +87,8 @@ public abstract class UIRect : MonoBehaviour
 		UpdateAnchors();
 	}
 
-	void Update()
+	/// <summary>One frame: the anchors are applied, then OnUpdate runs. Callers may run it at once.</summary>
+	public virtual void Update()
 	{
 		UpdateAnchors();
 		OnUpdate();
@@ -106,12 +107,12 @@ public class UIWidget : UIRect
 	/// <summary>Keeps a BoxCollider on the object sized to the widget.</summary>
 	public bool autoResizeBoxCollider = false;
 
-	protected Color mColor = Color.white;
-	protected Pivot mPivot = Pivot.Center;
-	protected int mWidth = 100;
-	protected int mHeight = 100;
-	protected int mDepth = 0;
-	protected Material mMat;
+	[SerializeField] protected Color mColor = Color.white;
+	[SerializeField] protected Pivot mPivot = Pivot.Center;
+	[SerializeField] protected int mWidth = 100;
+	[SerializeField] protected int mHeight = 100;
+	[SerializeField] protected int mDepth = 0;
+	[SerializeField] protected Material mMat;
 	UIPanel mPanel;
 
 	public Color color
