@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
-using GAME;
 using ValtaNix;
 using UnityEngine;
 
@@ -9,7 +8,6 @@ using PROTOCOL;
 using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;
 
-using Json;
 
 /// <summary>
 /// Lists the reward items of the quest table row set by setTableKey and sends the claim request for
@@ -119,7 +117,7 @@ public class BattleRewardDlg : UIForm
                 return GS_QUEST_REWARD_GET_REQ.CreateGS_QUEST_REWARD_GET_REQ(fbb, lastTableIndex);
             };
 
-        NFlatBufferBuilder.SendBytes<GS_QUEST_REWARD_GET_REQ>(ID.ePACKET_ID.GAME_CONNECTINFO, ID.ePACKET_ID.GS_QUEST_REWARD_GET_REQ, func, false );
+        NFlatBufferBuilder.SendBytes<GS_QUEST_REWARD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME_CONNECTINFO, PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_REWARD_GET_REQ, func, false );
         // Hides the spinner after 10 seconds if closeDlg has not cancelled this first.
         this.Invoke("waitLoading", 10f);
     }

@@ -1,8 +1,4 @@
 using System;
-using DataQuery;
-using NrImageDownloader;
-using NTUTIL;
-using GameLog;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using FlatBuffers;
@@ -10,7 +6,6 @@ using ValtaNix;
 using DEFINE;
 using UnityEngine;
 using System.Collections.Generic;
-using ClientCommon.UI.WidgetControl;
 
 /// <summary>
 /// Popup for one day of the daily login bonus. It fills a grid with that day's rewards and claims
@@ -122,8 +117,8 @@ public class GetDailyItemDlg : UIForm
 	{
 
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_DAILY_BONUS_REQ>(
-			ID.ePACKET_ID.GAME_GROUP,
-			ID.ePACKET_ID.GS_DAILY_BONUS_REQ,
+			PROTOCOL.GAME.ID.ePACKET_ID.GAME_GROUP,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_DAILY_BONUS_REQ,
 			() => {
 				Offset<PROTOCOL.FLATBUFFERS.GS_DAILY_BONUS_REQ> value = PROTOCOL.FLATBUFFERS.GS_DAILY_BONUS_REQ.CreateGS_DAILY_BONUS_REQ(
 				FlatBuffers.NFlatBufferBuilder.FBB
@@ -304,8 +299,8 @@ public class GetDailyItemDlg : UIForm
 
 		// Normal claim. The false flag marks it as not a skip.
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_DAILY_BONUS_REQ>(
-			ID.ePACKET_ID.GAME_GROUP,
-			ID.ePACKET_ID.GS_DAILY_BONUS_REQ,
+			PROTOCOL.GAME.ID.ePACKET_ID.GAME_GROUP,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_DAILY_BONUS_REQ,
 			() => {
 				Offset<PROTOCOL.FLATBUFFERS.GS_DAILY_BONUS_REQ> value = PROTOCOL.FLATBUFFERS.GS_DAILY_BONUS_REQ.CreateGS_DAILY_BONUS_REQ(
 				FlatBuffers.NFlatBufferBuilder.FBB

@@ -1,10 +1,8 @@
 using System;
 using PROTOCOL.COMMON;
 using UnityEngine;
-using STATICDATA;
 using Datas;
 using ValtaNix;
-using NRandom = ValtaNix.Random;
 using PROTOCOL.GAME;
 
 

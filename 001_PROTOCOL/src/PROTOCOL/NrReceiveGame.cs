@@ -7,12 +7,9 @@ using PROTOCOL.GAME.ID;
 using UnityEngine;
 using PROTOCOL.FLATBUFFERS;
 using ValtaNix;
-using SolmeVio.Log;
-using SolmeVio.DataTracking;
-using Debug = SolmeVio.WDebug;
+using Debug = NDream.WDebug;
 using Assets.Scripts.Network;
 using Assets.Scripts.Network.WAS;
-using STORE = PROTOCOL.FLATBUFFERS.STORE;
 
 namespace PROTOCOL
 {
