@@ -300,7 +300,7 @@ public class UIInput : MonoBehaviour
 
 	[SerializeField] string mValue = "";
 	[SerializeField] string mDefaultText = "";
-	Color mDefaultColor = new Color(0.7f, 0.7f, 0.7f, 1f);
+	[SerializeField] Color mDefaultColor = new Color(0.7f, 0.7f, 0.7f, 1f);
 	bool mSelected = false;
 
 	public string defaultText

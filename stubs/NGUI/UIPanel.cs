@@ -22,7 +22,7 @@ public class UIPanel : UIRect
 
 	public static List<UIPanel> list = new List<UIPanel>();
 
-	public List<UIWidget> widgets = new List<UIWidget>();
+	[System.NonSerialized] public List<UIWidget> widgets = new List<UIWidget>();
 
 	public RenderQueue renderQueue = RenderQueue.Automatic;
 	public int startingRenderQueue = 3000;

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>One sprite's rectangle in its atlas texture, in pixels, with its border sizes.</summary>
+[System.Serializable]
 public class UISpriteData
 {
 	public string name = "Sprite";
@@ -45,8 +46,8 @@ public class UISprite : UIWidget
 	[SerializeField] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName;
 	[SerializeField] float mFillAmount = 1f;
-	bool mGray = false;
-	protected UISpriteData mSprite;
+	[SerializeField] bool mGray = false;
+	[System.NonSerialized] protected UISpriteData mSprite;
 
 	public UIAtlas atlas
 	{
