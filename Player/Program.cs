@@ -1,11 +1,157 @@
-// The start: does the Unity player's part for the game and no more.
+// The start: does the Unity player's part for the game and no more. It sets the player's folders,
+// builds the start scene from Data/StartScene.txt (objects and the game's components on them, by
+// type name, as the scene would hold them), applies Data/player.settings (which points the game's
+// server settings at 127.0.0.1), then runs frames until the game quits or the frame count given
+// with --frames is reached.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
 namespace Player
 {
     public static class Program
     {
+        const float FRAME_TIME = 1f / 30f;
+
         public static int Main(string[] args)
         {
-            return 0;
+            int maxFrames = -1;
+            for (int i = 0; i < args.Length; ++i)
+            {
+                if (args[i] == "--frames" && i + 1 < args.Length)
+                    maxFrames = int.Parse(args[++i]);
+            }
+
+            string dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
+            string persistentPath = Path.Combine(AppContext.BaseDirectory, "Persistent");
+            Application.SetFolders(dataPath, persistentPath);
+            FrameLoop.DefaultDeltaTime = FRAME_TIME;
+
+            Dictionary<Type, List<Component>> scene = StartScene.Build(Path.Combine(dataPath, "StartScene.txt"));
+            StartScene.ApplySettings(Path.Combine(dataPath, "player.settings"), scene);
+
+            var clock = Stopwatch.StartNew();
+            int frame = 0;
+            while (!Application.QuitRequested && (maxFrames < 0 || frame < maxFrames))
+            {
+                FrameLoop.RunFrame();
+                ++frame;
+                // Frames keep real time, as the game's timers read it.
+                int wait = (int)(frame * FRAME_TIME * 1000f - clock.ElapsedMilliseconds);
+                if (wait > 0)
+                    Thread.Sleep(wait);
+            }
+            FrameLoop.Quit();
+            return Application.ExitCode;
+        }
+    }
+
+    /// <summary>
+    /// The start scene from its plain description, and the settings applied to it.
+    /// </summary>
+    public static class StartScene
+    {
+        /// <summary>
+        /// Each line: an object's path (parents first, '/' between names), ':', then the components
+        /// it carries, by type name. Lines starting with '#' are notes.
+        /// </summary>
+        public static Dictionary<Type, List<Component>> Build(string file)
+        {
+            var made = new Dictionary<Type, List<Component>>();
+            foreach (string[] parts in Lines(file, ':'))
+            {
+                GameObject go = FindOrCreate(parts[0].Trim());
+                foreach (string typeName in parts[1].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Type type = FindType(typeName);
+                    if (type == null)
+                        throw new InvalidDataException(string.Format("{0}: no component type {1}", file, typeName));
+                    Component c = go.GetComponent(type) ?? go.AddComponent(type);
+                    if (!made.ContainsKey(type))
+                        made[type] = new List<Component>();
+                    made[type].Add(c);
+                }
+            }
+            return made;
+        }
+
+        /// <summary>
+        /// Each line: Type.member = value. A static member is set on the type; another on each
+        /// component of that type in the start scene.
+        /// </summary>
+        public static void ApplySettings(string file, Dictionary<Type, List<Component>> scene)
+        {
+            foreach (string[] parts in Lines(file, '='))
+            {
+                string name = parts[0].Trim();
+                int dot = name.LastIndexOf('.');
+                Type type = FindType(name.Substring(0, dot));
+                string memberName = name.Substring(dot + 1);
+                const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+                FieldInfo field = type == null ? null : type.GetField(memberName, flags);
+                PropertyInfo prop = type == null || field != null ? null : type.GetProperty(memberName, flags);
+                if (field == null && prop == null)
+                    throw new InvalidDataException(string.Format("{0}: no setting {1}", file, name));
+
+                Type valueType = field != null ? field.FieldType : prop.PropertyType;
+                object value = Convert.ChangeType(parts[1].Trim(), valueType);
+                bool isStatic = field != null ? field.IsStatic : prop.GetMethod.IsStatic;
+                IEnumerable<object> targets = isStatic ? new object[] { null }
+                    : (scene.TryGetValue(type, out List<Component> list) ? list.Cast<object>() : Enumerable.Empty<object>());
+                foreach (object target in targets)
+                {
+                    if (field != null)
+                        field.SetValue(target, value);
+                    else
+                        prop.SetValue(target, value);
+                }
+            }
+        }
+
+        static IEnumerable<string[]> Lines(string file, char separator)
+        {
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line[0] == '#')
+                    continue;
+                int at = line.IndexOf(separator);
+                if (at <= 0)
+                    throw new InvalidDataException(string.Format("{0}: no '{1}' in \"{2}\"", file, separator, line));
+                yield return new[] { line.Substring(0, at), line.Substring(at + 1) };
+            }
+        }
+
+        static GameObject FindOrCreate(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            if (go != null)
+                return go;
+            int slash = path.LastIndexOf('/');
+            go = new GameObject(slash < 0 ? path : path.Substring(slash + 1));
+            if (slash > 0)
+                go.transform.SetParent(FindOrCreate(path.Substring(0, slash)).transform, false);
+            return go;
+        }
+
+        // The game's types by name, then the engine's and plug-ins' ones.
+        static Type FindType(string name)
+        {
+            foreach (string asmName in new[] { "Game", "UnityEngine", "NGUI", "Plugins" })
+            {
+                Assembly asm;
+                try { asm = Assembly.Load(asmName); }
+                catch (FileNotFoundException) { continue; }
+                Type type = asm.GetType(name);
+                if (type != null)
+                    return type;
+            }
+            return null;
         }
     }
 }

@@ -30,10 +30,10 @@ namespace ValtaNix
         readonly Dictionary<string, Dictionary<string, string>> m_groups = new Dictionary<string, Dictionary<string, string>>();
 
         /// <summary>
-        /// Reads a text table into a group, replacing what the group held. A table is one entry a
-        /// line, the key and its text split by a tab; blank lines and lines starting with '#' are
-        /// skipped, and "\n" in a text stands for a line break. Returns false, leaving the group as
-        /// it was, when the table can't be read.
+        /// Reads a text table into a group, replacing what the group held. A table is a data text
+        /// file (NDataReader) whose [Table] section holds one entry a row: the key, a tab, the
+        /// text, where "\n" stands for a line break. Returns false, leaving the group as it was,
+        /// when the table can't be read.
         /// </summary>
         public bool LoadGroup(string group, IContextLoader loader, string path)
         {
@@ -42,15 +42,15 @@ namespace ValtaNix
                 return false;
 
             var texts = new Dictionary<string, string>();
-            foreach (string raw in context.Split('\n'))
+            using (NDataReader reader = new NDataReader())
             {
-                string line = raw.TrimEnd('\r');
-                if (line.Length == 0 || line[0] == '#')
-                    continue;
-                int tab = line.IndexOf('\t');
-                if (tab <= 0)
-                    continue;
-                texts[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n");
+                if (!reader.LoadFrom(context) || !reader.BeginSection("[Table]"))
+                    return false;
+                foreach (NDataReader.Row row in reader)
+                {
+                    if (row[0].Length > 0)
+                        texts[row[0]] = row[1].Replace("\\n", "\n");
+                }
             }
             m_groups[group] = texts;
             return true;
