@@ -11,7 +11,7 @@ namespace PROTOCOL
     /// passed on as it came. Each connection has its own receive thread, which reads whole packets and
     /// hands them to OnReceivePacket, so the handlers run on that thread.
     /// </summary>
-    public abstract class BaseNet_Game
+    public abstract partial class BaseNet_Game
     {
         private readonly object m_lock = new object();
         private readonly object m_sendLock = new object();
@@ -21,11 +21,6 @@ namespace PROTOCOL
         private string m_strIP;
         private int m_iPort;
         private SendPacketData m_lastSend;
-
-        public static BaseNet_Game GetInstance()
-        {
-            return NetFB.Instance;
-        }
 
         public bool isConnected
         {
@@ -79,11 +74,10 @@ namespace PROTOCOL
                 socket.NoDelay = true;
                 socket.Connect(address, port);
             }
-            catch (Exception e)
+            catch (Exception e) when (e is SocketException || e is FormatException)
             {
                 if (socket != null)
                     socket.Close();
-                NDebug.Log("ConnectGameServer failed : " + e.Message);
                 return false;
             }
 

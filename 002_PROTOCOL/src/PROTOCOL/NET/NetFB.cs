@@ -1,5 +1,16 @@
 namespace PROTOCOL
 {
+    public abstract partial class BaseNet_Game
+    {
+        /// <summary>
+        /// The game server connection is the one NetFB.
+        /// </summary>
+        public static BaseNet_Game GetInstance()
+        {
+            return NetFB.Instance;
+        }
+    }
+
     /// <summary>
     /// The game server connection whose packets carry FlatBuffers tables. A received packet goes to
     /// the handler that NrReceiveGame registered for its id; a broken connection goes to
