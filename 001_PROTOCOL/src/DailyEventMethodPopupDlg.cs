@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using ScrollGrid;
-using Quest;
 using ValtaNix;
-using ItemInfoTool;
 
 /// <summary>
 /// Lists how points are earned for the kinds passed in; SetPointKind and SetTitleString must run

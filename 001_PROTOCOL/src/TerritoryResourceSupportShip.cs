@@ -1,11 +1,8 @@
 using ValtaNix;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using System.Collections;
 using System.Collections.Generic;
 using DEFINE;
-using SolmeVio.AR;
-using SolmeVio.AR.Subscribe;
 using PROTOCOL;
 using PROTOCOL.GAME;
 using FlatBuffers;
@@ -186,8 +183,8 @@ public class TerritoryResourceSupportShip : MonoBehaviour {
 			return PROTOCOL.FLATBUFFERS.GS_MILSPT_TAKE_RECEIVE_REQ.CreateGS_MILSPT_TAKE_RECEIVE_REQ(NFlatBufferBuilder.FBB, instanceID, 0, 0, 0, 0);
 		};
 		NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MILSPT_TAKE_RECEIVE_REQ>(
-			ID.ePACKET_ID.GS_MILSPT_TAKE_RECEIVE_REQ,
-			ID.ePACKET_ID.GS_MILSPT_TAKE_RECEIVE_ACK,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_MILSPT_TAKE_RECEIVE_REQ,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_MILSPT_TAKE_RECEIVE_ACK,
 			offsetMethod, true);
 		yield return true;
 	}

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using PROTOCOL.COMMON;
 using UnityEngine;
-using STATICDATA;
 using Datas;
 using ValtaNix;
-using NRandom = ValtaNix.Random;
 
 
 public class ExtWindowItem_DailyEventExplainInfo : ExtensionWindowItemInfo
