@@ -167,4 +167,36 @@ public partial class User
 			return GS_UNIT_BUNKER_LIST_REQ.EndGS_UNIT_BUNKER_LIST_REQ(NFlatBufferBuilder.FBB);
 		});
 	}
+
+	/// <summary>
+	/// Claims the reward of a ship's crew. Only one claim is out at a time: the flag is cleared here
+	/// and set again by the answer, whatever its result.
+	/// </summary>
+	public void SendGS_SHIP_CREW_REWARD_GET_REQ(long shipID, int shipCrewID)
+	{
+		if (!enableGS_SHIP_CREW_REWARD_GET_REQ)
+			return;
+
+		enableGS_SHIP_CREW_REWARD_GET_REQ = false;
+		NFlatBufferBuilder.SendBytes<GS_SHIP_CREW_REWARD_GET_REQ>(ePACKET_ID.GS_SHIP_CREW_REWARD_GET_REQ, ePACKET_ID.GS_SHIP_CREW_REWARD_GET_ACK,
+			() => GS_SHIP_CREW_REWARD_GET_REQ.CreateGS_SHIP_CREW_REWARD_GET_REQ(NFlatBufferBuilder.FBB, shipID, shipCrewID));
+	}
+
+	/// <summary>
+	/// Claims the drop box reward in one of the empire event's reward slots.
+	/// </summary>
+	public void SendGS_EMPIRE_EVENT_REWARD_REQ(int rewardSlotIndex)
+	{
+		NFlatBufferBuilder.SendBytes<GS_EMPIRE_EVENT_REWARD_REQ>(ePACKET_ID.GS_EMPIRE_EVENT_REWARD_REQ, ePACKET_ID.GS_EMPIRE_EVENT_REWARD_ACK,
+			() => GS_EMPIRE_EVENT_REWARD_REQ.CreateGS_EMPIRE_EVENT_REWARD_REQ(NFlatBufferBuilder.FBB, UID, rewardSlotIndex));
+	}
+
+	/// <summary>
+	/// Collects the reward of a finished work, by its work index.
+	/// </summary>
+	public void SendGS_WORK_REWARD_REQ(long workIDX)
+	{
+		NFlatBufferBuilder.SendBytes<GS_WORK_REWARD_REQ>(ePACKET_ID.GS_WORK_REWARD_REQ, ePACKET_ID.GS_WORK_REWARD_ACK,
+			() => GS_WORK_REWARD_REQ.CreateGS_WORK_REWARD_REQ(NFlatBufferBuilder.FBB, UID, workIDX));
+	}
 }
