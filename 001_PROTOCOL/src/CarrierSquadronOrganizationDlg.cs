@@ -52,7 +52,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
         _GridAircraft = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Aircraft);
         GameObject gridItem = _GridAircraft._serializeInfo.item;
         _LabelBoading = GetControl<UILabel>(Components.Label_Boarding);
-        gridItem.AddComponent<GridItem_SquadronOrganiztion>();
+        gridItem.AddComponent<GridItem_CarrierSquadronOrganiztion>();
         gridItem.SetActive(false);
 
         List<object> list = new List<object>();
@@ -117,7 +117,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
             if (i == null || i._obj == null)
                 continue;
 
-            GridItem_SquadronOrganiztion data = i._obj.GetComponent<GridItem_SquadronOrganiztion>();
+            GridItem_CarrierSquadronOrganiztion data = i._obj.GetComponent<GridItem_CarrierSquadronOrganiztion>();
             if (data != null && data.gameObject.activeInHierarchy) {
                 return data.gameObject;
             }
@@ -132,7 +132,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
             if (i == null || i._obj == null)
                 continue;
 
-            GridItem_SquadronOrganiztion data = i._obj.GetComponent<GridItem_SquadronOrganiztion>();
+            GridItem_CarrierSquadronOrganiztion data = i._obj.GetComponent<GridItem_CarrierSquadronOrganiztion>();
             if (data != null && data.gameObject.activeInHierarchy)
             {
                 return data.GetSlider();
@@ -152,7 +152,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
             if (i == null || i._obj == null)
                 continue;
 
-            GridItem_SquadronOrganiztion data = i._obj.GetComponent<GridItem_SquadronOrganiztion>();
+            GridItem_CarrierSquadronOrganiztion data = i._obj.GetComponent<GridItem_CarrierSquadronOrganiztion>();
             if (data != null && data.gameObject.activeInHierarchy)
             {
                 return data.AlreadyMax();
@@ -171,7 +171,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
         PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
         loadable = true;
 
-        GridItem_SquadronOrganiztion[] gridList = ((Component)_GridAircraft).gameObject.GetComponentsInChildren<GridItem_SquadronOrganiztion>();
+        GridItem_CarrierSquadronOrganiztion[] gridList = ((Component)_GridAircraft).gameObject.GetComponentsInChildren<GridItem_CarrierSquadronOrganiztion>();
         for (int i = 0; i < gridList.Length; i++ )
         {
             if (gridList[i] == null)
@@ -189,7 +189,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
         int orderCount = 0;
         for (int i = 0; i < _GridAircraft._dataManager._TotalDataList.Count; i++)
         {
-            var data = _GridAircraft._dataManager._TotalDataList[i] as GridItem_SquadronOrganiztionInfo;
+            var data = _GridAircraft._dataManager._TotalDataList[i] as GridItem_CarrierSquadronOrganiztionInfo;
             if (data == null)
                 continue;
 
@@ -242,7 +242,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
         List<int> aircraftList = new List<int>();
         for (int i = 0; i < _GridAircraft._dataManager._TotalDataList.Count; i++)
         {
-            var data = _GridAircraft._dataManager._TotalDataList[i] as GridItem_SquadronOrganiztionInfo;
+            var data = _GridAircraft._dataManager._TotalDataList[i] as GridItem_CarrierSquadronOrganiztionInfo;
             if (data == null)
                 continue;
 
@@ -317,7 +317,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
         int curCount = 0;
         for (int i = 0; i < _GridAircraft._dataManager._TotalDataList.Count; i++)
         {
-            var data = _GridAircraft._dataManager._TotalDataList[i] as GridItem_SquadronOrganiztionInfo;
+            var data = _GridAircraft._dataManager._TotalDataList[i] as GridItem_CarrierSquadronOrganiztionInfo;
             if (data == null)
                 continue;
 

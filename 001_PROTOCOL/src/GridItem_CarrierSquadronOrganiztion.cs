@@ -29,8 +29,8 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
     int maxOwnAircraftNum;
     UIInput inputLabelNum;
 
-    GridItem_SquadronOrganiztionInfo info;
-    public GridItem_SquadronOrganiztionInfo Info { get { return info; } }
+    GridItem_CarrierSquadronOrganiztionInfo info;
+    public GridItem_CarrierSquadronOrganiztionInfo Info { get { return info; } }
 
     //슬라이더 리미트
     bool bLimitSlider = false;
@@ -396,7 +396,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
     {
         base.SetGridData(obj);
 		// obj[1] carries the row info. Any other type leaves the row unchanged.
-		info = obj[1] as GridItem_SquadronOrganiztionInfo;
+		info = obj[1] as GridItem_CarrierSquadronOrganiztionInfo;
 		if (info == null)
 			return;
 
@@ -407,7 +407,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
         SetAircraftGridInfo(false);
     }
     #endregion
-	public GridItem_SquadronOrganiztionInfo GetInfo()
+	public GridItem_CarrierSquadronOrganiztionInfo GetInfo()
 	{
 		return info;
 	}

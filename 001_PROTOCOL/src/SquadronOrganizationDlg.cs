@@ -67,7 +67,7 @@ public class SquadronOrganizationDlg : UIForm
 
         // The component is added to the prefab before grid Init so every cloned row carries it.
         // The prefab itself is kept inactive.
-        itemPrefab.AddComponent<GridItem_SquadronOrganiztion>();
+        itemPrefab.AddComponent<GridItem_CarrierSquadronOrganiztion>();
         itemPrefab.SetActive(false);
 
         List<object> dataList = new List<object>();
@@ -202,7 +202,7 @@ public class SquadronOrganizationDlg : UIForm
                     continue;
                 }
 
-                GridItem_SquadronOrganiztion item = iter.Current._obj.GetComponent<GridItem_SquadronOrganiztion>();
+                GridItem_CarrierSquadronOrganiztion item = iter.Current._obj.GetComponent<GridItem_CarrierSquadronOrganiztion>();
                 if (item != null && item.gameObject.activeInHierarchy == true)
                 {
                     return item.gameObject;
@@ -224,7 +224,7 @@ public class SquadronOrganizationDlg : UIForm
                     continue;
                 }
 
-                GridItem_SquadronOrganiztion item = iter.Current._obj.GetComponent<GridItem_SquadronOrganiztion>();
+                GridItem_CarrierSquadronOrganiztion item = iter.Current._obj.GetComponent<GridItem_CarrierSquadronOrganiztion>();
                 if (item != null && item.gameObject.activeInHierarchy == true)
                 {
                     return item.GetSlider();
@@ -249,7 +249,7 @@ public class SquadronOrganizationDlg : UIForm
                     continue;
                 }
 
-                GridItem_SquadronOrganiztion item = iter.Current._obj.GetComponent<GridItem_SquadronOrganiztion>();
+                GridItem_CarrierSquadronOrganiztion item = iter.Current._obj.GetComponent<GridItem_CarrierSquadronOrganiztion>();
                 if (item != null && item.gameObject.activeInHierarchy == true)
                 {
                     return item.AlreadyMax();
@@ -271,7 +271,7 @@ public class SquadronOrganizationDlg : UIForm
 
         // Without includeInactive, GetComponentsInChildren skips inactive rows, so only visible
         // items are reset.
-        GridItem_SquadronOrganiztion[] childarr = _GridAircraft.gameObject.GetComponentsInChildren<GridItem_SquadronOrganiztion>();
+        GridItem_CarrierSquadronOrganiztion[] childarr = _GridAircraft.gameObject.GetComponentsInChildren<GridItem_CarrierSquadronOrganiztion>();
 
         for (int i = 0; i < childarr.Length; i++)
         {
@@ -293,7 +293,7 @@ public class SquadronOrganizationDlg : UIForm
 
         for (int i = 0; i < _GridAircraft._dataManager._TotalDataList.Count; ++i)
         {
-            GridItem_SquadronOrganiztionInfo itemInfo = _GridAircraft._dataManager._TotalDataList[i] as GridItem_SquadronOrganiztionInfo;
+            GridItem_CarrierSquadronOrganiztionInfo itemInfo = _GridAircraft._dataManager._TotalDataList[i] as GridItem_CarrierSquadronOrganiztionInfo;
 
             if (itemInfo == null)
             {
@@ -363,7 +363,7 @@ public class SquadronOrganizationDlg : UIForm
 
         for (int i = 0; i < _GridAircraft._dataManager._TotalDataList.Count; ++i)
         {
-            GridItem_SquadronOrganiztionInfo itemInfo = _GridAircraft._dataManager._TotalDataList[i] as GridItem_SquadronOrganiztionInfo;
+            GridItem_CarrierSquadronOrganiztionInfo itemInfo = _GridAircraft._dataManager._TotalDataList[i] as GridItem_CarrierSquadronOrganiztionInfo;
 
             if (itemInfo == null)
             {
@@ -442,7 +442,7 @@ public class SquadronOrganizationDlg : UIForm
 
         for (int i = 0; i < _GridAircraft._dataManager._TotalDataList.Count; ++i)
         {
-            GridItem_SquadronOrganiztionInfo itemInfo = _GridAircraft._dataManager._TotalDataList[i] as GridItem_SquadronOrganiztionInfo;
+            GridItem_CarrierSquadronOrganiztionInfo itemInfo = _GridAircraft._dataManager._TotalDataList[i] as GridItem_CarrierSquadronOrganiztionInfo;
 
             if (itemInfo == null)
             {
