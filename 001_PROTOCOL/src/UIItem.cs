@@ -49,6 +49,88 @@ public class UIItem : UIForm
         return obj;
     }
 
+    /// <summary>
+    /// Sets the sprite bound to pEnum to pSpriteName; with isSnap it also takes the sprite's
+    /// pixel size.
+    /// </summary>
+    protected void SetSprite(Enum pEnum, string pSpriteName, bool isSnap)
+    {
+        UISprite sprite = this.GetControl<UISprite>(pEnum);
+        if (sprite == null)
+            return;
+
+        sprite.spriteName = pSpriteName;
+        if (isSnap)
+            sprite.MakePixelPerfect();
+    }
+
+    /// <summary>
+    /// As above, drawing from atlas (the sprite's own atlas when null).
+    /// </summary>
+    protected void SetSprite(Enum pEnum, UIAtlas atlas, string pSpriteName, bool isSnap)
+    {
+        UISprite sprite = this.GetControl<UISprite>(pEnum);
+        if (sprite == null)
+            return;
+
+        // The atlas is set before the name so the sprite is resolved in it.
+        if (atlas != null)
+            sprite.atlas = atlas;
+        sprite.spriteName = pSpriteName;
+        if (isSnap)
+            sprite.MakePixelPerfect();
+    }
+
+    /// <summary>
+    /// Adds pDelegate to the click (or change) list of the T bound to pEnum, with param as the
+    /// value of the called method's first argument.
+    /// </summary>
+    protected void BindEvent<T>(Enum pEnum, EventDelegate pDelegate, object param) where T : Component
+    {
+        T control = this.GetControl<T>(pEnum);
+        if (control == null || pDelegate == null)
+            return;
+
+        if (pDelegate.parameters != null && pDelegate.parameters.Length > 0)
+            pDelegate.parameters[0] = new EventDelegate.Parameter(param);
+
+        if (control is UIButton)
+            EventDelegate.Add((control as UIButton).onClick, pDelegate);
+        else if (control is UIToggle)
+            EventDelegate.Add((control as UIToggle).onChange, pDelegate);
+        else if (control is UISlider)
+            EventDelegate.Add((control as UISlider).onChange, pDelegate);
+        else if (control is UIInput)
+            EventDelegate.Add((control as UIInput).onChange, pDelegate);
+    }
+
+    #region Tooltip
+
+    /// <summary>
+    /// Shows a text tooltip (title and description, text keys unless marked localized) while
+    /// pControl is hovered, pinned at pivot.
+    /// </summary>
+    protected void SetTooltip(UIWidget pControl, string titleStr, string descStr, Datas.eHelpPivot tooltipPivot = Datas.eHelpPivot.Right, bool titleLocale = false, bool descLocale = false)
+    {
+        if (pControl == null)
+            return;
+
+        // Hover events need a collider; one matching the widget is added only when none exists.
+        if (pControl.gameObject.GetComponent<BoxCollider>() == null)
+        {
+            BoxCollider col = pControl.gameObject.AddComponent<BoxCollider>();
+            col.size = pControl.localSize;
+            col.center = NGUIMath.GetPivotOffset2(pControl.pivot) * -Vector2.one * pControl.localSize * 0.5f;
+        }
+
+        System.Collections.Generic.List<ToolTipData> datas = new System.Collections.Generic.List<ToolTipData>();
+        datas.Add(new ToolTipData(titleStr, descStr, string.Empty, pControl, tooltipPivot, ToolTipData.BGType.Normal, 0, Vector2.zero, titleLocale, descLocale));
+        GuideToolTip tooltip = new GuideToolTip(datas, pControl);
+        UIEventListener.Get(pControl.gameObject).onTooltip = tooltip.OnTooltip;
+    }
+
+    #endregion
+
     #region Item tooltip
 
     /// <summary>
