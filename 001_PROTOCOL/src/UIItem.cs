@@ -110,7 +110,7 @@ public class UIItem : UIForm
     /// Shows a text tooltip (title and description, text keys unless marked localized) while
     /// pControl is hovered, pinned at pivot.
     /// </summary>
-    protected void SetTooltip(UIWidget pControl, string titleStr, string descStr, Datas.eHelpPivot tooltipPivot = Datas.eHelpPivot.Right, bool titleLocale = false, bool descLocale = false)
+    protected void SetTooltip(UIWidget pControl, string titleStr, string descStr, Datas.eHelpPivot tooltipPivot = Datas.eHelpPivot.RIGHT, bool titleLocale = false, bool descLocale = false)
     {
         if (pControl == null)
             return;
