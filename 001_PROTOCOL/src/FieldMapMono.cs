@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using GameLogic.Field;
 using JetBrains.Annotations;
 using PROTOCOL;
-using SolmeVio;
+using NDream;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using PROTOCOL.COMMON;

@@ -6,9 +6,7 @@ using System.Collections.Generic;
 using DEFINE;
 
 
-using Quest;
 using Datas;
-using GameEvent;
 using GameLogic.Field;
 using ConditionType = DEFINE.GameDefine.eEVENTCONDITION_TYPE;
 

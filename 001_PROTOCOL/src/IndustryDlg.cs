@@ -1,7 +1,6 @@
 using Datas;
 using DEFINE;
 using FlatBuffers;
-using SolmeVio.AudioManager;
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.BASE;
@@ -11,6 +10,7 @@ using PROTOCOL.GAME.ID;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 public class IndustryDlg : UIForm
 {

@@ -1,10 +1,7 @@
 using Datas;
 using DEFINE;
 using FlatBuffers;
-using GameMessage;
-using GameMessage.Private;
 using ValtaNix;
-using NrealPackageSys;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
@@ -16,6 +13,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UserProfile;
+using ITEM_INFO = PROTOCOL.COMMON.ITEM_INFO;
 
 public class Mail_BasicPopupDlg : UIForm
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using QuickEngine.Extensions;
 using System.Collections;
 using System.Collections.Generic;
 using Datas;
@@ -10,6 +9,9 @@ using PROTOCOL.COMMON;
 using PROTOCOL.GAME.ID;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
+using BUILD_INFO = PROTOCOL.COMMON.BUILD_INFO;
+using WORK_REWARD_STANDBY = PROTOCOL.COMMON.WORK_REWARD_STANDBY;
 
 /// <summary>
 /// 해안기지 데이타를 로딩해서 생성하는 Controller
