@@ -12,7 +12,7 @@ namespace Datas
 		private static List<LoadingTipInfoData> datas = new List<LoadingTipInfoData>();
 		private static int lastLevel = 0;
 		private static LoadingTipInfoData lastData = null;
-		private static DEFINE.ToolTipType lastType;
+		private static Datas.ToolTipType lastType;
 
 		public LoadingTipInfo()
 		{
@@ -38,7 +38,7 @@ namespace Datas
 		/// levels 1, 5 and 10 and level 7, the level 5 row is chosen. A match is cached for
 		/// GetRandomIndex.
 		/// </summary>
-		public static LoadingTipInfoData Find(DEFINE.ToolTipType type, int level)
+		public static LoadingTipInfoData Find(Datas.ToolTipType type, int level)
 		{
 			if (!isLoaded)
 				Load();
@@ -101,7 +101,7 @@ namespace Datas
 			}
 		}
 
-		public static int GetRandomIndex(DEFINE.ToolTipType type, int level)
+		public static int GetRandomIndex(Datas.ToolTipType type, int level)
 		{
 			LoadingTipInfoData data = null;
 			// Reuses the last Find result when type and level match, saving a rescan. Before any
