@@ -11,21 +11,22 @@ public sealed class AiNameInfoData : Table {
   public static AiNameInfoData GetRootAsAiNameInfoData(ByteBuffer _bb, AiNameInfoData obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public AiNameInfoData __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
-  public int Name { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string Name { get { int o = __offset(4); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetNameBytes() { return __vector_as_arraysegment(4); }
   public string Type { get { int o = __offset(6); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetTypeBytes() { return __vector_as_arraysegment(6); }
 
   public static Offset<AiNameInfoData> CreateAiNameInfoData(FlatBufferBuilder builder,
-      int name = 0,
+      StringOffset nameOffset = default(StringOffset),
       StringOffset typeOffset = default(StringOffset)) {
     builder.StartObject(2);
     AiNameInfoData.AddType(builder, typeOffset);
-    AiNameInfoData.AddName(builder, name);
+    AiNameInfoData.AddName(builder, nameOffset);
     return AiNameInfoData.EndAiNameInfoData(builder);
   }
 
   public static void StartAiNameInfoData(FlatBufferBuilder builder) { builder.StartObject(2); }
-  public static void AddName(FlatBufferBuilder builder, int name) { builder.AddInt(0, name, 0); }
+  public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(0, nameOffset.Value, 0); }
   public static void AddType(FlatBufferBuilder builder, StringOffset typeOffset) { builder.AddOffset(1, typeOffset.Value, 0); }
   public static Offset<AiNameInfoData> EndAiNameInfoData(FlatBufferBuilder builder) {
     int o = builder.EndObject();

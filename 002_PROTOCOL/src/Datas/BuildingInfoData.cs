@@ -22,11 +22,11 @@ public sealed class BuildingInfoData : Table {
   public int DeclineType { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Discount { get { int o = __offset(22); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int OtherPossessionLimitLength { get { int o = __offset(24); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetOtherPossessionLimit(int j) { int o = __offset(24); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetOtherPossessionLimitBytes() { return __vector_as_arraysegment(24); }
+  public IntPair GetOtherPossessionLimit(int j) { return GetOtherPossessionLimit(new IntPair(), j); }
+  public IntPair GetOtherPossessionLimit(IntPair obj, int j) { int o = __offset(24); return o != 0 ? obj.__init(__vector(o) + j * 8, bb) : null; }
   public int ReqKindLevelLength { get { int o = __offset(26); return o != 0 ? __vector_len(o) : 0; } }
   public IntPair GetReqKindLevel(int j) { return GetReqKindLevel(new IntPair(), j); }
-  public IntPair GetReqKindLevel(IntPair obj, int j) { int o = __offset(26); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public IntPair GetReqKindLevel(IntPair obj, int j) { int o = __offset(26); return o != 0 ? obj.__init(__vector(o) + j * 8, bb) : null; }
   public int WorkShopSlotLength { get { int o = __offset(28); return o != 0 ? __vector_len(o) : 0; } }
   public int GetWorkShopSlot(int j) { int o = __offset(28); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
   public ArraySegment<byte>? GetWorkShopSlotBytes() { return __vector_as_arraysegment(28); }
@@ -35,7 +35,8 @@ public sealed class BuildingInfoData : Table {
   public string Name { get { int o = __offset(34); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetNameBytes() { return __vector_as_arraysegment(34); }
   public int PossessionLimit { get { int o = __offset(36); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Tilte { get { int o = __offset(38); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string Tilte { get { int o = __offset(38); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetTilteBytes() { return __vector_as_arraysegment(38); }
   public float Value0 { get { int o = __offset(40); return o != 0 ? bb.GetFloat(o + bb_pos) : (float)0.0f; } }
   public float Value1 { get { int o = __offset(42); return o != 0 ? bb.GetFloat(o + bb_pos) : (float)0.0f; } }
   public float Value2 { get { int o = __offset(44); return o != 0 ? bb.GetFloat(o + bb_pos) : (float)0.0f; } }
@@ -64,7 +65,7 @@ public sealed class BuildingInfoData : Table {
   public static void AddLevel(FlatBufferBuilder builder, int level) { builder.AddInt(14, level, 0); }
   public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(15, nameOffset.Value, 0); }
   public static void AddPossessionLimit(FlatBufferBuilder builder, int possessionLimit) { builder.AddInt(16, possessionLimit, 0); }
-  public static void AddTilte(FlatBufferBuilder builder, int tilte) { builder.AddInt(17, tilte, 0); }
+  public static void AddTilte(FlatBufferBuilder builder, StringOffset tilteOffset) { builder.AddOffset(17, tilteOffset.Value, 0); }
   public static void AddValue0(FlatBufferBuilder builder, float value0) { builder.AddFloat(18, value0, 0.0f); }
   public static void AddValue1(FlatBufferBuilder builder, float value1) { builder.AddFloat(19, value1, 0.0f); }
   public static void AddValue2(FlatBufferBuilder builder, float value2) { builder.AddFloat(20, value2, 0.0f); }
@@ -73,10 +74,8 @@ public sealed class BuildingInfoData : Table {
   public static void AddValue5(FlatBufferBuilder builder, float value5) { builder.AddFloat(23, value5, 0.0f); }
   public static void AddValue6(FlatBufferBuilder builder, float value6) { builder.AddFloat(24, value6, 0.0f); }
   public static void AddVipLevelMark(FlatBufferBuilder builder, StringOffset vipLevelMarkOffset) { builder.AddOffset(25, vipLevelMarkOffset.Value, 0); }
-  public static VectorOffset CreateOtherPossessionLimitVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartOtherPossessionLimitVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateReqKindLevelVector(FlatBufferBuilder builder, Offset<IntPair>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
-  public static void StartReqKindLevelVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static void StartOtherPossessionLimitVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 4); }
+  public static void StartReqKindLevelVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 4); }
   public static VectorOffset CreateWorkShopSlotVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartWorkShopSlotVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<BuildingInfoData> EndBuildingInfoData(FlatBufferBuilder builder) {

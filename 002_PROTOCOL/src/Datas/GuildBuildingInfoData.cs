@@ -14,7 +14,7 @@ public sealed class GuildBuildingInfoData : Table {
   public int Durability { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ResourceLength { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
   public IntTriple GetResource(int j) { return GetResource(new IntTriple(), j); }
-  public IntTriple GetResource(IntTriple obj, int j) { int o = __offset(6); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public IntTriple GetResource(IntTriple obj, int j) { int o = __offset(6); return o != 0 ? obj.__init(__vector(o) + j * 12, bb) : null; }
   public int Value1Length { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
   public long GetValue1(int j) { int o = __offset(8); return o != 0 ? bb.GetLong(__vector(o) + j * 8) : (long)0; }
   public ArraySegment<byte>? GetValue1Bytes() { return __vector_as_arraysegment(8); }
@@ -42,8 +42,7 @@ public sealed class GuildBuildingInfoData : Table {
   public static void AddRepairCount(FlatBufferBuilder builder, int repairCount) { builder.AddInt(8, repairCount, 0); }
   public static void AddResearchKind(FlatBufferBuilder builder, int researchKind) { builder.AddInt(9, researchKind, 0); }
   public static void AddSize(FlatBufferBuilder builder, Offset<IntPair> sizeOffset) { builder.AddStruct(10, sizeOffset.Value, 0); }
-  public static VectorOffset CreateResourceVector(FlatBufferBuilder builder, Offset<IntTriple>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
-  public static void StartResourceVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static void StartResourceVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(12, numElems, 4); }
   public static VectorOffset CreateValue1Vector(FlatBufferBuilder builder, long[] data) { builder.StartVector(8, data.Length, 8); for (int i = data.Length - 1; i >= 0; i--) builder.AddLong(data[i]); return builder.EndVector(); }
   public static void StartValue1Vector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 8); }
   public static Offset<GuildBuildingInfoData> EndGuildBuildingInfoData(FlatBufferBuilder builder) {

@@ -23,7 +23,8 @@ public sealed class ItemInfoData : Table {
   public ArraySegment<byte>? GetIconAtlasBytes() { return __vector_as_arraysegment(16); }
   public string Instruction { get { int o = __offset(18); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetInstructionBytes() { return __vector_as_arraysegment(18); }
-  public int Instruction2 { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string Instruction2 { get { int o = __offset(20); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetInstruction2Bytes() { return __vector_as_arraysegment(20); }
   public int Kind { get { int o = __offset(22); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public bool NoticePopupDisplay { get { int o = __offset(24); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
   public IntPair ResearchCondition { get { return GetResearchCondition(new IntPair()); } }
@@ -49,7 +50,7 @@ public sealed class ItemInfoData : Table {
   public static void AddIcon(FlatBufferBuilder builder, StringOffset iconOffset) { builder.AddOffset(5, iconOffset.Value, 0); }
   public static void AddIconAtlas(FlatBufferBuilder builder, StringOffset iconAtlasOffset) { builder.AddOffset(6, iconAtlasOffset.Value, 0); }
   public static void AddInstruction(FlatBufferBuilder builder, StringOffset instructionOffset) { builder.AddOffset(7, instructionOffset.Value, 0); }
-  public static void AddInstruction2(FlatBufferBuilder builder, int instruction2) { builder.AddInt(8, instruction2, 0); }
+  public static void AddInstruction2(FlatBufferBuilder builder, StringOffset instruction2Offset) { builder.AddOffset(8, instruction2Offset.Value, 0); }
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(9, kind, 0); }
   public static void AddNoticePopupDisplay(FlatBufferBuilder builder, bool noticePopupDisplay) { builder.AddBool(10, noticePopupDisplay, false); }
   public static void AddResearchCondition(FlatBufferBuilder builder, Offset<IntPair> researchConditionOffset) { builder.AddStruct(11, researchConditionOffset.Value, 0); }

@@ -13,10 +13,10 @@ public sealed class LegendEmperorInfoData : Table {
 
   public int RewardPackage01Length { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
   public IntPair GetRewardPackage01(int j) { return GetRewardPackage01(new IntPair(), j); }
-  public IntPair GetRewardPackage01(IntPair obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public IntPair GetRewardPackage01(IntPair obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__vector(o) + j * 8, bb) : null; }
   public int RewardPackage02Length { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
   public IntPair GetRewardPackage02(int j) { return GetRewardPackage02(new IntPair(), j); }
-  public IntPair GetRewardPackage02(IntPair obj, int j) { int o = __offset(6); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public IntPair GetRewardPackage02(IntPair obj, int j) { int o = __offset(6); return o != 0 ? obj.__init(__vector(o) + j * 8, bb) : null; }
   public byte Group { get { int o = __offset(8); return o != 0 ? bb.Get(o + bb_pos) : (byte)0; } }
   public int Icon { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Kind { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -32,10 +32,8 @@ public sealed class LegendEmperorInfoData : Table {
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(4, kind, 0); }
   public static void AddMonsterKind(FlatBufferBuilder builder, int monsterKind) { builder.AddInt(5, monsterKind, 0); }
   public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(6, nameOffset.Value, 0); }
-  public static VectorOffset CreateRewardPackage01Vector(FlatBufferBuilder builder, Offset<IntPair>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
-  public static void StartRewardPackage01Vector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateRewardPackage02Vector(FlatBufferBuilder builder, Offset<IntPair>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
-  public static void StartRewardPackage02Vector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static void StartRewardPackage01Vector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 4); }
+  public static void StartRewardPackage02Vector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 4); }
   public static Offset<LegendEmperorInfoData> EndLegendEmperorInfoData(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<LegendEmperorInfoData>(o);

@@ -20,9 +20,9 @@ public sealed class MonsterInfoData : Table {
   public int GetDropItemIcon(int j) { int o = __offset(10); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
   public ArraySegment<byte>? GetDropItemIconBytes() { return __vector_as_arraysegment(10); }
   public int DropItemNameLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetDropItemName(int j) { int o = __offset(12); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetDropItemNameBytes() { return __vector_as_arraysegment(12); }
-  public int Instruction { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string GetDropItemName(int j) { int o = __offset(12); return o != 0 ? __string(__vector(o) + j * 4) : null; }
+  public string Instruction { get { int o = __offset(14); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetInstructionBytes() { return __vector_as_arraysegment(14); }
   public int Kind { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Level { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public string Name { get { int o = __offset(20); return o != 0 ? __string(o + bb_pos) : null; } }
@@ -37,7 +37,7 @@ public sealed class MonsterInfoData : Table {
       int eventItemKind = 0,
       VectorOffset dropItemIconOffset = default(VectorOffset),
       VectorOffset dropItemNameOffset = default(VectorOffset),
-      int instruction = 0,
+      StringOffset instructionOffset = default(StringOffset),
       int kind = 0,
       int level = 0,
       StringOffset nameOffset = default(StringOffset),
@@ -51,7 +51,7 @@ public sealed class MonsterInfoData : Table {
     MonsterInfoData.AddName(builder, nameOffset);
     MonsterInfoData.AddLevel(builder, level);
     MonsterInfoData.AddKind(builder, kind);
-    MonsterInfoData.AddInstruction(builder, instruction);
+    MonsterInfoData.AddInstruction(builder, instructionOffset);
     MonsterInfoData.AddDropItemName(builder, dropItemNameOffset);
     MonsterInfoData.AddDropItemIcon(builder, dropItemIconOffset);
     MonsterInfoData.AddEventItemKind(builder, eventItemKind);
@@ -66,7 +66,7 @@ public sealed class MonsterInfoData : Table {
   public static void AddEventItemKind(FlatBufferBuilder builder, int eventItemKind) { builder.AddInt(2, eventItemKind, 0); }
   public static void AddDropItemIcon(FlatBufferBuilder builder, VectorOffset dropItemIconOffset) { builder.AddOffset(3, dropItemIconOffset.Value, 0); }
   public static void AddDropItemName(FlatBufferBuilder builder, VectorOffset dropItemNameOffset) { builder.AddOffset(4, dropItemNameOffset.Value, 0); }
-  public static void AddInstruction(FlatBufferBuilder builder, int instruction) { builder.AddInt(5, instruction, 0); }
+  public static void AddInstruction(FlatBufferBuilder builder, StringOffset instructionOffset) { builder.AddOffset(5, instructionOffset.Value, 0); }
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(6, kind, 0); }
   public static void AddLevel(FlatBufferBuilder builder, int level) { builder.AddInt(7, level, 0); }
   public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(8, nameOffset.Value, 0); }
@@ -77,7 +77,7 @@ public sealed class MonsterInfoData : Table {
   public static void StartDropItemKindVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreateDropItemIconVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartDropItemIconVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateDropItemNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateDropItemNameVector(FlatBufferBuilder builder, StringOffset[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartDropItemNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<MonsterInfoData> EndMonsterInfoData(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -18,9 +18,11 @@ public sealed class QuestEpicChapterInfoData : Table {
   public string BtnIconAtlas { get { int o = __offset(8); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetBtnIconAtlasBytes() { return __vector_as_arraysegment(8); }
   public int BtnIconSprite { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int ChapterDesc { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string ChapterDesc { get { int o = __offset(12); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetChapterDescBytes() { return __vector_as_arraysegment(12); }
   public int ChapterState { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int ChapterTitle { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string ChapterTitle { get { int o = __offset(16); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetChapterTitleBytes() { return __vector_as_arraysegment(16); }
   public eEventID CompleteEvent { get { int o = __offset(18); return (eEventID)(o != 0 ? bb.GetInt(o + bb_pos) : (int)0); } }
   public string Dialog { get { int o = __offset(20); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetDialogBytes() { return __vector_as_arraysegment(20); }
@@ -34,9 +36,9 @@ public sealed class QuestEpicChapterInfoData : Table {
       StringOffset blIconSpriteOffset = default(StringOffset),
       StringOffset btnIconAtlasOffset = default(StringOffset),
       int btnIconSprite = 0,
-      int chapterDesc = 0,
+      StringOffset chapterDescOffset = default(StringOffset),
       int chapterState = 0,
-      int chapterTitle = 0,
+      StringOffset chapterTitleOffset = default(StringOffset),
       eEventID completeEvent = (eEventID)0,
       StringOffset dialogOffset = default(StringOffset),
       VectorOffset rewardItemOffset = default(VectorOffset),
@@ -46,9 +48,9 @@ public sealed class QuestEpicChapterInfoData : Table {
     QuestEpicChapterInfoData.AddRewardItem(builder, rewardItemOffset);
     QuestEpicChapterInfoData.AddDialog(builder, dialogOffset);
     QuestEpicChapterInfoData.AddCompleteEvent(builder, completeEvent);
-    QuestEpicChapterInfoData.AddChapterTitle(builder, chapterTitle);
+    QuestEpicChapterInfoData.AddChapterTitle(builder, chapterTitleOffset);
     QuestEpicChapterInfoData.AddChapterState(builder, chapterState);
-    QuestEpicChapterInfoData.AddChapterDesc(builder, chapterDesc);
+    QuestEpicChapterInfoData.AddChapterDesc(builder, chapterDescOffset);
     QuestEpicChapterInfoData.AddBtnIconSprite(builder, btnIconSprite);
     QuestEpicChapterInfoData.AddBtnIconAtlas(builder, btnIconAtlasOffset);
     QuestEpicChapterInfoData.AddBlIconSprite(builder, blIconSpriteOffset);
@@ -61,9 +63,9 @@ public sealed class QuestEpicChapterInfoData : Table {
   public static void AddBlIconSprite(FlatBufferBuilder builder, StringOffset blIconSpriteOffset) { builder.AddOffset(1, blIconSpriteOffset.Value, 0); }
   public static void AddBtnIconAtlas(FlatBufferBuilder builder, StringOffset btnIconAtlasOffset) { builder.AddOffset(2, btnIconAtlasOffset.Value, 0); }
   public static void AddBtnIconSprite(FlatBufferBuilder builder, int btnIconSprite) { builder.AddInt(3, btnIconSprite, 0); }
-  public static void AddChapterDesc(FlatBufferBuilder builder, int chapterDesc) { builder.AddInt(4, chapterDesc, 0); }
+  public static void AddChapterDesc(FlatBufferBuilder builder, StringOffset chapterDescOffset) { builder.AddOffset(4, chapterDescOffset.Value, 0); }
   public static void AddChapterState(FlatBufferBuilder builder, int chapterState) { builder.AddInt(5, chapterState, 0); }
-  public static void AddChapterTitle(FlatBufferBuilder builder, int chapterTitle) { builder.AddInt(6, chapterTitle, 0); }
+  public static void AddChapterTitle(FlatBufferBuilder builder, StringOffset chapterTitleOffset) { builder.AddOffset(6, chapterTitleOffset.Value, 0); }
   public static void AddCompleteEvent(FlatBufferBuilder builder, eEventID completeEvent) { builder.AddInt(7, (int)completeEvent, 0); }
   public static void AddDialog(FlatBufferBuilder builder, StringOffset dialogOffset) { builder.AddOffset(8, dialogOffset.Value, 0); }
   public static void AddRewardItem(FlatBufferBuilder builder, VectorOffset rewardItemOffset) { builder.AddOffset(9, rewardItemOffset.Value, 0); }

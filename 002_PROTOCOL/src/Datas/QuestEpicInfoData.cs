@@ -21,7 +21,8 @@ public sealed class QuestEpicInfoData : Table {
   public int GuideKind { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public eEPIC_QUEST_GUIDE GuideType { get { int o = __offset(16); return (eEPIC_QUEST_GUIDE)(o != 0 ? bb.GetInt(o + bb_pos) : (int)0); } }
   public int Index { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int QuestDesc { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string QuestDesc { get { int o = __offset(20); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetQuestDescBytes() { return __vector_as_arraysegment(20); }
   public int QuestSort { get { int o = __offset(22); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public eEPIC_QUEST_STATE QuestState { get { int o = __offset(24); return (eEPIC_QUEST_STATE)(o != 0 ? bb.GetInt(o + bb_pos) : (int)0); } }
   public int TargetValue { get { int o = __offset(26); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -35,7 +36,7 @@ public sealed class QuestEpicInfoData : Table {
       int guideKind = 0,
       eEPIC_QUEST_GUIDE guideType = (eEPIC_QUEST_GUIDE)0,
       int index = 0,
-      int questDesc = 0,
+      StringOffset questDescOffset = default(StringOffset),
       int questSort = 0,
       eEPIC_QUEST_STATE questState = (eEPIC_QUEST_STATE)0,
       int targetValue = 0) {
@@ -43,7 +44,7 @@ public sealed class QuestEpicInfoData : Table {
     QuestEpicInfoData.AddTargetValue(builder, targetValue);
     QuestEpicInfoData.AddQuestState(builder, questState);
     QuestEpicInfoData.AddQuestSort(builder, questSort);
-    QuestEpicInfoData.AddQuestDesc(builder, questDesc);
+    QuestEpicInfoData.AddQuestDesc(builder, questDescOffset);
     QuestEpicInfoData.AddIndex(builder, index);
     QuestEpicInfoData.AddGuideType(builder, guideType);
     QuestEpicInfoData.AddGuideKind(builder, guideKind);
@@ -64,7 +65,7 @@ public sealed class QuestEpicInfoData : Table {
   public static void AddGuideKind(FlatBufferBuilder builder, int guideKind) { builder.AddInt(5, guideKind, 0); }
   public static void AddGuideType(FlatBufferBuilder builder, eEPIC_QUEST_GUIDE guideType) { builder.AddInt(6, (int)guideType, 0); }
   public static void AddIndex(FlatBufferBuilder builder, int index) { builder.AddInt(7, index, 0); }
-  public static void AddQuestDesc(FlatBufferBuilder builder, int questDesc) { builder.AddInt(8, questDesc, 0); }
+  public static void AddQuestDesc(FlatBufferBuilder builder, StringOffset questDescOffset) { builder.AddOffset(8, questDescOffset.Value, 0); }
   public static void AddQuestSort(FlatBufferBuilder builder, int questSort) { builder.AddInt(9, questSort, 0); }
   public static void AddQuestState(FlatBufferBuilder builder, eEPIC_QUEST_STATE questState) { builder.AddInt(10, (int)questState, 0); }
   public static void AddTargetValue(FlatBufferBuilder builder, int targetValue) { builder.AddInt(11, targetValue, 0); }

@@ -13,7 +13,7 @@ public sealed class RankingEventRewardInfoData : Table {
 
   public int RankingRewardLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
   public IntPair GetRankingReward(int j) { return GetRankingReward(new IntPair(), j); }
-  public IntPair GetRankingReward(IntPair obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public IntPair GetRankingReward(IntPair obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__vector(o) + j * 8, bb) : null; }
   public int Kind { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int RankingMax { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int RankingMin { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -25,8 +25,7 @@ public sealed class RankingEventRewardInfoData : Table {
   public static void AddRankingMax(FlatBufferBuilder builder, int rankingMax) { builder.AddInt(2, rankingMax, 0); }
   public static void AddRankingMin(FlatBufferBuilder builder, int rankingMin) { builder.AddInt(3, rankingMin, 0); }
   public static void AddType(FlatBufferBuilder builder, int type) { builder.AddInt(4, type, 0); }
-  public static VectorOffset CreateRankingRewardVector(FlatBufferBuilder builder, Offset<IntPair>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
-  public static void StartRankingRewardVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static void StartRankingRewardVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 4); }
   public static Offset<RankingEventRewardInfoData> EndRankingEventRewardInfoData(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<RankingEventRewardInfoData>(o);

@@ -18,15 +18,18 @@ public sealed class ShipUpgradeInfoData : Table {
   public ArraySegment<byte>? GetClientModelPartsBytes() { return __vector_as_arraysegment(6); }
   public string ClientModelRotation { get { int o = __offset(8); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetClientModelRotationBytes() { return __vector_as_arraysegment(8); }
-  public int Desc { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int DescShort { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string Desc { get { int o = __offset(10); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetDescBytes() { return __vector_as_arraysegment(10); }
+  public string DescShort { get { int o = __offset(12); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetDescShortBytes() { return __vector_as_arraysegment(12); }
   public short Group { get { int o = __offset(14); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public string Icon { get { int o = __offset(16); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetIconBytes() { return __vector_as_arraysegment(16); }
   public int Kind { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Level { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Maxlevel { get { int o = __offset(22); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Name { get { int o = __offset(24); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string Name { get { int o = __offset(24); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetNameBytes() { return __vector_as_arraysegment(24); }
   public long ReqFood { get { int o = __offset(26); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public long ReqIron { get { int o = __offset(28); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public IntPair ReqItem { get { return GetReqItem(new IntPair()); } }
@@ -41,14 +44,14 @@ public sealed class ShipUpgradeInfoData : Table {
   public static void AddBuffUid(FlatBufferBuilder builder, VectorOffset buffUidOffset) { builder.AddOffset(0, buffUidOffset.Value, 0); }
   public static void AddClientModelParts(FlatBufferBuilder builder, StringOffset clientModelPartsOffset) { builder.AddOffset(1, clientModelPartsOffset.Value, 0); }
   public static void AddClientModelRotation(FlatBufferBuilder builder, StringOffset clientModelRotationOffset) { builder.AddOffset(2, clientModelRotationOffset.Value, 0); }
-  public static void AddDesc(FlatBufferBuilder builder, int desc) { builder.AddInt(3, desc, 0); }
-  public static void AddDescShort(FlatBufferBuilder builder, int descShort) { builder.AddInt(4, descShort, 0); }
+  public static void AddDesc(FlatBufferBuilder builder, StringOffset descOffset) { builder.AddOffset(3, descOffset.Value, 0); }
+  public static void AddDescShort(FlatBufferBuilder builder, StringOffset descShortOffset) { builder.AddOffset(4, descShortOffset.Value, 0); }
   public static void AddGroup(FlatBufferBuilder builder, short group) { builder.AddShort(5, group, 0); }
   public static void AddIcon(FlatBufferBuilder builder, StringOffset iconOffset) { builder.AddOffset(6, iconOffset.Value, 0); }
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(7, kind, 0); }
   public static void AddLevel(FlatBufferBuilder builder, int level) { builder.AddInt(8, level, 0); }
   public static void AddMaxlevel(FlatBufferBuilder builder, int maxlevel) { builder.AddInt(9, maxlevel, 0); }
-  public static void AddName(FlatBufferBuilder builder, int name) { builder.AddInt(10, name, 0); }
+  public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(10, nameOffset.Value, 0); }
   public static void AddReqFood(FlatBufferBuilder builder, long reqFood) { builder.AddLong(11, reqFood, 0); }
   public static void AddReqIron(FlatBufferBuilder builder, long reqIron) { builder.AddLong(12, reqIron, 0); }
   public static void AddReqItem(FlatBufferBuilder builder, Offset<IntPair> reqItemOffset) { builder.AddStruct(13, reqItemOffset.Value, 0); }

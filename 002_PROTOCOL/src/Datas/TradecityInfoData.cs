@@ -12,7 +12,8 @@ public sealed class TradecityInfoData : Table {
   public TradecityInfoData __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int BackgroundIndex { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int BuffDesc { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string BuffDesc { get { int o = __offset(6); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetBuffDescBytes() { return __vector_as_arraysegment(6); }
   public string BuffIcon { get { int o = __offset(8); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetBuffIconBytes() { return __vector_as_arraysegment(8); }
   public int BuffUid { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -23,8 +24,10 @@ public sealed class TradecityInfoData : Table {
   public string Name { get { int o = __offset(20); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetNameBytes() { return __vector_as_arraysegment(20); }
   public int NpcIndex { get { int o = __offset(22); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int NpcMessage { get { int o = __offset(24); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int NpcMessageNoTax { get { int o = __offset(26); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string NpcMessage { get { int o = __offset(24); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetNpcMessageBytes() { return __vector_as_arraysegment(24); }
+  public string NpcMessageNoTax { get { int o = __offset(26); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetNpcMessageNoTaxBytes() { return __vector_as_arraysegment(26); }
   public long Tax { get { int o = __offset(28); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int ValueLength { get { int o = __offset(30); return o != 0 ? __vector_len(o) : 0; } }
   public int GetValue(int j) { int o = __offset(30); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
@@ -32,7 +35,7 @@ public sealed class TradecityInfoData : Table {
 
   public static Offset<TradecityInfoData> CreateTradecityInfoData(FlatBufferBuilder builder,
       int backgroundIndex = 0,
-      int buffDesc = 0,
+      StringOffset buffDescOffset = default(StringOffset),
       StringOffset buffIconOffset = default(StringOffset),
       int buffUid = 0,
       int captureFlag = 0,
@@ -41,15 +44,15 @@ public sealed class TradecityInfoData : Table {
       int missile02Count = 0,
       StringOffset nameOffset = default(StringOffset),
       int npcIndex = 0,
-      int npcMessage = 0,
-      int npcMessageNoTax = 0,
+      StringOffset npcMessageOffset = default(StringOffset),
+      StringOffset npcMessageNoTaxOffset = default(StringOffset),
       long tax = 0,
       VectorOffset valueOffset = default(VectorOffset)) {
     builder.StartObject(14);
     TradecityInfoData.AddTax(builder, tax);
     TradecityInfoData.AddValue(builder, valueOffset);
-    TradecityInfoData.AddNpcMessageNoTax(builder, npcMessageNoTax);
-    TradecityInfoData.AddNpcMessage(builder, npcMessage);
+    TradecityInfoData.AddNpcMessageNoTax(builder, npcMessageNoTaxOffset);
+    TradecityInfoData.AddNpcMessage(builder, npcMessageOffset);
     TradecityInfoData.AddNpcIndex(builder, npcIndex);
     TradecityInfoData.AddName(builder, nameOffset);
     TradecityInfoData.AddMissile02Count(builder, missile02Count);
@@ -58,14 +61,14 @@ public sealed class TradecityInfoData : Table {
     TradecityInfoData.AddCaptureFlag(builder, captureFlag);
     TradecityInfoData.AddBuffUid(builder, buffUid);
     TradecityInfoData.AddBuffIcon(builder, buffIconOffset);
-    TradecityInfoData.AddBuffDesc(builder, buffDesc);
+    TradecityInfoData.AddBuffDesc(builder, buffDescOffset);
     TradecityInfoData.AddBackgroundIndex(builder, backgroundIndex);
     return TradecityInfoData.EndTradecityInfoData(builder);
   }
 
   public static void StartTradecityInfoData(FlatBufferBuilder builder) { builder.StartObject(14); }
   public static void AddBackgroundIndex(FlatBufferBuilder builder, int backgroundIndex) { builder.AddInt(0, backgroundIndex, 0); }
-  public static void AddBuffDesc(FlatBufferBuilder builder, int buffDesc) { builder.AddInt(1, buffDesc, 0); }
+  public static void AddBuffDesc(FlatBufferBuilder builder, StringOffset buffDescOffset) { builder.AddOffset(1, buffDescOffset.Value, 0); }
   public static void AddBuffIcon(FlatBufferBuilder builder, StringOffset buffIconOffset) { builder.AddOffset(2, buffIconOffset.Value, 0); }
   public static void AddBuffUid(FlatBufferBuilder builder, int buffUid) { builder.AddInt(3, buffUid, 0); }
   public static void AddCaptureFlag(FlatBufferBuilder builder, int captureFlag) { builder.AddInt(4, captureFlag, 0); }
@@ -74,8 +77,8 @@ public sealed class TradecityInfoData : Table {
   public static void AddMissile02Count(FlatBufferBuilder builder, int missile02Count) { builder.AddInt(7, missile02Count, 0); }
   public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(8, nameOffset.Value, 0); }
   public static void AddNpcIndex(FlatBufferBuilder builder, int npcIndex) { builder.AddInt(9, npcIndex, 0); }
-  public static void AddNpcMessage(FlatBufferBuilder builder, int npcMessage) { builder.AddInt(10, npcMessage, 0); }
-  public static void AddNpcMessageNoTax(FlatBufferBuilder builder, int npcMessageNoTax) { builder.AddInt(11, npcMessageNoTax, 0); }
+  public static void AddNpcMessage(FlatBufferBuilder builder, StringOffset npcMessageOffset) { builder.AddOffset(10, npcMessageOffset.Value, 0); }
+  public static void AddNpcMessageNoTax(FlatBufferBuilder builder, StringOffset npcMessageNoTaxOffset) { builder.AddOffset(11, npcMessageNoTaxOffset.Value, 0); }
   public static void AddTax(FlatBufferBuilder builder, long tax) { builder.AddLong(12, tax, 0); }
   public static void AddValue(FlatBufferBuilder builder, VectorOffset valueOffset) { builder.AddOffset(13, valueOffset.Value, 0); }
   public static VectorOffset CreateValueVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }

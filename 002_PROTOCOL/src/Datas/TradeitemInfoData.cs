@@ -14,18 +14,19 @@ public sealed class TradeitemInfoData : Table {
   public int Cost { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Icon { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Kind { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Name { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string Name { get { int o = __offset(10); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetNameBytes() { return __vector_as_arraysegment(10); }
   public float Volume { get { int o = __offset(12); return o != 0 ? bb.GetFloat(o + bb_pos) : (float)0.0f; } }
 
   public static Offset<TradeitemInfoData> CreateTradeitemInfoData(FlatBufferBuilder builder,
       int cost = 0,
       int icon = 0,
       int kind = 0,
-      int name = 0,
+      StringOffset nameOffset = default(StringOffset),
       float volume = 0.0f) {
     builder.StartObject(5);
     TradeitemInfoData.AddVolume(builder, volume);
-    TradeitemInfoData.AddName(builder, name);
+    TradeitemInfoData.AddName(builder, nameOffset);
     TradeitemInfoData.AddKind(builder, kind);
     TradeitemInfoData.AddIcon(builder, icon);
     TradeitemInfoData.AddCost(builder, cost);
@@ -36,7 +37,7 @@ public sealed class TradeitemInfoData : Table {
   public static void AddCost(FlatBufferBuilder builder, int cost) { builder.AddInt(0, cost, 0); }
   public static void AddIcon(FlatBufferBuilder builder, int icon) { builder.AddInt(1, icon, 0); }
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(2, kind, 0); }
-  public static void AddName(FlatBufferBuilder builder, int name) { builder.AddInt(3, name, 0); }
+  public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(3, nameOffset.Value, 0); }
   public static void AddVolume(FlatBufferBuilder builder, float volume) { builder.AddFloat(4, volume, 0.0f); }
   public static Offset<TradeitemInfoData> EndTradeitemInfoData(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -27,7 +27,8 @@ public sealed class TreasureCollectionInfoData : Table {
   public string IllustName { get { int o = __offset(14); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetIllustNameBytes() { return __vector_as_arraysegment(14); }
   public int Sequence { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int SetComment { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string SetComment { get { int o = __offset(18); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetSetCommentBytes() { return __vector_as_arraysegment(18); }
   public int SetKind { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public string SetName { get { int o = __offset(22); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetSetNameBytes() { return __vector_as_arraysegment(22); }
@@ -52,7 +53,7 @@ public sealed class TreasureCollectionInfoData : Table {
       int illustAtlas = 0,
       StringOffset illustNameOffset = default(StringOffset),
       int sequence = 0,
-      int setComment = 0,
+      StringOffset setCommentOffset = default(StringOffset),
       int setKind = 0,
       StringOffset setNameOffset = default(StringOffset),
       long skillCooltime = 0,
@@ -74,7 +75,7 @@ public sealed class TreasureCollectionInfoData : Table {
     TreasureCollectionInfoData.AddSkillDetail1(builder, skillDetail1Offset);
     TreasureCollectionInfoData.AddSetName(builder, setNameOffset);
     TreasureCollectionInfoData.AddSetKind(builder, setKind);
-    TreasureCollectionInfoData.AddSetComment(builder, setComment);
+    TreasureCollectionInfoData.AddSetComment(builder, setCommentOffset);
     TreasureCollectionInfoData.AddSequence(builder, sequence);
     TreasureCollectionInfoData.AddIllustName(builder, illustNameOffset);
     TreasureCollectionInfoData.AddIllustAtlas(builder, illustAtlas);
@@ -93,7 +94,7 @@ public sealed class TreasureCollectionInfoData : Table {
   public static void AddIllustAtlas(FlatBufferBuilder builder, int illustAtlas) { builder.AddInt(4, illustAtlas, 0); }
   public static void AddIllustName(FlatBufferBuilder builder, StringOffset illustNameOffset) { builder.AddOffset(5, illustNameOffset.Value, 0); }
   public static void AddSequence(FlatBufferBuilder builder, int sequence) { builder.AddInt(6, sequence, 0); }
-  public static void AddSetComment(FlatBufferBuilder builder, int setComment) { builder.AddInt(7, setComment, 0); }
+  public static void AddSetComment(FlatBufferBuilder builder, StringOffset setCommentOffset) { builder.AddOffset(7, setCommentOffset.Value, 0); }
   public static void AddSetKind(FlatBufferBuilder builder, int setKind) { builder.AddInt(8, setKind, 0); }
   public static void AddSetName(FlatBufferBuilder builder, StringOffset setNameOffset) { builder.AddOffset(9, setNameOffset.Value, 0); }
   public static void AddSkillCooltime(FlatBufferBuilder builder, long skillCooltime) { builder.AddLong(10, skillCooltime, 0); }
