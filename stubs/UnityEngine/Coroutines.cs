@@ -79,7 +79,7 @@ namespace UnityEngine
     // Something that finishes over frames: scene and resource loads, web requests.
     public class AsyncOperation : YieldInstruction
     {
-        private bool m_IsDone;
+        private volatile bool m_IsDone;
         internal float m_Progress;
         private Action<AsyncOperation> m_Completed;
 
@@ -98,11 +98,24 @@ namespace UnityEngine
             remove { m_Completed -= value; }
         }
 
+        // Done, seen at once from any thread; its completed handlers run on the frame loop's thread.
+        internal void FinishFromThread()
+        {
+            m_Progress = 1f;
+            m_IsDone = true;
+            FrameLoop.Post(RunCompleted);
+        }
+
         internal void Finish()
         {
             if (m_IsDone) return;
             m_IsDone = true;
             m_Progress = 1f;
+            RunCompleted();
+        }
+
+        private void RunCompleted()
+        {
             Action<AsyncOperation> c = m_Completed;
             m_Completed = null;
             if (c != null)

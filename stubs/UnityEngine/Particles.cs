@@ -51,7 +51,7 @@ namespace UnityEngine
         private bool m_Paused;
         private int m_Emitted;
 
-        internal float m_Duration = 5f, m_StartDelayC, m_SimSpeed = 1f;
+        internal float m_Duration = 5f, m_SimSpeed = 1f;
         internal bool m_Loop = true, m_PlayOnAwake = true;
         internal MinMaxCurve m_StartLifetime = 5f, m_StartSpeed = 5f, m_StartSize = 1f, m_StartRotation = 0f, m_StartDelay = 0f, m_Gravity = 0f, m_Rate = 10f;
         internal MinMaxCurve m_StartSizeX = 1f, m_StartSizeY = 1f, m_StartSizeZ = 1f;
