@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Kingdoms;
 
 /// <summary>
 /// One row per aircraft kind in squadron organization. The slider, the input box and the plus and
@@ -30,8 +29,8 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
     int maxOwnAircraftNum;
     UIInput inputLabelNum;
 
-    GridItem_SquadronOrganiztionInfo info;
-    public GridItem_SquadronOrganiztionInfo Info { get { return info; } }
+    GridItem_CarrierSquadronOrganiztionInfo info;
+    public GridItem_CarrierSquadronOrganiztionInfo Info { get { return info; } }
 
     //슬라이더 리미트
     bool bLimitSlider = false;
@@ -112,7 +111,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
             // tutorial step and locks the slider there.
             if(guide.Kind == 22 && ((UIProgressBar)sliderAircraft).value >= maxOwnValue)
             {
-                NrTSingleton<Kingdoms.TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.UNIT_ORGANIZATION);
+                NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.UNIT_ORGANIZATION);
                 bLockSlider = true;
             }
         }
@@ -397,7 +396,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
     {
         base.SetGridData(obj);
 		// obj[1] carries the row info. Any other type leaves the row unchanged.
-		info = obj[1] as GridItem_SquadronOrganiztionInfo;
+		info = obj[1] as GridItem_CarrierSquadronOrganiztionInfo;
 		if (info == null)
 			return;
 
@@ -408,7 +407,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
         SetAircraftGridInfo(false);
     }
     #endregion
-	public GridItem_SquadronOrganiztionInfo GetInfo()
+	public GridItem_CarrierSquadronOrganiztionInfo GetInfo()
 	{
 		return info;
 	}

@@ -12,6 +12,7 @@ using FlatBuffers;
 using GameLogic.BuffEx;
 using PROTOCOL.FLATBUFFERS;
 using DEFINE;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 //==================================================================
 // ShipUpgrade2Dlg
@@ -1020,8 +1021,8 @@ public class ShipUpgrade2Dlg : UIForm
                 };
 
                 NFlatBufferBuilder.SendBytes<GS_Ship_Init_Upgrade_Point_REQ>(
-                    ID.ePACKET_ID.SHIP_UPGRADE_RESET_POINT_REQ,
-                    ID.ePACKET_ID.SHIP_UPGRADE_RESET_POINT_ACK,
+                    PROTOCOL.GAME.ID.ePACKET_ID.SHIP_UPGRADE_RESET_POINT_REQ,
+                    PROTOCOL.GAME.ID.ePACKET_ID.SHIP_UPGRADE_RESET_POINT_ACK,
                     protoSendFunc);
             };
 

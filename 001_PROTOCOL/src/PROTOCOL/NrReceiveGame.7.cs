@@ -3,11 +3,8 @@
 using System;
 using UnityEngine;
 using PROTOCOL.GAME;
-using PROTOCOL.NOTICE;
 using PROTOCOL.COMMON;
-using PROTOCOL.REQUEST;
-using NDebugLog;
-using TutorialStep;
+using static TutorialStep;
 using DEFINE;
 using ValtaNix;
 
