@@ -46,16 +46,35 @@ namespace UnityEngine
         public virtual AndroidJavaObject Invoke(string methodName, object[] args) { return null; }
     }
 
+    public struct jvalue
+    {
+        public bool z; public sbyte b; public char c; public short s; public int i; public long j; public float f; public double d; public IntPtr l;
+    }
+
+    // The raw JNI calls: no Java VM here, so each one throws.
     public static class AndroidJNI
     {
         public static int AttachCurrentThread() { return -1; }
         public static int DetachCurrentThread() { return -1; }
-        public static IntPtr FindClass(string name) { return IntPtr.Zero; }
+        public static IntPtr FindClass(string name) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static IntPtr GetObjectClass(IntPtr obj) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static IntPtr CallObjectMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static string CallStringMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static int CallIntMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static bool CallBooleanMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static IntPtr CallStaticObjectMethod(IntPtr clazz, IntPtr methodID, jvalue[] args) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static IntPtr GetStaticMethodID(IntPtr clazz, string name, string sig) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static IntPtr GetMethodID(IntPtr clazz, string name, string sig) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static void DeleteLocalRef(IntPtr obj) { }
     }
 
     public static class AndroidJNIHelper
     {
         public static bool debug { get; set; }
+        public static IntPtr GetMethodID(IntPtr javaClass, string methodName) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature, bool isStatic) { throw new AndroidJavaException("No Java VM on this player"); }
+        public static jvalue[] CreateJNIArgArray(object[] args) { return new jvalue[args == null ? 0 : args.Length]; }
     }
 
     public static class Microphone

@@ -314,6 +314,8 @@ namespace UnityEngine
         public static Vector2Int zero { get { return new Vector2Int(0, 0); } }
         public static Vector2Int one { get { return new Vector2Int(1, 1); } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+        public int sqrMagnitude { get { return x * x + y * y; } }
+        public static float Distance(Vector2Int a, Vector2Int b) { return (a - b).magnitude; }
         public static Vector2Int operator +(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x + b.x, a.y + b.y); }
         public static Vector2Int operator -(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x - b.x, a.y - b.y); }
         public static bool operator ==(Vector2Int a, Vector2Int b) { return a.x == b.x && a.y == b.y; }
@@ -333,6 +335,10 @@ namespace UnityEngine
         public int z;
         public Vector3Int(int x, int y, int z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3Int zero { get { return new Vector3Int(0, 0, 0); } }
+        public static Vector3Int one { get { return new Vector3Int(1, 1, 1); } }
+        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+        public int sqrMagnitude { get { return x * x + y * y + z * z; } }
+        public static float Distance(Vector3Int a, Vector3Int b) { return (a - b).magnitude; }
         public static Vector3Int operator +(Vector3Int a, Vector3Int b) { return new Vector3Int(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3Int operator -(Vector3Int a, Vector3Int b) { return new Vector3Int(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static bool operator ==(Vector3Int a, Vector3Int b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
