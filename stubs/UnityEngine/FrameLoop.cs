@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity itself): the frame loop. The player (Player/) and the tests
 // drive the game through it, one frame a call to FrameLoop.RunFrame. Each frame, in order: Time advances;
-// frame tasks (scene loads, web requests) move on; Start goes to new scripts; FixedUpdate per fixed step;
+// frame tasks (scene loads, web requests) move on; Start goes to new scripts; FixedUpdate per fixed step
+// (then trigger and collision messages for overlapping colliders);
 // Update; Invoke / InvokeRepeating calls that are due; coroutines that may resume; LateUpdate;
 // coroutines waiting for the end of the frame; Destroy calls that are due.
 // A script's exception is logged (Debug.LogException) and the frame goes on, as in the engine;
@@ -67,6 +68,7 @@ namespace UnityEngine
                 {
                     Time.BeginFixedStep();
                     SendToRunning("FixedUpdate");
+                    Physics.StepContacts();
                     Time.EndFixedStep();
                 }
                 SendToRunning("Update");
@@ -104,6 +106,26 @@ namespace UnityEngine
                 RunFrame();
             }
             return condition();
+        }
+
+        /// <summary>
+        /// The player's loop: runs frames in real time, at Application.targetFrameRate (30 when unset),
+        /// each with the time really passed, until Application.Quit is called or stop says so; then Quit().
+        /// </summary>
+        public static void RunRealTime(Func<bool> stop)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            double last = 0;
+            while (!Application.QuitRequested && (stop == null || !stop()))
+            {
+                double now = clock.Elapsed.TotalSeconds;
+                RunFrame((float)(now - last));
+                last = now;
+                int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
+                double wait = 1.0 / fps - (clock.Elapsed.TotalSeconds - now);
+                if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
+            }
+            Quit();
         }
 
         /// <summary>Runs an action on the frame loop's thread at the start of the next frame (for work that finishes on another thread).</summary>

@@ -335,7 +335,7 @@ namespace UnityEngine
         }
 
         // Calls the named method on every script of this object; true when one had it.
-        private bool Deliver(string methodName, object value)
+        internal bool Deliver(string methodName, object value)
         {
             bool received = false;
             foreach (Component c in ComponentsSnapshot())

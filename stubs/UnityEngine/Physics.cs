@@ -336,8 +336,59 @@ namespace UnityEngine
             return l.ToArray();
         }
 
-        public static void IgnoreCollision(Collider collider1, Collider collider2) { }
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore) { }
+        private static readonly HashSet<(Collider, Collider)> s_Ignored = new HashSet<(Collider, Collider)>();
+        private static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+        public static void IgnoreCollision(Collider collider1, Collider collider2) { IgnoreCollision(collider1, collider2, true); }
+        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)
+        {
+            if (ignore) { s_Ignored.Add((collider1, collider2)); s_Ignored.Add((collider2, collider1)); }
+            else { s_Ignored.Remove((collider1, collider2)); s_Ignored.Remove((collider2, collider1)); }
+        }
+
+        // After each fixed step: pairs whose boxes overlap, where one has a rigidbody, get
+        // OnTriggerEnter/Stay/Exit (one is a trigger) or OnCollisionEnter/Stay/Exit (neither is).
+        internal static void StepContacts()
+        {
+            var all = new List<Collider>();
+            foreach (Object o in Object.Live(typeof(Collider), false))
+            {
+                var c = (Collider)o;
+                if (c.enabled) all.Add(c);
+            }
+            var now = new HashSet<(Collider, Collider)>();
+            foreach (Collider a in all)
+            {
+                if (a.attachedRigidbody == null) continue;
+                Bounds ba = a.bounds;
+                foreach (Collider b in all)
+                {
+                    if ((object)a == b || a.gameObject == b.gameObject) continue;
+                    if (b.attachedRigidbody != null && b.GetInstanceID() < a.GetInstanceID()) continue;
+                    if (s_Ignored.Contains((a, b))) continue;
+                    if (!ba.Intersects(b.bounds)) continue;
+                    now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+                }
+            }
+            foreach (var p in now) Contact(p, s_Touching.Contains(p) ? "Stay" : "Enter");
+            foreach (var p in s_Touching) if (!now.Contains(p) && p.Item1 && p.Item2) Contact(p, "Exit");
+            s_Touching = now;
+        }
+
+        private static void Contact((Collider, Collider) pair, string phase)
+        {
+            Collider a = pair.Item1, b = pair.Item2;
+            if (a.isTrigger || b.isTrigger)
+            {
+                a.gameObject.Deliver("OnTrigger" + phase, b);
+                if (b) b.gameObject.Deliver("OnTrigger" + phase, a);
+            }
+            else
+            {
+                a.gameObject.Deliver("OnCollision" + phase, new Collision { collider = b });
+                if (b) b.gameObject.Deliver("OnCollision" + phase, new Collision { collider = a });
+            }
+        }
         public static void IgnoreLayerCollision(int layer1, int layer2) { }
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { }
         public static void Simulate(float step) { }
