@@ -350,6 +350,9 @@ namespace UnityEngine
         // OnTriggerEnter/Stay/Exit (one is a trigger) or OnCollisionEnter/Stay/Exit (neither is).
         internal static void StepContacts()
         {
+            bool anyBody = false;
+            foreach (Object o in Object.Live(typeof(Rigidbody), false)) { anyBody = true; break; }
+            if (!anyBody && s_Touching.Count == 0) return;
             var all = new List<Collider>();
             foreach (Object o in Object.Live(typeof(Collider), false))
             {
