@@ -301,7 +301,8 @@ namespace Dradevo
         {
             WITHDRAW,
             DUPLICATE_ACCOUNT,
-            CLOSED
+            CLOSED,
+            LOGOUT
         }
 
         // 1.3.5 그대로 임.
