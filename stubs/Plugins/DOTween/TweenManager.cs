@@ -14,6 +14,8 @@ namespace DG.Tweening
         {
             if (runner == null)
             {
+                // No runner (first tween, or the world was torn down): older tweens are gone with it.
+                tweens.Clear();
                 GameObject go = new GameObject("[DOTween]");
                 Object.DontDestroyOnLoad(go);
                 runner = go.AddComponent<TweenRunner>();
