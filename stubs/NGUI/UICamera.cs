@@ -98,11 +98,12 @@ public class UICamera : MonoBehaviour
 
 	static GameObject Target(GameObject go) { return go != null ? go : fallThrough; }
 
-	static void Begin(int touchID)
+	static void Begin(GameObject go, int touchID)
 	{
 		currentTouchID = touchID;
 		currentTouch = GetTouch(touchID);
-		if (currentCamera == null) currentCamera = mainCamera;
+		Camera cam = go != null ? NGUITools.FindCameraForLayer(go.layer) : null;
+		currentCamera = cam != null ? cam : mainCamera;
 	}
 
 	static void End()
@@ -115,7 +116,7 @@ public class UICamera : MonoBehaviour
 	public static void Press(GameObject go, bool pressed, int touchID = -1)
 	{
 		go = Target(go);
-		Begin(touchID);
+		Begin(go, touchID);
 		if (pressed)
 		{
 			currentTouch.pressed = go;
@@ -123,7 +124,17 @@ public class UICamera : MonoBehaviour
 			currentTouch.delta = Vector2.zero;
 			currentTouch.totalDelta = Vector2.zero;
 			currentTouch.clickNotification = ClickNotification.Always;
-			if (go != null) lastWorldPosition = go.transform.position;
+			if (go != null)
+			{
+				// The finger is put on the object's position on screen.
+				lastWorldPosition = go.transform.position;
+				if (currentCamera != null)
+				{
+					Vector3 sp = currentCamera.WorldToScreenPoint(lastWorldPosition);
+					currentTouch.pos = new Vector2(sp.x, sp.y);
+				}
+				currentTouch.lastPos = currentTouch.pos;
+			}
 		}
 		Notify(go, "OnPress", pressed);
 		if (!pressed) currentTouch.pressed = null;
@@ -134,7 +145,7 @@ public class UICamera : MonoBehaviour
 	public static void Drag(GameObject go, Vector2 delta, int touchID = -1)
 	{
 		go = Target(go);
-		Begin(touchID);
+		Begin(go, touchID);
 		currentTouch.lastPos = currentTouch.pos;
 		currentTouch.pos += delta;
 		currentTouch.delta = delta;
@@ -150,7 +161,7 @@ public class UICamera : MonoBehaviour
 		go = Target(go);
 		Press(go, true, touchID);
 		Press(go, false, touchID);
-		Begin(touchID);
+		Begin(go, touchID);
 		if (onClick != null) onClick(go);
 		Notify(go, "OnClick", null);
 		End();
