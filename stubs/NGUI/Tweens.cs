@@ -49,11 +49,6 @@ public abstract class UITweener : MonoBehaviour
 		set { mFactor = Mathf.Clamp01(value); }
 	}
 
-	public AnimationOrTween.Direction direction
-	{
-		get { return mAmountPerDelta < 0f ? AnimationOrTween.Direction.Reverse : AnimationOrTween.Direction.Forward; }
-	}
-
 	protected virtual void Start() { Update(); }
 
 	/// <summary>One frame of the tween.</summary>
@@ -137,7 +132,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
-	public void Toggle() { Play(mAmountPerDelta < 0f); }
 
 	/// <summary>Goes back to the start of the present direction and shows that value.</summary>
 	public void ResetToBeginning()
@@ -151,7 +145,6 @@ public abstract class UITweener : MonoBehaviour
 	public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
 	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-	public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
 
 	/// <summary>Shows the value at the (eased) factor.</summary>
 	protected abstract void OnUpdate(float factor, bool isFinished);

@@ -39,10 +39,7 @@ public class UIButton : MonoBehaviour
 	public string pressedSprite;
 	public string disabledSprite;
 
-	State mState = State.Normal;
 	bool mSelected = false;
-
-	public State state { get { return mState; } }
 
 	/// <summary>Whether the button takes clicks: it and its collider are enabled.</summary>
 	public virtual bool isEnabled
@@ -67,7 +64,6 @@ public class UIButton : MonoBehaviour
 	public void SetState(State s)
 	{
 		if (mSelected && s == State.Normal) s = State.Pressed;
-		mState = s;
 		GameObject target = tweenTarget != null ? tweenTarget : gameObject;
 		UIWidget w = target.GetComponent<UIWidget>();
 		if (w == null) return;

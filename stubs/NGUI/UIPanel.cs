@@ -44,17 +44,6 @@ public class UIPanel : UIRect
 		set { mAlpha = Mathf.Clamp01(value); }
 	}
 
-	/// <summary>This panel's alpha times the alpha of the panels above it.</summary>
-	public float finalAlpha
-	{
-		get
-		{
-			Transform parent = cachedTransform.parent;
-			UIPanel above = parent != null ? NGUITools.FindInParents<UIPanel>(parent) : null;
-			return above != null ? mAlpha * above.finalAlpha : mAlpha;
-		}
-	}
-
 	public int depth
 	{
 		get { return mDepth; }
@@ -70,8 +59,6 @@ public class UIPanel : UIRect
 		get { return mClipping; }
 		set { mClipping = value; }
 	}
-
-	public bool hasClipping { get { return mClipping == UIDrawCall.Clipping.SoftClip || mClipping == UIDrawCall.Clipping.TextureMask; } }
 
 	/// <summary>Clip rectangle before the offset: centre x, centre y, width, height.</summary>
 	public Vector4 baseClipRegion

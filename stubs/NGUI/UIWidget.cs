@@ -211,11 +211,6 @@ public class UIWidget : UIRect
 		set { }
 	}
 
-	public bool isVisible { get { return enabled && cachedGameObject.activeInHierarchy && finalAlpha > 0.001f; } }
-
-	/// <summary>This widget's alpha times the alpha of the panels above it.</summary>
-	public float finalAlpha { get { return mPanel != null ? mColor.a * mPanel.finalAlpha : mColor.a; } }
-
 	/// <summary>Finds the panel above the widget and registers with it.</summary>
 	public UIPanel CreatePanel()
 	{
