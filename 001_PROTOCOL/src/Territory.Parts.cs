@@ -323,5 +323,6 @@ public partial class Territory
         _forwardDeployPosX = 0;
         _forwardDeployPosY = 0;
         ResetAssault();
+        ClearServerFieldWorks();
     }
 }
