@@ -1,0 +1,50 @@
+using PROTOCOL.COMMON;
+
+/// <summary>
+/// The player's ships, those moored in the territory and those out with a fleet.
+/// </summary>
+public partial class Territory
+{
+    /// <summary>
+    /// Keeps a ship moored in the territory.
+    /// </summary>
+    public void MakeTerritoryShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, byte status, bool inTerritory, short posIndex = 0)
+    {
+        KeepShip(shipId, kind, durability, shipGroupId, carrierId, status, posIndex);
+    }
+
+    /// <summary>
+    /// Keeps a ship that is out on the field with its fleet.
+    /// </summary>
+    public void MakeFieldTerritoryShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, short posIndex, byte status)
+    {
+        KeepShip(shipId, kind, durability, shipGroupId, carrierId, status, posIndex);
+    }
+
+    void KeepShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, byte status, short posIndex)
+    {
+        SHIP_INFO ship = GetShipInfo(shipId) ?? new SHIP_INFO();
+        string name = ship.ShipName;
+        ship.Set(shipId, kind, durability, shipGroupId, carrierId, status, name, posIndex);
+        ShipDic[shipId] = ship;
+    }
+
+    public void UpdateShipInfo(long shipId, int durability, byte status)
+    {
+        SHIP_INFO ship = GetShipInfo(shipId);
+        if (ship == null)
+            return;
+        ship.ShipDuarbility = durability;
+        ship.Status = status;
+    }
+
+    public void RemoveTerritoryShip(long shipId)
+    {
+        ShipDic.Remove(shipId);
+    }
+
+    public void ClearTerritorryShip()
+    {
+        ShipDic.Clear();
+    }
+}

@@ -1,0 +1,60 @@
+using DEFINE;
+using PROTOCOL.COMMON;
+
+/// <summary>
+/// States of the home isle and the carrier that follow from the works in progress.
+/// </summary>
+public partial class Territory
+{
+    // The work of that type that has not ended yet; null when there is none.
+    WORK_INFO RunningWork(GameDefine.eCOMMAND_TYPE commandType)
+    {
+        foreach (WORK_INFO work in WorkDic.Values)
+        {
+            if (work.COMMANDTYPE == (int)commandType && PublicMethod.leftUTCDueDay(work.COMPLETETIME) > 0)
+                return work;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// True while a shield, bought or the beginner's, protects the isle.
+    /// </summary>
+    public bool IsleStateShield()
+    {
+        return RunningWork(GameDefine.eCOMMAND_TYPE.ISLE_SHIELD_TYPE) != null
+            || RunningWork(GameDefine.eCOMMAND_TYPE.ISLE_BEGINNER_SHIELD_TYPE) != null;
+    }
+
+    public bool IsleStateFire()
+    {
+        return RunningWork(GameDefine.eCOMMAND_TYPE.ISLE_FIRE_TYPE) != null;
+    }
+
+    /// <summary>
+    /// Seconds until a shield may be raised again; 0 when it may now.
+    /// </summary>
+    public long GetShieldRestrictionRemainTime()
+    {
+        WORK_INFO work = RunningWork(GameDefine.eCOMMAND_TYPE.SHIELD_RESTRICTION_TYPE);
+        return work != null ? PublicMethod.leftUTCDueDay(work.COMPLETETIME) : 0;
+    }
+
+    public bool IsCarrierUpgradeWork()
+    {
+        return RunningWork(GameDefine.eCOMMAND_TYPE.CARRIER_UPGRADE_TYPE) != null;
+    }
+
+    public bool IsCarrierArmyRepairing()
+    {
+        return RunningWork(GameDefine.eCOMMAND_TYPE.CARRIER_ARMY_REPAIR) != null;
+    }
+
+    /// <summary>
+    /// The carrier's upgrade has ended and waits for its reward.
+    /// </summary>
+    public bool IsCarrierUpgradeCompleted()
+    {
+        return ContainsWorkRewardStandby(GameDefine.eCOMMAND_TYPE.CARRIER_UPGRADE_TYPE);
+    }
+}
