@@ -47,7 +47,7 @@ public class IntroStage : CoState
         if (introField == null)
             return;
 
-        long now = PublicMethod.GetUTCTime();
+        long now = PublicMethod.GetUTCDueDay(0);
         var paths = new List<Vector2>() { new Vector2(startX, startY), new Vector2(endX, endY) };
         var durability = new List<float>();
         foreach (int kind in fleetInfo.shipKinds)
