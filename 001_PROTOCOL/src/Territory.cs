@@ -627,6 +627,7 @@ public partial class Territory : NrTSingleton<Territory>
     /// </summary>
     public void ReloginDataAllClear()
     {
+        _reloginState = true;
         BuildingDic.Clear();
         WorkDic.Clear();
         WorkRewardStandbyDic.Clear();
