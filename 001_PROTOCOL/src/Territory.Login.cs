@@ -51,16 +51,11 @@ public partial class Territory
     }
 
     /// <summary>
-    /// Every piece of the player's plundered equipment has come back.
+    /// Every piece of plundered equipment has come back at once.
     /// </summary>
     public void ReturnMyPlunderEquipAll()
     {
-        long uid = NrTSingleton<User>.Instance.UID;
-        foreach (var pair in new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<long, PLUNDER_EQUIP_INFO>>(WorkPlunderEquipDic))
-        {
-            if (pair.Value.UserID == uid)
-                WorkPlunderEquipDic.Remove(pair.Key);
-        }
+        WorkPlunderEquipDic.Clear();
     }
 
     /// <summary>
