@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>One sprite's rectangle in its atlas texture, in pixels, with its border sizes.</summary>
+[System.Serializable]
 public class UISpriteData
 {
 	public string name = "Sprite";
@@ -42,11 +43,11 @@ public class UIAtlas : MonoBehaviour
 
 public class UISprite : UIWidget
 {
-	UIAtlas mAtlas;
-	string mSpriteName;
-	float mFillAmount = 1f;
-	bool mGray = false;
-	protected UISpriteData mSprite;
+	[SerializeField] UIAtlas mAtlas;
+	[SerializeField] string mSpriteName;
+	[SerializeField] float mFillAmount = 1f;
+	[SerializeField] bool mGray = false;
+	[System.NonSerialized] protected UISpriteData mSprite;
 
 	public UIAtlas atlas
 	{
@@ -146,7 +147,7 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
-	Texture mTexture;
+	[SerializeField] Texture mTexture;
 
 	public override Texture mainTexture
 	{
