@@ -57,4 +57,25 @@ public partial class Territory
     {
         return ContainsWorkRewardStandby(GameDefine.eCOMMAND_TYPE.CARRIER_UPGRADE_TYPE);
     }
+
+    /// <summary>
+    /// The tier of a carrier kind, which picks its model; 0 for a kind the table lacks.
+    /// </summary>
+    public int GetCarrierTier(int carrierKind)
+    {
+        Datas.CarrierInfoData info = Datas.CarrierInfo.Find(carrierKind);
+        return info != null ? info.Grade : 0;
+    }
+
+    public int GetCarrierLevelFromKind(int carrierKind)
+    {
+        Datas.CarrierInfoData info = Datas.CarrierInfo.Find(carrierKind);
+        return info != null ? info.Level : 0;
+    }
+
+    public int GetMyCarrierTier()
+    {
+        Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo(NrTSingleton<User>.Instance.CARRIERID);
+        return carrier != null ? GetCarrierTier(carrier.m_iCarrierKind) : 0;
+    }
 }
