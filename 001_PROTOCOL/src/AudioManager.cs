@@ -3,409 +3,406 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
 
-namespace SolmeVio.AudioManager
+/// <summary>
+/// Plays the game's sounds by clip name: music (BGM) and ambience (AMB) on sources of its own,
+/// UI and effect sounds (SFX) on the object they come from, each kind switched and levelled by
+/// the player's options. Clips load from the sound bundle folder.
+/// </summary>
+public class AudioManager : MonoBehaviour
 {
     /// <summary>
-    /// Plays the game's sounds by clip name: music (BGM) and ambience (AMB) on sources of its own,
-    /// UI and effect sounds (SFX) on the object they come from, each kind switched and levelled by
-    /// the player's options. Clips load from the sound bundle folder.
+    /// NONE leaves a clip that already plays on the object, FORCE starts it again, OVERLAP
+    /// plays another one over it.
     /// </summary>
-    public class AudioManager : MonoBehaviour
+    public enum ePlayType
     {
-        /// <summary>
-        /// NONE leaves a clip that already plays on the object, FORCE starts it again, OVERLAP
-        /// plays another one over it.
-        /// </summary>
-        public enum ePlayType
+        NONE,
+        FORCE,
+        OVERLAP,
+    }
+
+    /// <summary>
+    /// The mixer group a source plays through, by its name in the mixer.
+    /// </summary>
+    public enum eType
+    {
+        BGM,
+        AMB,
+        SFX,
+        UI,
+        EVENT,
+    }
+
+    const string CLIP_PATH = "Assets/Bundles/Sound/{0}.ogg";
+    const float FADE_IN_TIME = 2f;
+
+    static AudioManager _instance = null;
+
+    public static AudioManager Instance
+    {
+        get
         {
-            NONE,
-            FORCE,
-            OVERLAP,
-        }
-
-        /// <summary>
-        /// The mixer group a source plays through, by its name in the mixer.
-        /// </summary>
-        public enum eType
-        {
-            BGM,
-            AMB,
-            SFX,
-            UI,
-            EVENT,
-        }
-
-        const string CLIP_PATH = "Assets/Bundles/Sound/{0}.ogg";
-        const float FADE_IN_TIME = 2f;
-
-        static AudioManager _instance = null;
-
-        public static AudioManager Instance
-        {
-            get
+            if (_instance == null)
             {
-                if (_instance == null)
-                {
-                    GameObject go = new GameObject("@AudioManager");
-                    Object.DontDestroyOnLoad(go);
-                    _instance = go.AddComponent<AudioManager>();
-                }
-                return _instance;
+                GameObject go = new GameObject("@AudioManager");
+                Object.DontDestroyOnLoad(go);
+                _instance = go.AddComponent<AudioManager>();
             }
+            return _instance;
         }
+    }
 
-        public AudioMixer mixer;
+    public AudioMixer mixer;
 
-        /// <summary>
-        /// The ambience started last.
-        /// </summary>
-        public string strAMBName = string.Empty;
+    /// <summary>
+    /// The ambience started last.
+    /// </summary>
+    public string strAMBName = string.Empty;
 
-        bool playBGM = true;
-        bool playSFX = true;
-        bool playAMB = true;
-        float volumeBGM = 1f;
-        float volumeSFX = 1f;
-        float volumeAMB = 1f;
+    bool playBGM = true;
+    bool playSFX = true;
+    bool playAMB = true;
+    float volumeBGM = 1f;
+    float volumeSFX = 1f;
+    float volumeAMB = 1f;
 
-        AudioSource bgmSource;
-        float bgmVolume = 1f;
-        readonly Dictionary<string, AudioSource> ambSources = new Dictionary<string, AudioSource>();
-        readonly Dictionary<string, float> ambVolumes = new Dictionary<string, float>();
-        readonly Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
-        readonly List<GameObject> castleBurnObjs = new List<GameObject>();
+    AudioSource bgmSource;
+    float bgmVolume = 1f;
+    readonly Dictionary<string, AudioSource> ambSources = new Dictionary<string, AudioSource>();
+    readonly Dictionary<string, float> ambVolumes = new Dictionary<string, float>();
+    readonly Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
+    readonly List<GameObject> castleBurnObjs = new List<GameObject>();
 
-        void Awake()
+    void Awake()
+    {
+        _instance = this;
+        bgmSource = gameObject.AddComponent<AudioSource>();
+        bgmSource.loop = true;
+        SetMixerGroup(eType.BGM, bgmSource, false);
+    }
+
+    AudioClip GetClip(string name)
+    {
+        AudioClip clip;
+        if (!clips.TryGetValue(name, out clip) || clip == null)
         {
-            _instance = this;
-            bgmSource = gameObject.AddComponent<AudioSource>();
-            bgmSource.loop = true;
-            SetMixerGroup(eType.BGM, bgmSource, false);
+            clip = Assets.Bundles.Load<AudioClip>(string.Format(CLIP_PATH, name));
+            clips[name] = clip;
         }
+        return clip;
+    }
 
-        AudioClip GetClip(string name)
+    // The source on the object that plays the named clip, or a free one made for it.
+    AudioSource GetSource(GameObject go, string name, bool create)
+    {
+        AudioSource free = null;
+        foreach (AudioSource src in go.GetComponents<AudioSource>())
         {
-            AudioClip clip;
-            if (!clips.TryGetValue(name, out clip) || clip == null)
+            if (src.clip != null && src.clip.name == name)
+                return src;
+            if (free == null && !src.isPlaying)
+                free = src;
+        }
+        if (!create)
+            return null;
+        return free != null ? free : go.AddComponent<AudioSource>();
+    }
+
+    void PlayOn(GameObject go, string name, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
+    {
+        if (go == null || string.IsNullOrEmpty(name))
+            return;
+        AudioClip clip = GetClip(name);
+        if (clip == null)
+            return;
+
+        AudioSource src = GetSource(go, name, true);
+        if (src.isPlaying)
+        {
+            if (type == ePlayType.NONE)
+                return;
+            if (type == ePlayType.OVERLAP)
             {
-                clip = Assets.Bundles.Load<AudioClip>(string.Format(CLIP_PATH, name));
-                clips[name] = clip;
+                src.PlayOneShot(clip, volume * volumeSFX);
+                return;
             }
-            return clip;
+            src.Stop();
         }
+        src.clip = clip;
+        src.loop = loop;
+        src.volume = volume * volumeSFX;
+        src.spatialBlend = spatialBlend;
+        SetMixerGroup(group, src, false);
+        if (delay > 0f)
+            src.PlayDelayed(delay);
+        else
+            src.Play();
+    }
 
-        // The source on the object that plays the named clip, or a free one made for it.
-        AudioSource GetSource(GameObject go, string name, bool create)
+    public void PlayUI(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float fadeTime = 0f, float volume = 1f)
+    {
+        if (!playSFX)
+            return;
+        PlayOn(go, name, type, delay, volume, false, 0f, eType.UI);
+    }
+
+    public void PlaySFX(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool force2D = false)
+    {
+        if (!playSFX)
+            return;
+        PlayOn(go, name, type, delay, volume, false, force2D ? 0f : 1f, eType.SFX);
+    }
+
+    /// <summary>
+    /// Plays at a point: the sound comes from the manager's own object moved there.
+    /// </summary>
+    public void PlaySFX(Vector3 position, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool force2D = false)
+    {
+        if (!playSFX)
+            return;
+        transform.position = position;
+        PlayOn(gameObject, name, type, delay, volume, false, force2D ? 0f : 1f, eType.SFX);
+    }
+
+    public void Play3DSound(GameObject go, string name, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
+    {
+        if (!playSFX)
+            return;
+        PlayOn(go, name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
+        AudioSource src = GetSource(go, name, false);
+        if (src != null)
         {
-            AudioSource free = null;
-            foreach (AudioSource src in go.GetComponents<AudioSource>())
-            {
-                if (src.clip != null && src.clip.name == name)
-                    return src;
-                if (free == null && !src.isPlaying)
-                    free = src;
-            }
-            if (!create)
-                return null;
-            return free != null ? free : go.AddComponent<AudioSource>();
+            src.minDistance = minDistance;
+            src.maxDistance = maxDistance;
         }
+    }
 
-        void PlayOn(GameObject go, string name, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
+    public void StopLoop3DSound(GameObject go, string name)
+    {
+        if (go == null)
+            return;
+        AudioSource src = GetSource(go, name, false);
+        if (src != null)
         {
-            if (go == null || string.IsNullOrEmpty(name))
-                return;
-            AudioClip clip = GetClip(name);
-            if (clip == null)
-                return;
-
-            AudioSource src = GetSource(go, name, true);
-            if (src.isPlaying)
-            {
-                if (type == ePlayType.NONE)
-                    return;
-                if (type == ePlayType.OVERLAP)
-                {
-                    src.PlayOneShot(clip, volume * volumeSFX);
-                    return;
-                }
-                src.Stop();
-            }
-            src.clip = clip;
-            src.loop = loop;
-            src.volume = volume * volumeSFX;
-            src.spatialBlend = spatialBlend;
-            SetMixerGroup(group, src, false);
-            if (delay > 0f)
-                src.PlayDelayed(delay);
-            else
-                src.Play();
+            src.Stop();
+            src.loop = false;
         }
+    }
 
-        public void PlayUI(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float fadeTime = 0f, float volume = 1f)
+    public void PlayBGM(string name, float volume = 1f)
+    {
+        AudioClip clip = GetClip(name);
+        if (clip == null)
+            return;
+        bgmVolume = volume;
+        if (bgmSource.isPlaying && bgmSource.clip == clip)
+            return;
+        bgmSource.clip = clip;
+        bgmSource.volume = volume * volumeBGM;
+        if (playBGM)
+            bgmSource.Play();
+    }
+
+    public void StopBGM()
+    {
+        bgmSource.Stop();
+    }
+
+    public void PlayTerritoryBGMFadeIn()
+    {
+        PlayBGM("bgm_territory", 1f);
+        StartCoroutine(Increasing_VolumBGM(FADE_IN_TIME));
+    }
+
+    public void PlayFieldBGMFadeIn()
+    {
+        PlayBGM("bgm_field", 1f);
+        StartCoroutine(Increasing_VolumBGM(FADE_IN_TIME));
+    }
+
+    /// <summary>
+    /// Brings the music from silence up to its level over the given time.
+    /// </summary>
+    public IEnumerator Increasing_VolumBGM(float duration = 1f)
+    {
+        float start = Time.time;
+        while (Time.time - start < duration)
         {
-            if (!playSFX)
-                return;
-            PlayOn(go, name, type, delay, volume, false, 0f, eType.UI);
+            bgmSource.volume = bgmVolume * volumeBGM * Mathf.Clamp01((Time.time - start) / duration);
+            yield return null;
         }
+        bgmSource.volume = bgmVolume * volumeBGM;
+    }
 
-        public void PlaySFX(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool force2D = false)
+    public void PlayAMB(string name, float volume = 1f)
+    {
+        AudioClip clip = GetClip(name);
+        if (clip == null)
+            return;
+        AudioSource src;
+        if (!ambSources.TryGetValue(name, out src))
         {
-            if (!playSFX)
-                return;
-            PlayOn(go, name, type, delay, volume, false, force2D ? 0f : 1f, eType.SFX);
+            src = gameObject.AddComponent<AudioSource>();
+            src.loop = true;
+            SetMixerGroup(eType.AMB, src, false);
+            ambSources[name] = src;
         }
+        strAMBName = name;
+        ambVolumes[name] = volume;
+        src.clip = clip;
+        src.volume = volume * volumeAMB;
+        if (playAMB && !src.isPlaying)
+            src.Play();
+    }
 
-        /// <summary>
-        /// Plays at a point: the sound comes from the manager's own object moved there.
-        /// </summary>
-        public void PlaySFX(Vector3 position, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool force2D = false)
+    public void StopAMB(string name)
+    {
+        AudioSource src;
+        if (name != null && ambSources.TryGetValue(name, out src))
+            src.Stop();
+    }
+
+    public void StopAllAMB()
+    {
+        foreach (AudioSource src in ambSources.Values)
+            src.Stop();
+    }
+
+    public void Stop_AMB_BGM()
+    {
+        StopAllAMB();
+        StopBGM();
+    }
+
+    /// <summary>
+    /// Levels music and ambience together, for a moment that mutes them; Recovery_AMB_BGM
+    /// puts back the player's levels.
+    /// </summary>
+    public void SetVolume_AMB_BGM(float volume)
+    {
+        bgmSource.volume = volume;
+        foreach (AudioSource src in ambSources.Values)
+            src.volume = volume;
+    }
+
+    public void Recovery_AMB_BGM()
+    {
+        bgmSource.volume = bgmVolume * volumeBGM;
+        foreach (var pair in ambSources)
+            pair.Value.volume = ambVolumes[pair.Key] * volumeAMB;
+    }
+
+    /// <summary>
+    /// Routes the source through the mixer group of its kind, when the mixer has one.
+    /// </summary>
+    public void SetMixerGroup(eType type, AudioSource source, bool play)
+    {
+        if (source == null)
+            return;
+        if (mixer != null)
         {
-            if (!playSFX)
-                return;
-            transform.position = position;
-            PlayOn(gameObject, name, type, delay, volume, false, force2D ? 0f : 1f, eType.SFX);
+            AudioMixerGroup[] groups = mixer.FindMatchingGroups(type.ToString());
+            if (groups != null && groups.Length > 0)
+                source.outputAudioMixerGroup = groups[0];
         }
+        if (play)
+            source.Play();
+    }
 
-        public void Play3DSound(GameObject go, string name, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
-        {
-            if (!playSFX)
-                return;
-            PlayOn(go, name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
-            AudioSource src = GetSource(go, name, false);
-            if (src != null)
-            {
-                src.minDistance = minDistance;
-                src.maxDistance = maxDistance;
-            }
-        }
+    public bool GetPlaySFXOption()
+    {
+        return playSFX;
+    }
 
-        public void StopLoop3DSound(GameObject go, string name)
-        {
-            if (go == null)
-                return;
-            AudioSource src = GetSource(go, name, false);
-            if (src != null)
-            {
-                src.Stop();
-                src.loop = false;
-            }
-        }
+    public void SetPlaySFXOption(bool play)
+    {
+        playSFX = play;
+    }
 
-        public void PlayBGM(string name, float volume = 1f)
-        {
-            AudioClip clip = GetClip(name);
-            if (clip == null)
-                return;
-            bgmVolume = volume;
-            if (bgmSource.isPlaying && bgmSource.clip == clip)
-                return;
-            bgmSource.clip = clip;
-            bgmSource.volume = volume * volumeBGM;
-            if (playBGM)
-                bgmSource.Play();
-        }
-
-        public void StopBGM()
-        {
+    public void SetPlayBGMOption(bool play)
+    {
+        playBGM = play;
+        if (!play)
             bgmSource.Stop();
-        }
+        else if (bgmSource.clip != null && !bgmSource.isPlaying)
+            bgmSource.Play();
+    }
 
-        public void PlayTerritoryBGMFadeIn()
+    public void SetPlayAMBOption(bool play)
+    {
+        playAMB = play;
+        foreach (AudioSource src in ambSources.Values)
         {
-            PlayBGM("bgm_territory", 1f);
-            StartCoroutine(Increasing_VolumBGM(FADE_IN_TIME));
-        }
-
-        public void PlayFieldBGMFadeIn()
-        {
-            PlayBGM("bgm_field", 1f);
-            StartCoroutine(Increasing_VolumBGM(FADE_IN_TIME));
-        }
-
-        /// <summary>
-        /// Brings the music from silence up to its level over the given time.
-        /// </summary>
-        public IEnumerator Increasing_VolumBGM(float duration = 1f)
-        {
-            float start = Time.time;
-            while (Time.time - start < duration)
-            {
-                bgmSource.volume = bgmVolume * volumeBGM * Mathf.Clamp01((Time.time - start) / duration);
-                yield return null;
-            }
-            bgmSource.volume = bgmVolume * volumeBGM;
-        }
-
-        public void PlayAMB(string name, float volume = 1f)
-        {
-            AudioClip clip = GetClip(name);
-            if (clip == null)
-                return;
-            AudioSource src;
-            if (!ambSources.TryGetValue(name, out src))
-            {
-                src = gameObject.AddComponent<AudioSource>();
-                src.loop = true;
-                SetMixerGroup(eType.AMB, src, false);
-                ambSources[name] = src;
-            }
-            strAMBName = name;
-            ambVolumes[name] = volume;
-            src.clip = clip;
-            src.volume = volume * volumeAMB;
-            if (playAMB && !src.isPlaying)
+            if (!play)
+                src.Stop();
+            else if (src.clip != null && !src.isPlaying)
                 src.Play();
         }
+    }
 
-        public void StopAMB(string name)
+    public void VolumeBGM(float volume)
+    {
+        volumeBGM = volume;
+        bgmSource.volume = bgmVolume * volumeBGM;
+    }
+
+    public void VolumeSFX(float volume)
+    {
+        volumeSFX = volume;
+    }
+
+    public void VolumeAMB(float volume)
+    {
+        volumeAMB = volume;
+        foreach (var pair in ambSources)
+            pair.Value.volume = ambVolumes[pair.Key] * volumeAMB;
+    }
+
+    public void addCastleBurnObj(GameObject go)
+    {
+        if (go != null && !castleBurnObjs.Contains(go))
+            castleBurnObjs.Add(go);
+    }
+
+    public void removeCastleBurnObj(GameObject go)
+    {
+        castleBurnObjs.Remove(go);
+    }
+
+    public GameObject GetCasltBurnObj(GameObject go)
+    {
+        return castleBurnObjs.Contains(go) ? go : null;
+    }
+
+    /// <summary>
+    /// The burning castles sound only while effects are on.
+    /// </summary>
+    public void UpdateCaslteBurn()
+    {
+        castleBurnObjs.RemoveAll(go => go == null);
+        foreach (GameObject go in castleBurnObjs)
         {
-            AudioSource src;
-            if (name != null && ambSources.TryGetValue(name, out src))
+            AudioSource src = GetSource(go, "select_F_Castle_burn", false);
+            if (src == null)
+                continue;
+            if (!playSFX)
                 src.Stop();
+            else if (!src.isPlaying)
+                src.Play();
         }
+    }
 
-        public void StopAllAMB()
+    /// <summary>
+    /// Stops every sound before the game's data is loaded again.
+    /// </summary>
+    public void Clear()
+    {
+        Stop_AMB_BGM();
+        foreach (GameObject go in castleBurnObjs)
         {
-            foreach (AudioSource src in ambSources.Values)
-                src.Stop();
+            if (go != null)
+                StopLoop3DSound(go, "select_F_Castle_burn");
         }
-
-        public void Stop_AMB_BGM()
-        {
-            StopAllAMB();
-            StopBGM();
-        }
-
-        /// <summary>
-        /// Levels music and ambience together, for a moment that mutes them; Recovery_AMB_BGM
-        /// puts back the player's levels.
-        /// </summary>
-        public void SetVolume_AMB_BGM(float volume)
-        {
-            bgmSource.volume = volume;
-            foreach (AudioSource src in ambSources.Values)
-                src.volume = volume;
-        }
-
-        public void Recovery_AMB_BGM()
-        {
-            bgmSource.volume = bgmVolume * volumeBGM;
-            foreach (var pair in ambSources)
-                pair.Value.volume = ambVolumes[pair.Key] * volumeAMB;
-        }
-
-        /// <summary>
-        /// Routes the source through the mixer group of its kind, when the mixer has one.
-        /// </summary>
-        public void SetMixerGroup(eType type, AudioSource source, bool play)
-        {
-            if (source == null)
-                return;
-            if (mixer != null)
-            {
-                AudioMixerGroup[] groups = mixer.FindMatchingGroups(type.ToString());
-                if (groups != null && groups.Length > 0)
-                    source.outputAudioMixerGroup = groups[0];
-            }
-            if (play)
-                source.Play();
-        }
-
-        public bool GetPlaySFXOption()
-        {
-            return playSFX;
-        }
-
-        public void SetPlaySFXOption(bool play)
-        {
-            playSFX = play;
-        }
-
-        public void SetPlayBGMOption(bool play)
-        {
-            playBGM = play;
-            if (!play)
-                bgmSource.Stop();
-            else if (bgmSource.clip != null && !bgmSource.isPlaying)
-                bgmSource.Play();
-        }
-
-        public void SetPlayAMBOption(bool play)
-        {
-            playAMB = play;
-            foreach (AudioSource src in ambSources.Values)
-            {
-                if (!play)
-                    src.Stop();
-                else if (src.clip != null && !src.isPlaying)
-                    src.Play();
-            }
-        }
-
-        public void VolumeBGM(float volume)
-        {
-            volumeBGM = volume;
-            bgmSource.volume = bgmVolume * volumeBGM;
-        }
-
-        public void VolumeSFX(float volume)
-        {
-            volumeSFX = volume;
-        }
-
-        public void VolumeAMB(float volume)
-        {
-            volumeAMB = volume;
-            foreach (var pair in ambSources)
-                pair.Value.volume = ambVolumes[pair.Key] * volumeAMB;
-        }
-
-        public void addCastleBurnObj(GameObject go)
-        {
-            if (go != null && !castleBurnObjs.Contains(go))
-                castleBurnObjs.Add(go);
-        }
-
-        public void removeCastleBurnObj(GameObject go)
-        {
-            castleBurnObjs.Remove(go);
-        }
-
-        public GameObject GetCasltBurnObj(GameObject go)
-        {
-            return castleBurnObjs.Contains(go) ? go : null;
-        }
-
-        /// <summary>
-        /// The burning castles sound only while effects are on.
-        /// </summary>
-        public void UpdateCaslteBurn()
-        {
-            castleBurnObjs.RemoveAll(go => go == null);
-            foreach (GameObject go in castleBurnObjs)
-            {
-                AudioSource src = GetSource(go, "select_F_Castle_burn", false);
-                if (src == null)
-                    continue;
-                if (!playSFX)
-                    src.Stop();
-                else if (!src.isPlaying)
-                    src.Play();
-            }
-        }
-
-        /// <summary>
-        /// Stops every sound before the game's data is loaded again.
-        /// </summary>
-        public void Clear()
-        {
-            Stop_AMB_BGM();
-            foreach (GameObject go in castleBurnObjs)
-            {
-                if (go != null)
-                    StopLoop3DSound(go, "select_F_Castle_burn");
-            }
-            castleBurnObjs.Clear();
-        }
+        castleBurnObjs.Clear();
     }
 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Framework.CFSM;
 using PROTOCOL.FLATBUFFERS;
 using UnityEngine;
-using SolmeVio.AudioManager;
 
 /// <summary>
 /// The game's main object: owns the stage machine (StartStage, TerritoryStage, FieldStage, ...),

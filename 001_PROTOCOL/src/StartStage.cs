@@ -1,6 +1,5 @@
 using Framework.CFSM;
 using System.Collections;
-using SolmeVio.AudioManager;
 
 /// <summary>
 /// The first stage, and the one a logout returns to: the title music and the login screen, where

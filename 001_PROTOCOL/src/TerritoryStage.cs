@@ -1,7 +1,6 @@
 using Framework.CFSM;
 using System.Collections;
 using UnityEngine;
-using SolmeVio.AudioManager;
 
 /// <summary>
 /// Territory state: the home base. Restarts the territory sound and UI, shows the territory map
