@@ -99,7 +99,9 @@ namespace Player
                     throw new InvalidDataException(string.Format("{0}: no setting {1}", file, name));
 
                 Type valueType = field != null ? field.FieldType : prop.PropertyType;
-                object value = Convert.ChangeType(parts[1].Trim(), valueType);
+                object value = typeof(Component).IsAssignableFrom(valueType)
+                    ? FindComponent(parts[1].Trim(), file)
+                    : Convert.ChangeType(parts[1].Trim(), valueType);
                 bool isStatic = field != null ? field.IsStatic : prop.GetMethod.IsStatic;
                 IEnumerable<object> targets = isStatic ? new object[] { null }
                     : (scene.TryGetValue(type, out List<Component> list) ? list.Cast<object>() : Enumerable.Empty<object>());
@@ -111,6 +113,18 @@ namespace Player
                         prop.SetValue(target, value);
                 }
             }
+        }
+
+        // "object path:component type", as the scene holds it.
+        static Component FindComponent(string reference, string file)
+        {
+            int colon = reference.LastIndexOf(':');
+            GameObject go = colon > 0 ? GameObject.Find(reference.Substring(0, colon)) : null;
+            Type type = colon > 0 ? FindType(reference.Substring(colon + 1)) : null;
+            Component c = go != null && type != null ? go.GetComponent(type) : null;
+            if (c == null)
+                throw new InvalidDataException(string.Format("{0}: no component {1}", file, reference));
+            return c;
         }
 
         static IEnumerable<string[]> Lines(string file, char separator)
@@ -139,7 +153,7 @@ namespace Player
             return go;
         }
 
-        // The game's types by name, then the engine's and plug-ins' ones.
+        // The game's types by name, then the engine's (also without "UnityEngine.") and plug-ins' ones.
         static Type FindType(string name)
         {
             foreach (string asmName in new[] { "Game", "UnityEngine", "NGUI", "Plugins" })
@@ -147,7 +161,7 @@ namespace Player
                 Assembly asm;
                 try { asm = Assembly.Load(asmName); }
                 catch (FileNotFoundException) { continue; }
-                Type type = asm.GetType(name);
+                Type type = asm.GetType(name) ?? asm.GetType("UnityEngine." + name);
                 if (type != null)
                     return type;
             }
