@@ -29,6 +29,8 @@ public class GameMain : MonoBehaviour
         { typeof(FieldMapStage), "@FieldMapRoot" },
     };
     readonly Dictionary<Type, GameObject> mapRoots = new Dictionary<Type, GameObject>();
+    // Each stage is made on first entry and kept.
+    readonly Dictionary<Type, CoState> stages = new Dictionary<Type, CoState>();
 
     Coroutine monthlyBonusListRoutine = null;
     GameObject rainFx = null;
@@ -59,7 +61,7 @@ public class GameMain : MonoBehaviour
 
     public CoState GetCurCoState()
     {
-        return Stages.MainState;
+        return Stages.curMainState;
     }
 
     /// <summary>
@@ -68,9 +70,12 @@ public class GameMain : MonoBehaviour
     /// </summary>
     public void ChangeStage(Type stageType)
     {
-        CoState stage = Stages.FindeState(stageType);
-        if (stage == null)
+        CoState stage;
+        if (!stages.TryGetValue(stageType, out stage))
+        {
             stage = (CoState)Activator.CreateInstance(stageType);
+            stages[stageType] = stage;
+        }
 
         Stages.ChangeMainState(stage);
 

@@ -58,8 +58,9 @@ namespace Game.Tests
             fsm.UpdateCoState();   // the next state takes over
             Assert.Equal(new[] { "RecordingState.start", "RecordingState.step1", "RecordingState.inner",
                 "RecordingState.step2", "RecordingState.leave", "RecordingState.clear", "OtherState.start" }, log);
-            Assert.Same(other, fsm.MainState);
-            Assert.Same(first, fsm.FindeState(typeof(RecordingState)));
+            Assert.Same(other, fsm.curMainState);
+            Assert.Same(other, fsm.FindeState(typeof(OtherState)));
+            Assert.Null(fsm.FindeState(typeof(RecordingState)));
             Assert.Null(first.nextState);
 
             log.Clear();
@@ -68,7 +69,8 @@ namespace Game.Tests
             Assert.Empty(log);
 
             fsm.CleanUpCoState();
-            Assert.Null(fsm.MainState);
+            Assert.Null(fsm.curMainState);
+            Assert.False(fsm.IsExist(typeof(OtherState)));
             Assert.Equal(new[] { "OtherState.clear" }, log);
             Assert.False(fsm.ChangeMainState(null));
         }

@@ -8,8 +8,7 @@ namespace Framework.CFSM
     /// Runs one main CoState at a time. Changing the main state clears the old one and starts the
     /// new one; each UpdateCoState steps the state's updater by one frame, entering any enumerator
     /// it yields (as CFSM.WaitForSec) until that one ends. A next state set by the running state
-    /// takes over on the following update. The states entered are kept, one per type, for
-    /// FindeState.
+    /// takes over on the following update.
     /// </summary>
     public class CoFSM
     {
@@ -17,14 +16,13 @@ namespace Framework.CFSM
 
         CoState mainState = null;
         readonly Stack<IEnumerator> runningUpdaters = new Stack<IEnumerator>();
-        readonly Dictionary<Type, CoState> states = new Dictionary<Type, CoState>();
 
         public CoFSM(bool enable)
         {
             this.enable = enable;
         }
 
-        public CoState MainState
+        public CoState curMainState
         {
             get { return mainState; }
         }
@@ -49,7 +47,6 @@ namespace Framework.CFSM
             }
 
             mainState = state;
-            states[state.GetType()] = state;
             state.ClearData();
             state.myFsm = this;
             state.OnStart();
@@ -109,12 +106,17 @@ namespace Framework.CFSM
                 ClearMainState();
         }
 
+        /// <summary>
+        /// The main state when it is of that type; null otherwise.
+        /// </summary>
         public CoState FindeState(Type type)
         {
-            if (type == null)
-                return null;
-            CoState state;
-            return states.TryGetValue(type, out state) ? state : null;
+            return IsExist(type) ? mainState : null;
+        }
+
+        public bool IsExist(Type type)
+        {
+            return type != null && mainState != null && mainState.GetType() == type;
         }
 
         void ClearMainState()
