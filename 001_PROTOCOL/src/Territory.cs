@@ -181,6 +181,29 @@ public partial class Territory : NrTSingleton<Territory>
     }
 
     /// <summary>
+    /// Gives the territory's buildings and ships the works they run.
+    /// </summary>
+    public void WorkStateShowUI()
+    {
+        if (TerritoryController.Instance != null)
+            TerritoryController.Instance.SetWorkData_ByServer();
+    }
+
+    /// <summary>
+    /// The building running that work goes back to its normal state.
+    /// </summary>
+    public void WorkStateHideUI(long workIdx)
+    {
+        WORK_INFO work = GetWorkInfo(workIdx);
+        if (work == null || TerritoryController.Instance == null)
+            return;
+        TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByIdx(work.TARGET_IDX);
+        if (controller != null && controller.BuildingData != null && controller.BuildingData.workInfo != null
+            && controller.BuildingData.workInfo.IDX == workIdx)
+            controller.ChangeStateNormal();
+    }
+
+    /// <summary>
     /// Marks a work as new for the work notice.
     /// </summary>
     public void AddWorkInstant(long workIdx)
