@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FlatBuffers;
 using PROTOCOL;
-using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 
@@ -53,7 +52,7 @@ public partial class User
 	/// </summary>
 	public void SendGS_MISSILE_DELETE_REQ(int missileKind, int count)
 	{
-		MISSILE_INFO info = NrTSingleton<Territory>.Instance.GetMissileData(missileKind);
+		var info = NrTSingleton<Territory>.Instance.GetMissileData(missileKind);
 		int current = (info != null) ? info.i32Cnt : 0;
 		NFlatBufferBuilder.SendBytes<GS_MISSILE_DELETE_REQ>(ePACKET_ID.GS_MISSILE_DELETE_REQ, ePACKET_ID.GS_MISSILE_DELETE_ACK,
 			() => GS_MISSILE_DELETE_REQ.CreateGS_MISSILE_DELETE_REQ(NFlatBufferBuilder.FBB, UID, missileKind, current, count));
@@ -64,7 +63,7 @@ public partial class User
 	/// </summary>
 	public void SendGS_UNIT_DELETE_REQ(int unitKind, int count)
 	{
-		UNIT_INFO info = NrTSingleton<Territory>.Instance.GetUnitData(unitKind);
+		var info = NrTSingleton<Territory>.Instance.GetUnitData(unitKind);
 		int current = (info != null) ? info.i32Cnt : 0;
 		NFlatBufferBuilder.SendBytes<GS_UNIT_DELETE_REQ>(ePACKET_ID.GS_UNIT_DELETE_REQ, ePACKET_ID.GS_UNIT_DELETE_ACK,
 			() => GS_UNIT_DELETE_REQ.CreateGS_UNIT_DELETE_REQ(NFlatBufferBuilder.FBB, UID, unitKind, current, count));
