@@ -101,17 +101,17 @@ public partial class User
 	}
 
 	/// <summary>
-	/// Asks for the first page of the guild list, with no name filter. With showLoadingSpin the
-	/// spinner waits for the answer.
+	/// Asks for the first page of the guild list, with no name filter; option goes to SendBytes as
+	/// its last argument.
 	/// </summary>
-	public void Send_GS_GUILD_LIST_REQ(bool showLoadingSpin)
+	public void Send_GS_GUILD_LIST_REQ(bool option)
 	{
 		NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GS_GUILD_LIST_REQ, ePACKET_ID.GS_GUILD_LIST_ACK, () =>
 		{
 			VectorOffset masterName = GS_GUILD_LIST_REQ.CreateMasterNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
 			VectorOffset guildName = GS_GUILD_LIST_REQ.CreateGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
 			return GS_GUILD_LIST_REQ.CreateGS_GUILD_LIST_REQ(NFlatBufferBuilder.FBB, 1, masterName, guildName, (sbyte)0, (sbyte)0);
-		}, showLoadingSpin);
+		}, option);
 	}
 
 	/// <summary>

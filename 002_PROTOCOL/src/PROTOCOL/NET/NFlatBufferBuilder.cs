@@ -28,13 +28,12 @@ namespace FlatBuffers
         }
 
         /// <summary>
-        /// sendId and recvId name the request and the answer it waits for; with showLoadingSpin the
-        /// loading spinner is shown until the answer's handler hides it. Returns false when the
-        /// packet could not be sent.
+        /// sendId and recvId name the request and the answer it waits for. The last argument is
+        /// taken as the callers pass it; neither they nor the answers' handlers show what it
+        /// switches, so it changes nothing here. Returns false when the packet could not be sent.
         /// </summary>
-        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<object> makeBody, bool showLoadingSpin = false) where T : Table
+        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<object> makeBody, bool option = false) where T : Table
         {
-            bool sent;
             lock (s_lock)
             {
                 try
@@ -42,23 +41,18 @@ namespace FlatBuffers
                     object body = makeBody();
                     FBB.Finish(OffsetValue(body));
                     byte[] bytes = FBB.SizedByteArray();
-                    sent = NetFB.Instance.SendPacket(PacketIdOf<T>.Id, bytes, 0, bytes.Length, (int)sendId, (int)recvId);
+                    return NetFB.Instance.SendPacket(PacketIdOf<T>.Id, bytes, 0, bytes.Length, (int)sendId, (int)recvId);
                 }
                 finally
                 {
                     s_fbb = new FlatBufferBuilder(1024);
                 }
             }
-
-            if (sent && showLoadingSpin)
-                PublicUIMethod.ShowLoadingSpin(true);
-
-            return sent;
         }
 
-        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<Offset<T>> makeBody, bool showLoadingSpin = false) where T : Table
+        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<Offset<T>> makeBody, bool option = false) where T : Table
         {
-            return SendBytes<T>(sendId, recvId, () => (object)makeBody(), showLoadingSpin);
+            return SendBytes<T>(sendId, recvId, () => (object)makeBody(), option);
         }
 
         /// <summary>
