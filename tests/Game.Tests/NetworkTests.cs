@@ -6,6 +6,12 @@ using System.Net.Sockets;
 using System.Text;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
+#if WHOLE_GAME
+using System.Threading;
+using ValtaNix.AuthServer;
+using ValtaNix.AuthServer.PROTOCOL;
+using ValtaNix.Net.Serialization;
+#endif
 using Xunit;
 
 namespace Game.Tests
@@ -126,5 +132,136 @@ namespace Game.Tests
                 listener.Stop();
             }
         }
+
+#if WHOLE_GAME
+        // The whole way through the game's own code: these need the whole game in the build, and
+        // are compiled when WHOLE_GAME is defined.
+
+        [Fact]
+        public void KeepAliveRequestGoesOutAndItsAnswerReachesTheKeepAliveHandler()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                typeof(NetFB).Assembly.GetType("PROTOCOL.NrReceiveGame").GetMethod("Regist_RecvHadlers").Invoke(null, null);
+                NetFB.IsEncrypt = true;
+                Assert.True(BaseNet_Game.GetInstance().ConnectGameServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+                using TcpClient server = listener.AcceptTcpClient();
+                NetworkStream stream = server.GetStream();
+                stream.ReadTimeout = 5000;
+
+                KeepAliveSender keepAlive = NrTSingleton<KeepAliveSender>.Instance;
+                keepAlive.IsAckReceive = false;
+                keepAlive.SendKeepAliveReq();
+
+                byte[] packet = new byte[PacketHeader.HEADER_SIZE];
+                Buffer.BlockCopy(ReadExactly(stream, PacketHeader.HEADER_SIZE), 0, packet, 0, PacketHeader.HEADER_SIZE);
+                PacketHeader header = PacketHeader.Read(packet, 0);
+                Assert.Equal(KEEP_ALIVE_REQ, header.PacketId);
+                Array.Resize(ref packet, PacketHeader.HEADER_SIZE + header.Size);
+                Buffer.BlockCopy(ReadExactly(stream, header.Size), 0, packet, PacketHeader.HEADER_SIZE, header.Size);
+                new MELLARO.Encrypter().Encode(ref packet, PacketHeader.HEADER_SIZE, header.Size);
+                PROTOCOL.FLATBUFFERS.GS_KEEP_ALIVE_REQ.GetRootAsGS_KEEP_ALIVE_REQ(new FlatBuffers.ByteBuffer(packet, PacketHeader.HEADER_SIZE));
+
+                FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(64);
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_KEEP_ALIVE_ACK.CreateGS_KEEP_ALIVE_ACK(fbb).Value);
+                byte[] body = fbb.SizedByteArray();
+                byte[] answer = PacketHeader.MakePacket(KEEP_ALIVE_ACK, body, 0, body.Length);
+                stream.Write(answer, 0, answer.Length);
+
+                DateTime until = DateTime.UtcNow.AddSeconds(5);
+                while (!keepAlive.IsAckReceive && DateTime.UtcNow < until)
+                    System.Threading.Thread.Sleep(10);
+                Assert.True(keepAlive.IsAckReceive);
+            }
+            finally
+            {
+                NetFB.Instance.Close();
+                NetFB.IsEncrypt = false;
+                listener.Stop();
+            }
+        }
+
+        private const int AUTH_HEADER_SIZE = 5;
+
+        private class LoginCatcher : AuthServerHandler
+        {
+            public readonly ManualResetEventSlim Received = new ManualResetEventSlim(false);
+            public SU_LOGIN_ACK Ack;
+
+            public override void OnLogin(SU_LOGIN_ACK packet)
+            {
+                Ack = packet;
+                Received.Set();
+            }
+        }
+
+        private static byte[] Raw(object packet)
+        {
+            MemoryStream ms = new MemoryStream();
+            int written;
+            new RawSerializer(packet.GetType(), false).Serialize(packet, ms, out written);
+            return ms.ToArray();
+        }
+
+        [Fact]
+        public void AuthLoginRequestGoesOutAndItsAckReachesOnLogin()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            LoginCatcher handler = new LoginCatcher();
+            try
+            {
+                Assert.True(Connector.Start("auth", "AUTH", "127.0.0.1", port, handler, string.Empty));
+                listener.Server.ReceiveTimeout = 5000;
+                using TcpClient server = listener.AcceptTcpClient();
+                NetworkStream stream = server.GetStream();
+                stream.ReadTimeout = 5000;
+
+                Connector.Instance.Auto_Login("0123456789abcdef0123456789abcdef0123", 77, 5, "sec", "col");
+
+                // The request: a 5-byte header whose size counts itself, then the struct.
+                HEADER header = new HEADER();
+                new RawSerializer(typeof(HEADER), false).Deserialize(ref header, new MemoryStream(ReadExactly(stream, AUTH_HEADER_SIZE)));
+                Assert.Equal((ushort)COMMAND.SU_AUTO_LOGIN_REQ, header.Command);
+                SU_AUTO_LOGIN_REQ req = new SU_AUTO_LOGIN_REQ();
+                new RawSerializer(typeof(SU_AUTO_LOGIN_REQ), false).Deserialize(ref req, new MemoryStream(ReadExactly(stream, header.Size - AUTH_HEADER_SIZE)));
+                Assert.Equal(77, req.userSN);
+                Assert.Equal("0123456789abcdef0123456789abcdef0123", req.authkey);
+                Assert.Equal(5, req.clientVersion);
+                Assert.Equal("col", req.extraDataColumn);
+
+                byte[] body = Raw(new SU_LOGIN_ACK { userSN = req.userSN, authkey = req.authkey, lastConnectCharName = "Admiral", Result = 0 });
+                byte[] head = Raw(new HEADER((ushort)(body.Length + AUTH_HEADER_SIZE), (ushort)COMMAND.SU_LOGIN_ACK));
+                stream.Write(head, 0, head.Length);
+                stream.Write(body, 0, body.Length);
+
+                Assert.True(handler.Received.Wait(5000));
+                Assert.Equal(77, handler.Ack.userSN);
+                Assert.Equal("Admiral", handler.Ack.lastConnectCharName);
+            }
+            finally
+            {
+                Connector.Stop();
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void RawSerializerCutsStringsToTheirFixedLength()
+        {
+            // authkey holds 37 bytes: 36 of text and the closing zero.
+            byte[] bytes = Raw(new SU_AUTO_LOGIN_REQ { userSN = 1, authkey = new string('k', 40) });
+            Assert.Equal(8 + 37 + 4 + 65 + 65, bytes.Length);
+            Assert.Equal(0, bytes[8 + 36]);
+
+            SU_AUTO_LOGIN_REQ back = new SU_AUTO_LOGIN_REQ();
+            new RawSerializer(typeof(SU_AUTO_LOGIN_REQ), false).Deserialize(ref back, new MemoryStream(bytes));
+            Assert.Equal(new string('k', 36), back.authkey);
+            Assert.Equal(string.Empty, back.extraDataSection);
+        }
+#endif
     }
 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace NNetCs
+namespace ValtaNix.AuthServer
 {
     /// <summary>
     /// The spare servers a connector can move to when its server does not answer, tried in order:
