@@ -284,7 +284,7 @@ public class AccelerationDlg : UIForm
 			return token;
         };
 
-		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.UZ_COMMAND_ACCELERATION_REQ, ePACKET_ID.GU_COMMAND_ACCELERATION_ACK, func, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, func, true);
     }
 
     void Click_Sprite_Minus()

@@ -543,7 +543,7 @@ public class AssembleDetailDlg_new : UIForm
                 return send;
             };
 
-            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_RALLY_TROOP_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_RALLY, PROTOCOL.GAME.ID.ePACKET_ID.GS_RALLY_TROOP_GET_REQ, sendFunc, false);
+            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_RALLY_TROOP_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_RALLY_TROOP_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_RALLY_TROOP_GET_REQ, sendFunc, false);
         }
     }
 
@@ -561,7 +561,7 @@ public class AssembleDetailDlg_new : UIForm
                 return req;
             };
 
-            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BATTLE_REPORT_REQ, sendFunc, false);
+            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BATTLE_REPORT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BATTLE_REPORT_REQ, sendFunc, false);
         }
     }
 
@@ -633,7 +633,7 @@ public class AssembleDetailDlg_new : UIForm
                                 return send;
                             };
 
-                            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_RALLY_CANCEL_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_RALLY, PROTOCOL.GAME.ID.ePACKET_ID.GS_RALLY_CANCEL_REQ, sendFunc, false);
+                            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_RALLY_CANCEL_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_RALLY_CANCEL_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_RALLY_CANCEL_REQ, sendFunc, false);
 
                             OnClick_Close();
                         },
@@ -770,7 +770,7 @@ public class AssembleDetailDlg_new : UIForm
                              return send;
                          };
 
-                         NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_ASSEMBLE_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_ASSEMBLE_ACCELERATION_REQ, sendFunc, true);
+                         NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_ASSEMBLE_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_ASSEMBLE_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_ASSEMBLE_ACCELERATION_REQ, sendFunc, true);
                      },
                      strCancle,
                      null, MessageBoxDlg.DlgTypeFlag.None, null);

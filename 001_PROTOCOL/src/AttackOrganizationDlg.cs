@@ -131,8 +131,8 @@ public class AttackOrganizationDlg : UIForm
         }
         GameLogic.Field.FieldObjBuilder fieldObjectBuilder = FieldObject.CurFieldObject.foBuild;
         var lFieldObjectUID = fieldObjectBuilder.uid;
-        ePACKET_ID send = ePACKET_ID.UW_FIELD_BATTLE_USER_REQ;
-        ePACKET_ID recv = ePACKET_ID.UW_FIELD_BATTLE_USER_ACK;
+        ePACKET_ID send = ePACKET_ID.GS_FIELD_COMMAND_BATTLEUSER_REQ;
+        ePACKET_ID recv = ePACKET_ID.GS_FIELD_COMMAND_BATTLEUSER_ACK;
         // The builder callback runs when the packet is built, so it reads CurOrgData and
         // mCurBeginPos as they are at send time.
         NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_BATTLEUSER_REQ>(send, recv, delegate()
@@ -173,8 +173,8 @@ public class AttackOrganizationDlg : UIForm
         {
             return;
         }
-        ePACKET_ID send = ePACKET_ID.UW_FIELD_BATTLE_USER_REQ;
-        ePACKET_ID recv = ePACKET_ID.UW_FIELD_BATTLE_USER_ACK;
+        ePACKET_ID send = ePACKET_ID.GS_FIELD_COMMAND_BATTLEUSER_REQ;
+        ePACKET_ID recv = ePACKET_ID.GS_FIELD_COMMAND_BATTLEUSER_ACK;
         NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_BATTLEUSER_REQ>(send, recv, delegate()
         {
             var Paths = GS_FIELD_COMMAND_BATTLEUSER_REQ.CreatePathsVector(NFlatBufferBuilder.FBB, Paths_offset.ToArray());
@@ -2637,8 +2637,8 @@ public class AttackOrganizationDlg : UIForm
 
     protected virtual void ReqSailingTime(Datas.eATTACK_MODE mode)
     {
-        ePACKET_ID send = ePACKET_ID.UW_GET_ORGANIZATION_INFO_REQ;
-        ePACKET_ID recv = ePACKET_ID.UW_GET_ORGANIZATION_INFO_ACK;
+        ePACKET_ID send = ePACKET_ID.GS_GET_ORGANIZATION_INFO_REQ;
+        ePACKET_ID recv = ePACKET_ID.GS_GET_ORGANIZATION_INFO_ACK;
         // The reply is handled elsewhere. The request carries the mode, the selected ship and
         // squadron IDs, the origin for the current side and the target.
         NFlatBufferBuilder.SendBytes<GS_GET_ORGANIZATION_INFO_REQ>(send, recv, delegate()

@@ -86,7 +86,7 @@ public class AttackOrganizationDlg_GuildObject : AttackOrganizationDlg
 
         NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_BATTLE_GUILD_OBJECT_REQ>(
         ePACKET_ID.GS_FIELD_COMMAND_BATTLE_GUILD_OBJECT_REQ,
-        ePACKET_ID.GS_FIELD_COMMAND_BATTLE_GUILD_OBJECT_ACK,
+        ePACKET_ID.GS_FIELD_COMMAND_BATTLE_GUILD_OBJECT_REQ,
         () =>
         {
             // All vectors are built before the table is started, as FlatBuffers requires.

@@ -955,7 +955,7 @@ public class BatchAccelerationDlg : UIForm
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_ACC_REQ>(
             ePACKET_ID.GS_UNIT_REPAIR_ACC_REQ,
-            ePACKET_ID.GC_UNIT_REPAIR_ACC_ANS, OnSend, true);
+            ePACKET_ID.GS_UNIT_REPAIR_ACC_ACK, OnSend, true);
 
         // The dialog closes right after sending, without waiting for GC_UNIT_REPAIR_ACC_ANS.
         OnClick_EmptySpace();

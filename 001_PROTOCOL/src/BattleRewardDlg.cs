@@ -117,7 +117,7 @@ public class BattleRewardDlg : UIForm
                 return GS_QUEST_REWARD_GET_REQ.CreateGS_QUEST_REWARD_GET_REQ(fbb, lastTableIndex);
             };
 
-        NFlatBufferBuilder.SendBytes<GS_QUEST_REWARD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME_CONNECTINFO, PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_REWARD_GET_REQ, func, false );
+        NFlatBufferBuilder.SendBytes<GS_QUEST_REWARD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_REWARD_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_REWARD_GET_REQ, func, false );
         // Hides the spinner after 10 seconds if closeDlg has not cancelled this first.
         this.Invoke("waitLoading", 10f);
     }

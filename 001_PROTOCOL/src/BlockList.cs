@@ -112,7 +112,7 @@ public class BlockList : NrTSingleton<BlockList>
 			}
 			FlatBufferBuilder fbb = NFlatBufferBuilder.FBB;
 			// Level and image id are narrowed to short for the packet; values above 32767 wrap.
-			NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_BLOCKUSER_SET_REQ>(ePACKET_ID.U2GS_MESSENGER_ID, ePACKET_ID.U2GS_MESSENGER_BLOCKUSER_SET_REQ, delegate
+			NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_BLOCKUSER_SET_REQ>(ePACKET_ID.GS_BLOCKUSER_SET_REQ, ePACKET_ID.GS_BLOCKUSER_SET_ACK, delegate
 			{
 				return PROTOCOL.FLATBUFFERS.GS_BLOCKUSER_SET_REQ.CreateGS_BLOCKUSER_SET_REQ(fbb, PROTOCOL.FLATBUFFERS.BLOCKUSER_INFO.CreateBLOCKUSER_INFO(fbb, member.userID, PROTOCOL.FLATBUFFERS.BLOCKUSER_INFO.CreateBlockUserNameVector(fbb, TKString.StringBytes(member.lordName)), PROTOCOL.FLATBUFFERS.BLOCKUSER_INFO.CreateBlockUserGuildNickNameVector(fbb, TKString.StringBytes(member.guildName)), (short)member.level, (short)member.imageID));
 			}, false);

@@ -192,8 +192,8 @@ public class BookmarkEditDlg : UIForm
             return oRetObject;
         };
         // Sending does not close this dialog.
-        NFlatBufferBuilder.SendBytes<GS_BOOKMARK_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.eCM_GAME,
-                                                      PROTOCOL.GAME.ID.ePACKET_ID.CS_BOOKMARK_SET_REQ,
+        NFlatBufferBuilder.SendBytes<GS_BOOKMARK_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_SET_REQ,
+                                                      PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_SET_ACK,
                                                       func,
                                                       false);
     }

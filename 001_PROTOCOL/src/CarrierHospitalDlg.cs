@@ -296,7 +296,7 @@ public class CarrierHospitalDlg : UIForm
 								NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold));
 		};
 
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_CARRIER_HOSPITAL_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SYSTEM_CONNECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CARRIER_HOSPITAL_SET_REQ, action, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_CARRIER_HOSPITAL_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CARRIER_HOSPITAL_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CARRIER_HOSPITAL_SET_REQ, action, true);
 	}
 
 	/// <summary>
@@ -650,7 +650,7 @@ public class CarrierHospitalDlg : UIForm
 								NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold));
 		};
 
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_CARRIER_HOSPITAL_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SYSTEM_CONNECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CARRIER_HOSPITAL_SET_REQ, action, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_CARRIER_HOSPITAL_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CARRIER_HOSPITAL_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CARRIER_HOSPITAL_SET_REQ, action, true);
 	}
 
 	public override void UIUpdate()

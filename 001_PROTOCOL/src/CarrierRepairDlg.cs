@@ -478,7 +478,7 @@ public class CarrierRepairDlg : UIForm
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CARRIER_REPAIR_REQ>
             (PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_REPAIR_REQ
-            , PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_REPAIR_ANS
+            , PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_REPAIR_ACK
             , makePacket
             , false);
 

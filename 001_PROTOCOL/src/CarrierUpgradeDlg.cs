@@ -312,7 +312,7 @@ public class CarrierUpgradeDlg : UIForm
 				return GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ.CreateGS_COMMAND_CARRIER_UPGRADE_TYPE_REQ(fbb, 46, NextCarrierLevelInfo.NextKind, NextCarrierLevelInfo.NextLevel, curCarrierInfo.m_iCarrierID, ASSET.CreateASSET(fbb, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold), false);
 			};
 			ePACKET_ID id = ePACKET_ID.GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ;
-			ePACKET_ID iD = ePACKET_ID.GU_BASE_RESULT_CARRIER_UPGRADE;
+			ePACKET_ID iD = ePACKET_ID.GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK;
 			NFlatBufferBuilder.SendBytes<GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ>(id, iD, body, true);
 			// Closes right after sending. The GU_BASE_RESULT_CARRIER_UPGRADE reply is not awaited
 			// here.
@@ -354,7 +354,7 @@ public class CarrierUpgradeDlg : UIForm
 				return GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ.CreateGS_COMMAND_CARRIER_UPGRADE_TYPE_REQ(fbb, 46, NextCarrierLevelInfo.NextKind, NextCarrierLevelInfo.NextLevel, curCarrierInfo.m_iCarrierID, ASSET.CreateASSET(fbb, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold), true);
 			};
 			ePACKET_ID id = ePACKET_ID.GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ;
-			ePACKET_ID iD = ePACKET_ID.GU_BASE_RESULT_CARRIER_UPGRADE;
+			ePACKET_ID iD = ePACKET_ID.GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK;
 			NFlatBufferBuilder.SendBytes<GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ>(id, iD, body, true);
 			Close();
 		}

@@ -227,7 +227,7 @@ public class CarriersShipyardDlg : UIForm
         };
         NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CARRIER_SET_REQ>(
             PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_SET_REQ,
-            PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_SET_ANS,
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_SET_ACK,
             createBody);
     }
 

@@ -431,7 +431,7 @@ public class CastleDurabilityDlg : UIForm
     void Send_Server_Extunguish_Req()
     {
         NFlatBufferBuilder.SendBytes<GS_WORK_CASTLE_FIRE_EXTINGUISH_REQ>
-        (PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CASTLE_FIRE_EXTINGUISH_REQ, () => {
+        (PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CASTLE_FIRE_EXTINGUISH_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CASTLE_FIRE_EXTINGUISH_REQ, () => {
 
             // The work index is read again at send time, so it reflects the current fire work
             // rather than the one loaded on open.
@@ -453,7 +453,7 @@ public class CastleDurabilityDlg : UIForm
     public void Send_Server_Repair_Req()
     {
         NFlatBufferBuilder.SendBytes<GS_WORK_CASTLE_DURABILITY_REPAIR_REQ>
-        (PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CASTLE_DURABILITY_REPAIR_REQ, () => {
+        (PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CASTLE_DURABILITY_REPAIR_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_CASTLE_DURABILITY_REPAIR_REQ, () => {
 
             var offset = GS_WORK_CASTLE_DURABILITY_REPAIR_REQ.CreateGS_WORK_CASTLE_DURABILITY_REPAIR_REQ(NFlatBufferBuilder.FBB,
                 User.Instance.UID,

@@ -126,7 +126,7 @@ public class CastleHeadupDlg : HeadupDlg
 			System.Object obj = PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
 			return obj;
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>( ePACKET_ID.REQ_VILLAGE_PACKET_BEGIN, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, del, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>( ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, del, true);
 	}
 
 	void OnClick_GUILD_WORK_SUPPORT_REQUEST_REQ( GameObject pGo )
@@ -137,7 +137,7 @@ public class CastleHeadupDlg : HeadupDlg
 			System.Object obj = PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
 			return obj;
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( ePACKET_ID.REQ_GUILD_PACKET_BEGIN, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, del, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, del, true);
 
 		// Marked locally after sending, so the ISSUPPORT check in SetControl keeps the guild icon
 		// from coming back.

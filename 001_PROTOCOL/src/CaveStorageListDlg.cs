@@ -250,7 +250,7 @@ public class CaveStorageListDlg : UIForm
         if (_caveListMode == eCAVELIST_MODE.eCAVELIST_MODE_INSERT)
         {
             // 보관소에 집어 넣기 요청
-            NFlatBufferBuilder.SendBytes<GS_SHIP_CAVE_INSERT_REQ>(ePACKET_ID.GS, ePACKET_ID.GS_SHIP_CAVE_INSERT_REQ, () =>
+            NFlatBufferBuilder.SendBytes<GS_SHIP_CAVE_INSERT_REQ>(ePACKET_ID.GS_SHIP_CAVE_INSERT_REQ, ePACKET_ID.GS_SHIP_CAVE_INSERT_REQ, () =>
             {
                 var data = GS_SHIP_CAVE_INSERT_REQ.CreateGS_SHIP_CAVE_INSERT_REQ(NFlatBufferBuilder.FBB, ShipInfo.ShipUID, ShipInfo.m_posIndex);
                 return data;
@@ -264,7 +264,7 @@ public class CaveStorageListDlg : UIForm
             if (_changeCaveShipID <= 0) return;
 
             // 기존 배의 보관소에서 변경 배의 보관소에 집어 넣기 요청
-            NFlatBufferBuilder.SendBytes<GS_SHIP_CAVE_CHANGE_REQ>(ePACKET_ID.GS, ePACKET_ID.GS_SHIP_CAVE_CHANGE_REQ, () =>
+            NFlatBufferBuilder.SendBytes<GS_SHIP_CAVE_CHANGE_REQ>(ePACKET_ID.GS_SHIP_CAVE_CHANGE_REQ, ePACKET_ID.GS_SHIP_CAVE_CHANGE_REQ, () =>
             {
                 var data = GS_SHIP_CAVE_CHANGE_REQ.CreateGS_SHIP_CAVE_CHANGE_REQ(NFlatBufferBuilder.FBB, ShipInfo.ShipUID, ShipInfo.m_posIndex, _changeCaveShipID);
                 return data;

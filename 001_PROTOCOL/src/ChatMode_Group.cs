@@ -58,7 +58,7 @@ public class ChatMode_Group : IChatMode
 			return GS_CHAT_GROUP_SEND_REQ.CreateGS_CHAT_GROUP_SEND_REQ(fbb, _uniqueKey, type, strmessage, default(VectorOffset));
 		};
 
-		NFlatBufferBuilder.SendBytes<GS_CHAT_GROUP_SEND_REQ>(ePACKET_ID.GS_CHAT_GROUP_SEND_REQ, ePACKET_ID.GSC_CHAT_GROUP_SEND_REQ, makepacket);
+		NFlatBufferBuilder.SendBytes<GS_CHAT_GROUP_SEND_REQ>(ePACKET_ID.GS_CHAT_GROUP_SEND_REQ, ePACKET_ID.GS_CHAT_GROUP_SEND_ACK, makepacket);
 	}
 
 	public override void NfyNewMemberJoin(long chatroomID, PROTOCOL.FLATBUFFERS.CHATROOMMEMBER member)
@@ -156,7 +156,7 @@ public class ChatMode_Group : IChatMode
 					return GS_CHATROOM_KICK_REQ.CreateGS_CHATROOM_KICK_REQ(fbb, _uniqueKey, offset);
 				};
 
-			NFlatBufferBuilder.SendBytes<GS_CHATROOM_KICK_REQ>(ePACKET_ID.GS_CHATROOM_KICK_REQ, ePACKET_ID.GSC_CHATROOM_KICK_REQ, makepacket);
+			NFlatBufferBuilder.SendBytes<GS_CHATROOM_KICK_REQ>(ePACKET_ID.GS_CHATROOM_KICK_REQ, ePACKET_ID.GS_CHATROOM_KICK_ACK, makepacket);
 		}
 		else
 		{
@@ -198,7 +198,7 @@ public class ChatMode_Group : IChatMode
 					return GS_CHATROOM_KICK_REQ.CreateGS_CHATROOM_KICK_REQ(fbb, _uniqueKey, offset);
 				};
 
-			NFlatBufferBuilder.SendBytes<GS_CHATROOM_KICK_REQ>(ePACKET_ID.GS_CHATROOM_KICK_REQ, ePACKET_ID.GSC_CHATROOM_KICK_REQ, makepacket);
+			NFlatBufferBuilder.SendBytes<GS_CHATROOM_KICK_REQ>(ePACKET_ID.GS_CHATROOM_KICK_REQ, ePACKET_ID.GS_CHATROOM_KICK_ACK, makepacket);
 		}
 		else
 		{
@@ -216,7 +216,7 @@ public class ChatMode_Group : IChatMode
 		FlatBufferBuilder fbb = FlatBuffers.NFlatBufferBuilder.FBB;
 		Func<object> leave = () => { return GS_CHATROOM_LEAVE_REQ.CreateGS_CHATROOM_LEAVE_REQ(fbb, _uniqueKey); };
 
-		NFlatBufferBuilder.SendBytes<GS_CHATROOM_LEAVE_REQ>(ePACKET_ID.GS_CHATROOM_LEAVE_REQ, ePACKET_ID.GSC_CHATROOM_LEAVE_REQ, leave);
+		NFlatBufferBuilder.SendBytes<GS_CHATROOM_LEAVE_REQ>(ePACKET_ID.GS_CHATROOM_LEAVE_REQ, ePACKET_ID.GS_CHATROOM_LEAVE_ACK, leave);
 	}
 
 	// member
@@ -233,7 +233,7 @@ public class ChatMode_Group : IChatMode
 				return GS_CHATROOM_INVITE_REQ.CreateGS_CHATROOM_INVITE_REQ(fbb, _uniqueKey, offset);
 			};
 
-		NFlatBufferBuilder.SendBytes<GS_CHATROOM_INVITE_REQ>(ePACKET_ID.GS_CHATROOM_INVITE_REQ, ePACKET_ID.GSC_CHATROOM_INVITE_REQ, invite);
+		NFlatBufferBuilder.SendBytes<GS_CHATROOM_INVITE_REQ>(ePACKET_ID.GS_CHATROOM_INVITE_REQ, ePACKET_ID.GS_CHATROOM_INVITE_ACK, invite);
 	}
 
 	// parse
@@ -298,7 +298,7 @@ public class ChatMode_Group : IChatMode
 			return GS_SEARCHUSER_REQ.CreateGS_SEARCHUSER_REQ(fbb, vo);
 		};
 
-		NFlatBufferBuilder.SendBytes<GS_SEARCHUSER_REQ>(ePACKET_ID.GS_SEARCHUSER_REQ, ePACKET_ID.GSC_SEARCHUSER_REQ, fbbInvitationInfo);
+		NFlatBufferBuilder.SendBytes<GS_SEARCHUSER_REQ>(ePACKET_ID.GS_SEARCHUSER_REQ, ePACKET_ID.GS_SEARCHUSER_ACK, fbbInvitationInfo);
 		
 	}
 
@@ -311,7 +311,7 @@ public class ChatMode_Group : IChatMode
 	{
 		Func<object> fbb = () => { return GS_CHATROOM_GET_REQ.CreateGS_CHATROOM_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _uniqueKey); };
 
-		NFlatBufferBuilder.SendBytes<GS_CHATROOM_GET_REQ>(ePACKET_ID.GS_CHATROOM_GET_REQ, ePACKET_ID.GSC_CHATROOM_GET_REQ, fbb);
+		NFlatBufferBuilder.SendBytes<GS_CHATROOM_GET_REQ>(ePACKET_ID.GS_CHATROOM_GET_REQ, ePACKET_ID.GS_CHATROOM_GET_ACK, fbb);
 	}
 
 	// packet
@@ -333,7 +333,7 @@ public class ChatMode_Group : IChatMode
 			return GS_CHAT_GROUP_SEND_REQ.CreateGS_CHAT_GROUP_SEND_REQ(fbb, _uniqueKey, (byte)GameDefine.eCHAT_TYPE.Equip, message, param);
 		};
 
-		NFlatBufferBuilder.SendBytes<GS_CHAT_GROUP_SEND_REQ>(ePACKET_ID.GS_CHAT_GROUP_SEND_REQ, ePACKET_ID.GSC_CHAT_GROUP_SEND_REQ, equippacket);
+		NFlatBufferBuilder.SendBytes<GS_CHAT_GROUP_SEND_REQ>(ePACKET_ID.GS_CHAT_GROUP_SEND_REQ, ePACKET_ID.GS_CHAT_GROUP_SEND_ACK, equippacket);
 	}
 
 	private void SendChat_GuildJoin(PROTOCOL.COMMON.CHAT_INFO chat)
@@ -354,7 +354,7 @@ public class ChatMode_Group : IChatMode
 				return GS_CHATROOM_READ_REQ.CreateGS_CHATROOM_READ_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _uniqueKey, chatID);
 			};
 
-		NFlatBufferBuilder.SendBytes<GS_CHATROOM_READ_REQ>(ePACKET_ID.GS_CHATROOM_READ_REQ, ePACKET_ID.GSC_CHATROOM_READ_REQ, fbb);
+		NFlatBufferBuilder.SendBytes<GS_CHATROOM_READ_REQ>(ePACKET_ID.GS_CHATROOM_READ_REQ, ePACKET_ID.GS_CHATROOM_READ_ACK, fbb);
 	}
 
 	private void Click_RoomInspector()

@@ -43,7 +43,7 @@ public class ChatMode_Personal : IChatMode
 				vMessage,
 				default(FlatBuffers.VectorOffset));
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_SEND_REQ>(ePACKET_ID.GS_CHAT_PERSONAL_SEND_REQ, ePACKET_ID.GSC_CHAT_PERSONAL_SEND_REQ, fbbInvitationInfo);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_SEND_REQ>(ePACKET_ID.GS_CHAT_PERSONAL_SEND_REQ, ePACKET_ID.GS_CHAT_PERSONAL_SEND_ACK, fbbInvitationInfo);
 	}
 
 	public override void AddNewChat(DEFINE.GameDefine.eCHAT_CATEGORY category, long userIDReceiver, PROTOCOL.COMMON.CHAT_INFO chat)
@@ -103,7 +103,7 @@ public class ChatMode_Personal : IChatMode
 				vParam);
 		};
 
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_SEND_REQ>(ePACKET_ID.GS_CHAT_PERSONAL_SEND_REQ, ePACKET_ID.GSC_CHAT_PERSONAL_SEND_REQ, equippacket);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_SEND_REQ>(ePACKET_ID.GS_CHAT_PERSONAL_SEND_REQ, ePACKET_ID.GS_CHAT_PERSONAL_SEND_ACK, equippacket);
 	}
 
 	private void SendChat_GuildJoin(PROTOCOL.COMMON.CHAT_INFO chat)

@@ -94,7 +94,7 @@ public class ChatOccupyCityDlg : UIForm
 				false );
 		};
 		
-        FlatBuffers.NFlatBufferBuilder.SendBytes< GS_GUILD_INFO_REQ >( PROTOCOL.GAME.ID.ePACKET_ID.GUILD,  PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_INFO_REQ, func, false );
+        FlatBuffers.NFlatBufferBuilder.SendBytes< GS_GUILD_INFO_REQ >( PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_INFO_REQ,  PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_INFO_REQ, func, false );
 
 		Close();
 	}
@@ -143,7 +143,7 @@ public class ChatOccupyCityDlg : UIForm
 				mailID,
                 true);
 		};
-        FlatBuffers.NFlatBufferBuilder.SendBytes< GS_MAIL_SHARE_GET_REQ >( PROTOCOL.GAME.ID.ePACKET_ID.MAIL,  PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_SHARE_GET_REQ, func, false );
+        FlatBuffers.NFlatBufferBuilder.SendBytes< GS_MAIL_SHARE_GET_REQ >( PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_SHARE_GET_REQ,  PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_SHARE_GET_REQ, func, false );
     }
 	
 	#endregion

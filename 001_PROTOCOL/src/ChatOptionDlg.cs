@@ -129,7 +129,7 @@ public class ChatOptionDlg : UIForm
 					_item._chat.UserIDSender );
 		};
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes< GS_LORD_GET_REQ >( PROTOCOL.GAME.ID.ePACKET_ID.LORD,  PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_GET_REQ, func, true );
+        FlatBuffers.NFlatBufferBuilder.SendBytes< GS_LORD_GET_REQ >( PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_GET_REQ,  PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_GET_REQ, func, true );
 		
 		Close();
 	}
@@ -182,7 +182,7 @@ public class ChatOptionDlg : UIForm
 					mailID,
                     false);
 			};
-            FlatBuffers.NFlatBufferBuilder.SendBytes< GS_MAIL_SHARE_GET_REQ >( PROTOCOL.GAME.ID.ePACKET_ID.MAIL,  PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_SHARE_GET_REQ, func, false );
+            FlatBuffers.NFlatBufferBuilder.SendBytes< GS_MAIL_SHARE_GET_REQ >( PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_SHARE_GET_REQ,  PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_SHARE_GET_REQ, func, false );
     }
 	
 	#endregion

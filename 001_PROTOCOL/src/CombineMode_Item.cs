@@ -27,7 +27,7 @@ public class CombineMode_Item : CombineMode
 
         if (canCombine && usecount > 0)
         {
-            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_COMBINATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.LS_BEGIN, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_COMBINATION_REQ, () =>
+            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_COMBINATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_COMBINATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_COMBINATION_REQ, () =>
             {
                 return PROTOCOL.FLATBUFFERS.GS_ITEM_COMBINATION_REQ.CreateGS_ITEM_COMBINATION_REQ(FlatBuffers.NFlatBufferBuilder.FBB, kind, usecount);
             }, false);

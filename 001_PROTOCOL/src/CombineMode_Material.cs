@@ -26,7 +26,7 @@ public class CombineMode_Material : CombineMode
         {
             // Goes out as an item-use request, not a combination request. Only needitems[0] is
             // sent, which is the one entry GetNeedItems builds in this mode.
-            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.LS_BEGIN, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, () =>
+            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, () =>
             {
                 // Arguments are the kind, the total amount used (need per upgrade times usecount)
                 // and the count currently owned.

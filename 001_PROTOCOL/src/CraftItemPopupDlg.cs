@@ -214,7 +214,7 @@ public class CraftItemPopupDlg : UIForm
 			object result = GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(NFlatBufferBuilder.FBB, value, 0, 0L);
 			return result;
 		};
-		NFlatBufferBuilder.SendBytes<GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_ACT_USE_ACK, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, func, false);
+		NFlatBufferBuilder.SendBytes<GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, func, false);
 	}
 
 	private void OnClick_Button_Ext()

@@ -313,7 +313,7 @@ public class CraftMaterialGridItem : InfinityGridItem
             return Protocol;
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_NEWITEM_DELETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS, PROTOCOL.GAME.ID.ePACKET_ID.GS_NEWITEM_DELETE_REQ, func1);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_NEWITEM_DELETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_NEWITEM_DELETE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_NEWITEM_DELETE_REQ, func1);
     }//end fun
 
     private void    ReleaseEffect()

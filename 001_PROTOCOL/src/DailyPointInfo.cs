@@ -162,7 +162,7 @@ public class DailyPointInfo
         };
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_DAILY_POINT_REWARD_GET_REQ>(
-            ePACKET_ID.GS_DAILY_POINT_REWARD_GET_REQ, ePACKET_ID.SG_DAILY_POINT_REWARD_GET_ACK,
+            ePACKET_ID.GS_DAILY_POINT_REWARD_GET_REQ, ePACKET_ID.GS_DAILY_POINT_REWARD_GET_ACK,
             Send_request, false
         );
     }

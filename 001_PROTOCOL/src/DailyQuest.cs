@@ -106,7 +106,7 @@ public class DailyQuest : IQuest
 			// Asks for the next unclaimed level, capped at MaxLevel.
 			return GS_QUEST_DAILY_REWARD_GET_REQ.CreateGS_QUEST_DAILY_REWARD_GET_REQ(fbb, this.Kind, (byte)Mathf.Min((int)(this.RewardLevel + 1), this.MaxLevel));
 		};
-		NFlatBufferBuilder.SendBytes<GS_QUEST_DAILY_REWARD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME_START, PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_DAILY_REWARD_GET_REQ, createBytes, false);
+		NFlatBufferBuilder.SendBytes<GS_QUEST_DAILY_REWARD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_DAILY_REWARD_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_DAILY_REWARD_GET_REQ, createBytes, false);
 	}
 
 	public override void Refresh(int castleLevel)

@@ -211,7 +211,7 @@ public class DelegationShop
         };
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TDSHOP_LIST_GET_REQ>(
-            PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST, PROTOCOL.GAME.ID.ePACKET_ID.GS_TDSHOP_LIST_GET_REQ, createPacket, false);
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_TDSHOP_LIST_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TDSHOP_LIST_GET_REQ, createPacket, false);
     }
 
     /// <summary>

@@ -368,7 +368,7 @@ public class DisassemblePopupDlg : UIForm
         };
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_DECOMMISSION_REQ>(ePACKET_ID.GS_SHIP_DECOMMISSION_REQ,
-                ePACKET_ID.SC_SHIP_DECOMMISSION_ACK, fnCreateSendBuf, true);
+                ePACKET_ID.GS_SHIP_DECOMMISSION_ACK, fnCreateSendBuf, true);
 
     }
 

@@ -155,7 +155,7 @@ public class DockHeadupDlg : HeadupDlg
                 FlatBuffers.NFlatBufferBuilder.FBB, 
                 _buildingData.workInfo.IDX );
 		};
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.TERRITORY_UPDATE_3, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, f, true);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, f, true);
     }
 
     void OnClick_DockShipRepair( GameObject pGo )
@@ -172,7 +172,7 @@ public class DockHeadupDlg : HeadupDlg
             return PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ( 
                 FlatBuffers.NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX );
         };
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( ePACKET_ID.GUILD_BEGIN, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, f, true);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, f, true);
 
         // Set locally so that a later SetControl does not offer the guild request again for this
         // work.

@@ -198,7 +198,7 @@ public class EmbassyHeadupDlg : HeadupDlg
 			return PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ( 
 				FlatBuffers.NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX );
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( ePACKET_ID.GUILD_BEGIN, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, f, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, f, true);
 		
 		// Set locally so ISSUPPORT reflects the request just sent for this work.
 		_buildingData.workInfo.ISSUPPORT = 1;
@@ -223,7 +223,7 @@ public class EmbassyHeadupDlg : HeadupDlg
 		System.Func<object> f = delegate() {
 			return PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ( FlatBuffers.NFlatBufferBuilder.FBB, workID);
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.TERRITORY_UPDATE_3, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, f, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, f, true);
 	}
 	#endregion
 	

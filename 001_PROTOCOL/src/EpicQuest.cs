@@ -78,7 +78,7 @@ public class EpicQuest : IQuest
 		{
 			return GS_QUEST_EPIC_REWARD_REQ.CreateGS_QUEST_EPIC_REWARD_REQ(fbb, this.Kind, 0L);
 		};
-		NFlatBufferBuilder.SendBytes<GS_QUEST_REWARD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_OUT_GAME, PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_GO_TRIAL_REQ, createBytes, false);
+		NFlatBufferBuilder.SendBytes<GS_QUEST_REWARD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_REWARD_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_REWARD_GET_ACK, createBytes, false);
 	}
 
 	/// <summary>

@@ -307,7 +307,7 @@ public class EpicQuestDlg : UIForm
                     FlatBuffers.NFlatBufferBuilder.FBB, epicChapter.ChapterKind);
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_QUEST_EPIC_REWARD_CHAPTER_REQ>(
             PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_EPIC_REWARD_CHAPTER_REQ,
-            PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_EPIC_REWARD_CHAPTER_RES,
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_EPIC_REWARD_CHAPTER_ACK,
             packetBuilder);
     }
 

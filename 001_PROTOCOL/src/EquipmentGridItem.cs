@@ -1222,7 +1222,7 @@ public class EquipmentGridItem : InfinityGridItem
 		};
 
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_SET_REQ>(
-			PROTOCOL.GAME.ID.ePACKET_ID.eIU_GAME_GS,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_EQUIPMENT_SET_REQ,
 			PROTOCOL.GAME.ID.ePACKET_ID.GS_EQUIPMENT_SET_REQ, //0x19A
 			func
 			);
@@ -1246,7 +1246,7 @@ public class EquipmentGridItem : InfinityGridItem
 
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_NEWITEM_DELETE_REQ>(
-            PROTOCOL.GAME.ID.ePACKET_ID.eIU_GAME_GS,
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_NEWITEM_DELETE_REQ,
             PROTOCOL.GAME.ID.ePACKET_ID.GS_NEWITEM_DELETE_REQ,
             func
             );
@@ -1328,7 +1328,7 @@ public class EquipmentGridItem : InfinityGridItem
 		};
 
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_REFORGE_DATA_GET_REQ>(
-			PROTOCOL.GAME.ID.ePACKET_ID.eIU_GAME_GS,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_EQUIPMENT_REFORGE_DATA_GET_REQ,
 			PROTOCOL.GAME.ID.ePACKET_ID.GS_EQUIPMENT_REFORGE_DATA_GET_REQ, //0x199
 			func
 		);

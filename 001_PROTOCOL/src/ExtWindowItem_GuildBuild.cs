@@ -286,8 +286,8 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 				// The request is handed over as a builder delegate, together with the REQ ID and
 				// its matching ACK ID.
 				NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_UPDATE_REQ>(
-							PROTOCOL.GAME.ID.ePACKET_ID.ID_GS_GUILD_BUILD_UPDATE_REQ,
-							PROTOCOL.GAME.ID.ePACKET_ID.ID_GS_GUILD_BUILD_UPDATE_ACK,
+							PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ,
+							PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_ACK,
 							protocol, false);
 			},
 			NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), delegate ()

@@ -28,7 +28,7 @@ public class FieldMapStage : CoState
             {
                 return GS_GUILD_INFO_REQ.CreateGS_GUILD_INFO_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, true, true);
             };
-            NFlatBufferBuilder.SendBytes<GS_GUILD_INFO_REQ>(ePACKET_ID.GUILD_ASSET_F, ePACKET_ID.GUILD_INFO_REQ, OffsetGuildInfo);   
+            NFlatBufferBuilder.SendBytes<GS_GUILD_INFO_REQ>(ePACKET_ID.GS_GUILD_INFO_REQ, ePACKET_ID.GS_GUILD_INFO_ACK, OffsetGuildInfo);   
         }
         PublicUIMethod.MainUI(false, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 
@@ -104,7 +104,7 @@ public class FieldMapStage : CoState
             return data;
         };
 
-        NFlatBufferBuilder.SendBytes<GS_VETERAN_LIST_REQ>(ePACKET_ID.DEVVETERAN_F_PACKET_BASE, ePACKET_ID.VETERAN_LIST_REQ, offset);
+        NFlatBufferBuilder.SendBytes<GS_VETERAN_LIST_REQ>(ePACKET_ID.GS_VETERAN_LIST_REQ, ePACKET_ID.GS_VETERAN_LIST_ACK, offset);
     }
 
     private FieldMapDlg fmapDlg;

@@ -231,7 +231,7 @@ public class FieldScoutDlg : UIForm
                 return buf;
             };
 
-            NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_REONNAISSANCE_REQ>(ePACKET_ID.UG_FIELD_COMMAND, ePACKET_ID.GU_FIELD_COMMAND_REONNAISSANCE_REQ, funcBuilder, false);
+            NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_REONNAISSANCE_REQ>(ePACKET_ID.GS_FIELD_COMMAND_REONNAISSANCE_REQ, ePACKET_ID.GS_FIELD_COMMAND_REONNAISSANCE_ACK, funcBuilder, false);
             Close();
         }
         else
@@ -462,7 +462,7 @@ public class FieldScoutDlg : UIForm
                 NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
             return buf;
         };
-        NFlatBufferBuilder.SendBytes<GS_FIELD_SCOUT_INFO_REQ>(ePACKET_ID.UG_FIELD, ePACKET_ID.GU_FIELD_SCOUT_INFO_REQ, funcBuilder, true);
+        NFlatBufferBuilder.SendBytes<GS_FIELD_SCOUT_INFO_REQ>(ePACKET_ID.GS_FIELD_SCOUT_INFO_REQ, ePACKET_ID.GS_FIELD_SCOUT_INFO_ACK, funcBuilder, true);
     }
     /// <summary>
     /// Without forward deployment, the start is the user's field position and _StartScoutKind is

@@ -100,7 +100,7 @@ public class FieldStage : CoState
             return GS_SCENE_POSITION_REQ.CreateGS_SCENE_POSITION_REQ(NFlatBufferBuilder.FBB, (short)GameDefine.eSCENE_TYPE.PLANET_FIELD);
         };
 
-        NFlatBufferBuilder.SendBytes<GS_SCENE_POSITION_REQ>(ePACKET_ID.SCENE_POSITION_F, ePACKET_ID.SCENE_POSITION_REQ, OffsetMethod);
+        NFlatBufferBuilder.SendBytes<GS_SCENE_POSITION_REQ>(ePACKET_ID.GS_SCENE_POSITION_REQ, ePACKET_ID.GS_SCENE_POSITION_ACK, OffsetMethod);
 
         var bottomDlg = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
         if (bottomDlg)

@@ -320,7 +320,7 @@ public class FleetSupportDlg : UIForm
 
 	private void SendFleetSupportInfoReq(short x, short y)
 	{
-		NFlatBufferBuilder.SendBytes<GS_FLEET_SUPPORT_TROOP_GET_REQ>(ePACKET_ID.UU_EVENT, ePACKET_ID.GU_FLEET_SUPPORT_TROOP_GET_ACK, () =>
+		NFlatBufferBuilder.SendBytes<GS_FLEET_SUPPORT_TROOP_GET_REQ>(ePACKET_ID.GS_FLEET_SUPPORT_TROOP_GET_REQ, ePACKET_ID.GS_FLEET_SUPPORT_TROOP_GET_ACK, () =>
 		{
 			return GS_FLEET_SUPPORT_TROOP_GET_REQ.CreateGS_FLEET_SUPPORT_TROOP_GET_REQ(NFlatBufferBuilder.FBB, x, y);
 		}, false);
@@ -378,7 +378,7 @@ public class FleetSupportDlg : UIForm
 			dlg.TargetFieldType = GameLogic.Field.FieldType.MAIN;
 			dlg.Open();
 
-			NFlatBufferBuilder.SendBytes<GS_FLEET_SUPPORT_TROOP_GET_REQ>(ePACKET_ID.UU_EVENT, ePACKET_ID.GU_FLEET_SUPPORT_TROOP_GET_ACK, () =>
+			NFlatBufferBuilder.SendBytes<GS_FLEET_SUPPORT_TROOP_GET_REQ>(ePACKET_ID.GS_FLEET_SUPPORT_TROOP_GET_REQ, ePACKET_ID.GS_FLEET_SUPPORT_TROOP_GET_ACK, () =>
 			{
 				return GS_FLEET_SUPPORT_TROOP_GET_REQ.CreateGS_FLEET_SUPPORT_TROOP_GET_REQ(NFlatBufferBuilder.FBB, x, y);
 			}, false);

@@ -1174,7 +1174,7 @@ public class GamblingDiceDlg_2 : UIForm
 
 			return req;
 		};
-		NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GAMBLE_DICE_PLAY_REQ>(ePACKET_ID.APT_GAMBLE, ePACKET_ID.GS_GAMBLE_DICE_PLAY_REQ, msgData, false);
+		NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GAMBLE_DICE_PLAY_REQ>(ePACKET_ID.GS_GAMBLE_DICE_PLAY_REQ, ePACKET_ID.GS_GAMBLE_DICE_PLAY_REQ, msgData, false);
 	}
 
 	void OnClick_Slot1()

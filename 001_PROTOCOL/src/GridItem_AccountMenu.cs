@@ -187,7 +187,7 @@ public class GridItem_AccountMenu : InfinityGridItem
 				return builder;
 			});
 		
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TERRITORY_LIST_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_LIST_REQ, func,false);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TERRITORY_LIST_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_LIST_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_LIST_REQ, func,false);
 	}
 	
 	void PaybackPoint()
@@ -201,7 +201,7 @@ public class GridItem_AccountMenu : InfinityGridItem
 			return builder;
 		});
 
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CASH_POINT_USER_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_CASH_POINT, PROTOCOL.GAME.ID.ePACKET_ID.GS_CASH_POINT_USER_LIST_GET_REQ, func,false);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CASH_POINT_USER_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_CASH_POINT_USER_LIST_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_CASH_POINT_USER_LIST_GET_REQ, func,false);
 	}
 
 	void LogoutPresentPopup()

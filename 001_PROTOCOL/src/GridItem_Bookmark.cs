@@ -115,7 +115,7 @@ public class GridItem_Bookmark : InfinityGridItem
 			Offset<GS_BOOKMARK_DELETE_REQ> offset = GS_BOOKMARK_DELETE_REQ.CreateGS_BOOKMARK_DELETE_REQ(fbb, _info._ID);
 			return offset;
 		};
-		NFlatBufferBuilder.SendBytes<GS_BOOKMARK_DELETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME, PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_DELETE_REQ, func, false);
+		NFlatBufferBuilder.SendBytes<GS_BOOKMARK_DELETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_DELETE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_DELETE_REQ, func, false);
 	}
 
 	private void OnClickCoordinate()

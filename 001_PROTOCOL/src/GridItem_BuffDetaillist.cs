@@ -186,7 +186,7 @@ public class GridItem_BuffDetaillist : InfinityGridItem
            return msg;
        };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME_S_C, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, OnAfterFadeOut);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, OnAfterFadeOut);
     }
 
     /// <summary>
@@ -266,7 +266,7 @@ public class GridItem_BuffDetaillist : InfinityGridItem
             return msg;
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CITY_BUFF_USE_GOLD_REQ>((PROTOCOL.GAME.ID.ePACKET_ID)PROTOCOL.GAME.ID.ePACKET_ID.GAME_S_C, (PROTOCOL.GAME.ID.ePACKET_ID)PROTOCOL.GAME.ID.ePACKET_ID.GS_CITY_BUFF_USE_GOLD_REQ, OnAfterFadeOut);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CITY_BUFF_USE_GOLD_REQ>((PROTOCOL.GAME.ID.ePACKET_ID)PROTOCOL.GAME.ID.ePACKET_ID.GS_CITY_BUFF_USE_GOLD_REQ, (PROTOCOL.GAME.ID.ePACKET_ID)PROTOCOL.GAME.ID.ePACKET_ID.GS_CITY_BUFF_USE_GOLD_REQ, OnAfterFadeOut);
     }
 
     /// <summary>

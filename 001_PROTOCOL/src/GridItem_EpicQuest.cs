@@ -199,7 +199,7 @@ public class GridItem_EpicQuest : InfinityGridItem
 			};
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_QUEST_EPIC_REWARD_REQ>(
 				PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_EPIC_REWARD_REQ,
-				PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_EPIC_REWARD_ANS,
+				PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_EPIC_REWARD_ACK,
 				applicationDelegateFBS,
 				false
 			);

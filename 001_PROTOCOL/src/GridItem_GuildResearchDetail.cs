@@ -544,7 +544,7 @@ public class GridItem_GuildResearchDetail : InfinityGridItem
                 return data;
 			};
 
-            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ>(ePACKET_ID.GAME_PACKET_ID_BASE, ePACKET_ID.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ, func, false);
+            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ>(ePACKET_ID.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ, ePACKET_ID.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ, func, false);
 
 			// The button stays disabled until SetEnableButtons runs, so extra taps cannot send a
 			// second request before then.

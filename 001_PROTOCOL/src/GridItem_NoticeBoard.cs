@@ -154,6 +154,6 @@ public class GridItem_NoticeBoard : InfinityGridItem
             return GS_GUILD_NOTICE_BOARD_DEL_REQ.CreateGS_GUILD_NOTICE_BOARD_DEL_REQ(fbb, _info.Notice.noticeID);
         };
 
-        NFlatBufferBuilder.SendBytes<GS_GUILD_NOTICE_BOARD_DEL_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS, PROTOCOL.GAME.ID.ePACKET_ID.FB_GS_GUILD_NOTICE_BOARD_DEL_REQ, fun, false);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_NOTICE_BOARD_DEL_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_NOTICE_BOARD_DEL_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_NOTICE_BOARD_DEL_ACK, fun, false);
     }
 }

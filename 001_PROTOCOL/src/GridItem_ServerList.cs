@@ -133,7 +133,7 @@ public class GridItem_ServerList : InfinityGridItem
                 PROTOCOL.FLATBUFFERS.GS_SERVER_CHANGE_REQ.CreateGS_SERVER_CHANGE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _info._serverid);
 
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SERVER_CHANGE_REQ>(
-                PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_START,
+                PROTOCOL.GAME.ID.ePACKET_ID.GS_SERVER_CHANGE_REQ,
                 PROTOCOL.GAME.ID.ePACKET_ID.GS_SERVER_CHANGE_REQ,
                 createProtocol);
         }, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_NO"), null);

@@ -512,7 +512,7 @@ public class GridItem_ShipCaveOrganization : InfinityGridItem
         else
         {
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_CAVE_TAKEOUT_REQ>
-                (ePACKET_ID.GSC_REQ_FIRST, ePACKET_ID.GS_SHIP_CAVE_TAKEOUT_REQ, () =>
+                (ePACKET_ID.GS_SHIP_CAVE_TAKEOUT_REQ, ePACKET_ID.GS_SHIP_CAVE_TAKEOUT_REQ, () =>
                 {
                     object CreateGS_SHIP_CAVE_TAKEOUT_REQ = PROTOCOL.FLATBUFFERS.GS_SHIP_CAVE_TAKEOUT_REQ.CreateGS_SHIP_CAVE_TAKEOUT_REQ(FlatBuffers.NFlatBufferBuilder.FBB
                     , info.shipUID, (int)ConstInfo.CaveShipPositionindex);

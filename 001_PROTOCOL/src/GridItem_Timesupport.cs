@@ -89,7 +89,7 @@ public class GridItem_Timesupport : InfinityGridItem
 			object obj = PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ.CreateGS_GUILD_WORK_SUPPORT_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0, _info.info.WorkID);
 			return obj;
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME_CONTENT, PROTOCOL.GAME.ID.ePACKET_ID.CG_GUILD_WORK_SUPPORT_REQ, makeBytes);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_ACK, makeBytes);
 	}
 
 	void SetProfileImage(int imageID, string profilePath)

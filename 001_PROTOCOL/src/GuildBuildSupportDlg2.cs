@@ -130,7 +130,7 @@ public class GuildBuildSupportDlg2 : UIForm
 				return obj;
 			};
 
-			NFlatBufferBuilder.SendBytes<GS_GUILD_SUPPORT_REQUEST_TIME_REQ>(ePACKET_ID.REQ_GUILD_SUPPORT_REQUEST_TIME, ePACKET_ID.RES_GUILD_SUPPORT_REQUEST_TIME, func, false);
+			NFlatBufferBuilder.SendBytes<GS_GUILD_SUPPORT_REQUEST_TIME_REQ>(ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_TIME_REQ, ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_TIME_ACK, func, false);
 		}
 	}
 
@@ -244,7 +244,7 @@ public class GuildBuildSupportDlg2 : UIForm
 			return obj;
 		};
 
-		NFlatBufferBuilder.SendBytes<GS_GUILD_SUPPORT_REQUEST_REQ>(ePACKET_ID.REQ_GUILD_SUPPORT_REQUEST, ePACKET_ID.RES_GUILD_SUPPORT_REQUEST, func1, false);
+		NFlatBufferBuilder.SendBytes<GS_GUILD_SUPPORT_REQUEST_REQ>(ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_ACK, func1, false);
 	}
 
 	void InitGrid()

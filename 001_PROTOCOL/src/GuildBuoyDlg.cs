@@ -260,7 +260,7 @@ public class GuildBuoyDlg : UIForm
 				return obj;
 			};
 
-			NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_UPDATE_REQ>(ePACKET_ID.REQ_GUILD_BUILD_CREATE_DESTROY_MOVE, ePACKET_ID.RES_GUILD_BUILD_CREATE_DESTROY_MOVE, func, false);
+			NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_UPDATE_REQ>(ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, ePACKET_ID.GS_GUILD_BUILD_UPDATE_ACK, func, false);
 		}, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), () =>
 		{
 			// 삭제 취소

@@ -167,7 +167,7 @@ public class GuildCooperationSupportControl : UIControl
         // the click just plays the sound.
         if (0 < NrTSingleton<GuildManager>.Instance.GetSupportWorkCnt(NrTSingleton<User>.Instance.UID))
         {
-            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.CS_GUILD, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_RES, () =>
+            FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_ACK, () =>
             {
                 return PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ.CreateGS_GUILD_WORK_SUPPORT_REQ(NFlatBufferBuilder.FBB, (sbyte)1, 0L);
             }

@@ -351,7 +351,7 @@ public class GuildFlagDlg_new : UIForm
         }
 
 		System.Func<System.Object> func = new System.Func<System.Object>(CreateGuildUpdateReq);
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SERVICE, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_UPDATE_REQ, func, false);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_UPDATE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_UPDATE_REQ, func, false);
     }
 
 	private System.Object CreateGuildUpdateReq( )

@@ -302,7 +302,7 @@ public class GuildFortDlg : UIForm
         return body;
       };
 
-      NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ>(ePACKET_ID.FLAT_COMMON_SYSTEM_REQ, ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, f, false);
+      NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ>(ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, f, false);
     };
 
     MessageBoxDlg msg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);

@@ -190,7 +190,7 @@ public class GuildGiftDlg : UIForm
       return body;
     };
 
-    NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(ePACKET_ID.FLAT_COMMON_SYSTEM_REQ, ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, f, false);
+    NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, f, false);
 
   }
   void Click_Close()

@@ -464,7 +464,7 @@ public class GuildGiftDlg2 : UIForm
 				return obj;
 			};
 
-			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.ePACKET_ID_FB, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, body);
+			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, body);
 		}
 		else
 		{
@@ -481,7 +481,7 @@ public class GuildGiftDlg2 : UIForm
 				return obj;
 			};
 
-			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.ePACKET_ID_FB, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, body);
+			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, body);
 
 			// Zero means no gift is selected, which also stops UIUpdate refreshing the timer.
 			_selectgiftidx = 0;

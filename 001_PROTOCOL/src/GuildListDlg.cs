@@ -238,7 +238,7 @@ public class GuildListDlg : UIForm
                                                               (sbyte)0,
                                                               (sbyte)0);
          };
-         NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GUILD_BASE, ePACKET_ID.GS_GUILD_LIST_REQ, func);
+         NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GS_GUILD_LIST_REQ, ePACKET_ID.GS_GUILD_LIST_REQ, func);
      }
      #endregion
 
@@ -269,7 +269,7 @@ public class GuildListDlg : UIForm
                                                              (sbyte)0, 
                                                              (sbyte)0);
          };
-         NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GUILD_BASE, ePACKET_ID.GS_GUILD_LIST_REQ, func);
+         NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GS_GUILD_LIST_REQ, ePACKET_ID.GS_GUILD_LIST_REQ, func);
      }
 
      private void Click_GuildMake()

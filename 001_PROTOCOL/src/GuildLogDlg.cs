@@ -158,7 +158,7 @@ public class GuildLogDlg : UIForm
                                                                     NrTSingleton<User>.Instance.GUILDID,
                                                                     lastLog.logID, (sbyte)0);
          };
-         NFlatBufferBuilder.SendBytes<GS_GUILD_LOG_GET_REQ>(ePACKET_ID.GUILD_LOG, ePACKET_ID.GS_GUILD_LOG_GET_REQ, func, true);
+         NFlatBufferBuilder.SendBytes<GS_GUILD_LOG_GET_REQ>(ePACKET_ID.GS_GUILD_LOG_GET_REQ, ePACKET_ID.GS_GUILD_LOG_GET_REQ, func, true);
      }
      #endregion
 

@@ -532,7 +532,7 @@ public class GuildLordInfoDlg_2: UIForm
 		};
 
 		FLATBUFFERS.NFlatBufferBuilder.SendBytes<FLATBUFFERSPROTOCOL.GS_GUILD_INVITE_REQ>(
-			Protocols.ID.ePACKET_ID.FLATBUFFERS_NORMAL,
+			Protocols.ID.ePACKET_ID.GS_GUILD_INVITE_REQ,
 			Protocols.ID.ePACKET_ID.GS_GUILD_INVITE_REQ,
 			func);
 	}
@@ -585,7 +585,7 @@ public class GuildLordInfoDlg_2: UIForm
 		};
 
 		FLATBUFFERS.NFlatBufferBuilder.SendBytes<FLATBUFFERSPROTOCOL.GS_GUILD_DETAILINFO_REQ>(
-			Protocols.ID.ePACKET_ID.FLATBUFFERS_GUILD,
+			Protocols.ID.ePACKET_ID.GS_GUILD_DETAILINFO_REQ,
 			Protocols.ID.ePACKET_ID.GS_GUILD_DETAILINFO_REQ,
 			func,
 			false);

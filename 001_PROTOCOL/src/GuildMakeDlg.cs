@@ -161,7 +161,7 @@ public class GuildMakeDlg : UIForm
             AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "n3dicon_T_guildsupport", AudioManager.ePlayType.FORCE);
             NFlatBufferBuilder.SendBytes<GS_GUILD_CREATE_REQ>(
                     ePACKET_ID.GS_GUILD_CREATE_REQ,
-                    ePACKET_ID.GS_BASE_GUILD_CREATE_REQ,
+                    ePACKET_ID.GS_GUILD_CREATE_ACK,
                     () =>
                     {
                         // FlatBuffers needs each string vector built before the table that points

@@ -211,7 +211,7 @@ public class GuildManageDlg : UIForm
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
 		NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(
 			ePACKET_ID.GS_GUILD_LIST_REQ,
-			ePACKET_ID.GS_BASE_GUILD_LIST_REQ,
+			ePACKET_ID.GS_GUILD_LIST_ACK,
 			() =>
 			{
 				var mastername = GS_GUILD_LIST_REQ.CreateMasterNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
@@ -247,7 +247,7 @@ public class GuildManageDlg : UIForm
 		{
 			NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_APPLYLIST_GET_REQ>(
 				ePACKET_ID.GS_GUILD_MEMBER_APPLYLIST_GET_REQ,
-				ePACKET_ID.GS_BASE_GUILD_MEMBER_APPLYLIST_GET_REQ,
+				ePACKET_ID.GS_GUILD_MEMBER_APPLYLIST_GET_ACK,
 				() =>
 				{
 					return GS_GUILD_MEMBER_APPLYLIST_GET_REQ.CreateGS_GUILD_MEMBER_APPLYLIST_GET_REQ(NFlatBufferBuilder.FBB, User.Instance.GUILDID);
@@ -374,7 +374,7 @@ public class GuildManageDlg : UIForm
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "TWork_complete_skill", AudioManager.ePlayType.FORCE);
 		NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_LEAVE_REQ>(
 			ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ,
-			ePACKET_ID.GS_BASE_GUILD_MEMBER_LEAVE_REQ,
+			ePACKET_ID.GS_GUILD_MEMBER_LEAVE_ACK,
 			() =>
 			{
 				return GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(NFlatBufferBuilder.FBB, User.Instance.GUILDID, User.Instance.UID);
@@ -387,7 +387,7 @@ public class GuildManageDlg : UIForm
 	{
 		NFlatBufferBuilder.SendBytes<GS_GUILD_DELETE_REQ>(
 			ePACKET_ID.GS_GUILD_DELETE_REQ,
-			ePACKET_ID.GS_BASE_GUILD_DELETE_REQ,
+			ePACKET_ID.GS_GUILD_DELETE_ACK,
 			() =>
 			{
 				return GS_GUILD_DELETE_REQ.CreateGS_GUILD_DELETE_REQ(NFlatBufferBuilder.FBB, 0);

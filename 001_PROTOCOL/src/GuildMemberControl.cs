@@ -505,7 +505,7 @@ public class GuildMemberControl : UIControl
             || null == NrTSingleton<GuildManager>.Instance.GetGuild())
             return;
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_SET_RANK_TAG_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SET_RANK_TAG_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SET_RANK_TAG_RES, () =>
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_SET_RANK_TAG_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SET_RANK_TAG_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SET_RANK_TAG_ACK, () =>
         {
             FlatBufferBuilder fbb = NFlatBufferBuilder.FBB;
             Guild guild = NrTSingleton<GuildManager>.Instance.GetGuild();

@@ -505,7 +505,7 @@ public class GuildMemberListDlg2 : UIForm
 			                                                                    , vectoroffsetRank1 , vectoroffsetRank2 , vectoroffsetRank3 , vectoroffsetRank4 , vectoroffsetRank5);
 			return res;
 		};
-		NFlatBufferBuilder.SendBytes<GS_GUILD_SET_RANK_TAG_REQ> (PROTOCOL.GAME.ID.ePACKET_ID.GUILD, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SET_RANK_TAG_REQ, call);
+		NFlatBufferBuilder.SendBytes<GS_GUILD_SET_RANK_TAG_REQ> (PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SET_RANK_TAG_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SET_RANK_TAG_REQ, call);
 	}
 
 	

@@ -492,7 +492,7 @@ public class GuildMenuDlg : UIForm
 		}
 		
 		// Asks for the notice board list in oldest-first order with 0 as the start value.
-		NFlatBufferBuilder.SendBytes<GS_GUILD_NOTICE_BOARD_LIST_GET_REQ>(ePACKET_ID.GUILD_NOTICE_BOARD_LIST_GET_REQ, ePACKET_ID.GUILD_NOTICE_BOARD_LIST_GET_ACK,
+		NFlatBufferBuilder.SendBytes<GS_GUILD_NOTICE_BOARD_LIST_GET_REQ>(ePACKET_ID.GS_GUILD_NOTICE_BOARD_LIST_GET_REQ, ePACKET_ID.GS_GUILD_NOTICE_BOARD_LIST_GET_ACK,
 		                                                                () => {
 			var ack_bytes = GS_GUILD_NOTICE_BOARD_LIST_GET_REQ.CreateGS_GUILD_NOTICE_BOARD_LIST_GET_REQ(
 				NFlatBufferBuilder.FBB,
@@ -518,7 +518,7 @@ public class GuildMenuDlg : UIForm
 		dlg.SetMyGuild(true);
 		dlg.Open();
 		
-		NFlatBufferBuilder.SendBytes<GS_GUILD_INFO_REQ>(ePACKET_ID.GUILD_INFO_REQ, ePACKET_ID.GUILD_INFO_ACK,
+		NFlatBufferBuilder.SendBytes<GS_GUILD_INFO_REQ>(ePACKET_ID.GS_GUILD_INFO_REQ, ePACKET_ID.GS_GUILD_INFO_ACK,
 		                                                () => {
 			var ack_bytes = GS_GUILD_INFO_REQ.CreateGS_GUILD_INFO_REQ(
 				NFlatBufferBuilder.FBB,
@@ -554,7 +554,7 @@ public class GuildMenuDlg : UIForm
 	public void OnClick_GuildLog()
 	{
 		// The log list is asked for newest-first with 0 as the start value.
-		NFlatBufferBuilder.SendBytes<GS_GUILD_LOG_GET_REQ>(ePACKET_ID.GUILD_LOG_GET_REQ, ePACKET_ID.GUILD_LOG_GET_ACK,
+		NFlatBufferBuilder.SendBytes<GS_GUILD_LOG_GET_REQ>(ePACKET_ID.GS_GUILD_LOG_GET_REQ, ePACKET_ID.GS_GUILD_LOG_GET_ACK,
 		                                                   () => {
 			var ack_bytes = GS_GUILD_LOG_GET_REQ.CreateGS_GUILD_LOG_GET_REQ(
 				NFlatBufferBuilder.FBB,
@@ -569,7 +569,7 @@ public class GuildMenuDlg : UIForm
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
 
 		
-		NFlatBufferBuilder.SendBytes<GS_GUILD_ATTENDANCETIME_GET_REQ>(ePACKET_ID.GUILD_ATTENDANCETIME_GET_REQ, ePACKET_ID.GUILD_ATTENDANCETIME_GET_ACK, () => {
+		NFlatBufferBuilder.SendBytes<GS_GUILD_ATTENDANCETIME_GET_REQ>(ePACKET_ID.GS_GUILD_ATTENDANCETIME_GET_REQ, ePACKET_ID.GS_GUILD_ATTENDANCETIME_GET_ACK, () => {
 			// This request is keyed by the user UID, not the guild id the other requests send.
 			var ack_bytes = GS_GUILD_ATTENDANCETIME_GET_REQ.CreateGS_GUILD_ATTENDANCETIME_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID);
 			return ack_bytes;
@@ -587,7 +587,7 @@ public class GuildMenuDlg : UIForm
 	
 	private void SendChatMassage(string strMessage)
 	{
-		NFlatBufferBuilder.SendBytes<GS_CHAT_GM_COMMAND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GM_MESSAGE_COMMAND_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GM_MESSAGE_COMMAND_ACK, () => {
+		NFlatBufferBuilder.SendBytes<GS_CHAT_GM_COMMAND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_CHAT_GM_COMMAND_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_CHAT_GM_COMMAND_ACK, () => {
 			return GS_CHAT_GM_COMMAND_REQ.CreateGS_CHAT_GM_COMMAND_REQ(
 				NFlatBufferBuilder.FBB,  (byte)ePACKET_CHAT_TYPE.ePACKET_CHAT_TYPE_CHANNEL_ALL, 
 				GS_CHAT_GM_COMMAND_REQ.CreateChatStringVector(NFlatBufferBuilder.FBB, TKString.StringBytes(strMessage))); 

@@ -147,7 +147,7 @@ public class GuildMineDlg : UIForm
                         , guildbuild.FieldObjectID, 1601, (Int16)_cellx, (Int16)_celly, 0, 0, (sbyte)DEFINE.eGUILD_BUILD_UPDATE.BUILD_DROP, 0, 0, 0, 0, 0);
                     return msg;
                 };
-                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GUILD_FLATBUFF, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, func, false);
+                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, func, false);
             }
             , ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL")
             , () =>

@@ -276,7 +276,7 @@ public class GuildNoticeWriteDlg : UIForm
             return obj;
         };
 
-        NFlatBufferBuilder.SendBytes<GS_MAIL_PERSONAL_SEND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.MAIL_CS, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_PERSONAL_SEND_REQ, func, false);
+        NFlatBufferBuilder.SendBytes<GS_MAIL_PERSONAL_SEND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_PERSONAL_SEND_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_PERSONAL_SEND_REQ, func, false);
     }
 
     private void RegistNotice(string title, string contents)
@@ -290,6 +290,6 @@ public class GuildNoticeWriteDlg : UIForm
             return obj;
         };
 
-        NFlatBufferBuilder.SendBytes<GS_GUILD_NOTICE_BOARD_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GUILD_NOTICE_CS, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_NOTICE_BOARD_SET_REQ, func, true);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_NOTICE_BOARD_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_NOTICE_BOARD_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_NOTICE_BOARD_SET_REQ, func, true);
     }    
 }

@@ -162,7 +162,7 @@ public class GuildRadarDlg : UIForm
                                                                                   (short)0, 0L, 0L, 0L, 0L);
                      return obj;
                  };
-                 NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GUILD_BUILD_CS, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, func, false);
+                 NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, func, false);
 
              },
             NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), () =>

@@ -663,7 +663,7 @@ public class GuildResearchDetailDlg2 : UIForm
             };
 
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_TIME_REQ>(
-                PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_TIME_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GDS_GUILD_SUPPORT_REQUEST_TIME_REQ, func);
+                PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_TIME_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_TIME_ACK, func);
         }
         else
         {
@@ -722,7 +722,7 @@ public class GuildResearchDetailDlg2 : UIForm
         };
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_REQ>(
-            PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GDS_GUILD_SUPPORT_REQUEST_REQ, func);
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_ACK, func);
     }
 
     private void Click_Lock()
@@ -755,7 +755,7 @@ public class GuildResearchDetailDlg2 : UIForm
 
                 // Nothing is sent if the box is cancelled.
                 FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_SKILL_STATE_SET_REQ>(
-                    PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SKILL_STATE_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GD_GUILD_SKILL_STATE_SET_REQ, func);
+                    PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SKILL_STATE_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SKILL_STATE_SET_ACK, func);
             }, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"));
     }
 }

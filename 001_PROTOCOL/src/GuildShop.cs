@@ -91,7 +91,7 @@ public class GuildShop
 			return packet;
 		};
 		
-		NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD, 
+		NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SHOP_LIST_GET_REQ, 
 		                                                        (PROTOCOL.GAME.ID.ePACKET_ID)GS_GUILD_TYPE.GS_GUILD_SHOP_LIST_GET_REQ, 
 		                                                        createSendPacketBytes, 
 		                                                        false);

@@ -178,7 +178,7 @@ public class GuildStatisticsContributionControl : UIControl
         };
         
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_FUNDS_DISTRIBUTION_REQ>(
-            PROTOCOL.GAME.ID.ePACKET_ID.GUILD_FUNDS_DISTRIBUTION, 
-            PROTOCOL.GAME.ID.ePACKET_ID.GUILD_FUNDS_DISTRIBUTION_ACK, func, true );
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_FUNDS_DISTRIBUTION_REQ, 
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_FUNDS_DISTRIBUTION_ACK, func, true );
     }
 }

@@ -162,7 +162,7 @@ public class GuildStatsDlg : UIForm
             return guildfundREQ;
         };
 
-        NFlatBufferBuilder.SendBytes<GS_GUILD_FUNDS_DISTRIBUTION_REQ>(ePACKET_ID.GS_GUILD, ePACKET_ID.GS_GUILD_FUNDS_DISTRIBUTION_REQ, create, true);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_FUNDS_DISTRIBUTION_REQ>(ePACKET_ID.GS_GUILD_FUNDS_DISTRIBUTION_REQ, ePACKET_ID.GS_GUILD_FUNDS_DISTRIBUTION_REQ, create, true);
     }
 
 

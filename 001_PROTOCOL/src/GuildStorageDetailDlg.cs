@@ -146,7 +146,7 @@ public class GuildStorageDetailDlg : UIForm
 																															);
 																	return (object)task;
 																};
-							FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.MSG_GUILD_BUILD, (PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ), fbb_returner);
+							FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, (PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ), fbb_returner);
 						}, // 확인
 					ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), // 취소
 					() => {return;}, // 취소 델리게이트

@@ -674,7 +674,7 @@ public class GuildStorageDlg : UIForm
             List<Offset<ARMY>> tempArmyVector = new List<Offset<ARMY>>();
             tempArmyVector.Clear();
 
-            NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_ACK, () =>
+            NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ, () =>
             {
                 VectorOffset shipVector = GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ.CreateShipIDXVector(NFlatBufferBuilder.FBB, ShipIDXArray);
                 VectorOffset squadronVector = GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ.CreateSquadronIDXVector(NFlatBufferBuilder.FBB, SquadronIDXArray);

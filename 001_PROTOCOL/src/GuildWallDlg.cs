@@ -122,8 +122,8 @@ public class GuildWallDlg : UIForm
                 };
 
                 NLIBFLAT.NFlatBufferBuilder.SendBytes<NUIFLAT.GS_GUILD_BUILD_UPDATE_REQ>(
-                    PROTOCOL.GAME.ID.ePACKET_ID.GUILD_BUILD_UPDATE_REQ,
-                    PROTOCOL.GAME.ID.ePACKET_ID.GUILD_BUILD_UPDATE_ACK,
+                    PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ,
+                    PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_ACK,
                     func_insert, false);
             },
             NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), () => { }, MessageBoxDlg.DlgTypeFlag.None, null);

@@ -514,8 +514,8 @@ public class GuildWithdrawDlg : UIForm
             };
 
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ>(
-                PROTOCOL.GAME.ID.ePACKET_ID.FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ,
-                PROTOCOL.GAME.ID.ePACKET_ID.FIELD_COMMAND_GUILD_DEPOT_RESOURCE_ACK, func_insert, true);
+                PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ,
+                PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ, func_insert, true);
         }
         Close();
     }

@@ -116,7 +116,7 @@ public class HarvestCenterHeadupDlg : HeadupDlg
 		}
 		else
 		{
-			NFlatBufferBuilder.SendBytes<GS_PRODUCTION_ALL_REQ>(ePACKET_ID.GS_PRODUCTION_ALL_REQ, ePACKET_ID.GS_PRODUCTION_ALL_RES, () => GS_PRODUCTION_ALL_REQ.CreateGS_PRODUCTION_ALL_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID), true);
+			NFlatBufferBuilder.SendBytes<GS_PRODUCTION_ALL_REQ>(ePACKET_ID.GS_PRODUCTION_ALL_REQ, ePACKET_ID.GS_PRODUCTION_ALL_ACK, () => GS_PRODUCTION_ALL_REQ.CreateGS_PRODUCTION_ALL_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID), true);
 		}
 	}
 

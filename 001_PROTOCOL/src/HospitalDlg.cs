@@ -324,7 +324,7 @@ public class HospitalDlg : UIForm
             };
 
             NFlatBufferBuilder.SendBytes<GS_WORK_HOSPITAL_SET_REQ>(
-                ePACKET_ID.GAME_ASSET_MIN,
+                ePACKET_ID.GS_WORK_HOSPITAL_SET_REQ,
                 ePACKET_ID.GS_WORK_HOSPITAL_SET_REQ,
                 Send);
         }
@@ -721,7 +721,7 @@ public class HospitalDlg : UIForm
             };
 
             NFlatBufferBuilder.SendBytes<GS_WORK_HOSPITAL_SET_REQ>(
-                ePACKET_ID.GAME_ASSET_MIN,
+                ePACKET_ID.GS_WORK_HOSPITAL_SET_REQ,
                 ePACKET_ID.GS_WORK_HOSPITAL_SET_REQ,
                 Send);
 

@@ -190,7 +190,7 @@ public class HospitalHeadupDlg : HeadupDlg
 
     public override void OnClick_FreeComplete(GameObject pGO)
     {
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_NET_BUILD_COMMAND, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ,
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ,
             delegate
             {
                 // The request carries the work IDX, so workInfo must still be set when this is
@@ -237,7 +237,7 @@ public class HospitalHeadupDlg : HeadupDlg
 
         HospitalDlg.strHospitalOpen = "HospitalDlg";
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_HOSPITAL_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_NET_HOSPITAL, PROTOCOL.GAME.ID.ePACKET_ID.GS_HOSPITAL_GET_REQ,
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_HOSPITAL_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_HOSPITAL_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_HOSPITAL_GET_REQ,
         delegate
         {
             var Data = PROTOCOL.FLATBUFFERS.GS_HOSPITAL_GET_REQ.CreateGS_HOSPITAL_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0);
@@ -269,7 +269,7 @@ public class HospitalHeadupDlg : HeadupDlg
     private void OnClick_GUILD_WORK_SUPPORT_REQUEST_REQ(GameObject pGO)
     {
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "n3dicon_T_guildsupport", AudioManager.ePlayType.FORCE, 0f, 0f, 1.0f);
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_NET_GUILD, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,
             delegate
             {
                 var Data = PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(FlatBuffers.NFlatBufferBuilder.FBB,

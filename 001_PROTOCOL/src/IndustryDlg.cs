@@ -766,7 +766,7 @@ public class IndustryDlg : UIForm
 				}
 			}
 		}
-		NFlatBufferBuilder.SendBytes<GS_EQUIP_RATIO_GET_REQ>(ePACKET_ID.UZ_GAME_WORK, ePACKET_ID.GU_EQUIP_RATIO_GET_REQ, () => GS_EQUIP_RATIO_GET_REQ.CreateGS_EQUIP_RATIO_GET_REQ(NFlatBufferBuilder.FBB, GS_EQUIP_RATIO_GET_REQ.CreateMaterialGradeVector(NFlatBufferBuilder.FBB, materialGrades), (int)(short)SlotCount, (int)equipType), false);
+		NFlatBufferBuilder.SendBytes<GS_EQUIP_RATIO_GET_REQ>(ePACKET_ID.GS_EQUIP_RATIO_GET_REQ, ePACKET_ID.GS_EQUIP_RATIO_GET_ACK, () => GS_EQUIP_RATIO_GET_REQ.CreateGS_EQUIP_RATIO_GET_REQ(NFlatBufferBuilder.FBB, GS_EQUIP_RATIO_GET_REQ.CreateMaterialGradeVector(NFlatBufferBuilder.FBB, materialGrades), (int)(short)SlotCount, (int)equipType), false);
 	}
 
 	private void UpdateMaterialOption()
@@ -1226,7 +1226,7 @@ public class IndustryDlg : UIForm
 	private void OnClick_Confirm()
 	{
 		// The screen returns to material setting right after sending, without waiting for a reply.
-		NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_STATE_UPDATE_REQ>(ePACKET_ID.UZ_EQUIPMENT, ePACKET_ID.GU_EQUIPMENT_STATE_UPDATE_REQ, () => GS_EQUIPMENT_STATE_UPDATE_REQ.CreateGS_EQUIPMENT_STATE_UPDATE_REQ(NFlatBufferBuilder.FBB, _equipmentInfo._id, 0), isInfinity: true);
+		NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_STATE_UPDATE_REQ>(ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_REQ, ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_ACK, () => GS_EQUIPMENT_STATE_UPDATE_REQ.CreateGS_EQUIPMENT_STATE_UPDATE_REQ(NFlatBufferBuilder.FBB, _equipmentInfo._id, 0), isInfinity: true);
 		uiState = eUIState.MATERIAL_SETTING;
 		ResetMaterial();
 		UpdateButtons();
@@ -1281,7 +1281,7 @@ public class IndustryDlg : UIForm
 			messageBoxDlg.GetComponent<UIPanel>().startingRenderQueue = 4000;
 			messageBoxDlg.SetIconButtonPopup(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_SPEEDUP_BY_GOLD_CONFIRM_MESSAGE"), NTextManager.Instance.GetText("UI_COMMON_WORK_SPEED_UP"), bTitleIcon: false, (int)needGold, delegate
 			{
-				NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.UZ_COMMAND, ePACKET_ID.GU_COMMAND_ACCELERATION_REQ, () => GS_COMMAND_ACCELERATION_REQ.CreateGS_COMMAND_ACCELERATION_REQ(NFlatBufferBuilder.FBB, 26, workshopBuildingController.BuildingData.kind, (int)needGold, (short)workshopBuildingController.BuildingData.posIndex, needGold, (sbyte)Convert.ToByte(value: false), 5, (int)NrTSingleton<User>.Instance.Gold, 0L, 0L, ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold), WorkID), isInfinity: true);
+				NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, () => GS_COMMAND_ACCELERATION_REQ.CreateGS_COMMAND_ACCELERATION_REQ(NFlatBufferBuilder.FBB, 26, workshopBuildingController.BuildingData.kind, (int)needGold, (short)workshopBuildingController.BuildingData.posIndex, needGold, (sbyte)Convert.ToByte(value: false), 5, (int)NrTSingleton<User>.Instance.Gold, 0L, 0L, ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold), WorkID), isInfinity: true);
 			});
 		}
 	}

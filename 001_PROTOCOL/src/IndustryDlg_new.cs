@@ -950,7 +950,7 @@ public class IndustryDlg_new : UIForm
 			}
 		}
 
-		NFlatBufferBuilder.SendBytes<GS_EQUIP_RATIO_GET_REQ>(ePACKET_ID.UINT16_GS_HASH_DOWNLINK_NTF, ePACKET_ID.UINT16_GS_EQUIP_RATIO_GET_REQ, () =>
+		NFlatBufferBuilder.SendBytes<GS_EQUIP_RATIO_GET_REQ>(ePACKET_ID.GS_EQUIP_RATIO_GET_REQ, ePACKET_ID.GS_EQUIP_RATIO_GET_ACK, () =>
 		{
 			var materialGradesParamOffset = GS_EQUIP_RATIO_GET_REQ.CreateMaterialGradeVector(NFlatBufferBuilder.FBB, materialGrades);
 
@@ -1562,7 +1562,7 @@ public class IndustryDlg_new : UIForm
 
     void OnClick_Confirm()
     {
-        NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_STATE_UPDATE_REQ>(ePACKET_ID.UINT16_GS_HASH_UPLINK_NTF, ePACKET_ID.UINT16_GS_EQUIPMENT_STATE_UPDATE_REQ, () =>
+        NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_STATE_UPDATE_REQ>(ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_REQ, ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_ACK, () =>
         {
 			object o = GS_EQUIPMENT_STATE_UPDATE_REQ.CreateGS_EQUIPMENT_STATE_UPDATE_REQ(NFlatBufferBuilder.FBB, _equipmentInfo._id, 0);
 
@@ -1625,7 +1625,7 @@ public class IndustryDlg_new : UIForm
                     // The work id is captured when the confirm popup opens. The asset values below
                     // are read only when the request is built.
                     var workID = WorkID;
-                    NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.UINT16_GS_COMMAND_ACCELERATION_ACK, ePACKET_ID.UINT16_GS_COMMAND_ACCELERATION_REQ, () =>
+                    NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, () =>
                     {
                         // This sends false as 0, meaning the acceleration is not for a march.
                         sbyte isMarch = (sbyte)Convert.ToByte(false);

@@ -526,7 +526,7 @@ public class IntelligenceAgencyMainDlg : UIForm
 
 		// Copied into a local so the builder lambda captures a plain int.
 		int kind = tre.SkillKind;
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.BASE_CONTENTS,
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ACTIVE_SKILL_USE_REQ,
 			PROTOCOL.GAME.ID.ePACKET_ID.GS_ACTIVE_SKILL_USE_REQ,
 			() => PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_REQ.CreateGS_ACTIVE_SKILL_USE_REQ(
 				FlatBuffers.NFlatBufferBuilder.FBB, (int)kind));

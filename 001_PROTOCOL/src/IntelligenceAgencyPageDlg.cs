@@ -226,7 +226,7 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 			{
 				// Copied to a local so the lambda captures only the int.
 				int kind = fromSkillKind.SkillKind;
-				NFlatBufferBuilder.SendBytes<GS_ACTIVE_SKILL_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.REPOSITORIUM, PROTOCOL.GAME.ID.ePACKET_ID.GS_ACTIVE_SKILL_USE_REQ, () => GS_ACTIVE_SKILL_USE_REQ.CreateGS_ACTIVE_SKILL_USE_REQ(NFlatBufferBuilder.FBB, kind), false);
+				NFlatBufferBuilder.SendBytes<GS_ACTIVE_SKILL_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ACTIVE_SKILL_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ACTIVE_SKILL_USE_REQ, () => GS_ACTIVE_SKILL_USE_REQ.CreateGS_ACTIVE_SKILL_USE_REQ(NFlatBufferBuilder.FBB, kind), false);
 			}
 		}
 	}

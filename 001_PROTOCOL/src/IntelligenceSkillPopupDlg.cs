@@ -201,7 +201,7 @@ public class IntelligenceSkillPopupDlg : UIForm
 			return req;
 		};
 
-		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_ACTIVE_SKILL_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GSGC_ACTIVE_SKILL_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GSGC_ACTIVE_SKILL_USE_ACK, OnSendCB);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_ACTIVE_SKILL_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ACTIVE_SKILL_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ACTIVE_SKILL_USE_ACK, OnSendCB);
 
 		// Closes right after sending, without waiting for the ack.
 		Close();

@@ -454,7 +454,7 @@ public class ItemDisassembleDlg : UIForm
 				}
 			}
 			Func<object> body = () => GS_EQUIPMENT_DISASSEMBLE_STEP_REQ.CreateGS_EQUIPMENT_DISASSEMBLE_STEP_REQ(NFlatBufferBuilder.FBB, this._equipmentInfo._id, stepNum, (sbyte)0);
-			NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_DISASSEMBLE_STEP_REQ>(ePACKET_ID.ePACKET_ID_GS_EQUIPMENT, ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_DISASSEMBLE_STEP_REQ, body, false);
+			NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_DISASSEMBLE_STEP_REQ>(ePACKET_ID.GS_EQUIPMENT_DISASSEMBLE_STEP_REQ, ePACKET_ID.GS_EQUIPMENT_DISASSEMBLE_STEP_ACK, body, false);
 			return;
 		}
 		// The one-shot path needs a chosen material kind. Refresh_MaterialInfo presets it to the
@@ -496,7 +496,7 @@ public class ItemDisassembleDlg : UIForm
 	private void DisassembleStartFunc()
 	{
 		Func<object> body = () => GS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ.CreateGS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ(NFlatBufferBuilder.FBB, this._equipmentInfo._id, this._selectItemKind);
-		NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ>(ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_DISASSEMBLE_ONESHOT, ePACKET_ID.ePACKET_ID_GS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ, body, false);
+		NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ>(ePACKET_ID.GS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ, ePACKET_ID.GS_EQUIPMENT_DISASSEMBLE_ONESHOT_ACK, body, false);
 	}
 
 	private void Refresh_MaterialInfo()

@@ -566,7 +566,7 @@ public class ItemGridItem : InfinityGridItem
 									NrTSingleton<Territory>.Instance.ReserveFieldChangeEvent((value) =>
 									{
 										// 요청
-										FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GW_ID_GS_SEND_BASE, PROTOCOL.GAME.ID.ePACKET_ID.GS_ID_FIELD_MOVE_ISLE_REQ, () =>
+										FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, () =>
 										{
 											FlatBuffers.Offset<PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ> offset = PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, (short)0, (short)0, ItemInfo.Kind, NrTSingleton<User>.Instance.Gold, curItemCount);
 											return offset;
@@ -871,7 +871,7 @@ public class ItemGridItem : InfinityGridItem
 
 		PublicSoundMethod.PlayItemGridItemUseing(kind);
 
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GW_ID_GS_SEND_BASE, PROTOCOL.GAME.ID.ePACKET_ID.GS_ID_ITEM_USE_REQ, () =>
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_ACK, () =>
 		{
 			// The USE_ITEM table is built before GS_ITEM_USE_REQ. FlatBuffers needs child tables
 			// finished before the parent that references them.

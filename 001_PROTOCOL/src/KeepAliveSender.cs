@@ -82,7 +82,7 @@ public class KeepAliveSender : NrTSingleton<KeepAliveSender>
 					return GS_KEEP_ALIVE_REQ.CreateGS_KEEP_ALIVE_REQ(NFlatBufferBuilder.FBB, 0);
 				};
 
-				NFlatBufferBuilder.SendBytes<GS_KEEP_ALIVE_REQ>((ePACKET_ID)ePROTOCOL_CATEGORIES.EPC_GS_CORE, ePACKET_ID.PACKET_ID_GS_KEEP_ALIVE_REQ, make_body_fb);
+				NFlatBufferBuilder.SendBytes<GS_KEEP_ALIVE_REQ>((ePACKET_ID)ePROTOCOL_CATEGORIES.EPC_GS_CORE, ePACKET_ID.GS_KEEP_ALIVE_ACK, make_body_fb);
 			}
 		}
 
@@ -97,7 +97,7 @@ public class KeepAliveSender : NrTSingleton<KeepAliveSender>
 				return GS_KEEP_ALIVE_REQ.CreateGS_KEEP_ALIVE_REQ(NFlatBufferBuilder.FBB, 0);
 			};
 
-			NFlatBufferBuilder.SendBytes<GS_KEEP_ALIVE_REQ>((ePACKET_ID)ePROTOCOL_CATEGORIES.EPC_GS_CORE, ePACKET_ID.PACKET_ID_GS_KEEP_ALIVE_REQ, make_body_fb);
+			NFlatBufferBuilder.SendBytes<GS_KEEP_ALIVE_REQ>((ePACKET_ID)ePROTOCOL_CATEGORIES.EPC_GS_CORE, ePACKET_ID.GS_KEEP_ALIVE_ACK, make_body_fb);
 		}
 	}
 

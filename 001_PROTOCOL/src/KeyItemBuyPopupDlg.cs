@@ -392,7 +392,7 @@ public class KeyItemBuyPopupDlg : UIForm
         // Sends the item kind and current count. The popup closes right after sending, without
         // waiting for a reply.
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHOP_ITEM_PURCHASE_REQ>(
-		    PROTOCOL.GAME.ID.ePACKET_ID.PACKET_PS_CASH, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHOP_ITEM_PURCHASE_REQ,
+		    PROTOCOL.GAME.ID.ePACKET_ID.GS_SHOP_ITEM_PURCHASE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHOP_ITEM_PURCHASE_REQ,
 		    () => {
                 return PROTOCOL.FLATBUFFERS.GS_SHOP_ITEM_PURCHASE_REQ.CreateGS_SHOP_ITEM_PURCHASE_REQ(
                     FlatBuffers.NFlatBufferBuilder.FBB,

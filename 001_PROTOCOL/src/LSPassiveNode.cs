@@ -24,6 +24,6 @@ public class LSPassiveNode : LordSkillNode
 
 
         // The packet is built inside the callback given to SendBytes, not before the call.
-        NFlatBufferBuilder.SendBytes<GS_LORD_SKILLUPGRADE_REQ>(ePACKET_TYPE.GAME_PACKET, ePACKET_ID.gs_lord_skillupgrade_req, createObject);
+        NFlatBufferBuilder.SendBytes<GS_LORD_SKILLUPGRADE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_SKILLUPGRADE_REQ, ePACKET_ID.GS_LORD_SKILLUPGRADE_ACK, createObject);
     }
 } ///:~

@@ -274,7 +274,7 @@ public class LoginStageWorker : NrTSingleton<LoginStageWorker>
 		};
 		if (!isLoginProcess)
 		{
-			NFlatBufferBuilder.SendBytes<GS_LOGIN_REQ>((ePACKET_ID)ePROTOCOL_CATEGORIES.EPC_WEB_AUTH, ePACKET_ID.PACKET_ID_WA_LOGIN_REQ,
+			NFlatBufferBuilder.SendBytes<GS_LOGIN_REQ>((ePACKET_ID)ePROTOCOL_CATEGORIES.EPC_WEB_AUTH, ePACKET_ID.GS_LOGIN_ACK,
 			                                           make_body_fb);
 			isLoginProcess = true;
 		}

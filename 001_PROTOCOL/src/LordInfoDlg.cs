@@ -501,7 +501,7 @@ public class LordInfoDlg : UIForm
     {
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0.0f, 0.0f, 1f);
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TERRITORY_LIST_REQ>(ePACKET_ID.CG_INFO_TERRITORY_LIST_REQ, ePACKET_ID.GS_TERRITORY_LIST_REQ, () =>
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TERRITORY_LIST_REQ>(ePACKET_ID.GS_TERRITORY_LIST_REQ, ePACKET_ID.GS_TERRITORY_LIST_REQ, () =>
         {
             return PROTOCOL.FLATBUFFERS.GS_TERRITORY_LIST_REQ.CreateGS_TERRITORY_LIST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, (sbyte)0);
         }, false);
@@ -616,7 +616,7 @@ public class LordInfoDlg : UIForm
         if (_lord == NrTSingleton<User>.Instance.LORD)
             return;
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ>(ePACKET_ID.CG_GUILD_DETAILINFO_REQ, ePACKET_ID.GS_GUILD_DETAILINFO_REQ, () =>
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ>(ePACKET_ID.GS_GUILD_DETAILINFO_REQ, ePACKET_ID.GS_GUILD_DETAILINFO_REQ, () =>
         {
             var searchName = PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.CreateSearchGuildNameVector(FlatBuffers.NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
             return PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.CreateGS_GUILD_DETAILINFO_REQ(FlatBuffers.NFlatBufferBuilder.FBB, (sbyte)2, _guildid, searchName); // guild id
@@ -683,7 +683,7 @@ public class LordInfoDlg : UIForm
         {
             MessageBoxDlg.VoidDelegate func = delegate
             {
-                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(ePACKET_ID.CG_ITEM_USE_REQ, ePACKET_ID.GS_ITEM_USE_REQ, () =>
+                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(ePACKET_ID.GS_ITEM_USE_REQ, ePACKET_ID.GS_ITEM_USE_REQ, () =>
                 {
                     var use_item = PROTOCOL.FLATBUFFERS.USE_ITEM.CreateUSE_ITEM(FlatBuffers.NFlatBufferBuilder.FBB, 4005, 1, CurItemCount);
                     return PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, use_item, 0, 0L);
@@ -711,7 +711,7 @@ public class LordInfoDlg : UIForm
                     return;
                 }
 
-                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LORDSKILL_INIT_GOLD_REQ>(ePACKET_ID.CG_LORDSKILL_INIT_GOLD_REQ, ePACKET_ID.GS_LORDSKILL_INIT_GOLD_REQ, () =>
+                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LORDSKILL_INIT_GOLD_REQ>(ePACKET_ID.GS_LORDSKILL_INIT_GOLD_REQ, ePACKET_ID.GS_LORDSKILL_INIT_GOLD_REQ, () =>
                 {
                     return PROTOCOL.FLATBUFFERS.GS_LORDSKILL_INIT_GOLD_REQ.CreateGS_LORDSKILL_INIT_GOLD_REQ(FlatBuffers.NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Gold, itemInfo.Value6);
                 }, false);

@@ -320,7 +320,7 @@ public class LordPortraitDlg : UIForm
         // On the gold path there may be no ticket, in which case a ticket count of 0 is sent.
         Item lordPortraitItem = NrTSingleton<Inventory>.Instance.GetTicket(DEFINE.GameDefine.eTICKET_TYPE.PORTRAIT_CHANGE_TICKET);
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LORD_BASE_SET_REQ>(
-            PROTOCOL.GAME.ID.ePACKET_ID.GL,
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_BASE_SET_REQ,
             PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_BASE_SET_REQ,
             () =>
         {
@@ -379,7 +379,7 @@ public class LordPortraitDlg : UIForm
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_button_useItem", AudioManager.ePlayType.FORCE);
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LORD_BASE_SET_REQ>(
-            PROTOCOL.GAME.ID.ePACKET_ID.GL,
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_BASE_SET_REQ,
             PROTOCOL.GAME.ID.ePACKET_ID.GS_LORD_BASE_SET_REQ,
             () =>
         {

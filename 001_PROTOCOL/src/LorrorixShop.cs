@@ -677,7 +677,7 @@ public class LorrorixShop
             return builder;
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_PRODUCTCODE_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.ID_GS_PRODUCTCODE_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.ID_SG_PRODUCTCODE_GET_ACK, func, false);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_PRODUCTCODE_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_PRODUCTCODE_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_PRODUCTCODE_GET_ACK, func, false);
     }
 
     public void LoadTexture(string url, Action<string, Texture> func)

@@ -97,7 +97,7 @@ public class MailReport_MonterNoteDlg : UIForm
             GS_MAIL_REPORT_HUNTING_DELETE_REQ.StartGS_MAIL_REPORT_HUNTING_DELETE_REQ(fbb);
             return GS_MAIL_REPORT_HUNTING_DELETE_REQ.EndGS_MAIL_REPORT_HUNTING_DELETE_REQ(fbb);
         };
-        NFlatBufferBuilder.SendBytes<GS_MAIL_REPORT_HUNTING_DELETE_REQ>(ePACKET_ID.GAME_GS, ePACKET_ID.GS_MAIL_REPORT_HUNTING_DELETE_REQ, newMsg, false);
+        NFlatBufferBuilder.SendBytes<GS_MAIL_REPORT_HUNTING_DELETE_REQ>(ePACKET_ID.GS_MAIL_REPORT_HUNTING_DELETE_REQ, ePACKET_ID.GS_MAIL_REPORT_HUNTING_DELETE_REQ, newMsg, false);
     }
 
     void Click_X(GameObject sender)

@@ -1423,7 +1423,7 @@ public class Mail_BasicPopupDlg : UIForm
                 object req = GS_GUILD_INVITE_ACCEPT_REQ.CreateGS_GUILD_INVITE_ACCEPT_REQ(NFlatBufferBuilder.FBB, contents._data.GuildID);
                 return req;
             };
-            NFlatBufferBuilder.SendBytes<GS_GUILD_INVITE_ACCEPT_REQ>(ePACKET_ID.GUILD_BASE, ePACKET_ID.GG_GUILD_INVITE_ACCEPT_REQ, fsd, true);
+            NFlatBufferBuilder.SendBytes<GS_GUILD_INVITE_ACCEPT_REQ>(ePACKET_ID.GS_GUILD_INVITE_ACCEPT_REQ, ePACKET_ID.GS_GUILD_INVITE_ACCEPT_ACK, fsd, true);
         }
         // The mail is closed and deleted right after the accept request is sent, without waiting
         // for the reply.
@@ -1513,7 +1513,7 @@ public class Mail_BasicPopupDlg : UIForm
             // builder delegate runs.
             return GS_MAIL_KEEP_SET_REQ.CreateGS_MAIL_KEEP_SET_REQ(fbb, this._title.mailID, !this._title.IsKeep);
         };
-        NFlatBufferBuilder.SendBytes<GS_MAIL_KEEP_SET_REQ>(ePACKET_ID.MAIL_BASE, ePACKET_ID.GUILD_MAIL_KEEP_SET_REQ, send_Data, false);
+        NFlatBufferBuilder.SendBytes<GS_MAIL_KEEP_SET_REQ>(ePACKET_ID.GS_MAIL_KEEP_SET_REQ, ePACKET_ID.GS_MAIL_KEEP_SET_ACK, send_Data, false);
     }
 
     private void Click_FindGuildList()
@@ -1606,7 +1606,7 @@ public class Mail_BasicPopupDlg : UIForm
             VectorOffset m_FriendsOffset = GS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_REQ.CreateFriendsVector(NFlatBufferBuilder.FBB, temp_UserIDs);
             return GS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_REQ.CreateGS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID, this._title.mailID, m_FriendsOffset);
         };
-        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_REQ>(ePACKET_ID.MESSENGER_BASE, ePACKET_ID.GS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_REQ, send_Data, false);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_REQ>(ePACKET_ID.GS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_REQ, ePACKET_ID.GS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_REQ, send_Data, false);
         // The button is grayed as soon as the request is sent, not when the server replies.
         SetGrayButton_Comradeship(true);
     }
@@ -1800,7 +1800,7 @@ public class Mail_BasicPopupDlg : UIForm
             object req = GS_BOOKMARK_SET_REQ.CreateGS_BOOKMARK_SET_REQ(fbb, _NameOffset, (byte)bmInfo._eBookmarkType, (short)bmInfo._iPosX, (short)bmInfo._iPosY, 0);
             return req;
         };
-        NFlatBufferBuilder.SendBytes<GS_BOOKMARK_SET_REQ>(ePACKET_ID.BOOKMARK_BASE, ePACKET_ID.GS_BOOKMARK_SET_REQ, SendBuffFunc, false);
+        NFlatBufferBuilder.SendBytes<GS_BOOKMARK_SET_REQ>(ePACKET_ID.GS_BOOKMARK_SET_REQ, ePACKET_ID.GS_BOOKMARK_SET_REQ, SendBuffFunc, false);
     }
 
     private void Send_Server_DeleteMail()
@@ -1824,7 +1824,7 @@ public class Mail_BasicPopupDlg : UIForm
                 VectorOffset mailIDOffset = GS_MAIL_APPENDING_GET_REQ.CreateMailIDVector(NFlatBufferBuilder.FBB, tempIDs);
                 return GS_MAIL_APPENDING_GET_REQ.CreateGS_MAIL_APPENDING_GET_REQ(NFlatBufferBuilder.FBB, mailIDOffset);
             };
-            NFlatBufferBuilder.SendBytes<GS_MAIL_APPENDING_GET_REQ>(ePACKET_ID.GUILD_MAIL, ePACKET_ID.GG_MAIL_APPENDING_GET_REQ, fsd, false);
+            NFlatBufferBuilder.SendBytes<GS_MAIL_APPENDING_GET_REQ>(ePACKET_ID.GS_MAIL_APPENDING_GET_REQ, ePACKET_ID.GS_MAIL_APPENDING_GET_ACK, fsd, false);
         }
     }
 
@@ -2159,7 +2159,7 @@ public class Mail_BasicPopupDlg : UIForm
             var request = GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(fbb, (byte)GameDefine.eCHAT_TYPE.MAIL_SHARE, emptyMessageOffset, paramOffset);
             return request;
         };
-        NFlatBufferBuilder.SendBytes<GS_CHAT_GUILD_SEND_REQ>(ePACKET_ID.GUILD_CHAT_BASE, ePACKET_ID.GG_CHAT_GUILD_SEND_REQ, send_Data, false);
+        NFlatBufferBuilder.SendBytes<GS_CHAT_GUILD_SEND_REQ>(ePACKET_ID.GS_CHAT_GUILD_SEND_REQ, ePACKET_ID.GS_CHAT_GUILD_SEND_ACK, send_Data, false);
     }
 
     private void PopupDeleteBox()

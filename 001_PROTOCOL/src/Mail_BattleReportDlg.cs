@@ -471,7 +471,7 @@ public class Mail_BattleReportDlg : UIForm
 
         FlatBufferBuilder _fbb = NFlatBufferBuilder.FBB;
 
-        NFlatBufferBuilder.SendBytes<GS_MAIL_KEEP_SET_REQ>(ePACKET_ID.GS_MAIL, ePACKET_ID.GS_EVENT_MAIL_KEEP_SET_RES, () =>
+        NFlatBufferBuilder.SendBytes<GS_MAIL_KEEP_SET_REQ>(ePACKET_ID.GS_MAIL_KEEP_SET_REQ, ePACKET_ID.GS_MAIL_KEEP_SET_ACK, () =>
         {
             return GS_MAIL_KEEP_SET_REQ.CreateGS_MAIL_KEEP_SET_REQ(_fbb, _title.mailID, !_title.IsKeep);
         }, false);
@@ -500,7 +500,7 @@ public class Mail_BattleReportDlg : UIForm
         if (_title.hasAppendings == true)
         {
             NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MAIL_APPENDING_GET_REQ>(
-                ePACKET_ID.GS_APPENDING_GET_REQ, ePACKET_ID.GS_APPENDING_GET_ACK,
+                ePACKET_ID.GS_MAIL_APPENDING_GET_REQ, ePACKET_ID.GS_MAIL_APPENDING_GET_ACK,
                 () =>
                 {
                     long[] gArray = new long[] { _title.mailID };
@@ -865,7 +865,7 @@ public class Mail_BattleReportDlg : UIForm
 
         FlatBufferBuilder _fbb = NFlatBufferBuilder.FBB;
 
-        NFlatBufferBuilder.SendBytes<GS_CHAT_GUILD_SEND_REQ>(ePACKET_ID.GUILD_SEND_REQ, ePACKET_ID.GUILD_SEND_ACK, () =>
+        NFlatBufferBuilder.SendBytes<GS_CHAT_GUILD_SEND_REQ>(ePACKET_ID.GS_CHAT_GUILD_SEND_REQ, ePACKET_ID.GS_CHAT_GUILD_SEND_ACK, () =>
         {
             {
                 // The message text stays empty. The whole share travels in the param vector built

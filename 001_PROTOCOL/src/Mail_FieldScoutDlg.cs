@@ -777,7 +777,7 @@ public class Mail_FieldScoutDlg : UIForm
         SetLockButton(!_title.IsKeep);
 
         FlatBufferBuilder fbb = NFlatBufferBuilder.FBB;
-        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MAIL_KEEP_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_KEEP_SET_REQ, () =>
+        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MAIL_KEEP_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_KEEP_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_KEEP_SET_REQ, () =>
         {
             return PROTOCOL.FLATBUFFERS.GS_MAIL_KEEP_SET_REQ.CreateGS_MAIL_KEEP_SET_REQ(fbb, _title.mailID, !_title.IsKeep);
         });
@@ -803,7 +803,7 @@ public class Mail_FieldScoutDlg : UIForm
     {
         if (_title.hasAppendings)
         {
-            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MAIL_APPENDING_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_APPENDING_GET_REQ, () =>
+            NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MAIL_APPENDING_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_APPENDING_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_APPENDING_GET_REQ, () =>
             {
                 long[] mailIDs = { _title.mailID };
                 var mailIDsOffset = PROTOCOL.FLATBUFFERS.GS_MAIL_APPENDING_GET_REQ.CreateMailIDVector(NFlatBufferBuilder.FBB, mailIDs);
@@ -915,7 +915,7 @@ public class Mail_FieldScoutDlg : UIForm
         }
 
         FlatBufferBuilder fbb = NFlatBufferBuilder.FBB;
-        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_CHAT, PROTOCOL.GAME.ID.ePACKET_ID.GS_CHAT_GUILD_SEND_REQ, () =>
+        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_CHAT_GUILD_SEND_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_CHAT_GUILD_SEND_REQ, () =>
         {
             // The chat text is left empty. Everything the receiver needs travels in the params
             // vector under the mail-share chat type.

@@ -407,7 +407,7 @@ public class Mail_FieldScoutGuildDlg : UIForm
         {
             return GS_MAIL_KEEP_SET_REQ.CreateGS_MAIL_KEEP_SET_REQ(fbb, _title.mailID, !_title.IsKeep);
         };
-        NFlatBufferBuilder.SendBytes<GS_MAIL_KEEP_SET_REQ>(ePACKET_ID.GSC_MAIL, ePACKET_ID.GSC_MAIL_KEEP_SET_REQ, func, false);
+        NFlatBufferBuilder.SendBytes<GS_MAIL_KEEP_SET_REQ>(ePACKET_ID.GS_MAIL_KEEP_SET_REQ, ePACKET_ID.GS_MAIL_KEEP_SET_ACK, func, false);
     }
 
     private void Click_FindGuildList()
@@ -440,7 +440,7 @@ public class Mail_FieldScoutGuildDlg : UIForm
                 VectorOffset mailIDVector = GS_MAIL_APPENDING_GET_REQ.CreateMailIDVector(NFlatBufferBuilder.FBB, mailIDs);
                 return GS_MAIL_APPENDING_GET_REQ.CreateGS_MAIL_APPENDING_GET_REQ(NFlatBufferBuilder.FBB, mailIDVector);
             };
-            NFlatBufferBuilder.SendBytes<GS_MAIL_APPENDING_GET_REQ>(ePACKET_ID.GSC_MAIL_REWARD_INFO, ePACKET_ID.GSC_MAIL_APPENDING_GET_REQ, func, false);
+            NFlatBufferBuilder.SendBytes<GS_MAIL_APPENDING_GET_REQ>(ePACKET_ID.GS_MAIL_APPENDING_GET_REQ, ePACKET_ID.GS_MAIL_APPENDING_GET_ACK, func, false);
         }
     }
 
@@ -513,7 +513,7 @@ public class Mail_FieldScoutGuildDlg : UIForm
 
             return GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(fbb, (byte)DEFINE.GameDefine.eGUILD_CHAT.SHARE_MAIL, messageOffset, paramOffset);
         };
-        NFlatBufferBuilder.SendBytes<GS_CHAT_GUILD_SEND_REQ>(ePACKET_ID.GSC_CHAT, ePACKET_ID.GSC_CHAT_GUILD_SEND_REQ, func, false);
+        NFlatBufferBuilder.SendBytes<GS_CHAT_GUILD_SEND_REQ>(ePACKET_ID.GS_CHAT_GUILD_SEND_REQ, ePACKET_ID.GS_CHAT_GUILD_SEND_ACK, func, false);
     }
 
     private void PopupDeleteBox()

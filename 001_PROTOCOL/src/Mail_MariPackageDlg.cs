@@ -758,7 +758,7 @@ public class Mail_MariPackageDlg : UIForm
 		// _title.IsKeep itself is not changed here.
 		this.SetLockButton(!this._title.IsKeep);
 		FlatBufferBuilder fbb = NFlatBufferBuilder.FBB;
-		NFlatBufferBuilder.SendBytes<GS_MAIL_KEEP_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME_MAII, PROTOCOL.GAME.ID.ePACKET_ID.GAME_MAI_SET_KEEP_REQ, () => GS_MAIL_KEEP_SET_REQ.CreateGS_MAIL_KEEP_SET_REQ(fbb, this._title.mailID, !this._title.IsKeep));
+		NFlatBufferBuilder.SendBytes<GS_MAIL_KEEP_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_KEEP_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_KEEP_SET_ACK, () => GS_MAIL_KEEP_SET_REQ.CreateGS_MAIL_KEEP_SET_REQ(fbb, this._title.mailID, !this._title.IsKeep));
 	}
 
 	private void Send_Server_DeleteMail()
@@ -774,7 +774,7 @@ public class Mail_MariPackageDlg : UIForm
 	{
 		if (this._title.hasAppendings)
 		{
-			NFlatBufferBuilder.SendBytes<GS_MAIL_APPENDING_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME_MAIL, PROTOCOL.GAME.ID.ePACKET_ID.GAME_MAI_GET_APPENDING_REQ, () => GS_MAIL_APPENDING_GET_REQ.CreateGS_MAIL_APPENDING_GET_REQ(NFlatBufferBuilder.FBB, GS_MAIL_APPENDING_GET_REQ.CreateMailIDVector(NFlatBufferBuilder.FBB, new long[]
+			NFlatBufferBuilder.SendBytes<GS_MAIL_APPENDING_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_APPENDING_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_MAIL_APPENDING_GET_ACK, () => GS_MAIL_APPENDING_GET_REQ.CreateGS_MAIL_APPENDING_GET_REQ(NFlatBufferBuilder.FBB, GS_MAIL_APPENDING_GET_REQ.CreateMailIDVector(NFlatBufferBuilder.FBB, new long[]
 			{
 				this._title.mailID
 			})));

@@ -83,7 +83,7 @@ public class MainBuildSelector_Hospital : MainBuildSelectDlg.MainBuildSelector
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _mainBuildSelectDlg.name, pSender.name);
 		// The static form name is set before the hospital data request is sent.
 		HospitalDlg.strHospitalOpen = "HospitalDlg";
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_HOSPITAL_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_HOSPITAL, PROTOCOL.GAME.ID.ePACKET_ID.GS_HOSPITAL_GET_REQ, () => { return (object) PROTOCOL.FLATBUFFERS.GS_HOSPITAL_GET_REQ.CreateGS_HOSPITAL_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB , 0L); }, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_HOSPITAL_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_HOSPITAL_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_HOSPITAL_GET_REQ, () => { return (object) PROTOCOL.FLATBUFFERS.GS_HOSPITAL_GET_REQ.CreateGS_HOSPITAL_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB , 0L); }, true);
 		Close();
 	}
 

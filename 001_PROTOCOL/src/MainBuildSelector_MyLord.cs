@@ -126,7 +126,7 @@ public class MainBuildSelector_MyLord : MainBuildSelectDlg.MainBuildSelector
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
 		Close();
 
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_DAILY_EVENT_DATA_GET_REQ>(ePACKET_ID.GS_EVENT, ePACKET_ID.GS_DAILY_EVENT_DATA_GET_REQ
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_DAILY_EVENT_DATA_GET_REQ>(ePACKET_ID.GS_DAILY_EVENT_DATA_GET_REQ, ePACKET_ID.GS_DAILY_EVENT_DATA_GET_REQ
 			, () => { return (object) PROTOCOL.FLATBUFFERS.GS_DAILY_EVENT_DATA_GET_REQ.CreateGS_DAILY_EVENT_DATA_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 1L) ;}, false);
 	}
 

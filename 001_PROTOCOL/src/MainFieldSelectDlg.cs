@@ -956,8 +956,8 @@ public class MainFieldSelectDlg : UIForm
                                                                             0);
         };
         NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_REONNAISSANCE_REQ>(
-                                                         ePACKET_ID.U2GS_FIELD,
-                                                         ePACKET_ID.U2GS_FIELD_COMMAND_REQ,
+                                                         ePACKET_ID.GS_FIELD_COMMAND_REONNAISSANCE_REQ,
+                                                         ePACKET_ID.GS_FIELD_COMMAND_REONNAISSANCE_ACK,
                                                          funcCreate
                                                          );
     }
@@ -1647,6 +1647,6 @@ public class MainFieldSelectDlg : UIForm
 
             return GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(fbb, (byte)CHAT_MSGTYPE.COORD, message, paramVector);
         };
-        NFlatBufferBuilder.SendBytes<GS_CHAT_GUILD_SEND_REQ>(ePACKET_ID.U2GS_CHAT, ePACKET_ID.U2GS_CHAT_GUILD_REQ, funcCreate);
+        NFlatBufferBuilder.SendBytes<GS_CHAT_GUILD_SEND_REQ>(ePACKET_ID.GS_CHAT_GUILD_SEND_REQ, ePACKET_ID.GS_CHAT_GUILD_SEND_ACK, funcCreate);
     }
 }

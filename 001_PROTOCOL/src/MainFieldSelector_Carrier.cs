@@ -470,7 +470,7 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
         // NPC 장군이라면...
         if(NrTSingleton<User>.Instance.MasterLevel > 0 && FieldObject.CurFieldObject.foBuild.IsEmpireNPC)
         {
-            NFlatBufferBuilder.SendBytes<FLATBUFFERS.GS_AIINFO_REQ>(ID.ePACKET_ID.LOBBY_AIINFO_REQ, ID.ePACKET_ID.LOBBY_AIINFO_ACK, () =>
+            NFlatBufferBuilder.SendBytes<FLATBUFFERS.GS_AIINFO_REQ>(ID.ePACKET_ID.GS_AIINFO_REQ, ID.ePACKET_ID.GS_AIINFO_ACK, () =>
             {
                 var GS_AIINFO_REQ = FLATBUFFERS.GS_AIINFO_REQ.CreateGS_AIINFO_REQ(NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.x,
                     FieldObject.CurFieldObject.foBuild.y);
@@ -480,7 +480,7 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
         // 다른유저의 장군
         else
         {
-            NFlatBufferBuilder.SendBytes<FLATBUFFERS.GS_LORD_GET_REQ>(ID.ePACKET_ID.LOBBY_LORDGET_REQ, ID.ePACKET_ID.LOBBY_LORDGET_ACK, () =>
+            NFlatBufferBuilder.SendBytes<FLATBUFFERS.GS_LORD_GET_REQ>(ID.ePACKET_ID.GS_LORD_GET_REQ, ID.ePACKET_ID.GS_LORD_GET_ACK, () =>
             {
                 var GS_LORD_GET_REQ = FLATBUFFERS.GS_LORD_GET_REQ.CreateGS_LORD_GET_REQ(NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.uid);
                 return GS_LORD_GET_REQ;

@@ -296,7 +296,7 @@ public class MainFieldSelector_Buoy : MainFieldSelectDlg.MainFieldSelector
         };
 
         NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_BUOY_INFO_REQ>(
-            ePACKET_ID.GUILD, ePACKET_ID.GS_GUILD_BUILD_BUOY_INFO_REQ,
+            ePACKET_ID.GS_GUILD_BUILD_BUOY_INFO_REQ, ePACKET_ID.GS_GUILD_BUILD_BUOY_INFO_REQ,
             tFunc);
 
         UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
@@ -502,7 +502,7 @@ public class MainFieldSelector_Cannon : MainFieldSelectDlg.MainFieldSelector
 
         // Cannon info goes under the GUILD_CANNON group, while buoy info uses GUILD.
         NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_CANNON_INFO_REQ>(
-            ePACKET_ID.GUILD_CANNON, ePACKET_ID.GS_GUILD_BUILD_CANNON_INFO_REQ,
+            ePACKET_ID.GS_GUILD_BUILD_CANNON_INFO_REQ, ePACKET_ID.GS_GUILD_BUILD_CANNON_INFO_REQ,
             tFunc);
    
         UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");

@@ -520,7 +520,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 			messageBoxDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_NOTICE"), ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MESSAGE_CONFIRM_RETURN_FLEET"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_YES"), delegate
 			{
 				Func<object> obj = () => PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ.CreateGS_FLEET_SUPPORT_WITHDRAW2_REQ(FlatBuffers.NFlatBufferBuilder.FBB, shipGroupIDX, (int)targetPos.x, (int)targetPos.z, userID);
-				FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ>(ePACKET_ID.GS_FLEET_SUPPORT_BASE, ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW2_REQ, obj);
+				FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ>(ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW2_REQ, ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW2_REQ, obj);
 				Close();
 			}, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_NO"), null, MessageBoxDlg.DlgTypeFlag.None);
 		}
@@ -587,7 +587,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		if (NrTSingleton<Territory>.Instance.IsAssaulting())
 		{
 			Func<object> obj = () => PROTOCOL.FLATBUFFERS.GS_FIELD_ASSAULT_RETREAT_REQ.CreateGS_FIELD_ASSAULT_RETREAT_REQ(FlatBuffers.NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
-			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_ASSAULT_RETREAT_REQ>(ePACKET_ID.GS_FIELD_BASE, ePACKET_ID.GS_FIELD_ASSAULT_RETREAT_REQ, obj);
+			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_ASSAULT_RETREAT_REQ>(ePACKET_ID.GS_FIELD_ASSAULT_RETREAT_REQ, ePACKET_ID.GS_FIELD_ASSAULT_RETREAT_REQ, obj);
 		}
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 	}
@@ -600,12 +600,12 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		if (NrTSingleton<User>.Instance.MasterLevel > 0 && FieldObject.CurFieldObject.foBuild.IsEmpireNPC)
 		{
 			Func<object> obj = () => PROTOCOL.FLATBUFFERS.GS_AIINFO_REQ.CreateGS_AIINFO_REQ(FlatBuffers.NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
-			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_AIINFO_REQ>(ePACKET_ID.GS_COMMON_BASE, ePACKET_ID.GS_AIINFO_REQ, obj);
+			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_AIINFO_REQ>(ePACKET_ID.GS_AIINFO_REQ, ePACKET_ID.GS_AIINFO_REQ, obj);
 		}
 		else
 		{
 			Func<object> obj2 = () => PROTOCOL.FLATBUFFERS.GS_LORD_GET_REQ.CreateGS_LORD_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.uid);
-			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LORD_GET_REQ>(ePACKET_ID.GS_USER_BASE, ePACKET_ID.GS_LORD_GET_REQ, obj2);
+			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LORD_GET_REQ>(ePACKET_ID.GS_LORD_GET_REQ, ePACKET_ID.GS_LORD_GET_REQ, obj2);
 		}
 	}
 

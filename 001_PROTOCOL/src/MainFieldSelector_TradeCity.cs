@@ -91,7 +91,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		// any button is bound, labelled or shown, so this call builds no menu.
 		if (tradeCity == null)
 		{
-			NFlatBufferBuilder.SendBytes<GS_TRADECITY_GET_REQ>(ePACKET_ID.ZONE_TRADECITY, ePACKET_ID.ZONE_TRADECITY_GET_REQ, delegate
+			NFlatBufferBuilder.SendBytes<GS_TRADECITY_GET_REQ>(ePACKET_ID.GS_TRADECITY_GET_REQ, ePACKET_ID.GS_TRADECITY_GET_ACK, delegate
 			{
 				GS_TRADECITY_GET_REQ gS_TRADECITY_GET_REQ = GS_TRADECITY_GET_REQ.CreateGS_TRADECITY_GET_REQ(NFlatBufferBuilder.FBB, 1);
 				return gS_TRADECITY_GET_REQ;
@@ -476,7 +476,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
 		messageBoxDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_RETURN_CONFIRM"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), delegate
 		{
-			NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ>(ePACKET_ID.ZONE_FIELD, ePACKET_ID.ZONE_FIELD_COMMAND_WITHDRAW_TRADE_REQ, delegate
+			NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ>(ePACKET_ID.GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ, ePACKET_ID.GS_FIELD_COMMAND_WITHDRAW_TRADE_ACK, delegate
 			{
 				GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ gS_FIELD_COMMAND_WITHDRAW_TRADE_REQ = GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ.CreateGS_FIELD_COMMAND_WITHDRAW_TRADE_REQ(NFlatBufferBuilder.FBB, selectInfo.shipGroupIDX, selectInfo.start_cell_X, selectInfo.start_cell_Y, selectInfo.end_cell_X, selectInfo.end_cell_Y, selectInfo.value1);
 				return gS_FIELD_COMMAND_WITHDRAW_TRADE_REQ;
@@ -513,7 +513,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			NrTSingleton<TutorialManager>.Instance.ResetCurrentGuide();
 			return;
 		}
-		NFlatBufferBuilder.SendBytes<GS_TRADE_ITEM_GET_REQ>(ePACKET_ID.ZONE_TRADE, ePACKET_ID.ZONE_TRADE_ITEM_GET_REQ, delegate
+		NFlatBufferBuilder.SendBytes<GS_TRADE_ITEM_GET_REQ>(ePACKET_ID.GS_TRADE_ITEM_GET_REQ, ePACKET_ID.GS_TRADE_ITEM_GET_ACK, delegate
 		{
 			GS_TRADE_ITEM_GET_REQ gS_TRADE_ITEM_GET_REQ = GS_TRADE_ITEM_GET_REQ.CreateGS_TRADE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX);
 			return gS_TRADE_ITEM_GET_REQ;
@@ -548,7 +548,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			NrTSingleton<TutorialManager>.Instance.ResetCurrentGuide();
 			return;
 		}
-		NFlatBufferBuilder.SendBytes<GS_SHIPGROUP_TRADE_GET_REQ>(ePACKET_ID.ZONE_SHIP, ePACKET_ID.ZONE_SHIPGROUP_TRADE_GET_REQ, delegate
+		NFlatBufferBuilder.SendBytes<GS_SHIPGROUP_TRADE_GET_REQ>(ePACKET_ID.GS_SHIPGROUP_TRADE_GET_REQ, ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK, delegate
 		{
 			GS_SHIPGROUP_TRADE_GET_REQ gS_SHIPGROUP_TRADE_GET_REQ = GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX, 1);
 			return gS_SHIPGROUP_TRADE_GET_REQ;
@@ -665,7 +665,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		{
 			return;
 		}
-		NFlatBufferBuilder.SendBytes<GS_TRADECITY_TROOP_CANCLE_REQ>(ePACKET_ID.ZONE_TRADECITY, ePACKET_ID.ZONE_TRADECITY_TROOP_CANCLE_REQ, delegate
+		NFlatBufferBuilder.SendBytes<GS_TRADECITY_TROOP_CANCLE_REQ>(ePACKET_ID.GS_TRADECITY_TROOP_CANCLE_REQ, ePACKET_ID.GS_TRADECITY_TROOP_CANCLE_ACK, delegate
 		{
 			// RallyID is read when the packet body is built, not when the click happened.
 			GS_TRADECITY_TROOP_CANCLE_REQ gS_TRADECITY_TROOP_CANCLE_REQ = GS_TRADECITY_TROOP_CANCLE_REQ.CreateGS_TRADECITY_TROOP_CANCLE_REQ(NFlatBufferBuilder.FBB, tradeCity.RallyID, selectCityKind);

@@ -913,7 +913,7 @@ public class MainForge2Dlg : UIForm
 			{
 				_bIsProducing = true;
 
-				NFlatBufferBuilder.SendBytes<GS_COMMAND_SQUADRON_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.REQ_COMMAND_SQUADRON_TYPE, PROTOCOL.GAME.ID.ePACKET_ID.ACK_COMMAND_SQUADRON_TYPE, () =>
+				NFlatBufferBuilder.SendBytes<GS_COMMAND_SQUADRON_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_ACK, () =>
 				{
 					// The asset block carries the player's current holdings, not the computed
 					// cost.
@@ -946,7 +946,7 @@ public class MainForge2Dlg : UIForm
 			{
 				_bIsProducing = true;
 					
-				NFlatBufferBuilder.SendBytes<GS_COMMAND_MISSILE_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.REQ_COMMAND_MISSILE_TYPE, PROTOCOL.GAME.ID.ePACKET_ID.ACK_COMMAND_MISSILE_TYPE, () =>
+				NFlatBufferBuilder.SendBytes<GS_COMMAND_MISSILE_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_MISSILE_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_MISSILE_TYPE_ACK, () =>
 				{
 					Offset<PROTOCOL.FLATBUFFERS.ASSET> offsetNeed = PROTOCOL.FLATBUFFERS.ASSET.CreateASSET(
 						NFlatBufferBuilder.FBB,
@@ -1008,7 +1008,7 @@ public class MainForge2Dlg : UIForm
 		{
 			if( eForge == ForgeType.Weapon)
 		    {
-				NFlatBufferBuilder.SendBytes<GS_COMMAND_SQUADRON_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.REQ_COMMAND_SQUADRON_TYPE, PROTOCOL.GAME.ID.ePACKET_ID.ACK_COMMAND_SQUADRON_TYPE, () =>
+				NFlatBufferBuilder.SendBytes<GS_COMMAND_SQUADRON_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_ACK, () =>
 				{
                     AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "TWork_Complete_forgeProduce", AudioManager.ePlayType.FORCE, 0.0f, 0.0f, 1.0f);
 
@@ -1039,7 +1039,7 @@ public class MainForge2Dlg : UIForm
 			}	
 			else if( eForge == ForgeType.Cannon)
 			{
-				NFlatBufferBuilder.SendBytes<GS_COMMAND_MISSILE_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.REQ_COMMAND_MISSILE_TYPE, PROTOCOL.GAME.ID.ePACKET_ID.ACK_COMMAND_MISSILE_TYPE, () =>
+				NFlatBufferBuilder.SendBytes<GS_COMMAND_MISSILE_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_MISSILE_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_MISSILE_TYPE_ACK, () =>
 				{
                     AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "TWork_Complete_forgeProduce", AudioManager.ePlayType.FORCE, 0.0f, 0.0f, 1.0f);
 

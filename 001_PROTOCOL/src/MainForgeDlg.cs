@@ -848,7 +848,7 @@ public class MainForgeDlg : UIForm
                             return offset;
                         };
 
-                        NFlatBufferBuilder.SendBytes<GS_COMMAND_SQUADRON_TYPE_REQ>(ePACKET_ID.GC_COMMAND_SQUADRON_TYPE_REQ, ePACKET_ID.GW_COMMAND_SQUADRON_TYPE_REQ, request1);
+                        NFlatBufferBuilder.SendBytes<GS_COMMAND_SQUADRON_TYPE_REQ>(ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_REQ, ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_ACK, request1);
                         break;
                     case ForgeType.Cannon:
                         System.Func<object> request2 = () =>
@@ -864,7 +864,7 @@ public class MainForgeDlg : UIForm
                                 );
                             return offset;
                         };
-                        NFlatBufferBuilder.SendBytes<GS_COMMAND_MISSILE_TYPE_REQ>(ePACKET_ID.GC_COMMAND_MISSILE_TYPE_REQ, ePACKET_ID.GW_COMMAND_MISSILE_TYPE_REQ, request2);
+                        NFlatBufferBuilder.SendBytes<GS_COMMAND_MISSILE_TYPE_REQ>(ePACKET_ID.GS_COMMAND_MISSILE_TYPE_REQ, ePACKET_ID.GS_COMMAND_MISSILE_TYPE_ACK, request2);
                         break;
                 }
             }
@@ -922,7 +922,7 @@ public class MainForgeDlg : UIForm
                         return offset;
                     };
 
-                    NFlatBufferBuilder.SendBytes<GS_COMMAND_SQUADRON_TYPE_REQ>(ePACKET_ID.GC_COMMAND_SQUADRON_TYPE_REQ, ePACKET_ID.GW_COMMAND_SQUADRON_TYPE_REQ, request1);
+                    NFlatBufferBuilder.SendBytes<GS_COMMAND_SQUADRON_TYPE_REQ>(ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_REQ, ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_ACK, request1);
                     break;
                 case ForgeType.Cannon:
                     System.Func<object> request2 = () =>
@@ -941,7 +941,7 @@ public class MainForgeDlg : UIForm
                         return offset;
                     };
 
-                    NFlatBufferBuilder.SendBytes<GS_COMMAND_MISSILE_TYPE_REQ>(ePACKET_ID.GC_COMMAND_MISSILE_TYPE_REQ, ePACKET_ID.GW_COMMAND_MISSILE_TYPE_REQ, request2);
+                    NFlatBufferBuilder.SendBytes<GS_COMMAND_MISSILE_TYPE_REQ>(ePACKET_ID.GS_COMMAND_MISSILE_TYPE_REQ, ePACKET_ID.GS_COMMAND_MISSILE_TYPE_ACK, request2);
                     break;
             }
         }

@@ -704,7 +704,7 @@ public class MainItemPopupDlg : UIForm
                             // CheckCanMoveToField allows it.
                             NrTSingleton<Territory>.Instance.ReserveFieldChangeEvent(delegate
                             {
-                                NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GAME_GS, ePACKET_ID.RANDOM_TELEPORT_MOVE_ISLE_REQ, () => GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(NFlatBufferBuilder.FBB, 0, 0, itemInfo.Kind, NrTSingleton<User>.Instance.Gold, curItemCount));
+                                NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, () => GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(NFlatBufferBuilder.FBB, 0, 0, itemInfo.Kind, NrTSingleton<User>.Instance.Gold, curItemCount));
                             }, FieldEventType.eFieldOnUpdate);
                             if (NrTSingleton<User>.Instance.CheckCanMoveToField(false))
                             {
@@ -735,7 +735,7 @@ public class MainItemPopupDlg : UIForm
                                 // allowed.
                                 NrTSingleton<Territory>.Instance.ReserveFieldChangeEvent(delegate
                                 {
-                                    NFlatBufferBuilder.SendBytes<GS_FIND_GUILD_EMPTY_LOCATION_REQ>(ePACKET_ID.FIND_GUILD_EMPTY_LOCATION_REQ, ePACKET_ID.GUILD_INVASION_ENTER_WARP_REQ, () => GS_FIND_GUILD_EMPTY_LOCATION_REQ.CreateGS_FIND_GUILD_EMPTY_LOCATION_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID));
+                                    NFlatBufferBuilder.SendBytes<GS_FIND_GUILD_EMPTY_LOCATION_REQ>(ePACKET_ID.GS_FIND_GUILD_EMPTY_LOCATION_REQ, ePACKET_ID.GS_FIND_GUILD_EMPTY_LOCATION_ACK, () => GS_FIND_GUILD_EMPTY_LOCATION_REQ.CreateGS_FIND_GUILD_EMPTY_LOCATION_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID));
                                 }, FieldEventType.eFieldOnUpdate);
                             }
                         }, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), delegate

@@ -1113,7 +1113,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 						ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold));
 					return obj;
 				};
-			NFlatBufferBuilder.SendBytes<GS_COMMAND_SHIP_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.CG_COMMAND_SHIP_TYPE_ANS, func);
+			NFlatBufferBuilder.SendBytes<GS_COMMAND_SHIP_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_ACK, func);
 			// Marks the dialog as producing right after sending. Later presses of the build button
 			// then go to OnClick_Accel.
 			this._bIsProducing = true;
@@ -1695,7 +1695,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 						ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold));
 					return obj;
 				};
-			NFlatBufferBuilder.SendBytes<GS_COMMAND_SHIP_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.CG_COMMAND_SHIP_TYPE_ANS, func);
+			NFlatBufferBuilder.SendBytes<GS_COMMAND_SHIP_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_ACK, func);
 
 			// Set as soon as the request is sent, before the answer arrives, so the build button
 			// turns into the speed-up button.

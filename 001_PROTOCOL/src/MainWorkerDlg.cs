@@ -181,7 +181,7 @@ public class MainWorkerDlg : UIForm
 				// requested.
 				FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_ObjTouchEffect, _WorkCommandController[index]._ButtonWorker.gameObject, true, -1);
 				Func<object> bodyFun = () => PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, workSlot.Work.IDX);
-				FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, bodyFun, false);
+				FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, bodyFun, false);
 			}
 		}
 		else
@@ -230,7 +230,7 @@ public class MainWorkerDlg : UIForm
 				uIForm.Set(NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_TITLE"), text, NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_BUTTON_HIRE"), delegate
 				{
 					Func<object> bodyFun2 = () => PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, PROTOCOL.FLATBUFFERS.USE_ITEM.CreateUSE_ITEM(FlatBuffers.NFlatBufferBuilder.FBB, item.kind, 1, item.num), 0, 0L);
-					FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, bodyFun2, false);
+					FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, bodyFun2, false);
 				});
 				uIForm.Open();
 			}

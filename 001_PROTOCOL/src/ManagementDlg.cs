@@ -780,8 +780,8 @@ public class ManagementDlg : UIForm
         };
 
         NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(
-            ePACKET_ID.GAME_TERRITORY_SELECT_REQ,
-            ePACKET_ID.GAME_TERRITORY_SELECT_ACK,
+            ePACKET_ID.GS_TERRITORY_SELECT_REQ,
+            ePACKET_ID.GS_TERRITORY_SELECT_ACK,
             sendFunc
         );
 
@@ -818,8 +818,8 @@ public class ManagementDlg : UIForm
                         };
 
                         NFlatBufferBuilder.SendBytes<GS_CHAR_DELETE_SET_REQ>(
-                            ePACKET_ID.GAME_CHAR_DELETE_SET_REQ,
-                            ePACKET_ID.GAME_CHAR_DELETE_SET_ACK,
+                            ePACKET_ID.GS_CHAR_DELETE_SET_REQ,
+                            ePACKET_ID.GS_CHAR_DELETE_SET_ACK,
                             sendFunc);
                     }
                     break;
@@ -850,8 +850,8 @@ public class ManagementDlg : UIForm
         };
 
         NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(
-            ePACKET_ID.GAME_TERRITORY_SELECT_REQ,
-            ePACKET_ID.GAME_TERRITORY_SELECT_ACK,
+            ePACKET_ID.GS_TERRITORY_SELECT_REQ,
+            ePACKET_ID.GS_TERRITORY_SELECT_ACK,
             sendFunc
         );
 

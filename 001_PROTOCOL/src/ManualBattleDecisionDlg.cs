@@ -149,7 +149,7 @@ public class ManualBattleDecisionDlg : UIForm
             };
 
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MANUAL_BATTLE_START_REQ>(
-                ePACKET_ID.GS_MANUAL_BATTLE_START_REQ, ePACKET_ID.SG_MANUAL_BATTLE_START_ACK,
+                ePACKET_ID.GS_MANUAL_BATTLE_START_REQ, ePACKET_ID.GS_MANUAL_BATTLE_START_ACK,
                 Send_request, true
             );
 
@@ -170,7 +170,7 @@ public class ManualBattleDecisionDlg : UIForm
             };
 
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MANUAL_BATTLE_CANCEL_REQ>(
-                ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_REQ, ePACKET_ID.SG_MANUAL_BATTLE_CANCEL_ACK,
+                ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_REQ, ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_ACK,
                 Send_request, true
             );
 

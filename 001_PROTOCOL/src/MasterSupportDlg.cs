@@ -100,7 +100,7 @@ public class MasterSupportDlg : UIForm
         });
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_MASTER_BUFF_GIVE_REQ>(
-            PROTOCOL.GAME.ID.ePACKET_ID.REQUEST,
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_MASTER_BUFF_GIVE_REQ,
             PROTOCOL.GAME.ID.ePACKET_ID.GS_MASTER_BUFF_GIVE_REQ, createPacket, false);
     }
 

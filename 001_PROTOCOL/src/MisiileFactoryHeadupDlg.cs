@@ -174,7 +174,7 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 		};
 
 		// workInfo.IDX is read from _buildingData when the lambda runs.
-		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>( PROTOCOL.GAME.ID.ePACKET_ID.GAME_COMMON_RECV_PACKET_START, PROTOCOL.GAME.ID.ePACKET_ID.COMMAND_FREE_COMPLETE_REQ, WriteOneBufLambda, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>( PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_FREE_COMPLETE_ACK, WriteOneBufLambda, true);
 
 		//진행바 숨기기
 		SetProgress(false, Components.BottomProgress);		
@@ -213,7 +213,7 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 			return outData;
 		};
 
-		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( PROTOCOL.GAME.ID.ePACKET_ID.GAME_Guild_RECV_PACKET_START, PROTOCOL.GAME.ID.ePACKET_ID.REQUEST_WORK_SUPPORT_REQ, WriteOneBufLambda, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK, WriteOneBufLambda, true);
 
 		// Marked locally so a later SetControl does not offer the guild request again.
 		_buildingData.workInfo.ISSUPPORT = 1;

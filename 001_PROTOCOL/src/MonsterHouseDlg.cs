@@ -804,7 +804,7 @@ public class MonsterHouseDlg : UIForm
         {
             return PROTOCOL.FLATBUFFERS.GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, territorys[_territoryID].i64UID, territorys[_territoryID].i32ServerID);
         };
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(ePACKET_ID.GAME_SERVER_SELECT_TERRITORY_REQ, ePACKET_ID.GAME_SERVER_SELECT_TERRITORY_ACK, func);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(ePACKET_ID.GS_TERRITORY_SELECT_REQ, ePACKET_ID.GS_TERRITORY_SELECT_ACK, func);
 
         UIFormManager.Instance.CloseUIForm<LordInfoDlg>("LordInfoDlg");
         UIFormManager.Instance.CloseUIForm<OptionMainDlg>("OptionMainDlg");
@@ -854,7 +854,7 @@ public class MonsterHouseDlg : UIForm
                 {
                     return PROTOCOL.FLATBUFFERS.GS_CHAR_DELETE_SET_REQ.CreateGS_CHAR_DELETE_SET_REQ(NFlatBufferBuilder.FBB, territorys[_territoryID].i64UID);
                 };
-                NFlatBufferBuilder.SendBytes<GS_CHAR_DELETE_SET_REQ>(ePACKET_ID.GAME_SERVER_DEL_CHAR_REQ, ePACKET_ID.GAME_SERVER_DEL_CHAR_ACK, func);
+                NFlatBufferBuilder.SendBytes<GS_CHAR_DELETE_SET_REQ>(ePACKET_ID.GS_CHAR_DELETE_SET_REQ, ePACKET_ID.GS_CHAR_DELETE_SET_ACK, func);
             }
         });
 
@@ -877,7 +877,7 @@ public class MonsterHouseDlg : UIForm
         {
             return PROTOCOL.FLATBUFFERS.GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, 0, 1);
         };
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(ePACKET_ID.GAME_SERVER_SELECT_TERRITORY_REQ, ePACKET_ID.GAME_SERVER_SELECT_TERRITORY_ACK, func);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(ePACKET_ID.GS_TERRITORY_SELECT_REQ, ePACKET_ID.GS_TERRITORY_SELECT_ACK, func);
 
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_button_territory", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
 

@@ -113,7 +113,7 @@ public class MylordHeadupDlg : HeadupDlg
 				);		
 			return outData;
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_DAILY_EVENT_DATA_GET_REQ>( PROTOCOL.GAME.ID.ePACKET_ID.GAME_EVENT_RECV_PACKET_START, PROTOCOL.GAME.ID.ePACKET_ID.DAILY_EVENT_DATA_GET_REQ, WriteOneBufLambda, false);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_DAILY_EVENT_DATA_GET_REQ>( PROTOCOL.GAME.ID.ePACKET_ID.GS_DAILY_EVENT_DATA_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_DAILY_EVENT_DATA_GET_ACK, WriteOneBufLambda, false);
 	}
 	#endregion
 

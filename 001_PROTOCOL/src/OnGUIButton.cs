@@ -92,7 +92,7 @@ public class OnGUIButton : MonoBehaviour
 		  // Requests the territory for slot 0's uid and names GS_TERRITORY_SELECT_ANS as the
 		  // answer. Disabling hides the overlay after one choice.
 		  System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[0], 0);
-		  NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ANS, obj, false);
+		  NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
 
 		  enabled = false;
 
@@ -102,7 +102,7 @@ public class OnGUIButton : MonoBehaviour
 	void OnClick_1()
 	{
         System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[1], 0);
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ANS, obj, false);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
 
 		  enabled = false;
 	}
@@ -110,7 +110,7 @@ public class OnGUIButton : MonoBehaviour
 	void OnClick_2()
 	{
         System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[2], 0);
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ANS, obj, false);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
 
 		  enabled = false;
 	}
@@ -118,7 +118,7 @@ public class OnGUIButton : MonoBehaviour
 	void OnClick_3()
 	{
         System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[3], 0);
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ANS, obj, false);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
 
 		  enabled = false;
 	}
@@ -126,7 +126,7 @@ public class OnGUIButton : MonoBehaviour
 	void OnClick_4()
 	{
         System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[4], 0);
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ANS, obj, false);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
 
 		  enabled = false;
 	}

@@ -380,8 +380,8 @@ public class PackageShop
 		packageItemCode.Clear();
 
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_REQ>(
-			PROTOCOL.GAME.ID.ePACKET_ID.GS_SYSTEM,
-			PROTOCOL.GAME.ID.ePACKET_ID.GS_PAYMENT_LOG_INSHOP_REQ,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_PAYMENT_LOG_REQ,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_PAYMENT_LOG_ACK,
 			delegate ()
 			{
 				return PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_REQ.CreateGS_PAYMENT_LOG_REQ(FlatBuffers.NFlatBufferBuilder.FBB, (int)PROTOCOL.GAME.REASON.EVENT_SHOP_IN, p0, p1, p2, p3, p4, p5, p6, p7);
@@ -410,8 +410,8 @@ public class PackageShop
 
 		// Shares the packet ID with the shop-entry log; the reason field tells them apart.
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_REQ>(
-			PROTOCOL.GAME.ID.ePACKET_ID.GS_SYSTEM,
-			PROTOCOL.GAME.ID.ePACKET_ID.GS_PAYMENT_LOG_INSHOP_REQ,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_PAYMENT_LOG_REQ,
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_PAYMENT_LOG_ACK,
 			delegate ()
 			{
 				return PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_REQ.CreateGS_PAYMENT_LOG_REQ(FlatBuffers.NFlatBufferBuilder.FBB, reason, p0, p1, p2, p3, p4, p5, p6, p7);

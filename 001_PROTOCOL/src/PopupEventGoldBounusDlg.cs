@@ -279,8 +279,8 @@ public class PopupEventGoldBounusDlg : UIForm
 		}
 
 		{
-			NFlatBufferBuilder.SendBytes<GS_EVENT_PAYBACK_GET_REQ>(ePACKET_ID.__0001_GROUP_EVENT,
-											ePACKET_ID.GS_EVENT_PAYBACK_POINT_REQ,
+			NFlatBufferBuilder.SendBytes<GS_EVENT_PAYBACK_GET_REQ>(ePACKET_ID.GS_EVENT_PAYBACK_GET_REQ,
+											ePACKET_ID.GS_EVENT_PAYBACK_GET_ACK,
 											() =>
 											{
 												return GS_EVENT_PAYBACK_GET_REQ.CreateGS_EVENT_PAYBACK_GET_REQ(NFlatBufferBuilder.FBB, (long)paybackEvent.runningEvent.Kind);

@@ -96,7 +96,7 @@ class Popup_GuildNotice : UIForm
         var fbb = NFlatBufferBuilder.FBB;
         // The notice ID is read when the request is built, so it is the one shown when Yes is
         // pressed.
-        NFlatBufferBuilder.SendBytes<GS_GUILD_NOTICE_BOARD_DEL_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.eREQ_ASM_GUILD_NOTICE_BOARD_DEL, PROTOCOL.GAME.ID.ePACKET_ID.eANS_ASM_GUILD_NOTICE_BOARD_DEL,
+        NFlatBufferBuilder.SendBytes<GS_GUILD_NOTICE_BOARD_DEL_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_NOTICE_BOARD_DEL_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_NOTICE_BOARD_DEL_ACK,
             () => GS_GUILD_NOTICE_BOARD_DEL_REQ.CreateGS_GUILD_NOTICE_BOARD_DEL_REQ(fbb, guildNoticeInfo.noticeID));
     }
 }

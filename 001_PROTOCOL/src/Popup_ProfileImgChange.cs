@@ -102,8 +102,8 @@ public class Popup_ProfileImgChange : UIForm
             return PROTOCOL.FLATBUFFERS.GS_PROFILE_UPDATE_REQ.CreateGS_PROFILE_UPDATE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID);
         };
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_PROFILE_UPDATE_REQ>(
-            PROTOCOL.GAME.ID.ePACKET_ID.PACKET_GS_PROFILE_UPDATE_REQ,
-            PROTOCOL.GAME.ID.ePACKET_ID.PACKET_GS_PROFILE_UPDATE_ACK,
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_PROFILE_UPDATE_REQ,
+            PROTOCOL.GAME.ID.ePACKET_ID.GS_PROFILE_UPDATE_ACK,
             makeUpdateReq,
             true);
 

@@ -484,7 +484,7 @@ public class Popup_equipEnhance : UIControl
         // The request is built lazily, so GetUseNum reads the slider when createFunc runs. A
         // missing buff entry sends a count of 0.
         Func<object> createFunc = () => GS_EQUIPMENT_REFORGE_REQ.CreateGS_EQUIPMENT_REFORGE_REQ(NFlatBufferBuilder.FBB, equipID, buff != null ? buff.Count : 0, GetUseNum());
-        NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_REFORGE_REQ>(ePACKET_ID.GAME_SC, ePACKET_ID.TG_EQUIPMENT_REFORGE_REQ, createFunc, false);
+        NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_REFORGE_REQ>(ePACKET_ID.GS_EQUIPMENT_REFORGE_REQ, ePACKET_ID.GS_EQUIPMENT_REFORGE_ACK, createFunc, false);
     }
 
     private void OnChange_Slider()

@@ -817,7 +817,7 @@ public class QuestsDlg : UIForm
 	private void Send_Server_Daily_List_Get_Req()
 	{
 		global::FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_QUEST_DAILY_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_DAILY_LIST_GET_REQ
-						   , PROTOCOL.GAME.ID.ePACKET_ID.GP_QUEST_DAILY_LIST_GET_REQ
+						   , PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_DAILY_LIST_GET_ACK
 						   , () =>
 						   {
 							   PROTOCOL.FLATBUFFERS.GS_QUEST_DAILY_LIST_GET_REQ.StartGS_QUEST_DAILY_LIST_GET_REQ(global::FlatBuffers.NFlatBufferBuilder.FBB);
@@ -842,7 +842,7 @@ public class QuestsDlg : UIForm
 	public void Tomorrow()
 	{
 		global::FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GM_DAILY_QUEST_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GM_DAILY_QUEST_REQ
-						   , PROTOCOL.GAME.ID.ePACKET_ID.GP_GM_DAILY_QUEST_ACK
+						   , PROTOCOL.GAME.ID.ePACKET_ID.GS_GM_DAILY_QUEST_ACK
 						   , () =>
 						   {
 							   PROTOCOL.FLATBUFFERS.GS_GM_DAILY_QUEST_REQ.StartGS_GM_DAILY_QUEST_REQ(global::FlatBuffers.NFlatBufferBuilder.FBB);

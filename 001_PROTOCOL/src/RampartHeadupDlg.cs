@@ -169,7 +169,7 @@ public class RampartHeadupDlg : HeadupDlg
 			object num = GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, this._buildingData.workInfo.IDX);
 			return num;
 		};
-		NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_ID.GS_CHARACTER, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, func, true);
+		NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, func, true);
 		// The work is marked as supported locally as soon as the request is sent, without waiting
 		// for a reply.
 		this._buildingData.workInfo.ISSUPPORT = 1;
@@ -184,7 +184,7 @@ public class RampartHeadupDlg : HeadupDlg
 			object num = GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, workIDXFromObjectID);
 			return num;
 		};
-		NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.GS_COMMAND, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, func, true);
+		NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, func, true);
 	}
 
 	private void NextState(RampartHeadupDlg.State removeState)

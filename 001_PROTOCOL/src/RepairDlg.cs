@@ -362,7 +362,7 @@ public class RepairDlg : BaseGridDlg
 		// The request body is built inside the callback on the shared builder. Both vectors are
 		// created before CreateGS_UNIT_REPAIR_REQ because FlatBuffers needs child vectors written
 		// before the table that points to them.
-		NFlatBufferBuilder.SendBytes<GS_UNIT_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_UNIT_REPAIR_REQ, PROTOCOL.GAME.ID.ePACKET_ID.SC_UNIT_REPAIR_ACK, () =>
+		NFlatBufferBuilder.SendBytes<GS_UNIT_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_UNIT_REPAIR_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_UNIT_REPAIR_ACK, () =>
 		{
 			var repairShipInfoList = new List<Offset<UNIT_REPAIR_INFO>>();
 			NrTSingleton<User>.Instance.GetShipRepairList(repairShipInfoList, selectShipIDList, isImmediately);

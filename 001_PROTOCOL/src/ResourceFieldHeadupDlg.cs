@@ -307,7 +307,7 @@ public class ResourceFieldHeadupDlg : HeadupDlg
             return GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
         };
         NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(
-            ePACKET_ID.GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GUILD_WORK_SUPPORT_REQUEST_ACK, callback, true);
+            ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK, callback, true);
 
         // The local work info is marked and the guild state is cleared without waiting for the
         // ack.
@@ -322,7 +322,7 @@ public class ResourceFieldHeadupDlg : HeadupDlg
             return GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, workID);
         };
         NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(
-            ePACKET_ID.BUILD_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.BUILD_COMMAND_FREE_COMPLETE_ACK, callback, true);
+            ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_ACK, callback, true);
     }
     #endregion
 
@@ -465,7 +465,7 @@ public class ResourceFieldHeadupDlg : HeadupDlg
 
                 float percent = this.GetProducedResourcePercent();
 
-                NFlatBufferBuilder.SendBytes<GS_PRODUCTION_BY_NPC_REQ>(ePACKET_ID.RESOURCE_HARVEST_NPC_REQ, ePACKET_ID.RESOURCE_HARVEST_NPC_ACK, callback, true);
+                NFlatBufferBuilder.SendBytes<GS_PRODUCTION_BY_NPC_REQ>(ePACKET_ID.GS_PRODUCTION_BY_NPC_REQ, ePACKET_ID.GS_PRODUCTION_BY_NPC_ACK, callback, true);
 
                 EventDelegate onFinised = new EventDelegate(delegate ()
                 {
@@ -515,7 +515,7 @@ public class ResourceFieldHeadupDlg : HeadupDlg
 
                 float percent = this.GetProducedResourcePercent();
 
-                NFlatBufferBuilder.SendBytes<GS_PRODUCTION_REQ>(ePACKET_ID.RESOURCE_HARVEST_REQ, ePACKET_ID.RESOURCE_HARVEST_ACK, callback, true);
+                NFlatBufferBuilder.SendBytes<GS_PRODUCTION_REQ>(ePACKET_ID.GS_PRODUCTION_REQ, ePACKET_ID.GS_PRODUCTION_ACK, callback, true);
 
                 EventDelegate onFinised = new EventDelegate(delegate ()
                 {

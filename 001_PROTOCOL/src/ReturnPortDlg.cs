@@ -47,7 +47,7 @@ public class ReturnPortDlg : MessageBoxDlg
 		if (fieldWorkFromShipGroupIDX != null)
 		{
 			Func<object> Create_GS_WORK_FIELD_RETURN_REQ = () => GS_WORK_FIELD_RETURN_REQ.CreateGS_WORK_FIELD_RETURN_REQ(NFlatBufferBuilder.FBB, ShipGroupID, itemKind, itemCount, 0L, fieldWorkFromShipGroupIDX.start_cell_X, fieldWorkFromShipGroupIDX.start_cell_Y, fieldWorkFromShipGroupIDX.end_cell_X, fieldWorkFromShipGroupIDX.end_cell_Y, NrTSingleton<User>.Instance.Gold, checkInvenItemNum, RallyID);
-			NFlatBufferBuilder.SendBytes<GS_WORK_FIELD_RETURN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.WORK, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_RETURN_REQ, Create_GS_WORK_FIELD_RETURN_REQ);
+			NFlatBufferBuilder.SendBytes<GS_WORK_FIELD_RETURN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_RETURN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_RETURN_REQ, Create_GS_WORK_FIELD_RETURN_REQ);
 		}
 	}
 }

@@ -152,7 +152,7 @@ public class RoyalSocietyHeadupDlg : HeadupDlg
 			return GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
 		};
 
-		NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_TYPE.FLATBUFFERS, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, bodyDele);
+		NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, bodyDele);
 	}
 
 	private void OnClick_GUILD_WORK_SUPPORT_REQUEST_REQ(GameObject pGo)
@@ -164,7 +164,7 @@ public class RoyalSocietyHeadupDlg : HeadupDlg
 			return GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
 		};
 
-		NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_TYPE.L_GUILD_ID, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,bodyDele);
+		NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,bodyDele);
 
 		// Marks the work as supported locally and drops the request icon at once, without waiting
 		// for a reply.

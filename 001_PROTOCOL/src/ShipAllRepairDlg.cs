@@ -268,7 +268,7 @@ public class ShipAllRepairDlg : UIForm
 				vectorOffset,0,0,0,0,0,true,false);
 			return packet;
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_REPAIR_REQ, PROTOCOL.GAME.ID.ePACKET_ID.SG_SHIP_REPAIR_ACK, funcRequest, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_REPAIR_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_REPAIR_ACK, funcRequest, true);
 
 		// The dialog closes right after sending, without waiting for the acknowledgement.
 		Close ();

@@ -785,7 +785,7 @@ public class ShipColorDlg : UIForm
 
         NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, gameObject.name, sender.name);
 
-        NFlatBufferBuilder.SendBytes<GS_SHIP_SAILCOLOR_SET_REQ>(ePACKET_ID.GAME_SHIP_PAINTING_REQ, ePACKET_ID.GAME_SHIP_PAINTING_ANS, () =>
+        NFlatBufferBuilder.SendBytes<GS_SHIP_SAILCOLOR_SET_REQ>(ePACKET_ID.GS_SHIP_SAILCOLOR_SET_REQ, ePACKET_ID.GS_SHIP_SAILCOLOR_SET_ACK, () =>
         {
             // The second argument is 0 here and 1 in OnClick_GuildColorSave. That value is the
             // only difference between painting this ship and saving the guild scheme. Every
@@ -813,7 +813,7 @@ public class ShipColorDlg : UIForm
             0.0f, 0.0f, 1.0f);
 
 
-        NFlatBufferBuilder.SendBytes<GS_SHIP_SAILCOLOR_ALL_SET_REQ>(ePACKET_ID.GAME_USER_CAMOINFO_ALL_SET_REQ, ePACKET_ID.GAME_USER_CAMOINFO_ALL_SET_ANS, () =>
+        NFlatBufferBuilder.SendBytes<GS_SHIP_SAILCOLOR_ALL_SET_REQ>(ePACKET_ID.GS_SHIP_SAILCOLOR_ALL_SET_REQ, ePACKET_ID.GS_SHIP_SAILCOLOR_ALL_SET_ACK, () =>
         {
             // Sent with the user's UID rather than a ship ID. The current ship ID is still carried
             // inside the painting info.
@@ -898,7 +898,7 @@ public class ShipColorDlg : UIForm
             AudioManager.ePlayType.FORCE,
             0.0f, 0.0f, 1.0f);
 
-        NFlatBufferBuilder.SendBytes<GS_GUILD_SAILCOLOR_GET_REQ>(ePACKET_ID.GAME_SHIP_GUILD_PAINTING_GET_REQ, ePACKET_ID.GAME_SHIP_GUILD_PAINTING_GET_ANS, () =>
+        NFlatBufferBuilder.SendBytes<GS_GUILD_SAILCOLOR_GET_REQ>(ePACKET_ID.GS_GUILD_SAILCOLOR_GET_REQ, ePACKET_ID.GS_GUILD_SAILCOLOR_GET_ACK, () =>
         {
             var obj = GS_GUILD_SAILCOLOR_GET_REQ.CreateGS_GUILD_SAILCOLOR_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID
                   , NrTSingleton<User>.Instance.GUILDID);
@@ -922,7 +922,7 @@ public class ShipColorDlg : UIForm
             AudioManager.ePlayType.FORCE,
             0.0f, 0.0f, 1.0f);
 
-        NFlatBufferBuilder.SendBytes<GS_SHIP_SAILCOLOR_SET_REQ>(ePACKET_ID.GAME_SHIP_PAINTING_REQ, ePACKET_ID.GAME_SHIP_PAINTING_ANS, () =>
+        NFlatBufferBuilder.SendBytes<GS_SHIP_SAILCOLOR_SET_REQ>(ePACKET_ID.GS_SHIP_SAILCOLOR_SET_REQ, ePACKET_ID.GS_SHIP_SAILCOLOR_SET_ACK, () =>
         {
             var obj = GS_SHIP_SAILCOLOR_SET_REQ.CreateGS_SHIP_SAILCOLOR_SET_REQ(NFlatBufferBuilder.FBB, curSailPaintingInfo.i64ShipID, 1,
                         SHIP_SAIL_PAINTING_INFO.CreateSHIP_SAIL_PAINTING_INFO(NFlatBufferBuilder.FBB, curSailPaintingInfo.i64ShipID,

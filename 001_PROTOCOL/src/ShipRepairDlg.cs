@@ -531,7 +531,7 @@ public class ShipRepairDlg : UIForm
 		}
 
 		// GS_SHIP_REPAIR_REQ
-		NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_REPAIR_REQ>(ePACKET_ID.GS_SHIP_SERVICE
+		NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_REPAIR_REQ>(ePACKET_ID.GS_SHIP_REPAIR_REQ
 			, ePACKET_ID.GS_SHIP_REPAIR_REQ
 			, () => {
 
@@ -724,7 +724,7 @@ public class ShipRepairDlg : UIForm
         if(baseItemData == null)
             return;
 
-        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHECK_NEED_SHIP_RESOURCE_REQ>(ePACKET_ID.GS_USER_SERVICE
+        NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHECK_NEED_SHIP_RESOURCE_REQ>(ePACKET_ID.GS_CHECK_NEED_SHIP_RESOURCE_REQ
             , ePACKET_ID.GS_CHECK_NEED_SHIP_RESOURCE_REQ
             , () => {
 

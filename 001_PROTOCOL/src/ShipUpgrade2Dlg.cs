@@ -1021,8 +1021,8 @@ public class ShipUpgrade2Dlg : UIForm
                 };
 
                 NFlatBufferBuilder.SendBytes<GS_Ship_Init_Upgrade_Point_REQ>(
-                    PROTOCOL.GAME.ID.ePACKET_ID.SHIP_UPGRADE_RESET_POINT_REQ,
-                    PROTOCOL.GAME.ID.ePACKET_ID.SHIP_UPGRADE_RESET_POINT_ACK,
+                    PROTOCOL.GAME.ID.ePACKET_ID.GS_Ship_Init_Upgrade_Point_REQ,
+                    PROTOCOL.GAME.ID.ePACKET_ID.GS_Ship_Init_Upgrade_Point_ACK,
                     protoSendFunc);
             };
 

@@ -383,7 +383,7 @@ public class Shipacceleration : UIForm
 				ShipGroupID, itemKind, 0, spendGold, WorkField.start_cell_X, WorkField.start_cell_Y, WorkField.end_cell_X, WorkField.end_cell_Y, NrTSingleton<User>.Instance.Gold,itemCount);
 			return packet;
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.SG_WORK_FIELD_ACCELERATION_ACK, funcRequest, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_ACK, funcRequest, true);
 	}
 
 	void SetAccelButtonEnable(bool enable)
@@ -470,7 +470,7 @@ public class Shipacceleration : UIForm
 				ShipGroupID, itemKind, 0, spendGold, WorkField.start_cell_X, WorkField.start_cell_Y, WorkField.end_cell_X, WorkField.end_cell_Y, NrTSingleton<User>.Instance.Gold,itemCount);
 			return packet;
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.SG_WORK_FIELD_ACCELERATION_ACK, funcRequest, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_ACK, funcRequest, true);
 	}
 
 	/// <summary>
@@ -524,7 +524,7 @@ public class Shipacceleration : UIForm
 				ShipGroupID, itemKind, itemCount, 0, WorkField.start_cell_X, WorkField.start_cell_Y, WorkField.end_cell_X, WorkField.end_cell_Y, NrTSingleton<User>.Instance.Gold,checkInvenItemNum);
 			return packet;
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.SG_WORK_FIELD_ACCELERATION_ACK, funcRequest, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_ACK, funcRequest, true);
 	}
 
 	/// <summary>
@@ -594,7 +594,7 @@ public class Shipacceleration : UIForm
 				ShipGroupID, itemKind, itemCount, 0, WorkField.start_cell_X, WorkField.start_cell_Y, WorkField.end_cell_X, WorkField.end_cell_Y, NrTSingleton<User>.Instance.Gold,checkInvenItemNum);
 			return packet;
 		};
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.SG_WORK_FIELD_ACCELERATION_ACK, funcRequest, true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_ACCELERATION_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_WORK_FIELD_ACCELERATION_ACK, funcRequest, true);
 	}
 
 	void UpdateItemGrade ()

@@ -275,7 +275,7 @@ public class ShipyardHeadupDlg : HeadupDlg
 			return;
 		}
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "n3dicon_T_guildsupport", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_ID.GUILD_S_G, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, () => GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, this._buildingData.workInfo.IDX), true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, () => GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, this._buildingData.workInfo.IDX), true);
 		// Marked locally right after sending, without waiting for a server reply.
 		this._buildingData.workInfo.ISSUPPORT = 1;
 		this.NextState(ShipyardHeadupDlg.State.GUILD_REQUEST);
@@ -302,7 +302,7 @@ public class ShipyardHeadupDlg : HeadupDlg
 						if (workInfo.ISSUPPORT <= 0)
 						{
 							workInfo.ISSUPPORT = 1;
-							FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_ID.GUILD_S_G, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, () => GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, workInfo.IDX), true);
+							FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, () => GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, workInfo.IDX), true);
 						}
 					}
 				}
@@ -313,7 +313,7 @@ public class ShipyardHeadupDlg : HeadupDlg
 
 	public override void OnClick_FreeComplete(GameObject pGO)
 	{
-		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.GUILD_C_G, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, () => GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, this._buildingData.workInfo.IDX), true);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, () => GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, this._buildingData.workInfo.IDX), true);
 	}
 
 	private void OnClick_LaunchingCeremony(GameObject sender)

@@ -116,8 +116,8 @@ public class SquadronHeadupDlg : HeadupDlg
         }
 
         NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(
-            ePACKET_ID.GUILD_WORK_SUPPORT_REQUEST_REQ,
-            ePACKET_ID.GUILD_WORK_SUPPORT_REQUEST_RES,
+            ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,
+            ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK,
             OnCreate,
             withErrMessage: true);
 
@@ -161,8 +161,8 @@ public class SquadronHeadupDlg : HeadupDlg
                 }
 
                 NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(
-                    ePACKET_ID.GUILD_WORK_SUPPORT_REQUEST_REQ,
-                    ePACKET_ID.GUILD_WORK_SUPPORT_REQUEST_RES,
+                    ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,
+                    ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK,
                     OnCreate,
                     withErrMessage: true);
             }
@@ -184,8 +184,8 @@ public class SquadronHeadupDlg : HeadupDlg
         }
 
         NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(
-            ePACKET_ID.COMMAND_FREE_COMPLETE_REQ,
-            ePACKET_ID.COMMAND_FREE_COMPLETE_RES,
+            ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ,
+            ePACKET_ID.GS_COMMAND_FREE_COMPLETE_ACK,
             OnCreate,
             withErrMessage: true);
     }

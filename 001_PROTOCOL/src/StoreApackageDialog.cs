@@ -419,7 +419,7 @@ public class StoreApackageDlg : UIForm
 					{
 						return GS_ACCUMPAYMENT_GET_REQ.CreateGS_ACCUMPAYMENT_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID);
 					};
-					NFlatBufferBuilder.SendBytes<GS_ACCUMPAYMENT_GET_REQ>(ePACKET_ID.GSC_PACKET_CASH, ePACKET_ID.SUB_ACCUMULATE_PAYMENT_GET_REQ, serializefunc);
+					NFlatBufferBuilder.SendBytes<GS_ACCUMPAYMENT_GET_REQ>(ePACKET_ID.GS_ACCUMPAYMENT_GET_REQ, ePACKET_ID.GS_ACCUMPAYMENT_GET_ACK, serializefunc);
 					PublicUIMethod.ShowLoadingSpin(true);
 				}
 

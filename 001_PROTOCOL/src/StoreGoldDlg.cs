@@ -908,7 +908,7 @@ public class StoreGoldDlg : UIForm
 					{
 						return PROTOCOL.FLATBUFFERS.GS_ACCUMPAYMENT_GET_REQ.CreateGS_ACCUMPAYMENT_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID);
 					};
-					FlatBuffers.NFlatBufferBuilder.SendBytes(PacketDefine.eGAME_SERVER, PROTOCOL.GAME.ID.ePACKET_ID.GS_ACCUMPAYMENT_GET_REQ, body);
+					FlatBuffers.NFlatBufferBuilder.SendBytes(PROTOCOL.GAME.ID.ePACKET_ID.GS_ACCUMPAYMENT_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ACCUMPAYMENT_GET_ACK, body);
 					PublicUIMethod.ShowLoadingSpin(true); //UI_MESSAGE_SERVER_NETWORK_BUSY 팝업으로 로딩바 항상 띄워져 있어서 추가함.
 				}
 

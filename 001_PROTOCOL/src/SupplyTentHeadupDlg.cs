@@ -169,8 +169,8 @@ public class SupplyTentHeadupDlg : HeadupDlg
         }
 
         NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(
-            ePACKET_ID.GUILD_WORK_SUPPORT_REQUEST_REQ,
-            ePACKET_ID.GUILD_WORK_SUPPORT_REQUEST_RES,
+            ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,
+            ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK,
             OnCreate,
             withErrMessage: true);
 
@@ -194,8 +194,8 @@ public class SupplyTentHeadupDlg : HeadupDlg
         }
 
         NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(
-            ePACKET_ID.COMMAND_FREE_COMPLETE_REQ,
-            ePACKET_ID.COMMAND_FREE_COMPLETE_RES,
+            ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ,
+            ePACKET_ID.GS_COMMAND_FREE_COMPLETE_ACK,
             OnCreate,
             withErrMessage: true);
     }

@@ -357,7 +357,7 @@ public partial class TerritoryUnit_GuildMember : TerritoryUnit
 			return reqObject;
 		};
 		
-		NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, ePACKET_ID.GS_COMMAND_ACCELERATION_ANS, makeFunc, true);
+		NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, makeFunc, true);
 	}
 
 	public static void RequestItemReward(int memberSlotIndex, byte memberEventType)
@@ -384,7 +384,7 @@ public partial class TerritoryUnit_GuildMember : TerritoryUnit
 			return reqObject;
 		};
 		
-		NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_EVENT_REWARD_REQ>(ePACKET_ID.GS_GUILD_MEMBER_EVENT_REWARD_REQ, ePACKET_ID.GS_GUILD_MEMBER_EVENT_REWARD_ANS, makeFunc, false);
+		NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_EVENT_REWARD_REQ>(ePACKET_ID.GS_GUILD_MEMBER_EVENT_REWARD_REQ, ePACKET_ID.GS_GUILD_MEMBER_EVENT_REWARD_ACK, makeFunc, false);
 	}
 	
 	/// <summary>

@@ -345,7 +345,7 @@ public class TradeCityDetailDlg : UIForm
             return GS_TRADECITY_GIVEUP_REQ.CreateGS_TRADECITY_GIVEUP_REQ(FlatBuffers.NFlatBufferBuilder.FBB, tradeCity.CityKind);
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADECITY_GIVEUP_REQ>(ePACKET_ID.GS_TRADECITY_WORLD, ePACKET_ID.GS_TRADECITY_GIVEUP_REQ, func, false);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADECITY_GIVEUP_REQ>(ePACKET_ID.GS_TRADECITY_GIVEUP_REQ, ePACKET_ID.GS_TRADECITY_GIVEUP_REQ, func, false);
     }
 
     /// <summary>
@@ -370,7 +370,7 @@ public class TradeCityDetailDlg : UIForm
             return GS_TRADE_ITEM_GET_REQ.CreateGS_TRADE_ITEM_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, selectCityKind, 0);
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADE_ITEM_GET_REQ>(ePACKET_ID.GS_TRADE_WORLD, ePACKET_ID.GS_TRADE_ITEM_GET_REQ, func, true);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADE_ITEM_GET_REQ>(ePACKET_ID.GS_TRADE_ITEM_GET_REQ, ePACKET_ID.GS_TRADE_ITEM_GET_REQ, func, true);
     }
 
     /// <summary>
@@ -417,7 +417,7 @@ public class TradeCityDetailDlg : UIForm
             return GS_TRADECITY_LOG_REQ.CreateGS_TRADECITY_LOG_REQ(FlatBuffers.NFlatBufferBuilder.FBB, selectCityKind);
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADECITY_LOG_REQ>(ePACKET_ID.GS_TRADECITY_WORLD, ePACKET_ID.GS_TRADECITY_LOG_REQ, func, true);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADECITY_LOG_REQ>(ePACKET_ID.GS_TRADECITY_LOG_REQ, ePACKET_ID.GS_TRADECITY_LOG_REQ, func, true);
 
         UIFormManager.Instance.OpenUIForm<TradeCityLogPopupDlg>("TradeCityLogPopupDlg", "UI Root", true);
     }
@@ -1079,7 +1079,7 @@ public class TradeCityDetailDlg : UIForm
             return GS_TRADECITY_TROOP_GET_REQ.CreateGS_TRADECITY_TROOP_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, selectCityKind);
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADECITY_TROOP_GET_REQ>(ePACKET_ID.GS_TRADECITY_WORLD, ePACKET_ID.GS_TRADECITY_TROOP_GET_REQ, func, true);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADECITY_TROOP_GET_REQ>(ePACKET_ID.GS_TRADECITY_TROOP_GET_REQ, ePACKET_ID.GS_TRADECITY_TROOP_GET_REQ, func, true);
     }
 
     /// <summary>
@@ -1092,7 +1092,7 @@ public class TradeCityDetailDlg : UIForm
             return GS_TRADECITY_MANAGE_INFO_REQ.CreateGS_TRADECITY_MANAGE_INFO_REQ(FlatBuffers.NFlatBufferBuilder.FBB, selectCityKind);
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADECITY_MANAGE_INFO_REQ>(ePACKET_ID.GS_TRADECITY_WORLD, ePACKET_ID.GS_TRADECITY_MANAGE_INFO_REQ, func, true);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TRADECITY_MANAGE_INFO_REQ>(ePACKET_ID.GS_TRADECITY_MANAGE_INFO_REQ, ePACKET_ID.GS_TRADECITY_MANAGE_INFO_REQ, func, true);
     }
 
     /// <summary>

@@ -243,7 +243,7 @@ public class TradeCityManageDlg : UIForm
 	private void RequestTradeCityManageInfo()
 	{
 		Func<object> serializeFunction = () => GS_TRADECITY_MANAGE_INFO_REQ.CreateGS_TRADECITY_MANAGE_INFO_REQ(NFlatBufferBuilder.FBB, this.selectCityKind);
-		NFlatBufferBuilder.SendBytes<GS_TRADECITY_MANAGE_INFO_REQ>(ePACKET_ID.GUILD_TRADE_CITY_MANAGE_MESSAGE_REQ, ePACKET_ID.GUILD_TRADE_CITY_MANAGE_INFO_REQ, serializeFunction, true);
+		NFlatBufferBuilder.SendBytes<GS_TRADECITY_MANAGE_INFO_REQ>(ePACKET_ID.GS_TRADECITY_MANAGE_INFO_REQ, ePACKET_ID.GS_TRADECITY_MANAGE_INFO_ACK, serializeFunction, true);
 	}
 
 	public void ResponseTradeCityManageInfo(GS_TRADECITY_MANAGE_INFO_ACK pAck)
@@ -645,7 +645,7 @@ public class TradeCityManageDlg : UIForm
 				// The log request is sent only after the dialog has opened, so the reply has
 				// somewhere to go.
 				Func<object> serializeFunction = () => GS_TRADECITY_LOG_REQ.CreateGS_TRADECITY_LOG_REQ(NFlatBufferBuilder.FBB, this.selectCityKind);
-				NFlatBufferBuilder.SendBytes<GS_TRADECITY_LOG_REQ>(ePACKET_ID.GUILD_TRADE_CITY_MESSAGE_REQ, ePACKET_ID.GUILD_TRADE_CITY_LOG_REQ, serializeFunction, true);
+				NFlatBufferBuilder.SendBytes<GS_TRADECITY_LOG_REQ>(ePACKET_ID.GS_TRADECITY_LOG_REQ, ePACKET_ID.GS_TRADECITY_LOG_ACK, serializeFunction, true);
 				this.ShowTaxGraph(false);
 				this.bShowLogDlg = true;
 			}

@@ -590,7 +590,7 @@ public class TransferSupportPointDlg : UIForm
 		
 		// 전송 && 패킷 생성 및 전송
 		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_CASH_POINT_LIST_GET_REQ>(
-			ePACKET_ID.GAME_CASH_POINT_WEAPON_BEGIN, ePACKET_ID.GS_CASH_POINT_LIST_GET_REQ, 
+			ePACKET_ID.GS_CASH_POINT_LIST_GET_REQ, ePACKET_ID.GS_CASH_POINT_LIST_GET_REQ, 
 			build_func);
 	}
 	
@@ -607,7 +607,7 @@ public class TransferSupportPointDlg : UIForm
 		
 		// 전송 && 패킷 생성 및 전송
 		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_USER_PAYBACKPOINT_REWARD_GET_REQ>(
-			ePACKET_ID.GAME_COUPON_BEGIN, ePACKET_ID.GS_USER_PAYBACKPOINT_REWARD_GET_REQ, 
+			ePACKET_ID.GS_USER_PAYBACKPOINT_REWARD_GET_REQ, ePACKET_ID.GS_USER_PAYBACKPOINT_REWARD_GET_REQ, 
 			build_func);
 	}
 	
@@ -623,7 +623,7 @@ public class TransferSupportPointDlg : UIForm
 		
 		// 전송 && 패킷 생성 및 전송
 		FlatBuffers.NFlatBufferBuilder.SendBytes<GS_CASH_POINT_USER_LIST_GET_REQ>(
-			ePACKET_ID.GAME_CASH_POINT_USER_BEGIN, ePACKET_ID.GS_CASH_POINT_USER_LIST_GET_REQ, 
+			ePACKET_ID.GS_CASH_POINT_USER_LIST_GET_REQ, ePACKET_ID.GS_CASH_POINT_USER_LIST_GET_REQ, 
 			build_func);
 	}
 	

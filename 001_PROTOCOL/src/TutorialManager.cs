@@ -2428,7 +2428,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TUTORIAL_SET_REQ>
 		(
 			ePACKET_ID.GS_TUTORIAL_SET_REQ,
-			ePACKET_ID.GS_TUTORIAL_SET_REQ_FlatBufferFBS,
+			ePACKET_ID.GS_TUTORIAL_SET_ACK,
 			() =>
 			{
 				return GS_TUTORIAL_SET_REQ.CreateGS_TUTORIAL_SET_REQ(
@@ -2460,7 +2460,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TUTORIAL_UPDATE_REQ>
 		(
 			ePACKET_ID.GS_TUTORIAL_UPDATE_REQ,
-			ePACKET_ID.GS_TUTORIAL_UPDATE_REQ_FlatBufferFBS,
+			ePACKET_ID.GS_TUTORIAL_UPDATE_ACK,
 			() =>
 			{
 				return GS_TUTORIAL_UPDATE_REQ.CreateGS_TUTORIAL_UPDATE_REQ(

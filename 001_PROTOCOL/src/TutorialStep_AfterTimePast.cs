@@ -147,7 +147,7 @@ public class TutorialStep_AfterTimePast : TutorialStep
         {
             return PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_COMPLETE_REQ.CreateGS_TUTORIAL_WORK_COMPLETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0, Parent.Kind);
         });
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_COMPLETE_REQ>(ePACKET_ID.GS_TUTORIAL, ePACKET_ID.GS_TUTORIAL_WORK_COMPLETE_REQ, fdelegate, false);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_COMPLETE_REQ>(ePACKET_ID.GS_TUTORIAL_WORK_COMPLETE_REQ, ePACKET_ID.GS_TUTORIAL_WORK_COMPLETE_REQ, fdelegate, false);
     }
 
     void Send_Server_Work_Field_Complete(long shipgroupid)
@@ -156,7 +156,7 @@ public class TutorialStep_AfterTimePast : TutorialStep
         {
             return PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_FIELD_COMPLETE_REQ.CreateGS_TUTORIAL_WORK_FIELD_COMPLETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, shipgroupid, Parent.Kind);
         });
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_FIELD_COMPLETE_REQ>(ePACKET_ID.GS_TUTORIAL, ePACKET_ID.GS_TUTORIAL_WORK_FIELD_COMPLETE_REQ, fdelegate, false);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_FIELD_COMPLETE_REQ>(ePACKET_ID.GS_TUTORIAL_WORK_FIELD_COMPLETE_REQ, ePACKET_ID.GS_TUTORIAL_WORK_FIELD_COMPLETE_REQ, fdelegate, false);
     }
 
 }

@@ -263,7 +263,7 @@ public partial class User : NrTSingleton<User>
 
 		// The flag is set only after the send. Nothing here clears it, and while it is true every
 		// call returns false.
-		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_QUOTES_TRADE_GET_REQ>(ePACKET_ID.GS_QUOTES_TRADE_GET_REQ,ePACKET_ID.GS_QUOTES_TRADE_GET_RES,() => PROTOCOL.FLATBUFFERS.GS_QUOTES_TRADE_GET_REQ.CreateGS_QUOTES_TRADE_GET_REQ(NFlatBufferBuilder.FBB, ShowUI));
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_QUOTES_TRADE_GET_REQ>(ePACKET_ID.GS_QUOTES_TRADE_GET_REQ,ePACKET_ID.GS_QUOTES_TRADE_GET_ACK,() => PROTOCOL.FLATBUFFERS.GS_QUOTES_TRADE_GET_REQ.CreateGS_QUOTES_TRADE_GET_REQ(NFlatBufferBuilder.FBB, ShowUI));
 		isRequestQuotesRefresh = true;
 		return true;
 	}

@@ -696,7 +696,7 @@ public partial class User : NrTSingleton<User>
                     return PROTOCOL.FLATBUFFERS.GS_SHIP_REPAIR_REQ.CreateGS_SHIP_REPAIR_REQ(FlatBuffers.NFlatBufferBuilder.FBB, SelectShipIDs, 0, 0, 0, 0, 0, true, false);
                 };
 
-                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_VESSEL, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_REPAIR_REQ, action, true);
+                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_REPAIR_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_REPAIR_REQ, action, true);
             },
             ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), () =>
             {
@@ -734,7 +734,7 @@ public partial class User : NrTSingleton<User>
                     var SelectSquadronIDs = PROTOCOL.FLATBUFFERS.GS_SHIP_SQUADRON_REPAIR_REQ.CreateSquadronIDVector(FlatBuffers.NFlatBufferBuilder.FBB, squadronIDList.ToArray());
                     return PROTOCOL.FLATBUFFERS.GS_SHIP_SQUADRON_REPAIR_REQ.CreateGS_SHIP_SQUADRON_REPAIR_REQ(FlatBuffers.NFlatBufferBuilder.FBB, SelectShipIDs, SelectSquadronIDs, true, false);
                 };
-                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_SQUADRON_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_VESSEL, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_SQUADRON_REPAIR_REQ, action, true);
+                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIP_SQUADRON_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_SQUADRON_REPAIR_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_SQUADRON_REPAIR_REQ, action, true);
             },
             ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), () =>
             {
@@ -781,7 +781,7 @@ public partial class User : NrTSingleton<User>
                     var SquadronList = PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ.CreateSquadronRepairListVector(fbb, repairSquadronList.ToArray());
                     return PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ.CreateGS_UNIT_REPAIR_REQ(FlatBuffers.NFlatBufferBuilder.FBB, ShipList, SquadronList, false, false);
                 };
-                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_REPAIR_FROM_HEXA, PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_REPAIR_FROM_HEXA_START, action, true);
+                FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_UNIT_REPAIR_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_UNIT_REPAIR_ACK, action, true);
             },
             ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), () =>
             {
@@ -871,6 +871,6 @@ public partial class User : NrTSingleton<User>
             var SquadronList = PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ.CreateSquadronRepairListVector(fbb, repairSquadronList.ToArray());
             return PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ.CreateGS_UNIT_REPAIR_REQ(FlatBuffers.NFlatBufferBuilder.FBB, ShipList, SquadronList, false, false);
         };
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_REPAIR_FROM_HEXA, PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_REPAIR_FROM_HEXA_START, action, true);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_UNIT_REPAIR_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_UNIT_REPAIR_ACK, action, true);
     }
 }

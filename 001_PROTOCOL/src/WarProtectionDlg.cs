@@ -134,7 +134,7 @@ public class WarProtectionDlg : UIForm
 
         // Asks the server for logs that follow the last cached log ID.
         NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_PROTECTION_LOG_GET_REQ>
-            (PROTOCOL.GAME.ID.ePACKET_ID.GAME_GUILD,
+            (PROTOCOL.GAME.ID.ePACKET_ID.GS_PROTECTION_LOG_GET_REQ,
             PROTOCOL.GAME.ID.ePACKET_ID.GS_PROTECTION_LOG_GET_REQ, () =>
             {
                 var packet = PROTOCOL.FLATBUFFERS.GS_PROTECTION_LOG_GET_REQ.CreateGS_PROTECTION_LOG_GET_REQ(

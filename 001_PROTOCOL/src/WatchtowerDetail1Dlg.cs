@@ -94,7 +94,7 @@ public class WatchtowerDetail1Dlg : UIForm
             dlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_FIELD_MESSAGE_CONFIRM_RETURN_FLEET"),
                 NTextManager.Instance.GetText("UI_COMMON_CONFIRM_YES"), () => {
                     NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ>
-                        (PROTOCOL.GAME.ID.ePACKET_ID.GAME_FLEET_SUPPORT,
+                        (PROTOCOL.GAME.ID.ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW_REQ,
                         PROTOCOL.GAME.ID.ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW_REQ, () =>
                         {
                             var packet = PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ.CreateGS_FLEET_SUPPORT_WITHDRAW_REQ(

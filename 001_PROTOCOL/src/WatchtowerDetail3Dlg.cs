@@ -215,7 +215,7 @@ public class WatchtowerDetail3Dlg : UIForm {
 			long userID = _userID;
 			MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
 			messageBoxDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_FIELD_MESSAGE_CONFIRM_RETURN_FLEET"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_YES"), () => {
-				NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GAME_FLEET_SUPPORT, PROTOCOL.GAME.ID.ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW_REQ, () => {
+				NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW_REQ, () => {
 					object obj = PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ.CreateGS_FLEET_SUPPORT_WITHDRAW_REQ(NFlatBufferBuilder.FBB, rallyID, userID);
 					return obj;
 				}, false);

@@ -184,7 +184,7 @@ public class WereHouseHeadupDlg : HeadupDlg
             var _req = GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
             return _req;
         };
-        NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_ID.GUILD_C,
+        NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,
             ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, func, true);
         // Marks the work as supported locally right after sending, without waiting for a reply.
         _buildingData.workInfo.ISSUPPORT = 1;
@@ -202,7 +202,7 @@ public class WereHouseHeadupDlg : HeadupDlg
             var req = GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, workID);
             return req;
         };
-        NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.COMMAND_C,
+        NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ,
             ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, func, true);
     }
 

@@ -64,7 +64,7 @@ public class WorldMapObject : MonoBehaviour
                                     {
                                         return PROTOCOL.FLATBUFFERS.GS_SERVER_CHANGE_REQ.CreateGS_SERVER_CHANGE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, this._serverindex);
                                     };
-                                    FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SERVER_CHANGE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.FLATBUFFERS_WORLD, PROTOCOL.GAME.ID.ePACKET_ID.GS_SERVER_CHANGE_REQ, fn, false);
+                                    FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SERVER_CHANGE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SERVER_CHANGE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_SERVER_CHANGE_REQ, fn, false);
                                 }, 
                                 NTextManager.Instance.GetText("UI_COMMON_CONFIRM_NO"), null, MessageBoxDlg.DlgTypeFlag.None);
         dlg.Open();

@@ -173,7 +173,7 @@ public class GridItem_Resourcelist : InfinityGridItem
                     return res_obj;
                 };
                 FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(
-                PROTOCOL.GAME.ID.ePACKET_ID.GSS_FLATBUFFERS_BEGIN, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, createSerialFcn, true);
+                PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, createSerialFcn, true);
             }
         }
 

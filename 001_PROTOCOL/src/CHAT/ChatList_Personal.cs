@@ -39,7 +39,7 @@ namespace CHAT
 			{
 				return PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_GET_REQ.CreateGS_CHAT_PERSONAL_GET_REQ( FlatBuffers.NFlatBufferBuilder.FBB, userID_Receive, _dicChatList[ key ].currentChatID, (int)_dicChatList[ key ].loadChatCnt );
 			};
-			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_GET_REQ>( ePACKET_ID.GS_CHAT_PERSONAL_GET_REQ, ePACKET_ID.GS_CHAT_PERSONAL_GET_ACK, f );
+			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_GET_REQ>( ePACKET_ID.GS_CHAT_PERSONAL_GET_REQ, ePACKET_ID.GS_CHAT_PERSONAL_GET_REQ, f );
 		}
 
 		public override List<CHAT_INFO> GetChats( long uniqueKey )

@@ -275,7 +275,7 @@ namespace PROTOCOL
                             // reply rather than from IsFreeForwardDeploy.
                             return GS_FIELD_COMMAND_OUTSTATION_REQ.CreateGS_FIELD_COMMAND_OUTSTATION_REQ(NFlatBufferBuilder.FBB, 13, (byte) eFIELD_CARRIER_MOVE, shipIdxs, squadrons, indexedOffset, pos_x, pos_y, cell_X, cell_Y, NrTSingleton<User>.Instance.CARRIERID, ForwardDeploy.GetForwardDeployTicketKind(), ForwardDeploy.GetForwardDeployTicketCount(), (sbyte) Convert.ToByte(rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.ForwardDeployFree), pathsPosOffset, 0);
                         };
-                        NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_OUTSTATION_REQ>(ePACKET_ID.GS_FIELD_COMMAND_OUTSTATION_RES, ePACKET_ID.GS_FIELD_COMMAND_OUTSTATION_ACK, createMessageFunc, true);
+                        NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_OUTSTATION_REQ>(ePACKET_ID.GS_FIELD_COMMAND_OUTSTATION_REQ, ePACKET_ID.GS_FIELD_COMMAND_OUTSTATION_ACK, createMessageFunc, true);
                     }
                     else if (rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.MoveType == 2)
                     {
@@ -308,7 +308,7 @@ namespace PROTOCOL
                             VectorOffset pathsPosOffset = GS_FIELD_COMMAND_CARRIER_MOVE_REQ.CreatePathsVector(builder, source.ToArray());
                             return GS_FIELD_COMMAND_CARRIER_MOVE_REQ.CreateGS_FIELD_COMMAND_CARRIER_MOVE_REQ(builder, 13, (byte) move, pos_x, pos_y, rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.CellX, rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.CellY, NrTSingleton<User>.Instance.CARRIERID, forwardDeployTicketKind, forwardDeployTicketCount, Convert.ToByte(ForwardDeploy.IsFreeForwardDeploy()), pathsPosOffset);
                         };
-                        NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_CARRIER_MOVE_REQ>(ePACKET_ID.GS_FIELD_COMMAND_CARRIER_MOVE_RES, ePACKET_ID.GS_FIELD_COMMAND_CARRIER_MOVE_ACK, func2, true);
+                        NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_CARRIER_MOVE_REQ>(ePACKET_ID.GS_FIELD_COMMAND_CARRIER_MOVE_REQ, ePACKET_ID.GS_FIELD_COMMAND_CARRIER_MOVE_ACK, func2, true);
                     }
                     else if (rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.MoveType == 0)
                     {
@@ -344,7 +344,7 @@ namespace PROTOCOL
                                     Func<object> func3 = delegate {
                                         return GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(NFlatBufferBuilder.FBB, cell_X, cell_Y, moveItemKind, NrTSingleton<User>.Instance.Gold, 0);
                                     };
-                                    NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GS_FIELD_MOVE_ISLE_RES, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, func3, true);
+                                    NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, func3, true);
                                 }
                             }
                             else
@@ -354,7 +354,7 @@ namespace PROTOCOL
                                 Func<object> func4 = delegate {
                                     return GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(NFlatBufferBuilder.FBB, cell_X, cell_Y, moveItemKind, NrTSingleton<User>.Instance.Gold, moveInventoryItem.num);
                                 };
-                                NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GS_FIELD_MOVE_ISLE_RES, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, func4, true);
+                                NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, func4, true);
                             }
                         }
                     }

@@ -483,7 +483,7 @@ namespace PROTOCOL
                     return vbuilder;
                 };
 
-                NFlatBufferBuilder.SendBytes<GS_CARRIER_HOSPITAL_GET_REQ>( PROTOCOL.GAME.ID.ePACKET_ID.CL_GAME , PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_HOSPITAL_GET_REQ , GetData );
+                NFlatBufferBuilder.SendBytes<GS_CARRIER_HOSPITAL_GET_REQ>( PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_HOSPITAL_GET_REQ , PROTOCOL.GAME.ID.ePACKET_ID.GS_CARRIER_HOSPITAL_GET_REQ , GetData );
             }
 
             // Carrier에 Freight를 밀어 넣는다.

@@ -72,7 +72,7 @@ namespace PROTOCOL
                         // The hospital request goes out before the territory-stage check, so it is
                         // sent even when the building or its work info is missing below.
                         NFlatBufferBuilder.SendBytes<GS_HOSPITAL_GET_REQ>(
-                            ePACKET_ID.GAME_REQ_GAME,
+                            ePACKET_ID.GS_HOSPITAL_GET_REQ,
                             ePACKET_ID.GS_HOSPITAL_GET_REQ,
                             GetDataForHospital);
                         
@@ -110,7 +110,7 @@ namespace PROTOCOL
                         };
 
                         NFlatBufferBuilder.SendBytes<GS_CARRIER_HOSPITAL_GET_REQ>(
-                            ePACKET_ID.GAME_REQ_CARRIER,
+                            ePACKET_ID.GS_CARRIER_HOSPITAL_GET_REQ,
                             ePACKET_ID.GS_CARRIER_HOSPITAL_GET_REQ,
                             GetDataForCarrierHospital);
                     }

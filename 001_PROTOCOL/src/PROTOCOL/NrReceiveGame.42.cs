@@ -210,7 +210,7 @@ namespace PROTOCOL
                         return GS_EQUIPMENT_STATE_UPDATE_REQ.CreateGS_EQUIPMENT_STATE_UPDATE_REQ(
                             NFlatBufferBuilder.FBB, equipInfo._id, (byte)Inventory.EQUIPMENT_STATE.KEEPING);
                     };
-                    NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_STATE_UPDATE_REQ>(ePACKET_ID.GAME_GS, ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_REQ, builderFunc);
+                    NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_STATE_UPDATE_REQ>(ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_REQ, ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_REQ, builderFunc);
                 }
             }
             finally

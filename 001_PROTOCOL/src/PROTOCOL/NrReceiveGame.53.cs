@@ -383,7 +383,7 @@ namespace PROTOCOL
 						var mfbb = GS_MAIL_NEW_COUNT_GET_REQ.EndGS_MAIL_NEW_COUNT_GET_REQ(NFlatBufferBuilder.FBB);
 						return mfbb;
 					};
-					NFlatBufferBuilder.SendBytes<GS_MAIL_NEW_COUNT_GET_REQ>(ePACKET_ID.GAME_GS, ePACKET_ID.GAMEID_GS_MAIL_NEW_COUNT_GET_REQ, func);
+					NFlatBufferBuilder.SendBytes<GS_MAIL_NEW_COUNT_GET_REQ>(ePACKET_ID.GS_MAIL_NEW_COUNT_GET_REQ, ePACKET_ID.GS_MAIL_NEW_COUNT_GET_ACK, func);
 				}
 				else
 				{
