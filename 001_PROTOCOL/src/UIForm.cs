@@ -544,6 +544,24 @@ public class UIForm : MonoBehaviour
         BindEvent(control, pCallBack);
     }
 
+    /// <summary>
+    /// Binds pCallBack to the control under pEnum, whichever of UIButton, UIToggle, UISlider or
+    /// UIInput it is.
+    /// </summary>
+    protected void BindEvent(Enum pEnum, EventDelegate.Callback pCallBack)
+    {
+        Transform pTrans = this.GetTransform(pEnum);
+        if (null == pTrans)
+            return;
+
+        Component control = pTrans.GetComponent<UIButton>();
+        if (null == control) control = pTrans.GetComponent<UIToggle>();
+        if (null == control) control = pTrans.GetComponent<UISlider>();
+        if (null == control) control = pTrans.GetComponent<UIInput>();
+
+        BindEvent(control, pCallBack);
+    }
+
     protected void BindEvent<T>(Enum pEnum, UIEventListener.VoidDelegate pCallBack) where T : Component
     {
         Transform pTrans = this.GetTransform(pEnum);

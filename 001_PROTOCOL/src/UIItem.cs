@@ -65,7 +65,16 @@ public class UIItem : UIForm
     }
 
     /// <summary>
-    /// As above, drawing from atlas (the sprite's own atlas when null).
+    /// Sets the sprite bound to pEnum to pSpriteName drawn from atlas (the sprite's own atlas
+    /// when null).
+    /// </summary>
+    protected void SetSprite(Enum pEnum, UIAtlas atlas, string pSpriteName)
+    {
+        SetSprite(pEnum, atlas, pSpriteName, false);
+    }
+
+    /// <summary>
+    /// As above; with isSnap it also takes the sprite's pixel size.
     /// </summary>
     protected void SetSprite(Enum pEnum, UIAtlas atlas, string pSpriteName, bool isSnap)
     {
@@ -152,7 +161,11 @@ public class UIItem : UIForm
         if (sprite == null)
             return;
 
-        SetItemTooltip(sprite, sprite.spriteName, kind, offset);
+        // The collider comes from the plain item tooltip; the handler is then replaced by one
+        // pinned with offset.
+        HelpFormManager.SetSpriteTooltip(sprite, kind);
+        ItemToolTip tooltip = new ItemToolTip(kind, sprite, offset);
+        UIEventListener.Get(sprite.gameObject).onTooltip = tooltip.OnTooltip;
     }
 
     /// <summary>
@@ -165,10 +178,12 @@ public class UIItem : UIForm
         if (sprite == null)
             return;
 
+        // The atlas is set before the name so the sprite is resolved in it.
         if (atlas != null)
             sprite.atlas = atlas;
+        sprite.spriteName = iconName;
 
-        SetItemTooltip(sprite, iconName, kind, Vector2.zero);
+        HelpFormManager.SetSpriteTooltip(sprite, kind);
     }
 
     /// <summary>
