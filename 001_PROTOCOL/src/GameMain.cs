@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Framework.CFSM;
 using PROTOCOL.FLATBUFFERS;
 using UnityEngine;
-using SolmeVio.AudioManager;
 
 /// <summary>
 /// The game's main object: owns the stage machine (StartStage, TerritoryStage, FieldStage, ...),
@@ -30,6 +29,8 @@ public class GameMain : MonoBehaviour
         { typeof(FieldMapStage), "@FieldMapRoot" },
     };
     readonly Dictionary<Type, GameObject> mapRoots = new Dictionary<Type, GameObject>();
+    // Each stage is made on first entry and kept.
+    readonly Dictionary<Type, CoState> stages = new Dictionary<Type, CoState>();
 
     Coroutine monthlyBonusListRoutine = null;
     GameObject rainFx = null;
@@ -60,7 +61,7 @@ public class GameMain : MonoBehaviour
 
     public CoState GetCurCoState()
     {
-        return Stages.MainState;
+        return Stages.curMainState;
     }
 
     /// <summary>
@@ -69,9 +70,12 @@ public class GameMain : MonoBehaviour
     /// </summary>
     public void ChangeStage(Type stageType)
     {
-        CoState stage = Stages.FindeState(stageType);
-        if (stage == null)
+        CoState stage;
+        if (!stages.TryGetValue(stageType, out stage))
+        {
             stage = (CoState)Activator.CreateInstance(stageType);
+            stages[stageType] = stage;
+        }
 
         Stages.ChangeMainState(stage);
 
