@@ -21,6 +21,11 @@ namespace Cinemachine.Timeline
     public sealed class CinemachineShot : PlayableAsset
     {
         public ExposedReference<CinemachineVirtualCameraBase> VirtualCamera;
+
+        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner)
+        {
+            return Playable.Create(graph);
+        }
     }
 
     /// <summary>The behaviour of a Cinemachine track's mixer playable: one input a shot.</summary>
