@@ -20,8 +20,6 @@ public class UIPanel : UIRect
 	/// <summary>Called when the clip offset or the panel's position moves the clip region.</summary>
 	public OnClippingMoved onClipMove;
 
-	public static List<UIPanel> list = new List<UIPanel>();
-
 	[System.NonSerialized] public List<UIWidget> widgets = new List<UIWidget>();
 
 	public RenderQueue renderQueue = RenderQueue.Automatic;
@@ -47,11 +45,7 @@ public class UIPanel : UIRect
 	public int depth
 	{
 		get { return mDepth; }
-		set
-		{
-			mDepth = value;
-			list.Sort((a, b) => a.mDepth.CompareTo(b.mDepth));
-		}
+		set { mDepth = value; }
 	}
 
 	public UIDrawCall.Clipping clipping
@@ -228,21 +222,11 @@ public class UIPanel : UIRect
 		mLastPos = cachedTransform.localPosition;
 	}
 
-	protected override void OnEnable()
-	{
-		if (!list.Contains(this)) list.Add(this);
-		list.Sort((a, b) => a.mDepth.CompareTo(b.mDepth));
-	}
-
-	protected override void OnDisable()
-	{
-		list.Remove(this);
-	}
 }
 
 public class UIRoot : MonoBehaviour
 {
-	public static List<UIRoot> list = new List<UIRoot>();
+	static readonly List<UIRoot> list = new List<UIRoot>();
 
 	public int manualWidth = 1280;
 	public int manualHeight = 720;
