@@ -203,6 +203,11 @@ public class AudioManager : MonoBehaviour
             bgmSource.Play();
     }
 
+    public bool IsPlayingBGM()
+    {
+        return bgmSource.isPlaying;
+    }
+
     public void StopBGM()
     {
         bgmSource.Stop();

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DEFINE;
 using PROTOCOL.COMMON;
-using PROTOCOL.FLATBUFFERS;
 using UnityEngine;
 
 /// <summary>
@@ -201,7 +200,7 @@ public partial class Territory
 
     #region Forests
 
-    public void AddForestData(FOREST forest)
+    public void AddForestData(PROTOCOL.FLATBUFFERS.FOREST forest)
     {
         TerritoryForest territoryForest = new TerritoryForest();
         territoryForest.forestId = forest.ForestId;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DEFINE;
 using PROTOCOL.COMMON;
-using PROTOCOL.FLATBUFFERS;
 
 /// <summary>
 /// The player's territory as the server reports it: buildings by position, works in progress and
@@ -13,6 +12,25 @@ using PROTOCOL.FLATBUFFERS;
 public partial class Territory : NrTSingleton<Territory>
 {
     public delegate void CarrierForwardDeployCallback();
+
+    // What the territory's objects and screens follow as the server's news comes in.
+    public static event Action<WORK_INFO> onAddWork;
+    public static event Action<WORK_INFO> onRemoveWork;
+    public static event Action onChangeWork;
+    public static event Action<WORK_REWARD_STANDBY> onAddWorkRewardStandby;
+    public static event Action<WORK_REWARD_STANDBY> onRemoveWorkRewardStandby;
+    public static event Action<UNIT_INFO> onUpdateUnitInfo;
+    public static event Action<MISSILE_INFO> onUpdateMissileInfo;
+
+    static UnityEngine.MonoBehaviour _curTerritoryController = null;
+
+    /// <summary>
+    /// The territory object (building, ship, carrier) the player has picked last.
+    /// </summary>
+    public static void SetCurTerritoryController(UnityEngine.MonoBehaviour controller)
+    {
+        _curTerritoryController = controller;
+    }
 
     /// <summary>
     /// Called when the carrier's forward deployment changes.
@@ -38,7 +56,7 @@ public partial class Territory : NrTSingleton<Territory>
 
     #region Buildings
 
-    public void AddBuildingData(BUILD build)
+    public void AddBuildingData(PROTOCOL.FLATBUFFERS.BUILD build)
     {
         BUILD_INFO info = new BUILD_INFO();
         info.i64IDX = build.IDX;
@@ -160,12 +178,23 @@ public partial class Territory : NrTSingleton<Territory>
         if (work == null || PublicMethod.leftUTCDueDay(work.COMPLETETIME) <= 0)
             return false;
         WorkDic[work.IDX] = work;
+        if (onAddWork != null)
+            onAddWork(work);
+        if (onChangeWork != null)
+            onChangeWork();
         return true;
     }
 
     public void RemoveWorkData(long workIdx)
     {
+        WORK_INFO work = GetWorkInfo(workIdx);
+        if (work == null)
+            return;
         WorkDic.Remove(workIdx);
+        if (onRemoveWork != null)
+            onRemoveWork(work);
+        if (onChangeWork != null)
+            onChangeWork();
     }
 
     public WORK_INFO GetWorkInfo(long workIdx)
@@ -176,8 +205,11 @@ public partial class Territory : NrTSingleton<Territory>
 
     public void RefreshWorkInfo(WORK_INFO work)
     {
-        if (work != null && WorkDic.ContainsKey(work.IDX))
-            WorkDic[work.IDX] = work;
+        if (work == null || !WorkDic.ContainsKey(work.IDX))
+            return;
+        WorkDic[work.IDX] = work;
+        if (onChangeWork != null)
+            onChangeWork();
     }
 
     /// <summary>
@@ -343,13 +375,21 @@ public partial class Territory : NrTSingleton<Territory>
 
     public void AddWorkRewardStandby(WORK_REWARD_STANDBY standby)
     {
-        if (standby != null)
-            WorkRewardStandbyDic[standby.IDX] = standby;
+        if (standby == null)
+            return;
+        WorkRewardStandbyDic[standby.IDX] = standby;
+        if (onAddWorkRewardStandby != null)
+            onAddWorkRewardStandby(standby);
     }
 
     public void RemoveWorkRewardStandby(long workIdx)
     {
+        WORK_REWARD_STANDBY standby = GetWorkRewardStandbyByIdx(workIdx);
+        if (standby == null)
+            return;
         WorkRewardStandbyDic.Remove(workIdx);
+        if (onRemoveWorkRewardStandby != null)
+            onRemoveWorkRewardStandby(standby);
     }
 
     public WORK_REWARD_STANDBY GetWorkRewardStandbyByIdx(long workIdx)
@@ -415,19 +455,27 @@ public partial class Territory : NrTSingleton<Territory>
         return unit;
     }
 
-    public void AddUnitData(UNIT unit)
+    void SetUnitCount(int kind, int count)
     {
-        UnitOf(unit.UnitKind).i32Cnt += unit.UnitCount;
+        UNIT_INFO unit = UnitOf(kind);
+        unit.i32Cnt = count;
+        if (onUpdateUnitInfo != null)
+            onUpdateUnitInfo(unit);
     }
 
-    public void AddUnitData(GS_WORK_COMPLETE_NFY completed)
+    public void AddUnitData(PROTOCOL.FLATBUFFERS.UNIT unit)
     {
-        UnitOf(completed.Kind).i32Cnt += completed.Num;
+        SetUnitCount(unit.UnitKind, GetUnitCount(unit.UnitKind) + unit.UnitCount);
     }
 
-    public void AddUnitData(GS_WORK_REWARD_STANDBY_COMPLETE_NFY completed)
+    public void AddUnitData(PROTOCOL.FLATBUFFERS.GS_WORK_COMPLETE_NFY completed)
     {
-        UnitOf(completed.Kind).i32Cnt += completed.Num;
+        SetUnitCount(completed.Kind, GetUnitCount(completed.Kind) + completed.Num);
+    }
+
+    public void AddUnitData(PROTOCOL.FLATBUFFERS.GS_WORK_REWARD_STANDBY_COMPLETE_NFY completed)
+    {
+        SetUnitCount(completed.Kind, GetUnitCount(completed.Kind) + completed.Num);
     }
 
     /// <summary>
@@ -435,7 +483,7 @@ public partial class Territory : NrTSingleton<Territory>
     /// </summary>
     public void UpdateUnitInfo(int kind, int count)
     {
-        UnitOf(kind).i32Cnt = count;
+        SetUnitCount(kind, count);
     }
 
     public UNIT_INFO GetUnitData(int kind)
@@ -470,19 +518,27 @@ public partial class Territory : NrTSingleton<Territory>
         return missile;
     }
 
-    public void AddMissileData(MISSILE missile)
+    void SetMissileCount(int kind, int count)
     {
-        MissileOf(missile.MissileKind).i32Cnt += missile.MissileCount;
+        MISSILE_INFO missile = MissileOf(kind);
+        missile.i32Cnt = count;
+        if (onUpdateMissileInfo != null)
+            onUpdateMissileInfo(missile);
     }
 
-    public void AddMissileData(GS_WORK_REWARD_STANDBY_COMPLETE_NFY completed)
+    public void AddMissileData(PROTOCOL.FLATBUFFERS.MISSILE missile)
     {
-        MissileOf(completed.Kind).i32Cnt += completed.Num;
+        SetMissileCount(missile.MissileKind, GetMissileCount(missile.MissileKind) + missile.MissileCount);
+    }
+
+    public void AddMissileData(PROTOCOL.FLATBUFFERS.GS_WORK_REWARD_STANDBY_COMPLETE_NFY completed)
+    {
+        SetMissileCount(completed.Kind, GetMissileCount(completed.Kind) + completed.Num);
     }
 
     public void UpdateMissileInfo(int kind, int count)
     {
-        MissileOf(kind).i32Cnt = count;
+        SetMissileCount(kind, count);
     }
 
     public MISSILE_INFO GetMissileData(int kind)

@@ -46,7 +46,6 @@ public class TerritoryStage : CoState
 
     public override void OnClear()
     {
-        NrTSingleton<Territory>.Instance.PlaySound_GroundCliff(false);
         _InitComplete = false;
     }
 
@@ -56,7 +55,6 @@ public class TerritoryStage : CoState
         PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 
         TerritoryUnit.VisibleAllModel(true);
-        NrTSingleton<Territory>.Instance.PlaySound_GroundCliff(true);
 
         yield return StageUtility.ClearMemory(1);
         yield return null;
