@@ -112,11 +112,15 @@ public class AudioManager : MonoBehaviour
     {
         if (go == null || string.IsNullOrEmpty(name))
             return;
-        AudioClip clip = GetClip(name);
-        if (clip == null)
+        PlayClipOn(go, GetClip(name), type, delay, volume, loop, spatialBlend, group);
+    }
+
+    void PlayClipOn(GameObject go, AudioClip clip, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
+    {
+        if (go == null || clip == null)
             return;
 
-        AudioSource src = GetSource(go, name, true);
+        AudioSource src = GetSource(go, clip.name, true);
         if (src.isPlaying)
         {
             if (type == ePlayType.NONE)
@@ -146,22 +150,26 @@ public class AudioManager : MonoBehaviour
         PlayOn(go, name, type, delay, volume, false, 0f, eType.UI);
     }
 
-    public void PlaySFX(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool force2D = false)
+    /// <summary>
+    /// With bStop, the same sound already playing on the object starts again instead of
+    /// overlapping.
+    /// </summary>
+    public void PlaySFX(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool bStop = false)
     {
         if (!playSFX)
             return;
-        PlayOn(go, name, type, delay, volume, false, force2D ? 0f : 1f, eType.SFX);
+        PlayOn(go, name, bStop ? ePlayType.FORCE : type, delay, volume, false, 1f, eType.SFX);
     }
 
     /// <summary>
     /// Plays at a point: the sound comes from the manager's own object moved there.
     /// </summary>
-    public void PlaySFX(Vector3 position, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool force2D = false)
+    public void PlaySFX(Vector3 position, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool bStop = false)
     {
         if (!playSFX)
             return;
         transform.position = position;
-        PlayOn(gameObject, name, type, delay, volume, false, force2D ? 0f : 1f, eType.SFX);
+        PlayOn(gameObject, name, bStop ? ePlayType.FORCE : type, delay, volume, false, 1f, eType.SFX);
     }
 
     public void Play3DSound(GameObject go, string name, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
@@ -170,6 +178,22 @@ public class AudioManager : MonoBehaviour
             return;
         PlayOn(go, name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
         AudioSource src = GetSource(go, name, false);
+        if (src != null)
+        {
+            src.minDistance = minDistance;
+            src.maxDistance = maxDistance;
+        }
+    }
+
+    /// <summary>
+    /// Plays a clip the object holds itself, as a sound in space.
+    /// </summary>
+    public void Play3DSound(GameObject go, AudioClip clip, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
+    {
+        if (!playSFX || clip == null)
+            return;
+        PlayClipOn(go, clip, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
+        AudioSource src = GetSource(go, clip.name, false);
         if (src != null)
         {
             src.minDistance = minDistance;

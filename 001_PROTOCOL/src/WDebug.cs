@@ -22,7 +22,7 @@ namespace NDream
             Debug.LogWarning(message);
         }
 
-        public static void FLogError(string message)
+        public static void FLogError(object message)
         {
             Debug.LogError(message);
         }
