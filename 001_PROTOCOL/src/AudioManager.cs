@@ -72,6 +72,7 @@ public class AudioManager : MonoBehaviour
     readonly Dictionary<string, float> ambVolumes = new Dictionary<string, float>();
     readonly Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
     readonly List<GameObject> castleBurnObjs = new List<GameObject>();
+    readonly Dictionary<AudioSource, string> sourceKeys = new Dictionary<AudioSource, string>();
 
     void Awake()
     {
@@ -98,7 +99,7 @@ public class AudioManager : MonoBehaviour
         AudioSource free = null;
         foreach (AudioSource src in go.GetComponents<AudioSource>())
         {
-            if (src.clip != null && src.clip.name == name)
+            if (src.clip != null && sourceKeys.TryGetValue(src, out string key) && key == name)
                 return src;
             if (free == null && !src.isPlaying)
                 free = src;
@@ -112,15 +113,16 @@ public class AudioManager : MonoBehaviour
     {
         if (go == null || string.IsNullOrEmpty(name))
             return;
-        PlayClipOn(go, GetClip(name), type, delay, volume, loop, spatialBlend, group);
+        PlayClipOn(go, GetClip(name), name, type, delay, volume, loop, spatialBlend, group);
     }
 
-    void PlayClipOn(GameObject go, AudioClip clip, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
+    // The source playing it is found again by key: the name the sound was asked by.
+    void PlayClipOn(GameObject go, AudioClip clip, string key, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
     {
         if (go == null || clip == null)
             return;
 
-        AudioSource src = GetSource(go, clip.name, true);
+        AudioSource src = GetSource(go, key, true);
         if (src.isPlaying)
         {
             if (type == ePlayType.NONE)
@@ -133,6 +135,7 @@ public class AudioManager : MonoBehaviour
             src.Stop();
         }
         src.clip = clip;
+        sourceKeys[src] = key;
         src.loop = loop;
         src.volume = volume * volumeSFX;
         src.spatialBlend = spatialBlend;
@@ -192,7 +195,7 @@ public class AudioManager : MonoBehaviour
     {
         if (!playSFX || clip == null)
             return;
-        PlayClipOn(go, clip, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
+        PlayClipOn(go, clip, clip.name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
         AudioSource src = GetSource(go, clip.name, false);
         if (src != null)
         {
@@ -433,5 +436,6 @@ public class AudioManager : MonoBehaviour
                 StopLoop3DSound(go, "select_F_Castle_burn");
         }
         castleBurnObjs.Clear();
+        sourceKeys.Clear();
     }
 }
