@@ -72,6 +72,7 @@ public class AudioManager : MonoBehaviour
     readonly Dictionary<string, float> ambVolumes = new Dictionary<string, float>();
     readonly Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
     readonly List<GameObject> castleBurnObjs = new List<GameObject>();
+    readonly Dictionary<AudioSource, string> sourceKeys = new Dictionary<AudioSource, string>();
 
     void Awake()
     {
@@ -98,7 +99,7 @@ public class AudioManager : MonoBehaviour
         AudioSource free = null;
         foreach (AudioSource src in go.GetComponents<AudioSource>())
         {
-            if (src.clip != null && src.clip.name == name)
+            if (src.clip != null && sourceKeys.TryGetValue(src, out string key) && key == name)
                 return src;
             if (free == null && !src.isPlaying)
                 free = src;
@@ -112,11 +113,16 @@ public class AudioManager : MonoBehaviour
     {
         if (go == null || string.IsNullOrEmpty(name))
             return;
-        AudioClip clip = GetClip(name);
-        if (clip == null)
+        PlayClipOn(go, GetClip(name), name, type, delay, volume, loop, spatialBlend, group);
+    }
+
+    // The source playing it is found again by key: the name the sound was asked by.
+    void PlayClipOn(GameObject go, AudioClip clip, string key, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
+    {
+        if (go == null || clip == null)
             return;
 
-        AudioSource src = GetSource(go, name, true);
+        AudioSource src = GetSource(go, key, true);
         if (src.isPlaying)
         {
             if (type == ePlayType.NONE)
@@ -129,6 +135,7 @@ public class AudioManager : MonoBehaviour
             src.Stop();
         }
         src.clip = clip;
+        sourceKeys[src] = key;
         src.loop = loop;
         src.volume = volume * volumeSFX;
         src.spatialBlend = spatialBlend;
@@ -146,22 +153,26 @@ public class AudioManager : MonoBehaviour
         PlayOn(go, name, type, delay, volume, false, 0f, eType.UI);
     }
 
-    public void PlaySFX(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool force2D = false)
+    /// <summary>
+    /// With bStop, the same sound already playing on the object starts again instead of
+    /// overlapping.
+    /// </summary>
+    public void PlaySFX(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool bStop = false)
     {
         if (!playSFX)
             return;
-        PlayOn(go, name, type, delay, volume, false, force2D ? 0f : 1f, eType.SFX);
+        PlayOn(go, name, bStop ? ePlayType.FORCE : type, delay, volume, false, 1f, eType.SFX);
     }
 
     /// <summary>
     /// Plays at a point: the sound comes from the manager's own object moved there.
     /// </summary>
-    public void PlaySFX(Vector3 position, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool force2D = false)
+    public void PlaySFX(Vector3 position, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool bStop = false)
     {
         if (!playSFX)
             return;
         transform.position = position;
-        PlayOn(gameObject, name, type, delay, volume, false, force2D ? 0f : 1f, eType.SFX);
+        PlayOn(gameObject, name, bStop ? ePlayType.FORCE : type, delay, volume, false, 1f, eType.SFX);
     }
 
     public void Play3DSound(GameObject go, string name, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
@@ -170,6 +181,22 @@ public class AudioManager : MonoBehaviour
             return;
         PlayOn(go, name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
         AudioSource src = GetSource(go, name, false);
+        if (src != null)
+        {
+            src.minDistance = minDistance;
+            src.maxDistance = maxDistance;
+        }
+    }
+
+    /// <summary>
+    /// Plays a clip the object holds itself, as a sound in space.
+    /// </summary>
+    public void Play3DSound(GameObject go, AudioClip clip, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
+    {
+        if (!playSFX || clip == null)
+            return;
+        PlayClipOn(go, clip, clip.name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
+        AudioSource src = GetSource(go, clip.name, false);
         if (src != null)
         {
             src.minDistance = minDistance;
@@ -201,6 +228,11 @@ public class AudioManager : MonoBehaviour
         bgmSource.volume = volume * volumeBGM;
         if (playBGM)
             bgmSource.Play();
+    }
+
+    public bool IsPlayingBGM()
+    {
+        return bgmSource.isPlaying;
     }
 
     public void StopBGM()
@@ -404,5 +436,6 @@ public class AudioManager : MonoBehaviour
                 StopLoop3DSound(go, "select_F_Castle_burn");
         }
         castleBurnObjs.Clear();
+        sourceKeys.Clear();
     }
 }
