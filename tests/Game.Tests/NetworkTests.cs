@@ -133,6 +133,18 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void WebAnswerIsReadByPropertyOrColumnNameAndBadTextReadsAsNothing()
+        {
+            Assets.Scripts.Network.WAS.ShopInfoResponse response = Assets.Scripts.Network.WAS.MiniJsonHelper.Deserialize<Assets.Scripts.Network.WAS.ShopInfoResponse>(
+                "{\"ResultCode\":0,\"Info\":[{\"id\":\"7\",\"OpenURLWhenShopOpen\":\"event\"}]}");
+            Assert.Equal(Assets.Scripts.Network.WAS.ErrorCode.Success, response.ResultCode);
+            Assert.Equal("7", response.Info[0].ID);
+            Assert.Equal("event", response.Info[0].OpenEventPopupWhenShopOpen);
+
+            Assert.Null(Assets.Scripts.Network.WAS.MiniJsonHelper.Deserialize<Assets.Scripts.Network.WAS.ShopInfoResponse>("<html>busy</html>"));
+        }
+
 #if WHOLE_GAME
         // The whole way through the game's own code: these need the whole game in the build, and
         // are compiled when WHOLE_GAME is defined.
