@@ -55,8 +55,9 @@ public class GridItem_MainShopCategory : InfinityGridItem
 
         SetSprite(Components.Sprite_Icon, _info.ShopInfo.ShopIconAtlas, _info.ShopInfo.ShopIcon);
         SetText(Components.Label_Name, ValtaNix.NTextManager.Instance.GetText(_info.ShopInfo.ShopName));
-        // The table keeps its flags as text; "1" marks a new shop.
-        SetActive(Components.Sprite_New, _info.ShopInfo.New == "1");
+        // The table keeps its flags as text, 1 for set (as the dialog reads IsEnabled).
+        int isNew;
+        SetActive(Components.Sprite_New, int.TryParse(_info.ShopInfo.New, out isNew) && isNew == 1);
     }
 
     public void Select()
