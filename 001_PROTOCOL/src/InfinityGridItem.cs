@@ -40,6 +40,7 @@ public class InfinityGridItem : UIItem
     private bool _extensionWindowSearched;
     private int _extWndIndex;
     private Vector2 _offset = Vector2.zero;
+    private bool _offsetChanged = false;
     private List<ExtensionWindowItem> _extWndItems = new List<ExtensionWindowItem>();
 
     public override void BindControls()
@@ -349,6 +350,8 @@ public class InfinityGridItem : UIItem
             root.gameObject.SetActive(false);
         }
 
+        if (_offset != Vector2.zero)
+            _offsetChanged = true;
         _offset = Vector2.zero;
     }
 
@@ -368,7 +371,7 @@ public class InfinityGridItem : UIItem
     /// <summary>
     /// Offset = size of the open window along the grid's axis plus the grid's window margin
     /// (top + bottom, or left + right). The fixed height from SetExtWndHeight is used unless the
-    /// grid measures windows by itself (autoExtWndHeight). The grid lays its rows out again.
+    /// grid measures windows by itself (autoExtWndHeight).
     /// </summary>
     private void UpdateExtWndOffset()
     {
@@ -400,7 +403,19 @@ public class InfinityGridItem : UIItem
             return;
 
         _offset = offset;
+        _offsetChanged = true;
+    }
 
+    /// <summary>
+    /// The grid lays its rows out again after a window changed size. This waits for the end of
+    /// the frame, since a row's data is often set while the grid is rolling through its rows.
+    /// </summary>
+    private void LateUpdate()
+    {
+        if (_offsetChanged == false)
+            return;
+
+        _offsetChanged = false;
         if (_parentGrid != null && _parentGrid._rollingObjManager != null)
             _parentGrid.UpdateOffset();
     }
