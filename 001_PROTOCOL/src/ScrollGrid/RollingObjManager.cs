@@ -391,7 +391,7 @@ namespace ScrollGrid
                 return;
 
             // 확장창 사용의 경우 오름차순 정렬 해줍니다.
-            if(scrollInfo.extensionWindow != SerializeInfo.ExtWndOpenOption.Zero)
+            if(scrollInfo.extensionWindow != SerializeInfo.ExtWndOpenOption.None)
                 AscendingSort();
 
             // 구현부에서 아이템 사이즈가 각각일 수 있으니 idx로 정렬 하여 시작점을 찾습니다.
@@ -431,7 +431,7 @@ namespace ScrollGrid
                 bool bIsChangeBility = IsChangeability(dataMgr, ExcludeObj, ref dataInfo, ref fWidth, ref fHeight);
 
                 //확장창이 Off인 경우
-                if(scrollInfo.extensionWindow == SerializeInfo.ExtWndOpenOption.Zero)
+                if(scrollInfo.extensionWindow == SerializeInfo.ExtWndOpenOption.None)
                 {
                     if (bFlexible)
                     {
