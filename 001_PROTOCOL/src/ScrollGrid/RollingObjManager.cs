@@ -513,6 +513,25 @@ namespace ScrollGrid
             }
         }
 
+        /// <summary>
+        /// Place of a row while rows can open extension windows: its cell in a fixed grid from
+        /// the start position (maxPerLine rows a line). The windows opened above it are added by
+        /// Reposition from the accumulated offsets. vSepocPosition keeps the last place given.
+        /// </summary>
+        private void Reposition_ExtensionWindow(ref RollingObject rollingObj, ref SerializeInfo scrollInfo, ref Vector3 vSepocPosition, ref Vector3 vNextPosition)
+        {
+            Vector3 start = _owner._standardObjManager.GetStartPosition();
+            int line = rollingObj._idx / scrollInfo.maxPerLine;
+            int column = rollingObj._idx % scrollInfo.maxPerLine;
+            float z = rollingObj._obj.transform.localPosition.z;
+
+            vNextPosition = (scrollInfo.arrangement == Arrangement.Horizontal)
+                ? new Vector3(start.x + (scrollInfo.cellWidth * line), -scrollInfo.cellHeight * column, z)
+                : new Vector3(scrollInfo.cellWidth * column, start.y - (scrollInfo.cellHeight * line), z);
+
+            vSepocPosition = vNextPosition;
+        }
+
         #region Changeability
         /// <summary>
         /// True only when the entry has a gridItem with at least one non-zero size. Only positive
