@@ -38,7 +38,10 @@ public class InfinityGridItem : UIItem
 
     private Transform _extensionWindow;
     private bool _extensionWindowSearched;
-    private int _extWndIndex;
+    /// <summary>
+    /// The extension window last opened (its index).
+    /// </summary>
+    protected int _selectExtWndIndex;
     private Vector2 _offset = Vector2.zero;
     private bool _offsetChanged = false;
     private List<ExtensionWindowItem> _extWndItems = new List<ExtensionWindowItem>();
@@ -135,7 +138,7 @@ public class InfinityGridItem : UIItem
     /// </summary>
     protected virtual void SetExtensionWindow()
     {
-        Transform window = GetExtWnd(_extWndIndex);
+        Transform window = GetExtWnd(_selectExtWndIndex);
         if (window == null || window.gameObject.activeInHierarchy == false)
             return;
 
@@ -169,7 +172,7 @@ public class InfinityGridItem : UIItem
             }
 
             root.gameObject.SetActive(true);
-            _extWndIndex = index;
+            _selectExtWndIndex = index;
 
             UpdateExtWindowItem();
         }
@@ -197,7 +200,7 @@ public class InfinityGridItem : UIItem
     /// </summary>
     protected void ToggleExtensionWindow()
     {
-        int index = bmg != null ? bmg.ExtWndIndex : _extWndIndex;
+        int index = bmg != null ? bmg.ExtWndIndex : _selectExtWndIndex;
         Transform window = GetExtWnd(index);
 
         bool isOpen = ExtensionWindow != null && ExtensionWindow.gameObject.activeSelf && (window == null || window.gameObject.activeSelf);
@@ -227,7 +230,7 @@ public class InfinityGridItem : UIItem
     /// </summary>
     protected void InitExtensionWindow<T>(int count) where T : ExtensionWindowItem
     {
-        Transform window = GetExtWnd(_extWndIndex);
+        Transform window = GetExtWnd(_selectExtWndIndex);
         if (window == null)
             return;
 
