@@ -349,22 +349,52 @@ public class MainItemDlg : UIForm
         return OpenItemByKind(itemKind, 0f);
     }
 
+    /// <summary>
+    /// The slot button of itemKind, when its row is on screen.
+    /// </summary>
+    public GameObject FindControlByKind(int itemKind)
+    {
+        int slot;
+        ItemGridItem gridItem = FindGridItem(itemKind, out slot);
+        return gridItem != null ? gridItem.GetItemControl(slot) : null;
+    }
+
+    /// <summary>
+    /// The use button of the row holding itemKind, when that row is on screen.
+    /// </summary>
+    public GameObject FindUseButtonByKind(int itemKind)
+    {
+        int slot;
+        ItemGridItem gridItem = FindGridItem(itemKind, out slot);
+        return gridItem != null ? gridItem.GetUseButton() : null;
+    }
+
     private bool OpenItemByKind(int itemKind, float sliderValue)
     {
-        KeyValuePair<int, int> index = FindItem(itemKind);
-        if (index.Key < 0 || _gridItem == null || _gridItem._rollingObjManager == null)
-            return false;
-
-        RollingObject rollingObject = _gridItem._rollingObjManager.RollingObjList.Find(obj => obj._idx == index.Key);
-        if (rollingObject == null || rollingObject._obj == null)
-            return false;
-
-        ItemGridItem gridItem = rollingObject._obj.GetComponent<ItemGridItem>();
+        int slot;
+        ItemGridItem gridItem = FindGridItem(itemKind, out slot);
         if (gridItem == null)
             return false;
 
-        gridItem.OpenItem(index.Value, sliderValue);
+        gridItem.OpenItem(slot, sliderValue);
         return true;
+    }
+
+    /// <summary>
+    /// The row on screen that holds itemKind, and its slot; null when it is not on screen.
+    /// </summary>
+    private ItemGridItem FindGridItem(int itemKind, out int slot)
+    {
+        KeyValuePair<int, int> index = FindItem(itemKind);
+        slot = index.Value;
+        if (index.Key < 0 || _gridItem == null || _gridItem._rollingObjManager == null)
+            return null;
+
+        RollingObject rollingObject = _gridItem._rollingObjManager.RollingObjList.Find(obj => obj._idx == index.Key);
+        if (rollingObject == null || rollingObject._obj == null)
+            return null;
+
+        return rollingObject._obj.GetComponent<ItemGridItem>();
     }
 
     #endregion

@@ -562,6 +562,23 @@ public class UIForm : MonoBehaviour
         BindEvent(control, pCallBack);
     }
 
+    /// <summary>
+    /// As BindEvent&lt;T&gt;(pEnum, pCallBack), on the ComponentIdx-th T of the control (the
+    /// first is 0).
+    /// </summary>
+    protected void BindEvent<T>(Enum pEnum, EventDelegate.Callback pCallBack, int ComponentIdx) where T : Component
+    {
+        Transform pTrans = this.GetTransform(pEnum);
+        if (null == pTrans)
+            return;
+
+        T[] controls = pTrans.GetComponents<T>();
+        if (controls.Length <= ComponentIdx)
+            return;
+
+        BindEvent(controls[ComponentIdx], pCallBack);
+    }
+
     protected void BindEvent<T>(Enum pEnum, UIEventListener.VoidDelegate pCallBack) where T : Component
     {
         Transform pTrans = this.GetTransform(pEnum);
