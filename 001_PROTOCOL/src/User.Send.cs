@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FlatBuffers;
 using PROTOCOL;
-using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 
@@ -53,7 +52,7 @@ public partial class User
 	/// </summary>
 	public void SendGS_MISSILE_DELETE_REQ(int missileKind, int count)
 	{
-		MISSILE_INFO info = NrTSingleton<Territory>.Instance.GetMissileData(missileKind);
+		var info = NrTSingleton<Territory>.Instance.GetMissileData(missileKind);
 		int current = (info != null) ? info.i32Cnt : 0;
 		NFlatBufferBuilder.SendBytes<GS_MISSILE_DELETE_REQ>(ePACKET_ID.GS_MISSILE_DELETE_REQ, ePACKET_ID.GS_MISSILE_DELETE_ACK,
 			() => GS_MISSILE_DELETE_REQ.CreateGS_MISSILE_DELETE_REQ(NFlatBufferBuilder.FBB, UID, missileKind, current, count));
@@ -64,7 +63,7 @@ public partial class User
 	/// </summary>
 	public void SendGS_UNIT_DELETE_REQ(int unitKind, int count)
 	{
-		UNIT_INFO info = NrTSingleton<Territory>.Instance.GetUnitData(unitKind);
+		var info = NrTSingleton<Territory>.Instance.GetUnitData(unitKind);
 		int current = (info != null) ? info.i32Cnt : 0;
 		NFlatBufferBuilder.SendBytes<GS_UNIT_DELETE_REQ>(ePACKET_ID.GS_UNIT_DELETE_REQ, ePACKET_ID.GS_UNIT_DELETE_ACK,
 			() => GS_UNIT_DELETE_REQ.CreateGS_UNIT_DELETE_REQ(NFlatBufferBuilder.FBB, UID, unitKind, current, count));
@@ -102,17 +101,17 @@ public partial class User
 	}
 
 	/// <summary>
-	/// Asks for the first page of the guild list, with no name filter. With showLoadingSpin the
-	/// spinner waits for the answer.
+	/// Asks for the first page of the guild list, with no name filter; option goes to SendBytes as
+	/// its last argument.
 	/// </summary>
-	public void Send_GS_GUILD_LIST_REQ(bool showLoadingSpin)
+	public void Send_GS_GUILD_LIST_REQ(bool option)
 	{
 		NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GS_GUILD_LIST_REQ, ePACKET_ID.GS_GUILD_LIST_ACK, () =>
 		{
 			VectorOffset masterName = GS_GUILD_LIST_REQ.CreateMasterNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
 			VectorOffset guildName = GS_GUILD_LIST_REQ.CreateGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
 			return GS_GUILD_LIST_REQ.CreateGS_GUILD_LIST_REQ(NFlatBufferBuilder.FBB, 1, masterName, guildName, (sbyte)0, (sbyte)0);
-		}, showLoadingSpin);
+		}, option);
 	}
 
 	/// <summary>
