@@ -196,7 +196,7 @@ namespace GameLogic
 			///	<param name="result"></param>
 			///	
 			///	<return>flag if $result is valid or not</return>
-			public bool GetFigure( int kind, int situation, eBUFF_TARGET target, out BuffUnit result )
+			public bool GetFigure( int kind, int situation, eBUFF_TARGET target, ref BuffUnit result )
 			{
 				// The result starts at zero, so callers get a zeroed unit even when the method
 				// returns false.

@@ -12,6 +12,7 @@ namespace GameLogic.BuffEx
         SHIP = 3,
         CARRIER = 4,
         SQUADRON = 5,
+        HOLDER_USER = USER, BH_USER = USER, BH_SHIP = SHIP, BH_CARRIER = CARRIER, BH_SQUDRON = SQUADRON,
     };
     /// <summary>
     /// Situations are single bits and can be OR-combined into one mask; NONE is one, not zero, so
@@ -46,6 +47,7 @@ namespace GameLogic.BuffEx
         OWNER = 0,
         ENEMY = 1,
         ALLIENCE = 2,
+        TARGET_FRIENDLY = OWNER, TARGET_DEBUFF = ENEMY,
     };
     public enum eBUFF_TYPE : int
     {
