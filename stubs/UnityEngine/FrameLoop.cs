@@ -251,7 +251,8 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
         {
-            s_Invokes.Add(new InvokeEntry { Owner = owner, Method = method, Time = Time.time + Math.Max(0f, delay), Repeat = repeat });
+            // A repeat rate of 0 calls once, as Invoke does.
+            s_Invokes.Add(new InvokeEntry { Owner = owner, Method = method, Time = Time.time + Math.Max(0f, delay), Repeat = repeat == 0f ? -1f : repeat });
         }
 
         internal static void CancelInvokesOf(MonoBehaviour owner, string method)
@@ -274,7 +275,6 @@ namespace UnityEngine
                 if (i.Time > Time.time) continue;
                 if (!b.gameObject.activeInHierarchy && i.Repeat < 0f) { s_Invokes.Remove(i); continue; }
                 if (i.Repeat > 0f) i.Time += i.Repeat;
-                else if (i.Repeat == 0f) i.Time = Time.time + Time.deltaTime;
                 else s_Invokes.Remove(i);
                 if (!b.gameObject.activeInHierarchy) continue;
                 var m = Messages.FindNoArg(b.GetType(), i.Method);

@@ -28,6 +28,7 @@ namespace UnityEngine
                 m_Awoken = true;
                 CallMessage("Awake");
                 if (m_Destroyed) return;
+                active = m_GameObject.activeInHierarchy;
             }
             bool shouldRun = active && enabled && m_Awoken;
             if (shouldRun && !m_EnabledState)
