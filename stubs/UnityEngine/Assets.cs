@@ -307,7 +307,7 @@ namespace UnityEngine
                 foreach (string f in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
                 {
                     string file = f;
-                    b.m_Files[Path.GetRelativePath(folder, f).Replace('\\', '/').ToLowerInvariant()] = () => File.ReadAllBytes(file);
+                    b.m_Files[AssetName(Path.GetRelativePath(folder, f))] = () => File.ReadAllBytes(file);
                 }
             }
             else
@@ -317,7 +317,7 @@ namespace UnityEngine
                 {
                     if (e.FullName.EndsWith("/")) continue;
                     ZipArchiveEntry entry = e;
-                    b.m_Files[e.FullName.Replace('\\', '/').ToLowerInvariant()] = () =>
+                    b.m_Files[AssetName(e.FullName)] = () =>
                     {
                         using (Stream s = entry.Open())
                         using (var ms = new MemoryStream()) { s.CopyTo(ms); return ms.ToArray(); }
@@ -327,6 +327,13 @@ namespace UnityEngine
             b.isStreamedSceneAssetBundle = b.m_Files.Count > 0 && new List<string>(b.m_Files.Keys).TrueForAll(k => k.EndsWith(".unity"));
             s_Open.Add(b);
             return b;
+        }
+
+        // A file's asset name: its path in lower case ("x.prefab.json" names the prefab "x.prefab").
+        private static string AssetName(string path)
+        {
+            string n = path.Replace('\\', '/').ToLowerInvariant();
+            return n.EndsWith(".prefab.json") ? n.Substring(0, n.Length - 5) : n;
         }
 
         public static AssetBundle LoadFromFile(string path) { return LoadFromFile(path, 0u, 0UL); }
@@ -394,7 +401,7 @@ namespace UnityEngine
             if (m_Files.ContainsKey(n)) return n;
             foreach (string k in m_Files.Keys)
             {
-                string bare = k.EndsWith(".prefab.json") ? k.Substring(0, k.Length - 12) : k.Substring(0, k.Length - Path.GetExtension(k).Length);
+                string bare = k.Substring(0, k.Length - Path.GetExtension(k).Length);
                 if (bare == n || Path.GetFileName(k) == n || Path.GetFileName(bare) == n) return k;
             }
             return null;
@@ -410,7 +417,7 @@ namespace UnityEngine
             if (k == null) return null;
             string cacheKey = type.FullName + "|" + k;
             if (m_Loaded.TryGetValue(cacheKey, out Object o) && o) return o;
-            o = AssetFactory.Build(k, k.EndsWith(".prefab.json") ? ".prefab" : Path.GetExtension(k), m_Files[k], type, null);
+            o = AssetFactory.Build(k, Path.GetExtension(k), m_Files[k], type, null);
             if (o != null) m_Loaded[cacheKey] = o;
             return o;
         }

@@ -7,6 +7,8 @@
 // In "values", a member of an Object type takes "@" (the root), "@A/B" (an object by path below the root)
 // or "@A/B:Type" (a component there), or else an asset path that Resources loads.
 // The loaded prefab is an asset: outside the scene, its scripts never wake; Instantiate makes live copies.
+// As in the engine, Instantiate copies what is serialized: for the game's own scripts that is public fields
+// and [SerializeField] fields, so a description sets those (properties suit the stand-ins' components).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
