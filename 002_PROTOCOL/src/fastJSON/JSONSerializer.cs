@@ -193,7 +193,10 @@ namespace fastJSON
                 return target;
             }
 
-            object obj = Activator.CreateInstance(type, true);
+            // A type with no constructor taking nothing is made without running one.
+            object obj = type.IsValueType || type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             Dictionary<string, myPropInfo> props = Reflection.GetProperties(type);
             foreach (KeyValuePair<string, object> e in dict)
             {
