@@ -78,4 +78,29 @@ public partial class Territory
         Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo(NrTSingleton<User>.Instance.CARRIERID);
         return carrier != null ? GetCarrierTier(carrier.m_iCarrierKind) : 0;
     }
+
+    /// <summary>
+    /// The looping sounds of the territory's ground (its cliffs and shore), which the territory
+    /// map carries: they play while effect sounds are on, and stop on request.
+    /// </summary>
+    public void PlaySound_GroundCliff(bool is_play)
+    {
+        UnityEngine.GameObject root = GameMain.Instance != null ? GameMain.Instance.GetMapData(typeof(TerritoryStage)) : null;
+        if (root == null)
+            return;
+        foreach (UnityEngine.AudioSource source in root.GetComponentsInChildren<UnityEngine.AudioSource>(true))
+        {
+            if (!source.loop)
+                continue;
+            if (is_play && AudioManager.Instance.GetPlaySFXOption())
+            {
+                if (!source.isPlaying)
+                    source.Play();
+            }
+            else
+            {
+                source.Stop();
+            }
+        }
+    }
 }
