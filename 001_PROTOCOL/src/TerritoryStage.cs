@@ -55,6 +55,7 @@ public class TerritoryStage : CoState
         PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 
         TerritoryUnit.VisibleAllModel(true);
+        NrTSingleton<Territory>.Instance.PlaySound_GroundCliff(true);
 
         yield return StageUtility.ClearMemory(1);
         yield return null;
