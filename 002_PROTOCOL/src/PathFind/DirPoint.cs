@@ -4,7 +4,7 @@ namespace PathFind
     {
         public enum DIR : byte
         {
-            N = 0, NE, E, SE, S, SW, W, NW, NO_DIR, MAX = NO_DIR
+            N = 0, NE, E, SE, S, SW, W, NW, NO_DIR, MAX = NO_DIR, CNT = NO_DIR
         };
 
         internal DIR dir;
