@@ -38,8 +38,12 @@ public class InfinityGridItem : UIItem
 
     private Transform _extensionWindow;
     private bool _extensionWindowSearched;
-    private int _extWndIndex;
+    /// <summary>
+    /// The extension window last opened (its index).
+    /// </summary>
+    protected int _selectExtWndIndex;
     private Vector2 _offset = Vector2.zero;
+    private bool _offsetChanged = false;
     private List<ExtensionWindowItem> _extWndItems = new List<ExtensionWindowItem>();
 
     public override void BindControls()
@@ -134,7 +138,7 @@ public class InfinityGridItem : UIItem
     /// </summary>
     protected virtual void SetExtensionWindow()
     {
-        Transform window = GetExtWnd(_extWndIndex);
+        Transform window = GetExtWnd(_selectExtWndIndex);
         if (window == null || window.gameObject.activeInHierarchy == false)
             return;
 
@@ -168,7 +172,7 @@ public class InfinityGridItem : UIItem
             }
 
             root.gameObject.SetActive(true);
-            _extWndIndex = index;
+            _selectExtWndIndex = index;
 
             UpdateExtWindowItem();
         }
@@ -196,7 +200,7 @@ public class InfinityGridItem : UIItem
     /// </summary>
     protected void ToggleExtensionWindow()
     {
-        int index = bmg != null ? bmg.ExtWndIndex : _extWndIndex;
+        int index = bmg != null ? bmg.ExtWndIndex : _selectExtWndIndex;
         Transform window = GetExtWnd(index);
 
         bool isOpen = ExtensionWindow != null && ExtensionWindow.gameObject.activeSelf && (window == null || window.gameObject.activeSelf);
@@ -226,7 +230,7 @@ public class InfinityGridItem : UIItem
     /// </summary>
     protected void InitExtensionWindow<T>(int count) where T : ExtensionWindowItem
     {
-        Transform window = GetExtWnd(_extWndIndex);
+        Transform window = GetExtWnd(_selectExtWndIndex);
         if (window == null)
             return;
 
@@ -349,6 +353,8 @@ public class InfinityGridItem : UIItem
             root.gameObject.SetActive(false);
         }
 
+        if (_offset != Vector2.zero)
+            _offsetChanged = true;
         _offset = Vector2.zero;
     }
 
@@ -368,7 +374,7 @@ public class InfinityGridItem : UIItem
     /// <summary>
     /// Offset = size of the open window along the grid's axis plus the grid's window margin
     /// (top + bottom, or left + right). The fixed height from SetExtWndHeight is used unless the
-    /// grid measures windows by itself (autoExtWndHeight). The grid lays its rows out again.
+    /// grid measures windows by itself (autoExtWndHeight).
     /// </summary>
     private void UpdateExtWndOffset()
     {
@@ -400,7 +406,19 @@ public class InfinityGridItem : UIItem
             return;
 
         _offset = offset;
+        _offsetChanged = true;
+    }
 
+    /// <summary>
+    /// The grid lays its rows out again after a window changed size. This waits for the end of
+    /// the frame, since a row's data is often set while the grid is rolling through its rows.
+    /// </summary>
+    private void LateUpdate()
+    {
+        if (_offsetChanged == false)
+            return;
+
+        _offsetChanged = false;
         if (_parentGrid != null && _parentGrid._rollingObjManager != null)
             _parentGrid.UpdateOffset();
     }

@@ -1,7 +1,6 @@
 using Framework.CFSM;
 using System.Collections;
 using UnityEngine;
-using SolmeVio.AudioManager;
 
 /// <summary>
 /// Territory state: the home base. Restarts the territory sound and UI, shows the territory map
@@ -47,7 +46,6 @@ public class TerritoryStage : CoState
 
     public override void OnClear()
     {
-        NrTSingleton<Territory>.Instance.PlaySound_GroundCliff(false);
         _InitComplete = false;
     }
 
@@ -57,7 +55,6 @@ public class TerritoryStage : CoState
         PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 
         TerritoryUnit.VisibleAllModel(true);
-        NrTSingleton<Territory>.Instance.PlaySound_GroundCliff(true);
 
         yield return StageUtility.ClearMemory(1);
         yield return null;

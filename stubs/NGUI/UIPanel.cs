@@ -20,8 +20,6 @@ public class UIPanel : UIRect
 	/// <summary>Called when the clip offset or the panel's position moves the clip region.</summary>
 	public OnClippingMoved onClipMove;
 
-	public static List<UIPanel> list = new List<UIPanel>();
-
 	[System.NonSerialized] public List<UIWidget> widgets = new List<UIWidget>();
 
 	public RenderQueue renderQueue = RenderQueue.Automatic;
@@ -44,25 +42,10 @@ public class UIPanel : UIRect
 		set { mAlpha = Mathf.Clamp01(value); }
 	}
 
-	/// <summary>This panel's alpha times the alpha of the panels above it.</summary>
-	public float finalAlpha
-	{
-		get
-		{
-			Transform parent = cachedTransform.parent;
-			UIPanel above = parent != null ? NGUITools.FindInParents<UIPanel>(parent) : null;
-			return above != null ? mAlpha * above.finalAlpha : mAlpha;
-		}
-	}
-
 	public int depth
 	{
 		get { return mDepth; }
-		set
-		{
-			mDepth = value;
-			list.Sort((a, b) => a.mDepth.CompareTo(b.mDepth));
-		}
+		set { mDepth = value; }
 	}
 
 	public UIDrawCall.Clipping clipping
@@ -70,8 +53,6 @@ public class UIPanel : UIRect
 		get { return mClipping; }
 		set { mClipping = value; }
 	}
-
-	public bool hasClipping { get { return mClipping == UIDrawCall.Clipping.SoftClip || mClipping == UIDrawCall.Clipping.TextureMask; } }
 
 	/// <summary>Clip rectangle before the offset: centre x, centre y, width, height.</summary>
 	public Vector4 baseClipRegion
@@ -241,21 +222,11 @@ public class UIPanel : UIRect
 		mLastPos = cachedTransform.localPosition;
 	}
 
-	protected override void OnEnable()
-	{
-		if (!list.Contains(this)) list.Add(this);
-		list.Sort((a, b) => a.mDepth.CompareTo(b.mDepth));
-	}
-
-	protected override void OnDisable()
-	{
-		list.Remove(this);
-	}
 }
 
 public class UIRoot : MonoBehaviour
 {
-	public static List<UIRoot> list = new List<UIRoot>();
+	static readonly List<UIRoot> list = new List<UIRoot>();
 
 	public int manualWidth = 1280;
 	public int manualHeight = 720;

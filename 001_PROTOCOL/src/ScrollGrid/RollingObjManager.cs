@@ -391,7 +391,7 @@ namespace ScrollGrid
                 return;
 
             // 확장창 사용의 경우 오름차순 정렬 해줍니다.
-            if(scrollInfo.extensionWindow != SerializeInfo.ExtWndOpenOption.Zero)
+            if(scrollInfo.extensionWindow != SerializeInfo.ExtWndOpenOption.None)
                 AscendingSort();
 
             // 구현부에서 아이템 사이즈가 각각일 수 있으니 idx로 정렬 하여 시작점을 찾습니다.
@@ -431,7 +431,7 @@ namespace ScrollGrid
                 bool bIsChangeBility = IsChangeability(dataMgr, ExcludeObj, ref dataInfo, ref fWidth, ref fHeight);
 
                 //확장창이 Off인 경우
-                if(scrollInfo.extensionWindow == SerializeInfo.ExtWndOpenOption.Zero)
+                if(scrollInfo.extensionWindow == SerializeInfo.ExtWndOpenOption.None)
                 {
                     if (bFlexible)
                     {
@@ -511,6 +511,25 @@ namespace ScrollGrid
                     vNextPosition += addPosition;
                 }
             }
+        }
+
+        /// <summary>
+        /// Place of a row while rows can open extension windows: its cell in a fixed grid from
+        /// the start position (maxPerLine rows a line). The windows opened above it are added by
+        /// Reposition from the accumulated offsets. vSepocPosition keeps the last place given.
+        /// </summary>
+        private void Reposition_ExtensionWindow(ref RollingObject rollingObj, ref SerializeInfo scrollInfo, ref Vector3 vSepocPosition, ref Vector3 vNextPosition)
+        {
+            Vector3 start = _owner._standardObjManager.GetStartPosition();
+            int line = rollingObj._idx / scrollInfo.maxPerLine;
+            int column = rollingObj._idx % scrollInfo.maxPerLine;
+            float z = rollingObj._obj.transform.localPosition.z;
+
+            vNextPosition = (scrollInfo.arrangement == Arrangement.Horizontal)
+                ? new Vector3(start.x + (scrollInfo.cellWidth * line), -scrollInfo.cellHeight * column, z)
+                : new Vector3(scrollInfo.cellWidth * column, start.y - (scrollInfo.cellHeight * line), z);
+
+            vSepocPosition = vNextPosition;
         }
 
         #region Changeability
