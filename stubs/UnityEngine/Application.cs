@@ -140,6 +140,8 @@ namespace UnityEngine
             ExitCode = exitCode;
         }
 
+        internal static void ResetQuit() { QuitRequested = false; ExitCode = 0; }
+
         public static bool CanStreamedLevelBeLoaded(string levelName) { return true; }
         public static bool CanStreamedLevelBeLoaded(int levelIndex) { return levelIndex >= 0; }
         public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback callback) { return false; }

@@ -139,6 +139,7 @@ namespace UnityEngine
         private static string RootNow { get { return Root ?? Path.Combine(Application.dataPath, "Resources"); } }
 
         internal static IEnumerable<Object> LoadedAssets() { return s_Loaded.ToArray(); }
+        internal static void Forget() { s_Cache.Clear(); s_Loaded.Clear(); }
 
         // The shipped files whose path without extension is the resource path (case-insensitive).
         private static List<string> FilesFor(string path)

@@ -164,10 +164,14 @@ namespace UnityEngine
             DestroyAll();
         }
 
-        /// <summary>Destroys every object and forgets all scheduled work; time starts again (for tests).</summary>
+        /// <summary>
+        /// Destroys every object and forgets all scheduled work, input, loaded assets and unsaved player
+        /// prefs; time and scenes start again (for tests).
+        /// </summary>
         public static void Reset()
         {
             DestroyAll();
+            s_Behaviours.Clear();
             s_Coroutines.Clear();
             s_Invokes.Clear();
             s_Destroys.Clear();
@@ -176,6 +180,10 @@ namespace UnityEngine
             Exceptions.Clear();
             Time.Reset();
             SceneManagement.SceneManager.ResetScenes();
+            Input.ResetAll();
+            Resources.Forget();
+            PlayerPrefs.Forget();
+            Application.ResetQuit();
         }
 
         private static void DestroyAll()

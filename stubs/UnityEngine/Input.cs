@@ -145,6 +145,14 @@ namespace UnityEngine
         /// <summary>The touches the next frames see (an empty array for none).</summary>
         public static void SetTouches(params Touch[] touches) { s_Touches = touches ?? new Touch[0]; }
 
+        internal static void ResetAll()
+        {
+            s_Held.Clear(); s_Down.Clear(); s_Up.Clear(); s_Axes.Clear();
+            s_Touches = new Touch[0];
+            mousePosition = Vector3.zero;
+            EndFrame();
+        }
+
         // Called by the frame loop after a frame: one-frame states end.
         internal static void EndFrame()
         {

@@ -78,7 +78,6 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = go;
             go.m_Components.Add(c);
-            if (c is Behaviour b) FrameLoop.Register(b);
             return c;
         }
 
