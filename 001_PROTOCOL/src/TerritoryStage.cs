@@ -46,7 +46,6 @@ public class TerritoryStage : CoState
 
     public override void OnClear()
     {
-        NrTSingleton<Territory>.Instance.PlaySound_GroundCliff(false);
         _InitComplete = false;
     }
 
