@@ -50,10 +50,17 @@ namespace UnityEngine
                 foreach (Type t in components) AddComponent(t);
         }
 
-        internal static List<GameObject> AllLive()
+        internal static List<GameObject> AllLive() { return new List<GameObject>(s_All); }
+
+        // The first live object that matches, without copying the list (the test changes nothing).
+        private static GameObject First(Func<GameObject, bool> test)
         {
-            s_All.RemoveAll(g => g.m_Destroyed);
-            return new List<GameObject>(s_All);
+            for (int i = 0; i < s_All.Count; i++)
+            {
+                GameObject go = s_All[i];
+                if (!go.m_Destroyed && test(go)) return go;
+            }
+            return null;
         }
 
         internal List<Component> ComponentsSnapshot() { return new List<Component>(m_Components); }
@@ -372,17 +379,13 @@ namespace UnityEngine
                 }
                 return null;
             }
-            foreach (GameObject go in AllLive())
-                if (go.name == name && go.activeInHierarchy) return go;
-            return null;
+            return First(go => go.name == name && go.activeInHierarchy);
         }
 
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject go in AllLive())
-                if (go.m_Tag == tag && go.activeInHierarchy) return go;
-            return null;
+            return First(go => go.m_Tag == tag && go.activeInHierarchy);
         }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
