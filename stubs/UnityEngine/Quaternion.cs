@@ -72,16 +72,17 @@ namespace UnityEngine
             get
             {
                 Matrix4x4 m = Matrix4x4.Rotate(this);
-                float sx = Mathf.Clamp(-m.m12, -1f, 1f);
-                float ex = (float)Math.Asin(sx);
+                float cx = (float)Math.Sqrt(m.m02 * m.m02 + m.m22 * m.m22);
+                float ex = (float)Math.Atan2(-m.m12, cx);
                 float ey, ez;
-                if (Math.Abs(sx) < 0.9999f)
+                if (cx > 1e-6f)
                 {
                     ey = (float)Math.Atan2(m.m02, m.m22);
                     ez = (float)Math.Atan2(m.m10, m.m11);
                 }
                 else
                 {
+                    // Looking straight up or down: the turn about z folds into y.
                     ey = (float)Math.Atan2(-m.m20, m.m00);
                     ez = 0f;
                 }
