@@ -112,8 +112,8 @@ public class CarrierUpgradeDlg : UIForm
 		item.SetActive(false);
 		list = new List<object>();
 		_customGrid.Init(list, item);
-		SetActive(Components.Scroll_Detail, active: false);
-		SetActive(Components.NeedResource, active: false);
+		SetActive(Components.Scroll_Detail, false);
+		SetActive(Components.NeedResource, false);
 	}
 
 	public override void BindUIControls()
@@ -200,7 +200,7 @@ public class CarrierUpgradeDlg : UIForm
 
 	public void SetCarrierInfo()
 	{
-		SetActive(Components.Upgrade_Arrow, active: true);
+		SetActive(Components.Upgrade_Arrow, true);
 		SetText(Components.Label_Name01, NTextManager.Instance.GetText(NrNextCarrierInfo.Name));
 		SetText(Components.Label_Tier02, PublicUIMethod.GetLevelString(curCarrierInfo.m_iCarrierLevel));
 		SetText(Components.Label_Tier02_Next1, PublicUIMethod.GetLevelString(NrNextCarrierInfo.Level));

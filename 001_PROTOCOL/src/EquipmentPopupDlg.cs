@@ -160,8 +160,8 @@ public class EquipmentPopupDlg : UIForm
 	/// </summary>
 	public void SetEquipInfoData(PROTOCOL.COMMON.EQUIPMENT_INFO select, PROTOCOL.COMMON.EQUIPMENT_INFO equip)
 	{
-		SetActive(Components.Select_UnequippedItem, isActive: false);
-		SetActive(Components.Select_EquippedItem, isActive: false);
+		SetActive(Components.Select_UnequippedItem, false);
+		SetActive(Components.Select_EquippedItem, false);
 		if (select == null && equip == null)
 		{
 			return;
@@ -172,7 +172,7 @@ public class EquipmentPopupDlg : UIForm
 		{
 			if (equip != null)
 			{
-				SetActive(Components.Select_UnequippedItem, isActive: true);
+				SetActive(Components.Select_UnequippedItem, true);
 				PublicUIMethod.UpdateEquipAppearance(GetControl<UISprite>(Components.Sprite_Item_1), GetControl<UILabel>(Components.Label_ItemName_1), select);
 				SetText(Components.Label_equip_tier_1, PublicUIMethod.GetEquipTierName(select._grade));
 				SetTextColor(Components.Label_equip_tier_1, Datas.TierColorInfo.GetTextColor(select._grade));
@@ -181,15 +181,15 @@ public class EquipmentPopupDlg : UIForm
 			}
 			else
 			{
-				SetActive(Components.Select_EquippedItem, isActive: true);
+				SetActive(Components.Select_EquippedItem, true);
 				if (select._state == 1)
 				{
-					SetActive(Components.Label_equip_3, isActive: true);
+					SetActive(Components.Label_equip_3, true);
 					SetText(Components.Label_Button_Use_3, NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_REMOVE"));
 				}
 				else
 				{
-					SetActive(Components.Label_equip_3, isActive: false);
+					SetActive(Components.Label_equip_3, false);
 					SetText(Components.Label_Button_Use_3, NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_EQUIP"));
 				}
 				SetText(Components.Label_equip_tier_3, PublicUIMethod.GetEquipTierName(select._grade));

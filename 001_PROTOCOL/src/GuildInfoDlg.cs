@@ -243,7 +243,7 @@ public class GuildInfoDlg : UIForm
 		// comparison hides it only for a guild whose own ID is also 0.
 		if (NrTSingleton<User>.Instance.GUILDID != 0)
 		{
-			SetActive(Components.Button_GuildMake, isVisible: false);
+			SetActive(Components.Button_GuildMake, false);
 		}
 		else
 		{
@@ -438,7 +438,7 @@ public class GuildInfoDlg : UIForm
 	/// </summary>
 	private void ShowOccupyCity(Guild guild)
 	{
-		SetActive(Components.City, isVisible: false);
+		SetActive(Components.City, false);
 		if (guild == null)
 		{
 			return;
@@ -452,19 +452,19 @@ public class GuildInfoDlg : UIForm
 			if (occupationCityList > 0)
 			{
 				Datas.TradecityInfoData ddata = Datas.TradecityInfo.Find(occupationCityList);
-				SetActive(Components.City_Item_1 + i, isVisible: true);
+				SetActive(Components.City_Item_1 + i, true);
 				SetText(Components.Label_City_1 + i, ValtaNix.NTextManager.Instance.GetText(ddata.Name));
 				num++;
 			}
 		}
 		if (0 < num)
 		{
-			SetActive(Components.City, isVisible: true);
+			SetActive(Components.City, true);
 		}
 		// Hides the remaining slots up to the fifth.
 		for (int j = num; j < 5; j++)
 		{
-			SetActive(Components.City_Item_1 + j, isVisible: false);
+			SetActive(Components.City_Item_1 + j, false);
 		}
 		// A nonzero city kind with a table row shows the container even when the occupied list is
 		// empty.
@@ -474,7 +474,7 @@ public class GuildInfoDlg : UIForm
 			Datas.TradecityInfoData ddata2 = Datas.TradecityInfo.Find(occupationCityKind);
 			if (ddata2 != null)
 			{
-				SetActive(Components.City, isVisible: true);
+				SetActive(Components.City, true);
 				SetText(Components.Label_City, ValtaNix.NTextManager.Instance.GetText(ddata2.Name));
 			}
 		}

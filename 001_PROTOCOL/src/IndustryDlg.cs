@@ -411,8 +411,8 @@ public class IndustryDlg : UIForm
 		GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Oil);
 		GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Silver);
 		GetControl<UILabel>(Components.Label_Cash).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Gold);
-		SetActive(Components.TierInfo, active: false);
-		SetActive(Components.NeedSilver, active: false);
+		SetActive(Components.TierInfo, false);
+		SetActive(Components.NeedSilver, false);
 		timeLeft = GetControl<UILabel>(Components.Label_TimeLeft);
 		_progressBar = GetControl<UIProgressBar>(Components.ProgressBar_Timeleft);
 	}
@@ -456,13 +456,13 @@ public class IndustryDlg : UIForm
 
 	private void BindButtonPress(int slotIndex)
 	{
-		SetActive((Components)(87 + slotIndex), active: true);
+		SetActive((Components)(87 + slotIndex), true);
 		GetControl<TweenAlpha>((Components)(87 + slotIndex)).ResetToBeginning();
 	}
 
 	private void BindButtonRelease(int slotIndex)
 	{
-		SetActive((Components)(87 + slotIndex), active: false);
+		SetActive((Components)(87 + slotIndex), false);
 	}
 
 	public override void Open()
@@ -472,14 +472,14 @@ public class IndustryDlg : UIForm
 		_workshop = new WorkShop();
 		UpdateButtons();
 		GetControl<UISprite>(Components.Button_Production).spriteName = PublicUIMethod.GetSpriteNameUIButton(isRedButton: false);
-		SetActive(Components.ProgressBar_Timeleft, active: false);
-		SetActive(Components.FX_UI_Screen_Off, active: true);
-		SetActive(Components.FX_UI_Screen_Off_loop, active: true);
-		SetActive(Components.FX_UI_Slot_ing, active: false);
-		SetActive(Components.FX_UI_Screen_On, active: false);
-		SetActive(Components.FX_UI_Holo_On, active: false);
-		SetActive(Components.FX_UI_Bright_On, active: false);
-		SetActive(Components.FX_UI_Timeleft, active: false);
+		SetActive(Components.ProgressBar_Timeleft, false);
+		SetActive(Components.FX_UI_Screen_Off, true);
+		SetActive(Components.FX_UI_Screen_Off_loop, true);
+		SetActive(Components.FX_UI_Slot_ing, false);
+		SetActive(Components.FX_UI_Screen_On, false);
+		SetActive(Components.FX_UI_Holo_On, false);
+		SetActive(Components.FX_UI_Bright_On, false);
+		SetActive(Components.FX_UI_Timeleft, false);
 		SetTabButton(eEquipType.Head);
 		NrTSingleton<Territory>.Instance.PlaySound_GroundCliff(is_play: false);
 		// This must run after SetTabButton, because InitSlotLock indexes by equipType - 1, and
@@ -545,7 +545,7 @@ public class IndustryDlg : UIForm
 		// Reaching zero only hides the bar. uiState stays CRAFTING until SetCompletedState runs.
 		if (num <= 0)
 		{
-			SetActive(Components.ProgressBar_Timeleft, active: false);
+			SetActive(Components.ProgressBar_Timeleft, false);
 			_progressBar.value = 0f;
 		}
 		else
@@ -594,9 +594,9 @@ public class IndustryDlg : UIForm
 		// needSilver starts at 200 but is reset to 0 here. That lets the production button show as
 		// affordable until a tier reply arrives.
 		needSilver = 0;
-		SetActive(Components.TierInfo, active: false);
-		SetActive(Components.NeedSilver, active: false);
-		SetActive(Components.Sprite_Itemicon, active: false);
+		SetActive(Components.TierInfo, false);
+		SetActive(Components.NeedSilver, false);
+		SetActive(Components.Sprite_Itemicon, false);
 		for (int j = 0; j < 6; j++)
 		{
 			SetText((Components)(47 + j), string.Empty);
@@ -604,7 +604,7 @@ public class IndustryDlg : UIForm
 		}
 		SetText(Components.Label_Time, PublicMethod.TimeToString(0L));
 		GetControl<UISprite>(Components.Button_Production).spriteName = PublicUIMethod.GetSpriteNameUIButton(isRedButton: false);
-		SetActive(Components.Sprite_Defaulticon, active: true);
+		SetActive(Components.Sprite_Defaulticon, true);
 	}
 
 	private void ClickSlot(short optionSlotNum)
@@ -842,8 +842,8 @@ public class IndustryDlg : UIForm
 		{
 			control.enabled = true;
 		}
-		SetActive(Components.TierInfo, active: true);
-		SetActive(Components.NeedSilver, active: true);
+		SetActive(Components.TierInfo, true);
+		SetActive(Components.NeedSilver, true);
 		GetControl<UILabel>(Components.Label_Time).text = PublicMethod.TimeToString(ack.NeedTime);
 		GetControl<UILabel>(Components.Label_NeedSilver).text = PublicUIMethod.ThousandSeparateString(needSilver);
 		if (ack.RatiosLength == 0)
@@ -946,15 +946,15 @@ public class IndustryDlg : UIForm
 			return;
 		}
 		uiState = eUIState.CRAFTING;
-		SetActive(Components.FX_UI_Screen_Off, active: false);
-		SetActive(Components.FX_UI_Screen_Off_loop, active: false);
-		SetActive(Components.FX_UI_Slot_ing, active: true);
-		SetActive(Components.FX_UI_Screen_On, active: true);
-		SetActive(Components.FX_UI_Holo_On, active: true);
-		SetActive(Components.FX_UI_Bright_On, active: true);
-		SetActive(Components.FX_UI_Timeleft, active: true);
-		SetActive(Components.ProgressBar_Timeleft, active: true);
-		SetActive(Components.TierInfo, active: false);
+		SetActive(Components.FX_UI_Screen_Off, false);
+		SetActive(Components.FX_UI_Screen_Off_loop, false);
+		SetActive(Components.FX_UI_Slot_ing, true);
+		SetActive(Components.FX_UI_Screen_On, true);
+		SetActive(Components.FX_UI_Holo_On, true);
+		SetActive(Components.FX_UI_Bright_On, true);
+		SetActive(Components.FX_UI_Timeleft, true);
+		SetActive(Components.ProgressBar_Timeleft, true);
+		SetActive(Components.TierInfo, false);
 		SetTabButton((eEquipType)_workInfo.KIND);
 		// The server packs six 16-bit material kinds into two longs. Value[0] holds slots 0 to 3
 		// and Value[1] holds slots 4 and 5. For example, slot 2 uses shift 32, so the code masks
@@ -1026,10 +1026,10 @@ public class IndustryDlg : UIForm
 		switch (uiState)
 		{
 		case eUIState.MATERIAL_SETTING:
-			SetActive(Components.Button_ItemImm, active: false);
-			SetActive(Components.Button_ImmProduction, active: false);
-			SetActive(Components.Button_Confirm, active: false);
-			SetActive(Components.Button_Production, active: true);
+			SetActive(Components.Button_ItemImm, false);
+			SetActive(Components.Button_ImmProduction, false);
+			SetActive(Components.Button_Confirm, false);
+			SetActive(Components.Button_Production, true);
 			// An equal amount of silver counts as enough.
 			if (IsEnoughSilver(needSilver, NrTSingleton<User>.Instance.Silver))
 			{
@@ -1044,10 +1044,10 @@ public class IndustryDlg : UIForm
 			break;
 		case eUIState.CRAFTING:
 		{
-			SetActive(Components.Button_ItemImm, active: true);
-			SetActive(Components.Button_ImmProduction, active: true);
-			SetActive(Components.Button_Production, active: false);
-			SetActive(Components.Button_Confirm, active: false);
+			SetActive(Components.Button_ItemImm, true);
+			SetActive(Components.Button_ImmProduction, true);
+			SetActive(Components.Button_Production, false);
+			SetActive(Components.Button_Confirm, false);
 			if (CanItemAccelaration(_workInfo.IDX))
 			{
 				SetSpriteColor(Components.Sprite_ItemImm, Color.white);
@@ -1072,10 +1072,10 @@ public class IndustryDlg : UIForm
 			break;
 		}
 		case eUIState.DONE:
-			SetActive(Components.Button_Production, active: false);
-			SetActive(Components.Button_ImmProduction, active: false);
-			SetActive(Components.Button_ItemImm, active: false);
-			SetActive(Components.Button_Confirm, active: true);
+			SetActive(Components.Button_Production, false);
+			SetActive(Components.Button_ImmProduction, false);
+			SetActive(Components.Button_ItemImm, false);
+			SetActive(Components.Button_Confirm, true);
 			break;
 		}
 	}
@@ -1083,19 +1083,19 @@ public class IndustryDlg : UIForm
 	internal void SetCompletedState(EQUIPMENT_INFO equipmentInfo)
 	{
 		uiState = eUIState.DONE;
-		SetActive(Components.FX_UI_Screen_Off, active: true);
-		SetActive(Components.FX_UI_Screen_Off_loop, active: true);
-		SetActive(Components.FX_UI_Slot_ing, active: false);
-		SetActive(Components.FX_UI_Screen_On, active: false);
-		SetActive(Components.FX_UI_Holo_On, active: false);
-		SetActive(Components.FX_UI_Bright_On, active: false);
-		SetActive(Components.FX_UI_Timeleft, active: false);
+		SetActive(Components.FX_UI_Screen_Off, true);
+		SetActive(Components.FX_UI_Screen_Off_loop, true);
+		SetActive(Components.FX_UI_Slot_ing, false);
+		SetActive(Components.FX_UI_Screen_On, false);
+		SetActive(Components.FX_UI_Holo_On, false);
+		SetActive(Components.FX_UI_Bright_On, false);
+		SetActive(Components.FX_UI_Timeleft, false);
 		UpdateButtons();
 		_equipmentInfo = equipmentInfo;
-		SetActive(Components.NeedSilver, active: false);
+		SetActive(Components.NeedSilver, false);
 		CraftEquipmentAppearanceInfoData craftEquipmentAppearanceInfoData = CraftEquipmentAppearanceInfo.Find((int)equipmentInfo._image);
-		SetActive(Components.Sprite_Defaulticon, active: false);
-		SetActive(Components.Sprite_Itemicon, active: true);
+		SetActive(Components.Sprite_Defaulticon, false);
+		SetActive(Components.Sprite_Itemicon, true);
 		SetSprite(Components.Sprite_Itemicon, craftEquipmentAppearanceInfoData.Icon);
 		UpdateMaterialOption();
 	}

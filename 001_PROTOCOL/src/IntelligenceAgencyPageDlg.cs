@@ -316,16 +316,16 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 			Datas.TreasureCollectionInfoData fromSkillKind = Datas.TreasureCollectionInfo.GetFromSkillKind(skill.Kind);
 			GetControl<UILabel>(Components.Label_Bonus).text = TreasureCollectionInfoExtention.FullSkillComment(fromSkillKind, _selectedInfo.skillLevel);
 			GetControl<UISprite>(Components.Sprite_Illust).color = Color.white;
-			SetActive(Components.FX_display_Flare, act: true);
-			SetActive(Components.FX_Deco, act: true);
+			SetActive(Components.FX_display_Flare, true);
+			SetActive(Components.FX_Deco, true);
 		}
 		else
 		{
 			GetControl<UILabel>(Components.Label_Bonus).text = NTextManager.Instance.GetText("UI_TREASURE_DETAIL_DESC1");
 			// 64 of 255 per channel at full alpha, roughly a quarter of the normal brightness.
 			GetControl<UISprite>(Components.Sprite_Illust).color = new Color32(64, 64, 64, byte.MaxValue);
-			SetActive(Components.FX_display_Flare, act: false);
-			SetActive(Components.FX_Deco, act: false);
+			SetActive(Components.FX_display_Flare, false);
+			SetActive(Components.FX_Deco, false);
 		}
 		// Rebind resets the animator, so the clip restarts from its first frame on every
 		// selection.

@@ -99,8 +99,8 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 	public void SetText_For_DailyEventExplain(string[] texts)
 	{
 		SetText(Components.Label_Title, ValtaNix.NTextManager.Instance.GetText("UI_DAILY_EVENT_EXPLAIN"));
-		SetActive(Components.Label_Lv, act: false);
-		SetActive(Components.Label_Skilleffect, act: false);
+		SetActive(Components.Label_Lv, false);
+		SetActive(Components.Label_Skilleffect, false);
 		List<object> list = new List<object>();
 		// A blank line closes a group: numbering restarts at 1 and the last row draws a separator.
 		// "a\nb\n\nc" gives rows 1, 2 (with line), 1.

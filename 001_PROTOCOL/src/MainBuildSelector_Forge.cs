@@ -41,13 +41,13 @@ public class MainBuildSelector_Forge : MainBuildSelectDlg.MainBuildSelector
 		if (instance.GetBuildLevelFromKind(22) >= 24 && _canWork())
 		{
 			_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_02, Click_Button3);
-			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, value: true);
+			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, true);
 			_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_02, "icon_Workshop");
 			_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_02, ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_MENU_FORGE_CRAFT_WEAPON"));
 		}
 		else
 		{
-			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, value: true);
+			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
 			_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "icon_Workshop");
 			_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_MENU_FORGE_CRAFT_WEAPON"));
 			AttachBuildUpgrade(22, MainBuildSelectDlg.Components.Button_02);

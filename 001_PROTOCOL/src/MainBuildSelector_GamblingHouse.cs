@@ -54,13 +54,13 @@ public class MainBuildSelector_GamblingHouse : MainBuildSelectDlg.MainBuildSelec
 		if (!_canWork())
 		{
 			_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_03, Click_Button3);
-			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, value: true);
+			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
 			_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "iCon_Casino_Dice");
 			_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, ValtaNix.NTextManager.Instance.GetText("UI_GAMBLEHOUSE_GAME_DICE"));
 			if (GameFramework.Instance.MonthlyStatus && User.EnableShop())
 			{
 				_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_04, Click_Button4);
-				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_04, value: true);
+				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_04, true);
 				_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_04, "icon_MonthlyPackage");
 				_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_04, ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_MENU_LORD_NPC_MONTHLY"));
 			}
@@ -76,25 +76,25 @@ public class MainBuildSelector_GamblingHouse : MainBuildSelectDlg.MainBuildSelec
 			if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(20) >= 24)
 			{
 				_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_02, Click_Button3);
-				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, value: true);
+				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, true);
 				_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_02, "iCon_Casino_Dice");
 				_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_02, ValtaNix.NTextManager.Instance.GetText("UI_GAMBLEHOUSE_GAME_DICE"));
 				if (GameFramework.Instance.MonthlyStatus && User.EnableShop())
 				{
 					_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_03, Click_Button4);
-					_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, value: true);
+					_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
 					_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "icon_MonthlyPackage");
 					_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_MENU_LORD_NPC_MONTHLY"));
 				}
 			}
 			else
 			{
-				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, value: true);
+				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
 				_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "iCon_Casino_Dice");
 				_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, ValtaNix.NTextManager.Instance.GetText("UI_GAMBLEHOUSE_GAME_DICE"));
 				if (GameFramework.Instance.MonthlyStatus && User.EnableShop())
 				{
-					_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_04, value: true);
+					_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_04, true);
 					_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_04, "icon_MonthlyPackage");
 					_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_04, ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_MENU_LORD_NPC_MONTHLY"));
 				}

@@ -80,7 +80,7 @@ public class MainBuildSelector_Hangar : MainBuildSelectDlg.MainBuildSelector
 	{
 		if (IsBuildingLevelMax() && _canWork())
 		{
-			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, value: true);
+			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, true);
 			_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_02, "icon_hangar_admin");
 			_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_02, ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_MENU_HANGAR_MANAGE"));
 			_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_02, Click_Hangar);
@@ -89,7 +89,7 @@ public class MainBuildSelector_Hangar : MainBuildSelectDlg.MainBuildSelector
 			{
 				return;
 			}
-			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, value: true);
+			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
 			_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "icon_allrepair");
 			_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, ValtaNix.NTextManager.Instance.GetText("QUEST_SUBJECT_SQUADRON_REPAIR"));
 			_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_03, Click_Repair);
@@ -100,24 +100,24 @@ public class MainBuildSelector_Hangar : MainBuildSelectDlg.MainBuildSelector
 			// false.
 			if (NrTSingleton<User>.Instance.IsTerrtorySquadronRepairing())
 			{
-				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, value: true);
+				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, true);
 				_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_02, "icon_hangar_admin");
 				_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_02, ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_MENU_HANGAR_MANAGE"));
 				_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_02, Click_Hangar);
-				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, value: true);
+				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
 				_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "icon_allrepair");
 				_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, ValtaNix.NTextManager.Instance.GetText("QUEST_SUBJECT_SQUADRON_REPAIR"));
 				_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_03, Click_Repair);
 			}
 			else
 			{
-				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, value: true);
+				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
 				_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "icon_hangar_admin");
 				_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_MENU_HANGAR_MANAGE"));
 				_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_03, Click_Hangar);
 				if (NrTSingleton<User>.Instance.ShowSquadronRepairButton())
 				{
-					_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_04, value: true);
+					_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_04, true);
 					_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_04, "icon_allrepair");
 					_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_04, ValtaNix.NTextManager.Instance.GetText("QUEST_SUBJECT_SQUADRON_REPAIR"));
 					_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_04, Click_Repair);
@@ -126,14 +126,14 @@ public class MainBuildSelector_Hangar : MainBuildSelectDlg.MainBuildSelector
 		}
 		else
 		{
-			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, value: true);
+			_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
 			_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "icon_hangar_admin");
 			_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_MENU_HANGAR_MANAGE"));
 			_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_03, Click_Hangar);
 			// During an upgrade the repair button depends only on IsTerrtorySquadronRepairing.
 			if (NrTSingleton<User>.Instance.IsTerrtorySquadronRepairing())
 			{
-				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_04, value: true);
+				_mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_04, true);
 				_mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_04, "icon_allrepair");
 				_mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_04, ValtaNix.NTextManager.Instance.GetText("QUEST_SUBJECT_SQUADRON_REPAIR"));
 				_mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_04, Click_Repair);

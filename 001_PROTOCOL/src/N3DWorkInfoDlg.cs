@@ -648,21 +648,21 @@ public class N3DWorkInfoDlg : UIForm
 	{
 		// Captures the current rotation so Update keeps the panel from turning with its parent.
 		createQuaternan = base.gameObject.transform.rotation;
-		SetActive(Components.Course_Move, is_visible: false);
-		SetActive(Components.GuildBuilding, is_visible: false);
-		SetActive(Components.Guild_Request, is_visible: false);
-		SetActive(Components.Group_Progress, is_visible: false);
-		SetActive(Components.FreeWorking, is_visible: false);
-		SetActive(Components.DragBounds, is_visible: false);
-		SetActive(Components.GuildCannonTower, is_visible: false);
-		SetActive(Components.GuildCannon, is_visible: false);
-		SetActive(Components.ShipUpgrade_Gauge, is_visible: false);
-		SetActive(Components.GuildErection, is_visible: false);
-		SetActive(Components.GuildRepair, is_visible: false);
-		SetActive(Components.MealPlace, is_visible: false);
-		SetActive(Components.OccupyIcon, is_visible: false);
-		SetActive(Components.GuildCannonTimer, is_visible: false);
-		SetActive(Components.GuildMineTimer, is_visible: false);
+		SetActive(Components.Course_Move, false);
+		SetActive(Components.GuildBuilding, false);
+		SetActive(Components.Guild_Request, false);
+		SetActive(Components.Group_Progress, false);
+		SetActive(Components.FreeWorking, false);
+		SetActive(Components.DragBounds, false);
+		SetActive(Components.GuildCannonTower, false);
+		SetActive(Components.GuildCannon, false);
+		SetActive(Components.ShipUpgrade_Gauge, false);
+		SetActive(Components.GuildErection, false);
+		SetActive(Components.GuildRepair, false);
+		SetActive(Components.MealPlace, false);
+		SetActive(Components.OccupyIcon, false);
+		SetActive(Components.GuildCannonTimer, false);
+		SetActive(Components.GuildMineTimer, false);
 		// Keeps the dialog subtree on layer C4, the layer the C4 camera and CheckDragble's raycast
 		// use.
 		if (base.transform.FindChildRecursive("N3DWorkInfoDlg").gameObject.layer != LayerMask.NameToLayer("C4"))
@@ -844,28 +844,28 @@ public class N3DWorkInfoDlg : UIForm
 		}
 		else if ((workInfo.Flag & WorkInfoFlag.GuildErection) != 0)
 		{
-			SetActive(Components.GuildErection, is_visible: true);
+			SetActive(Components.GuildErection, true);
 		}
 		else if ((workInfo.Flag & WorkInfoFlag.GuildRepair) != 0)
 		{
-			SetActive(Components.GuildRepair, is_visible: true);
+			SetActive(Components.GuildRepair, true);
 		}
 		else if ((workInfo.Flag & WorkInfoFlag.MealPlace) == 0)
 		{
 			if ((workInfo.Flag & WorkInfoFlag.GuildMineTimer) != 0)
 			{
 				bool hasMineLaunchTime = false;
-				SetActive(Components.GuildMineTimer, is_visible: true);
+				SetActive(Components.GuildMineTimer, true);
 				// A launch window needs complete time after start time. With none, the panel is
 				// destroyed right away instead of showing an empty timer.
 				if (workInfo.GuildCannonLaunchCompleteTime - workInfo.GuildCannonLaunchStartTime > 0)
 				{
 					hasMineLaunchTime = true;
-					SetActive(Components.MineLaunch_Time, is_visible: true);
+					SetActive(Components.MineLaunch_Time, true);
 				}
 				else
 				{
-					SetActive(Components.MineLaunch_Time, is_visible: false);
+					SetActive(Components.MineLaunch_Time, false);
 				}
 				if (hasMineLaunchTime)
 				{
@@ -879,16 +879,16 @@ public class N3DWorkInfoDlg : UIForm
 			else if ((workInfo.Flag & WorkInfoFlag.GuildCannonTimer) != 0)
 			{
 				bool hasCannonLaunchTime = false;
-				SetActive(Components.GuildCannonTimer, is_visible: true);
-				SetActive(Components.Rotation_Time, is_visible: false);
+				SetActive(Components.GuildCannonTimer, true);
+				SetActive(Components.Rotation_Time, false);
 				if (workInfo.GuildCannonLaunchCompleteTime - workInfo.GuildCannonLaunchStartTime > 0)
 				{
 					hasCannonLaunchTime = true;
-					SetActive(Components.Launch_Time, is_visible: true);
+					SetActive(Components.Launch_Time, true);
 				}
 				else
 				{
-					SetActive(Components.Launch_Time, is_visible: false);
+					SetActive(Components.Launch_Time, false);
 				}
 				if (hasCannonLaunchTime)
 				{
@@ -985,7 +985,7 @@ public class N3DWorkInfoDlg : UIForm
 			remainSec = PublicMethod.leftUTCDueDay(workInfo.ProgressCompleteTime_UTC);
 			if (slider_Time == null || remainSec <= 0)
 			{
-				SetActive(Components.Slider_Time, is_visible: false);
+				SetActive(Components.Slider_Time, false);
 			}
 			else
 			{
@@ -1018,7 +1018,7 @@ public class N3DWorkInfoDlg : UIForm
 		{
 			if (remainSec <= 0)
 			{
-				SetActive(Components.MineLaunch_Time, is_visible: false);
+				SetActive(Components.MineLaunch_Time, false);
 				if (WorkInfo.completedFunc != null)
 				{
 					WorkInfo.completedFunc();
@@ -1053,7 +1053,7 @@ public class N3DWorkInfoDlg : UIForm
 		{
 			if (remainSec <= 0)
 			{
-				SetActive(Components.Launch_Time, is_visible: false);
+				SetActive(Components.Launch_Time, false);
 			}
 			else
 			{
@@ -1535,8 +1535,8 @@ public class N3DWorkInfoDlg : UIForm
 
 	public void HideGuildSupportButton()
 	{
-		SetActive(Components.Guild_Support, is_visible: false);
-		SetActive(Components.Guild_Request, is_visible: false);
+		SetActive(Components.Guild_Support, false);
+		SetActive(Components.Guild_Request, false);
 	}
 
 	/// <summary>
@@ -1545,7 +1545,7 @@ public class N3DWorkInfoDlg : UIForm
 	/// </summary>
 	public void ActiveGuildSupportButton()
 	{
-		SetActive(Components.Guild_Support, is_visible: true);
+		SetActive(Components.Guild_Support, true);
 		base.gameObject.SetActive(value: true);
 	}
 }

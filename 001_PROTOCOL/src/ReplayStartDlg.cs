@@ -180,12 +180,12 @@ public class ReplayStartDlg : UIForm
 		};
 		System.Action<Components, string> SetUserName = delegate(Components comp, string name)
 		{
-			SetActive(comp, b: true);
+			SetActive(comp, true);
 			SetText(comp, name);
 		};
 		System.Action<Components, int> SetUserLevel = delegate(Components comp, int level)
 		{
-			SetActive(comp, b: true);
+			SetActive(comp, true);
 			SetText(comp, string.Format("{0}{1}", PublicUIMethod.GetLevelString(), level));
 		};
 		SetUserInfo(_ally.m_uid, _ally.m_lordname, _ally.m_guildname, _ally.m_lordImageID);
@@ -196,7 +196,7 @@ public class ReplayStartDlg : UIForm
 		SetUserName(Components.Label_EnemyName, wrapName);
 		SetUserLevel(Components.Label_EnemyLevel, _enemy.m_lordlevel);
 		SetEnemyImage(wrapType, wrapImageID);
-		SetActive(Components.Back_Collider, b: true);
+		SetActive(Components.Back_Collider, true);
 	}
 
 	/// <summary>

@@ -184,13 +184,13 @@ public class ShipUpgradePopupDlg : UIForm
 				// UpgradeType 1 uses the red frame; every other type uses the blue one.
 				if (shipUpgradeInfoData.UpgradeType == 1)
 				{
-					SetActive(Components.Frame_Red, active: true);
-					SetActive(Components.Frame_Blue, active: false);
+					SetActive(Components.Frame_Red, true);
+					SetActive(Components.Frame_Blue, false);
 				}
 				else
 				{
-					SetActive(Components.Frame_Red, active: false);
-					SetActive(Components.Frame_Blue, active: true);
+					SetActive(Components.Frame_Red, false);
+					SetActive(Components.Frame_Blue, true);
 				}
 				SetSprite(Components.Sprite_SkillIcon, shipUpgradeInfoData.Icon);
 			}
