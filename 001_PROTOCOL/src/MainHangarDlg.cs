@@ -123,7 +123,7 @@ public class MainHangarDlg : UIForm
 			TutorialGuide currentGuide = NrTSingleton<TutorialManager>.Instance.CurrentGuide;
 			if (currentGuide != null && currentGuide.Kind == 73)
 			{
-				_GridSquadron.JumpOnTarget(0, scrollView: true);
+				_GridSquadron.JumpOnTarget(0, true);
 			}
 		}
 		PublicUIMethod.MainUI(on: false, up_On: true, PublicUIMethod.MAIN_UI_STATE.FREE);
@@ -281,11 +281,11 @@ public class MainHangarDlg : UIForm
 			num3++;
 		}
 		_GridSquadron.InsertRange(0, list);
-		_GridSquadron.JumpOnTarget(0, scrollView: true);
+		_GridSquadron.JumpOnTarget(0, true);
 		TutorialGuide currentGuide = NrTSingleton<TutorialManager>.Instance.CurrentGuide;
 		if (currentGuide != null && currentGuide.Kind == 73)
 		{
-			_GridSquadron.JumpOnTarget(0, scrollView: true);
+			_GridSquadron.JumpOnTarget(0, true);
 		}
 		_scrollView.ResetPosition();
 		int validSquadronCount = NrTSingleton<User>.Instance.GetValidSquadronCount();
@@ -412,7 +412,7 @@ public class MainHangarDlg : UIForm
 
 	private void FocusToUpgradeableSquadron()
 	{
-		_GridSquadron.JumpOnTarget(0, scrollView: true);
+		_GridSquadron.JumpOnTarget(0, true);
 		// Scans from the end, so the last upgradeable row in the list wins. The jump to row 0
 		// above stays in effect when none qualifies.
 		for (int num = _GridSquadron._dataManager._TotalDataList.Count - 1; num >= 0; num--)
@@ -428,7 +428,7 @@ public class MainHangarDlg : UIForm
 			}
 			if (IsUpgradeSquadron(gridItem_HangarSquadronInfo.HasSquadronInfo))
 			{
-				_GridSquadron.JumpOnTarget(num, scrollView: true);
+				_GridSquadron.JumpOnTarget(num, true);
 				break;
 			}
 		}

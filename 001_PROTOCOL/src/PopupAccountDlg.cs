@@ -39,7 +39,7 @@ public class PopupAccountDlg : UIForm
     public override void BindUIEvents()
     {
         base.BindUIEvents();
-		this.BindEvent<UIButton>(Components.Button_Exit, _Handler: new EventDelegate.Callback(this.Click_Exit));
+		this.BindEvent<UIButton>(Components.Button_Exit, new EventDelegate.Callback(this.Click_Exit));
     }
 
     public override void Init()
@@ -98,9 +98,9 @@ public class PopupAccountDlg : UIForm
         SetText(Components.Label_Three_Confirm_2, ValtaNix.NTextManager.Instance.GetText("UI_LOGIN_BUTTON_FACEBOOK"));
         SetText(Components.Label_Three_Confirm_3, ValtaNix.NTextManager.Instance.GetText("UI_LOGIN_BUTTON_EMAIL"));
         // Buttons are bound each time Open runs, because the layout is chosen at open time.
-        this.BindEvent<UIButton>(Components.Button_Three_Confirm_1, _Handler: new EventDelegate.Callback(this.Click_GoogleLink));
-        this.BindEvent<UIButton>(Components.Button_Three_Confirm_2, _Handler: new EventDelegate.Callback(this.Click_LoginFacebook));
-        this.BindEvent<UIButton>(Components.Button_Three_Confirm_3, _Handler: new EventDelegate.Callback(this.Click_EmailLink));
+        this.BindEvent<UIButton>(Components.Button_Three_Confirm_1, new EventDelegate.Callback(this.Click_GoogleLink));
+        this.BindEvent<UIButton>(Components.Button_Three_Confirm_2, new EventDelegate.Callback(this.Click_LoginFacebook));
+        this.BindEvent<UIButton>(Components.Button_Three_Confirm_3, new EventDelegate.Callback(this.Click_EmailLink));
     }
 
     private void SetTextNBtns_ForIos()
@@ -114,8 +114,8 @@ public class PopupAccountDlg : UIForm
 
         SetText(Components.Label_Two_Confirm_1, ValtaNix.NTextManager.Instance.GetText("UI_LOGIN_BUTTON_FACEBOOK"));
         SetText(Components.Label_Two_Confirm2, ValtaNix.NTextManager.Instance.GetText("UI_LOGIN_BUTTON_EMAIL"));
-        this.BindEvent<UIButton>(Components.Button_Two_Confirm_1, _Handler: new EventDelegate.Callback(this.Click_LoginFacebook));
-        this.BindEvent<UIButton>(Components.Button_Two_Confirm_2, _Handler: new EventDelegate.Callback(this.Click_EmailLink));
+        this.BindEvent<UIButton>(Components.Button_Two_Confirm_1, new EventDelegate.Callback(this.Click_LoginFacebook));
+        this.BindEvent<UIButton>(Components.Button_Two_Confirm_2, new EventDelegate.Callback(this.Click_EmailLink));
     }
 
     private void SetTextNBtns_ForChina()
@@ -128,7 +128,7 @@ public class PopupAccountDlg : UIForm
         SetActive(Components.One_Button, true);
 
         SetText(Components.Label_One_Confirm, ValtaNix.NTextManager.Instance.GetText("UI_LOGIN_BUTTON_EMAIL"));
-        this.BindEvent<UIButton>(Components.Button_One_Confirm, _Handler: new EventDelegate.Callback(this.Click_EmailLink));
+        this.BindEvent<UIButton>(Components.Button_One_Confirm, new EventDelegate.Callback(this.Click_EmailLink));
     }
 
     private void Click_LoginFacebook()

@@ -94,9 +94,9 @@ public class Popup_UpgradeAircraft : UIForm
 
         this.BindEvent<UIButton>(Components.Upgrade_Popup_Btn_Close, new UIEventListener.VoidDelegate(this.OnClick_Return));
         this.BindEvent<UIButton>(Components.Btn_Yes01, new UIEventListener.VoidDelegate(this.OnClick_Return));
-        this.BindEvent<UIButton>(Components.Btn_Upgrade01, _Handler: new EventDelegate.Callback(this.ClickUpgrade));
-        this.BindEvent<UIButton>(Components.Button_Lack, _Handler: new EventDelegate.Callback(this.Click_NotEnoughtItem));
-        this.BindEvent<UIButton>(Components.Back_Collider, _Handler: new EventDelegate.Callback(this.OnClick_EmptySpace));
+        this.BindEvent<UIButton>(Components.Btn_Upgrade01, new EventDelegate.Callback(this.ClickUpgrade));
+        this.BindEvent<UIButton>(Components.Button_Lack, new EventDelegate.Callback(this.Click_NotEnoughtItem));
+        this.BindEvent<UIButton>(Components.Back_Collider, new EventDelegate.Callback(this.OnClick_EmptySpace));
     }
 
 	void OnClick_EmptySpace()

@@ -53,10 +53,10 @@ public class Popup_Warning : UIForm
 
     public override void BindUIEvents()
     {
-        this.BindEvent<UIButton>(Components.Btn_OK, _Handler: new EventDelegate.Callback(this.OnClick_ButtonOK));
-        this.BindEvent<UIButton>(Components.Btn_Cancel, _Handler: new EventDelegate.Callback(this.OnClick_ButtonCancel));
-        this.BindEvent<UIButton>(Components.Btn_Close, _Handler: new EventDelegate.Callback(this.OnClick_ButtonClose));
-        this.BindEvent<UIButton>(Components.Back_Collider, _Handler: new EventDelegate.Callback(this.OnClick_EmptySpace));
+        this.BindEvent<UIButton>(Components.Btn_OK, new EventDelegate.Callback(this.OnClick_ButtonOK));
+        this.BindEvent<UIButton>(Components.Btn_Cancel, new EventDelegate.Callback(this.OnClick_ButtonCancel));
+        this.BindEvent<UIButton>(Components.Btn_Close, new EventDelegate.Callback(this.OnClick_ButtonClose));
+        this.BindEvent<UIButton>(Components.Back_Collider, new EventDelegate.Callback(this.OnClick_EmptySpace));
     }
 
     // 함수가 두개인 이유는 기존 코드 형식을 맞추기 위함이다.
