@@ -113,9 +113,9 @@ namespace Datas
         {
             switch (data.ArmyClass)
             {
-                case (int)eARMY_CLASS_TYPE.CLASS_ARMORED: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACK_ARMORED;
-                case (int)eARMY_CLASS_TYPE.CLASS_TANK: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACK_TANK;
-                case (int)eARMY_CLASS_TYPE.CLASS_ARTILLERY: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACK_ARTILLERY;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_ARMORED: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACK_ARMORED;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_TANK: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACK_TANK;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_ARTILLERY: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACK_ARTILLERY;
             }
 
             return eBUFF_STAT_KIND.ZERO;
@@ -125,9 +125,9 @@ namespace Datas
         {
             switch (data.ArmyClass)
             {
-                case (int)eARMY_CLASS_TYPE.CLASS_ARMORED: return eBUFF_STAT_KIND.BATTLE_TROOP_DEFENSE_ARMORED;
-                case (int)eARMY_CLASS_TYPE.CLASS_TANK: return eBUFF_STAT_KIND.BATTLE_TROOP_DEFENSE_TANK;
-                case (int)eARMY_CLASS_TYPE.CLASS_ARTILLERY: return eBUFF_STAT_KIND.BATTLE_TROOP_DEFENSE_ARTILLERY;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_ARMORED: return eBUFF_STAT_KIND.BATTLE_TROOP_DEFENSE_ARMORED;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_TANK: return eBUFF_STAT_KIND.BATTLE_TROOP_DEFENSE_TANK;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_ARTILLERY: return eBUFF_STAT_KIND.BATTLE_TROOP_DEFENSE_ARTILLERY;
             }
 
             return eBUFF_STAT_KIND.ZERO;
@@ -137,9 +137,9 @@ namespace Datas
         {
             switch (data.ArmyClass)
             {
-                case (int)eARMY_CLASS_TYPE.CLASS_ARMORED: return eBUFF_STAT_KIND.BATTLE_TROOP_HEALTH_ARMORED;
-                case (int)eARMY_CLASS_TYPE.CLASS_TANK: return eBUFF_STAT_KIND.BATTLE_TROOP_HEALTH_TANK;
-                case (int)eARMY_CLASS_TYPE.CLASS_ARTILLERY: return eBUFF_STAT_KIND.BATTLE_TROOP_HEALTH_ARTILLERY;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_ARMORED: return eBUFF_STAT_KIND.BATTLE_TROOP_HEALTH_ARMORED;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_TANK: return eBUFF_STAT_KIND.BATTLE_TROOP_HEALTH_TANK;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_ARTILLERY: return eBUFF_STAT_KIND.BATTLE_TROOP_HEALTH_ARTILLERY;
             }
 
             return eBUFF_STAT_KIND.ZERO;
@@ -149,9 +149,9 @@ namespace Datas
         {
             switch (data.ArmyClass)
             {
-                case (int)eARMY_CLASS_TYPE.CLASS_ARMORED: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACKSPEED_ARMORED;
-                case (int)eARMY_CLASS_TYPE.CLASS_TANK: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACKSPEED_TANK;
-                case (int)eARMY_CLASS_TYPE.CLASS_ARTILLERY: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACKSPEED_ARTILLERY;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_ARMORED: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACKSPEED_ARMORED;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_TANK: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACKSPEED_TANK;
+                case (int)eUNIT_CLASS_TYPE.eUNIT_CLASS_TYPE_ARTILLERY: return eBUFF_STAT_KIND.BATTLE_TROOP_ATTACKSPEED_ARTILLERY;
             }
 
             return eBUFF_STAT_KIND.ZERO;
