@@ -135,6 +135,11 @@ namespace UnityEngine
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type need in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (need != null && GetComponent(need) == null) AddComponent(need);
+            if (componentType.IsAbstract || componentType.IsInterface || !typeof(Component).IsAssignableFrom(componentType))
+            {
+                Debug.LogError("AddComponent asking for invalid type '" + componentType.Name + "'");
+                return null;
+            }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             AttachComponent(c);
             return c;
