@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using PROTOCOL.COMMON;
+using SQLITE.QUERY;
+
+namespace CHAT
+{
+	/// <summary>
+	/// The player's conversations: the one-to-one chats the device keeps in its chat database,
+	/// read once a login and kept up to date here.
+	/// </summary>
+	public class ChatRoomManager : NrTSingleton<ChatRoomManager>
+	{
+		Dictionary<string, NewCntInfo> _personalChats = null;
+
+		private ChatRoomManager()
+		{
+		}
+
+		// The conversations by the key the chat database gives them: both users' ids in hex, the
+		// larger first, so each direction shares one key.
+		static string PersonalKey(long userA, long userB)
+		{
+			return userA > userB ? string.Format("{0:X}{1:x}", userA, userB) : string.Format("{0:X}{1:x}", userB, userA);
+		}
+
+		Dictionary<string, NewCntInfo> PersonalChats
+		{
+			get
+			{
+				if (_personalChats == null)
+				{
+					var query = new Query_GetPersonalChatList(NrTSingleton<User>.Instance.UID);
+					query.Excute();
+					_personalChats = query.ChatList;
+				}
+				return _personalChats;
+			}
+		}
+
+		/// <summary>
+		/// The conversation with that user; one with no chat (LastSendTime 0) when there is none.
+		/// </summary>
+		public NewCntInfo GetPersonalChat(long userId)
+		{
+			NewCntInfo chat;
+			PersonalChats.TryGetValue(PersonalKey(userId, NrTSingleton<User>.Instance.UID), out chat);
+			return chat;
+		}
+
+		/// <summary>
+		/// True when any conversation has chats not read yet.
+		/// </summary>
+		public bool HasNewPersonalChat()
+		{
+			foreach (NewCntInfo chat in PersonalChats.Values)
+			{
+				if (chat.newCnt > 0)
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Deletes the conversation with that user, from the device too.
+		/// </summary>
+		public void RemovePersonalChat(long userId)
+		{
+			long uid = NrTSingleton<User>.Instance.UID;
+			new Query_RemovePersonalChat(DEFINE.GameDefine.eCHAT_CATEGORY.PERSONAL, uid, userId, uid).Excute();
+			PersonalChats.Remove(PersonalKey(userId, uid));
+		}
+
+		/// <summary>
+		/// Forgets the conversations; the next look reads them again.
+		/// </summary>
+		public void Clear()
+		{
+			_personalChats = null;
+		}
+	}
+}
