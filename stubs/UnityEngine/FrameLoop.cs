@@ -164,10 +164,14 @@ namespace UnityEngine
             DestroyAll();
         }
 
-        /// <summary>Destroys every object and forgets all scheduled work; time starts again (for tests).</summary>
+        /// <summary>
+        /// Destroys every object and forgets all scheduled work, input, loaded assets and unsaved player
+        /// prefs; time and scenes start again (for tests).
+        /// </summary>
         public static void Reset()
         {
             DestroyAll();
+            s_Behaviours.Clear();
             s_Coroutines.Clear();
             s_Invokes.Clear();
             s_Destroys.Clear();
@@ -176,6 +180,10 @@ namespace UnityEngine
             Exceptions.Clear();
             Time.Reset();
             SceneManagement.SceneManager.ResetScenes();
+            Input.ResetAll();
+            Resources.Forget();
+            PlayerPrefs.Forget();
+            Application.ResetQuit();
         }
 
         private static void DestroyAll()
@@ -251,7 +259,8 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
         {
-            s_Invokes.Add(new InvokeEntry { Owner = owner, Method = method, Time = Time.time + Math.Max(0f, delay), Repeat = repeat });
+            // A repeat rate of 0 calls once, as Invoke does.
+            s_Invokes.Add(new InvokeEntry { Owner = owner, Method = method, Time = Time.time + Math.Max(0f, delay), Repeat = repeat == 0f ? -1f : repeat });
         }
 
         internal static void CancelInvokesOf(MonoBehaviour owner, string method)
@@ -274,7 +283,6 @@ namespace UnityEngine
                 if (i.Time > Time.time) continue;
                 if (!b.gameObject.activeInHierarchy && i.Repeat < 0f) { s_Invokes.Remove(i); continue; }
                 if (i.Repeat > 0f) i.Time += i.Repeat;
-                else if (i.Repeat == 0f) i.Time = Time.time + Time.deltaTime;
                 else s_Invokes.Remove(i);
                 if (!b.gameObject.activeInHierarchy) continue;
                 var m = Messages.FindNoArg(b.GetType(), i.Method);
