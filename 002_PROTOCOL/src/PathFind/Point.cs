@@ -78,7 +78,7 @@ namespace PathFind
         public static int Abs(int v) { return v < 0 ? -v : v; }
 
         /// <summary>Nearest cell index, halves away from zero.</summary>
-        public static short Round(float v) { return (short)Math.Round(v, MidpointRounding.AwayFromZero); }
+        public static short Round(double v) { return (short)Math.Round(v, MidpointRounding.AwayFromZero); }
     }
 
     /// <summary>
