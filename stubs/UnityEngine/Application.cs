@@ -147,10 +147,20 @@ namespace UnityEngine
         public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback callback) { return false; }
         public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
+        [ThreadStatic] private static bool s_InLogHandler;
+
+        // A handler that logs again is not called again for that message; one that throws is reported on the console.
         internal static void RaiseLog(string text, string stack, LogType type)
         {
-            logMessageReceived?.Invoke(text, stack, type);
-            logMessageReceivedThreaded?.Invoke(text, stack, type);
+            if (s_InLogHandler) return;
+            s_InLogHandler = true;
+            try
+            {
+                logMessageReceived?.Invoke(text, stack, type);
+                logMessageReceivedThreaded?.Invoke(text, stack, type);
+            }
+            catch (Exception e) { Console.Error.WriteLine("[Exception] in a log handler: " + e); }
+            finally { s_InLogHandler = false; }
         }
 
         internal static void RaiseQuitting() { quitting?.Invoke(); }
