@@ -97,7 +97,8 @@ namespace UnityEngine
         public float Progress;
         private readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
 
-        public void Start(string method, string url, byte[] body, IDictionary<string, string> headers, int timeoutSeconds, Action onDone)
+        // onBody runs on the worker once the answer is in, before isDone turns true; onDone right after.
+        public void Start(string method, string url, byte[] body, IDictionary<string, string> headers, int timeoutSeconds, Action onBody, Action onDone)
         {
             string target = WebAccess.Map(url);
             Task.Run(async () =>
@@ -143,8 +144,12 @@ namespace UnityEngine
                 finally
                 {
                     Progress = 1f;
-                    Done = true;
-                    onDone?.Invoke();
+                    try { onBody?.Invoke(); }
+                    finally
+                    {
+                        Done = true;
+                        onDone?.Invoke();
+                    }
                 }
             });
         }
@@ -173,7 +178,7 @@ namespace UnityEngine
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
-            m_X.Start(postData == null ? "GET" : "POST", url, postData, headers, 0, null);
+            m_X.Start(postData == null ? "GET" : "POST", url, postData, headers, 0, null, null);
         }
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
@@ -402,8 +407,7 @@ namespace UnityEngine.Networking
                     try { downloadHandler.Receive(x.Body); }
                     catch (Exception e) { x.Error = e.Message; }
                 }
-                op.FinishFromThread();
-            });
+            }, op.FinishFromThread);
             return m_Op;
         }
         [Obsolete("use SendWebRequest")]
