@@ -48,7 +48,17 @@ namespace UnityEngine
                 return (object)m_Parent == null ? local : m_Parent.localToWorldMatrix * local;
             }
         }
-        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
+        // The inverse of each level's TRS, composed (a zero scale falls back to the general inverse).
+        public Matrix4x4 worldToLocalMatrix
+        {
+            get
+            {
+                Vector3 s = m_LocalScale;
+                if (s.x == 0f || s.y == 0f || s.z == 0f) return localToWorldMatrix.inverse;
+                Matrix4x4 inv = Matrix4x4.Scale(new Vector3(1f / s.x, 1f / s.y, 1f / s.z)) * Matrix4x4.Rotate(Quaternion.Inverse(m_LocalRotation)) * Matrix4x4.Translate(-m_LocalPosition);
+                return (object)m_Parent == null ? inv : inv * m_Parent.worldToLocalMatrix;
+            }
+        }
 
         public Vector3 position
         {
