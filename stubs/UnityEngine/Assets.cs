@@ -221,8 +221,13 @@ namespace UnityEngine
         }
 
         public static T GetBuiltinResource<T>(string path) where T : Object { return (T)AssetFactory.Placeholder(path, typeof(T)); }
-        public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjectsOfType(type, true); }
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfType<T>(true); }
+        public static Object[] FindObjectsOfTypeAll(Type type) { return new List<Object>(Object.Live(type, true, true)).ToArray(); }
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            var l = new List<T>();
+            foreach (Object o in Object.Live(typeof(T), true, true)) l.Add((T)o);
+            return l.ToArray();
+        }
 
         public static void UnloadAsset(Object assetToUnload)
         {

@@ -135,7 +135,10 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type type, bool includeInactive) { return new List<Object>(Live(type, includeInactive)).ToArray(); }
 
         // The live game objects and their components of the given type; active ones only unless asked.
-        internal static IEnumerable<Object> Live(Type type, bool includeInactive)
+        internal static IEnumerable<Object> Live(Type type, bool includeInactive) { return Live(type, includeInactive, false); }
+
+        // ... and, when asked, the loaded assets too (Resources.FindObjectsOfTypeAll).
+        internal static IEnumerable<Object> Live(Type type, bool includeInactive, bool includeAssets)
         {
             foreach (GameObject go in GameObject.AllLive())
             {
@@ -147,6 +150,7 @@ namespace UnityEngine
                     yield return c;
                 }
             }
+            if (!includeAssets) yield break;
             foreach (Object asset in Resources.LoadedAssets())
                 if (!asset.m_Destroyed && type.IsInstanceOfType(asset) && !(asset is GameObject) && !(asset is Component))
                     yield return asset;
