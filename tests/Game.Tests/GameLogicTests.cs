@@ -141,4 +141,20 @@ public class GameLogicTests
         int enemy = attacking.EnemyCondition.situation;
         Assert.Equal((int)(eBUFF_SITUATION.NONE | eBUFF_SITUATION.DEFENDING_TERRITORY), enemy);
     }
+
+    [Fact]
+    public void DubinsPathRunsStraightWhenAheadAndTurnsHalfACircleToComeBack()
+    {
+        DubinsPath.DubinsGeneratePaths paths = new DubinsPath.DubinsGeneratePaths();
+
+        DubinsPath.OneDubinsPath ahead = paths.GetShortestDubinsPaths(2f, Vector3.zero, 0f, new Vector3(0, 0, 10), 0f);
+        Assert.Equal(10f, ahead.totalLength, 3);
+        Assert.True(Vector3.Distance(new Vector3(0, 0, 5), ahead.GetPosition(0.5f)) < 1e-3f);
+
+        // Facing +z, coming back facing -z four units to the right: a half circle of radius 2.
+        DubinsPath.OneDubinsPath back = paths.GetShortestDubinsPaths(2f, Vector3.zero, 0f, new Vector3(4, 0, 0), Mathf.PI);
+        Assert.Equal(2f * Mathf.PI, back.totalLength, 3);
+        Assert.True(Vector3.Distance(new Vector3(4, 0, 0), back.GetPosition(1f)) < 1e-3f);
+        Assert.True(Vector3.Distance(new Vector3(2, 0, 2), back.GetPosition(0.5f)) < 1e-3f);
+    }
 }
