@@ -1,0 +1,80 @@
+// Stand-in for the game server's user store: the state of one player, kept in memory while the
+// stand-in runs. A new account starts as a new player: a level 1 headquarters with its first
+// buildings, starting resources and gold, no ships or units yet, and the intro read, so the
+// game goes on to the territory.
+using System.Collections.Generic;
+using DEFINE;
+
+namespace Servers
+{
+    public sealed class GameUser
+    {
+        public sealed class Building
+        {
+            public long Idx;
+            public short PosIndex;
+            public int Kind;
+            public int Level;
+        }
+
+        public sealed class Ship
+        {
+            public long ShipID;
+            public int Kind;
+            public int Durability;
+            public int PositionIndex;
+        }
+
+        public const long START_FOOD = 10000;
+        public const long START_IRON = 10000;
+        public const long START_OIL = 10000;
+        public const long START_SILVER = 5000;
+        public const long START_GOLD = 100;
+
+        static readonly int[] s_startBuildings =
+        {
+            GameDefine.KIND_BUILD_CASTLE,
+            GameDefine.KIND_BUILD_FARM,
+            GameDefine.KIND_BUILD_IRON,
+            GameDefine.KIND_BUILD_OIL,
+            GameDefine.KIND_BUILD_SILVERMINE,
+            GameDefine.KIND_BUILD_BARRACK,
+            GameDefine.KIND_BUILD_SHIPYARD,
+        };
+
+        public readonly long Uid;
+        public readonly string AccountID;
+        public string NickName;
+        public short Level = 1;
+        public long Exp;
+        public long Gold = START_GOLD;
+        public long Food = START_FOOD;
+        public long Iron = START_IRON;
+        public long Oil = START_OIL;
+        public long Silver = START_SILVER;
+        public bool ReadIntro = true;
+
+        public readonly List<Building> Buildings = new List<Building>();
+        public readonly Dictionary<int, int> Units = new Dictionary<int, int>();
+        public readonly List<Ship> Ships = new List<Ship>();
+
+        public GameUser(long uid, string accountID)
+        {
+            Uid = uid;
+            AccountID = accountID;
+            NickName = "Captain" + uid;
+
+            // Each starting building stands on its own lot, numbered from 1 in the order above.
+            for (int i = 0; i < s_startBuildings.Length; ++i)
+            {
+                Buildings.Add(new Building
+                {
+                    Idx = uid * 1000 + i + 1,
+                    PosIndex = (short)(i + 1),
+                    Kind = s_startBuildings[i],
+                    Level = 1,
+                });
+            }
+        }
+    }
+}
