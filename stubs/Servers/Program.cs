@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace Servers
 {
-    public sealed class Servers : IDisposable
+    public sealed class StandIns : IDisposable
     {
         public const int DEFAULT_AUTH_PORT = 34000;
         public const int DEFAULT_GAME_PORT = 9000;
@@ -23,13 +23,14 @@ namespace Servers
         /// Starts the three servers on 127.0.0.1; port 0 takes a free port (the Port of each server
         /// tells which). The game server starts first, so the others can name its port.
         /// </summary>
-        public Servers(int authPort, int gamePort, int webPort)
+        public StandIns(int authPort, int gamePort, int webPort)
         {
             // The client encodes the bodies it sends, as the game's setting has it.
             MELLARO.Encrypter.SetIsEncrypt(true);
 
             Web = new WebServer(webPort != 0 ? webPort : FreePort());
-            Game = new GameServer(gamePort, Web);
+            // The web server's answer carries the game server's port as a short.
+            Game = new GameServer(gamePort != 0 ? gamePort : FreePort(), Web);
             Game.Start();
             Web.GamePort = Game.Port;
             Web.Start();
@@ -37,13 +38,26 @@ namespace Servers
             Auth.Start();
         }
 
+        /// <summary>
+        /// A port that no one listens on, below 32768.
+        /// </summary>
         static int FreePort()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
+            Random random = new Random();
+            while (true)
+            {
+                int port = random.Next(20000, short.MaxValue);
+                TcpListener probe = new TcpListener(IPAddress.Loopback, port);
+                try
+                {
+                    probe.Start();
+                    probe.Stop();
+                    return port;
+                }
+                catch (SocketException)
+                {
+                }
+            }
         }
 
         public void Dispose()
@@ -58,7 +72,7 @@ namespace Servers
     {
         public static int Main(string[] args)
         {
-            int authPort = Servers.DEFAULT_AUTH_PORT, gamePort = Servers.DEFAULT_GAME_PORT, webPort = Servers.DEFAULT_WEB_PORT;
+            int authPort = StandIns.DEFAULT_AUTH_PORT, gamePort = StandIns.DEFAULT_GAME_PORT, webPort = StandIns.DEFAULT_WEB_PORT;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 int port = int.Parse(args[i + 1]);
@@ -73,7 +87,7 @@ namespace Servers
                 }
             }
 
-            using (Servers servers = new Servers(authPort, gamePort, webPort))
+            using (StandIns servers = new StandIns(authPort, gamePort, webPort))
             {
                 Console.WriteLine("auth server on 127.0.0.1:{0}, game server on 127.0.0.1:{1}, web server on http://127.0.0.1:{2}/",
                     servers.Auth.Port, servers.Game.Port, servers.Web.Port);
