@@ -91,7 +91,15 @@ namespace Servers
                         if (!ReceiveAll(socket, body))
                             return;
 
-                        Dispatch(socket, (COMMAND)header.Command, body);
+                        try
+                        {
+                            Dispatch(socket, (COMMAND)header.Command, body);
+                        }
+                        catch (Exception e) when (!(e is SocketException || e is ObjectDisposedException))
+                        {
+                            // A packet that can't be read is reported and left unanswered.
+                            Console.WriteLine("[auth] {0} not read: {1}", (COMMAND)header.Command, e.Message);
+                        }
                     }
                 }
             }

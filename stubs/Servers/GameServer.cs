@@ -30,7 +30,9 @@ namespace Servers
 
         /// <summary>
         /// Requests of the loading sequence whose answer holds nothing for a new player: the answer
-        /// is the empty table of the matching _ACK, that is result 0 and empty lists.
+        /// is the empty table of the matching _ACK, that is result 0 and empty lists. The login's
+        /// answer sends the first group, the territory's loading the second; the keep-alive runs
+        /// from then on.
         /// </summary>
         static readonly HashSet<ePACKET_ID> s_emptyAnswers = new HashSet<ePACKET_ID>
         {
@@ -39,6 +41,12 @@ namespace Servers
             ePACKET_ID.GS_TRADECITY_GET_REQ,
             ePACKET_ID.GS_USER_CUSTOMIZED_SHOP_TIME_GET_REQ,
             ePACKET_ID.GS_RANKING_MYRANK_GET_REQ,
+
+            ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_REQ,
+            ePACKET_ID.GS_WORK_USER_COMPLETE_GET_REQ,
+            ePACKET_ID.GS_UNIT_BUNKER_LIST_REQ,
+            ePACKET_ID.GS_SQUADRON_GET_REQ,
+
             ePACKET_ID.GS_KEEP_ALIVE_REQ,
         };
 
@@ -119,7 +127,15 @@ namespace Servers
                             return;
 
                         encrypter.Encode(ref packet, PacketHeader.HEADER_SIZE, header.Size);
-                        Dispatch(socket, (ePACKET_ID)header.PacketId, new ByteBuffer(packet, PacketHeader.HEADER_SIZE));
+                        try
+                        {
+                            Dispatch(socket, (ePACKET_ID)header.PacketId, new ByteBuffer(packet, PacketHeader.HEADER_SIZE));
+                        }
+                        catch (Exception e) when (!(e is SocketException || e is ObjectDisposedException))
+                        {
+                            // A packet that can't be read is reported and left unanswered.
+                            Console.WriteLine("[game] {0} not read: {1}", (ePACKET_ID)header.PacketId, e.Message);
+                        }
                     }
                 }
             }
