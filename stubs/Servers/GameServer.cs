@@ -3,7 +3,7 @@
 // game's generated classes write and read them. It answers the login of an account signed in on
 // the web server with the account's player (a new one on the first login, kept in memory), sends
 // the player's state the way the client's handlers read it (the object list, the territory with
-// its resources, the ships), and answers the requests that the loading sequence sends.
+// its resources, the ships, the items), and answers the requests that the loading sequence sends.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -181,6 +181,7 @@ namespace Servers
             Send(socket, ePACKET_ID.GS_ALL_OBJLIST_NFY, AllObjList(user));
             Send(socket, ePACKET_ID.GS_TERRITORYINFO_NFY, TerritoryInfo(user));
             Send(socket, ePACKET_ID.GS_SHIP_GET_NFY, ShipList(user));
+            Send(socket, ePACKET_ID.GS_USERITEM_NFY, ItemList(user));
         }
 
         static long Now()
@@ -224,6 +225,13 @@ namespace Servers
                 units.Add(UNIT.CreateUNIT(fbb, unit.Key, unit.Value));
             VectorOffset unitVector = GS_ALL_OBJLIST_NFY.CreateUnitInfoVector(fbb, units.ToArray());
 
+            // The lord: the player's captain, with one skill point slot and no battle power yet.
+            VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
+            VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { 0 });
+            Offset<BATTLEPOWER_DATA> power = BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb);
+            Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
+            VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });
+
             VectorOffset nick = GS_ALL_OBJLIST_NFY.CreateSzNickNameVector(fbb, TKString.StringBytes(user.NickName));
 
             GS_ALL_OBJLIST_NFY.StartGS_ALL_OBJLIST_NFY(fbb);
@@ -232,6 +240,8 @@ namespace Servers
             GS_ALL_OBJLIST_NFY.AddUnitCnt(fbb, (short)units.Count);
             GS_ALL_OBJLIST_NFY.AddUnitInfo(fbb, unitVector);
             GS_ALL_OBJLIST_NFY.AddShipCount(fbb, user.Ships.Count);
+            GS_ALL_OBJLIST_NFY.AddLordCnt(fbb, 1);
+            GS_ALL_OBJLIST_NFY.AddLordInfo(fbb, lordVector);
             GS_ALL_OBJLIST_NFY.AddI64Uid(fbb, user.Uid);
             GS_ALL_OBJLIST_NFY.AddUserSN(fbb, user.Uid);
             GS_ALL_OBJLIST_NFY.AddSzNickName(fbb, nick);
@@ -266,6 +276,17 @@ namespace Servers
             VectorOffset shipVector = GS_SHIP_GET_ACK.CreateShipDataInfoVector(fbb, ships);
             Offset<GS_SHIP_GET_ACK> data = GS_SHIP_GET_ACK.CreateGS_SHIP_GET_ACK(fbb, ShipDataInfoOffset: shipVector);
             fbb.Finish(GS_SHIP_GET_NFY.CreateGS_SHIP_GET_NFY(fbb, data).Value);
+            return fbb;
+        }
+
+        static FlatBufferBuilder ItemList(GameUser user)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            List<Offset<ITEM>> items = new List<Offset<ITEM>>();
+            foreach (KeyValuePair<int, int> item in user.Items)
+                items.Add(ITEM.CreateITEM(fbb, item.Key, item.Value));
+            VectorOffset itemVector = GS_USERITEM_NFY.CreateItemInfoVector(fbb, items.ToArray());
+            fbb.Finish(GS_USERITEM_NFY.CreateGS_USERITEM_NFY(fbb, items.Count, itemVector).Value);
             return fbb;
         }
 

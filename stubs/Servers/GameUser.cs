@@ -1,6 +1,6 @@
 // Stand-in for the game server's user store: the state of one player, kept in memory while the
 // stand-in runs. A new account starts as a new player: a level 1 headquarters with its first
-// buildings, starting resources and gold, no ships or units yet, and the intro read, so the
+// buildings, starting resources and gold, no ships, units or items yet, and the intro read, so the
 // game goes on to the territory.
 using System.Collections.Generic;
 using DEFINE;
@@ -57,6 +57,7 @@ namespace Servers
         public readonly List<Building> Buildings = new List<Building>();
         public readonly Dictionary<int, int> Units = new Dictionary<int, int>();
         public readonly List<Ship> Ships = new List<Ship>();
+        public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
 
         public GameUser(long uid, string accountID)
         {

@@ -99,12 +99,14 @@ namespace Game.Tests
                     Assert.True(all.BuildCnt > 0);
                     Assert.Equal(DEFINE.GameDefine.KIND_BUILD_CASTLE, all.GetBuildInfo(0).BuildKind);
                     Assert.Equal(1, all.GetBuildInfo(0).Level);
+                    Assert.NotNull(all.GetLordInfo(0).BattlePower);
 
                     GS_TERRITORYINFO_NFY territory = GS_TERRITORYINFO_NFY.GetRootAsGS_TERRITORYINFO_NFY(connection.Next(ePACKET_ID.GS_TERRITORYINFO_NFY));
                     Assert.Equal(Servers.GameUser.START_FOOD, territory.Food);
 
                     GS_SHIP_GET_NFY ships = GS_SHIP_GET_NFY.GetRootAsGS_SHIP_GET_NFY(connection.Next(ePACKET_ID.GS_SHIP_GET_NFY));
                     Assert.Equal(0, ships.Data.ShipDataInfoLength);
+                    connection.Next(ePACKET_ID.GS_USERITEM_NFY);
 
                     // A loading request gets its answer, and a second login finds the same player.
                     FlatBufferBuilder fbb = new FlatBufferBuilder(16);
