@@ -10,6 +10,7 @@ using ScrollGrid;
 using System;
 using UnityEngine;
 using UserProfile;
+using Common = UserProfile.Common;
 
 /// <summary>
 /// Shows the signed-in character in slot 1 beside the game data found for the other account in slot

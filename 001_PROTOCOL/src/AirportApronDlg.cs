@@ -12,6 +12,7 @@ using PROTOCOL.FLATBUFFERS;
 using System;
 using ScrollGrid;
 using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Dialog for assigning up to three squadrons to fixed defense positions 1 to 3, for either the

@@ -2,6 +2,7 @@ using UnityEngine;
 using Datas;
 using DEFINE;
 using System.Collections.Generic;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// An icon over the airport apron. It stays up while defence squadrons need assigning or healing,

@@ -5,6 +5,7 @@ using DEFINE;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using ValtaNix;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 /// <summary>
 /// Static alert form that tracks incoming fleets, one entry per shipGroupIDX. A single coroutine

@@ -8,6 +8,7 @@ using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
+using Vector3 = UnityEngine.Vector3;
 
 public class AttackOrganizationDlg : UIForm
 {

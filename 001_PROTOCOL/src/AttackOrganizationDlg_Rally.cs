@@ -10,6 +10,7 @@ using UnityEngine;
 using Datas;
 using PROTOCOL.FLATBUFFERS;
 using ValtaNix;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// One dialog both creates and joins rallies. mRallyID decides which: 0 or less means create.

@@ -7,6 +7,7 @@ using PROTOCOL.GAME.ID;
 using UnityEngine;
 using Datas;
 using PROTOCOL.FLATBUFFERS;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Airstrike dialog. A trade-city kind above 0 sends a trade-city strike; otherwise the strike goes

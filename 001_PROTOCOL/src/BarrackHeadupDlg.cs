@@ -6,6 +6,7 @@ using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 #endregion
 
 

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DEFINE;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 public class BattleReplayDlg02 : UIForm
 {

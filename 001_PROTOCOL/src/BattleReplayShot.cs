@@ -3,6 +3,7 @@ using DG.Tweening;
 using System;
 using Datas;
 using Framework.CFSM;
+using Vector3 = UnityEngine.Vector3;
 /// <summary>
 /// Pooled projectile for replays. ShotEnemy re-arms a reused instance, flies it to the target with
 /// a DOTween jump, and hands it back to the recycle pool on a hit or when the flight ends.

@@ -3,6 +3,7 @@ using DG.Tweening;
 using System;
 using Datas;
 using Framework.CFSM;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Pooled replay shot. ShotEnemy only places and arms it and starts no tween, so any motion comes

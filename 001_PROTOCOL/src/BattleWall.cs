@@ -2,6 +2,7 @@ using UnityEngine;
 using DEFINE;
 using Datas;
 using Framework;
+using Vector3 = UnityEngine.Vector3;
 
 public class BattleWall : BattleObject
 {

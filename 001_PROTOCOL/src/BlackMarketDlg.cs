@@ -9,6 +9,7 @@ using System;
 using SAsset;
 using GameLogic.BuffEx;
 using FlatBuffers;
+using Vector3 = UnityEngine.Vector3;
 
 public class BlackMarketDlg : UIForm
 {

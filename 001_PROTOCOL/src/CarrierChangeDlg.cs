@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Lets the player browse their carriers in a centering grid, preview the 3D model and make the

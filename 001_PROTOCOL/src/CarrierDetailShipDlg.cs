@@ -3,6 +3,7 @@ using Datas;
 using UnityEngine;
 using System.Collections.Generic;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 public class CarrierDetailShipDlg : UIForm
 {

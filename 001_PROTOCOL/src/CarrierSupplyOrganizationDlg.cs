@@ -9,6 +9,7 @@ using System;
 using DEFINE;
 using System.Linq;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Dialog for loading ground troops onto the player's own carrier. It lists owned troops, fills

@@ -4,6 +4,7 @@ using PROTOCOL;
 using PROTOCOL.GAME;
 using Datas;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Shows one stored ship as a 3D model with its stats, and offers painting, selling and repair

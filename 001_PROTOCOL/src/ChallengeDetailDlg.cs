@@ -3,6 +3,7 @@ using UnityEngine;
 using Datas;
 using ScrollGrid;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Shows one boss army's ships, troops, total power and rewards. Confirm either summons the army or

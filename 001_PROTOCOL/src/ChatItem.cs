@@ -13,6 +13,8 @@ using Datas;
 using DEFINE;
 using PROTOCOL.COMMON;
 using ValtaNix;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class ChatItem : DynamicGridItem
 {

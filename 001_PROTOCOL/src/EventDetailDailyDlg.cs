@@ -7,6 +7,8 @@ using DEFINE;
 using EVENT;
 using Datas;
 using RANKING;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Daily event screen. Milestone markers are cloned from the Reward_01 template and kept in Points,

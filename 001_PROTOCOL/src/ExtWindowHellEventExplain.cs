@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Text;
 using Datas;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// explain is a text key. It sets the row label and is also passed as the popup title.

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Datas;
 using ValtaNix;
 using PROTOCOL;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// A tier with no items shows points, gold and a box icon. Otherwise it shows up to seven item

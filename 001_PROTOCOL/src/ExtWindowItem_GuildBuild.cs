@@ -9,6 +9,7 @@ using DG.Tweening;
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 길드 건설 목록 창

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using ScrollGrid;
-using Facebook.Unity;
 using DEFINE;
 
 /// <summary>

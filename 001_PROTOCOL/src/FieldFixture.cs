@@ -4,6 +4,8 @@ using GameLogic;
 using GameLogic.Field;
 using NDream;
 using Datas;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Places a fixture on the field map. It registers the fixture's cell footprint with

@@ -6,6 +6,8 @@ using GameLogic.Field;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 미니맵 표시 조정 로직

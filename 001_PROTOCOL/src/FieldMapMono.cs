@@ -11,6 +11,8 @@ using FlatBuffers;
 using PROTOCOL.COMMON;
 using Recycler;
 using Datas;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 [ExecuteInEditMode]
 public class FieldMapMono : MonoBehaviour

@@ -1,6 +1,7 @@
 using DEFINE;
 using Datas;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Floating marker shown over a moving fleet, holding one of three icon slots; it keeps the

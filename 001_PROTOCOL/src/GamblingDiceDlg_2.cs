@@ -6,7 +6,6 @@ using System;
 using PROTOCOL.GAME.ID;
 using FlatBuffers;
 using System.Text;
-using Spine.Unity;
 using DG.Tweening;
 using PROTOCOL.COMMON;
 using DEFINE;

@@ -3,6 +3,8 @@ using UnityEngine;
 using GameLogic.Field;
 using Datas;
 using System.Collections.Generic;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
 {

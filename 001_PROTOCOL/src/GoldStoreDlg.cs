@@ -8,6 +8,7 @@ using Datas;
 using DEFINE;
 using UnityEngine;
 using Dradevo;
+using Vector3 = UnityEngine.Vector3;
 
 #endregion
 

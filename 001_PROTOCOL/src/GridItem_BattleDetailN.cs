@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using UserProfile;
+using Vector3 = UnityEngine.Vector3;
 
 public class GridItem_BattleDetailN : InfinityGridItem
 {

@@ -7,6 +7,7 @@ using DG.Tweening;
 using UnityEngine;
 using NDream;
 using UserProfile;
+using Vector3 = UnityEngine.Vector3;
 
 public class GridItem_BattleDetailN2 : InfinityGridItem
 {

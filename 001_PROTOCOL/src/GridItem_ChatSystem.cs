@@ -11,6 +11,8 @@ using Datas;
 using System.Text;
 using CHAT;
 using NDream;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class GridItem_ChatSystem : InfinityGridItem
 {

@@ -6,6 +6,7 @@ using PROTOCOL.GAME.ID;
 using DEFINE;
 using ValtaNix;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// One cave storage slot entry. info.type picks exactly one of three roots (ship, empty or locked),

@@ -7,6 +7,7 @@ using DEFINE;
 using Datas;
 using GameLogic.BuffEx;
 using PROTOCOL.COMMON;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Grid row for four upgrade slots; slot i uses index i in every control array and in

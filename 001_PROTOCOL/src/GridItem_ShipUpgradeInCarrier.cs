@@ -3,6 +3,7 @@ using ValtaNix;
 using Datas;
 using DEFINE;
 using System.Text;
+using Vector3 = UnityEngine.Vector3;
 
 public class GridItem_ShipUpgradeInCarrier : InfinityGridItem
 {

@@ -6,6 +6,7 @@ using PROTOCOL.FLATBUFFERS;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// A row for one fleet movement. The "my" widgets always show the player's side and the "other"

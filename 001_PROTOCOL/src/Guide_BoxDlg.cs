@@ -3,6 +3,8 @@ using System.Collections;
 using System;
 using ValtaNix;
 using Datas;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Tutorial story dialog. Each tap on the back collider advances the StoryScript by one line, and

@@ -8,6 +8,7 @@ using UnityEngine.Events;
 using PROTOCOL.COMMON;
 
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 
 //길드 정보

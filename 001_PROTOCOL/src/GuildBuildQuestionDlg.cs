@@ -1,7 +1,6 @@
 using UnityEngine;
 using PROTOCOL;
 using DEFINE;
-using Holoville.HOTween;
 using ScrollGrid;
 using ValtaNix;
 using PROTOCOL.GAME.ID;

@@ -4,7 +4,6 @@ using PROTOCOL.GAME;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using DEFINE;
-using Holoville.HOTween;
 using System;
 using System.Text;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using DEFINE;
-using Holoville.HOTween;
 using System;
 using System.Collections.Generic;
 using ScrollGrid;

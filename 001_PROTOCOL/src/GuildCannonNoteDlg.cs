@@ -6,6 +6,8 @@ using PROTOCOL.COMMON;
 using PROTOCOL.GAME.ID;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
+using MAIL_GUILD_OBJECT = PROTOCOL.COMMON.MAIL_GUILD_OBJECT;
+using MAILCONTENTS_GUILD_CANNON = PROTOCOL.COMMON.MAILCONTENTS_GUILD_CANNON;
 
 /// <summary>
 /// Lists guild building and bombardment reports together in one grid, newest first; leaving through

@@ -7,6 +7,8 @@ using DEFINE;
 using FlatBuffers;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class GuildMenuDlg : UIForm
 {

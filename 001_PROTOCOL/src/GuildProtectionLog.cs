@@ -5,6 +5,7 @@ using DEFINE;
 using Datas;
 using ValtaNix;
 using PROTOCOL;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 길드방어력 로그 데이터 할당.

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
+using ASSET = PROTOCOL.COMMON.ASSET;
 
 /// <summary>
 /// Personal guild summary: honour, contribution share, comradeship, depot resources and the last

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Datas;
 using ScrollGrid;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// A rotatable 3D preview of one aircraft, army unit or ship. The caller handles the left/right

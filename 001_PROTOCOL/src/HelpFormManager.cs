@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 
 /// <summary>

@@ -5,6 +5,8 @@ using ScrollGrid;
 using System;
 using System.Collections;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class IGridItem_Mail : InfinityGridItem
 {

@@ -9,6 +9,7 @@ using System;
 using System.Collections;
 using System.Text;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class ItemDisassembleDlg : UIForm
 {

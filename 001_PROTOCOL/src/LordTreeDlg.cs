@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Skill.Tree;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 트리를 뿌릴 버튼 인스턴스를 가진 dlg

@@ -5,6 +5,7 @@ using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using System.Collections.Generic;
 using BATTLE_RESULT = JsonBattle.BATTLE_RESULT;
+using BATTLE_KILLCOUNT = JsonBattle.BATTLE_KILLCOUNT;
 
 /// <summary>
 /// One battle report mail. SetBattleContents rebuilds battleInfo from the flatbuffer report and

@@ -14,6 +14,8 @@ using System.Text;
 using UnityEngine;
 using UserProfile;
 using ITEM_INFO = PROTOCOL.COMMON.ITEM_INFO;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class Mail_BasicPopupDlg : UIForm
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using JsonFx.Json;
 
 public class Mail_BattleDetailDlg : UIForm
 {

@@ -16,6 +16,8 @@ using eMAIL_TYPE = DEFINE.GameDefine.eMAIL_TYPE;
 using eMAIL_CATEGORY = DEFINE.GameDefine.eMAIL_CATEGORY;
 using eBATTLE_TYPE = DEFINE.GameDefine.eBATTLE_TYPE;
 using eRESOURCE_TYPE = DEFINE.GameDefine.eRESOURCE_TYPE;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class Mail_BattleReportDlg : UIForm
 {

@@ -8,6 +8,7 @@ using NFlatBufferBuilder = FlatBuffers.NFlatBufferBuilder;
 using ePACKET_ID = PROTOCOL.GAME.ID.ePACKET_ID;
 using UserProfile;
 using PROTOCOL.FLATBUFFERS;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Dialog for one system mail that carries an equipment reward. It shows the text, the sender, the

@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UserProfile;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// This dialog shows a scouting mail and offers delete, lock, share to guild chat and

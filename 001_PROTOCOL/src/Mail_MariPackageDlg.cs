@@ -5,6 +5,7 @@ using PROTOCOL.FLATBUFFERS;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Mail window for a shop offer. It shows either a package to buy or the gifts attached to the

@@ -13,6 +13,10 @@ using GameLogic.BuffEx;
 using ScrollGrid;
 using PROTOCOL.GAME.ID;
 using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using BUILD_INFO = PROTOCOL.COMMON.BUILD_INFO;
+using ASSET = PROTOCOL.FLATBUFFERS.ASSET;
 
 /// <summary>
 /// Barrack dialog for choosing an infantry tier and a troop count. It keeps CurHireCount within

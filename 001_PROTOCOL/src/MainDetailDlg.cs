@@ -5,6 +5,7 @@ using ScrollGrid;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class MainDetailDlg : UIForm
 {

@@ -8,6 +8,7 @@ using ScrollGrid;
 
 using DEFINE;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Detail dialog for one ship. The ship comes from the current territory object controller, or from

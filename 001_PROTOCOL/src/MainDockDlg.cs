@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Datas;
 using ScrollGrid;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Dock screen that lists owned ships with a non-negative position index and no group. It shows the

@@ -12,6 +12,8 @@ using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using Datas;
 using PROTOCOL.GAME;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class MainFieldSelectDlg : UIForm
 {

@@ -9,6 +9,7 @@ using DEFINE;
 using FlatBuffers;
 using FLATBUFFERS = PROTOCOL.FLATBUFFERS;
 using ID = PROTOCOL.GAME.ID;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Map menu for a tapped carrier. The player's own carrier gets repair, details, base buff, retreat

@@ -10,6 +10,7 @@ using ScrollGrid;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
+using Vector3 = UnityEngine.Vector3;
 
 public class MainForge2Dlg : UIForm
 {

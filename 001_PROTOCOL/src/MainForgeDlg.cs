@@ -13,6 +13,7 @@ using ValtaNix;
 using PROTOCOL.FLATBUFFERS;
 using Datas;
 using FlatBuffers;
+using Vector3 = UnityEngine.Vector3;
 
 
 public class MainForgeDlg : UIForm

@@ -11,6 +11,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 /// <summary>
 /// Item detail popup. Key-box items (Type 1 with UseType 5, 7 or 9) use the "_4" slider, input and

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PROTOCOL;
 using Datas;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Academy overview with six category books. A book opens its category tree, and the running

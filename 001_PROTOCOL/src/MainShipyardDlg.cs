@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Shipyard dialog. It lists buildable ship kinds, shows the selected ship's needs and costs, and

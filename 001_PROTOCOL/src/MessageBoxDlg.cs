@@ -5,6 +5,7 @@ using PROTOCOL;
 using PROTOCOL.COMMON;
 using System;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class MessageBoxDlg : UIForm 
 {

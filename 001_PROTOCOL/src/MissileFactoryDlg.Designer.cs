@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using DG.Tweening;
 using ScrollGrid;
-using Spine.Unity;
-using Spine;
 
 public partial class MissileFactoryDlg : UIForm
 {

@@ -8,12 +8,13 @@ using FlatBuffers;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
 using ScrollGrid;
-using Spine.Unity;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME;
 using Datas;
 using ValtaNix;
 using GameLogic.BuffEx;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public partial class MissileFactoryDlg : UIForm
 {

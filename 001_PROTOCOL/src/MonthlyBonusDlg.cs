@@ -1,5 +1,4 @@
 using Datas;
-using Coffee.UIExtensions;
 using static Dradevo.User;
 using ValtaNix;
 using RSG;

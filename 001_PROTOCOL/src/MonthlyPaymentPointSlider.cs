@@ -6,6 +6,8 @@ using PROTOCOL;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Animated bar for monthly purchase points, with one reward icon per table row placed along it.

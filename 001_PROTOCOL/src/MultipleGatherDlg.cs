@@ -8,6 +8,8 @@ using FlatBuffers;
 using Datas;
 using DEFINE;
 using System;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Dialog for one resource island picked on the field map. It shows its title, the remaining amount

@@ -7,6 +7,7 @@ using System.IO;
 using Datas;
 using PROTOCOL.BASE;
 using CHAT;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Reveals a crafted or reforged item step by step. The grade effect and tier show at once, the

@@ -4,6 +4,7 @@ using PROTOCOL;
 using PROTOCOL.COMMON;
 using System;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Dialog that announces a building unlocked, upgraded or built. StartOpenBuildingEvent runs the

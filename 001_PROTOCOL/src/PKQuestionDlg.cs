@@ -1,5 +1,4 @@
 using UnityEngine;
-using Coffee.UIEffects;
 using DEFINE;
 
 /// <summary>

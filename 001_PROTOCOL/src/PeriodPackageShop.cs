@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using JsonFx.Json;
 using DEFINE;
 using ValtaNix;
 using Assets.Scripts.Network.WAS;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Coffee.UIEffects;
 
 /// <summary>
 /// Static help panel whose only interaction is closing. Unlike PKQuestionDlg, closing it plays no

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JsonFx.Json;
 using Assets.Scripts.Network.WAS;
 
 /// <summary>

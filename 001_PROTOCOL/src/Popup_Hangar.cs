@@ -11,6 +11,7 @@ using ValtaNix.Net;
 using DEFINE;
 using Datas;
 using ScrollGrid;
+using Vector3 = UnityEngine.Vector3;
 
 public class Popup_Hangar : UIForm
 {

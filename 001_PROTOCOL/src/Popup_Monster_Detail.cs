@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ValtaNix;
 using Datas;
 using DEFINE;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Fills two lists for one monster kind: up to four reward items and up to six ship rows.

@@ -2,6 +2,8 @@ using UnityEngine;
 using DEFINE;
 using ValtaNix;
 using Datas;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 교역도시 점령 정보 팝업

@@ -7,6 +7,7 @@ using Datas;
 using System.Globalization;
 using ScrollGrid;
 using DG.Tweening;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Test shop dialog. Rows queued with AddItem go into the grid on Open and are removed in

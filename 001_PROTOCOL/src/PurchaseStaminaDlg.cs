@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using ScrollGrid;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Lists the stamina potions the shop sells plus those the player holds, with no kind repeated,

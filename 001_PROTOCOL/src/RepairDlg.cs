@@ -8,6 +8,7 @@ using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using DEFINE;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 /// <summary>
 /// Repair dialog for ships and squadrons on the isle, a carrier or a departure. It tracks the

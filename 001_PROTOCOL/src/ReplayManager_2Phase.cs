@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Common;
 using DG.Tweening;
 
 public partial class ReplayManager_2Phase : MonoBehaviour

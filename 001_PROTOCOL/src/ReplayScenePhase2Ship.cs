@@ -6,6 +6,8 @@ using DEFINE;
 using DG.Tweening;
 using UnityEngine;
 using static DEFINE.GameDefine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Scene object for one warship. It keeps a local copy of hull, gunpowder and skill gauge that

@@ -6,6 +6,8 @@ using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 using FlatBuffers;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Headup icon over a resource field. Bit flags in _curState choose between free completion, guild

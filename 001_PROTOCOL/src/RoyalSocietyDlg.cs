@@ -6,6 +6,7 @@ using DG.Tweening;
 using Datas;                    // RoyalsocietyGroup 
 using ValtaNix;
 using PROTOCOL.GAME;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Research screen: a looping carousel of research categories, with the current research, its

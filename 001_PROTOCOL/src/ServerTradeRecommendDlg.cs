@@ -6,6 +6,7 @@ using ScrollGrid;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 public class ServerTradeRecommendDlg : UIForm
 {

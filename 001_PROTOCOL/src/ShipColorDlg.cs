@@ -10,6 +10,7 @@ using System;
 using DEFINE;
 using Datas;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Dialog for recolouring a ship's sails. initSailPaintingInfo holds the ship's saved scheme and

@@ -5,6 +5,7 @@ using ScrollGrid;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Upgrade screen for one ship. It holds a pooled 3D model of the ship, a grid of four lines of

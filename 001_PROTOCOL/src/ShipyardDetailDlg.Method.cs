@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Datas;
 using NTextManager = ValtaNix.NTextManager;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public partial class ShipyardDetailDlg : UIForm
 {

@@ -6,6 +6,7 @@ using PROTOCOL.GAME.ID;
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 public class ShipyardHeadupDlg : HeadupDlg
 {

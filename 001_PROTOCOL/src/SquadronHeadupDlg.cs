@@ -7,6 +7,7 @@ using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.COMMON;
 using PROTOCOL.GAME.ID;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 /// <summary>
 /// Headup badge over a base building. It shows either a building upgrade countdown or the fleet

@@ -2,6 +2,7 @@ using DEFINE;
 using UnityEngine;
 using Datas;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 public class TerritoryCarrierEmptyDummy : MonoBehaviour
 {

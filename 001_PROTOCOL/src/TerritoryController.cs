@@ -12,6 +12,8 @@ using FlatBuffers;
 using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 using BUILD_INFO = PROTOCOL.COMMON.BUILD_INFO;
 using WORK_REWARD_STANDBY = PROTOCOL.COMMON.WORK_REWARD_STANDBY;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 해안기지 데이타를 로딩해서 생성하는 Controller

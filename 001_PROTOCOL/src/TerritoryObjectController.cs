@@ -5,6 +5,8 @@ using Framework.CFSM;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using Datas;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 
 /// <summary>

@@ -5,6 +5,7 @@ using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using Datas;
 using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
+using Vector3 = UnityEngine.Vector3;
 
 //타운오브젝트 상태 최상위 클래스
 public class TerritoryObjectState : Framework.CFSM.CoState

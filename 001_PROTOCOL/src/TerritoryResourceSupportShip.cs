@@ -7,6 +7,7 @@ using PROTOCOL;
 using PROTOCOL.GAME;
 using FlatBuffers;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Shows an arriving supply ship for one trade, with the sender's portrait above it, and requests

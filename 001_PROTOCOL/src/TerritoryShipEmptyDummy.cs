@@ -1,5 +1,6 @@
 using UnityEngine;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// A ship slot marker. Focusing it moves the territory camera to the slot.

@@ -5,6 +5,7 @@ using Datas;
 using PROTOCOL;
 using Protocol = GameServerProtocol;
 using DG.Tweening;
+using Vector3 = UnityEngine.Vector3;
 
 public class TopResourceBar : MonoBehaviour
 {	

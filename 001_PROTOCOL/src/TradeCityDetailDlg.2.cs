@@ -12,6 +12,7 @@ using GameLogic;
 using System;
 using ScrollGrid;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 public class TradeCityDetailDlg : UIForm
 {

@@ -4,6 +4,8 @@ using ValtaNix;
 using PROTOCOL;
 using Datas;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// One trade item's tax row. The slider, the plus and minus buttons and the typed field all set the

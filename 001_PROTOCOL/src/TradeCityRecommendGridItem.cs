@@ -9,6 +9,8 @@ using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// One recommended-goods row: the goods, the best city to sell in, profit, distance and sail time.

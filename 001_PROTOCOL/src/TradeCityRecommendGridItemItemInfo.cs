@@ -5,6 +5,7 @@ using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.COMMON;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 public class TradeCityRecommendGridItemItemInfo : InfinityGridItemInfo
 {

@@ -11,6 +11,8 @@ using GameLogic.Field;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 using Datas;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 /// <summary>
 /// Singleton that owns every tutorial guide on the client. It keeps two lists: _tutorials holds the
 /// guides that can still run, and _tutoServerInfo holds the kind/status pairs the server knows

@@ -12,6 +12,7 @@ using GameLogic.Field;
 using DEFINE;
 using static Util;
 using NDream;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Tutorial step that pans the camera to a field object and marks it with a guide ring, plus a

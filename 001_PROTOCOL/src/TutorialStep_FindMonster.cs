@@ -10,6 +10,7 @@ using GameLogic.Field;
 using DEFINE;
 using Datas;
 using static Util;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Tutorial step that asks the server for a monster cell and hands that cell to the guide's deploy

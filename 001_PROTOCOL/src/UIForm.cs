@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System;
 using Datas;
 using NDream;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// UIForm의 모태

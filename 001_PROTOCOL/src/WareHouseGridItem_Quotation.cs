@@ -2,6 +2,8 @@ using Datas;
 using System;
 using UnityEngine;
 using static WareHouseGridItem_Quotation;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 견적정보 그리드 정보.

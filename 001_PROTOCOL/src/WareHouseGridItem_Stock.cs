@@ -1,6 +1,8 @@
 using Datas;
 using ValtaNix;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class WareHouseGridItem_Stock : InfinityGridItem
 {

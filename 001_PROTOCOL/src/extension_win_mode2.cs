@@ -5,6 +5,7 @@ using PROTOCOL.COMMON;
 using UnityEngine;
 using Datas;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 
 public class ExtWindowItem_DailyEventExplainInfo : ExtensionWindowItemInfo

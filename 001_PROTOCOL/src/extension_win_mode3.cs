@@ -4,6 +4,7 @@ using UnityEngine;
 using Datas;
 using ValtaNix;
 using PROTOCOL.GAME;
+using Vector3 = UnityEngine.Vector3;
 
 
 /// <summary>

@@ -9,6 +9,8 @@ using GameLogic.Field;
 using GameLogic;
 using Datas;
 using Occupancy = GameLogic.Field.Field.Occupancy;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 namespace PROTOCOL
 {

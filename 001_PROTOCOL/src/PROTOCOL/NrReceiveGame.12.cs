@@ -14,6 +14,10 @@ using Datas;
 
 
 using GameLogic.Field;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using UNIT_INFO = PROTOCOL.COMMON.UNIT_INFO;
+using VECTOR2 = PROTOCOL.FLATBUFFERS.VECTOR2;
 
 
 namespace PROTOCOL

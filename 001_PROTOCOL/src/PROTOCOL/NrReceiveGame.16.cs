@@ -13,6 +13,7 @@ using PROTOCOL.FLATBUFFERS;
 using static Util;
 using FlatBuffers;
 using NDream;
+using Vector3 = UnityEngine.Vector3;
 
 
 namespace PROTOCOL

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using ValtaNix;
 using Datas;
+using Vector2 = UnityEngine.Vector2;
 
 namespace PROTOCOL
 {

@@ -12,6 +12,7 @@ using FlatBuffers;
 
 
 using PROTOCOL.COMMON;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 
 

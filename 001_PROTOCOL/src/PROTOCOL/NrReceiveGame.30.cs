@@ -7,6 +7,7 @@ using PROTOCOL.GAME;
 using PROTOCOL.FLATBUFFERS;
 using ValtaNix;
 using EVENT;
+using BUILD_INFO = PROTOCOL.COMMON.BUILD_INFO;
 
 namespace PROTOCOL
 {

@@ -10,6 +10,7 @@ using ValtaNix;
 using UnityEngine;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 namespace PROTOCOL
 {

@@ -12,6 +12,8 @@ using ValtaNix;
 using Datas;
 using Transform = UnityEngine.Transform;
 using Random = UnityEngine.Random;
+using UNIT_INFO = PROTOCOL.COMMON.UNIT_INFO;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 namespace PROTOCOL
 {

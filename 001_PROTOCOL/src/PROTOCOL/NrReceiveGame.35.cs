@@ -9,6 +9,8 @@ using PROTOCOL.GAME.ID;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UNIT_INFO = PROTOCOL.COMMON.UNIT_INFO;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 namespace PROTOCOL
 {

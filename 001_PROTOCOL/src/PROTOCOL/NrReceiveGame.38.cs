@@ -4,6 +4,8 @@ using PROTOCOL.COMMON;
 using PROTOCOL;
 using ValtaNix;
 using UnityEngine;
+using TERRITORY_INFO = PROTOCOL.COMMON.TERRITORY_INFO;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 namespace PROTOCOL
 {

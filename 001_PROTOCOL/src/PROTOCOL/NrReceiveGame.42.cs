@@ -10,6 +10,8 @@ using PROTOCOL.GAME.ID;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using ITEM_INFO = PROTOCOL.COMMON.ITEM_INFO;
+using PLUNDER_EQUIP_INFO = PROTOCOL.COMMON.PLUNDER_EQUIP_INFO;
 
 namespace PROTOCOL
 {

@@ -9,6 +9,7 @@ using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using System;
 using UnityEngine;
+using UNIT_INFO = PROTOCOL.COMMON.UNIT_INFO;
 
 namespace PROTOCOL
 {

@@ -12,6 +12,9 @@ using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using DEFINE;
 using Datas;
+using Vector2 = UnityEngine.Vector2;
+using VECTOR2 = PROTOCOL.FLATBUFFERS.VECTOR2;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 namespace PROTOCOL
 {

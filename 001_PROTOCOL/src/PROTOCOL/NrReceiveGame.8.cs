@@ -7,6 +7,7 @@ using FlatBuffers;
 using System;
 using System.Reflection;
 using UnityEngine;
+using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
 
 namespace PROTOCOL
 {
