@@ -22,7 +22,7 @@ public class BattleTurret : BattleObject
 	{
 		// If the radar stage is not found, the field stays null and OnTriggerEnter skips breaking
 		// the gate.
-		CFSM.CoState _state = GameMain.Instance.Stages.FindeState(Type.GetType("ReplayBattleStage_Radar"));
+		Framework.CFSM.CoState _state = GameMain.Instance.Stages.FindeState(Type.GetType("ReplayBattleStage_Radar"));
 		battleStageRadarState = (ReplayBattleStage_Radar)_state;
 	}
 

@@ -12,7 +12,7 @@ public class BattleWall : BattleObject
     {
         // The cast below throws if the state found is not a ReplayBattleStage_Radar. If no state
         // is found, the field stays null and OnTriggerEnter skips the forward to HitWallDoor.
-        CFSM.CoState battleStageState = GameMain.Instance.Stages.FindeState(System.Type.GetType("ReplayBattleStage_Radar"));
+        Framework.CFSM.CoState battleStageState = GameMain.Instance.Stages.FindeState(System.Type.GetType("ReplayBattleStage_Radar"));
         battleStageRadarState = (ReplayBattleStage_Radar)battleStageState;
     }
 
@@ -120,7 +120,7 @@ public class BattleWallDoor : BattleObject
 
         FX_DM = transform.FindChildRecursive("DM_FX");
 
-        CFSM.CoState battleStageState = GameMain.Instance.Stages.FindeState(System.Type.GetType("ReplayBattleStage_Radar"));
+        Framework.CFSM.CoState battleStageState = GameMain.Instance.Stages.FindeState(System.Type.GetType("ReplayBattleStage_Radar"));
         this.battleStageState = (ReplayBattleStage_Radar)battleStageState;
 
         m_isReplayRadar = isReplayRadar;

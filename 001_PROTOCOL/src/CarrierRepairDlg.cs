@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using ResourceDefine = global::DEFINE.GameDefine.eRESOURCE_TYPE;
 using GameDefine = DEFINE.GameDefine;
+using ValtaNix;
 
 public class CarrierRepairDlg : UIForm
 {

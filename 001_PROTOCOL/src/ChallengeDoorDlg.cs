@@ -4,7 +4,8 @@ using ScrollGrid;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static Datas;
+using Datas;
+using Vector3 = UnityEngine.Vector3;
 /// <summary>
 /// Pages through the emperor lineups one period at a time. _currentPeriod always stays in
 /// 1..MaxPeriod: Open clamps it and the scroll buttons wrap.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using ValtaNix;
+using DEFINE;
 
 /// <summary>
 /// One map marker. Each SetIcon_ call hides every icon first, so the last call decides the marker.

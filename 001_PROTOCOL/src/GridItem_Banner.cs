@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using PROTOCOL;
+using ValtaNix;
 
 
 #region : 인피니티 그리드(1줄짜리) 인포 클래스

@@ -3,6 +3,7 @@ using UnityEngine;
 using GameLogic;
 using GameLogic.BuffEx;
 using Datas;
+using ValtaNix;
 
 public class GridItem_LordSkillStatusInfo : InfinityGridItemInfo
 {

@@ -6,6 +6,7 @@ using UnityEngine;
 using NDream;
 using ValtaNix;
 using PROTOCOL;
+using PROTOCOL.COMMON;
 
 #region [ InfinityGridItem interface ]
 

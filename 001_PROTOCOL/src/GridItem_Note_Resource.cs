@@ -3,6 +3,7 @@ using DEFINE;
 using UnityEngine;
 using ValtaNix;
 using PROTOCOL;
+using PROTOCOL.COMMON;
 
 #region [ InfinityGridItem interface ]
 

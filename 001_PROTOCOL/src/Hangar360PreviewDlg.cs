@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Datas;
 using ScrollGrid;
 using Vector2 = UnityEngine.Vector2;
+using ValtaNix;
 
 /// <summary>
 /// A rotatable 3D preview of one aircraft, army unit or ship. The caller handles the left/right

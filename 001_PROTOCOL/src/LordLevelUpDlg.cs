@@ -11,6 +11,7 @@ using PROTOCOL.FLATBUFFERS;
 using Object = UnityEngine.Object;
 using RSG;
 using Random = UnityEngine.Random;
+using UserProfile;
 
 /// <summary>
 /// Shows the new lord level and its rewards. Rewards gathered through SetData are revealed one row

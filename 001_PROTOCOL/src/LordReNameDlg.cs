@@ -309,7 +309,7 @@ public class LordReNameDlg : UIForm
 			                                                               () => {
 				return GS_LORD_BASE_SET_REQ.CreateGS_LORD_BASE_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
 				                                                       price, 0, 0, 0,
-				                                                       GS_LORD_BASE_SET_REQ.CreateNameVector(FlatBuffers.NFlatBufferBuilder.FBB, ValtaNix.TKString.StringBytes(name)),
+				                                                       GS_LORD_BASE_SET_REQ.CreateNameVector(FlatBuffers.NFlatBufferBuilder.FBB, TKString.StringBytes(name)),
 				                                                       NrTSingleton<User>.Instance.Gold,
 				                                                       lordNameItem == null ? 0 : lordNameItem.num
 				                                                       );
@@ -322,7 +322,7 @@ public class LordReNameDlg : UIForm
 			                                                                  () => {
 				return GS_SHIP_NAME_CHANGE_REQ.CreateGS_SHIP_NAME_CHANGE_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
 				                                                             ship.ShipUID,
-				                                                             GS_SHIP_NAME_CHANGE_REQ.CreateShipNameVector(FlatBuffers.NFlatBufferBuilder.FBB, ValtaNix.TKString.StringBytes(name)),
+				                                                             GS_SHIP_NAME_CHANGE_REQ.CreateShipNameVector(FlatBuffers.NFlatBufferBuilder.FBB, TKString.StringBytes(name)),
 				                                                             0);
 			});
 			break;
@@ -383,7 +383,7 @@ public class LordReNameDlg : UIForm
 				                                                       fub.Kind,
 				                                                       1,
 				                                                       0,
-				                                                       GS_LORD_BASE_SET_REQ.CreateNameVector(FlatBuffers.NFlatBufferBuilder.FBB, ValtaNix.TKString.StringBytes(name)),
+				                                                       GS_LORD_BASE_SET_REQ.CreateNameVector(FlatBuffers.NFlatBufferBuilder.FBB, TKString.StringBytes(name)),
 				                                                       NrTSingleton<User>.Instance.Gold,
 				                                                       lordNameItem.num
 				                                                       );
@@ -428,7 +428,7 @@ public class LordReNameDlg : UIForm
 			                                                                  () => {
 				return GS_SHIP_NAME_CHANGE_REQ.CreateGS_SHIP_NAME_CHANGE_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
 				                                                             ship.ShipUID,
-				                                                             GS_SHIP_NAME_CHANGE_REQ.CreateShipNameVector(FlatBuffers.NFlatBufferBuilder.FBB, ValtaNix.TKString.StringBytes(shipName)),
+				                                                             GS_SHIP_NAME_CHANGE_REQ.CreateShipNameVector(FlatBuffers.NFlatBufferBuilder.FBB, TKString.StringBytes(shipName)),
 				                                                             1);
 			});
 			break;

@@ -168,7 +168,7 @@ public class MainRoyalSocietyDlg : UIForm
         // is held.
         ReleaseFX(); 
 
-        Skill.Tree.RSNode pRoot = null;
+        RSNode pRoot = null;
         // Each early exit hides the research label, time and gauge. _workInfo stays null, so
         // _UpdateWork does nothing.
         if (false == NrTSingleton<User>.Instance._rsSkillTree.GetWorkSkill(ref pRoot))

@@ -4,6 +4,7 @@ using System.Text;
 using UnityEngine;
 using ValtaNix;
 using DEFINE;
+using ScrollGrid;
 
 public class MainShipRepairDlg : UIForm
 {

@@ -10,6 +10,7 @@ using DEFINE;
 using System;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
+using ValtaNix;
 
 /// <summary>
 /// Dialog for one resource island picked on the field map. It shows its title, the remaining amount

@@ -94,7 +94,7 @@ public class N3DLevelFlag : UIForm
 
 	public void CheckUpgradable()
 	{
-		PROTOCOL.COMMON.BUILD_INFO buildInfo = NrTSingleton< DEFINE.Territory >.Instance.GetBuildInfoFromPosIDX( _buildingPosIdx );
+		PROTOCOL.COMMON.BUILD_INFO buildInfo = NrTSingleton< Territory >.Instance.GetBuildInfoFromPosIDX( _buildingPosIdx );
 
 		// Status 5 always clears the effect and skips the upgrade check.
 		if( buildInfo != null && buildInfo.i8Status == 5 )

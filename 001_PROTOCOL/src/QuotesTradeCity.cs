@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using GameLogic.BuffEx;
+using static DEFINE.GameDefine;
 
 /// <summary>
 /// Price quotes for one trade city, keyed by trade item kind, plus the city's position and trading

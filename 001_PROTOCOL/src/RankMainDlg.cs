@@ -1,5 +1,6 @@
 using ScrollGrid;
 using UnityEngine;
+using ValtaNix;
 
 
 public class RankMainDlg : UIForm

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Datas;
+using DEFINE;
 
 /// <summary>
 /// One troop slot. It holds up to ConstInfo.TroopsMaxUnitCount units of one class and shows a

@@ -110,7 +110,7 @@ public class TerritoryUnit_DropBox : TerritoryUnit
         base.OnEnable();
     }
 
-    protected override void GameMain_onChangeScene( CFSM.CoState state )
+    protected override void GameMain_onChangeScene( Framework.CFSM.CoState state )
     {
         base.GameMain_onChangeScene( state );
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Datas;
 using PROTOCOL.COMMON;
+using ValtaNix;
 
 /// <summary>
 /// Shows a collected treasure's name, description, level and experience. SetTreasureInfo must be

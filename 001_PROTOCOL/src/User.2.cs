@@ -285,9 +285,9 @@ public partial class User : NrTSingleton<User>
 	public short ForceField_Pos_X { get { return this._ForceField_Pos_X; } private set { this._ForceField_Pos_X = value; } }
 	public short ForceField_Pos_Y { get { return this._ForceField_Pos_Y; } private set { this._ForceField_Pos_Y = value; } }
 	
-	public GameLogic.BuffEx.BuffStatManager GetBuffStatManager()
+	public BuffStatManager GetBuffStatManager()
 	{
-		return GameLogic.BuffEx.BuffStatManager.Get(this.UID, GameLogic.BuffEx.eBUFF_HOLDER.HOLDER_USER);
+		return BuffStatManager.Get(this.UID, GameLogic.BuffEx.eBUFF_HOLDER.HOLDER_USER);
 	}
 
 	public Subscriber subscriber { get { return this.m_subscriber; } }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ValtaNix;
 using UnityEngine;
+using ScrollGrid;
 
 /// <summary>
 /// Dialog showing a wall's durability and repair cost, with a normal repair and an instant repair

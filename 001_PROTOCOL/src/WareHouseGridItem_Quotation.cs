@@ -4,6 +4,7 @@ using UnityEngine;
 using static WareHouseGridItem_Quotation;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
+using ValtaNix;
 
 /// <summary>
 /// 견적정보 그리드 정보.

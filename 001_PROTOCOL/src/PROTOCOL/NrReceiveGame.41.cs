@@ -40,7 +40,7 @@ internal partial class NrReceiveGame
 		if (ACK.StParam5Length > 0)
 			str5 = TKString.BytesString(ACK.GetStParam5Bytes());
 
-		NrTSingleton<User>.Instance.SetTradeCityAlarmStateNoticeInfo((eTRADECITY_STATE_NOTICE)ACK.State, ACK.StartTime, str1, str2, str3, str4, str5);
+		NrTSingleton<User>.Instance.SetTradeCityAlarmStateNoticeInfo((GameDefine.eTRADECITY_STATE_NOTICE)ACK.State, ACK.StartTime, str1, str2, str3, str4, str5);
 
 		// An existing dialog is reused. Otherwise one is created.
 		var dlg = UIFormManager.Instance.FindUIForm<StateNoticeDlg>(string.Empty);
