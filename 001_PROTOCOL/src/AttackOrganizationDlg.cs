@@ -93,6 +93,7 @@ public class AttackOrganizationDlg : UIForm
         PHASE_SUMMARY,
         PHASE_DETAIL,
         PHASE_ONCE,
+        PHASE_NORMAL = 3,
     }
 
     protected OrgData mOrgData;

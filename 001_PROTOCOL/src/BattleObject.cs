@@ -21,7 +21,8 @@ public class BattleObject : MonoBehaviour
 		DIE,
 		DEAD,
 		VICTORY,
-		MOVEATTACK
+		MOVEATTACK,
+		NONE = INVALID,
 	}
 
 	public class UnitOrder

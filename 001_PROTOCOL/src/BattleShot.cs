@@ -19,6 +19,12 @@ public class BattleShot : MonoBehaviour
 		ONLY_LOCAL_POSTION_AND_CHANGE_PARENT_ANGLE, //부모를 바꾸고 로컬 좌표계만 사용 + 모델 각도를 뒤로 돌림
 		ONLY_WORLD_POSTION_AND_CHANGE_PARENT, //부모를 바꾸고 월드 좌표계만 사용
 		ONLY_WORLD_POSTION_AND_CHANGE_PARENT_ANGLE, //부모를 바꾸고 월드좌표계만 사용 + 모델 각도를 뒤로 돌림
+		ATTACK = 6,
+		DEFENCE = 7,
+		SECOND = 8,
+		Ship_CANNON_ShipAttacker = 9,
+		Ship_CANNON_ShipDefender = 10,
+		THIRD = 11,
 	}
 	private bool m_isReplayRadar = false;
 	private int Recyclekind = 0;

@@ -1734,6 +1734,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         Cinemachine,
 
         Count,
+        END = 12,
     }
 
     public enum CameraLayerType

@@ -11,6 +11,7 @@ public class GridItem_HangarInfo : InfinityGridItemInfo
         eTypeNoHaveMakingAircraft = 6, // 보유중 아니다 제작중이다
         eTypeNoHaveLaunchingAircraft = 7,// 보유중 아니다 출격중이다.
         eTypeMax,
+        eTypeMakingAircraft = eTypeHaveMakingAircraft,
     }
 
     /// <summary>

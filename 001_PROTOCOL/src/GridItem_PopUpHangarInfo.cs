@@ -16,6 +16,7 @@ public class GridItem_PopUpHangarInfo : InfinityGridItemInfo
 		eTypeAddShip,
 		eTypeUpgrade,
 		eTypeMax,
+		eTypeCommon = 6,
 	}
 	public int				m_iValue = 0;
 	public int				m_iAddValue = 0;

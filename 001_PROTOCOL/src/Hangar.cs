@@ -27,6 +27,7 @@ public class HangarManager : MonoBehaviour {
         Mode2,
         Mode3,
         Mode4,
+        second = 4,
     }
 
     public enum ObjectType {

@@ -25,7 +25,12 @@ public class ImportantMessageBoxDlg : UIForm
     {
 		ePositiveButton,
 		eNegativeButton,
-		eCloseButton
+		eCloseButton,
+		Confirm = 3,
+		OK = 4,
+		ON_CLOSE = 5,
+		ON_OK = 6,
+		YES = 7,
 	}
 
 	public enum Components

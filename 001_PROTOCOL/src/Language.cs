@@ -15,6 +15,7 @@ public class Language : NrTSingleton<Language>
         GAME_LANG_KO,
         GAME_LANG_JA,
         GAME_LANG_TW,
+        GAME_LANG_ZH = 5,
     }
 
     /// <summary>

@@ -529,6 +529,7 @@ public class MainBuildSelectDlg : UIForm
 		Sprite_Labelback_04,
 		Sprite_Labelback_05,
 		Sprite_NameDark,
+		List_Len = 27,
     }
     
     /// <summary>

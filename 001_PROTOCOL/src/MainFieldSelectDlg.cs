@@ -1258,6 +1258,7 @@ public class MainFieldSelectDlg : UIForm
 
         Label_Move_Title3,
         Label_Move_Time3,
+        Label_Count1 = Sprite_Menu7,
     }
 
     // Common

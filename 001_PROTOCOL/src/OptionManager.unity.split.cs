@@ -21,7 +21,9 @@ public class OptionManager
         None,
         On,
         Off,
-        END
+        END,
+        OFF = Off,
+        ON = On,
     }
 
     public enum GraphicQualityType

@@ -13,6 +13,10 @@ public partial class ReplayBattleStage_Radar : CoState
 		Play,
 		Skip,
 		Count,
+		None = -1,
+		Backward = 4,
+		Forward = 5,
+		Paused = 6,
 	};
 
 	/// <summary>

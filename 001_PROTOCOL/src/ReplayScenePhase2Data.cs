@@ -16,7 +16,9 @@ public class ReplayScenePhase2Data : MonoBehaviour
 			eTypeSkill,
 			eTypeLastTurn,
 			eTypeNormal,
-			eTypeMax
+			eTypeMax,
+			eTypeFull = 4,
+			eTypeSink = 5,
 		}
 
 		/// <summary>

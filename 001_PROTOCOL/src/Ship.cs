@@ -1127,6 +1127,8 @@
       eTypeNone = 0,      // 기본
       eTypeDisrepair = 1,    // 파손
       eTypeDestruction,   // 파괴
+      None = eTypeNone,
+      eNoNeedRepair = 3,
     }
 
     public enum eShipStateType

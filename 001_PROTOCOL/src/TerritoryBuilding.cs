@@ -19,6 +19,7 @@ public class TerritoryBuilding
 		WORKING,
 		WORKREWARDSTANDBY,
 		INPUT,
+		IDLE = 9,
 	};
 
 	public long idx;

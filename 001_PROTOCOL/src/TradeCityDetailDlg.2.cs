@@ -88,6 +88,7 @@ public class TradeCityDetailDlg : UIForm
     {
         eType_Normal,
         eType_OccuaptionTime,
+        eType_TradePattern = 2,
     }
 
     public TradeCityDetailDlg.eDlgType DlgType

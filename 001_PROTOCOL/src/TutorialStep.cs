@@ -66,6 +66,11 @@ public abstract class TutorialStep
         MANUALBATTLE_CHANGE_TARGET,	// 수동전투 : 타겟 변경
         CHECK_SHIP_ORG,				// 함대 편성이 되었는지 체크
         EMPTY_CLICK,				// 화면의 빈공간을 누름
+        BUILD = 56,
+        COMMAND_TYPE = 57,
+        SERVER_EVENT = 58,
+        TuteorialStep_RecvGSCommandAck = 59,
+        USE_ACCELERATION = 60,
     }
 
     public int Index;			// 현재 가이드의 스텝번호.

@@ -12,6 +12,7 @@ public class WorkSlot
         SLEEPING = 0,
         WAITING,
         WORKING,
+        EMPTY = -1,
     }
 
     public WorkSlot()

@@ -14,7 +14,11 @@ public class FontLocalizerManager : MonoBehaviour
         ENGLISH,
         JAPANESE,
         OTHERS,
-        END
+        END,
+        Cn = 5,
+        Jp = 6,
+        Normal = 7,
+        eMAX = 8,
     }
 
     eFONTTYPE _eCurFontType = eFONTTYPE.DEFAULT;

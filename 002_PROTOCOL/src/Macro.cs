@@ -10,6 +10,9 @@ public enum TokenType
 public enum GUILDPRESENT_OPEN_STATE {
 	RECEIVE,
 	OPEN,	
+	GPOS_CLOSED = 2,
+	GUILD_PRESENT_OPEN_STATE_NO = 3,
+	NONE_OPENED = 4,
 }
 public delegate void UpdateFunc();
 

@@ -17,6 +17,8 @@ public class UIAnimationController : MonoBehaviour
         Open = 1 << 1,
         Close = 1 << 2,
         Click = 1 << 3,
+        IN_ANIMATION = 9,
+        OUT_ANIMATION = 10,
     }
 
     [SerializeField]

@@ -11,6 +11,8 @@ namespace Flocking
         None = 2,
         Autonomouse = 3,
         MAX = 4,
+        AnyLeader = 5,
+        UseAvg = 6,
     };
     public enum FormationMove : int
     {

@@ -41,6 +41,15 @@ namespace GameLogic.BuffEx
         /// as a bit.
         /// </summary>
         BUFF_SITUATION_MAX = 16,
+        SITUATION_STRIKE = STRIKE_ATTACKING,
+        SITUATION_ABYSS = 32769,
+        SITUATION_ERA = 32770,
+        SITUATION_ISLAND = 32771,
+        SITUATION_MANNED = 32772,
+        SITUATION_MONSTER = 32773,
+        SITUATION_MOUNTAIN = 32774,
+        SITUATION_RAID = 32775,
+        SITUATION_SHALLOWS = 32776,
     };
     public enum eBUFF_TARGET : int
     {

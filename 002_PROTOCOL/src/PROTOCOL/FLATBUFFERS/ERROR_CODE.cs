@@ -20,5 +20,13 @@ namespace PROTOCOL.FLATBUFFERS
         /// One thousand starts the function-level error range.
         /// </summary>
         PROTOCOL_FUNCTION_ERROR = 1000,
+        CLIENT_DEFINED_ERROR = 1001,
+        INVALID_CACHED_DATA = 1002,
+        KEEP_ALIVE_CHECK_EXPIRE = 1003,
+        NOW_SERVER_MAINTENANCE = 1004,
+        PARAMETER_INVALID = 1005,
+        RESOURCE_RETURN_FAIL = 1006,
+        SOCKET_ERROR = 1007,
+        WRONG_SEED_VALUE = 1008,
     };
 }

@@ -10,5 +10,10 @@ namespace PROTOCOL.FLATBUFFERS
         ENEMY_GO = 2,
         RETURN = 3,
         OCCUPANCY = 4,
+        FAT_CARRIER_OWNER_DEFENCE = 5,
+        FLEET_ACTIVITY_ALIANCE = 6,
+        FLEET_ACTIVITY_ETC = 7,
+        RALLY_READY = 8,
+        SORTIE_READY = 9,
     };
 }

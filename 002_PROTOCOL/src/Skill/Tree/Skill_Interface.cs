@@ -32,6 +32,26 @@ namespace Skill.Tree
 			Point_More,			// 어빌리티 포인트>
 			IsLearningParentSkill_And,		// 상위스킬(and-조건) 학습여부).
 			Item_More,		// 아이템 충분 검사.
+			BUILDING_LEVEL_MORE = Building_Level_More,
+			FOOD_MORE = Food_More,
+			IRON_MORE = Iron_More,
+			IS_LEARNING_PARENT_SKILL = IsLearningParentSkill,
+			IS_LEARNING_PARENT_SKILL_AND = IsLearningParentSkill_And,
+			ITEM_MORE = Item_More,
+			OIL_MORE = Oil_More,
+			SILVER_MORE = Silver_More,
+			eIS_LEARNING_PARENT_SKILL = IsLearningParentSkill,
+			eITEM_MORE = Item_More,
+			Building_More = 10,
+			PARENT_SKILL = 11,
+			SKILL = 12,
+			SKILL_CONDITION = 13,
+			eBUILDING_MORE = 14,
+			eIS_LEARNING_PARENT_AND_SKILL = 15,
+			eRESOURCE_FOOD_MORE = 16,
+			eRESOURCE_IRON_MORE = 17,
+			eRESOURCE_OIL_MORE = 18,
+			eRESOURCE_SILVER_MORE = 19,
 		};
 
 		protected Condition _kind;
@@ -231,7 +251,9 @@ namespace Skill.Tree
 		{
 			None = 0,
 			OR,
-			AND
+			AND,
+			eAND = AND,
+			eOR = OR,
 		};
 
 		// [@]Method : 자체함수.

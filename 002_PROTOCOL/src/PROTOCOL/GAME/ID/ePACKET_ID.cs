@@ -1063,5 +1063,8 @@ namespace PROTOCOL.GAME.ID
         /// One past the last id: a value no packet has.
         /// </summary>
         END_OF_PACKET = 1051,
+        GS2NO_REQUIRE = 1052,
+        GS2NO_SATISFY_FUND = 1053,
+        ID_C_BUILD_REMOVE = 1054,
     };
 }

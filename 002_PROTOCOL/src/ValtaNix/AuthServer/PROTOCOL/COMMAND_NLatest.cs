@@ -55,6 +55,7 @@ namespace ValtaNix.AuthServer.PROTOCOL
         /// END is an exclusive bound, so a new command goes below it and END moves up.
         /// </summary>
         END_AU_PACKET = 7044,
+        NONE = 0,
     };
     public enum ePlayerPlatformType : int
     {
