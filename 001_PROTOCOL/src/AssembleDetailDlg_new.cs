@@ -16,6 +16,7 @@ using GameLogic.Field;
 /// </summary>
 public class AssembleDetailDlg_new : UIForm
 {
+    public const string DLG_NAME = "AssembleDetailDlg_new";
     #region NGUI Component Define
     public enum Components
     {

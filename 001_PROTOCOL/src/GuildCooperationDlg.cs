@@ -14,6 +14,7 @@ using Protocol = PROTOCOL;
 /// </summary>
 public class GuildCooperationDlg : UIForm
 {
+    public const string DLG_NAME = "GuildCooperationDlg";
     /// <summary>
     /// Rank headers run R1..R5; rank r is stored at rankObject[r - 1].
     /// </summary>

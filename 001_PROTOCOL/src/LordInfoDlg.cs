@@ -7,6 +7,7 @@ using PROTOCOL.GAME.ID;
 
 public class LordInfoDlg : UIForm
 {
+    public const string DLG_NAME = "LordInfoDlg";
     // variable
     //>List
     List<UISprite> _spSlots = new List<UISprite>();

@@ -15,6 +15,7 @@ using Datas;
 /// </summary>
 public class MainDetailShipDlg : UIForm
 { 
+	public const string s_strDlgFileName = "MainDetailShipDlg";
 	/// <summary>
 	/// After BindControl&lt;Components&gt;() runs, GetControl and BindEvent look controls up by
 	/// these members.

@@ -7,6 +7,7 @@ using UnityEngine;
 
 public class MainTopDlg : UIForm
 {
+    public const string DLG_NAME = "MainTopDlg";
     public enum Components
     {
         //button

@@ -8,6 +8,7 @@ using UnityEngine;
 
 public class MessageBoxDlg : UIForm 
 {
+    public const string s_strDlgFileName = "MessageBoxDlg";
     // One : 긍정 버튼
     // Two : 긍정, 부정 버튼
     // TextOnly : 글만 있는 내용 표시

@@ -9,6 +9,8 @@ using Datas;
 /// </summary>
 public class PopUpAlarmDlg : UIForm
 {
+    public const string NAME = "PopUpAlarmDlg";
+    public const string s_strDlgFileName = NAME;
     private UICom_Alarm _activeNotify = null;
 	private Animation _animation = null;
     private bool _isFX = false;

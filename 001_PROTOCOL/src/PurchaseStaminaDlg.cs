@@ -10,6 +10,7 @@ using Datas;
 /// </summary>
 public class PurchaseStaminaDlg : UIForm 
 {
+	public const string DLG_NAME = "PurchaseStaminaDlg";
 	public enum Components
 	{
 		Label_Cash = 0,

@@ -14,6 +14,7 @@ using DG.Tweening;
 /// </summary>
 public class TradeCityLobbyDlg : UIForm
 {
+    public const string DLG_NAME = "TradeCityLobbyDlg";
     #region Componets
 
     public enum Components

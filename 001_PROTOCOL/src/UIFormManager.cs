@@ -12,6 +12,9 @@ using DG.Tweening;
 /// </summary>
 public class UIFormManager : MonoBehaviour
 {
+    /// <summary>The roots a form opens under, by the name the OpenUIForm/GetUIForm calls take.</summary>
+    public static class RootType { public const string UIRoot = "UI Root"; }
+
     public GameObject uiAnchor;
     private List<UIForm> list_uiOpened = new List<UIForm>();
     private List<UIForm> list_uiClosed = new List<UIForm>();
