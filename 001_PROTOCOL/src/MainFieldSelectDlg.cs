@@ -15,6 +15,7 @@ using PROTOCOL.GAME;
 
 public class MainFieldSelectDlg : UIForm
 {
+    public const string NAME = "MainFieldSelectDlg";
     // Common
     private UIButton _Button_Menu1;
     private UIButton _Button_Menu2;
