@@ -17,6 +17,7 @@ using Vector3 = UnityEngine.Vector3;
 
 public class MainFieldSelectDlg : UIForm
 {
+    public const string NAME = "MainFieldSelectDlg";
     // Common
     private UIButton _Button_Menu1;
     private UIButton _Button_Menu2;
