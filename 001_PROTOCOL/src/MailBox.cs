@@ -425,7 +425,7 @@ public class MailBox
         foreach (MAIL_HUNTING_INFO mail in _huntingMails)
         {
             if (mail.IsRead) continue;
-            foreach (ITEM_INFO item in mail.Appendings)
+            foreach (PROTOCOL.COMMON.ITEM_INFO item in mail.Appendings)
             {
                 Datas.ItemInfoData info = Datas.ItemInfo.Find(item.ItemKind);
                 if (info != null && info.IsStrikeLicense()) return true;
