@@ -30,9 +30,9 @@ namespace Servers
 
         /// <summary>
         /// Requests of the loading sequence whose answer holds nothing for a new player: the answer
-        /// is the empty table of the matching _ACK, that is result 0 and empty lists. The login's
-        /// answer sends the first group, the territory's loading the second; the keep-alive runs
-        /// from then on.
+        /// is the empty table of the matching _ACK, that is result 0 and empty lists. The handlers
+        /// of the login's answers send the first group, the territory's loading the second; the
+        /// keep-alive runs from then on.
         /// </summary>
         static readonly HashSet<ePACKET_ID> s_emptyAnswers = new HashSet<ePACKET_ID>
         {
