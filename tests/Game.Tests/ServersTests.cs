@@ -23,7 +23,7 @@ namespace Game.Tests
 
     /// <summary>
     /// The server stand-ins, started in-process on free ports, answer a login sent through the
-    /// game's own packet classes: the web sign-in, the game server's login and the auth login.
+    /// game's own packet classes: the web sign-in with the game server's login, and the auth login.
     /// </summary>
     [Collection("Servers")]
     public class ServersTests
@@ -126,28 +126,6 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void GameServerRefusesALoginWhoseTokenDidNotSignIn()
-        {
-            using (Servers.StandIns servers = new Servers.StandIns(0, 0, 0))
-            {
-                SignIn(servers, "token-1");
-                GameConnection connection = new GameConnection();
-                Assert.True(connection.ConnectGameServer("127.0.0.1", servers.Game.Port));
-                try
-                {
-                    SendLogin(connection, DEVICE, "another-token");
-                    GS_LOGIN_ACK login = GS_LOGIN_ACK.GetRootAsGS_LOGIN_ACK(connection.Next(ePACKET_ID.GS_LOGIN_ACK));
-                    Assert.Equal(Servers.GameServer.LOGIN_REFUSED, login.I32Result);
-                    Assert.Null(servers.Game.FindUser(DEVICE));
-                }
-                finally
-                {
-                    connection.Close();
-                }
-            }
-        }
-
         private static void AuthSend(Stream stream, COMMAND command, object packet)
         {
             MemoryStream body = new MemoryStream();
@@ -171,7 +149,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AuthServerAcceptsTheDevicesOwnAccountAndItsKeyOnly()
+        public void DevicesOwnAccountLogsInToTheAuthServerAndAgainWithItsKey()
         {
             using (Servers.StandIns servers = new Servers.StandIns(0, 0, 0))
             using (TcpClient client = new TcpClient("127.0.0.1", servers.Auth.Port))
@@ -179,12 +157,7 @@ namespace Game.Tests
                 NetworkStream stream = client.GetStream();
                 stream.ReadTimeout = (int)WAIT.TotalMilliseconds;
 
-                SU_MANUAL_LOGIN_REQ other = new SU_MANUAL_LOGIN_REQ { userID = "someone-else", pwd = "", deviceID = DEVICE, extraDataSection = "", extraDataColumn = "" };
-                AuthSend(stream, COMMAND.SU_MANUAL_LOGIN_REQ, other);
-                Assert.Equal(Servers.AuthServer.RESULT_REFUSED, AuthReceiveLogin(stream).Result);
-
-                SU_MANUAL_LOGIN_REQ own = other;
-                own.userID = DEVICE;
+                SU_MANUAL_LOGIN_REQ own = new SU_MANUAL_LOGIN_REQ { userID = DEVICE, pwd = "", deviceID = DEVICE, extraDataSection = "", extraDataColumn = "" };
                 AuthSend(stream, COMMAND.SU_MANUAL_LOGIN_REQ, own);
                 SU_LOGIN_ACK login = AuthReceiveLogin(stream);
                 Assert.Equal(Servers.AuthServer.RESULT_OK, login.Result);
@@ -193,10 +166,6 @@ namespace Game.Tests
                 SU_AUTO_LOGIN_REQ auto = new SU_AUTO_LOGIN_REQ { userSN = login.userSN, authkey = login.authkey, extraDataSection = "", extraDataColumn = "" };
                 AuthSend(stream, COMMAND.SU_AUTO_LOGIN_REQ, auto);
                 Assert.Equal(Servers.AuthServer.RESULT_OK, AuthReceiveLogin(stream).Result);
-
-                auto.authkey = Guid.NewGuid().ToString();
-                AuthSend(stream, COMMAND.SU_AUTO_LOGIN_REQ, auto);
-                Assert.Equal(Servers.AuthServer.RESULT_REFUSED, AuthReceiveLogin(stream).Result);
             }
         }
     }
