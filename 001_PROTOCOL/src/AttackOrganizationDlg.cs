@@ -8,6 +8,7 @@ using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
+using Vector3 = UnityEngine.Vector3;
 
 public class AttackOrganizationDlg : UIForm
 {
@@ -93,6 +94,7 @@ public class AttackOrganizationDlg : UIForm
         PHASE_SUMMARY,
         PHASE_DETAIL,
         PHASE_ONCE,
+        PHASE_NORMAL = 3,
     }
 
     protected OrgData mOrgData;

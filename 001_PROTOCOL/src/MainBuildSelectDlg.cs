@@ -7,6 +7,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class MainBuildSelectDlg : UIForm
 {
@@ -529,6 +530,7 @@ public class MainBuildSelectDlg : UIForm
 		Sprite_Labelback_04,
 		Sprite_Labelback_05,
 		Sprite_NameDark,
+		List_Len = 27,
     }
     
     /// <summary>

@@ -4,9 +4,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class MainTopDlg : UIForm
 {
+    public const string DLG_NAME = "MainTopDlg";
     public enum Components
     {
         //button
