@@ -6,7 +6,7 @@ using UnityEngine;
 /// Field view camera. Ground taps on the C0 layer open the field select dialog at the tapped point.
 /// Taps on other colliders get an OnClick message instead.
 /// </summary>
-public class CamComponent_Field : CamComponent
+public class CamComponent_Field : DCamComponent
 {
     private bool bStartCameraEvent;
     private bool _canInteract = true;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// World map camera. It is orthographic, moves in x/y, and zooms by changing the orthographic size.
 /// </summary>
-public class CamComponent_FieldMap : CamComponent
+public class CamComponent_FieldMap : DCamComponent
 {
     private FieldMapContoller fieldMapController;
     private float _prevZoom;

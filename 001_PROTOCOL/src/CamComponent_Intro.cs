@@ -6,7 +6,7 @@ using UnityEngine;
 /// Intro view camera. Zoom and movement are the same perspective behaviour as the field view, but
 /// ground taps do nothing and drags are ignored.
 /// </summary>
-public class CamComponent_Intro : CamComponent
+public class CamComponent_Intro : DCamComponent
 {
     private bool bStartCameraEvent;
     private float fStartTime;

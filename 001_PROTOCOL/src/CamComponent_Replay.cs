@@ -5,7 +5,7 @@ using UnityEngine;
 /// Camera behaviour for the replay view. Only ships and close-combat buttons on layer C2 react to
 /// taps. Drag and press input do nothing here.
 /// </summary>
-public class CamComponent_Replay : CamComponent
+public class CamComponent_Replay : DCamComponent
 {
     private int zoomType; // 0 == zoomdist, 1 == groundpos
     private Vector3 _zoomBasePos = Vector3.zero;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Camera behaviour for the replay radar view. Taps reach aircraft and ships on layer C2, and drag
 /// and press input are ignored.
 /// </summary>
-public class CamComponent_ReplayRadar : CamComponent
+public class CamComponent_ReplayRadar : DCamComponent
 {
     private int zoomType; // 0 == zoomdist, 1 == groundpos
     private Vector3 _zoomBasePos = Vector3.zero;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Camera behaviour for the story view. Ground taps on layer C0 alternate between opening the field
 /// selection and releasing it, and a drag resets that cycle.
 /// </summary>
-public class CamComponent_Story : CamComponent
+public class CamComponent_Story : DCamComponent
 {
     private bool _canInteract = true;
     private Vector3 _zoomBasePos = Vector3.zero;

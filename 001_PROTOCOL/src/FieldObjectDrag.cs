@@ -167,7 +167,7 @@ public class FieldObjectDrag : MonoBehaviour
 
 	void _ControlOutOfBound()
 	{
-		CamComponent camComp	= GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Field);
+		DCamComponent camComp	= GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Field);
 		if (camComp == null)	return;
 
 		Vector3 outPos			= target.position;

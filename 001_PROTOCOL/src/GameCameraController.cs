@@ -81,7 +81,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         }
     }
 
-    private CamComponent _curComponent = null;
+    private DCamComponent _curComponent = null;
     private const float _BOUND_CHECK_OFFSET = 10f;
 
     private Transform _camRoot = null;
@@ -132,7 +132,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
     /// <summary>
     /// The size matches CamComponentType.Count (11).
     /// </summary>
-    private CamComponent[] _camComponents = new CamComponent[11];
+    private DCamComponent[] _camComponents = new DCamComponent[11];
 
     // 필드 커맨드 이동
     private FleetCommand filedFleetCommand;
@@ -409,7 +409,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         if (_camComponents.Length <= (int)eType)
             return;
 
-        CamComponent comp = _camComponents[(int)eType];
+        DCamComponent comp = _camComponents[(int)eType];
         if (null == comp)
             return;
 
@@ -429,7 +429,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
             return;
         if (_camComponents.Length <= (int)eType)
             return;
-        CamComponent comp = _camComponents[(int)eType];
+        DCamComponent comp = _camComponents[(int)eType];
         if (null == comp)
             return;
 
@@ -579,7 +579,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         reInitCamera();
     }
 
-    public CamComponent GetCamComponent(CamComponentType componentType)
+    public DCamComponent GetCamComponent(CamComponentType componentType)
     {
         if ((int)componentType >= _camComponents.Length)
             return null;
@@ -587,7 +587,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         return _camComponents[(int)componentType];
     }
 
-    public CamComponent GetCurComponennt()
+    public DCamComponent GetCurComponennt()
     {
         return _curComponent;
     }
@@ -780,7 +780,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         this.MonsterCam.UndoRemoves();
     }
 
-    CamComponent.CamControllStock backup;
+    DCamComponent.CamControllStock backup;
     float zoomBackup;
 
     CameraLayerType _curCameraType = CameraLayerType.C0;
@@ -854,7 +854,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
 
         // Slots are indexed by CamComponentType. _InitMultiCamera later sets eType on every slot
         // up to Count, so all eleven components must exist on this GameObject.
-        _camComponents[(int)CamComponentType.Territory] = gameObject.GetComponent<CamComponent_Territory>();
+        _camComponents[(int)CamComponentType.Territory] = gameObject.GetComponent<DCamComponent_Territory>();
         _camComponents[(int)CamComponentType.Field] = gameObject.GetComponent<CamComponent_Field>();
         _camComponents[(int)CamComponentType.FieldMap] = gameObject.GetComponent<CamComponent_FieldMap>();
         _camComponents[(int)CamComponentType.Replay] = gameObject.GetComponent<CamComponent_Replay>();
@@ -1072,7 +1072,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         Gizmos.DrawLine(gizmoPos, gizmoTop);
         Gizmos.color = c;
 
-        CamComponent_Territory comp = GetComponent<CamComponent_Territory>();
+        DCamComponent_Territory comp = GetComponent<DCamComponent_Territory>();
         Vector3 basePos = comp.BasePos;
         Vector3 min = basePos + comp.BoundMin;
         Vector3 max = basePos + comp.BoundMax;
@@ -1639,7 +1639,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         
         // Territory uses its own bound check (its bounds are a polygon, see OnDrawGizmos). Other
         // views use the box from BasePos + BoundMin to BasePos + BoundMax.
-        if (_curComponent is CamComponent_Territory)
+        if (_curComponent is DCamComponent_Territory)
             outOfBound = _curComponent.CheckOutOfBound(ref _vPosForCache);
         else
             outOfBound = _curComponent.CheckOutOfBound(min, max, ref _vPosForCache);
@@ -1841,7 +1841,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         if (_camComponents.Length <= (int)eType)
             return false;
 
-        CamComponent comp = _camComponents[(int)eType];
+        DCamComponent comp = _camComponents[(int)eType];
         if (null == comp)
             return false;
 
@@ -1854,7 +1854,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         Vector3 min = basePos + comp.BoundMin;
         Vector3 max = basePos + comp.BoundMax;
 
-        if (comp is CamComponent_Territory)
+        if (comp is DCamComponent_Territory)
             outOfBound = comp.CheckOutOfBound(ref v);
         else
             outOfBound = comp.CheckOutOfBound(min, max, ref v);
@@ -1867,7 +1867,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
     public bool IsCameraComponent_Replay { get { return _curComponent != null && _curComponent as CamComponent_Replay != null; } }
     public bool IsCameraComponent_ReplayRadar { get { return _curComponent != null && _curComponent as CamComponent_ReplayRadar != null; } }
     public bool IsCameraComponent_Story { get { return _curComponent != null && _curComponent as CamComponent_Story != null; } }
-    public bool IsCameraComponent_Territory { get { return _curComponent != null && _curComponent as CamComponent_Territory != null; } }
+    public bool IsCameraComponent_Territory { get { return _curComponent != null && _curComponent as DCamComponent_Territory != null; } }
     public bool IsCameraComponent_WorldMap { get { return _curComponent != null && _curComponent as CamComponent_WorldMap != null; } }
     public bool IsCameraComponent_Intro { get { return _curComponent != null && _curComponent as CamComponent_Intro != null; } }
     public float GetRelativeZoomSize()

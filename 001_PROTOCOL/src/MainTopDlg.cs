@@ -676,7 +676,7 @@ public class MainTopDlg : UIForm
             BindUIControls();
         }
 
-        CamComponent.OnHitGround += ShowMenu_Touch;
+        DCamComponent.OnHitGround += ShowMenu_Touch;
 
         UIFormManager.OnChangeDepth += OnChangeDepth;
 
@@ -697,7 +697,7 @@ public class MainTopDlg : UIForm
 
     void OnDisable()
     {
-        CamComponent.OnHitGround -= ShowMenu_Touch;
+        DCamComponent.OnHitGround -= ShowMenu_Touch;
 
         UIFormManager.OnChangeDepth -= OnChangeDepth;
 

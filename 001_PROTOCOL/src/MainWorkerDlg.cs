@@ -167,7 +167,7 @@ public class MainWorkerDlg : UIForm
 			GameCameraController.Instance.StopMoveForce();
 			// The fixed offset shifts the camera target diagonally from the building's origin.
 			GameCameraController.Instance.SetTargetPos(territoryBuildingController.gameObject.transform.position + _posForCache, true, true);
-			CamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
+			DCamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
 			camComponent.SetMoveSmoothTime(camComponent.ControllStock._moveSmoothTime_Normal);
 			long freeBuildTime = User.GetFreeBuildTime();
 			// Seconds left until the build completes. With 240 s left and a free window of 300 s

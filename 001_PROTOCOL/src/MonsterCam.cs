@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class MonsterCam : MonoBehaviour
 {
-	public CamComponent  	TargetCam;
-	public CamComponent.CamControllStock	ControllStock;
+	public DCamComponent  	TargetCam;
+	public DCamComponent.CamControllStock	ControllStock;
 	public DummyForMonsterCam	Dummy;
 
 	public float	Zoom = 0.0f;

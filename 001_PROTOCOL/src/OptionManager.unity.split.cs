@@ -897,7 +897,7 @@ public class OptionManager
         }
     }
 
-    public void Apply_MaxZoom(CamComponent camComponent)
+    public void Apply_MaxZoom(DCamComponent camComponent)
     {
         if (ScreenResolutionStorage.deviceResolution.height == 0f || camComponent == null)
         {

@@ -2160,7 +2160,7 @@ public static class PublicUIMethod
     /// </summary>
     public static void SetCamZoomIn_ForFieldIsle(FieldObject fldObject, Vector3 pos, Vector3 offSet, float zoomValue, ref float zoomMin, ref float zoomCurrent)
     {
-        CamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Field);
+        DCamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Field);
         if (camComponent == null)
             return;
 
@@ -2209,7 +2209,7 @@ public static class PublicUIMethod
         GameCameraController.Instance.LOCK = false;
         GameCameraController.Instance.SetTargetPos(targetPos, true, true);
 
-        CamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Field);
+        DCamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Field);
         if (camComponent != null)
         {
             camComponent.SetZoomMin(prevZoomMin);

@@ -545,7 +545,7 @@ public class TerritoryBuildingController : MonoBehaviour
 
 		if(0.0f == fDuration)
 		{
-			CamComponent comp = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
+			DCamComponent comp = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
 			if(null != comp)
 			{
 				fDuration = comp.ControllStock._moveSmoothTime_Normal;

@@ -243,7 +243,7 @@ public class TerritoryCarrierController : MonoBehaviour
 		TerritoryController.Instance.SetAllBuildingName(false, null);
 		if (fDuration == 0f)
 		{
-			CamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
+			DCamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
 			if (camComponent != null)
 			{
 				fDuration = camComponent.ControllStock._moveSmoothTime_Normal;
@@ -503,7 +503,7 @@ public class TerritoryCarrierController : MonoBehaviour
 	/// </summary>
 	public void StartCarrierUnLockNoticeEffect()
 	{
-		CamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
+		DCamComponent camComponent = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
 		if (camComponent != null)
 		{
 			camComponent.SetMoveSmoothTime(0.15f);

@@ -147,7 +147,7 @@ public class TerritoryForestController : MonoBehaviour
         // after the change.
         GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Territory, transform.position + _posForCache, true, true);
 
-        CamComponent camCompo = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
+        DCamComponent camCompo = GameCameraController.Instance.GetCamComponent(GameCameraController.CamComponentType.Territory);
         if (camCompo != null)
             camCompo.SetMoveSmoothTime(0.15f);
         

@@ -192,8 +192,8 @@ public class TutorialStep_FieldDeploy : TutorialStep
             PublicUIMethod.BlockInput(true);
             // Swaps in a 0.3 second smooth time for this move and puts the saved stock back after
             // arrival.
-            CamComponent.CamControllStock restore_controllStock = GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock;
-            CamComponent.CamControllStock moveComponentStock = new CamComponent.CamControllStock();
+            DCamComponent.CamControllStock restore_controllStock = GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock;
+            DCamComponent.CamControllStock moveComponentStock = new DCamComponent.CamControllStock();
             moveComponentStock = restore_controllStock;
             moveComponentStock._moveSmoothTime = 0.3f;
             GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock = moveComponentStock;

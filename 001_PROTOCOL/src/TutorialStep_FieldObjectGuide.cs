@@ -392,7 +392,7 @@ public class TutorialStep_FieldObjectGuide : TutorialStep
 			// 0.3 s smoothing time only applies to this move.
 			var restore_controllStock = GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock;
 
-			CamComponent.CamControllStock controllStock = new CamComponent.CamControllStock();
+			DCamComponent.CamControllStock controllStock = new DCamComponent.CamControllStock();
 			controllStock = restore_controllStock;
 			controllStock._moveSmoothTime = 0.3f;
 			GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock = controllStock;

@@ -177,7 +177,7 @@ public class TutorialStep_FindMonster : TutorialStep
 			
 			var restore_controllStock = GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock;
 			
-			CamComponent.CamControllStock controllStock = new CamComponent.CamControllStock();
+			DCamComponent.CamControllStock controllStock = new DCamComponent.CamControllStock();
 			controllStock = restore_controllStock;
 			controllStock._moveSmoothTime = 0.3f;
 			GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock = controllStock;

@@ -16,7 +16,7 @@ namespace PROTOCOL
 			
 			try
 			{
-				GS_SHOP_ITEM_PURCHASE_ACK ack = GS_SHOP_ITEM_PURCHASE_ACK.GetRootAsGS_SHOP_ITEM_PURCHASE_ACK ( bytebuff , flatBufferPool.NewPacket () );
+				GS_SHOP_ITEM_PURCHASE_ACK ack = FLATBUFFERS.GS_SHOP_ITEM_PURCHASE_ACK.GetRootAsGS_SHOP_ITEM_PURCHASE_ACK ( bytebuff , flatBufferPool.NewPacket () );
 				if( ack.Result == 0 )
 				{
 					// GoldCur is narrowed to int before it is stored.
@@ -112,7 +112,7 @@ namespace PROTOCOL
 			
 			try
 			{
-				GS_SHOP_MORE_LOG_SET_ACK ack = GS_SHOP_MORE_LOG_SET_ACK.GetRootAsGS_SHOP_MORE_LOG_SET_ACK( bytebuff , flatBufferPool.NewPacket () );
+				GS_SHOP_MORE_LOG_SET_ACK ack = FLATBUFFERS.GS_SHOP_MORE_LOG_SET_ACK.GetRootAsGS_SHOP_MORE_LOG_SET_ACK( bytebuff , flatBufferPool.NewPacket () );
 				{
 					if( ack.Result != 0 )
 					{
@@ -136,7 +136,7 @@ namespace PROTOCOL
 			
 			try
 			{
-				GS_SHOP_QA_GOLD_PURCHASE_ACK ack = GS_SHOP_QA_GOLD_PURCHASE_ACK.GetRootAsGS_SHOP_QA_GOLD_PURCHASE_ACK( bytebuff , flatBufferPool.NewPacket () );
+				GS_SHOP_QA_GOLD_PURCHASE_ACK ack = FLATBUFFERS.GS_SHOP_QA_GOLD_PURCHASE_ACK.GetRootAsGS_SHOP_QA_GOLD_PURCHASE_ACK( bytebuff , flatBufferPool.NewPacket () );
 				{
 					// 강화석 구입 테스트
 					if( ack.Result == 0 )
@@ -192,7 +192,7 @@ namespace PROTOCOL
 			
 			try
 			{
-				GS_SHOP_VIP_POINT_PURCHASE_ACK ack = GS_SHOP_VIP_POINT_PURCHASE_ACK.GetRootAsGS_SHOP_VIP_POINT_PURCHASE_ACK ( bytebuff , flatBufferPool.NewPacket () );
+				GS_SHOP_VIP_POINT_PURCHASE_ACK ack = FLATBUFFERS.GS_SHOP_VIP_POINT_PURCHASE_ACK.GetRootAsGS_SHOP_VIP_POINT_PURCHASE_ACK ( bytebuff , flatBufferPool.NewPacket () );
 				if( ack.Result == 0 )
 				{
 					NrTSingleton<User>.Instance.Gold = ack.CurrentGold;
@@ -258,7 +258,7 @@ namespace PROTOCOL
 			
 			try
 			{
-				GS_SQUADRON_ADVANCE_POSITION_ACK ack = GS_SQUADRON_ADVANCE_POSITION_ACK.GetRootAsGS_SQUADRON_ADVANCE_POSITION_ACK( bytebuff, flatBufferPool.NewPacket() );
+				GS_SQUADRON_ADVANCE_POSITION_ACK ack = FLATBUFFERS.GS_SQUADRON_ADVANCE_POSITION_ACK.GetRootAsGS_SQUADRON_ADVANCE_POSITION_ACK( bytebuff, flatBufferPool.NewPacket() );
 				if( ack.Result == 0 )
 				{
 					// [결과 성공]
@@ -322,7 +322,7 @@ namespace PROTOCOL
 			
 			try
 			{
-				GS_SQUADRON_CREATE_ACK ack = GS_SQUADRON_CREATE_ACK.GetRootAsGS_SQUADRON_CREATE_ACK ( bytebuff , flatBufferPool.NewPacket () );
+				GS_SQUADRON_CREATE_ACK ack = FLATBUFFERS.GS_SQUADRON_CREATE_ACK.GetRootAsGS_SQUADRON_CREATE_ACK ( bytebuff , flatBufferPool.NewPacket () );
 				// Creation replies carry the same payload as a full fetch. A create may therefore
 				// trigger another slot request if slots are still short.
 				GS_SQUADRON_GET_ACK(ack.Data);
@@ -340,7 +340,7 @@ namespace PROTOCOL
 			
 			try
 			{
-				GS_SQUADRON_DEFENSE_SET_ACK ack = GS_SQUADRON_DEFENSE_SET_ACK.GetRootAsGS_SQUADRON_DEFENSE_SET_ACK ( bytebuff , flatBufferPool.NewPacket () );
+				GS_SQUADRON_DEFENSE_SET_ACK ack = FLATBUFFERS.GS_SQUADRON_DEFENSE_SET_ACK.GetRootAsGS_SQUADRON_DEFENSE_SET_ACK ( bytebuff , flatBufferPool.NewPacket () );
 				GS_SQUADRON_DEFENSE_SET_ACK(ack);
 			}
 			finally
@@ -443,7 +443,7 @@ namespace PROTOCOL
 			
 			try
 			{
-				GS_SQUADRON_GET_ACK ack = GS_SQUADRON_GET_ACK.GetRootAsGS_SQUADRON_GET_ACK ( bytebuff , flatBufferPool.NewPacket () );
+				GS_SQUADRON_GET_ACK ack = FLATBUFFERS.GS_SQUADRON_GET_ACK.GetRootAsGS_SQUADRON_GET_ACK ( bytebuff , flatBufferPool.NewPacket () );
 				GS_SQUADRON_GET_ACK(ack);
 			}
 			finally
@@ -571,7 +571,7 @@ namespace PROTOCOL
 			
 			try
 			{
-				GS_SQUADRON_REPAIR_ACK ack = GS_SQUADRON_REPAIR_ACK.GetRootAsGS_SQUADRON_REPAIR_ACK ( bytebuff , flatBufferPool.NewPacket () );
+				GS_SQUADRON_REPAIR_ACK ack = FLATBUFFERS.GS_SQUADRON_REPAIR_ACK.GetRootAsGS_SQUADRON_REPAIR_ACK ( bytebuff , flatBufferPool.NewPacket () );
 				
 				// Only reasons 1 and 2 stop here. Any other value goes on to apply the repair.
 				if( ack.FailedReason == 1 )

@@ -178,33 +178,33 @@ namespace Datas
 		/// <summary>
 		/// Maps the table's pivot to the NGUI pivot. An unlisted value falls back to Top.
 		/// </summary>
-		public static UIWidget.Pivot GetNguiPivot(DEFINE.GameDefine.eHelpPivot pivot)
+		public static UIWidget.Pivot GetNguiPivot(Datas.eHelpPivot pivot)
 		{
 			UIWidget.Pivot value = UIWidget.Pivot.Top;
 			switch (pivot)
 			{
-				case DEFINE.GameDefine.eHelpPivot.TOP_CENTER:
+				case Datas.eHelpPivot.TOP_CENTER:
 					value = UIWidget.Pivot.Top;
 					break;
-				case DEFINE.GameDefine.eHelpPivot.BOTTOM_CENTER:
+				case Datas.eHelpPivot.BOTTOM_CENTER:
 					value = UIWidget.Pivot.Bottom;
 					break;
-				case DEFINE.GameDefine.eHelpPivot.LEFT:
+				case Datas.eHelpPivot.LEFT:
 					value = UIWidget.Pivot.Left;
 					break;
-				case DEFINE.GameDefine.eHelpPivot.RIGHT:
+				case Datas.eHelpPivot.RIGHT:
 					value = UIWidget.Pivot.Right;
 					break;
-				case DEFINE.GameDefine.eHelpPivot.TopLR:
+				case Datas.eHelpPivot.TopLR:
 					value = UIWidget.Pivot.TopLeft;
 					break;
-				case DEFINE.GameDefine.eHelpPivot.TopRL:
+				case Datas.eHelpPivot.TopRL:
 					value = UIWidget.Pivot.TopRight;
 					break;
-				case DEFINE.GameDefine.eHelpPivot.BottomLR:
+				case Datas.eHelpPivot.BottomLR:
 					value = UIWidget.Pivot.BottomLeft;
 					break;
-				case DEFINE.GameDefine.eHelpPivot.BottomRL:
+				case Datas.eHelpPivot.BottomRL:
 					value = UIWidget.Pivot.BottomRight;
 					break;
 				default:

@@ -46,7 +46,7 @@ namespace PrivateDradevo.Helper
             signedIn = true;
             alreadyLogin = true;
             accessToken = Guid.NewGuid().ToString("N");
-            User.LocalUser = new User.Account(DeviceUserKey(), new List<User.Service>());
+            Dradevo.User.LocalUser = new Dradevo.User.Account(DeviceUserKey(), new List<Dradevo.User.Service>());
         }
 
         void SignOut()
