@@ -94,6 +94,7 @@ public class AttackOrganizationDlg : UIForm
         PHASE_SUMMARY,
         PHASE_DETAIL,
         PHASE_ONCE,
+        PHASE_NORMAL = 3,
     }
 
     protected OrgData mOrgData;

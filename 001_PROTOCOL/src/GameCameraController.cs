@@ -1736,6 +1736,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         Cinemachine,
 
         Count,
+        END = 12,
     }
 
     public enum CameraLayerType

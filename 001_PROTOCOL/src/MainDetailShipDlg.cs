@@ -16,6 +16,7 @@ using Vector3 = UnityEngine.Vector3;
 /// </summary>
 public class MainDetailShipDlg : UIForm
 { 
+	public const string s_strDlgFileName = "MainDetailShipDlg";
 	/// <summary>
 	/// After BindControl&lt;Components&gt;() runs, GetControl and BindEvent look controls up by
 	/// these members.

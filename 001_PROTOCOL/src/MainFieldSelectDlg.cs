@@ -17,6 +17,7 @@ using Vector3 = UnityEngine.Vector3;
 
 public class MainFieldSelectDlg : UIForm
 {
+    public const string NAME = "MainFieldSelectDlg";
     // Common
     private UIButton _Button_Menu1;
     private UIButton _Button_Menu2;
@@ -1260,6 +1261,7 @@ public class MainFieldSelectDlg : UIForm
 
         Label_Move_Title3,
         Label_Move_Time3,
+        Label_Count1 = Sprite_Menu7,
     }
 
     // Common

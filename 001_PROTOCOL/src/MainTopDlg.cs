@@ -8,6 +8,7 @@ using Vector3 = UnityEngine.Vector3;
 
 public class MainTopDlg : UIForm
 {
+    public const string DLG_NAME = "MainTopDlg";
     public enum Components
     {
         //button

@@ -11,6 +11,7 @@ using Vector3 = UnityEngine.Vector3;
 /// </summary>
 public class PurchaseStaminaDlg : UIForm 
 {
+	public const string DLG_NAME = "PurchaseStaminaDlg";
 	public enum Components
 	{
 		Label_Cash = 0,
