@@ -4775,6 +4775,441 @@ namespace DEFINE
             eWTO_MY = 13,
             ei_USER_TYPE_USER = 14,
         }
+
+        public const int SECOND_DAY = 86400;
+
+        public enum BattleStepType
+        {
+            BST_MAX = 0,
+        }
+
+        public enum eTUTORIAL
+        {
+            MANUAL_BATTLE = 0,
+            MANUAL_BATTLE_START = 1,
+        }
+
+        public static class eBUILDING_KIND
+        {
+            public const int BARRACK = 6;
+            public const int GARAGE = 19;
+            public const int MISSILE_FACTORY = 24;
+            public const int DEFENSE_WALL = 16;
+            public const int REPOSITORIUM = 9;
+            public const int IRON_MINE = 3;
+            public const int GOLD_MINE = 5;
+            public const int HEADQUARTERS = 1;
+            public const int CASTLE = HEADQUARTERS;
+            public const int RESEARCH_INSTITUTE = 17;
+            public const int WALL = DEFENSE_WALL;
+            public const int POW_CAMP = 18;
+            public const int WAREHOUSE = REPOSITORIUM;
+            public const int ARMY_INGAME = 100;
+            public const int MEAL_PLACE = 101;
+            public const int ALLOY_MINE = 102;
+            public const int ACORN_MINE = 103;
+            public const int BARRICADE = 104;
+            public const int HOSPITAL = 105;
+            public const int NDNF = 106;
+            public const int TITAN_FORGE = 107;
+            public const int PLASMA_CANON = 108;
+            public const int SHIP = 109;
+            public const int DEFENSE = 110;
+        }
+
+        public enum eMOVE_TYPE
+        {
+            WAY_FIELD_PATH = 0,
+        }
+
+        public enum eTUTORIAL_KIND
+        {
+            Barrack = 0,
+            Shipbuild = 1,
+        }
+
+        public enum eFIELD_MOVE_DURATION
+        {
+            SCOUT = 0,
+        }
+
+        public enum eLoop
+        {
+            START_INDEX = 0,
+            LOOP_INCREASE = 1,
+        }
+
+        public enum eMAKE_GRADE_TYPE
+        {
+            NORMAL = 0,
+            RARE = 1,
+            EPIC = 2,
+            LEGENDARY = 3,
+        }
+
+        public enum eLAST_SKILL
+        {
+            IS_LAST_SKILLl = 0,
+        }
+
+        public enum eAIRCRAFT_GRADE
+        {
+            NORMAL = 0,
+            RARE = 1,
+            EPIC = 2,
+            LEGENDARY = 3,
+        }
+
+        public enum eSQUADLEVEL
+        {
+            LEVEL_1 = 0,
+        }
+
+        public enum GAME_FIELD_ARRAY
+        {
+            SELF_CARRIER = 0,
+        }
+
+        public enum eBUFF_STAT
+        {
+            LeewayShopRefresh = 0,
+        }
+
+        public enum eWORK_TYPE
+        {
+            KIND_ADD = 0,
+        }
+
+        public enum ePARTS_CATEGORY
+        {
+            PC_DESTROYER = 0,
+            PC_FREEGATE = 1,
+            PC_SUBMARINE = 2,
+            PC_MAX = 3,
+        }
+
+        public static class READY_STATE_ERRCODE
+        {
+            public const eOrganableState FLEET_SHIP_READY = eOrganableState.Organable;
+        }
+
+        public enum eSHIP_TRADE_TYPE
+        {
+            GET_ONLY = 0,
+        }
+
+        public enum eTUTORIAL_NFY
+        {
+            STATUS_UNCOMPLETED = 0,
+            STATUS_COMPLETED = 1,
+        }
+
+        public enum eCONTENTS_STATUS
+        {
+            SUBSCRIBE_SYSTEM_SET = 0,
+        }
+
+        public enum eSTAT_KIND
+        {
+            MEALPLACE_EFFECT_VALUE_1 = 0,
+        }
+
+        public enum BattleUnitPostion
+        {
+            FRONT = 0,
+        }
+
+        public enum eUSE
+        {
+            FALSE = 0,
+            TRUE = 1,
+        }
+
+        public enum eSTRUCTURE_KIND
+        {
+            STRUCTURE_KIND_SHIPYARD = 0,
+            STRUCTURE_KIND_BUNKER = 1,
+            STRUCTURE_KIND_AIRCRAFT_REPAIR = 2,
+        }
+
+        public enum eSHIP_SKILL_TARGET_TYPE
+        {
+            DESTROYER = 0,
+            CRUISER = 1,
+            BATTLE_SHIP = 2,
+            ALL = 3,
+            SELF = 4,
+        }
+
+        public enum eFIELD_MOVE_TYPE
+        {
+            MOVE_TYPE_GUILD_OBJECT = 0,
+        }
+
+        public enum eRECIPE_CATEGORY
+        {
+            MATERIAL_HEAD = 0,
+            MATERIAL_BODY = 1,
+            MATERIAL_HAND = 2,
+            MATERIAL_FOOD = 3,
+            MATERIAL_WEAPON = 4,
+            MATERIAL_ACCESSORY = 5,
+        }
+
+        public enum BUILDINGINDEX
+        {
+            CASTLE = 1,
+            BARRACK = 6,
+            TRAININGCAMP = 100,
+            BANK = 101,
+            FORGE = 102,
+        }
+
+        public enum eBUILDING_TYPE
+        {
+            SHIP_FACTORY_1 = 7,
+            HANGAR = 22,
+            BARRACK_1 = 6,
+            BARRACK_2 = BARRACK_1,
+            SHIPYARD = SHIP_FACTORY_1,
+            TERRITORY_BUNKER = 63,
+            UNDER_BUNKER = TERRITORY_BUNKER,
+            SHIP_FACTORY_3 = 100,
+            STARPORT = 101,
+        }
+
+        public enum eUNLINK_STATUS
+        {
+            UNLINK = 0,
+        }
+
+        public enum eITEM_ACCEL_USETYPE
+        {
+            Common = 0,
+            Building = 1,
+            Army = 2,
+            Ship = 3,
+            Missile = 4,
+            CraftEquipment = 5,
+            Research = 6,
+            Heal = 7,
+            Repair = 8,
+            JetRepair = 9,
+            TSupply = 10,
+        }
+
+        public enum eFIELD_COMMAND_MOVE_TYPE
+        {
+            CARRIER_DEPLOY_IN = 0,
+            CARRIER_DEPLOY_IN_OCCUPATION = 1,
+            CARRIER_DEPLOY_OUT = 2,
+            CARRIER_DEPLOY_OUT_OCCUPATION = 3,
+            CARRIER_DEPLOY_IN_GUILDWAR = 4,
+            CARRIER_DEPLOY_OUT_GUILDWAR = 5,
+        }
+
+        public enum eBUILDING
+        {
+            CAVE = 63,
+        }
+
+        public enum eGUILD_CHAT
+        {
+            SHARE_MAIL = 0,
+        }
+
+        public enum eBUFF
+        {
+            eBUFF_SQUADRON_DISTANCE = 0,
+        }
+
+        public enum eEACH_COMBAT_UNIT_TYPE
+        {
+            ECU_AIRCRAFT = 0,
+            ECU_TROOP = 1,
+        }
+
+        public enum eArmyType
+        {
+            ATTACK = 0,
+            ARTILLERY = 1,
+            DEFEND = 2,
+        }
+
+        public enum eFIELD_WORK_TYPE
+        {
+            FASTMOVE = 0,
+        }
+
+        public enum COMMAND_TYPE
+        {
+            PERSONALDEFENSE = 0,
+        }
+
+        public enum eFIELD_MOVE_OCCUPATION
+        {
+            REMOVE = 0,
+        }
+
+        public enum eITEM_PF_USETYPE
+        {
+            Squadron = 0,
+            SquadronFunction = 1,
+        }
+
+        public enum eFIELD_ENEMY_TYPE
+        {
+            USER = 0,
+        }
+
+        public enum eFIELD_MOVE_GSCORPSIDLE
+        {
+            TWINKLE = 0,
+            PATROL = 1,
+            PATROL_RETURN = 2,
+            PATROL_RETURN_JUMP = 3,
+            PATROL_RETURN_PROPERLY = 4,
+            PATROL_RETURN_COMPONENT = 5,
+            RANDOM = 6,
+        }
+
+        public static class WORLD
+        {
+            public const int NDT_RAMPART = (int)Recycler.KIND_OBJ.F_GuildRampart_00;
+        }
+
+        public enum eWC_ItemSubClass
+        {
+            AircraftGrowthMaterial = 0,
+            AircraftGrowthMaterial_All = 1,
+        }
+
+        public enum eFIELDCOMMAND
+        {
+            ATTACK = 0,
+            GUILD_RESOURCE_POINT_MOVE = 1,
+        }
+
+        public enum REFRESH_MAINSHOP_COUNT
+        {
+            SHOP_INFO = 0,
+            SHOP_PACKAGE_INFO = 1,
+            SHOP_GOLD_INFO = 2,
+            SHOP_PEREDIC_INFO = 3,
+            MAX_COUNT = 4,
+        }
+
+        public enum eGUILDBUILDSTATE
+        {
+            NONE = 0,
+        }
+
+        public enum eSTAT_TARGET_TYPE
+        {
+            ENEMY = 0,
+        }
+
+        public enum ePOINT_KIND
+        {
+            POINT_COUPON = 0,
+        }
+
+        public enum ePointUse
+        {
+            TURN_MAX = 0,
+        }
+
+        public enum eGUILD_RANK
+        {
+            SECRETARY = 0,
+        }
+
+        public enum eSELECT_MENU
+        {
+            MyCarrier = 0,
+            IsleInfo = 1,
+        }
+
+        public enum eFIELD_MOVE_HOLDING
+        {
+            HOLD = 0,
+            MOVE = 1,
+        }
+
+        public enum BATTLE_WIN
+        {
+            BW_DEFENDER_WIN = 0,
+        }
+
+        public enum GUILD_BUFFSECTION
+        {
+            TRADE_CITY_OCCUPATION = 0,
+        }
+
+        public enum eFIELD_ABILITY
+        {
+            MOVETRAIL = 0,
+            SHOCK = 1,
+            WILD = 2,
+        }
+
+        public enum eTER_KIND
+        {
+            BUNKER = 0,
+        }
+
+        public enum DisableMenu1
+        {
+            Mission = 0,
+        }
+
+        public enum eTERRITORY_BUILDING_KIND
+        {
+            DECOMMISSIONING_FACILITY = 100,
+        }
+
+        public enum eErrNetwork
+        {
+            EXPIRED_AUTHKEY = 0,
+            MATCH_PASSWORD = 1,
+            TIMEOUT_AUTHSYSTEM = 2,
+            COMMON_NEW_VERSION = 3,
+            COMMON_PATCHCOMPLETE_RSC = 4,
+            PatchComplete_ContentVersion = 5,
+            APP_UPDATE_REQUIRE = 6,
+            DUPLICATE_LOGIN = 7,
+            SERVER_BLOCK = 8,
+            COMMON_BLOCK_USER = 9,
+            ALREADY_COLLECT_PRODUCTION = 10,
+        }
+
+        public enum COMMAND_TYPE_BUILDING
+        {
+            BUILD = 0,
+            UPGRADE = 1,
+        }
+
+        public enum eFOREST_STATE
+        {
+            EMPTY = 0,
+            LOCK = 1,
+        }
+
+        public enum eBUFF_USE_TYPE
+        {
+            BUFF_COUNT_PAK = 0,
+        }
+
+        public enum eTERRITORY_POS_TYPE
+        {
+            TR_POS_NONE = 0,
+            TR_POS_AIRPORT_APRON = 1,
+        }
+
+        public enum eMAX_RECOMMEND
+        {
+            FRIEND_REWARD_COUNT = 0,
+        }
     }
 
 }

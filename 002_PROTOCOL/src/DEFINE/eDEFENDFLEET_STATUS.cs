@@ -1,0 +1,7 @@
+// Written from its callers: only the members they read.
+namespace DEFINE
+{
+    public enum eDEFENDFLEET_STATUS
+    {
+    }
+}

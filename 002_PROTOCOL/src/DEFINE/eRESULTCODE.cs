@@ -1,0 +1,12 @@
+// Written from its callers: only the members they read.
+namespace DEFINE
+{
+    public enum eRESULTCODE
+    {
+        eRESULT_FAIL_FIELD_COMMAND_MOVE_TO_TARGET_SHIP_ARRIVED = 0,
+        eRESULT_FAIL_FIELD_COMMAND_MOVE_TO_TARGET_SAME = 1,
+        eRESULT_FAIL_FIELD_COMMAND_NOT_ENOUGH_ACTION = 2,
+        eRESULT_COMMAND_NOT_TARGET_MOVABLE_AREA = 3,
+        eRESULT_LOGIC_JOIN_MEMBER_COUNT_FULL = 4,
+    }
+}
