@@ -4789,32 +4789,32 @@ namespace DEFINE
             MANUAL_BATTLE_START = 1,
         }
 
-        public static class eBUILDING_KIND
+        public enum eBUILDING_KIND
         {
-            public const int BARRACK = 6;
-            public const int GARAGE = 19;
-            public const int MISSILE_FACTORY = 24;
-            public const int DEFENSE_WALL = 16;
-            public const int REPOSITORIUM = 9;
-            public const int IRON_MINE = 3;
-            public const int GOLD_MINE = 5;
-            public const int HEADQUARTERS = 1;
-            public const int CASTLE = HEADQUARTERS;
-            public const int RESEARCH_INSTITUTE = 17;
-            public const int WALL = DEFENSE_WALL;
-            public const int POW_CAMP = 18;
-            public const int WAREHOUSE = REPOSITORIUM;
-            public const int ARMY_INGAME = 100;
-            public const int MEAL_PLACE = 101;
-            public const int ALLOY_MINE = 102;
-            public const int ACORN_MINE = 103;
-            public const int BARRICADE = 104;
-            public const int HOSPITAL = 105;
-            public const int NDNF = 106;
-            public const int TITAN_FORGE = 107;
-            public const int PLASMA_CANON = 108;
-            public const int SHIP = 109;
-            public const int DEFENSE = 110;
+            BARRACK = 6,
+            GARAGE = 19,
+            MISSILE_FACTORY = 24,
+            DEFENSE_WALL = 16,
+            REPOSITORIUM = 9,
+            IRON_MINE = 3,
+            GOLD_MINE = 5,
+            HEADQUARTERS = 1,
+            CASTLE = HEADQUARTERS,
+            RESEARCH_INSTITUTE = 17,
+            WALL = DEFENSE_WALL,
+            POW_CAMP = 18,
+            WAREHOUSE = REPOSITORIUM,
+            ARMY_INGAME = 100,
+            MEAL_PLACE = 101,
+            ALLOY_MINE = 102,
+            ACORN_MINE = 103,
+            BARRICADE = 104,
+            HOSPITAL = 105,
+            NDNF = 106,
+            TITAN_FORGE = 107,
+            PLASMA_CANON = 108,
+            SHIP = 109,
+            DEFENSE = 110,
         }
 
         public enum eMOVE_TYPE

@@ -1,5 +1,5 @@
-// Written from its callers: only the members they read.
-namespace DEFINE
+// Written from its callers: the kinds of the next 2.5-phase replay scene, and the end.
+public partial class ReplayManager_2Phase
 {
     public enum EReplayPhase2Type
     {
