@@ -1,0 +1,5 @@
+// Written from its callers: only the members they read.
+public enum TB_COMMAND
+{
+    MOVE = 0,
+}

@@ -1,0 +1,5 @@
+// Written from its callers: only the members they read.
+public enum eTERRITORY_DEVELOP_OBJECT
+{
+    eTDO_BARRACK = 0,
+}
