@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PROTOCOL;
 using Datas;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Academy overview with six category books. A book opens its category tree, and the running
@@ -167,7 +168,7 @@ public class MainRoyalSocietyDlg : UIForm
         // is held.
         ReleaseFX(); 
 
-        Skill.Tree.RSNode pRoot = null;
+        RSNode pRoot = null;
         // Each early exit hides the research label, time and gauge. _workInfo stays null, so
         // _UpdateWork does nothing.
         if (false == NrTSingleton<User>.Instance._rsSkillTree.GetWorkSkill(ref pRoot))
