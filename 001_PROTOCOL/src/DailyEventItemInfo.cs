@@ -59,7 +59,7 @@ public class DailyEventItemInfo
 	/// </summary>
 	public DailyPoint.PointState GetPointState()
 	{
-		EventManager manager = NrTSingleton<EventManager>.Instance;
+		EVENT.EventManager manager = NrTSingleton<EVENT.EventManager>.Instance;
 		if (index < manager.dailyEventRewardStep)
 			return DailyPoint.PointState.REWARDED;
 
