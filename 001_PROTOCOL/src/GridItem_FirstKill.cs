@@ -1,51 +1,21 @@
-using UnityEngine;
-using ValtaNix;
-
 /// <summary>
 /// One reward of a first kill, the same item's counts added up: its name key, icon and atlas.
 /// </summary>
-public class FirstKillItemInfo : InfinityGridItemInfo
+public class FirstKillItemInfo : BattleRewardItemInfo
 {
-	public string _name = string.Empty;
-	public string _image = string.Empty;
-	public string _atlas = string.Empty;
-	public int _count;
-	public int _kind;
 }
 
 /// <summary>
-/// A reward row of FirstKillDlg: icon and "name x count", under a Contents object that the
-/// dialog reveals row by row.
+/// A reward row of FirstKillDlg, under a Contents object that the dialog reveals row by row. Shown as the battle reward row: icon and "name x count".
 /// </summary>
-public class GridItem_FirstKill : InfinityGridItem
+public class GridItem_FirstKill : GridItem_BattleRewardItemlist
 {
-	public enum Components
-	{
-		Sprite_Item = 0,
-
-		Label_ItmeName,
-	}
-
 	public FirstKillItemInfo _info = null;
-
-	public override void BindControls()
-	{
-		base.BindControls();
-		BindControl<Components>();
-	}
 
 	public override void SetGridData(object[] obj)
 	{
 		base.SetGridData(obj);
 
 		_info = obj[1] as FirstKillItemInfo;
-		if (_info == null)
-			return;
-
-		UIAtlas atlas = AtlasManager.Instance.Get(_info._atlas);
-		if (atlas != null)
-			SetSprite(Components.Sprite_Item, atlas, _info._image, false);
-
-		SetText(Components.Label_ItmeName, string.Format("{0} x {1}", NTextManager.Instance.GetText(_info._name), _info._count));
 	}
 }
