@@ -12,9 +12,12 @@ using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using Datas;
 using PROTOCOL.GAME;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class MainFieldSelectDlg : UIForm
 {
+    public const string NAME = "MainFieldSelectDlg";
     // Common
     private UIButton _Button_Menu1;
     private UIButton _Button_Menu2;
@@ -1258,6 +1261,7 @@ public class MainFieldSelectDlg : UIForm
 
         Label_Move_Title3,
         Label_Move_Time3,
+        Label_Count1 = Sprite_Menu7,
     }
 
     // Common

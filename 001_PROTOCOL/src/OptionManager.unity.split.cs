@@ -21,7 +21,9 @@ public class OptionManager
         None,
         On,
         Off,
-        END
+        END,
+        OFF = Off,
+        ON = On,
     }
 
     public enum GraphicQualityType
@@ -897,7 +899,7 @@ public class OptionManager
         }
     }
 
-    public void Apply_MaxZoom(CamComponent camComponent)
+    public void Apply_MaxZoom(DCamComponent camComponent)
     {
         if (ScreenResolutionStorage.deviceResolution.height == 0f || camComponent == null)
         {

@@ -12,6 +12,7 @@ using GameLogic;
 using System;
 using ScrollGrid;
 using ValtaNix;
+using Vector3 = UnityEngine.Vector3;
 
 public class TradeCityDetailDlg : UIForm
 {
@@ -88,6 +89,7 @@ public class TradeCityDetailDlg : UIForm
     {
         eType_Normal,
         eType_OccuaptionTime,
+        eType_TradePattern = 2,
     }
 
     public TradeCityDetailDlg.eDlgType DlgType

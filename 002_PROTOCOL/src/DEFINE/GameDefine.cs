@@ -1035,6 +1035,26 @@ namespace DEFINE
             SeaFireFight,
             LandingFight,
             ManualBattle,
+            AFTER_BATTLE = 4,
+            AirDirectFighting = 5,
+            BATTLE = 6,
+            BATTLEINFO = 7,
+            LANDING = 8,
+            LandingFireFighting = 9,
+            PHASE_1 = 10,
+            PHASE_2 = 11,
+            PHASE_3 = 12,
+            PHASE_4 = 13,
+            READY = 14,
+            REPLAY_FLEET_MONSTER = 15,
+            REPLAY_FLEET_OWNSHIP = 16,
+            REPLAY_FLIGHT_OWNSHIP = 17,
+            REPLAY_LAND_COMBAT = 18,
+            REPLAY_ROUND_1_PHASE_2_MANUAL = 19,
+            REPLAY_UNIT = 20,
+            SeaFireDirectFighting = 21,
+            Step02_Radar = 22,
+            kSTEP_END = 23,
         }
 
         public enum eAIRCRAFT_CLASS_TYPE
@@ -1043,6 +1063,8 @@ namespace DEFINE
             eAIRCRAFT_CLASS_TYPE_TO_AIRCRAFT,
             eAIRCRAFT_CLASS_TYPE_TO_SHIP,
             eAIRCRAFT_CLASS_TYPE_TO_TROOP,
+            NOT_SHIP_PLANE = 4,
+            SHIP_PLANE = 5,
         }
 
         public enum eAIRCRAFT_GRADE_TYPE
@@ -1091,6 +1113,111 @@ namespace DEFINE
             /// BATTLE_END is the member count, 29. Use it as an exclusive bound.
             /// </summary>
             BATTLE_END,
+            AIRSTRIKE_CASTLE_TEAM_ATTACK = 30,
+            AIRSTRIKE_CASTLE_TEAM_RECON = 31,
+            AIRSTRIKE_STRONGHOLD_ATTACK = 32,
+            AIRSTRIKE_STRONGHOLD_RECON = 33,
+            AIRSTRIKE_TRADECITY_ATTACK = 34,
+            AIRSTRIKE_TRADECITY_RECON = 35,
+            CASTLE_ATTACK = 36,
+            COUNTRY_ASSAULT = 37,
+            COUNTRY_TEAM_AID = 38,
+            COUNTRY_TEAM_CAMP = 39,
+            COUNTRY_TEAM_KILL = 40,
+            COUNTRY_TEAM_SIEGE = 41,
+            ECONOMY_ATTACK = 42,
+            EVENT_BOSSHUNT_ATTACK = 43,
+            HOLYWAR_ASSAULT_RECON = 44,
+            HOLYWAR_FORT_RECON = 45,
+            HOLYWAR_TOWER1_RECON = 46,
+            HOLYWAR_TOWER2_RECON = 47,
+            STARTERMISSION_ATTACK = 48,
+            STRONGHOLD_ATTACK = 49,
+            TROOP_MASTER_RECON = 50,
+            TROOP_SUB_RECON = 51,
+            AIRSTRIKE_CASTLE_TEAM_DEFEND = 52,
+            AIRSTRIKE_STRONGHOLD_DEFEND = 53,
+            AIRSTRIKE_TRADECITY_DEFEND = 54,
+            CASTLE_DEFEND = 55,
+            ECONOMY_DEFEND = 56,
+            EVENT_BOSSHUNT_DEFEND = 57,
+            STARTERMISSION_DEFEND = 58,
+            STRONGHOLD_DEFEND = 59,
+            TRADECITY_DEFEND = 60,
+            ATTACK_GUILD_BUILDING = 61,
+            ATTACK_RESOURCE = 62,
+            ATTACK_TO_CARRIER_TROOP = 63,
+            ATTACK_TO_CASTLE_BY_TROOP = 64,
+            ATTACK_TRADE = 65,
+            AssaultCarrier = 66,
+            AssaultCarrier2 = 67,
+            AssaultCarrierAirstrike = 68,
+            AssaultCarrierAirstrikeDefense = 69,
+            AssaultCarrierAirstrikeDefense_2 = 70,
+            AssaultCarrierAirstrike_2 = 71,
+            AssaultCarrierConnect = 72,
+            CARRIER_BATTLE_ATTACK = 73,
+            CASTLE_STRIKE_ATTACK = 74,
+            CASTLE_STRIKE_DEFENCE = 75,
+            CONTINENT_BATTLE_ATTACK = 76,
+            DEFENCE_GUILD_BUILDING = 77,
+            DEFENCE_RESOURCE = 78,
+            DEFENCE_TO_CARRIER_TROOP = 79,
+            DEFENCE_TO_CASTLE_TROOP = 80,
+            DEFENCE_TRADE = 81,
+            EVENT_BATTLE_ATTACK = 82,
+            EVENT_BATTLE_DECLARATION_ATTACK = 83,
+            FIELD_RESOURCE = 84,
+            GUILD_ASSEMBLY = 85,
+            GUILD_BUILD = 86,
+            GuildWarCarrierAirstrike = 87,
+            GuildWarCarrierAirstrikeDefense = 88,
+            GuildWarCarrierAirstrikeDefense_2 = 89,
+            GuildWarCarrierAirstrike_2 = 90,
+            GuildWarHQ = 91,
+            GuildWarHQConnect = 92,
+            GuildWarHQDef = 93,
+            INVASION_ATTACK_TO_CARRIER = 94,
+            INVASION_ATTACK_TO_CASTLE = 95,
+            INVASION_ATTACK_TO_STRONGHOLD = 96,
+            INVASION_ATTACK_TO_TERRITORY = 97,
+            INVASION_DEFENCE_TO_CARRIER = 98,
+            INVASION_DEFENCE_TO_CASTLE = 99,
+            INVASION_DEFENCE_TO_STRONGHOLD = 100,
+            INVASION_DEFENCE_TO_TERRITORY = 101,
+            ISLE_ASSAULT = 102,
+            ISLE_ATTACK = 103,
+            ISLE_BATTLE_ATTACK = 104,
+            ISLE_RECON = 105,
+            ISLE_RECON_COUNTER = 106,
+            ISLE_SUPER_RECON = 107,
+            ISLE_SUPER_RECON_COUNTER = 108,
+            MOVE = 109,
+            NEST_BATTLE_ATTACK = 110,
+            PlayerCarrier = 111,
+            PlayerCarrierConnect = 112,
+            PlayerCarrierDef = 113,
+            RESOURCE_RECON = 114,
+            RESOURCE_RECON_COUNTER = 115,
+            ResourceDefense = 116,
+            ResourceOccupy = 117,
+            SCOUTED_TO_CARRIER = 118,
+            SCOUTED_TO_CASTLE = 119,
+            SCOUTED_TO_RESOURCE = 120,
+            SCOUT_TO_CARRIER = 121,
+            SCOUT_TO_CASTLE = 122,
+            SCOUT_TO_FORTRESS = 123,
+            SCOUT_TO_RESOURCE = 124,
+            Supply = 125,
+            TRADE_CITY_BATTLE_ATTACK = 126,
+            TRADE_CITY_DECLERATION_ATTACK = 127,
+            TradeCityAirstrike = 128,
+            TradeCityAirstrikeDefense = 129,
+            TradeCityAirstrikeDefense_2 = 130,
+            TradeCityAirstrike_2 = 131,
+            TradeCityDefense = 132,
+            TradeCityOccupy = 133,
+            Transport = 134,
         }
 
         public enum eBLUEPRINT_TYPE
@@ -1132,6 +1259,23 @@ namespace DEFINE
             BUFF_VIP_ACTIVE = 48,
             BUFF_SHIP_DECOMMISSION = 49,
             BUFF_SYSTEM_CHEAT = 63,
+            BUILDING = BUFF_BUILDING,
+            TREASURE = BUFF_TREASURE,
+            ACTIVE_SKILL = 64,
+            CARRIER_PROPERTY_ACIONSKILL = 65,
+            GM_BUFF = 66,
+            GUILD = 67,
+            GUILD2 = 68,
+            HERO = 69,
+            ITEM_ACTIVE = 70,
+            KC_AUTO = 71,
+            KC_ETC = 72,
+            KC_ORNAMENT = 73,
+            KING_GUILD = 74,
+            LORD = 75,
+            LORDSUPPORT = 76,
+            MYLORD = 77,
+            TERRITROY = 78,
         }
 
         /// <summary>
@@ -1396,6 +1540,50 @@ namespace DEFINE
             /// A placeholder code far outside every group range.
             /// </summary>
             TEMP_BUFF = 999999999,
+            NONE = ZERO,
+            None = ZERO,
+            BS_ARMOR = 1000000000,
+            BS_CAPACITYEQUIP = 1000000001,
+            BS_CHANGE_ARMORTOCAVE = 1000000002,
+            BS_CHANGE_ARMORTODOLMEN = 1000000003,
+            BS_CHANGE_CAPACITYEQUIPTOCAVE = 1000000004,
+            BS_CHANGE_CAPACITYEQUIPTODOLMEN = 1000000005,
+            BS_CHANGE_DURABILITYTOCAVE = 1000000006,
+            BS_CHANGE_DURABILITYTODOLMEN = 1000000007,
+            BS_CHANGE_FIRESPEEDTOCAVE = 1000000008,
+            BS_CHANGE_FIRESPEEDTODOLMEN = 1000000009,
+            BS_CHANGE_GUNPOWDERTOCAVE = 1000000010,
+            BS_CHANGE_GUNPOWDERTODOLMEN = 1000000011,
+            BS_CHANGE_GUNPOWERTOAIRCRAFT = 1000000012,
+            BS_CHANGE_GUNPOWERTOCARRIER = 1000000013,
+            BS_CHANGE_GUNPOWERTOCAVE = 1000000014,
+            BS_CHANGE_GUNPOWERTODOLMEN = 1000000015,
+            BS_CHANGE_LOADAGETOCAVE = 1000000016,
+            BS_CHANGE_LOADAGETODOLMEN = 1000000017,
+            BS_CHANGE_TURNTOCAVE = 1000000018,
+            BS_CHANGE_TURNTODOLMEN = 1000000019,
+            BS_DURABILITY = 1000000020,
+            BS_FIRESPEED = 1000000021,
+            BS_GUNPOWDER = 1000000022,
+            BS_GUNPOWERTOSHIP = 1000000023,
+            BS_GUNPOWERTOTROOP = 1000000024,
+            BS_LOADAGE = 1000000025,
+            BS_TURN = 1000000026,
+            BUFF_INDUSTRY_SUB_2500 = 1000000027,
+            BUFF_INDUSTRY_SUB_2600 = 1000000028,
+            BUFF_INDUSTRY_SUB_2700 = 1000000029,
+            BUFF_INDUSTRY_SUB_2800 = 1000000030,
+            BUFF_INDUSTRY_SUB_2900 = 1000000031,
+            BUFF_INDUSTRY_SUB_3000 = 1000000032,
+            BUFF_TAX_CONTROL_0100 = 1000000033,
+            BUILDING_BANK = 1000000034,
+            BUILDING_BARRACK = 1000000035,
+            BUILDING_FORGE = 1000000036,
+            BUILDING_INCREASE_STORAGECOST = 1000000037,
+            BUILDING_TRAININGCAMP = 1000000038,
+            RESEARCH_TIME = 1000000039,
+            SPEED = 1000000040,
+            ShipSpeed = 1000000041,
         }
 
         public enum eBUILD_STATUS
@@ -1420,6 +1608,19 @@ namespace DEFINE
             eBATTLE_USER_AI_VETERAN,
             eBATTLE_USER_EMPEROR,
             eBATTLE_USER_CARRIER,
+            MONSTER = eBATTLE_USER_MONSTER,
+            RESOURCE = eBATTLE_USER_RESOURCE,
+            AIRMONSTERMOTHERCARRIER = 10,
+            AI_BATTLEOCCUPYISLAND = 11,
+            CASTLE = 12,
+            PLAYER = 13,
+            S_CHAMPION = 14,
+            TRADE_CITY = 15,
+            USER = 16,
+            USERPROXY = 17,
+            USER_FLEET = 18,
+            USER_NPC = 19,
+            USERMAX = 20,
         }
 
         public enum eCHAT_CATEGORY
@@ -1433,6 +1634,24 @@ namespace DEFINE
             /// END is the count, 5, and is exclusive.
             /// </summary>
             END,
+            CHAT_CATEGORY_GUILD = GUILD,
+            CHAT_CATEGORY_PERSONAL = PERSONAL,
+            CHAT_PERSONAL = PERSONAL,
+            GROUP_CHAT = GROUP,
+            Group = GROUP,
+            CC_EVERY = 6,
+            CHAT_CATEGORY_ALL = 7,
+            CHAT_CATEGORY_CHATROOM = 8,
+            CHAT_CATEGORY_NATION = 9,
+            CHAT_LIST_PUBLIC = 10,
+            GLOBAL = 11,
+            Individual = 12,
+            NATION = 13,
+            NEW_MESSAGE = 14,
+            THEWHISPER = 15,
+            USER_LIST = 16,
+            eCHAT_CATEGORY_WISPERING = 17,
+            TYPE_COUNT = 18,
         }
 
         public enum eCHAT_TYPE
@@ -1471,6 +1690,48 @@ namespace DEFINE
             /// END is the count and is exclusive. Add new types just before it.
             /// </summary>
             END,
+            CHAT_NORMAL = NORMAL,
+            CHAT_TYPE_NORMAL = NORMAL,
+            Equip = EQUIP,
+            GuildJoin = GUILD_JOIN,
+            GuildLeave = GUILD_LEAVE,
+            Normal = NORMAL,
+            eCHAT_EQUIP = EQUIP,
+            eCHAT_GUILD_JOIN = GUILD_JOIN,
+            eCHAT_GUILD_LEAVE = GUILD_LEAVE,
+            eCHAT_MAIL_SHARE = MAIL_SHARE,
+            eCHAT_NORMAL = NORMAL,
+            SHARE_MAIL = 31,
+            AIRSTRIKE_RECALL = 32,
+            CHAT_SYSTEM = 33,
+            CHAT_TYPE_JOIN = 34,
+            CHAT_TYPE_LEFT = 35,
+            CHAT_TYPE_SYSTEM = 36,
+            COMMON_CHAT = 37,
+            COMMON_CHAT_TEXT_KEY = 38,
+            DISASSEMBLE_SHARE = 39,
+            FREEPACKAGE_SHARE = 40,
+            GRADE_SHARE = 41,
+            GUILD_ANNOUNCE_ENEMY_RALLY = 42,
+            GUILD_ANNOUNCE_MEMBER_JOIN = 43,
+            GUILD_ANNOUNCE_MEMBER_LEAVE = 44,
+            GUILD_BUILDING_ANNOUNCE = 45,
+            GUILD_CHAT_INVITE = 46,
+            GUILD_CHAT_KICK = 47,
+            GUILD_CHAT_LEAVE = 48,
+            GUILD_RESEARCH_ANNOUNCE = 49,
+            MESSAGE_REFORGE = 50,
+            SYSTEM_GACHA_2TIER = 51,
+            SYSTEM_OCCUPY_ANNOUNCE_CITY_WAR_START = 52,
+            SYSTEM_OCCUPY_ANNOUNCE_CITY_WAR_TIME_REMAIN = 53,
+            SYSTEM_OCCUPY_ANNOUNCE_DECK_DEFEND_SUCCESS = 54,
+            SYSTEM_OCCUPY_ANNOUNCE_EMPTY_WIN = 55,
+            SYSTEM_OCCUPY_ANNOUNCE_REALY_WIN = 56,
+            SYSTEM_OCCUPY_ANNOUNCE_STRIKE_ATTACK_SUCCESS = 57,
+            SYSTEM_OCCUPY_ANNOUNCE_STRIKE_DEFENSE_SUCCESS = 58,
+            SYSTEM_OCCUPY_ANNOUNCE_STRUGLE_WIN = 59,
+            SYSTEM_OCCUPY_ANNOUNCE_CITY_WAR_END = 60,
+            SYSTEM_OCCUPY_ANNOUNCE_CITY_WAR_TIME_END = 61,
         }
 
         public enum eCOMBAT_ABILITY_TYPE
@@ -1486,6 +1747,23 @@ namespace DEFINE
             COMBAT_ABILITY_FOCUS_RATE,
             COMBAT_ABILITY_ACCURACY_RATE,
             COMBAT_ABILITY_ATTACK_CROWD_CONTROL,
+            FIRE_SPEED = COMBAT_ABILITY_FIRE_SPEED,
+            ACCURACY = 11,
+            ACCURACY_RATE_TO = 12,
+            CRITICAL_RATE = 13,
+            CROWD_CONTROL = 14,
+            CROWD_CONTROL_RATE = 15,
+            Cut = 16,
+            GUN_POWER_AIRCRAFT = 17,
+            GUN_POWER_SHIP = 18,
+            GUN_POWER_TROOP = 19,
+            HIT_POINT = 20,
+            Kill = 21,
+            PRO_TURN = 22,
+            SHIELD = 23,
+            SHIP_ARMOR = 24,
+            TURN_SPEED = 25,
+            TURN_TO = 26,
         }
 
         public enum eCOMBAT_HIT_TYPE
@@ -1494,6 +1772,18 @@ namespace DEFINE
             eMISS,
             eEVADE,
             eBUFF,
+            HIT = eHIT,
+            MISS = eMISS,
+            eCOMBAT_HIT_TYPE_NONE = -1,
+            ACCESS = 4,
+            ATTACK = 5,
+            MISSILE_MISSING = 6,
+            NORMAL = 7,
+            RESIST = 8,
+            SHIP = 9,
+            eHIT_DODGE = 10,
+            eHIT_NORMAL = 11,
+            eHIT_NO_DMAGE_EVADE = 12,
         }
 
         public enum eCOMMAND_TYPE
@@ -1558,6 +1848,259 @@ namespace DEFINE
             PIRATES_CANCEL_TYPE = 106,
             SHIP_UPGRADE_CANCLE_TYPE = 107,
             EQUIPMENT_PLUNDER_CANCEL_TYPE = 108,
+            BUILD = BUILD_TYPE,
+            BUILDING_REPAIR = BUILDING_REPAIR_TYPE,
+            CARRIER_REPAIR = CARRIER_REPAIR_TYPE,
+            CARRIER_UPGRADE = CARRIER_UPGRADE_TYPE,
+            COMMAND_ACCELERATION = ACCELERATION,
+            COMMAND_ARMY = ARMY_TYPE,
+            COMMAND_BUILD = BUILD_TYPE,
+            COMMAND_SHIP_UPGRADE = SHIP_UPGRADE,
+            COMMAND_SQUADRON_REPAIR = SQUADRON_REPAIR_TYPE,
+            COMMAND_TYPE_SHIP_REPAIR = SHIP_REPAIR_TYPE,
+            MISSILE = MISSILE_TYPE,
+            MISSILETYPE = MISSILE_TYPE,
+            NONE = EMPTY,
+            NONE_TYPE = EMPTY,
+            REMOVE = REMOVE_TYPE,
+            SHIP = SHIP_TYPE,
+            SHIPREPAIR = SHIP_REPAIR_TYPE,
+            SHIP_REPAIR = SHIP_REPAIR_TYPE,
+            SQUADRONTYPE = SQUADRON_TYPE,
+            SQUADRON_REPAIR = SQUADRON_REPAIR_TYPE,
+            eCOMMAND_SHIP_UPGRADE = SHIP_UPGRADE,
+            ARCH_BUILD_UPGRADE = 109,
+            CHAOTIC = 110,
+            ITEM = 111,
+            ITEM_USE = 112,
+            RECON = 113,
+            RECOVERY = 114,
+            RESEARCH = 115,
+            UPGRADE = 116,
+            UPGRADE_BUFF_ITEM = 117,
+            UPGRADE_SHIP = 118,
+            ADD_REPAIR_SHIP_INFO = 119,
+            ADD_SENTRY = 120,
+            AIRCRAFT = 121,
+            AIRPLANE_FACTORY_UPGRADE = 122,
+            ARK_OF_NOAH_ENFORCE = 123,
+            ARMOR_REPAIR_START = 124,
+            ARMY_FORMATION = 125,
+            BARRACKS_UPGRADE = 126,
+            BLDG_WORK_CARRIERSHIP = 127,
+            BUFF_BEGINNER_SUPPLY = 128,
+            BUFF_BEGINNER_SUPPLY2 = 129,
+            BUFF_CAHRACTER = 130,
+            BUFF_ITEM = 131,
+            BUILDING_ADVANCE = 132,
+            BUILDING_BUILD = 133,
+            BUILDING_FINISH = 134,
+            BUILDING_HOSPITAL_RUN = 135,
+            BUILDING_PRODUCTION_ACADEMY_EXPERIENCE = 136,
+            BUILDING_PRODUCTION_ACADEMY_POINT = 137,
+            BUILDING_PRODUCTION_FOOD = 138,
+            BUILDING_PRODUCTION_IRON = 139,
+            BUILDING_PRODUCTION_OIL = 140,
+            BUILDING_REMOVE = 141,
+            BUILDING_UPGRADE = 142,
+            BUILDING_UPGRADE_BK = 143,
+            BUILDING_UPGRADE_FOOD = 144,
+            BUILDING_UPGRADE_IRON = 145,
+            BUILDING_UPGRADE_OIL = 146,
+            BUILD_HANDOVER = 147,
+            BUILD_MOVE = 148,
+            BUILD_SHIP = 149,
+            BUILD_UPGRADE = 150,
+            CANNON_CRAFT = 151,
+            CANNON_FACTORY_UPGRADE = 152,
+            CARRIER = 153,
+            CARRIERSSHIPYARD_UPGRADE = 154,
+            CARRIER_INVINCIBLE = 155,
+            CARRIER_LEVELUP = 156,
+            CARRIER_PRODUCTION = 157,
+            CARRIER_WORK_HOSTITAL_TROOP = 158,
+            CAVE_PRODUCTION_UNIT = 159,
+            CB_MAKING_WORK = 160,
+            CB_SHIPMAKING_WORK = 161,
+            CITY_BUFF = 162,
+            CITY_BUFF_BY_ALLBUFF_CITYBUF_UNIT = 163,
+            CITY_BUFF_TIMERUN = 164,
+            CITY_BUFF_UPGRADE_DEFENCE = 165,
+            CITY_CREATE = 166,
+            CITY_UPGRADE = 167,
+            COMMAND_AREA_CONQUEST = 168,
+            COMMAND_ARRIVAL_DECLARE_PEACE = 169,
+            COMMAND_BUILD_AA = 170,
+            COMMAND_BUILD_CREATE = 171,
+            COMMAND_BUILD_LVUP = 172,
+            COMMAND_BUILD_ROBOT = 173,
+            COMMAND_BUY_DEVICE = 174,
+            COMMAND_BUY_SHIP = 175,
+            COMMAND_BUY_SQUADRON = 176,
+            COMMAND_CARRIER_CHANGE_SHIP = 177,
+            COMMAND_CARRIER_WITH_PARK_CHANGE_SQUAD = 178,
+            COMMAND_CARRIER_WITH_YARD_CHANGE_SQUAD = 179,
+            COMMAND_COLLECT = 180,
+            COMMAND_COMBAT_SHIP_FIX = 181,
+            COMMAND_CONSTRUCTION = 182,
+            COMMAND_CREATE_SHIP = 183,
+            COMMAND_CREATE_UNIT = 184,
+            COMMAND_CURE_GENERAL = 185,
+            COMMAND_DEVELOPMENT = 186,
+            COMMAND_DIRECTED_DEPARTURE = 187,
+            COMMAND_ESPIONAGE = 188,
+            COMMAND_EXPLORE = 189,
+            COMMAND_EXPLORE_SELF = 190,
+            COMMAND_FREE = 191,
+            COMMAND_GROUND_FIX = 192,
+            COMMAND_MUSEUM = 193,
+            COMMAND_ORGANIZATION = 194,
+            COMMAND_PEACE = 195,
+            COMMAND_RECONNAISSANCE = 196,
+            COMMAND_REINFORCEMENT = 197,
+            COMMAND_RESEACH_ARMY = 198,
+            COMMAND_SHIP_FIX = 199,
+            COMMAND_SHIP_LV_UP = 200,
+            COMMAND_SHIP_REPAIRING_TIME_TURBO = 201,
+            COMMAND_SQUADRON_FIX = 202,
+            COMMAND_TRAIN_GROUNDARMY = 203,
+            COMMAND_TYPE_MAKE = 204,
+            COMMAND_TYPE_UPGRADE_SHIP = 205,
+            COMMAND_UPGRADE_CONTSTRUCTION = 206,
+            COMMAND_UPGRADE_TROOPS = 207,
+            COMMAND_WAR = 208,
+            CREATE = 209,
+            CREATE_MISSILE = 210,
+            CRUISER_REQUIRE = 211,
+            CRUISER_UPGRADE = 212,
+            CURE_OP = 213,
+            CUR_DURABILITY = 214,
+            DEMOLITION = 215,
+            ENHANCE_UNIT_START = 216,
+            ENTER_PORT = 217,
+            EQUIPMENT_CRAFT = 218,
+            EQUIPMENT_ENHANCE = 219,
+            EXCHAGNE_PIECE = 220,
+            EXPL_START = 221,
+            FACTORY_UP_KEEPING = 222,
+            FORGE_CRAFT = 223,
+            FORGE_PRODUCE = 224,
+            FORGE_SHIP_EQUIP = 225,
+            GATHER = 226,
+            GOLDENMAN_DO = 227,
+            GOTO_FIELD = 228,
+            HANGAR_REPAIR = 229,
+            HARVEST = 230,
+            INCREASEDURABILITY = 231,
+            ITEM_BUFF_CITY = 232,
+            ITEM_BUFF_PEACE = 233,
+            ITEM_BUFF_PEACE_EVENT = 234,
+            ITEM_PIECECHARACTER = 235,
+            ITEM_PRODUCTION_CRAFTING = 236,
+            ITEM_PRODUCTION_CRAFTING_666 = 237,
+            ITEM_PRODUCTION_CRAFTING_BONUS = 238,
+            ITEM_PRODUCTION_CRAFTING_REPAIR = 239,
+            JET_TRAINNING_REPAIR = 240,
+            KIND_01_BUILDING = 241,
+            KIND_05_SOLDIERING = 242,
+            KIND_06_PRODUCTION = 243,
+            KIND_11 = 244,
+            KIND_12_CREATE_ITEM = 245,
+            KIND_13 = 246,
+            KIND_14 = 247,
+            KIND_22_REPAIR = 248,
+            KIND_23_CURE = 249,
+            KIND_27_CONVERSION = 250,
+            KIND_41 = 251,
+            KIND_50_REPAIR_WALL = 252,
+            LEVEL_UP = 253,
+            LVUP = 254,
+            MAINTANCE = 255,
+            MAIN_BUILD = 256,
+            MAKE_SHIP = 257,
+            MINING = 258,
+            MISSILE_FORMATION = 259,
+            MONSTER_TRAIN_EXP_GUIDE_REWARD = 260,
+            OWN_SQUADRON_REPAIR = 261,
+            PLAYGROUNDS_UNIT = 262,
+            PLUNDER_DOGFIGHT = 263,
+            PLUNDER_EQUIP = 264,
+            POW_TRAINING = 265,
+            PRODUCTION = 266,
+            PRODUCTION_UNIT = 267,
+            PROPOSE = 268,
+            RAMPART_CREATE = 269,
+            RAMPART_REPAIR = 270,
+            RECOVERY_OBJECT = 271,
+            RECOVERY_SHIP = 272,
+            REPAIR = 273,
+            REPAIR_BUILDING = 274,
+            REPAIR_CARRIER = 275,
+            REPAIR_HOSPITAL = 276,
+            REPAIR_SHIP = 277,
+            REPAIR_START = 278,
+            RESEARCH_CITY_BUFF = 279,
+            RESEARCH_OPERATION = 280,
+            RESOURCE_PRODUCTION = 281,
+            RESOURCE_UPGRADE = 282,
+            SENTRY_EQUIP_PRODUCT = 283,
+            SENTRY_UNIT_PRODUCT = 284,
+            SHIELD_FIELD = 285,
+            SHIP_CREATE = 286,
+            SHIP_DAMAGED = 287,
+            SHIP_ENHENCE_UNIT = 288,
+            SHIP_FORMATION = 289,
+            SHIP_MAINTING = 290,
+            SHIP_PRODUCE = 291,
+            SHIP_REMOVE_UNIT = 292,
+            SHIP_REPAIR_START = 293,
+            SHIP_RESTORE = 294,
+            SHIP_RISE_DAMAGED = 295,
+            SHIP_RISE_REPAIR = 296,
+            SHORTCUT_CITY_BUFF_BY_ALLBUFF_CITYBUF_UNIT = 297,
+            SPEEDUP_RESEARCH_CITY_BUFF = 298,
+            SQUADRON_DURABILITY = 299,
+            STARPORT = 300,
+            TELEPORT_BOMB_REMOVE_START = 301,
+            TELEPORT_BOMB_SETTING_START = 302,
+            TERRITORY_BUILDING_BUILD = 303,
+            TERRITORY_BUILDING_REMOVE = 304,
+            TERRITORY_BUILDING_UPGRADE = 305,
+            TERRITORY_RECYCLING = 306,
+            TERRITORY_RESOURCE_BUILD_CANNON = 307,
+            TERRITORY_RESOURCE_BUILD_ENG = 308,
+            TERRITORY_RESOURCE_BUILD_HELO = 309,
+            TERRITORY_RESOURCE_BUILD_MAKE = 310,
+            TERRITORY_RESOURCE_BUILD_POW = 311,
+            TERRITORY_RESOURCE_BUILD_VEHICLE = 312,
+            TERRITORY_RESOURCE_SQUAD_MAKE = 313,
+            TERRITORY_SHIP_MAKE = 314,
+            TERRITORY_UNIT_HEAL = 315,
+            TERRITORY_UNIT_MAKE = 316,
+            TERRITORY_UNIT_REPAIR = 317,
+            TERRITORY_UNIT_UPGRADE = 318,
+            TERR_WORK_HOSPITAL_TROOP = 319,
+            TRAIN_ARMY = 320,
+            TRAIN_E_AIRCRAFT = 321,
+            TRAIN_E_MISSILE = 322,
+            TRANING_HOSPITAL = 323,
+            TRANING_REPAIR = 324,
+            TRANING_SUPPLY = 325,
+            TROOP_REWEAVING = 326,
+            UNIT = 327,
+            UNIT_PRODUCTION = 328,
+            UNIT_REPAIR = 329,
+            UNIT_SUPPLY = 330,
+            UPDATE_BUFFABLE_UNIT_TRAINING = 331,
+            UPGRADE_FORMATION = 332,
+            UPGRADE_FORT = 333,
+            UPGRADE_LORD = 334,
+            WALL_DEFENCE = 335,
+            WORK_TYPE_BRIDGEPOWER = 336,
+            WORK_TYPE_EQUIPMENT = 337,
+            WORK_TYPE_EQUIPMENT_UPDATE = 338,
+            WORK_TYPE_SHREDDER_UPDATE = 339,
+            MAX = 340,
         }
 
         public enum eCOMMON_UNIT_TYPE
@@ -1566,6 +2109,18 @@ namespace DEFINE
             SQUADRON,
             ARMY,
             MISSILE,
+            COMMON_UNIT_ARMY = ARMY,
+            COMMON_UNIT_TYPE_SHIP = SHIP,
+            NONE = -1,
+            eCOMMON_UNIT_TYPE_SHIP = SHIP,
+            eCOMMON_UNIT_TYPE_SQUADRON = SQUADRON,
+            AIR = 4,
+            AIRCRAFT = 5,
+            BASE_UNIT_MAN = 6,
+            CUT_BUILDING = 7,
+            None = 8,
+            Strike = 9,
+            eCUT_SHIP = 10,
         }
 
         public enum eCROWD_CONTROL_KIND
@@ -1574,6 +2129,22 @@ namespace DEFINE
             CROWD_CONTROL_FLOODING,
             CROWD_CONTROL_ELECTRIC_SHOCK,
             CROWD_CONTROL_FIRE,
+            FIRE = CROWD_CONTROL_FIRE,
+            FLOODING = CROWD_CONTROL_FLOODING,
+            AIRCRAFT_TARGETED_ONLY = 4,
+            ATK_TO_MONSTER = 5,
+            CCKIND_FIRE = 6,
+            CCKIND_FLOODING = 7,
+            CCKIND_LEAKAGE = 8,
+            CUT = 9,
+            DEF_TO_MONSTER = 10,
+            ELECTRICAL = 11,
+            KILL = 12,
+            SHIP_TARGETED_ONLY = 13,
+            WHOLE_TO_MONSTER = 14,
+            eCC_BLEED = 15,
+            eCC_BURN = 16,
+            eCC_SILENCE = 17,
         }
 
         public enum eDAILY_ETC_EVENT_TYPE
@@ -1600,6 +2171,8 @@ namespace DEFINE
             SOLDER,
             SHIP,
             SQUADRON,
+            SPECIAL_ITEM = 4,
+            UNIT = 5,
         }
 
         public enum eDEPARTURE_SIDE : short
@@ -1613,6 +2186,36 @@ namespace DEFINE
             eSTART = 0,
             eCARRIER_SIDE = 1,
             eDEPLOY = 2,
+            CARRIER = eCARRIER_SIDE,
+            HOME_BASE = eHOMEBASE_SIDE,
+            NONE = eINVALID,
+            ATTACK = 3,
+            BATTLE_SIDE = 4,
+            BOSS = 5,
+            CARRIER_FLEET = 6,
+            DEFENCE = 7,
+            DEPARTURE = 8,
+            DEPARTURE_ENERMY = 9,
+            DEPARTURE_HOME = 10,
+            FIELD = 11,
+            FIRST = 12,
+            FIWORK_CENTER = 13,
+            FORWARD_DEPLOY = 14,
+            HOME = 15,
+            LEFT = 16,
+            LOCAL_MESH = 17,
+            MY_ATK = 18,
+            MY_DEF = 19,
+            MY_SIDE = 20,
+            RIGHT = 21,
+            SECOND = 22,
+            TERRITORY = 23,
+            eDEPARTURE_SIDE_ADVANTAGE = 24,
+            eDEPARTURE_SIDE_NORMAL = 25,
+            eDS_PICK_JEWEL = 26,
+            location = 27,
+            territory = 28,
+            Friend = 29,
         }
 
         public enum eDICE_CARD_SLOT_STATE
@@ -1627,6 +2230,17 @@ namespace DEFINE
             /// nothing here links the two.
             /// </summary>
             CARD_SLOT_MAX,
+            DICE_CARD_SLOT_FOOD = CARD_SLOT_FOOD,
+            DICE_CARD_SLOT_IRON = CARD_SLOT_IRON,
+            DICE_CARD_SLOT_OIL = CARD_SLOT_OIL,
+            DICE_CARD_SLOT_SILVER = CARD_SLOT_SILVER,
+            DICE_CARD_SLOT_STATE_FOOD = CARD_SLOT_FOOD,
+            DICE_CARD_SLOT_STATE_IRON = CARD_SLOT_IRON,
+            DICE_CARD_SLOT_STATE_OIL = CARD_SLOT_OIL,
+            DICE_CARD_SLOT_STATE_SILVER = CARD_SLOT_SILVER,
+            MAX = CARD_SLOT_MAX,
+            NONE = CARD_SLOT_EMPTY,
+            DICE_CARD_SLOT_DUMMY = 6,
         }
 
         public enum eEVENTCONDITION_TYPE
@@ -1828,6 +2442,196 @@ namespace DEFINE
             RESOURCE_COLLECT_FROM_CARRIER = 931,
             GUILD_SHOP_PURCHASE = 932,
             GET_BLUEPRINT_FROM_MONSTER = 999,
+            CONDITION_AIRCRAFT_CAPTURE = 1000,
+            CONDITION_AIRCRAFT_LEVEL_UP = 1001,
+            CONDITION_AIRCRAFT_SKILL_OPEN = 1002,
+            CONDITION_AIRCRAFT_SKILL_REROLL = 1003,
+            CONDITION_AIRCRAFT_STAR_UPGRADE = 1004,
+            CONDITION_AIRSTRIKE_MISSILE_LEVELUP = 1005,
+            CONDITION_AIRSTRIKE_MISSILE_RESEARCH = 1006,
+            CONDITION_BEGINNER_UNIT_MAKE = 1007,
+            CONDITION_BUY_CARRIER = 1008,
+            CONDITION_CASTLE = 1009,
+            CONDITION_CONNNECTION_LIGHT = 1010,
+            CONDITION_CONSUME_BUY_LORD_SKILL = 1011,
+            CONDITION_CONSUME_CAPTURE_CHARACTER = 1012,
+            CONDITION_CONSUME_INVEST_RESOURCE = 1013,
+            CONDITION_CONSUME_LORDSKILL_MEMORYPIECE_SALE = 1014,
+            CONDITION_CONSUME_LORD_SKILL = 1015,
+            CONDITION_CONSUME_RESERCH_ROYALSOCIETY = 1016,
+            CONDITION_CONSUME_TRAINING_UNIT = 1017,
+            CONDITION_GATHER_FIELD_RESOURCE = 1018,
+            CONDITION_HAS_AIRCRAFT = 1019,
+            CONDITION_HAS_AIRCRAFT_LIMIT_UNIT = 1020,
+            CONDITION_HAS_SHIP = 1021,
+            CONDITION_INDUN_ALLIANCE_BATTLE_ENTER = 1022,
+            CONDITION_INDUN_ALLIANCE_BATTLE_SEAT = 1023,
+            CONDITION_INDUN_BUY = 1024,
+            CONDITION_ITEM_BUY = 1025,
+            CONDITION_ITEM_COMPOSE = 1026,
+            CONDITION_ITEM_GET = 1027,
+            CONDITION_ITEM_USED = 1028,
+            CONDITION_LORD_SKILL_MEMORYPIECE = 1029,
+            CONDITION_LUCE_UPGRADE_DETAIL = 1030,
+            CONDITION_NPC_BATTLE_LEVEL = 1031,
+            CONDITION_NPC_HONORARIUM_ENTER = 1032,
+            CONDITION_NPC_HONORARIUM_LEVEL = 1033,
+            CONDITION_NPC_MONSTER_ATTACK = 1034,
+            CONDITION_PEACE_ARENA_DIVISION1 = 1035,
+            CONDITION_PEACE_ARENA_DIVISION2 = 1036,
+            CONDITION_PEACE_ARENA_DIVISION3 = 1037,
+            CONDITION_PEACE_ARENA_DIVISION4 = 1038,
+            CONDITION_PEACE_ARENA_DIVISION5 = 1039,
+            CONDITION_PEACE_ARENA_DIVISION6 = 1040,
+            CONDITION_PEACE_ARENA_GROUP_SEASON_RANKING1 = 1041,
+            CONDITION_PEACE_ARENA_GROUP_SEASON_RANKING2 = 1042,
+            CONDITION_PEACE_ARENA_GROUP_SEASON_RANKING3 = 1043,
+            CONDITION_PEACE_ARENA_GROUP_WEEK_RANKING1 = 1044,
+            CONDITION_PEACE_ARENA_GROUP_WEEK_RANKING2 = 1045,
+            CONDITION_PEACE_ARENA_GROUP_WEEK_RANKING3 = 1046,
+            CONDITION_PVE_RECON_LEVEL = 1047,
+            CONDITION_RESOURCE = 1048,
+            CONDITION_REWARD_HERO_LETTER = 1049,
+            CONDITION_REWARD_RESOURCE = 1050,
+            CONDITION_ROYALSOCIETY_UPGRADE = 1051,
+            CONDITION_SET_ACCESSORY_LIMIT = 1052,
+            CONDITION_SET_ACCESSORY_LIMIT_2 = 1053,
+            CONDITION_SET_ACCESSORY_REMPVE = 1054,
+            CONDITION_SET_ACCESSORY_REMPVE_2 = 1055,
+            CONDITION_SHIP_CHANGE_GRADE = 1056,
+            CONDITION_SHIP_FUSION = 1057,
+            CONDITION_SHIP_FUSION_MATERIAL = 1058,
+            CONDITION_SHIP_LEVELUP = 1059,
+            CONDITION_SHIP_MISSILE_LEVELUP = 1060,
+            CONDITION_SHIP_MISSILE_REFIT = 1061,
+            CONDITION_SHIP_SKILL_ADJUST_FRIST = 1062,
+            CONDITION_SHIP_SKILL_ADJUST_SECOND = 1063,
+            CONDITION_SOLDIER_LEVELUP = 1064,
+            CONDITION_TREASURE_SKILL = 1065,
+            CONDITION_UPDATE_CASTLE_LEVEL = 1066,
+            CONDITION_UPGRADE_RESOURCE_FIELD_WORKER = 1067,
+            QUEST_TYPE_ALLIANCE_ATTACK = 1068,
+            QUEST_TYPE_ALLIANCE_INTEREST = 1069,
+            QUEST_TYPE_ALLIANCE_WITHDRAW = 1070,
+            QUEST_TYPE_ASSEMBLE_CARRIER = 1071,
+            QUEST_TYPE_AWAKENING_CATALYST = 1072,
+            QUEST_TYPE_BIO_HELL_PUZZLE_CLEAR = 1073,
+            QUEST_TYPE_BIO_HELL_PUZZLE_START = 1074,
+            QUEST_TYPE_CALL_DROPBOX_OCCUPY_1_HOUR = 1075,
+            QUEST_TYPE_CAMPAIGN_ATTACK = 1076,
+            QUEST_TYPE_CAMPAIGN_BUFF = 1077,
+            QUEST_TYPE_CAMPAIGN_SQUAD = 1078,
+            QUEST_TYPE_CAMPAIGN_TRAINING = 1079,
+            QUEST_TYPE_CARRIER_CLEAR = 1080,
+            QUEST_TYPE_CARRIER_FORWARD = 1081,
+            QUEST_TYPE_CARRIER_FORWARD_BASE = 1082,
+            QUEST_TYPE_CHARGE_GUILD_OUTPOST = 1083,
+            QUEST_TYPE_COMPOSE_BUILDING = 1084,
+            QUEST_TYPE_COOKING = 1085,
+            QUEST_TYPE_DAILY_GUILD_DONATION = 1086,
+            QUEST_TYPE_EQUIP_LUCKYSTONNE = 1087,
+            QUEST_TYPE_FARMING_DROPITEM = 1088,
+            QUEST_TYPE_FOCUS_MILITARY = 1089,
+            QUEST_TYPE_FORCE_1 = 1090,
+            QUEST_TYPE_FORCE_2 = 1091,
+            QUEST_TYPE_FORCE_3 = 1092,
+            QUEST_TYPE_FORCE_4 = 1093,
+            QUEST_TYPE_FORCE_5 = 1094,
+            QUEST_TYPE_FORCE_6 = 1095,
+            QUEST_TYPE_FRIEND_ADD = 1096,
+            QUEST_TYPE_GERM_DIFFICALT = 1097,
+            QUEST_TYPE_GET_BUILDING = 1098,
+            QUEST_TYPE_GET_GUARD = 1099,
+            QUEST_TYPE_GET_ITEM = 1100,
+            QUEST_TYPE_GET_UNIT_DEVICE_CARD = 1101,
+            QUEST_TYPE_GOLD_MINING = 1102,
+            QUEST_TYPE_GUILD_MISSION = 1103,
+            QUEST_TYPE_JOIN_GUILD = 1104,
+            QUEST_TYPE_KILL_BOSS_MONSTER = 1105,
+            QUEST_TYPE_KILL_PVP = 1106,
+            QUEST_TYPE_KILL_UNIT = 1107,
+            QUEST_TYPE_KILL_UNIT_CLASS_1 = 1108,
+            QUEST_TYPE_KILL_UNIT_CLASS_2 = 1109,
+            QUEST_TYPE_KILL_UNIT_CLASS_3 = 1110,
+            QUEST_TYPE_KILL_UNIT_CLASS_4 = 1111,
+            QUEST_TYPE_KILL_UNIT_DEVICE = 1112,
+            QUEST_TYPE_KILL_UNIT_RARE = 1113,
+            QUEST_TYPE_LOSSBATTLE_PVE = 1114,
+            QUEST_TYPE_LOSS_PVP = 1115,
+            QUEST_TYPE_LUCKYSTONE_LEVEL = 1116,
+            QUEST_TYPE_LUCKYSTONE_REINFORCE = 1117,
+            QUEST_TYPE_MACHINE_DIFFICALT = 1118,
+            QUEST_TYPE_MAIL = 1119,
+            QUEST_TYPE_MAKE_SHIP = 1120,
+            QUEST_TYPE_MECHA_QUEEN_KILL = 1121,
+            QUEST_TYPE_MISSION = 1122,
+            QUEST_TYPE_MISSION_COMPLETE = 1123,
+            QUEST_TYPE_MISSION_DROP = 1124,
+            QUEST_TYPE_MISSION_USE = 1125,
+            QUEST_TYPE_MOVEMENT_SPEED = 1126,
+            QUEST_TYPE_NEARSTAR = 1127,
+            QUEST_TYPE_NORMAL_BOOK_COMPLETE = 1128,
+            QUEST_TYPE_OPEN_BOX = 1129,
+            QUEST_TYPE_OPERATION_DAY_OPEN = 1130,
+            QUEST_TYPE_OPERATION_DAY_SUCCESS = 1131,
+            QUEST_TYPE_OPERATION_OPEN = 1132,
+            QUEST_TYPE_OPERATION_SUCCESS = 1133,
+            QUEST_TYPE_PAYMENT = 1134,
+            QUEST_TYPE_PAYMENT_FIRST_ONE = 1135,
+            QUEST_TYPE_PLANET_ANNIHILATION = 1136,
+            QUEST_TYPE_PLANET_FARMING = 1137,
+            QUEST_TYPE_PLANET_GET = 1138,
+            QUEST_TYPE_PLANET_LEVEL = 1139,
+            QUEST_TYPE_PLANET_MINE_TIME = 1140,
+            QUEST_TYPE_PLANET_OCCUPATION = 1141,
+            QUEST_TYPE_PLAYER_SQUAD_MINE = 1142,
+            QUEST_TYPE_REGISTER_BOOST = 1143,
+            QUEST_TYPE_REPEAT_MAP = 1144,
+            QUEST_TYPE_RESOURCE_PLANET_OCCUPATION = 1145,
+            QUEST_TYPE_SCOUT_SHIP = 1146,
+            QUEST_TYPE_SECTORMAP_CLEAR = 1147,
+            QUEST_TYPE_SECTOR_COMPLETE = 1148,
+            QUEST_TYPE_SEND_MAIL = 1149,
+            QUEST_TYPE_SEREN_TREE = 1150,
+            QUEST_TYPE_SKILL_STONE_LEVEL = 1151,
+            QUEST_TYPE_SKILL_STONE_USE = 1152,
+            QUEST_TYPE_SQUAD_LEVEL = 1153,
+            QUEST_TYPE_STAR_CONQUEST = 1154,
+            QUEST_TYPE_SUPPLY_CAMPAIGN = 1155,
+            QUEST_TYPE_TACTICS_LEVEL = 1156,
+            QUEST_TYPE_TACTICS_RESEARCH = 1157,
+            QUEST_TYPE_TERRITORY = 1158,
+            QUEST_TYPE_TERRITORY_OCCUPY = 1159,
+            QUEST_TYPE_TERRITORY_RANK = 1160,
+            QUEST_TYPE_TERRITORY_RESOURCE_BUFF_RATIO = 1161,
+            QUEST_TYPE_TRAINING_ROOM = 1162,
+            QUEST_TYPE_TRAINING_ROOM_LEVEL = 1163,
+            QUEST_TYPE_UPGRADE_BUILDING = 1164,
+            QUEST_TYPE_USE_ITEM = 1165,
+            QUEST_TYPE_WAREHOUSE_BUTTON = 1166,
+            QUEST_TYPE_WAREHOUSE_GRADEUP = 1167,
+            QUEST_TYPE_WAREHOUSE_OPTION_CHANGE = 1168,
+            QUEST_TYPE_WAREHOUSE_SLOT = 1169,
+            QUEST_TYPE_WAREHOUSE_TAPUP = 1170,
+            QUEST_TYPE_WAR_POINT = 1171,
+            QUEST_TYPE_WORLD_MAP_COMPLETE_COUNT_HERO = 1172,
+            QUEST_TYPE_WORLD_MAP_TICKET_USE = 1173,
+            QUEST_UA_CONDITION_PLAYERINFO_ENGINE_LEVEL = 1174,
+            QUEST_UA_CONDITION_PLAYERINFO_SHIELD_LEVEL = 1175,
+            QUEST_UA_CONDITION_PLAYERINFO_WEAPON_DURABILITY = 1176,
+            QUEST_UA_CONDITION_PLAYERINFO_WEAPON_LEVEL = 1177,
+            QUEST_TYPE_BATTLE_COUNT = 1178,
+            QUEST_TYPE_BIO_HELL_PUZZLE_COMPLETE_COUNT = 1179,
+            QUEST_TYPE_CAMPAIGN_COUNT = 1180,
+            QUEST_TYPE_KILL_UNIT_COUNT = 1181,
+            QUEST_TYPE_KILL_UNIT_DEVICE_COUNT = 1182,
+            QUEST_TYPE_MAKE_SHIP_COUNT = 1183,
+            QUEST_TYPE_PLANET_COUNT = 1184,
+            QUEST_TYPE_REGISTER_BOOST_COUNT = 1185,
+            QUEST_TYPE_SQUAD_COUNT = 1186,
+            QUEST_TYPE_SYSTEM_HOLE_COIN_SUCCESS_COUNT = 1187,
+            QUEST_TYPE_TACTICS_COUNT = 1188,
+            QUEST_TYPE_WORLD_MAP_COMPLETE_COUNT = 1189,
         }
 
         public enum eEVENT_RANK_CATEGORY
@@ -1843,6 +2647,11 @@ namespace DEFINE
             /// The end marker is the count, 7, and is exclusive.
             /// </summary>
             _EVENT_END_,
+            CATEGORY_SUM_POWERUP_DAILYMISSION = 8,
+            CATEGORY_SUM_POWERUP_WEEKLY = 9,
+            CATEGORY_SUM_POWERUP_WEEKLY_2 = 10,
+            EVENT_RANK_ALL = 11,
+            WEEKLY = 12,
         }
 
         public enum eEXCHANGE_GOLD_TO
@@ -1853,6 +2662,11 @@ namespace DEFINE
             EXCHANGE_OIL,
             EXCHANGE_SILVER,
             EXCHANGE_TIMESEC,
+            FOOD = EXCHANGE_FOOD,
+            IRON = EXCHANGE_IRON,
+            OIL = EXCHANGE_OIL,
+            SILVER = EXCHANGE_SILVER,
+            TIME_SEC = EXCHANGE_TIMESEC,
         }
 
         public enum eFIELD_CARRIER_MOVE
@@ -1872,6 +2686,19 @@ namespace DEFINE
             GOTO_CARRIER_RETURN_GROUP_MOVE_OUT,
             GOTO_CANT_CARRIER_GROUP_MOVE,
             GOTO_CARRIER_END,
+            CARRIERMOVE_IN = GOTO_CARRIER_GROUP_MOVE_IN,
+            CARRIERMOVE_OUT = GOTO_CARRIER_GROUP_MOVE_OUT,
+            ERC_FIELD_CARRIER_MOVE_BACK_FORWARD = 184,
+            ARMY_MOVE = 185,
+            ARMY_STAND_BY = 186,
+            BATTLE_BEGIN = 187,
+            CARRIERMOVE_NEARMOVE_OUT = 188,
+            CARRIERMOVE_WAR_IN = 189,
+            CARRIERMOVE_WAR_OUT = 190,
+            CARRIER_MOVE = 191,
+            MOVE = 192,
+            STAND_BY = 193,
+            ISLE_POS_MAX = 194,
         }
 
         public enum eFIELD_CARRIER_STATUS
@@ -1908,6 +2735,32 @@ namespace DEFINE
             /// This is a count used as an exclusive bound. Insert new commands before it.
             /// </summary>
             __FIELD_COMMAND_COUNT__,
+            FIELD_COMMAND_CARRIER_UNIT_SUPPLY = CARRIER_UNIT_SUPPLY,
+            ATTACK = 16,
+            ASSAULT_TO_MONSTER = 17,
+            BATTLE = 18,
+            BRING_RESOURCEISLAND = 19,
+            CARRIER_RESOURCE_MOVE = 20,
+            COLLECT = 21,
+            FC_MONSTER_HUNT = 22,
+            FIELDCMD_CHECK = 23,
+            FLEET_FORMATION = 24,
+            GUILD_COOPERATION = 25,
+            INVADE = 26,
+            MOVE = 27,
+            OCCUPATION = 28,
+            OCCUPY = 29,
+            PLUNDER_RESOURCE = 30,
+            RECON = 31,
+            RECONNOITER_MOVE = 32,
+            RECONNOITER_RETURN = 33,
+            RESERVE = 34,
+            RETURN_TO_BASE = 35,
+            SHIP_GROUP_CARRIER_MOVE = 36,
+            SPACE_CONQUER = 37,
+            SUCCOR = 38,
+            TRADE_SUPPLY = 39,
+            TRANSPORT = 40,
         }
 
         public enum eFIELD_ISLE_STATUS
@@ -1924,6 +2777,9 @@ namespace DEFINE
             FIELD_ISLEFLAG_FIRE_CASTLE = 16,
             FIELD_ISLEFLAG_SHIELD_SYSTEM = 32,
             FIELD_ISLEFLAG_SMOKE = 64,
+            ATTACK_ASSIST_OFFER = 65,
+            ATTACK_ASSIST_REQUEST = 66,
+            AUTO_WAR = 67,
         }
 
         public enum eFIELD_MOVE_BASE
@@ -2004,6 +2860,63 @@ namespace DEFINE
             GOTO_STRIKE,
             GOTO_STRIKE_TRADECITY,
             GOTO_ENDMAX,
+            BATTLE = GOTO_BATTLE,
+            MOVE_GOTO_CARRIER_UNIT_SUPPLY = GOTO_CARRIER_UNIT_SUPPLY,
+            NONE = 0,
+            ATTACK = 31,
+            BATTLEMONSTER = 32,
+            MOVE_EVENT_SD_ATTACK_TYPE = 33,
+            RALLY = 34,
+            RALLYJOIN = 35,
+            SCA_GOTO_ATTACK = 36,
+            STORY_MOVE_MONSTER_ATTACK = 37,
+            ARRIVE_FORMATION = 38,
+            ASSAULT_CRYSTAL = 39,
+            ASSAULT_RETURN = 40,
+            ASSAULT_STANDBYCMD = 41,
+            ASSAULT_WAITING = 42,
+            ATTACKED_RAID = 43,
+            ATTACK_FACILITY = 44,
+            AUTORAID = 45,
+            AUTORAID_SIEGEFORCE = 46,
+            BATTLEMONSTERAIRSTRIKE = 47,
+            CARRIER = 48,
+            CHECKSTANDBYCMD = 49,
+            COLLECTSTANDBYCMD = 50,
+            CREATE_ISLAND = 51,
+            DEFENCESTANDBYCMD = 52,
+            DEPLOY = 53,
+            EXPULSIONCMD = 54,
+            FIRE_SUPPORT = 55,
+            GUILD_COOPERTION = 56,
+            GUILD_DEPOT_DRAW = 57,
+            GUILD_DEPOT_STORE = 58,
+            GUILD_WAREHOUSE = 59,
+            GUILD_WAREHOUSE_EXIGENCE = 60,
+            NORMAL_ATTACK = 61,
+            PICKUP_AIRCRAFT = 62,
+            RALLY_SPOT = 63,
+            REINFORCE_RESOURCE_ATTACK = 64,
+            RELEASE_ISLAND = 65,
+            RETURN_FORMATION = 66,
+            SCOUT = 67,
+            SUCCORSTANDBYCMD = 68,
+            SUPPLY_CARRIER_RESOURCE = 69,
+            TCAIRSTRIKE = 70,
+            TERMINABLE_RESOURCECOLLECTION = 71,
+            TERMINABLE_RESOURCECOLLECTION_RETURN = 72,
+            TERRITORY = 73,
+            TERR_MOVE_LOSE_GOOD = 74,
+            TERR_MOVE_POP = 75,
+            TERR_MOVE_WIN_GOOD = 76,
+            TRANSPORT = 77,
+            UNLODADING = 78,
+            VISIT = 79,
+            eFIELD_MOVE_GOTO_RALLY = 80,
+            eFIELD_MOVE_GOTO_SCOUT = 81,
+            eFIELD_MOVE_GOTO_SEARCH_RESOURCE = 82,
+            eFIELD_MOVE_GOTO_SUPPLY_CARRIER = 83,
+            eFIELD_MOVE_GOTO_TRADE = 84,
         }
 
         public enum eFIELD_MOVE_OCCUPANCY
@@ -2048,6 +2961,13 @@ namespace DEFINE
             eFIELD_OBJECT_STATUS_NPC_DEFENCE,
             eFIELD_OBJECT_STATUS_COLLECT,
             eFIELD_OBJECT_STATUS_BATTLE,
+            NONE = eFIELD_OBJECT_STATUS_NONE,
+            EAST_INDIA = 4,
+            MY_ALLEIGENCE = 5,
+            MY_GIVE = 6,
+            OCCUPIED = 7,
+            PEACE = 8,
+            RESOURCE_REWARD = 9,
         }
 
         public enum eFREIGHT_COMMAND_TYPE
@@ -2123,6 +3043,17 @@ namespace DEFINE
             MYGUILD = 0,
             EMPIREGUILD,
             ENEMYGUILD,
+            NONE = -1,
+            Empire = 3,
+            Friendly = 4,
+            GUILD_EMPIRE = 5,
+            GUILD_HOSTILE = 6,
+            GUILD_MINE = 7,
+            GUILD_MY = 8,
+            GuildRepre = 9,
+            Hostile = 10,
+            SELF = 11,
+            STORAGE_EXIST = 12,
         }
 
         public enum eGUILD_RANK_AUTHORITH
@@ -2162,6 +3093,14 @@ namespace DEFINE
             /// The end marker is the count of authority types, 31.
             /// </summary>
             G_RANK_AUTHORITH_END,
+            CAN_MNG_COMRADESHIPID = 32,
+            CHANGE_GUILD_MARK = 33,
+            DISBAND = 34,
+            EDITOR_FIND_CONDITION = 35,
+            EDITOR_FIND_LANGUAGE = 36,
+            EDITOR_NAME = 37,
+            EDITOR_POWER = 38,
+            EDITOR_STATE_MESSAGE = 39,
         }
 
         public enum eHELPNDT_GROUP_TYPE
@@ -2171,6 +3110,9 @@ namespace DEFINE
             HELPNDT_GROUP_MYPAGE,
             HELPNDT_GROUP_GUILDBUILD,
             HELPNDT_GROUP_TRADEINFO,
+            GUILD = 5,
+            HELPNDT_GUILD_PLAYER = 6,
+            eHELPNDT_GROUP_TYPE_GUILD_4 = 7,
         }
 
         public enum eITEM_TYPE
@@ -2192,6 +3134,47 @@ namespace DEFINE
             ITEM_TYPE_KEYITEM,
             ITEM_TYPE_UNIT,
             ITEM_TYPE_EQUIPMENT_UNIQUE,
+            ITEM_KIND_BUFF = ITEM_TYPE_BUFF,
+            KEY = ITEM_TYPE_KEYITEM,
+            TICKET = ITEM_TYPE_TICKET,
+            ACCEL = 17,
+            ACCELERATE = 18,
+            ACTION_POWER = 19,
+            BATTLE = 20,
+            BOX = 21,
+            CASH = 22,
+            COMBATPOWER = 23,
+            COMPOUND_MATERIAL = 24,
+            CONSUME = 25,
+            CREATE_EQUIP = 26,
+            DEBUFF = 27,
+            EQUIP_CRAFT_MATERIAL = 28,
+            EQUIP_DESIGN = 29,
+            EVENT_CROP = 30,
+            FORGE_EQUIP_ENCHANT = 31,
+            ITEM = 32,
+            ITEM_AUTO_OPEN = 33,
+            ITEM_COMBINE = 34,
+            ITEM_FRONTIER = 35,
+            ITEM_KIND_ENHANCE_MATERIAL = 36,
+            ITEM_KIND_EQUIPMENT_MATERIAL = 37,
+            ITEM_KIND_VIP = 38,
+            ITEM_ONLY_USE = 39,
+            ITEM_TYPE_ACCELERATE = 40,
+            ITEM_TYPE_PACKAGE = 41,
+            LORD = 42,
+            LORD_SP_ITEM = 43,
+            MAIL_OPEN_ALL = 44,
+            NOBILITY = 45,
+            PF = 46,
+            RESOURCE_PACKAGE = 47,
+            RESOURCE_POINT = 48,
+            SHOP = 49,
+            SPECIAL_ITEM_CONSTRUCTION_QUEUE = 50,
+            TANK_OIL = 51,
+            TELEPORT = 52,
+            eIT_FEED = 53,
+            eIT_USE_EXP_UP = 54,
         }
 
         public enum eITEM_USE_TYPE
@@ -2243,6 +3226,48 @@ namespace DEFINE
             COMBINATION_ITEM_GET = 1,
             BUFF_SHIELD_TYPE = 2,
             BUFF_VIP_ACTIVE_TYPE = 5,
+            ITEM_USE_TYPE_NONE = RESOURCE_NONE,
+            NONE = RESOURCE_NONE,
+            ACCELERATE = 2001,
+            ACC_BUILDING = 2002,
+            ACC_ENHANCE_UNIT_START = 2003,
+            ACC_UNIT_CONSERVATION_DESTRUCTION = 2004,
+            ACC_UNIT_PRODUCTION = 2005,
+            ACC_UNIT_SUPPLY = 2006,
+            ACTION_POWER = 2007,
+            ARMADA_PKG = 2008,
+            CARRIER_PRODUCTION = 2009,
+            DONBATE = 2010,
+            ENTER_PORT = 2011,
+            ITEM_ONLY_USE = 2012,
+            ITEM_USE_PACKAGE = 2013,
+            ITEM_USE_TYPE_BUILD_AIRCRAFT = 2014,
+            ITEM_USE_TYPE_BUILD_END_RIGHT_NOW = 2015,
+            ITEM_USE_TYPE_BUILD_PERIOD_SHORT = 2016,
+            ITEM_USE_TYPE_BUILD_SHIP = 2017,
+            ITEM_USE_TYPE_BUILD_UP_PERIOD_SHORT = 2018,
+            ITEM_USE_TYPE_COMMON_ACCELERATE = 2019,
+            ITEM_USE_TYPE_DEVELOPMENT = 2020,
+            ITEM_USE_TYPE_MAKE_ARMAMENT = 2021,
+            ITEM_USE_TYPE_REDUCE_CURE_GENERAL = 2022,
+            ITEM_USE_TYPE_REPAIR_AIRCRAFT = 2023,
+            ITEM_USE_TYPE_REPAIR_GROUNDARMY = 2024,
+            ITEM_USE_TYPE_REPAIR_SHIP = 2025,
+            ITEM_USE_TYPE_TRAIN_GROUNDARMY = 2026,
+            O_ARMADA_PKG = 2027,
+            POINT = 2028,
+            PROPOSE = 2029,
+            REPAIR = 2030,
+            REPAIR_Ground = 2031,
+            STATIC_MATERIAL = 2032,
+            TELEPORT_BOMB_REMOVE = 2033,
+            TELEPORT_BOMB_SETTING = 2034,
+            UNIQUE_ARMADA_PKG = 2035,
+            UT_ZZANGGJ_MAKE = 2036,
+            UT_ZZANGKH_MAKE = 2037,
+            UT_ZZANGSG_MAKE = 2038,
+            UT_ZZANGZM_MAKE = 2039,
+            VIP_SKILL = 2040,
         }
 
         public enum eKEYITEM_TYPE
@@ -2251,6 +3276,9 @@ namespace DEFINE
             KEYITEM_2,
             KEYITEM_3,
             KEYITEM_4,
+            EQUIP_RATIO = 5,
+            LOW_LANDING_FEE = 6,
+            UPGRADE = 7,
         }
 
         public enum eLanguage_TYPE
@@ -2280,6 +3308,28 @@ namespace DEFINE
             /// END is the count, 21. WORLD is 0 and is not a language.
             /// </summary>
             END,
+            L_NONE = -1,
+            zhh = ZH_HK,
+            am = 22,
+            da_DK = 23,
+            de_De = 24,
+            en = 25,
+            en_Us = 26,
+            es_Es = 27,
+            fi_FI = 28,
+            fr_Fr = 29,
+            hr_HR = 30,
+            it_IT = 31,
+            ja = 32,
+            ko = 33,
+            no_NO = 34,
+            pl_Pl = 35,
+            pt_BR = 36,
+            ru_RU = 37,
+            sv_SE = 38,
+            tr_TR = 39,
+            uk_UA = 40,
+            zh = 41,
         }
 
         public enum eMAIL_CATEGORY
@@ -2293,6 +3343,29 @@ namespace DEFINE
             /// END is the count and is exclusive.
             /// </summary>
             END,
+            ALL = 6,
+            ALLIANCE = 7,
+            APPENDING = 8,
+            BATTLE_SUPPLY = 9,
+            COMMON = 10,
+            CONTACT_PERSON = 11,
+            EXCHANGE = 12,
+            GUILD = 13,
+            MAIL = 14,
+            MAIL_ALL = 15,
+            MAIL_GS_MESSAGE = 16,
+            MAIL_NEWBIE = 17,
+            MAIL_SYSTEM = 18,
+            MEGA_CORP = 19,
+            MSG = 20,
+            MSGBOX = 21,
+            RECONNO = 22,
+            REPORT = 23,
+            SHARE = 24,
+            SHOP = 25,
+            SYSTEM = 26,
+            MAX = 27,
+            MAXCOUNT = 28,
         }
 
         public enum eMAIL_REWARD_ITEM_TYPE
@@ -2301,6 +3374,9 @@ namespace DEFINE
             SHIP,
             SQUADRON,
             SOLDER,
+            CARD = 4,
+            CHARACTERS = 5,
+            COUNTRY = 6,
         }
 
         public enum eMAIL_TYPE
@@ -2355,6 +3431,153 @@ namespace DEFINE
             /// assigned.
             /// </summary>
             MAIL_TYPE_MAX = 99,
+            QUEST_REWARD = MAIL_TYPE_QUEST_REWARD,
+            SHOP = MAIL_TYPE_MAILSHOP,
+            ADVENTURE_MISSION = 100,
+            ARTIFACT_GAMBLE = 101,
+            AUCTION_EXPIRED = 102,
+            AUCTION_RESULT = 103,
+            AUTO_RECON_CITY = 104,
+            BATTLE = 105,
+            BATTLE_ADVENTURE = 106,
+            BATTLE_CAPITAL = 107,
+            BATTLE_HONOR_LOSER = 108,
+            BATTLE_HONOR_WINNER = 109,
+            BATTLE_ISLAND_BATTLE_RESULT = 110,
+            BATTLE_ISLAND_RESOURCE = 111,
+            BATTLE_REPORT_ATTACK = 112,
+            Battle = 113,
+            CARRIER_BATTLE = 114,
+            DAILY_EVENT_RANKING_REWARD = 115,
+            DAILY_EVENT_REWARD = 116,
+            DEFENCE_FAIL_RECON = 117,
+            DETECT_WARNING = 118,
+            DefInvest = 119,
+            DefendBattle = 120,
+            EMT_ADMIN_DIRECT = 121,
+            EMT_ADMIN_EVENT = 122,
+            EMT_ADMIN_NOTICE = 123,
+            EMT_BATTLE_REPORT = 124,
+            EMT_BATTLE_REPORT_ATTACK_FAIL = 125,
+            EMT_BATTLE_REPORT_BLOCK_FAIL = 126,
+            EMT_BATTLE_REPORT_DEFENSE_FAIL = 127,
+            EMT_BEGINNER_HUNT_CONNETION_REQUEST = 128,
+            EMT_BOARD = 129,
+            EMT_BUY_GOLD_CALLBACK_MONEY_BUYER = 130,
+            EMT_BUY_GOLD_CALLBACK_MONEY_OWNER = 131,
+            EMT_BUY_GOLD_CALLBACK_MRUGIAK_BUYER = 132,
+            EMT_BUY_GOLD_CALLBACK_MRUGIAK_OWNER = 133,
+            EMT_CAMPAIGN = 134,
+            EMT_COMRADESHIP_RANKING_END_ALERT = 135,
+            EMT_COMRADESHIP_RANKING_RESULT = 136,
+            EMT_COMRADESHIP_THANK_MEDAL = 137,
+            EMT_FIELD_RECON_SERVICE_MARI_USE = 138,
+            EMT_FIELD_SCOUT_ATTACKER = 139,
+            EMT_FIELD_SCOUT_MY = 140,
+            EMT_FIELD_SCOUT_MY_BLOCK_SUCCESS = 141,
+            EMT_GUILD_BUILDING_SCOUT = 142,
+            EMT_GUILD_INVITE_ACCEPT = 143,
+            EMT_GUILD_INVITE_DENIED = 144,
+            EMT_GUILD_MASTER_DELEGATION = 145,
+            EMT_GUILD_MASTER_DELEGATION_HOPE = 146,
+            EMT_HUNT_AREA_CHAT_ARCHIVE_BRING = 147,
+            EMT_HUNT_AREA_CHAT_ARCHIVE_BRING_FAIL = 148,
+            EMT_HUNT_AREA_CHAT_ARCHIVE_BRING_SUCCESS = 149,
+            EMT_INVINCIBLE_BUNDLE_EXPIRED_MAIL = 150,
+            EMT_INVINCIBLE_BUNDLE_RESET_MAIL = 151,
+            EMT_MATERIAL_RECON_FAIL = 152,
+            EMT_MATERIAL_RECON_GROUND = 153,
+            EMT_MATERIAL_RECON_SUCCESS = 154,
+            EMT_MEDAL_PROMOTION_CONDITION = 155,
+            EMT_MEDAL_PROMOTION_FAIL = 156,
+            EMT_MEDAL_PROMOTION_MARI = 157,
+            EMT_MEDAL_PROMOTION_SUCCESS = 158,
+            EMT_NORMAL_SHOP = 159,
+            EMT_WAR_RESULT_ATTACKER = 160,
+            EMT_WAR_RESULT_DEFENCEER = 161,
+            EVENT_PAYBACK_REWARD = 162,
+            EVENT_PURCHASE_PAYBACK = 163,
+            EVENT_RANKING_REWARD = 164,
+            FEIRD_RESOURCE_GATHER_COMBAT_RESULT_OVERLORD_LOSE = 165,
+            FIELD_CARRIER_RECON_SUCCESS_SUCESSER = 166,
+            FIELD_GUILD_ASSEMBLY_RECON_SUCCESS_SUCCESSER = 167,
+            FIELD_RECON_OTHER = 168,
+            FIELD_RECON_SUCCESS_FIELD_RESOURCE = 169,
+            FIELD_RECON_SUCCESS_SUCESSER = 170,
+            FIELD_RESOURCE_BATTLE_RESULT_LOSE_ATTACKER = 171,
+            FRIEND_DELIVERY = 172,
+            GUILD = 173,
+            GUILD_CHANGE_RANK = 174,
+            GUILD_KICK = 175,
+            GUILD_MEMBER_COMRADESHIP_THANKS = 176,
+            GUILD_RANKCHANGE = 177,
+            GUILD_RANKING_WEEK = 178,
+            GUILD_REQ_JOIN = 179,
+            GUILD_REWARD = 180,
+            GUILD_REWARD_WEEK = 181,
+            HELL_EVENT_RANKING_REWARD = 182,
+            INVASION_ATTACKER = 183,
+            INVASION_DEFENDER = 184,
+            ITEM = 185,
+            ITEM_CONVERT = 186,
+            Invest = 187,
+            MAIL_BEGINNER_RESTORE = 188,
+            MAIL_COMRADESHIP_EXPIRE = 189,
+            MAIL_FORCED_SEARCH_RESULT = 190,
+            MAIL_GUILD_BUILDING_RECON = 191,
+            MSG = 192,
+            MT_RECON = 193,
+            NORMAL = 194,
+            NORMAL_SPYINFO_GET = 195,
+            OPEN = 196,
+            PHOTO = 197,
+            PLAY_TOGETHER = 198,
+            RECON_FAIL = 199,
+            RECON_KILL = 200,
+            RECON_OTHER_GUILD_HEADQUARTERS = 201,
+            RECON_TARGET_NOUSER = 202,
+            RESOURCE_SCOUTED_SUCCESS = 203,
+            RESURRECTION_RECON = 204,
+            RESURRECTION_RECON_TEST = 205,
+            SCOUTED_RESOURCE = 206,
+            SCOUTED_SUCCESS = 207,
+            SCOUT_BLOCK = 208,
+            SCOUT_CARRIER = 209,
+            SCOUT_GUILD_BUILDING_WARNING = 210,
+            SCOUT_NPC_RECON = 211,
+            SCOUT_NPC_RECON_USER = 212,
+            SCOUT_REINFORCEMENT = 213,
+            SCOUT_RESOURCE = 214,
+            SCOUT_WARNING = 215,
+            SCOUT_WARNING_CARRIER = 216,
+            SHOP_MEMBERSHIP_FINISH = 217,
+            SHOP_MEMBERSHIP_FREE = 218,
+            SPY = 219,
+            STRONGHOLD_ATTACK = 220,
+            SYSTEM = 221,
+            SYSTEM_CHECKIN = 222,
+            SYSTEM_COMEBACK = 223,
+            SYSTEM_ECONOMY = 224,
+            SYSTEM_EVENT = 225,
+            SYSTEM_ITEM = 226,
+            SYSTEM_NOTICE = 227,
+            SYSTEM_OTHER = 228,
+            SYSTEM_REPORT = 229,
+            SYSTEM_REWARD = 230,
+            SYSTEM_TUTOCOMPLETE = 231,
+            SYSTEM_TUTOPROGRESS = 232,
+            StrikeDefense = 233,
+            TOWERSTAGECLEAR = 234,
+            TRADECITY_ATTACK = 235,
+            TUTORIAL = 236,
+            UNOPEN = 237,
+            UPPERENCHANT_EVENT_RANKING_REWARD = 238,
+            USE_DURALBILITY_LOW_FINISH = 239,
+            VIDEO = 240,
+            WORLDRAID_DAMAGE_REWARD_1 = 241,
+            WOTB = 242,
+            BATTLE_REPORT_DEFEND = 243,
+            FRIEND = 244,
         }
 
         public enum eMARIGOLD_TUTORIAL_STATUS
@@ -2383,6 +3606,23 @@ namespace DEFINE
             /// | INTRO rather than a bit of its own, so never test it as a flag with &amp;.
             /// </summary>
             MARIGOLD_TUTORIAL_END = 1048577,
+            FORESTOPEN = MARIGOLD_TUTORIAL_FORESTOPEN,
+            NONE = 0,
+            BATTLEFIRST = 1048578,
+            FIRSTDEFENSE_RAMPART = 1048579,
+            FIRSTDEFENSE_RAMPART1 = 1048580,
+            FIRSTDEFENSE_RAMPART2 = 1048581,
+            FIRSTDEFENSE_RAMPART3 = 1048582,
+            FORESTOPEN_COMPLETE = 1048583,
+            MARICRYSTAL_CHECK = 1048584,
+            MARICRYSTAL_WAIT = 1048585,
+            MARICRYSTAL_WAIT_COMPLETE = 1048586,
+            REPAIR_FORESTLOCK = 1048587,
+            REPAIR_GAUGE_PRODUCTION = 1048588,
+            REPAIR_RAMPART_COMPLETE = 1048589,
+            REPAIR_RAMPART_RECV = 1048590,
+            TUTORIAL_TIME1 = 1048591,
+            TUTORIAL_TIME2 = 1048592,
         }
 
         public enum eMISSILE_TARGET_TYPE
@@ -2390,6 +3630,12 @@ namespace DEFINE
             MISSILE_NONE = 0,
             MISSILE_LAND_TO_LAND,
             MISSILE_LAND_TO_AIR,
+            AIR = MISSILE_LAND_TO_AIR,
+            NONE_TARGET = MISSILE_NONE,
+            F_CORPS = 3,
+            J_CORPS = 4,
+            NORMAL = 5,
+            SHIP = 6,
         }
 
         public enum eMONSTER_FIND_TYPE
@@ -2399,6 +3645,9 @@ namespace DEFINE
             MONSTER_FIND_EMPEROR,
             MONSTER_FIND_QUEST_EMPEROR,
             MONSTER_FIND_RESOURCE,
+            KING = 5,
+            LAIR = 6,
+            MISSION = 7,
         }
 
         private enum eMasterCraft_Type
@@ -2429,6 +3678,16 @@ namespace DEFINE
             NEED_BLUEPRINT_TYPE,
             NEED_KEYITEM_TYPE,
             NEED_CARRIER_KEYITEM_TYPE,
+            BLUEPRINT = NEED_BLUEPRINT_TYPE,
+            BUILDING = 9,
+            BUILDING_LEVEL = 10,
+            BUILD_SPEC_MEET = 11,
+            ITEM = 12,
+            NEED_RESOURCE_TYPE_BUILDING = 13,
+            NEED_RESOURCE_TYPE_RESEARCH = 14,
+            RESERCH = 15,
+            SKILL = 16,
+            TIER = 17,
         }
 
         public enum ePKQUESTION_TYPE
@@ -2436,6 +3695,10 @@ namespace DEFINE
             PKQUESTION_None = 0,
             PKQUESTION_Island,
             PKQUESTION_Resource,
+            MY_ISLAND = 3,
+            RESOURCE_ISLAND = 4,
+            TYPE_SALE = 5,
+            ePKQUESTION_TYPE_TUTORIAL = 6,
         }
 
         public enum ePLAYER_CONTROL_TYPE
@@ -2471,6 +3734,21 @@ namespace DEFINE
             ePROTECTION_LOG_ACTIVATION_NEW_USER,
             ePROTECTION_LOG_DISABLED_NEW_USER_UPGRADE,
             ePROTECTION_LOG_ACTIVATION_GUILD_SKILL,
+            ITEM_VITALIZATION = 16,
+            POSITION_MONITORIA = 17,
+            POSITION_MONITORIA_DEFENCE = 18,
+            POSITION_MONITORIA_DEFENCE_EMPIRE = 19,
+            POSITION_MONITORIA_DEFENCE_NAME = 20,
+            POSITION_MONITORIA_EMPIRE = 21,
+            POSITION_MONITORIA_NAME = 22,
+            PROTECTION_GUILD_SKILL = 23,
+            RALLY_MONITORIA = 24,
+            RALLY_MONITORIA_DEFENCE = 25,
+            SYSTEM_IGNORE = 26,
+            TIEM_VITALIZATION_SYSTEM = 27,
+            TIEM_VITALIZATION_SYSTEM_NEW = 28,
+            TIME_VITALIZATION = 29,
+            WAR_END = 30,
         }
 
         public enum ePUSH_EVENT_TYPE
@@ -2495,6 +3773,11 @@ namespace DEFINE
             /// eTypeMax is an exclusive count.
             /// </summary>
             eTypeMax,
+            ALL = eTypeAllRepair,
+            SHIP = eTypeShipRepair,
+            SQUADRON = eTypeSquadronRepair,
+            GEN = 4,
+            NORMAL = 5,
         }
 
         public enum eREPAIR_UNIT_TYPE
@@ -2502,6 +3785,8 @@ namespace DEFINE
             eUNIT_NONE = 0,
             eUNIT_SHIP,
             eUNIT_SQUADRON,
+            SHIP = eUNIT_SHIP,
+            SQUADRON = eUNIT_SQUADRON,
         }
 
         public enum eREPLAY_SHIP_BULLET_TYPE
@@ -2510,6 +3795,19 @@ namespace DEFINE
             eBULLET_TYPE_TORPEDO,
             eBULLET_TYPE_CANNON,
             eBULLET_TYPE_BUFF,
+            CANNON = eBULLET_TYPE_CANNON,
+            Cannon = eBULLET_TYPE_CANNON,
+            TORPEDO = eBULLET_TYPE_TORPEDO,
+            TYPE_CANNON = eBULLET_TYPE_CANNON,
+            TYPE_MISSILE = eBULLET_TYPE_MISSILE,
+            TYPE_TORPEDO = eBULLET_TYPE_TORPEDO,
+            eMISSILE = eBULLET_TYPE_MISSILE,
+            eREPLAY_SHIP_BULLET_TYPE_NONE = -1,
+            AIR_DEFFENSE = 4,
+            MAIN_BULLET2 = 5,
+            MINE = 6,
+            TYPE_SKILL_BUFF = 7,
+            eGUN = 8,
         }
 
         public enum eREQUIRE_TYPE
@@ -2522,6 +3820,10 @@ namespace DEFINE
             /// eMAX is 4 and works as a count bound.
             /// </summary>
             eMAX,
+            eREQUIRE_TYPE_IRON = eIRON,
+            eREQUIRE_TYPE_SILVER = eSILVER,
+            eREQUIRE_TYPE_FOOD = 5,
+            eREQUIRE_TYPE_OIL = 6,
         }
 
         public enum eRESOURCE_DEFENDER_TYPE
@@ -2546,6 +3848,16 @@ namespace DEFINE
             ISLE_GUILD_OIL = 103,
             ISLE_GUILD_SILVER = 104,
             ISLE_GUILD_GOLD = 105,
+            FOOD_FIELD = 106,
+            GOLD_FIELD = 107,
+            IRON_FIELD = 108,
+            MY_FOOD_FIELD = 109,
+            MY_GOLD_FIELD = 110,
+            MY_IRON_FIELD = 111,
+            MY_OIL_FIELD = 112,
+            MY_SILVER_FIELD = 113,
+            OIL_FIELD = 114,
+            SILVER_FIELD = 115,
         }
 
         public enum eRESOURCE_TYPE
@@ -2566,6 +3878,115 @@ namespace DEFINE
             /// Aircraft stamina sits at 101, away from the 0–11 resource codes.
             /// </summary>
             eAIRCRAFT_STAMINA = 101,
+            ASSET_FOOD = eFOOD,
+            ASSET_IRON = eIRON,
+            ASSET_OIL = eOIL,
+            ASSET_SILVER = eSILVERMINE,
+            BAC = eBAC,
+            CROP = eFOOD,
+            EXP = eEXPERIENCE,
+            EXPERIENCE = eEXPERIENCE,
+            FARM = eFOOD,
+            FARM_R = eFOOD,
+            FOOD = eFOOD,
+            FOODRESOURCE = eFOOD,
+            Food = eFOOD,
+            GOLD = eGOLDMINE,
+            GOLDMINE = eGOLDMINE,
+            GOLD_R = eGOLDMINE,
+            GS_VIP_POINT = eVIP_POINT,
+            HONOR = eHONOR_POINT,
+            HONORPOINT = eHONOR_POINT,
+            HONOR_POINT = eHONOR_POINT,
+            IRON = eIRON,
+            IRONMINE = eIRON,
+            IRONRESOURCE = eIRON,
+            Iron = eIRON,
+            MAX = 12,
+            NONE = eZERO,
+            OIL = eOIL,
+            OILRESOURCE = eOIL,
+            Oil = eOIL,
+            RESOURCE_FOOD = eFOOD,
+            RESOURCE_IRON = eIRON,
+            RESOURCE_OIL = eOIL,
+            RESOURCE_SILVER = eSILVERMINE,
+            RESOURCE_TYPE_FOOD = eFOOD,
+            RESOURCE_TYPE_IRON = eIRON,
+            RESOURCE_TYPE_OIL = eOIL,
+            RESOURCE_TYPE_SILVER = eSILVERMINE,
+            RES_FOOD = eFOOD,
+            RES_GOLD = eGOLDMINE,
+            RES_HONORPOINT = eHONOR_POINT,
+            RES_IRON = eIRON,
+            RES_OIL = eOIL,
+            RES_SILVER = eSILVERMINE,
+            RT_EXP = eEXPERIENCE,
+            RT_FOOD = eFOOD,
+            RT_GOLD = eGOLDMINE,
+            RT_IRON = eIRON,
+            RT_OIL = eOIL,
+            RT_SILVER = eSILVERMINE,
+            ResourceType_Farm = eFOOD,
+            ResourceType_Mine_Gold = eGOLDMINE,
+            ResourceType_Mine_Iron = eIRON,
+            ResourceType_Mine_Silver = eSILVERMINE,
+            SILVER = eSILVERMINE,
+            SILVERMINE = eSILVERMINE,
+            SILVERRESOURCE = eSILVERMINE,
+            SILVER_R = eSILVERMINE,
+            STAMINA = eSTAMINA,
+            Silver = eSILVERMINE,
+            eRESOURCE_FOOD = eFOOD,
+            eRESOURCE_GOLD = eGOLDMINE,
+            eRESOURCE_IRON = eIRON,
+            eRESOURCE_MAX = MAX,
+            eRESOURCE_NONE = eZERO,
+            eRESOURCE_OIL = eOIL,
+            eRESOURCE_SILVER = eSILVERMINE,
+            eRESOURCE_TYPE_BAC_POINT = eBAC,
+            eRESOURCE_TYPE_FOOD = eFOOD,
+            eRESOURCE_TYPE_GOLD = eGOLDMINE,
+            eRESOURCE_TYPE_IRON = eIRON,
+            eRESOURCE_TYPE_OIL = eOIL,
+            eRESOURCE_TYPE_STAMINA = eSTAMINA,
+            eR_GOLD = eGOLDMINE,
+            eSILVER = eSILVERMINE,
+            ADAMANTIUM = 102,
+            MITHRIL = 103,
+            STEEL = 104,
+            WOOD = 105,
+            ACT = 106,
+            ALLOY = 107,
+            ASSET_CASH = 108,
+            ATKPOINT = 109,
+            BATTLE_POINT = 110,
+            BP = 111,
+            CANNONBALL = 112,
+            CRYSTAL = 113,
+            ELEMENTARY_R = 114,
+            ENERGY = 115,
+            HEAT = 116,
+            HORNSTONE_R = 117,
+            LUMBERMILL = 118,
+            MAT01 = 119,
+            MAT02 = 120,
+            MAT03 = 121,
+            MAT04 = 122,
+            MENTAL = 123,
+            MONEY = 124,
+            NATIVE_RESOURCE = 125,
+            PEARL = 126,
+            PINEWOOD = 127,
+            POINT_GC = 128,
+            POPULATION = 129,
+            RCT_MILITARY_KNOWLEDGE = 130,
+            ResourceType_Woodman = 131,
+            SHALE = 132,
+            TAX = 133,
+            TITANIUM = 134,
+            WATER = 135,
+            eRESOURCE_TYPE_KEY = 136,
         }
 
         public enum eRallyUserType
@@ -2580,6 +4001,11 @@ namespace DEFINE
             SCENE_FIELD,
             SCENE_STORY,
             SCENE_INTRO,
+            FIELD = SCENE_FIELD,
+            TERRITORY = SCENE_TERRITORY,
+            NORMAL = 5,
+            PLANET_FIELD = 6,
+            PVP = 7,
         }
 
         public enum eSHIPGROUP_TRADE_GET_UITYPE
@@ -2595,6 +4021,38 @@ namespace DEFINE
             eSHIP_CLASS_TYPE_DESTROYER,
             eSHIP_CLASS_TYPE_FRIGATE,
             eSHIP_CLASS_TYPE_SUBMARINE,
+            CLASS_DESTROYER = eSHIP_CLASS_TYPE_DESTROYER,
+            CLASS_FRIGATE = eSHIP_CLASS_TYPE_FRIGATE,
+            CLASS_SUBMARINE = eSHIP_CLASS_TYPE_SUBMARINE,
+            CLASS_TYPE_DESTROYER = eSHIP_CLASS_TYPE_DESTROYER,
+            CLASS_TYPE_FRIGATE = eSHIP_CLASS_TYPE_FRIGATE,
+            CLASS_TYPE_SUBMARINE = eSHIP_CLASS_TYPE_SUBMARINE,
+            DESTROYER = eSHIP_CLASS_TYPE_DESTROYER,
+            FRIGATE = eSHIP_CLASS_TYPE_FRIGATE,
+            NONE = eSHIP_CLASS_TYPE_NONE,
+            NONE_SHIP = eSHIP_CLASS_TYPE_NONE,
+            SHIP_CLASS_DESTROYER = eSHIP_CLASS_TYPE_DESTROYER,
+            SHIP_CLASS_SUBMARINE = eSHIP_CLASS_TYPE_SUBMARINE,
+            SUBMARINE = eSHIP_CLASS_TYPE_SUBMARINE,
+            eDestroyer = eSHIP_CLASS_TYPE_DESTROYER,
+            eFrigate = eSHIP_CLASS_TYPE_FRIGATE,
+            eSubmarine = eSHIP_CLASS_TYPE_SUBMARINE,
+            BATTLE = 4,
+            BATTLE_SHIP = 5,
+            CRUISER = 6,
+            DEFENCE = 7,
+            SHIP_CLASS_AMPHIBIOUS = 8,
+            SUPPORT = 9,
+            TYPE_ASSAULT = 10,
+            TYPE_BOTH = 11,
+            TYPE_HEAVY = 12,
+            TYPE_LIGHT = 13,
+            TYPE_SPEEDBOAT = 14,
+            UBOAT = 15,
+            eBase = 16,
+            eTypeBattle = 17,
+            eTypeCarrier = 18,
+            eTypeSubBattle = 19,
         }
 
         public enum eSHIP_SKILL_KIND
@@ -2615,6 +4073,53 @@ namespace DEFINE
             eSHIP_SKILL_SHIP_MISSILE_SUBMARINE = 301,
             eSHIP_SKILL_TORPEDO_HIGH_SPEED = 302,
             eSHIP_SKILL_SUBMARIN_STEALTH = 303,
+            MULTIPLE_LAUNCH = eSHIP_SKILL_MULTIPLE_LAUNCH,
+            NONE = eSHIP_SKILL_NONE,
+            SKILL_AEGIS_RADAR = eSHIP_SKILL_AEGIS_RADAR,
+            SKILL_ANTI_SUBMARINE_ROCKET = eSHIP_SKILL_ANTI_SUBMARINE_ROCKET,
+            SKILL_MISSILE_HORIZON = eSHIP_SKILL_SHIP_MISSILE_HORIZON,
+            SKILL_MISSILE_SUBMARINE = eSHIP_SKILL_SHIP_MISSILE_SUBMARINE,
+            SKILL_MISSILE_VERTICAL = eSHIP_SKILL_SHIP_MISSILE_VERTICAL,
+            SKILL_MULTIPLE_LAUNCH = eSHIP_SKILL_MULTIPLE_LAUNCH,
+            SKILL_WIRED_TORPEDO = eSHIP_SKILL_WIRED_TORPEDO,
+            WIRED_TORPEDO = eSHIP_SKILL_WIRED_TORPEDO,
+            eSHIP_SKILL_KIND_NONE = eSHIP_SKILL_NONE,
+            AIR_DEFENSE_SHELTER = 304,
+            AIR_DEFENSE_SHELTER_EXT = 305,
+            ATTACK_TORPEDOE = 306,
+            Attack_Gun = 307,
+            Attack_Small_Missile = 308,
+            CARRIER_ONESHOT_HELLFIRE = 309,
+            CLEANING = 310,
+            FIRE_CANON = 311,
+            GUIDED_MISSILE = 312,
+            GUNNERY = 313,
+            HIGH_SPEED_TORPEDO = 314,
+            MAIN = 315,
+            MISSILE = 316,
+            PINAL = 317,
+            RICO = 318,
+            SKILL_ACTIVE_AEGISSHIP = 319,
+            SKILL_ACTIVE_SONARSHIP = 320,
+            SKILL_ACTIVE_SUBMARINE = 321,
+            SKILL_ATTACK_GUN = 322,
+            SKILL_DIRECT_LASER_ATTACK = 323,
+            SKILL_GUIDED_ATTACK = 324,
+            SKILL_HIGH_SPEED_SUBMARINE = 325,
+            SKILL_SALVO = 326,
+            SKILL_SONAR_DECOY = 327,
+            SKILL_SPECIAL_ATTACK = 328,
+            SKILL_SPECIAL_MISSILE_ATTACK = 329,
+            SKILL_STEALTH_SUBMARINE = 330,
+            SKILL_SUPERHIGHSPEED = 331,
+            SKILL_WIRED = 332,
+            STEALTH_ATTACK = 333,
+            THUND_REST_TORPEDO = 334,
+            TORPEDO = 335,
+            TORPEDO_HIGH = 336,
+            eSHIP_SKILL_KIND_ALPHA = 337,
+            normal = 338,
+            spell = 339,
         }
 
         public enum eSHIP_SKILL_PASSIVE_BUFF_KIND
@@ -2638,6 +4143,14 @@ namespace DEFINE
             eSPECIAL_ABILITY_SKILL_POINT_DECREASE,
             eSPECIAL_ABILITY_VS_DESTROYER_DAMAGE_INCREASE,
             eSPECIAL_ABILITY_ACTIVE_BUFF_ATTACK_CROWD_CONTROL,
+            SKILL_POINT_DECREASE = eSPECIAL_ABILITY_SKILL_POINT_DECREASE,
+            DAMAGE_UP_VS_DESTROYER = 9,
+            DURING_BATTLE_ACCURACY_UP = 10,
+            DURING_BATTLE_CROWD_CONTROL_ATTACK = 11,
+            DURING_BATTLE_FIRE_INTERVAL_INCREASE = 12,
+            HIT_NEXT_TURN_CROWD_CONTROL_POWER_UP = 13,
+            PERFECT_HIT_AFTER_HITTING = 14,
+            PERFECT_HIT_FIRST_SHOT = 15,
         }
 
         public enum eSHIP_SKILL_TYPE
@@ -2645,6 +4158,7 @@ namespace DEFINE
             eSHIP_SKILL_TYPE_NONE = 0,
             eSHIP_SKILL_TYPE_CRITICAL_ATTACK,
             eSHIP_SKILL_TYPE_ACTIVE_SKILL,
+            NONE = eSHIP_SKILL_TYPE_NONE,
         }
 
         public enum eSHIP_STATUS_TYPE
@@ -2664,6 +4178,36 @@ namespace DEFINE
             eSHIP_DETAIL_AUTO_RECOVERY_RATE,
             eSHIP_DETAIL_MAXLOAD,
             eSHIP_DETAIL_PICKINGSPEED,
+            SHIP_STATUS_TYPE_ACCURACY = eSHIP_DETAIL_ACCURACY,
+            SHIP_STATUS_TYPE_SPEED = eSHIP_DETAIL_SPEED,
+            eSHIP_STATUS_ARMOUR = eSHIP_DETAIL_ARMOUR,
+            eSHIP_STATUS_CLASS = eSHIP_DETAIL_CLASS,
+            eSHIP_STATUS_CRITICAL_ATTACK_RATE = eSHIP_DETAIL_CRITICAL_ATTACK_RATE,
+            eSHIP_STATUS_DURABILITY = eSHIP_DETAIL_DURABILITY,
+            eSHIP_STATUS_PICKING_SPEED = eSHIP_DETAIL_PICKINGSPEED,
+            eSHIP_STATUS_SPEED = eSHIP_DETAIL_SPEED,
+            eSHIP_STATUS_TURN = eSHIP_DETAIL_TURN,
+            SHIP_STATUS_ATTACK_GUNPOWER_AIR = 15,
+            SHIP_STATUS_ATTACK_GUNPOWER_LAND = 16,
+            SHIP_STATUS_ATTACK_GUNPOWER_SEA = 17,
+            SHIP_STATUS_AUTO_RECOVER = 18,
+            SHIP_STATUS_AUTO_SKILL_GAUSE = 19,
+            SHIP_STATUS_CRITICAL = 20,
+            SHIP_STATUS_DEFENCE = 21,
+            SHIP_STATUS_TYPE = 22,
+            SHIP_STATUS_TYPE_BULLET = 23,
+            SHIP_STATUS_TYPE_CARGO = 24,
+            SHIP_STATUS_TYPE_ENDURE = 25,
+            SHIP_STATUS_TYPE_GATHERSPEED = 26,
+            SHIP_STATUS_TYPE_REINFORCE = 27,
+            eSHIP_STATUS_CHARGE_GAUGE = 28,
+            eSHIP_STATUS_GUNPOWDER_TO_AIRCRAFT = 29,
+            eSHIP_STATUS_GUNPOWDER_TO_SHIP = 30,
+            eSHIP_STATUS_GUNPOWDER_TO_TROOP = 31,
+            eSHIP_STATUS_MAX_LODAGE = 32,
+            eSHIP_STATUS_REPAIR_PER_SECOND = 33,
+            eSHIP_STATUS_SHOT_SPEED = 34,
+            eSHIP_STATUS_TOTAL_GUNPOWDER = 35,
         }
 
         public enum eSHOP_POSITION_TYPE
@@ -2693,6 +4237,14 @@ namespace DEFINE
             MAIN_SHOP_NEO,
             MAIN_SHOP_AIRCRAFT_BLUEPRINT,
             MAIN_SHOP_PERIOD,
+            NONE = MAIN_SHOP_NONE,
+            ALL = 9,
+            BONUS = 10,
+            PERIOD_PRODUCT_SHOP = 11,
+            SHOP_TYPE_CASH = 12,
+            SPECIAL_SHOP = 13,
+            STARTER_KEY = 14,
+            STARTER_SEAJEWELRY = 15,
         }
 
         public enum eSQUADRON_DEFENSE_TYPE
@@ -2701,6 +4253,11 @@ namespace DEFINE
             eDEFENSE_TYPE_TERRITORY,
             eDEFENSE_TYPE_CARRIER,
             eDEFENSE_TYPE_MAX,
+            CARRIER = eDEFENSE_TYPE_CARRIER,
+            NONE = eDEFENSE_TYPE_NONE,
+            TERRITORY = eDEFENSE_TYPE_TERRITORY,
+            AIR = 4,
+            LOAD = 5,
         }
 
         public enum eSQUADRON_STATUS
@@ -2736,6 +4293,10 @@ namespace DEFINE
             /// TYPE_COUNT is the number of discount types, 4.
             /// </summary>
             TYPE_COUNT,
+            NONE = -1,
+            DISCOUNT_1 = 5,
+            DISCOUNT_2 = 6,
+            DISCOUNT_3 = 7,
         }
 
         public enum eTICKET_TYPE
@@ -2758,6 +4319,19 @@ namespace DEFINE
             TICKET_LEGEND_EMPEROR_CHALLENGE_STAMP = 20,
             TICKET_SHIP_NAME = 21,
             TICKET_TERRITORY_GUILD_MOVE = 22,
+            ASSAULT_BLOCK = TICKET_ASSAULT_BLOCK,
+            AI = 23,
+            ASSAULT = 24,
+            FORWARD_DEPLOY = 25,
+            GUILD_TELEPORT_TICKET = 26,
+            LORD_NAME_CHANGE = 27,
+            PORTRAIT_CHANGE_TICKET = 28,
+            SHIP_CHANGE_NAME = 29,
+            TELEPORT_TICKET = 30,
+            TICKET_HERO_RANKING_REWARD = 31,
+            TT_ISLE_MOVE = 32,
+            eTICKET_REMOTEBUILD = 33,
+            eTICKET_TEACHBLOCK = 34,
         }
 
         public enum eTRADECITY_CONTINENT_TYPE
@@ -2779,6 +4353,46 @@ namespace DEFINE
             eTRADECITY_OCCUPATION_BATTLE_ACTION,
             eTRADECITY_OCCUPATION_BATTLE_END,
             eTRADECITY_OCCUPATION_COMPLETE,
+            BATTLEWAIT = eTRADECITY_OCCUPATION_BATTLE_WAIT,
+            END = eTRADECITY_OCCUPATION_BATTLE_END,
+            NONE = eTRADECITY_OCCUPATION_NONE,
+            NON_OCCUPATION = eTRADECITY_OCCUPATION_NONE,
+            OCCUPATION_NONE = eTRADECITY_OCCUPATION_NONE,
+            OWNER_NONE = eTRADECITY_OCCUPATION_NONE,
+            PEACE = eTRADECITY_OCCUPATION_PEACE,
+            eTRADECITY_OCCUPATION_NONE_OCCUPATION = eTRADECITY_OCCUPATION_NONE,
+            eTRADEITEM_OCCUPATION_NONE = eTRADECITY_OCCUPATION_NONE,
+            BATTLEREADY = 7,
+            BATTLE_PROGRESS = 8,
+            BATTLE_READY = 9,
+            CITYWAR_EXTRA_TIME = 10,
+            FINISHBATTLEWAIT = 11,
+            GUARD_TIME = 12,
+            HOME_CAMP = 13,
+            MY_GUILD = 14,
+            OCCUPATION_NORMAL = 15,
+            OCCUPATION_STEP0 = 16,
+            OCCUPY = 17,
+            OWN = 18,
+            OWNER_CLAN = 19,
+            PEACETIME = 20,
+            PROGRESS = 21,
+            TRADECITY_STATE_OCCUPATION_SUCCESS = 22,
+            TRY_CAPTURE = 23,
+            TRY_DEFENCE = 24,
+            WAIT_PROGRESS = 25,
+            WAR = 26,
+            ZEROTIME = 27,
+            eTRADECITY_OCCUPATION_ANNOUNCE = 28,
+            eTRADECITY_OCCUPATION_COUNCIL = 29,
+            eTRADECITY_OCCUPATION_GUILD = 30,
+            eTRADECITY_OCCUPATION_GUILD_TRYING = 31,
+            eTRADECITY_OCCUPATION_ING = 32,
+            eTRADECITY_OCCUPATION_MODIFIED = 33,
+            eTRADECITY_OCCUPATION_PRIVATE = 34,
+            eTRADECITY_OCCUPATION_SUCCESS = 35,
+            eTRADEITEM_OCCUPATION_GUILD = 36,
+            eTRADECITY_OCCUPATION_GUILD_TRYING_END = 37,
         }
 
         public enum eTRADECITY_STATE_NOTICE
@@ -2814,6 +4428,20 @@ namespace DEFINE
             SURVIVAL_STRATEGY = 500,
             WHISPER_OF_CURSE = 600,
             EMERGENCY_REPAIR = 700,
+            CLEAN_MAGIC_DEBRIS = 701,
+            CLEAN_MAGIC_SHOAL = 702,
+            CONTRACT = 703,
+            COUNT_HARVEST = 704,
+            DUAL = 705,
+            OLD_VERSION_BATTLE = 706,
+            PLUS_TIME_HARVEST = 707,
+            POINT_ATK = 708,
+            POINT_CRI_DAMAGE = 709,
+            POINT_SP = 710,
+            RESERVED_500 = 711,
+            RESERVED_600 = 712,
+            STANDARD_TIME_CONTROLL = 713,
+            SUPER_GOLD_ROTATION = 714,
         }
 
         public enum eTUTORIAL_EVENTLOCATION
@@ -2821,6 +4449,8 @@ namespace DEFINE
             LOCATION_FIELD_TERRITORY = 0,
             LOCATION_TERRITORY,
             LOCATION_FIELD,
+            NONE = -1,
+            ONE = 3,
         }
 
         public enum eTUTORIAL_TYPE
@@ -2922,6 +4552,75 @@ namespace DEFINE
             RESOURCE_DOWNLOAD_MINIGAME_TUTORIAL_TALK = 70001,
             RESOURCE_DOWNLOAD_MINIGAME_TUTORIAL_BATTLE = 70002,
             RESOURCE_DOWNLOAD_MINIGAME_TUTORIAL_SKILL_GAUGE = 70003,
+            NOTIFY_AFTERQUEST_14 = 70004,
+            NOTIFY_AFTERQUEST_16 = 70005,
+            NOTIFY_AFTERQUEST_18 = 70006,
+            NOTIFY_AFTERQUEST_24 = 70007,
+            NOTIFY_AFTERQUEST_33 = 70008,
+            NOTIFY_AFTERQUEST_34 = 70009,
+            NOTIFY_AFTERQUEST_52 = 70010,
+            NOTIFY_AFTERQUEST_54 = 70011,
+            NOTIFY_AFTERQUEST_55 = 70012,
+            NOTIFY_AFTERQUEST_63 = 70013,
+            NOTIFY_AFTERQUEST_65 = 70014,
+            NOTIFY_AFTERQUEST_66 = 70015,
+            NOTIFY_AFTERQUEST_76 = 70016,
+            NOTIFY_AFTERQUEST_77 = 70017,
+            NOTIFY_AFTERQUEST_78 = 70018,
+            NOTIFY_AFTERQUEST_79 = 70019,
+            NOTIFY_AFTERQUEST_81 = 70020,
+            NOTIFY_AFTERQUEST_82 = 70021,
+            NOTIFY_AFTERQUEST_83 = 70022,
+            NOTIFY_AFTERQUEST_84 = 70023,
+            NOTIFY_NOTYETLAST = 70024,
+            NOTIFY_NOTYETMIDDLE = 70025,
+            NOTIFY_NOTYETMIDDLEINGBATTLE = 70026,
+            QUEST_OPEN_13 = 70027,
+            QUEST_OPEN_15 = 70028,
+            QUEST_OPEN_17 = 70029,
+            QUEST_OPEN_19 = 70030,
+            QUEST_OPEN_2 = 70031,
+            QUEST_OPEN_21 = 70032,
+            QUEST_OPEN_22 = 70033,
+            QUEST_OPEN_23 = 70034,
+            QUEST_OPEN_25 = 70035,
+            QUEST_OPEN_26 = 70036,
+            QUEST_OPEN_27 = 70037,
+            QUEST_OPEN_28 = 70038,
+            QUEST_OPEN_29 = 70039,
+            QUEST_OPEN_30 = 70040,
+            QUEST_OPEN_35 = 70041,
+            QUEST_OPEN_36 = 70042,
+            QUEST_OPEN_37 = 70043,
+            QUEST_OPEN_38 = 70044,
+            QUEST_OPEN_39 = 70045,
+            QUEST_OPEN_40 = 70046,
+            QUEST_OPEN_41 = 70047,
+            QUEST_OPEN_42 = 70048,
+            QUEST_OPEN_43 = 70049,
+            QUEST_OPEN_44 = 70050,
+            QUEST_OPEN_45 = 70051,
+            QUEST_OPEN_46 = 70052,
+            QUEST_OPEN_47 = 70053,
+            QUEST_OPEN_48 = 70054,
+            QUEST_OPEN_49 = 70055,
+            QUEST_OPEN_51 = 70056,
+            QUEST_OPEN_57 = 70057,
+            QUEST_OPEN_58 = 70058,
+            QUEST_OPEN_59 = 70059,
+            QUEST_OPEN_60 = 70060,
+            QUEST_OPEN_61 = 70061,
+            QUEST_OPEN_62 = 70062,
+            QUEST_OPEN_63 = 70063,
+            QUEST_OPEN_64 = 70064,
+            QUEST_OPEN_65 = 70065,
+            QUEST_OPEN_67 = 70066,
+            QUEST_OPEN_68 = 70067,
+            QUEST_OPEN_69 = 70068,
+            QUEST_OPEN_70 = 70069,
+            QUEST_OPEN_71 = 70070,
+            QUEST_OPEN_72 = 70071,
+            QUEST_OPEN_87 = 70072,
         }
 
         public enum eUI_ATTACK_USE_ITEM_TYPE
@@ -2936,6 +4635,37 @@ namespace DEFINE
             eUNIT_CLASS_TYPE_ARMORED,
             eUNIT_CLASS_TYPE_TANK,
             eUNIT_CLASS_TYPE_ARTILLERY,
+            ARMORED = eUNIT_CLASS_TYPE_ARMORED,
+            ARTILLERY = eUNIT_CLASS_TYPE_ARTILLERY,
+            NONE = eUNIT_CLASS_TYPE_NONE,
+            NONE_CLASS = eUNIT_CLASS_TYPE_NONE,
+            TANK = eUNIT_CLASS_TYPE_TANK,
+            UNIT_ARMORED = eUNIT_CLASS_TYPE_ARMORED,
+            UNIT_ARTILLERY = eUNIT_CLASS_TYPE_ARTILLERY,
+            UNIT_NONE = eUNIT_CLASS_TYPE_NONE,
+            UNIT_TANK = eUNIT_CLASS_TYPE_TANK,
+            eCLASS_NONE = eUNIT_CLASS_TYPE_NONE,
+            AIRCRAFT_FRIENDLY = 4,
+            ARMY = 5,
+            Archer = 6,
+            Cavalry = 7,
+            DEFENCE = 8,
+            GUN = 9,
+            INFANTRY = 10,
+            INFANTRY_FRIENDLY = 11,
+            Infantry = 12,
+            MARKSMAN = 13,
+            MISSILE = 14,
+            MOUNTED = 15,
+            SHOOTER = 16,
+            SPEAR = 17,
+            SUPPORT = 18,
+            TANK_FRIENDLY = 19,
+            TURRET = 20,
+            UVT_HELICOPTER = 21,
+            UVT_SOLDIER = 22,
+            UVT_TANK = 23,
+            WHEELED_VEHICLE = 24,
         }
 
         public enum eUSER_LIMIT_COUNTTYPE
@@ -2982,6 +4712,32 @@ namespace DEFINE
             eRETURN_COMMON,
             eWT_RALLY_SUPPORT,
             eWT_ATTACK_STRIKE,
+            ATTACK = eATTACK,
+            eWT_ACTION_ATTACK = eATTACK,
+            eWT_ACTION_SUPPORT = eSUPPORT,
+            ASSIST = 11,
+            ASSIST_START = 12,
+            HELP = 13,
+            NPC_AIR_STRIKE = 14,
+            RALLY = 15,
+            RALLYED = 16,
+            RALLYING = 17,
+            RALLY_ALLY_MINE = 18,
+            RALLY_MERGE = 19,
+            RALLY_REINFORCE = 20,
+            SEARCH = 21,
+            SEARCH_RESULT = 22,
+            WA_ATTACK = 23,
+            WA_RALLY = 24,
+            WA_RALLY_ATTACK = 25,
+            WA_RALLY_JOIN = 26,
+            eWT_ACTION_ALLIANCE_RALLY = 27,
+            eWT_ACTION_ALLIANCE_SUPPORT = 28,
+            eWT_ACTION_BALLISTIC = 29,
+            eWT_ACTION_RALLY_JOIN = 30,
+            eWT_ACTION_RALLY_START = 31,
+            eWT_ACTION_SCOUT = 32,
+            eWT_ACTION_SPY = 33,
         }
 
         public enum eWT_TARGET_ISLE_TYPE
@@ -2991,6 +4747,12 @@ namespace DEFINE
             eTRADECITY,
             eEMPIRE,
             eWT_GUILD_OBJECT,
+            RESOURCE = eRESOURCE,
+            BUILDING = 5,
+            TRADE = 6,
+            eWTT_EMPIRE = 7,
+            eWTT_GUILD = 8,
+            eWTT_TRADE = 9,
         }
 
         public enum eWT_USER_TYPE
@@ -3001,6 +4763,452 @@ namespace DEFINE
             eRESOURCE_DEFENDER,
             eWT_MONSTER,
             eWT_EMPTY,
+            MONSTER = eWT_MONSTER,
+            eWTO_NONE = -1,
+            BARBARIAN = 6,
+            GUILD_MEMBER = 7,
+            OCCUPANT_USER = 8,
+            PLAYER_OTHERGUILD = 9,
+            PLAYER_SAMEGUILD = 10,
+            PLAYER_SELF = 11,
+            USER = 12,
+            eWTO_MY = 13,
+            ei_USER_TYPE_USER = 14,
+        }
+
+        public const int SECOND_DAY = 86400;
+
+        public enum BattleStepType
+        {
+            BST_MAX = 0,
+        }
+
+        public enum eTUTORIAL
+        {
+            MANUAL_BATTLE = 0,
+            MANUAL_BATTLE_START = 1,
+        }
+
+        public enum eBUILDING_KIND
+        {
+            BARRACK = 6,
+            GARAGE = 19,
+            MISSILE_FACTORY = 24,
+            DEFENSE_WALL = 16,
+            REPOSITORIUM = 9,
+            IRON_MINE = 3,
+            GOLD_MINE = 5,
+            HEADQUARTERS = 1,
+            CASTLE = HEADQUARTERS,
+            RESEARCH_INSTITUTE = 17,
+            WALL = DEFENSE_WALL,
+            POW_CAMP = 18,
+            WAREHOUSE = REPOSITORIUM,
+            ARMY_INGAME = 100,
+            MEAL_PLACE = 101,
+            ALLOY_MINE = 102,
+            ACORN_MINE = 103,
+            BARRICADE = 104,
+            HOSPITAL = 105,
+            NDNF = 106,
+            TITAN_FORGE = 107,
+            PLASMA_CANON = 108,
+            SHIP = 109,
+            DEFENSE = 110,
+        }
+
+        public enum eMOVE_TYPE
+        {
+            WAY_FIELD_PATH = 0,
+        }
+
+        public enum eTUTORIAL_KIND
+        {
+            Barrack = 0,
+            Shipbuild = 1,
+        }
+
+        public enum eFIELD_MOVE_DURATION
+        {
+            SCOUT = 0,
+        }
+
+        public enum eLoop
+        {
+            START_INDEX = 0,
+            LOOP_INCREASE = 1,
+        }
+
+        public enum eMAKE_GRADE_TYPE
+        {
+            NORMAL = 0,
+            RARE = 1,
+            EPIC = 2,
+            LEGENDARY = 3,
+        }
+
+        public enum eLAST_SKILL
+        {
+            IS_LAST_SKILLl = 0,
+        }
+
+        public enum eAIRCRAFT_GRADE
+        {
+            NORMAL = 0,
+            RARE = 1,
+            EPIC = 2,
+            LEGENDARY = 3,
+        }
+
+        public enum eSQUADLEVEL
+        {
+            LEVEL_1 = 0,
+        }
+
+        public enum GAME_FIELD_ARRAY
+        {
+            SELF_CARRIER = 0,
+        }
+
+        public enum eBUFF_STAT
+        {
+            LeewayShopRefresh = 0,
+        }
+
+        public enum eWORK_TYPE
+        {
+            KIND_ADD = 0,
+        }
+
+        public enum ePARTS_CATEGORY
+        {
+            PC_DESTROYER = 0,
+            PC_FREEGATE = 1,
+            PC_SUBMARINE = 2,
+            PC_MAX = 3,
+        }
+
+        public static class READY_STATE_ERRCODE
+        {
+            public const eOrganableState FLEET_SHIP_READY = eOrganableState.Organable;
+        }
+
+        public enum eSHIP_TRADE_TYPE
+        {
+            GET_ONLY = 0,
+        }
+
+        public enum eTUTORIAL_NFY
+        {
+            STATUS_UNCOMPLETED = 0,
+            STATUS_COMPLETED = 1,
+        }
+
+        public enum eCONTENTS_STATUS
+        {
+            SUBSCRIBE_SYSTEM_SET = 0,
+        }
+
+        public enum eSTAT_KIND
+        {
+            MEALPLACE_EFFECT_VALUE_1 = 0,
+        }
+
+        public enum BattleUnitPostion
+        {
+            FRONT = 0,
+        }
+
+        public enum eUSE
+        {
+            FALSE = 0,
+            TRUE = 1,
+        }
+
+        public enum eSTRUCTURE_KIND
+        {
+            STRUCTURE_KIND_SHIPYARD = 0,
+            STRUCTURE_KIND_BUNKER = 1,
+            STRUCTURE_KIND_AIRCRAFT_REPAIR = 2,
+        }
+
+        public enum eSHIP_SKILL_TARGET_TYPE
+        {
+            DESTROYER = 0,
+            CRUISER = 1,
+            BATTLE_SHIP = 2,
+            ALL = 3,
+            SELF = 4,
+        }
+
+        public enum eFIELD_MOVE_TYPE
+        {
+            MOVE_TYPE_GUILD_OBJECT = 0,
+        }
+
+        public enum eRECIPE_CATEGORY
+        {
+            MATERIAL_HEAD = 0,
+            MATERIAL_BODY = 1,
+            MATERIAL_HAND = 2,
+            MATERIAL_FOOD = 3,
+            MATERIAL_WEAPON = 4,
+            MATERIAL_ACCESSORY = 5,
+        }
+
+        public enum BUILDINGINDEX
+        {
+            CASTLE = 1,
+            BARRACK = 6,
+            TRAININGCAMP = 100,
+            BANK = 101,
+            FORGE = 102,
+        }
+
+        public enum eBUILDING_TYPE
+        {
+            SHIP_FACTORY_1 = 7,
+            HANGAR = 22,
+            BARRACK_1 = 6,
+            BARRACK_2 = BARRACK_1,
+            SHIPYARD = SHIP_FACTORY_1,
+            TERRITORY_BUNKER = 63,
+            UNDER_BUNKER = TERRITORY_BUNKER,
+            SHIP_FACTORY_3 = 100,
+            STARPORT = 101,
+        }
+
+        public enum eUNLINK_STATUS
+        {
+            UNLINK = 0,
+        }
+
+        public enum eITEM_ACCEL_USETYPE
+        {
+            Common = 0,
+            Building = 1,
+            Army = 2,
+            Ship = 3,
+            Missile = 4,
+            CraftEquipment = 5,
+            Research = 6,
+            Heal = 7,
+            Repair = 8,
+            JetRepair = 9,
+            TSupply = 10,
+        }
+
+        public enum eFIELD_COMMAND_MOVE_TYPE
+        {
+            CARRIER_DEPLOY_IN = 0,
+            CARRIER_DEPLOY_IN_OCCUPATION = 1,
+            CARRIER_DEPLOY_OUT = 2,
+            CARRIER_DEPLOY_OUT_OCCUPATION = 3,
+            CARRIER_DEPLOY_IN_GUILDWAR = 4,
+            CARRIER_DEPLOY_OUT_GUILDWAR = 5,
+        }
+
+        public enum eBUILDING
+        {
+            CAVE = 63,
+        }
+
+        public enum eGUILD_CHAT
+        {
+            SHARE_MAIL = 0,
+        }
+
+        public enum eBUFF
+        {
+            eBUFF_SQUADRON_DISTANCE = 0,
+        }
+
+        public enum eEACH_COMBAT_UNIT_TYPE
+        {
+            ECU_AIRCRAFT = 0,
+            ECU_TROOP = 1,
+        }
+
+        public enum eArmyType
+        {
+            ATTACK = 0,
+            ARTILLERY = 1,
+            DEFEND = 2,
+        }
+
+        public enum eFIELD_WORK_TYPE
+        {
+            FASTMOVE = 0,
+        }
+
+        public enum COMMAND_TYPE
+        {
+            PERSONALDEFENSE = 0,
+        }
+
+        public enum eFIELD_MOVE_OCCUPATION
+        {
+            REMOVE = 0,
+        }
+
+        public enum eITEM_PF_USETYPE
+        {
+            Squadron = 0,
+            SquadronFunction = 1,
+        }
+
+        public enum eFIELD_ENEMY_TYPE
+        {
+            USER = 0,
+        }
+
+        public enum eFIELD_MOVE_GSCORPSIDLE
+        {
+            TWINKLE = 0,
+            PATROL = 1,
+            PATROL_RETURN = 2,
+            PATROL_RETURN_JUMP = 3,
+            PATROL_RETURN_PROPERLY = 4,
+            PATROL_RETURN_COMPONENT = 5,
+            RANDOM = 6,
+        }
+
+        public static class WORLD
+        {
+            public const int NDT_RAMPART = (int)Recycler.KIND_OBJ.F_GuildRampart_00;
+        }
+
+        public enum eWC_ItemSubClass
+        {
+            AircraftGrowthMaterial = 0,
+            AircraftGrowthMaterial_All = 1,
+        }
+
+        public enum eFIELDCOMMAND
+        {
+            ATTACK = 0,
+            GUILD_RESOURCE_POINT_MOVE = 1,
+        }
+
+        public enum REFRESH_MAINSHOP_COUNT
+        {
+            SHOP_INFO = 0,
+            SHOP_PACKAGE_INFO = 1,
+            SHOP_GOLD_INFO = 2,
+            SHOP_PEREDIC_INFO = 3,
+            MAX_COUNT = 4,
+        }
+
+        public enum eGUILDBUILDSTATE
+        {
+            NONE = 0,
+        }
+
+        public enum eSTAT_TARGET_TYPE
+        {
+            ENEMY = 0,
+        }
+
+        public enum ePOINT_KIND
+        {
+            POINT_COUPON = 0,
+        }
+
+        public enum ePointUse
+        {
+            TURN_MAX = 0,
+        }
+
+        public enum eGUILD_RANK
+        {
+            SECRETARY = 0,
+        }
+
+        public enum eSELECT_MENU
+        {
+            MyCarrier = 0,
+            IsleInfo = 1,
+        }
+
+        public enum eFIELD_MOVE_HOLDING
+        {
+            HOLD = 0,
+            MOVE = 1,
+        }
+
+        public enum BATTLE_WIN
+        {
+            BW_DEFENDER_WIN = 0,
+        }
+
+        public enum GUILD_BUFFSECTION
+        {
+            TRADE_CITY_OCCUPATION = 0,
+        }
+
+        public enum eFIELD_ABILITY
+        {
+            MOVETRAIL = 0,
+            SHOCK = 1,
+            WILD = 2,
+        }
+
+        public enum eTER_KIND
+        {
+            BUNKER = 0,
+        }
+
+        public enum DisableMenu1
+        {
+            Mission = 0,
+        }
+
+        public enum eTERRITORY_BUILDING_KIND
+        {
+            DECOMMISSIONING_FACILITY = 100,
+        }
+
+        public enum eErrNetwork
+        {
+            EXPIRED_AUTHKEY = 0,
+            MATCH_PASSWORD = 1,
+            TIMEOUT_AUTHSYSTEM = 2,
+            COMMON_NEW_VERSION = 3,
+            COMMON_PATCHCOMPLETE_RSC = 4,
+            PatchComplete_ContentVersion = 5,
+            APP_UPDATE_REQUIRE = 6,
+            DUPLICATE_LOGIN = 7,
+            SERVER_BLOCK = 8,
+            COMMON_BLOCK_USER = 9,
+            ALREADY_COLLECT_PRODUCTION = 10,
+        }
+
+        public enum COMMAND_TYPE_BUILDING
+        {
+            BUILD = 0,
+            UPGRADE = 1,
+        }
+
+        public enum eFOREST_STATE
+        {
+            EMPTY = 0,
+            LOCK = 1,
+        }
+
+        public enum eBUFF_USE_TYPE
+        {
+            BUFF_COUNT_PAK = 0,
+        }
+
+        public enum eTERRITORY_POS_TYPE
+        {
+            TR_POS_NONE = 0,
+            TR_POS_AIRPORT_APRON = 1,
+        }
+
+        public enum eMAX_RECOMMEND
+        {
+            FRIEND_REWARD_COUNT = 0,
         }
 
         // Written from their callers (the Datas loaders): a table's 0/1 use flag, the loop constants
