@@ -5210,25 +5210,6 @@ namespace DEFINE
         {
             FRIEND_REWARD_COUNT = 0,
         }
-
-        // Written from their callers (the Datas loaders): a table's 0/1 use flag, the loop constants
-        // of LordSkillInfo, and the last-skill flag of LordSkillUiInfo.
-        public enum eUSE
-        {
-            FALSE = 0,
-            TRUE = 1,
-        }
-
-        public enum eLoop
-        {
-            START_INDEX = 0,
-            LOOP_INCREASE = 1,
-        }
-
-        public enum eLAST_SKILL
-        {
-            IS_LAST_SKILLl = 1,
-        }
     }
 
 }
