@@ -157,4 +157,29 @@ public class GameLogicTests
         Assert.True(Vector3.Distance(new Vector3(4, 0, 0), back.GetPosition(1f)) < 1e-3f);
         Assert.True(Vector3.Distance(new Vector3(2, 0, 2), back.GetPosition(0.5f)) < 1e-3f);
     }
+
+    [Fact]
+    public void BattleRandomRepeatsItsDrawsForASeedAndKeepsRangesInclusive()
+    {
+        Framework.WellRandom.Random a = new Framework.WellRandom.Random(0);
+        Framework.WellRandom.Random b = new Framework.WellRandom.Random(0);
+        a.Seed(123456);
+        b.Seed(123456);
+        bool sawMin = false, sawMax = false;
+        for (int i = 0; i < 2000; ++i)
+        {
+            int r = a.Range(0, 3);
+            Assert.Equal(r, b.Range(0, 3));
+            Assert.InRange(r, 0, 3);
+            sawMin |= r == 0;
+            sawMax |= r == 3;
+            Assert.InRange(a.NextFloat(), 0f, 1f);
+            b.NextFloat();
+        }
+        Assert.True(sawMin && sawMax);
+        Assert.Equal(5, a.Range(5, 5));
+
+        Framework.WellRandom.Random other = new Framework.WellRandom.Random(654321);
+        Assert.NotEqual(a.Next(), other.Next());
+    }
 }
