@@ -99,7 +99,7 @@ public class DCamComponent : MonoBehaviour
         set { _controllStock = value; }
     }
 
-    public DGameCameraController.DCamComponentType eType { get; set; }
+    public GameCameraController.CamComponentType eType { get; set; }
 
     public bool TargetSmooth
     {
@@ -314,7 +314,7 @@ public class DCamComponent : MonoBehaviour
     {
         if (pState && cloudFx == null)
         {
-            GameObject parent = DGameCameraController.Instance.GetCamera(DGameCameraController.DCameraLayerType.C4).gameObject;
+            GameObject parent = GameCameraController.Instance.GetCamera(GameCameraController.CameraLayerType.C4).gameObject;
             cloudFx = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_CAMERA_CLOUD, parent, default(Vector3), null, null, 0, true, 0f, -1, true);
         }
 
@@ -535,7 +535,7 @@ public class DCamComponent : MonoBehaviour
         {
             _groundPos = Vector3.zero;
             _zoomDistDiff = 0f;
-            DGameCameraController.Instance.ResetDislocation();
+            GameCameraController.Instance.ResetDislocation();
         }
     }
 
@@ -543,8 +543,8 @@ public class DCamComponent : MonoBehaviour
     {
         _targetMove = false;
         // The lock is kept in ship focus mode or while a smooth move is still running.
-        if (!DGameCameraController.Instance.IsShipFocusMode && !_targetSmooth)
-            DGameCameraController.Instance.LOCK = false;
+        if (!GameCameraController.Instance.IsShipFocusMode && !_targetSmooth)
+            GameCameraController.Instance.LOCK = false;
     }
 
     /// <summary>
@@ -556,9 +556,9 @@ public class DCamComponent : MonoBehaviour
         SetZoomSmoothTime(ControllStock._zoomSmoothTime_Normal);
         SetMoveSmoothTime(ControllStock._moveSmoothTime_Normal);
         _targetSmooth = false;
-        if (DGameCameraController.Instance.LOCK)
-            DGameCameraController.Instance.LOCK = false;
-        PublicUIMethod.BlockInput(DGameCameraController.Instance.LOCK);
+        if (GameCameraController.Instance.LOCK)
+            GameCameraController.Instance.LOCK = false;
+        PublicUIMethod.BlockInput(GameCameraController.Instance.LOCK);
     }
 
     /// <summary>

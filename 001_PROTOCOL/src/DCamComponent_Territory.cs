@@ -135,7 +135,7 @@ public class DCamComponent_Territory : DCamComponent
     {
         base.OnEnter();
 
-        DGameCameraController.Instance.SetCameraState(DGameCameraController.DCameraLayerType.C0, false);
+        GameCameraController.Instance.SetCameraState(GameCameraController.CameraLayerType.C0, false);
 
 		SetColoudFx(false);
 
@@ -149,7 +149,7 @@ public class DCamComponent_Territory : DCamComponent
 
     public override void OnExit()
     {
-        DGameCameraController.Instance.ClearTargeting();
+        GameCameraController.Instance.ClearTargeting();
         base.OnExit();
     }
 
@@ -187,12 +187,12 @@ public class DCamComponent_Territory : DCamComponent
 		// A squared threshold of 1.75 is a distance of about 1.32 units, which counts as arrived.
 		if(Vector3.SqrMagnitude(_targetPos - _camRoot.position) < 1.75f)
 		{
-			DGameCameraController.Instance.NotifyStopCamCoord(_targetPos, false);
+			GameCameraController.Instance.NotifyStopCamCoord(_targetPos, false);
 		}
 
 		if (_targetPos != _camRoot.position)
 		{
-    		DGameCameraController.Instance.NotifyCamCoord(_camRoot.position);
+    		GameCameraController.Instance.NotifyCamCoord(_camRoot.position);
 		}
 	}
 
@@ -239,7 +239,7 @@ public class DCamComponent_Territory : DCamComponent
 
 		// Only zooming toward a ground point moves the world view, so only then is this frame's
 		// world movement added.
-		if (zoomType == 1) DGameCameraController.Instance.Dislocation += velocityPos;
+		if (zoomType == 1) GameCameraController.Instance.Dislocation += velocityPos;
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using FlatBuffers;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
+using ITEM_INFO = PROTOCOL.COMMON.ITEM_INFO;
 
 /// <summary>
 /// The user's mails: titles listed by category (a mail is listed under ALL and under its own
