@@ -3,6 +3,7 @@ using PROTOCOL;
 using ScrollGrid;
 using System.Collections.Generic;
 using UnityEngine;
+using CHAT;
 
 /// <summary>
 /// Lists the members of the group room given by SetMode. SetMode must run before Open, because

@@ -9,6 +9,7 @@ using PROTOCOL.FLATBUFFERS;
 using Datas;
 using global::PROTOCOL;
 using Assets.Scripts.Network.WAS;
+using CHAT;
 
 namespace PROTOCOL
 {

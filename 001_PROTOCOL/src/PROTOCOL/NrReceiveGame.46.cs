@@ -6,6 +6,7 @@ using EVENT;
 using ValtaNix;
 using PROTOCOL;
 using UnityEngine;
+using CHAT;
 
 namespace PROTOCOL
 {
