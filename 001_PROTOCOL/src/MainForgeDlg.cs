@@ -983,7 +983,7 @@ public class MainForgeDlg : UIForm
 
     #region Callback Event
 
-    private void OnChangeUserResource(eRESOURCE_TYPE resourceType, long changedValue, long totalValue)
+    private void OnChangeUserResource(GameDefine.eRESOURCE_TYPE resourceType, long changedValue, long totalValue)
     {
         _topResourceBar.OnChangeResources(resourceType, changedValue, totalValue);
         // Any resource change refreshes the cost labels and button states for the current

@@ -7,6 +7,7 @@ using DEFINE;
 using Datas;
 using ScrollGrid;
 using GameLogic;
+using static DEFINE.GameDefine;
 
 public class MainUpgradeDlg : UIForm
 {

@@ -9,6 +9,7 @@ using PROTOCOL.FLATBUFFERS;
 using FlatBuffers;
 using DEFINE;
 using WORK_INFO = PROTOCOL.COMMON.WORK_INFO;
+using static DEFINE.GameDefine;
 
 /// <summary>
 /// Repair dialog for ships and squadrons on the isle, a carrier or a departure. It tracks the
