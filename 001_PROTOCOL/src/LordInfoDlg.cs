@@ -986,7 +986,7 @@ public class LordInfoDlg : UIForm
             {
                 // The mount effect plays on the slot button holding the item with this id. Only
                 // the first match is used.
-                _effect = FXManager.Instance.AcquireInstance((Recycler.KIND_OBJ)GameDefine.FX_RES_KIND.MARKET_OUTFIT, GetGameObject((Components.Head + i)), OnReleaseEffect, null);
+                _effect = FXManager.Instance.AcquireInstance((Recycler.KIND_OBJ)DEFINE.GameDefine.FX_RES_KIND.MARKET_OUTFIT, GetGameObject((Components.Head + i)), OnReleaseEffect, null);
                 break;
             }
         }
@@ -996,7 +996,7 @@ public class LordInfoDlg : UIForm
     {
         if (_effect != null)
         {
-            FXManager.Instance.ReleaseInstance((Recycler.KIND_OBJ)GameDefine.FX_RES_KIND.MARKET_OUTFIT, _effect);
+            FXManager.Instance.ReleaseInstance((Recycler.KIND_OBJ)DEFINE.GameDefine.FX_RES_KIND.MARKET_OUTFIT, _effect);
         }
 
         // Releasing the mount effect also releases every tier effect held for the six slots.
