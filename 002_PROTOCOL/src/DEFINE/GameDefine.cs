@@ -4780,7 +4780,9 @@ namespace DEFINE
 
         public enum BattleStepType
         {
-            BST_MAX = 0,
+            BST_READY = 0,
+            BST_TROOP_ATTACK = 1,
+            BST_MAX = 2,
         }
 
         public enum eTUTORIAL
@@ -5116,7 +5118,7 @@ namespace DEFINE
 
         public enum ePointUse
         {
-            TURN_MAX = 0,
+            TURN_MAX = 4,
         }
 
         public enum eGUILD_RANK

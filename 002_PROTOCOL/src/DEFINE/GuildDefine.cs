@@ -47,6 +47,22 @@ namespace DEFINE
         {
             RESEARCH = 0,
             SKILL = 1,
+            END = 2,
+        }
+
+        public enum eGUILD_GRADE
+        {
+            GUILD_MASTER = eGUILD_MEMBER_RANK.eGUILD_MEMBER_RANK_MASTER,
+        }
+
+        public enum eGUILD_REQUIRE_ASSET_TYPE
+        {
+            eGUILD_REQUIRE_ASSET_TYPE_BUILDING = 0,
+            eGUILD_REQUIRE_ASSET_TYPE_SKILL = 1,
+        }
+
+        public enum eGUILD_AUTH_KIND
+        {
         }
 
         public enum eGUILD_SKILL_STATE
