@@ -1,0 +1,8 @@
+// Written from its callers: only the members they read.
+namespace DEFINE
+{
+    public enum UIFormName
+    {
+        MessageBoxDlg,
+    }
+}
