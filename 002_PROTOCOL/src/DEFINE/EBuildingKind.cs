@@ -1,7 +1,7 @@
 // Written from its callers: only the members they read.
 public enum EBuildingKind
 {
-    TOWNHALL = 1,
+    TOWNHALL = 2,
     FLOATINGOIL = 4,
     BARRACK = 6,
     SHIPYARD = 7,
@@ -10,8 +10,7 @@ public enum EBuildingKind
     OFFICERCLUB = 20,
     MISSILESITE = 24,
     WALL = 16,
-    COMMAND = 100,
-    for = 101,
+    COMMAND = 1,
     RESIDENCE = 102,
     CASINO = 103,
     MILITARYACADEMY = 104,
