@@ -677,7 +677,7 @@ public class MainTopDlg : UIForm
             BindUIControls();
         }
 
-        CamComponent.OnHitGround += ShowMenu_Touch;
+        DCamComponent.OnHitGround += ShowMenu_Touch;
 
         UIFormManager.OnChangeDepth += OnChangeDepth;
 
@@ -698,7 +698,7 @@ public class MainTopDlg : UIForm
 
     void OnDisable()
     {
-        CamComponent.OnHitGround -= ShowMenu_Touch;
+        DCamComponent.OnHitGround -= ShowMenu_Touch;
 
         UIFormManager.OnChangeDepth -= OnChangeDepth;
 
