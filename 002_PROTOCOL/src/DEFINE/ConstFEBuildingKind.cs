@@ -1,8 +1,8 @@
 // Written from its callers: only the members they read.
 namespace DEFINE
 {
-    public enum ConstFEBuildingKind
+    public static class ConstFEBuildingKind
     {
-        HEADQUARTERS = 1,
+        public const int HEADQUARTERS = 1;
     }
 }

@@ -2761,6 +2761,7 @@ namespace DEFINE
             SUCCOR = 38,
             TRADE_SUPPLY = 39,
             TRANSPORT = 40,
+            PERSONALDEFENSE = 41,
         }
 
         public enum eFIELD_ISLE_STATUS
@@ -5043,9 +5044,9 @@ namespace DEFINE
             FASTMOVE = 0,
         }
 
-        public enum COMMAND_TYPE
+        public static class COMMAND_TYPE
         {
-            PERSONALDEFENSE = 0,
+            public const byte PERSONALDEFENSE = (byte)eFIELD_COMMAND_TYPE.PERSONALDEFENSE;
         }
 
         public enum eFIELD_MOVE_OCCUPATION
@@ -5160,9 +5161,9 @@ namespace DEFINE
             BUNKER = 0,
         }
 
-        public enum DisableMenu1
+        public static class DisableMenu1
         {
-            Mission = 0,
+            public const int Mission = 0;
         }
 
         public enum eTERRITORY_BUILDING_KIND

@@ -1,8 +1,8 @@
-// Written from its callers: only the members they read.
+// Written from its callers: the guild research kind under the name a research slot compares with.
 namespace DEFINE
 {
-    public enum eGuildResearchType
+    public static class eGuildResearchType
     {
-        eGuildResearchType_Research = 0,
+        public const GuildDefine.eGUILD_RESEARCH_TYPE eGuildResearchType_Research = GuildDefine.eGUILD_RESEARCH_TYPE.RESEARCH;
     }
 }
