@@ -12,9 +12,12 @@ using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using Datas;
 using PROTOCOL.GAME;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class MainFieldSelectDlg : UIForm
 {
+    public const string NAME = "MainFieldSelectDlg";
     // Common
     private UIButton _Button_Menu1;
     private UIButton _Button_Menu2;

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using ScrollGrid;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Lists the stamina potions the shop sells plus those the player holds, with no kind repeated,
@@ -10,6 +11,7 @@ using Datas;
 /// </summary>
 public class PurchaseStaminaDlg : UIForm 
 {
+	public const string DLG_NAME = "PurchaseStaminaDlg";
 	public enum Components
 	{
 		Label_Cash = 0,

@@ -10,6 +10,7 @@ using GameLogic.Field;
 using DEFINE;
 using Datas;
 using static Util;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Tutorial step that asks the server for a monster cell and hands that cell to the guide's deploy
@@ -176,7 +177,7 @@ public class TutorialStep_FindMonster : TutorialStep
 			
 			var restore_controllStock = GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock;
 			
-			CamComponent.CamControllStock controllStock = new CamComponent.CamControllStock();
+			DCamComponent.CamControllStock controllStock = new DCamComponent.CamControllStock();
 			controllStock = restore_controllStock;
 			controllStock._moveSmoothTime = 0.3f;
 			GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock = controllStock;

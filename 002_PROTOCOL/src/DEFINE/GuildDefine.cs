@@ -1,75 +1,86 @@
-// Written from its callers: only the members they read.
 namespace DEFINE
 {
+    /// <summary>
+    /// Guild values shared with the server: member ranks, guild log entries, research and guild
+    /// skill states.
+    /// </summary>
     public static class GuildDefine
     {
+        /// <summary>Member ranks with a rank tag (INITIATE to MASTER); the tag of rank r sits at r - 1.</summary>
+        public const int RANK_MAX = 5;
+
+        /// <summary>
+        /// Ranks rise with their value: 0 is an applicant, 1 to 5 the members up to the master
+        /// (see GuildMemberControl, which lists ranks 5 down to 0).
+        /// </summary>
         public enum eGUILD_MEMBER_RANK
         {
             eGUILD_MEMBER_RANK_NONE = 0,
             eGUILD_MEMBER_RANK_INITIATE = 1,
             eGUILD_MEMBER_RANK_REGULAR = 2,
-            eGUILD_MEMBER_RANK_SOLDIER = 3,
-            eGUILD_MEMBER_RANK_OFFICER = 4,
-            eGUILD_MEMBER_RANK_SUB_MASTER = 5,
-            eGUILD_MEMBER_RANK_MASTER = 6,
+            /// <summary>The regular knights: the lowest rank past the apprentices.</summary>
+            eGUILD_MEMBER_RANK_SOLDIER = eGUILD_MEMBER_RANK_REGULAR,
+            eGUILD_MEMBER_RANK_OFFICER = 3,
+            eGUILD_MEMBER_RANK_SUB_MASTER = 4,
+            eGUILD_MEMBER_RANK_MASTER = 5,
         }
 
-        public enum eGUILD_LOG_TYPE
-        {
-            eGUILD_LOG_NONE = 0,
-            eGUILD_LOG_MEMBER_JOIN = 1,
-            eGUILD_LOG_MEMBER_LEAVE = 2,
-            eGUILD_LOG_MEMBER_OUT = 3,
-            eGUILD_LOG_BATTLE_WIN_RESOURCE = 4,
-            eGUILD_LOG_BATTLE_LOSE_RESOURCE = 5,
-            eGUILD_LOG_DEFENCE_WIN_ISLE = 6,
-            eGUILD_LOG_DEFENCE_LOSE_ISLE = 7,
-            eGUILD_LOG_BATTLE_WIN_ASSAULT_ISLE = 8,
-            eGUILD_LOG_BATTLE_LOSE_ASSAULT_ISLE = 9,
-            eGUILD_LOG_BATTLE_WIN_TRADECITY = 10,
-            eGUILD_LOG_BATTLE_LOSE_TRADECITY = 11,
-            eGUILD_LOG_EVENT_BATTLE_WIN = 12,
-            eGUILD_LOG_EVENT_BATTLE_LOSE = 13,
-            eGUILD_LOG_RESEARCH_START = 14,
-            eGUILD_LOG_RESEARCH_COMPLETE = 15,
-            eGUILD_LOG_BUFF_START = 16,
-            eGUILD_LOG_BUFF_COMPLETE = 17,
-            eGUILD_LOG_BUILD_START = 18,
-            eGUILD_LOG_BUILD_COMPLETE = 19,
-            eGUILD_LOG_BUILD_FORTRESS_DESTORY = 20,
-            eGUILD_LOG_BUILD_BUOY_DESTORY = 21,
-            eGUILD_LOG_BUILD_FENCE_DESTORY = 22,
-        }
-
-        public const int RANK_MAX = (int)eGUILD_MEMBER_RANK.eGUILD_MEMBER_RANK_MASTER + 1;
-
-        public enum eGUILD_RESEARCH_TYPE
-        {
-            RESEARCH = 0,
-            SKILL = 1,
-            END = 2,
-        }
-
+        /// <summary>The member rank as a plain grade, for comparing with User.GuildMemberRank.</summary>
         public enum eGUILD_GRADE
         {
             GUILD_MASTER = eGUILD_MEMBER_RANK.eGUILD_MEMBER_RANK_MASTER,
         }
 
-        public enum eGUILD_REQUIRE_ASSET_TYPE
+        public enum eGUILD_RESEARCH_TYPE
         {
-            eGUILD_REQUIRE_ASSET_TYPE_BUILDING = 0,
-            eGUILD_REQUIRE_ASSET_TYPE_SKILL = 1,
-        }
-
-        public enum eGUILD_AUTH_KIND
-        {
+            RESEARCH = 0,
+            SKILL,
+            END,
         }
 
         public enum eGUILD_SKILL_STATE
         {
-            eGUILD_SKILL_STATE_ENABLE = 0,
-            eGUILD_SKILL_STATE_DISABLE = 1,
-            eGUILD_SKILL_STATE_WORK = 2,
+            eGUILD_SKILL_STATE_DISABLE = 0,
+            eGUILD_SKILL_STATE_ENABLE,
+            eGUILD_SKILL_STATE_WORK,
+        }
+
+        public enum eGUILD_REQUIRE_ASSET_TYPE
+        {
+            eGUILD_REQUIRE_ASSET_TYPE_BUILDING = 0,
+            eGUILD_REQUIRE_ASSET_TYPE_SKILL,
+        }
+
+        /// <summary>A guild authority that User.GetGuildAuth looks up; no caller names a member.</summary>
+        public enum eGUILD_AUTH_KIND
+        {
+        }
+
+        public enum eGUILD_LOG_TYPE
+        {
+            eGUILD_LOG_NONE = 0,
+            eGUILD_LOG_MEMBER_JOIN,
+            eGUILD_LOG_MEMBER_LEAVE,
+            eGUILD_LOG_MEMBER_OUT,
+            eGUILD_LOG_BATTLE_WIN_RESOURCE,
+            eGUILD_LOG_BATTLE_LOSE_RESOURCE,
+            eGUILD_LOG_DEFENCE_WIN_ISLE,
+            eGUILD_LOG_DEFENCE_LOSE_ISLE,
+            eGUILD_LOG_BATTLE_WIN_ASSAULT_ISLE,
+            eGUILD_LOG_BATTLE_LOSE_ASSAULT_ISLE,
+            eGUILD_LOG_BATTLE_WIN_TRADECITY,
+            eGUILD_LOG_BATTLE_LOSE_TRADECITY,
+            eGUILD_LOG_EVENT_BATTLE_WIN,
+            eGUILD_LOG_EVENT_BATTLE_LOSE,
+            eGUILD_LOG_RESEARCH_START,
+            eGUILD_LOG_RESEARCH_COMPLETE,
+            eGUILD_LOG_BUFF_START,
+            eGUILD_LOG_BUFF_COMPLETE,
+            eGUILD_LOG_BUILD_START,
+            eGUILD_LOG_BUILD_COMPLETE,
+            eGUILD_LOG_BUILD_FORTRESS_DESTORY,
+            eGUILD_LOG_BUILD_BUOY_DESTORY,
+            eGUILD_LOG_BUILD_FENCE_DESTORY,
         }
     }
 }
