@@ -3,7 +3,8 @@ using Datas;
 
 /// <summary>
 /// The short effect shown when an equipment is reforged: the equipment's icon (from its
-/// appearance record) in the colour frame of its grade. Set before Open.
+/// appearance record) in the colour frame of its grade. Set before Open; the equipment's id
+/// picks nothing on its own.
 /// </summary>
 public class EquipmentBootyEffectDlg : UIForm
 {
@@ -13,8 +14,6 @@ public class EquipmentBootyEffectDlg : UIForm
 		Sprite_Grade,
 	}
 
-	private long _equipmentID;
-
 	public override void BindUIControls()
 	{
 		base.BindUIControls();
@@ -23,8 +22,6 @@ public class EquipmentBootyEffectDlg : UIForm
 
 	public void Set(long equipmentID, short image, short grade)
 	{
-		_equipmentID = equipmentID;
-
 		CraftEquipmentAppearanceInfoData appearanceInfo = CraftEquipmentAppearanceInfo.Find(image);
 		if (appearanceInfo != null)
 			SetSprite(Components.Sprite_Equipment, appearanceInfo.IconAtlas, appearanceInfo.Icon);
