@@ -15,6 +15,9 @@ public class UIFormManager : MonoBehaviour
     /// <summary>The roots a form opens under, by the name the OpenUIForm/GetUIForm calls take.</summary>
     public static class RootType { public const string UIRoot = "UI Root"; }
 
+    /// <summary>Forms opened by their prefab name, which is the member's name.</summary>
+    public enum FORMS { PopUpAlarmDlg, MessageBoxDlg, InvasionDlg, StatusDlg, MainBmButtonDlg, CarriersShipyardDlg, AttackOrganizationDlg, CarrierDetailDlg }
+
     public GameObject uiAnchor;
     private List<UIForm> list_uiOpened = new List<UIForm>();
     private List<UIForm> list_uiClosed = new List<UIForm>();
