@@ -55,8 +55,9 @@ public class CastleInfoDlg : UIForm
         }
     }
 
-    private void Awake()
+    public override void Awake()
     {
+        base.Awake();
         s_listDlg.Add(this);
     }
 
