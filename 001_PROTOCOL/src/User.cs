@@ -760,7 +760,7 @@ public partial class User : NrTSingleton<User>
     /// 명령권 유무
     /// </summary>	
     /// <returns></returns>
-    public Int16 GetGuildAuth(DEFINE.GuildDefine.eGUILD_AUTH_KIND kind)
+    public Int16 GetGuildAuth(DEFINE.GameDefine.eGUILD_RANK_AUTHORITH kind)
     {
         if (NrTSingleton<GuildManager>.Instance.GetGuildID() <= 0)
         {

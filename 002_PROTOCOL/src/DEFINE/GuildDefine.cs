@@ -51,11 +51,6 @@ namespace DEFINE
             eGUILD_REQUIRE_ASSET_TYPE_SKILL,
         }
 
-        /// <summary>A guild authority that User.GetGuildAuth looks up; no caller names a member.</summary>
-        public enum eGUILD_AUTH_KIND
-        {
-        }
-
         public enum eGUILD_LOG_TYPE
         {
             eGUILD_LOG_NONE = 0,
