@@ -4818,6 +4818,9 @@ namespace DEFINE
             PLASMA_CANON = 108,
             SHIP = 109,
             DEFENSE = 110,
+            BUNKER = 63,
+            SHIP_YARD = 7,
+            RECRUIT = 111,
         }
 
         public enum eMOVE_TYPE
@@ -4979,6 +4982,7 @@ namespace DEFINE
             UNDER_BUNKER = TERRITORY_BUNKER,
             SHIP_FACTORY_3 = 100,
             STARPORT = 101,
+            IB_RS = 102,
         }
 
         public enum eUNLINK_STATUS
