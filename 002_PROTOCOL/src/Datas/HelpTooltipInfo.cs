@@ -73,17 +73,17 @@ namespace Datas
 
 				switch (guide.Type)
 				{
-					case DEFINE.GameDefine.eHelpType.Guide:
+					case Datas.eHelpType.Guide:
 						if (!guideDatas.ContainsKey(guide.DlgName))
 							guideDatas.Add(guide.DlgName, new HelpInfoDic(guide.DlgName));
 						guideDatas[guide.DlgName].Add(guide);
 						break;
-					case DEFINE.GameDefine.eHelpType.Popup:
+					case Datas.eHelpType.Popup:
 						if (!popupDatas.ContainsKey(guide.DlgName))
 							popupDatas.Add(guide.DlgName, new HelpInfoDic(guide.DlgName));
 						popupDatas[guide.DlgName].Add(guide);
 						break;
-					case DEFINE.GameDefine.eHelpType.Tooltip:
+					case Datas.eHelpType.Tooltip:
 						if (!toolTipDatas.ContainsKey(guide.DlgName))
 							toolTipDatas.Add(guide.DlgName, new HelpInfoDic(guide.DlgName));
 						toolTipDatas[guide.DlgName].Add(guide);

@@ -44,6 +44,8 @@ public sealed class TreasureCollectionInfoData : Table {
   public string SkillName { get { int o = __offset(36); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetSkillNameBytes() { return __vector_as_arraysegment(36); }
   public int UsbIcon { get { int o = __offset(38); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string SkillComment { get { int o = __offset(40); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetSkillCommentBytes() { return __vector_as_arraysegment(40); }
 
   public static Offset<TreasureCollectionInfoData> CreateTreasureCollectionInfoData(FlatBufferBuilder builder,
       VectorOffset buffUidOffset = default(VectorOffset),
@@ -63,10 +65,12 @@ public sealed class TreasureCollectionInfoData : Table {
       StringOffset skillIconOffset = default(StringOffset),
       int skillKind = 0,
       StringOffset skillNameOffset = default(StringOffset),
-      int usbIcon = 0) {
-    builder.StartObject(18);
+      int usbIcon = 0,
+      StringOffset skillCommentOffset = default(StringOffset)) {
+    builder.StartObject(19);
     TreasureCollectionInfoData.AddSkillDuration(builder, skillDuration);
     TreasureCollectionInfoData.AddSkillCooltime(builder, skillCooltime);
+    TreasureCollectionInfoData.AddSkillComment(builder, skillCommentOffset);
     TreasureCollectionInfoData.AddUsbIcon(builder, usbIcon);
     TreasureCollectionInfoData.AddSkillName(builder, skillNameOffset);
     TreasureCollectionInfoData.AddSkillKind(builder, skillKind);
@@ -86,7 +90,7 @@ public sealed class TreasureCollectionInfoData : Table {
     return TreasureCollectionInfoData.EndTreasureCollectionInfoData(builder);
   }
 
-  public static void StartTreasureCollectionInfoData(FlatBufferBuilder builder) { builder.StartObject(18); }
+  public static void StartTreasureCollectionInfoData(FlatBufferBuilder builder) { builder.StartObject(19); }
   public static void AddBuffUid(FlatBufferBuilder builder, VectorOffset buffUidOffset) { builder.AddOffset(0, buffUidOffset.Value, 0); }
   public static void AddPosition(FlatBufferBuilder builder, VectorOffset positionOffset) { builder.AddOffset(1, positionOffset.Value, 0); }
   public static void AddSkillCount(FlatBufferBuilder builder, VectorOffset skillCountOffset) { builder.AddOffset(2, skillCountOffset.Value, 0); }
@@ -105,6 +109,7 @@ public sealed class TreasureCollectionInfoData : Table {
   public static void AddSkillKind(FlatBufferBuilder builder, int skillKind) { builder.AddInt(15, skillKind, 0); }
   public static void AddSkillName(FlatBufferBuilder builder, StringOffset skillNameOffset) { builder.AddOffset(16, skillNameOffset.Value, 0); }
   public static void AddUsbIcon(FlatBufferBuilder builder, int usbIcon) { builder.AddInt(17, usbIcon, 0); }
+  public static void AddSkillComment(FlatBufferBuilder builder, StringOffset skillCommentOffset) { builder.AddOffset(18, skillCommentOffset.Value, 0); }
   public static VectorOffset CreateBuffUidVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartBuffUidVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreatePositionVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
