@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Datas;
@@ -87,7 +86,15 @@ namespace Game.Tests
             // Only the short Level is written: root offset, vtable and table stay well under the size of a full packet.
             Assert.True(small.Length <= 32, "buffer holds only the written field, " + small.Length + " bytes");
         }
+    }
 
+    [CollectionDefinition("Application folders", DisableParallelization = true)]
+    public class ApplicationFoldersCollection { }
+
+    // Sets the player's folders and the asset loader's mode, both global: runs alone, and puts them back.
+    [Collection("Application folders")]
+    public class DataTableTests
+    {
         // A table string is a length-prefixed UTF-8 vector; no file of the game builds one, so the test lays it out.
         static StringOffset Text(FlatBufferBuilder fbb, string s)
         {
@@ -99,37 +106,45 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The black-market buff table, written with its own Create methods into an asset bundle listed in the
-        /// local version.json, is read the way the game reads it: Assets.Bundles finds the bundle, and
-        /// BmBuffInfo.Find looks rows up by kind.
+        /// The black-market buff table, written with its own Create methods into the game's data folder, is
+        /// read the way the game reads it: Assets.Bundles loads the TextAsset (resource mode, as the bundle
+        /// index is built once a run), and BmBuffInfo.Find looks rows up by kind.
         /// </summary>
         [Fact]
-        public void BuffTableLoadsFromTheLocalBundle()
+        public void BuffTableLoadsThroughTheGamesAssetLoader()
         {
+            string oldData = UnityEngine.Application.dataPath, oldPersistent = UnityEngine.Application.persistentDataPath;
             string root = Path.Combine(Path.GetTempPath(), "issue3-datas-" + System.Guid.NewGuid().ToString("N"));
             UnityEngine.Application.SetFolders(Path.Combine(root, "Data"), Path.Combine(root, "Persistent"));
+            Assets.Bundles.SetMode(Assets.Bundles.Modes.ResourceMode);
+            try
+            {
+                FlatBufferBuilder fbb = new FlatBufferBuilder(1);
+                Offset<BmBuffInfoData>[] rows = {
+                    BmBuffInfoData.CreateBmBuffInfoData(fbb, kind: 2001, nameOffset: Text(fbb, "BM_BUFF_GATHER"), buffItemKind: 31),
+                    BmBuffInfoData.CreateBmBuffInfoData(fbb, kind: 2002, nameOffset: Text(fbb, "BM_BUFF_ATTACK"), buffItemKind: 32),
+                };
+                BmBuffInfoDatas.FinishBmBuffInfoDatasBuffer(fbb, BmBuffInfoDatas.CreateBmBuffInfoDatas(fbb, BmBuffInfoDatas.CreateBmBuffInfosVector(fbb, rows)));
 
-            FlatBufferBuilder fbb = new FlatBufferBuilder(1);
-            Offset<BmBuffInfoData>[] rows = {
-                BmBuffInfoData.CreateBmBuffInfoData(fbb, kind: 2001, nameOffset: Text(fbb, "BM_BUFF_GATHER"), buffItemKind: 31),
-                BmBuffInfoData.CreateBmBuffInfoData(fbb, kind: 2002, nameOffset: Text(fbb, "BM_BUFF_ATTACK"), buffItemKind: 32),
-            };
-            BmBuffInfoDatas.FinishBmBuffInfoDatasBuffer(fbb, BmBuffInfoDatas.CreateBmBuffInfoDatas(fbb, BmBuffInfoDatas.CreateBmBuffInfosVector(fbb, rows)));
+                string tables = Path.Combine(UnityEngine.Application.dataPath, "Resources", "Datas");
+                Directory.CreateDirectory(tables);
+                File.WriteAllBytes(Path.Combine(tables, "BmBuffInfo.bytes"), fbb.SizedByteArray());
 
-            string bundle = Path.Combine(BundleVersion.LocalRoot, "datas", "Assets", "Bundles", "Datas");
-            Directory.CreateDirectory(bundle);
-            File.WriteAllBytes(Path.Combine(bundle, "BmBuffInfo.bytes"), fbb.SizedByteArray());
-            BundleVersion.Save(new BundleVersion.Version { Major = 1, Bundles = new List<BundleVersion.Bundle> { new BundleVersion.Bundle { Name = "datas", Version = 1 } } }, BundleVersion.LocalPath);
+                BmBuffInfoData attack = BmBuffInfo.Find(2002);
 
-            BmBuffInfoData attack = BmBuffInfo.Find(2002);
-
-            Assert.NotNull(attack);
-            Assert.Equal("BM_BUFF_ATTACK", attack.Name);
-            Assert.Equal(32, attack.BuffItemKind);
-            Assert.Equal("BM_BUFF_GATHER", BmBuffInfo.Find(2001).Name);
-            Assert.Null(BmBuffInfo.Find(2003));
-            Assert.Equal(2, BmBuffInfo.Length);
-            Assert.Null(BmBuffInfo.Get(2));
+                Assert.NotNull(attack);
+                Assert.Equal("BM_BUFF_ATTACK", attack.Name);
+                Assert.Equal(32, attack.BuffItemKind);
+                Assert.Equal("BM_BUFF_GATHER", BmBuffInfo.Find(2001).Name);
+                Assert.Null(BmBuffInfo.Find(2003));
+                Assert.Equal(2, BmBuffInfo.Length);
+                Assert.Null(BmBuffInfo.Get(2));
+            }
+            finally
+            {
+                Assets.Bundles.SetMode(Assets.Bundles.Modes.AssetBundleMode);
+                UnityEngine.Application.SetFolders(oldData, oldPersistent);
+            }
         }
     }
 }
