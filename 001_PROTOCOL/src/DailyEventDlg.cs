@@ -112,7 +112,7 @@ public class DailyEventDlg : UIForm
 		if (idx < 0 || _weekDays.Count <= idx)
 			return;
 
-		Event.DailyEventData data = Event.EventManager.Instance.GetDailyEventData(_weekDays[idx]);
+		EVENT.DailyEventData data = EVENT.EventManager.Instance.GetDailyEventData(_weekDays[idx]);
 		if (data == null)
 			return;
 
@@ -200,15 +200,15 @@ public class DailyEventDlg : UIForm
 	public void SettingWeekDays()
 	{
 		// Expected in 1..DAILY_EVENT_DAY_COUNT; the list rotates from it.
-		_currentWeekDay = Event.EventManager.Instance.CurrentWeekDay();
+		_currentWeekDay = EVENT.EventManager.Instance.CurrentWeekDay();
 
 		int tempWeekDay = _currentWeekDay;
 		_weekDays.Clear();
 
-		for (int i = 0; i < Event.EventManager.Instance.DAILY_EVENT_DAY_COUNT; i++)
+		for (int i = 0; i < EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT; i++)
 		{
 			// Wraps past the last day. With 5 days and current day 3, the list is 3, 4, 5, 1, 2.
-			if (tempWeekDay > Event.EventManager.Instance.DAILY_EVENT_DAY_COUNT)
+			if (tempWeekDay > EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT)
 				tempWeekDay = 1;
 
 			_weekDays.Add(tempWeekDay);
@@ -220,16 +220,16 @@ public class DailyEventDlg : UIForm
 	{
 		// Hides panels past the day count. j = 5 is skipped by the length check, so only a count
 		// below 5 hides anything.
-		for (int j = 5; j > Event.EventManager.Instance.DAILY_EVENT_DAY_COUNT - 1; j--)
+		for (int j = 5; j > EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT - 1; j--)
 		{
 			if (_DailyEventControllers.Length <= j)
 				continue;
 			_DailyEventControllers[j]._ParentObject.SetActive(false);
 		}
 
-		for (int i = 0; i < Event.EventManager.Instance.DAILY_EVENT_DAY_COUNT; i++)
+		for (int i = 0; i < EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT; i++)
 		{
-			Event.DailyEventData data = Event.EventManager.Instance.GetDailyEventData(_weekDays[i]);
+			EVENT.DailyEventData data = EVENT.EventManager.Instance.GetDailyEventData(_weekDays[i]);
 
 			if (_DailyEventControllers[i]._LabelEventTitle != null)
 				_DailyEventControllers[i]._LabelEventTitle.text = data.name;
@@ -258,7 +258,7 @@ public class DailyEventDlg : UIForm
 				// Copy of i so each load callback fills its own panel, not the last one.
 				int controlIdx = i;
 
-				Event.EventManager.Instance.ImageLoad(imgInfo, "daily", data.imageUrl, (wwwdata, error) =>
+				EVENT.EventManager.Instance.ImageLoad(imgInfo, "daily", data.imageUrl, (wwwdata, error) =>
 				{
 					// On a load error the illustration is left unchanged.
 					if (string.IsNullOrEmpty(error))
@@ -325,7 +325,7 @@ public class DailyEventDlg : UIForm
 				break;
 		}
 
-		if (Event.EventManager.Instance.DAILY_EVENT_DAY_COUNT == 6)
+		if (EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT == 6)
 		{
 			// 금토일
 			if (_currentWeekDay == 6)
@@ -343,7 +343,7 @@ public class DailyEventDlg : UIForm
 		if (_DailyEventControllers[0]._LabelOnTime != null)
 			_DailyEventControllers[0]._LabelOnTime.text = string.Format(NTextManager.Instance.GetText("UI_EVENTBOARD_END_TIME_FORMAT"), PublicMethod.TimeToString(longTime));
 
-		for (int i = 1; i < Event.EventManager.Instance.DAILY_EVENT_DAY_COUNT; i++)
+		for (int i = 1; i < EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT; i++)
 		{
 			// A lower day number after the first one has wrapped past the last day and is shown as
 			// ended. With 3, 4, 5, 1, 2, day 4 starts at endTime, day 5 starts a day later, and
@@ -364,7 +364,7 @@ public class DailyEventDlg : UIForm
 
 				// Moves endTime to the start of the next listed day; the last day slot adds 2 or 3
 				// days instead of 1.
-				if (Event.EventManager.Instance.DAILY_EVENT_DAY_COUNT == 6)
+				if (EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT == 6)
 				{
 					// 금토일
 					if (_weekDays[i] != 6)
@@ -386,7 +386,7 @@ public class DailyEventDlg : UIForm
 
 	public long GetWeeklyPoint()
 	{
-		return Event.EventManager.Instance.dailyEventWeeklyPoint;
+		return EVENT.EventManager.Instance.dailyEventWeeklyPoint;
 	}
 
 	public int GetWeeklyRank()

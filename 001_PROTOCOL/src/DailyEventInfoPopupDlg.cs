@@ -47,7 +47,7 @@ public class DailyEventInfoPopupDlg : UIForm
 		Sprite_Illust_05,
 	}
 
-	private Event.DailyEventData dailyEventData;
+	private EVENT.DailyEventData dailyEventData;
 	private int _currentWeekDay = 1;
 	/// <summary>
 	/// Replaced in Open by DAILY_EVENT_DAY_COUNT; it bounds every per-day loop.
@@ -77,9 +77,9 @@ public class DailyEventInfoPopupDlg : UIForm
 	{
 		base.Open();
 
-		_currentWeekDay = Event.EventManager.Instance.CurrentWeekDay();
-		_maxDayCount = Event.EventManager.Instance.DAILY_EVENT_DAY_COUNT;
-		Event.DailyEventData dailyEventData = Event.EventManager.Instance.GetDailyEventData(_currentWeekDay);
+		_currentWeekDay = EVENT.EventManager.Instance.CurrentWeekDay();
+		_maxDayCount = EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT;
+		EVENT.DailyEventData dailyEventData = EVENT.EventManager.Instance.GetDailyEventData(_currentWeekDay);
 		// With no data for the current day, nothing is filled and no timer starts.
 		if (dailyEventData == null)
 			return;
@@ -247,7 +247,7 @@ public class DailyEventInfoPopupDlg : UIForm
 						break;
 				}
 
-				if (Event.EventManager.Instance.DAILY_EVENT_DAY_COUNT == 6)
+				if (EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT == 6)
 				{
 					// 금토일
 					if (_currentWeekDay == 6)
