@@ -41,4 +41,58 @@ public partial class Territory
 		NFlatBufferBuilder.SendBytes<GS_TERRITORY_FOREST_OPEN_REQ>(ePACKET_ID.GS_TERRITORY_FOREST_OPEN_REQ, ePACKET_ID.GS_TERRITORY_FOREST_OPEN_ACK,
 			() => GS_TERRITORY_FOREST_OPEN_REQ.CreateGS_TERRITORY_FOREST_OPEN_REQ(NFlatBufferBuilder.FBB, userID, forestId));
 	}
+
+	/// <summary>
+	/// Upgrades the building of kind at posIndex to its next level. A non-zero itemKind spends that
+	/// item, and the request carries how many of it are held now; imm asks for the work to finish at once.
+	/// </summary>
+	public void Send_GS_COMMAND_EXTEND_REQ(int kind, int posIndex, int itemKind, bool imm = false)
+	{
+		TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController(posIndex);
+		int level = (controller != null && controller.BuildingData != null) ? controller.BuildingData.Level + 1 : 1;
+		int itemCurCnt = (itemKind != 0) ? NrTSingleton<Inventory>.Instance.GetItemNum(itemKind) : 0;
+		NFlatBufferBuilder.SendBytes<GS_COMMAND_EXTEND_REQ>(ePACKET_ID.GS_COMMAND_EXTEND_REQ, ePACKET_ID.GS_COMMAND_EXTEND_ACK,
+			() => GS_COMMAND_EXTEND_REQ.CreateGS_COMMAND_EXTEND_REQ(NFlatBufferBuilder.FBB, kind, level, 1, (short)posIndex, 0L, (sbyte)(imm ? 1 : 0), itemKind, itemCurCnt));
+	}
+
+	/// <summary>
+	/// Removes the building of kind at posIndex (at its current level).
+	/// </summary>
+	public void Send_GS_COMMAND_REMOVE_REQ(int kind, int posIndex, int itemKind)
+	{
+		TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController(posIndex);
+		int level = (controller != null && controller.BuildingData != null) ? controller.BuildingData.Level : 0;
+		int itemCurCnt = (itemKind != 0) ? NrTSingleton<Inventory>.Instance.GetItemNum(itemKind) : 0;
+		NFlatBufferBuilder.SendBytes<GS_COMMAND_REMOVE_REQ>(ePACKET_ID.GS_COMMAND_REMOVE_REQ, ePACKET_ID.GS_COMMAND_REMOVE_ACK,
+			() => GS_COMMAND_REMOVE_REQ.CreateGS_COMMAND_REMOVE_REQ(NFlatBufferBuilder.FBB, kind, level, 1, (short)posIndex, 0L, (sbyte)0, itemKind, itemCurCnt));
+	}
+
+	/// <summary>
+	/// Upgrades the skill of kind on the ship shipId to level; imm asks for the upgrade to finish at once.
+	/// </summary>
+	public void Send_GS_COMMAND_SHIP_UPGRADE_REQ_ShipUpgrade(long shipId, int kind, int level, bool imm = false)
+	{
+		NFlatBufferBuilder.SendBytes<GS_COMMAND_SHIP_UPGRADE_REQ>(ePACKET_ID.GS_COMMAND_SHIP_UPGRADE_REQ, ePACKET_ID.GS_COMMAND_SHIP_UPGRADE_ACK,
+			() => GS_COMMAND_SHIP_UPGRADE_REQ.CreateGS_COMMAND_SHIP_UPGRADE_REQ(NFlatBufferBuilder.FBB, kind, level, 1, 0, 0L, (sbyte)(imm ? 1 : 0), 0, 0, shipId));
+	}
+
+	/// <summary>
+	/// Asks for the user's carriers; the answer echoes effect, the show the carriers are made with.
+	/// </summary>
+	public void Send_GS_CARRIER_GET_REQ(TerritoryCarrierController.EffectType effect = TerritoryCarrierController.EffectType.NONE)
+	{
+		long userID = NrTSingleton<User>.Instance.UID;
+		NFlatBufferBuilder.SendBytes<GS_CARRIER_GET_REQ>(ePACKET_ID.GS_CARRIER_GET_REQ, ePACKET_ID.GS_CARRIER_GET_ACK,
+			() => GS_CARRIER_GET_REQ.CreateGS_CARRIER_GET_REQ(NFlatBufferBuilder.FBB, userID, (int)effect));
+	}
+
+	/// <summary>
+	/// Asks for the user's ships (placed, bunker and recovering).
+	/// </summary>
+	public void Send_GS_SHIP_GET_REQ()
+	{
+		long userID = NrTSingleton<User>.Instance.UID;
+		NFlatBufferBuilder.SendBytes<GS_SHIP_GET_REQ>(ePACKET_ID.GS_SHIP_GET_REQ, ePACKET_ID.GS_SHIP_GET_ACK,
+			() => GS_SHIP_GET_REQ.CreateGS_SHIP_GET_REQ(NFlatBufferBuilder.FBB, userID));
+	}
 }

@@ -1059,12 +1059,15 @@ namespace PROTOCOL.GAME.ID
         GS_WORK_USER_COMPLETE_FAIL_SET_REQ = 1048,
         GS_WORK_USER_COMPLETE_GET_REQ = 1049,
         GS_WT_RALLY_TROOP_GET_REQ = 1050,
+        GS_CARRIER_GET_REQ = 1051,
+        GS_SHIP_GET_REQ = 1052,
+        GS_SHIP_SET_REQ = 1053,
         /// <summary>
         /// One past the last id: a value no packet has.
         /// </summary>
-        END_OF_PACKET = 1051,
-        GS2NO_REQUIRE = 1052,
-        GS2NO_SATISFY_FUND = 1053,
-        ID_C_BUILD_REMOVE = 1054,
+        END_OF_PACKET = 1054,
+        GS2NO_REQUIRE = 1055,
+        GS2NO_SATISFY_FUND = 1056,
+        ID_C_BUILD_REMOVE = 1057,
     };
 }

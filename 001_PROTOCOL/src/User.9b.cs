@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using DEFINE;
+using FlatBuffers;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+
+/// <summary>
+/// More requests User sends to the game server, and the launching ceremonies they finish: a ship
+/// or squadron whose work is done waits as a work reward standby until its ceremony is held.
+/// </summary>
+public partial class User
+{
+	/// <summary>
+	/// Opens the main shop on its gold tab; route is logged as the way the shop was entered.
+	/// </summary>
+	public void SendGS_SHOP_GOLD_LIST_GET_REQ(PackageShop.PAYMENT_LOG_ENTRY_ROUTE route = PackageShop.PAYMENT_LOG_ENTRY_ROUTE.NONE)
+	{
+		PackageShop.SendGS_SHOP_PACKAGE_LIST_GET_REQ(GameDefine.eSHOP_TYPE.MAIN_SHOP_GOLD, route);
+	}
+
+	/// <summary>
+	/// Sends the options as GS_OPTION_GET_ACK reads them back: the language, one flag a push type,
+	/// the auto-translation languages as bits (slot i is bit i) and the UI toggles (1 is on).
+	/// </summary>
+	public void SendGS_OptionUpdate_Req()
+	{
+		OptionManager option = OptionManager.Instance;
+		Language language = NrTSingleton<Language>.Instance;
+
+		List<OptionManager.OptionToggle> pushList = option.PushMessageList;
+		sbyte[] pushOption = new sbyte[pushList.Count];
+		for (int i = 0; i < pushList.Count; i++)
+			pushOption[i] = (sbyte)(option.GetIsRecvPushMessage(i) ? 1 : 0);
+
+		long transLanguages = 0;
+		List<bool> autoTranslation = language.AutoTranslationList;
+		for (int i = 0; i < autoTranslation.Count && i < 64; i++)
+		{
+			if (autoTranslation[i])
+				transLanguages |= (long)1 << i;
+		}
+
+		int languageType = language.GetLanguageCode();
+		sbyte pushAll = ToFlag(option.PushMessage_All);
+		sbyte openPrivacy = ToFlag(option.OptionOpenPrivacy);
+		sbyte uiFixed = ToFlag(option.OptionFixedUI);
+		sbyte videoRecUI = ToFlag(option.OptionVideoRecUI);
+
+		NFlatBufferBuilder.SendBytes<GS_OPTION_UPDATE_REQ>(ePACKET_ID.GS_OPTION_UPDATE_REQ, ePACKET_ID.GS_OPTION_UPDATE_ACK, () =>
+		{
+			VectorOffset pushOffset = GS_OPTION_UPDATE_REQ.CreatePushOptionVector(NFlatBufferBuilder.FBB, pushOption);
+			return GS_OPTION_UPDATE_REQ.CreateGS_OPTION_UPDATE_REQ(NFlatBufferBuilder.FBB, languageType, pushAll, pushOffset, transLanguages, openPrivacy, uiFixed, videoRecUI);
+		});
+	}
+
+	private static sbyte ToFlag(OptionManager.OptionToggle toggle)
+	{
+		return (sbyte)(toggle == OptionManager.OptionToggle.On ? 1 : 0);
+	}
+
+	/// <summary>
+	/// Asks for the rolling notices due now; they come back in GS_ROLLING_MESSAGE_ACK.
+	/// </summary>
+	public void SendRollingMessageReq()
+	{
+		NFlatBufferBuilder.SendBytes<GS_ROLLING_MESSAGE_REQ>(ePACKET_ID.GS_ROLLING_MESSAGE_REQ, ePACKET_ID.GS_ROLLING_MESSAGE_ACK,
+			() => GS_ROLLING_MESSAGE_REQ.CreateGS_ROLLING_MESSAGE_REQ(NFlatBufferBuilder.FBB, UID));
+	}
+
+	/// <summary>
+	/// Marks the mail's package as paid: its mail no longer asks for billing.
+	/// </summary>
+	public void SendGS_MAIL_BILLING_SET(long mailID)
+	{
+		NFlatBufferBuilder.SendBytes<GS_MAIL_ISBILLING_SET_REQ>(ePACKET_ID.GS_MAIL_ISBILLING_SET_REQ, ePACKET_ID.GS_MAIL_ISBILLING_SET_ACK,
+			() => GS_MAIL_ISBILLING_SET_REQ.CreateGS_MAIL_ISBILLING_SET_REQ(NFlatBufferBuilder.FBB, mailID, false));
+	}
+
+	/// <summary>
+	/// The built ship waiting for its launching ceremony: the ship of the ship work's reward
+	/// standby, or null when none waits.
+	/// </summary>
+	public Ship GetLaunchingCeremonyShip()
+	{
+		var standby = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType((int)GameDefine.eCOMMAND_TYPE.SHIP_TYPE);
+		if (standby == null)
+			return null;
+		return GetShipInfoAll(standby.SHIP_ID);
+	}
+
+	/// <summary>
+	/// The built squadron waiting for its launching ceremony: the squadron of the squadron work's
+	/// reward standby, or null when none waits.
+	/// </summary>
+	public Squadron GetLaunchingCeremonySquadron()
+	{
+		var standby = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType((int)GameDefine.eCOMMAND_TYPE.SQUADRON_TYPE);
+		if (standby == null)
+			return null;
+		return GetSquadron(standby.SHIP_ID);
+	}
+
+	/// <summary>
+	/// Holds the ship's launching ceremony: the ship work's reward standby is set to the ship, and
+	/// GS_SHIP_SET_ACK (with the work id) launches it from the shipyard.
+	/// </summary>
+	public void Send_GS_SHIP_LAUNCHING_REQ()
+	{
+		var standby = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType((int)GameDefine.eCOMMAND_TYPE.SHIP_TYPE);
+		if (standby == null)
+			return;
+		long workID = standby.IDX;
+		NFlatBufferBuilder.SendBytes<GS_SHIP_SET_REQ>(ePACKET_ID.GS_SHIP_SET_REQ, ePACKET_ID.GS_SHIP_SET_ACK,
+			() => GS_SHIP_SET_REQ.CreateGS_SHIP_SET_REQ(NFlatBufferBuilder.FBB, UID, workID));
+	}
+
+	/// <summary>
+	/// Holds the squadron's launching ceremony: the reward of the squadron work's standby is taken.
+	/// </summary>
+	public void Send_GS_SQUADRON_LAUNCHING_REQ()
+	{
+		var standby = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType((int)GameDefine.eCOMMAND_TYPE.SQUADRON_TYPE);
+		if (standby == null)
+			return;
+		SendGS_WORK_REWARD_REQ(standby.IDX);
+	}
+}
