@@ -915,4 +915,16 @@ public enum RecycleType
 	UI_3D = 52,
 	UI_PARTICLE = 53,
 }
+
+/// <summary>Kinds the newer screens name: each is the object kind it shows.</summary>
+public enum NextGenKindObj
+{
+	UNDERATTACK = KIND_OBJ.FX_UI_Attack_Alarm_Icon,
+}
+
+/// <summary>Sub kinds of the territory recycle type.</summary>
+public enum TerritorySubType
+{
+	ITEM = 0,
+}
 }
