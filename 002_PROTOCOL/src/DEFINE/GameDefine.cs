@@ -3176,6 +3176,15 @@ namespace DEFINE
             TELEPORT = 52,
             eIT_FEED = 53,
             eIT_USE_EXP_UP = 54,
+            SUPPORTREPAIR = 55,
+        }
+
+        /// <summary>Item types under the names that item checks compare with a plain number.</summary>
+        public static class ITEM_TYPE
+        {
+            public const int BUFF = (int)eITEM_TYPE.ITEM_TYPE_BUFF;
+            public const int MATERIAL = (int)eITEM_TYPE.ITEM_TYPE_MATERIAL;
+            public const int SUPPORTREPAIR = (int)eITEM_TYPE.SUPPORTREPAIR;
         }
 
         public enum eITEM_USE_TYPE
