@@ -17,6 +17,7 @@ using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 using BUILD_INFO = PROTOCOL.COMMON.BUILD_INFO;
 using ASSET = PROTOCOL.FLATBUFFERS.ASSET;
+using static DEFINE.GameDefine;
 
 /// <summary>
 /// Barrack dialog for choosing an infantry tier and a troop count. It keeps CurHireCount within

@@ -14,6 +14,7 @@ using PROTOCOL.FLATBUFFERS;
 using Datas;
 using FlatBuffers;
 using Vector3 = UnityEngine.Vector3;
+using static DEFINE.GameDefine;
 
 
 public class MainForgeDlg : UIForm

@@ -9,6 +9,7 @@ using GameLogic.BuffEx;
 using ScrollGrid;
 using Skill.Tree;
 using FlatBuffers;
+using static DEFINE.GameDefine;
 
 //=========================================
 // 전진기지에서 연구에 대한 정보 확인하는 Popup

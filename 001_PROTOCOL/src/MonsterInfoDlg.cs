@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Datas;
 using ValtaNix;
 using DEFINE;
+using static DEFINE.GameDefine;
 
 
 public class MonsterInfoDlg : UIForm

@@ -6,6 +6,7 @@ using ValtaNix;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
 using UnityEngine;
+using static DEFINE.GameDefine;
 
 
 public partial class TerritoryUnit_GuildMember : TerritoryUnit

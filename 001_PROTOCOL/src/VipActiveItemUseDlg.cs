@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DEFINE;
+using static DEFINE.GameDefine;
 
 /// <summary>
 /// Shows VIP level and points, the remaining active VIP time, and one row per VIP active-time item

@@ -4,6 +4,7 @@ using System;
 using UnityEngine;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
+using static DEFINE.GameDefine;
 
 #region 공방
 /// <summary>

@@ -14,6 +14,7 @@ using static Util;
 using FlatBuffers;
 using NDream;
 using Vector3 = UnityEngine.Vector3;
+using static DEFINE.GameDefine;
 
 
 namespace PROTOCOL

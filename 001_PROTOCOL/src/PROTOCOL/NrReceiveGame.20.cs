@@ -11,6 +11,7 @@ using ValtaNix;
 using EVENT;
 using Datas;
 using FlatBuffers;
+using static DEFINE.GameDefine;
 
 namespace PROTOCOL
 {
