@@ -63,10 +63,10 @@ public class ItemCombineDlg : UIForm
     public override void BindUIEvents()
     {
         base.BindUIEvents();
-        this.BindEvent<UIButton>((int)Components.Button_Combine, Click_Combine);
-        this.BindEvent<UIButton>((int)Components.Button_Sprite_Minus, Click_Minus);
-        this.BindEvent<UIButton>((int)Components.Button_Sprite_Plus, Click_Plus);
-        this.BindEvent<UIButton>((int)Components.Button_x, Click_X);
+        this.BindEvent<UIButton>(Components.Button_Combine, Click_Combine);
+        this.BindEvent<UIButton>(Components.Button_Sprite_Minus, Click_Minus);
+        this.BindEvent<UIButton>(Components.Button_Sprite_Plus, Click_Plus);
+        this.BindEvent<UIButton>(Components.Button_x, Click_X);
 
         if (_slider != null)
         {
@@ -150,7 +150,7 @@ public class ItemCombineDlg : UIForm
         {
             return;
         }
-        SetSprite( (int)Components.Sprite_Item, iteminfo.IconAtlas, iteminfo.Icon );
+        SetSprite( Components.Sprite_Item, iteminfo.IconAtlas, iteminfo.Icon );
 
         // 계급 확인.
         if ( nextItemTire != null )
@@ -291,8 +291,8 @@ public class ItemCombineDlg : UIForm
             spcombtn_enable = _mode.CanCombine(usecount, _combKind);
         }
 
-        SetSpriteGray((int)Components.Button_Combine, !spcombtn_enable);
-        SetEnableCollider((int)Components.Button_Combine, spcombtn_enable);
+        SetSpriteGray(Components.Button_Combine, !spcombtn_enable);
+        SetEnableCollider(Components.Button_Combine, spcombtn_enable);
     }
     /// <summary>
     /// 빼기 버튼 클릭

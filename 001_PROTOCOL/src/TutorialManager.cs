@@ -173,7 +173,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		this.StopBlockAction();
 	}
 
-	public void OnClear(TutorialStep.TutorialStep_Type steptype, string value1, string value2)
+	public void OnClear(TutorialStep.TutorialStep_Type steptype, string value1 = "", string value2 = "")
 	{
 		if (this.IsRunningGuide())
 		{

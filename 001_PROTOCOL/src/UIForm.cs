@@ -657,6 +657,26 @@ public class UIForm : MonoBehaviour
         }
     }
 
+    // The same lookups by the index the enum stands for, for the forms that pass (int)Components.X.
+    protected Transform GetTransform(int index)
+    {
+        if (this._usedTransArray == null || index < 0 || index >= this._usedTransArray.Count)
+            return null;
+        return this._usedTransArray[index];
+    }
+
+    protected T GetControl<T>(int index) where T : Component
+    {
+        Transform trans = this.GetTransform(index);
+        return null == trans ? null : trans.GetComponent<T>();
+    }
+
+    protected GameObject GetGameObject(int index)
+    {
+        Transform trans = this.GetTransform(index);
+        return null == trans ? null : trans.gameObject;
+    }
+
     protected T GetControl<T>(Enum pEnum) where T : Component
     {
         Transform trans = this.GetTransform(pEnum);

@@ -1191,6 +1191,12 @@ public class UIFormManager : MonoBehaviour
 
         return form;
     }
+
+    // Like GetUIForm<T>(): the type name is the object name.
+    public T OpenUIForm<T>() where T : UIForm, new()
+    {
+        return OpenUIForm<T>(typeof(T).Name);
+    }
     /// <summary>
     /// UIFormInstance를 Close합니다.
     /// </summary>    

@@ -13,14 +13,14 @@ public sealed class CHATROOMMEMBER : Table {
 
   public int UserID { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int GuildNameLength { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetGuildName(int j) { int o = __offset(6); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetGuildName(int j) { int o = __offset(6); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetGuildNameBytes() { return __vector_as_arraysegment(6); }
   public int Lordname_Length { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
   public int GetLordname_(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
   public ArraySegment<byte>? GetLordname_Bytes() { return __vector_as_arraysegment(8); }
   public int LordImgId { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int LordNameLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetLordName(int j) { int o = __offset(12); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetLordName(int j) { int o = __offset(12); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetLordNameBytes() { return __vector_as_arraysegment(12); }
 
   public static Offset<CHATROOMMEMBER> CreateCHATROOMMEMBER(FlatBufferBuilder builder,
@@ -44,12 +44,12 @@ public sealed class CHATROOMMEMBER : Table {
   public static void AddLordname_(FlatBufferBuilder builder, VectorOffset Lordname_Offset) { builder.AddOffset(2, Lordname_Offset.Value, 0); }
   public static void AddLordImgId(FlatBufferBuilder builder, int LordImgId) { builder.AddInt(3, LordImgId, 0); }
   public static void AddLordName(FlatBufferBuilder builder, VectorOffset LordNameOffset) { builder.AddOffset(4, LordNameOffset.Value, 0); }
-  public static VectorOffset CreateGuildNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartGuildNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateGuildNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartGuildNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static VectorOffset CreateLordname_Vector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartLordname_Vector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateLordNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartLordNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateLordNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartLordNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static Offset<CHATROOMMEMBER> EndCHATROOMMEMBER(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<CHATROOMMEMBER>(o);

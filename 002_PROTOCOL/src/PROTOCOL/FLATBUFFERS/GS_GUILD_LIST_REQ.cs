@@ -19,10 +19,10 @@ public sealed class GS_GUILD_LIST_REQ : Table {
   public int GetGuildNameVectorBlock(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
   public ArraySegment<byte>? GetGuildNameVectorBlockBytes() { return __vector_as_arraysegment(8); }
   public int GuildNameLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetGuildName(int j) { int o = __offset(10); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetGuildName(int j) { int o = __offset(10); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetGuildNameBytes() { return __vector_as_arraysegment(10); }
   public int MasterNameLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetMasterName(int j) { int o = __offset(12); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetMasterName(int j) { int o = __offset(12); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetMasterNameBytes() { return __vector_as_arraysegment(12); }
 
   public static Offset<GS_GUILD_LIST_REQ> CreateGS_GUILD_LIST_REQ(FlatBufferBuilder builder,
@@ -50,10 +50,10 @@ public sealed class GS_GUILD_LIST_REQ : Table {
   public static void StartMasterNameVectorBlockVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreateGuildNameVectorBlockVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartGuildNameVectorBlockVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateGuildNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartGuildNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateMasterNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartMasterNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateGuildNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartGuildNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
+  public static VectorOffset CreateMasterNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartMasterNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static Offset<GS_GUILD_LIST_REQ> EndGS_GUILD_LIST_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_GUILD_LIST_REQ>(o);

@@ -28,19 +28,19 @@ public sealed class GS_MAIL_PERSONAL_SEND_REQ : Table {
   public int GetBookmarkParamsVector(int j) { int o = __offset(14); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
   public ArraySegment<byte>? GetBookmarkParamsVectorBytes() { return __vector_as_arraysegment(14); }
   public int BookmarkparamsLength { get { int o = __offset(16); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetBookmarkparams(int j) { int o = __offset(16); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetBookmarkparams(int j) { int o = __offset(16); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetBookmarkparamsBytes() { return __vector_as_arraysegment(16); }
   public int ContentsLength { get { int o = __offset(18); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetContents(int j) { int o = __offset(18); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetContents(int j) { int o = __offset(18); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetContentsBytes() { return __vector_as_arraysegment(18); }
   public int ReceiverNameLength { get { int o = __offset(20); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetReceiverName(int j) { int o = __offset(20); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetReceiverName(int j) { int o = __offset(20); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetReceiverNameBytes() { return __vector_as_arraysegment(20); }
   public int ReceiverUIDLength { get { int o = __offset(22); return o != 0 ? __vector_len(o) : 0; } }
   public long GetReceiverUID(int j) { int o = __offset(22); return o != 0 ? bb.GetLong(__vector(o) + j * 8) : (long)0; }
   public ArraySegment<byte>? GetReceiverUIDBytes() { return __vector_as_arraysegment(22); }
   public int TitleLength { get { int o = __offset(24); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetTitle(int j) { int o = __offset(24); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetTitle(int j) { int o = __offset(24); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetTitleBytes() { return __vector_as_arraysegment(24); }
 
   public static Offset<GS_MAIL_PERSONAL_SEND_REQ> CreateGS_MAIL_PERSONAL_SEND_REQ(FlatBufferBuilder builder,
@@ -92,16 +92,16 @@ public sealed class GS_MAIL_PERSONAL_SEND_REQ : Table {
   public static void StartReceiverNameVectorVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreateBookmarkParamsVectorVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartBookmarkParamsVectorVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateBookmarkparamsVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartBookmarkparamsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateContentsVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartContentsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateReceiverNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartReceiverNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateBookmarkparamsVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartBookmarkparamsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
+  public static VectorOffset CreateContentsVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartContentsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
+  public static VectorOffset CreateReceiverNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartReceiverNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static VectorOffset CreateReceiverUIDVector(FlatBufferBuilder builder, long[] data) { builder.StartVector(8, data.Length, 8); for (int i = data.Length - 1; i >= 0; i--) builder.AddLong(data[i]); return builder.EndVector(); }
   public static void StartReceiverUIDVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 8); }
-  public static VectorOffset CreateTitleVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartTitleVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateTitleVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartTitleVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static Offset<GS_MAIL_PERSONAL_SEND_REQ> EndGS_MAIL_PERSONAL_SEND_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_MAIL_PERSONAL_SEND_REQ>(o);
