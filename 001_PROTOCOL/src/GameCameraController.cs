@@ -240,7 +240,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         if (_notifyCameraCoord != null)
             _notifyCameraCoord(pos);
     }
-    public void NotifyStopCamCoord(Vector3 pos, bool force)
+    public void NotifyStopCamCoord(Vector3 pos, bool force = false)
     {
         if (_notifyStopFieldCamPosition != null)
             _notifyStopFieldCamPosition(pos, force);

@@ -177,7 +177,7 @@ public class GuildMarketDlg : UIForm {
             string strName = string.Format("{0} x {1}", ValtaNix.NTextManager.Instance.GetText(dataItem.Name), item.productValue.ToString("#,##0"));
             // The displayed price comes from the table by shopItemIndex, rounded up: 12.3 becomes
             // 13. The server's priceValue only decides isFree and fills the hidden sale label.
-            int priceOrg = (int)System.Math.Ceiling(Datas.GuildShopListInfo.GetOrgPrice((int)item.shopItemIndex));
+            int priceOrg = (int)System.Math.Ceiling((double)Datas.GuildShopListInfo.GetOrgPrice((int)item.shopItemIndex));
             long priceSale = item.priceValue;
 
             bool isSale = false;

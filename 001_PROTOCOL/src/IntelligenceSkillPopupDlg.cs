@@ -51,15 +51,15 @@ public class IntelligenceSkillPopupDlg : UIForm
 	{
 		base.BindUIEvents();
 
-		this.BindEvent<UIButton>(Components.Button_01, delegate
+		this.BindEvent<UIButton>(Components.Button_01, delegate()
 		{
 			ClickSkillUse();
 		});
-		this.BindEvent<UIButton>(Components.Back_Collider, delegate
+		this.BindEvent<UIButton>(Components.Back_Collider, delegate()
 		{
 			ClickBack();
 		});
-		this.BindEvent<UIButton>(Components.Button_x, delegate
+		this.BindEvent<UIButton>(Components.Button_x, delegate()
 		{
 			ClickX();
 		});

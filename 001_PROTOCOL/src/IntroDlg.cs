@@ -51,7 +51,7 @@ public class IntroDlg : UIForm
     {
         base.BindUIEvents();
 
-        this.BindEvent<UIButton>(Components.Button_Skipcollider, delegate
+        this.BindEvent<UIButton>(Components.Button_Skipcollider, delegate()
 		{
 			CheckReadUIGuide();
 		});

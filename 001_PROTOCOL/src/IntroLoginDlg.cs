@@ -80,7 +80,7 @@ public class IntroLoginDlg : UIForm
     {
         base.BindUIEvents();
 
-          this.BindEvent<UIButton>(Components.Button_Another, delegate
+          this.BindEvent<UIButton>(Components.Button_Another, delegate()
             {
                 OnClickAnotherLogin();
             });

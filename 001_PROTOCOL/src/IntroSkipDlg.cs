@@ -68,7 +68,7 @@ public class IntroSkipDlg : UIForm
 	public override void BindUIEvents()
 	{
 		base.BindUIEvents();
-        this.BindEvent<UIButton>(Components.Button_skip, delegate
+        this.BindEvent<UIButton>(Components.Button_skip, delegate()
         {
             OnSkipButton();
         });

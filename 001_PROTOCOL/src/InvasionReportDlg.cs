@@ -53,15 +53,15 @@ public class InvasionReportDlg : UIForm
 	{
 		base.BindUIEvents();
 
-		this.BindEvent<UIButton>(Components.Button_Return, delegate
+		this.BindEvent<UIButton>(Components.Button_Return, delegate()
 		{
 			OnClick_Return();
 		});
-		this.BindEvent<UIButton>(Components.Tab_name01, delegate
+		this.BindEvent<UIButton>(Components.Tab_name01, delegate()
 		{
             this.OnClick_Home();
 		});
-		this.BindEvent<UIButton>(Components.Tab_name02, delegate
+		this.BindEvent<UIButton>(Components.Tab_name02, delegate()
 		{
 			this.OnClick_Support();
 		});

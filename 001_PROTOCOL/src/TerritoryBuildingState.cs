@@ -100,7 +100,7 @@ public class TerritoryBuildingState : CoState
 
 	
 
-	protected void Create3DUI( long startUTCTime, long completeUTCTime, string titleString, N3DWorkInfo.CompletedFunc completedFunc, bool isUpgarade = false)
+	protected void Create3DUI( long startUTCTime, long completeUTCTime, string titleString, N3DWorkInfo.CompletedFunc completedFunc = null, bool isUpgarade = false)
 	{
 		// No countdown is shown once completion is due. This checks the stored COMPLETETIME, not
 		// the completeUTCTime argument.

@@ -87,7 +87,7 @@ public abstract class TutorialStep
     public bool Clear { get; set; }
     public bool isActiveStep = false;
 
-    public TutorialStep(TutorialStep_Type steptype, bool ignorePrecondition)
+    public TutorialStep(TutorialStep_Type steptype, bool ignorePrecondition = false)
     {
         this.StepType = steptype;
         this.IgnorePrecondition = false;

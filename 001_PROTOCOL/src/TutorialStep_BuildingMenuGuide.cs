@@ -12,7 +12,7 @@ public class TutorialStep_BuildingMenuGuide : TutorialStep
     private bool _onlymove = false;
     Coroutine _routine = null;
 
-    public TutorialStep_BuildingMenuGuide(int buildingKind, bool ignorePrecondition, bool onlymove = false)
+    public TutorialStep_BuildingMenuGuide(int buildingKind, bool ignorePrecondition = false, bool onlymove = false)
         : base(TutorialStep_Type.BUILDINGMENU, ignorePrecondition)
     {
         this._buildingkind = buildingKind;

@@ -15,7 +15,7 @@ public class TutorialStep_ShipGuide : TutorialStep
     bool                        _shipcrew;
     bool                        _repair;
 
-    public TutorialStep_ShipGuide(bool ignorePrecondition, bool onlymove = false, bool shipcrew = false, bool repair = false)
+    public TutorialStep_ShipGuide(bool ignorePrecondition = false, bool onlymove = false, bool shipcrew = false, bool repair = false)
          : base(TutorialStep_Type.SHIPGUIDE, ignorePrecondition)
     {
         _onlymove = onlymove;

@@ -565,6 +565,19 @@ public class UIForm : MonoBehaviour
     }
 
     /// <summary>
+    /// Sets pCallBack as the click handler of the object under pEnum (the headup icons' handlers
+    /// take the clicked object).
+    /// </summary>
+    protected void BindEvent(Enum pEnum, UIEventListener.VoidDelegate pCallBack)
+    {
+        Transform pTrans = this.GetTransform(pEnum);
+        if (null == pTrans)
+            return;
+
+        UIEventListener.Get(pTrans.gameObject).onClick = pCallBack;
+    }
+
+    /// <summary>
     /// As BindEvent&lt;T&gt;(pEnum, pCallBack), on the ComponentIdx-th T of the control (the
     /// first is 0).
     /// </summary>

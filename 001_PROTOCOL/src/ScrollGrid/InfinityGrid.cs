@@ -841,7 +841,7 @@ namespace ScrollGrid
         /// either at once (spring disabled, x and z taken from the panel) or by spring with
         /// SnapStrength.
         /// </summary>
-        public void UpdateSnap(bool bImmediately)
+        public void UpdateSnap(bool bImmediately = false)
         {
             var SpringPanelObj = GetUIPanel().GetComponent<SpringPanel>();
             if (SpringPanelObj == null)
