@@ -12,7 +12,8 @@ public sealed class TradeitemInfoData : Table {
   public TradeitemInfoData __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int Cost { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Icon { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string Icon { get { int o = __offset(6); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetIconBytes() { return __vector_as_arraysegment(6); }
   public int Kind { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public string Name { get { int o = __offset(10); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetNameBytes() { return __vector_as_arraysegment(10); }
@@ -20,7 +21,7 @@ public sealed class TradeitemInfoData : Table {
 
   public static Offset<TradeitemInfoData> CreateTradeitemInfoData(FlatBufferBuilder builder,
       int cost = 0,
-      int icon = 0,
+      StringOffset iconOffset = default(StringOffset),
       int kind = 0,
       StringOffset nameOffset = default(StringOffset),
       float volume = 0.0f) {
@@ -28,14 +29,14 @@ public sealed class TradeitemInfoData : Table {
     TradeitemInfoData.AddVolume(builder, volume);
     TradeitemInfoData.AddName(builder, nameOffset);
     TradeitemInfoData.AddKind(builder, kind);
-    TradeitemInfoData.AddIcon(builder, icon);
+    TradeitemInfoData.AddIcon(builder, iconOffset);
     TradeitemInfoData.AddCost(builder, cost);
     return TradeitemInfoData.EndTradeitemInfoData(builder);
   }
 
   public static void StartTradeitemInfoData(FlatBufferBuilder builder) { builder.StartObject(5); }
   public static void AddCost(FlatBufferBuilder builder, int cost) { builder.AddInt(0, cost, 0); }
-  public static void AddIcon(FlatBufferBuilder builder, int icon) { builder.AddInt(1, icon, 0); }
+  public static void AddIcon(FlatBufferBuilder builder, StringOffset iconOffset) { builder.AddOffset(1, iconOffset.Value, 0); }
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(2, kind, 0); }
   public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(3, nameOffset.Value, 0); }
   public static void AddVolume(FlatBufferBuilder builder, float volume) { builder.AddFloat(4, volume, 0.0f); }
