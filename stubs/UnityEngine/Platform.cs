@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): platform services that this player does not have:
-// Android's Java bridge (none here: using it throws), iOS device calls, the social platform (no user
+// Android's Java bridge (no Java VM here: a static call reaches a plug-in stand-in that stands under the Java class's
+// full name, else it throws), iOS device calls, the social platform (no user
 // signs in), microphone and web camera (none), the profiler (counts nothing) and assertions (real checks).
 using System;
 using System.Collections.Generic;
@@ -20,8 +21,16 @@ namespace UnityEngine
         }
         public void Call(string methodName, params object[] args) { throw new AndroidJavaException("No Java VM on this player"); }
         public T Call<T>(string methodName, params object[] args) { throw new AndroidJavaException("No Java VM on this player"); }
-        public void CallStatic(string methodName, params object[] args) { throw new AndroidJavaException("No Java VM on this player"); }
-        public T CallStatic<T>(string methodName, params object[] args) { throw new AndroidJavaException("No Java VM on this player"); }
+        // A class that a plug-in's stand-in stands for under the Java class's full name takes the static calls.
+        protected Type m_Native;
+        public void CallStatic(string methodName, params object[] args) { CallStatic<object>(methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            System.Reflection.MethodInfo m = m_Native == null ? null : m_Native.GetMethod(methodName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
+            if (m == null)
+                throw new AndroidJavaException("No Java VM on this player");
+            return (T)m.Invoke(null, args);
+        }
         public T Get<T>(string fieldName) { throw new AndroidJavaException("No Java VM on this player"); }
         public void Set<T>(string fieldName, T val) { throw new AndroidJavaException("No Java VM on this player"); }
         public T GetStatic<T>(string fieldName) { throw new AndroidJavaException("No Java VM on this player"); }
@@ -35,6 +44,14 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className)
         {
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                m_Native = a.GetType(className);
+                foreach (System.Reflection.AssemblyName r in a.GetReferencedAssemblies())
+                    m_Native = m_Native ?? System.Reflection.Assembly.Load(r).GetType(className);
+                if (m_Native != null)
+                    return;
+            }
             throw new AndroidJavaException("No Java VM on this player: can't find class " + className);
         }
     }
