@@ -23,8 +23,10 @@ public sealed class LegendEmperorInfoData : Table {
   public int MonsterKind { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public string Name { get { int o = __offset(16); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetNameBytes() { return __vector_as_arraysegment(16); }
+  public string Time { get { int o = __offset(18); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetTimeBytes() { return __vector_as_arraysegment(18); }
 
-  public static void StartLegendEmperorInfoData(FlatBufferBuilder builder) { builder.StartObject(7); }
+  public static void StartLegendEmperorInfoData(FlatBufferBuilder builder) { builder.StartObject(8); }
   public static void AddRewardPackage01(FlatBufferBuilder builder, VectorOffset rewardPackage01Offset) { builder.AddOffset(0, rewardPackage01Offset.Value, 0); }
   public static void AddRewardPackage02(FlatBufferBuilder builder, VectorOffset rewardPackage02Offset) { builder.AddOffset(1, rewardPackage02Offset.Value, 0); }
   public static void AddGroup(FlatBufferBuilder builder, byte group) { builder.AddByte(2, group, 0); }
@@ -32,6 +34,7 @@ public sealed class LegendEmperorInfoData : Table {
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(4, kind, 0); }
   public static void AddMonsterKind(FlatBufferBuilder builder, int monsterKind) { builder.AddInt(5, monsterKind, 0); }
   public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(6, nameOffset.Value, 0); }
+  public static void AddTime(FlatBufferBuilder builder, StringOffset timeOffset) { builder.AddOffset(7, timeOffset.Value, 0); }
   public static void StartRewardPackage01Vector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 4); }
   public static void StartRewardPackage02Vector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 4); }
   public static Offset<LegendEmperorInfoData> EndLegendEmperorInfoData(FlatBufferBuilder builder) {

@@ -11,13 +11,25 @@ public sealed class GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK : Table {
   public static GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK GetRootAsGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(ByteBuffer _bb, GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
+  public int ArmyLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
+  public int GetArmy(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public ArraySegment<byte>? GetArmyBytes() { return __vector_as_arraysegment(4); }
+  public int Result { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
-  public static Offset<GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK> CreateGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(FlatBufferBuilder builder) {
-    builder.StartObject(0);
+  public static Offset<GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK> CreateGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(FlatBufferBuilder builder,
+      VectorOffset ArmyOffset = default(VectorOffset),
+      int Result = 0) {
+    builder.StartObject(2);
+    GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK.AddResult(builder, Result);
+    GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK.AddArmy(builder, ArmyOffset);
     return GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK.EndGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(builder);
   }
 
-  public static void StartGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(FlatBufferBuilder builder) { builder.StartObject(0); }
+  public static void StartGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(FlatBufferBuilder builder) { builder.StartObject(2); }
+  public static void AddArmy(FlatBufferBuilder builder, VectorOffset ArmyOffset) { builder.AddOffset(0, ArmyOffset.Value, 0); }
+  public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(1, Result, 0); }
+  public static VectorOffset CreateArmyVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static void StartArmyVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK> EndGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK>(o);

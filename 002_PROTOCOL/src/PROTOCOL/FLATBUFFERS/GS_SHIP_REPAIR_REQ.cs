@@ -12,11 +12,11 @@ public sealed class GS_SHIP_REPAIR_REQ : Table {
   public GS_SHIP_REPAIR_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int SelectShipIDs { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Value1 { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Value2 { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Value3 { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Value4 { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Value5 { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int MaxDurability { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int NeedFood { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int NeedIron { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int NeedOil { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int NeedSilver { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public bool Value6 { get { int o = __offset(16); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
   public bool Value7 { get { int o = __offset(18); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
   public int ShipIDLength { get { int o = __offset(20); return o != 0 ? __vector_len(o) : 0; } }
@@ -25,21 +25,21 @@ public sealed class GS_SHIP_REPAIR_REQ : Table {
 
   public static Offset<GS_SHIP_REPAIR_REQ> CreateGS_SHIP_REPAIR_REQ(FlatBufferBuilder builder,
       int SelectShipIDs = 0,
-      int Value1 = 0,
-      int Value2 = 0,
-      int Value3 = 0,
-      int Value4 = 0,
-      int Value5 = 0,
+      int MaxDurability = 0,
+      int NeedFood = 0,
+      int NeedIron = 0,
+      int NeedOil = 0,
+      int NeedSilver = 0,
       bool Value6 = false,
       bool Value7 = false,
       VectorOffset ShipIDOffset = default(VectorOffset)) {
     builder.StartObject(9);
     GS_SHIP_REPAIR_REQ.AddShipID(builder, ShipIDOffset);
-    GS_SHIP_REPAIR_REQ.AddValue5(builder, Value5);
-    GS_SHIP_REPAIR_REQ.AddValue4(builder, Value4);
-    GS_SHIP_REPAIR_REQ.AddValue3(builder, Value3);
-    GS_SHIP_REPAIR_REQ.AddValue2(builder, Value2);
-    GS_SHIP_REPAIR_REQ.AddValue1(builder, Value1);
+    GS_SHIP_REPAIR_REQ.AddNeedSilver(builder, NeedSilver);
+    GS_SHIP_REPAIR_REQ.AddNeedOil(builder, NeedOil);
+    GS_SHIP_REPAIR_REQ.AddNeedIron(builder, NeedIron);
+    GS_SHIP_REPAIR_REQ.AddNeedFood(builder, NeedFood);
+    GS_SHIP_REPAIR_REQ.AddMaxDurability(builder, MaxDurability);
     GS_SHIP_REPAIR_REQ.AddSelectShipIDs(builder, SelectShipIDs);
     GS_SHIP_REPAIR_REQ.AddValue7(builder, Value7);
     GS_SHIP_REPAIR_REQ.AddValue6(builder, Value6);
@@ -48,11 +48,11 @@ public sealed class GS_SHIP_REPAIR_REQ : Table {
 
   public static void StartGS_SHIP_REPAIR_REQ(FlatBufferBuilder builder) { builder.StartObject(9); }
   public static void AddSelectShipIDs(FlatBufferBuilder builder, int SelectShipIDs) { builder.AddInt(0, SelectShipIDs, 0); }
-  public static void AddValue1(FlatBufferBuilder builder, int Value1) { builder.AddInt(1, Value1, 0); }
-  public static void AddValue2(FlatBufferBuilder builder, int Value2) { builder.AddInt(2, Value2, 0); }
-  public static void AddValue3(FlatBufferBuilder builder, int Value3) { builder.AddInt(3, Value3, 0); }
-  public static void AddValue4(FlatBufferBuilder builder, int Value4) { builder.AddInt(4, Value4, 0); }
-  public static void AddValue5(FlatBufferBuilder builder, int Value5) { builder.AddInt(5, Value5, 0); }
+  public static void AddMaxDurability(FlatBufferBuilder builder, int MaxDurability) { builder.AddInt(1, MaxDurability, 0); }
+  public static void AddNeedFood(FlatBufferBuilder builder, int NeedFood) { builder.AddInt(2, NeedFood, 0); }
+  public static void AddNeedIron(FlatBufferBuilder builder, int NeedIron) { builder.AddInt(3, NeedIron, 0); }
+  public static void AddNeedOil(FlatBufferBuilder builder, int NeedOil) { builder.AddInt(4, NeedOil, 0); }
+  public static void AddNeedSilver(FlatBufferBuilder builder, int NeedSilver) { builder.AddInt(5, NeedSilver, 0); }
   public static void AddValue6(FlatBufferBuilder builder, bool Value6) { builder.AddBool(6, Value6, false); }
   public static void AddValue7(FlatBufferBuilder builder, bool Value7) { builder.AddBool(7, Value7, false); }
   public static void AddShipID(FlatBufferBuilder builder, VectorOffset ShipIDOffset) { builder.AddOffset(8, ShipIDOffset.Value, 0); }
