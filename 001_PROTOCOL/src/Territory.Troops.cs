@@ -143,3 +143,51 @@ public partial class Territory
         return best;
     }
 }
+
+/// <summary>
+/// Free workers, and the player's fleets in rallies or moving with the carrier.
+/// </summary>
+public partial class Territory
+{
+    /// <summary>
+    /// The workers free for a new build: the own worker when idle, the hired one when hired and
+    /// idle.
+    /// </summary>
+    public int GetCanBuildCount()
+    {
+        int count = 0;
+        for (int i = 0; i < WORKSLOT_COUNT; ++i)
+        {
+            WorkSlot slot = GetWorkSlot(i);
+            if (i == HIRED_WORKSLOT ? slot.State == WorkSlot.WORKSLOT_STATE.WAITING : slot.State != WorkSlot.WORKSLOT_STATE.WORKING)
+                ++count;
+        }
+        return count;
+    }
+
+    /// <summary>
+    /// One of the player's fleets takes part in a rally.
+    /// </summary>
+    public bool IsRallyUser()
+    {
+        foreach (FieldWorkInfo work in FieldWorkDic.Values)
+        {
+            if (work.commandType == (byte)GameDefine.eFIELD_COMMAND_TYPE.RALLY)
+                return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The player's carrier group is on the move across the field.
+    /// </summary>
+    public bool GetMyCarrierFieldWork()
+    {
+        foreach (FieldWorkInfo work in FieldWorkDic.Values)
+        {
+            if (work.commandType == (byte)GameDefine.eFIELD_COMMAND_TYPE.CARRIER_GROUP_MOVE)
+                return true;
+        }
+        return false;
+    }
+}
