@@ -126,6 +126,15 @@ public partial class Territory
     }
 
     /// <summary>
+    /// The player's own carrier is damaged and wants repair.
+    /// </summary>
+    public bool IsNeedCarrierRepair()
+    {
+        Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo(NrTSingleton<User>.Instance.CARRIERID);
+        return carrier != null && carrier.IsNeedCarrierRepair();
+    }
+
+    /// <summary>
     /// The vehicle shown for an army class: the kind of the highest unit of that class the
     /// territory holds (kinds rise with the tier); 0 when it holds none.
     /// </summary>
