@@ -6,6 +6,7 @@ using FlatBuffers;
 using PROTOCOL.COMMON;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
+using ITEM_INFO = PROTOCOL.COMMON.ITEM_INFO;
 
 /// <summary>
 /// The user's mails: titles listed by category (a mail is listed under ALL and under its own
@@ -425,7 +426,7 @@ public class MailBox
         foreach (MAIL_HUNTING_INFO mail in _huntingMails)
         {
             if (mail.IsRead) continue;
-            foreach (ITEM_INFO item in mail.Appendings)
+            foreach (PROTOCOL.COMMON.ITEM_INFO item in mail.Appendings)
             {
                 Datas.ItemInfoData info = Datas.ItemInfo.Find(item.ItemKind);
                 if (info != null && info.IsStrikeLicense()) return true;

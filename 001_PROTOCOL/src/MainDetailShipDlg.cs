@@ -8,6 +8,7 @@ using ScrollGrid;
 
 using DEFINE;
 using Datas;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Detail dialog for one ship. The ship comes from the current territory object controller, or from
@@ -15,6 +16,7 @@ using Datas;
 /// </summary>
 public class MainDetailShipDlg : UIForm
 { 
+	public const string s_strDlgFileName = "MainDetailShipDlg";
 	/// <summary>
 	/// After BindControl&lt;Components&gt;() runs, GetControl and BindEvent look controls up by
 	/// these members.

@@ -4,9 +4,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class MainTopDlg : UIForm
 {
+    public const string DLG_NAME = "MainTopDlg";
     public enum Components
     {
         //button
@@ -675,7 +677,7 @@ public class MainTopDlg : UIForm
             BindUIControls();
         }
 
-        CamComponent.OnHitGround += ShowMenu_Touch;
+        DCamComponent.OnHitGround += ShowMenu_Touch;
 
         UIFormManager.OnChangeDepth += OnChangeDepth;
 
@@ -696,7 +698,7 @@ public class MainTopDlg : UIForm
 
     void OnDisable()
     {
-        CamComponent.OnHitGround -= ShowMenu_Touch;
+        DCamComponent.OnHitGround -= ShowMenu_Touch;
 
         UIFormManager.OnChangeDepth -= OnChangeDepth;
 

@@ -12,6 +12,7 @@ using GameLogic.Field;
 using DEFINE;
 using static Util;
 using NDream;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Tutorial step that pans the camera to a field object and marks it with a guide ring, plus a
@@ -391,7 +392,7 @@ public class TutorialStep_FieldObjectGuide : TutorialStep
 			// 0.3 s smoothing time only applies to this move.
 			var restore_controllStock = GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock;
 
-			CamComponent.CamControllStock controllStock = new CamComponent.CamControllStock();
+			DCamComponent.CamControllStock controllStock = new DCamComponent.CamControllStock();
 			controllStock = restore_controllStock;
 			controllStock._moveSmoothTime = 0.3f;
 			GameCameraController.Instance.GetComponent<CamComponent_Field>().ControllStock = controllStock;

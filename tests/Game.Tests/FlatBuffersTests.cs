@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Text;
+using Datas;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using Xunit;
@@ -83,6 +85,66 @@ namespace Game.Tests
             Assert.Equal(0, read.GuildSkillLength);
             // Only the short Level is written: root offset, vtable and table stay well under the size of a full packet.
             Assert.True(small.Length <= 32, "buffer holds only the written field, " + small.Length + " bytes");
+        }
+    }
+
+    [CollectionDefinition("Application folders", DisableParallelization = true)]
+    public class ApplicationFoldersCollection { }
+
+    // Sets the player's folders and the asset loader's mode, both global: runs alone, and puts them back.
+    [Collection("Application folders")]
+    public class DataTableTests
+    {
+        // A table string is a length-prefixed UTF-8 vector; no file of the game builds one, so the test lays it out.
+        static StringOffset Text(FlatBufferBuilder fbb, string s)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(s);
+            fbb.StartVector(1, bytes.Length, 1);
+            for (int i = bytes.Length - 1; i >= 0; i--)
+                fbb.AddByte(bytes[i]);
+            return new StringOffset(fbb.EndVector().Value);
+        }
+
+        /// <summary>
+        /// The black-market buff table, written with its own Create methods into the game's data folder, is
+        /// read the way the game reads it: Assets.Bundles loads the TextAsset (resource mode, as the bundle
+        /// index is built once a run), and BmBuffInfo.Find looks rows up by kind.
+        /// </summary>
+        [Fact]
+        public void BuffTableLoadsThroughTheGamesAssetLoader()
+        {
+            string oldData = UnityEngine.Application.dataPath, oldPersistent = UnityEngine.Application.persistentDataPath;
+            string root = Path.Combine(Path.GetTempPath(), "issue3-datas-" + System.Guid.NewGuid().ToString("N"));
+            UnityEngine.Application.SetFolders(Path.Combine(root, "Data"), Path.Combine(root, "Persistent"));
+            Assets.Bundles.SetMode(Assets.Bundles.Modes.ResourceMode);
+            try
+            {
+                FlatBufferBuilder fbb = new FlatBufferBuilder(1);
+                Offset<BmBuffInfoData>[] rows = {
+                    BmBuffInfoData.CreateBmBuffInfoData(fbb, kind: 2001, nameOffset: Text(fbb, "BM_BUFF_GATHER"), buffItemKind: 31),
+                    BmBuffInfoData.CreateBmBuffInfoData(fbb, kind: 2002, nameOffset: Text(fbb, "BM_BUFF_ATTACK"), buffItemKind: 32),
+                };
+                BmBuffInfoDatas.FinishBmBuffInfoDatasBuffer(fbb, BmBuffInfoDatas.CreateBmBuffInfoDatas(fbb, BmBuffInfoDatas.CreateBmBuffInfosVector(fbb, rows)));
+
+                string tables = Path.Combine(UnityEngine.Application.dataPath, "Resources", "Datas");
+                Directory.CreateDirectory(tables);
+                File.WriteAllBytes(Path.Combine(tables, "BmBuffInfo.bytes"), fbb.SizedByteArray());
+
+                BmBuffInfoData attack = BmBuffInfo.Find(2002);
+
+                Assert.NotNull(attack);
+                Assert.Equal("BM_BUFF_ATTACK", attack.Name);
+                Assert.Equal(32, attack.BuffItemKind);
+                Assert.Equal("BM_BUFF_GATHER", BmBuffInfo.Find(2001).Name);
+                Assert.Null(BmBuffInfo.Find(2003));
+                Assert.Equal(2, BmBuffInfo.Length);
+                Assert.Null(BmBuffInfo.Get(2));
+            }
+            finally
+            {
+                Assets.Bundles.SetMode(Assets.Bundles.Modes.AssetBundleMode);
+                UnityEngine.Application.SetFolders(oldData, oldPersistent);
+            }
         }
     }
 }
