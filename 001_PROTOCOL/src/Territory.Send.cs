@@ -95,4 +95,25 @@ public partial class Territory
 		NFlatBufferBuilder.SendBytes<GS_SHIP_GET_REQ>(ePACKET_ID.GS_SHIP_GET_REQ, ePACKET_ID.GS_SHIP_GET_ACK,
 			() => GS_SHIP_GET_REQ.CreateGS_SHIP_GET_REQ(NFlatBufferBuilder.FBB, userID));
 	}
+
+	/// <summary>
+	/// Crafts equipment of equipType with optionCount option slots in the workshop at posIndex.
+	/// Each of the six material slots holding a kind spends one item of it; useKeyItem spends the
+	/// workshop's key item too.
+	/// </summary>
+	public void Send_GS_COMMAND_REQ_CRAFT_EQUIPMENT(int posIndex, int equipType, int optionCount, int material0, int material1, int material2, int material3, int material4, int material5, bool useKeyItem)
+	{
+		int[] materials = { material0, material1, material2, material3, material4, material5 };
+		NFlatBufferBuilder.SendBytes<GS_COMMAND_EQUIPMENT_CRAFT_REQ>(ePACKET_ID.GS_COMMAND_EQUIPMENT_CRAFT_REQ, ePACKET_ID.GS_COMMAND_EQUIPMENT_CRAFT_ACK, () =>
+		{
+			var items = new System.Collections.Generic.List<Offset<ITEM>>();
+			foreach (int kind in materials)
+			{
+				if (kind != 0)
+					items.Add(ITEM.CreateITEM(NFlatBufferBuilder.FBB, kind, 1));
+			}
+			VectorOffset itemsOffset = GS_COMMAND_EQUIPMENT_CRAFT_REQ.CreateCraftMaterialItemVector(NFlatBufferBuilder.FBB, items.ToArray());
+			return GS_COMMAND_EQUIPMENT_CRAFT_REQ.CreateGS_COMMAND_EQUIPMENT_CRAFT_REQ(NFlatBufferBuilder.FBB, equipType, optionCount, (short)posIndex, itemsOffset, (sbyte)(useKeyItem ? 1 : 0));
+		});
+	}
 }

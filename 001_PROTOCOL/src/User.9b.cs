@@ -124,4 +124,44 @@ public partial class User
 			return;
 		SendGS_WORK_REWARD_REQ(standby.IDX);
 	}
+
+	/// <summary>
+	/// The lord's name, as the lord keeps it.
+	/// </summary>
+	public string LordName
+	{
+		get { return _lord.GetName(); }
+	}
+
+	/// <summary>
+	/// Recomputes every ship's buffed stats (placed and bunker ships) after a buff, skill or
+	/// equipment change: the cached current stats are cleared, so each is read again through the
+	/// ship's buffs, and the maximum durability is computed again.
+	/// </summary>
+	public void RefreshShipStat()
+	{
+		foreach (Ship ship in _dicShipInfo.Values)
+		{
+			ship.InitCurStat();
+			ship.InitCalcDuability();
+		}
+		foreach (Ship ship in _dicShipBunkerInfo.Values)
+		{
+			ship.InitCurStat();
+			ship.InitCalcDuability();
+		}
+	}
+
+	/// <summary>
+	/// The squadron slots the hangar's level opens: Value0 of the hangar's building info at that
+	/// level (the slot number BuildingInfo.GetHangarNextOpenLevel matches), 0 without a hangar.
+	/// </summary>
+	public int MaxSquadronSlotCountByHangarLv()
+	{
+		PROTOCOL.COMMON.BUILD_INFO hangar = NrTSingleton<Territory>.Instance.GetBuildInfo_Hangar();
+		if (hangar == null)
+			return 0;
+		Datas.BuildingInfoData info = Datas.BuildingInfo.Find(hangar.i32BuildKind, hangar.i32Level);
+		return (info != null) ? (int)info.Value0 : 0;
+	}
 }
