@@ -164,4 +164,22 @@ public partial class User
 		Datas.BuildingInfoData info = Datas.BuildingInfo.Find(hangar.i32BuildKind, hangar.i32Level);
 		return (info != null) ? (int)info.Value0 : 0;
 	}
+
+	/// <summary>
+	/// The user's assets as the client holds them now (food, iron, oil, silver and gold), built on
+	/// the shared builder for a request that carries them.
+	/// </summary>
+	public static Offset<ASSET> GetClientAssetOffset()
+	{
+		User user = NrTSingleton<User>.Instance;
+		return ASSET.CreateASSET(NFlatBufferBuilder.FBB, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+	}
+
+	/// <summary>
+	/// The main shop's categories by id, as the web server's shop info lists them.
+	/// </summary>
+	public Dictionary<int, Assets.Scripts.Network.WAS.ShopInfoTable> GetShopInfoDic()
+	{
+		return _dicShopInfo;
+	}
 }
