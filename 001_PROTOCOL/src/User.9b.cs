@@ -124,4 +124,62 @@ public partial class User
 			return;
 		SendGS_WORK_REWARD_REQ(standby.IDX);
 	}
+
+	/// <summary>
+	/// The lord's name, as the lord keeps it.
+	/// </summary>
+	public string LordName
+	{
+		get { return _lord.GetName(); }
+	}
+
+	/// <summary>
+	/// Recomputes every ship's buffed stats (placed and bunker ships) after a buff, skill or
+	/// equipment change: the cached current stats are cleared, so each is read again through the
+	/// ship's buffs, and the maximum durability is computed again.
+	/// </summary>
+	public void RefreshShipStat()
+	{
+		foreach (Ship ship in _dicShipInfo.Values)
+		{
+			ship.InitCurStat();
+			ship.InitCalcDuability();
+		}
+		foreach (Ship ship in _dicShipBunkerInfo.Values)
+		{
+			ship.InitCurStat();
+			ship.InitCalcDuability();
+		}
+	}
+
+	/// <summary>
+	/// The squadron slots the hangar's level opens: Value0 of the hangar's building info at that
+	/// level (the slot number BuildingInfo.GetHangarNextOpenLevel matches), 0 without a hangar.
+	/// </summary>
+	public int MaxSquadronSlotCountByHangarLv()
+	{
+		PROTOCOL.COMMON.BUILD_INFO hangar = NrTSingleton<Territory>.Instance.GetBuildInfo_Hangar();
+		if (hangar == null)
+			return 0;
+		Datas.BuildingInfoData info = Datas.BuildingInfo.Find(hangar.i32BuildKind, hangar.i32Level);
+		return (info != null) ? (int)info.Value0 : 0;
+	}
+
+	/// <summary>
+	/// The user's assets as the client holds them now (food, iron, oil, silver and gold), built on
+	/// the shared builder for a request that carries them.
+	/// </summary>
+	public static Offset<ASSET> GetClientAssetOffset()
+	{
+		User user = NrTSingleton<User>.Instance;
+		return ASSET.CreateASSET(NFlatBufferBuilder.FBB, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+	}
+
+	/// <summary>
+	/// The main shop's categories by id, as the web server's shop info lists them.
+	/// </summary>
+	public Dictionary<int, Assets.Scripts.Network.WAS.ShopInfoTable> GetShopInfoDic()
+	{
+		return _dicShopInfo;
+	}
 }
