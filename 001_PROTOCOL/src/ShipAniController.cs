@@ -48,6 +48,7 @@ public class ShipAniController : MonoBehaviour
 	private GameObject waveObject = null;
 	private GameObject windObject = null;
 	private float windAcceleration = 0f;
+	private int effectLayer = -1;
 
 	void Awake()
 	{
@@ -237,9 +238,34 @@ public class ShipAniController : MonoBehaviour
 		ReleaseWindObject();
 	}
 
+	/// <summary>
+	/// The ship's effects, those shown and those made later, go on the named layer (the layer of
+	/// the camera that shows the model, e.g. a dialog's 3D preview).
+	/// </summary>
+	public void SetEffectLayer(string layerName)
+	{
+		effectLayer = LayerMask.NameToLayer(layerName);
+		if (effectLayer < 0)
+			return;
+
+		GameObject[] effects = { damageEffectSmoke, damageEffectFire, waveObject, windObject };
+		for (int i = 0; i < effects.Length; i++)
+		{
+			if (effects[i] != null)
+				SetLayer(effects[i].transform, effectLayer);
+		}
+	}
+
+	private static void SetLayer(Transform t, int layer)
+	{
+		t.gameObject.layer = layer;
+		for (int i = 0; i < t.childCount; i++)
+			SetLayer(t.GetChild(i), layer);
+	}
+
 	private GameObject AcquireAtRoot(Recycler.KIND_OBJ kind)
 	{
-		GameObject fx = FXManager.Instance.AcquireInstance(kind, EffectRoot, true, -1);
+		GameObject fx = FXManager.Instance.AcquireInstance(kind, EffectRoot, true, effectLayer);
 		if (fx != null)
 			fx.transform.localEulerAngles = Vector3.zero;
 		return fx;
