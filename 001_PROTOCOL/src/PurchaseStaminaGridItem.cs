@@ -1,0 +1,16 @@
+/// <summary>
+/// Row data of the stamina potions (PurchaseStaminaDlg): an item kind and the count held, as the resource shop's row.
+/// </summary>
+public class PurchaseStaminaGridItemInfo : PurchaseResourceGridItemInfo
+{
+	public PurchaseStaminaGridItemInfo(int kind) : base(kind) { }
+
+	public PurchaseStaminaGridItemInfo(int kind, int num) : base(kind, num) { }
+}
+
+/// <summary>
+/// An item row of the stamina potions (PurchaseStaminaDlg): shown and tapped as the resource shop's row.
+/// </summary>
+public class PurchaseStaminaGridItem : PurchaseResourceGridItem
+{
+}
