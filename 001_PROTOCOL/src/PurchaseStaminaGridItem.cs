@@ -4,8 +4,6 @@
 public class PurchaseStaminaGridItemInfo : PurchaseResourceGridItemInfo
 {
 	public PurchaseStaminaGridItemInfo(int kind) : base(kind) { }
-
-	public PurchaseStaminaGridItemInfo(int kind, int num) : base(kind, num) { }
 }
 
 /// <summary>
