@@ -335,7 +335,7 @@ public class AirportApronDlg : UIForm
                     pLabel_Grade.color = PublicUIMethod.GetColorAircraftGrade(AircraftInfoData.Grade);
                 }
                 
-                var groupInfo = CrowdControlInfo.Find(squadronData.m_CrowdIndex);
+                var groupInfo = Datas.CrowdControlInfo.Find(squadronData.m_CrowdIndex);
                 var kind = groupInfo.Kind;
                 // A Kind of 0 leaves the type sprite unchanged.
                 if (kind > 0)

@@ -2426,7 +2426,7 @@ public class AttackOrganizationDlg : UIForm
         foreach (KeyValuePair<int, int> pair in mOrgData.GetArmyList(mCurBeginPos))
         {
             // Army power is computed from kind, count and the class taken from ArmyInfo.
-            int armyClass = ArmyInfo.Find(pair.Key).ArmyClass;
+            int armyClass = Datas.ArmyInfo.Find(pair.Key).ArmyClass;
             battlePower += BattleManager.ArmyBattlePower(NrTSingleton<User>.Instance.UID, pair.Key, pair.Value, armyClass);
         }
 

@@ -845,7 +845,7 @@ public class BattleReplayProgressDlg : UIForm
             return null;
         }
 
-        ArmyInfoData armyInfoData = ArmyInfo.Find(combatUnit.GetUnitKind());
+        ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(combatUnit.GetUnitKind());
         if (armyInfoData == null)
         {
             return null;

@@ -179,7 +179,7 @@ public class CorpsStatusDlg_ : UIForm
 				if (enumerator.Current.Value != null && enumerator.Current.Value.freightKind > 0)
 				{
 					CARRIER_FREIGHT_INFO freightInfo = enumerator.Current.Value;
-					ArmyInfoData armyInfoData = ArmyInfo.Find(freightInfo.freightKind);
+					ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(freightInfo.freightKind);
 					if (!(armyInfoData == null))
 					{
 						if (freightInfo.curLodage > 0)

@@ -259,7 +259,7 @@ public class GridItem_BuildingDetail : InfinityGridItem
                         if (previousInfo.Value0 != _info.TargetBuildingInfo.Value0)
                         {
                             // For BARRACK, Value0 holds an ArmyInfo id.
-                            var combInfo = ArmyInfo.Find((int)(_info.TargetBuildingInfo.Value0));
+                            var combInfo = Datas.ArmyInfo.Find((int)(_info.TargetBuildingInfo.Value0));
                             SetLineTitle(string.Format("{0} : {1}"
                             , NTextManager.Instance.GetText(_info.BuildingDetailInfo.Title)
                             , NTextManager.Instance.GetText(combInfo.Name)));

@@ -329,7 +329,7 @@ public class GridItem_BunkerUnit : InfinityGridItem
                 SetActive(Components.Sprite_unitStatus_bg_2, false);
             }
 
-            int crowdControlType = CrowdControlInfo.Find(squadron.m_CrowdIndex).Kind;
+            int crowdControlType = Datas.CrowdControlInfo.Find(squadron.m_CrowdIndex).Kind;
             // A kind of 0 or less leaves the crowd-control sprite as it was.
             if (crowdControlType > 0)
             {

@@ -271,7 +271,7 @@ public class GridItem_CarrierHospitalUnit : InfinityGridItem
 			{
 				SetText(Components.Label_Tier, PublicUIMethod.GetTierString(info.crewKind));
 
-				ArmyInfoData data = ArmyInfo.Find(info.crewKind);
+				ArmyInfoData data = Datas.ArmyInfo.Find(info.crewKind);
 				if(data != null)
 				{
 					SetSprite(Components.Sprite_ArmyType, PublicUIMethod.GetArmyTypeString_Common((GameDefine.eUNIT_CLASS_TYPE)data.ArmyClass),false);

@@ -236,7 +236,7 @@ public class GridItem_DetailAir : JCGridItem
         Selected_Itembox_Sprite_Bunker.SetActive(airSquadron.IsBunkerUnit);
         // The crowd control kind picks the type icon. The same lookup is reused for the able
         // layout.
-        int show = CrowdControlInfo.Find(airSquadron.m_CrowdIndex).Kind;
+        int show = Datas.CrowdControlInfo.Find(airSquadron.m_CrowdIndex).Kind;
         Selected_Itembox_Type.spriteName = CrowdControlUiInfo.Find(show).Icon;
         Selected_Itembox_Grade.color = PublicUIMethod.GetColorAircraftGrade(grade);
         Selected_Itembox_Grade.text = PublicUIMethod.GetSquadronGradeStringKey(grade);

@@ -168,7 +168,7 @@ public class GridItem_DetailRand : JCGridItem
         int armyKind = mData.kind;
         int armyValue = mData.value;
 
-        ArmyInfoData armyInfo = ArmyInfo.Find(armyKind);
+        ArmyInfoData armyInfo = Datas.ArmyInfo.Find(armyKind);
 
         Selected_Info_Label_Name.text = NTextManager.Instance.GetText(armyInfo.Name);
 

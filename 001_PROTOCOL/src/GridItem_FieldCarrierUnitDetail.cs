@@ -348,7 +348,7 @@ public class GridItem_FieldCarrierUnitDetail : InfinityGridItem
 		SpriteKey = string.Format("Aircraft_{0:D3}", squadron.m_iAircraftKind);
 		SetSprite(Components.Able_Itembox_Air, SpriteKey, false);
 
-		int kind = CrowdControlInfo.Find(squadron.m_CrowdIndex).Kind;
+		int kind = Datas.CrowdControlInfo.Find(squadron.m_CrowdIndex).Kind;
 		SpriteKey = CrowdControlUiInfo.Find((int)kind).Icon;
 		SetSprite(Components.Able_Itembox_Air_Type, SpriteKey, false);
 		SetActive(Components.Able_Itembox_Sprite_Bunker, squadron.IsBunkerUnit);

@@ -171,7 +171,7 @@ public class Guide_BoxDlg : UIForm
         switch (spinetype)
         {
             case SpineDataManager.SpineDataType.Army:
-                ArmyInfoData armyInfo = ArmyInfo.Find(spinetier);
+                ArmyInfoData armyInfo = Datas.ArmyInfo.Find(spinetier);
                 if (armyInfo != null)
                 {
                     nameKey = NTextManager.Instance.GetText(armyInfo.Name);

@@ -730,7 +730,7 @@ public class MainBarrackDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
         {
             return;
         }
-        var armyInfo = ArmyInfo.Find(this.selectedInfo.unitElem.Kind);
+        var armyInfo = Datas.ArmyInfo.Find(this.selectedInfo.unitElem.Kind);
         if (armyInfo != null)
         {
             SetText(Components.Label_Name, string.Format("{0}", NTextManager.Instance.GetText(armyInfo.Name)));

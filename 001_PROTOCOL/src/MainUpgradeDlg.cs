@@ -690,7 +690,7 @@ public class MainUpgradeDlg : UIForm
 			}
 		}
 		
-		ArmyInfoData armyInfo = ArmyInfo.Find(armyKind);
+		ArmyInfoData armyInfo = Datas.ArmyInfo.Find(armyKind);
 		if(armyInfo != null)
 		{
 			result = string.Format(NTextManager.Instance.GetText("UI_BUILDING_ARMORY_UPGRADE_PRODUCTION"), Level, NTextManager.Instance.GetText(armyInfo.Name) );

@@ -1765,7 +1765,7 @@ public class Popup_Hangar : UIForm
         string instruction = string.Empty;
         string build = string.Empty;
 
-        CrowdControlInfoData crowData = CrowdControlInfo.Find(Index);
+        CrowdControlInfoData crowData = Datas.CrowdControlInfo.Find(Index);
 
         if (null == crowData) return;
 

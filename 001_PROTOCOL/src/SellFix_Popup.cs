@@ -129,7 +129,7 @@ public class SellFix_Popup : UIForm
 		this._curItemCount = curItemCount;
 		this._sellType = sellType;
 		string name = string.Empty;
-		ArmyInfoData armyInfoData = ArmyInfo.Find(armyKind);
+		ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(armyKind);
 		name = NTextManager.Instance.GetText(armyInfoData.Name);
 		long buildFood = armyInfoData.BuildFood;
 		long buildIron = armyInfoData.BuildIron;

@@ -413,7 +413,7 @@ public class TerritoryTroopsEmptyDummy : MonoBehaviour
 
         foreach (PROTOCOL.COMMON.UNIT_INFO unit in NrTSingleton<Territory>.Instance.UnitDic.Values)
         {
-            ArmyInfoData barrackInfo = ArmyInfo.Find(unit.i32UnitKind);
+            ArmyInfoData barrackInfo = Datas.ArmyInfo.Find(unit.i32UnitKind);
             if (barrackInfo != null)
             {
                 AppendUnit(barrackInfo.ArmyClass, unit.i32Cnt);
@@ -441,7 +441,7 @@ public class TerritoryTroopsEmptyDummy : MonoBehaviour
         units.AddRange(NrTSingleton<Territory>.Instance.UnitDic.Values);
         foreach (PROTOCOL.COMMON.UNIT_INFO unit in units)
         {
-            ArmyInfoData barrackInfo = ArmyInfo.Find(unit.i32UnitKind);
+            ArmyInfoData barrackInfo = Datas.ArmyInfo.Find(unit.i32UnitKind);
             if (barrackInfo != null)
             {
                 AppendUnit(barrackInfo.ArmyClass, unit.i32Cnt);

@@ -185,7 +185,7 @@ public class TerritoryUnit_MovingUnit : TerritoryUnit
         totalCount = Math.Min(totalCount, Datas.ConstInfo.BarrackUnitMaxObject);
 
         // If the kind is unknown, nothing is spawned.
-        ArmyInfoData armyInfoData = ArmyInfo.Find(kind);
+        ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(kind);
         if (armyInfoData == null)
         {
             return;
@@ -231,7 +231,7 @@ public class TerritoryUnit_MovingUnit : TerritoryUnit
 
         // An unknown kind falls back to class 0.
         int unitClass = 0;
-        ArmyInfoData armyInfoData = ArmyInfo.Find(kind);
+        ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(kind);
         if (armyInfoData != null)
         {
             unitClass = armyInfoData.ArmyClass;
@@ -264,7 +264,7 @@ public class TerritoryUnit_MovingUnit : TerritoryUnit
         }
 
         int unitClass = 0;
-        ArmyInfoData armyInfoData = ArmyInfo.Find(kind);
+        ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(kind);
         if (armyInfoData != null)
         {
             unitClass = armyInfoData.ArmyClass;

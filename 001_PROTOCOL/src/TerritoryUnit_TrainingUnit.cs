@@ -120,7 +120,7 @@ public class TerritoryUnit_TrainingUnit : TerritoryUnit
     /// </summary>
     public static TerritoryUnit_TrainingUnit Begin(int unitKind, Transform trans, int id, float delay = 0f)
     {
-        ArmyInfoData info = ArmyInfo.Find(unitKind);
+        ArmyInfoData info = Datas.ArmyInfo.Find(unitKind);
         if (null != info)
         {
             return Begin((DEFINE.GameDefine.eUNIT_CLASS_TYPE)info.ArmyClass, trans, id, delay);

@@ -189,7 +189,7 @@ public class VIPDlg2 : UIForm
 		if (NrTSingleton<User>.Instance.vipInfo.Level > 0)
 		{
 			SetActive(Components.Sprite_VIPMark, true);
-			var data = VipInfo.Find(NrTSingleton<User>.Instance.vipInfo.Level);
+			var data = Datas.VipInfo.Find(NrTSingleton<User>.Instance.vipInfo.Level);
 			if (data != null)
 			{
 				SetSprite(Components.Sprite_VIPMark, data.VipLevelMark);

@@ -86,7 +86,7 @@ namespace EVENT
             // The army kind is stored as GetVehicleData.Tier, which the vehicle scene reads.
             GetVehicleData.Tier = kind;
 
-            var info = ArmyInfo.Find(kind); 
+            var info = Datas.ArmyInfo.Find(kind); 
 
             FirstUnit(info);
 

@@ -58,7 +58,7 @@ namespace PROTOCOL
                             continue;
                         }
 
-                        ArmyInfoData data = ArmyInfo.Find(unit.UnitKind);
+                        ArmyInfoData data = Datas.ArmyInfo.Find(unit.UnitKind);
                         if (null != data)
                         {
                             // The tier is read before UpdateUnitInfo changes the unit count, so

@@ -214,7 +214,7 @@ namespace PROTOCOL
                 {
                     // The popup needs the kind to be in ArmyInfo, but the count and resource
                     // updates run either way.
-                    ArmyInfoData unitData = ArmyInfo.Find(_GS_WORK_ARMY_SET_IMMEDIATLY_GOLD_ACK.UnitKind);
+                    ArmyInfoData unitData = Datas.ArmyInfo.Find(_GS_WORK_ARMY_SET_IMMEDIATLY_GOLD_ACK.UnitKind);
                     if (unitData != null)
                     {
                         string msg = string.Format(NTextManager.Instance.GetText("UI_MESSAGE_COMPLETE_TRAIN_FORMAT"), NTextManager.Instance.GetText(unitData.Name));
