@@ -172,7 +172,7 @@ public class GridItem_ItemList : InfinityGridItem
 			spriteBase.color = PublicUIMethod.GetEquipmentGradeColor(_info._equipitem._grade);
 			
 			// The acquired effect is kept in _equipmentEffect and released in OnClear.
-			PublicUIMethod.GetEquipmentEffectAcquire(spriteBase.gameObject, _info._equipitem._grade, out _equipmentEffect);
+			PublicUIMethod.GetEquipmentEffectAcquire(spriteBase.gameObject, _info._equipitem._grade, ref _equipmentEffect);
 		}
 
 		if (GetInfinityGridItemInfo().IsExtension) {

@@ -218,7 +218,7 @@ internal static class UIExtensions
 		else
 		{
 			int key = 0;
-			value = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ.SHIP, ship.ShipKind, out key);
+			value = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ.SHIP, ship.ShipKind, ref key);
 			if (value == null) return null;
 
 			// The recycle key is kept so the model is released back under the same key.

@@ -228,7 +228,7 @@ public static class RoyalsocietyInfoExtension
     /// Returns true with the first matching building's required level. Otherwise returns false and
     /// sets level to 0. Each call rebuilds the whole requirement list.
     /// </summary>
-    public static bool NeedBuilding(this Datas.RoyalsocietyInfoData data, int kind, out int level)
+    public static bool NeedBuilding(this Datas.RoyalsocietyInfoData data, int kind, ref int level)
     {
         var reqArr = GetRequireBuildingLevelReqBuilding(data);
         level = 0;
