@@ -21,7 +21,8 @@ public sealed class CarrierInfoData : Table {
   public int ExtraRepairCostRate { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Grade { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Group { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Icon { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string Icon { get { int o = __offset(18); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetIconBytes() { return __vector_as_arraysegment(18); }
   public string Instruction { get { int o = __offset(20); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetInstructionBytes() { return __vector_as_arraysegment(20); }
   public int Kind { get { int o = __offset(22); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -60,7 +61,7 @@ public sealed class CarrierInfoData : Table {
   public static void AddExtraRepairCostRate(FlatBufferBuilder builder, int extraRepairCostRate) { builder.AddInt(4, extraRepairCostRate, 0); }
   public static void AddGrade(FlatBufferBuilder builder, int grade) { builder.AddInt(5, grade, 0); }
   public static void AddGroup(FlatBufferBuilder builder, int group) { builder.AddInt(6, group, 0); }
-  public static void AddIcon(FlatBufferBuilder builder, int icon) { builder.AddInt(7, icon, 0); }
+  public static void AddIcon(FlatBufferBuilder builder, StringOffset iconOffset) { builder.AddOffset(7, iconOffset.Value, 0); }
   public static void AddInstruction(FlatBufferBuilder builder, StringOffset instructionOffset) { builder.AddOffset(8, instructionOffset.Value, 0); }
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(9, kind, 0); }
   public static void AddLevel(FlatBufferBuilder builder, int level) { builder.AddInt(10, level, 0); }

@@ -17,8 +17,7 @@ public sealed class MonsterInfoData : Table {
   public int EventItemCount { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int EventItemKind { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int DropItemIconLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetDropItemIcon(int j) { int o = __offset(10); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetDropItemIconBytes() { return __vector_as_arraysegment(10); }
+  public string GetDropItemIcon(int j) { int o = __offset(10); return o != 0 ? __string(__vector(o) + j * 4) : null; }
   public int DropItemNameLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
   public string GetDropItemName(int j) { int o = __offset(12); return o != 0 ? __string(__vector(o) + j * 4) : null; }
   public string Instruction { get { int o = __offset(14); return o != 0 ? __string(o + bb_pos) : null; } }
@@ -75,7 +74,7 @@ public sealed class MonsterInfoData : Table {
   public static void AddVariation(FlatBufferBuilder builder, int variation) { builder.AddInt(11, variation, 0); }
   public static VectorOffset CreateDropItemKindVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartDropItemKindVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateDropItemIconVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateDropItemIconVector(FlatBufferBuilder builder, StringOffset[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartDropItemIconVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreateDropItemNameVector(FlatBufferBuilder builder, StringOffset[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartDropItemNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }

@@ -17,7 +17,8 @@ public sealed class QuestEpicChapterInfoData : Table {
   public ArraySegment<byte>? GetBlIconSpriteBytes() { return __vector_as_arraysegment(6); }
   public string BtnIconAtlas { get { int o = __offset(8); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetBtnIconAtlasBytes() { return __vector_as_arraysegment(8); }
-  public int BtnIconSprite { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string BtnIconSprite { get { int o = __offset(10); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetBtnIconSpriteBytes() { return __vector_as_arraysegment(10); }
   public string ChapterDesc { get { int o = __offset(12); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetChapterDescBytes() { return __vector_as_arraysegment(12); }
   public int ChapterState { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -35,7 +36,7 @@ public sealed class QuestEpicChapterInfoData : Table {
       StringOffset blIconAtlasOffset = default(StringOffset),
       StringOffset blIconSpriteOffset = default(StringOffset),
       StringOffset btnIconAtlasOffset = default(StringOffset),
-      int btnIconSprite = 0,
+      StringOffset btnIconSpriteOffset = default(StringOffset),
       StringOffset chapterDescOffset = default(StringOffset),
       int chapterState = 0,
       StringOffset chapterTitleOffset = default(StringOffset),
@@ -51,7 +52,7 @@ public sealed class QuestEpicChapterInfoData : Table {
     QuestEpicChapterInfoData.AddChapterTitle(builder, chapterTitleOffset);
     QuestEpicChapterInfoData.AddChapterState(builder, chapterState);
     QuestEpicChapterInfoData.AddChapterDesc(builder, chapterDescOffset);
-    QuestEpicChapterInfoData.AddBtnIconSprite(builder, btnIconSprite);
+    QuestEpicChapterInfoData.AddBtnIconSprite(builder, btnIconSpriteOffset);
     QuestEpicChapterInfoData.AddBtnIconAtlas(builder, btnIconAtlasOffset);
     QuestEpicChapterInfoData.AddBlIconSprite(builder, blIconSpriteOffset);
     QuestEpicChapterInfoData.AddBlIconAtlas(builder, blIconAtlasOffset);
@@ -62,7 +63,7 @@ public sealed class QuestEpicChapterInfoData : Table {
   public static void AddBlIconAtlas(FlatBufferBuilder builder, StringOffset blIconAtlasOffset) { builder.AddOffset(0, blIconAtlasOffset.Value, 0); }
   public static void AddBlIconSprite(FlatBufferBuilder builder, StringOffset blIconSpriteOffset) { builder.AddOffset(1, blIconSpriteOffset.Value, 0); }
   public static void AddBtnIconAtlas(FlatBufferBuilder builder, StringOffset btnIconAtlasOffset) { builder.AddOffset(2, btnIconAtlasOffset.Value, 0); }
-  public static void AddBtnIconSprite(FlatBufferBuilder builder, int btnIconSprite) { builder.AddInt(3, btnIconSprite, 0); }
+  public static void AddBtnIconSprite(FlatBufferBuilder builder, StringOffset btnIconSpriteOffset) { builder.AddOffset(3, btnIconSpriteOffset.Value, 0); }
   public static void AddChapterDesc(FlatBufferBuilder builder, StringOffset chapterDescOffset) { builder.AddOffset(4, chapterDescOffset.Value, 0); }
   public static void AddChapterState(FlatBufferBuilder builder, int chapterState) { builder.AddInt(5, chapterState, 0); }
   public static void AddChapterTitle(FlatBufferBuilder builder, StringOffset chapterTitleOffset) { builder.AddOffset(6, chapterTitleOffset.Value, 0); }
