@@ -327,7 +327,7 @@ public class AudioManager : MonoBehaviour
     /// <summary>
     /// Routes the source through the mixer group of its kind, when the mixer has one.
     /// </summary>
-    public void SetMixerGroup(eType type, AudioSource source, bool play)
+    public void SetMixerGroup(eType type, AudioSource source, bool play = false)
     {
         if (source == null)
             return;

@@ -143,7 +143,7 @@ public class MailBox
     }
 
     /// <summary>The mails the server counts in the category, or those listed when it sent none.</summary>
-    public int MailCount(GameDefine.eMAIL_CATEGORY category)
+    public int MailCount(GameDefine.eMAIL_CATEGORY category = GameDefine.eMAIL_CATEGORY.ALL)
     {
         int count;
         return _counts.TryGetValue(category, out count) ? count : GetMailTitleCount(category);
