@@ -241,21 +241,21 @@ public class UnitSettingDlg : BaseGridDlg
 		case ShowState.ON_CARRIER_SHIP:
 			{
 				InitItemList();
-				SetShipList(ExtWindowItem_Base.StateType.Info, DEFINE.GameDefine.ForceType.eForceTypeCarrier, NrTSingleton<User>.Instance._dicShipInfo, uidList, CheckShip, CheckSelectShip, SelectShip);
+				SetShipList(ExtWindowItem_Base.StateType.Info, ForceType.eForceTypeCarrier, NrTSingleton<User>.Instance._dicShipInfo, uidList, CheckShip, CheckSelectShip, SelectShip);
 				ShowItemList();
 			}
 			break;
 		case ShowState.ON_CARRIER_SQUADRON:
 			{
 				InitItemList();
-                SetSquadronList(ExtWindowItem_Base.StateType.Info, DEFINE.GameDefine.ForceType.eForceTypeCarrier, NrTSingleton<User>.Instance.m_DicSquadron, uidList, CheckSquadron, CheckSelectSquadron, SelectSquadron);
+                SetSquadronList(ExtWindowItem_Base.StateType.Info, ForceType.eForceTypeCarrier, NrTSingleton<User>.Instance.m_DicSquadron, uidList, CheckSquadron, CheckSelectSquadron, SelectSquadron);
 				ShowItemList();
 			}
 			break;
 		case ShowState.ON_CARRIER_ARMY:
 			{
 				InitItemList();	
-				SetArmyList(ExtWindowItem_Base.StateType.Info, DEFINE.GameDefine.ForceType.eForceTypeCarrier, null, SelectArmy);
+				SetArmyList(ExtWindowItem_Base.StateType.Info, ForceType.eForceTypeCarrier, null, SelectArmy);
 				ShowItemList();	
 			}
 			break;
