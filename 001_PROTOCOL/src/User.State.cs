@@ -33,35 +33,4 @@ public partial class User
 		return NrTSingleton<Territory>.Instance.GetFieldWorkUICount() < GetFleetsMaxCount();
 	}
 
-	/// <summary>
-	/// Works every ship's stats out again from its data and the buffs held now, the bunker's
-	/// ships too.
-	/// </summary>
-	public void RefreshShipStat()
-	{
-		var buffs = GetBuffStatManager();
-		foreach (Ship ship in _dicShipInfo.Values)
-		{
-			if (ship != null)
-				ship.SetShipBaseStat(buffs);
-		}
-		foreach (Ship ship in _dicShipBunkerInfo.Values)
-		{
-			if (ship != null)
-				ship.SetShipBaseStat(buffs);
-		}
-	}
-
-	/// <summary>
-	/// The ship built and waiting for its launch (it has no place yet), or null.
-	/// </summary>
-	public Ship GetLaunchingCeremonyShip()
-	{
-		foreach (Ship ship in _dicShipInfo.Values)
-		{
-			if (ship != null && ship.ShipKind > 0 && ship.m_posIndex < 0)
-				return ship;
-		}
-		return null;
-	}
 }
