@@ -182,4 +182,62 @@ public partial class User
 	{
 		return _dicShopInfo;
 	}
+
+	/// <summary>
+	/// The field camera goes to (x, y) on the next switch to the field (the map's y is the scene's z).
+	/// </summary>
+	public void SetForceField_Pos(int x, int y)
+	{
+		ForceField_Pos_X = (short)x;
+		ForceField_Pos_Y = (short)y;
+		IsForceField_Pos = true;
+	}
+
+	public void ResetForceField_Pos()
+	{
+		IsForceField_Pos = false;
+	}
+
+	public bool IsCanForceField_Pos()
+	{
+		return IsForceField_Pos;
+	}
+
+	/// <summary>
+	/// The guild's active skills as buffs of the user: added until completeTime, removed by kind,
+	/// or all cleared when the guild's buffs are sent again or the guild is left.
+	/// </summary>
+	public void AddGuildActiveBuff(int buffKind, int buffLevel, long completeTime)
+	{
+		_GuildActiveSkillBuffTable.AddGuildActiveBuff(buffKind, (short)buffLevel, completeTime);
+	}
+
+	public void RemoveGuildActiveBuff(int buffKind)
+	{
+		_GuildActiveSkillBuffTable.RemoveGuildActiveBuff(buffKind);
+	}
+
+	public void ClearGuildActiveBuff()
+	{
+		_GuildActiveSkillBuffTable.Clear();
+	}
+
+	/// <summary>
+	/// Renames the ship shipID (placed or in the bunker); its ShipName setter tells the listeners.
+	/// </summary>
+	public void ChangeShipName(long shipID, string name)
+	{
+		Ship ship;
+		if (_dicShipInfo.TryGetValue(shipID, out ship) || _dicShipBunkerInfo.TryGetValue(shipID, out ship))
+			ship.ShipName = name;
+	}
+
+	/// <summary>
+	/// Tells the listeners of onChangeShipName that the ship shipUID is now called name.
+	/// </summary>
+	public void OnChangeShipName(long shipUID, string name)
+	{
+		if (onChangeShipName != null)
+			onChangeShipName(shipUID, name);
+	}
 }
