@@ -240,4 +240,26 @@ public partial class User
 		if (onChangeShipName != null)
 			onChangeShipName(shipUID, name);
 	}
+
+	/// <summary>
+	/// The shield records received so far; each page of GS_PROTECTION_LOG_GET_ACK is appended.
+	/// </summary>
+	public List<ProtectionLog> GetProtectionLogList()
+	{
+		return m_ProtectionLogList;
+	}
+
+	public void AddProtectionLogList(GS_PROTECTION_LOG_GET_ACK packet)
+	{
+		for (int i = 0; i < packet.LogListLength; i++)
+			m_ProtectionLogList.Add(new ProtectionLog(packet.GetLogList(i)));
+	}
+
+	/// <summary>
+	/// The squadron slots of the under bunker, as GetSquadronSlotCount counts the hangar's.
+	/// </summary>
+	public int GetSquadronBunkerCount()
+	{
+		return m_DicSquadronBunkerInfo.Count;
+	}
 }
