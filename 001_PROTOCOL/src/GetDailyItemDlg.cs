@@ -282,7 +282,7 @@ public class GetDailyItemDlg : UIForm
 				else if(fleetMax == false && underbunkerConstructed == true)
 				{
 					PopUpAlarmDlg alarm_popup 
-					= UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>(UIFormStrInfo.POPUP_ALARM_DLG , UIHierarchy.TopMostRoot , isAddCanvasCamera : true);
+					= UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>(UIFormStrInfo.POPUP_ALARM_DLG , UIHierarchy.TopMostRoot);
 					
 					if(alarm_popup != null)
 					{
