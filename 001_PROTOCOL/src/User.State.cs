@@ -14,4 +14,54 @@ public partial class User
 		double baseTime = Datas.ConstInfo.FreeBuildTime;
 		return (long)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((int)GameDefine.eBUFF_STAT_KIND.VIP_FREE_TIME_BUILD, baseTime);
 	}
+
+	/// <summary>
+	/// The fleets the player may have out at once: the table's default raised by the fleet-count
+	/// buff, never past the table's most.
+	/// </summary>
+	public int GetFleetsMaxCount()
+	{
+		double count = GetBuffStatManager().GetTotal((int)GameDefine.eBUFF_STAT_KIND.AMOUNT_MAXFLEETS, Datas.ConstInfo.FleetsDefaultCount);
+		return System.Math.Min((int)count, Datas.ConstInfo.FleetsMaxCount);
+	}
+
+	/// <summary>
+	/// Another fleet may sail while fewer than the most are out on the field.
+	/// </summary>
+	public bool CanCreateFleet()
+	{
+		return NrTSingleton<Territory>.Instance.GetFieldWorkUICount() < GetFleetsMaxCount();
+	}
+
+	/// <summary>
+	/// Works every ship's stats out again from its data and the buffs held now, the bunker's
+	/// ships too.
+	/// </summary>
+	public void RefreshShipStat()
+	{
+		var buffs = GetBuffStatManager();
+		foreach (Ship ship in _dicShipInfo.Values)
+		{
+			if (ship != null)
+				ship.SetShipBaseStat(buffs);
+		}
+		foreach (Ship ship in _dicShipBunkerInfo.Values)
+		{
+			if (ship != null)
+				ship.SetShipBaseStat(buffs);
+		}
+	}
+
+	/// <summary>
+	/// The ship built and waiting for its launch (it has no place yet), or null.
+	/// </summary>
+	public Ship GetLaunchingCeremonyShip()
+	{
+		foreach (Ship ship in _dicShipInfo.Values)
+		{
+			if (ship != null && ship.ShipKind > 0 && ship.m_posIndex < 0)
+				return ship;
+		}
+		return null;
+	}
 }
