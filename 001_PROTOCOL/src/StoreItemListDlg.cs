@@ -9,7 +9,7 @@ using Assets.Scripts.Network.WAS;
 /// The contents of a shop package (PackageKind of shop ShopID) or, with isMailGift, of a mail
 /// gift (Appendings): one GridItem_Package row per item, under the package's title and price.
 /// A package that is neither free nor a mail gift can be bought here: the store buys it, the
-/// game server is told the payment, and OnPurchaseSuccessCallback hears the answer. Closing
+/// game server is told the payment, and OnPurchaseSuccessCallback hears a successful answer. Closing
 /// forgets what the caller set, so the next caller starts clean.
 /// </summary>
 public class StoreItemListDlg : UIForm
@@ -129,7 +129,12 @@ public class StoreItemListDlg : UIForm
 		if (package == null)
 			return;
 
-		Action<PurchaseStatus, string> onReceive = OnPurchaseSuccessCallback;
+		Action<PurchaseStatus, string> onSuccess = OnPurchaseSuccessCallback;
+		Action<PurchaseStatus, string> onReceive = (status, productId) =>
+		{
+			if (status == PurchaseStatus.eSuccess && onSuccess != null)
+				onSuccess(status, productId);
+		};
 
 		PublicUIMethod.ShowLoadingSpin(true);
 		PublicSoundMethod.PlayBuyGold();
