@@ -780,7 +780,7 @@ public class IndustryDlg : UIForm
 				CraftEquipmentMaterialInfoData craftEquipmentMaterialInfoData = CraftEquipmentMaterialInfo.Find(itemInfoData.Value1);
 				double num = 0.0;
 				string unit = string.Empty;
-				craftEquipmentMaterialInfoData.GetMinBuffValueAndUnit((int)SlotCount, ref num, ref unit);
+				craftEquipmentMaterialInfoData.GetMinBuffValueAndUnit((int)SlotCount, out num, out unit);
 				SetText((Components)(47 + i), string.Format(NTextManager.Instance.GetText(craftEquipmentMaterialInfoData.BuffDesc)));
 				// Only the minimum buff for the current slot count is known before crafting, so
 				// the upper bound is shown as "?".

@@ -985,7 +985,7 @@ public class IndustryDlg_new : UIForm
 
             double buffMin = 0;
             string buffUnit = string.Empty;
-            materialInfo.GetMinBuffValueAndUnit(this.SlotCount, ref buffMin, ref buffUnit);
+            materialInfo.GetMinBuffValueAndUnit(this.SlotCount, out buffMin, out buffUnit);
 
             this.SetText(Components.Label_OptionList1 + slotCount, string.Format(NTextManager.Instance.GetText(materialInfo.BuffDesc)));
             // Only the minimum value for the current slot count is shown. The upper bound is

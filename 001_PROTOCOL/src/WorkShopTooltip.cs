@@ -48,7 +48,7 @@ public class WorkShopTooltip
 
         double value = 0;
         string unit = string.Empty;
-        materialInfo.GetMinBuffValueAndUnit(slotInfo._optionCount, ref value, ref unit);
+        materialInfo.GetMinBuffValueAndUnit(slotInfo._optionCount, out value, out unit);
         _materialName.text = ValtaNix.NTextManager.Instance.GetText(itemDataInfo.Name);
         _buffName.text = ValtaNix.NTextManager.Instance.GetText(materialInfo.BuffDesc);
 

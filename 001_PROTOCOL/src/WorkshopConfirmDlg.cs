@@ -198,7 +198,7 @@ public class WorkshopConfirmDlg : UIForm
 
             double minBuffValue = 0;
             String unit = String.Empty;
-            materialInfo.GetMinBuffValueAndUnit((int)slotCount, ref minBuffValue, ref unit);
+            materialInfo.GetMinBuffValueAndUnit((int)slotCount, out minBuffValue, out unit);
 
             // Only the lower bound is known before crafting. A minimum of 5 with unit "%" shows
             // "5% ~ ?".

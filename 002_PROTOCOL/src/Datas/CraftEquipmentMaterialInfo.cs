@@ -202,7 +202,7 @@ public static class CraftEquipmentMaterialInfoDataExtensions
 	/// There is no null check here, so an out-of-range slot or an unknown buff throws instead of
 	/// returning a value.
 	/// </summary>
-	public static void GetMinBuffValueAndUnit(this Datas.CraftEquipmentMaterialInfoData data, int slot, ref double value, ref string unit)
+	public static void GetMinBuffValueAndUnit(this Datas.CraftEquipmentMaterialInfoData data, int slot, out double value, out string unit)
 	{
 		var buffData = data.GetBuffInfo (slot);
 		var stat = Datas.StatDefine.Find (buffData.GetStatKind (0));
