@@ -1416,7 +1416,7 @@ public class UIFormManager : MonoBehaviour
         isClosing = false;
     }
 
-    public void AllClose(string[] name)
+    public void AllClose(params string[] name)
     {
         List<UIForm> removeList = new List<UIForm>();
 
