@@ -11,7 +11,7 @@ public sealed class CHATROOMMEMBER : Table {
   public static CHATROOMMEMBER GetRootAsCHATROOMMEMBER(ByteBuffer _bb, CHATROOMMEMBER obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public CHATROOMMEMBER __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
-  public int UserID { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long UserID { get { int o = __offset(4); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int GuildNameLength { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
   public byte GetGuildName(int j) { int o = __offset(6); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetGuildNameBytes() { return __vector_as_arraysegment(6); }
@@ -24,7 +24,7 @@ public sealed class CHATROOMMEMBER : Table {
   public ArraySegment<byte>? GetLordNameBytes() { return __vector_as_arraysegment(12); }
 
   public static Offset<CHATROOMMEMBER> CreateCHATROOMMEMBER(FlatBufferBuilder builder,
-      int UserID = 0,
+      long UserID = 0,
       VectorOffset GuildNameOffset = default(VectorOffset),
       VectorOffset Lordname_Offset = default(VectorOffset),
       int LordImgId = 0,
@@ -39,7 +39,7 @@ public sealed class CHATROOMMEMBER : Table {
   }
 
   public static void StartCHATROOMMEMBER(FlatBufferBuilder builder) { builder.StartObject(5); }
-  public static void AddUserID(FlatBufferBuilder builder, int UserID) { builder.AddInt(0, UserID, 0); }
+  public static void AddUserID(FlatBufferBuilder builder, long UserID) { builder.AddLong(0, UserID, 0); }
   public static void AddGuildName(FlatBufferBuilder builder, VectorOffset GuildNameOffset) { builder.AddOffset(1, GuildNameOffset.Value, 0); }
   public static void AddLordname_(FlatBufferBuilder builder, VectorOffset Lordname_Offset) { builder.AddOffset(2, Lordname_Offset.Value, 0); }
   public static void AddLordImgId(FlatBufferBuilder builder, int LordImgId) { builder.AddInt(3, LordImgId, 0); }

@@ -11,7 +11,7 @@ public sealed class EQUIPMENT : Table {
   public static EQUIPMENT GetRootAsEQUIPMENT(ByteBuffer _bb, EQUIPMENT obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public EQUIPMENT __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
-  public int PlunderEquipID { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long PlunderEquipID { get { int o = __offset(4); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public byte State { get { int o = __offset(6); return o != 0 ? bb.Get(o + bb_pos) : (byte)0; } }
   public short Type { get { int o = __offset(8); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public short Grade { get { int o = __offset(10); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
@@ -32,7 +32,7 @@ public sealed class EQUIPMENT : Table {
   public int Option { get { int o = __offset(28); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<EQUIPMENT> CreateEQUIPMENT(FlatBufferBuilder builder,
-      int PlunderEquipID = 0,
+      long PlunderEquipID = 0,
       byte State = 0,
       short Type = 0,
       short Grade = 0,
@@ -63,7 +63,7 @@ public sealed class EQUIPMENT : Table {
   }
 
   public static void StartEQUIPMENT(FlatBufferBuilder builder) { builder.StartObject(13); }
-  public static void AddPlunderEquipID(FlatBufferBuilder builder, int PlunderEquipID) { builder.AddInt(0, PlunderEquipID, 0); }
+  public static void AddPlunderEquipID(FlatBufferBuilder builder, long PlunderEquipID) { builder.AddLong(0, PlunderEquipID, 0); }
   public static void AddState(FlatBufferBuilder builder, byte State) { builder.AddByte(1, State, 0); }
   public static void AddType(FlatBufferBuilder builder, short Type) { builder.AddShort(2, Type, 0); }
   public static void AddGrade(FlatBufferBuilder builder, short Grade) { builder.AddShort(3, Grade, 0); }

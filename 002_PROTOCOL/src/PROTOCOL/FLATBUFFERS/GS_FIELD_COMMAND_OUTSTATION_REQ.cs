@@ -26,7 +26,7 @@ public sealed class GS_FIELD_COMMAND_OUTSTATION_REQ : Table {
   public short PosY { get { int o = __offset(16); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public short CellX { get { int o = __offset(18); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public short CellY { get { int o = __offset(20); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
-  public int CARRIERID { get { int o = __offset(22); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long CARRIERID { get { int o = __offset(22); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int ForwardDeployTicketKind { get { int o = __offset(24); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ForwardDeployTicketCount { get { int o = __offset(26); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public sbyte Value12 { get { int o = __offset(28); return o != 0 ? bb.GetSbyte(o + bb_pos) : (sbyte)0; } }
@@ -57,7 +57,7 @@ public sealed class GS_FIELD_COMMAND_OUTSTATION_REQ : Table {
       short PosY = 0,
       short CellX = 0,
       short CellY = 0,
-      int CARRIERID = 0,
+      long CARRIERID = 0,
       int ForwardDeployTicketKind = 0,
       int ForwardDeployTicketCount = 0,
       sbyte Value12 = 0,
@@ -100,7 +100,7 @@ public sealed class GS_FIELD_COMMAND_OUTSTATION_REQ : Table {
   public static void AddPosY(FlatBufferBuilder builder, short PosY) { builder.AddShort(6, PosY, 0); }
   public static void AddCellX(FlatBufferBuilder builder, short CellX) { builder.AddShort(7, CellX, 0); }
   public static void AddCellY(FlatBufferBuilder builder, short CellY) { builder.AddShort(8, CellY, 0); }
-  public static void AddCARRIERID(FlatBufferBuilder builder, int CARRIERID) { builder.AddInt(9, CARRIERID, 0); }
+  public static void AddCARRIERID(FlatBufferBuilder builder, long CARRIERID) { builder.AddLong(9, CARRIERID, 0); }
   public static void AddForwardDeployTicketKind(FlatBufferBuilder builder, int ForwardDeployTicketKind) { builder.AddInt(10, ForwardDeployTicketKind, 0); }
   public static void AddForwardDeployTicketCount(FlatBufferBuilder builder, int ForwardDeployTicketCount) { builder.AddInt(11, ForwardDeployTicketCount, 0); }
   public static void AddValue12(FlatBufferBuilder builder, sbyte Value12) { builder.AddSbyte(12, Value12, 0); }

@@ -11,7 +11,7 @@ public sealed class GS_GUILD_SET_RANK_TAG_REQ : Table {
   public static GS_GUILD_SET_RANK_TAG_REQ GetRootAsGS_GUILD_SET_RANK_TAG_REQ(ByteBuffer _bb, GS_GUILD_SET_RANK_TAG_REQ obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public GS_GUILD_SET_RANK_TAG_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
-  public int GUILDID { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long GUILDID { get { int o = __offset(4); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int VectoroffsetRank1Length { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
   public int GetVectoroffsetRank1(int j) { int o = __offset(6); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
   public ArraySegment<byte>? GetVectoroffsetRank1Bytes() { return __vector_as_arraysegment(6); }
@@ -44,7 +44,7 @@ public sealed class GS_GUILD_SET_RANK_TAG_REQ : Table {
   public ArraySegment<byte>? GetRankTag5Bytes() { return __vector_as_arraysegment(24); }
 
   public static Offset<GS_GUILD_SET_RANK_TAG_REQ> CreateGS_GUILD_SET_RANK_TAG_REQ(FlatBufferBuilder builder,
-      int GUILDID = 0,
+      long GUILDID = 0,
       VectorOffset VectoroffsetRank1Offset = default(VectorOffset),
       VectorOffset VectoroffsetRank2Offset = default(VectorOffset),
       VectorOffset VectoroffsetRank3Offset = default(VectorOffset),
@@ -71,7 +71,7 @@ public sealed class GS_GUILD_SET_RANK_TAG_REQ : Table {
   }
 
   public static void StartGS_GUILD_SET_RANK_TAG_REQ(FlatBufferBuilder builder) { builder.StartObject(11); }
-  public static void AddGUILDID(FlatBufferBuilder builder, int GUILDID) { builder.AddInt(0, GUILDID, 0); }
+  public static void AddGUILDID(FlatBufferBuilder builder, long GUILDID) { builder.AddLong(0, GUILDID, 0); }
   public static void AddVectoroffsetRank1(FlatBufferBuilder builder, VectorOffset VectoroffsetRank1Offset) { builder.AddOffset(1, VectoroffsetRank1Offset.Value, 0); }
   public static void AddVectoroffsetRank2(FlatBufferBuilder builder, VectorOffset VectoroffsetRank2Offset) { builder.AddOffset(2, VectoroffsetRank2Offset.Value, 0); }
   public static void AddVectoroffsetRank3(FlatBufferBuilder builder, VectorOffset VectoroffsetRank3Offset) { builder.AddOffset(3, VectoroffsetRank3Offset.Value, 0); }

@@ -13,10 +13,10 @@ public sealed class GS_SHIP_REPAIR_REQ : Table {
 
   public int SelectShipIDs { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int MaxDurability { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int NeedFood { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int NeedIron { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int NeedOil { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int NeedSilver { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long NeedFood { get { int o = __offset(8); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public long NeedIron { get { int o = __offset(10); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public long NeedOil { get { int o = __offset(12); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
+  public long NeedSilver { get { int o = __offset(14); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public bool Value6 { get { int o = __offset(16); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
   public bool Value7 { get { int o = __offset(18); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
   public int ShipIDLength { get { int o = __offset(20); return o != 0 ? __vector_len(o) : 0; } }
@@ -26,10 +26,10 @@ public sealed class GS_SHIP_REPAIR_REQ : Table {
   public static Offset<GS_SHIP_REPAIR_REQ> CreateGS_SHIP_REPAIR_REQ(FlatBufferBuilder builder,
       int SelectShipIDs = 0,
       int MaxDurability = 0,
-      int NeedFood = 0,
-      int NeedIron = 0,
-      int NeedOil = 0,
-      int NeedSilver = 0,
+      long NeedFood = 0,
+      long NeedIron = 0,
+      long NeedOil = 0,
+      long NeedSilver = 0,
       bool Value6 = false,
       bool Value7 = false,
       VectorOffset ShipIDOffset = default(VectorOffset)) {
@@ -49,10 +49,10 @@ public sealed class GS_SHIP_REPAIR_REQ : Table {
   public static void StartGS_SHIP_REPAIR_REQ(FlatBufferBuilder builder) { builder.StartObject(9); }
   public static void AddSelectShipIDs(FlatBufferBuilder builder, int SelectShipIDs) { builder.AddInt(0, SelectShipIDs, 0); }
   public static void AddMaxDurability(FlatBufferBuilder builder, int MaxDurability) { builder.AddInt(1, MaxDurability, 0); }
-  public static void AddNeedFood(FlatBufferBuilder builder, int NeedFood) { builder.AddInt(2, NeedFood, 0); }
-  public static void AddNeedIron(FlatBufferBuilder builder, int NeedIron) { builder.AddInt(3, NeedIron, 0); }
-  public static void AddNeedOil(FlatBufferBuilder builder, int NeedOil) { builder.AddInt(4, NeedOil, 0); }
-  public static void AddNeedSilver(FlatBufferBuilder builder, int NeedSilver) { builder.AddInt(5, NeedSilver, 0); }
+  public static void AddNeedFood(FlatBufferBuilder builder, long NeedFood) { builder.AddLong(2, NeedFood, 0); }
+  public static void AddNeedIron(FlatBufferBuilder builder, long NeedIron) { builder.AddLong(3, NeedIron, 0); }
+  public static void AddNeedOil(FlatBufferBuilder builder, long NeedOil) { builder.AddLong(4, NeedOil, 0); }
+  public static void AddNeedSilver(FlatBufferBuilder builder, long NeedSilver) { builder.AddLong(5, NeedSilver, 0); }
   public static void AddValue6(FlatBufferBuilder builder, bool Value6) { builder.AddBool(6, Value6, false); }
   public static void AddValue7(FlatBufferBuilder builder, bool Value7) { builder.AddBool(7, Value7, false); }
   public static void AddShipID(FlatBufferBuilder builder, VectorOffset ShipIDOffset) { builder.AddOffset(8, ShipIDOffset.Value, 0); }

@@ -11,16 +11,16 @@ public sealed class GS_Ship_Init_Upgrade_Point_REQ : Table {
   public static GS_Ship_Init_Upgrade_Point_REQ GetRootAsGS_Ship_Init_Upgrade_Point_REQ(ByteBuffer _bb, GS_Ship_Init_Upgrade_Point_REQ obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public GS_Ship_Init_Upgrade_Point_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
-  public int UID { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long UID { get { int o = __offset(4); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public long SelectShipID { get { int o = __offset(6); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
-  public int Gold { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long Gold { get { int o = __offset(8); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int ShipUpgradeResetCost { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Value4 { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_Ship_Init_Upgrade_Point_REQ> CreateGS_Ship_Init_Upgrade_Point_REQ(FlatBufferBuilder builder,
-      int UID = 0,
+      long UID = 0,
       long SelectShipID = 0,
-      int Gold = 0,
+      long Gold = 0,
       int ShipUpgradeResetCost = 0,
       int Value4 = 0) {
     builder.StartObject(5);
@@ -33,9 +33,9 @@ public sealed class GS_Ship_Init_Upgrade_Point_REQ : Table {
   }
 
   public static void StartGS_Ship_Init_Upgrade_Point_REQ(FlatBufferBuilder builder) { builder.StartObject(5); }
-  public static void AddUID(FlatBufferBuilder builder, int UID) { builder.AddInt(0, UID, 0); }
+  public static void AddUID(FlatBufferBuilder builder, long UID) { builder.AddLong(0, UID, 0); }
   public static void AddSelectShipID(FlatBufferBuilder builder, long SelectShipID) { builder.AddLong(1, SelectShipID, 0); }
-  public static void AddGold(FlatBufferBuilder builder, int Gold) { builder.AddInt(2, Gold, 0); }
+  public static void AddGold(FlatBufferBuilder builder, long Gold) { builder.AddLong(2, Gold, 0); }
   public static void AddShipUpgradeResetCost(FlatBufferBuilder builder, int ShipUpgradeResetCost) { builder.AddInt(3, ShipUpgradeResetCost, 0); }
   public static void AddValue4(FlatBufferBuilder builder, int Value4) { builder.AddInt(4, Value4, 0); }
   public static Offset<GS_Ship_Init_Upgrade_Point_REQ> EndGS_Ship_Init_Upgrade_Point_REQ(FlatBufferBuilder builder) {
