@@ -14,10 +14,10 @@ public sealed class GS_CHAT_NATION_SEND_REQ : Table {
   public byte ECHATEQUIP { get { int o = __offset(4); return o != 0 ? bb.Get(o + bb_pos) : (byte)0; } }
   public int TalkV { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ParamLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetParam(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetParam(int j) { int o = __offset(8); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetParamBytes() { return __vector_as_arraysegment(8); }
   public int MessageLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetMessage(int j) { int o = __offset(10); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetMessage(int j) { int o = __offset(10); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetMessageBytes() { return __vector_as_arraysegment(10); }
 
   public static Offset<GS_CHAT_NATION_SEND_REQ> CreateGS_CHAT_NATION_SEND_REQ(FlatBufferBuilder builder,
@@ -38,10 +38,10 @@ public sealed class GS_CHAT_NATION_SEND_REQ : Table {
   public static void AddTalkV(FlatBufferBuilder builder, int TalkV) { builder.AddInt(1, TalkV, 0); }
   public static void AddParam(FlatBufferBuilder builder, VectorOffset ParamOffset) { builder.AddOffset(2, ParamOffset.Value, 0); }
   public static void AddMessage(FlatBufferBuilder builder, VectorOffset MessageOffset) { builder.AddOffset(3, MessageOffset.Value, 0); }
-  public static VectorOffset CreateParamVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartParamVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateMessageVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartMessageVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateParamVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartParamVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
+  public static VectorOffset CreateMessageVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartMessageVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static Offset<GS_CHAT_NATION_SEND_REQ> EndGS_CHAT_NATION_SEND_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_CHAT_NATION_SEND_REQ>(o);

@@ -14,7 +14,7 @@ public sealed class GS_GUILD_DETAILINFO_REQ : Table {
   public sbyte EGUILDDETAILBYID { get { int o = __offset(4); return o != 0 ? bb.GetSbyte(o + bb_pos) : (sbyte)0; } }
   public long GuildUID { get { int o = __offset(6); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int SearchGuildNameLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetSearchGuildName(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetSearchGuildName(int j) { int o = __offset(8); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetSearchGuildNameBytes() { return __vector_as_arraysegment(8); }
 
   public static Offset<GS_GUILD_DETAILINFO_REQ> CreateGS_GUILD_DETAILINFO_REQ(FlatBufferBuilder builder,
@@ -32,8 +32,8 @@ public sealed class GS_GUILD_DETAILINFO_REQ : Table {
   public static void AddEGUILDDETAILBYID(FlatBufferBuilder builder, sbyte EGUILDDETAILBYID) { builder.AddSbyte(0, EGUILDDETAILBYID, 0); }
   public static void AddGuildUID(FlatBufferBuilder builder, long GuildUID) { builder.AddLong(1, GuildUID, 0); }
   public static void AddSearchGuildName(FlatBufferBuilder builder, VectorOffset SearchGuildNameOffset) { builder.AddOffset(2, SearchGuildNameOffset.Value, 0); }
-  public static VectorOffset CreateSearchGuildNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartSearchGuildNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateSearchGuildNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartSearchGuildNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static Offset<GS_GUILD_DETAILINFO_REQ> EndGS_GUILD_DETAILINFO_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_GUILD_DETAILINFO_REQ>(o);

@@ -11,11 +11,11 @@ public sealed class GS_GUILD_INVITE_REQ : Table {
   public static GS_GUILD_INVITE_REQ GetRootAsGS_GUILD_INVITE_REQ(ByteBuffer _bb, GS_GUILD_INVITE_REQ obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public GS_GUILD_INVITE_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
-  public int GuildID { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long GuildID { get { int o = __offset(4); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public long Uid { get { int o = __offset(6); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
 
   public static Offset<GS_GUILD_INVITE_REQ> CreateGS_GUILD_INVITE_REQ(FlatBufferBuilder builder,
-      int GuildID = 0,
+      long GuildID = 0,
       long Uid = 0) {
     builder.StartObject(2);
     GS_GUILD_INVITE_REQ.AddUid(builder, Uid);
@@ -24,7 +24,7 @@ public sealed class GS_GUILD_INVITE_REQ : Table {
   }
 
   public static void StartGS_GUILD_INVITE_REQ(FlatBufferBuilder builder) { builder.StartObject(2); }
-  public static void AddGuildID(FlatBufferBuilder builder, int GuildID) { builder.AddInt(0, GuildID, 0); }
+  public static void AddGuildID(FlatBufferBuilder builder, long GuildID) { builder.AddLong(0, GuildID, 0); }
   public static void AddUid(FlatBufferBuilder builder, long Uid) { builder.AddLong(1, Uid, 0); }
   public static Offset<GS_GUILD_INVITE_REQ> EndGS_GUILD_INVITE_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -12,48 +12,40 @@ public sealed class GS_GUILD_LIST_REQ : Table {
   public GS_GUILD_LIST_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int CurPage { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int MasterNameVectorBlockLength { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetMasterNameVectorBlock(int j) { int o = __offset(6); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetMasterNameVectorBlockBytes() { return __vector_as_arraysegment(6); }
-  public int GuildNameVectorBlockLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetGuildNameVectorBlock(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetGuildNameVectorBlockBytes() { return __vector_as_arraysegment(8); }
-  public int GuildNameLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetGuildName(int j) { int o = __offset(10); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetGuildNameBytes() { return __vector_as_arraysegment(10); }
-  public int MasterNameLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetMasterName(int j) { int o = __offset(12); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetMasterNameBytes() { return __vector_as_arraysegment(12); }
+  public int MasterNameLength { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
+  public byte GetMasterName(int j) { int o = __offset(6); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
+  public ArraySegment<byte>? GetMasterNameBytes() { return __vector_as_arraysegment(6); }
+  public int GuildNameLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
+  public byte GetGuildName(int j) { int o = __offset(8); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
+  public ArraySegment<byte>? GetGuildNameBytes() { return __vector_as_arraysegment(8); }
+  public sbyte Value3 { get { int o = __offset(10); return o != 0 ? bb.GetSbyte(o + bb_pos) : (sbyte)0; } }
+  public sbyte Value4 { get { int o = __offset(12); return o != 0 ? bb.GetSbyte(o + bb_pos) : (sbyte)0; } }
 
   public static Offset<GS_GUILD_LIST_REQ> CreateGS_GUILD_LIST_REQ(FlatBufferBuilder builder,
       int CurPage = 0,
-      VectorOffset MasterNameVectorBlockOffset = default(VectorOffset),
-      VectorOffset GuildNameVectorBlockOffset = default(VectorOffset),
+      VectorOffset MasterNameOffset = default(VectorOffset),
       VectorOffset GuildNameOffset = default(VectorOffset),
-      VectorOffset MasterNameOffset = default(VectorOffset)) {
+      sbyte Value3 = 0,
+      sbyte Value4 = 0) {
     builder.StartObject(5);
-    GS_GUILD_LIST_REQ.AddMasterName(builder, MasterNameOffset);
     GS_GUILD_LIST_REQ.AddGuildName(builder, GuildNameOffset);
-    GS_GUILD_LIST_REQ.AddGuildNameVectorBlock(builder, GuildNameVectorBlockOffset);
-    GS_GUILD_LIST_REQ.AddMasterNameVectorBlock(builder, MasterNameVectorBlockOffset);
+    GS_GUILD_LIST_REQ.AddMasterName(builder, MasterNameOffset);
     GS_GUILD_LIST_REQ.AddCurPage(builder, CurPage);
+    GS_GUILD_LIST_REQ.AddValue4(builder, Value4);
+    GS_GUILD_LIST_REQ.AddValue3(builder, Value3);
     return GS_GUILD_LIST_REQ.EndGS_GUILD_LIST_REQ(builder);
   }
 
   public static void StartGS_GUILD_LIST_REQ(FlatBufferBuilder builder) { builder.StartObject(5); }
   public static void AddCurPage(FlatBufferBuilder builder, int CurPage) { builder.AddInt(0, CurPage, 0); }
-  public static void AddMasterNameVectorBlock(FlatBufferBuilder builder, VectorOffset MasterNameVectorBlockOffset) { builder.AddOffset(1, MasterNameVectorBlockOffset.Value, 0); }
-  public static void AddGuildNameVectorBlock(FlatBufferBuilder builder, VectorOffset GuildNameVectorBlockOffset) { builder.AddOffset(2, GuildNameVectorBlockOffset.Value, 0); }
-  public static void AddGuildName(FlatBufferBuilder builder, VectorOffset GuildNameOffset) { builder.AddOffset(3, GuildNameOffset.Value, 0); }
-  public static void AddMasterName(FlatBufferBuilder builder, VectorOffset MasterNameOffset) { builder.AddOffset(4, MasterNameOffset.Value, 0); }
-  public static VectorOffset CreateMasterNameVectorBlockVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartMasterNameVectorBlockVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateGuildNameVectorBlockVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartGuildNameVectorBlockVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateGuildNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartGuildNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateMasterNameVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartMasterNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static void AddMasterName(FlatBufferBuilder builder, VectorOffset MasterNameOffset) { builder.AddOffset(1, MasterNameOffset.Value, 0); }
+  public static void AddGuildName(FlatBufferBuilder builder, VectorOffset GuildNameOffset) { builder.AddOffset(2, GuildNameOffset.Value, 0); }
+  public static void AddValue3(FlatBufferBuilder builder, sbyte Value3) { builder.AddSbyte(3, Value3, 0); }
+  public static void AddValue4(FlatBufferBuilder builder, sbyte Value4) { builder.AddSbyte(4, Value4, 0); }
+  public static VectorOffset CreateMasterNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartMasterNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
+  public static VectorOffset CreateGuildNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartGuildNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static Offset<GS_GUILD_LIST_REQ> EndGS_GUILD_LIST_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_GUILD_LIST_REQ>(o);

@@ -12,48 +12,32 @@ public sealed class GS_TRADECITY_TAX_SET_REQ : Table {
   public GS_TRADECITY_TAX_SET_REQ __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int CurTradeCityKind { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int TradeItemKindVectorLength { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetTradeItemKindVector(int j) { int o = __offset(6); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetTradeItemKindVectorBytes() { return __vector_as_arraysegment(6); }
-  public int TaxVectorLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetTaxVector(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetTaxVectorBytes() { return __vector_as_arraysegment(8); }
-  public int TaxLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetTax(int j) { int o = __offset(10); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetTaxBytes() { return __vector_as_arraysegment(10); }
-  public int TradeItemKindLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetTradeItemKind(int j) { int o = __offset(12); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetTradeItemKindBytes() { return __vector_as_arraysegment(12); }
+  public int TradeItemKindLength { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
+  public int GetTradeItemKind(int j) { int o = __offset(6); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public ArraySegment<byte>? GetTradeItemKindBytes() { return __vector_as_arraysegment(6); }
+  public int TaxLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
+  public int GetTax(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public ArraySegment<byte>? GetTaxBytes() { return __vector_as_arraysegment(8); }
 
   public static Offset<GS_TRADECITY_TAX_SET_REQ> CreateGS_TRADECITY_TAX_SET_REQ(FlatBufferBuilder builder,
       int CurTradeCityKind = 0,
-      VectorOffset TradeItemKindVectorOffset = default(VectorOffset),
-      VectorOffset TaxVectorOffset = default(VectorOffset),
-      VectorOffset TaxOffset = default(VectorOffset),
-      VectorOffset TradeItemKindOffset = default(VectorOffset)) {
-    builder.StartObject(5);
-    GS_TRADECITY_TAX_SET_REQ.AddTradeItemKind(builder, TradeItemKindOffset);
+      VectorOffset TradeItemKindOffset = default(VectorOffset),
+      VectorOffset TaxOffset = default(VectorOffset)) {
+    builder.StartObject(3);
     GS_TRADECITY_TAX_SET_REQ.AddTax(builder, TaxOffset);
-    GS_TRADECITY_TAX_SET_REQ.AddTaxVector(builder, TaxVectorOffset);
-    GS_TRADECITY_TAX_SET_REQ.AddTradeItemKindVector(builder, TradeItemKindVectorOffset);
+    GS_TRADECITY_TAX_SET_REQ.AddTradeItemKind(builder, TradeItemKindOffset);
     GS_TRADECITY_TAX_SET_REQ.AddCurTradeCityKind(builder, CurTradeCityKind);
     return GS_TRADECITY_TAX_SET_REQ.EndGS_TRADECITY_TAX_SET_REQ(builder);
   }
 
-  public static void StartGS_TRADECITY_TAX_SET_REQ(FlatBufferBuilder builder) { builder.StartObject(5); }
+  public static void StartGS_TRADECITY_TAX_SET_REQ(FlatBufferBuilder builder) { builder.StartObject(3); }
   public static void AddCurTradeCityKind(FlatBufferBuilder builder, int CurTradeCityKind) { builder.AddInt(0, CurTradeCityKind, 0); }
-  public static void AddTradeItemKindVector(FlatBufferBuilder builder, VectorOffset TradeItemKindVectorOffset) { builder.AddOffset(1, TradeItemKindVectorOffset.Value, 0); }
-  public static void AddTaxVector(FlatBufferBuilder builder, VectorOffset TaxVectorOffset) { builder.AddOffset(2, TaxVectorOffset.Value, 0); }
-  public static void AddTax(FlatBufferBuilder builder, VectorOffset TaxOffset) { builder.AddOffset(3, TaxOffset.Value, 0); }
-  public static void AddTradeItemKind(FlatBufferBuilder builder, VectorOffset TradeItemKindOffset) { builder.AddOffset(4, TradeItemKindOffset.Value, 0); }
-  public static VectorOffset CreateTradeItemKindVectorVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartTradeItemKindVectorVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateTaxVectorVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartTaxVectorVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateTaxVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartTaxVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static void AddTradeItemKind(FlatBufferBuilder builder, VectorOffset TradeItemKindOffset) { builder.AddOffset(1, TradeItemKindOffset.Value, 0); }
+  public static void AddTax(FlatBufferBuilder builder, VectorOffset TaxOffset) { builder.AddOffset(2, TaxOffset.Value, 0); }
   public static VectorOffset CreateTradeItemKindVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartTradeItemKindVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreateTaxVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static void StartTaxVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_TRADECITY_TAX_SET_REQ> EndGS_TRADECITY_TAX_SET_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_TRADECITY_TAX_SET_REQ>(o);

@@ -19,7 +19,7 @@ public sealed class GS_WORK_FIELD_RETURN_REQ : Table {
   public short StartCellY { get { int o = __offset(14); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public short EndCellX { get { int o = __offset(16); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public short EndCellY { get { int o = __offset(18); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
-  public int Gold { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public long Gold { get { int o = __offset(20); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int CheckInvenItemNum { get { int o = __offset(22); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public long RallyID { get { int o = __offset(24); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
 
@@ -32,15 +32,15 @@ public sealed class GS_WORK_FIELD_RETURN_REQ : Table {
       short StartCellY = 0,
       short EndCellX = 0,
       short EndCellY = 0,
-      int Gold = 0,
+      long Gold = 0,
       int CheckInvenItemNum = 0,
       long RallyID = 0) {
     builder.StartObject(11);
     GS_WORK_FIELD_RETURN_REQ.AddRallyID(builder, RallyID);
+    GS_WORK_FIELD_RETURN_REQ.AddGold(builder, Gold);
     GS_WORK_FIELD_RETURN_REQ.AddValue3(builder, Value3);
     GS_WORK_FIELD_RETURN_REQ.AddShipGroupID(builder, ShipGroupID);
     GS_WORK_FIELD_RETURN_REQ.AddCheckInvenItemNum(builder, CheckInvenItemNum);
-    GS_WORK_FIELD_RETURN_REQ.AddGold(builder, Gold);
     GS_WORK_FIELD_RETURN_REQ.AddItemCount(builder, ItemCount);
     GS_WORK_FIELD_RETURN_REQ.AddItemKind(builder, ItemKind);
     GS_WORK_FIELD_RETURN_REQ.AddEndCellY(builder, EndCellY);
@@ -59,7 +59,7 @@ public sealed class GS_WORK_FIELD_RETURN_REQ : Table {
   public static void AddStartCellY(FlatBufferBuilder builder, short StartCellY) { builder.AddShort(5, StartCellY, 0); }
   public static void AddEndCellX(FlatBufferBuilder builder, short EndCellX) { builder.AddShort(6, EndCellX, 0); }
   public static void AddEndCellY(FlatBufferBuilder builder, short EndCellY) { builder.AddShort(7, EndCellY, 0); }
-  public static void AddGold(FlatBufferBuilder builder, int Gold) { builder.AddInt(8, Gold, 0); }
+  public static void AddGold(FlatBufferBuilder builder, long Gold) { builder.AddLong(8, Gold, 0); }
   public static void AddCheckInvenItemNum(FlatBufferBuilder builder, int CheckInvenItemNum) { builder.AddInt(9, CheckInvenItemNum, 0); }
   public static void AddRallyID(FlatBufferBuilder builder, long RallyID) { builder.AddLong(10, RallyID, 0); }
   public static Offset<GS_WORK_FIELD_RETURN_REQ> EndGS_WORK_FIELD_RETURN_REQ(FlatBufferBuilder builder) {
