@@ -2761,6 +2761,7 @@ namespace DEFINE
             SUCCOR = 38,
             TRADE_SUPPLY = 39,
             TRANSPORT = 40,
+            PERSONALDEFENSE = 41,
         }
 
         public enum eFIELD_ISLE_STATUS
@@ -3175,6 +3176,15 @@ namespace DEFINE
             TELEPORT = 52,
             eIT_FEED = 53,
             eIT_USE_EXP_UP = 54,
+            SUPPORTREPAIR = 55,
+        }
+
+        /// <summary>Item types under the names that item checks compare with a plain number.</summary>
+        public static class ITEM_TYPE
+        {
+            public const int BUFF = (int)eITEM_TYPE.ITEM_TYPE_BUFF;
+            public const int MATERIAL = (int)eITEM_TYPE.ITEM_TYPE_MATERIAL;
+            public const int SUPPORTREPAIR = (int)eITEM_TYPE.SUPPORTREPAIR;
         }
 
         public enum eITEM_USE_TYPE
@@ -4780,7 +4790,9 @@ namespace DEFINE
 
         public enum BattleStepType
         {
-            BST_MAX = 0,
+            BST_READY = 0,
+            BST_TROOP_ATTACK = 1,
+            BST_MAX = 2,
         }
 
         public enum eTUTORIAL
@@ -4815,6 +4827,9 @@ namespace DEFINE
             PLASMA_CANON = 108,
             SHIP = 109,
             DEFENSE = 110,
+            BUNKER = 63,
+            SHIP_YARD = 7,
+            RECRUIT = 111,
         }
 
         public enum eMOVE_TYPE
@@ -4976,6 +4991,7 @@ namespace DEFINE
             UNDER_BUNKER = TERRITORY_BUNKER,
             SHIP_FACTORY_3 = 100,
             STARPORT = 101,
+            IB_RS = 102,
         }
 
         public enum eUNLINK_STATUS
@@ -5041,9 +5057,9 @@ namespace DEFINE
             FASTMOVE = 0,
         }
 
-        public enum COMMAND_TYPE
+        public static class COMMAND_TYPE
         {
-            PERSONALDEFENSE = 0,
+            public const byte PERSONALDEFENSE = (byte)eFIELD_COMMAND_TYPE.PERSONALDEFENSE;
         }
 
         public enum eFIELD_MOVE_OCCUPATION
@@ -5116,7 +5132,7 @@ namespace DEFINE
 
         public enum ePointUse
         {
-            TURN_MAX = 0,
+            TURN_MAX = 4,
         }
 
         public enum eGUILD_RANK
@@ -5158,9 +5174,9 @@ namespace DEFINE
             BUNKER = 0,
         }
 
-        public enum DisableMenu1
+        public static class DisableMenu1
         {
-            Mission = 0,
+            public const int Mission = 0;
         }
 
         public enum eTERRITORY_BUILDING_KIND

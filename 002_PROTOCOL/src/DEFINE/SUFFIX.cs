@@ -1,8 +1,8 @@
 // Written from its callers: only the members they read.
 namespace DEFINE
 {
-    public enum eBUILDING_TYPE
+    public enum SUFFIX
     {
-        IB_RS = 0,
+        DIALOG_CASTLEINFO = Recycler.KIND_OBJ.CastleInfoDlg,
     }
 }
