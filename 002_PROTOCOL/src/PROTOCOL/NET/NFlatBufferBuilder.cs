@@ -32,7 +32,7 @@ namespace FlatBuffers
         /// taken as the callers pass it; neither they nor the answers' handlers show what it
         /// switches, so it changes nothing here. Returns false when the packet could not be sent.
         /// </summary>
-        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<object> makeBody, bool option = false) where T : Table
+        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<object> makeBody, bool withErrMessage = false) where T : Table
         {
             lock (s_lock)
             {
@@ -50,9 +50,9 @@ namespace FlatBuffers
             }
         }
 
-        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<Offset<T>> makeBody, bool option = false) where T : Table
+        public static bool SendBytes<T>(ePACKET_ID sendId, ePACKET_ID recvId, Func<Offset<T>> makeBody, bool withErrMessage = false) where T : Table
         {
-            return SendBytes<T>(sendId, recvId, () => (object)makeBody(), option);
+            return SendBytes<T>(sendId, recvId, () => (object)makeBody(), withErrMessage);
         }
 
         /// <summary>
