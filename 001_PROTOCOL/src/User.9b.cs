@@ -262,4 +262,21 @@ public partial class User
 	{
 		return m_DicSquadronBunkerInfo.Count;
 	}
+
+	/// <summary>
+	/// The user's weakest ship by the order TerritoryController.GetWeakestShipController uses
+	/// (WeakCompareShip), or null without ships.
+	/// </summary>
+	public Ship GetWeakestShip()
+	{
+		Ship weakestShip = null;
+		foreach (Ship ship in _dicShipInfo.Values)
+		{
+			if (ship == null)
+				continue;
+			if (weakestShip == null || weakestShip.WeakCompareShip(ship))
+				weakestShip = ship;
+		}
+		return weakestShip;
+	}
 }
