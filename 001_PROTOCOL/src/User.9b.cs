@@ -279,4 +279,29 @@ public partial class User
 		}
 		return weakestShip;
 	}
+
+	/// <summary>
+	/// The legendary emperors fall in order: KillEmperorKind is the monster kind of the last one
+	/// killed, and the next to challenge is the one after it (KillEmperorKind + 1).
+	/// </summary>
+	public void OnKillEmperor(int monsterKind)
+	{
+		if (monsterKind > KillEmperorKind)
+			KillEmperorKind = monsterKind;
+	}
+
+	public bool AlreadyClearEmperor(int emperorKind)
+	{
+		Datas.LegendEmperorInfoData emperor = Datas.LegendEmperorInfo.Find(emperorKind);
+		return emperor != null && emperor.MonsterKind <= KillEmperorKind;
+	}
+
+	/// <summary>
+	/// An emperor past the next one in order cannot be challenged yet.
+	/// </summary>
+	public bool NotReadyToChallenge(int emperorKind)
+	{
+		Datas.LegendEmperorInfoData emperor = Datas.LegendEmperorInfo.Find(emperorKind);
+		return emperor == null || emperor.MonsterKind > KillEmperorKind + 1;
+	}
 }
