@@ -565,6 +565,19 @@ public class UIForm : MonoBehaviour
     }
 
     /// <summary>
+    /// Sets pCallBack as the click handler of the object under pEnum (the headup icons' handlers
+    /// take the clicked object).
+    /// </summary>
+    protected void BindEvent(Enum pEnum, UIEventListener.VoidDelegate pCallBack)
+    {
+        Transform pTrans = this.GetTransform(pEnum);
+        if (null == pTrans)
+            return;
+
+        UIEventListener.Get(pTrans.gameObject).onClick = pCallBack;
+    }
+
+    /// <summary>
     /// As BindEvent&lt;T&gt;(pEnum, pCallBack), on the ComponentIdx-th T of the control (the
     /// first is 0).
     /// </summary>
@@ -655,6 +668,26 @@ public class UIForm : MonoBehaviour
         {
             return null;
         }
+    }
+
+    // The same lookups by the index the enum stands for, for the forms that pass (int)Components.X.
+    protected Transform GetTransform(int index)
+    {
+        if (this._usedTransArray == null || index < 0 || index >= this._usedTransArray.Count)
+            return null;
+        return this._usedTransArray[index];
+    }
+
+    protected T GetControl<T>(int index) where T : Component
+    {
+        Transform trans = this.GetTransform(index);
+        return null == trans ? null : trans.GetComponent<T>();
+    }
+
+    protected GameObject GetGameObject(int index)
+    {
+        Transform trans = this.GetTransform(index);
+        return null == trans ? null : trans.gameObject;
     }
 
     protected T GetControl<T>(Enum pEnum) where T : Component

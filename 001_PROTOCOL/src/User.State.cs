@@ -32,4 +32,5 @@ public partial class User
 	{
 		return NrTSingleton<Territory>.Instance.GetFieldWorkUICount() < GetFleetsMaxCount();
 	}
+
 }
