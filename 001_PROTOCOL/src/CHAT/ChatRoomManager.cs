@@ -11,6 +11,8 @@ namespace CHAT
 	public class ChatRoomManager : NrTSingleton<ChatRoomManager>
 	{
 		Dictionary<string, NewCntInfo> _personalChats = null;
+		Dictionary<long, ChatRoom> _chatRooms = new Dictionary<long, ChatRoom>();
+		Dictionary<long, ChatRoom_Initial> _chatRoomInits = new Dictionary<long, ChatRoom_Initial>();
 
 		private ChatRoomManager()
 		{
@@ -71,11 +73,55 @@ namespace CHAT
 		}
 
 		/// <summary>
+		/// The group room with that id, or null when none is known.
+		/// </summary>
+		public ChatRoom FindChatRoom(long chatRoomID)
+		{
+			ChatRoom room;
+			_chatRooms.TryGetValue(chatRoomID, out room);
+			return room;
+		}
+
+		/// <summary>
+		/// The room list's entry for that room, or null when none is known.
+		/// </summary>
+		public ChatRoom_Initial GetChatRoom_Init(long chatRoomID)
+		{
+			ChatRoom_Initial init;
+			_chatRoomInits.TryGetValue(chatRoomID, out init);
+			return init;
+		}
+
+		/// <summary>
+		/// A user joined a group room: the room gets the member (the room is made when not known yet),
+		/// and the room list's entry counts it.
+		/// </summary>
+		public void NfyMemberJoin(long chatRoomID, PROTOCOL.FLATBUFFERS.CHATROOMMEMBER member)
+		{
+			if (member == null)
+				return;
+
+			ChatRoom room = FindChatRoom(chatRoomID);
+			if (room == null)
+			{
+				room = new ChatRoom(chatRoomID);
+				_chatRooms.Add(chatRoomID, room);
+			}
+			room.AddMember(new ChatRoomMember(member));
+
+			ChatRoom_Initial init = GetChatRoom_Init(chatRoomID);
+			if (init != null)
+				init.memberCount = room.ChatRoomMembers.Count;
+		}
+
+		/// <summary>
 		/// Forgets the conversations; the next look reads them again.
 		/// </summary>
 		public void Clear()
 		{
 			_personalChats = null;
+			_chatRooms.Clear();
+			_chatRoomInits.Clear();
 		}
 	}
 }
