@@ -20,8 +20,8 @@ public sealed class GS_CAVE_UNIT_CONVERSION_REQ : Table {
       long UID = 0,
       VectorOffset Value1Offset = default(VectorOffset)) {
     builder.StartObject(2);
-    GS_CAVE_UNIT_CONVERSION_REQ.AddValue1(builder, Value1Offset);
     GS_CAVE_UNIT_CONVERSION_REQ.AddUID(builder, UID);
+    GS_CAVE_UNIT_CONVERSION_REQ.AddValue1(builder, Value1Offset);
     return GS_CAVE_UNIT_CONVERSION_REQ.EndGS_CAVE_UNIT_CONVERSION_REQ(builder);
   }
 

@@ -24,8 +24,8 @@ public sealed class GS_FIELD_MOVE_ISLE_REQ : Table {
       long Gold = 0,
       int Num = 0) {
     builder.StartObject(5);
-    GS_FIELD_MOVE_ISLE_REQ.AddNum(builder, Num);
     GS_FIELD_MOVE_ISLE_REQ.AddGold(builder, Gold);
+    GS_FIELD_MOVE_ISLE_REQ.AddNum(builder, Num);
     GS_FIELD_MOVE_ISLE_REQ.AddMoveItemKind(builder, MoveItemKind);
     GS_FIELD_MOVE_ISLE_REQ.AddCellY(builder, CellY);
     GS_FIELD_MOVE_ISLE_REQ.AddCellX(builder, CellX);

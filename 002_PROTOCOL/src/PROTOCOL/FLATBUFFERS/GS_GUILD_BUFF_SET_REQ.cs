@@ -22,8 +22,8 @@ public sealed class GS_GUILD_BUFF_SET_REQ : Table {
       short CellX = 0,
       short CellY = 0) {
     builder.StartObject(4);
-    GS_GUILD_BUFF_SET_REQ.AddBuffkind(builder, Buffkind);
     GS_GUILD_BUFF_SET_REQ.AddGUILDID(builder, GUILDID);
+    GS_GUILD_BUFF_SET_REQ.AddBuffkind(builder, Buffkind);
     GS_GUILD_BUFF_SET_REQ.AddCellY(builder, CellY);
     GS_GUILD_BUFF_SET_REQ.AddCellX(builder, CellX);
     return GS_GUILD_BUFF_SET_REQ.EndGS_GUILD_BUFF_SET_REQ(builder);

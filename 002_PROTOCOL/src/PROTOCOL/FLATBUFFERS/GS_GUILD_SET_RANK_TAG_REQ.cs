@@ -56,6 +56,7 @@ public sealed class GS_GUILD_SET_RANK_TAG_REQ : Table {
       VectorOffset RankTag4Offset = default(VectorOffset),
       VectorOffset RankTag5Offset = default(VectorOffset)) {
     builder.StartObject(11);
+    GS_GUILD_SET_RANK_TAG_REQ.AddGUILDID(builder, GUILDID);
     GS_GUILD_SET_RANK_TAG_REQ.AddRankTag5(builder, RankTag5Offset);
     GS_GUILD_SET_RANK_TAG_REQ.AddRankTag4(builder, RankTag4Offset);
     GS_GUILD_SET_RANK_TAG_REQ.AddRankTag3(builder, RankTag3Offset);
@@ -66,7 +67,6 @@ public sealed class GS_GUILD_SET_RANK_TAG_REQ : Table {
     GS_GUILD_SET_RANK_TAG_REQ.AddVectoroffsetRank3(builder, VectoroffsetRank3Offset);
     GS_GUILD_SET_RANK_TAG_REQ.AddVectoroffsetRank2(builder, VectoroffsetRank2Offset);
     GS_GUILD_SET_RANK_TAG_REQ.AddVectoroffsetRank1(builder, VectoroffsetRank1Offset);
-    GS_GUILD_SET_RANK_TAG_REQ.AddGUILDID(builder, GUILDID);
     return GS_GUILD_SET_RANK_TAG_REQ.EndGS_GUILD_SET_RANK_TAG_REQ(builder);
   }
 

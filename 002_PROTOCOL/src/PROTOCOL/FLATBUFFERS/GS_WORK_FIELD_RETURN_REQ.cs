@@ -37,10 +37,10 @@ public sealed class GS_WORK_FIELD_RETURN_REQ : Table {
       long RallyID = 0) {
     builder.StartObject(11);
     GS_WORK_FIELD_RETURN_REQ.AddRallyID(builder, RallyID);
+    GS_WORK_FIELD_RETURN_REQ.AddGold(builder, Gold);
     GS_WORK_FIELD_RETURN_REQ.AddValue3(builder, Value3);
     GS_WORK_FIELD_RETURN_REQ.AddShipGroupID(builder, ShipGroupID);
     GS_WORK_FIELD_RETURN_REQ.AddCheckInvenItemNum(builder, CheckInvenItemNum);
-    GS_WORK_FIELD_RETURN_REQ.AddGold(builder, Gold);
     GS_WORK_FIELD_RETURN_REQ.AddItemCount(builder, ItemCount);
     GS_WORK_FIELD_RETURN_REQ.AddItemKind(builder, ItemKind);
     GS_WORK_FIELD_RETURN_REQ.AddEndCellY(builder, EndCellY);
