@@ -1,5 +1,6 @@
 /// <summary>
-/// What the item screens ask of the territory: the resources an item adds, and whether a shield item may be used.
+/// What the item and sale screens ask of the territory: the resources an item or a sale adds against the depot,
+/// and whether a shield item may be used.
 /// </summary>
 public partial class Territory
 {
@@ -34,5 +35,18 @@ public partial class Territory
 	public bool IsUseShieldItem()
 	{
 		return GetShieldRestrictionRemainTime() <= 0;
+	}
+
+	/// <summary>
+	/// True when adding those amounts would take any resource past what the depot at its level holds.
+	/// </summary>
+	public bool IsOverResouce(long food, long iron, long oil, long silver)
+	{
+		Datas.DepotInfoData depotInfo = Datas.DepotInfo.Find(GetBuildLevelFromKind(9));
+		User user = NrTSingleton<User>.Instance;
+		return user.Food + food > depotInfo.MaxFood
+			|| user.Iron + iron > depotInfo.MaxIron
+			|| user.Oil + oil > depotInfo.MaxOil
+			|| user.Silver + silver > depotInfo.MaxSilver;
 	}
 }

@@ -9,7 +9,7 @@ namespace CHAT
 	/// </summary>
 	public class ChatRoomMember
 	{
-		public int UserID;
+		public long UserID;
 		public string GuildName;
 		public string LordName;
 		public int LordImgID;
