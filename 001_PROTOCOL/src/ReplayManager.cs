@@ -55,11 +55,7 @@ public class ReplayManager : MonoBehaviour
 	{
 		Instance = this;
 		if (objectManager == null)
-		{
-			objectManager = GetComponent<ReplayObjectManager>();
-			if (objectManager == null)
-				objectManager = gameObject.AddComponent<ReplayObjectManager>();
-		}
+			objectManager = new ReplayObjectManager();
 		AudioManager.Instance.Stop_AMB_BGM();
 		AudioManager.Instance.PlayBGM("bgm_replay", 1);
 	}
