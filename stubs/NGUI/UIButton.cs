@@ -153,7 +153,10 @@ public class UIToggle : MonoBehaviour
 		}
 	}
 
-	public void Set(bool state)
+	public void Set(bool state) { Set(state, true); }
+
+	/// <summary>Sets the state; the change handlers run only when notify is set.</summary>
+	public void Set(bool state, bool notify)
 	{
 		if (!mStarted)
 		{
@@ -173,6 +176,7 @@ public class UIToggle : MonoBehaviour
 		}
 		mIsActive = state;
 		if (activeSprite != null) activeSprite.alpha = state ? 1f : 0f;
+		if (!notify) return;
 		UIToggle prev = current;
 		current = this;
 		EventDelegate.Execute(onChange);
