@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Text;
+using CHAT;
 using ValtaNix;
 
 public class ChatRoomMemberDlg : UIForm 

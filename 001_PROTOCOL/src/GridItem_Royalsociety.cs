@@ -47,12 +47,12 @@ public class GridItem_Royalsociety : InfinityGridItem
         // Maps each group to its RoyalSocietyDlg menu page. A group missing here throws
         // KeyNotFoundException in SetGridData and OnClick.
         orders = new Dictionary<Datas.RoyalsocietyGroup, int>() {
-            { Datas.RoyalsocietyGroup.REIGN , (int)RoyalSocietyDlg.eMenuType.MENU_REIGN },
-            { Datas.RoyalsocietyGroup.SHIP , (int)RoyalSocietyDlg.eMenuType.MENU_SHIP },
-            { Datas.RoyalsocietyGroup.BATTLE , (int)RoyalSocietyDlg.eMenuType.MENU_COMBAT },
-            { Datas.RoyalsocietyGroup.ECONOMY , (int)RoyalSocietyDlg.eMenuType.MENU_ECONOMY },
-            { Datas.RoyalsocietyGroup.ARMAMENTS , (int)RoyalSocietyDlg.eMenuType.MENU_ARMAMENTS },
-            { Datas.RoyalsocietyGroup.WAR , (int)RoyalSocietyDlg.eMenuType.MENU_WAR }
+            { Datas.RoyalsocietyGroup.REIGN , (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_REIGN_INDEX },
+            { Datas.RoyalsocietyGroup.SHIP , (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_SHIP_INDEX },
+            { Datas.RoyalsocietyGroup.BATTLE , (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_BATTLE_INDEX },
+            { Datas.RoyalsocietyGroup.ECONOMY , (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_ECONOMY_INDEX },
+            { Datas.RoyalsocietyGroup.ARMAMENTS , (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_MUNITIONS_INDEX },
+            { Datas.RoyalsocietyGroup.WAR , (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_MILITARY_INDEX }
         };
     }
 
@@ -217,27 +217,27 @@ public class GridItem_Royalsociety : InfinityGridItem
             case Datas.RoyalsocietyGroup.REIGN:
                 _OpenTreeDlg(Datas.RoyalsocietyGroup.REIGN, NTextManager.Instance.GetText("ROYALSOCIETY_CATEGORY_REIGN"));
                 // This sets the same page OnClick already stored.
-                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.eMenuType.MENU_REIGN;
+                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_REIGN_INDEX;
                 AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_royal_society_book", AudioManager.ePlayType.FORCE); break;
             case Datas.RoyalsocietyGroup.SHIP:
                 _OpenTreeDlg(Datas.RoyalsocietyGroup.SHIP, NTextManager.Instance.GetText("ROYALSOCIETY_CATEGORY_SHIP"));
-                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.eMenuType.MENU_SHIP;
+                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_SHIP_INDEX;
                 AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_royal_society_book", AudioManager.ePlayType.FORCE); break;
             case Datas.RoyalsocietyGroup.BATTLE:
                 _OpenTreeDlg(Datas.RoyalsocietyGroup.BATTLE, NTextManager.Instance.GetText("ROYALSOCIETY_CATEGORY_BATTLE"));
-                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.eMenuType.MENU_COMBAT;
+                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_BATTLE_INDEX;
                 AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_royal_society_book", AudioManager.ePlayType.FORCE); break;
             case Datas.RoyalsocietyGroup.ECONOMY:
                 _OpenTreeDlg(Datas.RoyalsocietyGroup.ECONOMY, NTextManager.Instance.GetText("ROYALSOCIETY_CATEGORY_ECONOMY"));
-                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.eMenuType.MENU_ECONOMY;
+                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_ECONOMY_INDEX;
                 AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_royal_society_book", AudioManager.ePlayType.FORCE); break;
             case Datas.RoyalsocietyGroup.ARMAMENTS:
                 _OpenTreeDlg(Datas.RoyalsocietyGroup.ARMAMENTS, NTextManager.Instance.GetText("ROYALSOCIETY_CATEGORY_MUNITIONS"));
-                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.eMenuType.MENU_ARMAMENTS;
+                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_MUNITIONS_INDEX;
                 AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_royal_society_book", AudioManager.ePlayType.FORCE); break;
             case Datas.RoyalsocietyGroup.WAR:
                 _OpenTreeDlg(Datas.RoyalsocietyGroup.WAR, NTextManager.Instance.GetText("ROYALSOCIETY_CATEGORY_WAR"));
-                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.eMenuType.MENU_WAR;
+                RoyalSocietyDlg._lastpage = (int)RoyalSocietyDlg.CategoryIndex.CATEGORY_MILITARY_INDEX;
                 AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_royal_society_book", AudioManager.ePlayType.FORCE); break;
         }
         yield return YieldInstructionCache.WaitForSeconds(0.1f);

@@ -363,12 +363,12 @@ public class MainWorkerDlg : UIForm
 	{
 		base.UIUpdate();
 		// The first frame only finds MainTopDlg. Timers start updating on a later frame, and only
-		// while the top bar is in SHOW.
+		// while the top bar is on the territory stage.
 		if (null == _mtdlg)
 		{
 			_mtdlg = UIFormManager.Instance.FindUIForm<MainTopDlg>("MainTopDlg");
 		}
-		else if (_mtdlg.GetMainTopStage() == eMainTopStage.SHOW)
+		else if (_mtdlg.GetMainTopStage() == MainTopDlg.eMAINTOP_STAGE.eMAINTOP_STAGE_TERRITORY)
 		{
 			for (int i = 0; i < _WorkCommandController.Length; i++)
 			{

@@ -1171,7 +1171,7 @@ public static class PublicUIMethod
         }
 
         // Read before any dialog is shown. The worker dialog is shown only on the default stage.
-        bool isDefaultStage = topDlg.GetMainTopStage() == MainTopDlg.MainTopStage.Default;
+        bool isDefaultStage = topDlg.GetMainTopStage() == MainTopDlg.eMAINTOP_STAGE.eMAINTOP_STAGE_TERRITORY;
 
         if (enable)
         {

@@ -586,7 +586,7 @@ namespace PROTOCOL
                     MainFieldSelectDlg mainFieldSelectDlg = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>();
                     if( mainFieldSelectDlg )
                     {
-                        MainFieldSelector_Carrier carrierSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>( (int)MainFieldSelectDlg.FIELD_SELECTOR.FIELD_SELECTOR_CARRIER );
+                        MainFieldSelector_Carrier carrierSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>( (int)MainFieldSelectDlg.Selector.Carrier );
                         if( carrierSelector != null )
                             carrierSelector.CarrierHeadupUpdate( true );
                     }

@@ -308,7 +308,7 @@ namespace PROTOCOL
                 // neither opened nor refreshed, even if it is visible.
                 if (dlg != null)
                 {
-                    if (dlg.GetPopupType() == TradeCityRecommendPopupDlg.EPopupType.AddItemShipStock)
+                    if (dlg.GetPopupType() == TradeCityRecommendPopupDlg.PopupType.ShipStockMode)
                         dlg.CalcAddItemShipStockMode();
                 }
                 else if (wareHouseCityInfoDlg == null ||
@@ -602,7 +602,7 @@ namespace PROTOCOL
                 {
                     var mainFieldSelectUI = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>("MainFieldSelectDlg", "UI Root");
                     // The select window is reopened only when it is on the main field selector.
-                    if (mainFieldSelectUI != null && mainFieldSelectUI.selector == MainFieldSelectDlg.eSELECTOR.MAIN_FIELD)
+                    if (mainFieldSelectUI != null && mainFieldSelectUI.selector == MainFieldSelectDlg.Selector.TradeCity)
                         mainFieldSelectUI.ReOpen();
                 }
             }
