@@ -1,0 +1,84 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Rally replay helpers of phase 2: the per-participant fleet data, the wait for the held scene
+/// load, the bombing hits on the participants' shown ships, and hiding the head-up parts.
+/// </summary>
+public partial class ReplayManager_2Phase : MonoBehaviour
+{
+    /// <summary>
+    /// Splits one side's ships by their owner (each rally participant, in order of first
+    /// appearance): m_ResultShipsDataList gets all the participant's ships, and the dummy list the
+    /// ships shown for it on screen, at most ReplayBattle.iRallyMaxShipPlateCount.
+    /// </summary>
+    void MakeRallyData(bool isAlly, List<BattleManager.Result.Ship> ships)
+    {
+        List<ReplayRallyShipData> datas = isAlly ? m_RallyAllyShipsData : m_RallyEnemyShipsData;
+        List<List<BattleManager.Result.Ship>> dummies = isAlly ? m_RallyAllyShipsDummy : m_RallyEnemyShipsDummy;
+        datas.Clear();
+        dummies.Clear();
+
+        Dictionary<long, int> ownerIndex = new Dictionary<long, int>();
+        foreach (BattleManager.Result.Ship ship in ships)
+        {
+            long owner = ship.combatShip.m_lordUid;
+            int index;
+            if (!ownerIndex.TryGetValue(owner, out index))
+            {
+                index = datas.Count;
+                ownerIndex[owner] = index;
+                datas.Add(new ReplayRallyShipData());
+                dummies.Add(new List<BattleManager.Result.Ship>());
+            }
+            datas[index].m_ResultShipsDataList.Add(ship);
+            if (dummies[index].Count < ReplayBattle.iRallyMaxShipPlateCount)
+                dummies[index].Add(ship);
+        }
+    }
+
+    /// <summary>
+    /// Waits until the load of the phase scene has started, lets it activate, and waits until it
+    /// has finished.
+    /// </summary>
+    IEnumerator CheckPrepareSceneLoadEnd()
+    {
+        while (!m_IsPrepareSceneLoadStart)
+            yield return null;
+
+        if (ReplayManager.Instance.nextSceneRequest != null)
+            ReplayManager.Instance.nextSceneRequest.allowSceneActivation = true;
+
+        while (!m_IsPrepareSceneLoadEnd)
+            yield return null;
+    }
+
+    /// <summary>Every participant's shown ship of the side takes its bombing hit after its own random delay.</summary>
+    void ApplyBombingShipDamageRally(bool isAlly)
+    {
+        List<ReplayRallyShipData> datas = isAlly ? m_RallyAllyShipsData : m_RallyEnemyShipsData;
+        foreach (ReplayRallyShipData data in datas)
+        {
+            Util.Do(data.m_CurDataReplayShip, q => MonoBehaviourInvoke.Invoke(q, q.HitBombing, UnityEngine.Random.Range(0f, 0.5f)));
+        }
+    }
+
+    void HideTurnUI()
+    {
+        if (replayHeadUpDlg != null)
+            replayHeadUpDlg.HideTurnGauge();
+    }
+
+    void HideSideInfo()
+    {
+        if (replayHeadUpDlg != null)
+            replayHeadUpDlg.HideSideInfo();
+    }
+
+    public void HideHeadUpDlg()
+    {
+        if (replayHeadUpDlg != null)
+            replayHeadUpDlg.Hide();
+    }
+}
