@@ -14,6 +14,10 @@ public partial class ReplayManager_2Phase : MonoBehaviour
         public const float antiaircraftGunStartTimeRandomRange = 1.0f;
         /// <summary>How long one burst of anti-aircraft fire shows.</summary>
         public const float antiaircraftGunDuration = 1.5f;
+        /// <summary>When the ally air raid starts after the bombing begins.</summary>
+        public const float allyAircraftDelayTime = 0.0f;
+        /// <summary>When the enemy air raid starts, a second after the ally's so they don't overlap.</summary>
+        public const float enemyAircraftDelayTime = 1.0f;
     }
 
     /// <summary>One rally participant's fleet: its ships' results, and the ship that stands for it on screen.</summary>

@@ -81,4 +81,54 @@ public partial class ReplayManager_2Phase : MonoBehaviour
         if (replayHeadUpDlg != null)
             replayHeadUpDlg.Hide();
     }
+    /// <summary>
+    /// The air raids of both sides and the answering anti-aircraft fire: each side's raid starts
+    /// after its own delay (a skipped turn shows none), and the ships under a raid fire back 3 s
+    /// after it starts. Ends when the bombing has ended (OnBombingEnd) and one turn gap has passed.
+    /// </summary>
+    IEnumerator AttackShipToAircraft(BattleManager.Result.PerTurn turnData0AAtoDS, BattleManager.Result.PerTurn turnData1DAtoAS)
+    {
+        yield return StartCoroutine(AttackShipToAircraft(turnData0AAtoDS, turnData1DAtoAS,
+            () => ShotAntiaircraftGun(turnData1DAtoAS.GetAlly(m_lAllyUID).ships),
+            () => ShotAntiaircraftGun(turnData0AAtoDS.GetEnemy(m_lAllyUID).ships)));
+    }
+
+    /// <summary>As AttackShipToAircraft, with each participant's shown ship firing for its fleet.</summary>
+    IEnumerator AttackShipToAircraftRally(BattleManager.Result.PerTurn turnData0AAtoDS, BattleManager.Result.PerTurn turnData1DAtoAS)
+    {
+        yield return StartCoroutine(AttackShipToAircraft(turnData0AAtoDS, turnData1DAtoAS,
+            () => ShotAntiaircraftGunRally(m_RallyAllyShipsData),
+            () => ShotAntiaircraftGunRally(m_RallyEnemyShipsData)));
+    }
+
+    IEnumerator AttackShipToAircraft(BattleManager.Result.PerTurn turnData0AAtoDS, BattleManager.Result.PerTurn turnData1DAtoAS,
+        System.Action allyShipsFire, System.Action enemyShipsFire)
+    {
+        if (replayHeadUpDlg != null)
+            replayHeadUpDlg.ShowSituationPopupMessage();
+
+        if (!turnData0AAtoDS.isSkiped)
+        {
+            MonoBehaviourInvoke.Invoke(this, () =>
+            {
+                m_CurReplayScenePhase2Data.allyAircraftPlates.StartAircraftAnimation(turnData0AAtoDS);
+            }, Consts.allyAircraftDelayTime);
+            MonoBehaviourInvoke.Invoke(this, enemyShipsFire, Consts.allyAircraftDelayTime + 3.0f);
+        }
+        if (!turnData1DAtoAS.isSkiped)
+        {
+            MonoBehaviourInvoke.Invoke(this, () =>
+            {
+                m_CurReplayScenePhase2Data.enemyAircaftPlates.StartAircraftAnimation(turnData1DAtoAS);
+            }, Consts.enemyAircraftDelayTime);
+            MonoBehaviourInvoke.Invoke(this, allyShipsFire, Consts.enemyAircraftDelayTime + 3.0f);
+        }
+
+        while (m_NextReplayPhase2Type == EReplayPhase2Type.eTypeAircraftBombing)
+        {
+            yield return null;
+        }
+
+        yield return YieldInstructionCache.WaitForSeconds(m_fGapTimeNextTurn);
+    }
 }
