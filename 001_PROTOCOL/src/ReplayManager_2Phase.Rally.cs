@@ -131,4 +131,20 @@ public partial class ReplayManager_2Phase : MonoBehaviour
 
         yield return YieldInstructionCache.WaitForSeconds(m_fGapTimeNextTurn);
     }
+    /// <summary>Shows the side panels with the given ships of each side as they stand at the phase start.</summary>
+    void SetSideInfo(List<CombatShip> allyShips, List<CombatShip> enemyShips)
+    {
+        if (replayHeadUpDlg == null)
+            return;
+
+        BattleUser ally = new BattleUser();
+        ally.m_uid = m_PhaseStartAlly != null ? m_PhaseStartAlly.m_uid : m_lAllyUID;
+        ally.m_ListShips = allyShips;
+        BattleUser enemy = new BattleUser();
+        enemy.m_uid = m_PhaseStartEnemy != null ? m_PhaseStartEnemy.m_uid : 0;
+        enemy.m_ListShips = enemyShips;
+
+        replayHeadUpDlg.InitSideInfo(DEFINE.GameDefine.ReplayStep.PHASE_2, ally, enemy);
+        replayHeadUpDlg.ShowSideInfo();
+    }
 }
