@@ -262,4 +262,46 @@ public partial class User
 	{
 		return m_DicSquadronBunkerInfo.Count;
 	}
+
+	/// <summary>
+	/// The user's weakest ship by the order TerritoryController.GetWeakestShipController uses
+	/// (WeakCompareShip), or null without ships.
+	/// </summary>
+	public Ship GetWeakestShip()
+	{
+		Ship weakestShip = null;
+		foreach (Ship ship in _dicShipInfo.Values)
+		{
+			if (ship == null)
+				continue;
+			if (weakestShip == null || weakestShip.WeakCompareShip(ship))
+				weakestShip = ship;
+		}
+		return weakestShip;
+	}
+
+	/// <summary>
+	/// The legendary emperors fall in order: KillEmperorKind is the monster kind of the last one
+	/// killed, and the next to challenge is the one after it (KillEmperorKind + 1).
+	/// </summary>
+	public void OnKillEmperor(int monsterKind)
+	{
+		if (monsterKind > KillEmperorKind)
+			KillEmperorKind = monsterKind;
+	}
+
+	public bool AlreadyClearEmperor(int emperorKind)
+	{
+		Datas.LegendEmperorInfoData emperor = Datas.LegendEmperorInfo.Find(emperorKind);
+		return emperor != null && emperor.MonsterKind <= KillEmperorKind;
+	}
+
+	/// <summary>
+	/// An emperor past the next one in order cannot be challenged yet.
+	/// </summary>
+	public bool NotReadyToChallenge(int emperorKind)
+	{
+		Datas.LegendEmperorInfoData emperor = Datas.LegendEmperorInfo.Find(emperorKind);
+		return emperor == null || emperor.MonsterKind > KillEmperorKind + 1;
+	}
 }
