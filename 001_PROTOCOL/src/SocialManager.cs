@@ -210,4 +210,31 @@ public class SocialManager
     {
         return Dradevo.Auth.IsLoggedIn();
     }
+
+    /// <summary>
+    /// Opens the platform's customer service page for the player's lord.
+    /// </summary>
+    public void ShowCustomerService()
+    {
+        Dradevo.Auth.ShowCustomerServiceByUI(NrTSingleton<User>.Instance.LordName, string.Empty, string.Empty, result =>
+        {
+            if (!result.Success)
+                NDream.WDebug.FLogWarning("ShowCustomerService failed: " + result.ErrorMessage);
+        });
+    }
+
+    /// <summary>
+    /// A copy of the texture scaled to width x height (bilinear samples), for posting a capture.
+    /// </summary>
+    public UnityEngine.Texture2D ResizeTexture(UnityEngine.Texture2D source, int width, int height)
+    {
+        UnityEngine.Texture2D result = new UnityEngine.Texture2D(width, height, source.format, false);
+        for (int y = 0; y < height; ++y)
+        {
+            for (int x = 0; x < width; ++x)
+                result.SetPixel(x, y, source.GetPixelBilinear((x + 0.5f) / width, (y + 0.5f) / height));
+        }
+        result.Apply();
+        return result;
+    }
 }
