@@ -115,3 +115,31 @@ public partial class Territory
             plate.ReleaseObject();
     }
 }
+
+/// <summary>
+/// The territory's capacities: missiles the factory can hold, ships the dock and bunker can keep.
+/// </summary>
+public partial class Territory
+{
+    /// <summary>
+    /// The missile stock the factory allows before buffs: its level's Value0, as the meal place's
+    /// Value0 caps the troops.
+    /// </summary>
+    public int TotalMissileGetMax()
+    {
+        return (int)PublicMethod.GetCurrentBuildingMaxAmount(DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY, 0);
+    }
+
+    /// <summary>
+    /// The player keeps as many ships as the dock (building 7, Value3) and the open bunker slots
+    /// hold.
+    /// </summary>
+    public bool DoesHaveShipMax()
+    {
+        int capacity = GetUnderBunkerOpenSlotCount();
+        Datas.BuildingInfoData dock = Datas.BuildingInfo.Find(7, GetBuildLevelFromKind(7));
+        if (dock != null)
+            capacity += (int)dock.Value3;
+        return ShipDic.Count >= capacity;
+    }
+}
