@@ -628,7 +628,7 @@ public class GuildMarketDlg : UIForm {
 
         // Free and paid refreshes send the same request. Which one applies is not decided on the
         // client.
-        NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_REFRESH_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SHOP_REFRESH_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SHOP_REFRESH_ACK, funcFbs, waitResponse: true);
+        NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_REFRESH_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SHOP_REFRESH_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SHOP_REFRESH_ACK, funcFbs, true);
     }
 
     // 슬롯 구매처리...
@@ -671,7 +671,7 @@ public class GuildMarketDlg : UIForm {
                 return data;
             };
 
-            NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_PURCHASE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SHOP_PURCHASE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SHOP_PURCHASE_ACK, funcFbs, waitResponse: true);
+            NFlatBufferBuilder.SendBytes<GS_GUILD_SHOP_PURCHASE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SHOP_PURCHASE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_SHOP_PURCHASE_ACK, funcFbs, true);
         }
     }
 

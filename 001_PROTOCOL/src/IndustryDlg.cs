@@ -1226,7 +1226,7 @@ public class IndustryDlg : UIForm
 	private void OnClick_Confirm()
 	{
 		// The screen returns to material setting right after sending, without waiting for a reply.
-		NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_STATE_UPDATE_REQ>(ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_REQ, ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_ACK, () => GS_EQUIPMENT_STATE_UPDATE_REQ.CreateGS_EQUIPMENT_STATE_UPDATE_REQ(NFlatBufferBuilder.FBB, _equipmentInfo._id, 0), isInfinity: true);
+		NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_STATE_UPDATE_REQ>(ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_REQ, ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_ACK, () => GS_EQUIPMENT_STATE_UPDATE_REQ.CreateGS_EQUIPMENT_STATE_UPDATE_REQ(NFlatBufferBuilder.FBB, _equipmentInfo._id, 0), true);
 		uiState = eUIState.MATERIAL_SETTING;
 		ResetMaterial();
 		UpdateButtons();

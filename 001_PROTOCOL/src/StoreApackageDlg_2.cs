@@ -1080,7 +1080,7 @@ public class StoreApackageDlg_2 : UIForm
     /// </summary>
     public static void ResponseMainShopInfo(Network.WAS.Response response)
     {
-        if (response == null || response.ResultCode != Network.WAS.RESULT.SUCCESS)
+        if (response == null || response.ResultCode != Network.WAS.ErrorCode.Success)
         {
             PublicUIMethod.ShowLoadingSpin(false);
             User.Instance.ReleaseLockPurchase();

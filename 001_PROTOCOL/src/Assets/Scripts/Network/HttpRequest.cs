@@ -54,7 +54,7 @@ public class HttpRequest
 		MailPackageInfoRequest request = new MailPackageInfoRequest();
 		request.UserId = NrTSingleton<User>.Instance.UID;
 		request.CashPackKind = cashPackKind;
-		request.Language = (int)NrTSingleton<Language>.Instance.GetLanguage();
+		request.Language = NrTSingleton<Language>.Instance.GetLanguageCode();
 		Post(request, onFail, onSuccess);
 	}
 
@@ -84,6 +84,192 @@ public class HttpRequest
 	{
 		Send(new HttpRequestMessage(HttpMethod.Get, Url("Profile/" + path)), onFail,
 			response => response.Content.ReadAsByteArrayAsync().ContinueWith(bytes => onSuccess(bytes.Result)));
+	}
+
+	/// <summary>
+	/// Set when the language changes, so the next requests tell the web server the new land code.
+	/// </summary>
+	public static bool GChangeLandCode;
+
+	/// <summary>
+	/// The four main shop lists; each answer goes to StoreApackageDlg_2.ResponseMainShopInfo,
+	/// which rebuilds the shop once all four have come (a failure hands it null).
+	/// </summary>
+	public void RequestShopInfo(Action<Response> onReceive = null)
+	{
+		ShopInfoRequest request = new ShopInfoRequest();
+		request.GameServerId = GameServerID();
+		Ask<ShopInfoResponse>(request, onReceive ?? StoreApackageDlg_2.ResponseMainShopInfo);
+	}
+
+	public void RequestShopPackageInfo(Action<Response> onReceive = null)
+	{
+		ShopCustomizedPackageInfoRequest request = new ShopCustomizedPackageInfoRequest();
+		request.GameServerId = GameServerID();
+		request.Language = NrTSingleton<Language>.Instance.GetLanguageCode();
+		Ask<ShopCustomizedPackageInfoResponse>(request, onReceive ?? StoreApackageDlg_2.ResponseMainShopInfo);
+	}
+
+	public void RequestShopGoldInfo(Action<Response> onReceive = null)
+	{
+		ShopGoldInfoRequest request = new ShopGoldInfoRequest();
+		request.GameServerId = GameServerID();
+		request.Language = NrTSingleton<Language>.Instance.GetLanguageCode();
+		Ask<ShopGoldInfoResponse>(request, onReceive ?? StoreApackageDlg_2.ResponseMainShopInfo);
+	}
+
+	public void RequestShopPeriodPackageInfo(Action<Response> onReceive = null)
+	{
+		ShopPeriodPackageInfoRequest request = new ShopPeriodPackageInfoRequest();
+		request.GameServerId = GameServerID();
+		request.Language = NrTSingleton<Language>.Instance.GetLanguageCode();
+		Ask<ShopPeriodPackageInfoResponse>(request, onReceive ?? StoreApackageDlg_2.ResponseMainShopInfo);
+	}
+
+	public void RequestShopPopupInfo(Action<Response> onReceive = null)
+	{
+		ShopPopupInfoRequest request = new ShopPopupInfoRequest();
+		request.GameServerId = GameServerID();
+		request.Language = NrTSingleton<Language>.Instance.GetLanguageCode();
+		Ask<ShopPopupInfoResponse>(request, onReceive);
+	}
+
+	public void RequestShopPopupAppearSet(int packageKind, bool isPurchaseCoolTime, Action<Response> onReceive = null)
+	{
+		ShopPopupAppearSetRequest request = new ShopPopupAppearSetRequest();
+		request.GameServerId = GameServerID();
+		request.PackageKind = packageKind;
+		request.IsPurchaseCoolTime = isPurchaseCoolTime;
+		Ask<ShopPopupAppearSetResponse>(request, onReceive);
+	}
+
+	public void RequestProductInfo(Action<Response> onReceive = null)
+	{
+		Ask<ShopInAppInfoResponse>(new ShopInAppInfoRequest(), onReceive);
+	}
+
+	public void RequestPurchasePriceInfo(Action<Response> onReceive = null)
+	{
+		Ask<PurchasePriceInfoResponse>(new PurchasePriceInfoRequest(), onReceive);
+	}
+
+	public void RequestFirstPurchaseRewardInfo(Action<Response> onReceive = null)
+	{
+		ShopFirstPurchaseRewardInfoRequest request = new ShopFirstPurchaseRewardInfoRequest();
+		request.GameServerId = GameServerID();
+		request.Language = NrTSingleton<Language>.Instance.GetLanguageCode();
+		Ask<ShopFirstPurchaseRewardInfoResponse>(request, onReceive);
+	}
+
+	public void RequestPeriodPackageReward(Action<Response> onReceive = null)
+	{
+		PeriodPackageRewardRequest request = new PeriodPackageRewardRequest();
+		request.UserKey = NrTSingleton<User>.Instance.UID;
+		request.GameServerId = GameServerID();
+		Ask<PeriodPackageRewardResponse>(request, onReceive);
+	}
+
+	public void RequestBonusPackageRewardInfo(Action<Response> onReceive = null)
+	{
+		BonusPackageRewardInfoRequest request = new BonusPackageRewardInfoRequest();
+		request.UserKey = NrTSingleton<User>.Instance.UID;
+		request.GameServerId = GameServerID();
+		Ask<BonusPackageRewardInfoResponse>(request, onReceive);
+	}
+
+	public void RequestPromotionGameInfoUpdate(Action<Response> onReceive = null)
+	{
+		PromotionGameInfoUpdateRequest request = new PromotionGameInfoUpdateRequest();
+		request.ServerID = GameServerID();
+		request.UserSN = NrTSingleton<User>.Instance.UID;
+		request.UserKey = request.UserSN.ToString();
+		Ask<Response>(request, onReceive);
+	}
+
+	/// <summary>
+	/// Asks the web server to verify a store payment. Only the server's answer decides the
+	/// purchase: no answer, an error status or an unreadable answer reports eFail.
+	/// </summary>
+	public void RequestShopPurchase(string productCode, string paymentKey, bool restore, Action<PurchaseStatus, string> onReceive)
+	{
+		PurchaseInAppQARequest request = new PurchaseInAppQARequest();
+		request.productId = productCode;
+		request.PaymentKey = paymentKey;
+		request.Restore = restore;
+		FillPurchase(request);
+		Ask<PurchaseInAppResponse>(request, response =>
+		{
+			if (onReceive == null)
+				return;
+			PurchaseInAppResponse answer = response as PurchaseInAppResponse;
+			if (answer == null || answer.ResultCode != ErrorCode.Success)
+				onReceive(PurchaseStatus.eFail, paymentKey);
+			else
+				onReceive(answer.Status, answer.PaymentKey);
+		});
+	}
+
+	/// <summary>
+	/// Claims the bonus of a package shop; like a purchase, only the server's answer counts.
+	/// </summary>
+	public void RequestBonusPurchase(string shopId, bool restore, Action<PurchaseStatus, string> onReceive = null)
+	{
+		PurchasePackageBonusRequest request = new PurchasePackageBonusRequest();
+		request.shopId = shopId;
+		request.Restore = restore;
+		FillPurchase(request);
+		Ask<PurchasePackageBonusResponse>(request, response =>
+		{
+			if (onReceive == null)
+				return;
+			PurchasePackageBonusResponse answer = response as PurchasePackageBonusResponse;
+			if (answer == null || answer.ResultCode != ErrorCode.Success)
+				onReceive(PurchaseStatus.eFail, shopId);
+			else
+				onReceive(answer.Status, answer.shopId);
+		});
+	}
+
+	private static void FillPurchase(PurchaseInAppRequest request)
+	{
+		request.UserId = NrTSingleton<User>.Instance.UID;
+		request.SN = request.UserId;
+		request.UserKey = request.UserId;
+		request.ServerID = GameServerID();
+		request.Language = NrTSingleton<Language>.Instance.GetLanguageCode();
+	}
+
+	private static int GameServerID()
+	{
+		return NrTSingleton<LoginStageWorker>.Instance.GetRecentConnectGameServerID();
+	}
+
+	/// <summary>
+	/// Posts the request and hands the answer, read as TResponse, to onReceive; a failed request
+	/// or an unreadable answer hands it null.
+	/// </summary>
+	private void Ask<TResponse>(Request request, Action<Response> onReceive) where TResponse : Response
+	{
+		if (request.UserId == 0)
+			request.UserId = NrTSingleton<User>.Instance.UID;
+		Post(request, (message, error) =>
+		{
+			if (onReceive != null)
+				onReceive(null);
+		}, text =>
+		{
+			if (onReceive == null)
+				return;
+			TResponse response = null;
+			try
+			{
+				response = MiniJsonHelper.Deserialize<TResponse>(text);
+			}
+			catch (Exception)
+			{
+			}
+			onReceive(response);
+		});
 	}
 
 	private static string Url(string api)

@@ -932,6 +932,10 @@ namespace Assets.Scripts.Network.WAS
     }
 
     //-------------------------
+    public class PurchasePriceInfoRequest : Request
+    {
+    }
+
     public class PurchasePriceInfoResponse : Response
     {
         public PurchasePriceInfoResponse()
