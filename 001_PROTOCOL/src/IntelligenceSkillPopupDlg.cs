@@ -196,7 +196,7 @@ public class IntelligenceSkillPopupDlg : UIForm
 		// Builder callback handed to SendBytes; the request carries only the skill kind.
 		Func<object> OnSendCB = delegate()
 		{
-			GS_ACTIVE_SKILL_USE_REQ req = GS_ACTIVE_SKILL_USE_REQ.CreateGS_ACTIVE_SKILL_USE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, kind);
+			var req = GS_ACTIVE_SKILL_USE_REQ.CreateGS_ACTIVE_SKILL_USE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, kind);
 
 			return req;
 		};

@@ -93,7 +93,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		{
 			NFlatBufferBuilder.SendBytes<GS_TRADECITY_GET_REQ>(ePACKET_ID.GS_TRADECITY_GET_REQ, ePACKET_ID.GS_TRADECITY_GET_ACK, delegate
 			{
-				GS_TRADECITY_GET_REQ gS_TRADECITY_GET_REQ = GS_TRADECITY_GET_REQ.CreateGS_TRADECITY_GET_REQ(NFlatBufferBuilder.FBB, 1);
+				var gS_TRADECITY_GET_REQ = GS_TRADECITY_GET_REQ.CreateGS_TRADECITY_GET_REQ(NFlatBufferBuilder.FBB, 1);
 				return gS_TRADECITY_GET_REQ;
 			});
 			return;
@@ -478,7 +478,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		{
 			NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ>(ePACKET_ID.GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ, ePACKET_ID.GS_FIELD_COMMAND_WITHDRAW_TRADE_ACK, delegate
 			{
-				GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ gS_FIELD_COMMAND_WITHDRAW_TRADE_REQ = GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ.CreateGS_FIELD_COMMAND_WITHDRAW_TRADE_REQ(NFlatBufferBuilder.FBB, selectInfo.shipGroupIDX, selectInfo.start_cell_X, selectInfo.start_cell_Y, selectInfo.end_cell_X, selectInfo.end_cell_Y, selectInfo.value1);
+				var gS_FIELD_COMMAND_WITHDRAW_TRADE_REQ = GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ.CreateGS_FIELD_COMMAND_WITHDRAW_TRADE_REQ(NFlatBufferBuilder.FBB, selectInfo.shipGroupIDX, selectInfo.start_cell_X, selectInfo.start_cell_Y, selectInfo.end_cell_X, selectInfo.end_cell_Y, selectInfo.value1);
 				return gS_FIELD_COMMAND_WITHDRAW_TRADE_REQ;
 			});
 		}, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), delegate
@@ -515,7 +515,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		}
 		NFlatBufferBuilder.SendBytes<GS_TRADE_ITEM_GET_REQ>(ePACKET_ID.GS_TRADE_ITEM_GET_REQ, ePACKET_ID.GS_TRADE_ITEM_GET_ACK, delegate
 		{
-			GS_TRADE_ITEM_GET_REQ gS_TRADE_ITEM_GET_REQ = GS_TRADE_ITEM_GET_REQ.CreateGS_TRADE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX);
+			var gS_TRADE_ITEM_GET_REQ = GS_TRADE_ITEM_GET_REQ.CreateGS_TRADE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX);
 			return gS_TRADE_ITEM_GET_REQ;
 		});
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
@@ -550,7 +550,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		}
 		NFlatBufferBuilder.SendBytes<GS_SHIPGROUP_TRADE_GET_REQ>(ePACKET_ID.GS_SHIPGROUP_TRADE_GET_REQ, ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK, delegate
 		{
-			GS_SHIPGROUP_TRADE_GET_REQ gS_SHIPGROUP_TRADE_GET_REQ = GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX, 1);
+			var gS_SHIPGROUP_TRADE_GET_REQ = GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX, 1);
 			return gS_SHIPGROUP_TRADE_GET_REQ;
 		});
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
@@ -668,7 +668,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		NFlatBufferBuilder.SendBytes<GS_TRADECITY_TROOP_CANCLE_REQ>(ePACKET_ID.GS_TRADECITY_TROOP_CANCLE_REQ, ePACKET_ID.GS_TRADECITY_TROOP_CANCLE_ACK, delegate
 		{
 			// RallyID is read when the packet body is built, not when the click happened.
-			GS_TRADECITY_TROOP_CANCLE_REQ gS_TRADECITY_TROOP_CANCLE_REQ = GS_TRADECITY_TROOP_CANCLE_REQ.CreateGS_TRADECITY_TROOP_CANCLE_REQ(NFlatBufferBuilder.FBB, tradeCity.RallyID, selectCityKind);
+			var gS_TRADECITY_TROOP_CANCLE_REQ = GS_TRADECITY_TROOP_CANCLE_REQ.CreateGS_TRADECITY_TROOP_CANCLE_REQ(NFlatBufferBuilder.FBB, tradeCity.RallyID, selectCityKind);
 			return gS_TRADECITY_TROOP_CANCLE_REQ;
 		});
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");

@@ -168,7 +168,7 @@ public class MariTutorial : NrTSingleton<MariTutorial>
 		// at that moment.
 		Func<object> func = () =>
 		{
-			PROTOCOL.FLATBUFFERS.GS_USERINFO_TUTORIAL_SET_REQ obj = PROTOCOL.FLATBUFFERS.GS_USERINFO_TUTORIAL_SET_REQ.CreateGS_USERINFO_TUTORIAL_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
+			var obj = PROTOCOL.FLATBUFFERS.GS_USERINFO_TUTORIAL_SET_REQ.CreateGS_USERINFO_TUTORIAL_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
 				                                                                                                                                         NrTSingleton<User>.Instance.UID,
 				                                                                                                                                         (int)tutorialStatus);
 			return obj;

@@ -440,7 +440,7 @@ public class MultipleGatherDlg : UIForm
 
         Func<object> func = delegate ()
         {
-            GS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ info = GS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ.CreateGS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ(NFlatBufferBuilder.FBB, shipGroupID);
+            var info = GS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ.CreateGS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ(NFlatBufferBuilder.FBB, shipGroupID);
             return info;
         };
         NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_WITHDRAW_RESOURCE_ACK, func, false);

@@ -218,7 +218,7 @@ public class TreasureSkillDetailDlg : UIForm
         int kind = basic.SkillKind;
         System.Func<object> create = () =>
         {
-            PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_REQ req = PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_REQ.CreateGS_ACTIVE_SKILL_USE_REQ(
+            var req = PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_REQ.CreateGS_ACTIVE_SKILL_USE_REQ(
                 FlatBuffers.NFlatBufferBuilder.FBB,
                 kind);
 
