@@ -230,6 +230,33 @@ public class HttpRequest
 		});
 	}
 
+	/// <summary>
+	/// Downloads a shop package banner from its image_path into realImageTexture1. A failed
+	/// download or bytes that are no image hand the error text to onDone, whose callers then try
+	/// the ".jpg" name.
+	/// </summary>
+	public void RequestPackageImageAsync(_ImageInfo info, float timeoutSeconds, Action<_ImageInfo, string> onDone)
+	{
+		Uri uri;
+		if (!Uri.TryCreate(info.image_path, UriKind.Absolute, out uri))
+		{
+			onDone(info, "bad image path: " + info.image_path);
+			return;
+		}
+		Send(new HttpRequestMessage(HttpMethod.Get, uri), (message, error) => onDone(info, message),
+			response => response.Content.ReadAsByteArrayAsync().ContinueWith(bytes =>
+			{
+				UnityEngine.Texture2D texture = new UnityEngine.Texture2D(2, 2);
+				if (!texture.LoadImage(bytes.Result))
+				{
+					onDone(info, "not an image: " + info.image_path);
+					return;
+				}
+				info.realImageTexture1 = texture;
+				onDone(info, null);
+			}));
+	}
+
 	private static void FillPurchase(PurchaseInAppRequest request)
 	{
 		request.UserId = NrTSingleton<User>.Instance.UID;
