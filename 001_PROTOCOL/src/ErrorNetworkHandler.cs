@@ -1,6 +1,7 @@
 using ValtaNix;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
+using ERROR_CODE = PROTOCOL.FLATBUFFERS.ERROR_CODE;
 using System;
 using System.Collections;
 using System.Text;

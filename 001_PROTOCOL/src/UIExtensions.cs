@@ -191,7 +191,7 @@ internal static class UIExtensions
 	/// A zero bonus returns the plain number. Otherwise the bonus follows in NGUI color markup, so
 	/// (50, 5) gives "50[A5E945](+5)[-]".
 	/// </summary>
-	public static string GetUpgradeString(int curStat, int upgradeStat)
+	public static string GetUpgradeString(this int curStat, int upgradeStat)
 	{
 		string txt = "{0}[A5E945](+{1})[-]";
 		return (upgradeStat == 0) ? curStat.ToString() : string.Format(txt, curStat.ToString(), upgradeStat);

@@ -69,4 +69,15 @@ public sealed class ShipUpgradeInfoData : Table {
 };
 
 
+
+public sealed class ShipUpgradeInfoDatas : Table {
+  public static ShipUpgradeInfoDatas GetRootAsShipUpgradeInfoDatas(ByteBuffer _bb) { return GetRootAsShipUpgradeInfoDatas(_bb, new ShipUpgradeInfoDatas()); }
+  public static ShipUpgradeInfoDatas GetRootAsShipUpgradeInfoDatas(ByteBuffer _bb, ShipUpgradeInfoDatas obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
+  public ShipUpgradeInfoDatas __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
+
+  public ShipUpgradeInfoData GetShipUpgradeInfos(int j) { return GetShipUpgradeInfos(new ShipUpgradeInfoData(), j); }
+  public ShipUpgradeInfoData GetShipUpgradeInfos(ShipUpgradeInfoData obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public int ShipUpgradeInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
+};
+
 }

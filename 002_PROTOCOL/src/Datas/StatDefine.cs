@@ -72,4 +72,19 @@ namespace Datas
             }
         }
     }
+
+    public static class StatDefineDataExtensions
+    {
+        /// <summary>
+        /// The value as the screens print it: scaled by the stat's DeclineType, with the sign flipped
+        /// for buffs aimed at enemies, so a lowered enemy stat reads as a gain.
+        /// </summary>
+        public static double GetPrintedValue(this StatDefineData data, double value, int targetType)
+        {
+            int declineType = data.DeclineType;
+            if (targetType == (int)DEFINE.GameDefine.eSTAT_TARGET_TYPE.ENEMY)
+                declineType *= -1;
+            return value * declineType;
+        }
+    }
 }
