@@ -86,5 +86,17 @@ namespace Datas
                 declineType *= -1;
             return value * declineType;
         }
+
+        /// <summary>
+        /// The printed value as text: percentage and BP values are kept in hundredths and shown with
+        /// a percent sign (1500 shows "15%"); other values show as they are.
+        /// </summary>
+        public static string GetPrintedString(this StatDefineData data, double value, int targetType, bool isBPValue, bool isPercentage)
+        {
+            double printed = data.GetPrintedValue(value, targetType);
+            if (isPercentage || isBPValue)
+                return string.Format("{0}%", printed * 0.01);
+            return printed.ToString();
+        }
     }
 }
