@@ -112,16 +112,16 @@ public class EventListDlg : UIForm
       {
         switch (eventData.type)
         {
-          case EVENT_TYPE.EVENT_TYPE_NOTE:
+          case Datas.EVENT_TYPE.EVENT_TYPE_NOTE:
             nowList.Add(new GridItem_EventListInfo(eventData.index, eventData.kind, eventData.type, eventData.name, eventData.desc, eventData.image, eventData.controllType, eventData.cycle, eventData.waitingTime, eventData.resultTime, eventData.startTime, eventData.completeTime, eventData.value1, eventData.value2, eventData.value3, eventData.value4, eventData.value5));
             continue;
-          case EVENT_TYPE.EVENT_TYPE_EVERYDAY:
+          case Datas.EVENT_TYPE.EVENT_TYPE_EVERYDAY:
             nowList.Add(new GridItem_EventListInfo(eventData.index, eventData.kind, eventData.type, eventData.name, eventData.desc, eventData.image, eventData.controllType, eventData.cycle, eventData.waitingTime, eventData.resultTime, eventData.startTime, eventData.completeTime, eventData.value1, eventData.value2, eventData.value3, eventData.value4, eventData.value5));
             continue;
-          case EVENT_TYPE.EVENT_TYPE_HELL:
+          case Datas.EVENT_TYPE.EVENT_TYPE_HELL:
             nowList.Add(new GridItem_EventListInfo(eventData.index, eventData.kind, eventData.type, eventData.name, eventData.desc, eventData.image, eventData.controllType, eventData.cycle, eventData.waitingTime, eventData.resultTime, eventData.startTime, eventData.completeTime, eventData.value1, eventData.value2, eventData.value3, eventData.value4, eventData.value5));
             continue;
-          case EVENT_TYPE.EVENT_TYPE_RANKING_POWER:
+          case Datas.EVENT_TYPE.EVENT_TYPE_RANKING_POWER:
             GridItem_EventListInfo eventListInfo = new GridItem_EventListInfo(eventData.index, eventData.kind, eventData.type, eventData.name, eventData.desc, eventData.image, eventData.controllType, eventData.cycle, eventData.waitingTime, eventData.resultTime, eventData.startTime, eventData.completeTime, eventData.value1, eventData.value2, eventData.value3, eventData.value4, eventData.value5);
             eventListInfo.ShowGauge = false;
             nowList.Add(eventListInfo);
@@ -163,7 +163,7 @@ public class EventListDlg : UIForm
   {
     for (int index = 0; index < this._listEventInfo.Count; ++index)
     {
-      if (this._listEventInfo[index]._eventListData.type == EVENT_TYPE.EVENT_TYPE_HELL && this._listEventInfo[index]._eventListData.kind == _kind)
+      if (this._listEventInfo[index]._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_HELL && this._listEventInfo[index]._eventListData.kind == _kind)
       {
         this._listEventInfo[index]._eventListData.value5 = step;
         this.Update_EventGrid();
@@ -178,7 +178,7 @@ public class EventListDlg : UIForm
   {
     for (int index = 0; index < this._listEventInfo.Count; ++index)
     {
-      if (this._listEventInfo[index]._eventListData.type == EVENT_TYPE.EVENT_TYPE_EVERYDAY)
+      if (this._listEventInfo[index]._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_EVERYDAY)
       {
         this._listEventInfo[index]._eventListData.value3 = step;
         this.Update_EventGrid();

@@ -115,7 +115,7 @@ public class GridItem_Event : InfinityGridItem
 
         // Note rows return before RewardPoint is touched, so it keeps whatever visibility it
         // already had.
-        if (_info._eventListData.type == EVENT_TYPE.EVENT_TYPE_NOTE)
+        if (_info._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_NOTE)
         {
             timeType = EventTimeType.None;
             SetNoneEvent();
@@ -259,9 +259,9 @@ public class GridItem_Event : InfinityGridItem
 
         switch (_info._eventListData.type)
         {
-            case EVENT_TYPE.EVENT_TYPE_NOTE:
+            case Datas.EVENT_TYPE.EVENT_TYPE_NOTE:
 				return;
-            case EVENT_TYPE.EVENT_TYPE_EVERYDAY:
+            case Datas.EVENT_TYPE.EVENT_TYPE_EVERYDAY:
                 {
                     System.Func<object> refAPI = () =>
                     {
@@ -275,7 +275,7 @@ public class GridItem_Event : InfinityGridItem
                 
 				}
                 break;
-            case EVENT_TYPE.EVENT_TYPE_HELL:
+            case Datas.EVENT_TYPE.EVENT_TYPE_HELL:
                 {
                     PublicSoundMethod.PlayClickCommon();
                     System.Func<object> refAPI = () =>
@@ -293,14 +293,14 @@ public class GridItem_Event : InfinityGridItem
 				}
                 break;
 
-            case EVENT_TYPE.EVENT_TYPE_RANKING_POWER:
+            case Datas.EVENT_TYPE.EVENT_TYPE_RANKING_POWER:
                 {
                     var dlg = UIFormManager.Instance.OpenUIForm<EventDetailPowerRankingDlg>("EventDetailPowerRankingDlg", "UI Root", true);
                 }
                 break;
 
             // Payback rows only play the click sound.
-            case EVENT_TYPE.EVENT_TYPE_PAYBACK:
+            case Datas.EVENT_TYPE.EVENT_TYPE_PAYBACK:
                 {
 
                 }
@@ -516,7 +516,7 @@ public class GridItem_Event : InfinityGridItem
 
     private void SettingExplain()
     {
-        if(_info._eventListData.type == EVENT_TYPE.EVENT_TYPE_EVERYDAY)
+        if(_info._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_EVERYDAY)
         {
             // Daily events take their description from the mission table by value1 and castle
             // level. If there is no row, Label_Explain keeps its previous text.
@@ -532,7 +532,7 @@ public class GridItem_Event : InfinityGridItem
 
     private void SettingTexture()
     {
-        if (_info._eventListData.type == EVENT_TYPE.EVENT_TYPE_HELL)
+        if (_info._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_HELL)
         {
             UILabel eventTitle = GetControl<UILabel>(Components.Label_EventTitle);
             // Outside the Now state the title is set to flat gray. If the image string lacks a
@@ -566,7 +566,7 @@ public class GridItem_Event : InfinityGridItem
                 eventTitle.gradientBottom = new UnityEngine.Color(173 / 255f, 184 / 255f, 204 / 255f);
             }
         }
-        else if(_info._eventListData.type == EVENT_TYPE.EVENT_TYPE_EVERYDAY)
+        else if(_info._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_EVERYDAY)
         {
             Datas.DailyEventMissionInfoData data = Datas.DailyEventMissionInfo.Find((int)_info._eventListData.value1, NrTSingleton<Territory>.Instance.GetCastleLevel());
             if (data == null)
@@ -603,7 +603,7 @@ public class GridItem_Event : InfinityGridItem
         // yet skipped.
         SetActive(Components.Notice, false);
 
-        if (_info._eventListData.type == EVENT_TYPE.EVENT_TYPE_HELL)
+        if (_info._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_HELL)
         {
             // Stage thresholds are value3, value4, then value2. value2 is also the maximum, so the
             // thresholds are expected to ascend.
@@ -627,7 +627,7 @@ public class GridItem_Event : InfinityGridItem
                 }
             }
         }
-        else if(_info._eventListData.type == EVENT_TYPE.EVENT_TYPE_EVERYDAY)
+        else if(_info._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_EVERYDAY)
         {
             long maxStep = 0;
             // value5 gives the number of stages and must be at least 1, or fixedPoints[maxStep -
@@ -670,7 +670,7 @@ public class GridItem_Event : InfinityGridItem
         if (!_info.ShowGauge)
             return;
 
-        if (_info._eventListData.type == EVENT_TYPE.EVENT_TYPE_HELL)
+        if (_info._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_HELL)
         {
             // Each divider is placed by moving the thumb to a stage boundary and copying its
             // position. The boundaries are 1/3, 2/3 and 1 of the bar width.
@@ -759,7 +759,7 @@ public class GridItem_Event : InfinityGridItem
                 }
             }
         }
-        else if(_info._eventListData.type == EVENT_TYPE.EVENT_TYPE_EVERYDAY)
+        else if(_info._eventListData.type == Datas.EVENT_TYPE.EVENT_TYPE_EVERYDAY)
         {
             long maxStep = 0;
             maxStep = _info._eventListData.value5;

@@ -5,7 +5,7 @@ public class GridItem_EventListInfo : InfinityGridItemInfo
 	public class EventListData
 	{
 		public long				index = 0;
-		public EVENT.EVENT_TYPE	type = EVENT.EVENT_TYPE.EVENT_TYPE_NOTE;
+		public Datas.EVENT_TYPE	type = Datas.EVENT_TYPE.EVENT_TYPE_NOTE;
 		public string			name = string.Empty;	//WebUI Event Title
 		public string			desc = string.Empty;
 		public string			image = string.Empty;	//bannerURL
@@ -32,7 +32,7 @@ public class GridItem_EventListInfo : InfinityGridItemInfo
 		public EventListData(
 							long _index,
 							int _kind,
-							EVENT.EVENT_TYPE _type,
+							Datas.EVENT_TYPE _type,
 							string _name,
 							string _desc,
 							string _image,
@@ -75,7 +75,7 @@ public class GridItem_EventListInfo : InfinityGridItemInfo
 		/// </summary>
 		public void Set(
 						 long _index,
-						 EVENT.EVENT_TYPE _type,
+						 Datas.EVENT_TYPE _type,
 						 string _name,
 						 string _desc,
 						 string _image,
@@ -119,7 +119,7 @@ public class GridItem_EventListInfo : InfinityGridItemInfo
 	public GridItem_EventListInfo(
 		long _index,
 		int _kind,
-		EVENT.EVENT_TYPE _type,
+		Datas.EVENT_TYPE _type,
 		string _name,
 		string _desc,
 		string _image,

@@ -1185,7 +1185,7 @@ public class MainBmButtonDlg : UIForm
 				break;
 				case EVENT_BUTTON_CHILD.RANK_EVENT:
 				{
-					if(NrTSingleton<EVENT.EventManager>.Instance.Get(EVENT.EVENT_TYPE.EVENT_TYPE_RANKING_POWER) != null)
+					if(NrTSingleton<EVENT.EventManager>.Instance.Get(Datas.EVENT_TYPE.EVENT_TYPE_RANKING_POWER) != null)
 					{
 						_listButtonEvent[i].SetActive(true);
 						_listBtnSpriteEvent[i].SetActive(true);
@@ -1203,7 +1203,7 @@ public class MainBmButtonDlg : UIForm
 				break;
 				case EVENT_BUTTON_CHILD.PAYBACK_EVENT:
 				{
-					IEvent paybackEvent = NrTSingleton<EVENT.EventManager>.Instance.Get(EVENT.EVENT_TYPE.EVENT_TYPE_PAYBACK);
+					IEvent paybackEvent = NrTSingleton<EVENT.EventManager>.Instance.Get(Datas.EVENT_TYPE.EVENT_TYPE_PAYBACK);
 					// The payback button shows only while the event period, checked against the
 					// current UTC time, reports PROCESSING. An event that exists but is not yet
 					// started or already ended stays hidden.

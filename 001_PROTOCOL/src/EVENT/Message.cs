@@ -78,7 +78,7 @@ namespace EVENT
 		public long resultTime = 0;
 		public long startTime = 0;
 		public long completeTime = 0;
-		public EVENT_TYPE type = EVENT_TYPE.EVENT_TYPE_NOTE;
+		public Datas.EVENT_TYPE type = Datas.EVENT_TYPE.EVENT_TYPE_NOTE;
 		public string name = string.Empty;
 		public string desc = string.Empty;
 		public string image = string.Empty;
@@ -94,7 +94,7 @@ namespace EVENT
 		/// Many parameters are long values in a row, so swapping two positional arguments compiles
 		/// silently.
 		/// </summary>
-		public EventData(long _index, int _kind, EVENT_TYPE _type, string _name, string _desc , string _image, long _waitingTime , long _resultTime, long _startTime, long _completeTime, long _value1, long _value2, long _value3, long _value4, long _value5)
+		public EventData(long _index, int _kind, Datas.EVENT_TYPE _type, string _name, string _desc , string _image, long _waitingTime , long _resultTime, long _startTime, long _completeTime, long _value1, long _value2, long _value3, long _value4, long _value5)
 		{
 			index = _index;
 			kind = _kind;
