@@ -162,15 +162,15 @@ public class GridItem_MailBattleDetailUpgrade : GridItem_MailBattleDetailBase
 				int curGroup = upgradeInfo.Group;
 				Datas.ShipUpgradeInfoData upgradeData = ShipUpgradeInfoExtensions.Get (upgradeInfo.Kind, now_level);
 
-				switch ((ShipUpgradeInfo.eUpgradeType)upgradeData.UpgradeType) {
+				switch ((Datas.ShipUpgradeInfo.eUpgradeType)upgradeData.UpgradeType) {
 				
-					case ShipUpgradeInfo.eUpgradeType.ET_PRIMARY:
+					case Datas.ShipUpgradeInfo.eUpgradeType.ET_PRIMARY:
 
 							primaryEnchatPoint += upgradeData.SpendEnchantPoint;
 
 						break;
 
-					case ShipUpgradeInfo.eUpgradeType.ET_SECONDARY:
+					case Datas.ShipUpgradeInfo.eUpgradeType.ET_SECONDARY:
 
 						secondaryEnchatPoint += upgradeData.SpendEnchantPoint;
 
