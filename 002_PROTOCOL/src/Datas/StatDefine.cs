@@ -72,31 +72,31 @@ namespace Datas
             }
         }
     }
+}
 
-    public static class StatDefineDataExtensions
+public static class StatDefineDataExtensions
+{
+    /// <summary>
+    /// The value as the screens print it: scaled by the stat's DeclineType, with the sign flipped
+    /// for buffs aimed at enemies, so a lowered enemy stat reads as a gain.
+    /// </summary>
+    public static double GetPrintedValue(this Datas.StatDefineData data, double value, int targetType)
     {
-        /// <summary>
-        /// The value as the screens print it: scaled by the stat's DeclineType, with the sign flipped
-        /// for buffs aimed at enemies, so a lowered enemy stat reads as a gain.
-        /// </summary>
-        public static double GetPrintedValue(this StatDefineData data, double value, int targetType)
-        {
-            int declineType = data.DeclineType;
-            if (targetType == (int)DEFINE.GameDefine.eSTAT_TARGET_TYPE.ENEMY)
-                declineType *= -1;
-            return value * declineType;
-        }
+        int declineType = data.DeclineType;
+        if (targetType == (int)DEFINE.GameDefine.eSTAT_TARGET_TYPE.ENEMY)
+            declineType *= -1;
+        return value * declineType;
+    }
 
-        /// <summary>
-        /// The printed value as text: percentage and BP values are kept in hundredths and shown with
-        /// a percent sign (1500 shows "15%"); other values show as they are.
-        /// </summary>
-        public static string GetPrintedString(this StatDefineData data, double value, int targetType, bool isBPValue, bool isPercentage)
-        {
-            double printed = data.GetPrintedValue(value, targetType);
-            if (isPercentage || isBPValue)
-                return string.Format("{0}%", printed * 0.01);
-            return printed.ToString();
-        }
+    /// <summary>
+    /// The printed value as text: percentage and BP values are kept in hundredths and shown with
+    /// a percent sign (1500 shows "15%"); other values show as they are.
+    /// </summary>
+    public static string GetPrintedString(this Datas.StatDefineData data, double value, int targetType, bool isBPValue, bool isPercentage)
+    {
+        double printed = data.GetPrintedValue(value, targetType);
+        if (isPercentage || isBPValue)
+            return string.Format("{0}%", printed * 0.01);
+        return printed.ToString();
     }
 }
