@@ -19,6 +19,18 @@ public class Language : NrTSingleton<Language>
     }
 
     /// <summary>
+    /// Language codes as GetLanguageCode returns them: the fixed ones (1 kor, 2 eng, 3 zho, 4 jpn,
+    /// 5 nan) and after them those only the language table gives.
+    /// </summary>
+    public enum eLanguageType : short
+    {
+        English = 2,
+        German = 6,
+        Portugues = 7,
+        French = 8,
+    }
+
+    /// <summary>
     /// LoadLanguage prefers this saved value over the device language. The private SetLanguage
     /// rewrites it on every successful change.
     /// </summary>
