@@ -18,6 +18,9 @@ public class UIFormManager : MonoBehaviour
     /// <summary>Forms opened by their prefab name, which is the member's name.</summary>
     public enum FORMS { PopUpAlarmDlg, MessageBoxDlg, InvasionDlg, StatusDlg, MainBmButtonDlg, CarriersShipyardDlg, AttackOrganizationDlg, CarrierDetailDlg }
 
+    /// <summary>The 3D forms kept in the recycler, by their sub kind of RecycleType.UI3D.</summary>
+    public enum UI3DFormKIND { N3DWorkInfoDlg, N3DBuildingNameDlg }
+
     public GameObject uiAnchor;
     private List<UIForm> list_uiOpened = new List<UIForm>();
     private List<UIForm> list_uiClosed = new List<UIForm>();
