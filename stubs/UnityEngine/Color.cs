@@ -133,4 +133,43 @@ namespace UnityEngine
 
         public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
     }
+
+    // Reads "#RGB", "#RGBA", "#RRGGBB", "#RRGGBBAA" or a colour's name, as the game's tables and shop data give them.
+    public static class ColorUtility
+    {
+        static readonly System.Collections.Generic.Dictionary<string, string> s_Names = new System.Collections.Generic.Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "red", "FF0000" }, { "cyan", "00FFFF" }, { "blue", "0000FF" }, { "darkblue", "0000A0" }, { "lightblue", "ADD8E6" },
+            { "purple", "800080" }, { "yellow", "FFFF00" }, { "lime", "00FF00" }, { "fuchsia", "FF00FF" }, { "white", "FFFFFF" },
+            { "silver", "C0C0C0" }, { "grey", "808080" }, { "gray", "808080" }, { "black", "000000" }, { "orange", "FFA500" },
+            { "brown", "A52A2A" }, { "maroon", "800000" }, { "green", "008000" }, { "olive", "808000" }, { "navy", "000080" },
+            { "teal", "008080" }, { "aqua", "00FFFF" }, { "magenta", "FF00FF" },
+        };
+
+        public static bool TryParseHtmlString(string htmlString, out Color color)
+        {
+            color = new Color(0f, 0f, 0f, 1f);
+            if (string.IsNullOrEmpty(htmlString))
+                return false;
+            string hex;
+            if (htmlString[0] == '#')
+                hex = htmlString.Substring(1);
+            else if (!s_Names.TryGetValue(htmlString, out hex))
+                return false;
+            if (hex.Length == 3 || hex.Length == 4)
+            {
+                var wide = new System.Text.StringBuilder();
+                foreach (char c in hex)
+                    wide.Append(c).Append(c);
+                hex = wide.ToString();
+            }
+            if (hex.Length == 6)
+                hex += "FF";
+            uint v;
+            if (hex.Length != 8 || !uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out v))
+                return false;
+            color = new Color(((v >> 24) & 0xFF) / 255f, ((v >> 16) & 0xFF) / 255f, ((v >> 8) & 0xFF) / 255f, (v & 0xFF) / 255f);
+            return true;
+        }
+    }
 }
