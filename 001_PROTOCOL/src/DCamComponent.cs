@@ -243,6 +243,13 @@ public class DCamComponent : MonoBehaviour
     {
     }
 
+    /// <summary>Where a screen position meets the world; a component that picks overrides it.</summary>
+    public virtual bool PickObject(Camera camera, Vector3 position, out Vector3 point)
+    {
+        point = Vector3.zero;
+        return false;
+    }
+
     public virtual void OnClickProc(Ray ray, LayerMask layerMask, ref bool isHit)
     {
     }
