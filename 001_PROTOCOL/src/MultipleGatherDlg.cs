@@ -68,7 +68,7 @@ public class MultipleGatherDlg : UIForm
     /// dialog.
     /// </summary>
     FieldObject _selectFieldObj = null;
-    FieldResource _selectfieldResource = null;
+    FieldResource _selectfieldResource;
 
     int remainResourceCount;
 
