@@ -238,7 +238,7 @@ public class CrewOrganizationDlg : UIForm
 		}
 		if (curShipInfo.ShipDuability <= 1)
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", autoClose: true);
+			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_SHIP_NOT_ORGANIZE_EMPTY_ENDURANCE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 			return true;
 		}
@@ -488,7 +488,7 @@ public class CrewOrganizationDlg : UIForm
 		// refused.
 		if (orderFreightCount > 5)
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", autoClose: true);
+			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_SHIP_ORGANIZATION_CLASS"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 		else
@@ -504,7 +504,7 @@ public class CrewOrganizationDlg : UIForm
 		int orderFreightCount = GetOrderFreightCount(TYPE_THROUGH.ALL);
 		if (orderFreightCount > 5)
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", autoClose: true);
+			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_SHIP_ORGANIZATION_CLASS"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 		else
@@ -534,7 +534,7 @@ public class CrewOrganizationDlg : UIForm
 		int orderFreightCount = GetOrderFreightCount(TYPE_THROUGH.SHIP);
 		if (orderFreightCount > 5)
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", autoClose: true);
+			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_SHIP_ORGANIZATION_CLASS"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 		else
@@ -559,7 +559,7 @@ public class CrewOrganizationDlg : UIForm
 		int orderFreightCount = GetOrderFreightCount(TYPE_THROUGH.SHIP);
 		if (orderFreightCount > 5)
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", autoClose: true);
+			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_SHIP_ORGANIZATION_CLASS"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 		else

@@ -1215,7 +1215,7 @@ public class EquipmentGridItem : InfinityGridItem
 		// written.
 		System.Func<object> func = () =>
 		{
-			var packet = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_SET_REQ.CreateGS_EQUIPMENT_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, equip_id: equip_id, unequip_id: unequip_id
+			var packet = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_SET_REQ.CreateGS_EQUIPMENT_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, equip_id, unequip_id
 				);
 			
 			return packet;
@@ -1323,7 +1323,7 @@ public class EquipmentGridItem : InfinityGridItem
 		{
 			var packet = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_REFORGE_DATA_GET_REQ.CreateGS_EQUIPMENT_REFORGE_DATA_GET_REQ(
 				FlatBuffers.NFlatBufferBuilder.FBB,
-				equip_id: equipid);
+				equipid);
 			return packet;
 		};
 
@@ -1374,7 +1374,7 @@ public class EquipmentGridItem : InfinityGridItem
 		}
 		Send_Reforge_Data_Get(_info._equipments[_itemIndex]._id);
 
-		PublicUIMethod.ShowLoadingSpin();
+		PublicUIMethod.ShowLoadingSpin(true);
 
 		
 	}

@@ -115,7 +115,7 @@ public class EquipmentPopupDlg : UIForm
 		{
 			Send_Reforge_Data_Get(equipmentInfo._id);
 			// The spinner is shown only once the reforge data request has been sent.
-			PublicUIMethod.ShowLoadingSpin(isShow: true);
+			PublicUIMethod.ShowLoadingSpin(true);
 		}
 	}
 

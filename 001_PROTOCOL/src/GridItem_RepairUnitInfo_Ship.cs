@@ -6,7 +6,7 @@ public class GridItem_RepairUnitInfo_Ship : GridItem_RepairUnitInfo
 		/// Returns false if the target ship is not in the user's list; index, type and done flag
 		/// are already set by then. A null workInfo leaves the defaults and returns true.
 		/// </summary>
-		public bool SetData(int idx, bool doneCheck, PROTOCOL.COMMON.WORK_INFO workInfo, GridItem_RepairUnitInfo.GridItem_Type Type)
+		public bool SetData(int idx, bool doneCheck, PROTOCOL.COMMON.WORK_INFO workInfo, GridItem_RepairUnitInfo.GridItem_Type Type = GridItem_RepairUnitInfo.GridItem_Type.eTypeOpen)
 		{
 			m_Type = Type;
 			m_ItemIndex = idx;
@@ -31,7 +31,7 @@ public class GridItem_RepairUnitInfo_Ship : GridItem_RepairUnitInfo
 
 		public bool m_bMaxLevel;
 
-		public bool SetData(int idx, bool doneCheck, PROTOCOL.COMMON.WORK_INFO workInfo, GridItem_RepairUnitInfo.GridItem_Type Type)
+		public bool SetData(int idx, bool doneCheck, PROTOCOL.COMMON.WORK_INFO workInfo, GridItem_RepairUnitInfo.GridItem_Type Type = GridItem_RepairUnitInfo.GridItem_Type.eTypeOpen)
 		{
 			m_ItemIndex = idx;
 			m_Type = Type;

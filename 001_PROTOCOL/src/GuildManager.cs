@@ -684,7 +684,7 @@ public class GuildManager : NrTSingleton<GuildManager>
 	/// On a hit this returns the stored ASSET object itself, so a caller's edits change the record.
 	/// On a miss it returns a new ASSET that is not kept in the list.
 	/// </summary>
-	public ASSET GetRequreAsset(long i_guildID, byte i_type, int i_kind, long i_fieldObjectID)
+	public ASSET GetRequreAsset(long i_guildID, byte i_type, int i_kind, long i_fieldObjectID = 0)
 	{
 		int count = m_requireAssets.Count;
 		for (int i = 0; i < count; ++i)

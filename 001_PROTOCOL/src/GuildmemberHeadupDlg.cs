@@ -85,7 +85,7 @@ public class GuildmemberHeadupDlg : HeadupDlg
 			// A negative slot index means no member slot, and nothing is sent.
 			if (!(guildMemeber_SlotIndex < 0))
 			{
-				TerritoryUnit_GuildMember.RequestItemReward(guildMemeber_SlotIndex);
+				TerritoryUnit_GuildMember.RequestItemReward(guildMemeber_SlotIndex, 1);
 			}
 		}
 	}

@@ -471,7 +471,7 @@ public class IndustryDlg : UIForm
 		workshopBuildingController = TerritoryController.Instance.GetBuildingController_ByKind(23);
 		_workshop = new WorkShop();
 		UpdateButtons();
-		GetControl<UISprite>(Components.Button_Production).spriteName = PublicUIMethod.GetSpriteNameUIButton(isRedButton: false);
+		GetControl<UISprite>(Components.Button_Production).spriteName = PublicUIMethod.GetSpriteNameUIButton(false);
 		SetActive(Components.ProgressBar_Timeleft, false);
 		SetActive(Components.FX_UI_Screen_Off, true);
 		SetActive(Components.FX_UI_Screen_Off_loop, true);
@@ -603,7 +603,7 @@ public class IndustryDlg : UIForm
 			SetText((Components)(53 + j), string.Empty);
 		}
 		SetText(Components.Label_Time, PublicMethod.TimeToString(0L));
-		GetControl<UISprite>(Components.Button_Production).spriteName = PublicUIMethod.GetSpriteNameUIButton(isRedButton: false);
+		GetControl<UISprite>(Components.Button_Production).spriteName = PublicUIMethod.GetSpriteNameUIButton(false);
 		SetActive(Components.Sprite_Defaulticon, true);
 	}
 
@@ -879,7 +879,7 @@ public class IndustryDlg : UIForm
 		if (SlotCount > 0)
 		{
 			RequestTierInfo();
-			GetControl<UISprite>(Components.Button_Production).spriteName = PublicUIMethod.GetSpriteNameUIButton(isRedButton: true);
+			GetControl<UISprite>(Components.Button_Production).spriteName = PublicUIMethod.GetSpriteNameUIButton(true);
 		}
 		else
 		{
@@ -1279,9 +1279,9 @@ public class IndustryDlg : UIForm
 			MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
 			messageBoxDlg.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
 			messageBoxDlg.GetComponent<UIPanel>().startingRenderQueue = 4000;
-			messageBoxDlg.SetIconButtonPopup(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_SPEEDUP_BY_GOLD_CONFIRM_MESSAGE"), NTextManager.Instance.GetText("UI_COMMON_WORK_SPEED_UP"), bTitleIcon: false, (int)needGold, delegate
+			messageBoxDlg.SetIconButtonPopup(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_SPEEDUP_BY_GOLD_CONFIRM_MESSAGE"), NTextManager.Instance.GetText("UI_COMMON_WORK_SPEED_UP"), false, (int)needGold, delegate
 			{
-				NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, () => GS_COMMAND_ACCELERATION_REQ.CreateGS_COMMAND_ACCELERATION_REQ(NFlatBufferBuilder.FBB, 26, workshopBuildingController.BuildingData.kind, (int)needGold, (short)workshopBuildingController.BuildingData.posIndex, needGold, (sbyte)Convert.ToByte(value: false), 5, (int)NrTSingleton<User>.Instance.Gold, 0L, 0L, ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold), WorkID), isInfinity: true);
+				NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, () => GS_COMMAND_ACCELERATION_REQ.CreateGS_COMMAND_ACCELERATION_REQ(NFlatBufferBuilder.FBB, 26, workshopBuildingController.BuildingData.kind, (int)needGold, (short)workshopBuildingController.BuildingData.posIndex, needGold, (sbyte)Convert.ToByte(value: false), 5, (int)NrTSingleton<User>.Instance.Gold, 0L, 0L, ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold), WorkID), true);
 			});
 		}
 	}

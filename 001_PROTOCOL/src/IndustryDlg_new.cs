@@ -1203,7 +1203,7 @@ public class IndustryDlg_new : UIForm
         return false;
     }
 
-    public void SetWorkState(PROTOCOL.COMMON.WORK_INFO workInfo, int OptionCount)
+    public void SetWorkState(PROTOCOL.COMMON.WORK_INFO workInfo, int OptionCount = 0)
     {
         _workInfo = workInfo;
 

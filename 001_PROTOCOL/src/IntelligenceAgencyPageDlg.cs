@@ -159,7 +159,7 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 		base.Close_End();
 		_IAControl.Close_End();
 		UIFormManager.Instance.GetUIForm<IntelligenceAgencyDlg>("IntelligenceAgencyDlg", "UI Root").IsPlayTweenOpenClose = ePlayTween.SkipTween;
-		UIFormManager.Instance.OpenUIForm<IntelligenceAgencyDlg>("IntelligenceAgencyDlg", "UI Root", IsHistory: true);
+		UIFormManager.Instance.OpenUIForm<IntelligenceAgencyDlg>("IntelligenceAgencyDlg", "UI Root", true);
 		AudioSource component = UICamera.mainCamera.gameObject.GetComponent<AudioSource>();
 		if (component != null && component.clip != null && component.clip.name == "ui_repositorium_tresureEvent")
 		{
@@ -183,7 +183,7 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 		// The main UI comes back only when no earlier form is still open under this one.
 		if (!UIFormManager.IsPrevUIFormOpen(this))
 		{
-			PublicUIMethod.MainUI(state: true, chat: true, PublicUIMethod.MAIN_UI_STATE.FREE);
+			PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 		}
 	}
 

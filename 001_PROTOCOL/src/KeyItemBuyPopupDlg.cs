@@ -161,7 +161,7 @@ public class KeyItemBuyPopupDlg : UIForm
         base.Close_End();
     }
 
-    public static void OpenBuyKeyItemDlg(int iNeedItemKind, long lNeedItemCount, CallBackFunc callback)
+    public static void OpenBuyKeyItemDlg(int iNeedItemKind, long lNeedItemCount, CallBackFunc callback = null)
     {
         KeyItemBuyPopupDlg uiForm = UIFormManager.Instance.FindUIForm<KeyItemBuyPopupDlg>("KeyItemBuyPopupDlg");
         if (null == uiForm)

@@ -145,7 +145,7 @@ public class MainBuildSelector_Hangar : MainBuildSelectDlg.MainBuildSelector
 	{
 		PublicSoundMethod.Play_SelectIcon();
 		// The main UI is switched off before the hangar dialog opens.
-		PublicUIMethod.MainUI(active: false, light: true);
+		PublicUIMethod.MainUI(false, true);
 		MainHangarDlg mainHangarDlg = UIFormManager.Instance.OpenUIForm<MainHangarDlg>("MainHangarDlg");
 		if (null != mainHangarDlg)
 		{

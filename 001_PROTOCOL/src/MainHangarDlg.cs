@@ -126,7 +126,7 @@ public class MainHangarDlg : UIForm
 				_GridSquadron.JumpOnTarget(0, true);
 			}
 		}
-		PublicUIMethod.MainUI(on: false, up_On: true, PublicUIMethod.MAIN_UI_STATE.FREE);
+		PublicUIMethod.MainUI(false, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 		_topResourceBar.UpdateResource();
 		SetText(Components.Label_Moveto_Bunker, ValtaNix.NTextManager.Instance.GetText("BUTTON_HANGAR_LISTBOOK_MOVETO_BUNKER"));
 	}
@@ -134,7 +134,7 @@ public class MainHangarDlg : UIForm
 	public override void Show()
 	{
 		base.Show();
-		PublicUIMethod.MainUI(on: false, up_On: true, PublicUIMethod.MAIN_UI_STATE.FREE);
+		PublicUIMethod.MainUI(false, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 	}
 
 	public override void CloseProcess()
@@ -153,7 +153,7 @@ public class MainHangarDlg : UIForm
 		// All data rows are cleared on close, so SetHangarAllInfo must run again before the list
 		// is shown.
 		_GridSquadron.RemoveRange(0, _GridSquadron._dataManager._TotalDataCount);
-		PublicUIMethod.MainUI(on: true, up_On: true, PublicUIMethod.MAIN_UI_STATE.FREE);
+		PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 		if ((bool)_goldBoxEffect)
 		{
 			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FXPrefab_KeepCollect, _goldBoxEffect);

@@ -1047,7 +1047,7 @@ public class MainItemPopupDlg : UIForm
                             {
                                 SetActive(Components.Button_01, true);
                                 PopUpAlarmDlg castleLevelAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
-                                castleLevelAlarmDlg.Add(NTextManager.Instance.GetText("ERROR_CANT_USE_IT_NEED_CASTLE_LEVEL"), "Round_Alarm", "Atlas_Common", bExit: false);
+                                castleLevelAlarmDlg.Add(NTextManager.Instance.GetText("ERROR_CANT_USE_IT_NEED_CASTLE_LEVEL"), "Round_Alarm", "Atlas_Common", false);
                             }
                         }
                     }
@@ -1058,7 +1058,7 @@ public class MainItemPopupDlg : UIForm
                         {
                             SetActive(Components.Button_01, true);
                             PopUpAlarmDlg unionAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
-                            unionAlarmDlg.Add(NTextManager.Instance.GetText("ERROR_CANT_USE_IT_NEED_JOIN_UNION"), "Round_Alarm", "Atlas_Common", bExit: false);
+                            unionAlarmDlg.Add(NTextManager.Instance.GetText("ERROR_CANT_USE_IT_NEED_JOIN_UNION"), "Round_Alarm", "Atlas_Common", false);
                         }
                         else
                         {
@@ -1070,7 +1070,7 @@ public class MainItemPopupDlg : UIForm
                             else
                             {
                                 PopUpAlarmDlg castleLevelAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
-                                castleLevelAlarmDlg.Add(NTextManager.Instance.GetText("ERROR_CANT_USE_IT_NEED_CASTLE_LEVEL"), "Round_Alarm", "Atlas_Common", bExit: false);
+                                castleLevelAlarmDlg.Add(NTextManager.Instance.GetText("ERROR_CANT_USE_IT_NEED_CASTLE_LEVEL"), "Round_Alarm", "Atlas_Common", false);
                             }
                         }
                     }

@@ -251,7 +251,7 @@ public class N3DWorkInfoDlg : UIForm
 		}
 		if (workInfo.workID == 1)
 		{
-			UIFormManager.Instance.OpenUIForm<GamblingDiceDlg_2>("GamblingDiceDlg_2", "UI Root", isHide: true);
+			UIFormManager.Instance.OpenUIForm<GamblingDiceDlg_2>("GamblingDiceDlg_2", "UI Root", true);
 		}
 	}
 
@@ -352,7 +352,7 @@ public class N3DWorkInfoDlg : UIForm
 	private void OnClick_DockShipRepair()
 	{
 		PublicSoundMethod.Play_CommonN3DIcon(AudioManager.ePlayType.FORCE);
-		MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", isHide: true);
+		MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
 		messageBoxDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_COMMON_POPUP_REPAIR_ALLUNIT"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), delegate
 		{
 			NrTSingleton<User>.Instance.OnClick_UnitRepair(DEFINE.GameDefine.eREPAIR_TYPE.GEN);
@@ -384,7 +384,7 @@ public class N3DWorkInfoDlg : UIForm
 		}
 		else
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", isHide: true);
+			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			if (!FieldMapManager.Get(FieldType.FARM).IsMovableZone(new Vector3(iFieldx, 0f, iFieldy), cellSize))
 			{
 				popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_LOCATION_CANT_BUILD"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
@@ -440,7 +440,7 @@ public class N3DWorkInfoDlg : UIForm
 		short y = (short)_buildingCellController.GetCellY();
 		if (!FieldMapManager.Get(FieldType.FARM).IsBuildableZone(new Vector3(x, 0f, y), cellSize, regionHalfSize, inregion))
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", isHide: true);
+			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Add(NTextManager.Instance.GetText("ERROR_LOCATION_CANT_MOVE"), "Round_Alarm", "Atlas_Common");
 		}
 		else
@@ -454,7 +454,7 @@ public class N3DWorkInfoDlg : UIForm
 				PROTOCOL.COMMON.WORK_INFO carrierWork = NrTSingleton<Territory>.Instance.GetWorkIDFrom_IDnType(NrTSingleton<User>.Instance.CARRIERID, 47);
 				if (carrierWork != null)
 				{
-					PopUpAlarmDlg notReadyAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", isHide: true);
+					PopUpAlarmDlg notReadyAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 					notReadyAlarmDlg.Add(NTextManager.Instance.GetText("ERROR_CARRIER_NOT_READY"), "Round_Alarm", "Atlas_Common");
 					OnClick_CourseMoveCancel();
 					NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
@@ -465,7 +465,7 @@ public class N3DWorkInfoDlg : UIForm
 					// with this cell and CARRIER_DEPLOY mode.
 					AttackOrganizationDlg.OpenUI(delegate(DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 					{
-						AttackOrganizationDlg_Deploy attackOrganizationDlg_Deploy = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Deploy>("AttackOrganizationDlg", "UI Root", isHide: true);
+						AttackOrganizationDlg_Deploy attackOrganizationDlg_Deploy = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Deploy>("AttackOrganizationDlg", "UI Root", true);
 						if (attackOrganizationDlg_Deploy != null)
 						{
 							attackOrganizationDlg_Deploy.SetUI_Deploy(data, side);
@@ -488,7 +488,7 @@ public class N3DWorkInfoDlg : UIForm
 					}
 					else
 					{
-						messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", isHide: true);
+						messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
 						int forwardDeployTicketKind = ForwardDeploy.GetForwardDeployTicketKind();
 						int forwardDeployTicketCount = ForwardDeploy.GetForwardDeployTicketCount();
 						// With at least one ticket, the button reads "use (1/n)". SendMove gets
@@ -549,7 +549,7 @@ public class N3DWorkInfoDlg : UIForm
 					Datas.ItemInfoData itemData = Datas.ItemInfo.GetFromItemTicketType(eTicketType);
 					int moveItemKind = itemData.Kind;
 					hasTicket = CheckInventoryItem(eTicketType);
-					messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", isHide: true);
+					messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
 					if (hasTicket)
 					{
 						messageBoxDlg.Set(szTitle, szContents, szButtonYes, delegate
@@ -1181,7 +1181,7 @@ public class N3DWorkInfoDlg : UIForm
 				_dummyBuildingGo.transform.FindChildRecursive("N3DWorkInfoDlg").SetLayersRecursively("C4");
 			}
 			_realBuildingGo.transform.SetLayersRecursively("C3");
-			GameCameraController.Instance.SetCameraState(GameCameraController.CameraLayerType.C3, is_enable: true);
+			GameCameraController.Instance.SetCameraState(GameCameraController.CameraLayerType.C3, true);
 		}
 		// OnPress fades the panel while the preview is pressed.
 		GameCameraController.OnPressProcEvent += OnPress;
@@ -1257,7 +1257,7 @@ public class N3DWorkInfoDlg : UIForm
 			}
 			RecycleManager.Instance.ReleaseInstance(realBuildingKind, _realBuildingGo);
 			_dummyBuildingGo.SetActive(value: false);
-			GameCameraController.Instance.SetCameraState(GameCameraController.CameraLayerType.C3, is_enable: false);
+			GameCameraController.Instance.SetCameraState(GameCameraController.CameraLayerType.C3, false);
 			GameCameraController.OnPressProcEvent -= OnPress;
 		}
 		// Cleared even when nothing was held, so a second release does nothing.
@@ -1485,7 +1485,7 @@ public class N3DWorkInfoDlg : UIForm
 		{
 			if (guildBuild.RepairCount > NrTSingleton<User>.Instance.Silver)
 			{
-				PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", isHide: true);
+				PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 				popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_SUPPORT_SILVER"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 			}
 			else

@@ -132,7 +132,7 @@ public class PopupStore02Dlg : PopupStoreDlg
                     continue;
 
                 UILabel itemLabel = GetControl<UILabel>((Components)((int)Components.Label_ItemVol_1 + i));
-                PublicUIMethod.UpdateItemGrade(_shopItem.item[i].kind, null, itemLabel);
+                PublicUIMethod.UpdateItemGrade(_shopItem.item[i].kind, null, itemLabel, null);
 
                 SetText((Components)((int)Components.Label_ItemNum_1 + i), _shopItem.item[i].num.ToString());
                 itemIconAtlas = itemdata.IconAtlas;

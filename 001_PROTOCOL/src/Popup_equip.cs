@@ -572,7 +572,7 @@ public class Popup_equip : UIForm
         });
     }
 
-    public void SetEquipInfoData(PROTOCOL.COMMON.EQUIPMENT_INFO select, PROTOCOL.COMMON.EQUIPMENT_INFO equip)
+    public void SetEquipInfoData(PROTOCOL.COMMON.EQUIPMENT_INFO select, PROTOCOL.COMMON.EQUIPMENT_INFO equip = null)
     {
         // If both are null, the previous data stays. If only select is null, the fields are stored
         // but no control changes.

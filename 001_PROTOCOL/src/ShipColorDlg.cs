@@ -375,7 +375,7 @@ public class ShipColorDlg : UIForm
     /// Must be called before Open. Open reads _openType to build the ship list and _CurShipID to
     /// pick the ship. OpenType.None leaves the list empty.
     /// </summary>
-    public void SettingShipInfo(long shipID, int openType)
+    public void SettingShipInfo(long shipID, int openType = 0)
     {
         _openType = (OpenType)openType;
         _CurShipID = shipID;

@@ -560,19 +560,19 @@ public class ShipUpgradePopupDlg : UIForm
 			}
 			else if (NrTSingleton<Territory>.Instance.ContainsWorkRewardStandby(DEFINE.GameDefine.eCOMMAND_TYPE.SHIP_UPGRADE))
 			{
-				GameCameraController.Instance.SetTargetPos(buildingController.transform.position + new Vector3(-2.5f, 0f, -2.5f), activeMove: true, isAbsolute: true);
+				GameCameraController.Instance.SetTargetPos(buildingController.transform.position + new Vector3(-2.5f, 0f, -2.5f), true, true);
 				UIFormManager.Instance.GetUIForm<ShipUpgradePopupDlg>().IsPlayTweenOpenClose = ePlayTween.SkipTween;
 				UIFormManager.Instance.CloseUIForm<ShipUpgradePopupDlg>();
 			}
 			else if (buildingController.BuildingData.workInfo != null && buildingController.BuildingData.workInfo.COMMANDTYPE == 2 && buildingController.BuildingData.GetStatus() == TerritoryBuilding.Status.UPGRADING)
 			{
-				GameCameraController.Instance.SetTargetPos(buildingController.transform.position + new Vector3(-2.5f, 0f, -2.5f), activeMove: true, isAbsolute: true);
-				buildingController.ShowDetailDlg(bImmediate: false);
+				GameCameraController.Instance.SetTargetPos(buildingController.transform.position + new Vector3(-2.5f, 0f, -2.5f), true, true);
+				buildingController.ShowDetailDlg(false);
 			}
 			else
 			{
 				TerritoryBuildingController.CurBuildingController = TerritoryController.Instance.GetBuildingController_ByKind(13);
-				GameCameraController.Instance.SetTargetPos(buildingController.transform.position + new Vector3(-2.5f, 0f, -2.5f), activeMove: true, isAbsolute: true);
+				GameCameraController.Instance.SetTargetPos(buildingController.transform.position + new Vector3(-2.5f, 0f, -2.5f), true, true);
 				MainForge2Dlg mainForge2Dlg = UIFormManager.Instance.OpenUIForm<MainForge2Dlg>();
 				mainForge2Dlg.IsPlayTweenOpenClose = ePlayTween.SkipTween;
 				mainForge2Dlg.Setting_ForItem(MainForge2Dlg.ForgeType.Cannon);

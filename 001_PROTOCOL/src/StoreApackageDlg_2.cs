@@ -1115,7 +1115,7 @@ public class StoreApackageDlg_2 : UIForm
         if (isSendAllPacket == true)
         {
             ResetPacketChecker();
-            PublicUIMethod.UpdateShopUI(StartShopType);
+            PublicUIMethod.UpdateShopUI(StartShopType, false);
             PublicUIMethod.ShowLoadingSpin(false);
             User.Instance.ReleaseLockPurchase();
         }

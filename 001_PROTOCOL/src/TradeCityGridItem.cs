@@ -312,7 +312,7 @@ public class TradeCityGridItem : InfinityGridItem
 			SetText( Components.Label_Price, NTextManager.Instance.GetText( "UI_TRADE_PRICE_SELL" ) );
 			SetText( Components.Label_PriceNum,  string.Format( "{0}", info.GetSellPricePerUnit() ) );
 
-			SetText( Components.Label_Tax, string.Format( "{0}", PublicUIMethod.GetTradeCityTaxString( info.tradeItemTax ) ) );
+			SetText( Components.Label_Tax, string.Format( "{0}", PublicUIMethod.GetTradeCityTaxString( info.tradeItemTax, NrTSingleton<User>.Instance.IsInGuild( info.TradeCityOccupationGuildID ) ) ) );
 
 			// A sell row already at its full count only pins the slider and returns early, so the
 			// profit arrows, profit label, icon and help popup below are not refreshed on that

@@ -259,7 +259,7 @@ public class WatchtowerDetail3Dlg : UIForm {
 	/// Null lists show the matching empty label. When hideArmyInfo is set, the troop section is
 	/// hidden and its slots are left as they were.
 	/// </summary>
-	public void SetDetailInfo(List<Ship> ship, List<Squadron> squadron, List<PROTOCOL.COMMON.ARMY_FREIGHT_INFO> armys, long lTargetUID, bool hideArmyInfo = false)
+	public void SetDetailInfo(List<Ship> ship, List<Squadron> squadron, List<PROTOCOL.COMMON.ARMY_FREIGHT_INFO> armys, long lTargetUID = 0, bool hideArmyInfo = false)
 	{
 		if (ship != null)
 		{

@@ -1006,7 +1006,7 @@ public class WorkshopDlg : UIForm
 	void	UpdateBarometer(int index, int tier, int ratio)
 	{
 		if (_tierbarometer != null)
-			_tierbarometer.Update(index, tier, ratio);
+			_tierbarometer.Update(index, tier, ratio, ratio > 0);
 	}
 
 	void	ShowTierBarometer()
