@@ -1099,7 +1099,7 @@ public class MainBmButtonDlg : UIForm
 		mainButtomObjectManager.SetActive( Components.MainButton_02, true );
 
 		bool isAlarm = false;
-		AttendanceShortTerm info = NrTSingleton<User>.Instance.attendanceShortTerm;
+		UserAttendanceShortTerm info = NrTSingleton<User>.Instance.attendanceShortTerm;
 
 		// A received count of 7 hides the attendance button and removes its share of the alarm.
 		// Below 7, the alarm also needs CanReceiveReward.

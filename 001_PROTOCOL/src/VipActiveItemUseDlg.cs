@@ -99,7 +99,7 @@ public class VipActiveItemUseDlg : UIForm
 	{
 		SetText(Components.Label_Cash, PublicUIMethod.ThousandSeparateString((int)User.Instance.Gold));
 		string strExpValue = string.Empty;
-		VipVariable PlayerVip = User.Instance.vipInfo;
+		VipInfo PlayerVip = User.Instance.vipInfo;
 
 		long LevelUpExp = 0;
 		// The goal is the next level's required points. With no data for Level + 1 it stays 0.
