@@ -226,7 +226,7 @@ public class AttackOrganizationDlg_Deploy : AttackOrganizationDlg
             return 0;
 
         // 편성가능 수 변경 기능 적용
-        float capacity = BuffStatManager.GetCarrier(CarrierInfoData.m_iCarrierID).GetSquadronCapacity(data.SpecSquadronCapacity, new BuffCondition(), null);
+        float capacity = (float)BuffStatManager.GetCarrier(CarrierInfoData.m_iCarrierID).GetSquadronCapacity(data.SpecSquadronCapacity, new BuffCondition(), null);
         // A buffed fractional capacity rounds down, so 7.8 allows 7.
         capacity = (float)Math.Floor(capacity);
         return (int)capacity;
@@ -242,7 +242,7 @@ public class AttackOrganizationDlg_Deploy : AttackOrganizationDlg
             return 0;
 
         // 편성가능 수 변경 기능 적용
-        float capacity = BuffStatManager.GetCarrier(CarrierInfoData.m_iCarrierID).GetArmyCapacity(data.SpecArmyCapacity, new BuffCondition(), null);
+        float capacity = (float)BuffStatManager.GetCarrier(CarrierInfoData.m_iCarrierID).GetArmyCapacity(data.SpecArmyCapacity, new BuffCondition(), null);
         // This rounds down the same way as AirMax.
         capacity = (float)Math.Floor(capacity);
         return (int)capacity;

@@ -211,7 +211,7 @@ public class GridItem_Package_Item : InfinityGridItem
 
     void PurchaseShopPackageItem(int shopID, int PackageKind)
     {
-        PackageShopItem shopitem = NrTSingleton<NS.User>.Instance.PackageShop.GetbyKind(shopID, PackageKind);
+        PackageShopItem shopitem = NrTSingleton<User>.Instance.PackageShop.GetbyKind(shopID, PackageKind);
         
         if(null == shopitem)
         {
@@ -264,7 +264,7 @@ public class GridItem_Package_Item : InfinityGridItem
 
         if ( _info.isFree == true )
         {
-            NrTSingleton<NS.User>.Instance.SendShopRewardReq();
+            NrTSingleton<User>.Instance.SendShopRewardReq();
         }
 	}
 
@@ -369,7 +369,7 @@ public class GridItem_Package_Item : InfinityGridItem
 
 		// The callback reads _info when it fires. If the row has been given another package in the
 		// meantime, the URL no longer matches and the late texture is dropped.
-		NrTSingleton<NS.User>.Instance.LorrorixShop.LoadTexture(_info.PackageItem.ShopPackageImage.image_path, (string url, Texture tex) =>
+		NrTSingleton<User>.Instance.LorrorixShop.LoadTexture(_info.PackageItem.ShopPackageImage.image_path, (string url, Texture tex) =>
 		{
 			if (_info.PackageItem.ShopPackageImage.image_path == url)
 			{

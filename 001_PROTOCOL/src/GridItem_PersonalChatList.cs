@@ -66,7 +66,7 @@ public class GridItem_PersonalChatList : InfinityGridItem
 
 		// When the local user is the receiver, the other party is the sender. Otherwise, the other
 		// party is the receiver.
-		if (NrTSingleton<NS.User>.Instance.UID == _info.cntInfo.userID_Receiver)
+		if (NrTSingleton<User>.Instance.UID == _info.cntInfo.userID_Receiver)
 			_uniqueKey = _info.cntInfo.userID_Sender;
 		else
 			_uniqueKey = _info.cntInfo.userID_Receiver;
@@ -88,7 +88,7 @@ public class GridItem_PersonalChatList : InfinityGridItem
 	void SetInfo(NewCntInfo info)
 	{
 		SetNewCnt(info.newCnt);
-		SetLordname(info.GetGuildName(NrTSingleton<NS.User>.Instance.UID), info.GetLordName(NrTSingleton<NS.User>.Instance.UID));
+		SetLordname(info.GetGuildName(NrTSingleton<User>.Instance.UID), info.GetLordName(NrTSingleton<User>.Instance.UID));
 		SetContents(info.lastChat.GetMessage());
 		SetLordSprite(info);
 	}

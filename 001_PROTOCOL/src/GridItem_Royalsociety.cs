@@ -200,7 +200,7 @@ public class GridItem_Royalsociety : InfinityGridItem
     IEnumerator coEffectEvent()
     {
         _effects.Add(FXManager.Instance.AcquireInstance(
-                    Recycler.KIND_OBJ.FX_2D, gameObject, Vector3.zero
+                    Recycler.KIND_OBJ.FX_2D, gameObject, Vector3.zero, null
         ));
 
         yield return YieldInstructionCache.WaitForSeconds(0.1f);
@@ -210,7 +210,7 @@ public class GridItem_Royalsociety : InfinityGridItem
 
     IEnumerator coOpenEvent()
     {
-        _effects.Add(FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_2D, gameObject, Vector3.zero));
+        _effects.Add(FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_2D, gameObject, Vector3.zero, null));
         yield return YieldInstructionCache.WaitForSeconds(0.1f);
         switch (_info._group)
         {

@@ -138,7 +138,7 @@ public class GridItem_SailImage : InfinityGridItem
 	/// Slot must be 0 or 1. The texture and sprite of one slot are exclusive: showing one hides the
 	/// other.
 	/// </summary>
-	public void SetTexture( uint slot, Texture texture )
+	public void SetTexture( int slot, Texture texture )
 	{
 		if( imageTextures[slot] == null )
 			return;

@@ -472,7 +472,7 @@ public class GuildFlagDlg : UIForm
 
         // The confirm button is enabled only when CheckFlagChange accepts the selected pair of
         // 1-based IDs.
-        bool check = NrTSingleton<GuildManager>.Instance.GetGuild().CheckFlagChange(select_Flag, select_Symbol);
+        bool check = NrTSingleton<GuildManager>.Instance.GetGuild().CheckFlagChange((short)select_Flag, (short)select_Symbol);
 
         if (check == false)
         {

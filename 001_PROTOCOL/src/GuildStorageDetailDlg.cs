@@ -112,7 +112,7 @@ public class GuildStorageDetailDlg : UIForm
 			return;
 		}
 
-		PROTOCOL.COMMON.FIELD_GUILD_INFO guildbuild = NrTSingleton<GuildManager>.Instance.GetLocationBuildInfoFromCell((int)_cell_x, (int)_cell_y);
+		PROTOCOL.COMMON.FIELD_GUILD_INFO guildbuild = NrTSingleton<GuildManager>.Instance.GetLocationBuildInfoFromCell((short)_cell_x, (short)_cell_y);
 		if (null == guildbuild)
 		{
 			NDream.WDebug.FLogError("Storage Click_Remove null == guildbuild");

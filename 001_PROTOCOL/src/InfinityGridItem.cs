@@ -60,11 +60,12 @@ public class InfinityGridItem : UIItem
 
     /// <summary>
     /// Extra size the open extension window takes after this row (y for a vertical grid, x for a
-    /// horizontal one); zero when it is closed.
+    /// horizontal one); zero when it is closed. Rows may also set it themselves (the chat
+    /// rows by their message type), so it is given by reference.
     /// </summary>
-    public Vector2 Offset
+    public ref Vector2 Offset
     {
-        get { return _offset; }
+        get { return ref _offset; }
     }
 
     public Transform ExtensionWindow

@@ -68,12 +68,12 @@ public class LetterWriteDlg : UIForm
 	public override void Open()
 	{
 		base.Open();
-		this.SetText(LetterWriteDlg.Components.Label_Title, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_TITLE"), new object[0]);
-		this.SetText(LetterWriteDlg.Components.Label_WorkStatusSubTitle_01, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_MAIL_TITLE"), new object[0]);
-		this.SetText(LetterWriteDlg.Components.Label_WorkStatusSubTitle_02, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_MAIL_DEAR"), new object[0]);
-		this.SetText(LetterWriteDlg.Components.Label_WorkStatusSubTitle_03, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_MAIL_CONTENTS"), new object[0]);
-		this.SetText(LetterWriteDlg.Components.Label_Yes, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_MAIL_SEND_BUTTON"), new object[0]);
-		this.SetText(LetterWriteDlg.Components.Label_No, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), new object[0]);
+		this.SetText(LetterWriteDlg.Components.Label_Title, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_TITLE"));
+		this.SetText(LetterWriteDlg.Components.Label_WorkStatusSubTitle_01, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_MAIL_TITLE"));
+		this.SetText(LetterWriteDlg.Components.Label_WorkStatusSubTitle_02, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_MAIL_DEAR"));
+		this.SetText(LetterWriteDlg.Components.Label_WorkStatusSubTitle_03, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_MAIL_CONTENTS"));
+		this.SetText(LetterWriteDlg.Components.Label_Yes, ValtaNix.NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_MAIL_SEND_BUTTON"));
+		this.SetText(LetterWriteDlg.Components.Label_No, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"));
 	}
 
 	public void SetTitle(string title)

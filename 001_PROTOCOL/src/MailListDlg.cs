@@ -375,7 +375,7 @@ public class MailListDlg : UIForm
 			if (mailPackageInfo == null)
 			{
 				PublicUIMethod.ShowLoadingSpin(true);
-				HttpRequest.Instance.RequestMailPackageInfo(shopContents.CashPackKind,
+				HttpRequest.Instance.RequestMailPackageInfo(shopContents.CashPackKind.ToString(),
 					delegate (string str, Assets.Scripts.Network.WAS.WebRequestError error)
 					{
 						PublicUIMethod.ShowLoadingSpin(false);

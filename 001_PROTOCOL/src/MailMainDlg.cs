@@ -419,7 +419,7 @@ public class MailMainDlg : UIForm
             if (null == info)
             {
                 PublicUIMethod.ShowLoadingSpin(true);
-                HttpRequest.Instance.RequestMailPackageInfo(shopContents.CashPackKind, (string str, Assets.Scripts.Network.WAS.WebRequestError error) =>
+                HttpRequest.Instance.RequestMailPackageInfo(shopContents.CashPackKind.ToString(), (string str, Assets.Scripts.Network.WAS.WebRequestError error) =>
                     {
                         PublicUIMethod.ShowLoadingSpin(false);
                     },

@@ -577,7 +577,7 @@ public class MailboxDlg : UIForm
 				// row and counts are left unchanged.
 				PublicUIMethod.ShowLoadingSpin(true);
 				HttpRequest.Instance.RequestMailPackageInfo(
-					shopContents.CashPackKind,
+					shopContents.CashPackKind.ToString(),
 					// 오류 처리
 					(string str, WebRequestError error) =>
 					{

@@ -201,7 +201,7 @@ public class MainShipRepairDlg : UIForm
 		// BuildTime is in seconds, and units that are zero are skipped. For example, 90061 shows 1
 		// day, 1 hour, 1 minute and 1 second, while 3600 shows only the hour part. A BuildTime of
 		// 0 leaves the label empty.
-		TimeSpan clearTimeSpan = new TimeSpan(0, 0, _buildingData.BuildTime);
+		TimeSpan clearTimeSpan = new TimeSpan(0, 0, (int)_buildingData.BuildTime);
 		if (clearTimeSpan.Days > 0)
 		{
 			clearTimeString.Append(clearTimeSpan.Days + NTextManager.Instance.GetText("MEASURE_DAY_COUNT"));

@@ -91,16 +91,16 @@ public class UIItem : UIForm
     }
 
     /// <summary>
-    /// Adds pDelegate to the click (or change) list of the T bound to pEnum, with param as the
-    /// value of the called method's first argument.
+    /// Adds pDelegate to the click (or change) list of the T bound to pEnum, with param (when given)
+    /// as the value of the called method's first argument.
     /// </summary>
-    protected void BindEvent<T>(Enum pEnum, EventDelegate pDelegate, object param) where T : Component
+    protected void BindEvent<T>(Enum pEnum, EventDelegate pDelegate, object param = null) where T : Component
     {
         T control = this.GetControl<T>(pEnum);
         if (control == null || pDelegate == null)
             return;
 
-        if (pDelegate.parameters != null && pDelegate.parameters.Length > 0)
+        if (param != null && pDelegate.parameters != null && pDelegate.parameters.Length > 0)
             pDelegate.parameters[0] = new EventDelegate.Parameter(param);
 
         if (control is UIButton)

@@ -194,7 +194,7 @@ public static class UIPanelCache
 	 */
 	public static UIPanel GetPanel(GameObject obj, string name)
 	{
-		Transform child = NkUtil.GetChild( obj.transform, name);
+		Transform child = NkUtil.GetChild<Transform>( obj.transform, name);
         if (child == null) { return null; }
 
         UIPanel panel = child.gameObject.GetComponent<UIPanel>();

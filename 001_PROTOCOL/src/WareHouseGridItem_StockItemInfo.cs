@@ -58,7 +58,7 @@ public class WareHouseGridItem_StockItemInfo : InfinityGridItemInfo
 
 
 	    // 구매품 세금.
-	    int ItemTax = Mathf.RoundToInt(TradeItem.CurPricePerUnit * (NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(5100, TradeCityDataInfo.Tax, new BuffCondition(), null) * 0.01f));
+	    int ItemTax = Mathf.RoundToInt((float)(TradeItem.CurPricePerUnit * (NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(5100, TradeCityDataInfo.Tax, new BuffCondition(), null) * 0.01f)));
 	    int Occupation = 0;
 
 	    TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(CityKind);
