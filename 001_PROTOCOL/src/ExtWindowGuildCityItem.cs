@@ -25,7 +25,7 @@ public class ExtWindowItem_GuildCityItemInfo : ExtensionWindowItemInfo
         TradecityInfoData pCityData = TradecityInfo.Find(TradeItemInfo.CityKind);
         nCityKind = pCityData.Kind;
         lPrice = TradeItemInfo.CurPricePerUnit;
-        int nTaxBuff = Mathf.RoundToInt(lPrice * (float)(NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(STAT_KINDS.TRADE_TAX, pCityData.Tax, new GameLogic.BuffEx.BuffCondition(), null) * 0.01f));
+        int nTaxBuff = Mathf.RoundToInt(lPrice * (float)(NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((int)STAT_KINDS.TRADE_TAX, pCityData.Tax, new GameLogic.BuffEx.BuffCondition(), null) * 0.01f));
 
         int nTaxOccupation = 0;
         TradeCity pTradeCity = NrTSingleton<User>.Instance.GetTradeCity(nCityKind);
@@ -69,7 +69,7 @@ public class ExtWindowItem_GuildCityItemInfo : ExtensionWindowItemInfo
             return 0;
         }
 
-        int nTaxBuff = Mathf.RoundToInt(lPrice * (float)(NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(STAT_KINDS.TRADE_TAX, pCityData.Tax, new GameLogic.BuffEx.BuffCondition(), null) * 0.01f));
+        int nTaxBuff = Mathf.RoundToInt(lPrice * (float)(NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((int)STAT_KINDS.TRADE_TAX, pCityData.Tax, new GameLogic.BuffEx.BuffCondition(), null) * 0.01f));
 
         int nTaxOccupation = 0;
         TradeCity pTradeCity = NrTSingleton<User>.Instance.GetTradeCity(nCityKind);

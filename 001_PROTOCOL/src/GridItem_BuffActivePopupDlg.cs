@@ -49,7 +49,7 @@ public class GridItem_BuffActivePopupDlg : InfinityGridItem
                         
             // Buffs with BLOCK_ATTACK show no bonus text, and neither does an entry with no
             // buffData.
-            if (_info.buffData == null || _info.buffData.HasStatKind(StatKind.BLOCK_ATTACK) == true)
+            if (_info.buffData == null || _info.buffData.HasStatKind((int)StatKind.BLOCK_ATTACK) == true)
             {
                 this.SetText(Components.Label_BuffPlus, null);
             }

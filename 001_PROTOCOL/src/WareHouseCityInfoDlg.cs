@@ -551,12 +551,12 @@ public class WareHouseCityInfoDlg : UIForm
 		// 추천 도시 리스트 정제
 		while( enumerator_City.MoveNext() )
 		{
-			QuotesTradeCity info = enumerator_City.Current.Value;
-			if(null== info)	continue;
+			QuotesTradeCity quotesCity = enumerator_City.Current.Value;
+			if(null== quotesCity)	continue;
 			// City kinds of zero or below are not real cities and are skipped.
-			if(info.GetCityKind() <= 0) continue;
+			if(quotesCity.GetCityKind() <= 0) continue;
 
-			Dictionary<int, PROTOCOL.COMMON.QUOTES_TRADEITEM_INFO>.Enumerator enumerator_tradeItem = info.m_dicTradeItemInfo.GetEnumerator();
+			Dictionary<int, PROTOCOL.COMMON.QUOTES_TRADEITEM_INFO>.Enumerator enumerator_tradeItem = quotesCity.m_dicTradeItemInfo.GetEnumerator();
 			
 			while( enumerator_tradeItem.MoveNext() )
 			{
@@ -565,7 +565,7 @@ public class WareHouseCityInfoDlg : UIForm
 
 				// Yields one entry per profitable sell city. A single buy city and item can
 				// therefore produce several routes.
-				List<PROTOCOL.COMMON.TRADEITEM_PROFIT_INFO> profitList = NrTSingleton<User>.Instance.GetTradePlusProfitDistanceCityKindAll(info, subInfo.TradeItemKind, subInfo.CurPricePerUnit );
+				List<PROTOCOL.COMMON.TRADEITEM_PROFIT_INFO> profitList = NrTSingleton<User>.Instance.GetTradePlusProfitDistanceCityKindAll(quotesCity, subInfo.TradeItemKind, subInfo.CurPricePerUnit );
 				if(null== profitList )	continue;
 
 				for(int i=0; i<profitList.Count; ++i)
@@ -573,7 +573,7 @@ public class WareHouseCityInfoDlg : UIForm
 					PROTOCOL.COMMON.TRADEITEM_PROFIT_INFO profit = profitList[i];
 					if(null== profit )	continue;
 					PROTOCOL.COMMON.TRADEITEM_PROFIT_INFO tradeProfit = new PROTOCOL.COMMON.TRADEITEM_PROFIT_INFO();
-					tradeProfit.cityKind = info.GetCityKind();
+					tradeProfit.cityKind = quotesCity.GetCityKind();
 					tradeProfit.profit = profit.profit;
 					tradeProfit.TradeItemKind = subInfo.TradeItemKind;
 					// Remaining market stock is truncated to int to fill the count field.
