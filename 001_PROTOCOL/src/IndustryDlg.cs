@@ -1281,7 +1281,7 @@ public class IndustryDlg : UIForm
 			messageBoxDlg.GetComponent<UIPanel>().startingRenderQueue = 4000;
 			messageBoxDlg.SetIconButtonPopup(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_SPEEDUP_BY_GOLD_CONFIRM_MESSAGE"), NTextManager.Instance.GetText("UI_COMMON_WORK_SPEED_UP"), false, (int)needGold, delegate
 			{
-				NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, () => GS_COMMAND_ACCELERATION_REQ.CreateGS_COMMAND_ACCELERATION_REQ(NFlatBufferBuilder.FBB, 26, workshopBuildingController.BuildingData.kind, (int)needGold, (short)workshopBuildingController.BuildingData.posIndex, needGold, (sbyte)Convert.ToByte(value: false), 5, (int)NrTSingleton<User>.Instance.Gold, 0L, 0L, ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold), WorkID), true);
+				NFlatBufferBuilder.SendBytes<GS_COMMAND_ACCELERATION_REQ>(ePACKET_ID.GS_COMMAND_ACCELERATION_REQ, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, () => GS_COMMAND_ACCELERATION_REQ.CreateGS_COMMAND_ACCELERATION_REQ(NFlatBufferBuilder.FBB, 26, workshopBuildingController.BuildingData.kind, (int)needGold, (short)workshopBuildingController.BuildingData.posIndex, needGold, (sbyte)Convert.ToByte(value: false), 5, (int)NrTSingleton<User>.Instance.Gold, 0L, 0L, PROTOCOL.FLATBUFFERS.ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold), WorkID), true);
 			});
 		}
 	}

@@ -244,7 +244,7 @@ public class MainRoyalSocietyDlg : UIForm
         _spGlow.transform.localPosition = _spSkills[i_index].transform.localPosition;
         // The effect is parented to the button and drawn one depth above the book sprite, so it
         // renders on top.
-        _effect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.LIQUID_BUILD_BOOM_B, _btnSkills[i_index].gameObject, null, _spSkills[i_index].depth + 1);
+        _effect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.LIQUID_BUILD_BOOM_B, _btnSkills[i_index].gameObject, null, null, _spSkills[i_index].depth + 1);
         _effect.transform.localPosition = _spSkills[i_index].transform.localPosition;
     }
 
