@@ -1001,8 +1001,9 @@ public class MainFieldSelectDlg : UIForm
 		FieldType curFieldType = NrTSingleton<User>.Instance.Field_Type;
         _workingInfoDlg = UIFormManager.Instance.OpenUIForm3DPosition<N3DWorkInfoDlg>("N3DWorkInfoDlg", FieldMapManager.Get(curFieldType).gameObject, new Vector3(_posX, 0, _posY), "UI Root");
         _workingInfoDlg.SetWorkInfo(cInfo);
-        // The building kind is 1000 plus the castle level, so castle level 5 uses kind 1005.
-        _workingInfoDlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDING, 1000 + NrTSingleton<Territory>.Instance.GetCastleLevel()), (int)NPCBubbleVoice.USER_MOVING, 0, false);
+        // The building kind is 1000 plus the castle level, so castle level 5 uses kind 1005. Its
+        // preview takes two cells, as NrReceiveGame.16 gives the castle's preview.
+        _workingInfoDlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDING, 1000 + NrTSingleton<Territory>.Instance.GetCastleLevel()), 2, 0, false);
 
     }
 
@@ -1048,7 +1049,7 @@ public class MainFieldSelectDlg : UIForm
         _workingInfoDlg.SetWorkInfo(cInfo);
         // The carrier model kind is 2500 plus the carrier tier, so tier 3 uses kind 2503.
         int kindIDX = 2500 + NrTSingleton<Territory>.Instance.GetMyCarrierTier();
-        _workingInfoDlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDING, kindIDX), (int)NPCBubbleVoice.USER_MOVING, 0, false);    //항공모함
+        _workingInfoDlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDING, kindIDX), 2, 0, false);    //항공모함
     }
 
     /// <summary>
@@ -1075,7 +1076,7 @@ public class MainFieldSelectDlg : UIForm
         _workingInfoDlg.SetWorkInfo(cInfo);
 
         int kindIDX = 2500 + NrTSingleton<Territory>.Instance.GetMyCarrierTier();
-        _workingInfoDlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDING, kindIDX), (int)NPCBubbleVoice.USER_MOVING, 0, false);    //항공모함
+        _workingInfoDlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDING, kindIDX), 2, 0, false);    //항공모함
     }
 
     public void OnClickButtonAssault(GameObject pSender)
@@ -1092,7 +1093,7 @@ public class MainFieldSelectDlg : UIForm
 			FieldType curFieldType = NrTSingleton<User>.Instance.Field_Type;
             N3DWorkInfoDlg dlg = UIFormManager.Instance.OpenUIForm3DPosition<N3DWorkInfoDlg>("N3DWorkInfoDlg", FieldMapManager.Get(curFieldType).gameObject, new Vector3(_posX, 0, _posY), "UI Root");
             dlg.SetWorkInfo(cInfo);
-            dlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDING, 1000 + NrTSingleton<Territory>.Instance.GetCastleLevel()), (int)NPCBubbleVoice.USER_MOVING, 0, false);
+            dlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDING, 1000 + NrTSingleton<Territory>.Instance.GetCastleLevel()), 2, 0, false);
         }
         else
         {
