@@ -219,7 +219,7 @@ public class BaseGridDlg : UIForm
     /// <summary>
     /// The army grid always holds exactly one entry, built from the callbacks alone.
     /// </summary>
-    protected void SetArmyList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+    protected void SetArmyList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
         List<object> list = new List<object>();
         ExtWindowItem_BaseInfo item = new ExtWindowItem_BaseInfo_Army(stateType, forceType, checkAfterFunc, selectCallback, updateCallback);
         list.Add(item);
@@ -262,7 +262,7 @@ public class BaseGridDlg : UIForm
     /// <summary>
     /// Drops null values, then delegates to the list overload.
     /// </summary>
-    protected void SetShipList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Dictionary<long, Ship> allShipList, List<long> selectList, Func<Ship, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+    protected void SetShipList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Dictionary<long, Ship> allShipList, List<long> selectList, Func<Ship, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
         List<Ship> list = new List<Ship>();
         foreach (KeyValuePair<long, Ship> current in allShipList)
         {
@@ -276,7 +276,7 @@ public class BaseGridDlg : UIForm
         this.SetShipList(stateType, forceType, list, selectList, checkBeforeFunc, checkAfterFunc, selectCallback, updateCallback);
     }
 
-    protected void SetShipList(ExtWindowItem_Base.StateType stateType, ForceType forceType, List<Ship> allShipList, List<long> selectList, Func<Ship, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+    protected void SetShipList(ExtWindowItem_Base.StateType stateType, ForceType forceType, List<Ship> allShipList, List<long> selectList, Func<Ship, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
         List<Ship> list = new List<Ship>();
         for (int i = 0; i < allShipList.Count; i++)
         {
@@ -360,7 +360,7 @@ public class BaseGridDlg : UIForm
     /// <summary>
     /// Drops null values, then delegates to the list overload.
     /// </summary>
-    protected void SetSquadronList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Dictionary<long, Squadron> allSquadronList, List<long> selectList, Func<Squadron, bool, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+    protected void SetSquadronList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Dictionary<long, Squadron> allSquadronList, List<long> selectList, Func<Squadron, bool, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
         List<Squadron> list = new List<Squadron>();
         foreach (KeyValuePair<long, Squadron> current in allSquadronList)
         {
@@ -374,7 +374,7 @@ public class BaseGridDlg : UIForm
         this.SetSquadronList(stateType, forceType, list, selectList, checkBeforeFunc, checkAfterFunc, selectCallback, updateCallback);
     }
 
-    protected void SetSquadronList(ExtWindowItem_Base.StateType stateType, ForceType forceType, List<Squadron> allSquadronList, List<long> selectList, Func<Squadron, bool, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback) {
+    protected void SetSquadronList(ExtWindowItem_Base.StateType stateType, ForceType forceType, List<Squadron> allSquadronList, List<long> selectList, Func<Squadron, bool, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
         List<Squadron> list = new List<Squadron>();
         foreach (Squadron current in allSquadronList)
         {

@@ -165,7 +165,7 @@ public class CarrierPopupDetailDlg : UIForm
             Datas.BuffInfoData buffInfo = Datas.BuffInfo.Find(info.GetBuffKind(i));
             // The level-1 quantity is the base value. A percentage buff is scaled by 0.01, so a
             // quantity of 1500 is shown as "15%".
-            float fValue = buffInfo.GetLevelData(1).quantity;
+            float fValue = (float)buffInfo.GetLevelData(1).quantity;
 
             if (buffInfo.IsPercentage())
             {

@@ -658,7 +658,7 @@ public class CarrierUpgradeDlg : UIForm
 		list.Clear();
 		// A new list is passed out on each call, so only the list from GetCarrierUpgradeInfo
 		// reaches the grid.
-		curCarrierInfo.GetCarrierBuffInfo(bNext: true, out list);
+		curCarrierInfo.GetCarrierBuffInfo(true, out list);
 		curCarrierInfo.GetCarrierUpgradeInfo(NrNextCarrierInfo, out list);
 		_GridDetail.InsertRange(0, list);
 		_ScrolDetail.ResetPosition();

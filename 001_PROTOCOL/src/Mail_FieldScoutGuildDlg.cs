@@ -266,7 +266,7 @@ public class Mail_FieldScoutGuildDlg : UIForm
             SetText(Components.Label_Combat, "0");
 
             // The title-side flag field is GuildFragID, while the leader-side one is GuildFlagID.
-            guildFlag = mailTitle_Recon.titleInfo.GuildFragID;
+            guildFlag = (short)mailTitle_Recon.titleInfo.GuildFragID;
             flagData = Datas.GuildFlag.Find(guildFlag);
             if (flagData != null)
             {
@@ -278,7 +278,7 @@ public class Mail_FieldScoutGuildDlg : UIForm
                 SetActive(Components.Sprite_Guild_Flag, false);
             }
 
-            guildSymbol = mailTitle_Recon.titleInfo.GuildSymbolID;
+            guildSymbol = (short)mailTitle_Recon.titleInfo.GuildSymbolID;
             symbolData = Datas.GuildFlagSymbol.Find(guildSymbol);
             if (symbolData != null)
             {
