@@ -793,7 +793,7 @@ public class BattleObject : MonoBehaviour
 		return MakeOrder(delay, OrderType.ATTACK, tPos, 0f, 0f, Quaternion.identity, Vector3.zero, 0f);
 	}
 
-	public float Die(float delay)
+	public float Die(float delay = 0f)
 	{
 		return MakeOrder(delay, OrderType.DIE, Vector3.zero, 0f, 0f, Quaternion.identity, Vector3.zero, 0f);
 	}
@@ -808,7 +808,7 @@ public class BattleObject : MonoBehaviour
 		return MakeOrder(delay, OrderType.DEAD, Vector3.zero, 0f, 0f, Quaternion.identity, Vector3.zero, 0f);
 	}
 
-	public float Hit(float delay)
+	public float Hit(float delay = 0f)
 	{
 		return MakeOrder(delay, OrderType.HIT, Vector3.zero, 0f, 0f, Quaternion.identity, Vector3.zero, 0f);
 	}
@@ -861,7 +861,7 @@ public class BattleObject : MonoBehaviour
 		}
 	}
 
-	public virtual void Picking(bool on, long pickedshipID)
+	public virtual void Picking(bool on, long pickedshipID = 0L)
 	{
 		// Turning the marker on needs a positive UID. Turning it off is always accepted.
 		if (on && pickedshipID <= 0)

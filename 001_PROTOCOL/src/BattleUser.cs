@@ -1884,7 +1884,7 @@ public class BattleUser : CombatUnitOwner
             CombatAircraft aircraft = squad.m_ListAircrafts[0];
             if (aircraft == null) continue;
 
-            iTotalBattlePower += BattleManager.SquadronBattlePower(this.m_uid
+            iTotalBattlePower += (long)BattleManager.SquadronBattlePower(this.m_uid
                                                                 , squad.GetSquadronUID()
                                                                 , aircraft.GetKind()
                                                                 , aircraft.GetLevel()
@@ -1907,7 +1907,7 @@ public class BattleUser : CombatUnitOwner
             CombatShip ship = this.m_ListShips[i];
             if (ship == null) continue;
 
-            iTotalBattlePower += BattleManager.ShipBattlePower(this.m_uid, ship.GetUID(), ship.GetKind(), ship.GetCurDurability());
+            iTotalBattlePower += (long)BattleManager.ShipBattlePower(this.m_uid, ship.GetUID(), ship.GetKind(), ship.GetCurDurability());
         }
 
         return iTotalBattlePower;
@@ -1924,7 +1924,7 @@ public class BattleUser : CombatUnitOwner
             CombatUnit unit = this.m_ListUnits[i];
             if (unit == null) continue;
 
-            iTotalBattlePower += BattleManager.ArmyBattlePower(this.m_uid, unit.GetUnitKind(), unit.GetUnitCount(), unit.GetUnitClass());
+            iTotalBattlePower += (long)BattleManager.ArmyBattlePower(this.m_uid, unit.GetUnitKind(), unit.GetUnitCount(), unit.GetUnitClass());
         }
 
         return iTotalBattlePower;
@@ -1943,7 +1943,7 @@ public class BattleUser : CombatUnitOwner
             var aircraft = squad.m_ListAircrafts[0];
             if (aircraft == null) continue;
 
-            iTotalBattlePower += BattleManager.SquadronBattlePower(this.m_uid
+            iTotalBattlePower += (long)BattleManager.SquadronBattlePower(this.m_uid
                                                                 , squad.GetSquadronUID()
                                                                 , aircraft.GetKind()
                                                                 , aircraft.GetLevel()
@@ -1963,7 +1963,7 @@ public class BattleUser : CombatUnitOwner
             var ship = this.m_ReportShips[i];
             if (ship == null) continue;
 
-            iTotalBattlePower += BattleManager.ShipBattlePower(this.m_uid, ship.GetUID(), ship.GetKind(), ship.GetCurDurability());
+            iTotalBattlePower += (long)BattleManager.ShipBattlePower(this.m_uid, ship.GetUID(), ship.GetKind(), ship.GetCurDurability());
         }
 
         return iTotalBattlePower;
@@ -1978,7 +1978,7 @@ public class BattleUser : CombatUnitOwner
             var unit = this.m_ReportUnits[i];
             if (unit == null) continue;
 
-            iTotalBattlePower += BattleManager.ArmyBattlePower(this.m_uid, unit.GetUnitKind(), unit.GetUnitCount(), unit.GetUnitClass());
+            iTotalBattlePower += (long)BattleManager.ArmyBattlePower(this.m_uid, unit.GetUnitKind(), unit.GetUnitCount(), unit.GetUnitClass());
         }
 
         return iTotalBattlePower;

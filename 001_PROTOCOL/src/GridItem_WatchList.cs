@@ -609,7 +609,7 @@ public class GridItem_Watchlist : InfinityGridItem
 		{
 			return false;
 		}
-		if (reportInfo.battleReportUI.goType == BattleReportUI.eShipGo.TO_OTHER)
+		if (reportInfo.battleReportUI.goType == BattleReportUI.GoType.MinePartyStart)
 		{
 			return true;
 		}
@@ -627,7 +627,7 @@ public class GridItem_Watchlist : InfinityGridItem
 		{
 			return;
 		}
-		if (reportInfo.battleReportUI.goType == BattleReportUI.eShipGo.TO_OTHER)
+		if (reportInfo.battleReportUI.goType == BattleReportUI.GoType.MinePartyStart)
 		{
 			SetMyOriProfile();
 			SetOtherIsleProfile();
@@ -846,7 +846,7 @@ public class GridItem_Watchlist : InfinityGridItem
 	private void SetFxArrow()
 	{
 		bool flag = false;
-		if (reportInfo.battleReportUI.goType == BattleReportUI.eShipGo.TO_OTHER)
+		if (reportInfo.battleReportUI.goType == BattleReportUI.GoType.MinePartyStart)
 		{
 			flag = true;
 		}

@@ -3,6 +3,9 @@ using UnityEngine;
 public interface IReplayScenePhase2PlateData
 {
    Transform Root { get; }
+   int CameraTransformLength { get; }
+   Transform CameraTransform(int index);
+   Transform PlateTransform(int index);
 }
 
 /// <summary>

@@ -131,7 +131,7 @@ public class ReplayScenePhase2Ship : ReplayScenePhase2Object
 	/// transforms once, and hides attached effects until needed. Ship-class and reserve-die resets
 	/// happen before the battle line block. Everything after that block depends on it.
 	/// </summary>
-	public void InitObject(BattleManager.Result.Ship ship, bool isAttacker, Camera curCamera, BattleReplayDlg02 curHeadUpDlg, GameObject waveObject, GameObject shipDieEffect, GameObject shipDieExplosion)
+	public void InitObject(BattleManager.Result.Ship ship, bool isAttacker, Camera curCamera, BattleReplayDlg02 curHeadUpDlg, GameObject waveObject = null, GameObject shipDieEffect = null, GameObject shipDieExplosion = null)
 	{
 		InitUID(ship.combatShip.GetUID());
 		
@@ -560,7 +560,7 @@ public class ReplayScenePhase2Ship : ReplayScenePhase2Object
 		return m_CurTurnShip.combatShip;
 	}
 	
-	public void ResultShipUpdate(bool isClear)
+	public void ResultShipUpdate(bool isClear = false)
 	{
 		m_CurTurnShip.Update(isClear);
 	}
