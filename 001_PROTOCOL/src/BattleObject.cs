@@ -623,7 +623,7 @@ public class BattleObject : MonoBehaviour
 					AudioManager.Instance.PlaySFX(base.gameObject, "battle" + UnityEngine.Random.Range(13, 16).ToString("D2"), AudioManager.ePlayType.OVERLAP, 0f, 1f, bStop: true);
 					if (m_isReplayRadar)
 					{
-						GameObject gameObject = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_Radar_ParticleRingPlane_Green309, ReplayMapMono.Instance.fmParent.gameObject, bOverlap: true, 5f);
+						GameObject gameObject = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_Radar_ParticleRingPlane_Green309, ReplayMapMono.Instance.fmParent.gameObject, true, 5f);
 						if (gameObject != null)
 						{
 							gameObject.transform.position = base.transform.position;

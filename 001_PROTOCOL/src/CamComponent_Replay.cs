@@ -60,7 +60,7 @@ public class CamComponent_Replay : DCamComponent
     public override void OnEnter()
     {
         base.OnEnter();
-        GameCameraController.Instance.SetCameraState(GameCameraController.CameraLayerType.C0);
+        GameCameraController.Instance.SetCameraState(GameCameraController.CameraLayerType.C0, true);
         SetColoudFx(true);
     }
 

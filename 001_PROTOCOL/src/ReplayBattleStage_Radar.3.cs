@@ -180,7 +180,7 @@ public partial class ReplayBattleStage_Radar : CoState
                     {
                         if (dicAtkUnits[i].Count > 0)
                         {
-                            SetCombatUnitInit(iCurLine, cameraN3d, dicAtkUnits[i], Center, OffsetL, OffsetR);
+                            SetCombatUnitInit(iCurLine, cameraN3d, dicAtkUnits[i], Center, OffsetL, OffsetR, true);
                             iCurLine++;
                         }
                     }
@@ -189,7 +189,7 @@ public partial class ReplayBattleStage_Radar : CoState
                     {
                         if (dicAtkUnits[i].Count > 0)
                         {
-                            SetCombatUnitInit(iCurLine, cameraN3d, dicAtkUnits[i], Center, OffsetL, OffsetR);
+                            SetCombatUnitInit(iCurLine, cameraN3d, dicAtkUnits[i], Center, OffsetL, OffsetR, true);
                             iCurLine++;
                         }
                     }
@@ -198,7 +198,7 @@ public partial class ReplayBattleStage_Radar : CoState
                     {
                         if (dicAtkUnits[i].Count > 0)
                         {
-                            SetCombatUnitInit(iCurLine, cameraN3d, dicAtkUnits[i], Center, OffsetL, OffsetR);
+                            SetCombatUnitInit(iCurLine, cameraN3d, dicAtkUnits[i], Center, OffsetL, OffsetR, true);
                             iCurLine++;
                         }
                     }
@@ -208,7 +208,7 @@ public partial class ReplayBattleStage_Radar : CoState
                         iCurLine = 3;
                         if (this.unionAttacker.m_DestroyerList.Count > 0)
                         {
-                            SetCombatShipInit(iCurLine, cameraN3d, this.unionAttacker.m_DestroyerList, Center, OffsetL, OffsetR);
+                            SetCombatShipInit(iCurLine, cameraN3d, this.unionAttacker.m_DestroyerList, Center, OffsetL, OffsetR, true);
                             iCurLine++;
                         }
                     }
@@ -217,7 +217,7 @@ public partial class ReplayBattleStage_Radar : CoState
                     {
                         if (this.unionAttacker.m_FrigateList.Count > 0)
                         {
-                            SetCombatShipInit(iCurLine, cameraN3d, this.unionAttacker.m_FrigateList, Center, OffsetL, OffsetR);
+                            SetCombatShipInit(iCurLine, cameraN3d, this.unionAttacker.m_FrigateList, Center, OffsetL, OffsetR, true);
                             iCurLine++;
                         }
                     }
@@ -226,7 +226,7 @@ public partial class ReplayBattleStage_Radar : CoState
                     {
                         if (this.unionAttacker.m_SubmarineList.Count > 0)
                         {
-                            SetCombatShipInit(iCurLine, cameraN3d, this.unionAttacker.m_SubmarineList, Center, OffsetL, OffsetR);
+                            SetCombatShipInit(iCurLine, cameraN3d, this.unionAttacker.m_SubmarineList, Center, OffsetL, OffsetR, true);
                             iCurLine++;
                         }
                     }
@@ -234,7 +234,7 @@ public partial class ReplayBattleStage_Radar : CoState
             }
         }
         //Carrier
-        SetAircraftAttackPosInit(posAtkAircraft, this.unionAttacker.m_AircraftList);
+        SetAircraftAttackPosInit(posAtkAircraft, this.unionAttacker.m_AircraftList, true);
 
         // The defender side uses only rows A to C, with its own Plate_Defender plates.
         iMaxLine = 3;
@@ -290,7 +290,7 @@ public partial class ReplayBattleStage_Radar : CoState
                     {
                         if (dicDefUnits[i].Count > 0)
                         {
-                            SetCombatUnitInit(iCurLine, cameraN3d, dicDefUnits[i], Center, OffsetL, OffsetR);
+                            SetCombatUnitInit(iCurLine, cameraN3d, dicDefUnits[i], Center, OffsetL, OffsetR, false);
                             iCurLine++;
                         }
                         break;
@@ -299,7 +299,7 @@ public partial class ReplayBattleStage_Radar : CoState
                     {
                         if (dicDefUnits[i].Count > 0)
                         {
-                            SetCombatUnitInit(iCurLine, cameraN3d, dicDefUnits[i], Center, OffsetL, OffsetR);
+                            SetCombatUnitInit(iCurLine, cameraN3d, dicDefUnits[i], Center, OffsetL, OffsetR, false);
                             iCurLine++;
                         }
                         break;
@@ -308,7 +308,7 @@ public partial class ReplayBattleStage_Radar : CoState
                     {
                         if (dicDefUnits[i].Count > 0)
                         {
-                            SetCombatUnitInit(iCurLine, cameraN3d, dicDefUnits[i], Center, OffsetL, OffsetR);
+                            SetCombatUnitInit(iCurLine, cameraN3d, dicDefUnits[i], Center, OffsetL, OffsetR, false);
                             iCurLine++;
                         }
                         break;
@@ -451,13 +451,13 @@ public partial class ReplayBattleStage_Radar : CoState
             if (isAircraftSupport)
             {
                 // 항공지원
-                AircraftAttackTargets(turnData.attacker, defUnitsList);
+                AircraftAttackTargets(turnData.attacker, defUnitsList, true, 2.5f);
                 yield return WaitTimePlaying(2.5f);
             }
             if (isMissileDefence)
             {
                 // 방어시설 공격
-                MissileAttackStart();
+                MissileAttackStart(1.5f);
                 yield return WaitTimePlaying(1.5f);
             }
 

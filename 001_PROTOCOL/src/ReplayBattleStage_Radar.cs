@@ -91,7 +91,7 @@ public partial class ReplayBattleStage_Radar : CoState
     /// </summary>
     private IEnumerator AirFightDirect()
     {
-        GameCameraController.Instance.HideCamera();
+        GameCameraController.Instance.HideCamera(GameCameraController.CameraLayerType.C0);
         this.battleReplayDlg.HideTurnGauge();
         yield return CFSM.WaitForSec(0.4f);
 
@@ -172,7 +172,7 @@ public partial class ReplayBattleStage_Radar : CoState
 
     private Vector3 baseCameraPos = Vector3.zero;
 
-    private BATTLE_RESULT BattleResult = default(BATTLE_RESULT);
+    private ReplayBattle.BATTLE_RESULT BattleResult = default(ReplayBattle.BATTLE_RESULT);
 
     private string[] m_AtkShipPath = new string[]
     {
@@ -371,7 +371,7 @@ public partial class ReplayBattleStage_Radar : CoState
                 kind = Recycler.KindId.GetKindValue(Recycler.RecycleType.COMBAT, kind);
                 RecycleManager.Instance.ReleaseInstance(kind, plate);
             }
-            GameCameraController.Instance.ShowCamera();
+            GameCameraController.Instance.ShowCamera(GameCameraController.CameraLayerType.C0);
         }
 
         AudioManager.Instance.PlayAMB("amb_F_sea", 1.0f);
@@ -521,7 +521,7 @@ public partial class ReplayBattleStage_Radar : CoState
     /// </summary>
     private IEnumerator SeaFireFightDirect()
     {
-        GameCameraController.Instance.HideCamera();
+        GameCameraController.Instance.HideCamera(GameCameraController.CameraLayerType.C0);
         this.battleReplayDlg.HideTurnGauge();
         yield return CFSM.WaitForSec(0.4f);
 
@@ -541,7 +541,7 @@ public partial class ReplayBattleStage_Radar : CoState
 
                 CombatShip ship = this.unionAttacker.m_ListShips[i - 1];
                 int kind = ship.GetKind();
-                GameObject prefab = Resources.Load<GameObject>(kind.GetShipModelPath());
+                GameObject prefab = Resources.Load<GameObject>(ShipInfoDataExtensions.GetShipModelPath(kind));
                 GameObject InstShip = GameObject.Instantiate(prefab) as GameObject;
                 InstShip.transform.SetParent(plate.transform);
                 InstShip.transform.localPosition = Vector3.zero;
@@ -595,7 +595,7 @@ public partial class ReplayBattleStage_Radar : CoState
 
                 CombatShip ship = this.unionDefender.m_ListShips[i - 1];
                 int kind = ship.GetKind();
-                GameObject prefab = Resources.Load<GameObject>(kind.GetShipModelPath());
+                GameObject prefab = Resources.Load<GameObject>(ShipInfoDataExtensions.GetShipModelPath(kind));
                 GameObject InstShip = GameObject.Instantiate(prefab) as GameObject;
                 InstShip.transform.SetParent(plate.transform);
                 InstShip.transform.localPosition = Vector3.zero;
