@@ -1,0 +1,63 @@
+using UnityEngine;
+using Xunit;
+
+public class BattleReplayTests
+{
+    static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True((expected - actual).magnitude < 1e-4f, $"expected {expected}, got {actual}");
+    }
+
+    // Exposes the node velocities that TNS builds (listData is the spline's own state).
+    class TimedSpline : TNS
+    {
+        public Vector3 Velocity(int i) { return listData[i].velocity; }
+        public float Total { get { return maxDistance; } }
+    }
+
+    [Fact]
+    public void StraightTimedSplineGetsUnitInnerDirectionAndEndSpeedsFromItsSegments()
+    {
+        TimedSpline spline = new TimedSpline();
+        spline.AddNode(new Vector3(0, 0, 0), 0f);
+        spline.AddNode(new Vector3(2, 0, 0), 1f);
+        spline.AddNode(new Vector3(4, 0, 0), 1f);
+        spline.BuildSpline();
+
+        Assert.Equal(2f, spline.Total);
+        // The inner node gets the unit direction; the ends get the speed their segment needs.
+        Near(new Vector3(1, 0, 0), spline.Velocity(1));
+        Near(new Vector3(2.5f, 0, 0), spline.Velocity(0));
+        Near(new Vector3(2.5f, 0, 0), spline.Velocity(2));
+    }
+
+    [Fact]
+    public void InnerNodeOfACornerPointsAlongTheBisector()
+    {
+        TimedSpline spline = new TimedSpline();
+        spline.AddNode(new Vector3(0, 0, 0), 0f);
+        spline.AddNode(new Vector3(1, 0, 0), 1f);
+        spline.AddNode(new Vector3(1, 0, 1), 1f);
+        spline.BuildSpline();
+
+        float h = Mathf.Sqrt(0.5f);
+        Near(new Vector3(h, 0, h), spline.Velocity(1));
+    }
+
+    [Fact]
+    public void SmoothingBlendsByDistanceOneNodeLateAndConstrainsBySpeedRatio()
+    {
+        TimedSpline spline = new TimedSpline();
+        spline.AddNode(new Vector3(0, 0, 0), 0f);
+        spline.AddNode(new Vector3(1, 0, 0), 1f);
+        spline.AddNode(new Vector3(4, 0, 0), 1f);
+        spline.BuildSpline();
+        spline.Smooth();
+
+        // Node 1's blend (end 1, start 2.5, equal distances: 1.75) is written to the next node;
+        // node 1 keeps its unit direction, scaled by 4*1*3/(1+3)^2 = 0.75 for speeds 1 and 3.
+        Near(new Vector3(0.75f, 0, 0), spline.Velocity(1));
+        Near(new Vector3(1.75f, 0, 0), spline.Velocity(2));
+        Near(new Vector3(1f, 0, 0), spline.Velocity(0));
+    }
+}
