@@ -133,7 +133,7 @@ public class Damage
 			m_eCCList.Clear();
 		}
 		
-		public AttackData(int iIndex, long lTargetUID, CEachCombatObject.eCOMBAT_OBJECT_TYPE eTargetType, GameDefine.eCOMBAT_HIT_TYPE eTargetHitType, bool isCriticalDamaged, int iAttackDamage, GameDefine.eSHIP_SKILL_KIND eSkillKind, GameDefine.eREPLAY_SHIP_BULLET_TYPE eBulletType, List<GameDefine.eCROWD_CONTROL_KIND> CCList)
+		public AttackData(int iIndex, long lTargetUID, CEachCombatObject.eCOMBAT_OBJECT_TYPE eTargetType, GameDefine.eCOMBAT_HIT_TYPE eTargetHitType, bool isCriticalDamaged, int iAttackDamage, GameDefine.eSHIP_SKILL_KIND eSkillKind, GameDefine.eREPLAY_SHIP_BULLET_TYPE eBulletType, List<GameDefine.eCROWD_CONTROL_KIND> CCList = null)
 		{
 			m_iIndex = iIndex;
 

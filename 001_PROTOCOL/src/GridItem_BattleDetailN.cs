@@ -1259,7 +1259,7 @@ public class GridItem_BattleDetailN : InfinityGridItem
 	{
 		// The icon and grade come from the first aircraft, so a squadron is assumed to share one
 		// kind and level.
-		AircraftInfoData aircraftInfoData = AircraftInfo.Find(squadron.Aircrafts[0].Kind, squadron.Aircrafts[0].Level);
+		AircraftInfoData aircraftInfoData = AircraftInfo.Find(squadron.Aircrafts[0].Kind, (short)squadron.Aircrafts[0].Level);
 		SetSprite((Components)(384 + index), aircraftInfoData.Icon);
 		SetSprite((Components)(389 + index), PublicUIMethod.GetAircraftRankSpriteName(aircraftInfoData.Grade));
 		if (!_info.IsRecon)

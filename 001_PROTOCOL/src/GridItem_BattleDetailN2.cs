@@ -861,7 +861,7 @@ public class GridItem_BattleDetailN2 : InfinityGridItem
 				SetActive( Components.AirCraft_Leaf_01 + i, true );
 				JsonSquadron squadron = squadrons[ i ];
 
-				AircraftInfoData aircraft = AircraftInfo.Find( squadron.Aircrafts[ 0 ].Kind, squadron.Aircrafts[ 0 ].Level );
+				AircraftInfoData aircraft = AircraftInfo.Find( squadron.Aircrafts[ 0 ].Kind, (short)squadron.Aircrafts[ 0 ].Level );
 
 				SetSprite( Components.AirCraft_Leaf_01_Port + i, aircraft.Icon, false );
 

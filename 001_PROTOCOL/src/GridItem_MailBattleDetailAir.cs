@@ -220,7 +220,7 @@ public class GridItem_MailBattleDetailAir : GridItem_MailBattleDetailBase
 
 				// The first aircraft's kind and level stand for the whole squadron's portrait,
 				// grade and level.
-				var aircraftData = AircraftInfo.Find(squadron.Aircrafts[0].Kind, squadron.Aircrafts[0].Level);
+				var aircraftData = AircraftInfo.Find(squadron.Aircrafts[0].Kind, (short)squadron.Aircrafts[0].Level);
 
 				slot.Sprite_Portraits_Port.spriteName = aircraftData.Icon;
 				slot.Label_Portraits_Grade.text = PublicUIMethod.GetSquadronGradeStringKey(aircraftData.Grade);

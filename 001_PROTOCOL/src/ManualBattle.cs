@@ -551,7 +551,7 @@ public class ManualBattle : MonoBehaviour
             // ship.
             if (!bActiveSkill == true)
             {
-                CombatShip pAttackShip;
+                Damage.AttackData pAttackShip;
                 if ((pAttackShip = attackerShip.GetCombatShip().Attack(targetShip.GetCombatShip(), pDefender, null, ref m_lCheckSum, ref m_WellRandTurn)) != null)
                 {
                     // 잠수함이 아닌 배의 분할 사격 체크

@@ -5,6 +5,9 @@ public class ReplayAircraft : ReplayAircraftBase {
 	public int attachedFlag;
     public int lastPos;
 
+    /// <summary>The hit points lastPos picks between.</summary>
+    public enum HitPos { right, center, left }
+
     public Animator animator;
 
 	[System.Serializable]

@@ -96,7 +96,7 @@ public class SquadronHeadupDlg : HeadupDlg
     {
         PublicSoundMethod.Play_CommonN3DIcon(AudioManager.ePlayType.FORCE);
 
-        RepairDlg repairDlg = UIFormManager.Instance.OpenUIForm<RepairDlg>(strFilename: "RepairDlg");
+        RepairDlg repairDlg = UIFormManager.Instance.OpenUIForm<RepairDlg>("RepairDlg");
         if (repairDlg != null)
             repairDlg.OpenRepairList(BaseGridDlg.ShowState.SQUADRON);
     }

@@ -145,7 +145,7 @@ public class TreasureSkillDetailDlg : UIForm
                 {
                     double value1;
                     double value2;
-                    NrTSingleton<User>.Instance.GetBuffStatManager().GetTotalBuffValue(EBUFFSTAT.EBUFFSTAT_USE_TJ_SKILL_COOLTIME, out value1, out value2, GameLogic.BuffEx.BuffCondition.Default);
+                    NrTSingleton<User>.Instance.GetBuffStatManager().GetTotalBuffValue((int)EBUFFSTAT.EBUFFSTAT_USE_TJ_SKILL_COOLTIME, out value1, out value2, GameLogic.BuffEx.BuffCondition.Default);
 
                     // Example: value1 = 1500 and building.Value1 = 500 give 0.1, so a 600 cooldown
                     // shows as 660. If value1 is below building.Value1, the shown cooldown gets
