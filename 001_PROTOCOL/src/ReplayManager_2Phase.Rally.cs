@@ -147,4 +147,106 @@ public partial class ReplayManager_2Phase : MonoBehaviour
         replayHeadUpDlg.InitSideInfo(DEFINE.GameDefine.ReplayStep.PHASE_2, ally, enemy);
         replayHeadUpDlg.ShowSideInfo();
     }
+    /// <summary>
+    /// The ship fight of a rally replay, turn by turn from the first turn after the two air
+    /// strikes: each participant's shown ship fires the shots its fleet's acting ship fired, at the
+    /// shown ships of the fleets it hit, and the turn ends once every shot has hit. When the air
+    /// strike played first (isFirstTurn false), the first turn also waits one turn gap.
+    /// </summary>
+    IEnumerator FightShipRally(bool isFirstTurn)
+    {
+        for (int turnIndex = BattleManager.PREEMPTIVE_BATTLE_TURN; turnIndex < BattleResult.turns.Count; ++turnIndex)
+        {
+            BattleManager.Result.PerTurn curTurn = BattleResult.GetTurnData(turnIndex);
+            if (curTurn == null || curTurn.isSkiped)
+                continue;
+
+            if (!isFirstTurn)
+                yield return YieldInstructionCache.WaitForSeconds(m_fGapTimeNextTurn);
+            isFirstTurn = false;
+
+            SetTurnDamage(curTurn);
+            m_iShootMissileCount = 0;
+            m_iHitMissileCount = 0;
+
+            List<KeyValuePair<Damage, GameObject>> allyRotateList = new List<KeyValuePair<Damage, GameObject>>();
+            List<KeyValuePair<Damage, GameObject>> enemyRotateList = new List<KeyValuePair<Damage, GameObject>>();
+            ReplayScenePhase2Data.FocusViewInfo sinkActionInfo = new ReplayScenePhase2Data.FocusViewInfo();
+
+            SetAttackRally(curTurn.GetAlly(m_lAllyUID).ships, m_RallyAllyShipsData, m_RallyEnemyShipsData,
+                m_CurReplayScenePhase2Data.m_AttackerData, m_CurReplayScenePhase2Data.m_DefenderData, allyRotateList, sinkActionInfo);
+            SetAttackRally(curTurn.GetEnemy(m_lAllyUID).ships, m_RallyEnemyShipsData, m_RallyAllyShipsData,
+                m_CurReplayScenePhase2Data.m_DefenderData, m_CurReplayScenePhase2Data.m_AttackerData, enemyRotateList, sinkActionInfo);
+
+            yield return StartCoroutine(ShotMissileRotateDelayFightShipRally(allyRotateList, enemyRotateList));
+
+            // Every staged shot reports through HitMissileCallback.
+            while (m_iHitMissileCount < m_iShootMissileCount)
+                yield return null;
+
+            ShotMissileDisable(allyRotateList, enemyRotateList);
+
+            yield return StartCoroutine(CheckOffCrowdControl(curTurn));
+            yield return StartCoroutine(CheckOffActiveBuff(curTurn));
+        }
+
+        m_bPhase2End = true;
+    }
+
+    /// <summary>
+    /// Stages the shots of the side's acting ships on the shown ships: the shot of a ship that
+    /// isn't shown leaves from its fleet's shown ship, and lands on the shown ship of the fleet it
+    /// hit (a target of no fleet is dropped).
+    /// </summary>
+    void SetAttackRally(List<BattleManager.Result.Ship> ships, List<ReplayRallyShipData> ownFleets, List<ReplayRallyShipData> otherFleets,
+        BattleUserGameObjectData ownData, BattleUserGameObjectData otherData, List<KeyValuePair<Damage, GameObject>> rotateList, ReplayScenePhase2Data.FocusViewInfo sinkActionInfo)
+    {
+        foreach (BattleManager.Result.Ship ship in ships)
+        {
+            if (ship.damage.m_AttackData.Count <= 0)
+                continue;
+
+            ReplayScenePhase2Ship shooter = GetRallyShownShip(ownFleets, ship.combatShip.GetUID());
+            if (shooter == null)
+                continue;
+
+            BattleManager.Result.Ship shot = new BattleManager.Result.Ship(shooter.GetCombatShip());
+            shot.damage.Copy(ship.damage);
+            foreach (Damage.AttackData attackData in shot.damage.m_AttackData)
+            {
+                ReplayScenePhase2Ship target = GetRallyShownShip(otherFleets, attackData.m_TargetUID);
+                if (target == null)
+                    target = GetRallyShownShip(ownFleets, attackData.m_TargetUID);
+                attackData.m_TargetUID = target != null ? target.GetUID() : -1;
+            }
+
+            SetAttack(shot, ownData, otherData, rotateList, sinkActionInfo, MakeMissileCallback, HitMissileCallback);
+        }
+    }
+
+    /// <summary>
+    /// The shown ship that stands for the ship uid: itself when shown, otherwise its fleet's first
+    /// shown ship; null when no fleet has the ship.
+    /// </summary>
+    static ReplayScenePhase2Ship GetRallyShownShip(List<ReplayRallyShipData> fleets, long uid)
+    {
+        foreach (ReplayRallyShipData fleet in fleets)
+        {
+            if (!fleet.m_ResultShipsDataList.Exists(p => p.combatShip.GetUID() == uid))
+                continue;
+
+            ReplayScenePhase2Ship first = fleet.m_CurDataReplayShip;
+            foreach (ReplayScenePhase2Ship shown in fleet.m_CurDataReplayShipList)
+            {
+                if (shown == null)
+                    continue;
+                if (shown.GetUID() == uid)
+                    return shown;
+                if (first == null)
+                    first = shown;
+            }
+            return first;
+        }
+        return null;
+    }
 }
