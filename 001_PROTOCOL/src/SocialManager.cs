@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 
 /// <summary>
@@ -236,5 +237,95 @@ public class SocialManager
         }
         result.Apply();
         return result;
+    }
+
+    // The platform games service's achievements completed on this device.
+    readonly HashSet<string> _achievements = new HashSet<string>();
+
+    /// <summary>
+    /// The game's community page (the version check names it).
+    /// </summary>
+    public string GetCommunityLinkUrl()
+    {
+        return VersionChecker.CommunityUrl;
+    }
+
+    /// <summary>
+    /// An achievement of the platform games service is completed.
+    /// </summary>
+    public void CompleteAchievement(string achievementId)
+    {
+        if (!string.IsNullOrEmpty(achievementId) && _achievements.Add(achievementId))
+            NDream.WDebug.FLog("achievement completed: " + achievementId);
+    }
+
+    /// <summary>
+    /// The platform's achievement list: this device has no games service screen, so the completed
+    /// achievements go to the log.
+    /// </summary>
+    public void ShowAchievements()
+    {
+        NDream.WDebug.FLog("achievements: " + string.Join(", ", new List<string>(_achievements).ToArray()));
+    }
+
+    /// <summary>
+    /// Signs out of the platform account, or signs in through the platform's login screen.
+    /// </summary>
+    public void AuthenticateUser()
+    {
+        if (IsSignIn())
+            Dradevo.Auth.Logout(result => NDream.WDebug.FLog("platform sign-out: " + result.Success));
+        else
+            DradevoLogin.GoLoginUI((success, message) => NDream.WDebug.FLog("platform sign-in: " + success));
+    }
+
+    /// <summary>
+    /// A friend's platform picture: the platform SDK lists no pictures on this device, so the rows
+    /// keep their default picture and onDownloaded is not called.
+    /// </summary>
+    public void DownloadImage(string platformID, Action<UnityEngine.Texture, string> onDownloaded)
+    {
+    }
+
+    /// <summary>
+    /// Asks the server for the player's platform friends (and their presents), under the
+    /// account's platform id.
+    /// </summary>
+    public void FacebookInfoUpdateAndFriendReq()
+    {
+        string platformID = NrTSingleton<LoginStageWorker>.Instance.GetUserLoginID();
+        NFlatBufferBuilder.SendBytes<GS_PLATFORM_FRIEND_LIST_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_PLATFORM_FRIEND_LIST_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_PLATFORM_FRIEND_LIST_ACK, () =>
+        {
+            var id = GS_PLATFORM_FRIEND_LIST_REQ.CreatePlatformIDVector(NFlatBufferBuilder.FBB, TKString.StringBytes(platformID));
+            GS_PLATFORM_FRIEND_LIST_REQ.StartGS_PLATFORM_FRIEND_LIST_REQ(NFlatBufferBuilder.FBB);
+            GS_PLATFORM_FRIEND_LIST_REQ.AddPlatformID(NFlatBufferBuilder.FBB, id);
+            return GS_PLATFORM_FRIEND_LIST_REQ.EndGS_PLATFORM_FRIEND_LIST_REQ(NFlatBufferBuilder.FBB);
+        });
+    }
+
+    /// <summary>
+    /// New presents from platform friends: the friend list, which carries them, is asked for again.
+    /// </summary>
+    public void AddPlatformRewardList(GS_PLATFORM_PRESENT_NFY nfy)
+    {
+        if (nfy.PlatformRewardsLength > 0)
+            FacebookInfoUpdateAndFriendReq();
+    }
+
+    /// <summary>
+    /// The lord the server found for the account: the player may switch to that account.
+    /// </summary>
+    public void ShowAccountSelectDlg(GS_CHECK_USER_INFO_ACK ack)
+    {
+        if (ack.Result != 0)
+        {
+            ErrorNetworkHandler.OnError(ack.Result);
+            return;
+        }
+        string lord = string.Format("{0} (Lv.{1}, {2})", Utf8(ack.LordNameLength, ack.GetLordName), ack.LordLevel, ack.ServerID);
+        MessageBoxDlg dlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+        if (dlg != null)
+            dlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_INFO"), lord, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"),
+                () => DradevoLogin.GoReloginDradevo(false, (success, message) => NDream.WDebug.FLog("account switch: " + success)));
     }
 }

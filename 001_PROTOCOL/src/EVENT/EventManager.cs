@@ -103,6 +103,59 @@ namespace EVENT
                 }
                 _runningEvents[scheduler.EventID] = runningEvent;
             }
+            if (_showListOnAnswer)
+            {
+                _showListOnAnswer = false;
+                ShowEventList();
+            }
+        }
+
+        // The event list waits for the running list the player asked for.
+        bool _showListOnAnswer = false;
+
+        /// <summary>
+        /// The player asks for the event list: the running events are asked for again and listed
+        /// when they come.
+        /// </summary>
+        public void Send_GS_EVENT_LIST_REQ()
+        {
+            _showListOnAnswer = true;
+            Send_GS_EVENT_RUNNING_LIST_GET_REQ();
+        }
+
+        /// <summary>
+        /// The server's event list answer: the running events held are listed.
+        /// </summary>
+        public void ServerGet_GS_EVENT_LIST_ACK(GS_EVENT_LIST_ACK ack)
+        {
+            ShowEventList();
+        }
+
+        /// <summary>
+        /// The server tells that its events have changed: the running list is asked for again.
+        /// </summary>
+        public void NotifyMessage(EVENT_MESSAGE message)
+        {
+            NDream.WDebug.FLog("event message " + (int)message);
+            Send_GS_EVENT_RUNNING_LIST_GET_REQ();
+        }
+
+        // The listed events are the running ones, by their id; the event list shows them.
+        void ShowEventList()
+        {
+            _eventData.Clear();
+            foreach (IEvent runningEvent in _runningEvents.Values)
+            {
+                EVENT_SCHEDULER s = runningEvent.runningEvent;
+                _eventData[s.EventID] = new EventData(s.EventID, s.Kind, (EVENT_TYPE)s.EventType, TKString.BytesString(s.GetEventNameBytes()),
+                    TKString.BytesString(s.GetEventDescBytes()), TKString.BytesString(s.GetEventImageBytes()), s.WaitingTime, s.ResultTime,
+                    s.StartTime, s.EndTime, s.SubKind, 0, 0, 0, 0);
+            }
+            EventListDlg dlg = UIFormManager.Instance.FindUIForm<EventListDlg>("EventListDlg");
+            if (dlg == null)
+                dlg = UIFormManager.Instance.OpenUIForm<EventListDlg>("EventListDlg", "UI Root", true);
+            if (dlg != null)
+                dlg.Update_EventList();
         }
 
         /// <summary>
@@ -208,6 +261,15 @@ namespace EVENT
         public void SetDailyEventData(DailyEventData data)
         {
             _dailyEventDatas[data.Week] = data;
+        }
+
+        /// <summary>
+        /// The server's daily event state: the day it names is a day of the event.
+        /// </summary>
+        public void AddDailyEventData(GS_DAILY_EVENT_DATA_GET_ACK ack)
+        {
+            if (!_dailyEventDatas.ContainsKey(ack.CurWeek))
+                SetDailyEventData(new DailyEventData { Week = ack.CurWeek });
         }
 
         public DailyEventData GetDailyEventData(int weekDay)
