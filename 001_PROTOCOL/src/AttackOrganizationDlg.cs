@@ -1493,7 +1493,7 @@ public class AttackOrganizationDlg : UIForm
 
                         // A skipped squadron still uses up one of the AirMax iterations, so only
                         // the first AirMax squadrons in the list are considered.
-                        if ((uidList[index].IsSquadronOrganable(mCurBeginPos,distance,organParam.rallyDistance) != Squadron.eSQUADRON_ORG_TYPE.ORG_OK))
+                        if ((uidList[index].IsSquadronOrganable(mCurBeginPos,distance,organParam.rallyDistance) != DEFINE.eOrganableState.Organable))
                             continue;
                         
 						CurOrgData.AddAir(uidList[index], mCurBeginPos);

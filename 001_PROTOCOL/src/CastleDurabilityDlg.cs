@@ -233,7 +233,7 @@ public class CastleDurabilityDlg : UIForm
         {
             PROTOCOL.COMMON.WORK_INFO workInfo = Territory.Instance.WorkDic[iWorkid];
             CompleteUTCTime = workInfo.COMPLETETIME;
-            ProgressRemainTime = ValtaNix.Utility.PublicMethod.leftUTCDueDay(CompleteUTCTime);
+            ProgressRemainTime = PublicMethod.leftUTCDueDay(CompleteUTCTime);
             ProgressLastTime = 0;
             _WorkKind = workInfo.KIND;
         }
@@ -273,7 +273,7 @@ public class CastleDurabilityDlg : UIForm
         if (_CurDurability < _MaxDurability)
         {
             SetGray_Repair(false);
-            RepairLastTime = ValtaNix.Utility.PublicMethod.GetUTCDueDay() - RepairStartTime;
+            RepairLastTime = PublicMethod.GetUTCDueDay() - RepairStartTime;
             // Example: 600 seconds since the cooldown start is under 1800, so repair stays gray
             // for 1200 more seconds.
             if (RepairLastTime < (double)RapairCompleteTime)
@@ -368,7 +368,7 @@ public class CastleDurabilityDlg : UIForm
     void Update_RepairTime()
     {
         // 쿨타임 30분
-        RepairLastTime = ValtaNix.Utility.PublicMethod.GetUTCDueDay() - RepairStartTime;
+        RepairLastTime = PublicMethod.GetUTCDueDay() - RepairStartTime;
         if (RepairLastTime >= RapairCompleteTime)   // 복구가능
         {
             RepairRemainTime = 0;

@@ -341,7 +341,7 @@ public class CoordinateDlg : UIForm
 
 			return (object)PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(
 				  fbb
-				, (byte)PROTOCOL.GAME.CHAT_TYPE.GS_CHAT_COORD
+				, (byte)DEFINE.GameDefine.eCHAT_TYPE.COORD_SHARE
 				, messageoffset
 				, paramoffset
 			);

@@ -820,11 +820,11 @@ public static class ErrorNetworkHandler
                 break;
             case eRESULT.USER_EQUIPMENT_LOCKER_FULL:
                 is_only_popup_alram = true;
-                alaram_message = string.Format(NTextManager.Instance.GetText("ERROR_EQUIPMENT_MAX_COUNT"), Datas.ConstInfo.EquipmentMaxCount);
+                alaram_message = string.Format(NTextManager.Instance.GetText("ERROR_EQUIPMENT_MAX_COUNT"), DEFINE.GameDefine.EQUIPMENT_MAX);
                 break;
             case eRESULT.EQUIPMENT_EQUIP_BAD_CONDITION_TRIBE:
                 is_only_popup_alram = true;
-                alaram_message = string.Format(NTextManager.Instance.GetText("ERROR_PLUNDERER_CANNNOT_USE_SHIELD"), Datas.ConstInfo.EquipmentMaxCount);
+                alaram_message = string.Format(NTextManager.Instance.GetText("ERROR_PLUNDERER_CANNNOT_USE_SHIELD"), DEFINE.GameDefine.EQUIPMENT_MAX);
                 break;
             case eRESULT.WORKSHOP_UNSUITABLE_MATERIALS_SUGGESTION:
                 {

@@ -136,7 +136,7 @@ public class GetUnitDlg : UIForm
 	{
 		unitType = UnitType.Army;
 
-		textureUnit.material = ArmyInfo.GetTextureMaterial(data.Kind);
+		textureUnit.material = Datas.ArmyInfo.GetTextureMaterial(data.Kind);
 		SetText(Components.Label_Name_Tank, GetText(data.Name));
 		SetText(Components.Label_Tier_Tank, PublicUIMethod.GetTierString(data.Kind));
 		SetText(Components.Label_Detail_Tank, GetText(data.Distinct));

@@ -126,9 +126,9 @@ public class GuildAttendanceDlg : UIForm
 	private void Click_AttendanceRequest()
 	{
 		PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
-		// Relies on GUILD_RANK ordering: R4_GUILD_DEL_DRAGON and every higher rank may request a
+		// Relies on rank ordering: the sub-master (rank 4) and every higher rank may request a
 		// reset.
-		if (User.GUILD_RANK.R4_GUILD_DEL_DRAGON <= global::User.Instance.GuildMemberRank)
+		if ((int)DEFINE.GuildDefine.eGUILD_MEMBER_RANK.eGUILD_MEMBER_RANK_SUB_MASTER <= global::User.Instance.GuildMemberRank)
 		{
 			if(global::User.Instance._guildAttendanceTimeRequestLimit != 0)
 			{
@@ -447,7 +447,7 @@ public class GuildAttendanceDlg : UIForm
 	private void Setting_UI()
 	{
 		// 관리자 이상만 가능한 버튼
-		if (User.GUILD_RANK.R4_GUILD_DEL_DRAGON <= User.Instance.GuildMemberRank)
+		if ((int)DEFINE.GuildDefine.eGUILD_MEMBER_RANK.eGUILD_MEMBER_RANK_SUB_MASTER <= User.Instance.GuildMemberRank)
 		{
 			// Handlers are bound on every Setting_UI call, not once in BindUIEvents.
 			this.BindEvent<UIButton>(Components.Button_Request, Click_AttendanceRequest);

@@ -213,7 +213,7 @@ public class GuildDetailDlgDisabled : UIForm
 		// Otherwise the missing prerequisites are listed in its place.
 		if(true == IsConditionOK(node, out needConditionString))
 		{
-			if(User.eGUILDMEMBERRANK.MASTER <= NrTSingleton<User>.Instance.GuildMemberRank)
+			if((int)DEFINE.GuildDefine.eGUILD_MEMBER_RANK.eGUILD_MEMBER_RANK_MASTER <= NrTSingleton<User>.Instance.GuildMemberRank)
 			{
 				SetActive(Components.Research_Open, true);
 				SetActive(Components.Research_Disable, false);

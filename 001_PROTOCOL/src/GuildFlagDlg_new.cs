@@ -365,7 +365,7 @@ public class GuildFlagDlg_new : UIForm
 				FlatBuffers.NFlatBufferBuilder.FBB, 
 				0, 
 				0, 
-				(sbyte)NrTSingleton<GuildManager>.Instance.GetGuild().GetIsAutoJoinballot(), 
+				(sbyte)(NrTSingleton<GuildManager>.Instance.GetGuild().GetIsImmediateJoin() ? 1 : 0), 
 				_guildNameOffset, 
 				_guildNickNameOffset, 
 				_guildMessageOffset, 

@@ -527,7 +527,7 @@ public class GuildLordInfoDlg : UIForm
 			if (equipment_info == null)
 				continue;
 			
-			if (equipment_info._state != (int)Inventory.SLOT)	//장착 안했다면 답 없지요.
+			if (equipment_info._state != (int)Inventory.EQUIPMENT_STATE.EQUIP)	//장착 안했다면 답 없지요.
 				continue;
 			
 			if (equipment_info._type != (short)i_index)	//요구한 장비 표시 아니라면 답 없지요.

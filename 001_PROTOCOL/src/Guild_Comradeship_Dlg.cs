@@ -218,7 +218,7 @@ public class Guild_Comradeship_Dlg : UIForm
 
         SetText(Components.Label_ExpectationNum, PublicUIMethod.ThousandSeparateString(NrTSingleton<User>.Instance.GuildMyFunds));
 
-		bool IsLeader = (NrTSingleton<User>.Instance.GuildMemberRank == (int)eGUILD_MEMBER_RANK.LEADER);
+		bool IsLeader = (NrTSingleton<User>.Instance.GuildMemberRank == (int)DEFINE.GuildDefine.eGUILD_MEMBER_RANK.eGUILD_MEMBER_RANK_MASTER);
         SetActive(Components.Button_Distribution, IsLeader);
 		SetText(Components.Label_Bottom, NTextManager.Instance.GetText("UI_GUILD_STATISTIC_DEVIDEND_DESC"));
 
@@ -297,7 +297,7 @@ public class Guild_Comradeship_Dlg : UIForm
 				guildMember.GetPersonID(),
 				(short)guildMember.GetFaceCharKind(),
 				guildMember.m_profilePath,
-                (eGUILD_MEMBER_RANK)guildMember.GetRank(),
+                (DEFINE.GuildDefine.eGUILD_MEMBER_RANK)guildMember.GetRank(),
                 guildMember.GetContribution(),
                 guild.GetMemberContributeRate(guildMember.GetPersonID())));
         }
@@ -336,7 +336,7 @@ public class Guild_Comradeship_Dlg : UIForm
 					0,
                     guildMember.GetPersonID(),
                     (short)guildMember.GetFaceCharKind(),
-                    (eGUILD_MEMBER_RANK)guildMember.GetRank(),
+                    (DEFINE.GuildDefine.eGUILD_MEMBER_RANK)guildMember.GetRank(),
 					guildMember.GetComradeship(),
 					guildMember.m_profilePath));
 			}
@@ -349,7 +349,7 @@ public class Guild_Comradeship_Dlg : UIForm
 					ranking++,
 					guildMember.GetPersonID(),
 					(short)guildMember.GetFaceCharKind(),
-					(eGUILD_MEMBER_RANK)guildMember.GetRank(),
+					(DEFINE.GuildDefine.eGUILD_MEMBER_RANK)guildMember.GetRank(),
 					Mathf.FloorToInt(guildMember.GetComradeship() / Datas.ConstInfo.ComradeshipPointRate),
 					guildMember.m_profilePath));
 			}

@@ -177,7 +177,7 @@ public class MainBarrackDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
     /// </summary>
     public void ChangeMainTexture(int index)
     {
-        textureUnit.material = ArmyInfo.GetTextureMaterial(index);
+        textureUnit.material = Datas.ArmyInfo.GetTextureMaterial(index);
     }
 	#endregion
 	#region Init
@@ -1014,9 +1014,9 @@ public class MainBarrackDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 
         BarrackGridItemInfo info = null;
 		
-        for (int i = 0; i < ArmyInfo.Length; ++i)
+        for (int i = 0; i < Datas.ArmyInfo.Length; ++i)
         {
-            var v = ArmyInfo.Get(i);
+            var v = Datas.ArmyInfo.Get(i);
             // Only friendly infantry is listed here.
             if (((DEFINE.GameDefine.eUNIT_CLASS_TYPE)v.ArmyType) != DEFINE.GameDefine.eUNIT_CLASS_TYPE.INFANTRY_FRIENDLY)
             {

@@ -476,7 +476,7 @@ public class MainBuildSelectDlg : UIForm
 			Quest recommandQuest = NrTSingleton<QuestManager>.Instance.RecommandQuest;
 			if (recommandQuest != null && recommandQuest.CompleteType == QuestList.QuestCompleteType.PROCESSING)
 			{
-				if (recommandQuest.ConditionKind == (int)QuestList.Condition_List.UP_BUILD && 
+				if (recommandQuest.ConditionKind == (int)GameDefine.eEVENTCONDITION_TYPE.UPGRADE_BUILDING && 
 					recommandQuest.Info.ConditionValue == buildingkind && NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)eBUILDINGKIND.CASTLE) < 7
 				)
 				{

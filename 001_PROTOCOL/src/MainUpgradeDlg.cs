@@ -136,7 +136,7 @@ public class MainUpgradeDlg : UIForm
 	void UpdateImmButton()
 	{
 		long imm_need_time = BuffCalculator.GetTimeWithSpeedBuff(User.Instance.GetBuffStatManager(),
-			(int)GameLogic.BuffEx.DefaultBuffType.TimeReduct_Barrack, _buildingData.BuildTime);
+			(int)DEFINE.GameDefine.eBUFF_STAT_KIND.SPEED_BUILD, _buildingData.BuildTime);
 		long free_time = User.GetFreeBuildTime();
 		_needGold = User.Instance.CalcNeedGoldFromMyAssets(_needFood, _needIron, _needOil, _needSilver, imm_need_time - free_time);
 		_needGold += User.Instance.CalcNeedKeyItemToGold(_buildingData.BuildItem, _buildingData.BuildItemCount);
@@ -1125,7 +1125,7 @@ public class MainUpgradeDlg : UIForm
 		Refresh_NeedResources();
 
 		long need_time = BuffCalculator.GetTimeWithSpeedBuff(User.Instance.GetBuffStatManager(),
-			(int)GameLogic.BuffEx.DefaultBuffType.TimeReduct_Barrack, _buildingData.BuildTime);
+			(int)DEFINE.GameDefine.eBUFF_STAT_KIND.SPEED_BUILD, _buildingData.BuildTime);
 		StringBuilder sb = new StringBuilder();
 		TimeSpan ts = new TimeSpan(0, 0, (int)need_time);
 		if (ts.Days > 0)
@@ -1145,7 +1145,7 @@ public class MainUpgradeDlg : UIForm
 			sb.Append(ts.Seconds + NTextManager.Instance.GetText("MEASURE_SECOND_COUNT"));
 		}
 
-		string buff = PublicUIMethod.GetSpeedBuffString((int)GameLogic.BuffEx.DefaultBuffType.TimeReduct_Barrack);
+		string buff = PublicUIMethod.GetSpeedBuffString((int)DEFINE.GameDefine.eBUFF_STAT_KIND.SPEED_BUILD);
 
 		GetControl<UILabel>(Components.Label_UpgradeTime).text = PublicMethod.TimeToString(need_time) + buff;
 	}

@@ -783,7 +783,7 @@ public partial class MissileFactoryDlg : UIForm
         long goldFromMineResource = 0;
 
         int limitCount = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
-        limitCount = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(GameLogic.BuffEx.BUFF_STAT_TYPE.MISSILE_CAPA_UP, limitCount, new GameLogic.BuffEx.BuffCondition(), null);
+        limitCount = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((int)DEFINE.GameDefine.eBUFF_STAT_KIND.AMOUNT_PRODUCE_MISSILE, limitCount, new GameLogic.BuffEx.BuffCondition(), null);
         int ownCount = 0;
         if (null != NrTSingleton<Territory>.Instance)
         {
@@ -834,7 +834,7 @@ public partial class MissileFactoryDlg : UIForm
             result = eRESULT.USER_INFO_DEFICIENCY_SILVER;
         }
 
-        string wbuf = PublicUIMethod.GetSpeedBuffString(BUFF_STAT_TYPE.FORGE_SPEED_UP);
+        string wbuf = PublicUIMethod.GetSpeedBuffString((int)DEFINE.GameDefine.eBUFF_STAT_KIND.SPEED_PRODUCE_MISSILE);
 
         // While work is running, Update_TimeLeft owns the same label. Writing the build time here
         // would overwrite the countdown.
@@ -942,7 +942,7 @@ public partial class MissileFactoryDlg : UIForm
     bool IsFullCapacity()
     {
         int limitCount = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
-        limitCount = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(GameLogic.BuffEx.BUFF_STAT_TYPE.MISSILE_CAPA_UP, limitCount, new GameLogic.BuffEx.BuffCondition(), null);
+        limitCount = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((int)DEFINE.GameDefine.eBUFF_STAT_KIND.AMOUNT_PRODUCE_MISSILE, limitCount, new GameLogic.BuffEx.BuffCondition(), null);
         int ownCount = 0;
         if (null != NrTSingleton<Territory>.Instance)
         {

@@ -260,7 +260,7 @@ public class Popup_Hangar : UIForm
             //침수
             info._iconname = "icon_effect_flooding";
             info._title = string.Format("{0}", NTextManager.Instance.GetText("CROWD_CONTROL_NAME_01_FLOODING"));
-            info._explanation = CrowdControlInfo.GetCrowdString(1);
+            info._explanation = Datas.CrowdControlInfo.GetCrowdString(1);
             helpInfo.Add(info);
 
 
@@ -269,7 +269,7 @@ public class Popup_Hangar : UIForm
 
             info._iconname = "icon_effect_electrical";
             info._title = string.Format("{0}", NTextManager.Instance.GetText("CROWD_CONTROL_NAME_02_LEAKAGE"));
-            info._explanation = CrowdControlInfo.GetCrowdString(2);
+            info._explanation = Datas.CrowdControlInfo.GetCrowdString(2);
             helpInfo.Add(info);
 
             //화재
@@ -277,7 +277,7 @@ public class Popup_Hangar : UIForm
 
             info._iconname = "icon_effect_fire";
             info._title = string.Format("{0}", NTextManager.Instance.GetText("CROWD_CONTROL_NAME_03_FIRE"));
-            info._explanation = CrowdControlInfo.GetCrowdString(3);
+            info._explanation = Datas.CrowdControlInfo.GetCrowdString(3);
             helpInfo.Add(info);
 
             HelpPopupDlg Form = UIFormManager.Instance.OpenUIForm<HelpPopupDlg>("HelpPopupDlg", "UI Root", true);

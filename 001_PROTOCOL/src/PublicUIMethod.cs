@@ -8,6 +8,11 @@ using System;
 public static class PublicUIMethod
 {
     /// <summary>
+    /// The atlas of the common icons and alarm frames.
+    /// </summary>
+    public const string ATLAS_COMMON = "Atlas_Common";
+
+    /// <summary>
     /// Gate for MainUI. FREE lets each call through. FIX blocks every later call until one passes
     /// RELEASE. RELEASE clears FIX and then acts as FREE.
     /// </summary>

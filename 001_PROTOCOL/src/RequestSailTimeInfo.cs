@@ -109,6 +109,15 @@ public class RequestSailTimeInfo
         if (!IsCanRequest())
             return;
 
+        // The answer names no fleet or start, so the user files it under the start asked last,
+        // which leads its list.
+        List<User.SailTimeStartInfo> starts = NrTSingleton<User>.Instance.SailPathTimeInfoList;
+        User.SailTimeStartInfo start = starts.Find(s => s.shipGroupID == _shipGroupID && s.startPosition == _startPosition);
+        if (start == null)
+            start = new User.SailTimeStartInfo { shipGroupID = _shipGroupID, startPosition = _startPosition };
+        starts.Remove(start);
+        starts.Insert(0, start);
+
         Func<object> createPacket = () => CreateOffset();
         NFlatBufferBuilder.SendBytes<GS_SHIPGROUP_SAIL_TIME_REQ>(ePACKET_ID.GS_SHIPGROUP_SAIL_TIME_REQ, ePACKET_ID.GS_SHIPGROUP_SAIL_TIME_ACK, createPacket, true);
     }

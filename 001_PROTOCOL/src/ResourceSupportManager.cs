@@ -31,8 +31,8 @@ public class ResourceSupportManager
 			this.InstanceID   = tradeInfo.InstanceID;
 			this.LordImage    = tradeInfo.ImageID;
 			this.ProfilePath  = TKString.BytesStringDiscard0(tradeInfo.GetProfileIDBytes());			
-			this.AssetKind    = Datas.Util.GetKeyValueByAsset(tradeInfo.Asset).Key;
-			this.AssetValue   = Datas.Util.GetKeyValueByAsset(tradeInfo.Asset).Value;
+			this.AssetKind    = Util.GetKeyValueByAsset(tradeInfo.Asset).Key;
+			this.AssetValue   = Util.GetKeyValueByAsset(tradeInfo.Asset).Value;
 			this.SendUserID   = tradeInfo.SendUserID;
 			this.RecvUserID   = tradeInfo.RecvUserID;
 			this.SendTime     = tradeInfo.SendTime;

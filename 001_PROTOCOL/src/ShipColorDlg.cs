@@ -509,7 +509,7 @@ public class ShipColorDlg : UIForm
         GetControl<UISprite>(Components.Sprite_SelectUnitType).spriteName = PublicUIMethod.GetShipTypeIconName_Common(tShipInfo.GetClass());
         GetControl<UILabel>(Components.Label_SelectUnitType).text = PublicUIMethod.GetShipTypeString_Common((int)tShipInfo.GetClass());
 
-        _goShipModel = tShipInfo.MakeShipRecycleModel(Recycler.KIND_OBJ.TERRITORY_INFO_SHIP, tShipInfo.ShipKind, out RecyclerKind);
+        _goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ.TERRITORY_INFO_SHIP, tShipInfo.ShipKind, ref RecyclerKind);
 
         // Falls back to this dialog's own GameObject. After this, null checks on _goShipModel no
         // longer stop the caller, and GetComponent<ShipDyeController> looks on the dialog itself.

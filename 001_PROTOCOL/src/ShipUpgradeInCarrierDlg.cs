@@ -216,7 +216,7 @@ public class ShipUpgradeInCarrierDlg : UIForm
                 return;
             }
 
-            _goShipModel = ship.MakeShipRecycleModel(true, out RecyclerKind);
+            _goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ.TERRITORY_INFO_SHIP, ship.ShipKind, ref RecyclerKind);
             if (_goShipModel == null)
             {
                 // The dialog's own object takes the place of the missing model so the field is not
@@ -353,7 +353,7 @@ public class ShipUpgradeInCarrierDlg : UIForm
                 return;
             }
 
-            _goShipModel = instanceShip.MakeShipRecycleModel(true, out RecyclerKind);
+            _goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ.TERRITORY_INFO_SHIP, instanceShip.ShipKind, ref RecyclerKind);
             if (_goShipModel == null)
             {
                 _goShipModel = this.gameObject;

@@ -84,6 +84,14 @@ public class Squadron
 		eTypeMax,
 	}
 
+	/// <summary>
+	/// m_Status values past none (0) and repairing (1): a squadron on its way back from a sortie.
+	/// </summary>
+	public enum eSTATE
+	{
+		SQUADRON_RETURN = 2,
+	}
+
 	public Squadron()
 	{
 		m_lSquadronID			= 0;

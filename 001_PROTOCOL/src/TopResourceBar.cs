@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Datas;
 using PROTOCOL;
-using Protocol = GameServerProtocol;
+using Protocol = DEFINE.GameDefine;
 using DG.Tweening;
 using Vector3 = UnityEngine.Vector3;
 
@@ -134,16 +134,16 @@ public class TopResourceBar : MonoBehaviour
 		
 		// Without castle depot or building data only the gauge is skipped; the label and the
 		// change animation above have already run.
-		DepotInfoData baseData = DepotInfo.Find(NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)Protocol.BUILDING_KIND.CASTLE));
+		DepotInfoData baseData = DepotInfo.Find(NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)Protocol.eBUILDING_KIND.CASTLE));
 		if( null == baseData)
 			return;
 
-		BuildingInfoData buildDatas = BuildingInfo.Find((int)Protocol.BUILDING_KIND.CASTLE, NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)Protocol.BUILDING_KIND.CASTLE));
+		BuildingInfoData buildDatas = BuildingInfo.Find((int)Protocol.eBUILDING_KIND.CASTLE, NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)Protocol.eBUILDING_KIND.CASTLE));
 		if( null == buildDatas )
 			return;
 
 		// 사울 본부 부의 따라 증가함
-		int buffKind = (int)Protocol.CHARACTER_STAT_KIND.SAFE_RESOURCE_BY_CASTLE_ADD;
+		int buffKind = (int)Protocol.eBUFF_STAT_KIND.AMOUNT_DEPOT_CAPACITY;
 		
 		long safety = 0;
 		long maxValue = 0;

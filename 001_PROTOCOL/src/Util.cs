@@ -9,7 +9,7 @@ using UnityEngine;
 /// text without its markup, a random source safe off the main thread, and StaticCoroutine, which
 /// runs coroutines for classes that are no MonoBehaviour.
 /// </summary>
-public class Util
+public partial class Util
 {
     /// <summary>
     /// One hidden object that lives across scenes and runs the coroutines of plain classes.

@@ -101,7 +101,7 @@ public class VIPDlg2 : UIForm
 	{
 		base.Open();
 		InitPageMinMax();
-		// The benefit pages open on the player's current tier, clamped into 1..VipInfo.Length.
+		// The benefit pages open on the player's current tier, clamped into 1..Datas.VipInfo.Length.
 		SetPage(NrTSingleton<User>.Instance.vipInfo.Level);
 
 		UpdateUI();
@@ -206,15 +206,15 @@ public class VIPDlg2 : UIForm
 		int nLevel = NrTSingleton<User>.Instance.vipInfo.Level;
 		// Both levels are capped at the top tier, so at the last tier the gauge and the ratio are
 		// measured against that tier's own requirement.
-		if (nLevel >= VipInfo.Length)
+		if (nLevel >= Datas.VipInfo.Length)
 		{
-			nLevel = VipInfo.Length;
+			nLevel = Datas.VipInfo.Length;
 		}
 		var curData = Datas.VipInfo.Find(nLevel);
 
-		if (nextLevel >= VipInfo.Length)
+		if (nextLevel >= Datas.VipInfo.Length)
 		{
-			nextLevel = VipInfo.Length;
+			nextLevel = Datas.VipInfo.Length;
 		}
 		var nextData = Datas.VipInfo.Find(nextLevel);
 
@@ -366,7 +366,7 @@ public class VIPDlg2 : UIForm
 	void InitPageMinMax()
 	{
 		_PageMin	= 1;
-		_PageMax	= VipInfo.Length;
+		_PageMax	= Datas.VipInfo.Length;
 
 		_dotIndicator.SetPageInfo(_PageMax);
 	}

@@ -160,7 +160,7 @@ public class WorkShop
 		// BuildingLevel
 		for (int level=1; level<=24; ++level)
 		{
-			Datas.BuildingInfoData data = Datas.BuildingInfo.Find((int)DEFINE.BUILDING_KIND.WORKSHOP, level);
+			Datas.BuildingInfoData data = Datas.BuildingInfo.Find(DEFINE.GameDefine.KIND_BUILD_WORKSHOP, level);
 			if (data == null)
 			{
 				continue;
@@ -174,7 +174,7 @@ public class WorkShop
 				int newOpenSlotCount = data.GetWorkShopSlot(openCondIndex) - currentOpenSlotCount;
 				currentOpenSlotCount = data.GetWorkShopSlot(openCondIndex);
 
-				AddOpenCondition((int)slottype, new Open_BuildingLevel((int)DEFINE.BUILDING_KIND.WORKSHOP, data.Level, newOpenSlotCount));
+				AddOpenCondition((int)slottype, new Open_BuildingLevel(DEFINE.GameDefine.KIND_BUILD_WORKSHOP, data.Level, newOpenSlotCount));
 			}
 		}
 

@@ -285,8 +285,8 @@ namespace PROTOCOL
                     {
                         news.NewsType = listData.NewsType;
                         news.StartTime = PublicMethod.GetDueDate(listData.StartTime);
-                        news.StartTime = PublicMethod.GetDueDate(listData.EndTime);
-                        news.StartTime = PublicMethod.GetDueDate(listData.ResultTime);
+                        news.EndTime = PublicMethod.GetDueDate(listData.EndTime);
+                        news.ResultTime = PublicMethod.GetDueDate(listData.ResultTime);
                         news.UserID = listData.UserID;
                         news.GuildID = listData.GuildID;
                         news.GuildName = TKString.BytesStringDiscard0(listData.GetGuildNameBytes());

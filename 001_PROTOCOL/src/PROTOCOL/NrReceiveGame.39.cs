@@ -370,7 +370,7 @@ public static void GS_GUILD_ASSET_BONUS_OPTION_NFY(FlatBuffers.ByteBuffer bytebu
 								// user who started the build sends it, so the guild receives one
 								// message per building.
 								str.AppendFormat("{0}&{1}&{2}&{3}&{4}", "UI_GUILD_AUTOCHAT_CONSTRUCTION_START", User.Instance.LORD.GetName(), (int)objFlatMessage.BuildKind, objFlatMessage.Level, objFlatMessage.FieldObjectID);
-								CHAT.ChatManager.Instance.SendChatToGuild(string.Empty, str.ToString(), (int)PROTOCOL.COMMON.CHAT_TYPE.CHAT_TYPE_GUILD_BUILD);
+								CHAT.ChatManager.Instance.SendChatToGuild(string.Empty, str.ToString(), (int)DEFINE.GameDefine.eCHAT_TYPE.GUILD_BUILDING_BUILD_SUPPORT_REQUEST);
 							}
 						}
 						else

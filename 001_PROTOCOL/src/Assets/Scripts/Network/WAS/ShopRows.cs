@@ -97,9 +97,15 @@ namespace Assets.Scripts.Network.WAS
 	}
 
 	/// <summary>
-	/// An entry of the purchase price list; the game reads none of its values.
+	/// An entry of the purchase price list, as text like the other rows: its base price (in won) and
+	/// what it costs in dollars, yuan, won and yen.
 	/// </summary>
 	public class PriceInfo
 	{
+		public string PRICE_BASE { get; set; }
+		public string COMMOMUSD { get; set; }
+		public string AOSCNY { get; set; }
+		public string AOSKRW { get; set; }
+		public string AOSJPY { get; set; }
 	}
 }
