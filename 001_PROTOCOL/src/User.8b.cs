@@ -16,8 +16,8 @@ public partial class User
 	const float STRIKE_DISTANCE_PER_CELL = 6f;
 
 	/// <summary>
-	/// The limit count type whose refresh time is the last move of the isle. The refresh times the
-	/// server keeps by type: 1000 assault, 2000 isle move, 3000 guild join, 4000 carrier move.
+	/// The limit count type whose refresh time is the last move of the isle. The code reads 1000
+	/// (assault), 3000 (guild join) and 4000 (carrier move); the isle move is taken as the 2000 between.
 	/// </summary>
 	const int LIMIT_REFRESH_TIME_MOVE_ISLE = 2000;
 
