@@ -312,6 +312,25 @@ public static class ErrorNetworkHandler
         OnError(result, null);
     }
 
+    /// <summary>
+    /// Errors a screen finds itself, before anything is sent; each name is the key of its text.
+    /// </summary>
+    public enum ERROR_UI_CODE
+    {
+        ERROR_UI_ASSEMBLE,  // a rally without a guild
+        ERROR_UI_SHIELD,    // an action on a target under its shield
+    }
+
+    /// <summary>
+    /// A screen's own error, shown as a short popup.
+    /// </summary>
+    public static void OnError(ERROR_UI_CODE code)
+    {
+        PopUpAlarmDlg kDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+        if (kDlg)
+            kDlg.Set(NTextManager.Instance.GetText(code.ToString()), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+    }
+
 
     /// <summary>
     /// Maps a game result code to one of three outcomes: nothing shown (do_hide_msgbox), a short

@@ -34,10 +34,10 @@ public static class FlatBufferReceiver  {
     }
 
     /// <summary>
-    /// The lookup uses T, not the runtime type of ack. With no callback for T, the buffer is
-    /// dropped silently.
+    /// The lookup uses T, the type ack is passed as (the callers name it or leave it to their
+    /// argument), not its runtime type. With no callback for T, the buffer is dropped silently.
     /// </summary>
-    public static void OnReceivBuffer<T>(FlatBuffers.Table ack) {
+    public static void OnReceivBuffer<T>(T ack) where T : FlatBuffers.Table {
         FlatbufferDeleagte deleagte = null;
         _callbacks.TryGetValue(typeof(T), out deleagte);
 

@@ -220,7 +220,7 @@ namespace PROTOCOL
             using (var pool = new FlatBuffers.PacketPool<PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_RETURN_ACK>())
             {
                 PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_RETURN_ACK rev = PROTOCOL.FLATBUFFERS.GS_WORK_FIELD_RETURN_ACK.GetRootAsGS_WORK_FIELD_RETURN_ACK(bytebuff, pool.NewPacket());
-                if (ID.eRESULT.SUCC != (ID.eRESULT)rev.Result)
+                if (eRESULT.SUCC != (eRESULT)rev.Result)
                 {
                     return;
                 }
@@ -477,7 +477,7 @@ namespace PROTOCOL
             using (var pool = new FlatBuffers.PacketPool<PROTOCOL.FLATBUFFERS.GS_WORK_GUILD_ACTIVE_SKILL_COMPLETE_NFY>())
             {
                 var rev = PROTOCOL.FLATBUFFERS.GS_WORK_GUILD_ACTIVE_SKILL_COMPLETE_NFY.GetRootAsGS_WORK_GUILD_ACTIVE_SKILL_COMPLETE_NFY(bytebuff, pool.NewPacket());
-                if (ID.eRESULT.SUCC == (ID.eRESULT)rev.Result)
+                if (eRESULT.SUCC == (eRESULT)rev.Result)
                 {
                     NrTSingleton<User>.Instance.RemoveGuildActiveBuff(rev.BuffKind);
                     NrTSingleton<Territory>.Instance.RemoveWorkData(rev.WorkID);
@@ -626,7 +626,7 @@ namespace PROTOCOL
             using (var pool = new FlatBuffers.PacketPool<PROTOCOL.FLATBUFFERS.GS_WORK_MASTER_BUFF_SUPPORT_COMPLETE_NFY>())
             {
                 var rev = PROTOCOL.FLATBUFFERS.GS_WORK_MASTER_BUFF_SUPPORT_COMPLETE_NFY.GetRootAsGS_WORK_MASTER_BUFF_SUPPORT_COMPLETE_NFY(bytebuff, pool.NewPacket());
-                if (ID.eRESULT.SUCC == (ID.eRESULT)rev.Result)
+                if (eRESULT.SUCC == (eRESULT)rev.Result)
                 {
                     // Buffs are recalculated only after the master entry has been updated.
                     NrTSingleton<User>.Instance.SupportedMasters.UpdateMaster(
@@ -658,7 +658,7 @@ namespace PROTOCOL
             using (var pool = new FlatBuffers.PacketPool<PROTOCOL.FLATBUFFERS.GS_WORK_REWARD_ACK>())
             {
                 var rev = PROTOCOL.FLATBUFFERS.GS_WORK_REWARD_ACK.GetRootAsGS_WORK_REWARD_ACK(bytebuff, pool.NewPacket());
-                if (rev.Result != (int)ID.eRESULT.SUCC)
+                if (rev.Result != (int)eRESULT.SUCC)
                 {
                     ErrorNetworkHandler.OnError(rev.Result);
                     return;

@@ -363,10 +363,10 @@ namespace PROTOCOL
 			{
 				// Buttons are re-enabled before the packet is parsed and before the result check,
 				// so the research detail dialog is unlocked on every reply, including errors.
-				GuildResearchDetailDlg2	dlg = UIFormManager.Instance.FindUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2");
-				if(null != dlg)
+				GuildResearchDetailDlg2	detailDlg = UIFormManager.Instance.FindUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2");
+				if(null != detailDlg)
 				{
-					dlg.SetEnableButtons();
+					detailDlg.SetEnableButtons();
 				}
 
 				PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_ACK packet = PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_ACK.GetRootAsGS_GUILD_REQUIRE_ASSET_UPDATE_ACK(byteBuffer, pool.NewPacket());

@@ -282,21 +282,21 @@ namespace PROTOCOL
 		private static void OnError_Main()
 		{
 			// Restores the main UI with the return button visible, in the FREE state.
-			PublicUIMethod.MainUI(visible: true, returnbtnvisible: true, PublicUIMethod.MAIN_UI_STATE.FREE);
+			PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 		}
 
 		private static void UIOpenError_PopUpAlarmDlg_1()
 		{
 			ValtaNix.NTextManager instance = ValtaNix.NTextManager.Instance;
 			// The alarm form is opened with b_dontdestory set, as in every alarm helper here.
-			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", b_dontdestory: true);
+			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(instance.GetText("ERROR_ASSAULT_BLOCK_FAILED"), "Round_Alarm", global::UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 
 		private static void UIOpenError_PopUpAlarmDlg_2()
 		{
 			ValtaNix.NTextManager instance = ValtaNix.NTextManager.Instance;
-			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", b_dontdestory: true);
+			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(instance.GetText("ERROR_LOCATION_CANT_MOVE"), "Round_Alarm", global::UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 
@@ -309,42 +309,42 @@ namespace PROTOCOL
 		private static void UIOpenError_PopUpAlarmDlg_3()
 		{
 			ValtaNix.NTextManager instance = ValtaNix.NTextManager.Instance;
-			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", b_dontdestory: true);
+			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(instance.GetText("ERROR_CANT_MOVE_FLEET"), "Round_Alarm", global::UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 
 		private static void UIOpenError_PopUpAlarmDlg_4()
 		{
 			ValtaNix.NTextManager instance = ValtaNix.NTextManager.Instance;
-			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", b_dontdestory: true);
+			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(instance.GetText("ERROR_CANT_MOVE_FLEET"), "Round_Alarm", global::UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 
 		private static void UIOpenError_PopUpAlarmDlg_5()
 		{
 			ValtaNix.NTextManager instance = ValtaNix.NTextManager.Instance;
-			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", b_dontdestory: true);
+			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(instance.GetText("ERROR_SAILING_FLEET_EXISTS_TO_TARGET"), "Round_Alarm", global::UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 
 		private static void UIOpenError_PopUpAlarmDlg_6()
 		{
 			ValtaNix.NTextManager instance = ValtaNix.NTextManager.Instance;
-			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", b_dontdestory: true);
+			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(instance.GetText("ERROR_CARRIER_NOT_ENOUGH_DURABILITY"), "Round_Alarm", global::UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 
 		private static void UIOpenError_PopUpAlarmDlg_7()
 		{
 			ValtaNix.NTextManager instance = ValtaNix.NTextManager.Instance;
-			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", b_dontdestory: true);
+			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(instance.GetText("ERROR_CANT_MOVE_FLEET"), "Round_Alarm", global::UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 
 		private static void UIOpenError_PopUpAlarmDlg_8()
 		{
 			ValtaNix.NTextManager instance = ValtaNix.NTextManager.Instance;
-			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", b_dontdestory: true);
+			PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(instance.GetText("ERROR_SAILING_FLEET_EXISTS_TO_TARGET"), "Round_Alarm", global::UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 		}
 
@@ -412,7 +412,7 @@ namespace PROTOCOL
 				if (popup_equip != null && popup_equip.Visible)
 				{
 					popup_equip.SetStep(Popup_equip.Step.Step_2);
-					popup_equip.EnhanceController.SetIsReforgeEffect(is_effect: true);
+					popup_equip.EnhanceController.SetIsReforgeEffect(true);
 					popup_equip.EnhanceController.Ack(rootAsGS_EQUIPMENT_REFORGE_ACK);
 					popup_equip.EnhanceController.SetEquipReforgeInfo(equipment, eQUIPMENT_INFO, rootAsGS_EQUIPMENT_REFORGE_ACK.MaxGrade, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumber, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumberMax);
 				}
@@ -530,7 +530,7 @@ namespace PROTOCOL
 			GS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_ACK rootAsGS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_ACK = global::PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_ACK.GetRootAsGS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_ACK(bytebuff, packetPool.NewPacket());
 			if (rootAsGS_GUILD_MEMBER_COMRADESHIP_THANKS_MAIL_ACK.Result == 0)
 			{
-				global::PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<global::PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", b_dontdestory: true);
+				global::PopUpAlarmDlg popUpAlarmDlg = global::UIFormManager.Instance.OpenUIForm<global::PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 				popUpAlarmDlg.Set(NTextManager.Instance.GetText("UI_MAIL_COMRADESHIP_WEEK_REPLY_COMPLETE"), "Round_Alarm", global::UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 				// The notice mail is retyped only when the reply names one. A MailID of zero just
 				// shows the confirmation.

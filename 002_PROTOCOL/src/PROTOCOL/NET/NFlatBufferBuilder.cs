@@ -9,16 +9,20 @@ namespace FlatBuffers
     /// function creates the table on FBB and returns its offset; the finished buffer goes out under
     /// the id named after the table type T, the same names the receive side binds its handlers by.
     /// FBB is replaced by a fresh builder after each send, so offsets made on FBB before the call
-    /// stay valid for the function.
+    /// stay valid for the function. Callers hold FBB as an NFlatBufferBuilder.
     /// </summary>
-    public static class NFlatBufferBuilder
+    public class NFlatBufferBuilder : FlatBufferBuilder
     {
-        public static FlatBufferBuilder FBB
+        public static NFlatBufferBuilder FBB
         {
             get { return s_fbb; }
         }
 
-        private static FlatBufferBuilder s_fbb = new FlatBufferBuilder(1024);
+        private static NFlatBufferBuilder s_fbb = new NFlatBufferBuilder(1024);
+
+        private NFlatBufferBuilder(int initialSize) : base(initialSize)
+        {
+        }
 
         private static readonly object s_lock = new object();
 
@@ -45,7 +49,7 @@ namespace FlatBuffers
                 }
                 finally
                 {
-                    s_fbb = new FlatBufferBuilder(1024);
+                    s_fbb = new NFlatBufferBuilder(1024);
                 }
             }
         }

@@ -33,6 +33,14 @@ public class HttpMail
 	}
 
 	/// <summary>
+	/// The mailbox at login: asks for what is waiting (the unread counts of every category).
+	/// </summary>
+	public void RequestMail()
+	{
+		RequestMailNewCountGet();
+	}
+
+	/// <summary>
 	/// Deletes the selected mails of one category.
 	/// </summary>
 	public void RequestMailDeleteGet(byte category, IList<long> mailIDs)

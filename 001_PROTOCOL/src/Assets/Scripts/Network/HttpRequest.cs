@@ -87,6 +87,17 @@ public class HttpRequest
 	}
 
 	/// <summary>
+	/// Asks which app and bundle versions the server expects of this client.
+	/// </summary>
+	public void RequestVersionCheck(string accountID, int clientVersion, Action<Response> onReceive)
+	{
+		VersionCheckRequest request = new VersionCheckRequest();
+		request.AccountID = accountID;
+		request.ClientVersion = clientVersion.ToString();
+		Ask<VersionCheckResponse>(request, onReceive);
+	}
+
+	/// <summary>
 	/// Set when the language changes, so the next requests tell the web server the new land code.
 	/// </summary>
 	public static bool GChangeLandCode;
@@ -257,6 +268,35 @@ public class HttpRequest
 			}));
 	}
 
+	/// <summary>
+	/// Downloads the asset bundle at cache.url and keeps its texture in cache.tex. A failed
+	/// download, or bytes that are no bundle holding a texture, hand the error text to onDone.
+	/// </summary>
+	public void RequestAssetbundleImageAsync(SimpleTextureCacheData cache, float timeoutSeconds, Action<SimpleTextureCacheData, string> onDone)
+	{
+		Uri uri;
+		if (!Uri.TryCreate(cache.url, UriKind.Absolute, out uri))
+		{
+			onDone(cache, "bad image path: " + cache.url);
+			return;
+		}
+		Send(new HttpRequestMessage(HttpMethod.Get, uri), (message, error) => onDone(cache, message),
+			response => response.Content.ReadAsByteArrayAsync().ContinueWith(bytes =>
+			{
+				UnityEngine.AssetBundle bundle = UnityEngine.AssetBundle.LoadFromMemory(bytes.Result);
+				UnityEngine.Texture2D[] textures = bundle != null ? bundle.LoadAllAssets<UnityEngine.Texture2D>() : new UnityEngine.Texture2D[0];
+				if (bundle != null)
+					bundle.Unload(false);
+				if (textures.Length == 0)
+				{
+					onDone(cache, "no texture in bundle: " + cache.url);
+					return;
+				}
+				cache.tex = textures[0];
+				onDone(cache, null);
+			}));
+	}
+
 	private static void FillPurchase(PurchaseInAppRequest request)
 	{
 		request.UserId = NrTSingleton<User>.Instance.UID;
@@ -339,4 +379,13 @@ public class HttpRequest
 			onResponse(response);
 		});
 	}
+}
+
+/// <summary>
+/// A texture downloaded by its url, kept once it has come (tex stays null until then).
+/// </summary>
+public class SimpleTextureCacheData
+{
+	public string url;
+	public UnityEngine.Texture2D tex;
 }
