@@ -51,6 +51,25 @@ public class DCamComponent : MonoBehaviour
 
     public bool isZoomEnd = true;
 
+    // Scale of the headup and level plates over the zoom range (see GameCameraController.GetHeadupBasicSize).
+    public float headupBasicSize = 1f;
+    public float headupZoomRedutionRange = 0f;
+    public float levelBasicSize = 1f;
+    public float levelZoomRedutionRange = 0f;
+
+    /// <summary>The point last asked for by SetTargetPos, before any shift that keeps it on screen.</summary>
+    public Vector3 SelectPos { get; set; }
+
+    public float ZOOM_MIN
+    {
+        get { return _controllStock._ZOOM_MIN; }
+    }
+
+    public float ZOOM_MAX
+    {
+        get { return _controllStock._ZOOM_MAX; }
+    }
+
     public Vector3 BasePos
     {
         get { return basePos; }
@@ -301,6 +320,12 @@ public class DCamComponent : MonoBehaviour
     }
 
     public virtual bool CheckOutOfBound(Vector3 i_vCheckBoundA, Vector3 i_vCheckBoundB, Vector3 i_vCheckBoundC, Vector3 i_vCheckBoundD, ref Vector3 o_vPosForCache)
+    {
+        return false;
+    }
+
+    /// <summary>Bound check of a component whose bounds are its own shape; o_vPosForCache is moved inside.</summary>
+    public virtual bool CheckOutOfBound(ref Vector3 o_vPosForCache)
     {
         return false;
     }

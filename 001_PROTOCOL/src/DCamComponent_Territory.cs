@@ -328,6 +328,61 @@ public class DCamComponent_Territory : DCamComponent
 		return isOutside;
 	}
     
+	#region Bound polygon
+	// Corners of the territory's bound polygon, entered unturned: they are turned 45 degrees about Y
+	// and placed at BasePos, as GameCameraController.OnDrawGizmos draws them.
+	[SerializeField]
+	private Vector3[] bounds = new Vector3[0];
+	public Vector3[] Bounds { get { return bounds; } set { bounds = value; } }
+	#endregion
+
+	/// <summary>
+	/// Inside the polygon (on the XZ plane) nothing changes. Outside, o_vPosForCache moves to the
+	/// nearest point of the polygon's edges. Fewer than three corners bound nothing.
+	/// </summary>
+	public override bool CheckOutOfBound(ref Vector3 o_vPosForCache)
+	{
+		if (bounds == null || bounds.Length < 3)
+			return false;
+
+		Vector3[] corners = new Vector3[bounds.Length];
+		for (int i = 0; i < bounds.Length; ++i)
+			corners[i] = Quaternion.AngleAxis(45, Vector3.up) * bounds[i] + BasePos;
+
+		bool inside = false;
+		for (int i = 0, j = corners.Length - 1; i < corners.Length; j = i++)
+		{
+			if ((corners[i].z > o_vPosForCache.z) != (corners[j].z > o_vPosForCache.z) &&
+				o_vPosForCache.x < (corners[j].x - corners[i].x) * (o_vPosForCache.z - corners[i].z) / (corners[j].z - corners[i].z) + corners[i].x)
+				inside = !inside;
+		}
+		if (inside)
+			return false;
+
+		Vector3 best = o_vPosForCache;
+		float bestDist = float.MaxValue;
+		for (int i = 0, j = corners.Length - 1; i < corners.Length; j = i++)
+		{
+			Vector3 a = corners[j];
+			Vector3 ab = corners[i] - a;
+			ab.y = 0;
+			Vector3 ap = o_vPosForCache - a;
+			ap.y = 0;
+			float len = ab.sqrMagnitude;
+			float t = len > 0 ? Mathf.Clamp01(Vector3.Dot(ap, ab) / len) : 0f;
+			Vector3 p = a + ab * t;
+			p.y = o_vPosForCache.y;
+			float d = (p - o_vPosForCache).sqrMagnitude;
+			if (d < bestDist)
+			{
+				bestDist = d;
+				best = p;
+			}
+		}
+		o_vPosForCache = best;
+		return true;
+	}
+
 	public override bool CheckOutOfBound(Vector3 i_vCheckBoundA, Vector3 i_vCheckBoundB, Vector3 i_vCheckBoundC, Vector3 i_vCheckBoundD, ref Vector3 o_vPosForCache)
 	{
 		// The given corners are relative to BasePos.

@@ -646,7 +646,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         return cams[(int)pType];
     }
 
-    public void SetCameraState( CameraLayerType pType, bool pState )
+    public void SetCameraState( CameraLayerType pType, bool pState = true )
     {
         if (_gameCams[(int)pType] == null)
             return;

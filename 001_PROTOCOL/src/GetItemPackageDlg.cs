@@ -208,7 +208,7 @@ public class GetItemPackageDlg : UIForm
         SetActive(Components.FX_UI_GetItemPackage, _FX);
         if(true == _FX )
         {
-            _goFX = FXManager.Instance.AcquireInstance(KIND_FX.FX_UI_POPUP_GET_PACKAGE, GetGameObject(Components.Scroll_Position));
+            _goFX = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_UI_GetItemPackage, GetGameObject(Components.Scroll_Position));
             StartCoroutine(AudioManager.Instance.Increasing_VolumBGM());
             AudioManager.Instance.PlaySFX(_goFX, "event_giftpopup_3", AudioManager.ePlayType.OVERLAP);
         }
@@ -218,13 +218,13 @@ public class GetItemPackageDlg : UIForm
     {
         if (null != _goFX)
         {
-            FXManager.Instance.ReleaseInstance (KIND_FX.FX_UI_POPUP_GET_PACKAGE, _goFX);
+            FXManager.Instance.ReleaseInstance (Recycler.KIND_OBJ.FX_UI_GetItemPackage, _goFX);
             _goFX = null;
         }
 
         if(null != _goEffectFireWorks)
         {
-            FXManager.Instance.ReleaseInstance( KIND_EFF.UI_DUNGEON_RESULT_POPUP_EFF_ITEM_UPGRADE06, _goEffectFireWorks );
+            FXManager.Instance.ReleaseInstance( Recycler.KIND_OBJ.FX_UI_FireWork, _goEffectFireWorks );
             _goEffectFireWorks = null;
         }
 
@@ -234,6 +234,6 @@ public class GetItemPackageDlg : UIForm
 
     public void AcquireInstanceFireWorksEffect()
     {
-        _goEffectFireWorks = FXManager.Instance.AcquireInstance( KIND_EFF.UI_DUNGEON_RESULT_POPUP_EFF_ITEM_UPGRADE06, GetGameObject( Components.Scroll_Position ) );
+        _goEffectFireWorks = FXManager.Instance.AcquireInstance( Recycler.KIND_OBJ.FX_UI_FireWork, GetGameObject( Components.Scroll_Position ) );
     }
 }

@@ -7,19 +7,19 @@ public static class NkUtil
 {
     /// <summary>
     /// The first object named name below parent at any depth (depth first), or
-    /// null.
+    /// null: asked by transform, its transform; asked by object, the object.
     /// </summary>
-    public static GameObject GetChild(Transform parent, string name)
+    public static Transform GetChild(Transform parent, string name)
     {
         if (parent == null)
             return null;
-        Transform found = parent.FindChildRecursive(name);
-        return found != null ? found.gameObject : null;
+        return parent.FindChildRecursive(name);
     }
 
     public static GameObject GetChild(GameObject parent, string name)
     {
-        return parent != null ? GetChild(parent.transform, name) : null;
+        Transform found = parent != null ? GetChild(parent.transform, name) : null;
+        return found != null ? found.gameObject : null;
     }
 
     /// <summary>
@@ -27,7 +27,7 @@ public static class NkUtil
     /// </summary>
     public static T GetChild<T>(Transform parent, string name) where T : Component
     {
-        GameObject child = GetChild(parent, name);
+        Transform child = GetChild(parent, name);
         return child != null ? child.GetComponent<T>() : null;
     }
 
