@@ -175,7 +175,7 @@ public class FXManager : MonoBehaviour
         return setup(take((int)kind), target, scale, onFinish, parent, order, resetTransform, lifeTime, layer, active, -1);
     }
 
-    public GameObject AcquireInstance(string prefabPath, GameObject target, Vector3 scale, EventDelegate.Callback onFinish,
+    public GameObject AcquireInstance(string prefabPath, GameObject target, Vector3 scale = default(Vector3), EventDelegate.Callback onFinish = null,
         GameObject parent = null, int order = 0, bool resetTransform = true, float lifeTime = 0f, int layer = -1, bool active = true)
     {
         return setup(take(prefabPath), target, scale, onFinish, parent, order, resetTransform, lifeTime, layer, active, -1);

@@ -24,7 +24,7 @@ public static class FieldMapManager
 		return fieldDatum[(int)id] != null;
 	}
 
-	public static FieldMapMono Get(FieldType id)
+	public static FieldMapMono Get(FieldType id = FieldType.PVP)
 	{
 		return fieldDatum[(int)id];
 	}

@@ -1611,7 +1611,7 @@ public class FieldMapMono : MonoBehaviour
         BuildingMove temp = go.AddComponent<BuildingMove>();
 
         temp.SetBuildingInfo(cInfo);
-        StartCoroutine(temp.MoveBuilding(new Vector3(nfy.FromCellX, 0, nfy.FromCellY), new Vector3(cInfo.x, 0, cInfo.y)));
+        StartCoroutine(temp.MoveBuilding(new Vector3(nfy.FromCellX, 0, nfy.FromCellY), new Vector3(cInfo.x, 0, cInfo.y), false));
     }
 
     public void MoveIsle(short fromX, short fromY, FieldObjBuilder cInfo, float delay, Action compFunc)

@@ -37,6 +37,20 @@ public class TutorialGuide
         NO_COMPLETE = 9,                        // COMPLETE_CONDITION_NONE의 시작 버전
     }
 
+    /// <summary>
+    /// Kinds of the guides the game makes on the spot (not from the quest tables); they follow the
+    /// carrier guides 86 and 87.
+    /// </summary>
+    public enum TutorialKind
+    {
+        TUTORIAL_88 = 88,           // a strike with units placed in the dock
+    }
+
+    public enum TutorialGuideKind
+    {
+        FIND_INDICATOR = 89,        // the talk that points to a field object's indicator
+    }
+
     public delegate void Del();
 
     public int Kind;

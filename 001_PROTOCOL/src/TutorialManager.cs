@@ -1851,7 +1851,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		List<Datas.TutorialTalkData> listTalkData = Datas.TutorialTalk.Find(guide.Kind);
 		for (int i = 0; i < listTalkData.Count; i++)
 		{
-			TutorialStep_MarigoldTalk marigoldTalk = new TutorialStep_MarigoldTalk(false, listTalkData[i].ActiveCharacter, listTalkData[i].CharacterSpriteLeft, listTalkData[i].CharacterSpriteRight, listTalkData[i].BgSprite,
+			TutorialStep_MarigoldTalk marigoldTalk = new TutorialStep_MarigoldTalk(false, (Tutorial_DialogueDlg.CharacterPostion)listTalkData[i].ActiveCharacter, listTalkData[i].CharacterSpriteLeft, listTalkData[i].CharacterSpriteRight, listTalkData[i].BgSprite,
 				listTalkData[i].CharacterName, 0, false, true);
 			
 			// A "CONTINUE_DLG" marker in the previous row makes this step open in continue mode.

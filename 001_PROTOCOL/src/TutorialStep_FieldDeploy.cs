@@ -233,7 +233,7 @@ public class TutorialStep_FieldDeploy : TutorialStep
             MainFieldSelectDlg dlg = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>();
             dlg.SetParent(null, onFieldPosition, new Vector3(0.0069f, 0.0069f, 0.0069f));
             dlg.Open();
-            dlg.SetSelectedFieldObject(builder);
+            dlg.SetSelectedFieldObject(builder, GameLogic.Field.FleetState.None);
         }
         yield return null;
     }

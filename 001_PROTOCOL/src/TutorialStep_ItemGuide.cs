@@ -17,7 +17,7 @@ public class TutorialStep_ItemGuide : TutorialStep
     GUIDE_TYPE _guidetype;
     int _itemkind;
 
-    public TutorialStep_ItemGuide(GUIDE_TYPE _type, int itemkind = 0)
+    public TutorialStep_ItemGuide(GUIDE_TYPE _type = GUIDE_TYPE.ITEM, int itemkind = 0)
         : base(TutorialStep_Type.ITEMGUIDE)
     {
         _guidetype = _type;

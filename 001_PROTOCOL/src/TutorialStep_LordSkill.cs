@@ -9,7 +9,7 @@ public class TutorialStep_LordSkill : TutorialStep
 {
     byte _category;
 
-    public TutorialStep_LordSkill(byte category)
+    public TutorialStep_LordSkill(byte category = 0)
         : base(TutorialStep_Type.LORDSKILL)
     {
         _category = category;

@@ -17,9 +17,24 @@ public class TutorialStep_TradeCity : TutorialStep
     private Coroutine _routine;
     public Vector2 minVector2 = Vector2.zero;
 
+    /// <summary>
+    /// The routines by what the guide waits for: the warehouse list filling (scroll), the sail to
+    /// the chosen trade city's port (end), the sale in another city after leaving one (simple end).
+    /// </summary>
+    public enum TRADE_CITY_MSG
+    {
+        END = 1,
+        SCROLL_WHEEL = 2,
+        END_SIMPLE = 3,
+    }
+
     public TutorialStep_TradeCity(int subStep) : base ( TutorialStep_Type.TRADECITY )
     {
         _subStep = subStep;
+    }
+
+    public TutorialStep_TradeCity(TRADE_CITY_MSG msg) : this((int)msg)
+    {
     }
 
     public override void OnStep()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Clears only when both the dialog name and the control name equal the ones given, compared with
-/// ordinal string equality.
+/// ordinal string equality; with no control name given, a click anywhere in the dialog clears it.
 /// </summary>
 public class TutorialStep_WaitForClick : TutorialStep
 {
@@ -12,7 +12,7 @@ public class TutorialStep_WaitForClick : TutorialStep
     private System.Action m_OnStartCallBack;
     private System.Action m_OnEndCallBack;
 
-    public TutorialStep_WaitForClick(string dlgname, string controlname, System.Action onStartCallBack = null, System.Action onEndCallBack = null)
+    public TutorialStep_WaitForClick(string dlgname, string controlname = null, System.Action onStartCallBack = null, System.Action onEndCallBack = null)
         : base(TutorialStep_Type.WAIT_FOR_CLICK, false)
     {
         _dlgname = dlgname;
@@ -36,7 +36,7 @@ public class TutorialStep_WaitForClick : TutorialStep
 
     public override bool ClearStep(TutorialStep_Type steptype, string value1, string value2)
     {
-        if (ValidType(steptype) && value1 == _dlgname && value2 == _controlname)
+        if (ValidType(steptype) && value1 == _dlgname && (_controlname == null || value2 == _controlname))
         {
             OnClear();
         }

@@ -893,7 +893,7 @@ public class UnderBunkerDlg : UIForm
         }
     }
 
-    public void UpdateBunkerSlot(bool IsOn)
+    public void UpdateBunkerSlot(bool IsOn = false)
     {
 		var enumerator = _Bunker_InfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
 		while (enumerator.MoveNext())
@@ -908,7 +908,7 @@ public class UnderBunkerDlg : UIForm
 			}
 		}
     }
-    public void UpdateTerritorySlot(bool IsOn)
+    public void UpdateTerritorySlot(bool IsOn = false)
     {
 		var enumerator = _TerInfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
 		while (enumerator.MoveNext())

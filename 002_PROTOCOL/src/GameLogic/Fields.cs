@@ -9,6 +9,13 @@ namespace GameLogic
 	{
 		public static class Field
 		{
+			/// <summary>
+			/// Bits of FieldCell.flagOriginDir: the cell's origin lies one cell left (x - 1), or one
+			/// cell up (y - 1); both bits set, diagonally.
+			/// </summary>
+			public const uint ADJ_LEFT	= ( uint )FieldCell.Bound.Left;
+			public const uint ADJ_UP	= ( uint )FieldCell.Bound.Down;
+
 			public enum Property
 			{
 				Water		= 0,
