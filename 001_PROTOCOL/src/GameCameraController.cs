@@ -646,12 +646,12 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         return cams[(int)pType];
     }
 
-    public void SetCameraState( CameraLayerType pType, bool pState = true )
+    public void SetCameraState( CameraLayerType pType, bool is_enable = true )
     {
         if (_gameCams[(int)pType] == null)
             return;
 
-        _gameCams[(int)pType].enabled = pState;
+        _gameCams[(int)pType].enabled = is_enable;
     }
 
     public void ResetDrawingByRenderLayer()

@@ -2932,6 +2932,14 @@ public class TerritoryBuildingController : MonoBehaviour
     }
 
 	/// <summary>
+	/// Building kinds the screens name when they refresh a building's headup (ShowHeadupDlg).
+	/// </summary>
+	public static class BuildingCode
+	{
+		public const int TREASURE_INVENTORY = 14;	// the treasure store: its headup follows every treasure use
+	}
+
+	/// <summary>
 	/// 잘못만들어진 함수,static은 지양해주세요.
 	/// </summary>
 	/// <param name="buildingKind"></param>

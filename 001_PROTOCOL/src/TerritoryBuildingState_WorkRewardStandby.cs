@@ -16,7 +16,7 @@ public class TerritoryBuildingState_WorkRewardStandby : TerritoryBuildingState
 
     public override void OnStart()
     {
-        NDebug.Log("[{0}] state on start. stateType:{1}", _buildingController.gameObject.name, _buildingController.StateInfo.STATE_TYPE);
+        NDebug.Log("[{0}] state on start. stateType:{1}", _buildingController.gameObject.name, GetType().Name);
         SetCoUpdater(OnUpdate());
         VisibleSleepBuildingEffect(false);
         _buildingController.ActiveUpgradeEffect(false);
