@@ -1,23 +1,29 @@
 using UnityEngine;
 
 /// <summary>
-/// Tints the materials of an effect: the renderers of its children of the given names take the
-/// colour (the obtention box takes the grade colour of the equipment it gives).
+/// Tints the materials of named parts of an effect: the obtention box takes the grade colour of
+/// the item inside.
 /// </summary>
 public class MaterialColorControl : MonoBehaviour
 {
-	public void SetColor(string[] childNames, Color color)
-	{
-		foreach (Renderer renderer in GetComponentsInChildren<Renderer>(true))
-		{
-			if (System.Array.IndexOf(childNames, renderer.gameObject.name) < 0)
-				continue;
+    /// <summary>
+    /// Sets color on the material of each child named in names (at any depth); names that stand
+    /// nowhere are skipped.
+    /// </summary>
+    public void SetColor(string[] names, Color color)
+    {
+        if (names == null)
+            return;
 
-			foreach (Material material in renderer.materials)
-			{
-				if (material != null)
-					material.color = color;
-			}
-		}
-	}
+        foreach (string name in names)
+        {
+            Transform child = transform.FindChildRecursive(name);
+            if (child == null)
+                continue;
+
+            Renderer renderer = child.GetComponent<Renderer>();
+            if (renderer != null && renderer.material != null)
+                renderer.material.color = color;
+        }
+    }
 }

@@ -1,19 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays an effect's particle systems (its own and its children's) together.
+/// Drives every particle system of an effect object at once; the submarine stealth effect is
+/// started over with Restart when it is reused.
 /// </summary>
 public class ParticleSystemController : MonoBehaviour
 {
-    /// <summary>Stops every particle system of the effect, clears it, and plays it from the start.</summary>
+    /// <summary>Clears what the systems had emitted and plays them all from the start.</summary>
     public void Restart()
     {
-        gameObject.SetActive(true);
-        ParticleSystem[] systems = GetComponentsInChildren<ParticleSystem>(true);
-        for (int i = 0; i < systems.Length; ++i)
+        foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))
         {
-            systems[i].Stop(true, ParticleSystemStopBehavior.StopEmittingAndClear);
-            systems[i].Play(true);
+            ps.Stop(false);
+            ps.Clear(false);
+            ps.Play(false);
         }
     }
 }

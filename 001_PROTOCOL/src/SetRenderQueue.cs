@@ -1,37 +1,49 @@
 using UnityEngine;
 
 /// <summary>
-/// Draws a 3D part (an effect, the guide arrow's ring) among the NGUI widgets: its renderers'
-/// materials take a render queue, when automatic the one just after the queue of the panel it
-/// stands under, else renderQueue as set.
+/// Sets the render queue of every material below the object. Automatic, the queue sits just above
+/// the UI panel the object is in (its starting queue plus one), so an effect on a screen draws
+/// over that screen; otherwise it is renderQueue as set.
 /// </summary>
 public class SetRenderQueue : MonoBehaviour
 {
-	public bool isAutomatic = false;
-	public int renderQueue = 3000;
+    public const int DEFAULT_QUEUE = 3000;
 
-	void Start()
-	{
-		Apply();
-	}
+    public bool isAutomatic = false;
+    public int renderQueue = DEFAULT_QUEUE;
 
-	public void Apply()
-	{
-		int queue = renderQueue;
-		if (isAutomatic)
-		{
-			UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
-			if (panel != null)
-				queue = panel.startingRenderQueue + 1;
-		}
+    private int _applied = -1;
 
-		foreach (Renderer renderer in GetComponentsInChildren<Renderer>(true))
-		{
-			foreach (Material material in renderer.materials)
-			{
-				if (material != null)
-					material.renderQueue = queue;
-			}
-		}
-	}
+    public int GetQueue()
+    {
+        if (!isAutomatic)
+            return renderQueue;
+
+        UIPanel panel = GetComponentInParent<UIPanel>();
+        return (panel != null ? panel.startingRenderQueue : DEFAULT_QUEUE) + 1;
+    }
+
+    void Start()
+    {
+        Apply();
+    }
+
+    void LateUpdate()
+    {
+        if (GetQueue() != _applied)
+            Apply();
+    }
+
+    private void Apply()
+    {
+        _applied = GetQueue();
+        foreach (Renderer renderer in GetComponentsInChildren<Renderer>(true))
+        {
+            foreach (Material material in renderer.materials)
+            {
+                if (material != null)
+                    material.renderQueue = _applied;
+            }
+        }
+    }
 }

@@ -1,23 +1,27 @@
 using UnityEngine;
 
 /// <summary>
-/// An arrow effect over an enemy ship that fades in and out: its renderers (its own and its
-/// children's) share one tint whose alpha goes toward shown or hidden; isForce sets it at once.
+/// Shows and hides an effect (the enemy plate arrow) by its tint: every renderer below it takes
+/// tintColor on its material's tint property. Shown, the tint fades up to tintColor over fadeTime;
+/// hidden, it fades out and then turns the object off. Forced, either happens at once.
 /// </summary>
 public class SetTintColorwithChildren : MonoBehaviour
 {
-    public Color tintColor = Color.white;
-    public float fadeSpeed = 4f;
+    public const string TINT_PROPERTY = "_TintColor";
 
-    private float _alpha;
-    private float _targetAlpha;
+    public Color tintColor = Color.white;
+    public float fadeTime = 0.2f;
+
+    private float _alpha = 1f;
+    private float _targetAlpha = 1f;
 
     public void SetActive(bool isActive, bool isForce)
     {
         _targetAlpha = isActive ? 1f : 0f;
         if (isActive)
             gameObject.SetActive(true);
-        if (isForce)
+
+        if (isForce || fadeTime <= 0f)
         {
             _alpha = _targetAlpha;
             ApplyTint();
@@ -28,11 +32,12 @@ public class SetTintColorwithChildren : MonoBehaviour
 
     void Update()
     {
-        if (Mathf.Approximately(_alpha, _targetAlpha))
+        if (_alpha == _targetAlpha)
             return;
-        _alpha = Mathf.MoveTowards(_alpha, _targetAlpha, fadeSpeed * Time.deltaTime);
+
+        _alpha = Mathf.MoveTowards(_alpha, _targetAlpha, Time.deltaTime / fadeTime);
         ApplyTint();
-        if (_alpha <= 0f && _targetAlpha <= 0f)
+        if (_alpha == 0f && _targetAlpha == 0f)
             gameObject.SetActive(false);
     }
 
@@ -40,11 +45,10 @@ public class SetTintColorwithChildren : MonoBehaviour
     {
         Color color = tintColor;
         color.a = tintColor.a * _alpha;
-        Renderer[] renderers = GetComponentsInChildren<Renderer>(true);
-        for (int i = 0; i < renderers.Length; ++i)
+        foreach (Renderer renderer in GetComponentsInChildren<Renderer>(true))
         {
-            if (renderers[i].material != null)
-                renderers[i].material.color = color;
+            if (renderer.material != null)
+                renderer.material.SetColor(TINT_PROPERTY, color);
         }
     }
 }
