@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The plate effect of a phase 1 scene: the players' plates (P1 and P2, and P3 and P4 for the
-/// intro's four) that the scene hands it, shown with the plate animation's events.
+/// The plate effect animation of a replay scene: the scene data gives it the players' objects
+/// (P1 to P4) that the animated plates stand under.
 /// </summary>
 public class Plate_Effect_AnimController : MonoBehaviour
 {
