@@ -1,15 +1,27 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps a 3D-placed UI (the headups, the castle's info) turned to the camera every frame: the
-/// reference camera, or the main camera without one. With reverseFace the object looks the way the
-/// camera looks, as the headups' own billboard does (an NGUI widget shows its face so); without, it
-/// looks back at the camera.
+/// Billboard: turns its object every frame to face referenceCamera (the main camera when none is
+/// set), keeping the camera's axis as its own up. reverseFace turns it to show its front to the
+/// camera, for head-up widgets whose front faces -z.
 /// </summary>
 public class CameraFacing : MonoBehaviour
 {
-	public Camera referenceCamera = null;
+	public enum Axis { up }
+
+	public Camera referenceCamera;
 	public bool reverseFace = false;
+	public Axis axis = Axis.up;
+
+	private Vector3 GetAxis(Axis refAxis)
+	{
+		switch (refAxis)
+		{
+			case Axis.up:
+			default:
+				return Vector3.up;
+		}
+	}
 
 	void LateUpdate()
 	{
@@ -17,7 +29,10 @@ public class CameraFacing : MonoBehaviour
 		if (cam == null)
 			return;
 
-		Vector3 forward = cam.transform.forward;
-		transform.forward = reverseFace ? forward : -forward;
+		Quaternion camRotation = cam.transform.rotation;
+		// Looks at a point one unit along the camera's view from here (or against it, reversed),
+		// so the object lies parallel to the camera's image plane.
+		Vector3 target = transform.position + camRotation * (reverseFace ? Vector3.forward : Vector3.back);
+		transform.LookAt(target, camRotation * GetAxis(axis));
 	}
 }

@@ -1,9 +1,9 @@
-using UnityEngine;
 using ValtaNix;
+using UnityEngine;
 
 /// <summary>
-/// Action menu for a monster: its detail opens the monster's dialog (MonsterInfoDlg), which shows
-/// the monster and its rewards and starts the attack.
+/// Action menu for a monster: attack opens the monster's page, where the ticket, auto battle and
+/// fleet set-up are chosen.
 /// </summary>
 public class MainFieldSelector_Monster : MainFieldSelectDlg.MainFieldSelector
 {
@@ -18,20 +18,25 @@ public class MainFieldSelector_Monster : MainFieldSelectDlg.MainFieldSelector
 		string[] array = new string[]
 		{
 			string.Empty,
+			NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
 			string.Empty,
 			string.Empty,
-			string.Empty,
-			NTextManager.Instance.GetText("UI_COMMON_DETAIL_INFO")
+			string.Empty
 		};
-		_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, new UIEventListener.VoidDelegate(OnClickButtonDetailinfo));
-		_dlg.SetSprite(MainFieldSelectDlg.Components.Sprite_Menu5, "icon_detail");
-		_dlg.SetButtonActive(false, -1, new string[0]);
+		_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClickAttack);
+		_dlg.SetSprite(MainFieldSelectDlg.Components.Sprite_Menu2, "icon_Attcak");
+
+		_dlg.SetButtonActive(false);
 		_dlg.SetButtonActive(true, array.Length, array);
 	}
 
-	public void OnClickButtonDetailinfo(GameObject pSender)
+	/// <summary>The monster page reads FieldObject.CurFieldObject, the monster picked.</summary>
+	public void OnClickAttack(GameObject pSender)
 	{
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
+		if (FieldObject.CurFieldObject == null)
+			return;
+
 		UIFormManager.Instance.OpenUIForm<MonsterInfoDlg>("MonsterInfoDlg", "UI Root", true);
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 	}

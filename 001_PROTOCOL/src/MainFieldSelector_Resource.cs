@@ -1,10 +1,9 @@
-using UnityEngine;
 using ValtaNix;
+using UnityEngine;
 
 /// <summary>
-/// Action menu for a resource island: its detail opens the gathering dialog (MultipleGatherDlg),
-/// zoomed in on the island, which offers gathering, occupying, recalling or scouting by the
-/// island's state.
+/// Action menu for a resource island: occupy it (the gathering fleet set-up) or see its
+/// details.
 /// </summary>
 public class MainFieldSelector_Resource : MainFieldSelectDlg.MainFieldSelector
 {
@@ -16,30 +15,23 @@ public class MainFieldSelector_Resource : MainFieldSelectDlg.MainFieldSelector
 	{
 		base.Open();
 
+		// Slot i labels Button_Menu(i+1); empty slots stay hidden.
 		string[] array = new string[]
 		{
 			string.Empty,
-			string.Empty,
+			NTextManager.Instance.GetText("UI_FIELD_MENU_OCCUPY"),
 			string.Empty,
 			string.Empty,
 			NTextManager.Instance.GetText("UI_COMMON_DETAIL_INFO")
 		};
-		_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, new UIEventListener.VoidDelegate(OnClickButtonDetailinfo));
+		_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, _dlg.OnClickButtonGoOccupation);
+		_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, _dlg.OnClickButtonDetailinfo);
+		_dlg.SetSprite(MainFieldSelectDlg.Components.Sprite_Menu2, "icon_Occupy");
 		_dlg.SetSprite(MainFieldSelectDlg.Components.Sprite_Menu5, "icon_detail");
-		_dlg.SetButtonActive(false, -1, new string[0]);
+
+		_dlg.SetButtonActive(false);
 		_dlg.SetButtonActive(true, array.Length, array);
-	}
 
-	public void OnClickButtonDetailinfo(GameObject pSender)
-	{
-		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
-
-		MultipleGatherDlg dlg = UIFormManager.Instance.GetUIForm<MultipleGatherDlg>("MultipleGatherDlg", "UI Root");
-		if (dlg != null)
-		{
-			dlg.SetCam_ResoucesIsle(true);
-			dlg.Open();
-		}
-		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
+		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "select_F_field", AudioManager.ePlayType.FORCE);
 	}
 }

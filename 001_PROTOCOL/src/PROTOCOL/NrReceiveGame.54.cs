@@ -412,7 +412,7 @@ namespace PROTOCOL
 				if (popup_equip != null && popup_equip.Visible)
 				{
 					popup_equip.SetStep(Popup_equip.Step.Step_2);
-					popup_equip.EnhanceController.SetIsReforgeEffect(is_effect: true);
+					popup_equip.EnhanceController.SetIsReforgeEffect(true);
 					popup_equip.EnhanceController.Ack(rootAsGS_EQUIPMENT_REFORGE_ACK);
 					popup_equip.EnhanceController.SetEquipReforgeInfo(equipment, eQUIPMENT_INFO, rootAsGS_EQUIPMENT_REFORGE_ACK.MaxGrade, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumber, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumberMax);
 				}
