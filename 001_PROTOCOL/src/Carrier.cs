@@ -559,7 +559,7 @@ public class Carrier
 		Action<int, string, string> itemAdd = delegate(int num, string curInfo, string addInfo)
 		{
 			GridItem_CarrierDetailInfo objGrid = new GridItem_CarrierDetailInfo();
-			objGrid.SetInfo(num, curInfo, addInfo, IsField, isSmall: true, fAmount);
+			objGrid.SetInfo(num, curInfo, addInfo, IsField, true, fAmount);
 			objectListTemp.Add(objGrid);
 		};
 		int num2 = 0;
@@ -644,7 +644,7 @@ public class Carrier
 		Action<int, string, string> itemAdd = delegate(int num, string curInfo, string addInfo)
 		{
 			GridItem_CarrierDetailInfo objGrid = new GridItem_CarrierDetailInfo();
-			objGrid.SetInfo(num, curInfo, addInfo, isField: false, isSmall: true, fAmount);
+			objGrid.SetInfo(num, curInfo, addInfo, false, true, fAmount);
 			objectListTemp.Add(objGrid);
 		};
 		int num = 0;

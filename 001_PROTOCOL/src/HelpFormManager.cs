@@ -13,6 +13,14 @@ using Vector3 = UnityEngine.Vector3;
 /// data.
 /// </summary>
 public class HelpFormManager {
+    /// <summary>
+    /// The tooltip set a row asks for (SetHelpToolTip's index): TOP is the first set, index 1, the
+    /// one UIForm.BindHelp shows by default.
+    /// </summary>
+    public enum Direction {
+        TOP = 1,
+    }
+
     static UIWidget GetWidget(Transform transform, string widgetName) {
         if(string.IsNullOrEmpty(widgetName)) {
             return null;

@@ -86,10 +86,13 @@ public class ImportantMessageBoxDlg : UIForm
 			return this;
 		}
 
-		public Builder SetButtonText( string positiveText, string negativeText )
+		/// <summary>
+		/// The positive button's text, then the negative one's.
+		/// </summary>
+		public Builder SetButtonText( params string[] texts )
 		{
-			this.positiveButtonText = positiveText;
-			this.negativeButtonText = negativeText;
+			this.positiveButtonText = texts.Length > 0 ? texts[0] : null;
+			this.negativeButtonText = texts.Length > 1 ? texts[1] : null;
 			return this;
 		}
 

@@ -61,7 +61,7 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
             AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "select_F_Castle", AudioManager.ePlayType.FORCE);
     }
 
-    public void CarrierHeadupUpdate(bool active)
+    public void CarrierHeadupUpdate(bool active = true)
     {
         // The head-up icon is only touched on the field stage; on any other stage nothing happens.
         if (GameMain.Instance.mainStage.Equals("FieldStage"))

@@ -177,7 +177,7 @@ public class MessageBoxDlg : UIForm
         BindEvent<UIButton>(Components.Button_PercentInfo_event, ButtonProbabilityNotice);
     }
     #region UIForm
-    public void Set( string title, string contents, string buttonYes, MessageBoxDlg.VoidDelegate onOK = null, string buttonNo = null, 
+    public void Set( string title, string contents, string buttonYes = null, MessageBoxDlg.VoidDelegate onOK = null, string buttonNo = null, 
         MessageBoxDlg.VoidDelegate onNo = null, MessageBoxDlg.DlgTypeFlag addFlag = DlgTypeFlag.None, MessageBoxDlg.VoidDelegate onExit = null)
     {
         _flag = DlgTypeFlag.None;

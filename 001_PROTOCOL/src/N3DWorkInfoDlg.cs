@@ -1084,7 +1084,7 @@ public class N3DWorkInfoDlg : UIForm
 	/// Stores placement rules for the confirm checks. It releases any earlier preview before taking
 	/// a new one from the pool, so only one instance is held at a time.
 	/// </summary>
-	public void SetBuildingInfo(int kind, int cellSize, int regionHalfSize, bool inregion)
+	public void SetBuildingInfo(int kind, int cellSize, int regionHalfSize, bool inregion = false)
 	{
 		realBuildingKind = kind;
 		this.cellSize = cellSize;

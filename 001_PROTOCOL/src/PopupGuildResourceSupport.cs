@@ -173,7 +173,7 @@ public class PopupGuildResourceSupport : UIForm
     }
 
     //보내기 타입으로 셋
-    public void SetPopupTypeSend(short targetX, short targetY, short onlyAsset, bool isRequest, long sailingTime, int embassyLevel, bool isOverToday)
+    public void SetPopupTypeSend(short targetX, short targetY, short onlyAsset, bool isRequest = false, long sailingTime = 0, int embassyLevel = 0, bool isOverToday = false)
     {
         // Bad coordinates or a negative asset filter close the popup at once. An onlyAsset of 0 is
         // valid and means no filter.

@@ -100,7 +100,7 @@ namespace PROTOCOL
 						ITEM itemAdd3 = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(k);
 						if (itemAdd3 != null)
 						{
-							popUpQuestRewardDlg.AddRewardListByItemKind(itemAdd3.ItemKind, itemAdd3.ItemNum, addMerge: false);
+							popUpQuestRewardDlg.AddRewardListByItemKind(itemAdd3.ItemKind, itemAdd3.ItemNum);
 						}
 					}
 				}
