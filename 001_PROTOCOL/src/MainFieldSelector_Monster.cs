@@ -1,9 +1,14 @@
+using System;
+using FlatBuffers;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
 using ValtaNix;
 using UnityEngine;
 
 /// <summary>
-/// Action menu for a monster: attack opens the monster's page, where the ticket, auto battle and
-/// fleet set-up are chosen.
+/// Action menu for a monster house: attack asks the server for the house (level, cell, withdraw
+/// time); its answer (GS_MONSTER_HOUSE_INFO_ACK) opens MonsterInfo_Dlg, where the fleet is set up,
+/// and closes this menu.
 /// </summary>
 public class MainFieldSelector_Monster : MainFieldSelectDlg.MainFieldSelector
 {
@@ -28,16 +33,18 @@ public class MainFieldSelector_Monster : MainFieldSelectDlg.MainFieldSelector
 
 		_dlg.SetButtonActive(false);
 		_dlg.SetButtonActive(true, array.Length, array);
+
+		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "select_F_monster01", AudioManager.ePlayType.FORCE);
 	}
 
-	/// <summary>The monster page reads FieldObject.CurFieldObject, the monster picked.</summary>
 	public void OnClickAttack(GameObject pSender)
 	{
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
+		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _dlg.name, pSender.name);
 		if (FieldObject.CurFieldObject == null)
 			return;
 
-		UIFormManager.Instance.OpenUIForm<MonsterInfoDlg>("MonsterInfoDlg", "UI Root", true);
-		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
+		Func<object> createPacket = () => GS_MONSTER_HOUSE_INFO_REQ.CreateGS_MONSTER_HOUSE_INFO_REQ(NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
+		NFlatBufferBuilder.SendBytes<GS_MONSTER_HOUSE_INFO_REQ>(ePACKET_ID.GS_MONSTER_HOUSE_INFO_REQ, ePACKET_ID.GS_MONSTER_HOUSE_INFO_ACK, createPacket, false);
 	}
 }
