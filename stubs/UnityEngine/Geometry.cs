@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not Unity itself): Rect, RectInt, Bounds, Plane, Ray, Ray2D,
+// Stand-in for the Unity engine (not Unity itself): Rect, RectInt, Bounds, Plane, Ray, Ray2D, GeometryUtility,
 // plain geometry with the members the game's files call.
 using System;
 
@@ -181,6 +181,43 @@ namespace UnityEngine
             if (Math.Abs(vdot) < 1e-6f) { enter = 0f; return false; }
             enter = ndot / vdot;
             return enter > 0f;
+        }
+    }
+}
+
+namespace UnityEngine
+{
+    // Unity stand-in: the camera's view frustum as six planes (normals pointing inward), and the box test
+    // that GameCameraController runs against them.
+    public static class GeometryUtility
+    {
+        public static Plane[] CalculateFrustumPlanes(Camera camera)
+        {
+            Matrix4x4 m = camera.projectionMatrix * camera.worldToCameraMatrix;
+            Vector4 r0 = m.GetRow(0), r1 = m.GetRow(1), r2 = m.GetRow(2), r3 = m.GetRow(3);
+            // left, right, bottom, top, near, far: each clip plane is the last row plus or minus another.
+            Vector4[] rows = { r3 + r0, r3 - r0, r3 + r1, r3 - r1, r3 + r2, r3 - r2 };
+            Plane[] planes = new Plane[6];
+            for (int i = 0; i < 6; i++)
+            {
+                Vector3 n = new Vector3(rows[i].x, rows[i].y, rows[i].z);
+                float length = n.magnitude;
+                planes[i] = new Plane(n / length, rows[i].w / length);
+            }
+            return planes;
+        }
+
+        public static bool TestPlanesAABB(Plane[] planes, Bounds bounds)
+        {
+            foreach (Plane plane in planes)
+            {
+                // The box corner farthest along the plane's normal: outside when even that one is behind.
+                Vector3 n = plane.normal, c = bounds.center, e = bounds.extents;
+                float reach = Math.Abs(n.x) * e.x + Math.Abs(n.y) * e.y + Math.Abs(n.z) * e.z;
+                if (plane.GetDistanceToPoint(c) + reach < 0f)
+                    return false;
+            }
+            return true;
         }
     }
 }
