@@ -22,7 +22,8 @@ namespace FlatBuffers
 
         public int Length { get { return _buffer.Length; } }
 
-        internal byte[] Data { get { return _buffer; } }
+        /// <summary>The whole backing array; the data of a finished buffer starts at Position.</summary>
+        public byte[] Data { get { return _buffer; } }
 
         public byte Get(int index) { return _buffer[index]; }
         public sbyte GetSbyte(int index) { return (sbyte)_buffer[index]; }

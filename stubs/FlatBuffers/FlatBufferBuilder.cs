@@ -24,6 +24,16 @@ namespace FlatBuffers
             _space = initialSize;
         }
 
+        /// <summary>Forgets everything written, so the builder (and its buffer) can build the next table from empty.</summary>
+        public void Clear()
+        {
+            _space = _bb.Length;
+            _bb.Position = 0;
+            _minAlign = 1;
+            _vtable = null;
+            _vectorNumElems = 0;
+        }
+
         /// <summary>Bytes written so far: the offset of the last thing written, counted from the end.</summary>
         public int Offset { get { return _bb.Length - _space; } }
 
