@@ -9,6 +9,18 @@ namespace PROTOCOL.COMMON
     /// </summary>
     public class EQUIPMENT_INFO
     {
+        /// <summary>Number of option slots: the length of the three option arrays below.</summary>
+        public const int EID_OPTION_MAX_CNT = 6;
+
+        /// <summary>
+        /// Values of _state that screens compare it with. 0 is an item in the inventory that is
+        /// neither equipped nor being crafted or broken down (a lord's equipped items hold 1).
+        /// </summary>
+        public static class eSTATUS
+        {
+            public const byte NORMAL = 0;
+        }
+
         public long _id         = 0;       // 구한번호   (식별자)
         public byte _state      = 0;       // 현재 상태
         public short _type      = 0;       // 무기 분류

@@ -11,6 +11,13 @@ public sealed class ITEM : Table {
   public static ITEM GetRootAsITEM(ByteBuffer _bb, ITEM obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public ITEM __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
+  /// <summary>
+  /// Item table Types and UseTypes the mail reward list tells apart (written from that caller):
+  /// warp items hand out something other than an item, named by their UseType.
+  /// </summary>
+  public enum TYPE { WARP_ITEM = 56 }
+  public enum WARP_USE_TYPE { CHAR_EXP = 1, PROMO_TICKET = 2, COUNTRY_EXP = 3 }
+
   public int ItemKind { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ItemNum { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ItemType { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
