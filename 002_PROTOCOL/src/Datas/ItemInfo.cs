@@ -7,6 +7,12 @@ namespace Datas
 	public class ItemInfo
 	{
 		/// <summary>
+		/// Kinds below this are values (resources, units, ships) rather than items: the packets'
+		/// item kinds under 1000 are shown as values and never stored in the inventory.
+		/// </summary>
+		public const int ITEM_VALUES__NUM = 1000;
+
+		/// <summary>
 		/// Builds the row list, a kind map and a separate list of key items in one pass.
 		/// </summary>
 		public static void Load()

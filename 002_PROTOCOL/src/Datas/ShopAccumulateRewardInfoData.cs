@@ -16,12 +16,14 @@ public sealed class ShopAccumulateRewardInfoData : Table {
   public IntPair Reward { get { return GetReward(new IntPair()); } }
   public IntPair GetReward(IntPair obj) { int o = __offset(8); return o != 0 ? obj.__init(o + bb_pos, bb) : null; }
   public int Step { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public int TableStep { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
-  public static void StartShopAccumulateRewardInfoData(FlatBufferBuilder builder) { builder.StartObject(4); }
-  public static void AddGrade(FlatBufferBuilder builder, int grade) { builder.AddInt(0, grade, 0); }
-  public static void AddImage(FlatBufferBuilder builder, int image) { builder.AddInt(1, image, 0); }
-  public static void AddReward(FlatBufferBuilder builder, Offset<IntPair> rewardOffset) { builder.AddStruct(2, rewardOffset.Value, 0); }
-  public static void AddStep(FlatBufferBuilder builder, int step) { builder.AddInt(3, step, 0); }
+  public static void StartShopAccumulateRewardInfoData(FlatBufferBuilder builder) { builder.StartObject(5); }
+  public static void AddGrade(FlatBufferBuilder builder, int Grade) { builder.AddInt(0, Grade, 0); }
+  public static void AddImage(FlatBufferBuilder builder, int Image) { builder.AddInt(1, Image, 0); }
+  public static void AddReward(FlatBufferBuilder builder, Offset<IntPair> RewardOffset) { builder.AddStruct(2, RewardOffset.Value, 0); }
+  public static void AddStep(FlatBufferBuilder builder, int Step) { builder.AddInt(3, Step, 0); }
+  public static void AddTableStep(FlatBufferBuilder builder, int TableStep) { builder.AddInt(4, TableStep, 0); }
   public static Offset<ShopAccumulateRewardInfoData> EndShopAccumulateRewardInfoData(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<ShopAccumulateRewardInfoData>(o);
