@@ -767,7 +767,7 @@ public class AssembleDetailDlg_new : UIForm
                          {
                              // The current Gold is read when the builder lambda runs, not when the
                              // button was pressed.
-                             var send = PROTOCOL.FLATBUFFERS.GS_WORK_ASSEMBLE_ACCELERATION_REQ.CreateGS_WORK_ASSEMBLE_ACCELERATION_REQ(NFlatBufferBuilder.FBB, _rallyInfo.RallyID, itemKind, (byte) GS_WORK_ACCELARATION_TYPE.WORK_ASSEMBLE_ACCELARATION_TYPE_RALLYID, 0, NrTSingleton<User>.Instance.Gold, 0);
+                             var send = PROTOCOL.FLATBUFFERS.GS_WORK_ASSEMBLE_ACCELERATION_REQ.CreateGS_WORK_ASSEMBLE_ACCELERATION_REQ(NFlatBufferBuilder.FBB, _rallyInfo.RallyID, itemKind, (byte) PROTOCOL.FLATBUFFERS.GS_WORK_ACCELARATION_TYPE.WORK_ASSEMBLE_ACCELARATION_TYPE_RALLYID, 0, NrTSingleton<User>.Instance.Gold, 0);
                              return send;
                          };
 

@@ -313,7 +313,7 @@ public class DelegationShop
         }
         if (TerritoryController.Instance)
         {
-            TerritoryBuildingController diplomacy = TerritoryController.Instance.GetBuildingController_ByKind((int)Datas.BuildingInfoTable.eKIND.DELEGATION_SQUARE);
+            TerritoryBuildingController diplomacy = TerritoryController.Instance.GetBuildingController_ByKind((int)eBUILDINGKIND.TRADING_DELEGATION);
             if (diplomacy != null)
                 diplomacy.ShowHeadupDlg(false);
         }

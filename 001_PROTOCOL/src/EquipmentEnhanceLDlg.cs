@@ -325,7 +325,7 @@ public class EquipmentEnhanceLDlg : UIForm
         _ackbuffUID = 0;
 
         EQUIPMENT_INFO info = NrTSingleton<Inventory>.Instance.GetEquipment(equipid);
-        if (info == null || info._state != EQUIPMENT_STATE.NORMAL) 
+        if (info == null || info._state != EQUIPMENT_INFO.eSTATUS.NORMAL) 
         {
             return;
         }
@@ -342,7 +342,7 @@ public class EquipmentEnhanceLDlg : UIForm
     public void UpdateUI()
     {
         EQUIPMENT_INFO equip = NrTSingleton<Inventory>.Instance.GetEquipment(_ackequipID);
-        if (equip == null || equip._state != EQUIPMENT_STATE.NORMAL)
+        if (equip == null || equip._state != EQUIPMENT_INFO.eSTATUS.NORMAL)
         {
             return;
         }

@@ -168,7 +168,7 @@ public class GetDailyItemDlg : UIForm
 				
 			if(dlyImIcon.Type == (int)GameDefine.eDAILY_ITEM_TYPE.SPECIAL_ITEM)
 			{
-				if(data.Kind >= ItemInfo.ITEM_VALUES__NUM)
+				if(data.Kind >= Datas.ItemInfo.ITEM_VALUES__NUM)
 					continue;
 			}
 			
@@ -417,7 +417,7 @@ public class GetDailyItemDlg : UIForm
 						
 						// Kinds below ITEM_VALUES__NUM are units or ships and get only a type,
 						// kind and count. Higher kinds are items and are shown as SPECIAL_ITEM.
-						if(dlyImIcon.Items[i].Kind < ItemInfo.ITEM_VALUES__NUM)
+						if(dlyImIcon.Items[i].Kind < Datas.ItemInfo.ITEM_VALUES__NUM)
 						{
 							dailyItem._type = (GameDefine.eDAILY_ITEM_TYPE)dlyImIcon.Type;
 							dailyItem._kind = dlyImIcon.Items[i].Kind;
@@ -561,7 +561,7 @@ public class GetDailyItemDlg : UIForm
 						{
 							DailyRewardItemInfo dailyItem = new DailyRewardItemInfo();
 						
-							if(dlyImIcon.Items[i].Kind < ItemInfo.ITEM_VALUES__NUM)
+							if(dlyImIcon.Items[i].Kind < Datas.ItemInfo.ITEM_VALUES__NUM)
 							{
 								dailyItem._type = (GameDefine.eDAILY_ITEM_TYPE)dlyImIcon.Type;
 								dailyItem._kind = dlyImIcon.Items[i].Kind;

@@ -148,9 +148,9 @@ public class GuildSituationReportDlg : UIForm
 		}
 
 		// 요청
-		System.Func<byte[]> funcRequest = () =>
+		System.Func<object> funcRequest = () =>
 		{
-			byte[] byteRequest = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _curPage, NrTSingleton<User>.Instance.GUILDID);
+			object byteRequest = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _curPage, NrTSingleton<User>.Instance.GUILDID);
 			return byteRequest;
 		};
 

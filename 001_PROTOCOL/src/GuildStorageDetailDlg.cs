@@ -137,7 +137,7 @@ public class GuildStorageDetailDlg : UIForm
 																																_cell_x, _cell_y,
 																																0,
 																																0,
-																																(sbyte)PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ.State.REMOVE,
+																																(sbyte)DEFINE.eGUILD_BUILD_UPDATE.BUILD_DROP,
 																																(Int16)0,
 																																(Int64)0,
 																																(Int64)0,

@@ -75,11 +75,11 @@ public class IntelligenceAgencyPageControl : UIControl
 		if( tre == null )
 			return;
 
-		PROTOCOL.COMMON.BUILD_INFO bi = NrTSingleton<Territory>.Instance.GetBuildInfo( (int)PROTOCOL.COMMON.BUILD_INFO_KIND.INTELLIGENCE_AGENCY );
+		PROTOCOL.COMMON.BUILD_INFO bi = NrTSingleton<Territory>.Instance.GetBuildInfo( (int)eBUILD_KIND.INTELLIGENCE );
 		if( bi == null )
 			return;
 
-		Datas.BuildingInfoData bed = Datas.BuildingInfo.Find( (int)PROTOCOL.COMMON.BUILD_INFO_KIND.INTELLIGENCE_AGENCY, bi.i32Level );
+		Datas.BuildingInfoData bed = Datas.BuildingInfo.Find( (int)eBUILD_KIND.INTELLIGENCE, bi.i32Level );
 		if( bed == null )
 			return;
 

@@ -78,7 +78,7 @@ public class ItemDisassembleSelectDlg : UIForm
     {
         // An item that is already being disassembled is ignored, and the grid keeps its current
         // rows.
-        if (Item._state == (int)EQUIPMENT_STATE.DIASSEMBLING)
+        if (Item._state == (int)Inventory.EQUIPMENT_STATE.DISASSEMBLING)
             return;
 
         List<object> test = new List<object>();
@@ -122,7 +122,7 @@ public class ItemDisassembleSelectDlg : UIForm
         for (int i = 0; i < equipment.Count; i++)
         {
             // Items already being disassembled are left out of the selectable list.
-            if (equipment[i]._state == (int)EQUIPMENT_STATE.DIASSEMBLING)
+            if (equipment[i]._state == (int)Inventory.EQUIPMENT_STATE.DISASSEMBLING)
                 continue;
 
             test.Add(new GridItem_DisassembleItemSelectInfo(equipment[i]));
@@ -186,7 +186,7 @@ public class ItemDisassembleSelectDlg : UIForm
             {
                 // The result becomes true if at least one item is not being disassembled. With no
                 // equipment at all, it stays false.
-                if (equipment[i]._state == (int)EQUIPMENT_STATE.DIASSEMBLING)
+                if (equipment[i]._state == (int)Inventory.EQUIPMENT_STATE.DISASSEMBLING)
                     continue;
 
                 result = true;

@@ -767,7 +767,7 @@ public class LordInfoDlg : UIForm
                 continue;
             }
 
-            if (dtUserEquip[Index2]._state != (short)Character.EQUIPMENT_STATE.EQUIPMENT)
+            if (dtUserEquip[Index2]._state != (short)Inventory.EQUIPMENT_STATE.EQUIP)
             {
                 continue;
             }

@@ -1153,13 +1153,13 @@ public class Mail_BasicPopupDlg : UIForm
         _SelectItemType = (GameDefine.eMAIL_REWARD_ITEM_TYPE)item.ItemType;
         // Warp items pick their icon set from their use type rather than from the mail's reward
         // type.
-        if (data.Type == (int)PROTOCOL.ITEM.TYPE.WARP_ITEM)
+        if (data.Type == (int)PROTOCOL.FLATBUFFERS.ITEM.TYPE.WARP_ITEM)
         {
-            if (data.UseType == (int)PROTOCOL.ITEM.WARP_USE_TYPE.CHAR_EXP)
+            if (data.UseType == (int)PROTOCOL.FLATBUFFERS.ITEM.WARP_USE_TYPE.CHAR_EXP)
                 _SelectItemType = GameDefine.eMAIL_REWARD_ITEM_TYPE.CHARACTERS;
-            else if (data.UseType == (int)PROTOCOL.ITEM.WARP_USE_TYPE.PROMO_TICKET)
+            else if (data.UseType == (int)PROTOCOL.FLATBUFFERS.ITEM.WARP_USE_TYPE.PROMO_TICKET)
                 _SelectItemType = GameDefine.eMAIL_REWARD_ITEM_TYPE.CARD;
-            else if (data.UseType == (int)PROTOCOL.ITEM.WARP_USE_TYPE.COUNTRY_EXP)
+            else if (data.UseType == (int)PROTOCOL.FLATBUFFERS.ITEM.WARP_USE_TYPE.COUNTRY_EXP)
                 _SelectItemType = GameDefine.eMAIL_REWARD_ITEM_TYPE.COUNTRY;
         }
 

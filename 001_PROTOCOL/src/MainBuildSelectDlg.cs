@@ -1412,7 +1412,7 @@ public class MainBuildSelectDlg : UIForm
 	private IEnumerator CoAttacthBtnEffect(Components buttonEnum)
 	{
 		yield return YieldInstructionCache.WaitForSeconds (0.4f);
-        var go = FXManager.Instance.AcquireInstance((Recycler.KIND_OBJ)FxInfoTable.eFX_TABLE_INDEX.ATTACH_UI_BUTTON_SCALE_LOOP_01, GetGameObject(buttonEnum), true, LayerMask.NameToLayer("C4"));
+        var go = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_2317, GetGameObject(buttonEnum), true, LayerMask.NameToLayer("C4"));
 		go.transform.localEulerAngles = Vector3.zero;
 
 		_effect.Add (go);
@@ -1429,7 +1429,7 @@ public class MainBuildSelectDlg : UIForm
 				// acquired on C4.
 				go.transform.SetLayersRecursively("NGUI_2D");
 
-                FXManager.Instance.ReleaseInstance((Recycler.KIND_OBJ)FxInfoTable.eFX_TABLE_INDEX.ATTACH_UI_BUTTON_SCALE_LOOP_01, go);
+                FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_2317, go);
 				}
 		}
 		_effect.Clear();

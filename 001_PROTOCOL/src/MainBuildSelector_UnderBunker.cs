@@ -36,7 +36,7 @@ public class MainBuildSelector_UnderBunker : MainBuildSelectDlg.MainBuildSelecto
 
         int addedButtonCnt = NrTSingleton<User>.Instance.IsBunkerUnitRepairing() ? 1 : 0;
 
-        if (BuildLevelMax >= (int)DB_BuildingLevelInfo.LEVEL.MAX) {
+        if (BuildLevelMax >= DEFINE.GameDefine.BUILD_LEVEL_MAX) {
             return 2 + addedButtonCnt;
         }
         return 3 + addedButtonCnt;
@@ -70,7 +70,7 @@ public class MainBuildSelector_UnderBunker : MainBuildSelectDlg.MainBuildSelecto
         int startIdx = 2;
         // At MAX with work allowed there is no upgrade slot, so the bunker button moves up to
         // index 1.
-        if (BuildLevelMax >= (int)DB_BuildingLevelInfo.LEVEL.MAX && _canWork()) {
+        if (BuildLevelMax >= DEFINE.GameDefine.BUILD_LEVEL_MAX && _canWork()) {
             --startIdx;
         }
         _mainBuildSelectDlg.SetActive((MainBuildSelectDlg.Components)startIdx, true);

@@ -25,7 +25,7 @@ public class MainBuildSelector_WareHouse : MainBuildSelectDlg.MainBuildSelector 
             return 1;
         }
 
-        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(13) >= (int)DB_BuildingLevelInfo.LEVEL.MAX) {
+        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(13) >= DEFINE.GameDefine.BUILD_LEVEL_MAX) {
             return _btnCount - 1;
         }
         return _btnCount;
@@ -41,7 +41,7 @@ public class MainBuildSelector_WareHouse : MainBuildSelectDlg.MainBuildSelector 
 
         // At MAX, trade info moves to Button_02 and is rebound. Below it, trade info stays on
         // Button_03 and the upgrade goes on Button_02.
-        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(13) >= (int)DB_BuildingLevelInfo.LEVEL.MAX) {
+        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(13) >= DEFINE.GameDefine.BUILD_LEVEL_MAX) {
             _mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_02, Click_Button3);
             _mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, true);
             _mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_02, "Icon_Trade_Town_information");
@@ -51,7 +51,7 @@ public class MainBuildSelector_WareHouse : MainBuildSelectDlg.MainBuildSelector 
             _mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
             _mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "Icon_Trade_Town_information");
             _mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, NTextManager.Instance.GetText("UI_TRADE_INFO"));
-            AttachBuildUpgrade((int)DB_BuildingKindInfo.KIND.WAREHOUSE, MainBuildSelectDlg.Components.Button_02);
+            AttachBuildUpgrade((int)eBUILDINGKIND.WAREHOUSE, MainBuildSelectDlg.Components.Button_02);
         }
         AttachQuestEffect();
         

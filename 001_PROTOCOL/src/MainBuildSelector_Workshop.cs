@@ -41,7 +41,7 @@ public class MainBuildSelector_Workshop : MainBuildSelectDlg.MainBuildSelector {
             return 2;
         }
 
-        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(23) >= (int)DB_BuildingLevelInfo.LEVEL.MAX) {
+        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(23) >= DEFINE.GameDefine.BUILD_LEVEL_MAX) {
             return _btnCount - 1;
         }
         return _btnCount;
@@ -57,7 +57,7 @@ public class MainBuildSelector_Workshop : MainBuildSelectDlg.MainBuildSelector {
 
         // At MAX with work allowed, crafting goes on Button_02, and Button_03 is rebound from
         // Click_Button3 to disassembly.
-        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(23) >= (int)DB_BuildingLevelInfo.LEVEL.MAX && _canWork()) {
+        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(23) >= DEFINE.GameDefine.BUILD_LEVEL_MAX && _canWork()) {
             _mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_02, Click_Button3);
             _mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_02, true);
             _mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_02, "icon_Workshop");
@@ -93,7 +93,7 @@ public class MainBuildSelector_Workshop : MainBuildSelectDlg.MainBuildSelector {
             }
             else {
                 // Otherwise the upgrade goes on Button_02 and crafting on Button_03.
-                AttachBuildUpgrade((int)DB_BuildingKindInfo.KIND.WORKSHOP, MainBuildSelectDlg.Components.Button_02);
+                AttachBuildUpgrade((int)eBUILDINGKIND.WORKSHOP, MainBuildSelectDlg.Components.Button_02);
                 _mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
                 _mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "icon_Workshop");
                 _mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, NTextManager.Instance.GetText("UI_WORKSHOP_CRAFTING"));

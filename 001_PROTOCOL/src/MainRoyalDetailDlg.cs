@@ -234,7 +234,7 @@ public class MainRoyalDetailDlg : UIForm
 		{
 			BuffUnit pBuffUnit = BuffInfoDataExtensions.MakeBuffUnit(buffData, data.Level);
 			StatDefineData statData = StatDefine.Find( pBuffUnit.kind );
-			current = (float)StatDefineDataExtension.GetPrintedValue(statData, BuffInfoDataExtensions.IsPercentage(buffData) ? pBuffUnit.percentage*0.01 : pBuffUnit.value, pBuffUnit.pProperty.buffTarget);
+			current = (float)StatDefineDataExtensions.GetPrintedValue(statData, BuffInfoDataExtensions.IsPercentage(buffData) ? pBuffUnit.percentage*0.01 : pBuffUnit.value, pBuffUnit.pProperty.buffTarget);
 		}
 		
 		// If there is no row for the next level, buffData stays the current row, and it is
@@ -249,7 +249,7 @@ public class MainRoyalDetailDlg : UIForm
 		{
 			BuffUnit pBuffUnit = BuffInfoDataExtensions.MakeBuffUnit(buffData, node.STOCK._level+1);
 			StatDefineData statData = StatDefine.Find( pBuffUnit.kind );
-			next  = (float)StatDefineDataExtension.GetPrintedValue(statData, BuffInfoDataExtensions.IsPercentage(buffData) ? pBuffUnit.percentage*0.01 : pBuffUnit.value, pBuffUnit.pProperty.buffTarget);
+			next  = (float)StatDefineDataExtensions.GetPrintedValue(statData, BuffInfoDataExtensions.IsPercentage(buffData) ? pBuffUnit.percentage*0.01 : pBuffUnit.value, pBuffUnit.pProperty.buffTarget);
 		}
 		
 		// Only MEASURE_PERCENT values get the percent suffix; all others print bare.

@@ -82,7 +82,7 @@ public class MainRoyalDetailMasterDlg : UIForm
 		{
 			BuffUnit pBuffUnit = BuffInfoDataExtensions.MakeBuffUnit(buffData, data.Level);
 			StatDefineData statData = StatDefine.Find( pBuffUnit.kind );
-			current = (float)StatDefineDataExtension.GetPrintedValue(statData, BuffInfoDataExtensions.IsPercentage(buffData) ? pBuffUnit.percentage*0.01 : pBuffUnit.value, pBuffUnit.pProperty.buffTarget);
+			current = (float)StatDefineDataExtensions.GetPrintedValue(statData, BuffInfoDataExtensions.IsPercentage(buffData) ? pBuffUnit.percentage*0.01 : pBuffUnit.value, pBuffUnit.pProperty.buffTarget);
 		}
 		
 		// 적용되는 효과

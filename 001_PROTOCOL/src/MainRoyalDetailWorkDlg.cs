@@ -63,7 +63,7 @@ public class MainRoyalDetailWorkDlg : UIForm
                 Datas.StatDefineData pStatDefineData = Datas.StatDefine.Find(pBuffUnit.kind);           
                 // Percentage buffs hold whole percents, so percentage * 0.01 turns 15 into 0.15
                 // before formatting.
-                now = (float)StatDefineDataExtension.GetPrintedValue(pStatDefineData, 
+                now = (float)StatDefineDataExtensions.GetPrintedValue(pStatDefineData, 
                     BuffInfoDataExtensions.IsPercentage(pBuffInfoData) ? pBuffUnit.percentage * 0.01 : pBuffUnit.value, pBuffUnit.pProperty.buffTarget);
             }
             // The next value uses stock level + 1. If no row exists for that level, pBuffInfoData
@@ -76,7 +76,7 @@ public class MainRoyalDetailWorkDlg : UIForm
                 var pBuffUnit = BuffInfoDataExtensions.MakeBuffUnit(pBuffInfoData, node.STOCK._level + 1);
 
                 Datas.StatDefineData pStatDefineData = Datas.StatDefine.Find(pBuffUnit.kind);           
-                next = (float)StatDefineDataExtension.GetPrintedValue(pStatDefineData, 
+                next = (float)StatDefineDataExtensions.GetPrintedValue(pStatDefineData, 
                     BuffInfoDataExtensions.IsPercentage(pBuffInfoData) ? pBuffUnit.percentage * 0.01 : pBuffUnit.value, pBuffUnit.pProperty.buffTarget);
             }
            

@@ -119,7 +119,7 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 		}
 
 		// 보상 체크
-		WORK_REWARD_STANDBY rewardData;
+		PROTOCOL.COMMON.WORK_REWARD_STANDBY rewardData;
 		// A pending training reward is flagged even when no job is running, so the collect icon
 		// can show on its own.
 		rewardData = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType(NGDEFINES.GoodsType.TRANING);
@@ -187,7 +187,7 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 	void OnClick_CeremonyMissileFactory(GameObject pGo)
 	{
 		long idx = (long)0;
- 		WORK_REWARD_STANDBY rewardData;
+ 		PROTOCOL.COMMON.WORK_REWARD_STANDBY rewardData;
  		rewardData = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType(NGDEFINES.GoodsType.TRANING);
  		if(rewardData != null)
  		{

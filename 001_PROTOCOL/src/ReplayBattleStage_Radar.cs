@@ -172,7 +172,7 @@ public partial class ReplayBattleStage_Radar : CoState
 
     private Vector3 baseCameraPos = Vector3.zero;
 
-    private BATTLE_RESULT BattleResult = default(BATTLE_RESULT);
+    private ReplayBattle.BATTLE_RESULT BattleResult = default(ReplayBattle.BATTLE_RESULT);
 
     private string[] m_AtkShipPath = new string[]
     {

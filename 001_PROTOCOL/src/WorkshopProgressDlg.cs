@@ -205,7 +205,7 @@ public class WorkshopProgressDlg : UIForm {
                 object res = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_STATE_UPDATE_REQ.CreateGS_EQUIPMENT_STATE_UPDATE_REQ(
                     FlatBuffers.NFlatBufferBuilder.FBB,
                     _equipmentInfo._id,
-                    (byte)EQUIPMENT_STATE.NORMAL);
+                    (byte)PROTOCOL.COMMON.EQUIPMENT_INFO.eSTATUS.NORMAL);
 
                 return (res);
             }
