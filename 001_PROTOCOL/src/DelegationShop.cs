@@ -313,7 +313,7 @@ public class DelegationShop
         }
         if (TerritoryController.Instance)
         {
-            TerritoryBuildingController diplomacy = TerritoryController.Instance.GetBuildingController_ByKind((int)eBUILDINGKIND.TRADING_DELEGATION);
+            TerritoryBuildingController diplomacy = TerritoryController.Instance.GetBuildingController_ByKind(DEFINE.GameDefine.KIND_BUILD_TRADING_DELEGATION);
             if (diplomacy != null)
                 diplomacy.ShowHeadupDlg(false);
         }

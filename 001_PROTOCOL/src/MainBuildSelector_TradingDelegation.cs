@@ -49,7 +49,7 @@ public class MainBuildSelector_TradingDelegation : MainBuildSelectDlg.MainBuildS
             _mainBuildSelectDlg.GetControl<UIButton>(MainBuildSelectDlg.Components.Button_03).gameObject.SetActive(true);
             _mainBuildSelectDlg.GetControl<UISprite>(MainBuildSelectDlg.Components.Sprite_03).spriteName = "icon_Store";
             _mainBuildSelectDlg.GetControl<UILabel>(MainBuildSelectDlg.Components.Label_03).text = NTextManager.Instance.GetText("UI_TRADE_BUTTON");
-            AttachBuildUpgrade((int)eBUILDINGKIND.TRADING_DELEGATION, MainBuildSelectDlg.Components.Button_02);
+            AttachBuildUpgrade(DEFINE.GameDefine.KIND_BUILD_TRADING_DELEGATION, MainBuildSelectDlg.Components.Button_02);
         }
 
         AttachQuestEffect();

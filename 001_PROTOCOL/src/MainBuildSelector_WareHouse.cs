@@ -51,7 +51,7 @@ public class MainBuildSelector_WareHouse : MainBuildSelectDlg.MainBuildSelector 
             _mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
             _mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "Icon_Trade_Town_information");
             _mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, NTextManager.Instance.GetText("UI_TRADE_INFO"));
-            AttachBuildUpgrade((int)eBUILDINGKIND.WAREHOUSE, MainBuildSelectDlg.Components.Button_02);
+            AttachBuildUpgrade(DEFINE.GameDefine.KIND_BUILD_WAREHOUSE, MainBuildSelectDlg.Components.Button_02);
         }
         AttachQuestEffect();
         

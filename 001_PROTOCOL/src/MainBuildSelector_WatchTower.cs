@@ -13,11 +13,11 @@ public class MainBuildSelector_WatchTower : MainBuildSelectDlg.MainBuildSelector
     /// count is 1 at MAX, otherwise 2.
     /// </summary>
     public override int GetButtonCount() {
-        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)eBUILDINGKIND.WATCHTOWER) >= DEFINE.GameDefine.BUILD_LEVEL_MAX) {
+        if (NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(DEFINE.GameDefine.KIND_BUILD_WATCHTOWER) >= DEFINE.GameDefine.BUILD_LEVEL_MAX) {
             return 1;
         }
 
-        AttachBuildUpgrade((int)eBUILDINGKIND.WATCHTOWER, MainBuildSelectDlg.Components.Button_02);
+        AttachBuildUpgrade(DEFINE.GameDefine.KIND_BUILD_WATCHTOWER, MainBuildSelectDlg.Components.Button_02);
         return 2;
     }
 

@@ -93,7 +93,7 @@ public class MainBuildSelector_Workshop : MainBuildSelectDlg.MainBuildSelector {
             }
             else {
                 // Otherwise the upgrade goes on Button_02 and crafting on Button_03.
-                AttachBuildUpgrade((int)eBUILDINGKIND.WORKSHOP, MainBuildSelectDlg.Components.Button_02);
+                AttachBuildUpgrade(DEFINE.GameDefine.KIND_BUILD_WORKSHOP, MainBuildSelectDlg.Components.Button_02);
                 _mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
                 _mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "icon_Workshop");
                 _mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, NTextManager.Instance.GetText("UI_WORKSHOP_CRAFTING"));

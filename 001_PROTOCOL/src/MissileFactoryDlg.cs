@@ -267,7 +267,7 @@ public partial class MissileFactoryDlg : UIForm
 
         if (null == buildingController)
         {
-            buildingController = TerritoryController.Instance.GetBuildingController_ByKind((int)DEFINE.GameDefine.eBUILDING_KIND.MISSILE_FACTORY);
+            buildingController = TerritoryController.Instance.GetBuildingController_ByKind(DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY);
         }
 
         // A missing level entry for the building closes the dialog. Later steps read Value0 and
@@ -1258,13 +1258,13 @@ public partial class MissileFactoryDlg : UIForm
         if (!bIsBuild)
         {
             string strName = string.Empty;
-            int level = Datas.BuildingInfo.GetLevelForTier((int)DEFINE.GameDefine.eBUILDING_KIND.MISSILE_FACTORY, selectedInfo.unitElem.Kind);
+            int level = Datas.BuildingInfo.GetLevelForTier(DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY, selectedInfo.unitElem.Kind);
             strName = PublicUIMethod.GetLevelString() + level.ToString() + " " + NTextManager.Instance.GetText(_NrBuildingDataInfo.Name);//건물 이름
 
             string strTexture = string.Empty;
             strTexture = "icon_building";
 
-            list.Add(new GridItem_NeedResourceInfo(strTexture, strName, bIsBuild, (int)DEFINE.GameDefine.eBUILDING_KIND.MISSILE_FACTORY, 1, false, DEFINE.GameDefine.eNEED_RESOURCE_TYPE.BUILDING_LEVEL, this));
+            list.Add(new GridItem_NeedResourceInfo(strTexture, strName, bIsBuild, DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY, 1, false, DEFINE.GameDefine.eNEED_RESOURCE_TYPE.BUILDING_LEVEL, this));
         }
 
         SetActive(Components.Label_Alarm, false);
@@ -1360,7 +1360,7 @@ public partial class MissileFactoryDlg : UIForm
     /// </summary>
     private void SetWorkInfo_ByPosIndex()
     {
-        int posIndex = TerritoryController.Instance.GetBuildingController_ByKind((int)DEFINE.GameDefine.eBUILDING_KIND.MISSILE_FACTORY).BuildingData.posIndex;
+        int posIndex = TerritoryController.Instance.GetBuildingController_ByKind(DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY).BuildingData.posIndex;
 
         _workinfo = null;
 

@@ -14,7 +14,7 @@ public class MissileFactoryGridItemInfo : InfinityGridItemInfo
     {
         unitElem = info;
 
-        TerritoryBuildingController factory = TerritoryController.Instance.GetBuildingController_ByKind((int)DEFINE.GameDefine.eBUILDING_KIND.MISSILE_FACTORY);
+        TerritoryBuildingController factory = TerritoryController.Instance.GetBuildingController_ByKind(DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY);
         if (factory == null)
             return;
 

@@ -56,7 +56,7 @@ namespace EVENT
 
         IEnumerator FocusToCastle()
         {
-            TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind((int)eBUILDINGKIND.CASTLE);
+            TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind(DEFINE.GameDefine.KIND_BUILD_CASTLE);
             // The 0.4 second focus matches the wait below, so the dialog opens after the camera
             // arrives. A WORLD_FORTRESS controller must exist.
             controller.Focus(0.4f, true, false, true);
