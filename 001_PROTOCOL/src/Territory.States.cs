@@ -28,7 +28,7 @@ public partial class Territory
 
     public bool IsleStateFire()
     {
-        return RunningWork(GameDefine.eCOMMAND_TYPE.ISLE_FIRE_TYPE) != null;
+        return _territoryFire || RunningWork(GameDefine.eCOMMAND_TYPE.ISLE_FIRE_TYPE) != null;
     }
 
     /// <summary>
