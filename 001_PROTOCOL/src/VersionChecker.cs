@@ -1,13 +1,13 @@
 using System;
 using System.IO;
-using System.Net.Http;
+using Assets.Scripts.Network.WAS;
 using UnityEngine;
 
 /// <summary>
 /// The game's versions against the server's: the bundles the game carries (the built-in version
 /// list) and how many of them stand in the local bundle folder, and the app version check that the
-/// game server asks for (APP_UPDATE_REQUIRE), which reads the current versions from the version
-/// check address. Rates run from 0 to 1.
+/// game server asks for (APP_UPDATE_REQUIRE), which asks the web server for the versions it
+/// expects. Rates run from 0 to 1.
 /// </summary>
 public static class VersionChecker
 {
@@ -21,19 +21,8 @@ public static class VersionChecker
         public int BundleVersion;
     }
 
-    // The version check address's answer, in the form of the version files (JsonUtility fields).
-    [Serializable]
-    class VersionAnswer
-    {
-        public int Major;
-        public int Bundle;
-        public string CommunityUrl;
-    }
-
-    static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
-
     /// <summary>
-    /// The game's community page; the version check's answer names it.
+    /// The game's community page (a setting; empty when the game has none).
     /// </summary>
     public static string CommunityUrl = string.Empty;
 
@@ -98,33 +87,23 @@ public static class VersionChecker
     }
 
     /// <summary>
-    /// Asks the version check address for the current versions; the answer (or a failure) comes
-    /// to onResult on the thread that finished the request.
+    /// Asks the web server for the versions it expects; the answer (or a failure) comes to onResult
+    /// on the thread that finished the request.
     /// </summary>
     public static void AppVersionCheck(Action<AppVersionCheckResult> onResult)
     {
-        s_client.GetStringAsync(DradevoURL.CheckServerStatusURL).ContinueWith(task =>
+        int major = NBuildSettings.Instance.GetApplier<BS_ProjectCOF>().AppVersion;
+        HttpRequest.Instance.RequestVersionCheck(NrTSingleton<User>.Instance.UserSN.ToString(), major, response =>
         {
+            VersionCheckResponse answer = response as VersionCheckResponse;
             AppVersionCheckResult result = new AppVersionCheckResult();
-            if (task.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
+            if (answer != null && answer.ResultCode == ErrorCode.Success)
             {
-                VersionAnswer answer = JsonUtility.FromJson<VersionAnswer>(task.Result);
-                if (answer != null)
-                {
-                    result.Success = true;
-                    result.MajorVersion = answer.Major;
-                    result.BundleVersion = answer.Bundle;
-                    if (!string.IsNullOrEmpty(answer.CommunityUrl))
-                        CommunityUrl = answer.CommunityUrl;
-
-                    int major = NBuildSettings.Instance.GetApplier<BS_ProjectCOF>().AppVersion;
-                    IsMajorVersionOver = major > answer.Major;
-                    IsAppVersionOver = major == answer.Major && GetOldVersion().Bundle > answer.Bundle;
-                }
-            }
-            else
-            {
-                NDream.WDebug.FLogWarning("AppVersionCheck failed: " + (task.Exception != null ? task.Exception.GetBaseException().Message : task.Status.ToString()));
+                result.Success = true;
+                result.MajorVersion = answer.MajorVersion;
+                result.BundleVersion = answer.BundleVersion;
+                IsMajorVersionOver = major > answer.MajorVersion;
+                IsAppVersionOver = major == answer.MajorVersion && GetOldVersion().Bundle > answer.BundleVersion;
             }
             onResult(result);
         });
