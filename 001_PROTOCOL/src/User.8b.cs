@@ -260,7 +260,7 @@ public partial class User
 	{
 		foreach (FieldWorkInfo work in Territory.Instance.FieldWorkDic.Values)
 		{
-			if (work != null && work.userID == UID && work.commandType == (byte)GameDefine.eFIELD_COMMAND_TYPE.BATTLE_MONSTER)
+			if (work != null && work.commandType == (byte)GameDefine.eFIELD_COMMAND_TYPE.BATTLE_MONSTER)
 				return true;
 		}
 		return false;
