@@ -152,6 +152,17 @@ public partial class User
 	}
 
 	/// <summary>
+	/// Asks the server to summon a legendary emperor onto the field; its answer carries the
+	/// challenge gate's new state.
+	/// </summary>
+	public void SummonLegendEmperor(int emperorKind)
+	{
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_WORK_EMPEROR_SUMMON_SET_REQ>(
+			PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_WORK_EMPEROR_SUMMON_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_WORK_EMPEROR_SUMMON_SET_ACK,
+			() => PROTOCOL.FLATBUFFERS.GS_FIELD_WORK_EMPEROR_SUMMON_SET_REQ.CreateGS_FIELD_WORK_EMPEROR_SUMMON_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, emperorKind));
+	}
+
+	/// <summary>
 	/// The camera follows the fleet reserved for focus once the field shows it; the reservation
 	/// waits while the fleet is not there yet.
 	/// </summary>
