@@ -433,7 +433,7 @@ namespace PROTOCOL
 					return;
 				}
 
-				PROTOCOL.FLATBUFFERS.ITEM item = packet.DeleteItem;
+				PROTOCOL.FLATBUFFERS.USE_ITEM item = packet.DeleteItem;
 				// The consumed count is negated to subtract it. For example, holding 5 with
 				// ItemNum 2 leaves 3.
 				NrTSingleton<Inventory>.Instance.AddItemNum(item.ItemKind, -item.ItemNum);

@@ -374,7 +374,7 @@ namespace PROTOCOL
 
 							for (int i = 0; i < recv.GuildSkillLength; i++)
 							{
-								GUILD_SKILL_INFO skill = recv.GetGuildSkill(i);
+								FLATBUFFERS.GUILD_SKILL_INFO skill = recv.GetGuildSkill(i);
 
 								NrTSingleton<GuildManager>.Instance.GetGuild().SetSkill(skill.Kind, skill.Level, (byte)skill.Type);
 							}

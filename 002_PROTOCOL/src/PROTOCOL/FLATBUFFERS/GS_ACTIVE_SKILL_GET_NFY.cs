@@ -12,8 +12,8 @@ public sealed class GS_ACTIVE_SKILL_GET_NFY : Table {
   public GS_ACTIVE_SKILL_GET_NFY __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int SkillsLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetSkills(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetSkillsBytes() { return __vector_as_arraysegment(4); }
+  public ACTIVE_SKILL_BASE GetSkills(int j) { return GetSkills(new ACTIVE_SKILL_BASE(), j); }
+  public ACTIVE_SKILL_BASE GetSkills(ACTIVE_SKILL_BASE obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
 
   public static Offset<GS_ACTIVE_SKILL_GET_NFY> CreateGS_ACTIVE_SKILL_GET_NFY(FlatBufferBuilder builder,
       VectorOffset SkillsOffset = default(VectorOffset)) {
@@ -24,7 +24,7 @@ public sealed class GS_ACTIVE_SKILL_GET_NFY : Table {
 
   public static void StartGS_ACTIVE_SKILL_GET_NFY(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddSkills(FlatBufferBuilder builder, VectorOffset SkillsOffset) { builder.AddOffset(0, SkillsOffset.Value, 0); }
-  public static VectorOffset CreateSkillsVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateSkillsVector(FlatBufferBuilder builder, Offset<ACTIVE_SKILL_BASE>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartSkillsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_ACTIVE_SKILL_GET_NFY> EndGS_ACTIVE_SKILL_GET_NFY(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -12,8 +12,8 @@ public sealed class GS_FIELD_BATTLE_ATTACKER_RESULT_SET_ACK : Table {
   public GS_FIELD_BATTLE_ATTACKER_RESULT_SET_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int ArmyFreightLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetArmyFreight(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetArmyFreightBytes() { return __vector_as_arraysegment(4); }
+  public ARMY GetArmyFreight(int j) { return GetArmyFreight(new ARMY(), j); }
+  public ARMY GetArmyFreight(ARMY obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int AttackerWin { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int DefenderType { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int RemoveShipIDLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
@@ -60,7 +60,7 @@ public sealed class GS_FIELD_BATTLE_ATTACKER_RESULT_SET_ACK : Table {
   public static void AddShip(FlatBufferBuilder builder, VectorOffset ShipOffset) { builder.AddOffset(5, ShipOffset.Value, 0); }
   public static void AddSquadron(FlatBufferBuilder builder, VectorOffset SquadronOffset) { builder.AddOffset(6, SquadronOffset.Value, 0); }
   public static void AddIsAttacker(FlatBufferBuilder builder, int IsAttacker) { builder.AddInt(7, IsAttacker, 0); }
-  public static VectorOffset CreateArmyFreightVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateArmyFreightVector(FlatBufferBuilder builder, Offset<ARMY>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartArmyFreightVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreateRemoveShipIDVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartRemoveShipIDVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }

@@ -18,8 +18,8 @@ public sealed class GS_SHIP_SQUADRON_REPAIR_ACK : Table {
   public FLATBUFFERS.SHIP_REPAIR GetShipRepair(int j) { return GetShipRepair(new FLATBUFFERS.SHIP_REPAIR(), j); }
   public FLATBUFFERS.SHIP_REPAIR GetShipRepair(FLATBUFFERS.SHIP_REPAIR obj, int j) { int o = __offset(10); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int SquadronRepairLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetSquadronRepair(int j) { int o = __offset(12); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetSquadronRepairBytes() { return __vector_as_arraysegment(12); }
+  public SQUADRON_REPAIR GetSquadronRepair(int j) { return GetSquadronRepair(new SQUADRON_REPAIR(), j); }
+  public SQUADRON_REPAIR GetSquadronRepair(SQUADRON_REPAIR obj, int j) { int o = __offset(12); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int Iron { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Oil { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ShowAlram { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -60,7 +60,7 @@ public sealed class GS_SHIP_SQUADRON_REPAIR_ACK : Table {
   public static void AddSilver(FlatBufferBuilder builder, int Silver) { builder.AddInt(8, Silver, 0); }
   public static VectorOffset CreateShipRepairVector(FlatBufferBuilder builder, Offset<FLATBUFFERS.SHIP_REPAIR>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartShipRepairVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
-  public static VectorOffset CreateSquadronRepairVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateSquadronRepairVector(FlatBufferBuilder builder, Offset<SQUADRON_REPAIR>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartSquadronRepairVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_SHIP_SQUADRON_REPAIR_ACK> EndGS_SHIP_SQUADRON_REPAIR_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -855,6 +855,17 @@ namespace Assets.Scripts.Network.WAS
     }
 
     //-------------------------
+    public class VersionCheckResponse : Response
+    {
+        public VersionCheckResponse()
+        {
+        }
+
+        public int MajorVersion                                               { get; set; }
+        public int BundleVersion                                              { get; set; }
+    }
+
+    //-------------------------
 
     public class MailCountInfoRequest : Request
     {
