@@ -18,9 +18,9 @@ public sealed class GS_DAILY_BONUS_ACK : Table {
   public UNIT GetUnits(int j) { return GetUnits(new UNIT(), j); }
   public UNIT GetUnits(UNIT obj, int j) { int o = __offset(6); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public long NumOfDate { get { int o = __offset(8); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
-  public int NumOfday { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short NumOfday { get { int o = __offset(10); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public long NumOfServerDate { get { int o = __offset(12); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
-  public int NumOfweek { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short NumOfweek { get { int o = __offset(14); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int PositionIndex { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Result { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ShipDuarbility { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -32,9 +32,9 @@ public sealed class GS_DAILY_BONUS_ACK : Table {
       VectorOffset RewardsOffset = default(VectorOffset),
       VectorOffset UnitsOffset = default(VectorOffset),
       long NumOfDate = 0,
-      int NumOfday = 0,
+      short NumOfday = 0,
       long NumOfServerDate = 0,
-      int NumOfweek = 0,
+      short NumOfweek = 0,
       int PositionIndex = 0,
       int Result = 0,
       int ShipDuarbility = 0,
@@ -61,9 +61,9 @@ public sealed class GS_DAILY_BONUS_ACK : Table {
   public static void AddRewards(FlatBufferBuilder builder, VectorOffset RewardsOffset) { builder.AddOffset(0, RewardsOffset.Value, 0); }
   public static void AddUnits(FlatBufferBuilder builder, VectorOffset UnitsOffset) { builder.AddOffset(1, UnitsOffset.Value, 0); }
   public static void AddNumOfDate(FlatBufferBuilder builder, long NumOfDate) { builder.AddLong(2, NumOfDate, 0); }
-  public static void AddNumOfday(FlatBufferBuilder builder, int NumOfday) { builder.AddInt(3, NumOfday, 0); }
+  public static void AddNumOfday(FlatBufferBuilder builder, short NumOfday) { builder.AddShort(3, NumOfday, 0); }
   public static void AddNumOfServerDate(FlatBufferBuilder builder, long NumOfServerDate) { builder.AddLong(4, NumOfServerDate, 0); }
-  public static void AddNumOfweek(FlatBufferBuilder builder, int NumOfweek) { builder.AddInt(5, NumOfweek, 0); }
+  public static void AddNumOfweek(FlatBufferBuilder builder, short NumOfweek) { builder.AddShort(5, NumOfweek, 0); }
   public static void AddPositionIndex(FlatBufferBuilder builder, int PositionIndex) { builder.AddInt(6, PositionIndex, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(7, Result, 0); }
   public static void AddShipDuarbility(FlatBufferBuilder builder, int ShipDuarbility) { builder.AddInt(8, ShipDuarbility, 0); }

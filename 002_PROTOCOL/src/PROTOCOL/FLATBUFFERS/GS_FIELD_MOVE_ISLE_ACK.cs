@@ -12,8 +12,8 @@ public sealed class GS_FIELD_MOVE_ISLE_ACK : Table {
   public GS_FIELD_MOVE_ISLE_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int CastleDurability { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int CellX { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int CellY { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short CellX { get { int o = __offset(6); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
+  public short CellY { get { int o = __offset(8); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int DeleteItemCount { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int DeleteItemKind { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int GoldCur { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -21,8 +21,8 @@ public sealed class GS_FIELD_MOVE_ISLE_ACK : Table {
 
   public static Offset<GS_FIELD_MOVE_ISLE_ACK> CreateGS_FIELD_MOVE_ISLE_ACK(FlatBufferBuilder builder,
       int CastleDurability = 0,
-      int CellX = 0,
-      int CellY = 0,
+      short CellX = 0,
+      short CellY = 0,
       int DeleteItemCount = 0,
       int DeleteItemKind = 0,
       int GoldCur = 0,
@@ -40,8 +40,8 @@ public sealed class GS_FIELD_MOVE_ISLE_ACK : Table {
 
   public static void StartGS_FIELD_MOVE_ISLE_ACK(FlatBufferBuilder builder) { builder.StartObject(7); }
   public static void AddCastleDurability(FlatBufferBuilder builder, int CastleDurability) { builder.AddInt(0, CastleDurability, 0); }
-  public static void AddCellX(FlatBufferBuilder builder, int CellX) { builder.AddInt(1, CellX, 0); }
-  public static void AddCellY(FlatBufferBuilder builder, int CellY) { builder.AddInt(2, CellY, 0); }
+  public static void AddCellX(FlatBufferBuilder builder, short CellX) { builder.AddShort(1, CellX, 0); }
+  public static void AddCellY(FlatBufferBuilder builder, short CellY) { builder.AddShort(2, CellY, 0); }
   public static void AddDeleteItemCount(FlatBufferBuilder builder, int DeleteItemCount) { builder.AddInt(3, DeleteItemCount, 0); }
   public static void AddDeleteItemKind(FlatBufferBuilder builder, int DeleteItemKind) { builder.AddInt(4, DeleteItemKind, 0); }
   public static void AddGoldCur(FlatBufferBuilder builder, int GoldCur) { builder.AddInt(5, GoldCur, 0); }

@@ -11,14 +11,14 @@ public sealed class GS_GAMBLE_UPDATE_ACK : Table {
   public static GS_GAMBLE_UPDATE_ACK GetRootAsGS_GAMBLE_UPDATE_ACK(ByteBuffer _bb, GS_GAMBLE_UPDATE_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public GS_GAMBLE_UPDATE_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
-  public int DiceFreeCount { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short DiceFreeCount { get { int o = __offset(4); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int DiceLastFreeGetTime { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int DicePlayCount { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short DicePlayCount { get { int o = __offset(8); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
 
   public static Offset<GS_GAMBLE_UPDATE_ACK> CreateGS_GAMBLE_UPDATE_ACK(FlatBufferBuilder builder,
-      int DiceFreeCount = 0,
+      short DiceFreeCount = 0,
       int DiceLastFreeGetTime = 0,
-      int DicePlayCount = 0) {
+      short DicePlayCount = 0) {
     builder.StartObject(3);
     GS_GAMBLE_UPDATE_ACK.AddDicePlayCount(builder, DicePlayCount);
     GS_GAMBLE_UPDATE_ACK.AddDiceLastFreeGetTime(builder, DiceLastFreeGetTime);
@@ -27,9 +27,9 @@ public sealed class GS_GAMBLE_UPDATE_ACK : Table {
   }
 
   public static void StartGS_GAMBLE_UPDATE_ACK(FlatBufferBuilder builder) { builder.StartObject(3); }
-  public static void AddDiceFreeCount(FlatBufferBuilder builder, int DiceFreeCount) { builder.AddInt(0, DiceFreeCount, 0); }
+  public static void AddDiceFreeCount(FlatBufferBuilder builder, short DiceFreeCount) { builder.AddShort(0, DiceFreeCount, 0); }
   public static void AddDiceLastFreeGetTime(FlatBufferBuilder builder, int DiceLastFreeGetTime) { builder.AddInt(1, DiceLastFreeGetTime, 0); }
-  public static void AddDicePlayCount(FlatBufferBuilder builder, int DicePlayCount) { builder.AddInt(2, DicePlayCount, 0); }
+  public static void AddDicePlayCount(FlatBufferBuilder builder, short DicePlayCount) { builder.AddShort(2, DicePlayCount, 0); }
   public static Offset<GS_GAMBLE_UPDATE_ACK> EndGS_GAMBLE_UPDATE_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_GAMBLE_UPDATE_ACK>(o);

@@ -13,7 +13,7 @@ public sealed class GS_QUEST_DAILY_LIST_GET_ACK : Table {
 
   public int DailyPoint { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int PointRewardLevelLength { get { int o = __offset(6); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetPointRewardLevel(int j) { int o = __offset(6); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
+  public byte GetPointRewardLevel(int j) { int o = __offset(6); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
   public ArraySegment<byte>? GetPointRewardLevelBytes() { return __vector_as_arraysegment(6); }
   public int QuestsLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
   public QUEST_DAILY GetQuests(int j) { return GetQuests(new QUEST_DAILY(), j); }
@@ -42,8 +42,8 @@ public sealed class GS_QUEST_DAILY_LIST_GET_ACK : Table {
   public static void AddQuests(FlatBufferBuilder builder, VectorOffset QuestsOffset) { builder.AddOffset(2, QuestsOffset.Value, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(3, Result, 0); }
   public static void AddTime(FlatBufferBuilder builder, int Time) { builder.AddInt(4, Time, 0); }
-  public static VectorOffset CreatePointRewardLevelVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartPointRewardLevelVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static VectorOffset CreatePointRewardLevelVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
+  public static void StartPointRewardLevelVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }
   public static VectorOffset CreateQuestsVector(FlatBufferBuilder builder, Offset<QUEST_DAILY>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartQuestsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_QUEST_DAILY_LIST_GET_ACK> EndGS_QUEST_DAILY_LIST_GET_ACK(FlatBufferBuilder builder) {

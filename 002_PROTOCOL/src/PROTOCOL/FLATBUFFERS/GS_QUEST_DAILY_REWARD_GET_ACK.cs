@@ -21,7 +21,7 @@ public sealed class GS_QUEST_DAILY_REWARD_GET_ACK : Table {
   public long MemberContribution { get { int o = __offset(12); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int QuestKind { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Result { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int RewardLevel { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public byte RewardLevel { get { int o = __offset(18); return o != 0 ? bb.Get(o + bb_pos) : (byte)0; } }
   public int UserHonorPoint { get { int o = __offset(20); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_QUEST_DAILY_REWARD_GET_ACK> CreateGS_QUEST_DAILY_REWARD_GET_ACK(FlatBufferBuilder builder,
@@ -32,7 +32,7 @@ public sealed class GS_QUEST_DAILY_REWARD_GET_ACK : Table {
       long MemberContribution = 0,
       int QuestKind = 0,
       int Result = 0,
-      int RewardLevel = 0,
+      byte RewardLevel = 0,
       int UserHonorPoint = 0) {
     builder.StartObject(9);
     GS_QUEST_DAILY_REWARD_GET_ACK.AddMemberContribution(builder, MemberContribution);
@@ -55,7 +55,7 @@ public sealed class GS_QUEST_DAILY_REWARD_GET_ACK : Table {
   public static void AddMemberContribution(FlatBufferBuilder builder, long MemberContribution) { builder.AddLong(4, MemberContribution, 0); }
   public static void AddQuestKind(FlatBufferBuilder builder, int QuestKind) { builder.AddInt(5, QuestKind, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(6, Result, 0); }
-  public static void AddRewardLevel(FlatBufferBuilder builder, int RewardLevel) { builder.AddInt(7, RewardLevel, 0); }
+  public static void AddRewardLevel(FlatBufferBuilder builder, byte RewardLevel) { builder.AddByte(7, RewardLevel, 0); }
   public static void AddUserHonorPoint(FlatBufferBuilder builder, int UserHonorPoint) { builder.AddInt(8, UserHonorPoint, 0); }
   public static VectorOffset CreateItemTotalVector(FlatBufferBuilder builder, Offset<ITEM>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartItemTotalVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }

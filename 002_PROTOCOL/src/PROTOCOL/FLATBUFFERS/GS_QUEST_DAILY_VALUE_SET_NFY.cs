@@ -12,12 +12,12 @@ public sealed class GS_QUEST_DAILY_VALUE_SET_NFY : Table {
   public GS_QUEST_DAILY_VALUE_SET_NFY __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int QuestKind { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int RewardLevel { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short RewardLevel { get { int o = __offset(6); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int Value { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_QUEST_DAILY_VALUE_SET_NFY> CreateGS_QUEST_DAILY_VALUE_SET_NFY(FlatBufferBuilder builder,
       int QuestKind = 0,
-      int RewardLevel = 0,
+      short RewardLevel = 0,
       int Value = 0) {
     builder.StartObject(3);
     GS_QUEST_DAILY_VALUE_SET_NFY.AddValue(builder, Value);
@@ -28,7 +28,7 @@ public sealed class GS_QUEST_DAILY_VALUE_SET_NFY : Table {
 
   public static void StartGS_QUEST_DAILY_VALUE_SET_NFY(FlatBufferBuilder builder) { builder.StartObject(3); }
   public static void AddQuestKind(FlatBufferBuilder builder, int QuestKind) { builder.AddInt(0, QuestKind, 0); }
-  public static void AddRewardLevel(FlatBufferBuilder builder, int RewardLevel) { builder.AddInt(1, RewardLevel, 0); }
+  public static void AddRewardLevel(FlatBufferBuilder builder, short RewardLevel) { builder.AddShort(1, RewardLevel, 0); }
   public static void AddValue(FlatBufferBuilder builder, int Value) { builder.AddInt(2, Value, 0); }
   public static Offset<GS_QUEST_DAILY_VALUE_SET_NFY> EndGS_QUEST_DAILY_VALUE_SET_NFY(FlatBufferBuilder builder) {
     int o = builder.EndObject();

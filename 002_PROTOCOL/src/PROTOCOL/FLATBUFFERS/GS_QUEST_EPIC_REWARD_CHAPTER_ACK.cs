@@ -19,7 +19,7 @@ public sealed class GS_QUEST_EPIC_REWARD_CHAPTER_ACK : Table {
   public ITEM GetRewards(int j) { return GetRewards(new ITEM(), j); }
   public ITEM GetRewards(ITEM obj, int j) { int o = __offset(10); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int Result { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int RewardLevel { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public byte RewardLevel { get { int o = __offset(14); return o != 0 ? bb.Get(o + bb_pos) : (byte)0; } }
 
   public static Offset<GS_QUEST_EPIC_REWARD_CHAPTER_ACK> CreateGS_QUEST_EPIC_REWARD_CHAPTER_ACK(FlatBufferBuilder builder,
       Offset<GS_ASSET_UPDATE_NFY> AsestTotalOffset = default(Offset<GS_ASSET_UPDATE_NFY>),
@@ -27,7 +27,7 @@ public sealed class GS_QUEST_EPIC_REWARD_CHAPTER_ACK : Table {
       int ExpTotal = 0,
       VectorOffset RewardsOffset = default(VectorOffset),
       int Result = 0,
-      int RewardLevel = 0) {
+      byte RewardLevel = 0) {
     builder.StartObject(6);
     GS_QUEST_EPIC_REWARD_CHAPTER_ACK.AddRewardLevel(builder, RewardLevel);
     GS_QUEST_EPIC_REWARD_CHAPTER_ACK.AddResult(builder, Result);
@@ -44,7 +44,7 @@ public sealed class GS_QUEST_EPIC_REWARD_CHAPTER_ACK : Table {
   public static void AddExpTotal(FlatBufferBuilder builder, int ExpTotal) { builder.AddInt(2, ExpTotal, 0); }
   public static void AddRewards(FlatBufferBuilder builder, VectorOffset RewardsOffset) { builder.AddOffset(3, RewardsOffset.Value, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(4, Result, 0); }
-  public static void AddRewardLevel(FlatBufferBuilder builder, int RewardLevel) { builder.AddInt(5, RewardLevel, 0); }
+  public static void AddRewardLevel(FlatBufferBuilder builder, byte RewardLevel) { builder.AddByte(5, RewardLevel, 0); }
   public static VectorOffset CreateRewardsVector(FlatBufferBuilder builder, Offset<ITEM>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartRewardsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_QUEST_EPIC_REWARD_CHAPTER_ACK> EndGS_QUEST_EPIC_REWARD_CHAPTER_ACK(FlatBufferBuilder builder) {

@@ -13,14 +13,14 @@ public sealed class GS_SHIP_CREW_REWARD_GET_ACK : Table {
 
   public int Result { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int RewardCount { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public bool ShipCrewID { get { int o = __offset(8); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
+  public int ShipCrewID { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ShipID { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int UpgradePoint { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_SHIP_CREW_REWARD_GET_ACK> CreateGS_SHIP_CREW_REWARD_GET_ACK(FlatBufferBuilder builder,
       int Result = 0,
       int RewardCount = 0,
-      bool ShipCrewID = false,
+      int ShipCrewID = 0,
       int ShipID = 0,
       int UpgradePoint = 0) {
     builder.StartObject(5);
@@ -35,7 +35,7 @@ public sealed class GS_SHIP_CREW_REWARD_GET_ACK : Table {
   public static void StartGS_SHIP_CREW_REWARD_GET_ACK(FlatBufferBuilder builder) { builder.StartObject(5); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(0, Result, 0); }
   public static void AddRewardCount(FlatBufferBuilder builder, int RewardCount) { builder.AddInt(1, RewardCount, 0); }
-  public static void AddShipCrewID(FlatBufferBuilder builder, bool ShipCrewID) { builder.AddBool(2, ShipCrewID, false); }
+  public static void AddShipCrewID(FlatBufferBuilder builder, int ShipCrewID) { builder.AddInt(2, ShipCrewID, 0); }
   public static void AddShipID(FlatBufferBuilder builder, int ShipID) { builder.AddInt(3, ShipID, 0); }
   public static void AddUpgradePoint(FlatBufferBuilder builder, int UpgradePoint) { builder.AddInt(4, UpgradePoint, 0); }
   public static Offset<GS_SHIP_CREW_REWARD_GET_ACK> EndGS_SHIP_CREW_REWARD_GET_ACK(FlatBufferBuilder builder) {

@@ -12,7 +12,7 @@ public sealed class GS_SHIP_DECOMMISSION_ACK : Table {
   public GS_SHIP_DECOMMISSION_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int DecommissionCount { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int IsBunkerShip { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public bool IsBunkerShip { get { int o = __offset(6); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
   public int Level { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Point { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Result { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -21,7 +21,7 @@ public sealed class GS_SHIP_DECOMMISSION_ACK : Table {
 
   public static Offset<GS_SHIP_DECOMMISSION_ACK> CreateGS_SHIP_DECOMMISSION_ACK(FlatBufferBuilder builder,
       int DecommissionCount = 0,
-      int IsBunkerShip = 0,
+      bool IsBunkerShip = false,
       int Level = 0,
       int Point = 0,
       int Result = 0,
@@ -40,7 +40,7 @@ public sealed class GS_SHIP_DECOMMISSION_ACK : Table {
 
   public static void StartGS_SHIP_DECOMMISSION_ACK(FlatBufferBuilder builder) { builder.StartObject(7); }
   public static void AddDecommissionCount(FlatBufferBuilder builder, int DecommissionCount) { builder.AddInt(0, DecommissionCount, 0); }
-  public static void AddIsBunkerShip(FlatBufferBuilder builder, int IsBunkerShip) { builder.AddInt(1, IsBunkerShip, 0); }
+  public static void AddIsBunkerShip(FlatBufferBuilder builder, bool IsBunkerShip) { builder.AddBool(1, IsBunkerShip, false); }
   public static void AddLevel(FlatBufferBuilder builder, int Level) { builder.AddInt(2, Level, 0); }
   public static void AddPoint(FlatBufferBuilder builder, int Point) { builder.AddInt(3, Point, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(4, Result, 0); }

@@ -29,7 +29,7 @@ public sealed class GS_SHIP_GET_ACK : Table {
   public int ShipSailPaintingInfoLength { get { int o = __offset(14); return o != 0 ? __vector_len(o) : 0; } }
   public SHIP_SAIL_PAINTING_INFO GetShipSailPaintingInfo(int j) { return GetShipSailPaintingInfo(new SHIP_SAIL_PAINTING_INFO(), j); }
   public SHIP_SAIL_PAINTING_INFO GetShipSailPaintingInfo(SHIP_SAIL_PAINTING_INFO obj, int j) { int o = __offset(14); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
-  public int Refresh { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public bool Refresh { get { int o = __offset(16); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
 
   public static Offset<GS_SHIP_GET_ACK> CreateGS_SHIP_GET_ACK(FlatBufferBuilder builder,
       VectorOffset BunkerShipDataInfoOffset = default(VectorOffset),
@@ -38,7 +38,7 @@ public sealed class GS_SHIP_GET_ACK : Table {
       VectorOffset RecoveryShipSailPaintingInfoOffset = default(VectorOffset),
       VectorOffset ShipDataInfoOffset = default(VectorOffset),
       VectorOffset ShipSailPaintingInfoOffset = default(VectorOffset),
-      int Refresh = 0) {
+      bool Refresh = false) {
     builder.StartObject(7);
     GS_SHIP_GET_ACK.AddRefresh(builder, Refresh);
     GS_SHIP_GET_ACK.AddShipSailPaintingInfo(builder, ShipSailPaintingInfoOffset);
@@ -57,7 +57,7 @@ public sealed class GS_SHIP_GET_ACK : Table {
   public static void AddRecoveryShipSailPaintingInfo(FlatBufferBuilder builder, VectorOffset RecoveryShipSailPaintingInfoOffset) { builder.AddOffset(3, RecoveryShipSailPaintingInfoOffset.Value, 0); }
   public static void AddShipDataInfo(FlatBufferBuilder builder, VectorOffset ShipDataInfoOffset) { builder.AddOffset(4, ShipDataInfoOffset.Value, 0); }
   public static void AddShipSailPaintingInfo(FlatBufferBuilder builder, VectorOffset ShipSailPaintingInfoOffset) { builder.AddOffset(5, ShipSailPaintingInfoOffset.Value, 0); }
-  public static void AddRefresh(FlatBufferBuilder builder, int Refresh) { builder.AddInt(6, Refresh, 0); }
+  public static void AddRefresh(FlatBufferBuilder builder, bool Refresh) { builder.AddBool(6, Refresh, false); }
   public static VectorOffset CreateBunkerShipDataInfoVector(FlatBufferBuilder builder, Offset<SHIP>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartBunkerShipDataInfoVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreateBunkerShipSailPaintingInfoVector(FlatBufferBuilder builder, Offset<SHIP_SAIL_PAINTING_INFO>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }

@@ -19,7 +19,7 @@ public sealed class GS_SHIP_REPAIR_ACK : Table {
   public SHIP_REPAIR GetShipRepair(SHIP_REPAIR obj, int j) { int o = __offset(10); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int Iron { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Oil { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int ShowAlram { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public bool ShowAlram { get { int o = __offset(16); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
   public int Silver { get { int o = __offset(18); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_SHIP_REPAIR_ACK> CreateGS_SHIP_REPAIR_ACK(FlatBufferBuilder builder,
@@ -29,7 +29,7 @@ public sealed class GS_SHIP_REPAIR_ACK : Table {
       VectorOffset ShipRepairOffset = default(VectorOffset),
       int Iron = 0,
       int Oil = 0,
-      int ShowAlram = 0,
+      bool ShowAlram = false,
       int Silver = 0) {
     builder.StartObject(8);
     GS_SHIP_REPAIR_ACK.AddSilver(builder, Silver);
@@ -50,7 +50,7 @@ public sealed class GS_SHIP_REPAIR_ACK : Table {
   public static void AddShipRepair(FlatBufferBuilder builder, VectorOffset ShipRepairOffset) { builder.AddOffset(3, ShipRepairOffset.Value, 0); }
   public static void AddIron(FlatBufferBuilder builder, int Iron) { builder.AddInt(4, Iron, 0); }
   public static void AddOil(FlatBufferBuilder builder, int Oil) { builder.AddInt(5, Oil, 0); }
-  public static void AddShowAlram(FlatBufferBuilder builder, int ShowAlram) { builder.AddInt(6, ShowAlram, 0); }
+  public static void AddShowAlram(FlatBufferBuilder builder, bool ShowAlram) { builder.AddBool(6, ShowAlram, false); }
   public static void AddSilver(FlatBufferBuilder builder, int Silver) { builder.AddInt(7, Silver, 0); }
   public static VectorOffset CreateShipRepairVector(FlatBufferBuilder builder, Offset<SHIP_REPAIR>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartShipRepairVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
