@@ -6,12 +6,10 @@ using System.Net.Sockets;
 using System.Text;
 using PROTOCOL;
 using PROTOCOL.GAME.ID;
-#if WHOLE_GAME
 using System.Threading;
 using ValtaNix.AuthServer;
 using ValtaNix.AuthServer.PROTOCOL;
 using ValtaNix.Net.Serialization;
-#endif
 using Xunit;
 
 namespace Game.Tests
@@ -145,56 +143,6 @@ namespace Game.Tests
             Assert.Null(Assets.Scripts.Network.WAS.MiniJsonHelper.Deserialize<Assets.Scripts.Network.WAS.ShopInfoResponse>("<html>busy</html>"));
         }
 
-#if WHOLE_GAME
-        // The whole way through the game's own code: these need the whole game in the build, and
-        // are compiled when WHOLE_GAME is defined.
-
-        [Fact]
-        public void KeepAliveRequestGoesOutAndItsAnswerReachesTheKeepAliveHandler()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            try
-            {
-                typeof(NetFB).Assembly.GetType("PROTOCOL.NrReceiveGame").GetMethod("Regist_RecvHadlers").Invoke(null, null);
-                NetFB.IsEncrypt = true;
-                Assert.True(BaseNet_Game.GetInstance().ConnectGameServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
-                using TcpClient server = listener.AcceptTcpClient();
-                NetworkStream stream = server.GetStream();
-                stream.ReadTimeout = 5000;
-
-                KeepAliveSender keepAlive = NrTSingleton<KeepAliveSender>.Instance;
-                keepAlive.IsAckReceive = false;
-                keepAlive.SendKeepAliveReq();
-
-                byte[] packet = new byte[PacketHeader.HEADER_SIZE];
-                Buffer.BlockCopy(ReadExactly(stream, PacketHeader.HEADER_SIZE), 0, packet, 0, PacketHeader.HEADER_SIZE);
-                PacketHeader header = PacketHeader.Read(packet, 0);
-                Assert.Equal(KEEP_ALIVE_REQ, header.PacketId);
-                Array.Resize(ref packet, PacketHeader.HEADER_SIZE + header.Size);
-                Buffer.BlockCopy(ReadExactly(stream, header.Size), 0, packet, PacketHeader.HEADER_SIZE, header.Size);
-                new MELLARO.Encrypter().Encode(ref packet, PacketHeader.HEADER_SIZE, header.Size);
-                PROTOCOL.FLATBUFFERS.GS_KEEP_ALIVE_REQ.GetRootAsGS_KEEP_ALIVE_REQ(new FlatBuffers.ByteBuffer(packet, PacketHeader.HEADER_SIZE));
-
-                FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(64);
-                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_KEEP_ALIVE_ACK.CreateGS_KEEP_ALIVE_ACK(fbb).Value);
-                byte[] body = fbb.SizedByteArray();
-                byte[] answer = PacketHeader.MakePacket(KEEP_ALIVE_ACK, body, 0, body.Length);
-                stream.Write(answer, 0, answer.Length);
-
-                DateTime until = DateTime.UtcNow.AddSeconds(5);
-                while (!keepAlive.IsAckReceive && DateTime.UtcNow < until)
-                    System.Threading.Thread.Sleep(10);
-                Assert.True(keepAlive.IsAckReceive);
-            }
-            finally
-            {
-                NetFB.Instance.Close();
-                NetFB.IsEncrypt = false;
-                listener.Stop();
-            }
-        }
-
         private const int AUTH_HEADER_SIZE = 5;
 
         private class LoginCatcher : AuthServerHandler
@@ -274,6 +222,57 @@ namespace Game.Tests
             Assert.Equal(new string('k', 36), back.authkey);
             Assert.Equal(string.Empty, back.extraDataSection);
         }
+
+#if WHOLE_GAME
+        // The whole way through the game's own code: these need the whole game in the build, and
+        // are compiled when WHOLE_GAME is defined.
+
+        [Fact]
+        public void KeepAliveRequestGoesOutAndItsAnswerReachesTheKeepAliveHandler()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                typeof(NetFB).Assembly.GetType("PROTOCOL.NrReceiveGame").GetMethod("Regist_RecvHadlers").Invoke(null, null);
+                NetFB.IsEncrypt = true;
+                Assert.True(BaseNet_Game.GetInstance().ConnectGameServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+                using TcpClient server = listener.AcceptTcpClient();
+                NetworkStream stream = server.GetStream();
+                stream.ReadTimeout = 5000;
+
+                KeepAliveSender keepAlive = NrTSingleton<KeepAliveSender>.Instance;
+                keepAlive.IsAckReceive = false;
+                keepAlive.SendKeepAliveReq();
+
+                byte[] packet = new byte[PacketHeader.HEADER_SIZE];
+                Buffer.BlockCopy(ReadExactly(stream, PacketHeader.HEADER_SIZE), 0, packet, 0, PacketHeader.HEADER_SIZE);
+                PacketHeader header = PacketHeader.Read(packet, 0);
+                Assert.Equal(KEEP_ALIVE_REQ, header.PacketId);
+                Array.Resize(ref packet, PacketHeader.HEADER_SIZE + header.Size);
+                Buffer.BlockCopy(ReadExactly(stream, header.Size), 0, packet, PacketHeader.HEADER_SIZE, header.Size);
+                new MELLARO.Encrypter().Encode(ref packet, PacketHeader.HEADER_SIZE, header.Size);
+                PROTOCOL.FLATBUFFERS.GS_KEEP_ALIVE_REQ.GetRootAsGS_KEEP_ALIVE_REQ(new FlatBuffers.ByteBuffer(packet, PacketHeader.HEADER_SIZE));
+
+                FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(64);
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_KEEP_ALIVE_ACK.CreateGS_KEEP_ALIVE_ACK(fbb).Value);
+                byte[] body = fbb.SizedByteArray();
+                byte[] answer = PacketHeader.MakePacket(KEEP_ALIVE_ACK, body, 0, body.Length);
+                stream.Write(answer, 0, answer.Length);
+
+                DateTime until = DateTime.UtcNow.AddSeconds(5);
+                while (!keepAlive.IsAckReceive && DateTime.UtcNow < until)
+                    System.Threading.Thread.Sleep(10);
+                Assert.True(keepAlive.IsAckReceive);
+            }
+            finally
+            {
+                NetFB.Instance.Close();
+                NetFB.IsEncrypt = false;
+                listener.Stop();
+            }
+        }
+
 #endif
     }
 }
