@@ -100,7 +100,7 @@ namespace PROTOCOL
 						ITEM itemAdd3 = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(k);
 						if (itemAdd3 != null)
 						{
-							popUpQuestRewardDlg.AddRewardListByItemKind(itemAdd3.ItemKind, itemAdd3.ItemNum, addMerge: false);
+							popUpQuestRewardDlg.AddRewardListByItemKind(itemAdd3.ItemKind, itemAdd3.ItemNum);
 						}
 					}
 				}
@@ -267,7 +267,7 @@ namespace PROTOCOL
 
 		private static object packAsk_GS_GUILD_INFO_REQ()
 		{
-			object obj = global::PROTOCOL.FLATBUFFERS.GS_GUILD_INFO_REQ.CreateGS_GUILD_INFO_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, isMemberList: true, isApplyList: true);
+			object obj = global::PROTOCOL.FLATBUFFERS.GS_GUILD_INFO_REQ.CreateGS_GUILD_INFO_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, true, true);
 			return obj;
 		}
 
