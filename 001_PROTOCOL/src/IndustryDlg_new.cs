@@ -1642,7 +1642,7 @@ public class IndustryDlg_new : UIForm
                         
                         return GS_COMMAND_ACCELERATION_REQ.CreateGS_COMMAND_ACCELERATION_REQ(
                             NFlatBufferBuilder.FBB,
-                            (sbyte)PROTOCOL.FLATBUFFERS.COMMAND_TYPE.COMMAND_WORKER_CRAFT
+                            (sbyte)GameDefine.COMMAND_TYPE.COMMAND_WORKER_CRAFT
                             , workshopBuildingController.BuildingData.kind
                             , (int)needGold
                             , (short)workshopBuildingController.BuildingData.posIndex

@@ -27,11 +27,11 @@ public class MainBuildSelector_Workshop : MainBuildSelectDlg.MainBuildSelector {
         // When work is blocked but workInfo is null, this check falls through to the crafted-item
         // and level checks.
         if (!_canWork() && (null != TerritoryBuildingController.CurBuildingController.BuildingData.workInfo)) {
-            if (TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)COMMAND_TYPE.CT_LEVELUP) {
+            if (TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)DEFINE.GameDefine.COMMAND_TYPE.CT_LEVELUP) {
                 return 2;
             }
-            else if ((TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)COMMAND_TYPE.CT_PRODUCT_EQUIP)
-                || (TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)COMMAND_TYPE.CT_PRODUCT_EQUIP_REMAKE)) {   // 장비 제작
+            else if ((TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)DEFINE.GameDefine.COMMAND_TYPE.CT_PRODUCT_EQUIP)
+                || (TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)DEFINE.GameDefine.COMMAND_TYPE.CT_PRODUCT_EQUIP_REMAKE)) {   // 장비 제작
                 return 3;
             }
             return 3;
@@ -77,8 +77,8 @@ public class MainBuildSelector_Workshop : MainBuildSelectDlg.MainBuildSelector {
 
             // While equipment crafting is running, the crafting button sits on Button_03.
             if (!_canWork() && (null != TerritoryBuildingController.CurBuildingController.BuildingData.workInfo)
-                && ((TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)COMMAND_TYPE.CT_PRODUCT_EQUIP)
-                    || (TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)COMMAND_TYPE.CT_PRODUCT_EQUIP_REMAKE))) {   // 장비 제작
+                && ((TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)DEFINE.GameDefine.COMMAND_TYPE.CT_PRODUCT_EQUIP)
+                    || (TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)DEFINE.GameDefine.COMMAND_TYPE.CT_PRODUCT_EQUIP_REMAKE))) {   // 장비 제작
                 _mainBuildSelectDlg.SetActive(MainBuildSelectDlg.Components.Button_03, true);
                 _mainBuildSelectDlg.SetSprite(MainBuildSelectDlg.Components.Sprite_03, "icon_Workshop");
                 _mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_03, NTextManager.Instance.GetText("UI_WORKSHOP_CRAFTING"));
@@ -147,8 +147,8 @@ public class MainBuildSelector_Workshop : MainBuildSelectDlg.MainBuildSelector {
         if (!_canWork() && ( null != TerritoryBuildingController.CurBuildingController)) {
             if (TerritoryBuildingController.CurBuildingController.BuildingData != null &&
                 TerritoryBuildingController.CurBuildingController.BuildingData.workInfo != null && 
-                (((TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)COMMAND_TYPE.CT_PRODUCT_EQUIP)
-                || (TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)COMMAND_TYPE.CT_PRODUCT_EQUIP_REMAKE))
+                (((TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)DEFINE.GameDefine.COMMAND_TYPE.CT_PRODUCT_EQUIP)
+                || (TerritoryBuildingController.CurBuildingController.BuildingData.workInfo.COMMANDTYPE == (int)DEFINE.GameDefine.COMMAND_TYPE.CT_PRODUCT_EQUIP_REMAKE))
                 && !PublicUIMethod.canAccelerate(_mainBuildSelectDlg.CurWorkID[0]))) {
                 _mainBuildSelectDlg.SetText(MainBuildSelectDlg.Components.Label_02, NTextManager.Instance.GetText("UI_WORKSHOP_CRAFTING"));
                 return;

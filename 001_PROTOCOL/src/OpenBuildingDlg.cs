@@ -187,7 +187,7 @@ public class OpenBuildingDlg : UIForm
 	/// </summary>
 	public static void WorkComplete(WORK_INFO work_info)
 	{
-		if(work_info.COMMANDTYPE == COMMAND_TYPE.COMMAND_COMPLETED) // 건축 완료후 레벨 2로 넘어감
+		if(work_info.COMMANDTYPE == DEFINE.GameDefine.COMMAND_TYPE.COMMAND_COMPLETED) // 건축 완료후 레벨 2로 넘어감
 		{
 			TerritoryBuildingController buildingController = TerritoryController.Instance.GetBuildingController_ByIdx(work_info.TARGET_IDX);
 			if(buildingController != null)

@@ -1118,7 +1118,7 @@ public partial class User : NrTSingleton<User>
         {
             return 0;
         }
-        var iWarehouseStorageNum = (int)PublicMethod.REVISE_STORAGE(this.GetBuffStatManager().GetTotal(GameDefine.eBUFF_STAT_KIND.BUILDING_INCREASE_STORAGECOST,
+        var iWarehouseStorageNum = (int)PublicMethod.REVISE_STORAGE(this.GetBuffStatManager().GetTotal((int)GameDefine.eBUFF_STAT_KIND.BUILDING_INCREASE_STORAGECOST,
                                                                                                       BuildingInfo.Find(13, tempBuildInfo.i32Level).Value0,
                                                                                                       default(GameLogic.BuffEx.BuffCondition)));
         return iWarehouseStorageNum;

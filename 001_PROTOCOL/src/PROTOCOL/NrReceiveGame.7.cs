@@ -415,7 +415,7 @@ namespace PROTOCOL
 					return;
 
 				////건물
-				if ( ack.CommandType == (byte)COMMAND_TYPE.COMMAND_CANCEL )
+				if ( ack.CommandType == (byte)GameDefine.COMMAND_TYPE.COMMAND_CANCEL )
 				{
 					TerritoryBuildingController buildingController = TerritoryController.Instance.GetBuildingController_ByIdx( ack.BIDX );
 
@@ -428,7 +428,7 @@ namespace PROTOCOL
 					buildingController.DeleteFreeWorking();
                     NrTSingleton<Territory>.Instance.RemoveWorkFromSlot((int)workinfo.Value[1]);
 				}
-				else if ( ack.CommandType == (byte)COMMAND_TYPE.COMMAND_CARRIER_RESET )
+				else if ( ack.CommandType == (byte)GameDefine.COMMAND_TYPE.COMMAND_CARRIER_RESET )
 				{
 					// Carrier resets look up the ship by BIDX instead of a building.
 					TerritoryObjectController shipController = TerritoryController.Instance.GetShipController( ack.BIDX );
@@ -496,7 +496,7 @@ namespace PROTOCOL
 				rcvdWorkInfo.COMPLETETIME = ack.CompleteTime;
 				rcvdWorkInfo.TARGET_IDX = ack.TARGETIDX;
 				// Only the two squad-change commands record the target as the ship id.
-				if ( ack.CommandType == (byte)COMMAND_TYPE.COMMAND_CARRIER_WITH_YARD_CHANGE_SQUAD || ack.CommandType == (byte)COMMAND_TYPE.COMMAND_CARRIER_WITH_PARK_CHANGE_SQUAD )
+				if ( ack.CommandType == (byte)GameDefine.COMMAND_TYPE.COMMAND_CARRIER_WITH_YARD_CHANGE_SQUAD || ack.CommandType == (byte)GameDefine.COMMAND_TYPE.COMMAND_CARRIER_WITH_PARK_CHANGE_SQUAD )
 					rcvdWorkInfo.SHIP_ID = ack.TARGETIDX;
 
 				rcvdWorkInfo.COUNT = ack.Cnt;

@@ -974,6 +974,11 @@ namespace DEFINE
         // dev #23816 :: [출정3.0] 견적의뢰서
         // 튜토리얼중 강제로 변경한 도시키를 보관할 playerprefs 키
         public const string PLAYERPREFS_KEY_TUTORIAL_BUYBACK_CITYKIND = "PLAYERPREFS_KEY_TUTORIAL_BUYBACK_CITYKIND";
+        /// <summary>
+        /// Splits the text key and its arguments in a shared dungeon success chat, with the same
+        /// separator as the other chat parameters (PublicMethod.STR_PREFEX_PARAM_CHAT).
+        /// </summary>
+        public const char STR_PREFEX_PARAM_GACHA_DUNGEON_SUCCESS = '|';
         // 국가 스킬 관련 DEV #23092
         public const int CATEGORY_GUILD_SKILL_COMMON = 500;
         public const int CATEGORY_GUILD_SKILL_SUMMONEMPIRE = 600;
@@ -1579,11 +1584,34 @@ namespace DEFINE
             BUILDING_BANK = 1000000034,
             BUILDING_BARRACK = 1000000035,
             BUILDING_FORGE = 1000000036,
-            BUILDING_INCREASE_STORAGECOST = 1000000037,
+            BUILDING_INCREASE_STORAGECOST = AMOUNT_WAREHOUSE_CAPACITY,
             BUILDING_TRAININGCAMP = 1000000038,
             RESEARCH_TIME = 1000000039,
             SPEED = 1000000040,
             ShipSpeed = 1000000041,
+            /// <summary>
+            /// The forge's item groups (eITEM_USE_TYPE.SQUADRON_*, which are the FORGE_* items)
+            /// take the produce stats of the same place in the 1xxx, 2xxx and 3xxx groups.
+            /// </summary>
+            SQUADRON_INFANTRY_LIMIT = AMOUNT_PRODUCE_ARMORED,
+            SQUADRON_CAVALRY_LIMIT = AMOUNT_PRODUCE_TANK,
+            SQUADRON_ARCHER_LIMIT = AMOUNT_PRODUCE_ARTILLERY,
+            SQUADRON_WARSHIP_LIMIT = AMOUNT_PRODUCE_CANNON,
+            FORGE_WEAPON_COST = RESOURCE_PRODUCE_ARMORED,
+            FORGE_WEAPON_TIME = TIME_PRODUCE_ARMORED,
+            FORGE_CANNON_COST = RESOURCE_PRODUCE_TANK,
+            FORGE_CANNON_TIME = TIME_PRODUCE_TANK,
+            FORGE_ARMOR_COST = RESOURCE_PRODUCE_ARTILLERY,
+            FORGE_ARMOR_TIME = TIME_PRODUCE_ARTILLERY,
+            FORGE_SHIELD_COST = RESOURCE_PRODUCE_CANNON,
+            FORGE_SHIELD_TIME = TIME_PRODUCE_CANNON,
+            /// <summary>
+            /// The barrack's training speed per class, in the order of the three training stats.
+            /// </summary>
+            TRAIN_TIME_UP_TROOPER = SPEED_TRAIN_ARMORED,
+            TRAIN_TIME_UP_ARMOUR = SPEED_TRAIN_TANK,
+            TRAIN_TIME_UP_AIR = SPEED_TRAIN_ARTILLERY,
+            ARMY_ALL_PRODUCE_UP = 1000000042,
         }
 
         public enum eBUILD_STATUS
@@ -2101,6 +2129,13 @@ namespace DEFINE
             WORK_TYPE_EQUIPMENT_UPDATE = 338,
             WORK_TYPE_SHREDDER_UPDATE = 339,
             MAX = 340,
+            COM_REPAIRING_WAIT_TIME = SHIP_REPAIR_TYPE,
+            COM_SQUADRON_REPAIRING_WAIT_TIME = SQUADRON_REPAIR_TYPE,
+            COM_SHIP_RESTORE = SHIP_REPAIR_TYPE,
+            COMMAND_TYPE_UPGRADE = EXTEND_TYPE,
+            COMMAND_TYPE_CRAFT = CRAFT_EQUIPMENT,
+            COMMAND_TYPE_EQUIPMENT_COUNT_PLUS = CRAFT_EQUIPMENT_2,
+            COMMAND_TYPE_DEFENSE_HOLE = 341,
         }
 
         public enum eCOMMON_UNIT_TYPE
@@ -2918,6 +2953,9 @@ namespace DEFINE
             eFIELD_MOVE_GOTO_SEARCH_RESOURCE = 82,
             eFIELD_MOVE_GOTO_SUPPLY_CARRIER = 83,
             eFIELD_MOVE_GOTO_TRADE = 84,
+            MOVING = GOTO_FLEET_SUPPORT,
+            SUPPORT_FARM = GOTO_RESOURCE_SUPPORT,
+            SUPPORT_RALLY_INFO = GOTO_RALLY_SUPPORT,
         }
 
         public enum eFIELD_MOVE_OCCUPANCY
@@ -3177,6 +3215,7 @@ namespace DEFINE
             eIT_FEED = 53,
             eIT_USE_EXP_UP = 54,
             SUPPORTREPAIR = 55,
+            eITEM_TYPE_VIP_ACTIVE = ITEM_TYPE_BUFF,
         }
 
         /// <summary>Item types under the names that item checks compare with a plain number.</summary>
@@ -3278,6 +3317,12 @@ namespace DEFINE
             UT_ZZANGSG_MAKE = 2038,
             UT_ZZANGZM_MAKE = 2039,
             VIP_SKILL = 2040,
+            SQUADRON_INFANTRY = FORGE_ARMORED,
+            SQUADRON_CAVALRY = FORGE_TANK,
+            SQUADRON_ARCHER = FORGE_ARTILLERY,
+            SQUADRON_WARSHIP = FORGE_CANNON,
+            MISSILE = FORGE_GUNPOWDER,
+            EIUT_EFFECT_VIP_ACTIVE_TIME = BUFF_VIP_ACTIVE_TYPE,
         }
 
         public enum eKEYITEM_TYPE
@@ -3997,6 +4042,7 @@ namespace DEFINE
             TITANIUM = 134,
             WATER = 135,
             eRESOURCE_TYPE_KEY = 136,
+            RSS_FOOD = eFOOD,
         }
 
         public enum eRallyUserType
@@ -4414,6 +4460,8 @@ namespace DEFINE
             OCCUPY_RELAY_SUCCESS_DEFEND_CONSECUTIVELY,
             OCCUPY_RELAY_WIN,
             OCCUPY_RELAY_END,
+            OCCUPY_RELAY_SUCCESS_STRIKE_ATTACK,
+            OCCUPY_RELAY_SUCCESS_STRIKE_DEFEND,
         }
 
         public enum eTRADE_ALARM_REASON
@@ -4893,6 +4941,8 @@ namespace DEFINE
         public enum eWORK_TYPE
         {
             KIND_ADD = 0,
+            WORK_MONSTER_ATTACK = (int)eFIELD_COMMAND_TYPE.BATTLE_MONSTER,
+            CARRIER_REPAIR = (int)eCOMMAND_TYPE.CARRIER_REPAIR_TYPE,
         }
 
         public enum ePARTS_CATEGORY
@@ -5057,9 +5107,26 @@ namespace DEFINE
             FASTMOVE = 0,
         }
 
+        /// <summary>
+        /// The command codes under the names the newer screens and handlers use: each is the
+        /// eCOMMAND_TYPE code the server sends for that work (PERSONALDEFENSE is the field command).
+        /// </summary>
         public static class COMMAND_TYPE
         {
             public const byte PERSONALDEFENSE = (byte)eFIELD_COMMAND_TYPE.PERSONALDEFENSE;
+            public const byte BUILD = (byte)eCOMMAND_TYPE.BUILD_TYPE;
+            public const byte UPGRADE = (byte)eCOMMAND_TYPE.EXTEND_TYPE;
+            public const byte COMMAND_COMPLETED = (byte)eCOMMAND_TYPE.BUILD_TYPE;
+            public const byte CT_LEVELUP = (byte)eCOMMAND_TYPE.EXTEND_TYPE;
+            public const byte CT_PRODUCT_EQUIP = (byte)eCOMMAND_TYPE.CRAFT_EQUIPMENT;
+            public const byte CT_PRODUCT_EQUIP_REMAKE = (byte)eCOMMAND_TYPE.CRAFT_EQUIPMENT_2;
+            public const byte COMMAND_TYPE_ARMY_PRODUCT = (byte)eCOMMAND_TYPE.ARMY_TYPE;
+            public const byte COMMAND_TYPE_ARMY_PRODUCT_USE_CASH = (byte)eCOMMAND_TYPE.ARMY_LACK_ITEM_TYPE;
+            public const byte COMMAND_WORKER_CRAFT = (byte)eCOMMAND_TYPE.ACCELERATION_GOLD;
+            public const byte COMMAND_CANCEL = (byte)eCOMMAND_TYPE.EXTEND_CANCEL_TYPE;
+            public const byte COMMAND_CARRIER_RESET = (byte)eCOMMAND_TYPE.SHIP_UPGRADE_CANCLE_TYPE;
+            public const byte COMMAND_CARRIER_WITH_YARD_CHANGE_SQUAD = (byte)eCOMMAND_TYPE.COMMAND_CARRIER_WITH_YARD_CHANGE_SQUAD;
+            public const byte COMMAND_CARRIER_WITH_PARK_CHANGE_SQUAD = (byte)eCOMMAND_TYPE.COMMAND_CARRIER_WITH_PARK_CHANGE_SQUAD;
         }
 
         public enum eFIELD_MOVE_OCCUPATION
@@ -5092,6 +5159,11 @@ namespace DEFINE
         public static class WORLD
         {
             public const int NDT_RAMPART = (int)Recycler.KIND_OBJ.F_GuildRampart_00;
+        }
+
+        public static class FX_RES_KIND
+        {
+            public const int MARKET_OUTFIT = (int)Recycler.KIND_OBJ.CRAFTOBJ_2335_EQUIPMENT_MOUNT;
         }
 
         public enum eWC_ItemSubClass
