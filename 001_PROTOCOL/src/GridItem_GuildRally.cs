@@ -156,7 +156,7 @@ public class GridItem_GuildRally : InfinityGridItem
                     // The profile texture is hidden so that only the field sprite is visible in
                     // this slot.
                     SetActive(Components.Texture_Enemy, false);
-                    _sprOtherImg.spriteName = data.ResourceType.GetFieldSpriteName();
+                    _sprOtherImg.spriteName = ((DEFINE.GameDefine.eRESOURCE_TYPE)data.ResourceType).GetFieldSpriteName();
                     _lblOtherLevel.text = $"{PublicUIMethod.GetLevelString()}{data.Level}";
                     _lblOtherName.text = NTextManager.Instance.GetText(data.Name);
                 }
@@ -179,7 +179,7 @@ public class GridItem_GuildRally : InfinityGridItem
                 if (data != null)
                 {
                     SetActive(Components.Texture_Lord, false);
-                    _sprMyImg.spriteName = data.ResourceType.GetFieldSpriteName();
+                    _sprMyImg.spriteName = ((DEFINE.GameDefine.eRESOURCE_TYPE)data.ResourceType).GetFieldSpriteName();
                     _lblMyLevel.text = $"{PublicUIMethod.GetLevelString()}{data.Level}";
                     _lblMyName.text = NTextManager.Instance.GetText(data.Name);
                 }

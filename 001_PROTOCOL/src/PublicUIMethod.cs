@@ -1036,12 +1036,12 @@ public static class PublicUIMethod
         return Datas.ConstInfo.NormalMaterialCombineCount;
     }
 
-    public static string ThousandSeparateString(int value)
+    public static string ThousandSeparateString(this int value)
     {
         return string.Format("{0:N0}", value);
     }
 
-    public static string ThousandSeparateString(long value)
+    public static string ThousandSeparateString(this long value)
     {
         return string.Format("{0:N0}", value);
     }

@@ -41,7 +41,7 @@ public static class ShipInfoDataExtensions
     /// destroyer, submarine or frigate stat kind for it. Any other value, including an undefined
     /// one, yields ZERO.
     /// </summary>
-    public static DEFINE.GameDefine.eBUFF_STAT_KIND GetUpgradePointStatKind(int branch)
+    public static DEFINE.GameDefine.eBUFF_STAT_KIND GetUpgradePointStatKind(this int branch)
     {
         switch ((DEFINE.GameDefine.eSHIP_CLASS_TYPE)branch)
         {
@@ -343,7 +343,7 @@ public static class ShipInfoDataExtensions
     /// <summary>
     /// assetbundle 내 모델의 경로를 shipPaths에서 얻어옵니다.
     /// </summary>
-    public static string GetShipModelPath(int shipIndex)
+    public static string GetShipModelPath(this int shipIndex)
     {
         int modelindex = GetShipModelIndex(shipIndex);
 

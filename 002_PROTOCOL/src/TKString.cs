@@ -40,7 +40,7 @@ public static class TKString
     /// <summary>
     /// Text as the UTF-8 bytes of a FlatBuffers vector; null gives no bytes.
     /// </summary>
-    public static byte[] StringBytes(string text)
+    public static byte[] StringBytes(this string text)
     {
         if (string.IsNullOrEmpty(text))
             return new byte[0];

@@ -68,7 +68,7 @@ namespace Datas
 public static class ShipUpgradeInfoExtensions
 {
     /// <summary>The row of an upgrade kind at a level, or null when the table has none.</summary>
-    public static Datas.ShipUpgradeInfoData Get(int kind, int level)
+    public static Datas.ShipUpgradeInfoData Get(this int kind, int level)
     {
         foreach (var row in Datas.ShipUpgradeInfo.Rows)
         {

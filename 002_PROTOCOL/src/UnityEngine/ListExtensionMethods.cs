@@ -22,5 +22,47 @@ namespace UnityEngine
                 list[n] = value;
             }
         }
+
+        /// <summary>
+        /// Whether index names an element of the list.
+        /// </summary>
+        public static bool IsInRange<T>(this IList<T> list, int index)
+        {
+            return index >= 0 && index < list.Count;
+        }
+
+        /// <summary>
+        /// An element drawn at random, left in the list; the default value for an empty list.
+        /// </summary>
+        public static T PeekRandom<T>(this IList<T> list)
+        {
+            if (list.Count == 0)
+                return default(T);
+
+            return list[Random.Range(0, list.Count)];
+        }
+
+        /// <summary>
+        /// An element drawn at random and taken out of the list, so the next draw cannot repeat it;
+        /// the default value for an empty list.
+        /// </summary>
+        public static T PopRandom<T>(this IList<T> list)
+        {
+            if (list.Count == 0)
+                return default(T);
+
+            int index = Random.Range(0, list.Count);
+            T value = list[index];
+            list.RemoveAt(index);
+            return value;
+        }
+
+        /// <summary>
+        /// Adds item unless the list holds it already (Util.AddUnique called on the list).
+        /// </summary>
+        public static void AddUnique<T>(this List<T> list, T item)
+        {
+            Util.AddUnique(list, item);
+        }
     }
 }
