@@ -555,7 +555,7 @@ public partial class User : NrTSingleton<User>
 			{
 				Datas.IntTriple tradeItem = tradeCity.GetValue(lindex);
 				
-				qTradeCity.SetQuotesTradeItemInfo(tradeCity.Kind ,tradeItem.First, 0,0);
+				qTradeCity.SetQuotesTradeItemInfo(tradeCity.Kind ,tradeItem.First, 0,0,0);
 			}
 			
 		}

@@ -15,8 +15,8 @@ public sealed class QuestEpicInfoData : Table {
   public int ConditionKind { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ConditionValue { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int RewardItemLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
-  public IntList GetRewardItem(int j) { return GetRewardItem(new IntList(), j); }
-  public IntList GetRewardItem(IntList obj, int j) { int o = __offset(10); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public IntPairList GetRewardItem(int j) { return GetRewardItem(new IntPairList(), j); }
+  public IntPairList GetRewardItem(IntPairList obj, int j) { int o = __offset(10); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public bool GuideEffect { get { int o = __offset(12); return o != 0 ? 0!=bb.Get(o + bb_pos) : (bool)false; } }
   public int GuideKind { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public eEPIC_QUEST_GUIDE GuideType { get { int o = __offset(16); return (eEPIC_QUEST_GUIDE)(o != 0 ? bb.GetInt(o + bb_pos) : (int)0); } }
@@ -69,7 +69,7 @@ public sealed class QuestEpicInfoData : Table {
   public static void AddQuestSort(FlatBufferBuilder builder, int questSort) { builder.AddInt(9, questSort, 0); }
   public static void AddQuestState(FlatBufferBuilder builder, eEPIC_QUEST_STATE questState) { builder.AddInt(10, (int)questState, 0); }
   public static void AddTargetValue(FlatBufferBuilder builder, int targetValue) { builder.AddInt(11, targetValue, 0); }
-  public static VectorOffset CreateRewardItemVector(FlatBufferBuilder builder, Offset<IntList>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
+  public static VectorOffset CreateRewardItemVector(FlatBufferBuilder builder, Offset<IntPairList>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartRewardItemVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<QuestEpicInfoData> EndQuestEpicInfoData(FlatBufferBuilder builder) {
     int o = builder.EndObject();

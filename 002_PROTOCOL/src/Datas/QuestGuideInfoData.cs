@@ -18,7 +18,8 @@ public sealed class QuestGuideInfoData : Table {
   public StringList GetStep(int j) { return GetStep(new StringList(), j); }
   public StringList GetStep(StringList obj, int j) { int o = __offset(8); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int Kind { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int StartDialog { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string StartDialog { get { int o = __offset(12); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetStartDialogBytes() { return __vector_as_arraysegment(12); }
   public StringList StartNpcTalk { get { return GetStartNpcTalk(new StringList()); } }
   public StringList GetStartNpcTalk(StringList obj) { int o = __offset(14); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
 
@@ -27,11 +28,11 @@ public sealed class QuestGuideInfoData : Table {
       VectorOffset highlightRingMenuSpriteOffset = default(VectorOffset),
       VectorOffset stepOffset = default(VectorOffset),
       int kind = 0,
-      int startDialog = 0,
+      StringOffset startDialogOffset = default(StringOffset),
       Offset<StringList> startNpcTalkOffset = default(Offset<StringList>)) {
     builder.StartObject(6);
     QuestGuideInfoData.AddStartNpcTalk(builder, startNpcTalkOffset);
-    QuestGuideInfoData.AddStartDialog(builder, startDialog);
+    QuestGuideInfoData.AddStartDialog(builder, startDialogOffset);
     QuestGuideInfoData.AddKind(builder, kind);
     QuestGuideInfoData.AddStep(builder, stepOffset);
     QuestGuideInfoData.AddHighlightRingMenuSprite(builder, highlightRingMenuSpriteOffset);
@@ -44,7 +45,7 @@ public sealed class QuestGuideInfoData : Table {
   public static void AddHighlightRingMenuSprite(FlatBufferBuilder builder, VectorOffset highlightRingMenuSpriteOffset) { builder.AddOffset(1, highlightRingMenuSpriteOffset.Value, 0); }
   public static void AddStep(FlatBufferBuilder builder, VectorOffset stepOffset) { builder.AddOffset(2, stepOffset.Value, 0); }
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(3, kind, 0); }
-  public static void AddStartDialog(FlatBufferBuilder builder, int startDialog) { builder.AddInt(4, startDialog, 0); }
+  public static void AddStartDialog(FlatBufferBuilder builder, StringOffset startDialogOffset) { builder.AddOffset(4, startDialogOffset.Value, 0); }
   public static void AddStartNpcTalk(FlatBufferBuilder builder, Offset<StringList> startNpcTalkOffset) { builder.AddOffset(5, startNpcTalkOffset.Value, 0); }
   public static VectorOffset CreateHighlightRingMenuSpriteVector(FlatBufferBuilder builder, StringOffset[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartHighlightRingMenuSpriteVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }

@@ -30,8 +30,8 @@ public sealed class TradecityInfoData : Table {
   public ArraySegment<byte>? GetNpcMessageNoTaxBytes() { return __vector_as_arraysegment(26); }
   public long Tax { get { int o = __offset(28); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int ValueLength { get { int o = __offset(30); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetValue(int j) { int o = __offset(30); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetValueBytes() { return __vector_as_arraysegment(30); }
+  public IntTriple GetValue(int j) { return GetValue(new IntTriple(), j); }
+  public IntTriple GetValue(IntTriple obj, int j) { int o = __offset(30); return o != 0 ? obj.__init(__vector(o) + j * 12, bb) : null; }
 
   public static Offset<TradecityInfoData> CreateTradecityInfoData(FlatBufferBuilder builder,
       int backgroundIndex = 0,
@@ -81,8 +81,7 @@ public sealed class TradecityInfoData : Table {
   public static void AddNpcMessageNoTax(FlatBufferBuilder builder, StringOffset npcMessageNoTaxOffset) { builder.AddOffset(11, npcMessageNoTaxOffset.Value, 0); }
   public static void AddTax(FlatBufferBuilder builder, long tax) { builder.AddLong(12, tax, 0); }
   public static void AddValue(FlatBufferBuilder builder, VectorOffset valueOffset) { builder.AddOffset(13, valueOffset.Value, 0); }
-  public static VectorOffset CreateValueVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
-  public static void StartValueVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static void StartValueVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(12, numElems, 4); }
   public static Offset<TradecityInfoData> EndTradecityInfoData(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<TradecityInfoData>(o);
