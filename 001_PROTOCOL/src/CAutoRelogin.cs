@@ -101,11 +101,10 @@ public class CAutoRelogin : NrTSingleton<CAutoRelogin>
 			{
 				PublicUIMethod.ShowLoadingSpin(false);
 				ImportantMessageBoxDlg.Builder builder = new ImportantMessageBoxDlg.Builder();
-				builder.SetText(NTextManager.Instance.GetText("UI_COMMON_CONFIRM_RECONNECT"), NTextManager.Instance.GetText("UI_CONFIRM_ERROR_NETWORK_CONNECTION")).SetButtonText(new string[]
-				{
+				builder.SetText(NTextManager.Instance.GetText("UI_COMMON_CONFIRM_RECONNECT"), NTextManager.Instance.GetText("UI_CONFIRM_ERROR_NETWORK_CONNECTION")).SetButtonText(
 					NTextManager.Instance.GetText("UI_COMMON_CONFIRM_RECONNECT"),
 					NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CLOSE")
-				}).SetButtonCB(delegate(ImportantMessageBoxDlg.IMessageCB r)
+				).SetButtonCB(delegate(ImportantMessageBoxDlg.IMessageCB r)
 				{
 					if (r == ImportantMessageBoxDlg.IMessageCB.YES)
 					{

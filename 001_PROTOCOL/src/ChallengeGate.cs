@@ -39,7 +39,7 @@ public class ChallengeGate
 		TerritoryBuildingController tc = TerritoryController.Instance.GetBuildingController_ByKind(72);
 		if (tc != null)
 		{
-			tc.ShowHeadupDlg(show: false);
+			tc.ShowHeadupDlg(false);
 		}
 		ChallengeDoorDlg challengeDoorDlg = UIFormManager.Instance.FindUIForm<ChallengeDoorDlg>("ChallengeDoorDlg");
 		if (challengeDoorDlg != null && challengeDoorDlg.Visible)

@@ -270,7 +270,7 @@ public class LordBuffDetailDlg : UIForm
             BuffCondition cond = BuffCondition.Default;
             cond.situation = info.SituationType;
 
-            if (info.TargetType == (int)DEFINE.GameDefine.eBUFF_TARGET.TARGET)
+            if (info.TargetType == (int)eBUFF_TARGET.TARGET_DEBUFF)
                 buffMgr.GetTotalDebuffValue(m_statKind, out totalRate, out totalVal, cond);
             else
                 buffMgr.GetTotalBuffValue(m_statKind, out totalRate, out totalVal, cond);

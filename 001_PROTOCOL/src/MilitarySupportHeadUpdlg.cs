@@ -55,8 +55,8 @@ public class MilitarySupportHeadupDlg : HeadupDlg
 		this.SetSprite(HeadupDlg.Components.Sprite_Icon, pSprite);
 		// Uses whatever state an earlier ChangeState left in the static field.
 		UpdateState();
-		short targetCellX = NrTSingleton<User>.Instance.Field_Pos_X();
-		short targetCellY = NrTSingleton<User>.Instance.Field_Pos_Y();
+		short targetCellX = NrTSingleton<User>.Instance.GetHomeBaseFieldPosX;
+		short targetCellY = NrTSingleton<User>.Instance.GetHomeBaseFieldPosY;
 	}
 
 	/// <summary>
@@ -133,8 +133,8 @@ public class MilitarySupportHeadupDlg : HeadupDlg
 		if (null != strSQGuildNoticeDlg)
 		{
 			strSQGuildNoticeDlg.TargetUID = NrTSingleton<User>.Instance.UID;
-			strSQGuildNoticeDlg.TargetCellX = NrTSingleton<User>.Instance.Field_Pos_X();
-			strSQGuildNoticeDlg.TargetCellY = NrTSingleton<User>.Instance.Field_Pos_Y();
+			strSQGuildNoticeDlg.TargetCellX = NrTSingleton<User>.Instance.GetHomeBaseFieldPosX;
+			strSQGuildNoticeDlg.TargetCellY = NrTSingleton<User>.Instance.GetHomeBaseFieldPosY;
 			strSQGuildNoticeDlg.TargetFieldType = GameLogic.Field.FieldType.Territory;
 			strSQGuildNoticeDlg.Open();
 		}

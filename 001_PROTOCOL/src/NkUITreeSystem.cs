@@ -23,7 +23,7 @@ public class UINode : INode
 
 	}
 
-    public override IValue GetValue()
+    public override UIValue GetValue()
     {
 		return _value;
 	}

@@ -27,7 +27,7 @@ public class RegionObject : MonoBehaviour
     // recycle process
     public void ReleaseToPool()
     {
-        RecycleManager.Instance.ReleaseInstance(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDINGFREEROAM, (int)Vanilla.Field.FieldObjElement.Type.Region), gameObject);
+        RecycleManager.Instance.ReleaseInstance(Recycler.KindId.GetKindValue(Recycler.RecycleType.FIELD_OBJECT, 32), gameObject);
 
         _rectDict.Clear();
         _rectPoly.Clear();

@@ -560,9 +560,9 @@ public partial class User : NrTSingleton<User>
 		// text from a previous message is not carried over.
 		NrTSingleton<Inventory>.Instance.logCallback = (v) =>
 			{
-				this.localstr.Length = 0;
+				localstr.Length = 0;
 				
-				string strTemp = this.localstr.Append("[!!! Hit Native Item In Inven !!!] ").AppendFormat("UID: {0} | {1}", this._uid, v).ToString();
+				string strTemp = localstr.Append("[!!! Hit Native Item In Inven !!!] ").AppendFormat("UID: {0} | {1}", this._uid, v).ToString();
 				NDream.WDebug.FLogWarning(strTemp);
 			};
 		
@@ -573,9 +573,9 @@ public partial class User : NrTSingleton<User>
 
 		// The login event fires last, after all state has been reset. Initialize always returns
 		// true.
-		if(null != this.OnLoginEvent)
+		if(null != OnLoginEvent)
 		{
-			this.OnLoginEvent();
+			OnLoginEvent();
 		}
 		
 		return true; 

@@ -127,9 +127,9 @@ public partial class User : NrTSingleton<User>
 			{
 				var pair = e.Current;
 				FlatBuffers.Offset<PROTOCOL.FLATBUFFERS.CLIENT_AUTO_REPAIR_DATA> data = PROTOCOL.FLATBUFFERS.CLIENT_AUTO_REPAIR_DATA.CreateCLIENT_AUTO_REPAIR_DATA(
-					fbb: fb,
-					userID: pair.Key,
-					isAutoRepair: pair.Value
+					fb,
+					pair.Key,
+					pair.Value
 					);
 				datas[count] = data;
 				++count;
@@ -137,10 +137,10 @@ public partial class User : NrTSingleton<User>
 		}
 
 		var packet = PROTOCOL.FLATBUFFERS.CLIENT_AUTO_REPAIR_DATAS.CreateCLIENT_AUTO_REPAIR_DATAS(
-			fbb: fb,
-			autoRepairDatasOffset: PROTOCOL.FLATBUFFERS.CLIENT_AUTO_REPAIR_DATAS.CreateAutoRepairDatasVector(
-				fbb: fb, 
-				data: datas)
+			fb,
+			PROTOCOL.FLATBUFFERS.CLIENT_AUTO_REPAIR_DATAS.CreateAutoRepairDatasVector(
+				fb, 
+				datas)
 		);
 		// Finish must come after every offset is created; the root table is written last.
 		fb.Finish(packet.Value);

@@ -190,7 +190,7 @@ public class TreasureInventory
 
 			// Goes through the Inventory singleton instead of this instance, so it counts whatever
 			// inventory that singleton holds.
-			int treasureCount = MivoLioSingleton<Inventory>.Instance.TreasureInven.GetTreasureCount( data.SetKind );
+			int treasureCount = NrTSingleton<Inventory>.Instance.TreasureInven.GetTreasureCount( data.SetKind );
 			// An int count is compared against a long requirement; for example 5 treasures against
 			// a need of 5 is enough.
 			if ( treasureCount >= needExpForNextLevel )

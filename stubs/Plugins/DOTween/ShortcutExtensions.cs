@@ -54,6 +54,12 @@ namespace DG.Tweening
                 () => Vector3.Distance(from, endValue));
         }
 
+        /// <summary>The same scale on all three axes.</summary>
+        public static Tweener DOScale(this Transform target, float endValue, float duration)
+        {
+            return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
+        }
+
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             Quaternion from = Quaternion.identity;

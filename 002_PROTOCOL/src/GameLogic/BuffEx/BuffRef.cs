@@ -90,5 +90,11 @@ namespace GameLogic.BuffEx
 		public abstract int GetCountInKind( int kind );
 		public abstract void GetKinds( ref BuffRef.STATKINDS results );
 		public abstract void Clear( );
+
+		/// <summary>A store stands for true, as in "if (table as IStatBuff)"; null for false.</summary>
+		public static implicit operator bool( IStatBuff buff )
+		{
+			return buff != null;
+		}
 	}
 }
