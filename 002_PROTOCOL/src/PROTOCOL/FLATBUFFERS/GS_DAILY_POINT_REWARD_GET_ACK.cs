@@ -16,8 +16,8 @@ public sealed class GS_DAILY_POINT_REWARD_GET_ACK : Table {
   public GS_ASSET_UPDATE_NFY AssetTotal { get { return GetAssetTotal(new GS_ASSET_UPDATE_NFY()); } }
   public GS_ASSET_UPDATE_NFY GetAssetTotal(GS_ASSET_UPDATE_NFY obj) { int o = __offset(6); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
   public int ItemAddLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetItemAdd(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetItemAddBytes() { return __vector_as_arraysegment(8); }
+  public ITEM GetItemAdd(int j) { return GetItemAdd(new ITEM(), j); }
+  public ITEM GetItemAdd(ITEM obj, int j) { int o = __offset(8); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int Result { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public byte RewardLevel { get { int o = __offset(12); return o != 0 ? bb.Get(o + bb_pos) : (byte)0; } }
   public int UTCTime { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -46,7 +46,7 @@ public sealed class GS_DAILY_POINT_REWARD_GET_ACK : Table {
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(3, Result, 0); }
   public static void AddRewardLevel(FlatBufferBuilder builder, byte RewardLevel) { builder.AddByte(4, RewardLevel, 0); }
   public static void AddUTCTime(FlatBufferBuilder builder, int UTCTime) { builder.AddInt(5, UTCTime, 0); }
-  public static VectorOffset CreateItemAddVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateItemAddVector(FlatBufferBuilder builder, Offset<ITEM>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartItemAddVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_DAILY_POINT_REWARD_GET_ACK> EndGS_DAILY_POINT_REWARD_GET_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -15,8 +15,8 @@ public sealed class GS_FIELD_BATTLE_CARRIER_DEFENDER_RESULT_SET_ACK : Table {
   public MAIL_ASSET GetAsset(MAIL_ASSET obj) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
   public int CarrierDurability { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int CarrierFreightLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetCarrierFreight(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetCarrierFreightBytes() { return __vector_as_arraysegment(8); }
+  public CARRIER_FREIGHT GetCarrierFreight(int j) { return GetCarrierFreight(new CARRIER_FREIGHT(), j); }
+  public CARRIER_FREIGHT GetCarrierFreight(CARRIER_FREIGHT obj, int j) { int o = __offset(8); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int CarrierID { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int CarrierMaxRepairDurability { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ShipLength { get { int o = __offset(14); return o != 0 ? __vector_len(o) : 0; } }
@@ -53,7 +53,7 @@ public sealed class GS_FIELD_BATTLE_CARRIER_DEFENDER_RESULT_SET_ACK : Table {
   public static void AddCarrierMaxRepairDurability(FlatBufferBuilder builder, int CarrierMaxRepairDurability) { builder.AddInt(4, CarrierMaxRepairDurability, 0); }
   public static void AddShip(FlatBufferBuilder builder, VectorOffset ShipOffset) { builder.AddOffset(5, ShipOffset.Value, 0); }
   public static void AddSquadron(FlatBufferBuilder builder, VectorOffset SquadronOffset) { builder.AddOffset(6, SquadronOffset.Value, 0); }
-  public static VectorOffset CreateCarrierFreightVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateCarrierFreightVector(FlatBufferBuilder builder, Offset<CARRIER_FREIGHT>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartCarrierFreightVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreateShipVector(FlatBufferBuilder builder, Offset<SHIP>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartShipVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }

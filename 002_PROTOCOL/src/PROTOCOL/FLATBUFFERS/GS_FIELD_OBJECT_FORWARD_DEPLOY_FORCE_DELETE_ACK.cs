@@ -12,8 +12,8 @@ public sealed class GS_FIELD_OBJECT_FORWARD_DEPLOY_FORCE_DELETE_ACK : Table {
   public GS_FIELD_OBJECT_FORWARD_DEPLOY_FORCE_DELETE_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int ArmyFreightLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetArmyFreight(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetArmyFreightBytes() { return __vector_as_arraysegment(4); }
+  public UNIT GetArmyFreight(int j) { return GetArmyFreight(new UNIT(), j); }
+  public UNIT GetArmyFreight(UNIT obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int CarrierID { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ItemTicketCount { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ItemTicketKind { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -40,7 +40,7 @@ public sealed class GS_FIELD_OBJECT_FORWARD_DEPLOY_FORCE_DELETE_ACK : Table {
   public static void AddItemTicketCount(FlatBufferBuilder builder, int ItemTicketCount) { builder.AddInt(2, ItemTicketCount, 0); }
   public static void AddItemTicketKind(FlatBufferBuilder builder, int ItemTicketKind) { builder.AddInt(3, ItemTicketKind, 0); }
   public static void AddShipGroupID(FlatBufferBuilder builder, long ShipGroupID) { builder.AddLong(4, ShipGroupID, 0); }
-  public static VectorOffset CreateArmyFreightVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateArmyFreightVector(FlatBufferBuilder builder, Offset<UNIT>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartArmyFreightVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_FIELD_OBJECT_FORWARD_DEPLOY_FORCE_DELETE_ACK> EndGS_FIELD_OBJECT_FORWARD_DEPLOY_FORCE_DELETE_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();

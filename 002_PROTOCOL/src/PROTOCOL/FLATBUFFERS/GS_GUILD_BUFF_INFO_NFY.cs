@@ -12,8 +12,8 @@ public sealed class GS_GUILD_BUFF_INFO_NFY : Table {
   public GS_GUILD_BUFF_INFO_NFY __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int BuffInfoLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetBuffInfo(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetBuffInfoBytes() { return __vector_as_arraysegment(4); }
+  public GUILD_BUFF GetBuffInfo(int j) { return GetBuffInfo(new GUILD_BUFF(), j); }
+  public GUILD_BUFF GetBuffInfo(GUILD_BUFF obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
 
   public static Offset<GS_GUILD_BUFF_INFO_NFY> CreateGS_GUILD_BUFF_INFO_NFY(FlatBufferBuilder builder,
       VectorOffset BuffInfoOffset = default(VectorOffset)) {
@@ -24,7 +24,7 @@ public sealed class GS_GUILD_BUFF_INFO_NFY : Table {
 
   public static void StartGS_GUILD_BUFF_INFO_NFY(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddBuffInfo(FlatBufferBuilder builder, VectorOffset BuffInfoOffset) { builder.AddOffset(0, BuffInfoOffset.Value, 0); }
-  public static VectorOffset CreateBuffInfoVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateBuffInfoVector(FlatBufferBuilder builder, Offset<GUILD_BUFF>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartBuffInfoVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_GUILD_BUFF_INFO_NFY> EndGS_GUILD_BUFF_INFO_NFY(FlatBufferBuilder builder) {
     int o = builder.EndObject();

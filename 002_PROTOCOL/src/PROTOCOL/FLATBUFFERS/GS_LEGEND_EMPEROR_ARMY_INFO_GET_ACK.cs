@@ -12,8 +12,8 @@ public sealed class GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK : Table {
   public GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int ArmyLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetArmy(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetArmyBytes() { return __vector_as_arraysegment(4); }
+  public LEGEND_EMPEROR_ARMY GetArmy(int j) { return GetArmy(new LEGEND_EMPEROR_ARMY(), j); }
+  public LEGEND_EMPEROR_ARMY GetArmy(LEGEND_EMPEROR_ARMY obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int Result { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK> CreateGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(FlatBufferBuilder builder,
@@ -28,7 +28,7 @@ public sealed class GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK : Table {
   public static void StartGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(FlatBufferBuilder builder) { builder.StartObject(2); }
   public static void AddArmy(FlatBufferBuilder builder, VectorOffset ArmyOffset) { builder.AddOffset(0, ArmyOffset.Value, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(1, Result, 0); }
-  public static VectorOffset CreateArmyVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateArmyVector(FlatBufferBuilder builder, Offset<LEGEND_EMPEROR_ARMY>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartArmyVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<GS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK> EndGS_LEGEND_EMPEROR_ARMY_INFO_GET_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();
