@@ -2,61 +2,62 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Stands in for the monster that the monster detail camera looks at: SetInfo puts it on the
-/// monster (of any kind), HideNear hides the other field objects around it so they do not block the view,
-/// UndoHideNear shows them again and Reset lets the monster go.
+/// The stand-in point the monster camera looks at: SetInfo puts it on a monster. HideNear turns off
+/// the other objects beside the monster (those under the same parent within hideRadius), so
+/// nothing stands between camera and monster; UndoHideNear turns those same objects back on.
 /// </summary>
 public class DummyForMonsterCam : MonoBehaviour
 {
-	/// <summary>Objects whose position is within this distance of the monster are hidden.</summary>
-	public float hideRadius = 3.0f;
+    public float hideRadius = 3f;
 
-	Transform _target;
-	readonly List<GameObject> _hidden = new List<GameObject>();
+    private Transform _target;
+    private int _monsterKind;
+    private readonly List<GameObject> _hidden = new List<GameObject>();
 
-	internal void SetInfo(Transform target, int monsterKind)
-	{
-		_target = target;
-		transform.position = target.position;
-		transform.rotation = target.rotation;
-	}
+    public void SetInfo(Transform target, int monsterKind)
+    {
+        _target = target;
+        _monsterKind = monsterKind;
+        if (target != null)
+        {
+            transform.position = target.position;
+            transform.rotation = target.rotation;
+        }
+    }
 
-	/// <summary>
-	/// Hides the shown objects beside the monster (its siblings under the same parent) that stand
-	/// within hideRadius of it. Only what this call hid is shown again by UndoHideNear.
-	/// </summary>
-	internal void HideNear()
-	{
-		if (_target == null || _target.parent == null)
-			return;
+    public void HideNear()
+    {
+        if (_target == null || _target.parent == null)
+            return;
 
-		Transform parent = _target.parent;
-		for (int i = 0; i < parent.childCount; ++i)
-		{
-			Transform other = parent.GetChild(i);
-			if (other == _target || !other.gameObject.activeSelf)
-				continue;
+        Transform parent = _target.parent;
+        for (int i = 0; i < parent.childCount; ++i)
+        {
+            GameObject other = parent.GetChild(i).gameObject;
+            if (other.transform == _target || other == gameObject || !other.activeSelf)
+                continue;
+            if (Vector3.Distance(other.transform.position, _target.position) > hideRadius)
+                continue;
 
-			if (Vector3.Distance(other.position, _target.position) <= hideRadius)
-			{
-				other.gameObject.SetActive(false);
-				_hidden.Add(other.gameObject);
-			}
-		}
-	}
+            other.SetActive(false);
+            _hidden.Add(other);
+        }
+    }
 
-	internal void UndoHideNear()
-	{
-		for (int i = 0; i < _hidden.Count; ++i)
-		{
-			if (_hidden[i] != null)
-				_hidden[i].SetActive(true);
-		}
-		_hidden.Clear();
-	}
+    public void UndoHideNear()
+    {
+        foreach (GameObject other in _hidden)
+        {
+            if (other != null)
+                other.SetActive(true);
+        }
+        _hidden.Clear();
+    }
 
-	internal void Reset()
-	{
-		_target = null;
-	}
+    public void Reset()
+    {
+        _target = null;
+        _monsterKind = 0;
+        _hidden.Clear();
+    }
 }

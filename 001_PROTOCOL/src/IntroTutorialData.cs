@@ -1,17 +1,18 @@
 using System.Collections;
 
 /// <summary>
-/// The intro tutorial's hand-over to the territory, for a player who has seen the intro but is
-/// still at castle level 1: once the territory stage has set itself up, the next tutorial guide
-/// starts.
+/// The tutorial after the intro: on the first entry of the territory it goes on from where the
+/// intro left it.
 /// </summary>
 public static class IntroTutorialData
 {
+    /// <summary>
+    /// Waits until the territory stage has loaded, then starts the next tutorial guide.
+    /// </summary>
     public static IEnumerator StartTutorialContinue()
     {
-        while (!TerritoryStage._InitComplete)
+        while (!GameMain.IsTerritoryStage || !NrTSingleton<User>.Instance.IsTerritoryLoadingComplete)
             yield return null;
-
         NrTSingleton<TutorialManager>.Instance.FindNextGuideAndStart();
     }
 }
