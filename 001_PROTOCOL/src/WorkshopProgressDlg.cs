@@ -444,7 +444,7 @@ public class WorkshopProgressDlg : UIForm {
     /// </summary>
     public void CheckLock()
     {
-        Datas.BuildingInfoData data = Datas.BuildingInfo.Find((int)PROTOCOL.GAME.BUILDING.WORK_SHOP, TerritoryBuildingController.CurBuildingController.BuildingData.Level);
+        Datas.BuildingInfoData data = Datas.BuildingInfo.Find(DEFINE.GameDefine.KIND_BUILD_WORKSHOP, TerritoryBuildingController.CurBuildingController.BuildingData.Level);
         int index = _workInfo.KIND - 1;
         int openSlotCount = (index < data.WorkShopSlotLength) ? data.GetWorkShopSlot(index) : 0;
 
