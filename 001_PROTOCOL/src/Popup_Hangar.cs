@@ -1532,7 +1532,7 @@ public class Popup_Hangar : UIForm
                                                                            return GS_COMMAND_SQUADRON_TYPE_REQ.CreateGS_COMMAND_SQUADRON_TYPE_REQ(builder,
                                                                                                                                                     commandType,
                                                                                                                                                     m_AircraftInfoData.Kind,
-                                                                                                                                                    m_AircraftInfoData.BuildItemCount,
+                                                                                                                                                    (int)m_AircraftInfoData.BuildItemCount,
                                                                                                                                                     (short)controller.BuildingData.posIndex,
                                                                                                                                                     System.Convert.ToSByte(isImmediatly),
                                                                                                                                                     m_AircraftInfoData.BuildItemKind,
