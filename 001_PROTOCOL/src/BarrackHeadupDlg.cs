@@ -187,8 +187,8 @@ public class BarrackHeadupDlg : HeadupDlg
 	/// </summary>
 	public override void OnClick_FreeComplete(GameObject pGO)
     {
-        NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>( (ePACKET_ID)eLOBBY_ID.FLATBUFFER_SEND,
-                               (ePACKET_ID)ePACKET_FB_SUBID.GS_COMMAND_FREE_COMPLETE_REQ,
+        NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>( ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ,
+                               ePACKET_ID.GS_COMMAND_FREE_COMPLETE_ACK,
                                () => GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX),
                                true);
         SetProgress(false, Components.BottomProgress);
@@ -217,8 +217,8 @@ public class BarrackHeadupDlg : HeadupDlg
     {
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "n3dicon_T_guildsupport", AudioManager.ePlayType.FORCE);
 		
-        NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( (ePACKET_ID)eGUILD_ID.FLATBUFFER_SEND,
-                               (ePACKET_ID)ePACKET_FB_SUBID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,
+        NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ,
+                               ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK,
                                () => GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB,_buildingData.workInfo.IDX),
                                true);
 

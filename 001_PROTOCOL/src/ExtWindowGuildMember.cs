@@ -82,7 +82,7 @@ public class ExtWindowItem_GuildMember : ExtensionWindowItem
         // on.
         if (NrTSingleton<User>.Instance.GUILDID == 0
             || (info.GuildMemberInfo.GetGuildID() != NrTSingleton<User>.Instance.GUILDID
-            || (int)info.GuildMemberInfo.m_eRank == (int)GuildConst.eGUILD_MENBER_RANK.MASTER))
+            || (int)info.GuildMemberInfo.m_eRank == (int)DEFINE.GuildDefine.eGUILD_MEMBER_RANK.eGUILD_MEMBER_RANK_MASTER))
         {
             GameObject LoginTime_Parent = GetGameObject(Components.Label_LoginTime_GuildMember);
             GameObject Power_Parent = GetGameObject(Components.Label_Power_GuildMember);

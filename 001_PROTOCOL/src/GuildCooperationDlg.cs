@@ -554,7 +554,7 @@ public class GuildCooperationDlg : UIForm
             // Without a requested asset, rewardMax and the bonus stay 0.
             if (_member.RequestAsset != 0)
             {
-                float getReward = Datas.BuildingInfo.Find((int)DefineInt.BuildingKind.EMBASSY, embassyBuildLevel).Value5;
+                float getReward = Datas.BuildingInfo.Find(DEFINE.GameDefine.KIND_BUILD_EMBASSY, embassyBuildLevel).Value5;
                 int conValue = Datas.ConstInfo.GuildSupplyCommission;
                 rewardMax = GuildCooperationDlg.ResourceConvert(_member.RequestAsset, getReward);
                 conValue = (int)System.Math.Floor(NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7320, conValue));

@@ -1130,7 +1130,7 @@ public class MainForge2Dlg : UIForm
 	{
 		// Failed results and acknowledgements for the other forge type are ignored. Other command
 		// types pass through the switch unchanged.
-		if (pAck.Result != (ushort)PACKET_SERVERGAME.RESULT.SUCCESS)
+		if (pAck.Result != 0)
 		{
 			return;
 		}

@@ -761,7 +761,7 @@ public class MainTopDlg : UIForm
             FestivalEffectObject = null;
         }
 
-        TerritoryBuildingController mainBuilding = TerritoryController.Instance.GetBuildingController_ByKind((int)TERRITORY.MAIN_BUILDING);
+        TerritoryBuildingController mainBuilding = TerritoryController.Instance.GetBuildingController_ByKind(GameDefine.KIND_BUILD_CASTLE);
         if (mainBuilding != null)
         {
             mainBuilding.RegistCallbackBuildingLevelChange(_topResourceBar.OnCallbackBuildingLevelChange);

@@ -294,7 +294,7 @@ public class PurchaseConfirmDlg : UIForm
             else
             {
 
-                int level = NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)BuildInfo.eSPECIAL_BUILD.DEPOT);
+                int level = NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(DEFINE.GameDefine.KIND_BUILD_DEPOT);
                 DepotInfoData depotInfo = DepotInfo.Find(level);
                 long useCnt = 0;
 

@@ -494,7 +494,7 @@ public partial class ShipyardDetailDlg : UIForm
             // rejected, a gold warning shows and this popup stays open.
             foreach(PROTOCOL.COMMON.WORK_INFO data in dicWork.Values)
             {
-                if(data.COMMANDTYPE == (int)PACKET.COMMAND_TYPE.CT_SHIP_UPGRADE)
+                if(data.COMMANDTYPE == (int)DEFINE.GameDefine.eCOMMAND_TYPE.SHIP_UPGRADE)
                 {
                     if(dlg.SetUnit_ByWorkID(data.IDX) == false)
                     {

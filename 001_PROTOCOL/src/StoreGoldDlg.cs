@@ -444,7 +444,7 @@ public class StoreGoldDlg : UIForm
 		if (shopItem == null)
 			return;
 
-		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, AudioList.UI.ui_common_click.ToString(), AudioManager.ePlayType.FORCE, 0, 0, 1);
+		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0, 0, 1);
 
 		// Checked after the click sound, so the sound plays even when purchases are locked.
 		if (NrTSingleton<User>.Instance.GetLockPurchase())
@@ -843,7 +843,7 @@ public class StoreGoldDlg : UIForm
 
 			if (isPlaySfx && AudioManager.Instance != null && UICamera.mainCamera != null)
 			{
-				AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, AudioList.UI.ui_common_click.ToString(), AudioManager.ePlayType.OVERLAP, 0, 0, 1);
+				AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.OVERLAP, 0, 0, 1);
 			}
 		}
 
