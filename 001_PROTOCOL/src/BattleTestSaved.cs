@@ -45,10 +45,6 @@ namespace BattleTest
         {
             public AircraftTier tier;
             public SquadronLevel level;
-
-            public int AircraftKind => (int)tier + 1;
-
-            public short AircraftLevel => (short)((int)level + 1);
         }
 
         [Serializable]
@@ -85,7 +81,7 @@ namespace BattleTest
                 for (int i = 0; i < Squadron.Count; i++)
                 {
                     Saved.Squadron saved = Squadron[i];
-                    user.AddSquadron(new global::Squadron(i + 1, 0, 0, saved.AircraftLevel, saved.AircraftKind,
+                    user.AddSquadron(new global::Squadron(i + 1, 0, 0, (short)((int)saved.level + 1), (int)saved.tier + 1,
                         GameDefine.SQUADRON_PER_AIRCRAFT_MAX, Datas.ConstInfo.SquadronHpMaxRate, 0, 0, 0, 0, 0, 0, 0, 0, 0));
                 }
                 return user;
