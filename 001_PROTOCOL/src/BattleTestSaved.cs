@@ -62,7 +62,8 @@ namespace BattleTest
             /// <summary>
             /// A new game User (not the signed-in one) holding one ship per entry of Ship and one
             /// full squadron of SQUADRON_PER_AIRCRAFT_MAX aircraft per entry of Squadron. Ships and
-            /// squadrons are numbered from 1 in list order; the ships stand in slots 0, 1, ...
+            /// squadrons are numbered from 1 in list order; the ships stand by in no slot (a slot
+            /// could be the bunker's, whose ships the user does not hold).
             /// </summary>
             public global::User ToUser()
             {
@@ -73,7 +74,7 @@ namespace BattleTest
                 for (int i = 0; i < Ship.Count; i++)
                 {
                     global::Ship ship = new global::Ship();
-                    ship.SetShipInfo(i + 1, (int)Ship[i] + 1, 0, 0, 0, i, 0);
+                    ship.SetShipInfo(i + 1, (int)Ship[i] + 1, 0, 0, 0, -1, 0);
                     ship.ShipDuability = ship.GetMaxDurability();
                     user.AddShipInfo(ship);
                 }
