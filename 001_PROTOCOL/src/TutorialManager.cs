@@ -20,6 +20,13 @@ using Vector3 = UnityEngine.Vector3;
 /// </summary>
 public class TutorialManager : NrTSingleton<TutorialManager> {
 	/// <summary>
+	/// The guide kind and the follow step's move type that the manual battle asks the current guide
+	/// about: the repair guide, and the move type that the one follow-ship step of the guides waits for.
+	/// </summary>
+	public static class GUIDE_KIND { public const int REPAIR = (int)GameDefine.eTUTORIAL_TYPE.REPAIR_SHIP; }
+	public enum GUIDE_STEP { FOLLOW_FIELDSHIP_START = 9 }
+
+	/// <summary>
 	/// Server-side record of one tutorial kind. status holds an eTUTORIAL_NFY value.
 	/// </summary>
 	public class Tutorial {
