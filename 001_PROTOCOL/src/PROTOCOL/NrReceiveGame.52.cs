@@ -418,7 +418,7 @@ namespace PROTOCOL
 				{
 					NrTSingleton<User>.Instance.LorrorixShop.Add(rootAsGS_PRODUCTCODE_GET_ACK.GetProductInfo(i));
 				}
-				NrTSingleton<User>.Instance.LorrorixShop.GetGalritoShopInfo(null);
+				NrTSingleton<User>.Instance.LorrorixShop.GetJoplyShopInfo(null);
 			}
 		}
 
