@@ -72,7 +72,7 @@ namespace PROTOCOL
             {
                 var GSB = PROTOCOL.FLATBUFFERS.GS_FIELD_WINDOW_INFO_ACK.GetRootAsGS_FIELD_WINDOW_INFO_ACK(bytebuff, pool_GSB.NewPacket());
 
-                FieldObjBuilder fb = null;
+                FieldObjBuilder fb = default(FieldObjBuilder);
 
                 FieldType _fieldType = FieldType.FIELD;
 
