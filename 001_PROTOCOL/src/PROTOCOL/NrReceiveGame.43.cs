@@ -135,7 +135,7 @@ namespace PROTOCOL
 							object req = GS_GUILD_LIST_REQ.CreateGS_GUILD_LIST_REQ(NFlatBufferBuilder.FBB, 1, guildMasterNameOffset, guildNameOffset, (sbyte)0, (sbyte)0);
 							return req;
 						};
-						NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GS_GUILD_LIST_REQ, FD_GUILD_ID.FD_GUILD_LIST_REQ, guildListReq, false);
+						NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GS_GUILD_LIST_REQ, ePACKET_ID.GS_GUILD_LIST_REQ, guildListReq, false);
 					}
 					else if (recv.Result == (int)eRESULT.ERROR_GUILD_JOIN_APPLY_IN_PROGRESS)
 					{
