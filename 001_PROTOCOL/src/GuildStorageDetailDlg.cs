@@ -112,7 +112,7 @@ public class GuildStorageDetailDlg : UIForm
 			return;
 		}
 
-		PROTOCOL.COMMON.FIELD_GUILD_INFO guildbuild = NrTSingleton<GuildManager>.Instance.GetLocationBuildInfoFromCell((int)_cell_x, (int)_cell_y);
+		PROTOCOL.COMMON.FIELD_GUILD_INFO guildbuild = NrTSingleton<GuildManager>.Instance.GetLocationBuildInfoFromCell((short)_cell_x, (short)_cell_y);
 		if (null == guildbuild)
 		{
 			NDream.WDebug.FLogError("Storage Click_Remove null == guildbuild");
@@ -137,7 +137,7 @@ public class GuildStorageDetailDlg : UIForm
 																																_cell_x, _cell_y,
 																																0,
 																																0,
-																																(sbyte)PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ.State.REMOVE,
+																																(sbyte)DEFINE.eGUILD_BUILD_UPDATE.BUILD_DROP,
 																																(Int16)0,
 																																(Int64)0,
 																																(Int64)0,

@@ -267,7 +267,7 @@ public partial class MissileFactoryDlg : UIForm
 
         if (null == buildingController)
         {
-            buildingController = TerritoryController.Instance.GetBuildingController_ByKind((int)BuildingTableFactory.eKIND.B_MISSILE_FACTORY);
+            buildingController = TerritoryController.Instance.GetBuildingController_ByKind(DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY);
         }
 
         // A missing level entry for the building closes the dialog. Later steps read Value0 and
@@ -783,7 +783,7 @@ public partial class MissileFactoryDlg : UIForm
         long goldFromMineResource = 0;
 
         int limitCount = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
-        limitCount = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(GameLogic.BuffEx.BUFF_STAT_TYPE.MISSILE_CAPA_UP, limitCount, new GameLogic.BuffEx.BuffCondition(), null);
+        limitCount = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((int)DEFINE.GameDefine.eBUFF_STAT_KIND.AMOUNT_PRODUCE_MISSILE, limitCount, new GameLogic.BuffEx.BuffCondition(), null);
         int ownCount = 0;
         if (null != NrTSingleton<Territory>.Instance)
         {
@@ -834,7 +834,7 @@ public partial class MissileFactoryDlg : UIForm
             result = eRESULT.USER_INFO_DEFICIENCY_SILVER;
         }
 
-        string wbuf = PublicUIMethod.GetSpeedBuffString(BUFF_STAT_TYPE.FORGE_SPEED_UP);
+        string wbuf = PublicUIMethod.GetSpeedBuffString((int)DEFINE.GameDefine.eBUFF_STAT_KIND.SPEED_PRODUCE_MISSILE);
 
         // While work is running, Update_TimeLeft owns the same label. Writing the build time here
         // would overwrite the countdown.
@@ -942,7 +942,7 @@ public partial class MissileFactoryDlg : UIForm
     bool IsFullCapacity()
     {
         int limitCount = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
-        limitCount = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(GameLogic.BuffEx.BUFF_STAT_TYPE.MISSILE_CAPA_UP, limitCount, new GameLogic.BuffEx.BuffCondition(), null);
+        limitCount = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((int)DEFINE.GameDefine.eBUFF_STAT_KIND.AMOUNT_PRODUCE_MISSILE, limitCount, new GameLogic.BuffEx.BuffCondition(), null);
         int ownCount = 0;
         if (null != NrTSingleton<Territory>.Instance)
         {
@@ -1258,13 +1258,13 @@ public partial class MissileFactoryDlg : UIForm
         if (!bIsBuild)
         {
             string strName = string.Empty;
-            int level = Datas.BuildingInfo.GetLevelForTier((int)BuildingTableFactory.eKIND.B_MISSILE_FACTORY, selectedInfo.unitElem.Kind);
+            int level = Datas.BuildingInfo.GetLevelForTier(DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY, selectedInfo.unitElem.Kind);
             strName = PublicUIMethod.GetLevelString() + level.ToString() + " " + NTextManager.Instance.GetText(_NrBuildingDataInfo.Name);//건물 이름
 
             string strTexture = string.Empty;
             strTexture = "icon_building";
 
-            list.Add(new GridItem_NeedResourceInfo(strTexture, strName, bIsBuild, (int)BuildingTableFactory.eKIND.B_MISSILE_FACTORY, 1, false, DEFINE.GameDefine.eNEED_RESOURCE_TYPE.BUILDING_LEVEL, this));
+            list.Add(new GridItem_NeedResourceInfo(strTexture, strName, bIsBuild, DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY, 1, false, DEFINE.GameDefine.eNEED_RESOURCE_TYPE.BUILDING_LEVEL, this));
         }
 
         SetActive(Components.Label_Alarm, false);
@@ -1360,7 +1360,7 @@ public partial class MissileFactoryDlg : UIForm
     /// </summary>
     private void SetWorkInfo_ByPosIndex()
     {
-        int posIndex = TerritoryController.Instance.GetBuildingController_ByKind((int)BuildingTableFactory.eKIND.B_MISSILE_FACTORY).BuildingData.posIndex;
+        int posIndex = TerritoryController.Instance.GetBuildingController_ByKind(DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY).BuildingData.posIndex;
 
         _workinfo = null;
 

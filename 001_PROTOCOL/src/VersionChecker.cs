@@ -1,14 +1,18 @@
 using System;
+using System.IO;
 using Assets.Scripts.Network.WAS;
+using UnityEngine;
 
 /// <summary>
-/// The client's versions against those the web server expects: the app's major version and the
-/// bundle version, asked for when the game server refuses the login for an old app.
+/// The game's versions against the server's: the bundles the game carries (the built-in version
+/// list) and how many of them stand in the local bundle folder, and the app version check that the
+/// game server asks for (APP_UPDATE_REQUIRE), which asks the web server for the versions it
+/// expects. Rates run from 0 to 1.
 /// </summary>
 public static class VersionChecker
 {
     /// <summary>
-    /// The server's answer; Success is false when none came or it was an error.
+    /// The answer of the version check: the server's major and bundle versions.
     /// </summary>
     public class AppVersionCheckResult
     {
@@ -18,13 +22,78 @@ public static class VersionChecker
     }
 
     /// <summary>
-    /// Asks the web server for the versions it expects; onResult gets them on the thread that
-    /// finished the request.
+    /// The game's community page (a setting; empty when the game has none).
+    /// </summary>
+    public static string CommunityUrl = string.Empty;
+
+    /// <summary>
+    /// This app's major version is above the server's (a build not yet released).
+    /// </summary>
+    public static bool IsMajorVersionOver { get; private set; }
+
+    /// <summary>
+    /// Same major version, but this app's bundles are newer than the server's.
+    /// </summary>
+    public static bool IsAppVersionOver { get; private set; }
+
+    /// <summary>
+    /// The bundle version the game was built with (from the binary's resources).
+    /// </summary>
+    public static BundleVersion.Version GetOldVersion()
+    {
+        TextAsset asset = Resources.Load<TextAsset>("version");
+        if (asset == null)
+            return new BundleVersion.Version() { Bundles = new System.Collections.Generic.List<BundleVersion.Bundle>() };
+        return BundleVersion.FromJsonString(asset.text);
+    }
+
+    /// <summary>
+    /// The share (by size) of the built-in bundles that stand in the local bundle folder.
+    /// </summary>
+    public static float DownloadRate
+    {
+        get
+        {
+            BundleVersion.Version builtin = GetOldVersion();
+            long total = 0, present = 0;
+            if (builtin.Bundles != null)
+            {
+                foreach (BundleVersion.Bundle bundle in builtin.Bundles)
+                {
+                    total += bundle.Size;
+                    FileInfo file = new FileInfo(Path.Combine(BundleVersion.LocalRoot, bundle.Name));
+                    if (file.Exists)
+                        present += Math.Min(file.Length, bundle.Size);
+                }
+            }
+            return total == 0 ? 1f : (float)present / total;
+        }
+    }
+
+    /// <summary>
+    /// The built-in bundles are copied into the same local folder that downloads fill.
+    /// </summary>
+    public static float CopyRate
+    {
+        get { return DownloadRate; }
+    }
+
+    /// <summary>
+    /// Every bundle the game needs stands in the local folder.
+    /// </summary>
+    public static bool CompleteBundleVersionCheck
+    {
+        get { return DownloadRate >= 1f; }
+    }
+
+    /// <summary>
+    /// Asks the web server for the versions it expects; the answer (or a failure) comes to onResult
+    /// on the thread that finished the request.
     /// </summary>
     public static void AppVersionCheck(Action<AppVersionCheckResult> onResult)
     {
-        int appVersion = NBuildSettings.Instance.GetApplier<BS_ProjectCOF>().AppVersion;
-        HttpRequest.Instance.RequestVersionCheck(NrTSingleton<User>.Instance.UserSN.ToString(), appVersion, response =>
+        int major = NBuildSettings.Instance.GetApplier<BS_ProjectCOF>().AppVersion;
+        HttpRequest.Instance.RequestVersionCheck(NrTSingleton<User>.Instance.UserSN.ToString(), major, response =>
         {
             VersionCheckResponse answer = response as VersionCheckResponse;
             AppVersionCheckResult result = new AppVersionCheckResult();
@@ -33,16 +102,10 @@ public static class VersionChecker
                 result.Success = true;
                 result.MajorVersion = answer.MajorVersion;
                 result.BundleVersion = answer.BundleVersion;
+                IsMajorVersionOver = major > answer.MajorVersion;
+                IsAppVersionOver = major == answer.MajorVersion && GetOldVersion().Bundle > answer.BundleVersion;
             }
             onResult(result);
         });
-    }
-
-    /// <summary>
-    /// The bundle version the app was built with.
-    /// </summary>
-    public static BundleVersion.Version GetOldVersion()
-    {
-        return BundleVersion.Builtin;
     }
 }

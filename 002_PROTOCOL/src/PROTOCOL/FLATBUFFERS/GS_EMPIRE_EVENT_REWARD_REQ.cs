@@ -1,4 +1,4 @@
-// Written from its caller (User.SendGS_EMPIRE_EVENT_REWARD_REQ), in the form of the generated tables beside it.
+// Written from its callers, in the form of the generated tables beside it.
 
 namespace PROTOCOL.FLATBUFFERS
 {
@@ -18,9 +18,9 @@ public sealed class GS_EMPIRE_EVENT_REWARD_REQ : Table {
       long UID = 0,
       int RewardSlotIndex = 0) {
     builder.StartObject(2);
-    AddUID(builder, UID);
-    AddRewardSlotIndex(builder, RewardSlotIndex);
-    return EndGS_EMPIRE_EVENT_REWARD_REQ(builder);
+    GS_EMPIRE_EVENT_REWARD_REQ.AddUID(builder, UID);
+    GS_EMPIRE_EVENT_REWARD_REQ.AddRewardSlotIndex(builder, RewardSlotIndex);
+    return GS_EMPIRE_EVENT_REWARD_REQ.EndGS_EMPIRE_EVENT_REWARD_REQ(builder);
   }
 
   public static void StartGS_EMPIRE_EVENT_REWARD_REQ(FlatBufferBuilder builder) { builder.StartObject(2); }

@@ -1,5 +1,4 @@
-// Written from its callers (the forward deploy of the fleet organisation and the move check's answer), in the form
-// of the generated tables beside it and of its sibling GS_FIELD_COMMAND_CARRIER_MOVE_REQ.
+// Written from its callers, in the form of the generated tables beside it.
 
 namespace PROTOCOL.FLATBUFFERS
 {
@@ -16,11 +15,13 @@ public sealed class GS_FIELD_COMMAND_OUTSTATION_REQ : Table {
   public byte MoveType { get { int o = __offset(6); return o != 0 ? bb.Get(o + bb_pos) : (byte)0; } }
   public int ShipIDXLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
   public long GetShipIDX(int j) { int o = __offset(8); return o != 0 ? bb.GetLong(__vector(o) + j * 8) : (long)0; }
+  public ArraySegment<byte>? GetShipIDXBytes() { return __vector_as_arraysegment(8); }
   public int SquadronIDXLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
   public long GetSquadronIDX(int j) { int o = __offset(10); return o != 0 ? bb.GetLong(__vector(o) + j * 8) : (long)0; }
-  public int ArmyFreightLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
+  public ArraySegment<byte>? GetSquadronIDXBytes() { return __vector_as_arraysegment(10); }
   public ARMY GetArmyFreight(int j) { return GetArmyFreight(new ARMY(), j); }
   public ARMY GetArmyFreight(ARMY obj, int j) { int o = __offset(12); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public int ArmyFreightLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
   public short StartX { get { int o = __offset(14); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public short StartY { get { int o = __offset(16); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public short EndX { get { int o = __offset(18); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
@@ -29,9 +30,9 @@ public sealed class GS_FIELD_COMMAND_OUTSTATION_REQ : Table {
   public int TicketKind { get { int o = __offset(24); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int TicketCnt { get { int o = __offset(26); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public sbyte IsFree { get { int o = __offset(28); return o != 0 ? bb.GetSbyte(o + bb_pos) : (sbyte)0; } }
-  public int PathsLength { get { int o = __offset(30); return o != 0 ? __vector_len(o) : 0; } }
   public VECTOR2 GetPaths(int j) { return GetPaths(new VECTOR2(), j); }
   public VECTOR2 GetPaths(VECTOR2 obj, int j) { int o = __offset(30); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public int PathsLength { get { int o = __offset(30); return o != 0 ? __vector_len(o) : 0; } }
   public int Type { get { int o = __offset(32); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_FIELD_COMMAND_OUTSTATION_REQ> CreateGS_FIELD_COMMAND_OUTSTATION_REQ(FlatBufferBuilder builder,
@@ -40,10 +41,10 @@ public sealed class GS_FIELD_COMMAND_OUTSTATION_REQ : Table {
       VectorOffset ShipIDXOffset = default(VectorOffset),
       VectorOffset SquadronIDXOffset = default(VectorOffset),
       VectorOffset ArmyFreightOffset = default(VectorOffset),
-      short Start_X = 0,
-      short Start_Y = 0,
-      short End_X = 0,
-      short End_Y = 0,
+      short StartX = 0,
+      short StartY = 0,
+      short EndX = 0,
+      short EndY = 0,
       long CarrierID = 0,
       int TicketKind = 0,
       int TicketCnt = 0,
@@ -59,10 +60,10 @@ public sealed class GS_FIELD_COMMAND_OUTSTATION_REQ : Table {
     GS_FIELD_COMMAND_OUTSTATION_REQ.AddTicketCnt(builder, TicketCnt);
     GS_FIELD_COMMAND_OUTSTATION_REQ.AddPaths(builder, PathsOffset);
     GS_FIELD_COMMAND_OUTSTATION_REQ.AddType(builder, Type);
-    GS_FIELD_COMMAND_OUTSTATION_REQ.AddStartX(builder, Start_X);
-    GS_FIELD_COMMAND_OUTSTATION_REQ.AddStartY(builder, Start_Y);
-    GS_FIELD_COMMAND_OUTSTATION_REQ.AddEndX(builder, End_X);
-    GS_FIELD_COMMAND_OUTSTATION_REQ.AddEndY(builder, End_Y);
+    GS_FIELD_COMMAND_OUTSTATION_REQ.AddStartX(builder, StartX);
+    GS_FIELD_COMMAND_OUTSTATION_REQ.AddStartY(builder, StartY);
+    GS_FIELD_COMMAND_OUTSTATION_REQ.AddEndX(builder, EndX);
+    GS_FIELD_COMMAND_OUTSTATION_REQ.AddEndY(builder, EndY);
     GS_FIELD_COMMAND_OUTSTATION_REQ.AddCommandType(builder, CommandType);
     GS_FIELD_COMMAND_OUTSTATION_REQ.AddMoveType(builder, MoveType);
     GS_FIELD_COMMAND_OUTSTATION_REQ.AddIsFree(builder, IsFree);
@@ -73,8 +74,14 @@ public sealed class GS_FIELD_COMMAND_OUTSTATION_REQ : Table {
   public static void AddCommandType(FlatBufferBuilder builder, byte CommandType) { builder.AddByte(0, CommandType, 0); }
   public static void AddMoveType(FlatBufferBuilder builder, byte MoveType) { builder.AddByte(1, MoveType, 0); }
   public static void AddShipIDX(FlatBufferBuilder builder, VectorOffset ShipIDXOffset) { builder.AddOffset(2, ShipIDXOffset.Value, 0); }
+  public static VectorOffset CreateShipIDXVector(FlatBufferBuilder builder, long[] data) { builder.StartVector(8, data.Length, 8); for (int i = data.Length - 1; i >= 0; i--) builder.AddLong(data[i]); return builder.EndVector(); }
+  public static void StartShipIDXVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 8); }
   public static void AddSquadronIDX(FlatBufferBuilder builder, VectorOffset SquadronIDXOffset) { builder.AddOffset(3, SquadronIDXOffset.Value, 0); }
+  public static VectorOffset CreateSquadronIDXVector(FlatBufferBuilder builder, long[] data) { builder.StartVector(8, data.Length, 8); for (int i = data.Length - 1; i >= 0; i--) builder.AddLong(data[i]); return builder.EndVector(); }
+  public static void StartSquadronIDXVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 8); }
   public static void AddArmyFreight(FlatBufferBuilder builder, VectorOffset ArmyFreightOffset) { builder.AddOffset(4, ArmyFreightOffset.Value, 0); }
+  public static VectorOffset CreateArmyFreightVector(FlatBufferBuilder builder, Offset<ARMY>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
+  public static void StartArmyFreightVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static void AddStartX(FlatBufferBuilder builder, short StartX) { builder.AddShort(5, StartX, 0); }
   public static void AddStartY(FlatBufferBuilder builder, short StartY) { builder.AddShort(6, StartY, 0); }
   public static void AddEndX(FlatBufferBuilder builder, short EndX) { builder.AddShort(7, EndX, 0); }
@@ -84,15 +91,9 @@ public sealed class GS_FIELD_COMMAND_OUTSTATION_REQ : Table {
   public static void AddTicketCnt(FlatBufferBuilder builder, int TicketCnt) { builder.AddInt(11, TicketCnt, 0); }
   public static void AddIsFree(FlatBufferBuilder builder, sbyte IsFree) { builder.AddSbyte(12, IsFree, 0); }
   public static void AddPaths(FlatBufferBuilder builder, VectorOffset PathsOffset) { builder.AddOffset(13, PathsOffset.Value, 0); }
-  public static void AddType(FlatBufferBuilder builder, int Type) { builder.AddInt(14, Type, 0); }
-  public static VectorOffset CreateShipIDXVector(FlatBufferBuilder builder, long[] data) { builder.StartVector(8, data.Length, 8); for (int i = data.Length - 1; i >= 0; i--) builder.AddLong(data[i]); return builder.EndVector(); }
-  public static void StartShipIDXVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 8); }
-  public static VectorOffset CreateSquadronIDXVector(FlatBufferBuilder builder, long[] data) { builder.StartVector(8, data.Length, 8); for (int i = data.Length - 1; i >= 0; i--) builder.AddLong(data[i]); return builder.EndVector(); }
-  public static void StartSquadronIDXVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 8); }
-  public static VectorOffset CreateArmyFreightVector(FlatBufferBuilder builder, Offset<ARMY>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
-  public static void StartArmyFreightVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreatePathsVector(FlatBufferBuilder builder, Offset<VECTOR2>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartPathsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
+  public static void AddType(FlatBufferBuilder builder, int Type) { builder.AddInt(14, Type, 0); }
   public static Offset<GS_FIELD_COMMAND_OUTSTATION_REQ> EndGS_FIELD_COMMAND_OUTSTATION_REQ(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_FIELD_COMMAND_OUTSTATION_REQ>(o);

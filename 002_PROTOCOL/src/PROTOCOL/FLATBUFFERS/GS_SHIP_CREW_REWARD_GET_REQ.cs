@@ -1,4 +1,4 @@
-// Written from its caller (User.SendGS_SHIP_CREW_REWARD_GET_REQ), in the form of the generated tables beside it.
+// Written from its callers, in the form of the generated tables beside it.
 
 namespace PROTOCOL.FLATBUFFERS
 {
@@ -18,9 +18,9 @@ public sealed class GS_SHIP_CREW_REWARD_GET_REQ : Table {
       long ShipID = 0,
       int ShipCrewID = 0) {
     builder.StartObject(2);
-    AddShipID(builder, ShipID);
-    AddShipCrewID(builder, ShipCrewID);
-    return EndGS_SHIP_CREW_REWARD_GET_REQ(builder);
+    GS_SHIP_CREW_REWARD_GET_REQ.AddShipID(builder, ShipID);
+    GS_SHIP_CREW_REWARD_GET_REQ.AddShipCrewID(builder, ShipCrewID);
+    return GS_SHIP_CREW_REWARD_GET_REQ.EndGS_SHIP_CREW_REWARD_GET_REQ(builder);
   }
 
   public static void StartGS_SHIP_CREW_REWARD_GET_REQ(FlatBufferBuilder builder) { builder.StartObject(2); }

@@ -1,4 +1,4 @@
-// Written from its caller (User.SendGS_WORK_REWARD_REQ), in the form of the generated tables beside it.
+// Written from its callers, in the form of the generated tables beside it.
 
 namespace PROTOCOL.FLATBUFFERS
 {
@@ -18,9 +18,9 @@ public sealed class GS_WORK_REWARD_REQ : Table {
       long UID = 0,
       long WorkIDX = 0) {
     builder.StartObject(2);
-    AddUID(builder, UID);
-    AddWorkIDX(builder, WorkIDX);
-    return EndGS_WORK_REWARD_REQ(builder);
+    GS_WORK_REWARD_REQ.AddUID(builder, UID);
+    GS_WORK_REWARD_REQ.AddWorkIDX(builder, WorkIDX);
+    return GS_WORK_REWARD_REQ.EndGS_WORK_REWARD_REQ(builder);
   }
 
   public static void StartGS_WORK_REWARD_REQ(FlatBufferBuilder builder) { builder.StartObject(2); }

@@ -1,8 +1,7 @@
 namespace ValtaNix.AuthServer.PROTOCOL
 {
     /// <summary>
-    /// Tells the auth server the client is done with it; no fields, its command says it all.
-    /// Written from its sender.
+    /// Written from its caller: tells the auth server the client is done with it; no fields.
     /// </summary>
     public struct SU_Auth_End_NFY
     {

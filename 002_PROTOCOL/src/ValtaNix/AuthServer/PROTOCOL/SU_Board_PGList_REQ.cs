@@ -1,8 +1,7 @@
 namespace ValtaNix.AuthServer.PROTOCOL
 {
     /// <summary>
-    /// Asks for the board flags (SU_Board_PGList_ACK); the request has no fields, its command says
-    /// it all. Written from its sender.
+    /// Written from its caller: asks for the notice board list; the request carries no fields.
     /// </summary>
     public struct SU_Board_PGList_REQ
     {
