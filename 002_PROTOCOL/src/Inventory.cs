@@ -51,14 +51,14 @@ public class Inventory : NrTSingleton< Inventory >
         EQUIP,
         CRAFTED,         // 방금 제작한 상태.
         DISASSEMBLING,   // 분해하는 상태.
-        KEEPING = 4,
-        NORMAL = 5,
-        EQUIPPED = 6,
-        EQUIP_STATE_EQUIP = 7,
-        EQUIP_STATE_NOT_EQUIP = 8,
-        EXTENDED = 9,
-        ON = 10,
-        STOCKED = 11,
+        KEEPING = UNEQUIP,
+        NORMAL = UNEQUIP,
+        EQUIPPED = EQUIP,
+        EQUIP_STATE_EQUIP = EQUIP,
+        EQUIP_STATE_NOT_EQUIP = UNEQUIP,
+        EXTENDED = EQUIP,
+        ON = EQUIP,
+        STOCKED = CRAFTED,
     }
 
     public event Action< int , int > onUpateItem;
