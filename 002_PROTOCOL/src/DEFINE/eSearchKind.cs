@@ -1,5 +1,5 @@
 // Written from its callers: only the members they read.
 public enum eSearchKind
 {
-    GuildIDX = 0,
+    GuildIDX = 2,
 }
