@@ -10,6 +10,18 @@ using UnityEngine;
 /// </summary>
 public class FieldWorkInfo
 {
+    /// <summary>
+    /// Field commands the work status list leaves out: a watch, a city entry, a chase. No enum of
+    /// the game lists them, so their numbers are guesses, above every command GameDefine's
+    /// eFIELD_COMMAND_TYPE lists, which keeps those in the list.
+    /// </summary>
+    public enum Protocol
+    {
+        MONITORING = 100,
+        CITY_ENTRANCE = 101,
+        COMMAND_CHASE = 102,
+    }
+
     public int storyID;
 
     public long shipGroupIDX;

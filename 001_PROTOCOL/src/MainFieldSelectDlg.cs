@@ -1501,8 +1501,8 @@ public class MainFieldSelectDlg : UIForm
         {
             // The resource-type range is tested before occupancy, so any object whose resourceType
             // lies between MITHRIL and OIL opens as Resource whatever its occupancy.
-            if (fieldObject.foBuild.resourceType >= (byte)PublicMethod.EXTRAS.MITHRIL &&
-                fieldObject.foBuild.resourceType <= (byte)PublicMethod.EXTRAS.OIL)
+            if ((byte)fieldObject.foBuild.resourceType >= (byte)PublicMethod.EXTRAS.MITHRIL &&
+                (byte)fieldObject.foBuild.resourceType <= (byte)PublicMethod.EXTRAS.OIL)
             {
 
                 selector = MainFieldSelectDlg.Selector.Resource;

@@ -613,6 +613,85 @@ public static class PublicMethod
 
     #endregion
 
+    #region guild buildings on the field
+
+    /// <summary>
+    /// The cells a guild fortress claims for its guild on each side of its own cells. No table
+    /// holds this figure: it is a guess.
+    /// </summary>
+    const int GUILD_FORTRESS_REGION_HALF_SIZE = 5;
+
+    /// <summary>
+    /// The side, in field cells, of a guild building kind (its table row's size); one cell for a
+    /// kind the table lacks.
+    /// </summary>
+    public static int GuildBuildingCellSize(int kind)
+    {
+        Datas.GuildBuildingInfoData data = Datas.GuildBuildingInfo.Find(kind);
+        if (data == null || data.Size == null)
+            return 1;
+
+        return data.Size.Key;
+    }
+
+    /// <summary>
+    /// The cells a guild building claims around its own on each side, which no other guild may
+    /// build on: the fortress founds its guild's region; the other kinds claim only their cells.
+    /// </summary>
+    public static int BuildingRegionHalfSize(int kind)
+    {
+        return kind == GameDefine.KIND_BUILD_GUILD_FORTRESS ? GUILD_FORTRESS_REGION_HALF_SIZE : 0;
+    }
+
+    /// <summary>
+    /// Whether a guild building kind stands only inside its guild's completed region: the depot,
+    /// cannon tower, buoy and fence do; the fortress founds the region, and the mine and the radar
+    /// stand out on the field.
+    /// </summary>
+    public static bool BuildingOnlyInRegion(int kind)
+    {
+        switch (kind)
+        {
+            case GameDefine.KIND_BUILD_GUILD_DEPOT:
+            case GameDefine.KIND_BUILD_GUILD_CANNON_TOWER:
+            case GameDefine.KIND_BUILD_GUILD_BUOY:
+            case GameDefine.KIND_BUILD_GUILD_FENCE:
+                return true;
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// The bounds of the resource kinds a field resource island carries, in
+    /// GameDefine.eRESOURCE_TYPE's numbers (farm 1 to gold mine 5): a field object whose
+    /// resourceType lies between MITHRIL and OIL opens the resource selector.
+    /// </summary>
+    public enum EXTRAS : byte
+    {
+        MITHRIL = (byte)GameDefine.eRESOURCE_TYPE.eFOOD,
+        OIL = (byte)GameDefine.eRESOURCE_TYPE.eGOLDMINE,
+    }
+
+    #endregion
+
+    #region ships
+
+    /// <summary>
+    /// The upgrade passive one of the player's ships holds, or null when the ship is not the
+    /// player's or its upgrades earned none.
+    /// </summary>
+    public static Datas.ShipUpgradePassiveInfoData GetShipUpgradePassiveInfoData(long shipUID)
+    {
+        Ship ship = NrTSingleton<User>.Instance.GetShipInfo(shipUID);
+        if (ship == null || ship.passiveSkill.Kind == 0)
+            return null;
+
+        return Datas.ShipUpgradePassiveInfo.Find(ship.passiveSkill.Kind);
+    }
+
+    #endregion
+
     #region requests and the ways out
 
     /// <summary>

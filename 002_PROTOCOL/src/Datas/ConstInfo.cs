@@ -2526,6 +2526,18 @@ namespace Datas
 		/// 매각할 시 받는 골드
 		/// </summary>
 		public static int DecommissionValue => Data.DecommissionValue;
+		/// <summary>
+		/// The research acceleration's time cut. The table holds no such row: none (a guess).
+		/// </summary>
+		public const int RESEARCH_SHIP_REDUCETIME = 0;
+		/// <summary>
+		/// The damage rate of a sped-up build. The table holds no such row: none (a guess).
+		/// </summary>
+		public const int BUILD_SPEED_VELODAMAGE = 0;
+		/// <summary>
+		/// The gold a decided time of acceleration costs: the table's diamonds for one minute of time.
+		/// </summary>
+		public static int DECIDETIME_SPEED_NEEDGOLD => TimeValuePerGold;
 
 		/// <summary>
 		/// Load is public, so callers can force the read ahead of first use. Calling it a second
