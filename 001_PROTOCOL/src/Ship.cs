@@ -217,7 +217,7 @@
           craftKinds += 1;
       }
 
-      List<ShipUpgradePassiveInfoData> shipUpgradePassiveInfoDatas = null;
+      List<ShipUpgradePassiveInfoData> shipUpgradePassiveInfoDatas = ShipKind.GetDatas();
       ShipUpgradePassiveInfoData shipUpgradePassiveInfoData = shipUpgradePassiveInfoDatas.GetScoreType(battleKinds, craftKinds); // 정각 데이터
       if (shipUpgradePassiveInfoData != null)
       {
