@@ -273,7 +273,7 @@ public class GridItem_CarrierDetail : InfinityGridItem
 
 		// Tooltip entries for carrier detail rows come from the help tooltip table, in spec order
 		// starting at durability.
-		var list = Datas.HelpTooltipInfo.FindTooltip("CarrierDetailDlg", "CarrierDetailDlg");
+		var list = Datas.HelpTooltipInfo.FindTooltip("CarrierDetailDlg", "CarrierDetailDlg", 2);
 
         //tooltip
         if (info.Index >= 3)

@@ -345,7 +345,7 @@ public class GridItem_GuildResearchDetail : InfinityGridItem
 		}
 
 		// The guild's gathered amounts are longs and are cast to int here.
-		ASSET assetInfo = NrTSingleton<GuildManager>.Instance.GetRequreAsset(NrTSingleton<User>.Instance.GUILDID, (short)SERVICE.ASSET_TYPE.ASSET_TYPE_SUPPORT, _info._kind);
+		ASSET assetInfo = NrTSingleton<GuildManager>.Instance.GetRequreAsset(NrTSingleton<User>.Instance.GUILDID, (byte)SERVICE.ASSET_TYPE.ASSET_TYPE_SUPPORT, _info._kind);
 		int foodValue = max[DEFINE.GameDefine.eREQUIRE_TYPE.eREQUIRE_TYPE_FOOD] - (int)assetInfo.i64Food;
 		int ironValue = max[DEFINE.GameDefine.eREQUIRE_TYPE.eREQUIRE_TYPE_IRON] - (int)assetInfo.i64Iron;
 		int oilValue = max[DEFINE.GameDefine.eREQUIRE_TYPE.eREQUIRE_TYPE_OIL] - (int)assetInfo.i64Oil;
@@ -560,7 +560,7 @@ public class GridItem_GuildResearchDetail : InfinityGridItem
 	/// </summary>
 	private void Update_RequireInfo(Dictionary<DEFINE.GameDefine.eREQUIRE_TYPE, int> unit, Dictionary<DEFINE.GameDefine.eREQUIRE_TYPE, int> max)
 	{
-		ASSET assetInfo = NrTSingleton<GuildManager>.Instance.GetRequreAsset(NrTSingleton<User>.Instance.GUILDID, (short)SERVICE.ASSET_TYPE.ASSET_TYPE_SUPPORT, _info._kind);
+		ASSET assetInfo = NrTSingleton<GuildManager>.Instance.GetRequreAsset(NrTSingleton<User>.Instance.GUILDID, (byte)SERVICE.ASSET_TYPE.ASSET_TYPE_SUPPORT, _info._kind);
 
 		int currValue = 0;
 		int maxValue = 0;

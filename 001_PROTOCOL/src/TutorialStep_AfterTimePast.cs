@@ -73,9 +73,9 @@ public class TutorialStep_AfterTimePast : TutorialStep
         {
             case TIMEPAST_TYPE.GOTO_RESOURCE:
                 {
-                    // Looks up field work for normal empire ships in the defence fleet. If there
+                    // Looks up the resource field work of normal empire ships. If there
                     // is no work, nothing is sent.
-                    FieldWorkInfo work = NrTSingleton<Territory>.Instance.GetFieldWork((int)SHIP_BELONGS_TYPE.EMPIRE_NORMAL, (int)FLEET_TYPE.DEFENCE);
+                    FieldWorkInfo work = NrTSingleton<Territory>.Instance.GetFieldWork((int)SHIP_BELONGS_TYPE.EMPIRE_NORMAL, (int)DEFINE.GameDefine.eFIELD_COMMAND_TYPE.RESOURCE_COLLECT);
                     if(work != null)
                     {
                         send = true;

@@ -424,7 +424,7 @@ partial class NrReceiveGame
                         shipController.SetRepair(WorkData);
                     }
 
-                    TerritoryBuildingController buildingController = TerritoryController.Instance.GetBuildingController_ByKind((byte)WORLD.BUILDING.ORDDOCK);
+                    TerritoryBuildingController buildingController = TerritoryController.Instance.GetBuildingController_ByKind((byte)DEFINE.BUILDING.DOCK);
 
                     if (buildingController == null)
                     {
@@ -498,7 +498,7 @@ partial class NrReceiveGame
                 mtd.UpdateData();
             }
 
-            TerritoryBuildingController BuildingController = TerritoryController.Instance.GetBuildingController_ByKind((byte)WORLD.BUILDING.ORDDOCK);
+            TerritoryBuildingController BuildingController = TerritoryController.Instance.GetBuildingController_ByKind((byte)DEFINE.BUILDING.DOCK);
             if (BuildingController != null)
             {
                 // 수리 카운트 증가 했으니깐 수리소 UI 갱신.

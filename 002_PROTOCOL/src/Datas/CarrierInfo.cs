@@ -143,7 +143,8 @@ namespace Datas
             return map;
         }
 
-        public static CarrierInfoData GetGroupbyCarrierInfo(int Group, int Level)
+        /// <summary>Without a level this is the group's base carrier, level 1.</summary>
+        public static CarrierInfoData GetGroupbyCarrierInfo(int Group, int Level = 1)
         {
             if (!isLoaded)
                 Load();

@@ -14,8 +14,8 @@ public sealed class GS_FIELD_MOVE_ABLE_CHECK_ACK : Table {
   public short CellX { get { int o = __offset(4); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public short CellY { get { int o = __offset(6); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int DepatureArmyInfosLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
-  public SHIP_UPGRADE GetDepatureArmyInfos(int j) { return GetDepatureArmyInfos(new SHIP_UPGRADE(), j); }
-  public SHIP_UPGRADE GetDepatureArmyInfos(SHIP_UPGRADE obj, int j) { int o = __offset(8); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
+  public ARMY GetDepatureArmyInfos(int j) { return GetDepatureArmyInfos(new ARMY(), j); }
+  public ARMY GetDepatureArmyInfos(ARMY obj, int j) { int o = __offset(8); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int ForwardDeployFree { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ShipIDXArrayLength { get { int o = __offset(12); return o != 0 ? __vector_len(o) : 0; } }
   public long GetShipIDXArray(int j) { int o = __offset(12); return o != 0 ? bb.GetLong(__vector(o) + j * 8) : (long)0; }
@@ -60,7 +60,7 @@ public sealed class GS_FIELD_MOVE_ABLE_CHECK_ACK : Table {
   public static void AddMoveType(FlatBufferBuilder builder, int MoveType) { builder.AddInt(6, MoveType, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(7, Result, 0); }
   public static void AddUseItemKind(FlatBufferBuilder builder, int UseItemKind) { builder.AddInt(8, UseItemKind, 0); }
-  public static VectorOffset CreateDepatureArmyInfosVector(FlatBufferBuilder builder, Offset<SHIP_UPGRADE>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
+  public static VectorOffset CreateDepatureArmyInfosVector(FlatBufferBuilder builder, Offset<ARMY>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartDepatureArmyInfosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreateShipIDXArrayVector(FlatBufferBuilder builder, long[] data) { builder.StartVector(8, data.Length, 8); for (int i = data.Length - 1; i >= 0; i--) builder.AddLong(data[i]); return builder.EndVector(); }
   public static void StartShipIDXArrayVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(8, numElems, 8); }

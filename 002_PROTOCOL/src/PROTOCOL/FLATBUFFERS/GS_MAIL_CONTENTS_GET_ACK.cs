@@ -11,12 +11,12 @@ public sealed class GS_MAIL_CONTENTS_GET_ACK : Table {
   public static GS_MAIL_CONTENTS_GET_ACK GetRootAsGS_MAIL_CONTENTS_GET_ACK(ByteBuffer _bb, GS_MAIL_CONTENTS_GET_ACK obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public GS_MAIL_CONTENTS_GET_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
-  public GS_MAIL_REPORT_GUILD_CANNON_NEW_NFY Contents { get { return GetContents(new GS_MAIL_REPORT_GUILD_CANNON_NEW_NFY()); } }
-  public GS_MAIL_REPORT_GUILD_CANNON_NEW_NFY GetContents(GS_MAIL_REPORT_GUILD_CANNON_NEW_NFY obj) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
+  public MAILCONTENTS Contents { get { return GetContents(new MAILCONTENTS()); } }
+  public MAILCONTENTS GetContents(MAILCONTENTS obj) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
   public int NewCount { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_MAIL_CONTENTS_GET_ACK> CreateGS_MAIL_CONTENTS_GET_ACK(FlatBufferBuilder builder,
-      Offset<GS_MAIL_REPORT_GUILD_CANNON_NEW_NFY> ContentsOffset = default(Offset<GS_MAIL_REPORT_GUILD_CANNON_NEW_NFY>),
+      Offset<MAILCONTENTS> ContentsOffset = default(Offset<MAILCONTENTS>),
       int NewCount = 0) {
     builder.StartObject(2);
     GS_MAIL_CONTENTS_GET_ACK.AddNewCount(builder, NewCount);
@@ -25,7 +25,7 @@ public sealed class GS_MAIL_CONTENTS_GET_ACK : Table {
   }
 
   public static void StartGS_MAIL_CONTENTS_GET_ACK(FlatBufferBuilder builder) { builder.StartObject(2); }
-  public static void AddContents(FlatBufferBuilder builder, Offset<GS_MAIL_REPORT_GUILD_CANNON_NEW_NFY> ContentsOffset) { builder.AddOffset(0, ContentsOffset.Value, 0); }
+  public static void AddContents(FlatBufferBuilder builder, Offset<MAILCONTENTS> ContentsOffset) { builder.AddOffset(0, ContentsOffset.Value, 0); }
   public static void AddNewCount(FlatBufferBuilder builder, int NewCount) { builder.AddInt(1, NewCount, 0); }
   public static Offset<GS_MAIL_CONTENTS_GET_ACK> EndGS_MAIL_CONTENTS_GET_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -1062,12 +1062,13 @@ namespace PROTOCOL.GAME.ID
         GS_CARRIER_GET_REQ = 1051,
         GS_SHIP_GET_REQ = 1052,
         GS_SHIP_SET_REQ = 1053,
+        GS_MONSTER_HOUSE_INFO_REQ = 1054,
         /// <summary>
         /// One past the last id: a value no packet has.
         /// </summary>
-        END_OF_PACKET = 1054,
-        GS2NO_REQUIRE = 1055,
-        GS2NO_SATISFY_FUND = 1056,
-        ID_C_BUILD_REMOVE = 1057,
+        END_OF_PACKET = 1055,
+        GS2NO_REQUIRE = 1056,
+        GS2NO_SATISFY_FUND = 1057,
+        ID_C_BUILD_REMOVE = 1058,
     };
 }
