@@ -337,7 +337,7 @@ namespace PROTOCOL
                         else if (MonsterKind >= 7)
                             MonsterKind = 6;
 
-                        fb.realKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.Building, (int)Datas.GlobalDefine.eBUILDING_ASSET.MONSTERHOUSE + MonsterKind);
+                        fb.realKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.Building, (int)GlobalDefine.eBUILDING_ASSET.MONSTERHOUSE + MonsterKind);
 
                         fb.uid = 0;
 

@@ -11,6 +11,7 @@ namespace DEFINE
             RESOURCE = 3,
             GUILDMIN = 4,
             GUILD_OCC_BULIDING = 5,
+            MONSTERHOUSE = 6,
         }
 
         public enum eWORK_MOVE_TYPE

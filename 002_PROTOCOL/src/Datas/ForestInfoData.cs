@@ -16,7 +16,8 @@ public sealed class ForestInfoData : Table {
   public ArraySegment<byte>? GetEmptyDummyIndexListBytes() { return __vector_as_arraysegment(4); }
   public int Index { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int Kind { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int Name { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string Name { get { int o = __offset(10); return o != 0 ? __string(o + bb_pos) : null; } }
+  public ArraySegment<byte>? GetNameBytes() { return __vector_as_arraysegment(10); }
   public int PosIndex { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ReqBuildingKind { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int ReqBuildingLevel { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -25,7 +26,7 @@ public sealed class ForestInfoData : Table {
       VectorOffset emptyDummyIndexListOffset = default(VectorOffset),
       int index = 0,
       int kind = 0,
-      int name = 0,
+      StringOffset nameOffset = default(StringOffset),
       int posIndex = 0,
       int reqBuildingKind = 0,
       int reqBuildingLevel = 0) {
@@ -33,7 +34,7 @@ public sealed class ForestInfoData : Table {
     ForestInfoData.AddReqBuildingLevel(builder, reqBuildingLevel);
     ForestInfoData.AddReqBuildingKind(builder, reqBuildingKind);
     ForestInfoData.AddPosIndex(builder, posIndex);
-    ForestInfoData.AddName(builder, name);
+    ForestInfoData.AddName(builder, nameOffset);
     ForestInfoData.AddKind(builder, kind);
     ForestInfoData.AddIndex(builder, index);
     ForestInfoData.AddEmptyDummyIndexList(builder, emptyDummyIndexListOffset);
@@ -44,7 +45,7 @@ public sealed class ForestInfoData : Table {
   public static void AddEmptyDummyIndexList(FlatBufferBuilder builder, VectorOffset emptyDummyIndexListOffset) { builder.AddOffset(0, emptyDummyIndexListOffset.Value, 0); }
   public static void AddIndex(FlatBufferBuilder builder, int index) { builder.AddInt(1, index, 0); }
   public static void AddKind(FlatBufferBuilder builder, int kind) { builder.AddInt(2, kind, 0); }
-  public static void AddName(FlatBufferBuilder builder, int name) { builder.AddInt(3, name, 0); }
+  public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(3, nameOffset.Value, 0); }
   public static void AddPosIndex(FlatBufferBuilder builder, int posIndex) { builder.AddInt(4, posIndex, 0); }
   public static void AddReqBuildingKind(FlatBufferBuilder builder, int reqBuildingKind) { builder.AddInt(5, reqBuildingKind, 0); }
   public static void AddReqBuildingLevel(FlatBufferBuilder builder, int reqBuildingLevel) { builder.AddInt(6, reqBuildingLevel, 0); }
