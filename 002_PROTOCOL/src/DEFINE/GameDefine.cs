@@ -1041,11 +1041,11 @@ namespace DEFINE
             LandingFight,
             ManualBattle,
             AFTER_BATTLE = 4,
-            AirDirectFighting = 5,
+            AirDirectFighting = AirFight,
             BATTLE = 6,
             BATTLEINFO = 7,
             LANDING = 8,
-            LandingFireFighting = 9,
+            LandingFireFighting = LandingFight,
             PHASE_1 = 10,
             PHASE_2 = 11,
             PHASE_3 = 12,
@@ -1057,7 +1057,7 @@ namespace DEFINE
             REPLAY_LAND_COMBAT = 18,
             REPLAY_ROUND_1_PHASE_2_MANUAL = 19,
             REPLAY_UNIT = 20,
-            SeaFireDirectFighting = 21,
+            SeaFireDirectFighting = SeaFireFight,
             Step02_Radar = 22,
             kSTEP_END = 23,
         }
@@ -4992,9 +4992,9 @@ namespace DEFINE
 
         public enum eSTRUCTURE_KIND
         {
-            STRUCTURE_KIND_SHIPYARD = 0,
-            STRUCTURE_KIND_BUNKER = 1,
-            STRUCTURE_KIND_AIRCRAFT_REPAIR = 2,
+            STRUCTURE_KIND_SHIPYARD = KIND_BUILD_SHIPYARD,
+            STRUCTURE_KIND_BUNKER = KIND_BUILD_UNDERBUNKER,
+            STRUCTURE_KIND_AIRCRAFT_REPAIR = KIND_BUILD_HANGAR,
         }
 
         public enum eSHIP_SKILL_TARGET_TYPE
