@@ -370,15 +370,16 @@ public partial class Territory
     }
 
     /// <summary>
-    /// The first of the player's own fleets (EMPIRE_NORMAL) on a field work of that command.
+    /// The first of the player's own fleets (EMPIRE_NORMAL) whose field work is of that fleet type,
+    /// a fleet's type being the field command it runs (eFIELD_COMMAND_TYPE's number).
     /// </summary>
-    public FieldWorkInfo GetFieldWork(int belongsType, int commandType)
+    public FieldWorkInfo GetFieldWork(int belongsType, int fleetType)
     {
         if (belongsType != (int)SHIP_BELONGS_TYPE.EMPIRE_NORMAL)
             return null;
         foreach (FieldWorkInfo work in FieldWorkDic.Values)
         {
-            if (work.commandType == commandType)
+            if (work.commandType == fleetType)
                 return work;
         }
         return null;
