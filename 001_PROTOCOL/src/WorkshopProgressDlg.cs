@@ -205,7 +205,7 @@ public class WorkshopProgressDlg : UIForm {
                 object res = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_STATE_UPDATE_REQ.CreateGS_EQUIPMENT_STATE_UPDATE_REQ(
                     FlatBuffers.NFlatBufferBuilder.FBB,
                     _equipmentInfo._id,
-                    (byte)EQUIPMENT_STATE.NORMAL);
+                    (byte)PROTOCOL.COMMON.EQUIPMENT_INFO.eSTATUS.NORMAL);
 
                 return (res);
             }
@@ -444,7 +444,7 @@ public class WorkshopProgressDlg : UIForm {
     /// </summary>
     public void CheckLock()
     {
-        Datas.BuildingInfoData data = Datas.BuildingInfo.Find((int)PROTOCOL.GAME.BUILDING.WORK_SHOP, TerritoryBuildingController.CurBuildingController.BuildingData.Level);
+        Datas.BuildingInfoData data = Datas.BuildingInfo.Find(DEFINE.GameDefine.KIND_BUILD_WORKSHOP, TerritoryBuildingController.CurBuildingController.BuildingData.Level);
         int index = _workInfo.KIND - 1;
         int openSlotCount = (index < data.WorkShopSlotLength) ? data.GetWorkShopSlot(index) : 0;
 
