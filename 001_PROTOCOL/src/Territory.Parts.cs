@@ -285,8 +285,8 @@ public partial class Territory
         return _isForwardDeploying && !_hasForwardDeployPos;
     }
 
-    public int GetForwardDeployFieldPosX() { return _forwardDeployPosX; }
-    public int GetForwardDeployFieldPosY() { return _forwardDeployPosY; }
+    public short GetForwardDeployFieldPosX() { return (short)_forwardDeployPosX; }
+    public short GetForwardDeployFieldPosY() { return (short)_forwardDeployPosY; }
 
     #endregion
 

@@ -69,9 +69,10 @@ public partial class Territory
     }
 
     /// <summary>
-    /// The slots the under bunker's level opens; none without the bunker.
+    /// The slots the under bunker's level opens; none without the bunker. The bunker opens one kind
+    /// of slot: slot_type names it where a caller does ("Rate").
     /// </summary>
-    public int GetUnderBunkerOpenSlotCount()
+    public int GetUnderBunkerOpenSlotCount(string slot_type = null)
     {
         BUILD_INFO bunker = GetBuildInfo(GameDefine.KIND_BUILD_UNDERBUNKER);
         if (bunker == null)
