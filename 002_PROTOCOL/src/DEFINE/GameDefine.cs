@@ -5040,7 +5040,7 @@ namespace DEFINE
             TERRITORY_BUNKER = 63,
             UNDER_BUNKER = TERRITORY_BUNKER,
             SHIP_FACTORY_3 = 100,
-            STARPORT = 101,
+            STARPORT = KIND_BUILD_AIRFACTORY,
             IB_RS = 102,
         }
 
@@ -5243,7 +5243,7 @@ namespace DEFINE
 
         public enum eTER_KIND
         {
-            BUNKER = 0,
+            BUNKER = KIND_BUILD_UNDERBUNKER,
         }
 
         public static class DisableMenu1
