@@ -4865,11 +4865,11 @@ namespace DEFINE
             POW_CAMP = 18,
             WAREHOUSE = REPOSITORIUM,
             ARMY_INGAME = 100,
-            MEAL_PLACE = 101,
+            MEAL_PLACE = KIND_BUILD_MEALPLACE,
             ALLOY_MINE = 102,
             ACORN_MINE = 103,
             BARRICADE = 104,
-            HOSPITAL = 105,
+            HOSPITAL = KIND_BUILD_HOSPITAL,
             NDNF = 106,
             TITAN_FORGE = 107,
             PLASMA_CANON = 108,
@@ -5291,7 +5291,7 @@ namespace DEFINE
         public enum eTERRITORY_POS_TYPE
         {
             TR_POS_NONE = 0,
-            TR_POS_AIRPORT_APRON = 1,
+            TR_POS_AIRPORT_APRON = KIND_BUILD_AIRPORT_APRON,
         }
 
         public enum eMAX_RECOMMEND
