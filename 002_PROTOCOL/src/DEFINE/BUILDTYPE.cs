@@ -3,6 +3,6 @@ namespace DEFINE
 {
     public enum BUILDTYPE
     {
-        fortress_fence = 0,
+        fortress_fence = 7,
     }
 }

@@ -1,5 +1,5 @@
 // Written from its callers: only the members they read.
 public enum eBUILD_KIND
 {
-    INTELLIGENCE = 100,
+    INTELLIGENCE = 14,
 }

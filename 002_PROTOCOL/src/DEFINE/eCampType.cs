@@ -1,5 +1,5 @@
 // Written from its callers: only the members they read.
 public enum eCampType
 {
-    SELECT = 0,
+    SELECT = 1,
 }

@@ -1,5 +1,5 @@
 // Written from its callers: only the members they read.
 public enum eFUNITURE_KIND
 {
-    FK_SHIPYARD = 0,
+    FK_SHIPYARD = 7,
 }

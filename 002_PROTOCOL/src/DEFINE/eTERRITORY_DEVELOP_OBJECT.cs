@@ -1,5 +1,5 @@
 // Written from its callers: only the members they read.
 public enum eTERRITORY_DEVELOP_OBJECT
 {
-    eTDO_BARRACK = 0,
+    eTDO_BARRACK = 6,
 }
