@@ -4060,8 +4060,8 @@ namespace DEFINE
             FIELD = SCENE_FIELD,
             TERRITORY = SCENE_TERRITORY,
             NORMAL = 5,
-            PLANET_FIELD = 6,
-            PVP = 7,
+            PLANET_FIELD = SCENE_FIELD,
+            PVP = SCENE_FIELD,
         }
 
         public enum eSHIPGROUP_TRADE_GET_UITYPE
