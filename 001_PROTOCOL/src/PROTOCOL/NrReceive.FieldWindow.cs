@@ -72,7 +72,7 @@ namespace PROTOCOL
             {
                 var GSB = PROTOCOL.FLATBUFFERS.GS_FIELD_WINDOW_INFO_ACK.GetRootAsGS_FIELD_WINDOW_INFO_ACK(bytebuff, pool_GSB.NewPacket());
 
-                FieldObjBuilder fb = null;
+                FieldObjBuilder fb = default(FieldObjBuilder);
 
                 FieldType _fieldType = FieldType.FIELD;
 
@@ -337,7 +337,7 @@ namespace PROTOCOL
                         else if (MonsterKind >= 7)
                             MonsterKind = 6;
 
-                        fb.realKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.Building, (int)Datas.GlobalDefine.eBUILDING_ASSET.MONSTERHOUSE + MonsterKind);
+                        fb.realKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.Building, (int)GlobalDefine.eBUILDING_ASSET.MONSTERHOUSE + MonsterKind);
 
                         fb.uid = 0;
 
