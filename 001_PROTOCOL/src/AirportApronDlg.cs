@@ -176,7 +176,7 @@ public class AirportApronDlg : UIForm
             vPos.z = NrTSingleton<Territory>.Instance.GetForwardDeployFieldPosY();
 
             GameLogic.Field.FieldType ft = GameLogic.Field.FieldType.MY_FIELD;
-            FieldMap map = FieldMapManager.Get(ft);
+            FieldMapMono map = FieldMapManager.Get(ft);
             FieldObject fieldObject = map.fManager.GetFieldObject((int)vPos.x, (int)vPos.z);
             if (null != fieldObject)
             {

@@ -558,7 +558,7 @@ public class AssembleDetailDlg_new : UIForm
         {
             Func<object> sendFunc = () =>
             {
-                var req = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(NFlatBufferBuilder.FBB, (short) GuildPvPOrder.ALL, NrTSingleton<User>.Instance.GUILDID);
+                var req = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(NFlatBufferBuilder.FBB, (short)0, NrTSingleton<User>.Instance.GUILDID);
                 return req;
             };
 
@@ -657,7 +657,7 @@ public class AssembleDetailDlg_new : UIForm
                     // A TargetGuildID from 2 to 1999 never warns. Every other target warns.
                     if (_rallyInfo.eTarget == GameDefine.eBattleUserType.RESOURCE)
                     {
-                        FieldResourceData resource = FieldMapManager.Get(FieldType.CASTLE).fManager.GetFieldResourceData(_rallyInfo.TargetX, _rallyInfo.TargetY);
+                        FieldResource resource = FieldMapManager.Get(FieldType.CASTLE).fManager.GetFieldResourceData(_rallyInfo.TargetX, _rallyInfo.TargetY);
                         if (resource.HasEnemyFleet())
                         {
                             bNeedAlarm = true;

@@ -52,7 +52,7 @@ public class AttackOrganizationDlg_Isle : AttackOrganizationDlg
 
         // Before any phase starts, the item-use button replaces OK. When the attack check fails it
         // is only recolored gray, not disabled.
-        if (Phase.None == mCurPhase)
+        if (ePhase.PHASE_SUMMARY == mCurPhase)
         {
             SetActive(Components.Btn_Attack_UseItem, true);
             SetActive(Components.Btn_OK, false);
