@@ -183,7 +183,7 @@ public class Carrier
 		for (int i = 0; i < m_NrCarrierDataInfo.BuffKindLength; i++)
 		{
 			int buffKind = m_NrCarrierDataInfo.GetBuffKind(i);
-			NrTSingleton<User>.Instance.GetBuffStatManager()[BuffTarget.Territory].AddBuff(buffKind, level);
+			NrTSingleton<User>.Instance.GetBuffStatManager()[(int)DEFINE.GameDefine.eBUFF_OWNER_TYPE.BUFF_CARRIER_ANCHOR].AddBuff(buffKind, level);
 		}
 	}
 
@@ -196,7 +196,7 @@ public class Carrier
 		for (int i = 0; i < m_NrCarrierDataInfo.BuffKindLength; i++)
 		{
 			int buffKind = m_NrCarrierDataInfo.GetBuffKind(i);
-			NrTSingleton<User>.Instance.GetBuffStatManager()[BuffTarget.Territory].DeleteBuff(buffKind);
+			NrTSingleton<User>.Instance.GetBuffStatManager()[(int)DEFINE.GameDefine.eBUFF_OWNER_TYPE.BUFF_CARRIER_ANCHOR].DeleteBuff(buffKind);
 		}
 	}
 
@@ -547,7 +547,7 @@ public class Carrier
 		}
 		// The group's base carrier is the reference for every gain shown. If either data entry is
 		// missing, the list comes back empty.
-		Datas.CarrierInfoData nrOriginalInfo = Datas.CarrierInfo.GetGroupbyCarrierInfo(m_NrCarrierDataInfo.Group);
+		Datas.CarrierInfoData nrOriginalInfo = Datas.CarrierInfo.GetGroupbyCarrierInfo(m_NrCarrierDataInfo.Group, 1);
 		if (nrOriginalInfo == null)
 		{
 			objectList = objectListTemp;
@@ -818,7 +818,7 @@ public class Carrier
 		Datas.CarrierInfoData nrInfo = Datas.CarrierInfo.Find(SelectCarrierInfo.m_iCarrierKind);
 		// Needs the carrier's data to be loaded already, as GetNrCarrierData().Group is read
 		// without a null check.
-		Datas.CarrierInfoData nrOriginalInfo = Datas.CarrierInfo.GetGroupbyCarrierInfo(SelectCarrierInfo.GetNrCarrierData().Group);
+		Datas.CarrierInfoData nrOriginalInfo = Datas.CarrierInfo.GetGroupbyCarrierInfo(SelectCarrierInfo.GetNrCarrierData().Group, 1);
 		Datas.CarrierUiInfoData nrUiInfo = Datas.CarrierUiInfo.Find(SelectCarrierInfo.m_iCarrierKind);
 		if (IsCarrier)
 		{

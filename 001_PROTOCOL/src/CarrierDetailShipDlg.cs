@@ -219,7 +219,7 @@ public class CarrierDetailShipDlg : UIForm
 
         if (_goShipModel == null)
         {
-            _goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel(p_rShipUpgradeBase.ShipKind, out RecyclerKind);
+            _goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ._TSHIP_BEG_, p_rShipUpgradeBase.ShipKind, ref RecyclerKind);
             if (_goShipModel == null)
             {
                 // If no model can be made, the dialog's own object is stored instead and the setup

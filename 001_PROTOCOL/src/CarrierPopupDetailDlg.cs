@@ -175,7 +175,7 @@ public class CarrierPopupDetailDlg : UIForm
 
             // The total includes the user's normal buff stats. Both values are truncated before
             // subtracting: a base of 15 and a total of 18.7 give +3, shown as "15%(+3%)".
-            double fBuffValue = NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((int)BuffStatManager.eBuffType.BuffType_Normal, fValue, default(GameLogic.BuffEx.BuffCondition));
+            double fBuffValue = NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((int)GameLogic.BuffEx.eBUFF_TYPE.BUFF, fValue, default(GameLogic.BuffEx.BuffCondition));
 
             long iBuffValue = (long)fBuffValue - (long)fValue;
 

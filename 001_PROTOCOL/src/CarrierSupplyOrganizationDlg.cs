@@ -619,8 +619,8 @@ public class CarrierSupplyOrganizationDlg : UIForm
 						(int)mode,
 						shipOffset,
 						sqdShipOffset,
-						NrTSingleton<User>.Instance.Field_Pos_X(),
-						NrTSingleton<User>.Instance.Field_Pos_Y(),
+						NrTSingleton<User>.Instance.Field_Pos_X(GameLogic.Field.FieldType.TERRITORY, mCurBeginPos),
+						NrTSingleton<User>.Instance.Field_Pos_Y(GameLogic.Field.FieldType.TERRITORY, mCurBeginPos),
 						curX,
 						curY
 						);
