@@ -533,7 +533,7 @@ public class FieldObject : MonoBehaviour
 				{
 					// A level-1 monster expiring during the build-castle tutorial aborts the
 					// tutorial with an alert.
-					if (tutorialGuide.Kind == (int)WhiteBoard.READ_WRITE_KEY.BUILD_CASTLE)
+					if (tutorialGuide.Kind == (int)GameDefine.eTUTORIAL_TYPE.KILL_MONSTER)
 					{
 						PopUpAlarmDlg alarmDlg = null;
 
@@ -975,7 +975,7 @@ public class FieldObject : MonoBehaviour
 		{
 			// The look-up always goes through the World field. Example: start 1000, complete 1600
 			// gives a 600 s total.
-			Buff buff = NrTSingleton<GuildManager>.Instance.GetGuild().GetBuff((int)PROTOCOL.GuildRadarSkillKind.BETRAYAL);
+			Buff buff = NrTSingleton<GuildManager>.Instance.GetGuild().GetBuff(GameDefine.RADAR_SKILL_ACTIVE_KIND);
 			if (buff != null)
 			{
 				FieldObject radarEtcObj = FieldMapManager.Get(GameLogic.Field.FieldType.World).fManager.GetFieldObject(foBuild.x, foBuild.y);

@@ -285,7 +285,7 @@ public class GridItem_AirportApron : InfinityGridItem
             SetActive(Components.Contents_InUse, true);
             SetText(Components.Contents_Label_InUse, NTextManager.Instance.GetText("UI_AIRDEFENSE_AIRCRAFT_BUTTON_STAT_OFFENSE"));
         }
-        else if (Info.m_Squadron.m_Status == (long)GameLogic.GameDefine.SQUADRON_STATUS.REPAIRING)
+        else if (Info.m_Squadron.m_Status == (long)Squadron.eSquadronStateType.eTypeRepairing)
         {
             SetActive(Components.Contents_InUse, false);
 

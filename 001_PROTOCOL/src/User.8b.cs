@@ -146,7 +146,7 @@ public partial class User
 	/// <summary>
 	/// The field comes back to this port when it opens again.
 	/// </summary>
-	public void SetReserveSelectFieldObject(FieldFixture fixture)
+	public void SetReserveSelectFieldObject(FieldFixturePort fixture)
 	{
 		reserveFieldObjectPosition = fixture.transform.position;
 	}
