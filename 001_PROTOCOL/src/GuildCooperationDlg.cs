@@ -626,7 +626,7 @@ public class GuildCooperationDlg : UIForm
     public GridItem_RessptRequestInfo GetList(int index)
     {
         int targetIndex = 0;
-        for (int i = (int)Max_GuildData.eRank.RANK_END-1; i >= 0; i--)
+        for (int i = (int)DEFINE.GuildDefine.RANK_MAX-1; i >= 0; i--)
         {
             if (index == targetIndex)
             {

@@ -516,8 +516,8 @@ public class GuildLordInfoDlg_2: UIForm
 
 		PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
 
-		// Members ranked below JANGROH get a message instead of sending the request.
-		if (NrTSingleton<User>.Instance.GuildMemberRank < (short)Character.eRank.JANGROH)
+		// Members ranked below MANAGE get a message instead of sending the request.
+		if (NrTSingleton<User>.Instance.GuildMemberRank < (short)DEFINE.GUILD_GRADE.MANAGE)
 		{
 			PublicUIMethod.SetPopUpAlarmMsg(NTextManager.Instance.GetText("UI_GUILD_NOT_INVITE"));
 			return;
@@ -610,7 +610,7 @@ public class GuildLordInfoDlg_2: UIForm
 			PROTOCOL.COMMON.EQUIPMENT_INFO info = eqinfolist[i];
 
 			if (info == null) continue;
-			if (info._state != (byte)PROTOCOL.COMMON.ePS_PROTECTED.PROTECTED_NONE) continue;
+			if (info._state != PROTOCOL.COMMON.EQUIPMENT_INFO.eSTATUS.NORMAL) continue;
 			if (info._type != (short)i_index) continue;
 
 			eqinfo = info;
