@@ -591,7 +591,7 @@ public class GuildMenuDlg : UIForm
 	{
 		NFlatBufferBuilder.SendBytes<GS_CHAT_GM_COMMAND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_CHAT_GM_COMMAND_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_CHAT_GM_COMMAND_ACK, () => {
 			return GS_CHAT_GM_COMMAND_REQ.CreateGS_CHAT_GM_COMMAND_REQ(
-				NFlatBufferBuilder.FBB,  (byte)ePACKET_CHAT_TYPE.ePACKET_CHAT_TYPE_CHANNEL_ALL, 
+				NFlatBufferBuilder.FBB,  (byte)GameDefine.eCHAT_TYPE.NORMAL, 
 				GS_CHAT_GM_COMMAND_REQ.CreateChatStringVector(NFlatBufferBuilder.FBB, TKString.StringBytes(strMessage))); 
 		});
 	}

@@ -145,7 +145,7 @@ public class GuildWallDlg : UIForm
         _level = level;
         _durability = durability;
 
-        Datas.GuildBuildingInfoData guildBuildingInfoData = Datas.GuildBuildingInfo.Find((int)ID.ID_C_BUILD_WALL, _level);
+        Datas.GuildBuildingInfoData guildBuildingInfoData = Datas.GuildBuildingInfo.Find(GameDefine.KIND_BUILD_GUILD_FENCE, _level);
 
         if (guildBuildingInfoData != null)
         {
