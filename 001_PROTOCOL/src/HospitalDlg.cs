@@ -462,7 +462,7 @@ public class HospitalDlg : UIForm
                 tempUnit.SetUnitHospital(unitKind, wholeCureCount, iCure);
                 cureHospitalUnitList.Add(tempUnit);
 
-                long CalcTempTime = BuffCalculator.GetTimeWithSpeedBuff(NrTSingleton<User>.Instance.GetBuffStatManager(), (int)GameLogic.eBuffWeapon.MEDICAL_TIME_REDUCE, infoData.CureTime);
+                long CalcTempTime = BuffCalculator.GetTimeWithSpeedBuff(NrTSingleton<User>.Instance.GetBuffStatManager(), (int)GameDefine.eBUFF_STAT_KIND.SPEED_ARMY_REPAIR, infoData.CureTime);
                 CalcBattery += (CalcTempTime * wholeCureCount);
             }
         }
@@ -588,7 +588,7 @@ public class HospitalDlg : UIForm
         else
             SetGray_ImmeCare(false);
 
-        string speedBuffText = PublicUIMethod.GetSpeedBuffString((int)GameLogic.eBuffWeapon.MEDICAL_TIME_REDUCE, default(GameLogic.BuffEx.BuffCondition));
+        string speedBuffText = PublicUIMethod.GetSpeedBuffString((int)GameDefine.eBUFF_STAT_KIND.SPEED_ARMY_REPAIR, default(GameLogic.BuffEx.BuffCondition));
         GetControl<UILabel>(Components.Label_GoldNum).text = string.Format("{0}", costGold);
         // The time shown is the raw CureTime total. The speed buff appears only as appended text.
         SetText(Components.Label_Time, string.Format("{0}{1}", TimeSpan.FromSeconds(m_requiredResource.TimeSec), speedBuffText));

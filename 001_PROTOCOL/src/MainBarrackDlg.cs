@@ -1235,7 +1235,7 @@ public class MainBarrackDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
             return;
         }
 
-		HangarManager.SetMode(hangarMode.viewMode);
+		HangarManager.SetMode((int)HangarManager.Mode.Mode1);
 		// Loaded additively so the current scene stays. The close handler unloads it again.
 		UnityEngine.SceneManagement.SceneManager.LoadScene("HangarTestArmy", UnityEngine.SceneManagement.LoadSceneMode.Additive);
 		MonoBehaviourInvoke.Invoke(this, () =>
