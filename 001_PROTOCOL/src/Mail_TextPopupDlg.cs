@@ -869,7 +869,7 @@ public class Mail_TextPopupDlg : UIForm
 			FlatBuffers.VectorOffset param_offset =
 				PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ.CreateParamVector(builder, TKString.StringBytes(shareMailBuilder.ToString()));
 
-			return PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(builder, (byte)CsChat.MESSAGE_KIND.SHARE,
+			return PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(builder, (byte)DEFINE.GameDefine.eCHAT_TYPE.MAIL_SHARE,
 				message_offset, param_offset);
 		};
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_CHAT_GUILD_SEND_REQ,

@@ -1187,8 +1187,8 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 				// Build time is shown after speed buffs, followed by the buff text.
 				long iNeedTime = gridItemUnit.Info.makeTime;
 				// 스피드 버프 시간 계산.
-				long iCalcedTime = BuffCalculator.GetTimeWithSpeedBuff(NrTSingleton<User>.Instance.GetBuffStatManager(), (short)BuffStat.eBuffStatFlag.ProcStatFlag_USER_Shipyard_MakingShip, iNeedTime);
-				string postifix = PublicUIMethod.GetSpeedBuffString((short)BuffStat.eBuffStatFlag.ProcStatFlag_USER_Shipyard_MakingShip, new GameLogic.BuffEx.BuffCondition());
+				long iCalcedTime = BuffCalculator.GetTimeWithSpeedBuff(NrTSingleton<User>.Instance.GetBuffStatManager(), (int)GameDefine.eBUFF_STAT_KIND.SPEED_SHIP_BUILDING, iNeedTime);
+				string postifix = PublicUIMethod.GetSpeedBuffString((int)GameDefine.eBUFF_STAT_KIND.SPEED_SHIP_BUILDING, new GameLogic.BuffEx.BuffCondition());
 				this.SetText(Components.Label_BuiltTime, PublicMethod.TimeToString(iCalcedTime) + postifix);
 			}
 			else
@@ -1276,7 +1276,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 		);
 		// Applies production buffs to reqRes in place through ref. Everything shown and stored
 		// below uses the reduced amounts.
-		byte reductionRate = NrTSingleton<BuffAssistant>.Instance.CalcToProduceShip(ref reqRes);
+		NrTSingleton<BuffAssistant>.Instance.CalcToProduceShip(ref reqRes);
 
 		// Order is food, iron, oil, silver, build time in seconds. UpdateButtons reads these by
 		// index to price the gold build.
@@ -1522,7 +1522,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 			this._selectedGridItemUnit.Info.silverCost,
 			0D
 		);
-		byte reductionRate = NrTSingleton<BuffAssistant>.Instance.CalcToProduceShip(ref reqRes);
+		NrTSingleton<BuffAssistant>.Instance.CalcToProduceShip(ref reqRes);
 
 		// Any single resource short after buffs blocks the build.
 		if (reqRes.Food > food || reqRes.Iron > iron || reqRes.Oil > oil || reqRes.Silver > silver)
