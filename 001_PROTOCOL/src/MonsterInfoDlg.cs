@@ -175,7 +175,7 @@ public class MonsterInfoDlg : UIForm
         {
             // The attack button effect goes back to the field effect pool when the dialog finishes
             // closing.
-            FXManager.Instance.ReleaseInstance((Recycler.KIND_OBJ)(int)Recycler.KIND_FIELD.OBJ_FIELD_BUTTONEFFECT, _attackButtonEffect);
+            FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_2317, _attackButtonEffect);
         }
 		PublicUIMethod.MainUI( true, true, PublicUIMethod.MAIN_UI_STATE.FREE );
 	}
@@ -426,8 +426,8 @@ public class MonsterInfoDlg : UIForm
 			if( (fieldWorkInfo.userID == NrTSingleton<User>.Instance.UID)
 			  &&  (fieldWorkInfo.commandType == (int)eWORK_TYPE.WORK_MONSTER_ATTACK) )
 			{
-				if( (fieldWorkInfo.moveType == (int)FieldObject.eMoveType.MONSTER_MANUAL_BATTLE)
-				  	|| (fieldWorkInfo.moveType == (int)FieldObject.eMoveType.MONSTER_EVENT_MANUAL_BATTLE) )
+				if( (fieldWorkInfo.moveType == (int)GameDefine.eFIELD_MOVE_GOTO.GOTO_BATTLE)
+				  	|| (fieldWorkInfo.moveType == (int)GameDefine.eFIELD_MOVE_GOTO.GOTO_MANUAL_BATTLE) )
 				{
 					return true;
 				}
