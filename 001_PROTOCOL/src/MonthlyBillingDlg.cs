@@ -87,7 +87,7 @@ public class MonthlyBillingDlg : UIForm
 
         // When billing content is off, the form closes before base.Open. UpdateData then never
         // runs.
-        if (!GameFramework.Instance.IsContentStateOn(ContentType.Config._CONTENT_TYPE.BILLING))
+        if (!GameFramework.Instance.IsContentStateOn((int)DEFINE.GameDefine.eCONTENTS_STATUS.SUBSCRIBE_SYSTEM_SET))
         {
             Close();
             return;
@@ -251,7 +251,7 @@ public class MonthlyBillingDlg : UIForm
     private void OnClick_Button_Purchase()
     {
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
-        if (!GameFramework.Instance.IsContentStateOn(ContentType.Config._CONTENT_TYPE.BILLING))
+        if (!GameFramework.Instance.IsContentStateOn((int)DEFINE.GameDefine.eCONTENTS_STATUS.SUBSCRIBE_SYSTEM_SET))
         {
             Close();
             return;
