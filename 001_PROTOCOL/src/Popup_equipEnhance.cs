@@ -467,7 +467,7 @@ public class Popup_equipEnhance : UIControl
             ItemHelpGuideDlg dlg = UIFormManager.Instance.GetUIForm<ItemHelpGuideDlg>("ItemHelpGuideDlg", "UI Root");
             if(dlg != null)
             {
-                dlg.SetInfo((int)NrReadOnlyConfig.InfoNpcDataID.ItemInformation);
+                dlg.SetInfo(Datas.GuideInfo.FindKindByItemKind(reforgedata.ItemKind));
                 dlg.Open();
             }
         }

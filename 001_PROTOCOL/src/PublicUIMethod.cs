@@ -926,7 +926,10 @@ public static class PublicUIMethod
 
     public static Recycler.KIND_OBJ GetEquipmentGradeEffect(int grade)
     {
-        return Datas.TierColorInfo.GetEffect(grade);
+        // The tier names its effect by the KIND_OBJ member's name; an empty name is no effect.
+        Recycler.KIND_OBJ effectKind;
+        System.Enum.TryParse(Datas.TierColorInfo.GetEffect(grade), out effectKind);
+        return effectKind;
     }
 
     /// <summary>
