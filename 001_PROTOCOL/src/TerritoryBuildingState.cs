@@ -252,17 +252,12 @@ public class TerritoryBuildingState : CoState
 	/// </summary>
 	public void UpdateVisibleSleepBuildingEffect()
 	{
-		// The effect shows only for the five resource kinds, in the normal state, while the
+		// The effect shows only for the resource kinds, in the normal state, while the
 		// building is unlocked, and after the configured quest is completed or rewarded.
 		bool visibleSleep = false;
 
 		bool isInIt = false;
-		if ( BuildKind == (int)Building.KIND.RESOURCE_WORKSHOP || 
-			BuildKind == (int)Building.KIND.RESOURCE_TOWER || 
-			BuildKind == (int)Building.KIND.RESOURCE_TOWER_2 ||
-			BuildKind == (int)Building.KIND.RESOURCE_STUDY ||
-			BuildKind == (int)Building.KIND.RESOURCE_WORKSHOP_2
-			)
+		if ( TerritoryBuildingController.IsResourceBuilding( BuildKind ) )
 		{
 			isInIt = true;
 		}

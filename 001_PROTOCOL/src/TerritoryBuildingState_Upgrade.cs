@@ -55,7 +55,7 @@ public class TerritoryBuildingState_Upgrade : TerritoryBuildingState
 		// 버전업
 		switch(_buildingController.BuildingData.kind)
 		{
-		case (int)Building.KIND.HOSPITAL:			// 병원을 수도로부터 이동(병원에서 의료진정보가 사라짐)
+		case DEFINE.GameDefine.KIND_BUILD_HOSPITAL:			// 병원을 수도로부터 이동(병원에서 의료진정보가 사라짐)
 			{
 				int unitcount = NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
 			}
@@ -64,7 +64,7 @@ public class TerritoryBuildingState_Upgrade : TerritoryBuildingState
 
 		_buildingController.UpdateLevel();
 		_buildingController.UpdateLevelFlag();
-		if(_buildingController.BuildingData.kind == (int)Building.KIND.COMMAND)
+		if(_buildingController.BuildingData.kind == DEFINE.GameDefine.KIND_BUILD_CASTLE)
 		{
 			TerritoryController.Instance.UpdateFroestState();
 			
@@ -86,7 +86,7 @@ public class TerritoryBuildingState_Upgrade : TerritoryBuildingState
 
             OnCastleLevelup((int)_buildingStateInfo._WORK_INFO.Value[0]);
         }
-		else if(_buildingController.BuildingData.kind == (int)Building.KIND.TOWNHALL)
+		else if(_buildingController.BuildingData.kind == DEFINE.GameDefine.KIND_BUILD_WATCHTOWER)
 		{//시계탑다이얼로그는 헤드업스택에 올라간후 닫혀야하기때문에 업그레이드가 완료되면 스택에서제거,팝업이
 			_buildingController.ShowHeadupDlg(false);
 		}
