@@ -972,7 +972,7 @@ public class StoreApackageDlg_2 : UIForm
                 // the shown discount price in its own currency.
                 bool success_change_price = false;
 
-                if (shopPackage.PriceType != (int)ProtocolEnum.PriceType.USD)
+                if (shopPackage.PriceType != 0)
                 {
                     price = PublicUIMethod.GetPriceUSD(shopPackage.PriceType, out success_change_price);
                     priceUnit = "USD";

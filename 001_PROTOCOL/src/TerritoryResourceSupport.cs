@@ -136,7 +136,7 @@ public class TerritoryResourceSupport : MonoBehaviour
 	[ContextMenu("Test Ship")]
 	private void TestShip()
 	{
-		ResourceSupportManager.Instance.AddRessptShip(new ResourceSupportManager.TradeInfo(TestIndex++, 1, string.Empty, 1, 1000L, 10000L, NrTSingleton<User>.Instance.UID, PublicMethod.GetDueDay(0L) - 5000, PublicMethod.GetDueDay(0L), isUpdate: true));
+		ResourceSupportManager.Instance.AddRessptShip(new ResourceSupportManager.TradeInfo(TestIndex++, 1, string.Empty, 1, 1000L, 10000L, NrTSingleton<User>.Instance.UID, PublicMethod.GetDueDay(0L) - 5000, PublicMethod.GetDueDay(0L), isRecvToday: true));
 	}
 
 	public bool AddRessptShip(ResourceSupportManager.TradeInfo info)
@@ -168,7 +168,7 @@ public class TerritoryResourceSupport : MonoBehaviour
 			TerritoryResourceSupportShip ship = shipObject.GetComponent<TerritoryResourceSupportShip>();
 			if (ship != null)
 			{
-				ship.SetItem(emptyPlate, info, isRest: false);
+				ship.SetItem(emptyPlate, info, animationForce: false);
 				// The plate is linked only when the pooled object carries the ship component.
 				emptyPlate.SetRessptShip(ship);
 			}
