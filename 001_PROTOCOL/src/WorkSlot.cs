@@ -94,7 +94,7 @@ public class WorkSlot
 	/// </summary>
 	public void SetHireTimeAndNeedGold( long requireTime )
 	{
-		HireTime = BuffCalculator.GetTimeWithSpeedBuff( User.Instance.GetBuffStatManager(), (int)BuffFieldID.BUILD_LABOR_TIME, requireTime );
+		HireTime = BuffCalculator.GetTimeWithSpeedBuff( User.Instance.GetBuffStatManager(), (int)DEFINE.GameDefine.eBUFF_STAT_KIND.SPEED_BUILD, requireTime );
 
 		int day = 24 * 60 * 60;
 		NeedHireTime = ( RemainTime() < HireTime ) ? day : 0;

@@ -323,7 +323,7 @@ public class WorkshopDlg : UIForm
 
 		// With no workshop row for the building level, this returns without touching lNeedSilver,
 		// so the previous value stays.
-		BuildingInfoData buildData = BuildingInfo.Find((short)BuildingInfo.BUILDING_KIND.WORKSHOP, 
+		BuildingInfoData buildData = BuildingInfo.Find((short)DEFINE.GameDefine.KIND_BUILD_WORKSHOP, 
 			TerritoryBuildingController.CurBuildingController.BuildingData.Level);
 		if (buildData == null)
 			return;
