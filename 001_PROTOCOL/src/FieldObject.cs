@@ -975,7 +975,7 @@ public class FieldObject : MonoBehaviour
 		{
 			// The look-up always goes through the World field. Example: start 1000, complete 1600
 			// gives a 600 s total.
-			Buff buff = NrTSingleton<GuildManager>.Instance.GetGuild().GetBuff(GameDefine.RADAR_SKILL_ACTIVE_KIND);
+			Buff buff = NrTSingleton<GuildManager>.Instance.GetGuild().GetBuff((int)PROTOCOL.GuildRadarSkillKind.BETRAYAL);
 			if (buff != null)
 			{
 				FieldObject radarEtcObj = FieldMapManager.Get(GameLogic.Field.FieldType.World).fManager.GetFieldObject(foBuild.x, foBuild.y);
