@@ -222,7 +222,7 @@ public partial class ShipyardDetailDlg : UIForm
                 SetText(Components.Label_Ship_Type_Having, PublicUIMethod.GetShipTypeString_Common(m_ShipInfoData.UnitClass).ToString());
                 SetTooltip(Components.Label_Ship_Type_Having, PublicUIMethod.GetHelpString_ShipTitle(m_ShipInfoData.UnitClass).ToString(), PublicUIMethod.GetHelpString_ShipDesc(m_ShipInfoData.UnitClass).ToString(), Datas.eHelpPivot.Up);
 
-                double damageVal = shipUpgratePassiveData.Kind.GetDamage();
+                double damageVal = Datas.BuffInfo.Find(shipUpgratePassiveData.BuffUid).MakeQuantity(shipUpgratePassiveData.BuffLevel);
                 // DescShort is formatted with the damage value, then placed with the passive name
                 // into the shared passive help text.
                 SetTooltip(Components.Label_Ship_Passive, string.Format(shipUpgratePassiveData.Name), string.Format(NTextManager.Instance.GetText("UI_HELP_SHIP_SKILL_PASSIVE_DESC"), NTextManager.Instance.GetText(shipUpgratePassiveData.Name), string.Format(NTextManager.Instance.GetText(shipUpgratePassiveData.DescShort), damageVal)), Datas.eHelpPivot.Down, false);
