@@ -533,7 +533,7 @@ public class FieldObject : MonoBehaviour
 				{
 					// A level-1 monster expiring during the build-castle tutorial aborts the
 					// tutorial with an alert.
-					if (tutorialGuide.Kind == (int)WhiteBoard.READ_WRITE_KEY.BUILD_CASTLE)
+					if (tutorialGuide.Kind == (int)GameDefine.eTUTORIAL_TYPE.KILL_MONSTER)
 					{
 						PopUpAlarmDlg alarmDlg = null;
 
