@@ -23,7 +23,7 @@ public sealed class TreasureCollectionInfoData : Table {
   public int SkillExpLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
   public long GetSkillExp(int j) { int o = __offset(10); return o != 0 ? bb.GetLong(__vector(o) + j * 8) : (long)0; }
   public ArraySegment<byte>? GetSkillExpBytes() { return __vector_as_arraysegment(10); }
-  public int IllustAtlas { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string IllustAtlas { get { int o = __offset(12); return o != 0 ? __string(o + bb_pos) : null; } }
   public string IllustName { get { int o = __offset(14); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetIllustNameBytes() { return __vector_as_arraysegment(14); }
   public int Sequence { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -43,7 +43,7 @@ public sealed class TreasureCollectionInfoData : Table {
   public int SkillKind { get { int o = __offset(34); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public string SkillName { get { int o = __offset(36); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetSkillNameBytes() { return __vector_as_arraysegment(36); }
-  public int UsbIcon { get { int o = __offset(38); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public string UsbIcon { get { int o = __offset(38); return o != 0 ? __string(o + bb_pos) : null; } }
   public string SkillComment { get { int o = __offset(40); return o != 0 ? __string(o + bb_pos) : null; } }
   public ArraySegment<byte>? GetSkillCommentBytes() { return __vector_as_arraysegment(40); }
 
@@ -52,7 +52,7 @@ public sealed class TreasureCollectionInfoData : Table {
       VectorOffset positionOffset = default(VectorOffset),
       VectorOffset skillCountOffset = default(VectorOffset),
       VectorOffset skillExpOffset = default(VectorOffset),
-      int illustAtlas = 0,
+      StringOffset illustAtlasOffset = default(StringOffset),
       StringOffset illustNameOffset = default(StringOffset),
       int sequence = 0,
       StringOffset setCommentOffset = default(StringOffset),
@@ -65,13 +65,13 @@ public sealed class TreasureCollectionInfoData : Table {
       StringOffset skillIconOffset = default(StringOffset),
       int skillKind = 0,
       StringOffset skillNameOffset = default(StringOffset),
-      int usbIcon = 0,
+      StringOffset usbIconOffset = default(StringOffset),
       StringOffset skillCommentOffset = default(StringOffset)) {
     builder.StartObject(19);
     TreasureCollectionInfoData.AddSkillDuration(builder, skillDuration);
     TreasureCollectionInfoData.AddSkillCooltime(builder, skillCooltime);
     TreasureCollectionInfoData.AddSkillComment(builder, skillCommentOffset);
-    TreasureCollectionInfoData.AddUsbIcon(builder, usbIcon);
+    TreasureCollectionInfoData.AddUsbIcon(builder, usbIconOffset);
     TreasureCollectionInfoData.AddSkillName(builder, skillNameOffset);
     TreasureCollectionInfoData.AddSkillKind(builder, skillKind);
     TreasureCollectionInfoData.AddSkillIcon(builder, skillIconOffset);
@@ -82,7 +82,7 @@ public sealed class TreasureCollectionInfoData : Table {
     TreasureCollectionInfoData.AddSetComment(builder, setCommentOffset);
     TreasureCollectionInfoData.AddSequence(builder, sequence);
     TreasureCollectionInfoData.AddIllustName(builder, illustNameOffset);
-    TreasureCollectionInfoData.AddIllustAtlas(builder, illustAtlas);
+    TreasureCollectionInfoData.AddIllustAtlas(builder, illustAtlasOffset);
     TreasureCollectionInfoData.AddSkillExp(builder, skillExpOffset);
     TreasureCollectionInfoData.AddSkillCount(builder, skillCountOffset);
     TreasureCollectionInfoData.AddPosition(builder, positionOffset);
@@ -95,7 +95,7 @@ public sealed class TreasureCollectionInfoData : Table {
   public static void AddPosition(FlatBufferBuilder builder, VectorOffset positionOffset) { builder.AddOffset(1, positionOffset.Value, 0); }
   public static void AddSkillCount(FlatBufferBuilder builder, VectorOffset skillCountOffset) { builder.AddOffset(2, skillCountOffset.Value, 0); }
   public static void AddSkillExp(FlatBufferBuilder builder, VectorOffset skillExpOffset) { builder.AddOffset(3, skillExpOffset.Value, 0); }
-  public static void AddIllustAtlas(FlatBufferBuilder builder, int illustAtlas) { builder.AddInt(4, illustAtlas, 0); }
+  public static void AddIllustAtlas(FlatBufferBuilder builder, StringOffset illustAtlasOffset) { builder.AddOffset(4, illustAtlasOffset.Value, 0); }
   public static void AddIllustName(FlatBufferBuilder builder, StringOffset illustNameOffset) { builder.AddOffset(5, illustNameOffset.Value, 0); }
   public static void AddSequence(FlatBufferBuilder builder, int sequence) { builder.AddInt(6, sequence, 0); }
   public static void AddSetComment(FlatBufferBuilder builder, StringOffset setCommentOffset) { builder.AddOffset(7, setCommentOffset.Value, 0); }
@@ -108,7 +108,7 @@ public sealed class TreasureCollectionInfoData : Table {
   public static void AddSkillIcon(FlatBufferBuilder builder, StringOffset skillIconOffset) { builder.AddOffset(14, skillIconOffset.Value, 0); }
   public static void AddSkillKind(FlatBufferBuilder builder, int skillKind) { builder.AddInt(15, skillKind, 0); }
   public static void AddSkillName(FlatBufferBuilder builder, StringOffset skillNameOffset) { builder.AddOffset(16, skillNameOffset.Value, 0); }
-  public static void AddUsbIcon(FlatBufferBuilder builder, int usbIcon) { builder.AddInt(17, usbIcon, 0); }
+  public static void AddUsbIcon(FlatBufferBuilder builder, StringOffset usbIconOffset) { builder.AddOffset(17, usbIconOffset.Value, 0); }
   public static void AddSkillComment(FlatBufferBuilder builder, StringOffset skillCommentOffset) { builder.AddOffset(18, skillCommentOffset.Value, 0); }
   public static VectorOffset CreateBuffUidVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartBuffUidVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
