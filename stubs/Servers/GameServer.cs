@@ -31,8 +31,9 @@ namespace Servers
         /// <summary>
         /// Requests of the loading sequence whose answer holds nothing for a new player: the answer
         /// is the empty table of the matching _ACK, that is result 0 and empty lists. The handlers
-        /// of the login's answers send the first group, the territory's loading the second; the
-        /// keep-alive runs from then on.
+        /// of the login's answers send the first group (the object list's handler ends with the
+        /// mail count and the scene position), the territory's loading the second (a player with
+        /// no carrier gets the carrier to build); the keep-alive runs from then on.
         /// </summary>
         static readonly HashSet<ePACKET_ID> s_emptyAnswers = new HashSet<ePACKET_ID>
         {
@@ -41,11 +42,14 @@ namespace Servers
             ePACKET_ID.GS_TRADECITY_GET_REQ,
             ePACKET_ID.GS_USER_CUSTOMIZED_SHOP_TIME_GET_REQ,
             ePACKET_ID.GS_RANKING_MYRANK_GET_REQ,
+            ePACKET_ID.GS_MAIL_NEW_COUNT_GET_REQ,
+            ePACKET_ID.GS_SCENE_POSITION_REQ,
 
             ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_REQ,
             ePACKET_ID.GS_WORK_USER_COMPLETE_GET_REQ,
             ePACKET_ID.GS_UNIT_BUNKER_LIST_REQ,
             ePACKET_ID.GS_SQUADRON_GET_REQ,
+            ePACKET_ID.GS_CARRIER_GET_REQ,
 
             ePACKET_ID.GS_KEEP_ALIVE_REQ,
         };
@@ -110,6 +114,8 @@ namespace Servers
             // One encrypter a connection, as the client has one a connection: its key is the
             // client's, and the encoding undoes itself.
             MELLARO.Encrypter encrypter = new MELLARO.Encrypter();
+            // The player this connection logged in as; null until a login is accepted.
+            GameUser user = null;
             byte[] headerBuffer = new byte[PacketHeader.HEADER_SIZE];
             try
             {
@@ -129,7 +135,7 @@ namespace Servers
                         encrypter.Encode(ref packet, PacketHeader.HEADER_SIZE, header.Size);
                         try
                         {
-                            Dispatch(socket, (ePACKET_ID)header.PacketId, new ByteBuffer(packet, PacketHeader.HEADER_SIZE));
+                            Dispatch(socket, ref user, (ePACKET_ID)header.PacketId, new ByteBuffer(packet, PacketHeader.HEADER_SIZE));
                         }
                         catch (Exception e) when (!(e is SocketException || e is ObjectDisposedException))
                         {
@@ -144,11 +150,26 @@ namespace Servers
             }
         }
 
-        void Dispatch(Socket socket, ePACKET_ID id, ByteBuffer body)
+        void Dispatch(Socket socket, ref GameUser user, ePACKET_ID id, ByteBuffer body)
         {
             if (id == ePACKET_ID.GS_LOGIN_REQ)
             {
-                OnLogin(socket, GS_LOGIN_REQ.GetRootAsGS_LOGIN_REQ(body));
+                user = OnLogin(socket, GS_LOGIN_REQ.GetRootAsGS_LOGIN_REQ(body));
+                return;
+            }
+
+            if (user == null)
+            {
+                Console.WriteLine("[game] {0} before a login: not answered", id);
+                return;
+            }
+
+            if (id == ePACKET_ID.GS_SHIP_GET_REQ)
+            {
+                // The territory's loading asks for the ships again, after the login's notice.
+                FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+                fbb.Finish(ShipData(fbb, user).Value);
+                Send(socket, ePACKET_ID.GS_SHIP_GET_ACK, fbb);
                 return;
             }
 
@@ -162,7 +183,10 @@ namespace Servers
             Console.WriteLine("[game] no answer here for {0}", id);
         }
 
-        void OnLogin(Socket socket, GS_LOGIN_REQ req)
+        /// <summary>
+        /// Answers the login; returns the player logged in, or null when it is refused.
+        /// </summary>
+        GameUser OnLogin(Socket socket, GS_LOGIN_REQ req)
         {
             string accountID = TKString.BytesString(req.GetIDBytes());
             string token = TKString.BytesString(req.GetAccessTokenBytes());
@@ -171,7 +195,7 @@ namespace Servers
                 FlatBufferBuilder refused = new FlatBufferBuilder(64);
                 refused.Finish(GS_LOGIN_ACK.CreateGS_LOGIN_ACK(refused, LOGIN_REFUSED).Value);
                 Send(socket, ePACKET_ID.GS_LOGIN_ACK, refused);
-                return;
+                return null;
             }
 
             GameUser user = users.GetOrAdd(accountID, id => new GameUser(Interlocked.Increment(ref lastUid), id));
@@ -182,6 +206,7 @@ namespace Servers
             Send(socket, ePACKET_ID.GS_TERRITORYINFO_NFY, TerritoryInfo(user));
             Send(socket, ePACKET_ID.GS_SHIP_GET_NFY, ShipList(user));
             Send(socket, ePACKET_ID.GS_USERITEM_NFY, ItemList(user));
+            return user;
         }
 
         static long Now()
@@ -267,6 +292,16 @@ namespace Servers
         static FlatBufferBuilder ShipList(GameUser user)
         {
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_SHIP_GET_ACK> data = ShipData(fbb, user);
+            fbb.Finish(GS_SHIP_GET_NFY.CreateGS_SHIP_GET_NFY(fbb, data).Value);
+            return fbb;
+        }
+
+        /// <summary>
+        /// The player's ships, as the notice and the answer to the ship request carry them.
+        /// </summary>
+        static Offset<GS_SHIP_GET_ACK> ShipData(FlatBufferBuilder fbb, GameUser user)
+        {
             Offset<SHIP>[] ships = new Offset<SHIP>[user.Ships.Count];
             for (int i = 0; i < ships.Length; ++i)
             {
@@ -274,9 +309,7 @@ namespace Servers
                 ships[i] = SHIP.CreateSHIP(fbb, s.ShipID, s.Kind, s.Durability, ShipPositionIndex: s.PositionIndex);
             }
             VectorOffset shipVector = GS_SHIP_GET_ACK.CreateShipDataInfoVector(fbb, ships);
-            Offset<GS_SHIP_GET_ACK> data = GS_SHIP_GET_ACK.CreateGS_SHIP_GET_ACK(fbb, ShipDataInfoOffset: shipVector);
-            fbb.Finish(GS_SHIP_GET_NFY.CreateGS_SHIP_GET_NFY(fbb, data).Value);
-            return fbb;
+            return GS_SHIP_GET_ACK.CreateGS_SHIP_GET_ACK(fbb, ShipDataInfoOffset: shipVector);
         }
 
         static FlatBufferBuilder ItemList(GameUser user)

@@ -1,8 +1,8 @@
 // Stand-in for the web server (WAS): HTTP on 127.0.0.1. A request is a JSON body posted to the
 // address named after its request class (LoginAuthRequest to .../LoginAuth), read and answered
 // through the game's own request and response classes and MiniJsonHelper. It answers the requests
-// the start makes: the sign-in, which names the game server, and the shop and package lists, which
-// hold nothing for a new player. Billing answers unpaid.
+// the start makes: the sign-in, which names the game server, the version check, and the shop and
+// package lists, which hold nothing for a new player. Billing answers unpaid.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -34,6 +34,7 @@ namespace Servers
             apis = new Dictionary<string, Func<string, Response>>(StringComparer.OrdinalIgnoreCase)
             {
                 { "LoginAuth", LoginAuth },
+                { "VersionCheck", VersionCheck },
                 { "PushTokenUpdate", body => Success(new Response()) },
                 { "ShopInAppInfo", body => Success(new ShopInAppInfoResponse { PackageInfo = new List<ShopInAppInfo>(), GoldInfo = new List<ShopInAppInfo>(), PopupInfo = new List<ShopInAppInfo>(), PeriodPackageInfo = new List<ShopInAppInfo>() }) },
                 { "ShopPopupInfo", body => Success(new ShopPopupInfoResponse { Info1 = new List<ServerShopPopupInfo>(), Info2 = new List<ServerPackageInfo>(), Info3 = new List<ShopPopupAppearInfo>() }) },
@@ -133,6 +134,19 @@ namespace Servers
             response.GameServerIP = IPAddress.Loopback.ToString();
             response.GameServerPort = (short)GamePort;
             return response;
+        }
+
+        /// <summary>
+        /// The versions this server expects: the client's own major version, and no bundle newer
+        /// than the ones the client was built with (bundle version 0).
+        /// </summary>
+        static Response VersionCheck(string body)
+        {
+            VersionCheckRequest request = MiniJsonHelper.Deserialize<VersionCheckRequest>(body);
+            int major;
+            if (request == null || !int.TryParse(request.ClientVersion, out major))
+                return new VersionCheckResponse();
+            return Success(new VersionCheckResponse { MajorVersion = major, BundleVersion = 0 });
         }
 
         static Response Success(Response response)
