@@ -31,8 +31,8 @@ namespace Servers
         /// <summary>
         /// Requests of the loading sequence whose answer holds nothing for a new player: the answer
         /// is the empty table of the matching _ACK, that is result 0 and empty lists. The handlers
-        /// of the login's answers send the first group (the object list's handler ends with the
-        /// mail count and the scene position), the territory's loading the second (a player with
+        /// of the login's answers send the first group (the object list's handler starts the event
+        /// lists and ends with the mail count and the scene position), the territory's loading the second (a player with
         /// no carrier gets the carrier to build); the keep-alive runs from then on.
         /// </summary>
         static readonly HashSet<ePACKET_ID> s_emptyAnswers = new HashSet<ePACKET_ID>
@@ -44,6 +44,8 @@ namespace Servers
             ePACKET_ID.GS_RANKING_MYRANK_GET_REQ,
             ePACKET_ID.GS_MAIL_NEW_COUNT_GET_REQ,
             ePACKET_ID.GS_SCENE_POSITION_REQ,
+            ePACKET_ID.GS_EVENT_RUNNING_LIST_GET_REQ,
+            ePACKET_ID.GS_SEASON_EVENT_LIST_REQ,
 
             ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_REQ,
             ePACKET_ID.GS_WORK_USER_COMPLETE_GET_REQ,

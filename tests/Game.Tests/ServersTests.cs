@@ -53,15 +53,28 @@ namespace Game.Tests
             }
         }
 
+        private static TResponse Post<TResponse>(Servers.StandIns servers, string api, Request request) where TResponse : Response
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                string url = string.Format("http://127.0.0.1:{0}/one/game/{1}", servers.Web.Port, api);
+                HttpResponseMessage answer = client.PostAsync(url, new StringContent(MiniJsonHelper.Serialize(request), Encoding.UTF8, "application/json")).Result;
+                return MiniJsonHelper.Deserialize<TResponse>(answer.Content.ReadAsStringAsync().Result);
+            }
+        }
+
         private static LoginAuthResponse SignIn(Servers.StandIns servers, string token)
         {
             LoginAuthRequest request = new LoginAuthRequest { AccessToken = token, RefreshToken = token, Udid = DEVICE, DeviceID = DEVICE };
-            using (HttpClient client = new HttpClient())
-            {
-                string url = string.Format("http://127.0.0.1:{0}/one/game/LoginAuth", servers.Web.Port);
-                HttpResponseMessage answer = client.PostAsync(url, new StringContent(MiniJsonHelper.Serialize(request), Encoding.UTF8, "application/json")).Result;
-                return MiniJsonHelper.Deserialize<LoginAuthResponse>(answer.Content.ReadAsStringAsync().Result);
-            }
+            return Post<LoginAuthResponse>(servers, "LoginAuth", request);
+        }
+
+        private static void SendShipRequest(GameConnection connection)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+            fbb.Finish(GS_SHIP_GET_REQ.CreateGS_SHIP_GET_REQ(fbb, 0).Value);
+            byte[] body = fbb.SizedByteArray();
+            Assert.True(connection.SendPacket((int)ePACKET_ID.GS_SHIP_GET_REQ, body, 0, body.Length, (int)ePACKET_ID.GS_SHIP_GET_REQ, (int)ePACKET_ID.GS_SHIP_GET_ACK));
         }
 
         private static void SendLogin(GameConnection connection, string id, string token)
@@ -123,6 +136,53 @@ namespace Game.Tests
                 {
                     connection.Close();
                 }
+            }
+        }
+
+        [Fact]
+        public void TheShipRequestIsAnsweredOnlyOnceLoggedIn()
+        {
+            using (Servers.StandIns servers = new Servers.StandIns(0, 0, 0))
+            {
+                LoginAuthResponse signIn = SignIn(servers, "token-2");
+                GameConnection connection = new GameConnection();
+                Assert.True(connection.ConnectGameServer(signIn.GameServerIP, signIn.GameServerPort));
+                try
+                {
+                    SendShipRequest(connection);
+                    SendLogin(connection, DEVICE, "token-2");
+                    connection.Next(ePACKET_ID.GS_LOGIN_ACK);
+                    connection.Next(ePACKET_ID.GS_ALL_OBJLIST_NFY);
+                    connection.Next(ePACKET_ID.GS_TERRITORYINFO_NFY);
+                    connection.Next(ePACKET_ID.GS_SHIP_GET_NFY);
+                    connection.Next(ePACKET_ID.GS_USERITEM_NFY);
+
+                    Servers.GameUser user = servers.Game.FindUser(DEVICE);
+                    user.Ships.Add(new Servers.GameUser.Ship { ShipID = 7, Kind = 1, Durability = 100, PositionIndex = 1 });
+                    SendShipRequest(connection);
+                    GS_SHIP_GET_ACK ships = GS_SHIP_GET_ACK.GetRootAsGS_SHIP_GET_ACK(connection.Next(ePACKET_ID.GS_SHIP_GET_ACK));
+                    Assert.Equal(1, ships.ShipDataInfoLength);
+                    Assert.Equal(7L, ships.GetShipDataInfo(0).ShipID);
+                }
+                finally
+                {
+                    connection.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void VersionCheckExpectsTheClientsOwnVersionAndRefusesAnUnreadableOne()
+        {
+            using (Servers.StandIns servers = new Servers.StandIns(0, 0, 0))
+            {
+                VersionCheckResponse same = Post<VersionCheckResponse>(servers, "VersionCheck", new VersionCheckRequest { AccountID = "1", ClientVersion = "12" });
+                Assert.Equal(ErrorCode.Success, same.ResultCode);
+                Assert.Equal(12, same.MajorVersion);
+                Assert.Equal(0, same.BundleVersion);
+
+                VersionCheckResponse unreadable = Post<VersionCheckResponse>(servers, "VersionCheck", new VersionCheckRequest { AccountID = "1", ClientVersion = "" });
+                Assert.NotEqual(ErrorCode.Success, unreadable.ResultCode);
             }
         }
 
