@@ -1040,26 +1040,26 @@ namespace DEFINE
             SeaFireFight,
             LandingFight,
             ManualBattle,
-            AFTER_BATTLE = 4,
+            AFTER_BATTLE = LandingFight,
             AirDirectFighting = AirFight,
-            BATTLE = 6,
-            BATTLEINFO = 7,
-            LANDING = 8,
+            BATTLE = SeaFireFight,
+            BATTLEINFO = AirFight,
+            LANDING = LandingFight,
             LandingFireFighting = LandingFight,
-            PHASE_1 = 10,
-            PHASE_2 = 11,
-            PHASE_3 = 12,
-            PHASE_4 = 13,
-            READY = 14,
-            REPLAY_FLEET_MONSTER = 15,
-            REPLAY_FLEET_OWNSHIP = 16,
-            REPLAY_FLIGHT_OWNSHIP = 17,
-            REPLAY_LAND_COMBAT = 18,
-            REPLAY_ROUND_1_PHASE_2_MANUAL = 19,
-            REPLAY_UNIT = 20,
+            PHASE_1 = AirFight,
+            PHASE_2 = SeaFireFight,
+            PHASE_3 = LandingFight,
+            PHASE_4 = ManualBattle,
+            READY = AirFight,
+            REPLAY_FLEET_MONSTER = ManualBattle,
+            REPLAY_FLEET_OWNSHIP = SeaFireFight,
+            REPLAY_FLIGHT_OWNSHIP = AirFight,
+            REPLAY_LAND_COMBAT = LandingFight,
+            REPLAY_ROUND_1_PHASE_2_MANUAL = SeaFireFight,
+            REPLAY_UNIT = LandingFight,
             SeaFireDirectFighting = SeaFireFight,
-            Step02_Radar = 22,
-            kSTEP_END = 23,
+            Step02_Radar = SeaFireFight,
+            kSTEP_END = SeaFireFight,
         }
 
         public enum eAIRCRAFT_CLASS_TYPE
@@ -3176,8 +3176,8 @@ namespace DEFINE
             ITEM_KIND_BUFF = ITEM_TYPE_BUFF,
             KEY = ITEM_TYPE_KEYITEM,
             TICKET = ITEM_TYPE_TICKET,
-            ACCEL = 17,
-            ACCELERATE = 18,
+            ACCEL = ITEM_TYPE_ACCELATOR,
+            ACCELERATE = ITEM_TYPE_ACCELATOR,
             ACTION_POWER = 19,
             BATTLE = 20,
             BOX = 21,
@@ -3199,7 +3199,7 @@ namespace DEFINE
             ITEM_KIND_EQUIPMENT_MATERIAL = 37,
             ITEM_KIND_VIP = 38,
             ITEM_ONLY_USE = 39,
-            ITEM_TYPE_ACCELERATE = 40,
+            ITEM_TYPE_ACCELERATE = ITEM_TYPE_ACCELATOR,
             ITEM_TYPE_PACKAGE = 41,
             LORD = 42,
             LORD_SP_ITEM = 43,
@@ -4060,8 +4060,8 @@ namespace DEFINE
             FIELD = SCENE_FIELD,
             TERRITORY = SCENE_TERRITORY,
             NORMAL = 5,
-            PLANET_FIELD = 6,
-            PVP = 7,
+            PLANET_FIELD = SCENE_FIELD,
+            PVP = SCENE_FIELD,
         }
 
         public enum eSHIPGROUP_TRADE_GET_UITYPE
@@ -4865,11 +4865,11 @@ namespace DEFINE
             POW_CAMP = 18,
             WAREHOUSE = REPOSITORIUM,
             ARMY_INGAME = 100,
-            MEAL_PLACE = 101,
+            MEAL_PLACE = KIND_BUILD_MEALPLACE,
             ALLOY_MINE = 102,
             ACORN_MINE = 103,
             BARRICADE = 104,
-            HOSPITAL = 105,
+            HOSPITAL = KIND_BUILD_HOSPITAL,
             NDNF = 106,
             TITAN_FORGE = 107,
             PLASMA_CANON = 108,
@@ -5040,7 +5040,7 @@ namespace DEFINE
             TERRITORY_BUNKER = 63,
             UNDER_BUNKER = TERRITORY_BUNKER,
             SHIP_FACTORY_3 = 100,
-            STARPORT = 101,
+            STARPORT = KIND_BUILD_AIRFACTORY,
             IB_RS = 102,
         }
 
@@ -5243,7 +5243,7 @@ namespace DEFINE
 
         public enum eTER_KIND
         {
-            BUNKER = 0,
+            BUNKER = KIND_BUILD_UNDERBUNKER,
         }
 
         public static class DisableMenu1
@@ -5291,7 +5291,7 @@ namespace DEFINE
         public enum eTERRITORY_POS_TYPE
         {
             TR_POS_NONE = 0,
-            TR_POS_AIRPORT_APRON = 1,
+            TR_POS_AIRPORT_APRON = KIND_BUILD_AIRPORT_APRON,
         }
 
         public enum eMAX_RECOMMEND
