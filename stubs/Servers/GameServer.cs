@@ -32,8 +32,9 @@ namespace Servers
         /// Requests of the loading sequence whose answer holds nothing for a new player: the answer
         /// is the empty table of the matching _ACK, that is result 0 and empty lists. The handlers
         /// of the login's answers send the first group (the object list's handler starts the event
-        /// lists and ends with the mail count and the scene position), the territory's loading the second (a player with
-        /// no carrier gets the carrier to build); the keep-alive runs from then on.
+        /// lists and ends with the mail count and the scene position), the territory's loading the
+        /// second (a player with no carrier gets the carrier to build); the keep-alive runs from
+        /// then on.
         /// </summary>
         static readonly HashSet<ePACKET_ID> s_emptyAnswers = new HashSet<ePACKET_ID>
         {
