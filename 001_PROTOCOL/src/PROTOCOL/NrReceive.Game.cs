@@ -85,9 +85,9 @@ namespace PROTOCOL {
                     // Only kinds below 1000 are passed to LogToast; the count is set for every
                     // kind.
                     if (ack.DeleteItemKind < 1000) {
-                        NrTSingleton<Inventory>.Instance.LogToast((eITEM_KIND)ack.DeleteItemKind, (int)ack.CurItemCnt, "GS_COMMAND_SHIP_UPGRADE_ACK");
+                        NrTSingleton<Inventory>.Instance.LogToast((int)ack.DeleteItemKind, (int)ack.CurItemCnt, "GS_COMMAND_SHIP_UPGRADE_ACK");
                     }
-                    NrTSingleton<Inventory>.Instance.SetItem((eITEM_KIND)ack.DeleteItemKind, (int)ack.CurItemCnt);
+                    NrTSingleton<Inventory>.Instance.SetItem((int)ack.DeleteItemKind, (int)ack.CurItemCnt);
                 }
 
                 NrTSingleton<Territory>.Instance.WorkStateShowUI();
@@ -228,9 +228,9 @@ namespace PROTOCOL {
 
                     if (ack.DeleteItemKind != (ushort)eITEM_KIND.EMPTY) {
                         if (ack.DeleteItemKind < 1000) {
-                            NrTSingleton<Inventory>.Instance.LogToast((eITEM_KIND)ack.DeleteItemKind, (int)ack.CurItemCnt, "GS_COMMAND_SQUADRON_TYPE_ACK");
+                            NrTSingleton<Inventory>.Instance.LogToast((int)ack.DeleteItemKind, (int)ack.CurItemCnt, "GS_COMMAND_SQUADRON_TYPE_ACK");
                         }
-                        NrTSingleton<Inventory>.Instance.SetItem((eITEM_KIND)ack.DeleteItemKind, (int)ack.CurItemCnt);
+                        NrTSingleton<Inventory>.Instance.SetItem((int)ack.DeleteItemKind, (int)ack.CurItemCnt);
                     }
 
                     NrTSingleton<Territory>.Instance.WorkStateShowUI();

@@ -129,7 +129,7 @@ namespace PROTOCOL
                Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo((int)packet.CarrierID);
                if (carrier != null)
                {
-                   carrier.SetCarrierStatus((eDEFENDFLEET_STATUS)packet.CarrierStatus);
+                   carrier.SetCarrierStatus((int)packet.CarrierStatus);
                    NrTSingleton<User>.Instance.AddCarrierInfo(carrier);
                }
 
@@ -208,7 +208,7 @@ namespace PROTOCOL
                 Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo((int)packet.CarrierID);
                 if (carrier != null)
                 {
-                    carrier.SetCarrierStatus((eDEFENDFLEET_STATUS)packet.CarrierStatus);
+                    carrier.SetCarrierStatus((int)packet.CarrierStatus);
                     NrTSingleton<User>.Instance.AddCarrierInfo(carrier);
                 }
 
@@ -332,7 +332,7 @@ namespace PROTOCOL
                 Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo((int)packet.CarrierID);
                 if (carrier != null)
                 {
-                    carrier.SetCarrierStatus((eDEFENDFLEET_STATUS)packet.CarrierStatus);
+                    carrier.SetCarrierStatus((int)packet.CarrierStatus);
                     NrTSingleton<User>.Instance.AddCarrierInfo(carrier);
                     // Forward deploying is marked only when the carrier is known locally.
                     NrTSingleton<Territory>.Instance.SetForwardDeploying(true);

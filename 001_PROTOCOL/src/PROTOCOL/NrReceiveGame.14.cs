@@ -27,7 +27,7 @@ namespace PROTOCOL
                     Guild guild = NrTSingleton<GuildManager>.Instance.GetGuild();
                     if (guild != null)
                     {
-                        guild.SetSkill((int) ack.Kind, (int) ack.Level, 3);
+                        guild.SetSkill((int) ack.Kind, (short) ack.Level, 3);
                         NrTSingleton<User>.Instance.RefreshShipStat();
                     }
                     // bActionType is 2 after research and 1 after a building change when it

@@ -37,7 +37,7 @@ namespace PROTOCOL
                 //연구
                 if (rev.CommandType == 21)
                 {
-                    g.SetSkill((int)rev.Kind, (int)rev.Level, (byte)rev.Status);
+                    g.SetSkill((int)rev.Kind, (short)rev.Level, (byte)rev.Status);
 
                     // Ship stats are recomputed right after SetSkill so they read the new skill
                     // level.
@@ -160,7 +160,7 @@ namespace PROTOCOL
                         fieldObj.titleTextKey = building.Name;
                     }
 
-                    fieldObj.level = (int)rev.Level;
+                    fieldObj.level = (short)rev.Level;
                     fieldObj.ndtKind = (int)rev.Kind;
                     // ndtKind keeps the raw kind from the packet. realKind is the value mapped
                     // through the guild recycle table.
@@ -462,7 +462,7 @@ namespace PROTOCOL
                 // The tutorial check waits until every work has been added.
                 if (NrTSingleton<Territory>.Instance.IsTradecityTroop())
                 {
-                    NrTSingleton<TutorialManager>.Instance.OnNewTutorial(TUTORIAL_TYPE.FLEET_TRADE);
+                    NrTSingleton<TutorialManager>.Instance.OnNewTutorial((int)TUTORIAL_TYPE.FLEET_TRADE);
                 }
             }
         }

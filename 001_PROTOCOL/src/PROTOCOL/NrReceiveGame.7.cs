@@ -253,7 +253,7 @@ namespace PROTOCOL
 				}
 
 				/////건물 로딩
-				TerritoryController.Instance.CreateBuilding( ack.TARGETIDX, (DEFINE.GameDefine.eBUILDING_KIND)ack.Kind, (int)ack.PosIndex );
+				TerritoryController.Instance.CreateBuilding( ack.TARGETIDX, (int)ack.Kind, (int)ack.PosIndex );
 				// BuildingDic is keyed by position index. The server's building idx is written
 				// only when an entry exists at that position.
 				if ( NrTSingleton<Territory>.Instance.BuildingDic.ContainsKey( (int)ack.PosIndex ) )
@@ -328,7 +328,7 @@ namespace PROTOCOL
 						NrTSingleton<Territory>.Instance.WorkStateShowUI();
 
 						/////건물 로딩
-						TerritoryController.Instance.CreateBuilding( result.TARGETIDX, (DEFINE.GameDefine.eBUILDING_KIND)result.BuildKind, (int)result.PosIdx );
+						TerritoryController.Instance.CreateBuilding( result.TARGETIDX, (int)result.BuildKind, (int)result.PosIdx );
 						if ( NrTSingleton<Territory>.Instance.BuildingDic.ContainsKey( (int)result.PosIdx ) )
 						{
 							NrTSingleton<Territory>.Instance.BuildingDic[(int)result.PosIdx].i64IDX = result.TARGETIDX;
