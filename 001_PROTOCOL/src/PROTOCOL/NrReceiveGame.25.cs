@@ -45,7 +45,7 @@ namespace PROTOCOL
 				// server's per-quest values are applied on top.
 				NrTSingleton<QuestManager>.Instance.InitDailyQuestList();
 				int castleLevel = NrTSingleton<Territory>.Instance.GetCastleLevel();
-				NrTSingleton<QuestManager>.Instance.DailyQuestList.Refresh((long)castleLevel);
+				NrTSingleton<QuestManager>.Instance.DailyQuestList.Refresh(castleLevel);
 				for (int i = 0; i < rootAsGS_QUEST_DAILY_LIST_GET_ACK.QuestsLength; i++)
 				{
 					QUEST_DAILY quests = rootAsGS_QUEST_DAILY_LIST_GET_ACK.GetQuests(i);

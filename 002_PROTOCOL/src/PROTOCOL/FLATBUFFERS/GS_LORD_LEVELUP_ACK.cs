@@ -18,7 +18,7 @@ public sealed class GS_LORD_LEVELUP_ACK : Table {
   public int AddItemCountLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
   public int GetAddItemCount(int j) { int o = __offset(8); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
   public ArraySegment<byte>? GetAddItemCountBytes() { return __vector_as_arraysegment(8); }
-  public int Level { get { int o = __offset(10); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short Level { get { int o = __offset(10); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int Result { get { int o = __offset(12); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int UseCount { get { int o = __offset(14); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int UseItemKind { get { int o = __offset(16); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -27,7 +27,7 @@ public sealed class GS_LORD_LEVELUP_ACK : Table {
       VectorOffset AddItemKindOffset = default(VectorOffset),
       int Exp = 0,
       VectorOffset AddItemCountOffset = default(VectorOffset),
-      int Level = 0,
+      short Level = 0,
       int Result = 0,
       int UseCount = 0,
       int UseItemKind = 0) {
@@ -46,7 +46,7 @@ public sealed class GS_LORD_LEVELUP_ACK : Table {
   public static void AddAddItemKind(FlatBufferBuilder builder, VectorOffset AddItemKindOffset) { builder.AddOffset(0, AddItemKindOffset.Value, 0); }
   public static void AddExp(FlatBufferBuilder builder, int Exp) { builder.AddInt(1, Exp, 0); }
   public static void AddAddItemCount(FlatBufferBuilder builder, VectorOffset AddItemCountOffset) { builder.AddOffset(2, AddItemCountOffset.Value, 0); }
-  public static void AddLevel(FlatBufferBuilder builder, int Level) { builder.AddInt(3, Level, 0); }
+  public static void AddLevel(FlatBufferBuilder builder, short Level) { builder.AddShort(3, Level, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(4, Result, 0); }
   public static void AddUseCount(FlatBufferBuilder builder, int UseCount) { builder.AddInt(5, UseCount, 0); }
   public static void AddUseItemKind(FlatBufferBuilder builder, int UseItemKind) { builder.AddInt(6, UseItemKind, 0); }

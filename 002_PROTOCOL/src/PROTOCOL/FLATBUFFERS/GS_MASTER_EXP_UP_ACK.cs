@@ -12,12 +12,12 @@ public sealed class GS_MASTER_EXP_UP_ACK : Table {
   public GS_MASTER_EXP_UP_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int ExpCur { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int LevelCur { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short LevelCur { get { int o = __offset(6); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int MasterKind { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
   public static Offset<GS_MASTER_EXP_UP_ACK> CreateGS_MASTER_EXP_UP_ACK(FlatBufferBuilder builder,
       int ExpCur = 0,
-      int LevelCur = 0,
+      short LevelCur = 0,
       int MasterKind = 0) {
     builder.StartObject(3);
     GS_MASTER_EXP_UP_ACK.AddMasterKind(builder, MasterKind);
@@ -28,7 +28,7 @@ public sealed class GS_MASTER_EXP_UP_ACK : Table {
 
   public static void StartGS_MASTER_EXP_UP_ACK(FlatBufferBuilder builder) { builder.StartObject(3); }
   public static void AddExpCur(FlatBufferBuilder builder, int ExpCur) { builder.AddInt(0, ExpCur, 0); }
-  public static void AddLevelCur(FlatBufferBuilder builder, int LevelCur) { builder.AddInt(1, LevelCur, 0); }
+  public static void AddLevelCur(FlatBufferBuilder builder, short LevelCur) { builder.AddShort(1, LevelCur, 0); }
   public static void AddMasterKind(FlatBufferBuilder builder, int MasterKind) { builder.AddInt(2, MasterKind, 0); }
   public static Offset<GS_MASTER_EXP_UP_ACK> EndGS_MASTER_EXP_UP_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();

@@ -12,7 +12,7 @@ public sealed class GS_MASTER_LEVEL_UP_ACK : Table {
   public GS_MASTER_LEVEL_UP_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int MasterKind { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int MasterLevelCur { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short MasterLevelCur { get { int o = __offset(6); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int Result { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public GS_TEMP_EVENT_ACK RewardAdd { get { return GetRewardAdd(new GS_TEMP_EVENT_ACK()); } }
   public GS_TEMP_EVENT_ACK GetRewardAdd(GS_TEMP_EVENT_ACK obj) { int o = __offset(10); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
@@ -21,7 +21,7 @@ public sealed class GS_MASTER_LEVEL_UP_ACK : Table {
 
   public static Offset<GS_MASTER_LEVEL_UP_ACK> CreateGS_MASTER_LEVEL_UP_ACK(FlatBufferBuilder builder,
       int MasterKind = 0,
-      int MasterLevelCur = 0,
+      short MasterLevelCur = 0,
       int Result = 0,
       Offset<GS_TEMP_EVENT_ACK> RewardAddOffset = default(Offset<GS_TEMP_EVENT_ACK>),
       Offset<GS_TEMP_EVENT_ACK> RewardCurOffset = default(Offset<GS_TEMP_EVENT_ACK>)) {
@@ -36,7 +36,7 @@ public sealed class GS_MASTER_LEVEL_UP_ACK : Table {
 
   public static void StartGS_MASTER_LEVEL_UP_ACK(FlatBufferBuilder builder) { builder.StartObject(5); }
   public static void AddMasterKind(FlatBufferBuilder builder, int MasterKind) { builder.AddInt(0, MasterKind, 0); }
-  public static void AddMasterLevelCur(FlatBufferBuilder builder, int MasterLevelCur) { builder.AddInt(1, MasterLevelCur, 0); }
+  public static void AddMasterLevelCur(FlatBufferBuilder builder, short MasterLevelCur) { builder.AddShort(1, MasterLevelCur, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(2, Result, 0); }
   public static void AddRewardAdd(FlatBufferBuilder builder, Offset<GS_TEMP_EVENT_ACK> RewardAddOffset) { builder.AddOffset(3, RewardAddOffset.Value, 0); }
   public static void AddRewardCur(FlatBufferBuilder builder, Offset<GS_TEMP_EVENT_ACK> RewardCurOffset) { builder.AddOffset(4, RewardCurOffset.Value, 0); }
