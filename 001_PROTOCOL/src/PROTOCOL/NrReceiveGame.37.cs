@@ -326,7 +326,7 @@ namespace PROTOCOL
                                 MainFieldSelector_Carrier gameFieldCarrierController = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)GameDefine.GAME_FIELD_ARRAY.SELF_CARRIER);
                                 if (gameFieldCarrierController != null)
                                 {
-                                    gameFieldCarrierController.CarrierHeadupUpdate();
+                                    gameFieldCarrierController.CarrierHeadupUpdate(true);
                                 }
                             }
                         }

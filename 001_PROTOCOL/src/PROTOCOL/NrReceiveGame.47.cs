@@ -210,7 +210,7 @@ namespace PROTOCOL {
 						MessageBoxDlg dlg = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
 						if ( dlg != null )
 						{
-							dlg.Set(string.Empty, string.Format("{0} : {1}", NTextManager.Instance.GetText("ERROR_SYSTEM_WRONG_REQUEST"), response.Result));
+							dlg.Set(string.Empty, string.Format("{0} : {1}", NTextManager.Instance.GetText("ERROR_SYSTEM_WRONG_REQUEST"), response.Result), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"));
 							dlg.Open();
 						}
 					}
@@ -546,7 +546,7 @@ namespace PROTOCOL {
 						
 						if ( dlg != null )
 						{
-							dlg.Set(string.Empty, string.Format("{0} : {1}", NTextManager.Instance.GetText("ERROR_SYSTEM_WRONG_REQUEST"), response.Result));
+							dlg.Set(string.Empty, string.Format("{0} : {1}", NTextManager.Instance.GetText("ERROR_SYSTEM_WRONG_REQUEST"), response.Result), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"));
 							dlg.Open();
 						}
 					}

@@ -12,8 +12,8 @@ public sealed class GS_LORD_GET_ACK : Table {
   public GS_LORD_GET_ACK __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public int EquipInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
-  public int GetEquipInfos(int j) { int o = __offset(4); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
-  public ArraySegment<byte>? GetEquipInfosBytes() { return __vector_as_arraysegment(4); }
+  public EQUIPMENT GetEquipInfos(int j) { return GetEquipInfos(new EQUIPMENT(), j); }
+  public EQUIPMENT GetEquipInfos(EQUIPMENT obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public long Exp { get { int o = __offset(6); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int GuildNickNameLength { get { int o = __offset(8); return o != 0 ? __vector_len(o) : 0; } }
   public byte GetGuildNickName(int j) { int o = __offset(8); return o != 0 ? bb.Get(__vector(o) + j * 1) : (byte)0; }
@@ -80,7 +80,7 @@ public sealed class GS_LORD_GET_ACK : Table {
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(11, Result, 0); }
   public static void AddStamina(FlatBufferBuilder builder, int Stamina) { builder.AddInt(12, Stamina, 0); }
   public static void AddUseID(FlatBufferBuilder builder, long UseID) { builder.AddLong(13, UseID, 0); }
-  public static VectorOffset CreateEquipInfosVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
+  public static VectorOffset CreateEquipInfosVector(FlatBufferBuilder builder, Offset<EQUIPMENT>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartEquipInfosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static VectorOffset CreateGuildNickNameVector(FlatBufferBuilder builder, byte[] data) { builder.StartVector(1, data.Length, 1); for (int i = data.Length - 1; i >= 0; i--) builder.AddByte(data[i]); return builder.EndVector(); }
   public static void StartGuildNickNameVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(1, numElems, 1); }

@@ -14,17 +14,17 @@ public sealed class GS_MASTER_LEVEL_UP_ACK : Table {
   public int MasterKind { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public short MasterLevelCur { get { int o = __offset(6); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int Result { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public GS_TEMP_EVENT_ACK RewardAdd { get { return GetRewardAdd(new GS_TEMP_EVENT_ACK()); } }
-  public GS_TEMP_EVENT_ACK GetRewardAdd(GS_TEMP_EVENT_ACK obj) { int o = __offset(10); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
-  public GS_TEMP_EVENT_ACK RewardCur { get { return GetRewardCur(new GS_TEMP_EVENT_ACK()); } }
-  public GS_TEMP_EVENT_ACK GetRewardCur(GS_TEMP_EVENT_ACK obj) { int o = __offset(12); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
+  public MASTER_LEVELUP_REWARD RewardAdd { get { return GetRewardAdd(new MASTER_LEVELUP_REWARD()); } }
+  public MASTER_LEVELUP_REWARD GetRewardAdd(MASTER_LEVELUP_REWARD obj) { int o = __offset(10); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
+  public MASTER_LEVELUP_REWARD RewardCur { get { return GetRewardCur(new MASTER_LEVELUP_REWARD()); } }
+  public MASTER_LEVELUP_REWARD GetRewardCur(MASTER_LEVELUP_REWARD obj) { int o = __offset(12); return o != 0 ? obj.__init(__indirect(o + bb_pos), bb) : null; }
 
   public static Offset<GS_MASTER_LEVEL_UP_ACK> CreateGS_MASTER_LEVEL_UP_ACK(FlatBufferBuilder builder,
       int MasterKind = 0,
       short MasterLevelCur = 0,
       int Result = 0,
-      Offset<GS_TEMP_EVENT_ACK> RewardAddOffset = default(Offset<GS_TEMP_EVENT_ACK>),
-      Offset<GS_TEMP_EVENT_ACK> RewardCurOffset = default(Offset<GS_TEMP_EVENT_ACK>)) {
+      Offset<MASTER_LEVELUP_REWARD> RewardAddOffset = default(Offset<MASTER_LEVELUP_REWARD>),
+      Offset<MASTER_LEVELUP_REWARD> RewardCurOffset = default(Offset<MASTER_LEVELUP_REWARD>)) {
     builder.StartObject(5);
     GS_MASTER_LEVEL_UP_ACK.AddRewardCur(builder, RewardCurOffset);
     GS_MASTER_LEVEL_UP_ACK.AddRewardAdd(builder, RewardAddOffset);
@@ -38,8 +38,8 @@ public sealed class GS_MASTER_LEVEL_UP_ACK : Table {
   public static void AddMasterKind(FlatBufferBuilder builder, int MasterKind) { builder.AddInt(0, MasterKind, 0); }
   public static void AddMasterLevelCur(FlatBufferBuilder builder, short MasterLevelCur) { builder.AddShort(1, MasterLevelCur, 0); }
   public static void AddResult(FlatBufferBuilder builder, int Result) { builder.AddInt(2, Result, 0); }
-  public static void AddRewardAdd(FlatBufferBuilder builder, Offset<GS_TEMP_EVENT_ACK> RewardAddOffset) { builder.AddOffset(3, RewardAddOffset.Value, 0); }
-  public static void AddRewardCur(FlatBufferBuilder builder, Offset<GS_TEMP_EVENT_ACK> RewardCurOffset) { builder.AddOffset(4, RewardCurOffset.Value, 0); }
+  public static void AddRewardAdd(FlatBufferBuilder builder, Offset<MASTER_LEVELUP_REWARD> RewardAddOffset) { builder.AddOffset(3, RewardAddOffset.Value, 0); }
+  public static void AddRewardCur(FlatBufferBuilder builder, Offset<MASTER_LEVELUP_REWARD> RewardCurOffset) { builder.AddOffset(4, RewardCurOffset.Value, 0); }
   public static Offset<GS_MASTER_LEVEL_UP_ACK> EndGS_MASTER_LEVEL_UP_ACK(FlatBufferBuilder builder) {
     int o = builder.EndObject();
     return new Offset<GS_MASTER_LEVEL_UP_ACK>(o);
