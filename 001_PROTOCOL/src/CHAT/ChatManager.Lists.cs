@@ -82,6 +82,35 @@ namespace CHAT
 				list.UpdateChat(uniqueKey, chat);
 		}
 
+		/// <summary>
+		/// A chat sent or received goes into its category's list; the listeners hear of it when the
+		/// list takes it (a chat the list already holds is not told again).
+		/// </summary>
+		public void AckNewChat(eCHAT_CATEGORY category, long uniqueKey, CHAT_INFO chat)
+		{
+			IChatList list = List(category);
+			if (list == null)
+				return;
+
+			CHAT_INFO added = list.AckNewChat(uniqueKey, chat);
+			if (added != null && NewChatAdded != null)
+				NewChatAdded(this, new NewChatAddedEventArgs(category, uniqueKey, added));
+		}
+
+		/// <summary>
+		/// Older chats asked for go in front of the list; the listeners hear of those the list keeps.
+		/// </summary>
+		public void AckOldChats(eCHAT_CATEGORY category, long uniqueKey, List<CHAT_INFO> chats)
+		{
+			IChatList list = List(category);
+			if (list == null)
+				return;
+
+			List<CHAT_INFO> added = list.AckOldChats(uniqueKey, chats);
+			if (added != null && OldChatsAdded != null)
+				OldChatsAdded(this, new OldChatsAddedEventArg(category, uniqueKey, added));
+		}
+
 		public void ChangeCategory(eCHAT_CATEGORY category, long uniqueKey)
 		{
 			_currentCategory.Change(category, uniqueKey);

@@ -115,6 +115,30 @@ namespace CHAT
 		}
 
 		/// <summary>
+		/// A user left a group room. When it is the player, the room, its list entry and its chats
+		/// go; otherwise the room loses the member and the list entry counts the rest.
+		/// </summary>
+		public void LeaveChatRoom(long chatRoomID, long userID)
+		{
+			if (userID == NrTSingleton<User>.Instance.UID)
+			{
+				_chatRooms.Remove(chatRoomID);
+				_chatRoomInits.Remove(chatRoomID);
+				NrTSingleton<ChatManager>.Instance.Clear(DEFINE.GameDefine.eCHAT_CATEGORY.GROUP, chatRoomID);
+				return;
+			}
+
+			ChatRoom room = FindChatRoom(chatRoomID);
+			if (room == null)
+				return;
+			room.ChatRoomMembers.RemoveAll(m => m.UserID == userID);
+
+			ChatRoom_Initial init = GetChatRoom_Init(chatRoomID);
+			if (init != null)
+				init.memberCount = room.ChatRoomMembers.Count;
+		}
+
+		/// <summary>
 		/// Forgets the conversations; the next look reads them again.
 		/// </summary>
 		public void Clear()

@@ -507,6 +507,119 @@ namespace PROTOCOL
 			}
 		}
 
+        /// <summary>
+        /// A group room's chat, sent by the player or pushed: kept under its room id.
+        /// </summary>
+        public static void GS_CHAT_GROUP_SEND_ACK(GS_CHAT_GROUP_SEND_ACK ack)
+        {
+            if (ack.Result != 0)
+            {
+                ErrorNetworkHandler.OnError(ack.Result, ErrorNetworkHandler.DEFAULTPARAM);
+                return;
+            }
+            if (ack.Chat != null)
+                NrTSingleton<CHAT.ChatManager>.Instance.AckNewChat(DEFINE.GameDefine.eCHAT_CATEGORY.GROUP, ack.ChatRoomID, new CHAT_INFO(ack.Chat));
+        }
+
+        /// <summary>
+        /// The guild's older chats asked for: put in front of the guild list.
+        /// </summary>
+        public static void GS_CHAT_GUILD_GET_ACK(GS_CHAT_GUILD_GET_ACK ack)
+        {
+            if (ack.Result != 0)
+            {
+                ErrorNetworkHandler.OnError(ack.Result, ErrorNetworkHandler.DEFAULTPARAM);
+                return;
+            }
+            NrTSingleton<CHAT.ChatManager>.Instance.AckOldChats(DEFINE.GameDefine.eCHAT_CATEGORY.GUILD, 0L, ChatsOf(ack.ChatInfoListLength, ack.GetChatInfoList));
+        }
+
+        /// <summary>
+        /// A guild chat, sent by the player or pushed: kept in the guild list.
+        /// </summary>
+        public static void GS_CHAT_GUILD_SEND_ACK(GS_CHAT_GUILD_SEND_ACK ack)
+        {
+            if (ack.Result != 0)
+            {
+                ErrorNetworkHandler.OnError(ack.Result, ErrorNetworkHandler.DEFAULTPARAM);
+                return;
+            }
+            if (ack.ChatInfo != null)
+                NrTSingleton<CHAT.ChatManager>.Instance.AckNewChat(DEFINE.GameDefine.eCHAT_CATEGORY.GUILD, 0L, new CHAT_INFO(ack.ChatInfo));
+        }
+
+        /// <summary>
+        /// The public channel's older chats asked for: put in front of the general list.
+        /// </summary>
+        public static void GS_CHAT_NATION_GET_ACK(GS_CHAT_NATION_GET_ACK ack)
+        {
+            NrTSingleton<CHAT.ChatManager>.Instance.AckOldChats(DEFINE.GameDefine.eCHAT_CATEGORY.GENERAL, 0L, ChatsOf(ack.ChatInfoListLength, ack.GetChatInfoList));
+        }
+
+        /// <summary>
+        /// A public chat, sent by the player or pushed: kept in the general list.
+        /// </summary>
+        public static void GS_CHAT_NATION_SEND_ACK(GS_CHAT_NATION_SEND_ACK ack)
+        {
+            if (ack.Result != 0)
+            {
+                ErrorNetworkHandler.OnError(ack.Result, ErrorNetworkHandler.DEFAULTPARAM);
+                return;
+            }
+            if (ack.ChatInfo != null)
+                NrTSingleton<CHAT.ChatManager>.Instance.AckNewChat(DEFINE.GameDefine.eCHAT_CATEGORY.GENERAL, 0L, new CHAT_INFO(ack.ChatInfo));
+        }
+
+        /// <summary>
+        /// A one-to-one chat, sent by the player or pushed: kept under the two users' ids added
+        /// together, the key the personal list gives a conversation.
+        /// </summary>
+        public static void GS_CHAT_PERSONAL_SEND_ACK(GS_CHAT_PERSONAL_SEND_ACK ack)
+        {
+            if (ack.Result != 0)
+            {
+                ErrorNetworkHandler.OnError(ack.Result, ErrorNetworkHandler.DEFAULTPARAM);
+                return;
+            }
+            CHAT_INFO_BASE chat = ack.ChatInfo;
+            if (chat != null)
+                NrTSingleton<CHAT.ChatManager>.Instance.AckNewChat(DEFINE.GameDefine.eCHAT_CATEGORY.PERSONAL, chat.UserIDSender + chat.UserIDReceiver, new CHAT_INFO(chat));
+        }
+
+        /// <summary>
+        /// A user left a group room. When it is the player, the room goes and the whisper window
+        /// showing it closes.
+        /// </summary>
+        public static void GS_CHATROOM_LEAVE_ACK(GS_CHATROOM_LEAVE_ACK ack)
+        {
+            if (ack.Result != 0)
+            {
+                ErrorNetworkHandler.OnError(ack.Result, ErrorNetworkHandler.DEFAULTPARAM);
+                return;
+            }
+            NrTSingleton<CHAT.ChatRoomManager>.Instance.LeaveChatRoom(ack.ChatRoomID, ack.UserID);
+
+            if (ack.UserID == NrTSingleton<User>.Instance.UID)
+            {
+                ChatIndividualDlg dlg = UIFormManager.Instance.FindUIForm<ChatIndividualDlg>("ChatIndividualDlg");
+                if (dlg != null && dlg.Visible)
+                    dlg.NfyLeaveChatRoom(ack.ChatRoomID);
+            }
+        }
+
+        // The chats of a list the packet carries, in its order.
+        static System.Collections.Generic.List<CHAT_INFO> ChatsOf(int count, System.Func<int, CHAT_INFO_BASE> get)
+        {
+            var chats = new System.Collections.Generic.List<CHAT_INFO>(count);
+            for (int i = 0; i < count; i++)
+            {
+                CHAT_INFO_BASE chat = get(i);
+                if (chat != null)
+                    chats.Add(new CHAT_INFO(chat));
+            }
+            return chats;
+        }
+
         public static void GS_CHECK_NEED_SHIP_RESOURCE_ACK(FlatBuffers.ByteBuffer bytebuff)
         {
             using (FlatBuffers.PacketPool<GS_CHECK_NEED_SHIP_RESOURCE_ACK> packetPool = new FlatBuffers.PacketPool<GS_CHECK_NEED_SHIP_RESOURCE_ACK>())
