@@ -1614,7 +1614,7 @@ public class FieldMapMono : MonoBehaviour
         StartCoroutine(temp.MoveBuilding(new Vector3(nfy.FromCellX, 0, nfy.FromCellY), new Vector3(cInfo.x, 0, cInfo.y), false));
     }
 
-    public void MoveIsle(short fromX, short fromY, FieldObjBuilder cInfo, float delay, Action compFunc)
+    public void MoveIsle(short fromX, short fromY, FieldObjBuilder cInfo, float delay, Action compFunc = null)
     {
         cInfo.CalcSize();
 

@@ -204,6 +204,17 @@ public class MainItemDlg : UIForm
     }
 
     /// <summary>
+    /// The counts of several item kinds changed; one refresh rebuilds every row.
+    /// </summary>
+    public void UpdateItemData(List<int> itemKinds)
+    {
+        if (_state == STATE.EQUIPMENT)
+            return;
+
+        refreshData();
+    }
+
+    /// <summary>
     /// An equipment was put on (equipId) or taken off (unequipId).
     /// </summary>
     public void UpdateEquipItemData(long equipId, long unequipId)

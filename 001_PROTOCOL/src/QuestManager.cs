@@ -155,7 +155,7 @@ public class QuestManager : NrTSingleton<QuestManager>
 
     #region Normal Quest Update
 
-    public void UpdateQuest(int questKind, int conditionKind, int conditionValue, long totalValue, bool hasRewarded)
+    public void UpdateQuest(int questKind, int conditionKind, int conditionValue, long totalValue, bool hasRewarded = false)
     {
         // Normal quests always pass reward level 0.
         NormalQuestList.UpdateQuest(questKind, conditionKind, conditionValue, totalValue, 0, hasRewarded, IsLoading());

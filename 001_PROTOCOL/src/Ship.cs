@@ -553,7 +553,7 @@
 
 
 
-    public void SetShipInfo(long shipID, int shipKind, int shipDuability, long shipGroupID, long carrierID, int posIndex, short Status)
+    public void SetShipInfo(long shipID, int shipKind, int shipDuability, long shipGroupID, long carrierID, int posIndex, short Status = 0)
     {
       this.m_ShipUID = shipID;
       this.m_ShipKind = shipKind;

@@ -8,7 +8,7 @@ public partial class Territory
     /// <summary>
     /// Keeps a ship moored in the territory.
     /// </summary>
-    public void MakeTerritoryShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, byte status, bool inTerritory, short posIndex = 0)
+    public void MakeTerritoryShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, byte status, bool inTerritory, int posIndex = 0)
     {
         KeepShip(shipId, kind, durability, shipGroupId, carrierId, status, posIndex);
     }
@@ -16,16 +16,16 @@ public partial class Territory
     /// <summary>
     /// Keeps a ship that is out on the field with its fleet.
     /// </summary>
-    public void MakeFieldTerritoryShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, short posIndex, byte status)
+    public void MakeFieldTerritoryShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, int posIndex, byte status)
     {
         KeepShip(shipId, kind, durability, shipGroupId, carrierId, status, posIndex);
     }
 
-    void KeepShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, byte status, short posIndex)
+    void KeepShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, byte status, int posIndex)
     {
         SHIP_INFO ship = GetShipInfo(shipId) ?? new SHIP_INFO();
         string name = ship.ShipName;
-        ship.Set(shipId, kind, durability, shipGroupId, carrierId, status, name, posIndex);
+        ship.Set(shipId, kind, durability, shipGroupId, carrierId, status, name, (short)posIndex);
         ShipDic[shipId] = ship;
     }
 

@@ -185,16 +185,17 @@ public partial class Territory : NrTSingleton<Territory>
         return true;
     }
 
-    public void RemoveWorkData(long workIdx)
+    public bool RemoveWorkData(long workIdx)
     {
         WORK_INFO work = GetWorkInfo(workIdx);
         if (work == null)
-            return;
+            return false;
         WorkDic.Remove(workIdx);
         if (onRemoveWork != null)
             onRemoveWork(work);
         if (onChangeWork != null)
             onChangeWork();
+        return true;
     }
 
     public WORK_INFO GetWorkInfo(long workIdx)

@@ -602,7 +602,7 @@ public partial class User : NrTSingleton<User>
             m_DicSquadronBunkerInfo[lSquadronID] = containSquadron;
     }
 
-    public void UpdateShipInfo(long shipID, int duability, byte status)
+    public void UpdateShipInfo(long shipID, int duability, byte status = 0)
     {
         Ship ship = null;
 
@@ -672,7 +672,7 @@ public partial class User : NrTSingleton<User>
         return _dicShipBunkerInfo[key];
     }
 
-    public void UpdateBunkerShipInfo(long shipID, int duability, byte status)
+    public void UpdateBunkerShipInfo(long shipID, int duability, byte status = 0)
     {
         Ship ship = null;
 

@@ -31,7 +31,7 @@ namespace PROTOCOL
 					if (mailTitle != null)
 					{
 						FieldType FType = FieldType.TERRITORY;
-						FieldMap fMap = FieldMapManager.Get(FType);
+						FieldMapMono fMap = FieldMapManager.Get(FType);
 						if( fMap == null)
 						{
 							NDream.WDebug.FLogError("GS_MAIL_NEW_NFY");
@@ -42,7 +42,7 @@ namespace PROTOCOL
 						// at the recon mail's cell so it reflects the new report.
 						if (!GameMain.Instance.mainStage.Equals("TerritoryStage"))
 						{
-							FieldObject fieldObj = fMap.fManager.GetFieldObject((long)mailTitle.titleInfo.CellX, (long)mailTitle.titleInfo.CellY);
+							FieldObject fieldObj = fMap.fManager.GetFieldObject(mailTitle.titleInfo.CellX, mailTitle.titleInfo.CellY);
 							if (fieldObj != null)
 							{
 								fieldObj._UpdateInfo();

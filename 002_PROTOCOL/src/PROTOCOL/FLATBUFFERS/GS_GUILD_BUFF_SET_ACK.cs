@@ -13,7 +13,7 @@ public sealed class GS_GUILD_BUFF_SET_ACK : Table {
 
   public int Alarm { get { int o = __offset(4); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int BuffKind { get { int o = __offset(6); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
-  public int BuffLevel { get { int o = __offset(8); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
+  public short BuffLevel { get { int o = __offset(8); return o != 0 ? bb.GetShort(o + bb_pos) : (short)0; } }
   public int BuffMemberIDsLength { get { int o = __offset(10); return o != 0 ? __vector_len(o) : 0; } }
   public int GetBuffMemberIDs(int j) { int o = __offset(10); return o != 0 ? bb.GetInt(__vector(o) + j * 4) : (int)0; }
   public ArraySegment<byte>? GetBuffMemberIDsBytes() { return __vector_as_arraysegment(10); }
@@ -29,7 +29,7 @@ public sealed class GS_GUILD_BUFF_SET_ACK : Table {
   public static Offset<GS_GUILD_BUFF_SET_ACK> CreateGS_GUILD_BUFF_SET_ACK(FlatBufferBuilder builder,
       int Alarm = 0,
       int BuffKind = 0,
-      int BuffLevel = 0,
+      short BuffLevel = 0,
       VectorOffset BuffMemberIDsOffset = default(VectorOffset),
       int CoolTime = 0,
       long ExpireTime = 0,
@@ -49,16 +49,16 @@ public sealed class GS_GUILD_BUFF_SET_ACK : Table {
     GS_GUILD_BUFF_SET_ACK.AddGuildHonorCur(builder, GuildHonorCur);
     GS_GUILD_BUFF_SET_ACK.AddCoolTime(builder, CoolTime);
     GS_GUILD_BUFF_SET_ACK.AddBuffMemberIDs(builder, BuffMemberIDsOffset);
-    GS_GUILD_BUFF_SET_ACK.AddBuffLevel(builder, BuffLevel);
     GS_GUILD_BUFF_SET_ACK.AddBuffKind(builder, BuffKind);
     GS_GUILD_BUFF_SET_ACK.AddAlarm(builder, Alarm);
+    GS_GUILD_BUFF_SET_ACK.AddBuffLevel(builder, BuffLevel);
     return GS_GUILD_BUFF_SET_ACK.EndGS_GUILD_BUFF_SET_ACK(builder);
   }
 
   public static void StartGS_GUILD_BUFF_SET_ACK(FlatBufferBuilder builder) { builder.StartObject(12); }
   public static void AddAlarm(FlatBufferBuilder builder, int Alarm) { builder.AddInt(0, Alarm, 0); }
   public static void AddBuffKind(FlatBufferBuilder builder, int BuffKind) { builder.AddInt(1, BuffKind, 0); }
-  public static void AddBuffLevel(FlatBufferBuilder builder, int BuffLevel) { builder.AddInt(2, BuffLevel, 0); }
+  public static void AddBuffLevel(FlatBufferBuilder builder, short BuffLevel) { builder.AddShort(2, BuffLevel, 0); }
   public static void AddBuffMemberIDs(FlatBufferBuilder builder, VectorOffset BuffMemberIDsOffset) { builder.AddOffset(3, BuffMemberIDsOffset.Value, 0); }
   public static void AddCoolTime(FlatBufferBuilder builder, int CoolTime) { builder.AddInt(4, CoolTime, 0); }
   public static void AddExpireTime(FlatBufferBuilder builder, long ExpireTime) { builder.AddLong(5, ExpireTime, 0); }
