@@ -404,7 +404,7 @@ internal partial class NrReceiveGame
             // of them were found locally.
             if (0 < root.ShipLength)
             {
-                TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind((int)Barrack.BUILD_ID.BUILDING_NAVAL_BASE);
+                TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind((int)DEFINE.GameDefine.eSTRUCTURE_KIND.STRUCTURE_KIND_SHIPYARD);
                 // The cast routes the comparison through UnityEngine.Object's equality operator,
                 // which also treats a destroyed component as null.
                 if ((UnityEngine.Object)controller != (UnityEngine.Object)null)
@@ -438,7 +438,7 @@ internal partial class NrReceiveGame
             // if none of them were found locally.
             if (0 < root.SquadronLength)
             {
-                TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind((int)Barrack.BUILD_ID.BUILDING_HANGAR);
+                TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind((int)DEFINE.GameDefine.eSTRUCTURE_KIND.STRUCTURE_KIND_AIRCRAFT_REPAIR);
                 if ((UnityEngine.Object)controller != (UnityEngine.Object)null)
                 {
                     controller.SetSquadronRepairN3DIcon();

@@ -98,7 +98,7 @@ namespace PROTOCOL
                // item count is lowered locally.
                if (packet.IsFree == (int)eRESOURCE_PAY_KIND.RESOURCE_PAY_KIND_NO)	// 비용지불형식이 있다면 사용한걸 처리
                {
-                    if (packet.TicketKind == (int)Protocol.GOODS)
+                    if (packet.TicketKind == (int)DEFINE.Const.GOLD)
                     {
                         // TicketCount is taken as the new gold total, not as an amount to
                         // subtract. A value of 500 leaves Gold at 500 whatever it was before.
@@ -309,7 +309,7 @@ namespace PROTOCOL
                 // and any other item kind loses one unit.
                 if (packet.IsFree == (int)eRESOURCE_PAY_KIND.RESOURCE_PAY_KIND_NO)	// 비용지불형식이 있다면 사용한걸 처리
                 {
-                    if (packet.UseItemKind == (int)Protocol.GOODS)
+                    if (packet.UseItemKind == (int)DEFINE.Const.GOLD)
                     {
                         NrTSingleton<User>.Instance.Gold = packet.UseItemCnt;
                     }

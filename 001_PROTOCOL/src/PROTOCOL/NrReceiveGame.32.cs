@@ -513,7 +513,7 @@ namespace PROTOCOL
                     MainFieldSelectDlg selecDlg = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>();
                     if(null != selecDlg)
                     {
-                        MainFieldSelector_Carrier carrierSelector = selecDlg.GetFieldSelector<MainFieldSelector_Carrier>(MainMenuManager.FunctionName.CARRIER);
+                        MainFieldSelector_Carrier carrierSelector = selecDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)MainFieldSelectDlg.Selector.Carrier);
                         if(carrierSelector != null)
                         {
                             carrierSelector.CarrierHeadupUpdate(true);
@@ -530,7 +530,7 @@ namespace PROTOCOL
                         TerritoryCarrierController controller = TerritoryController.Instance.GetCarrierController(result.CarrierID);
                         // The Unity object bool test also rejects a controller whose GameObject
                         // was destroyed.
-                        if (controller && _work.COMMANDTYPE == (int)ePACKET_WORK_COMMANDTYPE.CARRIER_LOCAD)
+                        if (controller && _work.COMMANDTYPE == (int)DEFINE.GameDefine.eCOMMAND_TYPE.CARRIER_ARMY_REPAIR)
                         {
                             controller.SetUpgrade(_work);
                             controller.ShowHeadupDlg();

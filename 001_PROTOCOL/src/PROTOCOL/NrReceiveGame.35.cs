@@ -893,14 +893,14 @@ internal partial class NrReceiveGame
 
                     if (null != MainFieldSelectDlg)
                     {
-                        MainFieldSelector_Carrier carrierSelector = MainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)MainFieldSelector.eCategory.CARRIER);
+                        MainFieldSelector_Carrier carrierSelector = MainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)MainFieldSelectDlg.Selector.Carrier);
 
                         if (carrierSelector != null)
                         {
                             carrierSelector.CarrierHeadupUpdate(true);
                         }
 
-                        MainFieldSelector_Isle isleSelector = MainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Isle>((int)MainFieldSelector.eCategory.ISLE);
+                        MainFieldSelector_Isle isleSelector = MainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Isle>((int)MainFieldSelectDlg.Selector.Isle);
 
                         if (isleSelector != null)
                         {

@@ -594,7 +594,7 @@ public static void GS_GUILD_ASSET_BONUS_OPTION_NFY(FlatBuffers.ByteBuffer bytebu
 				}
 
 				// Runs on every sell response, whatever its content.
-				NrTSingleton<TutorialManager>.Instance.CompleteTutorialForce(Table.TutorialInfo.TutorialType.TRADE_SELL);
+				NrTSingleton<TutorialManager>.Instance.CompleteTutorialForce((int)DEFINE.GameDefine.eTUTORIAL_TYPE.TRADECITY_CELL);
 
 			}
 			finally

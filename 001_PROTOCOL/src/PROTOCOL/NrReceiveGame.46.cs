@@ -243,7 +243,7 @@ namespace PROTOCOL
             try
             {
                 // The story script is opened with the current MAINFRAME build level.
-                NrTSingleton<StoryScriptManager>.Instance.OpenNewScript(NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)Building_Lst.MAINFRAME));
+                NrTSingleton<StoryScriptManager>.Instance.OpenNewScript(NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)BUILDING_KIND.CASTLE));
 
                 // The reward list is reset before it is filled from the packet, so entries are
                 // replaced rather than merged.
