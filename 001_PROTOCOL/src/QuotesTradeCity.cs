@@ -433,6 +433,9 @@ public class TradeCityTroopInfo
 /// </summary>
 public class TradeCity
 {
+	// Which trade city data a GS_TRADECITY_GET_REQ asks for; the other senders pass 1 for the guild tax buff.
+	public enum BUFF_DATA_TYPE { GUILD_TAX_BUFF = 1, }
+
 	public int CityKind;
 	public DEFINE.GameDefine.eTRADECITY_OCCUPATION eOccupationState;
 	public long OccupationGuildID;

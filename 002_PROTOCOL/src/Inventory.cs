@@ -9,6 +9,9 @@ using System.Text;
 
 public class Item
 {
+    // Treasure set kinds of pack items: the start reward is set 4, the one the treasure tutorial waits for.
+    public enum ePackItemType { START_REWARD = 4, }
+
     public int kind;
     public int num;
 
