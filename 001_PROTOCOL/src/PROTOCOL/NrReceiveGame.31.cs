@@ -522,12 +522,12 @@ namespace PROTOCOL
                     MainFieldSelectDlg mainFieldSelectDlg = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>();
                     if (null != mainFieldSelectDlg)
                     {
-                        MainFieldSelector_Carrier carrierSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)COUNTRY.USA);
+                        MainFieldSelector_Carrier carrierSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)MainFieldSelectDlg.Selector.Carrier);
                         if (null != carrierSelector)
                         {
                             carrierSelector.CarrierHeadupUpdate(true);
                         }
-                        MainFieldSelector_Isle m_IsleSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Isle>((int)COUNTRY.UK);
+                        MainFieldSelector_Isle m_IsleSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Isle>((int)MainFieldSelectDlg.Selector.Isle);
                         if (null != m_IsleSelector)
                         {
                             m_IsleSelector.IsleHeadupUpdate(true);
@@ -746,12 +746,12 @@ namespace PROTOCOL
                     MainFieldSelectDlg mainFieldSelectDlg = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>();
                     if (null != mainFieldSelectDlg)
                     {
-                        MainFieldSelector_Carrier carrierSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)COUNTRY.USA);
+                        MainFieldSelector_Carrier carrierSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)MainFieldSelectDlg.Selector.Carrier);
                         if (null != carrierSelector)
                         {
                             carrierSelector.CarrierHeadupUpdate(true);
                         }
-                        MainFieldSelector_Isle m_IsleSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Isle>((int)COUNTRY.UK);
+                        MainFieldSelector_Isle m_IsleSelector = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Isle>((int)MainFieldSelectDlg.Selector.Isle);
                         if (null != m_IsleSelector)
                         {
                             m_IsleSelector.IsleHeadupUpdate(true);

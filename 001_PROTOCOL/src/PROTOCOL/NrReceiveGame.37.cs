@@ -323,7 +323,7 @@ namespace PROTOCOL
                             MainFieldSelectDlg mainFieldSelectDlg = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>();
                             if (null != mainFieldSelectDlg)
                             {
-                                MainFieldSelector_Carrier gameFieldCarrierController = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)GameDefine.GAME_FIELD_ARRAY.SELF_CARRIER);
+                                MainFieldSelector_Carrier gameFieldCarrierController = mainFieldSelectDlg.GetFieldSelector<MainFieldSelector_Carrier>((int)MainFieldSelectDlg.Selector.Carrier);
                                 if (gameFieldCarrierController != null)
                                 {
                                     gameFieldCarrierController.CarrierHeadupUpdate(true);

@@ -683,7 +683,7 @@ internal partial class NrReceiveGame
 			MainFieldSelectDlg dlg = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>();
 			if (dlg != null)
 			{
-				MainFieldSelector_Isle fieldSelector = dlg.GetFieldSelector<MainFieldSelector_Isle>((int)PlanetMainType.ISLE);
+				MainFieldSelector_Isle fieldSelector = dlg.GetFieldSelector<MainFieldSelector_Isle>((int)MainFieldSelectDlg.Selector.Isle);
 				if (fieldSelector != null)
 				{
 					fieldSelector.IsleHeadupUpdate(true);
