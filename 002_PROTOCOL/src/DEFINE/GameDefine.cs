@@ -4928,11 +4928,6 @@ namespace DEFINE
             LEVEL_1 = 0,
         }
 
-        public enum GAME_FIELD_ARRAY
-        {
-            SELF_CARRIER = 0,
-        }
-
         public enum eBUFF_STAT
         {
             LeewayShopRefresh = 0,

@@ -1,5 +1,0 @@
-// Written from its callers: only the members they read.
-public enum PlanetMainType
-{
-    ISLE = 0,
-}
