@@ -8,6 +8,8 @@ using Xunit;
 
 namespace Game.Tests
 {
+    using GUILD_SKILL_INFO = PROTOCOL.FLATBUFFERS.GUILD_SKILL_INFO;
+
     public class FlatBuffersTests
     {
         static byte[] Utf8(string s) { return Encoding.UTF8.GetBytes(s); }

@@ -223,21 +223,18 @@ namespace Game.Tests
             Assert.Equal(string.Empty, back.extraDataSection);
         }
 
-#if WHOLE_GAME
-        // The whole way through the game's own code: these need the whole game in the build, and
-        // are compiled when WHOLE_GAME is defined.
-
         [Fact]
         public void KeepAliveRequestGoesOutAndItsAnswerReachesTheKeepAliveHandler()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
+            TcpClient server = null;
             try
             {
                 typeof(NetFB).Assembly.GetType("PROTOCOL.NrReceiveGame").GetMethod("Regist_RecvHadlers").Invoke(null, null);
                 NetFB.IsEncrypt = true;
                 Assert.True(BaseNet_Game.GetInstance().ConnectGameServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
-                using TcpClient server = listener.AcceptTcpClient();
+                server = listener.AcceptTcpClient();
                 NetworkStream stream = server.GetStream();
                 stream.ReadTimeout = 5000;
 
@@ -267,12 +264,13 @@ namespace Game.Tests
             }
             finally
             {
+                // The client closes first: a server that hangs up is a lost connection, which the
+                // game answers by logging in again.
                 NetFB.Instance.Close();
+                server?.Dispose();
                 NetFB.IsEncrypt = false;
                 listener.Stop();
             }
         }
-
-#endif
     }
 }
