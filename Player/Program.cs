@@ -101,6 +101,7 @@ namespace Player
                 Type valueType = field != null ? field.FieldType : prop.PropertyType;
                 object value = typeof(Component).IsAssignableFrom(valueType)
                     ? FindComponent(parts[1].Trim(), file)
+                    : valueType.IsEnum ? Enum.Parse(valueType, parts[1].Trim())
                     : Convert.ChangeType(parts[1].Trim(), valueType);
                 bool isStatic = field != null ? field.IsStatic : prop.GetMethod.IsStatic;
                 IEnumerable<object> targets = isStatic ? new object[] { null }
