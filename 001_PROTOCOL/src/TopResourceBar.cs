@@ -28,7 +28,7 @@ public class TopResourceBar : MonoBehaviour
 	private bool isInit;
 	private GameObject _goldBoxEffect;
 
-	public TopResourceBar(GameObject parent) {}
+	public TopResourceBar() {}
 
 	/// <summary>
 	/// These fixed indices must match the enum values InitControls uses to fill _base, and
