@@ -90,7 +90,7 @@ public class WorkCommandController
         }
         else
         {
-            if (this._workslot.State == WorkSlot.WORKSLOT_STATE.EMPTY)
+            if (this._workslot.State == WorkSlot.WORKSLOT_STATE.SLEEPING)
             {
                 if (this._sprWorker && !this._sprWorker.gameObject.activeInHierarchy)
                 {
