@@ -258,8 +258,12 @@ namespace Game.Tests
                 stream.Write(answer, 0, answer.Length);
 
                 DateTime until = DateTime.UtcNow.AddSeconds(5);
+                // The answer's handler runs on a frame.
                 while (!keepAlive.IsAckReceive && DateTime.UtcNow < until)
+                {
+                    UnityEngine.FrameLoop.RunFrame();
                     System.Threading.Thread.Sleep(10);
+                }
                 Assert.True(keepAlive.IsAckReceive);
             }
             finally

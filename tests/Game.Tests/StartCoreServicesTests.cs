@@ -193,6 +193,10 @@ namespace Game.Tests
                 string data = PlayerDataFolder();
                 string persistent = Path.Combine(Path.GetTempPath(), "start-test-" + System.Guid.NewGuid().ToString("N"));
                 Application.SetFolders(data, persistent);
+                // The engine logs a script's exception and goes on, and so do the game's promises.
+                var exceptions = new List<string>();
+                Application.LogCallback onLog = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + "\n" + stack); };
+                Application.logMessageReceived += onLog;
                 try
                 {
                     var scene = Player.StartScene.Build(Path.Combine(data, "StartScene.txt"));
@@ -211,10 +215,12 @@ namespace Game.Tests
                     Assert.Equal("TerritoryStage", GameMain.Instance.mainStage);
                     FrameLoop.RunFrames(30);
                     Assert.True(GameMain.IsTerritoryStage);
-                    Assert.Empty(FrameLoop.Exceptions);
+                    Assert.Empty(exceptions);
                 }
                 finally
                 {
+                    Application.logMessageReceived -= onLog;
+                    PROTOCOL.NetFB.Instance.Close();
                     FrameLoop.Reset();
                     Directory.Delete(persistent, true);
                 }

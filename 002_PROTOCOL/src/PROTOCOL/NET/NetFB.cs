@@ -43,14 +43,15 @@ namespace PROTOCOL
         {
         }
 
+        // The receive thread hands packets and errors to the frame loop: their handlers change the scene.
         protected override void OnReceivePacket(byte[] buffer, int index, PacketHeader header)
         {
-            NrReceiveGame.Receive_GamePacket(buffer, index, header);
+            UnityEngine.FrameLoop.Post(() => NrReceiveGame.Receive_GamePacket(buffer, index, header));
         }
 
         protected override void OnNetworkError(NETWORK_ERROR error)
         {
-            ErrorNetworkHandler.OnNetworkError(DEFINE.NETWORK_ERROR_TYPE.BASE, (int)error);
+            UnityEngine.FrameLoop.Post(() => ErrorNetworkHandler.OnNetworkError(DEFINE.NETWORK_ERROR_TYPE.BASE, (int)error));
         }
     }
 }
