@@ -2,8 +2,10 @@
 // builds the start scene from Data/StartScene.txt (objects and the game's components on them, by
 // type name, as the scene would hold them), applies Data/player.settings (which points the game's
 // server settings at 127.0.0.1), then runs frames until the game quits or the frame count given
-// with --frames is reached.
+// with --frames is reached. Between two frames it takes a line of standard input, a command of the
+// screen and the touch (see Commands); --device names the device the game signs in with.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -21,24 +23,52 @@ namespace Player
         public static int Main(string[] args)
         {
             int maxFrames = -1;
+            string device = null;
             for (int i = 0; i < args.Length; ++i)
             {
                 if (args[i] == "--frames" && i + 1 < args.Length)
                     maxFrames = int.Parse(args[++i]);
+                else if (args[i] == "--device" && i + 1 < args.Length)
+                    device = args[++i];
             }
 
             string dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
-            string persistentPath = Path.Combine(AppContext.BaseDirectory, "Persistent");
+            // Each device keeps its own persistent folder.
+            string persistentPath = Path.Combine(AppContext.BaseDirectory, device == null ? "Persistent" : "Persistent-" + device);
+            if (device != null)
+                SystemInfo.deviceUniqueIdentifier = device;
             Application.SetFolders(dataPath, persistentPath);
             FrameLoop.DefaultDeltaTime = FRAME_TIME;
 
             Dictionary<Type, List<Component>> scene = StartScene.Build(Path.Combine(dataPath, "StartScene.txt"));
             StartScene.ApplySettings(Path.Combine(dataPath, "player.settings"), scene);
 
+            // The typed commands, read on their own thread and taken one a frame.
+            var lines = new BlockingCollection<string>();
+            new Thread(() =>
+            {
+                string typed;
+                while ((typed = Console.ReadLine()) != null)
+                    lines.Add(typed);
+                lines.CompleteAdding();
+            }) { IsBackground = true, Name = "Player_Input" }.Start();
+
             var clock = Stopwatch.StartNew();
             int frame = 0;
+            int waitUntil = 0;
             while (!Application.QuitRequested && (maxFrames < 0 || frame < maxFrames))
             {
+                string line;
+                if (frame >= waitUntil && lines.TryTake(out line))
+                {
+                    int frames;
+                    string printed = Commands.Run(line, out frames);
+                    if (printed.Length > 0)
+                        Console.WriteLine(printed);
+                    waitUntil = frame + frames;
+                    if (Application.QuitRequested)
+                        break;
+                }
                 FrameLoop.RunFrame();
                 ++frame;
                 // Frames keep real time, as the game's timers read it.

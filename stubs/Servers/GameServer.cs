@@ -18,7 +18,7 @@ using PROTOCOL.GAME.ID;
 
 namespace Servers
 {
-    public sealed class GameServer : IDisposable
+    public sealed partial class GameServer : IDisposable
     {
         /// <summary>
         /// The login's result when the request names no account, or the account has not signed in
@@ -171,6 +171,20 @@ namespace Servers
                 return;
             }
 
+            MethodInfo answer = typeof(GameServer).GetMethod(id.ToString(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (answer != null)
+            {
+                try
+                {
+                    answer.Invoke(this, new object[] { user, body });
+                }
+                catch (TargetInvocationException e)
+                {
+                    throw e.InnerException;
+                }
+                return;
+            }
+
             if (id == ePACKET_ID.GS_SHIP_GET_REQ)
             {
                 // The territory's loading asks for the ships again, after the login's notice.
@@ -220,6 +234,7 @@ namespace Servers
             }
 
             GameUser user = users.GetOrAdd(accountID, id => new GameUser(Interlocked.Increment(ref lastUid), id));
+            user.Socket = socket;
             Console.WriteLine("[game] login of {0} as player {1}", accountID, user.Uid);
 
             Send(socket, ePACKET_ID.GS_LOGIN_ACK, LoginAck(user));
@@ -355,6 +370,31 @@ namespace Servers
             object end = table.GetMethod("End" + id, BindingFlags.Public | BindingFlags.Static).Invoke(null, new object[] { fbb });
             fbb.Finish((int)end.GetType().GetField("Value").GetValue(end));
             return fbb;
+        }
+
+        /// <summary>
+        /// The players that have logged in, each under its account.
+        /// </summary>
+        public IEnumerable<GameUser> Users
+        {
+            get { return users.Values; }
+        }
+
+        /// <summary>
+        /// Sends the packet to the player's connection; a player who is not connected gets nothing.
+        /// </summary>
+        public static void Send(GameUser user, ePACKET_ID id, FlatBufferBuilder fbb)
+        {
+            Socket socket = user.Socket;
+            if (socket == null || !socket.Connected)
+                return;
+            try
+            {
+                Send(socket, id, fbb);
+            }
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+            {
+            }
         }
 
         static void Send(Socket socket, ePACKET_ID id, FlatBufferBuilder fbb)

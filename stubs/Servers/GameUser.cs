@@ -1,13 +1,15 @@
 // Stand-in for the game server's user store: the state of one player, kept in memory while the
 // stand-in runs. A new account starts as a new player: a level 1 headquarters with its first
 // buildings, starting resources and gold, no ships, units or items yet, and the intro read, so the
-// game goes on to the territory.
+// game goes on to the territory. Each job's state of the player stands in that job's own file,
+// GameServer.<Job>.cs, as a part of this partial class.
 using System.Collections.Generic;
+using System.Net.Sockets;
 using DEFINE;
 
 namespace Servers
 {
-    public sealed class GameUser
+    public sealed partial class GameUser
     {
         public sealed class Building
         {
@@ -53,6 +55,11 @@ namespace Servers
         public long Oil = START_OIL;
         public long Silver = START_SILVER;
         public bool ReadIntro = true;
+
+        /// <summary>
+        /// The connection of the player's last login, where the answers and notices go.
+        /// </summary>
+        public Socket Socket;
 
         public readonly List<Building> Buildings = new List<Building>();
         public readonly Dictionary<int, int> Units = new Dictionary<int, int>();

@@ -226,55 +226,13 @@ namespace Game.Tests
         [Fact]
         public void KeepAliveRequestGoesOutAndItsAnswerReachesTheKeepAliveHandler()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            TcpClient server = null;
-            try
-            {
-                typeof(NetFB).Assembly.GetType("PROTOCOL.NrReceiveGame").GetMethod("Regist_RecvHadlers").Invoke(null, null);
-                NetFB.IsEncrypt = true;
-                Assert.True(BaseNet_Game.GetInstance().ConnectGameServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
-                server = listener.AcceptTcpClient();
-                NetworkStream stream = server.GetStream();
-                stream.ReadTimeout = 5000;
-
-                KeepAliveSender keepAlive = NrTSingleton<KeepAliveSender>.Instance;
-                keepAlive.IsAckReceive = false;
-                keepAlive.SendKeepAliveReq();
-
-                byte[] packet = new byte[PacketHeader.HEADER_SIZE];
-                Buffer.BlockCopy(ReadExactly(stream, PacketHeader.HEADER_SIZE), 0, packet, 0, PacketHeader.HEADER_SIZE);
-                PacketHeader header = PacketHeader.Read(packet, 0);
-                Assert.Equal(KEEP_ALIVE_REQ, header.PacketId);
-                Array.Resize(ref packet, PacketHeader.HEADER_SIZE + header.Size);
-                Buffer.BlockCopy(ReadExactly(stream, header.Size), 0, packet, PacketHeader.HEADER_SIZE, header.Size);
-                new MELLARO.Encrypter().Encode(ref packet, PacketHeader.HEADER_SIZE, header.Size);
-                PROTOCOL.FLATBUFFERS.GS_KEEP_ALIVE_REQ.GetRootAsGS_KEEP_ALIVE_REQ(new FlatBuffers.ByteBuffer(packet, PacketHeader.HEADER_SIZE));
-
-                FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(64);
-                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_KEEP_ALIVE_ACK.CreateGS_KEEP_ALIVE_ACK(fbb).Value);
-                byte[] body = fbb.SizedByteArray();
-                byte[] answer = PacketHeader.MakePacket(KEEP_ALIVE_ACK, body, 0, body.Length);
-                stream.Write(answer, 0, answer.Length);
-
-                DateTime until = DateTime.UtcNow.AddSeconds(5);
-                // The answer's handler runs on a frame.
-                while (!keepAlive.IsAckReceive && DateTime.UtcNow < until)
-                {
-                    UnityEngine.FrameLoop.RunFrame();
-                    System.Threading.Thread.Sleep(10);
-                }
-                Assert.True(keepAlive.IsAckReceive);
-            }
-            finally
-            {
-                // The client closes first: a server that hangs up is a lost connection, which the
-                // game answers by logging in again.
-                NetFB.Instance.Close();
-                server?.Dispose();
-                NetFB.IsEncrypt = false;
-                listener.Stop();
-            }
+            // Through the started game's own connection to the game server stand-in: the answer's
+            // handler runs on a frame.
+            GameSession.Start();
+            KeepAliveSender keepAlive = NrTSingleton<KeepAliveSender>.Instance;
+            keepAlive.IsAckReceive = false;
+            keepAlive.SendKeepAliveReq();
+            Assert.True(GameSession.WaitFor(() => keepAlive.IsAckReceive, 5));
         }
     }
 }

@@ -174,57 +174,15 @@ namespace Game.Tests
             Assert.Equal(2, utf16.Length);
         }
 
-        // Player's own output folder (its Data holds the start scene, the settings and the tables the build made).
-        static string PlayerDataFolder()
-        {
-            string testDir = System.AppContext.BaseDirectory;
-            string dir = testDir;
-            while (!Directory.Exists(Path.Combine(dir, "Player", "Data")))
-                dir = Path.GetDirectoryName(dir);
-            string binPart = testDir.Substring(testDir.LastIndexOf(Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar) + 1);
-            return Path.Combine(dir, "Player", binPart, "Data");
-        }
-
         [Fact]
         public void PlayerStartLogsInAndEntersTheTerritoryStage()
         {
-            using (Servers.StandIns servers = new Servers.StandIns(0, 0, 0))
-            {
-                string data = PlayerDataFolder();
-                string persistent = Path.Combine(Path.GetTempPath(), "start-test-" + System.Guid.NewGuid().ToString("N"));
-                Application.SetFolders(data, persistent);
-                // The engine logs a script's exception and goes on, and so do the game's promises.
-                var exceptions = new List<string>();
-                Application.LogCallback onLog = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + "\n" + stack); };
-                Application.logMessageReceived += onLog;
-                try
-                {
-                    var scene = Player.StartScene.Build(Path.Combine(data, "StartScene.txt"));
-                    Player.StartScene.ApplySettings(Path.Combine(data, "player.settings"), scene);
-                    GameFramework framework = (GameFramework)scene[typeof(GameFramework)][0];
-                    framework.authServerPort = servers.Auth.Port;
-                    framework.WasServerURL = string.Format("http://127.0.0.1:{0}/one/game", servers.Web.Port);
-
-                    // The servers answer on their own threads: frames run in real time, as Player's do.
-                    var clock = System.Diagnostics.Stopwatch.StartNew();
-                    while (!GameMain.IsTerritoryStage && clock.Elapsed.TotalSeconds < 30)
-                    {
-                        FrameLoop.RunFrame();
-                        System.Threading.Thread.Sleep(10);
-                    }
-                    Assert.Equal("TerritoryStage", GameMain.Instance.mainStage);
-                    FrameLoop.RunFrames(30);
-                    Assert.True(GameMain.IsTerritoryStage);
-                    Assert.Empty(exceptions);
-                }
-                finally
-                {
-                    Application.logMessageReceived -= onLog;
-                    PROTOCOL.NetFB.Instance.Close();
-                    FrameLoop.Reset();
-                    Directory.Delete(persistent, true);
-                }
-            }
+            GameSession.Start();
+            Assert.Equal("TerritoryStage", GameMain.Instance.mainStage);
+            GameSession.Frames(30);
+            Assert.True(GameMain.IsTerritoryStage);
+            lock (GameSession.Exceptions)
+                Assert.Empty(GameSession.Exceptions);
         }
 
         [Fact]
