@@ -382,7 +382,7 @@ public class SQLiteManager : NrTSingleton<SQLiteManager>
 
 	private string GetPath()
 	{
-		string path = string.Empty;
+		string path = Application.persistentDataPath;
 		try
 		{
 			// Asks the current activity for its internal files directory through JNI.

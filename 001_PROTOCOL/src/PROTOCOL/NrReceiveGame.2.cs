@@ -63,6 +63,7 @@ namespace PROTOCOL
 				}
 
 				NrTSingleton<ChatRoomManager>.Instance.Clear();
+				NrTSingleton<SQLiteManager>.Instance.InitChatTables(NrTSingleton<User>.Instance.UID);
 				
 				// A non-empty building dictionary means territory data already exists from an
 				// earlier session. Territory, hospital, quests, tutorial and event queues are
