@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using UnityEngine;
 using FlatBuffers;
 using PROTOCOL;
 using PROTOCOL.COMMON;
@@ -8,11 +10,95 @@ using ValtaNix;
 
 /// <summary>
 /// The whisper window beside the chat window: the chat modes (list, personal, group) work through
-/// it. It makes group rooms, marks group and personal chats read, and keeps the room list's entries
-/// up to date with the group notices it hears.
+/// it. In list mode it lists the group rooms (GridItem_GroupChatList) and the one-to-one talks
+/// (GridItem_PersonalChatList), whose rows open a room or a talk in the chat window, and its button
+/// opens ChatRoomMakeDlg. It makes group rooms, marks group and personal chats read, and keeps the
+/// room list's entries up to date with the group notices it hears.
 /// </summary>
 public class ChatIndividualDlg : UIForm
 {
+	public enum Components
+	{
+		Grid_GroupChatList,
+		Grid_PersonalChatList,
+		Button_MakeRoom,
+	}
+
+	private ScrollGrid.InfinityGrid _groupGrid;
+	private ScrollGrid.InfinityGrid _personalGrid;
+
+	public override void BindUIControls()
+	{
+		base.BindUIControls();
+		BindControl<Components>();
+	}
+
+	public override void BindUIEvents()
+	{
+		base.BindUIEvents();
+		BindEvent<UIButton>(Components.Button_MakeRoom, Click_MakeRoom);
+	}
+
+	/// <summary>
+	/// Each list's row template gets its row component; the lists fill on Open.
+	/// </summary>
+	public override void Init()
+	{
+		base.Init();
+		_groupGrid = InitGrid<GridItem_GroupChatList>(Components.Grid_GroupChatList);
+		_personalGrid = InitGrid<GridItem_PersonalChatList>(Components.Grid_PersonalChatList);
+	}
+
+	public override void Open()
+	{
+		base.Open();
+		Refresh();
+	}
+
+	/// <summary>
+	/// The rooms and the talks as the room manager holds them now.
+	/// </summary>
+	public override void Refresh()
+	{
+		base.Refresh();
+		List<object> rooms = new List<object>();
+		foreach (CHAT.ChatRoom_Initial room in NrTSingleton<CHAT.ChatRoomManager>.Instance.GetChatRoom_Inits())
+			rooms.Add(new GridItem_GroupChatListInfo(room));
+		SetRows(_groupGrid, rooms);
+
+		List<object> talks = new List<object>();
+		foreach (NewCntInfo talk in NrTSingleton<CHAT.ChatRoomManager>.Instance.GetPersonalChats())
+			talks.Add(new GridItem_PersonalChatListInfo(talk));
+		SetRows(_personalGrid, talks);
+	}
+
+	private ScrollGrid.InfinityGrid InitGrid<T>(Components grid) where T : InfinityGridItem
+	{
+		ScrollGrid.InfinityGrid infinityGrid = GetControl<ScrollGrid.InfinityGrid>(grid);
+		if (infinityGrid == null)
+			return null;
+		GameObject row = infinityGrid._serializeInfo.item;
+		if (row.GetComponent<T>() == null)
+			row.AddComponent<T>();
+		row.SetActive(false);
+		infinityGrid.Init(new List<object>(), row);
+		return infinityGrid;
+	}
+
+	private static void SetRows(ScrollGrid.InfinityGrid grid, List<object> rows)
+	{
+		if (grid == null || grid._dataManager == null)
+			return;
+		grid.RemoveRange(0, grid._dataManager._TotalDataCount);
+		grid.InsertRange(0, rows);
+	}
+
+	private void Click_MakeRoom()
+	{
+		PublicSoundMethod.PlayClickCommon();
+		UIFormManager.Instance.OpenUIForm<ChatRoomMakeDlg>("ChatRoomMakeDlg", "UI Root", true);
+	}
+
 	public void SetStatic()
 	{
 		SetStatic(true);

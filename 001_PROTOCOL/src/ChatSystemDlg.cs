@@ -108,8 +108,10 @@ public class ChatSystemDlg : UIForm
 
         NrTSingleton<ChatManager>.Instance.NewChatAdded -= OnNewChatAdded;
         NrTSingleton<ChatManager>.Instance.OldChatsAdded -= OnOldChatsAdded;
+        NrTSingleton<ChatManager>.Instance.OnCategoryChanged -= OnCategoryChanged;
         NrTSingleton<ChatManager>.Instance.NewChatAdded += OnNewChatAdded;
         NrTSingleton<ChatManager>.Instance.OldChatsAdded += OnOldChatsAdded;
+        NrTSingleton<ChatManager>.Instance.OnCategoryChanged += OnCategoryChanged;
 
         if (_curPage == null)
             ChangePage(eCHAT_CATEGORY.GENERAL, 0);
@@ -121,6 +123,7 @@ public class ChatSystemDlg : UIForm
 
         NrTSingleton<ChatManager>.Instance.NewChatAdded -= OnNewChatAdded;
         NrTSingleton<ChatManager>.Instance.OldChatsAdded -= OnOldChatsAdded;
+        NrTSingleton<ChatManager>.Instance.OnCategoryChanged -= OnCategoryChanged;
 
         if (_curPage != null)
             _curPage.Close();
@@ -144,6 +147,15 @@ public class ChatSystemDlg : UIForm
 
         _curPage = page;
         _curPage.Renew(uniqueKey);
+    }
+
+    /// <summary>
+    /// A room or a talk picked in the whisper window's lists (the rows change the chat category):
+    /// the window shows it.
+    /// </summary>
+    private void OnCategoryChanged(object sender, CategoryChangeEventArg e)
+    {
+        ChangePage(e.category, e.uniqueKey);
     }
 
     private IChatPage GetPage(eCHAT_CATEGORY category)

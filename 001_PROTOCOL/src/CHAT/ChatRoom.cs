@@ -21,6 +21,14 @@ namespace CHAT
 			LordName = member.GetLordNameBytes().BytesString();
 			LordImgID = member.LordImgId;
 		}
+
+		public ChatRoomMember(long userID, string guildName, string lordName, int lordImgID)
+		{
+			UserID = userID;
+			GuildName = guildName;
+			LordName = lordName;
+			LordImgID = lordImgID;
+		}
 	}
 
 	/// <summary>

@@ -63,6 +63,21 @@ namespace CHAT
 		}
 
 		/// <summary>
+		/// A chat of a conversation, sent or received: it is the conversation's last, and one received
+		/// counts as not read yet.
+		/// </summary>
+		public void AddPersonalChat(CHAT_INFO chat)
+		{
+			long uid = NrTSingleton<User>.Instance.UID;
+			string key = PersonalKey(chat.UserIDSender, chat.userIDReceiver);
+			NewCntInfo info;
+			PersonalChats.TryGetValue(key, out info);
+			if (info.lastChat != null && info.lastChat.ChatID > chat.ChatID)
+				return;
+			PersonalChats[key] = new NewCntInfo(chat.UserIDSender, chat.userIDReceiver, info.newCnt + (chat.UserIDSender == uid ? 0 : 1), chat);
+		}
+
+		/// <summary>
 		/// Deletes the conversation with that user, from the device too.
 		/// </summary>
 		public void RemovePersonalChat(long userId)
@@ -90,6 +105,38 @@ namespace CHAT
 			ChatRoom_Initial init;
 			_chatRoomInits.TryGetValue(chatRoomID, out init);
 			return init;
+		}
+
+		/// <summary>
+		/// A room the player made: kept with its maker as its member, and listed.
+		/// </summary>
+		public void AddChatRoom(long chatRoomID, string title, ChatRoomMember maker)
+		{
+			ChatRoom room = new ChatRoom(chatRoomID);
+			room.Title = title;
+			room.AddMember(maker);
+			_chatRooms[chatRoomID] = room;
+
+			ChatRoom_Initial init = new ChatRoom_Initial(chatRoomID);
+			init.title = title;
+			init.memberCount = room.ChatRoomMembers.Count;
+			_chatRoomInits[chatRoomID] = init;
+		}
+
+		/// <summary>
+		/// The rooms as the room list shows them.
+		/// </summary>
+		public List<ChatRoom_Initial> GetChatRoom_Inits()
+		{
+			return new List<ChatRoom_Initial>(_chatRoomInits.Values);
+		}
+
+		/// <summary>
+		/// The conversations as the personal list shows them.
+		/// </summary>
+		public List<NewCntInfo> GetPersonalChats()
+		{
+			return new List<NewCntInfo>(PersonalChats.Values);
 		}
 
 		/// <summary>

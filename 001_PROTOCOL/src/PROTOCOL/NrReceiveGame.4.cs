@@ -507,6 +507,14 @@ namespace PROTOCOL
 			}
 		}
 
+        // The answers' entry points: each reads its packet and hands it on as the notices above do.
+        public static void GS_CHAT_GROUP_SEND_ACK(FlatBuffers.ByteBuffer bytebuff) { GS_CHAT_GROUP_SEND_ACK(FLATBUFFERS.GS_CHAT_GROUP_SEND_ACK.GetRootAsGS_CHAT_GROUP_SEND_ACK(bytebuff)); }
+        public static void GS_CHAT_GUILD_GET_ACK(FlatBuffers.ByteBuffer bytebuff) { GS_CHAT_GUILD_GET_ACK(FLATBUFFERS.GS_CHAT_GUILD_GET_ACK.GetRootAsGS_CHAT_GUILD_GET_ACK(bytebuff)); }
+        public static void GS_CHAT_GUILD_SEND_ACK(FlatBuffers.ByteBuffer bytebuff) { GS_CHAT_GUILD_SEND_ACK(FLATBUFFERS.GS_CHAT_GUILD_SEND_ACK.GetRootAsGS_CHAT_GUILD_SEND_ACK(bytebuff)); }
+        public static void GS_CHAT_NATION_GET_ACK(FlatBuffers.ByteBuffer bytebuff) { GS_CHAT_NATION_GET_ACK(FLATBUFFERS.GS_CHAT_NATION_GET_ACK.GetRootAsGS_CHAT_NATION_GET_ACK(bytebuff)); }
+        public static void GS_CHAT_PERSONAL_SEND_ACK(FlatBuffers.ByteBuffer bytebuff) { GS_CHAT_PERSONAL_SEND_ACK(FLATBUFFERS.GS_CHAT_PERSONAL_SEND_ACK.GetRootAsGS_CHAT_PERSONAL_SEND_ACK(bytebuff)); }
+        public static void GS_CHATROOM_LEAVE_ACK(FlatBuffers.ByteBuffer bytebuff) { GS_CHATROOM_LEAVE_ACK(FLATBUFFERS.GS_CHATROOM_LEAVE_ACK.GetRootAsGS_CHATROOM_LEAVE_ACK(bytebuff)); }
+
         /// <summary>
         /// A group room's chat, sent by the player or pushed: kept under its room id.
         /// </summary>
@@ -571,8 +579,8 @@ namespace PROTOCOL
         }
 
         /// <summary>
-        /// A one-to-one chat, sent by the player or pushed: kept under the two users' ids added
-        /// together, the key the personal list gives a conversation.
+        /// A one-to-one chat, sent by the player or pushed: kept under the other user's id, the key
+        /// the personal tab shows a conversation by and the local store reads it back by.
         /// </summary>
         public static void GS_CHAT_PERSONAL_SEND_ACK(GS_CHAT_PERSONAL_SEND_ACK ack)
         {
@@ -582,8 +590,11 @@ namespace PROTOCOL
                 return;
             }
             CHAT_INFO_BASE chat = ack.ChatInfo;
-            if (chat != null)
-                NrTSingleton<CHAT.ChatManager>.Instance.AckNewChat(DEFINE.GameDefine.eCHAT_CATEGORY.PERSONAL, chat.UserIDSender + chat.UserIDReceiver, new CHAT_INFO(chat));
+            if (chat == null)
+                return;
+            CHAT_INFO info = new CHAT_INFO(chat);
+            NrTSingleton<CHAT.ChatRoomManager>.Instance.AddPersonalChat(info);
+            NrTSingleton<CHAT.ChatManager>.Instance.AckNewChat(DEFINE.GameDefine.eCHAT_CATEGORY.PERSONAL, chat.UserIDSender == NrTSingleton<User>.Instance.UID ? chat.UserIDReceiver : chat.UserIDSender, info);
         }
 
         /// <summary>
@@ -605,6 +616,58 @@ namespace PROTOCOL
                 if (dlg != null && dlg.Visible)
                     dlg.NfyLeaveChatRoom(ack.ChatRoomID);
             }
+        }
+
+        /// <summary>
+        /// The room the player made: kept with the player as its member, and the room list shows it.
+        /// </summary>
+        public static void GS_CHATROOM_CREATE_ACK(FlatBuffers.ByteBuffer bytebuff)
+        {
+            GS_CHATROOM_CREATE_ACK ack = FLATBUFFERS.GS_CHATROOM_CREATE_ACK.GetRootAsGS_CHATROOM_CREATE_ACK(bytebuff);
+            if (ack.Result != 0)
+            {
+                ErrorNetworkHandler.OnError(ack.Result, ErrorNetworkHandler.DEFAULTPARAM);
+                return;
+            }
+            NrTSingleton<CHAT.ChatRoomManager>.Instance.AddChatRoom(ack.ChatRoomID, TKString.BytesString(ack.GetTitleBytes()),
+                new CHAT.ChatRoomMember(NrTSingleton<User>.Instance.UID, TKString.BytesString(ack.GetGuildNameBytes()), TKString.BytesString(ack.GetLordNameBytes()), ack.LordImgID));
+
+            ChatIndividualDlg dlg = UIFormManager.Instance.FindUIForm<ChatIndividualDlg>("ChatIndividualDlg");
+            if (dlg != null && dlg.Visible)
+                dlg.Refresh();
+        }
+
+        /// <summary>
+        /// The player asked another into a group room: the room has him.
+        /// </summary>
+        public static void GS_CHATROOM_INVITE_ACK(FlatBuffers.ByteBuffer bytebuff)
+        {
+            GS_CHATROOM_INVITE_ACK ack = FLATBUFFERS.GS_CHATROOM_INVITE_ACK.GetRootAsGS_CHATROOM_INVITE_ACK(bytebuff);
+            NrTSingleton<CHAT.ChatRoomManager>.Instance.NfyMemberJoin(ack.ChatRoomID, ack.Member);
+        }
+
+        /// <summary>
+        /// The player put a member out of a group room: the room loses him.
+        /// </summary>
+        public static void GS_CHATROOM_KICK_ACK(FlatBuffers.ByteBuffer bytebuff)
+        {
+            GS_CHATROOM_KICK_ACK ack = FLATBUFFERS.GS_CHATROOM_KICK_ACK.GetRootAsGS_CHATROOM_KICK_ACK(bytebuff);
+            if (ack.Result != 0)
+            {
+                ErrorNetworkHandler.OnError(ack.Result, ErrorNetworkHandler.DEFAULTPARAM);
+                return;
+            }
+            if (ack.Member != null)
+                NrTSingleton<CHAT.ChatRoomManager>.Instance.LeaveChatRoom(ack.ChatRoomID, ack.Member.UserID);
+        }
+
+        /// <summary>
+        /// A group room's older chats asked for: put in front of the room's list.
+        /// </summary>
+        public static void GS_CHAT_GROUP_GET_ACK(FlatBuffers.ByteBuffer bytebuff)
+        {
+            GS_CHAT_GROUP_GET_ACK ack = FLATBUFFERS.GS_CHAT_GROUP_GET_ACK.GetRootAsGS_CHAT_GROUP_GET_ACK(bytebuff);
+            NrTSingleton<CHAT.ChatManager>.Instance.AckOldChats(DEFINE.GameDefine.eCHAT_CATEGORY.GROUP, ack.ChatRoomID, ChatsOf(ack.ChatsLength, ack.GetChats));
         }
 
         // The chats of a list the packet carries, in its order.
