@@ -1151,14 +1151,15 @@ public static class PublicUIMethod
         // A FIX request itself still runs; only the calls after it are blocked.
         _main_ui_state = main_ui_state;
 
+        // A bar that was only loaded (TerritoryStage gets it closed) or was closed is opened to show it.
         MainTopDlg topDlg = UIFormManager.Instance.FindUIForm<MainTopDlg>("MainTopDlg");
-        if (topDlg == null)
+        if (topDlg == null || (enable && !topDlg.gameObject.activeSelf))
         {
             topDlg = UIFormManager.Instance.OpenUIForm<MainTopDlg>("MainTopDlg", "UI Root", true);
         }
 
         MainBottomDlg bottomDlg = UIFormManager.Instance.FindUIForm<MainBottomDlg>("MainBottomDlg");
-        if (bottomDlg == null)
+        if (bottomDlg == null || (enable && !bottomDlg.gameObject.activeSelf))
         {
             bottomDlg = UIFormManager.Instance.OpenUIForm<MainBottomDlg>("MainBottomDlg", "UI Root", true);
         }

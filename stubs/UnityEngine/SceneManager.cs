@@ -1,8 +1,11 @@
-// Stand-in for the Unity engine (not Unity itself): scenes. Scenes are not shipped: loading a scene by
-// name gives an empty scene (the objects of the scene before it go, save those kept by DontDestroyOnLoad),
-// over frames when loaded asynchronously; sceneLoaded handlers hear of it.
+// Stand-in for the Unity engine (not Unity itself): scenes. Loading a scene by name gives the objects that
+// Application.dataPath/Scenes/<name>.json describes (a prefab description whose children are the scene's
+// root objects, see Prefabs.cs; they wake as the scene loads), or an empty scene when no such file ships
+// (the objects of the scene before it go, save those kept by DontDestroyOnLoad), over frames when loaded
+// asynchronously; sceneLoaded handlers hear of it.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
@@ -157,6 +160,7 @@ namespace UnityEngine.SceneManagement
             int handle = s_NextHandle++;
             s_Loaded[handle] = new SceneInfo { Name = sceneName, BuildIndex = BuildScenes.IndexOf(sceneName) };
             Scene old = GetActiveScene();
+            BuildShipped(sceneName, handle);
             if (mode == LoadSceneMode.Single)
             {
                 s_Active = handle;
@@ -164,6 +168,25 @@ namespace UnityEngine.SceneManagement
                 activeSceneChanged?.Invoke(old, new Scene(handle));
             }
             sceneLoaded?.Invoke(new Scene(handle), mode);
+        }
+
+        // The scene's root objects from its shipped description, made in the scene (each keeps its name).
+        private static void BuildShipped(string sceneName, int handle)
+        {
+            string file = Path.Combine(Application.dataPath, "Scenes", sceneName + ".json");
+            if (!File.Exists(file)) return;
+            GameObject scene = Prefabs.Load(File.ReadAllText(file), sceneName);
+            int active = s_Active;
+            s_Active = handle;
+            try
+            {
+                for (int i = 0; i < scene.transform.childCount; i++)
+                {
+                    GameObject root = scene.transform.GetChild(i).gameObject;
+                    ((GameObject)Object.Instantiate(root)).name = root.name;
+                }
+            }
+            finally { s_Active = active; }
         }
     }
 }
