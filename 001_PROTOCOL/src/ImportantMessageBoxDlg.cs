@@ -133,8 +133,9 @@ public class ImportantMessageBoxDlg : UIForm
             data.OnClickCB = OnClickCB;
             data.oneButton = oneButton;
             data.exitButton = exitButton;
-            data.positiveButtonText = string.IsNullOrEmpty(positiveButtonText) ? ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK") : positiveButtonText;
-            data.negativeButtonText = string.IsNullOrEmpty(negativeButtonText) ? ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL") : negativeButtonText;
+            // The box also reports errors of the start, before the main text table is loaded.
+            data.positiveButtonText = string.IsNullOrEmpty(positiveButtonText) ? ValtaNix.NTextManager.GetLText("UI_COMMON_CONFIRM_CHECK") : positiveButtonText;
+            data.negativeButtonText = string.IsNullOrEmpty(negativeButtonText) ? ValtaNix.NTextManager.GetLText("UI_COMMON_CONFIRM_CANCEL") : negativeButtonText;
             return data;
         }
 	}

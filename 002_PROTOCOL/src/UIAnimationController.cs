@@ -143,6 +143,10 @@ public class UIAnimationController : MonoBehaviour
     {
         if (UIObject != null)
         {
+            // The forms' in and out animations (UIFormManager's open and close) are the Open and Close ones.
+            if (UIAnimationFlag.IN_ANIMATION == flag) flag = UIAnimationFlag.Open;
+            if (UIAnimationFlag.OUT_ANIMATION == flag) flag = UIAnimationFlag.Close;
+
             // close 일 경우 UIAnimation을 실행합니다.
             if (UIAnimationFlag.Close == flag)
             {

@@ -1,0 +1,92 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class HomePortTests
+    {
+        [Fact]
+        public void TheStartReachesTheHomePortWithItsBars()
+        {
+            GameSession.Home();
+            string screen = GameSession.Show();
+
+            Assert.Contains("MainTopDlg\n", screen);
+            Assert.Contains("  [button] MainTopDlg/Resource_Food/Button_ResourceFood\n", screen);
+            Assert.Contains("  " + GameSession.User.Gold + "\n  [button] MainTopDlg/Resource_Gold/Button_Gold\n", screen);
+            Assert.Contains("MainBottomDlg\n", screen);
+            Assert.Contains("  [button] MainBottomDlg/Button_Mail\n", screen);
+        }
+
+        [Fact]
+        public void TheStartWithNoServerShowsTheErrorAndItsButtonClosesIt()
+        {
+            string screens = RunPlayerWithNoServer("wait 150", "show", "click Button_Confirm", "wait 30", "show", "quit");
+            int closed = screens.IndexOf("LoginDlg\n", screens.IndexOf("ImportantMessageBoxDlg\n", StringComparison.Ordinal), StringComparison.Ordinal);
+
+            Assert.Contains("ImportantMessageBoxDlg\n  Error\n  NetworkError\n  [button] ImportantMessageBoxDlg/Ani_ImportantMessageBox/Button_Confirm\n  OK\n", screens);
+            Assert.True(closed > 0, screens);
+            Assert.DoesNotContain("ImportantMessageBoxDlg", screens.Substring(closed));
+            Assert.DoesNotContain("Exception", screens);
+        }
+
+        // Player started as a user starts it, from a copy of its output whose settings name a port
+        // where no server listens; returns what it printed.
+        static string RunPlayerWithNoServer(params string[] lines)
+        {
+            // Player's own output folder, beside the tests' (as GameSession finds its Data).
+            string testDir = AppContext.BaseDirectory, root = testDir;
+            while (!Directory.Exists(Path.Combine(root, "Player", "Data")))
+                root = Path.GetDirectoryName(root);
+            string player = Path.Combine(root, "Player", testDir.Substring(testDir.LastIndexOf(Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar) + 1));
+            string copy = Path.Combine(Path.GetTempPath(), "no-server-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                foreach (string file in Directory.GetFiles(player, "*", SearchOption.AllDirectories))
+                {
+                    string to = Path.Combine(copy, Path.GetRelativePath(player, file));
+                    if (to.Contains(Path.DirectorySeparatorChar + "Persistent"))
+                        continue;
+                    Directory.CreateDirectory(Path.GetDirectoryName(to));
+                    File.Copy(file, to);
+                }
+                int port = FreePort();
+                File.AppendAllText(Path.Combine(copy, "Data", "player.settings"), string.Format(
+                    "\nGameFramework.authServerPort = {0}\nGameFramework.WasServerURL = http://127.0.0.1:{0}/one/game\n", port));
+
+                var start = new ProcessStartInfo("dotnet", "Player.dll --frames 600")
+                {
+                    WorkingDirectory = copy,
+                    RedirectStandardInput = true,
+                    RedirectStandardOutput = true,
+                    UseShellExecute = false,
+                };
+                using (Process process = Process.Start(start))
+                {
+                    process.StandardInput.Write(string.Join("\n", lines) + "\n");
+                    process.StandardInput.Close();
+                    string output = process.StandardOutput.ReadToEnd();
+                    process.WaitForExit();
+                    return output;
+                }
+            }
+            finally
+            {
+                try { Directory.Delete(copy, true); } catch (IOException) { }
+            }
+        }
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
