@@ -13,8 +13,8 @@ namespace Game.Tests
 
             string screen = GameSession.Run("wait 3", "show");
             Assert.DoesNotContain("LoginDlg", screen);
-            Assert.Contains("MainWorkerDlg\n", screen);
-            Assert.Contains("  [button] MainWorkerDlg/Button_Worker1", screen);
+            Assert.Contains("MainBottomDlg\n", screen);
+            Assert.Contains("  [button] MainBottomDlg/Button_Mail", screen);
         }
 
         [Fact]

@@ -111,8 +111,10 @@ namespace Game.Tests
             NTextManager texts = NTextManager.Instance;
             string folder = LanguageFolder();
 
+            // A missing table leaves the group as it was (without the main table unless the game started before).
+            string before = texts.GetText("UI_COMMON_NOTICE");
             Assert.False(texts.LoadGroup(NTextManager.MAIN_GROUP, new FileLoader(), Path.Combine(folder, "missing.txt")));
-            Assert.Contains("noTextGroup", texts.GetText("UI_COMMON_NOTICE"));
+            Assert.Equal(before, texts.GetText("UI_COMMON_NOTICE"));
 
             // Before the main table, the login texts come from the FirstLoading group.
             Assert.True(texts.LoadGroup(NTextManager.FIRSTLOADING_GROUP, new FileLoader(), Path.Combine(folder, "firstloading.txt")));
