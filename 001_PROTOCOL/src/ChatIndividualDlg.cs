@@ -56,18 +56,22 @@ public class ChatIndividualDlg : UIForm
 	}
 
 	/// <summary>
-	/// The rooms and the talks as the room manager holds them now.
+	/// The rooms and the talks as the room manager holds them now, the newest first.
 	/// </summary>
 	public override void Refresh()
 	{
 		base.Refresh();
+		List<CHAT.ChatRoom_Initial> roomList = NrTSingleton<CHAT.ChatRoomManager>.Instance.GetChatRoom_Inits();
+		roomList.Sort((a, b) => b.chatroomID.CompareTo(a.chatroomID));
 		List<object> rooms = new List<object>();
-		foreach (CHAT.ChatRoom_Initial room in NrTSingleton<CHAT.ChatRoomManager>.Instance.GetChatRoom_Inits())
+		foreach (CHAT.ChatRoom_Initial room in roomList)
 			rooms.Add(new GridItem_GroupChatListInfo(room));
 		SetRows(_groupGrid, rooms);
 
+		List<NewCntInfo> talkList = NrTSingleton<CHAT.ChatRoomManager>.Instance.GetPersonalChats();
+		talkList.Sort((a, b) => b.lastChat.ChatID.CompareTo(a.lastChat.ChatID));
 		List<object> talks = new List<object>();
-		foreach (NewCntInfo talk in NrTSingleton<CHAT.ChatRoomManager>.Instance.GetPersonalChats())
+		foreach (NewCntInfo talk in talkList)
 			talks.Add(new GridItem_PersonalChatListInfo(talk));
 		SetRows(_personalGrid, talks);
 	}
