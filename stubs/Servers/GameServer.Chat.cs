@@ -24,6 +24,11 @@ namespace Servers
         /// </summary>
         public readonly Dictionary<long, BlockedUser> BlockedUsers = new Dictionary<long, BlockedUser>();
 
+        /// <summary>
+        /// The newest chat of each talk that this player read, by the other player's id.
+        /// </summary>
+        public readonly Dictionary<long, long> ReadTalks = new Dictionary<long, long>();
+
         public sealed class BlockedUser
         {
             public long Uid;
@@ -203,18 +208,20 @@ namespace Servers
         }
 
         /// <summary>
-        /// The talk with the other player, older than the chat asked from: the client reads the
-        /// personal chats from the notices alone, so each comes as the notice of its sending.
+        /// The player reads his talk with the other: the talk is read up to its newest chat. The
+        /// client's protocol has no answer to it (there is no personal GET answer; the personal chats
+        /// reach it as the notices of their sending, pushed already), so nothing is sent back.
         /// </summary>
         void GS_CHAT_PERSONAL_GET_REQ(GameUser user, ByteBuffer body)
         {
             var req = PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_GET_REQ.GetRootAsGS_CHAT_PERSONAL_GET_REQ(body);
             long other = req.UserIDReceive;
-            List<ChatLine> chats;
             lock (chatLock)
-                chats = Older(PersonalChats.Where(c => (c.SenderUid == user.Uid && c.ReceiverUid == other) || (c.SenderUid == other && c.ReceiverUid == user.Uid && !user.BlockedUsers.ContainsKey(other))), req.CurrentChatID, req.LoadChatCnt);
-            foreach (ChatLine chat in chats)
-                Send(user, ePACKET_ID.GS_CHAT_PERSONAL_SEND_NFY, PersonalNfy(chat));
+            {
+                ChatLine newest = PersonalChats.LastOrDefault(c => c.SenderUid == other && c.ReceiverUid == user.Uid);
+                if (newest != null)
+                    user.ReadTalks[other] = newest.ChatID;
+            }
         }
 
         static FlatBufferBuilder PersonalNfy(ChatLine chat)
@@ -523,13 +530,13 @@ namespace Servers
         #region Block list
 
         /// <summary>
-        /// The player blocks another: his chats reach this player no more.
+        /// The player blocks another (any player but himself): his chats reach this player no more.
         /// </summary>
         void GS_BLOCKUSER_SET_REQ(GameUser user, ByteBuffer body)
         {
             BLOCKUSER_INFO info = PROTOCOL.FLATBUFFERS.GS_BLOCKUSER_SET_REQ.GetRootAsGS_BLOCKUSER_SET_REQ(body).BlockUserInfo;
             FlatBufferBuilder fbb = new FlatBufferBuilder(128);
-            if (info == null || info.BlockUserID == user.Uid || !Users.Any(u => u.Uid == info.BlockUserID))
+            if (info == null || info.BlockUserID <= 0 || info.BlockUserID == user.Uid)
             {
                 fbb.Finish(GS_BLOCKUSER_SET_ACK.CreateGS_BLOCKUSER_SET_ACK(fbb, (int)eRESULT.FAIL).Value);
                 Send(user, ePACKET_ID.GS_BLOCKUSER_SET_ACK, fbb);
