@@ -101,15 +101,33 @@ namespace Player
         }
 
         /// <summary>
-        /// A click as the game receives a touch on the object: NGUI's press, release and click.
+        /// A click as the game receives a touch on the object: NGUI's press, release and click. An
+        /// object of the game's world (not under UI Root) is touched where it stands on the screen of
+        /// the camera that shows it: the touch falls through the UI to the game's camera input.
         /// </summary>
         public static string Click(string name)
         {
             GameObject go = Find(name);
             if (go == null)
                 return NotFound(name);
-            UICamera.Click(go);
-            return string.Empty;
+            if (go.transform.root.name == "UI Root" || UICamera.fallThrough == null)
+            {
+                UICamera.Click(go);
+                return string.Empty;
+            }
+            Collider collider = go.GetComponent<Collider>();
+            Vector3 at = collider != null ? collider.bounds.center : go.transform.position;
+            foreach (Camera camera in Camera.allCameras)
+            {
+                Vector3 screen = camera.WorldToScreenPoint(at);
+                if (camera.transform.root.name != "UI Root" && camera.gameObject.activeInHierarchy && screen.z > camera.nearClipPlane
+                    && camera.pixelRect.Contains(new Vector2(screen.x, screen.y)))
+                {
+                    UICamera.ClickAt(new Vector2(screen.x, screen.y));
+                    return string.Empty;
+                }
+            }
+            return name + ": not on the screen";
         }
 
         /// <summary>

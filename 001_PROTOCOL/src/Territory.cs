@@ -22,14 +22,15 @@ public partial class Territory : NrTSingleton<Territory>
     public static event Action<UNIT_INFO> onUpdateUnitInfo;
     public static event Action<MISSILE_INFO> onUpdateMissileInfo;
 
-    static UnityEngine.MonoBehaviour _curTerritoryController = null;
-
     /// <summary>
-    /// The territory object (building, ship, carrier) the player has picked last.
+    /// The territory object (building, ship, carrier) the player has picked last: it becomes the
+    /// current one of its kind, and no object of the other kinds stays picked.
     /// </summary>
     public static void SetCurTerritoryController(UnityEngine.MonoBehaviour controller)
     {
-        _curTerritoryController = controller;
+        TerritoryBuildingController.CurBuildingController = controller as TerritoryBuildingController;
+        TerritoryObjectController.CurTerritoryObjectController = controller as TerritoryObjectController;
+        TerritoryCarrierController.curCarrierController = controller as TerritoryCarrierController;
     }
 
     /// <summary>

@@ -54,6 +54,12 @@ public class TerritoryStage : CoState
         UIFormManager.Instance.CloseAllForms(false);
         PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
 
+        // The player's buildings from the login's territory stand on their lots before the stage is ready.
+        bool built = false;
+        TerritoryController.Instance.CreateBuildingListData_ByServer(NrTSingleton<Territory>.Instance.BuildingDic, () => built = true);
+        while (!built)
+            yield return null;
+
         TerritoryUnit.VisibleAllModel(true);
         NrTSingleton<Territory>.Instance.PlaySound_GroundCliff(true);
 

@@ -155,6 +155,26 @@ public class UICamera : MonoBehaviour
 		End();
 	}
 
+	/// <summary>
+	/// A full click at a screen position where no UI object is: the fall-through object (the game's
+	/// camera input) gets the press, release and click, the finger at that position.
+	/// </summary>
+	public static void ClickAt(Vector2 screenPos, int touchID = -1)
+	{
+		GameObject go = fallThrough;
+		Begin(go, touchID);
+		currentTouch.pos = currentTouch.lastPos = screenPos;
+		currentTouch.delta = currentTouch.totalDelta = Vector2.zero;
+		currentTouch.pressed = currentTouch.current = go;
+		currentTouch.clickNotification = ClickNotification.Always;
+		Notify(go, "OnPress", true);
+		Notify(go, "OnPress", false);
+		currentTouch.pressed = null;
+		if (onClick != null) onClick(go);
+		Notify(go, "OnClick", null);
+		End();
+	}
+
 	/// <summary>A full click on the object: press, release, then the click itself.</summary>
 	public static void Click(GameObject go, int touchID = -1)
 	{

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -20,6 +21,24 @@ namespace Game.Tests
             Assert.Contains("  " + GameSession.User.Gold + "\n  [button] MainTopDlg/Resource_Gold/Button_Gold\n", screen);
             Assert.Contains("MainBottomDlg\n", screen);
             Assert.Contains("  [button] MainBottomDlg/Button_Mail\n", screen);
+        }
+
+        [Fact]
+        public void ThePlayersBuildingsStandOnTheirLotsWithTheirNamesAndATouchPicksOne()
+        {
+            GameSession.Home();
+            foreach (Servers.GameUser.Building building in GameSession.User.Buildings)
+            {
+                TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController(building.PosIndex);
+                Assert.Equal(string.Format("Plate_{0:d2}", building.PosIndex), controller.transform.parent.name);
+                Assert.Equal(building.Kind, controller.BuildingData.kind);
+                string[] headups = controller.GetComponentsInChildren<UILabel>().Select(label => label.text).ToArray();
+                Assert.Contains(ValtaNix.NTextManager.Instance.GetText(Datas.BuildingInfo.Find(building.Kind).Name), headups);
+                Assert.Contains(building.Level.ToString(), headups);
+            }
+
+            GameSession.Run("click Plate_01/Castle", "wait 5");
+            Assert.Same(TerritoryController.Instance.GetBuildingController(1), TerritoryBuildingController.CurBuildingController);
         }
 
         [Fact]
