@@ -264,7 +264,7 @@ namespace Servers
             GS_LOGIN_ACK.AddSrvGameTime(fbb, Now());
             GS_LOGIN_ACK.AddSrvUTCTime(fbb, Now());
             GS_LOGIN_ACK.AddIsReadTutoIntro(fbb, (sbyte)(user.ReadIntro ? 1 : 0));
-            GS_LOGIN_ACK.AddServerID(fbb, SERVER_ID);
+            GS_LOGIN_ACK.AddServerID(fbb, user.ServerID);
             fbb.Finish(GS_LOGIN_ACK.EndGS_LOGIN_ACK(fbb).Value);
             return fbb;
         }
@@ -312,7 +312,7 @@ namespace Servers
             GS_ALL_OBJLIST_NFY.AddSrvGameTime(fbb, Now());
             GS_ALL_OBJLIST_NFY.AddSrvUTCTime(fbb, Now());
             GS_ALL_OBJLIST_NFY.AddIsReadTutoIntro(fbb, (sbyte)(user.ReadIntro ? 1 : 0));
-            GS_ALL_OBJLIST_NFY.AddServerID(fbb, SERVER_ID);
+            GS_ALL_OBJLIST_NFY.AddServerID(fbb, user.ServerID);
             GS_ALL_OBJLIST_NFY.AddNumOfServerDate(fbb, Now());
             fbb.Finish(GS_ALL_OBJLIST_NFY.EndGS_ALL_OBJLIST_NFY(fbb).Value);
             return fbb;
