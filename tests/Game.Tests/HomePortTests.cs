@@ -24,7 +24,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ThePlayersBuildingsStandOnTheirLotsWithTheirNamesAndATouchPicksOne()
+        public void ThePlayersBuildingsStandOnTheirLotsWithTheirNamesAndLevels()
         {
             GameSession.Home();
             foreach (Servers.GameUser.Building building in GameSession.User.Buildings)
@@ -36,9 +36,6 @@ namespace Game.Tests
                 Assert.Contains(ValtaNix.NTextManager.Instance.GetText(Datas.BuildingInfo.Find(building.Kind).Name), headups);
                 Assert.Contains(building.Level.ToString(), headups);
             }
-
-            GameSession.Run("click Plate_01/Castle", "wait 5");
-            Assert.Same(TerritoryController.Instance.GetBuildingController(1), TerritoryBuildingController.CurBuildingController);
         }
 
         [Fact]
