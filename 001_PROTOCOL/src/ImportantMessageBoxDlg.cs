@@ -26,11 +26,11 @@ public class ImportantMessageBoxDlg : UIForm
 		ePositiveButton,
 		eNegativeButton,
 		eCloseButton,
-		Confirm = 3,
-		OK = 4,
-		ON_CLOSE = 5,
-		ON_OK = 6,
-		YES = 7,
+		Confirm = ePositiveButton,
+		OK = ePositiveButton,
+		ON_CLOSE = eCloseButton,
+		ON_OK = ePositiveButton,
+		YES = ePositiveButton,
 	}
 
 	public enum Components

@@ -2,8 +2,7 @@
 // the player saved (language, pushes, translation, privacy, fixed UI), kept with the player and
 // handed back when the option menu asks for them; the search of a player by his lord's name; the
 // game master's commands, kept as sent; the sign-in's link state (the device's own account, a
-// guest); the profile image's cool time; and the deletion of a character, which the stand-in's
-// one character an account never allows.
+// guest); the profile image's cool time; and the deletion of another territory of the account.
 using System.Collections.Generic;
 using System.Linq;
 using FlatBuffers;
@@ -105,14 +104,22 @@ namespace Servers
         }
 
         /// <summary>
-        /// An account has one character here, the one playing, which can't delete itself: every
-        /// deletion is refused (FAIL).
+        /// Deletes another territory (character) of the player's account; the one playing, or one
+        /// of no territory of the account, is refused (FAIL).
         /// </summary>
         void GS_CHAR_DELETE_SET_REQ(GameUser user, ByteBuffer body)
         {
             var req = PROTOCOL.FLATBUFFERS.GS_CHAR_DELETE_SET_REQ.GetRootAsGS_CHAR_DELETE_SET_REQ(body);
+            GameUser deleted = req.DeleteUID == user.Uid ? null : TerritoriesOf(user).Find(t => t.Uid == req.DeleteUID);
+            if (deleted != null)
+            {
+                List<GameUser> list = territories[user.AccountID];
+                lock (list)
+                    list.Remove(deleted);
+            }
+
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-            fbb.Finish(GS_CHAR_DELETE_SET_ACK.CreateGS_CHAR_DELETE_SET_ACK(fbb, (int)eRESULT.FAIL, user.Uid, req.DeleteUID).Value);
+            fbb.Finish(GS_CHAR_DELETE_SET_ACK.CreateGS_CHAR_DELETE_SET_ACK(fbb, deleted == null ? (int)eRESULT.FAIL : 0, user.Uid, req.DeleteUID).Value);
             Send(user, ePACKET_ID.GS_CHAR_DELETE_SET_ACK, fbb);
         }
 

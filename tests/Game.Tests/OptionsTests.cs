@@ -73,5 +73,20 @@ namespace Game.Tests
             Assert.Matches(@"\n  (01:00:00|00:59:\d\d)\n  \[button\] Popup_ProfileImgChange/Btn_Album\n", screen);
             Assert.DoesNotContain("Btn_Delete", screen);
         }
+
+        [Fact]
+        public void TheAccountDeletesAnotherOfItsLords()
+        {
+            GameSession.Home();
+            Servers.GameUser other = GameSession.Servers.Game.NewTerritory(GameSession.User, Servers.GameServer.SERVER_ID);
+            string screen = OpenOptions("click " + Menu + "0/Button_Option_0", "wait 5", "click GridItem_AccountMenu_1/Sprite_Item_Background", "wait 10",
+                "click ManagementDlg/Button_Window_Option_002", "click ManagementDlg/Button_Delete", "wait 5", "show");
+            Assert.Contains("  Delete the lord " + other.NickName + " and his territory? This can't be undone.\n", screen);
+
+            screen = GameSession.Run("click ImportantMessageBoxDlg/Ani_ImportantMessageBox/Button_Yes", "wait 10", "show");
+            Assert.DoesNotContain(other.NickName, screen);
+            Assert.Single(GameSession.Servers.Game.TerritoriesOf(GameSession.User));
+        }
     }
 }
+
