@@ -79,13 +79,15 @@ namespace Game.Tests
         {
             GameSession.Home();
             Servers.GameUser other = GameSession.Servers.Game.NewTerritory(GameSession.User, Servers.GameServer.SERVER_ID);
+            // The list shows the territory playing first, then the others in the order they were founded.
+            int row = GameSession.Servers.Game.TerritoriesOf(GameSession.User).FindAll(t => t != GameSession.User).IndexOf(other) + 2;
             string screen = OpenOptions("click " + Menu + "0/Button_Option_0", "wait 5", "click GridItem_AccountMenu_1/Sprite_Item_Background", "wait 10",
-                "click ManagementDlg/Button_Window_Option_002", "click ManagementDlg/Button_Delete", "wait 5", "show");
+                "click ManagementDlg/Button_Window_Option_00" + row, "click ManagementDlg/Button_Delete", "wait 5", "show");
             Assert.Contains("  Delete the lord " + other.NickName + " and his territory? This can't be undone.\n", screen);
 
             screen = GameSession.Run("click ImportantMessageBoxDlg/Ani_ImportantMessageBox/Button_Yes", "wait 10", "show");
             Assert.DoesNotContain(other.NickName, screen);
-            Assert.Single(GameSession.Servers.Game.TerritoriesOf(GameSession.User));
+            Assert.DoesNotContain(other, GameSession.Servers.Game.TerritoriesOf(GameSession.User));
         }
     }
 }
