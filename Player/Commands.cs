@@ -102,15 +102,15 @@ namespace Player
 
         /// <summary>
         /// A click as the game receives a touch on the object: NGUI's press, release and click. An
-        /// object of the game's world (not under UI Root) is touched where it stands on the screen of
-        /// the camera that shows it: the touch falls through the UI to the game's camera input.
+        /// object of the game's world (in no form) is touched where it stands on the screen of the
+        /// camera that shows it: the touch falls through the UI to the game's camera input.
         /// </summary>
         public static string Click(string name)
         {
             GameObject go = Find(name);
             if (go == null)
                 return NotFound(name);
-            if (go.transform.root.name == "UI Root" || UICamera.fallThrough == null)
+            if (go.GetComponentInParent<UIForm>() != null || UICamera.fallThrough == null)
             {
                 UICamera.Click(go);
                 return string.Empty;

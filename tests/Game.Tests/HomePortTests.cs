@@ -85,9 +85,16 @@ namespace Game.Tests
                 {
                     process.StandardInput.Write(string.Join("\n", lines) + "\n");
                     process.StandardInput.Close();
-                    string output = process.StandardOutput.ReadToEnd();
-                    process.WaitForExit();
-                    return output;
+                    var output = process.StandardOutput.ReadToEndAsync();
+                    // The game of the other tests goes on meanwhile, as its server stand-ins and timers expect.
+                    while (!process.HasExited)
+                    {
+                        if (GameSession.Servers != null)
+                            GameSession.Frames(1);
+                        else
+                            System.Threading.Thread.Sleep(10);
+                    }
+                    return output.Result;
                 }
             }
             finally
