@@ -60,10 +60,10 @@ public class ChatSystemDlg : UIForm
 
         BindEvent<UIButton>(Components.Button_Return, OnClick_Return);
         BindEvent<UIButton>(Components.Button_Send, OnClick_Send);
-        BindEvent<UIButton>(Components.Tab_General, () => ChangePage(eCHAT_CATEGORY.GENERAL, 0));
-        BindEvent<UIButton>(Components.Tab_Guild, () => ChangePage(eCHAT_CATEGORY.GUILD, 0));
-        BindEvent<UIButton>(Components.Tab_Group, () => ChangePage(eCHAT_CATEGORY.GROUP, 0));
-        BindEvent<UIButton>(Components.Tab_Personal, () => ChangePage(eCHAT_CATEGORY.PERSONAL, 0));
+        BindEvent<UIButton>(Components.Tab_General, () => NrTSingleton<ChatManager>.Instance.ChangeCategory(eCHAT_CATEGORY.GENERAL, 0));
+        BindEvent<UIButton>(Components.Tab_Guild, () => NrTSingleton<ChatManager>.Instance.ChangeCategory(eCHAT_CATEGORY.GUILD, 0));
+        BindEvent<UIButton>(Components.Tab_Group, () => NrTSingleton<ChatManager>.Instance.ChangeCategory(eCHAT_CATEGORY.GROUP, 0));
+        BindEvent<UIButton>(Components.Tab_Personal, () => NrTSingleton<ChatManager>.Instance.ChangeCategory(eCHAT_CATEGORY.PERSONAL, 0));
     }
 
     /// <summary>
@@ -150,8 +150,8 @@ public class ChatSystemDlg : UIForm
     }
 
     /// <summary>
-    /// A room or a talk picked in the whisper window's lists (the rows change the chat category):
-    /// the window shows it.
+    /// A tab, or a room or a talk picked in the whisper window's lists, changes the chat category
+    /// (which the bottom chat line follows too): the window shows it.
     /// </summary>
     private void OnCategoryChanged(object sender, CategoryChangeEventArg e)
     {

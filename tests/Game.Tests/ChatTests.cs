@@ -35,11 +35,9 @@ namespace Game.Tests
             return rest.Substring(0, end);
         }
 
-        /// <summary>From the home port, on the nation's channel (the bottom line shows it).</summary>
         static void Home()
         {
             GameSession.Home();
-            NrTSingleton<CHAT.ChatManager>.Instance.ChangeCategory(DEFINE.GameDefine.eCHAT_CATEGORY.GENERAL, 0);
             // The translator's stand-in, as Player sets it.
             if (UnityEngine.WebAccess.Rewrite == null)
                 UnityEngine.WebAccess.Rewrite = Translator.TranslatorService.Rewrite;
@@ -84,7 +82,7 @@ namespace Game.Tests
         public void TwoChatsToTheNationShowInTheListAndTheBottomLine()
         {
             Home();
-            string screen = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20",
+            string screen = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", "click ChatSystemDlg/Tab_General", "wait 20",
                 "type ChatSystemDlg/Input_Chat Hello sailors", "click ChatSystemDlg/Button_Send", "wait 20",
                 "type ChatSystemDlg/Input_Chat Fair winds", "click ChatSystemDlg/Button_Send", "wait 20", "show");
 
