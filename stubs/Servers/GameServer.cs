@@ -294,6 +294,7 @@ namespace Servers
             VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });
 
             VectorOffset nick = GS_ALL_OBJLIST_NFY.CreateSzNickNameVector(fbb, TKString.StringBytes(user.NickName));
+            Offset<GAMBLE_DATA> gamble = GambleData(fbb, user);
 
             GS_ALL_OBJLIST_NFY.StartGS_ALL_OBJLIST_NFY(fbb);
             GS_ALL_OBJLIST_NFY.AddBuildCnt(fbb, builds.Length);
@@ -314,6 +315,7 @@ namespace Servers
             GS_ALL_OBJLIST_NFY.AddIsReadTutoIntro(fbb, (sbyte)(user.ReadIntro ? 1 : 0));
             GS_ALL_OBJLIST_NFY.AddServerID(fbb, SERVER_ID);
             GS_ALL_OBJLIST_NFY.AddNumOfServerDate(fbb, Now());
+            GS_ALL_OBJLIST_NFY.AddGambleData(fbb, gamble);
             fbb.Finish(GS_ALL_OBJLIST_NFY.EndGS_ALL_OBJLIST_NFY(fbb).Value);
             return fbb;
         }

@@ -42,6 +42,7 @@ namespace Servers
             GameDefine.KIND_BUILD_SILVERMINE,
             GameDefine.KIND_BUILD_BARRACK,
             GameDefine.KIND_BUILD_SHIPYARD,
+            GameDefine.KIND_BUILD_GAMBLINGHOUSE,
         };
 
         public readonly long Uid;
