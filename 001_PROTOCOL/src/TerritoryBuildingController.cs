@@ -638,6 +638,7 @@ public class TerritoryBuildingController : MonoBehaviour
         }
         else if(_buildingData.kind == 20)
         {
+            UIFormManager.Instance.OpenUIForm3D<MainBuildSelectDlg>("MainBuildSelectDlg", gameObject, "DM_Headup", "UI Root");
         }
         else
         {
@@ -2865,6 +2866,10 @@ public class TerritoryBuildingController : MonoBehaviour
 
 			case 22:
 				CreateHeadupDlg<SquadronHeadupDlg>();
+				return true;
+
+			case 20:
+				CreateHeadupDlg<GambleHeadupDlg>();
 				return true;
 
 			case 64:
