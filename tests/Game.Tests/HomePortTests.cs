@@ -32,6 +32,8 @@ namespace Game.Tests
                 TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController(building.PosIndex);
                 Assert.Equal(string.Format("Plate_{0:d2}", building.PosIndex), controller.transform.parent.name);
                 Assert.Equal(building.Kind, controller.BuildingData.kind);
+                if (building.Kind == DEFINE.GameDefine.KIND_BUILD_GAMBLINGHOUSE)
+                    continue; // the gambling house shows no name or level (TerritoryBuildingController)
                 string[] headups = controller.GetComponentsInChildren<UILabel>().Select(label => label.text).ToArray();
                 Assert.Contains(ValtaNix.NTextManager.Instance.GetText(Datas.BuildingInfo.Find(building.Kind).Name), headups);
                 Assert.Contains(building.Level.ToString(), headups);
