@@ -112,12 +112,20 @@ public class MainItemDlg : UIForm
     }
 
     /// <summary>
-    /// Hands back to the lord info or the workshop when one of them opened the inventory; the
-    /// flags and the equipment filter are then cleared.
+    /// Clears the new marks of the tab it showed, and hands back to the lord info or the workshop
+    /// when one of them opened the inventory; the flags and the equipment filter are then cleared.
     /// </summary>
     public override void Close_End()
     {
         base.Close_End();
+
+        // What the tab showed has been seen: its new marks are cleared on the server.
+        if (_state == STATE.ITEM)
+            NrTSingleton<Inventory>.Instance.ReqRemoveNewItem();
+        else if (_state == STATE.MATERIAL)
+            NrTSingleton<Inventory>.Instance.ReqRemoveNewMaterial();
+        else
+            NrTSingleton<Inventory>.Instance.ReqRemoveNewEquip();
 
         if (OpenLordInfoDlg)
             UIFormManager.Instance.OpenUIForm<LordInfoDlg>("LordInfoDlg", "UI Root", true);

@@ -5,7 +5,8 @@
 // A source file is one JSON object: "root" names the buffer's root table (a Datas type, e.g.
 // "LanguageInfoDatas"); every other member is a field of that table under the name of its Add method
 // (e.g. "LanguageInfos" for AddLanguageInfos), except "note". A field takes a number, a string, true/false,
-// an enum value by name, an object (a nested table) or an array (a vector of those).
+// an enum value by name, an object (a nested table) or an array (a vector of those, or of structs such as
+// IntPair, each an object of the struct's fields).
 //
 // Usage: MakeTables <source folder> <output folder>
 using System;
@@ -83,7 +84,11 @@ namespace MakeTables
                     continue;
                 MethodInfo add = Method(table, "Add" + field.Name);
                 MethodInfo create = table.GetMethod("Create" + field.Name + "Vector", BindingFlags.Public | BindingFlags.Static);
-                adds.Add((add, Value(builder, add.GetParameters()[1].ParameterType, field.Value, create)));
+                MethodInfo start = table.GetMethod("Start" + field.Name + "Vector", BindingFlags.Public | BindingFlags.Static);
+                if (create == null && start != null)
+                    adds.Add((add, StructVector(builder, start, table.GetMethod("Get" + field.Name, new[] { typeof(int) }).ReturnType, field.Value)));
+                else
+                    adds.Add((add, Value(builder, add.GetParameters()[1].ParameterType, field.Value, create)));
             }
             Method(table, "Start" + table.Name).Invoke(null, new object[] { builder });
             foreach ((MethodInfo add, object value) in adds)
@@ -116,6 +121,25 @@ namespace MakeTables
                 return value.GetBoolean();
             return Convert.ChangeType(value.ValueKind == JsonValueKind.String ? value.GetString() : value.GetRawText(),
                 type, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        // A vector of structs (e.g. IntPair): each element an object of the struct's fields, made
+        // with the struct's own Create method, last element first.
+        static VectorOffset StructVector(FlatBufferBuilder builder, MethodInfo start, Type element, JsonElement value)
+        {
+            MethodInfo create = Method(element, "Create" + element.Name);
+            ParameterInfo[] fields = create.GetParameters();
+            JsonElement[] items = value.EnumerateArray().ToArray();
+            start.Invoke(null, new object[] { builder, items.Length });
+            for (int i = items.Length - 1; i >= 0; --i)
+            {
+                object[] args = new object[fields.Length];
+                args[0] = builder;
+                for (int f = 1; f < fields.Length; ++f)
+                    args[f] = Value(builder, fields[f].ParameterType, items[i].GetProperty(fields[f].Name), null);
+                create.Invoke(null, args);
+            }
+            return builder.EndVector();
         }
 
         // A string: its UTF-8 bytes and a closing zero, as a vector of bytes.

@@ -3,6 +3,10 @@ namespace DEFINE
 {
     public enum eINVEN_ITEM_TYPE
     {
-        EIIT_TREASURE = 0,
+        /// <summary>
+        /// The hundred-thousands of a treasure's kind: Inventory.ProcessTreasure keeps kinds
+        /// 100000 to 199999 as treasures.
+        /// </summary>
+        EIIT_TREASURE = 1,
     }
 }
