@@ -95,11 +95,11 @@ namespace Servers
             JObject combination = null;
             if (type == ITEM_TYPE_RESOURCE && value1 >= 1 && value1 <= 4)
             {
-                // The storage has to hold what the items give: none is used when it is full.
-                long gain = ((long?)item["Value2"] ?? 0) * count;
+                // The storage has to hold what the items give; a use of none (the inventory asks
+                // for none when not even one fits) is refused as one.
+                long gain = ((long?)item["Value2"] ?? 0) * Math.Max(count, 1);
                 long have = value1 == 1 ? user.Food : value1 == 2 ? user.Iron : value1 == 3 ? user.Oil : user.Silver;
-                long cap = StorageCap(user, value1);
-                if (have >= cap || have + gain > cap)
+                if (have + gain > StorageCap(user, value1))
                     return (int)ErrorCodeData.DEFINE.LIMIT_RESOURCE;
             }
             else if (type == ITEM_TYPE_COMBINATION)
