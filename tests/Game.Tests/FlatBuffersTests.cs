@@ -144,7 +144,9 @@ namespace Game.Tests
             }
             finally
             {
-                Assets.Bundles.SetMode(Assets.Bundles.Modes.AssetBundleMode);
+                // Back to the game's mode (player.settings; the game session's start sets it too), so
+                // that the views a later test opens still load from the game's folder.
+                Assets.Bundles.SetMode(Assets.Bundles.Modes.ResourceMode);
                 UnityEngine.Application.SetFolders(oldData, oldPersistent);
             }
         }

@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Job 08: the inventory from the home port's bottom bar. A new player holds no items and the
+    /// code shows no start stock, so the game server stand-in gives them, as a reward does.
+    /// </summary>
+    public class ItemsTests
+    {
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001;
+        const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
+
+        static void Give(int kind, int count)
+        {
+            Servers.GameUser user = GameSession.User;
+            GameSession.Servers.Game.GiveItem(user, kind, count);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(kind) == user.Items[kind]));
+        }
+
+        // The inventory's slot that shows the kind (the items in the inventory's order, four a row).
+        static string Slot(int kind)
+        {
+            List<Item> items = NrTSingleton<Inventory>.Instance.GetItems(DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_CRAFT_MATERIAL, true);
+            return "Button_Item_" + items.FindIndex(item => item.kind == kind);
+        }
+
+        [Fact]
+        public void ACrateRaisesTheFoodAndABoxShowsWhatItGave()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Give(FOOD_CRATE, 3);
+            Give(SUPPLY_BOX, 1);
+            long food = user.Food;
+
+            string screen = GameSession.Run("click Button_Item", "wait 10", "show");
+            Assert.Contains(Slot(FOOD_CRATE) + "\n  1K\n  3\n", screen);
+            Assert.Contains(Slot(SUPPLY_BOX) + "\n  1\n", screen);
+
+            screen = GameSession.Run("click " + Slot(FOOD_CRATE), "wait 5", "show");
+            Assert.Contains("  Food crate\n  3\n  Adds 1,000 food to the storage.\n", screen);
+            Assert.Contains(string.Format("  {0:N0} / {1:N0}\n", food + 3000, STORAGE_CAP), screen);
+            screen = GameSession.Run("click Button_01", "wait 20", "show");
+            Assert.Contains("  +3.0K\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  Food +3,000\n", screen);
+            Assert.Equal(food + 3000, user.Food);
+            Assert.False(user.Items.ContainsKey(FOOD_CRATE));
+
+            screen = GameSession.Run("click " + Slot(SUPPLY_BOX), "wait 5", "click Button_01", "wait 20", "show");
+            Assert.Contains("  Items obtained\n  Food crate\n  x 2\n  Iron crate\n  x 1\n", screen);
+            Assert.Equal(2, user.Items[FOOD_CRATE]);
+            Assert.False(user.Items.ContainsKey(SUPPLY_BOX));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void ClosingTheInventoryClearsItsNewMarks()
+        {
+            GameSession.Home();
+            Give(IRON_CRATE, 1);
+            Assert.Contains(IRON_CRATE, GameSession.User.NewItems);
+
+            GameSession.Run("click Button_Item", "wait 10", "click Button_Return");
+            Assert.True(GameSession.WaitFor(() => GameSession.User.NewItems.Count == 0 && NrTSingleton<Inventory>.Instance.NewItemCount() == 0));
+        }
+
+        [Fact]
+        public void ACrateThatTheFullStorageCannotHoldIsRefused()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long room = STORAGE_CAP - user.Iron;
+            Give(IRON_CRATE, (int)(room / 1000) + 1);
+
+            // The item popup uses as many crates as the storage holds, then none fits.
+            GameSession.Run("click Button_Item", "wait 10", "click " + Slot(IRON_CRATE), "wait 5", "click Button_01", "wait 20");
+            int held = user.Items[IRON_CRATE];
+            string screen = GameSession.Run("click " + Slot(IRON_CRATE), "wait 5", "click Button_01", "wait 20", "show");
+            Assert.Contains("  The storage is full. Upgrade the depot to hold more.\n", screen);
+            Assert.Equal(held, user.Items[IRON_CRATE]);
+            Assert.True(user.Iron > STORAGE_CAP - 1000 && user.Iron <= STORAGE_CAP);
+            GameSession.Home();
+        }
+    }
+}
