@@ -55,17 +55,17 @@ namespace Player
         }
 
         /// <summary>
-        /// Each open form (active, under UI Root), then in it each active label's text and each
-        /// active button's, toggle's and input's path.
+        /// Each open form (active, under UI Root, then in the world), then in it each active label's
+        /// text and each active button's, toggle's and input's path.
         /// </summary>
         public static string Show()
         {
             StringBuilder screen = new StringBuilder();
-            foreach (GameObject root in Roots())
-            {
-                if (root.name == "UI Root")
-                    ShowForms(root.transform, screen);
-            }
+            // UI Root's forms first, then those that stand in the world (a building's name and level).
+            List<GameObject> roots = Roots();
+            roots.Sort((a, b) => (b.name == "UI Root").CompareTo(a.name == "UI Root"));
+            foreach (GameObject root in roots)
+                ShowForms(root.transform, screen);
             return screen.ToString().TrimEnd('\n');
         }
 

@@ -111,8 +111,9 @@ namespace Player
         }
 
         /// <summary>
-        /// Each line: Type.member = value. A static member is set on the type; another on each
-        /// component of that type in the start scene.
+        /// Each line: Type.member = value, or Type.member.field = value for a field of a member that
+        /// holds a struct. A static member is set on the type; another on each component of that type
+        /// in the start scene.
         /// </summary>
         public static void ApplySettings(string file, Dictionary<Type, List<Component>> scene)
         {
@@ -123,12 +124,26 @@ namespace Player
                 Type type = FindType(name.Substring(0, dot));
                 string memberName = name.Substring(dot + 1);
                 const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+                // Type.member.field: a field of a member that holds a struct.
+                string subField = null;
+                int dot2 = dot > 0 ? name.LastIndexOf('.', dot - 1) : -1;
+                if (type == null && dot2 > 0)
+                {
+                    type = FindType(name.Substring(0, dot2));
+                    subField = memberName;
+                    memberName = name.Substring(dot2 + 1, dot - dot2 - 1);
+                }
                 FieldInfo field = type == null ? null : type.GetField(memberName, flags);
                 PropertyInfo prop = type == null || field != null ? null : type.GetProperty(memberName, flags);
                 if (field == null && prop == null)
                     throw new InvalidDataException(string.Format("{0}: no setting {1}", file, name));
 
                 Type valueType = field != null ? field.FieldType : prop.PropertyType;
+                FieldInfo inner = subField == null ? null : valueType.GetField(subField, flags);
+                if (subField != null && inner == null)
+                    throw new InvalidDataException(string.Format("{0}: no setting {1}", file, name));
+                if (inner != null)
+                    valueType = inner.FieldType;
                 object value = typeof(Component).IsAssignableFrom(valueType)
                     ? FindComponent(parts[1].Trim(), file)
                     : valueType.IsEnum ? Enum.Parse(valueType, parts[1].Trim())
@@ -138,10 +153,16 @@ namespace Player
                     : (scene.TryGetValue(type, out List<Component> list) ? list.Cast<object>() : Enumerable.Empty<object>());
                 foreach (object target in targets)
                 {
+                    object set = value;
+                    if (inner != null)
+                    {
+                        set = field != null ? field.GetValue(target) : prop.GetValue(target);
+                        inner.SetValue(set, value);
+                    }
                     if (field != null)
-                        field.SetValue(target, value);
+                        field.SetValue(target, set);
                     else
-                        prop.SetValue(target, value);
+                        prop.SetValue(target, set);
                 }
             }
         }

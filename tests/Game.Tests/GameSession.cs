@@ -120,6 +120,8 @@ namespace Game.Tests
             if (!GameMain.IsTerritoryStage)
                 throw new InvalidOperationException("the game is not at the home port: " + GameMain.Instance.mainStage);
             UIFormManager.Instance.CloseAllForms();
+            // The bars come back as the territory stage brings them.
+            PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
             Frames(10);
         }
 
