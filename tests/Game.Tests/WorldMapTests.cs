@@ -13,9 +13,21 @@ namespace Game.Tests
             get { return NrTSingleton<LoginStageWorker>.Instance.GetRecentConnectGameServerID(); }
         }
 
+        // Clicks what the names show, each once it is on the screen, as a user waits for it.
+        static void Click(params string[] names)
+        {
+            foreach (string name in names)
+            {
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(name) != null), name + " never showed");
+                GameSession.Run("click " + name, "wait 5");
+            }
+        }
+
         static string TerritoryList()
         {
-            return GameSession.Run("click Button_UserPortrait", "wait 10", "click LordInfoDlg/Button_Account", "wait 20", "show");
+            Click("Button_UserPortrait", "LordInfoDlg/Button_Account");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ManagementDlg/Button_Return") != null));
+            return GameSession.Run("wait 5", "show");
         }
 
         // Chooses the second row of the territory list; the game logs in again as that territory.
@@ -26,15 +38,43 @@ namespace Game.Tests
             GameSession.Frames(30);
         }
 
+        // The field, its map and the map's world button; the list of servers answers.
         static string ServerList()
         {
-            return GameSession.Run("click Button_Convert", "wait 30", "click Button_ToWorld", "wait 30", "click FieldMapDlg/Button_World", "wait 20", "show");
+            Click("Button_Convert", "Button_ToWorld", "FieldMapDlg/Button_World");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("WorldMapListDlg/Button_Return") != null));
+            return GameSession.Run("wait 5", "show");
         }
 
         static void BackFromTheServerList()
         {
-            GameSession.Run("click WorldMapListDlg/Button_Return", "wait 5", "click FieldMapDlg/Button_Return", "wait 30", "click Button_Convert", "wait 30");
-            Assert.True(GameMain.IsTerritoryStage);
+            try
+            {
+                Click("WorldMapListDlg/Button_Return", "FieldMapDlg/Button_Return", "Button_Convert");
+                Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage));
+            }
+            finally
+            {
+                AtTheHomePort();
+            }
+        }
+
+        // A failed step leaves the shared game at the home port all the same.
+        static void AtTheHomePort()
+        {
+            if (!GameMain.IsTerritoryStage)
+                GameMain.Instance.ChangeStage(typeof(TerritoryStage));
+        }
+
+        // Moves the territory to the server of that row of the list, with a ticket; the game logs in again there.
+        static void MoveTo(int row, int serverID)
+        {
+            ServerList();
+            string screen = GameSession.Run("click GridItem_ServerList_" + row + "/Button_Move", "wait 5", "show");
+            Assert.Contains("  Warning\n  Use a Server Move Ticket to move your territory to this server?", screen);
+            GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage && ServerOfTheGame == serverID, 30));
+            Assert.DoesNotContain("MessageBoxDlg", GameSession.Run("wait 30", "show"));
         }
 
         [Fact]
@@ -63,18 +103,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATicketMovesTheTerritoryToTheChosenServer()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            GameSession.Servers.Game.GiveItem(user, Servers.GameServer.KIND_ITEM_SERVER_MOVE, 2);
+            try
+            {
+                MoveTo(1, 2);
+                Assert.Equal(2, user.ServerID);
+                Assert.Equal(1, user.Items[Servers.GameServer.KIND_ITEM_SERVER_MOVE]);
+
+                MoveTo(0, 1);
+                Assert.Equal(1, user.ServerID);
+                Assert.False(user.Items.ContainsKey(Servers.GameServer.KIND_ITEM_SERVER_MOVE));
+            }
+            finally
+            {
+                AtTheHomePort();
+            }
+            GameSession.Home();
+        }
+
+        [Fact]
         public void MovingToTheServerThePlayerIsOnIsRefused()
         {
             GameSession.Home();
-            string screen = ServerList();
-            Assert.Contains("WorldMapListDlg\n  [button] WorldMapListDlg/Button_Return\n  Empire 1\n  Opened 0 days ago\n", screen);
-            Assert.Contains("/GridItem_ServerList_0/Button_Move\n  Empire 2\n  Opened 0 days ago\n", screen);
+            try
+            {
+                string screen = ServerList();
+                Assert.Contains("WorldMapListDlg\n  [button] WorldMapListDlg/Button_Return\n  Empire 1\n  Opened 0 days ago\n", screen);
+                Assert.Contains("/GridItem_ServerList_0/Button_Move\n  Empire 2\n  Opened 0 days ago\n", screen);
 
-            screen = GameSession.Run("click GridItem_ServerList_0/Button_Move", "wait 5", "show");
-            Assert.Contains("MessageBoxDlg\n  [button] MessageBoxDlg/Back_Collider\n  Notice\n  You are already on this server.\n", screen);
-            GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm", "wait 5");
-            Assert.Equal(1, GameSession.User.ServerID);
-            BackFromTheServerList();
+                screen = GameSession.Run("click GridItem_ServerList_0/Button_Move", "wait 5", "show");
+                Assert.Contains("MessageBoxDlg\n  [button] MessageBoxDlg/Back_Collider\n  Notice\n  You are already on this server.\n", screen);
+                GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm", "wait 5");
+                Assert.Equal(1, GameSession.User.ServerID);
+            }
+            finally
+            {
+                BackFromTheServerList();
+            }
         }
 
         [Fact]
@@ -82,11 +151,17 @@ namespace Game.Tests
         {
             GameSession.Home();
             Assert.False(GameSession.User.Items.ContainsKey(Servers.GameServer.KIND_ITEM_SERVER_MOVE));
-            ServerList();
-            string screen = GameSession.Run("click GridItem_ServerList_1/Button_Move", "wait 5", "show");
-            Assert.Contains("PopUpAlarmDlg\n  You need a Server Move Ticket to move to another server.\n", screen);
-            Assert.Equal(1, GameSession.User.ServerID);
-            BackFromTheServerList();
+            try
+            {
+                ServerList();
+                string screen = GameSession.Run("click GridItem_ServerList_1/Button_Move", "wait 5", "show");
+                Assert.Contains("PopUpAlarmDlg\n  You need a Server Move Ticket to move to another server.\n", screen);
+                Assert.Equal(1, GameSession.User.ServerID);
+            }
+            finally
+            {
+                BackFromTheServerList();
+            }
         }
     }
 }
