@@ -21,6 +21,12 @@ namespace Game.Tests
             Assert.Contains("  " + GameSession.User.Gold + "\n  [button] MainTopDlg/Resource_Gold/Button_Gold\n", screen);
             Assert.Contains("MainBottomDlg\n", screen);
             Assert.Contains("  [button] MainBottomDlg/Button_Mail\n", screen);
+
+            // Touching the headquarters opens its head-up menu.
+            screen = GameSession.Run("click Plate_01/Castle", "wait 60", "show");
+            Assert.Contains("MainBuildSelectDlg\n", screen);
+            Assert.Contains("  [button] MainBuildSelectDlg/Button_02\n  Upgrade\n", screen);
+            GameSession.Home();
         }
 
         [Fact]
