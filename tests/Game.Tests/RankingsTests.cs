@@ -1,0 +1,94 @@
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using Assets.Scripts.Network.WAS;
+using FlatBuffers;
+using PROTOCOL;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+using ValtaNix.Net.Serialization;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Job 19: the rankings, opened from the lord's information (the top bar's portrait).
+    public class RankingsTests
+    {
+        const string SECOND_DEVICE = "rankings-second-device";
+        const string MENU = "click Button_UserPortrait|wait 20|click Button_Ranking|wait 30";
+
+        sealed class Connection : BaseNet_Game
+        {
+            protected override void OnReceivePacket(byte[] buffer, int index, PacketHeader header)
+            {
+            }
+
+            protected override void OnNetworkError(NETWORK_ERROR error)
+            {
+            }
+        }
+
+        /// <summary>
+        /// A second account that the stand-in holds: the web sign-in of another device, then its
+        /// login on a connection of its own; its lord is then put at level 3 in the stand-in's store.
+        /// </summary>
+        static Servers.GameUser SecondAccount()
+        {
+            Servers.GameServer game = GameSession.Servers.Game;
+            if (game.FindUser(SECOND_DEVICE) == null)
+            {
+                LoginAuthRequest signIn = new LoginAuthRequest { AccessToken = "token-2", RefreshToken = "token-2", Udid = SECOND_DEVICE, DeviceID = SECOND_DEVICE };
+                string url = string.Format("http://127.0.0.1:{0}/one/game/LoginAuth", GameSession.Servers.Web.Port);
+                using (HttpClient client = new HttpClient())
+                    client.PostAsync(url, new StringContent(MiniJsonHelper.Serialize(signIn), Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+
+                Connection connection = new Connection();
+                Assert.True(connection.ConnectGameServer("127.0.0.1", (short)game.Port));
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                VectorOffset id = GS_LOGIN_REQ.CreateIDVector(fbb, TKString.StringBytes(SECOND_DEVICE));
+                VectorOffset token = GS_LOGIN_REQ.CreateAccessTokenVector(fbb, TKString.StringBytes("token-2"));
+                fbb.Finish(GS_LOGIN_REQ.CreateGS_LOGIN_REQ(fbb, id, token).Value);
+                byte[] body = fbb.SizedByteArray();
+                connection.SendPacket((int)ePACKET_ID.GS_LOGIN_REQ, body, 0, body.Length, 0, 0);
+                Assert.True(GameSession.WaitFor(() => game.FindUser(SECOND_DEVICE) != null));
+                connection.Close();
+            }
+            Servers.GameUser second = game.FindUser(SECOND_DEVICE);
+            second.Level = 3;
+            return second;
+        }
+
+        [Fact]
+        public void RankingsListThePlayersTheStandInHoldsWithTheUsersOwnRank()
+        {
+            GameSession.Home();
+            Servers.GameUser second = SecondAccount();
+            Servers.GameUser user = GameSession.Servers.Game.Users.Single(u => u.Uid == NrTSingleton<User>.Instance.UID);
+
+            string menu = GameSession.Run(MENU.Split('|').Concat(new[] { "show" }).ToArray());
+            Assert.Contains("Headquarters level (1)", menu);
+            Assert.Contains("Lord level (2)", menu);
+            Assert.Contains("Lord power\n", menu);
+
+            // The lord level ranking: the second account first, the user's own row in gold.
+            string detail = GameSession.Run("click Grid_RankMainList_1/Button_Rank_5", "wait 30", "show");
+            Assert.Contains("RankDetailDlg\n", detail);
+            Assert.Contains("  Captain" + second.Uid + "\n  3\n", detail);
+            Assert.Contains("  [ffcd00]Captain" + user.Uid + "[-]\n  [ffcd00]" + user.Level + "[-]\n", detail);
+            Assert.Contains("My rank: 2", detail);
+            Assert.Empty(GameSession.Exceptions);
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void AGuildRankingOfAPlayerWithNoGuildIsEmpty()
+        {
+            GameSession.Home();
+            GameSession.Run(MENU.Split('|'));
+            string detail = GameSession.Run("click Grid_RankMainList_0/Button_Rank_0", "wait 30", "show");
+            Assert.Contains("RankDetailDlg\n  Guild power\n  Combat power\n  You have not joined a guild.\n", detail);
+            Assert.DoesNotContain("Captain", detail);
+            GameSession.Home();
+        }
+    }
+}
