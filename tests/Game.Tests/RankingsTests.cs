@@ -1,4 +1,6 @@
+using System.Collections.Concurrent;
 using System.Linq;
+using System.Reflection;
 using System.Net.Http;
 using System.Text;
 using Assets.Scripts.Network.WAS;
@@ -34,50 +36,60 @@ namespace Game.Tests
         /// </summary>
         static Servers.GameUser SecondAccount()
         {
-            Servers.GameServer game = GameSession.Servers.Game;
-            if (game.FindUser(SECOND_DEVICE) == null)
-            {
-                LoginAuthRequest signIn = new LoginAuthRequest { AccessToken = "token-2", RefreshToken = "token-2", Udid = SECOND_DEVICE, DeviceID = SECOND_DEVICE };
-                string url = string.Format("http://127.0.0.1:{0}/one/game/LoginAuth", GameSession.Servers.Web.Port);
-                using (HttpClient client = new HttpClient())
-                    client.PostAsync(url, new StringContent(MiniJsonHelper.Serialize(signIn), Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+            LoginAuthRequest signIn = new LoginAuthRequest { AccessToken = "token-2", RefreshToken = "token-2", Udid = SECOND_DEVICE, DeviceID = SECOND_DEVICE };
+            string url = string.Format("http://127.0.0.1:{0}/one/game/LoginAuth", GameSession.Servers.Web.Port);
+            using (HttpClient client = new HttpClient())
+                client.PostAsync(url, new StringContent(MiniJsonHelper.Serialize(signIn), Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
 
-                Connection connection = new Connection();
-                Assert.True(connection.ConnectGameServer("127.0.0.1", (short)game.Port));
-                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-                VectorOffset id = GS_LOGIN_REQ.CreateIDVector(fbb, TKString.StringBytes(SECOND_DEVICE));
-                VectorOffset token = GS_LOGIN_REQ.CreateAccessTokenVector(fbb, TKString.StringBytes("token-2"));
-                fbb.Finish(GS_LOGIN_REQ.CreateGS_LOGIN_REQ(fbb, id, token).Value);
-                byte[] body = fbb.SizedByteArray();
-                connection.SendPacket((int)ePACKET_ID.GS_LOGIN_REQ, body, 0, body.Length, 0, 0);
-                Assert.True(GameSession.WaitFor(() => game.FindUser(SECOND_DEVICE) != null));
-                connection.Close();
-            }
+            Servers.GameServer game = GameSession.Servers.Game;
+            Connection connection = new Connection();
+            Assert.True(connection.ConnectGameServer("127.0.0.1", (short)game.Port));
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            VectorOffset id = GS_LOGIN_REQ.CreateIDVector(fbb, TKString.StringBytes(SECOND_DEVICE));
+            VectorOffset token = GS_LOGIN_REQ.CreateAccessTokenVector(fbb, TKString.StringBytes("token-2"));
+            fbb.Finish(GS_LOGIN_REQ.CreateGS_LOGIN_REQ(fbb, id, token).Value);
+            byte[] body = fbb.SizedByteArray();
+            connection.SendPacket((int)ePACKET_ID.GS_LOGIN_REQ, body, 0, body.Length, 0, 0);
+            Assert.True(GameSession.WaitFor(() => game.FindUser(SECOND_DEVICE) != null));
+            connection.Close();
             Servers.GameUser second = game.FindUser(SECOND_DEVICE);
             second.Level = 3;
             return second;
+        }
+
+        // The other tests take the stand-in's one player as the game's (GameSession.User).
+        static void ForgetSecondAccount()
+        {
+            object users = typeof(Servers.GameServer).GetField("users", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GameSession.Servers.Game);
+            ((ConcurrentDictionary<string, Servers.GameUser>)users).TryRemove(SECOND_DEVICE, out _);
         }
 
         [Fact]
         public void RankingsListThePlayersTheStandInHoldsWithTheUsersOwnRank()
         {
             GameSession.Home();
+            Servers.GameUser user = GameSession.User;
             Servers.GameUser second = SecondAccount();
-            Servers.GameUser user = GameSession.Servers.Game.Users.Single(u => u.Uid == NrTSingleton<User>.Instance.UID);
+            try
+            {
+                string menu = GameSession.Run(MENU.Split('|').Concat(new[] { "show" }).ToArray());
+                Assert.Contains("Headquarters level (1)", menu);
+                Assert.Contains("Lord level (2)", menu);
+                Assert.Contains("Lord power\n", menu);
 
-            string menu = GameSession.Run(MENU.Split('|').Concat(new[] { "show" }).ToArray());
-            Assert.Contains("Headquarters level (1)", menu);
-            Assert.Contains("Lord level (2)", menu);
-            Assert.Contains("Lord power\n", menu);
-
-            // The lord level ranking: the second account first, the user's own row in gold.
-            string detail = GameSession.Run("click Grid_RankMainList_1/Button_Rank_5", "wait 30", "show");
-            Assert.Contains("RankDetailDlg\n", detail);
-            Assert.Contains("  Captain" + second.Uid + "\n  3\n", detail);
-            Assert.Contains("  [ffcd00]Captain" + user.Uid + "[-]\n  [ffcd00]" + user.Level + "[-]\n", detail);
-            Assert.Contains("My rank: 2", detail);
-            Assert.Empty(GameSession.Exceptions);
-            GameSession.Home();
+                // The lord level ranking: the second account first, the user's own row in gold.
+                string detail = GameSession.Run("click Grid_RankMainList_1/Button_Rank_5", "wait 30", "show");
+                Assert.Contains("RankDetailDlg\n", detail);
+                Assert.Contains("  Captain" + second.Uid + "\n  3\n", detail);
+                Assert.Contains("  [ffcd00]Captain" + user.Uid + "[-]\n  [ffcd00]" + user.Level + "[-]\n", detail);
+                Assert.Contains("My rank: 2", detail);
+                Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            }
+            finally
+            {
+                ForgetSecondAccount();
+                GameSession.Home();
+            }
         }
 
         [Fact]
