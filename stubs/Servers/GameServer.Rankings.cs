@@ -1,5 +1,6 @@
-// Stand-in for the game server's rankings: each ranking kind (RANKING.RANK_TYPE) ranks the players
-// the stand-in holds by the value it keeps of them for that kind, highest first; a kind whose value
+// Stand-in for the game server's rankings: each ranking kind (RANKING.RANK_TYPE) ranks the lords
+// the stand-in holds on the player's server (each account's played territory and its others there)
+// by the value it keeps of them for that kind, highest first; a kind whose value
 // the stand-in keeps of no one (guilds, battle power, kills, trade) ranks no one. The player's own
 // place in each kind answers the rankings' menu; a kind's list answers its detail.
 using System.Collections.Generic;
@@ -33,12 +34,17 @@ namespace Servers
         }
 
         /// <summary>
-        /// The players ranked in that kind, first place first. Players of the same value keep the
-        /// order they joined in (a guess: no caller shows how the real server orders a tie).
+        /// The lords of that server ranked in that kind, first place first. Lords of the same value
+        /// keep the order they were founded in (a guess: no caller shows how the real server orders
+        /// a tie).
         /// </summary>
-        List<GameUser> Ranking(int kind)
+        List<GameUser> Ranking(int kind, int serverID)
         {
-            return Users.Where(u => RankingValue(u, kind).HasValue)
+            HashSet<GameUser> lords = new HashSet<GameUser>(Users);
+            foreach (List<GameUser> territoriesOfAnAccount in territories.Values)
+                lock (territoriesOfAnAccount)
+                    lords.UnionWith(territoriesOfAnAccount);
+            return lords.Where(u => u.ServerID == serverID && RankingValue(u, kind).HasValue)
                 .OrderByDescending(u => RankingValue(u, kind).Value)
                 .ThenBy(u => u.Uid)
                 .ToList();
@@ -50,7 +56,7 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);
             List<Offset<MYRANKING>> ranks = new List<Offset<MYRANKING>>();
             foreach (int kind in System.Enum.GetValues(typeof(RANK_TYPE)))
-                ranks.Add(MYRANKING.CreateMYRANKING(fbb, kind, Ranking(kind).IndexOf(user) + 1));
+                ranks.Add(MYRANKING.CreateMYRANKING(fbb, kind, Ranking(kind, user.ServerID).IndexOf(user) + 1));
             // A place counts from 1; 0 is unranked, as the client reads it.
             VectorOffset rankVector = GS_RANKING_MYRANK_GET_ACK.CreateMyRankVector(fbb, ranks.ToArray());
             // The rankings are counted on each request, so they are as of now.
@@ -61,7 +67,7 @@ namespace Servers
         void GS_RANKING_LIST_GET_REQ(GameUser user, ByteBuffer body)
         {
             int kind = PROTOCOL.FLATBUFFERS.GS_RANKING_LIST_GET_REQ.GetRootAsGS_RANKING_LIST_GET_REQ(body).RankingSetKind;
-            List<GameUser> ranking = Ranking(kind);
+            List<GameUser> ranking = Ranking(kind, user.ServerID);
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);
             Offset<RANKERINFO>[] rankers = new Offset<RANKERINFO>[ranking.Count];
             for (int i = 0; i < rankers.Length; ++i)

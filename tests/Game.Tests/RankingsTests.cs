@@ -32,9 +32,10 @@ namespace Game.Tests
 
         /// <summary>
         /// A second account that the stand-in holds: the web sign-in of another device, then its
-        /// login on a connection of its own; its lord is then put at level 3 in the stand-in's store.
+        /// login on a connection of its own; its lord is then put at level 3 on the user's server in
+        /// the stand-in's store.
         /// </summary>
-        static Servers.GameUser SecondAccount()
+        static Servers.GameUser SecondAccount(Servers.GameUser user)
         {
             LoginAuthRequest signIn = new LoginAuthRequest { AccessToken = "token-2", RefreshToken = "token-2", Udid = SECOND_DEVICE, DeviceID = SECOND_DEVICE };
             string url = string.Format("http://127.0.0.1:{0}/one/game/LoginAuth", GameSession.Servers.Web.Port);
@@ -54,6 +55,7 @@ namespace Game.Tests
             connection.Close();
             Servers.GameUser second = game.FindUser(SECOND_DEVICE);
             second.Level = 3;
+            second.ServerID = user.ServerID;
             return second;
         }
 
@@ -69,7 +71,7 @@ namespace Game.Tests
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
-            Servers.GameUser second = SecondAccount();
+            Servers.GameUser second = SecondAccount(user);
             try
             {
                 string menu = GameSession.Run(MENU.Split('|').Concat(new[] { "show" }).ToArray());
