@@ -32,6 +32,8 @@ namespace Game.Tests
                 TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController(building.PosIndex);
                 Assert.Equal(string.Format("Plate_{0:d2}", building.PosIndex), controller.transform.parent.name);
                 Assert.Equal(building.Kind, controller.BuildingData.kind);
+                if (building.Kind == DEFINE.GameDefine.KIND_BUILD_GAMBLINGHOUSE)
+                    continue; // the gambling house shows no name or level (TerritoryBuildingController)
                 string[] headups = controller.GetComponentsInChildren<UILabel>().Select(label => label.text).ToArray();
                 Assert.Contains(ValtaNix.NTextManager.Instance.GetText(Datas.BuildingInfo.Find(building.Kind).Name), headups);
                 Assert.Contains(building.Level.ToString(), headups);
@@ -85,9 +87,16 @@ namespace Game.Tests
                 {
                     process.StandardInput.Write(string.Join("\n", lines) + "\n");
                     process.StandardInput.Close();
-                    string output = process.StandardOutput.ReadToEnd();
-                    process.WaitForExit();
-                    return output;
+                    var output = process.StandardOutput.ReadToEndAsync();
+                    // The game of the other tests goes on meanwhile, as its server stand-ins and timers expect.
+                    while (!process.HasExited)
+                    {
+                        if (GameSession.Servers != null)
+                            GameSession.Frames(1);
+                        else
+                            System.Threading.Thread.Sleep(10);
+                    }
+                    return output.Result;
                 }
             }
             finally
