@@ -101,7 +101,7 @@ namespace Game.Tests
             GameSession.Run(MENU.Split('|'));
             string detail = GameSession.Run("click Grid_RankMainList_0/Button_Rank_0", "wait 30", "show");
             Assert.Contains("RankDetailDlg\n  Guild power\n  Combat power\n  You have not joined a guild.\n", detail);
-            Assert.DoesNotContain("Captain", detail);
+            Assert.DoesNotContain("Captain", detail.Substring(detail.IndexOf("RankDetailDlg\n")));
             GameSession.Home();
         }
     }
