@@ -26,7 +26,7 @@ namespace Game.Tests
         /// <summary>The player the game logged in as, as the game server stand-in keeps it.</summary>
         public static Servers.GameUser User
         {
-            get { return Servers.Game.Users.Single(); }
+            get { return Servers.Game.Users.Single(u => u.Uid == NrTSingleton<User>.Instance.UID); }
         }
 
         /// <summary>Starts the game once, into the territory.</summary>
@@ -103,13 +103,16 @@ namespace Game.Tests
             return true;
         }
 
-        /// <summary>Runs the frames in real time.</summary>
+        /// <summary>Runs the frames in real time, a frame each 1/30 s as Player runs them.</summary>
         public static void Frames(int count)
         {
-            for (int i = 0; i < count; ++i)
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 1; i <= count; ++i)
             {
                 FrameLoop.RunFrame();
-                System.Threading.Thread.Sleep(10);
+                int wait = (int)(i * 1000 / 30 - clock.ElapsedMilliseconds);
+                if (wait > 0)
+                    System.Threading.Thread.Sleep(wait);
             }
         }
 
