@@ -19,7 +19,8 @@ public class MailBox
     {
         MODE_OPEN,
         MODE_SELECT,
-        MODE_VIEW,
+        /// <summary>The list's own name for the open mode: a click opens the mail.</summary>
+        MODE_VIEW = MODE_OPEN,
     }
 
     /// <summary>Titles asked for at once when the list is scrolled past its end.</summary>
@@ -156,10 +157,10 @@ public class MailBox
         return list.Count == 0 ? 0 : list.Max(t => t.mailID);
     }
 
-    /// <summary>The mails newer than mailID, newest first; false when there is none.</summary>
+    /// <summary>The mails listed after mailID (older), newest first; false when there is none.</summary>
     public bool GetRecentMail(GameDefine.eMAIL_CATEGORY category, long mailID, out List<IMailTitle> list)
     {
-        list = GetTitles(category).Where(t => t.mailID > mailID).OrderByDescending(t => t.mailID).ToList();
+        list = GetTitles(category).Where(t => t.mailID < mailID).OrderByDescending(t => t.mailID).ToList();
         return list.Count > 0;
     }
 
@@ -311,12 +312,14 @@ public class MailBox
         return Mode;
     }
 
+    /// <summary>The tab opened: the server is asked for the category's newest page.</summary>
     public void OnChangeCategory(GameDefine.eMAIL_CATEGORY category)
     {
         Category = category;
         ClearSelectedMail();
         if (Mode == MAILBOX_MODE.MODE_SELECT)
             Mode = MAILBOX_MODE.MODE_OPEN;
+        SendMailListGet(category, 0, true);
     }
 
     public bool IsSelected(long mailID)

@@ -3417,10 +3417,10 @@ namespace DEFINE
             RECONNO = 22,
             REPORT = 23,
             SHARE = 24,
-            SHOP = 25,
-            SYSTEM = 26,
+            SHOP = NOTICE,
+            SYSTEM = GUILD_BOARD,
             MAX = 27,
-            MAXCOUNT = 28,
+            MAXCOUNT = END,
         }
 
         public enum eMAIL_REWARD_ITEM_TYPE
@@ -3517,7 +3517,7 @@ namespace DEFINE
             EMT_BATTLE_REPORT_BLOCK_FAIL = 126,
             EMT_BATTLE_REPORT_DEFENSE_FAIL = 127,
             EMT_BEGINNER_HUNT_CONNETION_REQUEST = 128,
-            EMT_BOARD = 129,
+            EMT_BOARD = MAIL_TYPE_PERSONAL,
             EMT_BUY_GOLD_CALLBACK_MONEY_BUYER = 130,
             EMT_BUY_GOLD_CALLBACK_MONEY_OWNER = 131,
             EMT_BUY_GOLD_CALLBACK_MRUGIAK_BUYER = 132,
