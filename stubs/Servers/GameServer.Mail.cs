@@ -45,6 +45,18 @@ namespace Servers
         /// <summary>The player's mails, oldest first.</summary>
         public readonly List<Mail> Mails = new List<Mail>();
 
+        public sealed class Bookmark
+        {
+            public short ID;
+            public string Name;
+            public byte Type;
+            public short X;
+            public short Y;
+        }
+
+        /// <summary>The places of the sea the player marked (a letter's bookmark is taken into them).</summary>
+        public readonly List<Bookmark> Bookmarks = new List<Bookmark>();
+
         /// <summary>The hunting and picking report notes that other jobs' battles and gathering left.</summary>
         public readonly List<long> HuntingReports = new List<long>();
         public readonly List<long> PickingReports = new List<long>();
@@ -280,6 +292,33 @@ namespace Servers
             lock (user.GuildObjectReports)
                 user.GuildObjectReports.Clear();
             Send(user, ePACKET_ID.GS_MAIL_GUILD_OBJECT_DELETE_ALL_ACK, EmptyTable(ePACKET_ID.GS_MAIL_GUILD_OBJECT_DELETE_ALL_ACK));
+        }
+
+        /// <summary>A place marked (from a letter's bookmarks, or the sea): kept under the next id.</summary>
+        void GS_BOOKMARK_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_BOOKMARK_SET_REQ req = PROTOCOL.FLATBUFFERS.GS_BOOKMARK_SET_REQ.GetRootAsGS_BOOKMARK_SET_REQ(body);
+            GameUser.Bookmark mark = new GameUser.Bookmark { Name = TKString.BytesString(req.GetBookmarkNameBytes()), Type = req.BookmarkType, X = req.PosX, Y = req.PosY };
+            lock (user.Bookmarks)
+            {
+                mark.ID = (short)(user.Bookmarks.Count == 0 ? 1 : user.Bookmarks.Max(b => b.ID) + 1);
+                user.Bookmarks.Add(mark);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            VectorOffset name = GS_BOOKMARK_SET_ACK.CreateBookmarkNameVector(fbb, TKString.StringBytes(mark.Name));
+            fbb.Finish(GS_BOOKMARK_SET_ACK.CreateGS_BOOKMARK_SET_ACK(fbb, 0, mark.ID, name, mark.Type, mark.X, mark.Y, req.TargetType).Value);
+            Send(user, ePACKET_ID.GS_BOOKMARK_SET_ACK, fbb);
+        }
+
+        void GS_BOOKMARK_LIST_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            List<GameUser.Bookmark> marks;
+            lock (user.Bookmarks)
+                marks = user.Bookmarks.ToList();
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<BOOKMARK_INFO>[] list = marks.Select(b => BOOKMARK_INFO.CreateBOOKMARK_INFO(fbb, b.ID, b.Type, BOOKMARK_INFO.CreateBookmarkNameVector(fbb, TKString.StringBytes(b.Name)), b.X, b.Y)).ToArray();
+            fbb.Finish(GS_BOOKMARK_LIST_GET_ACK.CreateGS_BOOKMARK_LIST_GET_ACK(fbb, GS_BOOKMARK_LIST_GET_ACK.CreateBookmarksVector(fbb, list)).Value);
+            Send(user, ePACKET_ID.GS_BOOKMARK_LIST_GET_ACK, fbb);
         }
 
         static List<GameUser.Mail> Mails(GameUser user)
