@@ -12,16 +12,17 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class MailTests
+    public class MailTests : IDisposable
     {
         /// <summary>A second account, signed in on the web server stand-in and logged in to the game server through the game's own connection class.</summary>
-        sealed class SecondPlayer : BaseNet_Game
+        sealed class SecondPlayer : BaseNet_Game, IDisposable
         {
             public readonly BlockingCollection<Tuple<ePACKET_ID, ByteBuffer>> Packets = new BlockingCollection<Tuple<ePACKET_ID, ByteBuffer>>();
             public readonly Servers.GameUser User;
 
             public SecondPlayer(string device)
             {
+                GameSession.Start();
                 string body = MiniJsonHelper.Serialize(new LoginAuthRequest { AccessToken = device, RefreshToken = device, Udid = device, DeviceID = device });
                 using (HttpClient http = new HttpClient())
                     http.PostAsync(string.Format("http://127.0.0.1:{0}/one/game/LoginAuth", GameSession.Servers.Web.Port), new StringContent(body, Encoding.UTF8, "application/json")).Wait();
@@ -57,35 +58,135 @@ namespace Game.Tests
                 throw new Xunit.Sdk.XunitException("no " + id);
             }
 
+            public void Dispose()
+            {
+                Close();
+            }
+
             /// <summary>Writes a letter as LetterWriteDlg sends it.</summary>
-            public void SendLetter(long to, string title, string contents)
+            public void SendLetter(long to, string title, string contents, string bookmarks = "")
             {
                 Send(ePACKET_ID.GS_MAIL_PERSONAL_SEND_REQ, fbb => GS_MAIL_PERSONAL_SEND_REQ.CreateGS_MAIL_PERSONAL_SEND_REQ(fbb, GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverUIDVector(fbb, new[] { to }),
                     GS_MAIL_PERSONAL_SEND_REQ.CreateTitleVector(fbb, TKString.StringBytes(title)), GS_MAIL_PERSONAL_SEND_REQ.CreateContentsVector(fbb, TKString.StringBytes(contents)),
-                    GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverNameVector(fbb, TKString.StringBytes("x"))).Value);
+                    GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverNameVector(fbb, TKString.StringBytes("x")), 0, GS_MAIL_PERSONAL_SEND_REQ.CreateBookmarkparamsVector(fbb, TKString.StringBytes(bookmarks))).Value);
                 Assert.Equal(0, GS_MAIL_PERSONAL_SEND_ACK.GetRootAsGS_MAIL_PERSONAL_SEND_ACK(Next(ePACKET_ID.GS_MAIL_PERSONAL_SEND_ACK)).Result);
             }
         }
 
-        [Fact]
-        public void Explore()
+        const string SECOND = "mail-second";
+
+        /// <summary>The game's own player (the second account is another).</summary>
+        static Servers.GameUser Me
+        {
+            get { GameSession.Start(); return GameSession.Servers.Game.Users.First(u => u.AccountID != SECOND); }
+        }
+
+        /// <summary>Back to the home port: the mail's forms stay open through UIFormManager.CloseAllForms, so their own buttons close them.</summary>
+        public void Dispose()
+        {
+            GameSession.Run("click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
+                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "wait 10");
+        }
+
+        /// <summary>From the home port, the mail button, then the lines.</summary>
+        static string Open(params string[] lines)
         {
             GameSession.Home();
-            Servers.GameUser me = GameSession.User;
-            SecondPlayer second = new SecondPlayer("mail-second");
-            try
+            return GameSession.Run(new[] { "click Button_Mail", "wait 10" }.Concat(lines).ToArray());
+        }
+
+        [Fact]
+        public void ALetterFromTheSecondAccountIsReadKeptAndDeleted()
+        {
+            Servers.GameUser me = Me;
+            using (SecondPlayer second = new SecondPlayer(SECOND))
             {
                 second.SendLetter(me.Uid, "Supplies", "Meet me at dawn");
-                UIFormManager.Instance.Push_UI<MailListDlg>("MailListDlg");
-                UIFormManager.Instance.GetUIForm<MailListDlg>("MailListDlg", "UI Root").Show();
-                string s = GameSession.Run("wait 20", "click Message", "wait 20", "show", "click Mail_List_01", "wait 20", "show", "click Button_Unlock", "wait 20", "show", "click Button_Wastebasket", "wait 20", "show");
-                Console.WriteLine("KEEP " + me.Mails.Count + " " + (me.Mails.Count > 0 && me.Mails[0].IsKeep));
-                Console.WriteLine(s);
-                foreach (string e in GameSession.Exceptions) Console.WriteLine("EXC " + e);
+                long id = me.Mails.Last().MailID;
+
+                string list = Open("click Message", "wait 10", "show");
+                Assert.Contains("  Supplies\n  Lv.1 " + second.User.NickName + "\n", list);
+
+                string read = GameSession.Run("click Mail_List_01", "wait 10", "show");
+                Assert.Contains("Mail_TextPopupDlg\n", read);
+                Assert.Contains("  Meet me at dawn\n", read);
+                Assert.Contains("[button] Mail_TextPopupDlg/Mail_Button/Button_Unlock", read);
+
+                Assert.Contains("The mail is kept.", GameSession.Run("click Button_Unlock", "wait 10", "show"));
+                Assert.True(me.Mails.Single(m => m.MailID == id).IsKeep);
+
+                string kept = GameSession.Run("click Mail_TextPopupDlg/Mail_Button/Button_Wastebasket", "wait 5", "show");
+                Assert.Contains("This mail is kept. Delete it anyway?", kept);
+                string deleted = GameSession.Run("click Ani_MessageBox/Button_Yes", "wait 10", "show");
+                Assert.Contains("1 mail(s) deleted.", deleted);
+                Assert.DoesNotContain("Supplies", deleted);
+                Assert.DoesNotContain(me.Mails, m => m.MailID == id);
             }
-            finally
+        }
+
+        [Fact]
+        public void ALetterWrittenToTheSecondAccountIsInItsMail()
+        {
+            using (SecondPlayer second = new SecondPlayer(SECOND))
             {
-                second.Close();
+                string sent = Open("click Button_writing", "wait 5", "click Button_InputBox_02", "wait 5", "type Input_Search " + second.User.NickName, "click Button_Search", "wait 10",
+                    "click User_List_01", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click Button_Yes", "wait 10", "show");
+                Assert.Contains("Your letter was sent to " + second.User.NickName + ".", sent);
+
+                // The second account is told, and finds the letter in its mail.
+                Assert.Contains("Orders", TKString.BytesString(GS_MAIL_NEW_NFY.GetRootAsGS_MAIL_NEW_NFY(second.Next(ePACKET_ID.GS_MAIL_NEW_NFY)).Title.GetTitleBytes()));
+                second.Send(ePACKET_ID.GS_MAIL_LIST_GET_REQ, fbb => GS_MAIL_LIST_GET_REQ.CreateGS_MAIL_LIST_GET_REQ(fbb, (byte)DEFINE.GameDefine.eMAIL_CATEGORY.MESSAGE, 0, 20, true).Value);
+                GS_MAIL_LIST_GET_ACK list = GS_MAIL_LIST_GET_ACK.GetRootAsGS_MAIL_LIST_GET_ACK(second.Next(ePACKET_ID.GS_MAIL_LIST_GET_ACK));
+                Assert.Contains("\"LordName\":\"" + Me.NickName + "\",\"Title\":\"Orders\"", TKString.BytesString(list.GetTitles(0).GetTitleBytes()));
+            }
+        }
+
+        [Fact]
+        public void ALetterWithNoReceiverIsNotSent()
+        {
+            GameSession.Start();
+            int mails = GameSession.Servers.Game.Users.Sum(u => u.Mails.Count);
+            string screen = Open("click Button_writing", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click Button_Yes", "wait 5", "show");
+            Assert.Contains("The letter could not be sent: it needs a title, a message and a receiver.", screen);
+            Assert.Contains("LetterWriteDlg\n", screen);
+            Assert.Equal(mails, GameSession.Servers.Game.Users.Sum(u => u.Mails.Count));
+        }
+
+        [Fact]
+        public void AReplyWithABannedWordIsNotSent()
+        {
+            Servers.GameUser me = Me;
+            using (SecondPlayer second = new SecondPlayer(SECOND))
+            {
+                second.SendLetter(me.Uid, "Trade", "Iron for oil?");
+                int mails = second.User.Mails.Count;
+                string screen = Open("click Message", "wait 10", "click Mail_List_01", "wait 10", "click Button_Right_02", "wait 5",
+                    "type Input_LetterWrite_01 A scam", "type Input_LetterWrite_03 No thanks", "click LetterWriteDlg/Button_Yes", "wait 5", "show");
+                Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_02\n  " + second.User.NickName + "\n", screen);
+                Assert.Contains("The text holds a word that is not allowed.", screen);
+                Assert.Equal(mails, second.User.Mails.Count);
+            }
+        }
+
+        [Fact]
+        public void ALettersBookmarkIsTakenIntoThePlayersBookmarks()
+        {
+            Servers.GameUser me = Me;
+            using (SecondPlayer second = new SecondPlayer(SECOND))
+            {
+                second.SendLetter(me.Uid, "Rendezvous", "Meet me here", "Harbor\v120\v45\v2\n");
+                string read = Open("click Message", "wait 10", "click Mail_List_01", "wait 10", "show");
+                Assert.Contains("Mail_BasicPopupDlg\n", read);
+                Assert.Contains("  Harbor\n  [button] Mail_BasicPopupDlg/Bookmark/Bookmark1/Coordinate_Bookmark_01\n  120:45\n", read);
+
+                Assert.Contains("The place 120:45 is in your bookmarks.", GameSession.Run("click Button_Bookmark_01", "wait 10", "show"));
+                Assert.Contains(me.Bookmarks, b => b.Name == "Harbor" && b.X == 120 && b.Y == 45 && b.Type == 2);
+
+                // The reply passes the bookmark on.
+                string reply = GameSession.Run("click Button_Right_02", "wait 5", "click Button_InputBox_04", "wait 10", "click GridItem_LetterBookMark_0/Sprite_Bar_Inert", "click Button_Add", "wait 5",
+                    "type Input_LetterWrite_01 Agreed", "type Input_LetterWrite_03 See you", "show", "click LetterWriteDlg/Button_Yes", "wait 10");
+                Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_04\n  [Harbor]\n", reply);
+                Assert.Contains("\"Bookmarks\":[{\"_Name\":\"Harbor\",\"_iPosX\":120,\"_iPosY\":45,\"_eBookmarkType\":2}]", second.User.Mails.Last().Contents);
             }
         }
     }
