@@ -116,6 +116,8 @@ namespace Game.Tests
         public void BuffTableLoadsThroughTheGamesAssetLoader()
         {
             string oldData = UnityEngine.Application.dataPath, oldPersistent = UnityEngine.Application.persistentDataPath;
+            // The mode the game runs in (GameSession's start sets resource mode) comes back after.
+            var oldMode = (Assets.Bundles.Modes)typeof(Assets.Bundles).GetField("mode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
             string root = Path.Combine(Path.GetTempPath(), "issue3-datas-" + System.Guid.NewGuid().ToString("N"));
             UnityEngine.Application.SetFolders(Path.Combine(root, "Data"), Path.Combine(root, "Persistent"));
             Assets.Bundles.SetMode(Assets.Bundles.Modes.ResourceMode);
@@ -144,7 +146,7 @@ namespace Game.Tests
             }
             finally
             {
-                Assets.Bundles.SetMode(Assets.Bundles.Modes.AssetBundleMode);
+                Assets.Bundles.SetMode(oldMode);
                 UnityEngine.Application.SetFolders(oldData, oldPersistent);
             }
         }

@@ -58,9 +58,16 @@ namespace Game.Tests
                 throw new Xunit.Sdk.XunitException("no " + id);
             }
 
+            /// <summary>
+            /// Logs out, and the stand-in forgets the account, so that it keeps the one player that
+            /// GameSession.User takes (Users.Single()).
+            /// </summary>
             public void Dispose()
             {
                 Close();
+                object users = typeof(Servers.GameServer).GetField("users", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(GameSession.Servers.Game);
+                Servers.GameUser gone;
+                ((ConcurrentDictionary<string, Servers.GameUser>)users).TryRemove(User.AccountID, out gone);
             }
 
             /// <summary>Writes a letter as LetterWriteDlg sends it.</summary>
