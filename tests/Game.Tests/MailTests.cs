@@ -92,14 +92,14 @@ namespace Game.Tests
         public void Dispose()
         {
             GameSession.Run("click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
-                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "wait 10");
+                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "wait 30");
         }
 
         /// <summary>From the home port, the mail button, then the lines.</summary>
         static string Open(params string[] lines)
         {
             GameSession.Home();
-            return GameSession.Run(new[] { "click Button_Mail", "wait 10" }.Concat(lines).ToArray());
+            return GameSession.Run(new[] { "click Button_Mail", "wait 30" }.Concat(lines).ToArray());
         }
 
         [Fact]
@@ -111,20 +111,20 @@ namespace Game.Tests
                 second.SendLetter(me.Uid, "Supplies", "Meet me at dawn");
                 long id = me.Mails.Last().MailID;
 
-                string list = Open("click Message", "wait 10", "show");
+                string list = Open("click Message", "wait 30", "show");
                 Assert.Contains("  Supplies\n  Lv.1 " + second.User.NickName + "\n", list);
 
-                string read = GameSession.Run("click Mail_List_01", "wait 10", "show");
+                string read = GameSession.Run("click Mail_List_01", "wait 30", "show");
                 Assert.Contains("Mail_TextPopupDlg\n", read);
                 Assert.Contains("  Meet me at dawn\n", read);
                 Assert.Contains("[button] Mail_TextPopupDlg/Mail_Button/Button_Unlock", read);
 
-                Assert.Contains("The mail is kept.", GameSession.Run("click Button_Unlock", "wait 10", "show"));
+                Assert.Contains("The mail is kept.", GameSession.Run("click Button_Unlock", "wait 30", "show"));
                 Assert.True(me.Mails.Single(m => m.MailID == id).IsKeep);
 
                 string kept = GameSession.Run("click Mail_TextPopupDlg/Mail_Button/Button_Wastebasket", "wait 5", "show");
                 Assert.Contains("This mail is kept. Delete it anyway?", kept);
-                string deleted = GameSession.Run("click Ani_MessageBox/Button_Yes", "wait 10", "show");
+                string deleted = GameSession.Run("click Ani_MessageBox/Button_Yes", "wait 30", "show");
                 Assert.Contains("1 mail(s) deleted.", deleted);
                 Assert.DoesNotContain("Supplies", deleted);
                 Assert.DoesNotContain(me.Mails, m => m.MailID == id);
@@ -136,8 +136,8 @@ namespace Game.Tests
         {
             using (SecondPlayer second = new SecondPlayer(SECOND))
             {
-                string sent = Open("click Button_writing", "wait 5", "click Button_InputBox_02", "wait 5", "type Input_Search " + second.User.NickName, "click Button_Search", "wait 10",
-                    "click User_List_01", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click Button_Yes", "wait 10", "show");
+                string sent = Open("click Button_writing", "wait 5", "click Button_InputBox_02", "wait 5", "type Input_Search " + second.User.NickName, "click Button_Search", "wait 30",
+                    "click User_List_01", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click Button_Yes", "wait 30", "show");
                 Assert.Contains("Your letter was sent to " + second.User.NickName + ".", sent);
 
                 // The second account is told, and finds the letter in its mail.
@@ -167,7 +167,7 @@ namespace Game.Tests
             {
                 second.SendLetter(me.Uid, "Trade", "Iron for oil?");
                 int mails = second.User.Mails.Count;
-                string screen = Open("click Message", "wait 10", "click Mail_List_01", "wait 10", "click Button_Right_02", "wait 5",
+                string screen = Open("click Message", "wait 30", "click Mail_List_01", "wait 30", "click Button_Right_02", "wait 5",
                     "type Input_LetterWrite_01 A scam", "type Input_LetterWrite_03 No thanks", "click LetterWriteDlg/Button_Yes", "wait 5", "show");
                 Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_02\n  " + second.User.NickName + "\n", screen);
                 Assert.Contains("The text holds a word that is not allowed.", screen);
@@ -182,16 +182,16 @@ namespace Game.Tests
             using (SecondPlayer second = new SecondPlayer(SECOND))
             {
                 second.SendLetter(me.Uid, "Rendezvous", "Meet me here", "Harbor\v120\v45\v2\n");
-                string read = Open("click Message", "wait 10", "click Mail_List_01", "wait 10", "show");
+                string read = Open("click Message", "wait 30", "click Mail_List_01", "wait 30", "show");
                 Assert.Contains("Mail_BasicPopupDlg\n", read);
                 Assert.Contains("  Harbor\n  [button] Mail_BasicPopupDlg/Bookmark/Bookmark1/Coordinate_Bookmark_01\n  120:45\n", read);
 
-                Assert.Contains("The place 120:45 is in your bookmarks.", GameSession.Run("click Button_Bookmark_01", "wait 10", "show"));
+                Assert.Contains("The place 120:45 is in your bookmarks.", GameSession.Run("click Button_Bookmark_01", "wait 30", "show"));
                 Assert.Contains(me.Bookmarks, b => b.Name == "Harbor" && b.X == 120 && b.Y == 45 && b.Type == 2);
 
                 // The reply passes the bookmark on.
-                string reply = GameSession.Run("click Button_Right_02", "wait 5", "click Button_InputBox_04", "wait 10", "click GridItem_LetterBookMark_0/Sprite_Bar_Inert", "click Button_Add", "wait 5",
-                    "type Input_LetterWrite_01 Agreed", "type Input_LetterWrite_03 See you", "show", "click LetterWriteDlg/Button_Yes", "wait 10");
+                string reply = GameSession.Run("click Button_Right_02", "wait 5", "click Button_InputBox_04", "wait 30", "click GridItem_LetterBookMark_0/Sprite_Bar_Inert", "click Button_Add", "wait 5",
+                    "type Input_LetterWrite_01 Agreed", "type Input_LetterWrite_03 See you", "show", "click LetterWriteDlg/Button_Yes", "wait 30");
                 Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_04\n  [Harbor]\n", reply);
                 Assert.Contains("\"Bookmarks\":[{\"_Name\":\"Harbor\",\"_iPosX\":120,\"_iPosY\":45,\"_eBookmarkType\":2}]", second.User.Mails.Last().Contents);
             }
