@@ -55,17 +55,17 @@ namespace Player
         }
 
         /// <summary>
-        /// Each open form (active, under UI Root), then in it each active label's text and each
-        /// active button's, toggle's and input's path.
+        /// Each open form (active, under UI Root, then in the world), then in it each active label's
+        /// text and each active button's, toggle's and input's path.
         /// </summary>
         public static string Show()
         {
             StringBuilder screen = new StringBuilder();
-            foreach (GameObject root in Roots())
-            {
-                if (root.name == "UI Root")
-                    ShowForms(root.transform, screen);
-            }
+            // UI Root's forms first, then those that stand in the world (a building's name and level).
+            List<GameObject> roots = Roots();
+            roots.Sort((a, b) => (b.name == "UI Root").CompareTo(a.name == "UI Root"));
+            foreach (GameObject root in roots)
+                ShowForms(root.transform, screen);
             return screen.ToString().TrimEnd('\n');
         }
 
@@ -102,15 +102,15 @@ namespace Player
 
         /// <summary>
         /// A click as the game receives a touch on the object: NGUI's press, release and click. An
-        /// object of the game's world (not under UI Root) is touched where it stands on the screen of
-        /// the camera that shows it: the touch falls through the UI to the game's camera input.
+        /// object of the game's world (in no form) is touched where it stands on the screen of the
+        /// camera that shows it: the touch falls through the UI to the game's camera input.
         /// </summary>
         public static string Click(string name)
         {
             GameObject go = Find(name);
             if (go == null)
                 return NotFound(name);
-            if (go.transform.root.name == "UI Root" || UICamera.fallThrough == null)
+            if (go.GetComponentInParent<UIForm>() != null || UICamera.fallThrough == null)
             {
                 UICamera.Click(go);
                 return string.Empty;

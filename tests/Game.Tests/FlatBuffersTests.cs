@@ -116,8 +116,6 @@ namespace Game.Tests
         public void BuffTableLoadsThroughTheGamesAssetLoader()
         {
             string oldData = UnityEngine.Application.dataPath, oldPersistent = UnityEngine.Application.persistentDataPath;
-            // The mode the game runs in (GameSession's start sets resource mode) comes back after.
-            var oldMode = (Assets.Bundles.Modes)typeof(Assets.Bundles).GetField("mode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
             string root = Path.Combine(Path.GetTempPath(), "issue3-datas-" + System.Guid.NewGuid().ToString("N"));
             UnityEngine.Application.SetFolders(Path.Combine(root, "Data"), Path.Combine(root, "Persistent"));
             Assets.Bundles.SetMode(Assets.Bundles.Modes.ResourceMode);
@@ -146,7 +144,9 @@ namespace Game.Tests
             }
             finally
             {
-                Assets.Bundles.SetMode(oldMode);
+                // Back to the game's mode (player.settings; the game session's start sets it too), so
+                // that the views a later test opens still load from the game's folder.
+                Assets.Bundles.SetMode(Assets.Bundles.Modes.ResourceMode);
                 UnityEngine.Application.SetFolders(oldData, oldPersistent);
             }
         }
