@@ -111,7 +111,7 @@ namespace Game.Tests
                 second.SendLetter(me.Uid, "Supplies", "Meet me at dawn");
                 long id = me.Mails.Last().MailID;
 
-                string list = Open("click Message", "wait 30", "show");
+                string list = Open("click MailListDlg/Message", "wait 30", "show");
                 Assert.Contains("  Supplies\n  Lv.1 " + second.User.NickName + "\n", list);
 
                 string read = GameSession.Run("click Mail_List_01", "wait 30", "show");
@@ -119,7 +119,7 @@ namespace Game.Tests
                 Assert.Contains("  Meet me at dawn\n", read);
                 Assert.Contains("[button] Mail_TextPopupDlg/Mail_Button/Button_Unlock", read);
 
-                Assert.Contains("The mail is kept.", GameSession.Run("click Button_Unlock", "wait 30", "show"));
+                Assert.Contains("The mail is kept.", GameSession.Run("click Mail_TextPopupDlg/Mail_Button/Button_Unlock", "wait 30", "show"));
                 Assert.True(me.Mails.Single(m => m.MailID == id).IsKeep);
 
                 string kept = GameSession.Run("click Mail_TextPopupDlg/Mail_Button/Button_Wastebasket", "wait 5", "show");
@@ -136,8 +136,8 @@ namespace Game.Tests
         {
             using (SecondPlayer second = new SecondPlayer(SECOND))
             {
-                string sent = Open("click Button_writing", "wait 5", "click Button_InputBox_02", "wait 5", "type Input_Search " + second.User.NickName, "click Button_Search", "wait 30",
-                    "click User_List_01", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click Button_Yes", "wait 30", "show");
+                string sent = Open("click MailListDlg/Button_writing", "wait 5", "click LetterWriteDlg/Button_InputBox_02", "wait 5", "type Input_Search " + second.User.NickName, "click ChatUserSearchDlg/Button_Search", "wait 30",
+                    "click GridItem_UserSearch_0/User_List_01", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click LetterWriteDlg/Button_Yes", "wait 30", "show");
                 Assert.Contains("Your letter was sent to " + second.User.NickName + ".", sent);
 
                 // The second account is told, and finds the letter in its mail.
@@ -153,7 +153,7 @@ namespace Game.Tests
         {
             GameSession.Start();
             int mails = GameSession.Servers.Game.Users.Sum(u => u.Mails.Count);
-            string screen = Open("click Button_writing", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click Button_Yes", "wait 5", "show");
+            string screen = Open("click MailListDlg/Button_writing", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click LetterWriteDlg/Button_Yes", "wait 5", "show");
             Assert.Contains("The letter could not be sent: it needs a title, a message and a receiver.", screen);
             Assert.Contains("LetterWriteDlg\n", screen);
             Assert.Equal(mails, GameSession.Servers.Game.Users.Sum(u => u.Mails.Count));
@@ -167,7 +167,7 @@ namespace Game.Tests
             {
                 second.SendLetter(me.Uid, "Trade", "Iron for oil?");
                 int mails = second.User.Mails.Count;
-                string screen = Open("click Message", "wait 30", "click Mail_List_01", "wait 30", "click Button_Right_02", "wait 5",
+                string screen = Open("click MailListDlg/Message", "wait 30", "click Mail_List_01", "wait 30", "click Menu_Button_02/Button_Right_02", "wait 5",
                     "type Input_LetterWrite_01 A scam", "type Input_LetterWrite_03 No thanks", "click LetterWriteDlg/Button_Yes", "wait 5", "show");
                 Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_02\n  " + second.User.NickName + "\n", screen);
                 Assert.Contains("The text holds a word that is not allowed.", screen);
@@ -182,15 +182,15 @@ namespace Game.Tests
             using (SecondPlayer second = new SecondPlayer(SECOND))
             {
                 second.SendLetter(me.Uid, "Rendezvous", "Meet me here", "Harbor\v120\v45\v2\n");
-                string read = Open("click Message", "wait 30", "click Mail_List_01", "wait 30", "show");
+                string read = Open("click MailListDlg/Message", "wait 30", "click Mail_List_01", "wait 30", "show");
                 Assert.Contains("Mail_BasicPopupDlg\n", read);
                 Assert.Contains("  Harbor\n  [button] Mail_BasicPopupDlg/Bookmark/Bookmark1/Coordinate_Bookmark_01\n  120:45\n", read);
 
-                Assert.Contains("The place 120:45 is in your bookmarks.", GameSession.Run("click Button_Bookmark_01", "wait 30", "show"));
+                Assert.Contains("The place 120:45 is in your bookmarks.", GameSession.Run("click Bookmark1/Button_Bookmark_01", "wait 30", "show"));
                 Assert.Contains(me.Bookmarks, b => b.Name == "Harbor" && b.X == 120 && b.Y == 45 && b.Type == 2);
 
                 // The reply passes the bookmark on.
-                string reply = GameSession.Run("click Button_Right_02", "wait 5", "click Button_InputBox_04", "wait 30", "click GridItem_LetterBookMark_0/Sprite_Bar_Inert", "click Button_Add", "wait 5",
+                string reply = GameSession.Run("click Menu_Button_02/Button_Right_02", "wait 5", "click LetterWriteDlg/Button_InputBox_04", "wait 30", "click GridItem_LetterBookMark_0/Sprite_Bar_Inert", "click LetterBookmarkDlg/Button_Add", "wait 5",
                     "type Input_LetterWrite_01 Agreed", "type Input_LetterWrite_03 See you", "show", "click LetterWriteDlg/Button_Yes", "wait 30");
                 Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_04\n  [Harbor]\n", reply);
                 Assert.Contains("\"Bookmarks\":[{\"_Name\":\"Harbor\",\"_iPosX\":120,\"_iPosY\":45,\"_eBookmarkType\":2}]", second.User.Mails.Last().Contents);
