@@ -21,6 +21,12 @@ namespace Game.Tests
             Assert.Contains("  " + GameSession.User.Gold + "\n  [button] MainTopDlg/Resource_Gold/Button_Gold\n", screen);
             Assert.Contains("MainBottomDlg\n", screen);
             Assert.Contains("  [button] MainBottomDlg/Button_Mail\n", screen);
+
+            // Touching the headquarters opens its head-up menu.
+            screen = GameSession.Run("click Plate_01/Castle", "wait 60", "show");
+            Assert.Contains("MainBuildSelectDlg\n", screen);
+            Assert.Contains("  [button] MainBuildSelectDlg/Button_02\n  Upgrade\n", screen);
+            GameSession.Home();
         }
 
         [Fact]
@@ -32,6 +38,8 @@ namespace Game.Tests
                 TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController(building.PosIndex);
                 Assert.Equal(string.Format("Plate_{0:d2}", building.PosIndex), controller.transform.parent.name);
                 Assert.Equal(building.Kind, controller.BuildingData.kind);
+                if (building.Kind == DEFINE.GameDefine.KIND_BUILD_GAMBLINGHOUSE)
+                    continue; // the gambling house shows no name or level (TerritoryBuildingController)
                 string[] headups = controller.GetComponentsInChildren<UILabel>().Select(label => label.text).ToArray();
                 Assert.Contains(ValtaNix.NTextManager.Instance.GetText(Datas.BuildingInfo.Find(building.Kind).Name), headups);
                 Assert.Contains(building.Level.ToString(), headups);
