@@ -22,6 +22,7 @@ namespace Game.Tests
             GameSession.Servers.Game.GiveItem(GameSession.User, 32027, 1);
             GameSession.Run("wait 5");
             long gold = GameSession.User.Gold;
+            string name = GameSession.User.NickName;
             string screen = OpenRename("show");
             Assert.Contains("LordReNameDlg\n  [button] LordReNameDlg/Back_Collider\n  Enter the lord's new name.\n", screen);
             Assert.Contains("[button] LordReNameDlg/Button_UseItem\n", screen);
@@ -33,6 +34,11 @@ namespace Game.Tests
             Assert.Equal("Nemo", GameSession.User.NickName);
             Assert.Equal(0, GameSession.User.Items[32027]);
             Assert.Equal(gold, GameSession.User.Gold);
+
+            // Back to the first name, which other tests show.
+            GameSession.Servers.Game.GiveItem(GameSession.User, 32027, 1);
+            OpenRename("type LordReNameDlg/UIInput " + name, "click LordReNameDlg/Button_UseItem", "wait 10");
+            Assert.Equal(name, GameSession.User.NickName);
             GameSession.Home();
         }
 
