@@ -46,11 +46,12 @@ public class TerritoryEmptyDummy : MonoBehaviour
         else
 		{
 			// Only a buildable plot clears the RESOURCEPLATE tutorial step and becomes
-			// CurClickObject.
+			// CurClickObject; the camera then centres it and the build menu opens.
 			NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.RESOURCEPLATE, string.Empty, string.Empty);
 
 
 			CurClickObject = this;
+			GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Territory, transform.position + _posForCache, 0.3f, true, OpenUIOnFocusEnd, true, true);
 		}
     }
 
@@ -101,7 +102,7 @@ public class TerritoryEmptyDummy : MonoBehaviour
         // The spot guide dialog must be open and the recommended quest's condition kind must be
         // 171 or 350. Then a waiting tutorial guide starts instead of the build menu. In every
         // other case the menu opens.
-        if (UIFormManager.Instance.GetUIForm<SpotGuideDlg>("SpotGuideDlg", "UI Root") != null)
+        if (UIFormManager.Instance.FindUIForm<SpotGuideDlg>("SpotGuideDlg") != null)
         {
             if (NrTSingleton<QuestManager>.Instance.RecommandQuest != null)
             {

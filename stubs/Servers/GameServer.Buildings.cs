@@ -1,0 +1,177 @@
+// Stand-in for the game server's buildings: building on an empty lot, upgrading, removing, and the
+// works (the worker queue) they run as. What a building costs and how long its work lasts come from
+// the BuildingInfo row of its kind and the level it goes to, as the client reads them; a work ends
+// when its time has passed and the client asks for the ended works (GS_WORK_USER_COMPLETE_GET_REQ).
+using System;
+using System.Collections.Generic;
+using DEFINE;
+using FlatBuffers;
+using Newtonsoft.Json.Linq;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+
+namespace Servers
+{
+    public sealed partial class GameUser
+    {
+        public sealed class Work
+        {
+            public long Idx;
+            public sbyte CommandType;
+            public long TargetIdx;
+            public int Kind;
+            public int Level;
+            public int Slot;
+            public long StartTime;
+            public long CompleteTime;
+        }
+
+        /// <summary>
+        /// The works running, by their index.
+        /// </summary>
+        public readonly Dictionary<long, Work> Works = new Dictionary<long, Work>();
+        public long LastWorkIdx;
+    }
+
+    public sealed partial class GameServer
+    {
+        const sbyte COMMAND_BUILD = (sbyte)GameDefine.eCOMMAND_TYPE.BUILD_TYPE;
+        const sbyte COMMAND_EXTEND = (sbyte)GameDefine.eCOMMAND_TYPE.EXTEND_TYPE;
+
+        static JObject BuildingRow(int kind, int level)
+        {
+            foreach (JObject row in Tables.Rows("BuildingInfo", "BuildingInfos"))
+            {
+                if ((int)row["Kind"] == kind && (int)row["Level"] == level)
+                    return row;
+            }
+            return null;
+        }
+
+        static long Cost(JObject row, string field)
+        {
+            return row[field] != null ? (long)row[field] : 0;
+        }
+
+        /// <summary>
+        /// The first of the player's resources that the row costs more of than the player holds,
+        /// as the game's result code; 0 when the player can pay.
+        /// </summary>
+        static int LackOf(GameUser user, JObject row)
+        {
+            if (Cost(row, "BuildFood") > user.Food) return (int)eRESULT.NOT_ENOUGH_FOOD;
+            if (Cost(row, "BuildIron") > user.Iron) return (int)eRESULT.NOT_ENOUGH_IRON;
+            if (Cost(row, "BuildOil") > user.Oil) return (int)eRESULT.NOT_ENOUGH_OIL;
+            if (Cost(row, "BuildSilver") > user.Silver) return (int)eRESULT.NOT_ENOUGH_SILVER;
+            return 0;
+        }
+
+        static void Pay(GameUser user, JObject row)
+        {
+            user.Food -= Cost(row, "BuildFood");
+            user.Iron -= Cost(row, "BuildIron");
+            user.Oil -= Cost(row, "BuildOil");
+            user.Silver -= Cost(row, "BuildSilver");
+        }
+
+        /// <summary>
+        /// The first worker slot no build or upgrade runs in (the player's own slot 0); -1 when busy.
+        /// </summary>
+        static int FreeSlot(GameUser user)
+        {
+            foreach (GameUser.Work work in user.Works.Values)
+            {
+                if (work.Slot == 0 && (work.CommandType == COMMAND_BUILD || work.CommandType == COMMAND_EXTEND))
+                    return -1;
+            }
+            return 0;
+        }
+
+        static GameUser.Work StartWork(GameUser user, sbyte type, GameUser.Building building, int level, int slot, JObject row)
+        {
+            long now = Now();
+            GameUser.Work work = new GameUser.Work
+            {
+                Idx = ++user.LastWorkIdx,
+                CommandType = type,
+                TargetIdx = building.Idx,
+                Kind = building.Kind,
+                Level = level,
+                Slot = slot,
+                StartTime = now,
+                CompleteTime = now + Cost(row, "BuildTime"),
+            };
+            user.Works.Add(work.Idx, work);
+            return work;
+        }
+
+        void GS_COMMAND_BUILD_REQ(GameUser user, ByteBuffer body)
+        {
+            GS_COMMAND_BUILD_REQ req = PROTOCOL.FLATBUFFERS.GS_COMMAND_BUILD_REQ.GetRootAsGS_COMMAND_BUILD_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                JObject row = BuildingRow(req.Kind, 1);
+                int slot = FreeSlot(user);
+                int result = row == null ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : user.Buildings.Exists(b => b.PosIndex == req.PosIndex) ? PROTOCOL.ERROR_CODE.ERR_BUILD_ALREADY_CONSTRUCT
+                    : slot < 0 ? PROTOCOL.ERROR_CODE.ERR_MAX_COMMAND_COUNT
+                    : LackOf(user, row);
+                if (result != 0)
+                {
+                    fbb.Finish(GS_COMMAND_BUILD_ACK.CreateGS_COMMAND_BUILD_ACK(fbb, result, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
+                }
+                else
+                {
+                    Pay(user, row);
+                    long idx = user.Uid * 1000 + 1;
+                    while (user.Buildings.Exists(b => b.Idx == idx))
+                        ++idx;
+                    // Level 0 until the work ends.
+                    GameUser.Building building = new GameUser.Building { Idx = idx, PosIndex = req.PosIndex, Kind = req.Kind, Level = 0 };
+                    user.Buildings.Add(building);
+                    GameUser.Work work = StartWork(user, COMMAND_BUILD, building, 1, slot, row);
+                    fbb.Finish(GS_COMMAND_BUILD_ACK.CreateGS_COMMAND_BUILD_ACK(fbb, 0, building.Idx, work.Idx, COMMAND_BUILD, building.Kind, 0, 1, building.PosIndex,
+                        user.Food, user.Iron, user.Oil, user.Silver, user.Gold, work.StartTime, work.CompleteTime, Value2: slot).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_BUILD_ACK, fbb);
+            Send(user, ePACKET_ID.GS_TERRITORYINFO_NFY, TerritoryInfo(user));
+        }
+
+        /// <summary>
+        /// Ends each work whose time has passed: the building stands at the work's level, and the
+        /// game hears of it (GS_WORK_COMPLETE_NFY, Value2 the freed worker slot).
+        /// </summary>
+        void GS_WORK_USER_COMPLETE_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>();
+            lock (user)
+            {
+                foreach (GameUser.Work work in new List<GameUser.Work>(user.Works.Values))
+                {
+                    if (work.CompleteTime > Now())
+                        continue;
+                    notices.Add(CompleteWork(user, work));
+                }
+            }
+            foreach (FlatBufferBuilder notice in notices)
+                Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+            fbb.Finish(GS_WORK_USER_COMPLETE_GET_ACK.CreateGS_WORK_USER_COMPLETE_GET_ACK(fbb, 0).Value);
+            Send(user, ePACKET_ID.GS_WORK_USER_COMPLETE_GET_ACK, fbb);
+        }
+
+        static FlatBufferBuilder CompleteWork(GameUser user, GameUser.Work work)
+        {
+            user.Works.Remove(work.Idx);
+            GameUser.Building building = user.Buildings.Find(b => b.Idx == work.TargetIdx);
+            if (building != null)
+                building.Level = work.Level;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(fbb, work.Idx, work.TargetIdx, work.CommandType, work.Kind, CurLevel: (short)work.Level,
+                Gold_Cur: user.Gold, ProductionStartTime: Now(), Value1: work.Level, Value2: work.Slot).Value);
+            return fbb;
+        }
+    }
+}
