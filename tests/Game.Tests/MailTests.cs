@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using Assets.Scripts.Network.WAS;
+using FlatBuffers;
+using PROTOCOL;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class MailTests : IDisposable
+    {
+        /// <summary>A second account, signed in on the web server stand-in and logged in to the game server through the game's own connection class.</summary>
+        sealed class SecondPlayer : BaseNet_Game, IDisposable
+        {
+            public readonly BlockingCollection<Tuple<ePACKET_ID, ByteBuffer>> Packets = new BlockingCollection<Tuple<ePACKET_ID, ByteBuffer>>();
+            public readonly Servers.GameUser User;
+
+            public SecondPlayer(string device)
+            {
+                GameSession.Start();
+                string body = MiniJsonHelper.Serialize(new LoginAuthRequest { AccessToken = device, RefreshToken = device, Udid = device, DeviceID = device });
+                using (HttpClient http = new HttpClient())
+                    http.PostAsync(string.Format("http://127.0.0.1:{0}/one/game/LoginAuth", GameSession.Servers.Web.Port), new StringContent(body, Encoding.UTF8, "application/json")).Wait();
+                Assert.True(ConnectGameServer("127.0.0.1", GameSession.Servers.Game.Port));
+                Send(ePACKET_ID.GS_LOGIN_REQ, fbb => GS_LOGIN_REQ.CreateGS_LOGIN_REQ(fbb, GS_LOGIN_REQ.CreateIDVector(fbb, TKString.StringBytes(device)), GS_LOGIN_REQ.CreateAccessTokenVector(fbb, TKString.StringBytes(device))).Value);
+                Next(ePACKET_ID.GS_LOGIN_ACK);
+                User = GameSession.Servers.Game.FindUser(device);
+            }
+
+            protected override void OnReceivePacket(byte[] buffer, int index, PacketHeader header)
+            {
+                Packets.Add(Tuple.Create((ePACKET_ID)header.PacketId, new ByteBuffer((byte[])buffer.Clone(), index)));
+            }
+
+            protected override void OnNetworkError(NETWORK_ERROR error)
+            {
+            }
+
+            public void Send(ePACKET_ID id, Func<FlatBufferBuilder, int> table)
+            {
+                FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+                fbb.Finish(table(fbb));
+                byte[] body = fbb.SizedByteArray();
+                SendPacket((int)id, body, 0, body.Length, (int)id, 0);
+            }
+
+            public ByteBuffer Next(ePACKET_ID id)
+            {
+                Tuple<ePACKET_ID, ByteBuffer> packet;
+                while (Packets.TryTake(out packet, TimeSpan.FromSeconds(10)))
+                    if (packet.Item1 == id)
+                        return packet.Item2;
+                throw new Xunit.Sdk.XunitException("no " + id);
+            }
+
+            /// <summary>
+            /// Logs out, and the stand-in forgets the account, so that it keeps the one player that
+            /// GameSession.User takes (Users.Single()).
+            /// </summary>
+            public void Dispose()
+            {
+                Close();
+                object users = typeof(Servers.GameServer).GetField("users", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(GameSession.Servers.Game);
+                Servers.GameUser gone;
+                ((ConcurrentDictionary<string, Servers.GameUser>)users).TryRemove(User.AccountID, out gone);
+            }
+
+            /// <summary>Writes a letter as LetterWriteDlg sends it.</summary>
+            public void SendLetter(long to, string title, string contents, string bookmarks = "")
+            {
+                Send(ePACKET_ID.GS_MAIL_PERSONAL_SEND_REQ, fbb => GS_MAIL_PERSONAL_SEND_REQ.CreateGS_MAIL_PERSONAL_SEND_REQ(fbb, GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverUIDVector(fbb, new[] { to }),
+                    GS_MAIL_PERSONAL_SEND_REQ.CreateTitleVector(fbb, TKString.StringBytes(title)), GS_MAIL_PERSONAL_SEND_REQ.CreateContentsVector(fbb, TKString.StringBytes(contents)),
+                    GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverNameVector(fbb, TKString.StringBytes("x")), 0, GS_MAIL_PERSONAL_SEND_REQ.CreateBookmarkparamsVector(fbb, TKString.StringBytes(bookmarks))).Value);
+                Assert.Equal(0, GS_MAIL_PERSONAL_SEND_ACK.GetRootAsGS_MAIL_PERSONAL_SEND_ACK(Next(ePACKET_ID.GS_MAIL_PERSONAL_SEND_ACK)).Result);
+            }
+        }
+
+        const string SECOND = "mail-second";
+
+        /// <summary>The game's own player (the second account is another).</summary>
+        static Servers.GameUser Me
+        {
+            get { GameSession.Start(); return GameSession.Servers.Game.Users.First(u => u.AccountID != SECOND); }
+        }
+
+        /// <summary>Back to the home port: the mail's forms stay open through UIFormManager.CloseAllForms, so their own buttons close them.</summary>
+        public void Dispose()
+        {
+            GameSession.Run("click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
+                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "wait 30");
+        }
+
+        /// <summary>From the home port, the mail button, then the lines.</summary>
+        static string Open(params string[] lines)
+        {
+            GameSession.Home();
+            return GameSession.Run(new[] { "click Button_Mail", "wait 30" }.Concat(lines).ToArray());
+        }
+
+        [Fact]
+        public void ALetterFromTheSecondAccountIsReadKeptAndDeleted()
+        {
+            Servers.GameUser me = Me;
+            using (SecondPlayer second = new SecondPlayer(SECOND))
+            {
+                second.SendLetter(me.Uid, "Supplies", "Meet me at dawn");
+                long id = me.Mails.Last().MailID;
+
+                string list = Open("click MailListDlg/Message", "wait 30", "show");
+                Assert.Contains("  Supplies\n  Lv.1 " + second.User.NickName + "\n", list);
+
+                string read = GameSession.Run("click Mail_List_01", "wait 30", "show");
+                Assert.Contains("Mail_TextPopupDlg\n", read);
+                Assert.Contains("  Meet me at dawn\n", read);
+                Assert.Contains("[button] Mail_TextPopupDlg/Mail_Button/Button_Unlock", read);
+
+                Assert.Contains("The mail is kept.", GameSession.Run("click Mail_TextPopupDlg/Mail_Button/Button_Unlock", "wait 30", "show"));
+                Assert.True(me.Mails.Single(m => m.MailID == id).IsKeep);
+
+                string kept = GameSession.Run("click Mail_TextPopupDlg/Mail_Button/Button_Wastebasket", "wait 5", "show");
+                Assert.Contains("This mail is kept. Delete it anyway?", kept);
+                string deleted = GameSession.Run("click Ani_MessageBox/Button_Yes", "wait 30", "show");
+                Assert.Contains("1 mail(s) deleted.", deleted);
+                Assert.DoesNotContain("Supplies", deleted);
+                Assert.DoesNotContain(me.Mails, m => m.MailID == id);
+            }
+        }
+
+        [Fact]
+        public void ALetterWrittenToTheSecondAccountIsInItsMail()
+        {
+            using (SecondPlayer second = new SecondPlayer(SECOND))
+            {
+                string sent = Open("click MailListDlg/Button_writing", "wait 5", "click LetterWriteDlg/Button_InputBox_02", "wait 5", "type Input_Search " + second.User.NickName, "click ChatUserSearchDlg/Button_Search", "wait 30",
+                    "click GridItem_UserSearch_0/User_List_01", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click LetterWriteDlg/Button_Yes", "wait 30", "show");
+                Assert.Contains("Your letter was sent to " + second.User.NickName + ".", sent);
+
+                // The second account is told, and finds the letter in its mail.
+                Assert.Contains("Orders", TKString.BytesString(GS_MAIL_NEW_NFY.GetRootAsGS_MAIL_NEW_NFY(second.Next(ePACKET_ID.GS_MAIL_NEW_NFY)).Title.GetTitleBytes()));
+                second.Send(ePACKET_ID.GS_MAIL_LIST_GET_REQ, fbb => GS_MAIL_LIST_GET_REQ.CreateGS_MAIL_LIST_GET_REQ(fbb, (byte)DEFINE.GameDefine.eMAIL_CATEGORY.MESSAGE, 0, 20, true).Value);
+                GS_MAIL_LIST_GET_ACK list = GS_MAIL_LIST_GET_ACK.GetRootAsGS_MAIL_LIST_GET_ACK(second.Next(ePACKET_ID.GS_MAIL_LIST_GET_ACK));
+                Assert.Contains("\"LordName\":\"" + Me.NickName + "\",\"Title\":\"Orders\"", TKString.BytesString(list.GetTitles(0).GetTitleBytes()));
+            }
+        }
+
+        [Fact]
+        public void ALetterWithNoReceiverIsNotSent()
+        {
+            GameSession.Start();
+            int mails = GameSession.Servers.Game.Users.Sum(u => u.Mails.Count);
+            string screen = Open("click MailListDlg/Button_writing", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click LetterWriteDlg/Button_Yes", "wait 5", "show");
+            Assert.Contains("The letter could not be sent: it needs a title, a message and a receiver.", screen);
+            Assert.Contains("LetterWriteDlg\n", screen);
+            Assert.Equal(mails, GameSession.Servers.Game.Users.Sum(u => u.Mails.Count));
+        }
+
+        [Fact]
+        public void AReplyWithABannedWordIsNotSent()
+        {
+            Servers.GameUser me = Me;
+            using (SecondPlayer second = new SecondPlayer(SECOND))
+            {
+                second.SendLetter(me.Uid, "Trade", "Iron for oil?");
+                int mails = second.User.Mails.Count;
+                string screen = Open("click MailListDlg/Message", "wait 30", "click Mail_List_01", "wait 30", "click Menu_Button_02/Button_Right_02", "wait 5",
+                    "type Input_LetterWrite_01 A scam", "type Input_LetterWrite_03 No thanks", "click LetterWriteDlg/Button_Yes", "wait 5", "show");
+                Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_02\n  " + second.User.NickName + "\n", screen);
+                Assert.Contains("The text holds a word that is not allowed.", screen);
+                Assert.Equal(mails, second.User.Mails.Count);
+            }
+        }
+
+        [Fact]
+        public void ALettersBookmarkIsTakenIntoThePlayersBookmarks()
+        {
+            Servers.GameUser me = Me;
+            using (SecondPlayer second = new SecondPlayer(SECOND))
+            {
+                second.SendLetter(me.Uid, "Rendezvous", "Meet me here", "Harbor\v120\v45\v2\n");
+                string read = Open("click MailListDlg/Message", "wait 30", "click Mail_List_01", "wait 30", "show");
+                Assert.Contains("Mail_BasicPopupDlg\n", read);
+                Assert.Contains("  Harbor\n  [button] Mail_BasicPopupDlg/Bookmark/Bookmark1/Coordinate_Bookmark_01\n  120:45\n", read);
+
+                Assert.Contains("The place 120:45 is in your bookmarks.", GameSession.Run("click Bookmark1/Button_Bookmark_01", "wait 30", "show"));
+                Assert.Contains(me.Bookmarks, b => b.Name == "Harbor" && b.X == 120 && b.Y == 45 && b.Type == 2);
+
+                // The reply passes the bookmark on.
+                string reply = GameSession.Run("click Menu_Button_02/Button_Right_02", "wait 5", "click LetterWriteDlg/Button_InputBox_04", "wait 30", "click GridItem_LetterBookMark_0/Sprite_Bar_Inert", "click LetterBookmarkDlg/Button_Add", "wait 5",
+                    "type Input_LetterWrite_01 Agreed", "type Input_LetterWrite_03 See you", "show", "click LetterWriteDlg/Button_Yes", "wait 30");
+                Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_04\n  [Harbor]\n", reply);
+                Assert.Contains("\"Bookmarks\":[{\"_Name\":\"Harbor\",\"_iPosX\":120,\"_iPosY\":45,\"_eBookmarkType\":2}]", second.User.Mails.Last().Contents);
+            }
+        }
+    }
+}
