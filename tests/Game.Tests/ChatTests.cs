@@ -202,6 +202,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARoomIsMadeAndAMemberPutOut()
+        {
+            Home();
+            WithBob((me, bob) =>
+            {
+                string screen = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", "click ChatSystemDlg/Tab_Group", "wait 20",
+                    "click ChatIndividualDlg/Button_MakeRoom", "wait 10",
+                    "type ChatRoomMakeDlg/Input_Text_Box_01 Raiders", "type ChatRoomMakeDlg/Input_Text_Box_02 We sail at dawn", "click ChatRoomMakeDlg/Button_Send", "wait 20", "show");
+                Assert.Contains("  Raiders\n", Form(screen, "ChatIndividualDlg"));
+                Servers.GameServer.ChatRoom room = Server.ChatRooms.Values.Last();
+                Assert.Equal("Raiders", room.Title);
+
+                screen = GameSession.Run("click GridItem_GroupChatList_0/User_List_02", "wait 20",
+                    "click ChatSystemDlg/RoomInspector", "wait 10", "click ChatgroupInformationDlg/Button_Invitation", "wait 10",
+                    "type ChatUserSearchDlg/Input_Search " + bob.NickName, "click ChatUserSearchDlg/Button_Search", "wait 20", "click ChatUserSearchDlg/ScrollView_UserSearch/Grid_UserSearch/GridItem_UserSearch_0/User_List_01", "wait 20",
+                    "click ChatSystemDlg/RoomInspector", "wait 10", "show");
+                Assert.Contains("ChatgroupInformationDlg\n  Members (2)\n", screen);
+                Assert.Contains("  " + bob.NickName + " joined the room.\n", Form(screen, "ChatSystemDlg"));
+
+                screen = GameSession.Run("click ChatgroupInformationDlg/Button_X", "wait 10",
+                    "type ChatSystemDlg/Input_Chat /kick " + bob.NickName, "click ChatSystemDlg/Button_Send", "wait 20", "show");
+                Assert.Contains("  " + bob.NickName + " was put out of the room.\n", Form(screen, "ChatSystemDlg"));
+                Assert.Equal(new[] { me.Uid }, room.Members.Select(m => m.Uid));
+
+                // Leaving: the room is no more in the player's list.
+                screen = GameSession.Run("click ChatSystemDlg/RoomInspector", "wait 10", "click ChatgroupInformationDlg/Button_Exit", "wait 20",
+                    "click ChatSystemDlg/Tab_Group", "wait 20", "show");
+                Assert.DoesNotContain("  Raiders\n", Form(screen, "ChatIndividualDlg"));
+                Assert.Empty(room.Members);
+            });
+        }
+
+        [Fact]
         public void ARoomWithoutANameIsRefused()
         {
             Home();
