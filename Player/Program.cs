@@ -42,6 +42,8 @@ namespace Player
 
             Dictionary<Type, List<Component>> scene = StartScene.Build(Path.Combine(dataPath, "StartScene.txt"));
             StartScene.ApplySettings(Path.Combine(dataPath, "player.settings"), scene);
+            // The chat's translator is the plug-in's stand-in on this machine.
+            WebAccess.Rewrite = Translator.TranslatorService.Rewrite;
 
             // The typed commands, read on their own thread and taken one a frame.
             var lines = new BlockingCollection<string>();

@@ -38,9 +38,6 @@ namespace Game.Tests
         static void Home()
         {
             GameSession.Home();
-            // The translator's stand-in, as Player sets it.
-            if (UnityEngine.WebAccess.Rewrite == null)
-                UnityEngine.WebAccess.Rewrite = Translator.TranslatorService.Rewrite;
         }
 
         /// <summary>Runs with Bob logged in beside the player (me).</summary>

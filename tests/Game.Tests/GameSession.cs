@@ -52,6 +52,7 @@ namespace Game.Tests
 
             var scene = Player.StartScene.Build(Path.Combine(data, "StartScene.txt"));
             Player.StartScene.ApplySettings(Path.Combine(data, "player.settings"), scene);
+            WebAccess.Rewrite = Translator.TranslatorService.Rewrite;
             GameFramework framework = (GameFramework)scene[typeof(GameFramework)][0];
             framework.authServerPort = Servers.Auth.Port;
             framework.WasServerURL = string.Format("http://127.0.0.1:{0}/one/game", Servers.Web.Port);

@@ -101,7 +101,8 @@ namespace Game.Tests
             }
             finally
             {
-                MELLARO.Encrypter.SetIsEncrypt(false);
+                // Back to the game's own setting: the started game and the server stand-ins share it.
+                MELLARO.Encrypter.SetIsEncrypt(NetFB.IsEncrypt);
                 connection.Close();
                 listener.Stop();
             }
