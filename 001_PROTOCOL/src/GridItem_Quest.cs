@@ -73,7 +73,7 @@ public class GridItem_Quest : InfinityGridItem
 
 		SetText(Components.Label_Subject, NTextManager.Instance.GetText(normal.Info.Subject));
 		SetText(Components.Label_Desc, normal.GetDesc());
-		SetText(Components.Label_Value, normal.GetValueText());
+		SetText(Components.Label_Value, normal.GetValueText() + normal.GetTargetText());
 	}
 
 	private void OnClick_Reward()
