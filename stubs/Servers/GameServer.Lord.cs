@@ -1,6 +1,10 @@
 // Stand-in for the game server's part of the lord: his rename and portrait, paid with the gold
 // price of the ticket's ItemInfo row (a type TICKET row whose Value1 is the ticket type, Value6 its
-// gold price) or with one such ticket. The lord's name is the player's nickname.
+// gold price) or with one such ticket. The lord's name is the player's nickname. His skills:
+// each lord level brings the skill points of its LordInfo row (SkillPoint[0]); a skill rises a
+// level a point while LordSkillInfo has a row of that level, once the skills its level-0 row
+// requires have their levels.
+using System.Collections.Generic;
 using System.Linq;
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
@@ -16,6 +20,25 @@ namespace Servers
         /// The lord's portrait (ImageID of GS_LORD_BASE_SET_ACK); 0 until the player picks one.
         /// </summary>
         public short LordImage;
+
+        /// <summary>
+        /// The lord's skills' levels by skill kind.
+        /// </summary>
+        public readonly Dictionary<int, short> LordSkills = new Dictionary<int, short>();
+
+        /// <summary>
+        /// The skill points left: those of the lord's levels so far less those spent.
+        /// </summary>
+        public short LordSkillPoint()
+        {
+            int total = 0;
+            foreach (JObject row in Tables.Rows("LordInfo", "LordInfos"))
+            {
+                if ((int)row["Level"] <= Level && row["SkillPoint"] is JArray points && points.Count > 0)
+                    total += (int)points[0];
+            }
+            return (short)(total - LordSkills.Values.Sum(l => l));
+        }
     }
 
     public sealed partial class GameServer
@@ -66,6 +89,35 @@ namespace Servers
             fbb.Finish(PROTOCOL.FLATBUFFERS.GS_LORD_BASE_SET_ACK.CreateGS_LORD_BASE_SET_ACK(fbb, result, user.Uid, user.Gold,
                 itemKind, itemCount, user.LordImage, nameOffset).Value);
             Send(user, ePACKET_ID.GS_LORD_BASE_SET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Raises a lord skill by the points sent: -1 with too few points, a level the skill has
+        /// no row for, or a required skill below its level.
+        /// </summary>
+        void GS_LORD_SKILLUPGRADE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_LORD_SKILLUPGRADE_REQ.GetRootAsGS_LORD_SKILLUPGRADE_REQ(body);
+            int result = 0;
+            short level, points;
+            lock (user)
+            {
+                user.LordSkills.TryGetValue(req.SkillKind, out level);
+                int next = level + req.SkillPointCnt;
+                JObject first = Tables.Rows("LordSkillInfo", "LordSkillInfos").OfType<JObject>().FirstOrDefault(r => (int)r["Kind"] == req.SkillKind && ((int?)r["Level"] ?? 0) == 0);
+                bool hasRow = Tables.Rows("LordSkillInfo", "LordSkillInfos").Any(r => (int)r["Kind"] == req.SkillKind && ((int?)r["Level"] ?? 0) == next);
+                bool required = first != null && (first["RequireSkill"] as JArray ?? new JArray()).All(r =>
+                    (int)r["Key"] == 0 || (user.LordSkills.TryGetValue((int)r["Key"], out short held) && held >= (int)r["Value"]));
+                if (req.SkillPointCnt <= 0 || req.SkillPointCnt > user.LordSkillPoint() || !hasRow || !required)
+                    result = -1;
+                else
+                    user.LordSkills[req.SkillKind] = level = (short)next;
+                points = user.LordSkillPoint();
+            }
+
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_LORD_SKILLUPGRADE_ACK.CreateGS_LORD_SKILLUPGRADE_ACK(fbb, result, req.SkillCategory, req.SkillKind, level, points).Value);
+            Send(user, ePACKET_ID.GS_LORD_SKILLUPGRADE_ACK, fbb);
         }
     }
 }

@@ -286,9 +286,9 @@ namespace Servers
                 units.Add(UNIT.CreateUNIT(fbb, unit.Key, unit.Value));
             VectorOffset unitVector = GS_ALL_OBJLIST_NFY.CreateUnitInfoVector(fbb, units.ToArray());
 
-            // The lord: the player's captain, with one skill point slot and no battle power yet.
+            // The lord: the player's captain, with one skill point slot (GameServer.Lord) and no battle power yet.
             VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
-            VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { 0 });
+            VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { user.LordSkillPoint() });
             Offset<BATTLEPOWER_DATA> power = BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb);
             Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
             VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });

@@ -3,7 +3,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The lord from the home port: the lord's screen (the top bar's portrait) and his rename.
+    /// The lord from the home port: the lord's screen (the top bar's portrait), his rename and his
+    /// skills.
     /// </summary>
     public class LordTests
     {
@@ -52,6 +53,30 @@ namespace Game.Tests
             Assert.Contains("  A name has 3 to 12 letters or digits, without spaces.\n", screen.Substring(screen.IndexOf("MessageBoxDlg\n")));
             Assert.Contains("LordReNameDlg\n", screen);
             Assert.Equal(name, GameSession.User.NickName);
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void ASkillRisesWithTheLordsPointUntilNoneIsLeft()
+        {
+            // A level 1 lord has the one point of his LordInfo row.
+            GameSession.Home();
+            const string Gunnery = "click LordTreeDlg/ScrollView/Button_Group/Button_Temp(Clone)";
+            string screen = GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5", "click LordInfoDlg/Button_Skill", "wait 5", Gunnery, "wait 5", "show");
+            Assert.Contains("  Skill points : [ffec16]1[-]\n", screen);
+            Assert.Contains("LordSkillDetailDlg\n  [button] LordSkillDetailDlg/Back_Collider\n  Gunnery\n  0/2\n", screen);
+
+            screen = GameSession.Run("click LordSkillDetailDlg/Button_Point1", "wait 10", "show");
+            Assert.Contains("PopUpAlarmDlg\n  The lord's skill is raised.\n", screen);
+            Assert.Contains("  Skill points : [ffec16]0[-]\n", screen);
+            Assert.Contains("Button_Temp(Clone)\n  Gunnery\n  1/2\n", screen);
+            Assert.Equal(1, GameSession.User.LordSkills[101]);
+            Assert.Equal(0, GameSession.User.LordSkillPoint());
+
+            // With no point left the skill's details say so instead of offering the raise.
+            screen = GameSession.Run(Gunnery, "wait 5", "show");
+            Assert.Contains("  1/2\n  The fleet's guns hit harder.\n  Now: 0%\n  No skill points are left.\n", screen);
+            Assert.DoesNotContain("Button_Point1", screen);
             GameSession.Home();
         }
     }
