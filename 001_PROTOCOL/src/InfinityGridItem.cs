@@ -121,6 +121,10 @@ public class InfinityGridItem : UIItem
         _dataIndex = -1;
     }
 
+    // Set while Refresh hands the info to SetGridData: a row whose SetGridData ends in its own
+    // Refresh (which starts with base.Refresh) is not handed the info again.
+    bool _refreshing;
+
     /// <summary>
     /// Shows the same info again.
     /// </summary>
@@ -128,8 +132,12 @@ public class InfinityGridItem : UIItem
     {
         base.Refresh();
 
-        if (bmg != null)
-            SetGridData(new object[] { _dataIndex, bmg });
+        if (bmg != null && !_refreshing)
+        {
+            _refreshing = true;
+            try { SetGridData(new object[] { _dataIndex, bmg }); }
+            finally { _refreshing = false; }
+        }
     }
 
     #region Extension window

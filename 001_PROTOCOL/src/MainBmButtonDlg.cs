@@ -395,9 +395,6 @@ public class MainBmButtonDlg : UIForm
 		GameObject temp = GetGameObject(Components.MainButton_03);
 		_animatorFirstPurchase = temp.GetComponent<Animator>();
 
-		if (GameMain.Instance != null)
-			GameMain.Instance.onChangeScene += onSceneChange;
-
 		if (null == _notiEffectBM)
 		{
 			_notiEffectBM = FXManager.Instance.AcquireInstance( Recycler.KIND_OBJ.FX_MAIN_BUTTON_ALARM, GetControl<UIButton>(Components.Bm_Button_1).gameObject );
@@ -409,6 +406,14 @@ public class MainBmButtonDlg : UIForm
 	public override void Open()
 	{
 		base.Open();
+
+		// Subscribed on each Open, as Close unsubscribes: a form closed and opened again still
+		// follows the scene changes.
+		if (GameMain.Instance != null)
+		{
+			GameMain.Instance.onChangeScene -= onSceneChange;
+			GameMain.Instance.onChangeScene += onSceneChange;
+		}
 
 		// Main Button Set
 		ButtonActivation();
@@ -434,7 +439,7 @@ public class MainBmButtonDlg : UIForm
 
 	public override void Close()
 	{
-		// Unsubscribe before base.Close, matching the subscription added in Init.
+		// Unsubscribe before base.Close, matching the subscription added in Open.
 		if (GameMain.Instance != null)
 			GameMain.Instance.onChangeScene -= onSceneChange;
 

@@ -1170,7 +1170,8 @@ public static class PublicUIMethod
         MainWorkerDlg workerDlg = MainWorkerDlg.GetMainWorkerDlg();
         FieldNavi fieldNavi = UIFormManager.Instance.GetUIForm<FieldNavi>("FieldNavi", "UI Root");
         MainBmButtonDlg bmButtonDlg = UIFormManager.Instance.FindUIForm<MainBmButtonDlg>("MainBmButtonDlg");
-        if (bmButtonDlg != null && !bmButtonDlg.IsOpenInitialize)
+        // Like the bars, a button dialog that was closed (the relogin closes all) is opened again.
+        if (bmButtonDlg != null && (!bmButtonDlg.IsOpenInitialize || (enable && !bmButtonDlg.gameObject.activeSelf)))
         {
             bmButtonDlg.Open();
         }

@@ -1,0 +1,111 @@
+// Stand-in for the game server's events: the running events are the event table's rows that it
+// enables (EventInfo.json), running for the UTC day; the short-term attendance
+// gives, once a UTC day, the next day's reward of the attendance table (EventAttendShortTerm.json,
+// row by row) as items.
+using System;
+using System.Collections.Generic;
+using FlatBuffers;
+using Newtonsoft.Json.Linq;
+using PROTOCOL;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+
+namespace Servers
+{
+    public sealed partial class GameUser
+    {
+        /// <summary>The attendance rewards taken (0 to 7).</summary>
+        public int AttendanceRewardCount;
+        /// <summary>From when the next attendance reward may be taken (UTC seconds; 0 at once).</summary>
+        public long AttendanceTime;
+    }
+
+    public sealed partial class GameServer
+    {
+        /// <summary>The result of an attendance taken again on the same day, or after the last day.</summary>
+        public const int ATTENDANCE_REFUSED = (int)eRESULT.FAIL;
+
+        const int ATTENDANCE_DAYS = 7;
+        const int REWARD_TYPE_ITEM = 1;
+
+        /// <summary>
+        /// The running events: each row of the event table that is enabled. An event runs from the
+        /// start of the UTC day to its end (its times are the real server's; the table holds
+        /// none); a notice has no period (-1). The player is also told
+        /// whether an attendance reward waits, which the home port's event button shows.
+        /// </summary>
+        void GS_EVENT_RUNNING_LIST_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            long day = Now() - Now() % 86400;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            List<Offset<EVENT_SCHEDULER>> events = new List<Offset<EVENT_SCHEDULER>>();
+            foreach (JObject row in Tables.Rows("EventInfo", "EventInfos"))
+            {
+                if (row["Enable"] == null || !(bool)row["Enable"])
+                    continue;
+                int index = (int)row["Index"];
+                short type = (short)(int)row["Type"];
+                bool notice = type == (short)Datas.EVENT_TYPE.EVENT_TYPE_NOTE;
+                VectorOffset name = EVENT_SCHEDULER.CreateEventNameVector(fbb, TKString.StringBytes((string)row["Name"] ?? ""));
+                VectorOffset desc = EVENT_SCHEDULER.CreateEventDescVector(fbb, TKString.StringBytes((string)row["Desc"] ?? ""));
+                EVENT_SCHEDULER.StartEVENT_SCHEDULER(fbb);
+                EVENT_SCHEDULER.AddServerID(fbb, user.ServerID);
+                EVENT_SCHEDULER.AddEventID(fbb, index);
+                EVENT_SCHEDULER.AddKind(fbb, index);
+                EVENT_SCHEDULER.AddEventType(fbb, type);
+                EVENT_SCHEDULER.AddIsRun(fbb, 1);
+                EVENT_SCHEDULER.AddStartTime(fbb, notice ? -1 : day);
+                EVENT_SCHEDULER.AddEndTime(fbb, notice ? -1 : day + 86400);
+                EVENT_SCHEDULER.AddEventName(fbb, name);
+                EVENT_SCHEDULER.AddEventDesc(fbb, desc);
+                events.Add(EVENT_SCHEDULER.EndEVENT_SCHEDULER(fbb));
+            }
+            VectorOffset list = GS_EVENT_RUNNING_LIST_GET_ACK.CreateRunningEventKindVector(fbb, events.ToArray());
+            GS_EVENT_RUNNING_LIST_GET_ACK.StartGS_EVENT_RUNNING_LIST_GET_ACK(fbb);
+            GS_EVENT_RUNNING_LIST_GET_ACK.AddRunningEventKind(fbb, list);
+            fbb.Finish(GS_EVENT_RUNNING_LIST_GET_ACK.EndGS_EVENT_RUNNING_LIST_GET_ACK(fbb).Value);
+            Send(user, ePACKET_ID.GS_EVENT_RUNNING_LIST_GET_ACK, fbb);
+
+            FlatBufferBuilder nfy = new FlatBufferBuilder(32);
+            GS_EVENT_REWARD_EXIST_NFY.StartGS_EVENT_REWARD_EXIST_NFY(nfy);
+            GS_EVENT_REWARD_EXIST_NFY.AddIsEventReward(nfy, AttendanceDue(user));
+            nfy.Finish(GS_EVENT_REWARD_EXIST_NFY.EndGS_EVENT_REWARD_EXIST_NFY(nfy).Value);
+            Send(user, ePACKET_ID.GS_EVENT_REWARD_EXIST_NFY, nfy);
+        }
+
+        static bool AttendanceDue(GameUser user)
+        {
+            return user.AttendanceRewardCount < ATTENDANCE_DAYS && user.AttendanceTime <= Now();
+        }
+
+        /// <summary>
+        /// Takes the next attendance reward: the attendance table's row of that day, given as its
+        /// item; the next may be taken from the next UTC day on. Refused on the same day, after the
+        /// last day, or when the game's count is not the one kept.
+        /// </summary>
+        void GS_ATTENDANCE_SHORT_TERM_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_ATTENDANCE_SHORT_TERM_SET_REQ.GetRootAsGS_ATTENDANCE_SHORT_TERM_SET_REQ(body);
+            JArray rows = Tables.Rows("EventAttendShortTerm", "EventAttendShortTerms");
+            int result = ATTENDANCE_REFUSED;
+            JObject reward = null;
+            lock (user)
+            {
+                if (AttendanceDue(user) && req.ReceivedRewardCount == user.AttendanceRewardCount && user.AttendanceRewardCount < rows.Count)
+                {
+                    reward = (JObject)rows[user.AttendanceRewardCount];
+                    user.AttendanceRewardCount++;
+                    long now = Now();
+                    user.AttendanceTime = now - now % 86400 + 86400;
+                    result = 0;
+                }
+            }
+            if (reward != null && (int)reward["RewardType"] == REWARD_TYPE_ITEM)
+                GiveItem(user, (int)reward["RewardKind"], (int)reward["RewardCount"]);
+
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_ATTENDANCE_SHORT_TERM_SET_ACK.CreateGS_ATTENDANCE_SHORT_TERM_SET_ACK(fbb, result, user.AttendanceTime, user.AttendanceRewardCount).Value);
+            Send(user, ePACKET_ID.GS_ATTENDANCE_SHORT_TERM_SET_ACK, fbb);
+        }
+    }
+}
