@@ -35,11 +35,9 @@ namespace Game.Tests
             return rest.Substring(0, end);
         }
 
-        /// <summary>From the home port, on the nation's channel (the bottom line shows it).</summary>
         static void Home()
         {
             GameSession.Home();
-            NrTSingleton<CHAT.ChatManager>.Instance.ChangeCategory(DEFINE.GameDefine.eCHAT_CATEGORY.GENERAL, 0);
             // The translator's stand-in, as Player sets it.
             if (UnityEngine.WebAccess.Rewrite == null)
                 UnityEngine.WebAccess.Rewrite = Translator.TranslatorService.Rewrite;
@@ -84,7 +82,7 @@ namespace Game.Tests
         public void TwoChatsToTheNationShowInTheListAndTheBottomLine()
         {
             Home();
-            string screen = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20",
+            string screen = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", "click ChatSystemDlg/Tab_General", "wait 20",
                 "type ChatSystemDlg/Input_Chat Hello sailors", "click ChatSystemDlg/Button_Send", "wait 20",
                 "type ChatSystemDlg/Input_Chat Fair winds", "click ChatSystemDlg/Button_Send", "wait 20", "show");
 
@@ -200,6 +198,39 @@ namespace Game.Tests
                     "click Sprite_Talkbox_01", "wait 5", "click ChatOptionDlg/Button_Translation", "wait 60", "show"), "ChatSystemDlg");
                 Assert.Contains("  Bonjour capitaine\n", talk);
                 Assert.Contains("  (Translate)[en] Bonjour capitaine\n", talk);
+            });
+        }
+
+        [Fact]
+        public void ARoomIsMadeAndAMemberPutOut()
+        {
+            Home();
+            WithBob((me, bob) =>
+            {
+                string screen = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", "click ChatSystemDlg/Tab_Group", "wait 20",
+                    "click ChatIndividualDlg/Button_MakeRoom", "wait 10",
+                    "type ChatRoomMakeDlg/Input_Text_Box_01 Raiders", "type ChatRoomMakeDlg/Input_Text_Box_02 We sail at dawn", "click ChatRoomMakeDlg/Button_Send", "wait 20", "show");
+                Assert.Contains("  Raiders\n", Form(screen, "ChatIndividualDlg"));
+                Servers.GameServer.ChatRoom room = Server.ChatRooms.Values.Last();
+                Assert.Equal("Raiders", room.Title);
+
+                screen = GameSession.Run("click GridItem_GroupChatList_0/User_List_02", "wait 20",
+                    "click ChatSystemDlg/RoomInspector", "wait 10", "click ChatgroupInformationDlg/Button_Invitation", "wait 10",
+                    "type ChatUserSearchDlg/Input_Search " + bob.NickName, "click ChatUserSearchDlg/Button_Search", "wait 20", "click ChatUserSearchDlg/ScrollView_UserSearch/Grid_UserSearch/GridItem_UserSearch_0/User_List_01", "wait 20",
+                    "click ChatSystemDlg/RoomInspector", "wait 10", "show");
+                Assert.Contains("ChatgroupInformationDlg\n  Members (2)\n", screen);
+                Assert.Contains("  " + bob.NickName + " joined the room.\n", Form(screen, "ChatSystemDlg"));
+
+                screen = GameSession.Run("click ChatgroupInformationDlg/Button_X", "wait 10",
+                    "type ChatSystemDlg/Input_Chat /kick " + bob.NickName, "click ChatSystemDlg/Button_Send", "wait 20", "show");
+                Assert.Contains("  " + bob.NickName + " was put out of the room.\n", Form(screen, "ChatSystemDlg"));
+                Assert.Equal(new[] { me.Uid }, room.Members.Select(m => m.Uid));
+
+                // Leaving: the room is no more in the player's list.
+                screen = GameSession.Run("click ChatSystemDlg/RoomInspector", "wait 10", "click ChatgroupInformationDlg/Button_Exit", "wait 20",
+                    "click ChatSystemDlg/Tab_Group", "wait 20", "show");
+                Assert.DoesNotContain("  Raiders\n", Form(screen, "ChatIndividualDlg"));
+                Assert.Empty(room.Members);
             });
         }
 
