@@ -17,7 +17,7 @@ namespace Game.Tests
             Assert.Contains("GridItem_Event_0/Button_Event\n  Welcome, Admiral\n  New fleets sail every week: read the notices.\n", screen);
             Assert.Contains("GridItem_Event_1/Button_Event\n  Hell Sea\n  Sink the hell fleets for points and rewards.\n  Coming soon\n  Ends in\n", screen);
             Assert.DoesNotContain("GridItem_Event_2", screen);
-            Assert.DoesNotContain("Power Ranking", screen);
+            Assert.DoesNotContain("Raise your power", screen);
             GameSession.Home();
         }
     }
