@@ -66,7 +66,19 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
-	void Awake() { mCam = GetComponent<Camera>(); }
+	void Awake()
+	{
+		mCam = GetComponent<Camera>();
+		// As NGUI sets up its camera: orthographic over UI Root's two units of height, the widgets
+		// at z 0 between its near and far planes.
+		if (mCam != null)
+		{
+			mCam.orthographic = true;
+			mCam.orthographicSize = 1f;
+			mCam.nearClipPlane = -10f;
+			mCam.farClipPlane = 10f;
+		}
+	}
 
 	void OnEnable()
 	{
@@ -144,6 +156,15 @@ public class UICamera : MonoBehaviour
 	/// <summary>The pressed finger moves by delta screen units over the object.</summary>
 	public static void Drag(GameObject go, Vector2 delta, int touchID = -1)
 	{
+		// As a finger's drag is told: the first OnDrag once it passed the drag threshold (which a
+		// smooth-starting scroll view takes as its start), then the rest of the way.
+		float threshold = 10f;
+		if (GetTouch(touchID).totalDelta == Vector2.zero && delta.magnitude > threshold)
+		{
+			Vector2 first = delta.normalized * threshold;
+			Drag(go, first, touchID);
+			delta -= first;
+		}
 		go = Target(go);
 		Begin(go, touchID);
 		currentTouch.lastPos = currentTouch.pos;
