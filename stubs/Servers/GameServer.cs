@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -286,12 +287,13 @@ namespace Servers
                 units.Add(UNIT.CreateUNIT(fbb, unit.Key, unit.Value));
             VectorOffset unitVector = GS_ALL_OBJLIST_NFY.CreateUnitInfoVector(fbb, units.ToArray());
 
-            // The lord: the player's captain, with one skill point slot (GameServer.Lord) and no battle power yet.
+            // The lord: the player's captain, with one skill point slot and his skills (GameServer.Lord), and no battle power yet.
             VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
             VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { user.LordSkillPoint() });
             Offset<BATTLEPOWER_DATA> power = BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb);
             Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
             VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });
+            VectorOffset skillVector = GS_ALL_OBJLIST_NFY.CreateSkillInfoVector(fbb, user.LordSkills.Select(k => SKILL.CreateSKILL(fbb, user.Uid, k.Key, k.Value)).ToArray());
 
             VectorOffset nick = GS_ALL_OBJLIST_NFY.CreateSzNickNameVector(fbb, TKString.StringBytes(user.NickName));
             Offset<GAMBLE_DATA> gamble = GambleData(fbb, user);
@@ -304,6 +306,7 @@ namespace Servers
             GS_ALL_OBJLIST_NFY.AddShipCount(fbb, user.Ships.Count);
             GS_ALL_OBJLIST_NFY.AddLordCnt(fbb, 1);
             GS_ALL_OBJLIST_NFY.AddLordInfo(fbb, lordVector);
+            GS_ALL_OBJLIST_NFY.AddSkillInfo(fbb, skillVector);
             GS_ALL_OBJLIST_NFY.AddI64Uid(fbb, user.Uid);
             GS_ALL_OBJLIST_NFY.AddUserSN(fbb, user.Uid);
             GS_ALL_OBJLIST_NFY.AddSzNickName(fbb, nick);

@@ -70,7 +70,7 @@ namespace Game.Tests
             Assert.Contains("PopUpAlarmDlg\n  The lord's skill is raised.\n", screen);
             Assert.Contains("  Skill points : [ffec16]0[-]\n", screen);
             Assert.Contains("Button_Temp(Clone)\n  Gunnery\n  1/2\n", screen);
-            Assert.Equal(1, GameSession.User.LordSkills[101]);
+            Assert.Equal(1, GameSession.User.LordSkills[10101]);
             Assert.Equal(0, GameSession.User.LordSkillPoint());
 
             // With no point left the skill's details say so instead of offering the raise.
