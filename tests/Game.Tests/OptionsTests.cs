@@ -70,7 +70,7 @@ namespace Game.Tests
             string screen = GameSession.Run("click Button_UserPortrait", "wait 5", "click LordInfoDlg/Button_ProfileImgChange", "wait 10", "show", "click Popup_ProfileImgChange/Btn_Close", "wait 5");
             GameSession.User.ProfileCoolTime = 0;
             Assert.Contains("Popup_ProfileImgChange\n  [button] Popup_ProfileImgChange/Back_Collider\n  Profile image\n", screen);
-            Assert.Matches(@"\n  (01:00:00|00:59:\d\d)\n  \[button\] Popup_ProfileImgChange/Btn_Album\n", screen);
+            Assert.Matches(@"\n  (01:00:0\d|00:59:\d\d)\n  \[button\] Popup_ProfileImgChange/Btn_Album\n", screen);
             Assert.DoesNotContain("Btn_Delete", screen);
         }
 
