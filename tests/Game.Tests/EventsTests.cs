@@ -20,5 +20,36 @@ namespace Game.Tests
             Assert.DoesNotContain("Raise your power", screen);
             GameSession.Home();
         }
+
+        [Fact]
+        public void TodaysAttendanceGivesItsRewardAndTheNextDayWaits()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            int crates;
+            user.Items.TryGetValue(1011, out crates);
+            bool wasNew = user.NewItems.Contains(1011);
+            string screen = GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_1_02", "wait 10", "show");
+            Assert.Contains("  Day 1\n  [button] AttendanceShortTermDlg/Day_01/Receive_01/Btn_Receive_01\n  Food crate\n  1\n  Day 2\n  Iron crate\n", screen);
+
+            // Day 1's reward (EventAttendShortTerm.json: a food crate) is given and kept.
+            screen = GameSession.Run("click Btn_Receive_01", "wait 30", "show");
+            Assert.Contains("PopUpAlarmDlg\n  Attendance reward of day 1 received.\n", screen);
+            Assert.DoesNotContain("Btn_Receive_01", screen);
+            Assert.Equal(1, user.AttendanceRewardCount);
+            Assert.Equal(crates + 1, user.Items[1011]);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(1011) == crates + 1));
+
+            // Taken again today: day 2 waits for tomorrow, its button is not offered.
+            Assert.Contains("Btn_Receive_02: nothing active by that name", GameSession.Run("click Btn_Receive_02", "wait 10"));
+            Assert.Equal(1, user.AttendanceRewardCount);
+
+            // The crate goes back, as the inventory's tests count the player's items.
+            GameSession.Servers.Game.GiveItem(user, 1011, -1);
+            if (!wasNew)
+                user.NewItems.Remove(1011);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(1011) == crates));
+            GameSession.Home();
+        }
     }
 }
