@@ -91,7 +91,13 @@ namespace Servers
                             case 3: user.Oil += count; break;
                             case 4: user.Silver += count; break;
                             case 5: user.Gold += count; break;
-                            default: rewards.Add(ITEM.CreateITEM(fbb, item, AddItem(user, item, count))); break;
+                            default:
+                                // The game sets the reward's total (SetItemNum) without a new mark.
+                                int held;
+                                user.Items.TryGetValue(item, out held);
+                                user.Items[item] = held + count;
+                                rewards.Add(ITEM.CreateITEM(fbb, item, held + count));
+                                break;
                         }
                     }
                 }

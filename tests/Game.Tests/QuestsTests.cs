@@ -36,12 +36,12 @@ namespace Game.Tests
             Assert.Empty(user.RewardedQuests);
 
             long food = user.Food;
-            int crates = user.Items.TryGetValue(1011, out int held) ? held : 0;
+            int crates = user.Items.TryGetValue(1031, out int held) ? held : 0;
             screen = GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm", "click " + Row1 + "Button_Reward", "wait 20", "show");
             Assert.Contains(101, user.RewardedQuests);
             Assert.Equal(food + 500, user.Food);
-            Assert.Equal(crates + 1, user.Items[1011]);
-            Assert.Contains("Food crate", screen);
+            Assert.Equal(crates + 1, user.Items[1031]);
+            Assert.Contains("Oil crate", screen);
             Assert.DoesNotContain("CONDITION_NOT_EXIST", screen);
             Assert.DoesNotContain(Row1 + "Button_Reward", screen);
             GameSession.Home();
