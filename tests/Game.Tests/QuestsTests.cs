@@ -35,11 +35,11 @@ namespace Game.Tests
             Assert.Contains("MessageBoxDlg\n  [button] MessageBoxDlg/Back_Collider\n  Notice\n  CONDITION_NOT_EXIST\n", screen);
             Assert.Empty(user.RewardedQuests);
 
-            long food = user.Food;
+            long silver = user.Silver;
             int crates = user.Items.TryGetValue(1031, out int held) ? held : 0;
             screen = GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm", "click " + Row1 + "Button_Reward", "wait 20", "show");
             Assert.Contains(101, user.RewardedQuests);
-            Assert.Equal(food + 500, user.Food);
+            Assert.Equal(silver + 500, user.Silver);
             Assert.Equal(crates + 1, user.Items[1031]);
             Assert.Contains("Oil crate", screen);
             Assert.DoesNotContain("CONDITION_NOT_EXIST", screen);
