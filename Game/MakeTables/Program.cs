@@ -85,14 +85,17 @@ namespace MakeTables
                 MethodInfo add = Method(table, "Add" + field.Name);
                 MethodInfo create = table.GetMethod("Create" + field.Name + "Vector", BindingFlags.Public | BindingFlags.Static);
                 MethodInfo start = table.GetMethod("Start" + field.Name + "Vector", BindingFlags.Public | BindingFlags.Static);
-                if (create == null && start != null)
+                Type param = add.GetParameters()[1].ParameterType;
+                if (param.IsGenericType && typeof(Struct).IsAssignableFrom(param.GetGenericArguments()[0]))
+                    adds.Add((add, field.Value)); // an inline struct is made just before its Add, below
+                else if (create == null && start != null)
                     adds.Add((add, StructVector(builder, start, table.GetMethod("Get" + field.Name, new[] { typeof(int) }).ReturnType, field.Value)));
                 else
                     adds.Add((add, Value(builder, add.GetParameters()[1].ParameterType, field.Value, create)));
             }
             Method(table, "Start" + table.Name).Invoke(null, new object[] { builder });
             foreach ((MethodInfo add, object value) in adds)
-                add.Invoke(null, new[] { builder, value });
+                add.Invoke(null, new[] { builder, value is JsonElement s ? MakeStruct(builder, add.GetParameters()[1].ParameterType.GetGenericArguments()[0], s) : value });
             object end = Method(table, "End" + table.Name).Invoke(null, new object[] { builder });
             return (int)end.GetType().GetField("Value").GetValue(end);
         }
@@ -127,19 +130,23 @@ namespace MakeTables
         // with the struct's own Create method, last element first.
         static VectorOffset StructVector(FlatBufferBuilder builder, MethodInfo start, Type element, JsonElement value)
         {
-            MethodInfo create = Method(element, "Create" + element.Name);
-            ParameterInfo[] fields = create.GetParameters();
             JsonElement[] items = value.EnumerateArray().ToArray();
             start.Invoke(null, new object[] { builder, items.Length });
             for (int i = items.Length - 1; i >= 0; --i)
-            {
-                object[] args = new object[fields.Length];
-                args[0] = builder;
-                for (int f = 1; f < fields.Length; ++f)
-                    args[f] = Value(builder, fields[f].ParameterType, items[i].GetProperty(fields[f].Name), null);
-                create.Invoke(null, args);
-            }
+                MakeStruct(builder, element, items[i]);
             return builder.EndVector();
+        }
+
+        // A struct (e.g. IntPair) from an object of its fields, made with the struct's own Create method.
+        static object MakeStruct(FlatBufferBuilder builder, Type element, JsonElement item)
+        {
+            MethodInfo create = Method(element, "Create" + element.Name);
+            ParameterInfo[] fields = create.GetParameters();
+            object[] args = new object[fields.Length];
+            args[0] = builder;
+            for (int f = 1; f < fields.Length; ++f)
+                args[f] = Value(builder, fields[f].ParameterType, item.GetProperty(fields[f].Name), null);
+            return create.Invoke(null, args);
         }
 
         // A string: its UTF-8 bytes and a closing zero, as a vector of bytes.
