@@ -1,4 +1,3 @@
-using System;
 using Xunit;
 
 namespace Game.Tests
@@ -9,17 +8,37 @@ namespace Game.Tests
     /// </summary>
     public class ShipsTests
     {
+        // One test: once a build runs, the shipyard's build button speeds it up instead, so the
+        // mistake is tried first.
         [Fact]
-        public void AShipBuiltAtTheShipyardTakesItsCostsAndRunsAsAWork()
+        public void TooLittleIronIsRefusedThenTheShipyardBuildsAPatrolBoatAsAWork()
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
-            string screen = GameSession.Run("click Plate_07/Castle", "wait 60", "show", "click MainBuildSelectDlg/Button_03", "wait 60", "show");
-            Console.WriteLine(screen);
-            screen = GameSession.Run("click MainShipyardDlg/Button_Built", "wait 60", "show");
-            Console.WriteLine(screen);
-            Console.WriteLine(string.Join("\n", GameSession.Exceptions));
-            Console.WriteLine(user.Food + " " + user.ShipBuilds.Count);
+            long food = user.Food, oil = user.Oil, silver = user.Silver;
+
+            string screen = GameSession.Run("click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 60", "show");
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Frigate\n  Owned 0 (dock 0 / 10)\n  Tier II\n", screen);
+            Assert.Contains("  [button] MainShipyardDlg/Button_Built\n  Build\n  00:02:00\n", screen);
+
+            // The stand-in holds less iron than the frigate's 6,000 (spent elsewhere): it refuses.
+            user.Iron = 5000;
+            screen = GameSession.Run("click MainShipyardDlg/Button_Built", "wait 30", "show");
+            Assert.Contains("PopUpAlarmDlg\n  Not enough iron.\n", screen);
+            Assert.Equal(food, user.Food);
+            Assert.Empty(user.ShipBuilds);
+
+            // The shipyard now offers the ship the iron left builds: the patrol boat.
+            screen = GameSession.Run("click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 60", "show",
+                "click MainShipyardDlg/Button_Built", "wait 30", "show");
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 0 (dock 0 / 10)\n  Tier I\n", screen);
+            Assert.Equal(new[] { food - 1000, 5000 - 1500, oil - 500, silver }, new[] { user.Food, user.Iron, user.Oil, user.Silver });
+            Servers.GameUser.ShipBuild build = Assert.Single(user.ShipBuilds);
+            Assert.Equal(1, build.Kind);
+            Assert.Equal(60, build.CompleteTime - build.StartTime);
+            // The top bar shows the iron taken and left.
+            Assert.Contains("  -1.4K\n  3.5[4a9ea0]K[-]\n  [button] MainTopDlg/Resource_Iron/Button_ResourceIron\n", screen);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
     }
