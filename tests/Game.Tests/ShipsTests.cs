@@ -29,7 +29,7 @@ namespace Game.Tests
             Assert.Empty(user.ShipBuilds);
 
             // The shipyard now offers the ship the iron left builds: the patrol boat.
-            screen = GameSession.Run("click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 60", "show",
+            screen = GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30", "click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 60", "show",
                 "click MainShipyardDlg/Button_Built", "wait 30", "show");
             Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 0 (dock 0 / 10)\n  Tier I\n", screen);
             Assert.Equal(new[] { food - 1000, 5000 - 1500, oil - 500, silver }, new[] { user.Food, user.Iron, user.Oil, user.Silver });
