@@ -3132,9 +3132,11 @@ namespace DEFINE
             /// The end marker is the count of authority types, 31.
             /// </summary>
             G_RANK_AUTHORITH_END,
-            CAN_MNG_COMRADESHIPID = 32,
-            CHANGE_GUILD_MARK = 33,
-            DISBAND = 34,
+            // The guild managing screen's names of the table's authorities (CheckAuthorization
+            // reads only types 1 to 30 from GuildRankAuthorityInfo).
+            CAN_MNG_COMRADESHIPID = G_MEMBER_RECOMMEND,
+            CHANGE_GUILD_MARK = G_FLAG_CHANGE,
+            DISBAND = G_GUILD_DISSOLUTION,
             EDITOR_FIND_CONDITION = 35,
             EDITOR_FIND_LANGUAGE = 36,
             EDITOR_NAME = 37,

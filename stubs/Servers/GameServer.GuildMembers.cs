@@ -1,0 +1,482 @@
+// Stand-in for the game server's guilds: a player founds a guild (named, with a three-letter tag)
+// for the founding cost of the constants table the client reads (ConstInfo's
+// AllianceFoundationCost) and becomes its master; the guild list pages and searches the guilds the
+// stand-in holds, six a page as the client lays them out; a player joins a guild that takes
+// members at once, or applies to one that doesn't; members write notices on its board. What the
+// players did stays in the guilds kept here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FlatBuffers;
+using Newtonsoft.Json.Linq;
+using PROTOCOL;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+using GUILD = PROTOCOL.FLATBUFFERS.GUILD;
+
+namespace Servers
+{
+    public sealed partial class GameUser
+    {
+        /// <summary>The guild the player is a member of; 0 for none.</summary>
+        public long GuildID;
+
+        /// <summary>The player's rank in it (GuildDefine.eGUILD_MEMBER_RANK: 5 is the master, 1 a new member).</summary>
+        public byte GuildRank;
+
+        public long GuildJoinTime;
+    }
+
+    public sealed partial class GameServer
+    {
+        public const byte RANK_MASTER = 5;
+        public const byte RANK_MEMBER = 1;
+
+        /// <summary>The founding cost's lack of gold, as GS_GUILD_CREATE_ACK's handler reads it.</summary>
+        public const int CREATE_NOT_ENOUGH_GOLD = 12;
+
+        /// <summary>Guilds a page of the list, as GuildListDlg places a page's rows ((page - 1) * 6).</summary>
+        const int GUILDS_A_PAGE = 6;
+
+        public sealed class GameGuild
+        {
+            public long ID;
+            public string Name;
+            public string Tag;
+            public string Message;
+            public long MasterUid;
+            public long CreateDate;
+            /// <summary>
+            /// A new guild takes members at once (a guess: no caller shows the real server's
+            /// default; GuildSettingDlg turns it).
+            /// </summary>
+            public bool ImmediateJoin = true;
+            public int LevelCondition;
+            public long PointCondition;
+            public readonly List<GameUser> Members = new List<GameUser>();
+            public readonly List<GameUser> Applicants = new List<GameUser>();
+            public readonly List<Notice> Notices = new List<Notice>();
+        }
+
+        public sealed class Notice
+        {
+            public long ID;
+            public long WriterUid;
+            public string WriterName;
+            public byte WriterRank;
+            public string Title;
+            public string Contents;
+            public long Time;
+        }
+
+        readonly List<GameGuild> guilds = new List<GameGuild>();
+        long lastGuildID = 500;
+        long lastNoticeID;
+
+        /// <summary>The guilds the stand-in holds, in the order they were founded.</summary>
+        public IEnumerable<GameGuild> Guilds
+        {
+            get { lock (guilds) return guilds.ToList(); }
+        }
+
+        public GameGuild FindGuild(long id)
+        {
+            lock (guilds)
+                return guilds.Find(g => g.ID == id);
+        }
+
+        /// <summary>The guild the player is a member of; null for none.</summary>
+        GameGuild MyGuild(GameUser user)
+        {
+            return user.GuildID == 0 ? null : FindGuild(user.GuildID);
+        }
+
+        static Offset<GUILDFLAG> Flag(FlatBufferBuilder fbb)
+        {
+            // The first flag and symbol: no request of this job changes them (GuildFlagDlg_new's is
+            // GS_GUILD_UPDATE_REQ).
+            return GUILDFLAG.CreateGUILDFLAG(fbb, 1, 1);
+        }
+
+        static VectorOffset Text(FlatBufferBuilder fbb, string text)
+        {
+            return GUILD.CreateGuildNameVector(fbb, TKString.StringBytes(text ?? string.Empty));
+        }
+
+        static string MasterName(GameGuild guild)
+        {
+            GameUser master = guild.Members.Find(m => m.Uid == guild.MasterUid);
+            return master == null ? string.Empty : master.NickName;
+        }
+
+        /// <summary>
+        /// The guild as the viewer gets it: its Rank is the viewer's rank in it (0 for another's
+        /// guild), as the client keeps it (Guild.AddGuildInfo's rank, read back as
+        /// User.GuildMemberRank).
+        /// </summary>
+        static Offset<GUILD> GuildTable(FlatBufferBuilder fbb, GameGuild guild, GameUser viewer)
+        {
+            VectorOffset name = Text(fbb, guild.Name), tag = Text(fbb, guild.Tag), master = Text(fbb, MasterName(guild)), message = Text(fbb, guild.Message);
+            Offset<GUILDFLAG> flag = Flag(fbb);
+            return GUILD.CreateGUILD(fbb, guild.ID, guild.CreateDate, Rank: viewer.GuildID == guild.ID ? viewer.GuildRank : (byte)0, ImmediateJoin: (sbyte)(guild.ImmediateJoin ? 1 : 0), JoinCondition_Level: guild.LevelCondition,
+                JoinCondition_Point: guild.PointCondition, GuildNameOffset: name, GuildNickNameOffset: tag, MasterNameOffset: master, GuildMessageOffset: message, FlagInfoOffset: flag);
+        }
+
+        static Offset<GUILDMEMBER> MemberTable(FlatBufferBuilder fbb, GameUser member)
+        {
+            VectorOffset name = Text(fbb, member.NickName);
+            return GUILDMEMBER.CreateGUILDMEMBER(fbb, member.Uid, member.GuildID, member.Level, member.GuildRank, Now(), member.GuildJoinTime, CharNameOffset: name,
+                IsOnline: (byte)(member.Socket != null && member.Socket.Connected ? 1 : 0));
+        }
+
+        static Offset<GUILDMEMBER_APPLICANT> ApplicantTable(FlatBufferBuilder fbb, GameUser applicant)
+        {
+            VectorOffset name = Text(fbb, applicant.NickName);
+            return GUILDMEMBER_APPLICANT.CreateGUILDMEMBER_APPLICANT(fbb, applicant.Uid, applicant.Level, Now(), CharNameOffset: name);
+        }
+
+        static Offset<GUILD_NOTICE> NoticeTable(FlatBufferBuilder fbb, long guildID, Notice notice)
+        {
+            VectorOffset writer = Text(fbb, notice.WriterName), title = Text(fbb, notice.Title), contents = Text(fbb, notice.Contents);
+            return GUILD_NOTICE.CreateGUILD_NOTICE(fbb, notice.ID, guildID, (sbyte)notice.WriterRank, writer, 0, title, contents, notice.Time);
+        }
+
+        /// <summary>Sends the packet to each member of the guild.</summary>
+        static void SendMembers(GameGuild guild, ePACKET_ID id, FlatBufferBuilder fbb)
+        {
+            foreach (GameUser member in guild.Members.ToList())
+                Send(member, id, fbb);
+        }
+
+        #region The list, a guild's page
+
+        void GS_GUILD_LIST_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_LIST_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_LIST_REQ.GetRootAsGS_GUILD_LIST_REQ(body);
+            string name = TKString.BytesString(req.GetGuildNameBytes());
+            string master = TKString.BytesString(req.GetMasterNameBytes());
+            bool search = !string.IsNullOrEmpty(name) || !string.IsNullOrEmpty(master);
+            List<GameGuild> found;
+            lock (guilds)
+                found = guilds.Where(g => !search || (name.Length > 0 && g.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
+                    || (master.Length > 0 && MasterName(g).IndexOf(master, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            int page = Math.Max(1, req.CurPage);
+            int maxPage = Math.Max(1, (found.Count + GUILDS_A_PAGE - 1) / GUILDS_A_PAGE);
+            List<GameGuild> rows = found.Skip((page - 1) * GUILDS_A_PAGE).Take(GUILDS_A_PAGE).ToList();
+
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            Offset<GUILD_LIST>[] list = rows.Select(g =>
+            {
+                VectorOffset guildName = Text(fbb, g.Name), tag = Text(fbb, g.Tag), masterName = Text(fbb, MasterName(g));
+                Offset<GUILDFLAG> flag = Flag(fbb);
+                return GUILD_LIST.CreateGUILD_LIST(fbb, 0, (short)g.Members.Count, flag, guildName, tag, masterName, g.ID, g.ImmediateJoin ? 1 : 0,
+                    g.LevelCondition, (int)g.PointCondition, 0, (short)ConstValue("GuildMemberMaximum"));
+            }).ToArray();
+            VectorOffset vector = GS_GUILD_LIST_ACK.CreateGuildListVector(fbb, list);
+            fbb.Finish(GS_GUILD_LIST_ACK.CreateGS_GUILD_LIST_ACK(fbb, (short)page, vector, (short)list.Length, search ? 1 : 0, (short)maxPage).Value);
+            Send(user, ePACKET_ID.GS_GUILD_LIST_ACK, fbb);
+        }
+
+        /// <summary>A guild's page, the player's own (its menu) or another's (its information).</summary>
+        void GS_GUILD_DETAILINFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.GetRootAsGS_GUILD_DETAILINFO_REQ(body);
+            string searched = TKString.BytesString(req.GetSearchGuildNameBytes());
+            GameGuild guild;
+            lock (guilds)
+                guild = guilds.Find(g => g.ID == req.GuildUID || (searched.Length > 0 && g.Name == searched));
+            if (guild == null)
+            {
+                // The answer has no result to refuse with: a guild no longer held is not answered.
+                Console.WriteLine("[game] GS_GUILD_DETAILINFO_REQ: no guild {0}", req.GuildUID);
+                return;
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            Notice last = guild.Notices.LastOrDefault();
+            VectorOffset message = Text(fbb, guild.Message), name = Text(fbb, guild.Name), tag = Text(fbb, guild.Tag), master = Text(fbb, MasterName(guild));
+            VectorOffset noticeContent = Text(fbb, last == null ? string.Empty : last.Contents), noticeTitle = Text(fbb, last == null ? string.Empty : last.Title);
+            Offset<GUILDFLAG> flag = Flag(fbb);
+            fbb.Finish(GS_GUILD_DETAILINFO_ACK.CreateGS_GUILD_DETAILINFO_ACK(fbb, 0, guild.CreateDate, guild.Members.Count, flag, 0, message, name, tag, master, noticeContent, noticeTitle,
+                default(VectorOffset), 0, guild.ID, guild.ImmediateJoin ? 1 : 0, 0, guild.LevelCondition, guild.MasterUid, ConstValue("GuildMemberMaximum"), 0,
+                guild.ID == user.GuildID ? 1 : 0, 0, guild.PointCondition).Value);
+            Send(user, ePACKET_ID.GS_GUILD_DETAILINFO_ACK, fbb);
+        }
+
+        /// <summary>A guild with its members, applicants and notices.</summary>
+        void GS_GUILD_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_INFO_REQ.GetRootAsGS_GUILD_INFO_REQ(body);
+            GameGuild guild = FindGuild(req.GuildID);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(1024);
+            if (guild == null)
+                fbb.Finish(GS_GUILD_INFO_ACK.CreateGS_GUILD_INFO_ACK(fbb, (int)eRESULT.GUILD_NO_GUILD).Value);
+            else
+                fbb.Finish(GuildInfo(fbb, guild, user, req.JustDataRefresh).Value);
+            Send(user, ePACKET_ID.GS_GUILD_INFO_ACK, fbb);
+        }
+
+        static Offset<GS_GUILD_INFO_ACK> GuildInfo(FlatBufferBuilder fbb, GameGuild guild, GameUser viewer, bool justDataRefresh)
+        {
+            Offset<GUILD> table = GuildTable(fbb, guild, viewer);
+            VectorOffset members = GS_GUILD_INFO_ACK.CreateGuildMemberVector(fbb, guild.Members.Select(m => MemberTable(fbb, m)).ToArray());
+            VectorOffset applicants = GS_GUILD_INFO_ACK.CreateGuildMemberApplicantVector(fbb, guild.Applicants.Select(a => ApplicantTable(fbb, a)).ToArray());
+            VectorOffset noticeIDs = GS_GUILD_INFO_ACK.CreateGuildNoticeIDVector(fbb, guild.Notices.Select(n => n.ID).ToArray());
+            Notice last = guild.Notices.LastOrDefault();
+            VectorOffset noticeTitle = Text(fbb, last == null ? string.Empty : last.Title), noticeContent = Text(fbb, last == null ? string.Empty : last.Contents);
+            return GS_GUILD_INFO_ACK.CreateGS_GUILD_INFO_ACK(fbb, 0, (sbyte)(justDataRefresh ? 1 : 0), ConstValue("AllianceFoundationCost"), 0, 0, 0,
+                guild.Members.Count, guild.Applicants.Count, table, members, applicants, ConstValue("GuildMemberMaximum"),
+                GuildNoticeIDOffset: noticeIDs, GuildNoticeTitleOffset: noticeTitle, GuildNoticeContentOffset: noticeContent, myGuild: true);
+        }
+
+        #endregion
+
+        #region Found a guild
+
+        void GS_GUILD_CREATE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_CREATE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_CREATE_REQ.GetRootAsGS_GUILD_CREATE_REQ(body);
+            string name = TKString.BytesString(req.GetGuildNameBytes());
+            string tag = TKString.BytesString(req.GetGuildNickNameBytes());
+            int cost = ConstValue("AllianceFoundationCost");
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            int result = 0;
+            GameGuild guild = null;
+            lock (guilds)
+            {
+                if (user.GuildID != 0)
+                    result = (int)eRESULT.GUILD_JOINED_GUILD_EXISTS;
+                else if (user.Gold < cost)
+                    result = CREATE_NOT_ENOUGH_GOLD;
+                else if (guilds.Exists(g => string.Equals(g.Name, name, StringComparison.OrdinalIgnoreCase)))
+                    result = (int)eRESULT.GUILD_CREATE_NAME;
+                else if (guilds.Exists(g => string.Equals(g.Tag, tag, StringComparison.OrdinalIgnoreCase)))
+                    result = (int)eRESULT.GUILD_CREATE_SYMBOL;
+                else
+                {
+                    guild = new GameGuild { ID = ++lastGuildID, Name = name, Tag = tag, Message = TKString.BytesString(req.GetGuildMessageBytes()), MasterUid = user.Uid, CreateDate = Now() };
+                    guilds.Add(guild);
+                    user.Gold -= cost;
+                    Join(guild, user, RANK_MASTER);
+                }
+            }
+            if (guild == null)
+                fbb.Finish(GS_GUILD_CREATE_ACK.CreateGS_GUILD_CREATE_ACK(fbb, result, Gold_Cur: user.Gold).Value);
+            else
+            {
+                VectorOffset guildName = Text(fbb, name), guildTag = Text(fbb, tag), message = Text(fbb, guild.Message);
+                Offset<GUILD> table = GuildTable(fbb, guild, user);
+                Offset<GUILDMEMBER> member = MemberTable(fbb, user);
+                fbb.Finish(GS_GUILD_CREATE_ACK.CreateGS_GUILD_CREATE_ACK(fbb, 0, guildName, guildTag, message, guild.ID, 0, table, member, cost, user.Gold).Value);
+            }
+            Send(user, ePACKET_ID.GS_GUILD_CREATE_ACK, fbb);
+        }
+
+        static void Join(GameGuild guild, GameUser user, byte rank)
+        {
+            guild.Applicants.Remove(user);
+            guild.Members.Add(user);
+            user.GuildID = guild.ID;
+            user.GuildRank = rank;
+            user.GuildJoinTime = Now();
+        }
+
+        #endregion
+
+        #region Join, leave, disband
+
+        /// <summary>
+        /// A player asks to join: a guild that takes members at once takes him (GS_GUILD_MEMBER_JOIN_ACK
+        /// to him and its members, then the guild's data to him); another keeps him among its
+        /// applicants, for its officers to answer.
+        /// </summary>
+        void GS_GUILD_MEMBER_APPLY_REQ(GameUser user, ByteBuffer body)
+        {
+            long id = PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_APPLY_REQ.GetRootAsGS_GUILD_MEMBER_APPLY_REQ(body).GuildID;
+            GameGuild guild = FindGuild(id);
+            int result = 0;
+            lock (guilds)
+            {
+                if (guild == null)
+                    result = (int)eRESULT.ERROR_GUILD_NOT_EXIST;
+                else if (user.GuildID != 0)
+                    result = (int)eRESULT.GUILD_JOINED_GUILD_EXISTS;
+                else if (guild.Applicants.Contains(user))
+                    result = (int)eRESULT.ERROR_GUILD_JOIN_APPLY_IN_PROGRESS;
+                else if (guild.Members.Count >= ConstValue("GuildMemberMaximum"))
+                    result = (int)eRESULT.GUILD_JOIN_MEMBER_LIMIT;
+                else if (guild.ImmediateJoin)
+                    Join(guild, user, RANK_MEMBER);
+                else
+                    guild.Applicants.Add(user);
+            }
+            if (result == 0 && guild.ImmediateJoin)
+            {
+                SendMembers(guild, ePACKET_ID.GS_GUILD_MEMBER_JOIN_ACK, Joined(guild, user, user.Uid));
+                FlatBufferBuilder info = new FlatBufferBuilder(1024);
+                info.Finish(GuildInfo(info, guild, user, true).Value);
+                Send(user, ePACKET_ID.GS_GUILD_INFO_ACK, info);
+                return;
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            VectorOffset name = Text(fbb, guild == null ? string.Empty : guild.Name);
+            fbb.Finish(GS_GUILD_MEMBER_APPLY_ACK.CreateGS_GUILD_MEMBER_APPLY_ACK(fbb, result, id, name, default(VectorOffset),
+                guild == null ? 0 : guild.LevelCondition, guild == null ? 0 : (int)guild.PointCondition).Value);
+            Send(user, ePACKET_ID.GS_GUILD_MEMBER_APPLY_ACK, fbb);
+        }
+
+        /// <summary>An officer's answer to an applicant (GuildMemberDlg's approve or reject).</summary>
+        void GS_GUILD_MEMBER_JOIN_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_JOIN_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_JOIN_REQ.GetRootAsGS_GUILD_MEMBER_JOIN_REQ(body);
+            GameGuild guild = MyGuild(user);
+            GameUser applicant = guild == null ? null : guild.Applicants.Find(a => a.Uid == req.PersonIDNewMember);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            if (applicant == null || user.GuildRank < 4)
+            {
+                fbb.Finish(GS_GUILD_MEMBER_JOIN_ACK.CreateGS_GUILD_MEMBER_JOIN_ACK(fbb, guild == null ? (int)eRESULT.GUILD_NO_GUILD : (int)eRESULT.GUILD_WRONG_REQUEST, user.Uid).Value);
+                Send(user, ePACKET_ID.GS_GUILD_MEMBER_JOIN_ACK, fbb);
+                return;
+            }
+            bool approve = req.BApprove == 1;
+            lock (guilds)
+            {
+                if (approve && applicant.GuildID == 0)
+                    Join(guild, applicant, RANK_MEMBER);
+                else
+                    guild.Applicants.Remove(applicant);
+            }
+            FlatBufferBuilder answer = Joined(guild, applicant, user.Uid, approve && applicant.GuildID == guild.ID);
+            SendMembers(guild, ePACKET_ID.GS_GUILD_MEMBER_JOIN_ACK, answer);
+            if (applicant.GuildID == guild.ID)
+            {
+                FlatBufferBuilder info = new FlatBufferBuilder(1024);
+                info.Finish(GuildInfo(info, guild, applicant, true).Value);
+                Send(applicant, ePACKET_ID.GS_GUILD_INFO_ACK, info);
+            }
+        }
+
+        /// <summary>The join's answer: the new member (or the refused applicant) and who answered.</summary>
+        static FlatBufferBuilder Joined(GameGuild guild, GameUser member, long answeredBy, bool approved = true)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            VectorOffset name = Text(fbb, member.NickName), guildName = Text(fbb, guild.Name);
+            Offset<GUILDMEMBER> table = MemberTable(fbb, member);
+            fbb.Finish(GS_GUILD_MEMBER_JOIN_ACK.CreateGS_GUILD_MEMBER_JOIN_ACK(fbb, 0, answeredBy, member.Uid, name, member.Level, (sbyte)(approved ? 1 : 0), guildName, table,
+                CurGuildID: guild.ID).Value);
+            return fbb;
+        }
+
+        static Offset<ASSET> Assets(FlatBufferBuilder fbb, GameUser user)
+        {
+            return ASSET.CreateASSET(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+        }
+
+        /// <summary>A member leaves; the master can't (he disbands the guild).</summary>
+        void GS_GUILD_MEMBER_LEAVE_REQ(GameUser user, ByteBuffer body)
+        {
+            GameGuild guild = MyGuild(user);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            VectorOffset name = Text(fbb, user.NickName);
+            Offset<ASSET> assets = Assets(fbb, user);
+            if (guild == null || guild.MasterUid == user.Uid)
+            {
+                fbb.Finish(GS_GUILD_MEMBER_LEAVE_ACK.CreateGS_GUILD_MEMBER_LEAVE_ACK(fbb, guild == null ? (int)eRESULT.GUILD_NO_GUILD : (int)eRESULT.GUILD_WRONG_REQUEST, user.Uid, name, user.Uid, assets).Value);
+                Send(user, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_ACK, fbb);
+                return;
+            }
+            fbb.Finish(GS_GUILD_MEMBER_LEAVE_ACK.CreateGS_GUILD_MEMBER_LEAVE_ACK(fbb, 0, user.Uid, name, user.Uid, assets).Value);
+            SendMembers(guild, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_ACK, fbb);
+            lock (guilds)
+                Leave(guild, user);
+        }
+
+        static void Leave(GameGuild guild, GameUser user)
+        {
+            guild.Members.Remove(user);
+            user.GuildID = 0;
+            user.GuildRank = 0;
+        }
+
+        /// <summary>The master disbands the guild, once he is its last member.</summary>
+        void GS_GUILD_DELETE_REQ(GameUser user, ByteBuffer body)
+        {
+            GameGuild guild = MyGuild(user);
+            int result = guild == null ? (int)eRESULT.GUILD_NO_GUILD
+                : guild.MasterUid != user.Uid ? (int)eRESULT.GUILD_WRONG_REQUEST
+                : guild.Members.Count > 1 ? (int)eRESULT.GUILD_DISBAND_EXIST_MEMBER : 0;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            if (result != 0)
+                fbb.Finish(GS_GUILD_DELETE_ACK.CreateGS_GUILD_DELETE_ACK(fbb, result).Value);
+            else
+            {
+                lock (guilds)
+                {
+                    Leave(guild, user);
+                    guild.Applicants.Clear();
+                    guilds.Remove(guild);
+                }
+                VectorOffset uids = GS_GUILD_DELETE_ACK.CreateUIDSVector(fbb, new[] { user.Uid });
+                VectorOffset assets = GS_GUILD_DELETE_ACK.CreateAssetsVector(fbb, new[] { Assets(fbb, user) });
+                fbb.Finish(GS_GUILD_DELETE_ACK.CreateGS_GUILD_DELETE_ACK(fbb, 0, uids, assets).Value);
+            }
+            Send(user, ePACKET_ID.GS_GUILD_DELETE_ACK, fbb);
+        }
+
+        #endregion
+
+        #region The notice board
+
+        /// <summary>A member writes a notice; each member online is told.</summary>
+        void GS_GUILD_NOTICE_BOARD_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_SET_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_SET_REQ.GetRootAsGS_GUILD_NOTICE_BOARD_SET_REQ(body);
+            GameGuild guild = MyGuild(user);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            if (guild == null)
+            {
+                fbb.Finish(GS_GUILD_NOTICE_BOARD_SET_ACK.CreateGS_GUILD_NOTICE_BOARD_SET_ACK(fbb, (int)eRESULT.GUILD_NO_GUILD, user.Uid).Value);
+                Send(user, ePACKET_ID.GS_GUILD_NOTICE_BOARD_SET_ACK, fbb);
+                return;
+            }
+            Notice notice;
+            lock (guilds)
+            {
+                notice = new Notice { ID = ++lastNoticeID, WriterUid = user.Uid, WriterName = user.NickName, WriterRank = user.GuildRank,
+                    Title = TKString.BytesString(req.GetTitleBytes()), Contents = TKString.BytesString(req.GetContentsBytes()), Time = Now() };
+                guild.Notices.Add(notice);
+            }
+            Offset<GUILD_NOTICE> table = NoticeTable(fbb, guild.ID, notice);
+            fbb.Finish(GS_GUILD_NOTICE_BOARD_SET_ACK.CreateGS_GUILD_NOTICE_BOARD_SET_ACK(fbb, 0, user.Uid, table).Value);
+            SendMembers(guild, ePACKET_ID.GS_GUILD_NOTICE_BOARD_SET_ACK, fbb);
+        }
+
+        /// <summary>The board's notices, newest first.</summary>
+        void GS_GUILD_NOTICE_BOARD_LIST_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_LIST_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_LIST_GET_REQ.GetRootAsGS_GUILD_NOTICE_BOARD_LIST_GET_REQ(body);
+            GameGuild guild = MyGuild(user);
+            List<Notice> notices = guild == null || guild.ID != req.GuildID ? new List<Notice>() : guild.Notices.AsEnumerable().Reverse().ToList();
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            VectorOffset list = GS_GUILD_NOTICE_BOARD_LIST_GET_ACK.CreateNoticeListVector(fbb, notices.Select(n => NoticeTable(fbb, req.GuildID, n)).ToArray());
+            fbb.Finish(GS_GUILD_NOTICE_BOARD_LIST_GET_ACK.CreateGS_GUILD_NOTICE_BOARD_LIST_GET_ACK(fbb, req.NoticeID, req.Direction, list).Value);
+            Send(user, ePACKET_ID.GS_GUILD_NOTICE_BOARD_LIST_GET_ACK, fbb);
+        }
+
+        /// <summary>Its writer or an officer takes a notice off the board.</summary>
+        void GS_GUILD_NOTICE_BOARD_DEL_REQ(GameUser user, ByteBuffer body)
+        {
+            long id = PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_DEL_REQ.GetRootAsGS_GUILD_NOTICE_BOARD_DEL_REQ(body).NoticeID;
+            GameGuild guild = MyGuild(user);
+            Notice notice = guild == null ? null : guild.Notices.Find(n => n.ID == id);
+            int result = notice == null ? (int)eRESULT.GUILD_WRONG_REQUEST : notice.WriterUid != user.Uid && user.GuildRank < 4 ? (int)eRESULT.GUILD_WRONG_REQUEST : 0;
+            if (result == 0)
+                lock (guilds)
+                    guild.Notices.Remove(notice);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_NOTICE_BOARD_DEL_ACK.CreateGS_GUILD_NOTICE_BOARD_DEL_ACK(fbb, result, id).Value);
+            Send(user, ePACKET_ID.GS_GUILD_NOTICE_BOARD_DEL_ACK, fbb);
+        }
+
+        #endregion
+    }
+}
