@@ -27,6 +27,12 @@ public partial class Territory
         string name = ship.ShipName;
         ship.Set(shipId, kind, durability, shipGroupId, carrierId, status, name, (short)posIndex);
         ShipDic[shipId] = ship;
+
+        // The user's own ship (its stats, upgrades and name), which its callers look up by the id
+        // right after.
+        Ship userShip = NrTSingleton<User>.Instance.GetShipInfo(shipId) ?? new Ship();
+        userShip.SetShipInfo(shipId, kind, durability, shipGroupId, carrierId, posIndex, status);
+        NrTSingleton<User>.Instance.AddShipInfo(userShip);
     }
 
     public void UpdateShipInfo(long shipId, int durability, byte status)

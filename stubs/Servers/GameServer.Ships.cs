@@ -1,7 +1,9 @@
 // Stand-in for the game server's shipyard. What a ship costs and how long its build lasts come from the
 // ShipInfo row of its kind, as the shipyard screen reads it (BuildFood, BuildIron, BuildOil,
 // BuildSilver, BuildTime in seconds); the shipyard builds a kind no higher than its BuildingInfo row's
-// Value0. A build takes the resources at once and runs as a work of the shipyard, kept with the player.
+// Value0. A build takes the resources at once and runs as a work of the shipyard, kept with the player;
+// when its time has passed and the client asks for the ended works, its ships join the player's at
+// their docks (GS_SHIP_SET_NFY each), at the durability of the kind's SpecDurability.
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using PROTOCOL;
@@ -33,6 +35,11 @@ namespace Servers
         /// works (a guess: no caller shows how the server numbers works).
         /// </summary>
         public long LastShipWorkIdx = 1000000;
+
+        /// <summary>
+        /// The last ship's id; the player's ships are numbered from 1.
+        /// </summary>
+        public long LastShipID;
     }
 
     public sealed partial class GameServer
@@ -97,6 +104,41 @@ namespace Servers
             };
             user.ShipBuilds.Add(build);
             return 0;
+        }
+
+        /// <summary>
+        /// Ends each ship build whose time has passed: each ship built joins the player's at the
+        /// first free dock (the position indexes count from 0), and the game hears of it as the
+        /// shipyard's launch (GS_SHIP_SET_NFY with the work's index, which ends the client's work).
+        /// </summary>
+        static List<FlatBufferBuilder> CompleteShipBuilds(GameUser user)
+        {
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>();
+            foreach (GameUser.ShipBuild build in user.ShipBuilds.FindAll(b => b.CompleteTime <= Now()))
+            {
+                user.ShipBuilds.Remove(build);
+                JObject row = Tables.Find("ShipInfo", "ShipInfos", "Kind", build.Kind);
+                for (int i = 0; i < build.Count; ++i)
+                {
+                    int dock = 0;
+                    while (user.Ships.Exists(s => s.PositionIndex == dock))
+                        ++dock;
+                    GameUser.Ship ship = new GameUser.Ship
+                    {
+                        ShipID = ++user.LastShipID,
+                        Kind = build.Kind,
+                        Durability = row != null ? ((int?)row["SpecDurability"] ?? 0) : 0,
+                        PositionIndex = dock,
+                    };
+                    user.Ships.Add(ship);
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                    Offset<GS_SHIP_SET_ACK> data = GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, ship.Kind, ship.Durability, build.Count,
+                        build.WorkIdx, false, 0, ship.PositionIndex);
+                    fbb.Finish(GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
+                    notices.Add(fbb);
+                }
+            }
+            return notices;
         }
     }
 }

@@ -35,9 +35,21 @@ namespace Game.Tests
             Assert.Equal(new[] { food - 1000, 5000 - 1500, oil - 500, silver }, new[] { user.Food, user.Iron, user.Oil, user.Silver });
             Servers.GameUser.ShipBuild build = Assert.Single(user.ShipBuilds);
             Assert.Equal(1, build.Kind);
-            Assert.Equal(60, build.CompleteTime - build.StartTime);
+            Assert.Equal(5, build.CompleteTime - build.StartTime);
             // The top bar shows the iron taken and left.
             Assert.Contains("  -1.4K\n  3.5[4a9ea0]K[-]\n  [button] MainTopDlg/Resource_Iron/Button_ResourceIron\n", screen);
+
+            // The work ends: the patrol boat joins the player's ships at the first dock, and the
+            // shipyard counts it.
+            Assert.True(GameSession.WaitFor(() => user.Ships.Count == 1));
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("PopUpAlarmDlg\n  The ship is built.\n", screen);
+            Assert.Empty(user.ShipBuilds);
+            Servers.GameUser.Ship ship = user.Ships[0];
+            Assert.Equal(new[] { 1, 100, 0 }, new[] { ship.Kind, ship.Durability, ship.PositionIndex });
+            Assert.Equal(1, User.Instance.GetShipInfo(ship.ShipID).ShipKind);
+            screen = GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30", "click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 60", "show");
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 1 (dock 1 / 10)\n", screen);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
