@@ -63,6 +63,8 @@ namespace Game.Tests
                     LoginScreen = Player.Commands.Show();
                 return GameMain.IsTerritoryStage;
             }, 30);
+            // The home port is up once the top bar shows the resources its castle's level unlocks.
+            WaitFor(() => Player.Commands.Find("MainTopDlg/Resource_Oil/Button_ResourceOil") != null, 30);
             Frames(30);
         }
 
@@ -127,6 +129,7 @@ namespace Game.Tests
             // The bars come back as the territory stage brings them.
             PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
             Frames(10);
+            WaitFor(() => Player.Commands.Find("MainTopDlg/Resource_Oil/Button_ResourceOil") != null);
         }
 
         // Player's own output folder (its Data holds the start scene, the settings and the tables the build made).
