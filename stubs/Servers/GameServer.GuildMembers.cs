@@ -148,6 +148,17 @@ namespace Servers
                 Send(member, id, fbb);
         }
 
+        /// <summary>
+        /// Whether the member's rank holds the authority (GameDefine.eGUILD_RANK_AUTHORITH), as the
+        /// client's GuildManager.CheckAuthorization reads GuildRankAuthorityInfo.
+        /// </summary>
+        static bool Grants(GameUser member, DEFINE.GameDefine.eGUILD_RANK_AUTHORITH authority)
+        {
+            JObject row = Tables.Find("GuildRankAuthorityInfo", "GuildRankAuthorityInfos", "GuildAuthority", (int)authority);
+            JArray ranks = row == null ? null : row["GuildRank"] as JArray;
+            return member.GuildRank >= 1 && ranks != null && member.GuildRank <= ranks.Count && (int)ranks[member.GuildRank - 1] == 1;
+        }
+
         #region The list, a guild's page
 
         void GS_GUILD_LIST_REQ(GameUser user, ByteBuffer body)
@@ -324,6 +335,24 @@ namespace Servers
             Send(user, ePACKET_ID.GS_GUILD_MEMBER_APPLY_ACK, fbb);
         }
 
+        /// <summary>Whether the guild takes members at once, and its conditions (GuildSettingDlg).</summary>
+        void GS_GUILD_IMMEDIATEJOIN_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_IMMEDIATEJOIN_SET_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_IMMEDIATEJOIN_SET_REQ.GetRootAsGS_GUILD_IMMEDIATEJOIN_SET_REQ(body);
+            GameGuild guild = MyGuild(user);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            if (guild == null || !Grants(user, DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_JOIN_CONDITION_MANAGE))
+                fbb.Finish(GS_GUILD_IMMEDIATEJOIN_SET_ACK.CreateGS_GUILD_IMMEDIATEJOIN_SET_ACK(fbb, guild == null ? (int)eRESULT.GUILD_NO_GUILD : (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+            {
+                guild.ImmediateJoin = req.ImmediateJoin != 0;
+                guild.LevelCondition = req.LevelCondition;
+                guild.PointCondition = req.PointCondition;
+                fbb.Finish(GS_GUILD_IMMEDIATEJOIN_SET_ACK.CreateGS_GUILD_IMMEDIATEJOIN_SET_ACK(fbb, 0, req.ImmediateJoin, req.LevelCondition, req.PointCondition).Value);
+            }
+            Send(user, ePACKET_ID.GS_GUILD_IMMEDIATEJOIN_SET_ACK, fbb);
+        }
+
         /// <summary>An officer's answer to an applicant (GuildMemberDlg's approve or reject).</summary>
         void GS_GUILD_MEMBER_JOIN_REQ(GameUser user, ByteBuffer body)
         {
@@ -331,7 +360,7 @@ namespace Servers
             GameGuild guild = MyGuild(user);
             GameUser applicant = guild == null ? null : guild.Applicants.Find(a => a.Uid == req.PersonIDNewMember);
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);
-            if (applicant == null || user.GuildRank < 4)
+            if (applicant == null || !Grants(user, DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_WAITING_MANAGE))
             {
                 fbb.Finish(GS_GUILD_MEMBER_JOIN_ACK.CreateGS_GUILD_MEMBER_JOIN_ACK(fbb, guild == null ? (int)eRESULT.GUILD_NO_GUILD : (int)eRESULT.GUILD_WRONG_REQUEST, user.Uid).Value);
                 Send(user, ePACKET_ID.GS_GUILD_MEMBER_JOIN_ACK, fbb);
@@ -402,7 +431,7 @@ namespace Servers
         {
             GameGuild guild = MyGuild(user);
             int result = guild == null ? (int)eRESULT.GUILD_NO_GUILD
-                : guild.MasterUid != user.Uid ? (int)eRESULT.GUILD_WRONG_REQUEST
+                : !Grants(user, DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_GUILD_DISSOLUTION) ? (int)eRESULT.GUILD_WRONG_REQUEST
                 : guild.Members.Count > 1 ? (int)eRESULT.GUILD_DISBAND_EXIST_MEMBER : 0;
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);
             if (result != 0)
@@ -468,7 +497,7 @@ namespace Servers
             long id = PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_DEL_REQ.GetRootAsGS_GUILD_NOTICE_BOARD_DEL_REQ(body).NoticeID;
             GameGuild guild = MyGuild(user);
             Notice notice = guild == null ? null : guild.Notices.Find(n => n.ID == id);
-            int result = notice == null ? (int)eRESULT.GUILD_WRONG_REQUEST : notice.WriterUid != user.Uid && user.GuildRank < 4 ? (int)eRESULT.GUILD_WRONG_REQUEST : 0;
+            int result = notice == null ? (int)eRESULT.GUILD_WRONG_REQUEST : notice.WriterUid != user.Uid && !Grants(user, DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_NOTIC_MANAGE) ? (int)eRESULT.GUILD_WRONG_REQUEST : 0;
             if (result == 0)
                 lock (guilds)
                     guild.Notices.Remove(notice);

@@ -151,5 +151,87 @@ namespace Game.Tests
                 GameSession.Home();
             }
         }
+
+        [Fact]
+        public void ASecondAccountsGuildIsFoundJoinedAndListsBothMembers()
+        {
+            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+            Servers.GameUser user = GameSession.User;
+            try
+            {
+                FoundBy(second, "Ironclads", "IRC");
+                Servers.GameServer.GameGuild guild = Server.FindGuild(second.GuildID);
+                Assert.Contains("GridItem_GuildList_0\n  [IRC]Ironclads\n  " + second.NickName + "\n  [5ce55c]1[-]/30\n", GuildList());
+                string info = Screen("GuildInfoDlg_new", "click GridItem_GuildList_0");
+                Assert.Contains("  [IRC]Ironclads\n  0\n  [5ce55c]1[-]/30\n  Leader: " + second.NickName + "\n", info);
+                Assert.Contains("  Anyone may join\\n\n", info);
+
+                // Joined at once; the first look at the guild offers to move beside it.
+                GameSession.Run("click GuildInfoDlg_new/Button_GuildMake");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == guild.ID), GameSession.Show());
+                Assert.Contains("You joined Ironclads.", GameSession.Show());
+                Assert.Equal(new[] { second, user }, guild.Members);
+                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  0\n  2/30\n", Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild"));
+
+                // The members: the master above, the player in the first rank's group.
+                string members = Screen("GuildMemberListDlg_new", "click MessageBoxDlg/Ani_MessageBox/Button_No", "wait 5", "click GuildMenuDlg_new/Button_GuildMember");
+                Assert.Contains("  [E8E8E8FF]" + second.NickName + "\n", members);
+                Assert.Contains("  R 1\n  [95D23EFF]1[-]/1\n", members);
+                Assert.Contains("  [FFD116FF]" + user.NickName + "\n  0\n  [95D23EFF]Online\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
+
+                // The player leaves; the list shows the guild with its master alone.
+                GameSession.Home();
+                Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild", "wait 20", "click GuildMenuDlg_new/Button_GuildManage", "wait 5", "click GuildManageDlg/Button_GuildWithdraw");
+                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  [5ce55c]1[-]/30\n", Screen("GuildListDlg", "click MessageBoxDlg/Ani_MessageBox/Button_Yes"));
+                Assert.Equal(new object[] { 0L, 0L, 1 }, new object[] { user.GuildID, NrTSingleton<User>.Instance.GUILDID, guild.Members.Count });
+                Assert.Empty(GameSession.Exceptions);
+            }
+            finally
+            {
+                DisbandAndSignOut(second);
+                GameSession.Home();
+            }
+        }
+
+        [Fact]
+        public void AGuildThatApprovesItsMembersKeepsTheApplicationUntilItsMasterTakesHim()
+        {
+            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+            Servers.GameUser user = GameSession.User;
+            try
+            {
+                FoundBy(second, "Ironclads", "IRC");
+                FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+                fbb.Finish(GS_GUILD_IMMEDIATEJOIN_SET_REQ.CreateGS_GUILD_IMMEDIATEJOIN_SET_REQ(fbb, 0).Value);
+                Server.Request(second, ePACKET_ID.GS_GUILD_IMMEDIATEJOIN_SET_REQ, fbb);
+                Servers.GameServer.GameGuild guild = Server.FindGuild(second.GuildID);
+
+                GuildList();
+                Assert.Contains("  Joins by approval\\n\n", Screen("GuildInfoDlg_new", "click GridItem_GuildList_0"));
+                Assert.Contains("You applied to join Ironclads.", Screen("PopUpAlarmDlg", "click GuildInfoDlg_new/Button_GuildMake"));
+                Assert.Equal(new object[] { user, 0L }, new object[] { guild.Applicants.Single(), user.GuildID });
+
+                // The master takes him in: the answer reaches the player.
+                fbb = new FlatBufferBuilder(64);
+                VectorOffset name = GS_GUILD_MEMBER_JOIN_REQ.CreateNameNewMemberVector(fbb, TKString.StringBytes(user.NickName));
+                fbb.Finish(GS_GUILD_MEMBER_JOIN_REQ.CreateGS_GUILD_MEMBER_JOIN_REQ(fbb, user.Uid, name, user.Level, 1).Value);
+                Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_JOIN_REQ, fbb);
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == guild.ID), GameSession.Show());
+                Assert.Contains("You joined Ironclads.", GameSession.Show());
+                Assert.Empty(guild.Applicants);
+            }
+            finally
+            {
+                if (NrTSingleton<User>.Instance.GUILDID != 0)
+                {
+                    // He leaves as the managing screen's withdrawal sends it.
+                    NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_LEAVE_REQ>(ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_ACK,
+                        () => GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, user.Uid));
+                    GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == 0);
+                }
+                DisbandAndSignOut(second);
+                GameSession.Home();
+            }
+        }
     }
 }
