@@ -42,7 +42,8 @@ namespace Game.Tests
                     continue; // the gambling house shows no name or level (TerritoryBuildingController)
                 string[] headups = controller.GetComponentsInChildren<UILabel>().Select(label => label.text).ToArray();
                 Assert.Contains(ValtaNix.NTextManager.Instance.GetText(Datas.BuildingInfo.Find(building.Kind).Name), headups);
-                Assert.Contains(building.Level.ToString(), headups);
+                if (building.Kind != DEFINE.GameDefine.KIND_BUILD_CARRIERSSHIPYARD) // its level flag waits for the first epic chapter's reward (CheckLockCondition)
+                    Assert.Contains(building.Level.ToString(), headups);
             }
         }
 

@@ -1,0 +1,164 @@
+// Stand-in for the game server's carriers. A carrier is built in the carrier shipyard at once (the
+// request's make type 0): what it costs comes from the CarrierMake row of its kind as the carrier
+// shipyard's screen reads it (BuildFood, BuildIron, BuildOil, BuildSilver, BuildItem); the shipyard
+// builds it from the row's ProductionBulidingLevel on, and one carrier of a Group at most. A new
+// carrier has its CarrierInfo row's SpecDurability and Level. The player's carriers are kept with
+// the player and sent as the carrier list (GS_CARRIER_GET_ACK, and GS_CARRIER_GET_NFY after a build).
+using System.Collections.Generic;
+using DEFINE;
+using FlatBuffers;
+using Newtonsoft.Json.Linq;
+using PROTOCOL;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+
+namespace Servers
+{
+    public sealed partial class GameUser
+    {
+        public sealed class Carrier
+        {
+            public long CarrierID;
+            public int Kind;
+            public int Group;
+            public int Level;
+            public int Durability;
+            public int MaxDurability;
+            public int Position;
+        }
+
+        /// <summary>
+        /// The player's carriers, in the order they were built.
+        /// </summary>
+        public readonly List<Carrier> Carriers = new List<Carrier>();
+
+        /// <summary>
+        /// The last carrier's ID; they count from 2000000 up, apart from ships and works (a guess:
+        /// no caller shows how the server numbers carriers).
+        /// </summary>
+        public long LastCarrierID = 2000000;
+    }
+
+    public sealed partial class GameServer
+    {
+        void GS_CARRIER_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_CARRIER_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_CARRIER_GET_REQ.GetRootAsGS_CARRIER_GET_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+                fbb.Finish(CarrierList(fbb, user, req.EffectType).Value);
+            Send(user, ePACKET_ID.GS_CARRIER_GET_ACK, fbb);
+        }
+
+        static Offset<GS_CARRIER_GET_ACK> CarrierList(FlatBufferBuilder fbb, GameUser user, int effectType)
+        {
+            Offset<CARRIER>[] carriers = new Offset<CARRIER>[user.Carriers.Count];
+            for (int i = 0; i < carriers.Length; ++i)
+            {
+                GameUser.Carrier c = user.Carriers[i];
+                carriers[i] = CARRIER.CreateCARRIER(fbb, c.CarrierID, c.Kind, c.Durability, 0, 0, 0, c.MaxDurability,
+                    0, 0, 0, 0, 0, c.Position, c.Level);
+            }
+            VectorOffset list = GS_CARRIER_GET_ACK.CreateCarrierVector(fbb, carriers);
+            return GS_CARRIER_GET_ACK.CreateGS_CARRIER_GET_ACK(fbb, default(VectorOffset), list, default(VectorOffset), effectType);
+        }
+
+        void GS_CARRIER_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_CARRIER_SET_REQ req = PROTOCOL.FLATBUFFERS.GS_CARRIER_SET_REQ.GetRootAsGS_CARRIER_SET_REQ(body);
+            int kind = req.Carrier.CarrierKind;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            FlatBufferBuilder nfy = null;
+            lock (user)
+            {
+                List<int> usedItems = new List<int>();
+                int result = BuildCarrier(user, kind, usedItems);
+                // The client sets each used item to the count sent (ItemNum): what is left.
+                Offset<USE_ITEM>[] items = new Offset<USE_ITEM>[usedItems.Count];
+                for (int i = 0; i < items.Length; ++i)
+                {
+                    int count;
+                    user.Items.TryGetValue(usedItems[i], out count);
+                    items[i] = USE_ITEM.CreateUSE_ITEM(fbb, usedItems[i], count, count);
+                }
+                VectorOffset used = GS_CARRIER_SET_ACK.CreateUseItemVector(fbb, items);
+                Offset<ASSET> asset = ASSET.CreateASSET(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+                fbb.Finish(GS_CARRIER_SET_ACK.CreateGS_CARRIER_SET_ACK(fbb, result, asset, used, kind, req.MakeType).Value);
+                if (result == 0)
+                {
+                    nfy = new FlatBufferBuilder(256);
+                    nfy.Finish(GS_CARRIER_GET_NFY.CreateGS_CARRIER_GET_NFY(nfy, CarrierList(nfy, user, 0)).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_CARRIER_SET_ACK, fbb);
+            if (nfy != null)
+                Send(user, ePACKET_ID.GS_CARRIER_GET_NFY, nfy);
+        }
+
+        static int BuildCarrier(GameUser user, int kind, List<int> usedItems)
+        {
+            JObject make = Tables.Find("CarrierMake", "CarrierMakes", "Kind", kind);
+            JObject info = Tables.Find("CarrierInfo", "CarrierInfos", "Kind", kind);
+            GameUser.Building yard = user.Buildings.Find(b => b.Kind == GameDefine.KIND_BUILD_CARRIERSSHIPYARD);
+            if (make == null || info == null || yard == null)
+                return (int)eRESULT.INVALID_TYPE;
+            if (yard.Level < ((int?)make["ProductionBulidingLevel"] ?? 0))
+                return PROTOCOL.GAME.GameResult.eCommandResult_InvalidLevel;
+            int group = (int?)info["Group"] ?? 0;
+            if (user.Carriers.Exists(c => c.Group == group))
+                return (int)eRESULT.INVALID_TYPE;
+
+            long food = (long?)make["BuildFood"] ?? 0, iron = (long?)make["BuildIron"] ?? 0;
+            long oil = (long?)make["BuildOil"] ?? 0, silver = (long?)make["BuildSilver"] ?? 0;
+            if (user.Food < food)
+                return (int)eRESULT.NOT_ENOUGH_FOOD;
+            if (user.Iron < iron)
+                return (int)eRESULT.NOT_ENOUGH_IRON;
+            if (user.Oil < oil)
+                return (int)eRESULT.NOT_ENOUGH_OIL;
+            if (user.Silver < silver)
+                return (int)eRESULT.NOT_ENOUGH_SILVER;
+            JArray needs = make["BuildItem"] as JArray ?? new JArray();
+            foreach (JObject need in needs)
+            {
+                int count;
+                user.Items.TryGetValue((int)need["Key"], out count);
+                if (count < (int)need["Value"])
+                    return (int)eRESULT.NOT_ENOUGH_MATERIAL;
+            }
+
+            user.Food -= food;
+            user.Iron -= iron;
+            user.Oil -= oil;
+            user.Silver -= silver;
+            foreach (JObject need in needs)
+            {
+                user.Items[(int)need["Key"]] -= (int)need["Value"];
+                usedItems.Add((int)need["Key"]);
+            }
+            int durability = (int?)info["SpecDurability"] ?? 0;
+            user.Carriers.Add(new GameUser.Carrier
+            {
+                CarrierID = ++user.LastCarrierID,
+                Kind = kind,
+                Group = group,
+                Level = (int?)info["Level"] ?? 1,
+                Durability = durability,
+                MaxDurability = durability,
+                // The carriers lie at the port's berths, numbered from 1 in the order they were
+                // built (a guess: no caller shows how the server places them).
+                Position = user.Carriers.Count + 1,
+            });
+            return 0;
+        }
+
+        void GS_CARRIER_HOSPITAL_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_CARRIER_HOSPITAL_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_CARRIER_HOSPITAL_GET_REQ.GetRootAsGS_CARRIER_HOSPITAL_GET_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            // No carrier's hospital holds wounded yet: the job heals none so far.
+            fbb.Finish(GS_CARRIER_HOSPITAL_GET_ACK.CreateGS_CARRIER_HOSPITAL_GET_ACK(fbb, (int)req.CARRIERID).Value);
+            Send(user, ePACKET_ID.GS_CARRIER_HOSPITAL_GET_ACK, fbb);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Job 04: the carrier shipyard on lot 9 of the home port. A build is real: the stand-in takes the
+    /// carrier's costs from its CarrierMake row, keeps the carrier and sends the player's carriers again.
+    /// </summary>
+    public class CarriersTests
+    {
+        // One test: the carrier built stays the player's, so the fleet carrier's refusal comes after.
+        [Fact]
+        public void TheShipyardBuildsAnEscortCarrierShownInTheFleetAndRefusesAFleetCarrierForTooFewResources()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long food = user.Food, iron = user.Iron, oil = user.Oil;
+
+            GameSession.Run("click Plate_09/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarriersShipyardDlg/Button_Built") != null));
+            string screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  Escort Carrier\n  NORMAL\n", screen);
+            Assert.Contains("/500\n  [button] CarriersShipyardDlg/Button_Built\n", screen); // the oil it needs, last of the needs
+
+            GameSession.Run("click CarriersShipyardDlg/Button_Built");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarriersShipyardDlg/Button_Built") == null));
+            screen = GameSession.Run("wait 10", "show");
+            Assert.Contains("  Escort Carrier\n  NORMAL\n  In your fleet\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  The carrier is built.\n", screen);
+            Servers.GameUser.Carrier carrier = Assert.Single(user.Carriers);
+            Assert.Equal(new[] { 101, 1000, 1 }, new[] { carrier.Kind, carrier.Durability, carrier.Position });
+            Assert.Equal(new[] { food - 1000, iron - 1000, oil - 500 }, new[] { user.Food, user.Iron, user.Oil });
+
+            // The fleet carrier costs 60,000 iron: the screen refuses it before asking the stand-in.
+            screen = GameSession.Run("drag GridItem_CarrierCreateItem_0 -300 0", "wait 60", "click CarriersShipyardDlg/Button_Built", "wait 30", "show");
+            Assert.Contains("  Fleet Carrier\n  RARE\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  Not enough resources.\n", screen);
+            Assert.Single(user.Carriers);
+            Assert.Equal(food - 1000, user.Food);
+
+            GameSession.Run("click CarriersShipyardDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+    }
+}
