@@ -37,6 +37,13 @@ namespace Game.Tests
             NrTSingleton<User>.Instance.Gold = (int)gold;
         }
 
+        /// <summary>Enough gold to found a guild.</summary>
+        static void GoldForAGuild()
+        {
+            GameSession.Start();
+            SetGold(Math.Max(GameSession.User.Gold, 100));
+        }
+
         /// <summary>The guild list, from the home port.</summary>
         static string GuildList()
         {
@@ -69,11 +76,21 @@ namespace Game.Tests
             Server.SignOut(SECOND);
         }
 
+        /// <summary>
+        /// The guild's page, from the home port; the headquarters guide that a master with none
+        /// is shown once a day is closed.
+        /// </summary>
+        static string GuildPage()
+        {
+            GameSession.Home();
+            Screen("GuildMenuDlg_new", "click MainBottomDlg/Button_Guild");
+            return GameSession.Run("wait 20", "click Popup_GuildBuild/Button_x", "wait 5", "show");
+        }
+
         [Fact]
         public void AGuildIsFoundedFromTheGuildListAndItsPageShowsIt()
         {
-            GameSession.Start();
-            SetGold(Math.Max(GameSession.User.Gold, 100));
+            GoldForAGuild();
             Servers.GameUser user = GameSession.User;
             long gold = user.Gold;
             Assert.Contains("  [button] GuildListDlg/Button_GuildMake\n  50\n", GuildList());
@@ -88,9 +105,8 @@ namespace Game.Tests
             Assert.Contains("GuildMenuDlg_new\n  [button] GuildMenuDlg_new/Button_Return\n  [SWF]Seawolves\n  " + user.NickName + "\n  0\n  1/30\n", page);
             Assert.Contains("\n  " + (gold - 50) + "\n  [button] MainTopDlg/Resource_Gold/Button_Gold\n", page);
 
-            // A master with no guild headquarters is shown where to place it; then he disbands the guild.
-            Screen("Popup_GuildBuild", "wait 10");
-            Screen("MessageBoxDlg", "click Popup_GuildBuild/Button_x", "wait 5", "click GuildMenuDlg_new/Button_GuildManage", "wait 5", "click GuildManageDlg/Button_GuildBreak");
+            // The master disbands the guild.
+            Screen("MessageBoxDlg", "wait 20", "click Popup_GuildBuild/Button_x", "wait 5", "click GuildMenuDlg_new/Button_GuildManage", "wait 5", "click GuildManageDlg/Button_GuildBreak");
             GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
             Assert.True(GameSession.WaitFor(() => user.GuildID == 0 && Player.Commands.Find("GuildMenuDlg_new") == null), GameSession.Show());
             Assert.Contains("The guild was disbanded.", GameSession.Show());
@@ -117,7 +133,7 @@ namespace Game.Tests
             try
             {
                 FoundBy(second, "Ironclads", "IRC");
-                SetGold(Math.Max(GameSession.User.Gold, 100));
+                GoldForAGuild();
                 long gold = GameSession.User.Gold;
 
                 GuildList();
@@ -232,6 +248,72 @@ namespace Game.Tests
                 DisbandAndSignOut(second);
                 GameSession.Home();
             }
+        }
+
+        /// <summary>
+        /// Runs the test with the player master of his own guild, founded and disbanded as the
+        /// founding form and the managing screen send it (the founding's own test runs them).
+        /// </summary>
+        static void InHisOwnGuild(Action<Servers.GameServer.GameGuild> test)
+        {
+            GoldForAGuild();
+            NFlatBufferBuilder.SendBytes<GS_GUILD_CREATE_REQ>(ePACKET_ID.GS_GUILD_CREATE_REQ, ePACKET_ID.GS_GUILD_CREATE_ACK, () => GS_GUILD_CREATE_REQ.CreateGS_GUILD_CREATE_REQ(NFlatBufferBuilder.FBB,
+                GS_GUILD_CREATE_REQ.CreateGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("Seawolves")), GS_GUILD_CREATE_REQ.CreateGuildNickNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("SWF"))));
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID != 0));
+            try
+            {
+                test(Server.FindGuild(GameSession.User.GuildID));
+            }
+            finally
+            {
+                NFlatBufferBuilder.SendBytes<GS_GUILD_DELETE_REQ>(ePACKET_ID.GS_GUILD_DELETE_REQ, ePACKET_ID.GS_GUILD_DELETE_ACK, () => GS_GUILD_DELETE_REQ.CreateGS_GUILD_DELETE_REQ(NFlatBufferBuilder.FBB, 0));
+                GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == 0);
+                GameSession.Home();
+            }
+        }
+
+        /// <summary>The notice board's writing form, from the guild's page.</summary>
+        static void NoticeWriter()
+        {
+            GuildPage();
+            Screen("GuildNoticeDlg_new", "click GuildMenuDlg_new/Button_GuildNotice");
+            Screen("GuildNoticeWriteDlg", "click GuildNoticeDlg_new/Button_Write");
+        }
+
+        [Fact]
+        public void ANoticeWrittenOnTheGuildsBoardIsListedAndRead()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser user = GameSession.User;
+                NoticeWriter();
+                GameSession.Run("type GuildNoticeWriteDlg/Input_GuildNoticeTitle Muster", "type GuildNoticeWriteDlg/Input_GuildNoticeContent All ships at dawn", "click GuildNoticeWriteDlg/Button_Regist");
+                Assert.True(GameSession.WaitFor(() => guild.Notices.Count == 1));
+                Assert.Equal(new object[] { "Muster", "All ships at dawn", user.Uid }, new object[] { guild.Notices[0].Title, guild.Notices[0].Contents, guild.Notices[0].WriterUid });
+                Assert.Contains("The notice is on the board.", GameSession.Run("wait 10", "show"));
+
+                // The page names the newest notice; the board, opened again, lists it, and a click reads it.
+                GameSession.Run("click GuildNoticeDlg_new/Button_Return");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GuildNoticeDlg_new") == null));
+                Assert.Contains("  [SWF]Seawolves\n  " + user.NickName + "\n  0\n  1/30\n  Muster\n", GameSession.Show());
+                string row = "/GuildNotice_List\n  Muster\n  a moment\n  [SWF]" + user.NickName + "\n  All ships at dawn\n";
+                Assert.Contains(row, Screen("GuildNoticeDlg_new/ScrollView_GuildNotice/Grid_GuildNoticeDlg/GridItem_NoticeBoard_0", "click GuildMenuDlg_new/Button_GuildNotice"));
+                Assert.Contains("Popup_GuildNotice/Button_x\n  Muster\n  [SWF]" + user.NickName + "\n  All ships at dawn\n", Screen("Popup_GuildNotice", "click GuildNotice_List"));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void ANoticeWithNoTextIsNotWritten()
+        {
+            InHisOwnGuild(guild =>
+            {
+                NoticeWriter();
+                string screen = Screen("MessageBoxDlg", "type GuildNoticeWriteDlg/Input_GuildNoticeTitle Muster", "click GuildNoticeWriteDlg/Button_Regist");
+                Assert.Contains("Enter a message", screen);
+                Assert.Contains("GuildNoticeWriteDlg\n", screen);
+                Assert.Empty(guild.Notices);
+            });
         }
     }
 }
