@@ -186,7 +186,10 @@ public partial class Territory
 
     public BUILD_INFO GetBuildInfo_Hangar() { return GetBuildInfo(GameDefine.KIND_BUILD_HANGAR); }
     public BUILD_INFO GetBuildInfo_AirFactory() { return GetBuildInfo(GameDefine.KIND_BUILD_AIRFACTORY); }
-    public BUILD_INFO GetBuildInfo_Pub() { return GetBuildInfo(GameDefine.KIND_BUILD_INN); }
+    /// <summary>
+    /// The building the army trains in (its callers are the army training's answers): the barracks.
+    /// </summary>
+    public BUILD_INFO GetBuildInfo_Pub() { return GetBuildInfo(GameDefine.KIND_BUILD_BARRACK); }
     public BUILD_INFO GetBuildInfo_BoomHouse() { return GetBuildInfo(GameDefine.KIND_BUILD_POWDERKEG); }
 
     public TerritoryBuilding GetBuildInfo_RoyalSociety()

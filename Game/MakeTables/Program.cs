@@ -87,14 +87,32 @@ namespace MakeTables
                 MethodInfo start = table.GetMethod("Start" + field.Name + "Vector", BindingFlags.Public | BindingFlags.Static);
                 if (create == null && start != null)
                     adds.Add((add, StructVector(builder, start, table.GetMethod("Get" + field.Name, new[] { typeof(int) }).ReturnType, field.Value)));
+                else if (IsStruct(add.GetParameters()[1].ParameterType))
+                    adds.Add((add, field.Value));
                 else
                     adds.Add((add, Value(builder, add.GetParameters()[1].ParameterType, field.Value, create)));
             }
             Method(table, "Start" + table.Name).Invoke(null, new object[] { builder });
+            // A struct (e.g. IntPair) is written inline, in the table, as it is added.
             foreach ((MethodInfo add, object value) in adds)
-                add.Invoke(null, new[] { builder, value });
+                add.Invoke(null, new[] { builder, value is JsonElement s ? Struct(builder, add.GetParameters()[1].ParameterType, s) : value });
             object end = Method(table, "End" + table.Name).Invoke(null, new object[] { builder });
             return (int)end.GetType().GetField("Value").GetValue(end);
+        }
+
+        static bool IsStruct(Type type)
+        {
+            return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Offset<>)
+                && type.GetGenericArguments()[0].GetMethod("Start" + type.GetGenericArguments()[0].Name) == null;
+        }
+
+        static object Struct(FlatBufferBuilder builder, Type type, JsonElement value)
+        {
+            Type element = type.GetGenericArguments()[0];
+            MethodInfo create = Method(element, "Create" + element.Name);
+            object[] args = create.GetParameters().Select((p, i) => i == 0 ? builder
+                : Value(builder, p.ParameterType, value.GetProperty(char.ToUpperInvariant(p.Name[0]) + p.Name.Substring(1)), null)).ToArray();
+            return create.Invoke(null, args);
         }
 
         // A field's value as its Add method takes it; createVector makes a vector from its elements.

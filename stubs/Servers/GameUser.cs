@@ -43,6 +43,7 @@ namespace Servers
             GameDefine.KIND_BUILD_BARRACK,
             GameDefine.KIND_BUILD_SHIPYARD,
             GameDefine.KIND_BUILD_GAMBLINGHOUSE,
+            BuildingKind.SQUARE,
         };
 
         public readonly long Uid;

@@ -2115,7 +2115,7 @@ namespace DEFINE
             TRANING_REPAIR = 324,
             TRANING_SUPPLY = 325,
             TROOP_REWEAVING = 326,
-            UNIT = 327,
+            UNIT = ARMY_TYPE,
             UNIT_PRODUCTION = 328,
             UNIT_REPAIR = 329,
             UNIT_SUPPLY = 330,

@@ -1,0 +1,58 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The barracks from the home port: its building's menu opens the training screen on the
+    /// highest tier it trains (ArmyInfo tier II: 2,000 food, 1,000 iron, 500 oil and 30 seconds a
+    /// unit; a gold buys 60 seconds); units are trained at once for gold or over time, and more
+    /// than the resources allow is refused with the game's message.
+    /// </summary>
+    public class ArmyTests
+    {
+        static string OpenTheBarracks(params string[] then)
+        {
+            GameSession.Run("click Plate_06/Castle", "wait 30", "click MainBuildSelectDlg/Button_03", "wait 30");
+            return GameSession.Run(then);
+        }
+
+        /// <summary>
+        /// One test, as the barracks trains once per game (its training lasts past the tests): the
+        /// refusal comes first, while the barracks is idle.
+        /// </summary>
+        [Fact]
+        public void RefusedBeyondTheResourcesThenTrainedAtOnceForGoldAndOverTime()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long gold = user.Gold, food = user.Food;
+            user.Units.TryGetValue(2, out int owned);
+            // Ten of tier II (the screen's first count) cost 20,000 food.
+            string screen = OpenTheBarracks("click Button_Built", "wait 5", "show");
+            Assert.Contains("PopUpAlarmDlg\n  Not enough resources to train.\n", screen);
+            Assert.Equal(food, user.Food);
+            Assert.Empty(user.Trainings);
+
+            screen = GameSession.Run("type Input_Recruit 2", "wait 5", "show");
+            Assert.Contains("  Grenadier\n  Tier II\n  Owned : " + owned + "\n", screen);
+            Assert.Contains("  Train\n  00:01:00\n  [button] MainBarrackDlg/Button_ImmBuilt\n  1\n", screen);
+
+            screen = GameSession.Run("click Button_ImmBuilt", "wait 30", "show");
+            Assert.Contains("  Grenadier trained.\n", screen);
+            Assert.Contains("  Owned : " + (owned + 2) + "\n", screen);
+            Assert.Equal(owned + 2, user.Units[2]);
+            Assert.Equal(gold - 1, user.Gold);
+            Assert.Equal(food - 4000, user.Food);
+
+            // One over time: the resources go now, the units when the 30 seconds have passed.
+            GameSession.Run("type Input_Recruit 1", "wait 5", "click Button_Built", "wait 30");
+            Servers.GameUser.Training training = Assert.Single(user.Trainings.Values);
+            Assert.Equal(2, training.Kind);
+            Assert.Equal(30, training.CompleteTime - training.StartTime);
+            Assert.Equal(food - 6000, user.Food);
+            screen = OpenTheBarracks("show");
+            Assert.Contains("  [button] MainBarrackDlg/Button_Built\n  Speed up\n  00:00:", screen);
+            GameSession.Home();
+        }
+    }
+}
