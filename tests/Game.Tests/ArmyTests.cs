@@ -5,7 +5,7 @@ namespace Game.Tests
     /// <summary>
     /// The barracks from the home port: its building's menu opens the training screen on the
     /// highest tier it trains (ArmyInfo tier II: 2,000 food, 1,000 iron, 500 oil and 30 seconds a
-    /// unit; a gold buys 60 seconds); units are trained at once for gold or over time, and more
+    /// unit; a gold buys 100 food, iron or oil); units are trained at once for gold or over time, and more
     /// than the resources allow is refused with the game's message.
     /// </summary>
     public class ArmyTests
@@ -21,7 +21,7 @@ namespace Game.Tests
         /// refusal comes first, while the barracks is idle.
         /// </summary>
         [Fact]
-        public void RefusedBeyondTheResourcesThenTrainedAtOnceForGoldAndOverTime()
+        public void RefusedBeyondTheResourcesThenTrainedAtOnceAndOverTime()
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
@@ -33,15 +33,17 @@ namespace Game.Tests
             Assert.Equal(food, user.Food);
             Assert.Empty(user.Trainings);
 
+            // The first unit's presentation (cinema 13 and GetUnitDlg) doesn't ship: seen before.
+            SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2));
             screen = GameSession.Run("type Input_Recruit 2", "wait 5", "show");
             Assert.Contains("  Grenadier\n  Tier II\n  Owned : " + owned + "\n", screen);
-            Assert.Contains("  Train\n  00:01:00\n  [button] MainBarrackDlg/Button_ImmBuilt\n  1\n", screen);
+            Assert.Contains("  Train\n  00:01:00\n  [button] MainBarrackDlg/Button_ImmBuilt\n  0\n", screen);
 
             screen = GameSession.Run("click Button_ImmBuilt", "wait 30", "show");
             Assert.Contains("  Grenadier trained.\n", screen);
             Assert.Contains("  Owned : " + (owned + 2) + "\n", screen);
             Assert.Equal(owned + 2, user.Units[2]);
-            Assert.Equal(gold - 1, user.Gold);
+            Assert.Equal(gold, user.Gold);
             Assert.Equal(food - 4000, user.Food);
 
             // One over time: the resources go now, the units when the 30 seconds have passed.
