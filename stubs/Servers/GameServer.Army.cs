@@ -109,6 +109,28 @@ namespace Servers
         }
 
         /// <summary>
+        /// Ends each training whose time has passed (asked with the other works, Buildings): its
+        /// units are the player's, and the game hears of it (GS_WORK_COMPLETE_NFY, Num the units).
+        /// </summary>
+        static List<FlatBufferBuilder> CompleteTrainings(GameUser user)
+        {
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>();
+            foreach (GameUser.Training training in new List<GameUser.Training>(user.Trainings.Values))
+            {
+                if (training.CompleteTime > Now())
+                    continue;
+                user.Trainings.Remove(training.Idx);
+                user.Units.TryGetValue(training.Kind, out int count);
+                user.Units[training.Kind] = count + training.Count;
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                fbb.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(fbb, training.Idx, training.BarrackIdx, (sbyte)GameDefine.eCOMMAND_TYPE.ARMY_TYPE,
+                    training.Kind, training.Count, Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
+                notices.Add(fbb);
+            }
+            return notices;
+        }
+
+        /// <summary>
         /// Training at once: the player pays what resources he holds of the cost, and gold for the
         /// rest and for the training's time; the units are his at once.
         /// </summary>

@@ -154,6 +154,7 @@ namespace Servers
                         continue;
                     notices.Add(CompleteWork(user, work));
                 }
+                notices.AddRange(CompleteTrainings(user));
             }
             foreach (FlatBufferBuilder notice in notices)
                 Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);

@@ -4,7 +4,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The barracks from the home port: its building's menu opens the training screen on the
-    /// highest tier it trains (ArmyInfo tier II: 2,000 food, 1,000 iron, 500 oil and 30 seconds a
+    /// highest tier it trains (ArmyInfo tier II: 2,000 food, 1,000 iron, 500 oil and 5 seconds a
     /// unit; a gold buys 100 food, iron or oil); units are trained at once for gold or over time, and more
     /// than the resources allow is refused with the game's message.
     /// </summary>
@@ -37,7 +37,7 @@ namespace Game.Tests
             SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2));
             screen = GameSession.Run("type Input_Recruit 2", "wait 5", "show");
             Assert.Contains("  Grenadier\n  Tier II\n  Owned : " + owned + "\n", screen);
-            Assert.Contains("  Train\n  00:01:00\n  [button] MainBarrackDlg/Button_ImmBuilt\n  0\n", screen);
+            Assert.Contains("  Train\n  00:00:10\n  [button] MainBarrackDlg/Button_ImmBuilt\n  0\n", screen);
 
             screen = GameSession.Run("click Button_ImmBuilt", "wait 30", "show");
             Assert.Contains("  Grenadier trained.\n", screen);
@@ -46,14 +46,18 @@ namespace Game.Tests
             Assert.Equal(gold, user.Gold);
             Assert.Equal(food - 4000, user.Food);
 
-            // One over time: the resources go now, the units when the 30 seconds have passed.
+            // One over time: the resources go now, the unit when its 5 seconds have passed.
             GameSession.Run("type Input_Recruit 1", "wait 5", "click Button_Built", "wait 30");
             Servers.GameUser.Training training = Assert.Single(user.Trainings.Values);
             Assert.Equal(2, training.Kind);
-            Assert.Equal(30, training.CompleteTime - training.StartTime);
+            Assert.Equal(5, training.CompleteTime - training.StartTime);
             Assert.Equal(food - 6000, user.Food);
             screen = OpenTheBarracks("show");
-            Assert.Contains("  [button] MainBarrackDlg/Button_Built\n  Speed up\n  00:00:", screen);
+            Assert.Contains("  [button] MainBarrackDlg/Button_Built\n  Speed up\n  00:00:0", screen);
+            Assert.True(GameSession.WaitFor(() => user.Trainings.Count == 0));
+            screen = GameSession.Run("wait 10", "show");
+            Assert.Contains("  Owned : " + (owned + 3) + "\n", screen);
+            Assert.Equal(owned + 3, user.Units[2]);
             GameSession.Home();
         }
     }
