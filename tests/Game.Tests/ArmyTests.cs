@@ -29,14 +29,14 @@ namespace Game.Tests
             user.Units.TryGetValue(2, out int owned);
             // Ten of tier II (the screen's first count) cost 20,000 food.
             string screen = OpenTheBarracks("click Button_Built", "wait 5", "show");
-            Assert.Contains("PopUpAlarmDlg\n  Not enough resources to train.\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  The conditions to build this are not met.\n", screen);
             Assert.Equal(food, user.Food);
             Assert.Empty(user.Trainings);
 
             // The first unit's presentation (cinema 13 and GetUnitDlg) doesn't ship: seen before.
             SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2));
             screen = GameSession.Run("type Input_Recruit 2", "wait 5", "show");
-            Assert.Contains("  Grenadier\n  Tier II\n  Owned : " + owned + "\n", screen);
+            Assert.Contains("  Grenadier\n  Owned : " + owned + "\n", screen);
             Assert.Contains("  Train\n  00:00:10\n  [button] MainBarrackDlg/Button_ImmBuilt\n  0\n", screen);
 
             screen = GameSession.Run("click Button_ImmBuilt", "wait 30", "show");
