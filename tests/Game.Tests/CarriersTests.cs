@@ -22,6 +22,13 @@ namespace Game.Tests
             Assert.Contains("  Escort Carrier\n  NORMAL\n", screen);
             Assert.Contains("/500\n  [button] CarriersShipyardDlg/Button_Built\n", screen); // the oil it needs, last of the needs
 
+            // Its detail: the carrier's specs from its CarrierInfo row.
+            GameSession.Run("click CarriersShipyardDlg/DetailInfo/Button_DetailInfo");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierPopupDetailDlg/Btn_Close") != null));
+            screen = GameSession.Run("wait 10", "show", "click CarrierPopupDetailDlg/Btn_Close", "wait 10");
+            Assert.Contains("CarrierPopupDetailDlg\n  [button] CarrierPopupDetailDlg/Back_Collider\n  NORMAL\n  Lv.1\n  Escort Carrier\n", screen);
+            Assert.Contains("  Durability\n  1,000\n  Ship repair\n  100%\n  Squadrons carried\n  1\n  Ships carried\n  2\n", screen);
+
             GameSession.Run("click CarriersShipyardDlg/Button_Built");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarriersShipyardDlg/Button_Built") == null));
             screen = GameSession.Run("wait 10", "show");
