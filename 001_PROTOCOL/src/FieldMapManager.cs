@@ -66,7 +66,7 @@ public static class FieldMapManager
 		}
 		else
 		{
-			DEFINE.GameDefine.eDEPARTURE_SIDE departureSide = DEFINE.GameDefine.eDEPARTURE_SIDE.LEFT;
+			DEFINE.GameDefine.eDEPARTURE_SIDE departureSide = DEFINE.GameDefine.eDEPARTURE_SIDE.HOME;
 
 			// An x and z of -1 both mean no saved tracking position, as set by
 			// ResetLastTrackingCameraPos; the field starts at zero, so before the first reset the

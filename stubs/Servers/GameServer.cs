@@ -327,7 +327,7 @@ namespace Servers
         static FlatBufferBuilder TerritoryInfo(GameUser user)
         {
             FlatBufferBuilder fbb = new FlatBufferBuilder(128);
-            fbb.Finish(GS_TERRITORYINFO_NFY.CreateGS_TERRITORYINFO_NFY(fbb, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver).Value);
+            fbb.Finish(GS_TERRITORYINFO_NFY.CreateGS_TERRITORYINFO_NFY(fbb, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Cell_X: user.CellX, Cell_Y: user.CellY).Value);
             return fbb;
         }
 

@@ -161,7 +161,7 @@ namespace GameLogic
 				WORLDMAP_CHALLENGE = 129,
 				WORLDRAIDBOSS = 130,
 				allyTerritory = 131,
-				ISLE_FRIEND = 132,
+				ISLE_FRIEND = Isle,
 			}
 
 			/// <summary>

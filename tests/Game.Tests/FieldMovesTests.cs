@@ -1,0 +1,137 @@
+using System;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Job 09a: the sea field from the home port's field button: the player's isle on it, the
+    /// coordinates' jump, the bookmarks, and back to the home port.
+    /// </summary>
+    public class FieldMovesTests
+    {
+        static void Click(params string[] names)
+        {
+            foreach (string name in names)
+            {
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(name) != null), name + " never showed");
+                GameSession.Run("click " + name, "wait 5");
+            }
+        }
+
+        static void ToTheField()
+        {
+            Click("MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
+            GameSession.Frames(30);
+        }
+
+        // The bottom bar's coordinates, the point typed in, and the dialog's button.
+        static string AtThePoint(int x, int y, string button)
+        {
+            Click("MainBottomDlg/Button_Coordinate");
+            GameSession.Run("type CoordinateDlg/Input_X " + x, "type CoordinateDlg/Input_Y " + y);
+            Click("CoordinateDlg/" + button);
+            return GameSession.Run("wait 5", "show");
+        }
+
+        static void BackHome()
+        {
+            try
+            {
+                UIFormManager.Instance.CloseAllForms();
+                Click("MainBottomDlg/Button_Convert");
+                Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage));
+            }
+            finally
+            {
+                if (!GameMain.IsTerritoryStage)
+                    GameMain.Instance.ChangeStage(typeof(TerritoryStage));
+                GameSession.WaitFor(() => GameMain.IsTerritoryStage);
+            }
+        }
+
+        [Fact]
+        public void TheFieldShowsThePlayersIsleAndTheHomePortComesBack()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            try
+            {
+                ToTheField();
+                string screen = AtThePoint(user.CellX, user.CellY, "Button_Move");
+                Assert.Contains("PopUpAlarmDlg\n  Sailing to " + user.CellX + ":" + user.CellY + ".\n", screen);
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("CastleInfoDlg\n  Lv.1 " + user.NickName)));
+                Assert.Contains("X: " + user.CellX + " Y: " + user.CellY + "\n", GameSession.Run("show"));
+            }
+            finally
+            {
+                BackHome();
+            }
+            Assert.DoesNotContain("CastleInfoDlg", GameSession.Run("wait 5", "show"));
+        }
+
+        [Fact]
+        public void APointOffTheFieldIsRefused()
+        {
+            GameSession.Home();
+            try
+            {
+                ToTheField();
+                Assert.Contains("PopUpAlarmDlg\n  Those coordinates are off the sea.\n", AtThePoint(500, 40, "Button_Move"));
+            }
+            finally
+            {
+                BackHome();
+            }
+        }
+
+        // A bookmark of the point, named as typed, from the coordinates' add button.
+        static void Bookmark(Servers.GameUser user, int x, int y, string name)
+        {
+            int count = user.Bookmarks.Count;
+            AtThePoint(x, y, "Icon_Add");
+            Assert.Contains("BookmarkEditDlg/Button_Confirm\n", GameSession.Run("type BookmarkEditDlg/Coordinate_Input " + name, "show"));
+            Click("BookmarkEditDlg/Button_Confirm");
+            Assert.True(GameSession.WaitFor(() => user.Bookmarks.Count == count + 1 && Player.Commands.Find("BookmarkEditDlg/Button_Confirm") == null));
+        }
+
+        // The row of the bookmark list that shows the name.
+        static string Row(string name)
+        {
+            for (int i = 0; Player.Commands.Find("GridItem_Bookmark_" + i) != null; ++i)
+                if (Player.Commands.Find("GridItem_Bookmark_" + i + "/Item_Name").GetComponent<UILabel>().text == name)
+                    return "GridItem_Bookmark_" + i;
+            return "no row " + name;
+        }
+
+        [Fact]
+        public void TwoBookmarksAreKeptAndOneIsDeleted()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            try
+            {
+                ToTheField();
+                Bookmark(user, 60, 50, "Reef");
+                Assert.Contains("PopUpAlarmDlg\n  The place 60:50 is in your bookmarks.\n", GameSession.Run("show"));
+                Bookmark(user, 70, 40, "Cove");
+                Click("MainBottomDlg/Button_Bookmark", "BookmarkDlg/Tap_Mark");
+                string list = GameSession.Run("wait 5", "show");
+                Assert.Contains("  Reef\n  [button] BookmarkDlg/ScrollView_Bookmark/Infinity_Grid_Script/" + Row("Reef") + "/Sprite_Wastebask\n  X\n  60\n  Y\n  50\n", list);
+                Assert.Contains("  Cove\n  [button] BookmarkDlg/ScrollView_Bookmark/Infinity_Grid_Script/" + Row("Cove") + "/Sprite_Wastebask\n  X\n  70\n  Y\n  40\n", list);
+
+                Click(Row("Reef") + "/Sprite_Wastebask");
+                Assert.True(GameSession.WaitFor(() => !user.Bookmarks.Exists(b => b.Name == "Reef")));
+                list = GameSession.Run("wait 5", "show");
+                Assert.Contains("PopUpAlarmDlg\n  The bookmark is deleted.\n", list);
+                Assert.DoesNotContain("Reef", list);
+                Assert.Contains("  Cove\n", list);
+                Assert.Contains(user.Bookmarks, b => b.Name == "Cove" && b.X == 70 && b.Y == 40 && b.Type == (byte)BookmarkInfo.BookmarkType.Mark);
+            }
+            finally
+            {
+                BackHome();
+            }
+        }
+    }
+}
