@@ -98,9 +98,9 @@ namespace Game.Tests
         // The row of the bookmark list that shows the name.
         static string Row(string name)
         {
-            for (int i = 0; Player.Commands.Find("GridItem_Bookmark_" + i) != null; ++i)
-                if (Player.Commands.Find("GridItem_Bookmark_" + i + "/Item_Name").GetComponent<UILabel>().text == name)
-                    return "GridItem_Bookmark_" + i;
+            foreach (UnityEngine.Transform row in Player.Commands.Find("BookmarkDlg/ScrollView_Bookmark/Infinity_Grid_Script").transform)
+                if (row.gameObject.activeInHierarchy && row.Find("Item_Name").GetComponent<UILabel>().text == name)
+                    return row.name;
             return "no row " + name;
         }
 
@@ -127,6 +127,9 @@ namespace Game.Tests
                 Assert.DoesNotContain("Reef", list);
                 Assert.Contains("  Cove\n", list);
                 Assert.Contains(user.Bookmarks, b => b.Name == "Cove" && b.X == 70 && b.Y == 40 && b.Type == (byte)BookmarkInfo.BookmarkType.Mark);
+                // The other one goes too, so the player's bookmarks are as they were.
+                Click(Row("Cove") + "/Sprite_Wastebask");
+                Assert.True(GameSession.WaitFor(() => !user.Bookmarks.Exists(b => b.Name == "Cove")));
             }
             finally
             {
