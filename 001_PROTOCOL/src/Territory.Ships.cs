@@ -11,6 +11,32 @@ public partial class Territory
     public void MakeTerritoryShip(long shipId, int kind, int durability, long shipGroupId, long carrierId, byte status, bool inTerritory, int posIndex = 0)
     {
         KeepShip(shipId, kind, durability, shipGroupId, carrierId, status, posIndex);
+        if (inTerritory)
+            MoorShip(shipId, posIndex);
+    }
+
+    /// <summary>
+    /// The ship's object at its dock (dock n is the plate n + 1), once the territory stands and
+    /// while the ship has none: the ship's point (ISLAND kind 1) with its model, touched as the
+    /// ship (TerritoryController.GetShipController finds it).
+    /// </summary>
+    void MoorShip(long shipId, int posIndex)
+    {
+        TerritoryController territory = TerritoryController.Instance;
+        if (territory == null || territory.GetShipController(shipId) != null)
+            return;
+        TerritoryShipEmptyDummy dock = territory.GetShipPositionDummy(posIndex + 1);
+        UnityEngine.GameObject go = dock != null ? RecycleManager.Instance.AcquireInstance(Recycler.KindId.GetKindValue(Recycler.RecycleType.ISLAND, 1)) : null;
+        TerritoryObjectController ship = go != null ? go.GetComponent<TerritoryObjectController>() : null;
+        if (ship == null)
+            return;
+        go.transform.SetParent(dock.transform, false);
+        go.SetActive(true);
+        ship.ObjectData = new TerritoryShip();
+        ship.ObjectData.SetTerritoryShip(GetShipInfo(shipId));
+        ship.CreateFromRecyclerTerritoryShip(ship.ObjectData.shipKind, UnityEngine.Vector3.zero, posIndex, shipId);
+        territory.AddTerritoryObjectController(shipId, ship);
+        dock.shipID = shipId;
     }
 
     /// <summary>

@@ -3,13 +3,16 @@
 // BuildSilver, BuildTime in seconds); the shipyard builds a kind no higher than its BuildingInfo row's
 // Value0. A build takes the resources at once and runs as a work of the shipyard, kept with the player;
 // when its time has passed and the client asks for the ended works, its ships join the player's at
-// their docks (GS_SHIP_SET_NFY each), at the durability of the kind's SpecDurability.
+// their docks (GS_SHIP_SET_NFY each), at the durability of the kind's SpecDurability. A ship is renamed
+// for ConstInfo's ShipCostChangeName in gold, as the rename screen reads the price.
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
+using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace Servers
 {
@@ -40,6 +43,11 @@ namespace Servers
         /// The last ship's id; the player's ships are numbered from 1.
         /// </summary>
         public long LastShipID;
+
+        /// <summary>
+        /// The names given to the player's ships, by ship id.
+        /// </summary>
+        public readonly Dictionary<long, string> ShipNames = new Dictionary<long, string>();
     }
 
     public sealed partial class GameServer
@@ -59,6 +67,31 @@ namespace Servers
                     build.StartTime, build.CompleteTime).Value);
             }
             Send(user, ePACKET_ID.GS_COMMAND_SHIP_TYPE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Renames the player's ship: with gold (Value2 0) the price is taken; the answer carries
+        /// the name and the gold left.
+        /// </summary>
+        void GS_SHIP_NAME_CHANGE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_SHIP_NAME_CHANGE_REQ req = PROTOCOL.FLATBUFFERS.GS_SHIP_NAME_CHANGE_REQ.GetRootAsGS_SHIP_NAME_CHANGE_REQ(body);
+            string name = TKString.BytesString(req.GetShipNameBytes());
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                long price = req.Value2 == 0 ? ((long?)JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Tables", "ConstInfo.json")))["ShipCostChangeName"] ?? 0) : 0;
+                if (user.Ships.Exists(s => s.ShipID == req.ShipUID) && user.Gold >= price)
+                {
+                    user.Gold -= price;
+                    user.ShipNames[req.ShipUID] = name;
+                }
+                else
+                    name = user.ShipNames.TryGetValue(req.ShipUID, out string kept) ? kept : string.Empty;
+                VectorOffset nameOffset = PROTOCOL.FLATBUFFERS.GS_SHIP_NAME_CHANGE_ACK.CreateShipNameVector(fbb, TKString.StringBytes(name));
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_NAME_CHANGE_ACK.CreateGS_SHIP_NAME_CHANGE_ACK(fbb, nameOffset, (int)user.Gold, ShipID: (int)req.ShipUID).Value);
+            }
+            Send(user, ePACKET_ID.GS_SHIP_NAME_CHANGE_ACK, fbb);
         }
 
         static int BuildShip(GameUser user, int kind, int count, short posIndex, out GameUser.ShipBuild build)

@@ -9,9 +9,9 @@ namespace Game.Tests
     public class ShipsTests
     {
         // One test: once a build runs, the shipyard's build button speeds it up instead, so the
-        // mistake is tried first.
+        // mistake is tried first; the ship built is then the one shown and renamed.
         [Fact]
-        public void TooLittleIronIsRefusedThenTheShipyardBuildsAPatrolBoatAsAWork()
+        public void TooLittleIronIsRefusedThenAPatrolBoatIsBuiltShownAndRenamed()
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
@@ -50,8 +50,47 @@ namespace Game.Tests
             Assert.Equal(1, User.Instance.GetShipInfo(ship.ShipID).ShipKind);
             screen = GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30", "click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 60", "show");
             Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 1 (dock 1 / 10)\n", screen);
+
+            // The ship at its dock is touched: its menu's details show it, and it is renamed for
+            // ConstInfo's 10 gold (given to the stand-in's player aside, so the other jobs' gold
+            // stays as it was).
+            long gold = user.Gold;
+            user.Gold += 10;
+            GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
+            screen = TouchShip("Ship_Plate_01/TerritoryShip") + GameSession.Run("wait 60", "show");
+            Assert.Contains("MainBuildSelectDlg\n  [button] MainBuildSelectDlg/Button_01\n  Details\n", screen);
+            screen = GameSession.Run("click MainBuildSelectDlg/Button_01", "wait 60", "show");
+            Assert.Contains("MainDetailShipDlg\n  No name\n  [button] MainDetailShipDlg/Button_Name\n  I\n  Patrol Boat\n  Destroyer\n", screen);
+            GameSession.Run("click MainDetailShipDlg/Button_Name", "wait 30", "type LordReNameDlg/UIInput SeaWolf", "click LordReNameDlg/Button_UseGold");
+            Assert.True(GameSession.WaitFor(() => user.ShipNames.ContainsKey(ship.ShipID)));
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  The ship is now called SeaWolf.\n", screen);
+            Assert.Contains("MainDetailShipDlg\n  SeaWolf\n", screen);
+            Assert.Equal("SeaWolf", user.ShipNames[ship.ShipID]);
+            Assert.Equal(gold, user.Gold);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
+        }
+
+        /// <summary>
+        /// Touches a ship at its dock. The game's territory cameras C1 to C5 each see their own
+        /// layer (a ship stands on C1's); the start scene's cameras stand on layer 0, so they are
+        /// put on their layers for the touch and back after.
+        /// </summary>
+        static string TouchShip(string ship)
+        {
+            UnityEngine.GameObject root = UnityEngine.GameObject.Find("@CamRoot/TerritoryCam");
+            for (int i = 1; i <= 5; ++i)
+                root.transform.Find("C" + i).gameObject.layer = UnityEngine.LayerMask.NameToLayer("C" + i);
+            try
+            {
+                return GameSession.Run("click " + ship);
+            }
+            finally
+            {
+                for (int i = 1; i <= 5; ++i)
+                    root.transform.Find("C" + i).gameObject.layer = 0;
+            }
         }
     }
 }
