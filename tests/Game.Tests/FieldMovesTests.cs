@@ -71,6 +71,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnotherPlayersIsleShowsWhereTheCameraGoes()
+        {
+            GameSession.Home();
+            Servers.GameUser other = GameSession.Servers.Game.SignInWithoutClient("field-neighbour");
+            try
+            {
+                ToTheField();
+                AtThePoint(other.CellX, other.CellY, "Button_Move");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("CastleInfoDlg\n  Lv.1 " + other.NickName)));
+            }
+            finally
+            {
+                BackHome();
+                GameSession.Servers.Game.SignOut("field-neighbour");
+            }
+        }
+
+        [Fact]
         public void APointOffTheFieldIsRefused()
         {
             GameSession.Home();
