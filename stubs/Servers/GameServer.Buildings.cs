@@ -142,7 +142,7 @@ namespace Servers
         /// <summary>
         /// Ends each work whose time has passed: the building stands at the work's level, and the
         /// game hears of it (GS_WORK_COMPLETE_NFY, Value2 the freed worker slot); the shipyard's
-        /// builds end likewise (CompleteShipBuilds).
+        /// builds end likewise (CompleteShipBuilds), and the barracks' trainings (CompleteTrainings).
         /// </summary>
         void GS_WORK_USER_COMPLETE_GET_REQ(GameUser user, ByteBuffer body)
         {
@@ -155,6 +155,7 @@ namespace Servers
                         continue;
                     notices.Add(CompleteWork(user, work));
                 }
+                notices.AddRange(CompleteTrainings(user));
                 ships = CompleteShipBuilds(user);
             }
             foreach (FlatBufferBuilder notice in notices)
