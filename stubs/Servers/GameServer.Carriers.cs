@@ -37,6 +37,25 @@ namespace Servers
         /// no caller shows how the server numbers carriers).
         /// </summary>
         public long LastCarrierID = 2000000;
+
+        public sealed class Squadron
+        {
+            public long SquadronID;
+            public short Position;
+            public short Level;
+            public int AircraftKind;
+        }
+
+        /// <summary>
+        /// The player's squadron slots (an empty slot has no aircraft kind yet); the bunker's stand at
+        /// the cave position.
+        /// </summary>
+        public readonly List<Squadron> Squadrons = new List<Squadron>();
+
+        /// <summary>
+        /// The last squadron's ID; they count from 3000000 up (a guess, as the carriers').
+        /// </summary>
+        public long LastSquadronID = 3000000;
     }
 
     public sealed partial class GameServer
@@ -150,6 +169,41 @@ namespace Servers
                 Position = user.Carriers.Count + 1,
             });
             return 0;
+        }
+
+        void GS_SQUADRON_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+                fbb.Finish(SquadronList(fbb, user).Value);
+            Send(user, ePACKET_ID.GS_SQUADRON_GET_ACK, fbb);
+        }
+
+        // The squadron slots the hangar (position 0) or the bunker (the cave position) lacks, made
+        // empty; the answer carries the whole list as GS_SQUADRON_GET_ACK does.
+        void GS_SQUADRON_SLOT_CREATE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_SQUADRON_SLOT_CREATE_REQ req = PROTOCOL.FLATBUFFERS.GS_SQUADRON_SLOT_CREATE_REQ.GetRootAsGS_SQUADRON_SLOT_CREATE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                for (int i = 0; i < req.MakeSquadronCount; ++i)
+                    user.Squadrons.Add(new GameUser.Squadron { SquadronID = ++user.LastSquadronID, Position = (short)req.SquadronPosition });
+                Offset<GS_SQUADRON_GET_ACK> list = SquadronList(fbb, user);
+                fbb.Finish(GS_SQUADRON_SLOT_CREATE_ACK.CreateGS_SQUADRON_SLOT_CREATE_ACK(fbb, 0, list, req.SquadronPosition).Value);
+            }
+            Send(user, ePACKET_ID.GS_SQUADRON_SLOT_CREATE_ACK, fbb);
+        }
+
+        static Offset<GS_SQUADRON_GET_ACK> SquadronList(FlatBufferBuilder fbb, GameUser user)
+        {
+            short cave = (short)ConstValue("CaveShipPositionindex");
+            List<Offset<SQUADRON>> hangar = new List<Offset<SQUADRON>>(), bunker = new List<Offset<SQUADRON>>();
+            foreach (GameUser.Squadron s in user.Squadrons)
+                (s.Position == cave ? bunker : hangar).Add(SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind));
+            VectorOffset main = GS_SQUADRON_GET_ACK.CreateSquadronsVector(fbb, hangar.ToArray());
+            VectorOffset cavern = GS_SQUADRON_GET_ACK.CreateBunkerSquadronsVector(fbb, bunker.ToArray());
+            return GS_SQUADRON_GET_ACK.CreateGS_SQUADRON_GET_ACK(fbb, main, cavern);
         }
 
         void GS_CARRIER_HOSPITAL_GET_REQ(GameUser user, ByteBuffer body)

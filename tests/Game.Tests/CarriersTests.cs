@@ -64,5 +64,25 @@ namespace Game.Tests
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
+
+        // The hangar on lot 10 holds as many squadrons as its BuildingInfo row's Value0 (two at
+        // level 1): the game asked the stand-in for the missing slots at its start, and lists them
+        // empty, the slots of higher levels locked.
+        [Fact]
+        public void TheHangarListsItsEmptySquadronSlotsThatTheStandInMadeAtTheStart()
+        {
+            GameSession.Home();
+            GameSession.Run("click Plate_10/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainHangarDlg/Button_Return") != null));
+            string screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  Squadrons 0/2\n", screen);
+            Assert.Contains("GridItem_HangarSquadronList_1/Empty_Aircraft/Btn_Empty_Idle\n", screen);
+            Assert.Contains("GridItem_HangarSquadronList_2/Lock_Aircraft/Btn_Lock_Idle\n  Opens at hangar level 2\n", screen);
+            Assert.Contains("GridItem_HangarSquadronList_5/Lock_Aircraft/Btn_Lock_Idle\n  Opens at hangar level 5\n", screen);
+            Assert.Equal(2, GameSession.User.Squadrons.FindAll(s => s.Position == 0 && s.AircraftKind == 0).Count);
+            GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
     }
 }
