@@ -45,7 +45,6 @@ namespace Servers
             GameDefine.KIND_BUILD_GAMBLINGHOUSE,
             GameDefine.KIND_BUILD_CARRIERSSHIPYARD,
             BuildingKind.SQUARE,
-            GameDefine.KIND_BUILD_HANGAR,
         };
 
         public readonly long Uid;
@@ -87,6 +86,9 @@ namespace Servers
                     Level = 1,
                 });
             }
+            // The hangar stands on lot 30 of the front row (the rows behind the first are hidden
+            // behind it from the home port's camera).
+            Buildings.Add(new Building { Idx = uid * 1000 + 30, PosIndex = 30, Kind = GameDefine.KIND_BUILD_HANGAR, Level = 1 });
         }
     }
 }

@@ -65,14 +65,14 @@ namespace Game.Tests
             GameSession.Home();
         }
 
-        // The hangar on lot 11 holds as many squadrons as its BuildingInfo row's Value0 (two at
+        // The hangar on lot 30 holds as many squadrons as its BuildingInfo row's Value0 (two at
         // level 1): the game asked the stand-in for the missing slots at its start, and lists them
         // empty, the slots of higher levels locked.
         [Fact]
         public void TheHangarListsItsEmptySquadronSlotsThatTheStandInMadeAtTheStart()
         {
             GameSession.Home();
-            GameSession.Run("click Plate_11/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            GameSession.Run("click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainHangarDlg/Button_Return") != null));
             string screen = GameSession.Run("wait 30", "show");
             Assert.Contains("  Squadrons 0/2\n", screen);
