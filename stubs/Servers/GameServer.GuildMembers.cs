@@ -2,8 +2,8 @@
 // for the founding cost of the constants table the client reads (ConstInfo's
 // AllianceFoundationCost) and becomes its master; the guild list pages and searches the guilds the
 // stand-in holds, six a page as the client lays them out; a player joins a guild that takes
-// members at once, or applies to one that doesn't; members write notices on its board. What the
-// players did stays in the guilds kept here.
+// members at once, or applies to one that doesn't; members write notices on its board, and its
+// log keeps who joined and who left. What the players did stays in the guilds kept here.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,7 +56,20 @@ namespace Servers
             public readonly List<GameUser> Members = new List<GameUser>();
             public readonly List<GameUser> Applicants = new List<GameUser>();
             public readonly List<Notice> Notices = new List<Notice>();
+            /// <summary>What happened in the guild, oldest first.</summary>
+            public readonly List<Log> Logs = new List<Log>();
         }
+
+        public sealed class Log
+        {
+            public long ID;
+            public DEFINE.GuildDefine.eGUILD_LOG_TYPE Type;
+            public long Time;
+            public string Who;
+        }
+
+        /// <summary>Log entries a page (a guess: no caller shows the real server's).</summary>
+        const int LOGS_A_PAGE = 20;
 
         public sealed class Notice
         {
@@ -72,6 +85,7 @@ namespace Servers
         readonly List<GameGuild> guilds = new List<GameGuild>();
         long lastGuildID = 500;
         long lastNoticeID;
+        static long lastLogID;
 
         /// <summary>The guilds the stand-in holds, in the order they were founded.</summary>
         public IEnumerable<GameGuild> Guilds
@@ -234,8 +248,10 @@ namespace Servers
             VectorOffset noticeIDs = GS_GUILD_INFO_ACK.CreateGuildNoticeIDVector(fbb, guild.Notices.Select(n => n.ID).ToArray());
             Notice last = guild.Notices.LastOrDefault();
             VectorOffset noticeTitle = Text(fbb, last == null ? string.Empty : last.Title), noticeContent = Text(fbb, last == null ? string.Empty : last.Contents);
+            Log newest = guild.Logs.LastOrDefault();
+            Offset<GUILD_LOG> log = newest == null ? default(Offset<GUILD_LOG>) : LogTable(fbb, guild.ID, newest);
             return GS_GUILD_INFO_ACK.CreateGS_GUILD_INFO_ACK(fbb, 0, (sbyte)(justDataRefresh ? 1 : 0), ConstValue("AllianceFoundationCost"), 0, 0, 0,
-                guild.Members.Count, guild.Applicants.Count, table, members, applicants, ConstValue("GuildMemberMaximum"),
+                guild.Members.Count, guild.Applicants.Count, table, members, applicants, ConstValue("GuildMemberMaximum"), GuildLogOffset: log,
                 GuildNoticeIDOffset: noticeIDs, GuildNoticeTitleOffset: noticeTitle, GuildNoticeContentOffset: noticeContent, myGuild: true);
         }
 
@@ -289,6 +305,34 @@ namespace Servers
             user.GuildID = guild.ID;
             user.GuildRank = rank;
             user.GuildJoinTime = Now();
+            if (rank != RANK_MASTER)
+                AddLog(guild, DEFINE.GuildDefine.eGUILD_LOG_TYPE.eGUILD_LOG_MEMBER_JOIN, user);
+        }
+
+        static void AddLog(GameGuild guild, DEFINE.GuildDefine.eGUILD_LOG_TYPE type, GameUser who)
+        {
+            guild.Logs.Add(new Log { ID = System.Threading.Interlocked.Increment(ref lastLogID), Type = type, Time = Now(), Who = who.NickName });
+        }
+
+        static Offset<GUILD_LOG> LogTable(FlatBufferBuilder fbb, long guildID, Log log)
+        {
+            VectorOffset who = Text(fbb, log.Who);
+            return GUILD_LOG.CreateGUILD_LOG(fbb, log.ID, guildID, (byte)log.Type, log.Time, CharParam1Offset: who);
+        }
+
+        /// <summary>A page of the guild's log, newest first; after LogID, the entries older than it.</summary>
+        void GS_GUILD_LOG_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_LOG_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_LOG_GET_REQ.GetRootAsGS_GUILD_LOG_GET_REQ(body);
+            GameGuild guild = MyGuild(user);
+            List<Log> logs;
+            lock (guilds)
+                logs = guild == null || guild.ID != req.GuildID ? new List<Log>()
+                    : guild.Logs.Where(l => req.LogID == 0 || l.ID < req.LogID).OrderByDescending(l => l.ID).Take(LOGS_A_PAGE).ToList();
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            VectorOffset list = GS_GUILD_LOG_GET_ACK.CreateLogListVector(fbb, logs.Select(l => LogTable(fbb, req.GuildID, l)).ToArray());
+            fbb.Finish(GS_GUILD_LOG_GET_ACK.CreateGS_GUILD_LOG_GET_ACK(fbb, guild == null ? (int)eRESULT.GUILD_NO_GUILD : 0, req.LogID, list).Value);
+            Send(user, ePACKET_ID.GS_GUILD_LOG_GET_ACK, fbb);
         }
 
         #endregion
@@ -421,7 +465,8 @@ namespace Servers
 
         static void Leave(GameGuild guild, GameUser user)
         {
-            guild.Members.Remove(user);
+            if (guild.Members.Remove(user) && guild.MasterUid != user.Uid)
+                AddLog(guild, DEFINE.GuildDefine.eGUILD_LOG_TYPE.eGUILD_LOG_MEMBER_LEAVE, user);
             user.GuildID = 0;
             user.GuildRank = 0;
         }

@@ -195,11 +195,17 @@ namespace Game.Tests
                 Assert.Contains("  R 1\n  [95D23EFF]1[-]/1\n", members);
                 Assert.Contains("  [FFD116FF]" + user.NickName + "\n  0\n  [95D23EFF]Online\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
 
-                // The player leaves; the list shows the guild with its master alone.
+                // The guild's log: he joined.
                 GameSession.Home();
-                Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild", "wait 20", "click GuildMenuDlg_new/Button_GuildManage", "wait 5", "click GuildManageDlg/Button_GuildWithdraw");
+                Assert.Contains("  " + user.NickName + " joined the guild.\n", GuildPage());
+                Assert.Contains("GridItem_GuildLog_0/InteractionObj\n", Screen("GuildLogDlg", "click GuildMenuDlg_new/Button_GuildLog"));
+                Assert.Contains(user.NickName + " joined the guild.\n", Screen("GuildLogDlg", "wait 5"));
+
+                // The player leaves; the list shows the guild with its master alone, and the log keeps it.
+                Screen("MessageBoxDlg", "click GuildLogDlg/Button_GuildLog", "click GuildMenuDlg_new/Button_GuildManage", "wait 5", "click GuildManageDlg/Button_GuildWithdraw");
                 Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  [5ce55c]1[-]/30\n", Screen("GuildListDlg", "click MessageBoxDlg/Ani_MessageBox/Button_Yes"));
                 Assert.Equal(new object[] { 0L, 0L, 1 }, new object[] { user.GuildID, NrTSingleton<User>.Instance.GUILDID, guild.Members.Count });
+                Assert.Equal(DEFINE.GuildDefine.eGUILD_LOG_TYPE.eGUILD_LOG_MEMBER_LEAVE, guild.Logs.Last().Type);
                 Assert.Empty(GameSession.Exceptions);
             }
             finally
