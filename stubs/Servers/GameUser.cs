@@ -43,6 +43,7 @@ namespace Servers
             GameDefine.KIND_BUILD_BARRACK,
             GameDefine.KIND_BUILD_SHIPYARD,
             GameDefine.KIND_BUILD_GAMBLINGHOUSE,
+            GameDefine.KIND_BUILD_WORKSHOP,
         };
 
         public readonly long Uid;
