@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 07: the workshop at the home port (lot 9) crafts the lord's equipment from materials.
+    /// Job 07: the workshop at the home port (lot 10) crafts the lord's equipment from materials.
     /// </summary>
     public class ForgeTests
     {
@@ -11,7 +11,7 @@ namespace Game.Tests
         public void TheWorkshopOpensItsCraftScreenAndRefusesACraftWithoutMaterials()
         {
             GameSession.Home();
-            GameSession.Run("click Plate_09/Castle");
+            GameSession.Run("click Plate_10/Castle");
             GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
             GameSession.Run("click MainBuildSelectDlg/Button_03");
             GameSession.WaitFor(() => Player.Commands.Find("IndustryDlg_new/Button_Production") != null);
