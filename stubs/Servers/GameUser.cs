@@ -45,7 +45,6 @@ namespace Servers
             GameDefine.KIND_BUILD_GAMBLINGHOUSE,
             GameDefine.KIND_BUILD_CARRIERSSHIPYARD,
             BuildingKind.SQUARE,
-            GameDefine.KIND_BUILD_WORKSHOP,
         };
 
         public readonly long Uid;
@@ -87,6 +86,8 @@ namespace Servers
                     Level = 1,
                 });
             }
+            // The workshop stands on lot 25 of the front row: the camera can't see the lots behind the first row.
+            Buildings.Add(new Building { Idx = uid * 1000 + 25, PosIndex = 25, Kind = GameDefine.KIND_BUILD_WORKSHOP, Level = 1 });
         }
     }
 }

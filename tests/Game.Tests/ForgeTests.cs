@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 07: the workshop at the home port (lot 11) crafts the lord's equipment from materials.
+    /// Job 07: the workshop at the home port (lot 25) crafts the lord's equipment from materials.
     /// </summary>
     public class ForgeTests
     {
@@ -11,10 +11,10 @@ namespace Game.Tests
         public void TheWorkshopOpensItsCraftScreenAndRefusesACraftWithoutMaterials()
         {
             GameSession.Home();
-            GameSession.Run("click Plate_11/Castle");
-            GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
+            GameSession.Run("click Plate_25/Castle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null));
             GameSession.Run("click MainBuildSelectDlg/Button_03");
-            GameSession.WaitFor(() => Player.Commands.Find("IndustryDlg_new/Button_Production") != null);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("IndustryDlg_new/Button_Production") != null));
             string screen = GameSession.Run("wait 10", "show");
             Assert.Contains("IndustryDlg_new\n", screen);
             Assert.Contains("  Helmet\n  A helmet for the lord.\n", screen);
