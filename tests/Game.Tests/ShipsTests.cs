@@ -52,10 +52,11 @@ namespace Game.Tests
             Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 1 (dock 1 / 10)\n", screen);
 
             // The ship at its dock is touched: its menu's details show it, and it is renamed for
-            // ConstInfo's 10 gold (given to the stand-in's player aside, so the other jobs' gold
+            // ConstInfo's 10 gold (given to the player aside, on the stand-in and in the game, so the other jobs' gold
             // stays as it was).
             long gold = user.Gold;
             user.Gold += 10;
+            User.Instance.Gold = user.Gold;
             GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
             screen = TouchShip("Ship_Plate_01/TerritoryShip") + GameSession.Run("wait 60", "show");
             Assert.Contains("MainBuildSelectDlg\n  [button] MainBuildSelectDlg/Button_01\n  Details\n", screen);
