@@ -236,11 +236,11 @@ namespace Servers
         #region Guild
 
         /// <summary>
-        /// The guild a player belongs to; the stand-in keeps no guilds yet, so no player has one.
+        /// The guild a player belongs to (0: none).
         /// </summary>
         static long GuildOf(GameUser user)
         {
-            return 0;
+            return user.GuildID;
         }
 
         void GS_CHAT_GUILD_SEND_REQ(GameUser user, ByteBuffer body)
