@@ -195,6 +195,19 @@ namespace Game.Tests
                 Assert.Contains("  R 1\n  [95D23EFF]1[-]/1\n", members);
                 Assert.Contains("  [FFD116FF]" + user.NickName + "\n  0\n  [95D23EFF]Online\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
 
+                // The guild's chat room: the master's chat shows in the player's guild tab, and the
+                // player's answer is kept in the guild's room.
+                GameSession.Home();
+                FlatBufferBuilder chat = new FlatBufferBuilder(64);
+                VectorOffset message = GS_CHAT_GUILD_SEND_REQ.CreateMessageVector(chat, TKString.StringBytes("Muster at dawn"));
+                chat.Finish(GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(chat, 0, message).Value);
+                Server.Request(second, ePACKET_ID.GS_CHAT_GUILD_SEND_REQ, chat);
+                string room = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", "click ChatSystemDlg/Tab_Guild", "wait 20",
+                    "type ChatSystemDlg/Input_Chat Aye", "click ChatSystemDlg/Button_Send", "wait 20", "show");
+                Assert.Contains("  Muster at dawn\n", room);
+                Assert.Contains("  Aye\n", room);
+                Assert.Equal(new object[] { guild.ID, "Aye" }, new object[] { Server.GuildChats.Last().RoomID, Server.GuildChats.Last().Message });
+
                 // The guild's log: he joined.
                 GameSession.Home();
                 Assert.Contains("  " + user.NickName + " joined the guild.\n", GuildPage());
