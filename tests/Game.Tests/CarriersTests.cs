@@ -16,6 +16,7 @@ namespace Game.Tests
             Servers.GameUser user = GameSession.User;
             long food = user.Food, iron = user.Iron, oil = user.Oil;
 
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_09/Castle") != null, 30)); // the port's buildings stand
             GameSession.Run("click Plate_09/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarriersShipyardDlg/Button_Built") != null));
             string screen = GameSession.Run("wait 30", "show");
@@ -72,6 +73,7 @@ namespace Game.Tests
         public void TheHangarListsItsEmptySquadronSlotsThatTheStandInMadeAtTheStart()
         {
             GameSession.Home();
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_30/Castle") != null, 30));
             GameSession.Run("click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainHangarDlg/Button_Return") != null));
             string screen = GameSession.Run("wait 30", "show");
