@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Game.Tests
@@ -14,6 +15,11 @@ namespace Game.Tests
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
+            // The test's own start: enough for the escort carrier, on the stand-in and in the game
+            // (the other jobs' tests spend the start's resources), and short of the fleet carrier's iron.
+            user.Food = User.Instance.Food = Math.Max(user.Food, 2000);
+            user.Iron = User.Instance.Iron = Math.Min(Math.Max(user.Iron, 2000), 50000);
+            user.Oil = User.Instance.Oil = Math.Max(user.Oil, 2000);
             long food = user.Food, iron = user.Iron, oil = user.Oil;
 
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_09/Castle") != null, 30)); // the port's buildings stand
