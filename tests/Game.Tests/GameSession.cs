@@ -61,7 +61,7 @@ namespace Game.Tests
             {
                 if (LoginScreen == null && GameObject.Find("LoginDlg") != null)
                     LoginScreen = Player.Commands.Show();
-                return GameMain.IsTerritoryStage;
+                return GameMain.IsTerritoryStage && TerritoryStage._InitComplete;
             }, 30);
             // The home port is up once the top bar shows the resources its castle's level unlocks.
             WaitFor(() => Player.Commands.Find("MainTopDlg/Resource_Oil/Button_ResourceOil") != null, 30);
