@@ -28,35 +28,37 @@ namespace Game.Tests
             long gold = user.Gold, food = user.Food;
             user.Units.TryGetValue(2, out int owned);
             // Ten of tier II (the screen's first count) cost 20,000 food.
-            string screen = OpenTheBarracks("click Button_Built", "wait 5", "show");
-            Assert.Contains("PopUpAlarmDlg\n  The conditions to build this are not met.\n", screen);
+            OpenTheBarracks("click Button_Built");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("PopUpAlarmDlg\n  The conditions to build this are not met.\n")));
             Assert.Equal(food, user.Food);
             Assert.Empty(user.Trainings);
 
             // The first unit's presentation (cinema 13 and GetUnitDlg) doesn't ship: seen before.
             SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2));
-            screen = GameSession.Run("type Input_Recruit 2", "wait 5", "show");
+            string screen = GameSession.Run("type Input_Recruit 2", "wait 5", "show");
             Assert.Contains("  Grenadier\n  Owned : " + owned + "\n", screen);
             Assert.Contains("  Train\n  00:00:10\n  [button] MainBarrackDlg/Button_ImmBuilt\n  0\n", screen);
 
-            screen = GameSession.Run("click Button_ImmBuilt", "wait 30", "show");
-            Assert.Contains("  Grenadier trained.\n", screen);
+            GameSession.Run("click Button_ImmBuilt");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Grenadier trained.\n")));
+            screen = GameSession.Run("show");
             Assert.Contains("  Owned : " + (owned + 2) + "\n", screen);
             Assert.Equal(owned + 2, user.Units[2]);
             Assert.Equal(gold, user.Gold);
             Assert.Equal(food - 4000, user.Food);
 
             // One over time: the resources go now, the unit when its 5 seconds have passed.
-            GameSession.Run("type Input_Recruit 1", "wait 5", "click Button_Built", "wait 30");
+            GameSession.Run("type Input_Recruit 1", "wait 5", "click Button_Built");
+            Assert.True(GameSession.WaitFor(() => user.Trainings.Count == 1 && user.Food == food - 6000));
             Servers.GameUser.Training training = Assert.Single(user.Trainings.Values);
             Assert.Equal(2, training.Kind);
             Assert.Equal(5, training.CompleteTime - training.StartTime);
             Assert.Equal(food - 6000, user.Food);
+            GameSession.Run("wait 10");
             screen = OpenTheBarracks("show");
             Assert.Contains("  [button] MainBarrackDlg/Button_Built\n  Speed up\n  00:00:0", screen);
             Assert.True(GameSession.WaitFor(() => user.Trainings.Count == 0));
-            screen = GameSession.Run("wait 10", "show");
-            Assert.Contains("  Owned : " + (owned + 3) + "\n", screen);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Owned : " + (owned + 3) + "\n")));
             Assert.Equal(owned + 3, user.Units[2]);
             GameSession.Home();
         }
