@@ -28,11 +28,6 @@ namespace Servers
         /// The barracks' trainings running, by their work index.
         /// </summary>
         public readonly Dictionary<long, Training> Trainings = new Dictionary<long, Training>();
-
-        /// <summary>
-        /// The wounded units in the hospital's beds, by unit kind (a battle wounds them).
-        /// </summary>
-        public readonly Dictionary<int, int> Wounded = new Dictionary<int, int>();
     }
 
     public sealed partial class GameServer
@@ -177,29 +172,6 @@ namespace Servers
                     user.Food, user.Iron, user.Oil, user.Silver, user.Gold).Value);
             }
             Send(user, ePACKET_ID.GS_IMMEDIATE_COMMAND_ARMY_ACK, fbb);
-        }
-
-        /// <summary>
-        /// The hospital's beds: each unit kind the player has wounded and how many (none are
-        /// being healed, so the cure counts are 0).
-        /// </summary>
-        void GS_HOSPITAL_GET_REQ(GameUser user, ByteBuffer body)
-        {
-            List<int> kinds = new List<int>(), counts = new List<int>();
-            lock (user)
-            {
-                foreach (KeyValuePair<int, int> wounded in user.Wounded)
-                {
-                    kinds.Add(wounded.Key);
-                    counts.Add(wounded.Value);
-                }
-            }
-            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-            VectorOffset kindVector = GS_HOSPITAL_GET_ACK.CreateUnitKindVector(fbb, kinds.ToArray());
-            VectorOffset countVector = GS_HOSPITAL_GET_ACK.CreateUnitCountVector(fbb, counts.ToArray());
-            VectorOffset cureVector = GS_HOSPITAL_GET_ACK.CreateUnitCureCountVector(fbb, new int[kinds.Count]);
-            fbb.Finish(GS_HOSPITAL_GET_ACK.CreateGS_HOSPITAL_GET_ACK(fbb, 0, kindVector, countVector, cureVector).Value);
-            Send(user, ePACKET_ID.GS_HOSPITAL_GET_ACK, fbb);
         }
     }
 }

@@ -44,7 +44,6 @@ namespace Servers
             GameDefine.KIND_BUILD_SHIPYARD,
             GameDefine.KIND_BUILD_GAMBLINGHOUSE,
             GameDefine.KIND_BUILD_CARRIERSSHIPYARD,
-            GameDefine.KIND_BUILD_HOSPITAL,
             BuildingKind.SQUARE,
         };
 

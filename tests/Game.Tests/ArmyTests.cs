@@ -62,37 +62,5 @@ namespace Game.Tests
             Assert.Equal(owned + 3, user.Units[2]);
             GameSession.Home();
         }
-
-        /// <summary>
-        /// The hospital (lot 10) heals only wounded troops: with none, its heal button shows the
-        /// game's message.
-        /// </summary>
-        [Fact]
-        public void TheHospitalWithoutWoundedSaysSo()
-        {
-            GameSession.Home();
-            GameSession.User.Wounded.Clear();
-            GameSession.Run("click Plate_10/Castle", "wait 30", "click MainBuildSelectDlg/Button_03");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("PopUpAlarmDlg\n  No troops are wounded.\n")));
-            GameSession.Home();
-        }
-
-        /// <summary>
-        /// The hospital lists the units the stand-in keeps wounded (a battle, not this job's,
-        /// wounds them), all selected for healing.
-        /// </summary>
-        [Fact]
-        public void TheHospitalListsTheWounded()
-        {
-            GameSession.Home();
-            GameSession.User.Wounded[2] = 5;
-            GameSession.Run("click Plate_10/Castle", "wait 30", "click MainBuildSelectDlg/Button_03");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("HospitalDlg/Button_Care") != null));
-            string screen = GameSession.Run("wait 5", "show");
-            GameSession.User.Wounded.Clear();
-            Assert.Contains("  Selected 5 of 5 wounded\n  Grenadier\n  II\n", screen);
-            Assert.Contains("  5\n  /5\n", screen);
-            GameSession.Home();
-        }
     }
 }
