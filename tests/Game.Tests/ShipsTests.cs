@@ -68,6 +68,12 @@ namespace Game.Tests
             Assert.Contains("MainDetailShipDlg\n  SeaWolf\n", screen);
             Assert.Equal("SeaWolf", user.ShipNames[ship.ShipID]);
             Assert.Equal(gold, user.Gold);
+
+            // The ship is whole: its repair is refused with the game's message.
+            GameSession.Run("click MainDetailShipDlg/Button_Return", "wait 30");
+            screen = TouchShip("Ship_Plate_01/TerritoryShip") + GameSession.Run("wait 60", "click MainBuildSelectDlg/Button_03", "wait 30", "show");
+            Assert.Contains("PopUpAlarmDlg\n  The durability is already full.\n", screen);
+            Assert.Null(Player.Commands.Find("RepairDlg"));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
