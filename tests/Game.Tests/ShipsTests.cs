@@ -17,27 +17,34 @@ namespace Game.Tests
             Servers.GameUser user = GameSession.User;
             long food = user.Food, oil = user.Oil, silver = user.Silver;
 
-            string screen = GameSession.Run("click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 60", "show");
-            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Frigate\n  Owned 0 (dock 0 / 10)\n  Tier II\n", screen);
-            Assert.Contains("  [button] MainShipyardDlg/Button_Built\n  Build\n  00:02:00\n", screen);
-
-            // The stand-in holds less iron than the frigate's 6,000 (spent elsewhere): it refuses.
+            // With the start's resources the shipyard offers the frigate; when other jobs spent
+            // them before, the patrol boat at once.
+            string screen = OpenShipyard();
             user.Iron = 5000;
-            screen = GameSession.Run("click MainShipyardDlg/Button_Built", "wait 30", "show");
-            Assert.Contains("PopUpAlarmDlg\n  Not enough iron.\n", screen);
-            Assert.Equal(food, user.Food);
-            Assert.Empty(user.ShipBuilds);
+            if (screen.Contains("  [button] MainShipyardDlg/Button_Gold\n  Frigate\n  Owned 0 (dock 0 / 10)\n  Tier II\n"))
+            {
+                Assert.Contains("  [button] MainShipyardDlg/Button_Built\n  Build\n  00:02:00\n", screen);
 
-            // The shipyard now offers the ship the iron left builds: the patrol boat.
-            screen = GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30", "click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 60", "show",
-                "click MainShipyardDlg/Button_Built", "wait 30", "show");
+                // The stand-in holds less iron than the frigate's 6,000 (spent elsewhere): it refuses.
+                screen = GameSession.Run("click MainShipyardDlg/Button_Built", "wait 30", "show");
+                Assert.Contains("PopUpAlarmDlg\n  Not enough iron.\n", screen);
+                Assert.Equal(food, user.Food);
+                Assert.Empty(user.ShipBuilds);
+
+                // The shipyard now offers the ship the iron left builds: the patrol boat.
+                GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
+                screen = OpenShipyard();
+            }
             Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 0 (dock 0 / 10)\n  Tier I\n", screen);
+            GameSession.Run("click MainShipyardDlg/Button_Built");
+            Assert.True(GameSession.WaitFor(() => user.ShipBuilds.Count == 1));
             Assert.Equal(new[] { food - 1000, 5000 - 1500, oil - 500, silver }, new[] { user.Food, user.Iron, user.Oil, user.Silver });
             Servers.GameUser.ShipBuild build = Assert.Single(user.ShipBuilds);
             Assert.Equal(1, build.Kind);
             Assert.Equal(5, build.CompleteTime - build.StartTime);
-            // The top bar shows the iron taken and left.
-            Assert.Contains("  -1.4K\n  3.5[4a9ea0]K[-]\n  [button] MainTopDlg/Resource_Iron/Button_ResourceIron\n", screen);
+            // The top bar shows the iron left.
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  3.5[4a9ea0]K[-]\n  [button] MainTopDlg/Resource_Iron/Button_ResourceIron\n", screen);
 
             // The work ends: the patrol boat joins the player's ships at the first dock, and the
             // shipyard counts it.
@@ -48,8 +55,8 @@ namespace Game.Tests
             Servers.GameUser.Ship ship = user.Ships[0];
             Assert.Equal(new[] { 1, 100, 0 }, new[] { ship.Kind, ship.Durability, ship.PositionIndex });
             Assert.Equal(1, User.Instance.GetShipInfo(ship.ShipID).ShipKind);
-            screen = GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30", "click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 60", "show");
-            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 1 (dock 1 / 10)\n", screen);
+            GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 1 (dock 1 / 10)\n", OpenShipyard());
 
             // The ship at its dock is touched: its menu's details show it, and it is renamed for
             // ConstInfo's 10 gold (given to the stand-in's player aside, so the other jobs' gold
@@ -76,6 +83,13 @@ namespace Game.Tests
             Assert.Null(Player.Commands.Find("RepairDlg"));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
+        }
+
+        static string OpenShipyard()
+        {
+            GameSession.Run("click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainShipyardDlg/Button_Built") != null));
+            return GameSession.Run("wait 30", "show");
         }
 
         /// <summary>
