@@ -98,6 +98,11 @@ namespace Player
             foreach (string[] parts in Lines(file, ':'))
             {
                 GameObject go = FindOrCreate(parts[0].Trim());
+                // A camera root's layer cameras C1 to C5 stand on the layer of their name, the one
+                // whose objects they show and touch (C0 stays on the default layer).
+                if (go.transform.parent != null && go.transform.parent.parent != null && go.transform.parent.parent.name == "@CamRoot"
+                    && go.name.Length == 2 && go.name[0] == 'C' && go.name[1] >= '1' && go.name[1] <= '5')
+                    go.layer = LayerMask.NameToLayer(go.name);
                 foreach (string typeName in parts[1].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     Type type = FindType(typeName);

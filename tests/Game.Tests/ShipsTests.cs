@@ -65,7 +65,7 @@ namespace Game.Tests
             user.Gold += 10;
             User.Instance.Gold = user.Gold;
             GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
-            screen = TouchShip("Ship_Plate_01/TerritoryShip") + GameSession.Run("wait 60", "show");
+            screen = GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "show");
             Assert.Contains("MainBuildSelectDlg\n  [button] MainBuildSelectDlg/Button_01\n  Details\n", screen);
             screen = GameSession.Run("click MainBuildSelectDlg/Button_01", "wait 60", "show");
             Assert.Contains("MainDetailShipDlg\n  No name\n  [button] MainDetailShipDlg/Button_Name\n  I\n  Patrol Boat\n  Destroyer\n", screen);
@@ -79,7 +79,7 @@ namespace Game.Tests
 
             // The ship is whole: its repair is refused with the game's message.
             GameSession.Run("click MainDetailShipDlg/Button_Return", "wait 30");
-            screen = TouchShip("Ship_Plate_01/TerritoryShip") + GameSession.Run("wait 60", "click MainBuildSelectDlg/Button_03", "wait 30", "show");
+            screen = GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 30", "show");
             Assert.Contains("PopUpAlarmDlg\n  The durability is already full.\n", screen);
             Assert.Null(Player.Commands.Find("RepairDlg"));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
@@ -91,27 +91,6 @@ namespace Game.Tests
             GameSession.Run("click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainShipyardDlg/Button_Built") != null));
             return GameSession.Run("wait 30", "show");
-        }
-
-        /// <summary>
-        /// Touches a ship at its dock. The game's territory cameras C1 to C5 each see their own
-        /// layer (a ship stands on C1's); the start scene's cameras stand on layer 0, so they are
-        /// put on their layers for the touch and back after.
-        /// </summary>
-        static string TouchShip(string ship)
-        {
-            UnityEngine.GameObject root = UnityEngine.GameObject.Find("@CamRoot/TerritoryCam");
-            for (int i = 1; i <= 5; ++i)
-                root.transform.Find("C" + i).gameObject.layer = UnityEngine.LayerMask.NameToLayer("C" + i);
-            try
-            {
-                return GameSession.Run("click " + ship);
-            }
-            finally
-            {
-                for (int i = 1; i <= 5; ++i)
-                    root.transform.Find("C" + i).gameObject.layer = 0;
-            }
         }
     }
 }
