@@ -1,7 +1,10 @@
 // Stand-in for the game server's workshop (job 07): the odds, silver and time of a craft the player
 // sets up from materials. Silver and time are the row of the workshop table (WorkshopInfo.json) for
 // the number of filled slots and the lowest grade among the materials, the row the client reads.
+// A craft takes that silver and each material's count, and runs in the workshop for those seconds.
+using System.Collections.Generic;
 using System.Linq;
+using DEFINE;
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using PROTOCOL.FLATBUFFERS;
@@ -9,6 +12,22 @@ using PROTOCOL.GAME.ID;
 
 namespace Servers
 {
+    public sealed partial class GameUser
+    {
+        public sealed class Craft
+        {
+            public long Idx;
+            public long WorkshopIdx;
+            public int EquipType;
+            public int[] Materials; // the CraftEquipmentMaterialInfo kinds of the slots, in order
+            public long StartTime;
+            public long CompleteTime;
+        }
+
+        /// <summary>The workshop's craft running, or null.</summary>
+        public Craft Crafting;
+    }
+
     public sealed partial class GameServer
     {
         const int FullRatio = 10000; // the odds are in hundredths of a percent, 10000 in all
@@ -42,6 +61,68 @@ namespace Servers
             fbb.Finish(GS_EQUIP_RATIO_GET_ACK.CreateGS_EQUIP_RATIO_GET_ACK(fbb, vector, grades.Length,
                 row == null ? 0 : (int)row["RequireSilver"], row == null ? 0 : (long)row["RequireSecond"]).Value);
             Send(user, ePACKET_ID.GS_EQUIP_RATIO_GET_ACK, fbb);
+        }
+
+        const long CRAFT_IDX_BASE = 7000000; // the craft's work index (a guess: no caller shows it)
+        const int ERR_ONE_WORK_A_FACTORY = 6068; // the client's code: one work a workshop
+
+        /// <summary>
+        /// Starts a craft in the workshop at the request's lot from the materials the player put in
+        /// its slots (each at the count of the WorkshopInfo row): the silver and the materials are
+        /// taken, and the craft ends after the row's seconds.
+        /// </summary>
+        void GS_COMMAND_EQUIPMENT_CRAFT_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_COMMAND_EQUIPMENT_CRAFT_REQ.GetRootAsGS_COMMAND_EQUIPMENT_CRAFT_REQ(body);
+            var fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                GameUser.Building workshop = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == GameDefine.KIND_BUILD_WORKSHOP);
+                List<JObject> items = Enumerable.Range(0, req.CraftMaterialItemLength)
+                    .Select(i => Tables.Find("ItemInfo", "ItemInfos", "Kind", req.GetCraftMaterialItem(i).ItemKind)).ToList();
+                JObject row = items.Count == 0 || items.Contains(null) ? null : Tables.Rows("WorkshopInfo", "WorkshopInfos").Cast<JObject>()
+                    .FirstOrDefault(r => (int)r["ItemGrade"] == items.Min(it => (int)it["Grade"]) && (int)r["OptionSlotNum"] == items.Count);
+                int need = row == null ? 0 : (int)row["RequireMaterialCount"];
+                int result = workshop == null || row == null || req.OptionCount != items.Count ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : user.Crafting != null ? ERR_ONE_WORK_A_FACTORY
+                    : user.Silver < (long)row["RequireSilver"] ? (int)PROTOCOL.ERROR_CODE.ERR_PATT_BUILD_SILVER
+                    : items.Any(it => !user.Items.TryGetValue((int)it["Kind"], out int held) || held < need) ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                if (result != 0)
+                {
+                    fbb.Finish(GS_COMMAND_EQUIPMENT_CRAFT_ACK.CreateGS_COMMAND_EQUIPMENT_CRAFT_ACK(fbb, result, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
+                }
+                else
+                {
+                    user.Silver -= (long)row["RequireSilver"];
+                    var subs = new Offset<ITEM>[items.Count];
+                    for (int i = 0; i < items.Count; i++)
+                    {
+                        user.Items[(int)items[i]["Kind"]] -= need;
+                        subs[i] = ITEM.CreateITEM(fbb, (int)items[i]["Kind"], need);
+                    }
+                    long now = Now();
+                    user.Crafting = new GameUser.Craft
+                    {
+                        Idx = CRAFT_IDX_BASE + workshop.Idx, WorkshopIdx = workshop.Idx, EquipType = req.EquipmentType,
+                        Materials = items.Select(it => (int)it["Value1"]).ToArray(), StartTime = now, CompleteTime = now + (long)row["RequireSecond"],
+                    };
+                    // the slots' material kinds, 16 bits each: the first four in Value1, the rest in Value2
+                    long value1 = 0, value2 = 0;
+                    for (int i = 0; i < user.Crafting.Materials.Length; i++)
+                    {
+                        if (i < 4)
+                            value1 |= (long)user.Crafting.Materials[i] << (16 * i);
+                        else
+                            value2 |= (long)user.Crafting.Materials[i] << (16 * (i - 4));
+                    }
+                    VectorOffset subVector = GS_COMMAND_EQUIPMENT_CRAFT_ACK.CreateMaterialSubVector(fbb, subs);
+                    fbb.Finish(GS_COMMAND_EQUIPMENT_CRAFT_ACK.CreateGS_COMMAND_EQUIPMENT_CRAFT_ACK(fbb, 0, workshop.Idx, user.Crafting.Idx,
+                        (sbyte)GameDefine.eCOMMAND_TYPE.CRAFT_EQUIPMENT, req.EquipmentType, 1, workshop.Level, workshop.PosIndex,
+                        user.Food, user.Iron, user.Oil, user.Silver, user.Gold, user.Crafting.StartTime, user.Crafting.CompleteTime,
+                        Value1: value1, Value2: value2, OptionCount: (sbyte)items.Count, Material_SubOffset: subVector).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_EQUIPMENT_CRAFT_ACK, fbb);
         }
     }
 }

@@ -202,10 +202,7 @@ internal partial class NrReceiveGame
 					if (null != dlg && dlg.Visible)
 					{
 						dlg.IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
-						var controller = TerritoryController.Instance.GetBuildingController_ByKind((int)BuildingKind.BUILDING_FACTORY);
-						// The dialog is filled from the factory building's work info, not from the
-						// TARGETIDX building's.
-						dlg.SetWorkState(controller.BuildingData.workInfo, ack.OptionCount);
+						dlg.SetWorkState(buildingController.BuildingData.workInfo, ack.OptionCount);
 					}
 				}
 			}

@@ -109,7 +109,7 @@ namespace Datas
 		}
 
 		/// <summary>
-		/// Returns the first compound-material row whose Value1 equals the material kind, or null
+		/// Returns the first craft-material row whose Value1 equals the material kind, or null
 		/// when none does.
 		/// </summary>
 		public static ItemInfoData GetFromCraftMaterialKind(int materialKind)
@@ -120,7 +120,7 @@ namespace Datas
 			for(int i = 0; i < datas.Count; ++i)
 			{
 				ItemInfoData data = datas[i];
-				if(data.Type == (int)DEFINE.GameDefine.eITEM_TYPE.COMPOUND_MATERIAL && data.Value1 == materialKind)
+				if(data.Type == (int)DEFINE.GameDefine.eITEM_TYPE.EQUIP_CRAFT_MATERIAL && data.Value1 == materialKind)
 				{
 					return data;
 				}
