@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Game.Tests
@@ -14,8 +15,14 @@ namespace Game.Tests
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
+            // The test's own start: enough for the escort carrier, on the stand-in and in the game
+            // (the other jobs' tests spend the start's resources), and short of the fleet carrier's iron.
+            user.Food = User.Instance.Food = Math.Max(user.Food, 2000);
+            user.Iron = User.Instance.Iron = Math.Min(Math.Max(user.Iron, 2000), 50000);
+            user.Oil = User.Instance.Oil = Math.Max(user.Oil, 2000);
             long food = user.Food, iron = user.Iron, oil = user.Oil;
 
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_09/Castle") != null, 30)); // the port's buildings stand
             GameSession.Run("click Plate_09/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarriersShipyardDlg/Button_Built") != null));
             string screen = GameSession.Run("wait 30", "show");
@@ -72,6 +79,7 @@ namespace Game.Tests
         public void TheHangarListsItsEmptySquadronSlotsThatTheStandInMadeAtTheStart()
         {
             GameSession.Home();
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_30/Castle") != null, 30));
             GameSession.Run("click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainHangarDlg/Button_Return") != null));
             string screen = GameSession.Run("wait 30", "show");
