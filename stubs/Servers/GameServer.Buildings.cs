@@ -31,6 +31,18 @@ namespace Servers
         /// </summary>
         public readonly Dictionary<long, Work> Works = new Dictionary<long, Work>();
         public long LastWorkIdx;
+
+        /// <summary>
+        /// When each resource building (by its index) last began to fill: its last harvest, else
+        /// when the player's port was made.
+        /// </summary>
+        public readonly Dictionary<long, long> ProductionStart = new Dictionary<long, long>();
+        public readonly long Made = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+        public long ProductionStartOf(long buildingIdx)
+        {
+            return ProductionStart.TryGetValue(buildingIdx, out long start) ? start : Made;
+        }
     }
 
     public sealed partial class GameServer
@@ -140,6 +152,94 @@ namespace Servers
         }
 
         /// <summary>
+        /// The building on the lot goes to the next level: the BuildingInfo row of that level is
+        /// paid and its BuildTime is the work's (Value1 and Level the level it goes to, Value2 the
+        /// worker slot).
+        /// </summary>
+        void GS_COMMAND_EXTEND_REQ(GameUser user, ByteBuffer body)
+        {
+            GS_COMMAND_EXTEND_REQ req = PROTOCOL.FLATBUFFERS.GS_COMMAND_EXTEND_REQ.GetRootAsGS_COMMAND_EXTEND_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Building building = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == req.Kind);
+                JObject row = building == null ? null : BuildingRow(building.Kind, building.Level + 1);
+                int slot = FreeSlot(user);
+                int result = row == null ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : slot < 0 ? PROTOCOL.ERROR_CODE.ERR_MAX_COMMAND_COUNT
+                    : LackOf(user, row);
+                if (result != 0)
+                {
+                    fbb.Finish(GS_COMMAND_EXTEND_ACK.CreateGS_COMMAND_EXTEND_ACK(fbb, result, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
+                }
+                else
+                {
+                    Pay(user, row);
+                    int level = building.Level + 1;
+                    GameUser.Work work = StartWork(user, COMMAND_EXTEND, building, level, slot, row);
+                    fbb.Finish(GS_COMMAND_EXTEND_ACK.CreateGS_COMMAND_EXTEND_ACK(fbb, 0, building.Idx, work.Idx, building.Kind, 1, level, building.PosIndex,
+                        user.Food, user.Iron, user.Oil, user.Silver, user.Gold, work.StartTime, work.CompleteTime, Value1: level, Value2: slot).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_EXTEND_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A work within the free time of its end (ConstInfo's FreeBuildTime, as the worker bar
+        /// reads it) ends now.
+        /// </summary>
+        void GS_COMMAND_FREE_COMPLETE_REQ(GameUser user, ByteBuffer body)
+        {
+            GS_COMMAND_FREE_COMPLETE_REQ req = PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ.GetRootAsGS_COMMAND_FREE_COMPLETE_REQ(body);
+            FlatBufferBuilder notice = null;
+            int result;
+            lock (user)
+            {
+                result = !user.Works.TryGetValue(req.WorkID, out GameUser.Work work) ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : work.CompleteTime - Now() > ConstValue("FreeBuildTime") ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : 0;
+                if (result == 0)
+                    notice = CompleteWork(user, work);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+            fbb.Finish(GS_COMMAND_FREE_COMPLETE_ACK.CreateGS_COMMAND_FREE_COMPLETE_ACK(fbb, result).Value);
+            Send(user, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_ACK, fbb);
+            if (notice != null)
+                Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);
+        }
+
+        /// <summary>
+        /// The harvest of a resource building: what it made since it last began to fill, at its
+        /// BuildingInfo row's Value0 an hour, up to the row's Value1 (as the client reckons it).
+        /// </summary>
+        void GS_PRODUCTION_REQ(GameUser user, ByteBuffer body)
+        {
+            GS_PRODUCTION_REQ req = PROTOCOL.FLATBUFFERS.GS_PRODUCTION_REQ.GetRootAsGS_PRODUCTION_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                GameUser.Building building = user.Buildings.Find(b => b.Idx == req.BIDXCOLLECT);
+                JObject row = building == null ? null : BuildingRow(building.Kind, building.Level);
+                if (row == null || building.Kind < GameDefine.KIND_BUILD_FARM || building.Kind > GameDefine.KIND_BUILD_SILVERMINE)
+                {
+                    fbb.Finish(GS_PRODUCTION_ACK.CreateGS_PRODUCTION_ACK(fbb, PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, req.BIDXCOLLECT).Value);
+                }
+                else
+                {
+                    long now = Now();
+                    long made = Math.Min(Cost(row, "Value0") * (now - user.ProductionStartOf(building.Idx)) / 3600, Cost(row, "Value1"));
+                    long total = building.Kind == GameDefine.KIND_BUILD_FARM ? (user.Food += made)
+                        : building.Kind == GameDefine.KIND_BUILD_IRON ? (user.Iron += made)
+                        : building.Kind == GameDefine.KIND_BUILD_OIL ? (user.Oil += made)
+                        : (user.Silver += made);
+                    user.ProductionStart[building.Idx] = now;
+                    fbb.Finish(GS_PRODUCTION_ACK.CreateGS_PRODUCTION_ACK(fbb, 0, building.Idx, (int)made, (int)made, (int)total, 0, 0, now, building.PosIndex, (int)made, req.OpenRingMenu).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_PRODUCTION_ACK, fbb);
+        }
+
+        /// <summary>
         /// Ends each work whose time has passed: the building stands at the work's level, and the
         /// game hears of it (GS_WORK_COMPLETE_NFY, Value2 the freed worker slot).
         /// </summary>
@@ -168,9 +268,11 @@ namespace Servers
             GameUser.Building building = user.Buildings.Find(b => b.Idx == work.TargetIdx);
             if (building != null)
                 building.Level = work.Level;
+            // The notice tells the game the building begins to fill now.
+            user.ProductionStart[work.TargetIdx] = Now();
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
             fbb.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(fbb, work.Idx, work.TargetIdx, work.CommandType, work.Kind, CurLevel: (short)work.Level,
-                Gold_Cur: user.Gold, ProductionStartTime: Now(), Value1: work.Level, Value2: work.Slot).Value);
+                Gold_Cur: user.Gold, ProductionStartTime: user.ProductionStart[work.TargetIdx], Value1: work.Level, Value2: work.Slot).Value);
             return fbb;
         }
     }

@@ -279,7 +279,7 @@ namespace Servers
             for (int i = 0; i < builds.Length; ++i)
             {
                 GameUser.Building b = user.Buildings[i];
-                builds[i] = BUILD.CreateBUILD(fbb, b.Idx, b.PosIndex, b.Kind, b.Level);
+                builds[i] = BUILD.CreateBUILD(fbb, b.Idx, b.PosIndex, b.Kind, b.Level, ProductionStartTime: user.ProductionStartOf(b.Idx));
             }
             VectorOffset buildVector = GS_ALL_OBJLIST_NFY.CreateBuildInfoVector(fbb, builds);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -21,25 +22,87 @@ namespace Game.Tests
             GameSession.Frames(30);
         }
 
-        // Builds the first kind the build menu offers (a farm) on the empty lot 23, then waits for
-        // the work to end.
+        // Builds the first kind the build menu offers (a farm) on the empty lot 23: its 5 seconds are
+        // within the free time (ConstInfo's 10), so the worker bar offers it free, and its touch
+        // ends the work at once.
         [Fact]
-        public void AFarmBuiltOnAnEmptyLotCountsDownInTheWorkerBarAndStandsAtLevel1()
+        public void AFarmBuiltOnAnEmptyLotIsFinishedFreeFromTheWorkerBarAndStandsAtLevel1()
         {
             long food = GameSession.User.Food;
             string menu = GameSession.Run("click Plate_23", "wait 40", "show");
-            string working = GameSession.Run("click MainBuildDlg/Button_Build", "wait 40", "show");
+            GameSession.Run("click MainBuildDlg/Button_Build");
+            GameSession.WaitFor(() => GameSession.User.Buildings.Exists(b => b.PosIndex == 23));
+            string working = GameSession.Run("wait 40", "show");
             Servers.GameUser.Building farm = GameSession.User.Buildings.Single(b => b.PosIndex == 23);
-            string done = GameSession.Run("wait 600", "show");
+            GameSession.Run("click MainWorkerDlg/Button_Worker1");
+            GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController(23).BuildingData.Level == 1);
+            string done = GameSession.Run("wait 10", "show");
 
             Assert.Contains("MainBuildDlg\n  [button] MainBuildDlg/Button_Return\n  Farm\n  Farm\n  1/2\n", menu);
-            Assert.Matches("MainWorkerDlg\n  \\[button\\] MainWorkerDlg/Button_Worker1\n  \\[button\\] MainWorkerDlg/Button_Worker2\n  00:00:0[1-5]\n", working);
+            Assert.Contains("MainWorkerDlg\n  [button] MainWorkerDlg/Button_Worker1\n  [button] MainWorkerDlg/Button_Worker2\n  Free\n", working);
             Assert.Equal(food - 100, GameSession.User.Food);
-            Assert.Equal(2, farm.Kind);
-            Assert.Equal(1, farm.Level);
+            Assert.Equal(new[] { 2, 1 }, new[] { farm.Kind, farm.Level });
             Assert.Empty(GameSession.User.Works);
             Assert.Contains("MainWorkerDlg\n  [button] MainWorkerDlg/Button_Worker1\n  [button] MainWorkerDlg/Button_Worker2\n  00:00:00\n", done);
-            Assert.Equal(1, TerritoryController.Instance.GetBuildingController(23).BuildingData.Level);
+        }
+
+        // The barracks' menu (its touch) offers the upgrade; the upgrade screen shows level 2's row
+        // of BuildingInfo, and its 15 seconds count down in the worker bar until it stands at level 2.
+        [Fact]
+        public void TheBarracksUpgradeCountsDownInTheWorkerBarAndStandsAtLevel2()
+        {
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Building barracks = user.Buildings.Single(b => b.PosIndex == 6);
+            long food = user.Food, iron = user.Iron;
+            string upgrade = GameSession.Run("click Plate_06", "wait 60", "click MainBuildSelectDlg/Button_02", "wait 60", "show");
+            GameSession.Run("click MainUpgradeDlg/Button_Upgrade");
+            GameSession.WaitFor(() => user.Works.Count == 1);
+            string working = GameSession.Run("wait 30", "show");
+            GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController(6).BuildingData.Level == 2, 30);
+            string done = GameSession.Run("wait 10", "show");
+
+            Assert.Contains("MainUpgradeDlg\n  [button] MainUpgradeDlg/Button_Return\n  Next: [FFD24C]Lv.[-]\n  2\n  Trains the port's troops.\n  +10\n", upgrade);
+            Assert.Contains("  [button] MainUpgradeDlg/Button_Upgrade\n  00:00:15\n", upgrade);
+            Assert.Matches("MainWorkerDlg\n  \\[button\\] MainWorkerDlg/Button_Worker1\n  \\[button\\] MainWorkerDlg/Button_Worker2\n  00:00:1[1-5]\n", working);
+            Assert.Equal(new[] { food - 200, iron - 200 }, new[] { user.Food, user.Iron });
+            Assert.Equal(2, barracks.Level);
+            Assert.Contains("PopUpAlarmDlg\n  Barracks: upgrade complete.\n", done);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+        }
+
+        // The headquarters' level 2 costs 50,000 iron, more than a new player holds: the upgrade
+        // screen's button shows the game's message and nothing is asked of the server.
+        [Fact]
+        public void TheHeadquartersUpgradeWithTooLittleIronShowsTheGamesMessage()
+        {
+            long iron = GameSession.User.Iron;
+            string error = GameSession.Run("click Plate_01/Castle", "wait 60", "click MainBuildSelectDlg/Button_02", "wait 60", "click MainUpgradeDlg/Button_Upgrade", "wait 30", "show");
+
+            Assert.Contains("PopUpAlarmDlg\n  Not enough resources to upgrade.\n", error);
+            Assert.Equal(iron, GameSession.User.Iron);
+            Assert.Equal(1, GameSession.User.Buildings.Single(b => b.PosIndex == 1).Level);
+        }
+
+        // The iron mine makes one iron a second (BuildingInfo's Value0, 3,600 an hour); once it holds
+        // 1% of its 1,000 (ConstInfo's HarvestMinRatio) its head-up offers the harvest, and a touch
+        // takes what it made into the player's iron.
+        [Fact]
+        public void TheIronMinesHarvestTakesWhatItMadeIntoTheIron()
+        {
+            Servers.GameUser user = GameSession.User;
+            Transform icon = TerritoryController.Instance.GetBuildingController(3).headupDlg.transform.Find("Icon/Button_Icon");
+            GameSession.WaitFor(() => icon.gameObject.activeInHierarchy, 30);
+            long iron = user.Iron;
+            // The head-up takes the touch for a harvest once its poll (every 4 s, first within 2 s) has seen the icon.
+            GameSession.Run("wait 75", "click Plate_03/Castle");
+            GameSession.WaitFor(() => user.Iron != iron);
+            string screen = GameSession.Run("wait 5", "show");
+
+            long made = user.Iron - iron;
+            Assert.InRange(made, 10, 1000);
+            Assert.Contains("N3DHarvestNum\n  +" + made + "\n", screen);
+            Assert.Equal(user.Iron, User.Instance.Iron);
+            Assert.False(TerritoryController.Instance.GetBuildingController(3).CanHarvest());
         }
 
         // The build menu's carousel is turned to the silver mine, whose level-1 iron (50,000) is more

@@ -1904,7 +1904,7 @@ namespace DEFINE
             RECON = 113,
             RECOVERY = 114,
             RESEARCH = 115,
-            UPGRADE = 116,
+            UPGRADE = EXTEND_TYPE,
             UPGRADE_BUFF_ITEM = 117,
             UPGRADE_SHIP = 118,
             ADD_REPAIR_SHIP_INFO = 119,
@@ -5266,10 +5266,13 @@ namespace DEFINE
             ALREADY_COLLECT_PRODUCTION = 10,
         }
 
+        /// <summary>
+        /// The work types of a building's own works, as the works carry them (eCOMMAND_TYPE).
+        /// </summary>
         public enum COMMAND_TYPE_BUILDING
         {
-            BUILD = 0,
-            UPGRADE = 1,
+            BUILD = (int)eCOMMAND_TYPE.BUILD_TYPE,
+            UPGRADE = (int)eCOMMAND_TYPE.EXTEND_TYPE,
         }
 
         public enum eFOREST_STATE
