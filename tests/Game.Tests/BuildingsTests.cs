@@ -7,17 +7,37 @@ namespace Game.Tests
 {
     public class BuildingsTests : IDisposable
     {
-        // A touched lot brings the camera to it; it goes back where the home port showed it after.
+        // A touched lot brings the camera to it (and the upgrade screen nearer); it goes back where
+        // the home port showed it after.
         readonly UnityEngine.Vector3 _camera;
+        readonly float _zoom;
 
         public BuildingsTests()
         {
             GameSession.Home();
             _camera = GameCameraController.Instance.GetTargetPos();
+            _zoom = GameCameraController.Instance.TARGET_ZOOM;
+        }
+
+        // Clicks, then each next name once it shows (a screen opens after the camera's move or the
+        // server's answer) and clicks it but the last; the screen at the end.
+        static string Open(string click, params string[] names)
+        {
+            GameSession.Run(click);
+            for (int i = 0; i < names.Length; ++i)
+            {
+                string name = names[i];
+                GameSession.WaitFor(() => Player.Commands.Find(name) != null, 20);
+                if (i < names.Length - 1)
+                    GameSession.Run("click " + name);
+            }
+            return GameSession.Run("wait 5", "show");
         }
 
         public void Dispose()
         {
+            GameSession.Home();
+            GameCameraController.Instance.TARGET_ZOOM = _zoom;
             GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Territory, _camera, 0.01f);
             GameSession.Frames(30);
         }
@@ -29,7 +49,7 @@ namespace Game.Tests
         public void AFarmBuiltOnAnEmptyLotIsFinishedFreeFromTheWorkerBarAndStandsAtLevel1()
         {
             long food = GameSession.User.Food;
-            string menu = GameSession.Run("click Plate_23", "wait 40", "show");
+            string menu = Open("click Plate_23", "MainBuildDlg/Button_Build");
             GameSession.Run("click MainBuildDlg/Button_Build");
             GameSession.WaitFor(() => GameSession.User.Buildings.Exists(b => b.PosIndex == 23));
             string working = GameSession.Run("wait 40", "show");
@@ -54,7 +74,7 @@ namespace Game.Tests
             Servers.GameUser user = GameSession.User;
             Servers.GameUser.Building barracks = user.Buildings.Single(b => b.PosIndex == 6);
             long food = user.Food, iron = user.Iron;
-            string upgrade = GameSession.Run("click Plate_06", "wait 60", "click MainBuildSelectDlg/Button_02", "wait 60", "show");
+            string upgrade = Open("click Plate_06", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade");
             GameSession.Run("click MainUpgradeDlg/Button_Upgrade");
             GameSession.WaitFor(() => user.Works.Count == 1);
             string working = GameSession.Run("wait 30", "show");
@@ -76,7 +96,7 @@ namespace Game.Tests
         public void TheHeadquartersUpgradeWithTooLittleIronShowsTheGamesMessage()
         {
             long iron = GameSession.User.Iron;
-            string error = GameSession.Run("click Plate_01/Castle", "wait 60", "click MainBuildSelectDlg/Button_02", "wait 60", "click MainUpgradeDlg/Button_Upgrade", "wait 30", "show");
+            string error = Open("click Plate_01/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade", "PopUpAlarmDlg");
 
             Assert.Contains("PopUpAlarmDlg\n  Not enough resources to upgrade.\n", error);
             Assert.Equal(iron, GameSession.User.Iron);
@@ -90,7 +110,9 @@ namespace Game.Tests
         public void TheIronMinesHarvestTakesWhatItMadeIntoTheIron()
         {
             Servers.GameUser user = GameSession.User;
-            Transform icon = TerritoryController.Instance.GetBuildingController(3).headupDlg.transform.Find("Icon/Button_Icon");
+            TerritoryBuildingController mine = null;
+            GameSession.WaitFor(() => (mine = TerritoryController.Instance.GetBuildingController(3)) != null && mine.headupDlg != null, 30);
+            Transform icon = mine.headupDlg.transform.Find("Icon/Button_Icon");
             GameSession.WaitFor(() => icon.gameObject.activeInHierarchy, 30);
             long iron = user.Iron;
             // The head-up takes the touch for a harvest once its poll (every 4 s, first within 2 s) has seen the icon.
@@ -111,8 +133,8 @@ namespace Game.Tests
         public void ASilverMineWithTooLittleIronShowsTheGamesMessage()
         {
             long iron = GameSession.User.Iron;
-            string menu = GameSession.Run("click Plate_24", "wait 40", "drag GridItem_Building_0 -900 0", "wait 60", "show");
-            string error = GameSession.Run("click MainBuildDlg/Button_Build", "wait 40", "show");
+            string menu = Open("click Plate_24", "GridItem_Building_0") + GameSession.Run("drag GridItem_Building_0 -900 0", "wait 60", "show");
+            string error = Open("click MainBuildDlg/Button_Build", "PopUpAlarmDlg");
 
             Assert.Contains("MainBuildDlg\n  [button] MainBuildDlg/Button_Return\n  Silver Mine\n", menu);
             Assert.Contains("PopUpAlarmDlg\n  Not enough iron.\n", error);
