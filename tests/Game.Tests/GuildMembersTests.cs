@@ -37,6 +37,13 @@ namespace Game.Tests
             NrTSingleton<User>.Instance.Gold = (int)gold;
         }
 
+        /// <summary>Enough gold to found a guild.</summary>
+        static void GoldForAGuild()
+        {
+            GameSession.Start();
+            SetGold(Math.Max(GameSession.User.Gold, 100));
+        }
+
         /// <summary>The guild list, from the home port.</summary>
         static string GuildList()
         {
@@ -69,11 +76,21 @@ namespace Game.Tests
             Server.SignOut(SECOND);
         }
 
+        /// <summary>
+        /// The guild's page, from the home port; the headquarters guide that a master with none
+        /// is shown once a day is closed.
+        /// </summary>
+        static string GuildPage()
+        {
+            GameSession.Home();
+            Screen("GuildMenuDlg_new", "click MainBottomDlg/Button_Guild");
+            return GameSession.Run("wait 20", "click Popup_GuildBuild/Button_x", "wait 5", "show");
+        }
+
         [Fact]
         public void AGuildIsFoundedFromTheGuildListAndItsPageShowsIt()
         {
-            GameSession.Start();
-            SetGold(Math.Max(GameSession.User.Gold, 100));
+            GoldForAGuild();
             Servers.GameUser user = GameSession.User;
             long gold = user.Gold;
             Assert.Contains("  [button] GuildListDlg/Button_GuildMake\n  50\n", GuildList());
@@ -88,9 +105,8 @@ namespace Game.Tests
             Assert.Contains("GuildMenuDlg_new\n  [button] GuildMenuDlg_new/Button_Return\n  [SWF]Seawolves\n  " + user.NickName + "\n  0\n  1/30\n", page);
             Assert.Contains("\n  " + (gold - 50) + "\n  [button] MainTopDlg/Resource_Gold/Button_Gold\n", page);
 
-            // A master with no guild headquarters is shown where to place it; then he disbands the guild.
-            Screen("Popup_GuildBuild", "wait 10");
-            Screen("MessageBoxDlg", "click Popup_GuildBuild/Button_x", "wait 5", "click GuildMenuDlg_new/Button_GuildManage", "wait 5", "click GuildManageDlg/Button_GuildBreak");
+            // The master disbands the guild.
+            Screen("MessageBoxDlg", "wait 20", "click Popup_GuildBuild/Button_x", "wait 5", "click GuildMenuDlg_new/Button_GuildManage", "wait 5", "click GuildManageDlg/Button_GuildBreak");
             GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
             Assert.True(GameSession.WaitFor(() => user.GuildID == 0 && Player.Commands.Find("GuildMenuDlg_new") == null), GameSession.Show());
             Assert.Contains("The guild was disbanded.", GameSession.Show());
@@ -117,7 +133,7 @@ namespace Game.Tests
             try
             {
                 FoundBy(second, "Ironclads", "IRC");
-                SetGold(Math.Max(GameSession.User.Gold, 100));
+                GoldForAGuild();
                 long gold = GameSession.User.Gold;
 
                 GuildList();
@@ -150,6 +166,154 @@ namespace Game.Tests
                 SetGold(gold);
                 GameSession.Home();
             }
+        }
+
+        [Fact]
+        public void ASecondAccountsGuildIsFoundJoinedAndListsBothMembers()
+        {
+            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+            Servers.GameUser user = GameSession.User;
+            try
+            {
+                FoundBy(second, "Ironclads", "IRC");
+                Servers.GameServer.GameGuild guild = Server.FindGuild(second.GuildID);
+                Assert.Contains("GridItem_GuildList_0\n  [IRC]Ironclads\n  " + second.NickName + "\n  [5ce55c]1[-]/30\n", GuildList());
+                string info = Screen("GuildInfoDlg_new", "click GridItem_GuildList_0");
+                Assert.Contains("  [IRC]Ironclads\n  0\n  [5ce55c]1[-]/30\n  Leader: " + second.NickName + "\n", info);
+                Assert.Contains("  Anyone may join\\n\n", info);
+
+                // Joined at once; the first look at the guild offers to move beside it.
+                GameSession.Run("click GuildInfoDlg_new/Button_GuildMake");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == guild.ID), GameSession.Show());
+                Assert.Contains("You joined Ironclads.", GameSession.Show());
+                Assert.Equal(new[] { second, user }, guild.Members);
+                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  0\n  2/30\n", Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild"));
+
+                // The members: the master above, the player in the first rank's group.
+                string members = Screen("GuildMemberListDlg_new", "click MessageBoxDlg/Ani_MessageBox/Button_No", "wait 5", "click GuildMenuDlg_new/Button_GuildMember");
+                Assert.Contains("  [E8E8E8FF]" + second.NickName + "\n", members);
+                Assert.Contains("  R 1\n  [95D23EFF]1[-]/1\n", members);
+                Assert.Contains("  [FFD116FF]" + user.NickName + "\n  0\n  [95D23EFF]Online\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
+
+                // The player leaves; the list shows the guild with its master alone.
+                GameSession.Home();
+                Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild", "wait 20", "click GuildMenuDlg_new/Button_GuildManage", "wait 5", "click GuildManageDlg/Button_GuildWithdraw");
+                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  [5ce55c]1[-]/30\n", Screen("GuildListDlg", "click MessageBoxDlg/Ani_MessageBox/Button_Yes"));
+                Assert.Equal(new object[] { 0L, 0L, 1 }, new object[] { user.GuildID, NrTSingleton<User>.Instance.GUILDID, guild.Members.Count });
+                Assert.Empty(GameSession.Exceptions);
+            }
+            finally
+            {
+                DisbandAndSignOut(second);
+                GameSession.Home();
+            }
+        }
+
+        [Fact]
+        public void AGuildThatApprovesItsMembersKeepsTheApplicationUntilItsMasterTakesHim()
+        {
+            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+            Servers.GameUser user = GameSession.User;
+            try
+            {
+                FoundBy(second, "Ironclads", "IRC");
+                FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+                fbb.Finish(GS_GUILD_IMMEDIATEJOIN_SET_REQ.CreateGS_GUILD_IMMEDIATEJOIN_SET_REQ(fbb, 0).Value);
+                Server.Request(second, ePACKET_ID.GS_GUILD_IMMEDIATEJOIN_SET_REQ, fbb);
+                Servers.GameServer.GameGuild guild = Server.FindGuild(second.GuildID);
+
+                GuildList();
+                Assert.Contains("  Joins by approval\\n\n", Screen("GuildInfoDlg_new", "click GridItem_GuildList_0"));
+                Assert.Contains("You applied to join Ironclads.", Screen("PopUpAlarmDlg", "click GuildInfoDlg_new/Button_GuildMake"));
+                Assert.Equal(new object[] { user, 0L }, new object[] { guild.Applicants.Single(), user.GuildID });
+
+                // The master takes him in: the answer reaches the player.
+                fbb = new FlatBufferBuilder(64);
+                VectorOffset name = GS_GUILD_MEMBER_JOIN_REQ.CreateNameNewMemberVector(fbb, TKString.StringBytes(user.NickName));
+                fbb.Finish(GS_GUILD_MEMBER_JOIN_REQ.CreateGS_GUILD_MEMBER_JOIN_REQ(fbb, user.Uid, name, user.Level, 1).Value);
+                Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_JOIN_REQ, fbb);
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == guild.ID), GameSession.Show());
+                Assert.Contains("You joined Ironclads.", GameSession.Show());
+                Assert.Empty(guild.Applicants);
+            }
+            finally
+            {
+                if (NrTSingleton<User>.Instance.GUILDID != 0)
+                {
+                    // He leaves as the managing screen's withdrawal sends it.
+                    NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_LEAVE_REQ>(ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_ACK,
+                        () => GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, user.Uid));
+                    GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == 0);
+                }
+                DisbandAndSignOut(second);
+                GameSession.Home();
+            }
+        }
+
+        /// <summary>
+        /// Runs the test with the player master of his own guild, founded and disbanded as the
+        /// founding form and the managing screen send it (the founding's own test runs them).
+        /// </summary>
+        static void InHisOwnGuild(Action<Servers.GameServer.GameGuild> test)
+        {
+            GoldForAGuild();
+            NFlatBufferBuilder.SendBytes<GS_GUILD_CREATE_REQ>(ePACKET_ID.GS_GUILD_CREATE_REQ, ePACKET_ID.GS_GUILD_CREATE_ACK, () => GS_GUILD_CREATE_REQ.CreateGS_GUILD_CREATE_REQ(NFlatBufferBuilder.FBB,
+                GS_GUILD_CREATE_REQ.CreateGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("Seawolves")), GS_GUILD_CREATE_REQ.CreateGuildNickNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("SWF"))));
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID != 0));
+            try
+            {
+                test(Server.FindGuild(GameSession.User.GuildID));
+            }
+            finally
+            {
+                NFlatBufferBuilder.SendBytes<GS_GUILD_DELETE_REQ>(ePACKET_ID.GS_GUILD_DELETE_REQ, ePACKET_ID.GS_GUILD_DELETE_ACK, () => GS_GUILD_DELETE_REQ.CreateGS_GUILD_DELETE_REQ(NFlatBufferBuilder.FBB, 0));
+                GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == 0);
+                GameSession.Home();
+            }
+        }
+
+        /// <summary>The notice board's writing form, from the guild's page.</summary>
+        static void NoticeWriter()
+        {
+            GuildPage();
+            Screen("GuildNoticeDlg_new", "click GuildMenuDlg_new/Button_GuildNotice");
+            Screen("GuildNoticeWriteDlg", "click GuildNoticeDlg_new/Button_Write");
+        }
+
+        [Fact]
+        public void ANoticeWrittenOnTheGuildsBoardIsListedAndRead()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser user = GameSession.User;
+                NoticeWriter();
+                GameSession.Run("type GuildNoticeWriteDlg/Input_GuildNoticeTitle Muster", "type GuildNoticeWriteDlg/Input_GuildNoticeContent All ships at dawn", "click GuildNoticeWriteDlg/Button_Regist");
+                Assert.True(GameSession.WaitFor(() => guild.Notices.Count == 1));
+                Assert.Equal(new object[] { "Muster", "All ships at dawn", user.Uid }, new object[] { guild.Notices[0].Title, guild.Notices[0].Contents, guild.Notices[0].WriterUid });
+                Assert.Contains("The notice is on the board.", GameSession.Run("wait 10", "show"));
+
+                // The page names the newest notice; the board, opened again, lists it, and a click reads it.
+                GameSession.Run("click GuildNoticeDlg_new/Button_Return");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GuildNoticeDlg_new") == null));
+                Assert.Contains("  [SWF]Seawolves\n  " + user.NickName + "\n  0\n  1/30\n  Muster\n", GameSession.Show());
+                string row = "/GuildNotice_List\n  Muster\n  a moment\n  [SWF]" + user.NickName + "\n  All ships at dawn\n";
+                Assert.Contains(row, Screen("GuildNoticeDlg_new/ScrollView_GuildNotice/Grid_GuildNoticeDlg/GridItem_NoticeBoard_0", "click GuildMenuDlg_new/Button_GuildNotice"));
+                Assert.Contains("Popup_GuildNotice/Button_x\n  Muster\n  [SWF]" + user.NickName + "\n  All ships at dawn\n", Screen("Popup_GuildNotice", "click GuildNotice_List"));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void ANoticeWithNoTextIsNotWritten()
+        {
+            InHisOwnGuild(guild =>
+            {
+                NoticeWriter();
+                string screen = Screen("MessageBoxDlg", "type GuildNoticeWriteDlg/Input_GuildNoticeTitle Muster", "click GuildNoticeWriteDlg/Button_Regist");
+                Assert.Contains("Enter a message", screen);
+                Assert.Contains("GuildNoticeWriteDlg\n", screen);
+                Assert.Empty(guild.Notices);
+            });
         }
     }
 }
