@@ -15,21 +15,23 @@ namespace Game.Tests
         public BuildingsTests()
         {
             GameSession.Home();
+            // The territory stands its buildings one a frame after its start.
+            GameSession.WaitFor(() => GameSession.User.Buildings.All(b => TerritoryController.Instance.GetBuildingController(b.PosIndex) != null), 30);
             _camera = GameCameraController.Instance.GetTargetPos();
             _zoom = GameCameraController.Instance.TARGET_ZOOM;
         }
 
         // Clicks, then each next name once it shows (a screen opens after the camera's move or the
-        // server's answer) and clicks it but the last; the screen at the end.
+        // server's answer) and, once its opening has settled, clicks it but the last; the screen at the end.
         static string Open(string click, params string[] names)
         {
-            GameSession.Run(click);
+            GameSession.Run(click, "wait 60");
             for (int i = 0; i < names.Length; ++i)
             {
                 string name = names[i];
                 GameSession.WaitFor(() => Player.Commands.Find(name) != null, 20);
                 if (i < names.Length - 1)
-                    GameSession.Run("click " + name);
+                    GameSession.Run("wait 15", "click " + name);
             }
             return GameSession.Run("wait 5", "show");
         }
