@@ -31,7 +31,7 @@ namespace Servers
             return System.Math.Abs(x / FIELD_BLOCK_CELLS - blockX) <= 1 && System.Math.Abs(y / FIELD_BLOCK_CELLS - blockY) <= 1;
         }
 
-        /// <summary>The field around the block the client's camera stands on: the isles of the players of its server there.</summary>
+        /// <summary>The field around the block the client's camera stands on: the isles of the players of its server there, and their monsters' lairs (GameServer.FieldAttacks).</summary>
         void GS_FIELD_WINDOW_INFO_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_FIELD_WINDOW_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_WINDOW_INFO_REQ.GetRootAsGS_FIELD_WINDOW_INFO_REQ(body);
@@ -42,7 +42,10 @@ namespace Servers
             Offset<FIELD_ISLE>[] isles = lords.Select(u => FIELD_ISLE.CreateFIELD_ISLE(fbb, FIELD_ISLE.CreateCharNameVector(fbb, TKString.StringBytes(u.NickName)),
                 u.Uid, PosX: u.CellX, PosY: u.CellY, Level: u.CastleLevel, UserSN: u.Uid, LordLevel: u.Level)).ToArray();
             VectorOffset isleVector = GS_FIELD_WINDOW_INFO_ACK.CreateIsleVector(fbb, isles);
-            fbb.Finish(GS_FIELD_WINDOW_INFO_ACK.CreateGS_FIELD_WINDOW_INFO_ACK(fbb, Isle_Cnt: (short)isles.Length, IsleOffset: isleVector, refresh: (sbyte)(req.Force ? 1 : 0)).Value);
+            short monsterCount;
+            VectorOffset monsterVector = MonsterHouseVector(fbb, user, req.BlockX, req.BlockY, out monsterCount);
+            fbb.Finish(GS_FIELD_WINDOW_INFO_ACK.CreateGS_FIELD_WINDOW_INFO_ACK(fbb, Isle_Cnt: (short)isles.Length, Monster_Cnt: monsterCount, MonsterOffset: monsterVector,
+                IsleOffset: isleVector, refresh: (sbyte)(req.Force ? 1 : 0)).Value);
             Send(user, ePACKET_ID.GS_FIELD_WINDOW_INFO_ACK, fbb);
         }
 

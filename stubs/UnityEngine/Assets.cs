@@ -76,12 +76,14 @@ namespace UnityEngine
                 return AudioClip.Silent(name, WavSeconds(read()));
             }
             if (ext == ".mat") return type == typeof(Object) || type == typeof(Material) ? new Material(Shader.Find("Standard")) { name = name } : null;
-            // Text and data files; also a ScriptableObject kept as JSON of its fields.
+            // Text and data files; also a ScriptableObject kept as JSON of its fields (an object
+            // field names its asset by resource path, as a prefab's does).
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
                 var so = ScriptableObject.CreateInstance(type);
                 so.name = name;
-                JsonUtility.FromJsonOverwrite(Encoding.UTF8.GetString(read()), so);
+                using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(read()))
+                    JsonValues.Fill(so, doc.RootElement, (s, t) => string.IsNullOrEmpty(s) ? null : Resources.Load(s, t));
                 return so;
             }
             if (type == typeof(Object) || type == typeof(TextAsset)) return new TextAsset(read(), name);

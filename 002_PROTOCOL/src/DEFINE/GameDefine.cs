@@ -2232,7 +2232,8 @@ namespace DEFINE
             DEPARTURE = 8,
             DEPARTURE_ENERMY = 9,
             DEPARTURE_HOME = 10,
-            FIELD = 11,
+            /// <summary>A fleet's departure from the home base (the organisation's base side), whose cell Field_Pos_X gives for HOME.</summary>
+            FIELD = HOME,
             FIRST = 12,
             FIWORK_CENTER = 13,
             FORWARD_DEPLOY = 14,
@@ -5209,10 +5210,11 @@ namespace DEFINE
             SECRETARY = 0,
         }
 
+        /// <summary>The field menu's selectors that the field command's answer refreshes, by their place in MainFieldSelectDlg's list.</summary>
         public enum eSELECT_MENU
         {
-            MyCarrier = 0,
-            IsleInfo = 1,
+            MyCarrier = global::MainFieldSelectDlg.Selector.Carrier,
+            IsleInfo = global::MainFieldSelectDlg.Selector.Isle,
         }
 
         public enum eFIELD_MOVE_HOLDING

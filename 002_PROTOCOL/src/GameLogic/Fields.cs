@@ -127,7 +127,7 @@ namespace GameLogic
 				MONSTERHOUSE = 95,
 				MONSTER_FORT_1 = 96,
 				MONSTER_FORT_2 = 97,
-				MONSTER_FORT_3 = 98,
+				MONSTER_FORT_3 = Monster,
 				MY_CARRIER = 99,
 				MY_CASTLE = 100,
 				MY_FORWARD_CASTLE = 101,

@@ -1,0 +1,263 @@
+// Stand-in for the game server's attacks on the sea field (job 09b). The monsters' lairs stand near
+// each player's isle, one of each MonsterHouseInfo row, each holding its row's MonsterCreateCount
+// monsters of the MonsterInfo rows of its levels (where a lair stands is a guess: the real server
+// spawns them). A fleet sent against a monster sails there, fights, and sails home: each way takes
+// the distance in cells over the slowest ship's SpecSpeed (ShipInfo) per minute, at least a second;
+// the report comes as a battle mail, and the ships stand at their docks again.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FlatBuffers;
+using Newtonsoft.Json.Linq;
+using DEFINE;
+using PROTOCOL;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+
+namespace Servers
+{
+    public sealed partial class GameUser
+    {
+        public sealed class MonsterHouse
+        {
+            public short X;
+            public short Y;
+            public short Level;
+            public long WithdrawTime;
+            /// <summary>The monsters in the lair by index: their MonsterInfo kind.</summary>
+            public readonly SortedDictionary<int, int> Monsters = new SortedDictionary<int, int>();
+        }
+
+        /// <summary>The lairs near the player's isle, made when the field first shows them.</summary>
+        public List<MonsterHouse> MonsterHouses;
+
+        /// <summary>A fleet out on the field: its order, its ships, where it sails and when it gets there.</summary>
+        public sealed class Fleet
+        {
+            public long GroupIdx;
+            public long[] ShipIDs;
+            public byte CommandType;
+            public byte MoveType;
+            public short StartX, StartY, EndX, EndY;
+            public long StartTime, ArriveTime;
+            public long Value1;
+            public byte AutoRepair;
+            /// <summary>Sailing home (the order done).</summary>
+            public bool Returning;
+            public System.Threading.Timer Timer;
+        }
+
+        public readonly List<Fleet> Fleets = new List<Fleet>();
+        public long LastFleetIdx;
+    }
+
+    public sealed partial class GameServer
+    {
+        /// <summary>
+        /// The lairs near the player's isle: the MonsterHouseInfo rows in order, each 3 cells further
+        /// right of the isle's cell, 4 cells below it (a guess: the real server spawns them).
+        /// </summary>
+        static List<GameUser.MonsterHouse> MonsterHouses(GameUser user)
+        {
+            lock (user)
+            {
+                if (user.MonsterHouses != null)
+                    return user.MonsterHouses;
+                user.MonsterHouses = new List<GameUser.MonsterHouse>();
+                int index = 0;
+                foreach (JObject row in Tables.Rows("MonsterHouseInfo", "MonsterHouseInfos"))
+                {
+                    GameUser.MonsterHouse house = new GameUser.MonsterHouse
+                    {
+                        X = (short)(user.CellX + 3 * user.MonsterHouses.Count),
+                        Y = (short)(user.CellY + 4),
+                        Level = (short)(int)row["MonsterHouseLevel"],
+                        WithdrawTime = Now() + (long)row["MonsterHouseTime"],
+                    };
+                    JObject[] kinds = Tables.Rows("MonsterInfo", "MonsterInfos").Cast<JObject>()
+                        .Where(m => (int)m["Level"] >= (int)row["MonsterLevelMin"] && (int)m["Level"] <= (int)row["MonsterLevelMax"]).ToArray();
+                    for (int i = 0; i < (int)row["MonsterCreateCount"] && kinds.Length > 0; ++i)
+                        house.Monsters.Add(++index, (int)kinds[i % kinds.Length]["Kind"]);
+                    user.MonsterHouses.Add(house);
+                }
+                return user.MonsterHouses;
+            }
+        }
+
+        /// <summary>The lairs of the players on the window's blocks, as the field window lists them.</summary>
+        VectorOffset MonsterHouseVector(FlatBufferBuilder fbb, GameUser user, int blockX, int blockY, out short count)
+        {
+            Offset<FIELD_MONSTER_HOUSE>[] houses = Users.Where(u => u.ServerID == user.ServerID).SelectMany(MonsterHouses)
+                .Where(h => InWindow(h.X, h.Y, blockX, blockY))
+                .Select(h => FIELD_MONSTER_HOUSE.CreateFIELD_MONSTER_HOUSE(fbb, 0, h.Level, h.X, h.Y, h.WithdrawTime)).ToArray();
+            count = (short)houses.Length;
+            return GS_FIELD_WINDOW_INFO_ACK.CreateMonsterVector(fbb, houses);
+        }
+
+        static GameUser.MonsterHouse FindMonsterHouse(IEnumerable<GameUser> users, short x, short y)
+        {
+            return users.SelectMany(MonsterHouses).FirstOrDefault(h => h.X == x && h.Y == y);
+        }
+
+        /// <summary>The lair at the cell: its level, time left and monsters (MonsterInfo_Dlg lists them).</summary>
+        void GS_MONSTER_HOUSE_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_MONSTER_HOUSE_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_MONSTER_HOUSE_INFO_REQ.GetRootAsGS_MONSTER_HOUSE_INFO_REQ(body);
+            GameUser.MonsterHouse house = FindMonsterHouse(Users, req.PosX, req.PosY);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            if (house == null)
+            {
+                fbb.Finish(GS_MONSTER_HOUSE_INFO_ACK.CreateGS_MONSTER_HOUSE_INFO_ACK(fbb, default(VectorOffset), 0, req.PosX, req.PosY, (int)eRESULT.SAILING_CANNOT_SELECT_MONSTER).Value);
+            }
+            else
+            {
+                Offset<FIELD_MONSTER>[] monsters;
+                lock (house)
+                    monsters = house.Monsters.Select(m => FIELD_MONSTER.CreateFIELD_MONSTER(fbb, 0, house.X, house.Y, m.Value, Index: m.Key)).ToArray();
+                VectorOffset vector = GS_MONSTER_HOUSE_INFO_ACK.CreateMonsterVector(fbb, monsters);
+                fbb.Finish(GS_MONSTER_HOUSE_INFO_ACK.CreateGS_MONSTER_HOUSE_INFO_ACK(fbb, vector, house.Level, house.X, house.Y, 0, house.WithdrawTime).Value);
+            }
+            Send(user, ePACKET_ID.GS_MONSTER_HOUSE_INFO_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The seconds a fleet of those ships sails from one cell to another: the distance in cells
+        /// over the slowest ship's SpecSpeed (ShipInfo, cells a minute), at least a second.
+        /// </summary>
+        static long SailSeconds(GameUser user, IEnumerable<long> shipIDs, int fromX, int fromY, int toX, int toY)
+        {
+            int speed = shipIDs.Select(id => user.Ships.Find(s => s.ShipID == id)).Where(s => s != null)
+                .Select(s => (int?)Tables.Find("ShipInfo", "ShipInfos", "Kind", s.Kind)?["SpecSpeed"] ?? 0).DefaultIfEmpty(0).Min();
+            double distance = Math.Sqrt((toX - fromX) * (toX - fromX) + (toY - fromY) * (toY - fromY));
+            return Math.Max(1, (long)Math.Ceiling(distance * 60 / Math.Max(1, speed)));
+        }
+
+        /// <summary>The sailing time the organisation screen shows for the ships chosen.</summary>
+        void GS_GET_ORGANIZATION_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GET_ORGANIZATION_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GET_ORGANIZATION_INFO_REQ.GetRootAsGS_GET_ORGANIZATION_INFO_REQ(body);
+            long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).ToArray();
+            long seconds;
+            lock (user)
+                seconds = ships.Length == 0 ? 0 : SailSeconds(user, ships, req.StartX, req.StartY, req.TargetX, req.TargetY);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_GET_ORGANIZATION_INFO_ACK.CreateGS_GET_ORGANIZATION_INFO_ACK(fbb, 0, seconds, req.AttackMode).Value);
+            Send(user, ePACKET_ID.GS_GET_ORGANIZATION_INFO_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A fleet sails against a monster of a lair: the ships must be the player's and at their
+        /// docks, the monster in the lair. It arrives, fights, and sails home.
+        /// </summary>
+        void GS_FIELD_COMMAND_BATTLEMONSTER_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_BATTLEMONSTER_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_BATTLEMONSTER_REQ.GetRootAsGS_FIELD_COMMAND_BATTLEMONSTER_REQ(body);
+            long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).ToArray();
+            GameUser.MonsterHouse house = FindMonsterHouse(Users, req.EndX, req.EndY);
+            GameUser.Fleet fleet = null;
+            int result;
+            lock (user)
+            {
+                result = house == null || !house.Monsters.ContainsKey((int)req.Value1) ? (int)eRESULT.SAILING_CANNOT_SELECT_MONSTER
+                    : ships.Length == 0 || ships.Any(id => !user.Ships.Exists(s => s.ShipID == id) || user.Fleets.Exists(f => f.ShipIDs.Contains(id))) ? (int)eRESULT.SAILING_ALREADY_MONSTER
+                    : 0;
+                if (result == 0)
+                {
+                    long now = Now();
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx,
+                        ShipIDs = ships,
+                        CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.BATTLE_MONSTER,
+                        MoveType = req.MoveType,
+                        StartX = req.StartX, StartY = req.StartY, EndX = req.EndX, EndY = req.EndY,
+                        StartTime = now,
+                        ArriveTime = now + SailSeconds(user, ships, req.StartX, req.StartY, req.EndX, req.EndY),
+                        Value1 = req.Value1,
+                        AutoRepair = req.AutoRepair,
+                    };
+                    user.Fleets.Add(fleet);
+                }
+            }
+
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = default(Offset<GS_FIELD_COMMAND_ACK>);
+            if (fleet != null)
+            {
+                Offset<VECTOR2>[] paths = Enumerable.Range(0, req.PathsLength).Select(i => VECTOR2.CreateVECTOR2(fbb, req.GetPaths(i).XPos, req.GetPaths(i).YPos)).ToArray();
+                data = FieldCommandAck(fbb, user, fleet, paths);
+            }
+            fbb.Finish(GS_FIELD_COMMAND_BATTLEMONSTER_ACK.CreateGS_FIELD_COMMAND_BATTLEMONSTER_ACK(fbb, result, req.MoveType, data).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_BATTLEMONSTER_ACK, fbb);
+            if (fleet != null)
+                fleet.Timer = new System.Threading.Timer(_ => FleetArrives(user, fleet, house), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>The fleet's order as the field command's answer gives it.</summary>
+        static Offset<GS_FIELD_COMMAND_ACK> FieldCommandAck(FlatBufferBuilder fbb, GameUser user, GameUser.Fleet fleet, Offset<VECTOR2>[] paths)
+        {
+            VectorOffset pathVector = GS_FIELD_COMMAND_ACK.CreatePathsVector(fbb, paths);
+            VectorOffset shipVector = GS_FIELD_COMMAND_ACK.CreateShipIDXVector(fbb, fleet.ShipIDs);
+            return GS_FIELD_COMMAND_ACK.CreateGS_FIELD_COMMAND_ACK(fbb, 0, fleet.CommandType, fleet.MoveType, shipVector, fleet.GroupIdx,
+                Start_X: fleet.StartX, Start_Y: fleet.StartY, End_X: fleet.EndX, End_Y: fleet.EndY, StartTime: fleet.StartTime, Arrive_Time: fleet.ArriveTime,
+                Value1: fleet.Value1, UserID: user.Uid, PathsOffset: pathVector, AutoRepair: fleet.AutoRepair);
+        }
+
+        /// <summary>The player's fleets out on the field, as the client keeps them (the whole list; each with its 5 ship and 7 squadron slots, as the client reads them).</summary>
+        static void SendFleets(GameUser user)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<FIELD_WORK>[] works;
+            lock (user)
+                works = user.Fleets.Select(f => FIELD_WORK.CreateFIELD_WORK(fbb, user.Uid, default(VectorOffset), f.GroupIdx, f.CommandType, f.MoveType,
+                    FIELD_WORK.CreateShipIDXVector(fbb, f.ShipIDs.Concat(new long[5]).Take(Math.Max(5, f.ShipIDs.Length)).ToArray()), FIELD_WORK.CreateSquadronIDVector(fbb, new long[7]),
+                    default(VectorOffset), f.StartX, f.StartY, f.EndX, f.EndY,
+                    f.StartTime, f.ArriveTime, f.Value1, AutoRepair: f.AutoRepair)).ToArray();
+            VectorOffset vector = GS_WORK_FIELD_USER_GET_NFY.CreateFieldWorkInfoVector(fbb, works);
+            fbb.Finish(GS_WORK_FIELD_USER_GET_NFY.CreateGS_WORK_FIELD_USER_GET_NFY(fbb, vector, works.Length).Value);
+            Send(user, ePACKET_ID.GS_WORK_FIELD_USER_GET_NFY, fbb);
+        }
+
+        /// <summary>
+        /// The fleet reaches the lair and fights its monster (the fight is the battle job's): the
+        /// report comes as a battle mail, and the fleet sails home as long as it came.
+        /// </summary>
+        void FleetArrives(GameUser user, GameUser.Fleet fleet, GameUser.MonsterHouse house)
+        {
+            int kind;
+            lock (house)
+                house.Monsters.TryGetValue((int)fleet.Value1, out kind);
+            JObject monster = Tables.Find("MonsterInfo", "MonsterInfos", "Kind", kind);
+            DeliverMail(user, new GameUser.Mail
+            {
+                MailType = (short)GameDefine.eMAIL_TYPE.EMT_BATTLE_REPORT,
+                Category = (byte)GameDefine.eMAIL_CATEGORY.BATTLE,
+                Title = Newtonsoft.Json.JsonConvert.SerializeObject(new { TitleKey = "UI_MAIL_MONSTER_BATTLE_TITLE", LordNameKey = (string)monster?["Name"] ?? string.Empty }),
+            });
+            lock (user)
+            {
+                long now = Now();
+                fleet.Returning = true;
+                fleet.CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RETURN_TO_BASE;
+                fleet.StartX = fleet.EndX; fleet.StartY = fleet.EndY;
+                fleet.EndX = user.CellX; fleet.EndY = user.CellY;
+                fleet.ArriveTime = now + (fleet.ArriveTime - fleet.StartTime);
+                fleet.StartTime = now;
+            }
+            SendFleets(user);
+            fleet.Timer = new System.Threading.Timer(_ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>The fleet is home: its ships stand at their docks again, free for the next order.</summary>
+        static void FleetHome(GameUser user, GameUser.Fleet fleet)
+        {
+            lock (user)
+                user.Fleets.Remove(fleet);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_WORK_FIELD_COMPLETE_NFY.CreateGS_WORK_FIELD_COMPLETE_NFY(fbb, (byte)GameDefine.eCOMMAND_TYPE.COMMAND_WAR, (byte)MoveCommand.eMOVE.STRUCT,
+                0, fleet.GroupIdx, AutoRepair: fleet.AutoRepair).Value);
+            Send(user, ePACKET_ID.GS_WORK_FIELD_COMPLETE_NFY, fbb);
+            SendFleets(user);
+        }
+    }
+}

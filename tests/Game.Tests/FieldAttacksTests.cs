@@ -1,0 +1,136 @@
+using System;
+using System.Linq;
+using FlatBuffers;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Job 09b: from the sea field, a fleet organised against a monster's lair, sent, back home
+    /// with the battle report as mail; and the organisation refused with no ship in it.
+    /// </summary>
+    public class FieldAttacksTests
+    {
+        static void Click(params string[] names)
+        {
+            foreach (string name in names)
+            {
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(name) != null), name + " never showed");
+                GameSession.Run("click " + name, "wait 5");
+            }
+        }
+
+        /// <summary>The player holds at least that many ships at their docks (the stand-in's launch notice, as a build's end sends it).</summary>
+        static void Ships(Servers.GameUser user, int count)
+        {
+            while (user.Ships.Count < count)
+            {
+                int dock = 0;
+                while (user.Ships.Exists(s => s.PositionIndex == dock))
+                    ++dock;
+                Servers.GameUser.Ship ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 1, Durability = 100, PositionIndex = dock };
+                user.Ships.Add(ship);
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                Offset<GS_SHIP_SET_ACK> data = GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, ship.Kind, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
+                fbb.Finish(GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
+                Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_SET_NFY, fbb);
+                Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID) != null));
+            }
+        }
+
+        /// <summary>From the home port to the field, then the first lair's menu and its monsters.</summary>
+        static string ToTheLair()
+        {
+            Click("MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
+            GameSession.Frames(30);
+            Click("MonsterHouse", "MainFieldSelectDlg/Button_Menu2");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_AttackList_0/BTN") != null));
+            return GameSession.Run("wait 5", "show");
+        }
+
+        static void BackHome()
+        {
+            try
+            {
+                UIFormManager.Instance.CloseAllForms();
+                Click("MainBottomDlg/Button_Convert");
+                Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage));
+            }
+            finally
+            {
+                if (!GameMain.IsTerritoryStage)
+                    GameMain.Instance.ChangeStage(typeof(TerritoryStage));
+                GameSession.WaitFor(() => GameMain.IsTerritoryStage);
+            }
+        }
+
+        [Fact]
+        public void AFleetSailsAgainstAMonsterAndItsReportComesAsMail()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Ships(user, 2);
+            int mails = user.Mails.Count;
+            try
+            {
+                string screen = ToTheLair();
+                Servers.GameUser.MonsterHouse lair = user.MonsterHouses[0];
+                Assert.Contains("MonsterInfo_Dlg\n", screen);
+                Assert.Contains("  Lv.1 Pirate Sloop\n  Warships : 2\n  Attack\n", screen);
+                Assert.Contains("  Pirate Lair\n  Lv.1-1\n", screen);
+
+                Click("GridItem_AttackList_0/BTN", "AttackOrganizationDlg_Monster/Btn_QuickChoice");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Sailing time: 00:00:0")));
+                screen = GameSession.Run("show");
+                Assert.Contains("AttackOrganizationDlg_Monster\n", screen);
+                Assert.Contains("  Attack Fleet\n", screen);
+                Click("AttackOrganizationDlg_Monster/Btn_Attack");
+
+                // The fleet sails: the stand-in keeps it, the game shows it out on the field.
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && Territory.Instance.GetFieldWorkUICount() == 1));
+                Servers.GameUser.Fleet fleet = user.Fleets[0];
+                Assert.Equal(new[] { lair.X, lair.Y }, new[] { fleet.EndX, fleet.EndY });
+                Assert.True(fleet.ShipIDs.Length >= 2);
+
+                // It fights, sails home, and its ships stand free at their docks again.
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 20));
+                Assert.Equal(mails + 1, user.Mails.Count);
+                Assert.All(fleet.ShipIDs, id => Assert.Equal(0, User.Instance.GetShipInfo(id).ShipGroupID));
+
+                Click("MainBottomDlg/Button_Mail", "MailListDlg/Battle");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Battle report: pirates\n  Pirate Sloop\n")));
+            }
+            finally
+            {
+                BackHome();
+            }
+        }
+
+        [Fact]
+        public void AFleetWithNoShipIsRefused()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Ships(user, 1);
+            try
+            {
+                ToTheLair();
+                Click("GridItem_AttackList_0/BTN");
+                // A line-up kept from an earlier order is taken apart slot by slot.
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Slot(Clone)/Slots/Slot1") != null));
+                while (Player.Commands.Find("Slots/Slot1/Slot1_Ship") != null)
+                    Click("GridItem_Slot(Clone)/Slots/Slot1");
+                Click("AttackOrganizationDlg_Monster/Btn_Attack");
+                Assert.Contains("PopUpAlarmDlg\n  Choose a ship for the fleet first.\n", GameSession.Run("wait 5", "show"));
+                Assert.Empty(user.Fleets);
+            }
+            finally
+            {
+                BackHome();
+            }
+        }
+    }
+}
