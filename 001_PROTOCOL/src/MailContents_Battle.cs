@@ -18,6 +18,14 @@ public class MailContents_Battle : IMailContents
 	public EQUIPMENT_INFO plunderEquip = new EQUIPMENT_INFO();
 	public MailContents_Battle(MAILCONTENTS contentsBuffer) : base(contentsBuffer)
 	{
+		// The param holds the battle's report, a GS_MAIL_BATTLE_REPORT table of its own.
+		if (contentsBuffer.ParamLength > 0)
+		{
+			ArraySegment<byte> param = contentsBuffer.GetParamBytes().Value;
+			byte[] report = new byte[param.Count];
+			Buffer.BlockCopy(param.Array, param.Offset, report, 0, param.Count);
+			SetBattleContents(GS_MAIL_BATTLE_REPORT.GetRootAsGS_MAIL_BATTLE_REPORT(new FlatBuffers.ByteBuffer(report)));
+		}
 	}
 
 	/// <summary>

@@ -35,6 +35,8 @@ namespace Servers
             /// <summary>The contents as the client's contents class of the type reads it.</summary>
             public string Contents = string.Empty;
             public string Param = string.Empty;
+            /// <summary>A param that isn't text (a battle report's table); it goes instead of Param.</summary>
+            public byte[] ParamBytes;
             public string LordName = string.Empty;
             public string GuildName = string.Empty;
             public int LordImageID;
@@ -353,7 +355,7 @@ namespace Servers
         static Offset<MAILCONTENTS> MailContents(FlatBufferBuilder fbb, GameUser.Mail mail)
         {
             VectorOffset contents = Bytes(fbb, mail.Contents);
-            VectorOffset param = Bytes(fbb, mail.Param);
+            VectorOffset param = Bytes(fbb, mail.ParamBytes ?? TKString.StringBytes(mail.Param ?? string.Empty));
             VectorOffset items = Bytes(fbb, string.Join(",", mail.Items.Select(i => string.Join(",", i))));
             VectorOffset lordName = Bytes(fbb, mail.LordName);
             VectorOffset guildName = Bytes(fbb, mail.GuildName);
@@ -370,7 +372,11 @@ namespace Servers
 
         static VectorOffset Bytes(FlatBufferBuilder fbb, string text)
         {
-            byte[] data = TKString.StringBytes(text ?? string.Empty);
+            return Bytes(fbb, TKString.StringBytes(text ?? string.Empty));
+        }
+
+        static VectorOffset Bytes(FlatBufferBuilder fbb, byte[] data)
+        {
             fbb.StartVector(1, data.Length, 1);
             for (int i = data.Length - 1; i >= 0; i--)
                 fbb.AddByte(data[i]);

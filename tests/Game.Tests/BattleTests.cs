@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class BattleTests : IDisposable
+    {
+        /// <summary>A won battle for a level 3 farm isle: the player's two ships (one sunk) against the empire's guard.</summary>
+        static Servers.GameUser.Mail Report(short version = Servers.GameServer.BATTLE_REPORT_VERSION)
+        {
+            GameSession.Start();
+            Servers.GameUser me = GameSession.User;
+            Servers.GameServer.BattleSide att = new Servers.GameServer.BattleSide { Uid = me.Uid, LordName = me.NickName, LordLevel = me.Level, CellX = 64, CellY = 56,
+                PowerBefore = 1200, PowerAfter = 700, SurvivedSoldiers = 40, Food = 800, Iron = 300 };
+            att.Ships.Add(new[] { 1, 500, 0, 500 });
+            att.Ships.Add(new[] { 1, 500, 320, 500 });
+            Servers.GameServer.BattleSide def = new Servers.GameServer.BattleSide { LordLevel = 3, CellX = 70, CellY = 58, PowerBefore = 900, PowerAfter = 0, DeadSoldiers = 25, InjuredSoldiers = 5 };
+            def.Ships.Add(new[] { 1, 400, 0, 400 });
+            return GameSession.Servers.Game.DeliverBattleReport(me, att, def, true, (int)DEFINE.GameDefine.eRESOURCE_TYPE.FOOD, 3, new sbyte[] { 0, 1, 1 }, version);
+        }
+
+        static string OpenReport()
+        {
+            GameSession.Home();
+            return GameSession.Run("click Button_Mail", "wait 30", "click MailListDlg/Battle", "wait 30", "click GridItem_Mail_New_0/Mail_List_01", "wait 30", "show");
+        }
+
+        public void Dispose()
+        {
+            GameSession.Run("click Mail_BattleReportDlg/Button_x", "click MailListDlg/Button_Return", "wait 30");
+        }
+
+        [Fact]
+        public void ABattleReportMailShowsBothSidesShipsLossesAndSpoils()
+        {
+            Report();
+            string screen = OpenReport();
+            Assert.Contains("Mail_BattleReportDlg\n", screen);
+            Assert.Contains("  Lv.3 Farm isle taken\n", screen);
+            Assert.Contains("  " + GameSession.User.NickName + "\n", screen);
+            Assert.Contains("  Imperial guard\n", screen);
+            // Sunk / afloat of each side, the dead, injured and survived of each side's army, the food and iron taken.
+            Assert.Contains("  Warships\n  Sunk / afloat\n  1 / 1\n  1 / 0\n", screen);
+            Assert.Contains("  Dead / injured / survived\n  0 / 0 / 40\n  25 / 5 / 0\n", screen);
+            Assert.Contains("  Resources taken\n  [FFD116]800[-]\n  [FFD116]300[-]\n", screen);
+        }
+
+        [Fact]
+        public void TheReplayOfAReportTheReplayCannotReadShowsTheGamesMessage()
+        {
+            Report(1);
+            OpenReport();
+            int watched = GameSession.User.ReplaysWatched;
+            string screen = GameSession.Run("click Mail_BattleReportDlg/Buttons/Button_Replay", "wait 5", "show");
+            Assert.Contains("This battle's replay can't be watched.", screen);
+            Assert.True(GameSession.WaitFor(() => GameSession.User.ReplaysWatched == watched + 1));
+        }
+    }
+}
