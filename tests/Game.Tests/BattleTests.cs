@@ -56,5 +56,31 @@ namespace Game.Tests
             Assert.Contains("This battle's replay can't be watched.", screen);
             Assert.True(GameSession.WaitFor(() => GameSession.User.ReplaysWatched == watched + 1));
         }
+
+        /// <summary>The battle test writes the results it is given: a row for each attacker, its wins and both sides' survival against each defender.</summary>
+        [Fact]
+        public void TheBattleTestWritesItsResultsToAFile()
+        {
+            GameSession.Start();
+            BattleTestToFile writer = new UnityEngine.GameObject("BattleTest").AddComponent<BattleTestToFile>();
+            Func<string, int, int, int, BattleTestToFile.Result.Sub> sub = (name, wins, left, enemyLeft) => new BattleTestToFile.Result.Sub
+            {
+                defenderName = name, attackerWinCount = wins,
+                attackerShipCount = new BattleTestToFile.Result.Sub.Counter { before = 20, after = left },
+                defenderShipCount = new BattleTestToFile.Result.Sub.Counter { before = 20, after = enemyLeft },
+            };
+            BattleTestToFile.Result first = new BattleTestToFile.Result { attackerName = "S01", type = BattleTestToFile.Result.Type.Ship };
+            first.subResults.Add(sub("S01", 5, 7, 10));
+            BattleTestToFile.Result second = new BattleTestToFile.Result { attackerName = "S02", type = BattleTestToFile.Result.Type.Ship };
+            second.subResults.Add(sub("S01", 9, 16, 0));
+            second.subResults.Add(sub("S02", 4, 8, 9));
+            writer.WriteShipResults(new System.Collections.Generic.List<BattleTestToFile.Result> { first, second }, true);
+            UnityEngine.Object.Destroy(writer.gameObject);
+
+            string file = System.IO.Directory.GetFiles("BattleTestResult", "*Ship_Rate.csv").Single();
+            string csv = System.IO.File.ReadAllText(file);
+            System.IO.Directory.Delete("BattleTestResult", true);
+            Assert.Equal("users,S01,S02\nS01,\"5\n35%:50%\"\nS02,\"9\n80%:0%\",\"4\n40%:45%\"\n", csv.Replace("\r\n", "\n"));
+        }
     }
 }
