@@ -28,7 +28,7 @@ namespace Servers
         /// <summary>One side of a fought battle as its report tells it.</summary>
         public sealed class BattleSide
         {
-            /// <summary>0 with no name: the empire's guard.</summary>
+            /// <summary>0 with no name: the empire's guard; a name that starts with '@' is the empire's lord (AiNameInfo).</summary>
             public long Uid;
             public string LordName = string.Empty;
             public short LordLevel;
@@ -50,10 +50,11 @@ namespace Servers
         /// <summary>
         /// The report of a battle over a resource island (the attacker's BATTLE_RESOURCE mail, its
         /// battle RESOURCE_ATTACK), put in the attacker's mail box: the title with the result of each
-        /// phase (1 won, 2 lost, 0 not fought, from the attacker's side), the report with both sides.
+        /// phase (1 won, 2 lost, 0 not fought, from the attacker's side) and the items won from the
+        /// empire's lord, the report with both sides.
         /// </summary>
         public GameUser.Mail DeliverBattleReport(GameUser to, BattleSide attacker, BattleSide defender, bool attackerWon,
-            int resourceType, int resourceLevel, sbyte[] phases, short version = BATTLE_REPORT_VERSION)
+            int resourceType, int resourceLevel, sbyte[] phases, int[] rewards = null, short version = BATTLE_REPORT_VERSION)
         {
             long battleID = System.Threading.Interlocked.Increment(ref s_lastBattleID);
             FlatBufferBuilder fbb = new FlatBufferBuilder(1024);
@@ -78,7 +79,7 @@ namespace Servers
                     BattleID = battleID, BattleType = (int)GameDefine.eBATTLE_TYPE.RESOURCE_ATTACK, IsWin = attackerWon,
                     Phase1Win = (int)phases[0], Phase2Win = (int)phases[1], Phase3Win = (int)phases[2],
                     GuildName = string.Empty, LordName = defender.LordName, LordLevel = (int)defender.LordLevel, CastleLevel = (int)defender.LordLevel,
-                    ResourceType = resourceType, ResourceLevel = resourceLevel,
+                    ResourceType = resourceType, ResourceLevel = resourceLevel, BattleReward = rewards,
                 }),
                 ParamBytes = fbb.SizedByteArray(),
                 LordName = attacker.LordName,

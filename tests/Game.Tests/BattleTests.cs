@@ -6,7 +6,7 @@ namespace Game.Tests
 {
     public class BattleTests : IDisposable
     {
-        /// <summary>A won battle for a level 3 farm isle: the player's two ships (one sunk) against the empire's guard.</summary>
+        /// <summary>A won battle for a level 3 farm isle: the player's two ships (one sunk) against the empire's admiral, who leaves a food crate.</summary>
         static Servers.GameUser.Mail Report(short version = Servers.GameServer.BATTLE_REPORT_VERSION)
         {
             GameSession.Start();
@@ -15,9 +15,9 @@ namespace Game.Tests
                 PowerBefore = 1200, PowerAfter = 700, SurvivedSoldiers = 40, Food = 800, Iron = 300 };
             att.Ships.Add(new[] { 1, 500, 0, 500 });
             att.Ships.Add(new[] { 1, 500, 320, 500 });
-            Servers.GameServer.BattleSide def = new Servers.GameServer.BattleSide { LordLevel = 3, CellX = 70, CellY = 58, PowerBefore = 900, PowerAfter = 0, DeadSoldiers = 25, InjuredSoldiers = 5 };
+            Servers.GameServer.BattleSide def = new Servers.GameServer.BattleSide { LordName = "@ADMIRAL_7", LordLevel = 3, CellX = 70, CellY = 58, PowerBefore = 900, PowerAfter = 0, DeadSoldiers = 25, InjuredSoldiers = 5 };
             def.Ships.Add(new[] { 1, 400, 0, 400 });
-            return GameSession.Servers.Game.DeliverBattleReport(me, att, def, true, (int)DEFINE.GameDefine.eRESOURCE_TYPE.FOOD, 3, new sbyte[] { 0, 1, 1 }, version);
+            return GameSession.Servers.Game.DeliverBattleReport(me, att, def, true, (int)DEFINE.GameDefine.eRESOURCE_TYPE.FOOD, 3, new sbyte[] { 0, 1, 1 }, new[] { 1011 }, version);
         }
 
         static string OpenReport()
@@ -39,11 +39,12 @@ namespace Game.Tests
             Assert.Contains("Mail_BattleReportDlg\n", screen);
             Assert.Contains("  Lv.3 Farm isle taken\n", screen);
             Assert.Contains("  " + GameSession.User.NickName + "\n", screen);
-            Assert.Contains("  Imperial guard\n", screen);
+            Assert.Contains("  Imperial admiral\n", screen);
             // Sunk / afloat of each side, the dead, injured and survived of each side's army, the food and iron taken.
             Assert.Contains("  Warships\n  Sunk / afloat\n  1 / 1\n  1 / 0\n", screen);
             Assert.Contains("  Dead / injured / survived\n  0 / 0 / 40\n  25 / 5 / 0\n", screen);
             Assert.Contains("  Resources taken\n  [FFD116]800[-]\n  [FFD116]300[-]\n", screen);
+            Assert.Contains("  Spoils: Food crate\n", screen);
         }
 
         [Fact]
