@@ -1,7 +1,9 @@
 // Stand-in for the game server's battles (job 11): the battle report mail that a fought battle
 // leaves, as the client's battle mail reads it (the title as JsonBattleTitle, the report as a
-// GS_MAIL_BATTLE_REPORT table in the mail's param), and the replay watch that the report's replay
-// button tells (the watch counts for the replay quest).
+// GS_MAIL_BATTLE_REPORT table in the mail's param), the replay watch that the report's replay
+// button tells (the watch counts for the replay quest), and the manual battle's choice: a fleet
+// that meets its battle with manual battle set waits for the player's choice, and giving it up
+// leaves the battle to the fleet.
 using System.Collections.Generic;
 using System.Linq;
 using DEFINE;
@@ -16,6 +18,11 @@ namespace Servers
     {
         /// <summary>The replays the player watched (GS_BATTLE_REPLAY_WATCH_REQ).</summary>
         public int ReplaysWatched;
+
+        public enum ManualBattle { Waiting, Cancelled }
+
+        /// <summary>The manual battles of the player's fleets, by ship group.</summary>
+        public readonly Dictionary<long, ManualBattle> ManualBattles = new Dictionary<long, ManualBattle>();
     }
 
     public sealed partial class GameServer
@@ -95,6 +102,38 @@ namespace Servers
             Offset<MAIL_ASSET> asset = MAIL_ASSET.CreateMAIL_ASSET(fbb, side.Food, side.Iron, side.Oil, side.Silver);
             return MAIL_USER.CreateMAIL_USER(fbb, side.Uid, LordNameOffset: name, LordLevel: side.LordLevel, CellX: side.CellX, CellY: side.CellY,
                 BeforeBattlePower: side.PowerBefore, AfterBattlePower: side.PowerAfter, AssetOffset: asset, ShipOffset: shipVector);
+        }
+
+        /// <summary>
+        /// The fleet (ship group) met its battle with manual battle set (the sea field's arrival
+        /// calls this): the player has ConstInfo's ManualBattleWaitTime seconds to choose.
+        /// </summary>
+        public void WaitManualBattle(GameUser user, long shipGroupID)
+        {
+            lock (user.ManualBattles)
+                user.ManualBattles[shipGroupID] = GameUser.ManualBattle.Waiting;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_MANUAL_BATTLE_WAIT_NFY.CreateGS_MANUAL_BATTLE_WAIT_NFY(fbb, shipGroupID, Now(), Now() + ConstValue("ManualBattleWaitTime")).Value);
+            Send(user, ePACKET_ID.GS_MANUAL_BATTLE_WAIT_NFY, fbb);
+        }
+
+        /// <summary>The player gave up commanding the battle: the fleet fights it on its own (1: no battle waits).</summary>
+        void GS_MANUAL_BATTLE_CANCEL_REQ(GameUser user, ByteBuffer body)
+        {
+            long group = PROTOCOL.FLATBUFFERS.GS_MANUAL_BATTLE_CANCEL_REQ.GetRootAsGS_MANUAL_BATTLE_CANCEL_REQ(body).ShipGroupID;
+            int result = 1;
+            lock (user.ManualBattles)
+            {
+                GameUser.ManualBattle state;
+                if (user.ManualBattles.TryGetValue(group, out state) && state == GameUser.ManualBattle.Waiting)
+                {
+                    user.ManualBattles[group] = GameUser.ManualBattle.Cancelled;
+                    result = 0;
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_MANUAL_BATTLE_CANCEL_ACK.CreateGS_MANUAL_BATTLE_CANCEL_ACK(fbb, result).Value);
+            Send(user, ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_ACK, fbb);
         }
 
         /// <summary>The report's replay button was pressed: a watch counted (the replay quest's).</summary>

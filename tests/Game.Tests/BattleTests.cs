@@ -83,5 +83,21 @@ namespace Game.Tests
             System.IO.Directory.Delete("BattleTestResult", true);
             Assert.Equal("users,S01,S02\nS01,\"5\n35%:50%\"\nS02,\"9\n80%:0%\",\"4\n40%:45%\"\n", csv.Replace("\r\n", "\n"));
         }
+
+        [Fact]
+        public void AManualBattleGivenUpIsLeftToTheFleet()
+        {
+            GameSession.Home();
+            Servers.GameUser me = GameSession.User;
+            GameSession.Servers.Game.WaitManualBattle(me, 77);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ManualBattleDecisionDlg/Ani_MessageBox/Button_No") != null));
+            Assert.Contains("  Manual battle\n  Your fleet meets the enemy. Command the battle yourself?\n", GameSession.Run("show"));
+
+            string screen = GameSession.Run("click ManualBattleDecisionDlg/Ani_MessageBox/Button_No", "wait 5", "show");
+            Assert.Contains("The fleet will fight on its own. Give up the command?", screen);
+            GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes", "wait 5");
+            Assert.True(GameSession.WaitFor(() => me.ManualBattles[77] == Servers.GameUser.ManualBattle.Cancelled));
+            Assert.DoesNotContain("ManualBattleDecisionDlg\n", GameSession.Run("show"));
+        }
     }
 }
