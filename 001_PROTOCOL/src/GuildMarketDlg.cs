@@ -413,6 +413,8 @@ public class GuildMarketDlg : UIForm {
         mGuildShop = NrTSingleton<User>.Instance.GuildShop;
         
         Refresh();
+        // The goods come with the list's answer, which refreshes this screen.
+        mGuildShop.SendGetList();
     }
 
     public override void Close() {
