@@ -690,6 +690,7 @@ public partial class Territory : NrTSingleton<Territory>
     /// </summary>
     public void AllClear()
     {
+        ClearTerritoryObjects();
         BuildingDic.Clear();
         WorkDic.Clear();
         WorkRewardStandbyDic.Clear();
@@ -709,6 +710,7 @@ public partial class Territory : NrTSingleton<Territory>
     public void ReloginDataAllClear()
     {
         _reloginState = true;
+        ClearTerritoryObjects();
         BuildingDic.Clear();
         WorkDic.Clear();
         WorkRewardStandbyDic.Clear();
@@ -719,5 +721,17 @@ public partial class Territory : NrTSingleton<Territory>
         _missileDic.Clear();
         _workInstants.Clear();
         ClearParts();
+    }
+
+    /// <summary>
+    /// The territory's placed objects go with its data, and the ships and squadrons are asked for
+    /// again, so the next territory load places what the server sends anew.
+    /// </summary>
+    void ClearTerritoryObjects()
+    {
+        if (TerritoryController.Instance != null)
+            TerritoryController.Instance.Clear();
+        NrTSingleton<User>.Instance.bSetShipData = false;
+        NrTSingleton<User>.Instance.bSetSquadronData = false;
     }
 }

@@ -68,6 +68,30 @@ namespace Game.Tests
             Assert.Contains("MainWorkerDlg\n  [button] MainWorkerDlg/Button_Worker1\n  [button] MainWorkerDlg/Button_Worker2\n  00:00:00\n", done);
         }
 
+        // The barracks' menu (its touch) offers the upgrade; the upgrade screen shows level 2's row
+        // of BuildingInfo, and its 15 seconds count down in the worker bar until it stands at level 2.
+        [Fact]
+        public void TheBarracksUpgradeCountsDownInTheWorkerBarAndStandsAtLevel2()
+        {
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Building barracks = user.Buildings.Single(b => b.PosIndex == 6);
+            long food = user.Food, iron = user.Iron;
+            string upgrade = Open("click Plate_06/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade");
+            GameSession.Run("click MainUpgradeDlg/Button_Upgrade");
+            GameSession.WaitFor(() => user.Works.Count == 1);
+            string working = GameSession.Run("wait 30", "show");
+            GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController(6).BuildingData.Level == 2, 30);
+            string done = GameSession.Run("wait 10", "show");
+
+            Assert.Contains("MainUpgradeDlg\n  [button] MainUpgradeDlg/Button_Return\n  Next: [FFD24C]Lv.[-]\n  2\n  Trains the port's troops.\n  +10\n", upgrade);
+            Assert.Contains("  [button] MainUpgradeDlg/Button_Upgrade\n  00:00:15\n", upgrade);
+            Assert.Matches("MainWorkerDlg\n  \\[button\\] MainWorkerDlg/Button_Worker1\n  \\[button\\] MainWorkerDlg/Button_Worker2\n  00:00:1[1-5]\n", working);
+            Assert.Equal(new[] { food - 200, iron - 200 }, new[] { user.Food, user.Iron });
+            Assert.Equal(2, barracks.Level);
+            Assert.Contains("PopUpAlarmDlg\n  Barracks: upgrade complete.\n", done);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+        }
+
         // The headquarters' level 2 costs 50,000 iron, more than a new player holds: the upgrade
         // screen's button shows the game's message and nothing is asked of the server.
         [Fact]
@@ -79,6 +103,32 @@ namespace Game.Tests
             Assert.Contains("PopUpAlarmDlg\n  Not enough resources to upgrade.\n", error);
             Assert.Equal(iron, GameSession.User.Iron);
             Assert.Equal(1, GameSession.User.Buildings.Single(b => b.PosIndex == 1).Level);
+        }
+
+        // The iron mine makes one iron a second (BuildingInfo's Value0, 3,600 an hour); once it holds
+        // 1% of its 1,000 (ConstInfo's HarvestMinRatio) its head-up offers the harvest, and a touch
+        // takes what it made into the player's iron.
+        [Fact]
+        public void TheIronMinesHarvestTakesWhatItMadeIntoTheIron()
+        {
+            Servers.GameUser user = GameSession.User;
+            // Room in the storage, which another test may have filled.
+            user.Iron = User.Instance.Iron = 5000;
+            TerritoryBuildingController mine = null;
+            GameSession.WaitFor(() => (mine = TerritoryController.Instance.GetBuildingController(3)) != null && mine.headupDlg != null, 30);
+            Transform icon = mine.headupDlg.transform.Find("Icon/Button_Icon");
+            GameSession.WaitFor(() => icon.gameObject.activeInHierarchy, 30);
+            long iron = user.Iron;
+            // The head-up takes the touch for a harvest once its poll (every 4 s, first within 2 s) has seen the icon.
+            GameSession.Run("wait 75", "click Plate_03/Castle");
+            GameSession.WaitFor(() => user.Iron != iron);
+            string screen = GameSession.Run("wait 5", "show");
+
+            long made = user.Iron - iron;
+            Assert.InRange(made, 10, 1000);
+            Assert.Contains("N3DHarvestNum\n  +" + made + "\n", screen);
+            Assert.Equal(user.Iron, User.Instance.Iron);
+            Assert.False(TerritoryController.Instance.GetBuildingController(3).CanHarvest());
         }
 
         // The build menu's carousel is turned to the silver mine, whose level-1 iron (50,000) is more

@@ -12,9 +12,12 @@ namespace Game.Tests
         const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
+        // The player holds count of the kind after, whatever other tests gave before.
         static void Give(int kind, int count)
         {
             Servers.GameUser user = GameSession.User;
+            if (user.Items.TryGetValue(kind, out int held))
+                GameSession.Servers.Game.GiveItem(user, kind, -held);
             GameSession.Servers.Game.GiveItem(user, kind, count);
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(kind) == user.Items[kind]));
         }
