@@ -1,7 +1,9 @@
 // Stand-in for the game server's battles (job 11): the battle report mail that a fought battle
 // leaves, as the client's battle mail reads it (the title as JsonBattleTitle, the report as a
-// GS_MAIL_BATTLE_REPORT table in the mail's param), and the replay watch that the report's replay
-// button tells (the watch counts for the replay quest).
+// GS_MAIL_BATTLE_REPORT table in the mail's param), the replay watch that the report's replay
+// button tells (the watch counts for the replay quest), and the manual battle's choice: a fleet
+// that meets its battle with manual battle set waits for the player's choice, and giving it up
+// leaves the battle to the fleet.
 using System.Collections.Generic;
 using System.Linq;
 using DEFINE;
@@ -16,6 +18,11 @@ namespace Servers
     {
         /// <summary>The replays the player watched (GS_BATTLE_REPLAY_WATCH_REQ).</summary>
         public int ReplaysWatched;
+
+        public enum ManualBattle { Waiting, Cancelled }
+
+        /// <summary>The manual battles of the player's fleets, by ship group.</summary>
+        public readonly Dictionary<long, ManualBattle> ManualBattles = new Dictionary<long, ManualBattle>();
     }
 
     public sealed partial class GameServer
@@ -28,7 +35,7 @@ namespace Servers
         /// <summary>One side of a fought battle as its report tells it.</summary>
         public sealed class BattleSide
         {
-            /// <summary>0 with no name: the empire's guard.</summary>
+            /// <summary>0 with no name: the empire's guard; a name that starts with '@' is the empire's lord (AiNameInfo).</summary>
             public long Uid;
             public string LordName = string.Empty;
             public short LordLevel;
@@ -50,10 +57,11 @@ namespace Servers
         /// <summary>
         /// The report of a battle over a resource island (the attacker's BATTLE_RESOURCE mail, its
         /// battle RESOURCE_ATTACK), put in the attacker's mail box: the title with the result of each
-        /// phase (1 won, 2 lost, 0 not fought, from the attacker's side), the report with both sides.
+        /// phase (1 won, 2 lost, 0 not fought, from the attacker's side) and the items won from the
+        /// empire's lord, the report with both sides.
         /// </summary>
         public GameUser.Mail DeliverBattleReport(GameUser to, BattleSide attacker, BattleSide defender, bool attackerWon,
-            int resourceType, int resourceLevel, sbyte[] phases, short version = BATTLE_REPORT_VERSION)
+            int resourceType, int resourceLevel, sbyte[] phases, int[] rewards = null, short version = BATTLE_REPORT_VERSION)
         {
             long battleID = System.Threading.Interlocked.Increment(ref s_lastBattleID);
             FlatBufferBuilder fbb = new FlatBufferBuilder(1024);
@@ -78,7 +86,7 @@ namespace Servers
                     BattleID = battleID, BattleType = (int)GameDefine.eBATTLE_TYPE.RESOURCE_ATTACK, IsWin = attackerWon,
                     Phase1Win = (int)phases[0], Phase2Win = (int)phases[1], Phase3Win = (int)phases[2],
                     GuildName = string.Empty, LordName = defender.LordName, LordLevel = (int)defender.LordLevel, CastleLevel = (int)defender.LordLevel,
-                    ResourceType = resourceType, ResourceLevel = resourceLevel,
+                    ResourceType = resourceType, ResourceLevel = resourceLevel, BattleReward = rewards,
                 }),
                 ParamBytes = fbb.SizedByteArray(),
                 LordName = attacker.LordName,
@@ -94,6 +102,38 @@ namespace Servers
             Offset<MAIL_ASSET> asset = MAIL_ASSET.CreateMAIL_ASSET(fbb, side.Food, side.Iron, side.Oil, side.Silver);
             return MAIL_USER.CreateMAIL_USER(fbb, side.Uid, LordNameOffset: name, LordLevel: side.LordLevel, CellX: side.CellX, CellY: side.CellY,
                 BeforeBattlePower: side.PowerBefore, AfterBattlePower: side.PowerAfter, AssetOffset: asset, ShipOffset: shipVector);
+        }
+
+        /// <summary>
+        /// The fleet (ship group) met its battle with manual battle set (the sea field's arrival
+        /// calls this): the player has ConstInfo's ManualBattleWaitTime seconds to choose.
+        /// </summary>
+        public void WaitManualBattle(GameUser user, long shipGroupID)
+        {
+            lock (user.ManualBattles)
+                user.ManualBattles[shipGroupID] = GameUser.ManualBattle.Waiting;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_MANUAL_BATTLE_WAIT_NFY.CreateGS_MANUAL_BATTLE_WAIT_NFY(fbb, shipGroupID, Now(), Now() + ConstValue("ManualBattleWaitTime")).Value);
+            Send(user, ePACKET_ID.GS_MANUAL_BATTLE_WAIT_NFY, fbb);
+        }
+
+        /// <summary>The player gave up commanding the battle: the fleet fights it on its own (1: no battle waits).</summary>
+        void GS_MANUAL_BATTLE_CANCEL_REQ(GameUser user, ByteBuffer body)
+        {
+            long group = PROTOCOL.FLATBUFFERS.GS_MANUAL_BATTLE_CANCEL_REQ.GetRootAsGS_MANUAL_BATTLE_CANCEL_REQ(body).ShipGroupID;
+            int result = 1;
+            lock (user.ManualBattles)
+            {
+                GameUser.ManualBattle state;
+                if (user.ManualBattles.TryGetValue(group, out state) && state == GameUser.ManualBattle.Waiting)
+                {
+                    user.ManualBattles[group] = GameUser.ManualBattle.Cancelled;
+                    result = 0;
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_MANUAL_BATTLE_CANCEL_ACK.CreateGS_MANUAL_BATTLE_CANCEL_ACK(fbb, result).Value);
+            Send(user, ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_ACK, fbb);
         }
 
         /// <summary>The report's replay button was pressed: a watch counted (the replay quest's).</summary>

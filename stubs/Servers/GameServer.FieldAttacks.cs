@@ -3,7 +3,8 @@
 // monsters of the MonsterInfo rows of its levels (where a lair stands is a guess: the real server
 // spawns them). A fleet sent against a monster sails there, fights, and sails home: each way takes
 // the distance in cells over the slowest ship's SpecSpeed (ShipInfo) per minute, at least a second;
-// the report comes as a battle mail, and the ships stand at their docks again.
+// the report comes as a battle mail (BATTLE, with a system title: no battle title tells a monster's
+// fight), and the ships stand at their docks again.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -230,7 +231,7 @@ namespace Servers
             JObject monster = Tables.Find("MonsterInfo", "MonsterInfos", "Kind", kind);
             DeliverMail(user, new GameUser.Mail
             {
-                MailType = (short)GameDefine.eMAIL_TYPE.EMT_BATTLE_REPORT,
+                MailType = (short)GameDefine.eMAIL_TYPE.BATTLE,
                 Category = (byte)GameDefine.eMAIL_CATEGORY.BATTLE,
                 Title = Newtonsoft.Json.JsonConvert.SerializeObject(new { TitleKey = "UI_MAIL_MONSTER_BATTLE_TITLE", LordNameKey = (string)monster?["Name"] ?? string.Empty }),
             });
