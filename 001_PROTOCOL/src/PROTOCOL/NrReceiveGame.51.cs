@@ -403,6 +403,27 @@ namespace PROTOCOL
 			}
 		}
 
+		// The answers to the tutorial's requests go to the TutorialManager methods written for them.
+		public static void GS_TUTORIAL_SET_ACK( ByteBuffer bytebuff )
+		{
+			NrTSingleton<TutorialManager>.Instance.TutorialSetNfy(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_SET_ACK.GetRootAsGS_TUTORIAL_SET_ACK(bytebuff));
+		}
+
+		public static void GS_TUTORIAL_UPDATE_ACK( ByteBuffer bytebuff )
+		{
+			NrTSingleton<TutorialManager>.Instance.TutorialUpdateAck(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_UPDATE_ACK.GetRootAsGS_TUTORIAL_UPDATE_ACK(bytebuff));
+		}
+
+		public static void GS_TUTORIAL_WORK_COMPLETE_ACK( ByteBuffer bytebuff )
+		{
+			NrTSingleton<TutorialManager>.Instance.TutorialWorkComplete(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_COMPLETE_ACK.GetRootAsGS_TUTORIAL_WORK_COMPLETE_ACK(bytebuff));
+		}
+
+		public static void GS_TUTORIAL_WORK_FIELD_COMPLETE_ACK( ByteBuffer bytebuff )
+		{
+			NrTSingleton<TutorialManager>.Instance.TutorialWorkFieldComplete(PROTOCOL.FLATBUFFERS.GS_TUTORIAL_WORK_FIELD_COMPLETE_ACK.GetRootAsGS_TUTORIAL_WORK_FIELD_COMPLETE_ACK(bytebuff));
+		}
+
 		#region 북마크
 		/// <summary>
 		/// 즐겨찾기 삭제 응답

@@ -1,0 +1,63 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Job 21: a new player's intro and the tutorial's talk with Marigold. A new player is a
+    /// territory the account founds that has not read the intro (the stand-in's first player has).
+    /// </summary>
+    public class TutorialTests
+    {
+        // Plays the territory from the account's list (its row is the one naming it); the game logs in again as it.
+        static void Play(Servers.GameUser territory)
+        {
+            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 10", "click LordInfoDlg/Button_Account");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ManagementDlg/Button_Window_Option_002") != null));
+            string list = GameSession.Run("wait 5", "show");
+            string row = list.Substring(0, list.IndexOf("[b]" + territory.NickName + " ("));
+            row = row.Substring(row.LastIndexOf("[button] ") + 9).Trim();
+            GameSession.Run("click " + row, "click Button_Blue_001");
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.UID == territory.Uid, 30));
+        }
+
+        [Fact]
+        public void ANewPlayerSkipsTheIntroAndTalksWithMarigold()
+        {
+            GameSession.Home();
+            Servers.GameUser first = GameSession.User;
+            Servers.GameUser lord = GameSession.Servers.Game.NewTerritory(first, 1);
+            lord.ReadIntro = false;
+            Play(lord);
+            try
+            {
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Tutorial_Dialogue/Button_next") != null, 30));
+                Assert.Equal("IntroStage", GameMain.Instance.mainStage);
+                string screen = GameSession.Run("click IntroDlg/Button_Skipcollider", "wait 40", "show");
+                Assert.Contains("IntroDlg\n  Tap again to skip\n", screen);
+                Assert.Contains("Tutorial_Dialogue\n  [button] Tutorial_Dialogue/Back_Collider\n  Marigold\n  Commander, you made it!", screen);
+                screen = GameSession.Run("click IntroDlg/Button_Skipcollider", "wait 5", "show");
+                Assert.DoesNotContain("IntroDlg", screen);
+
+                screen = GameSession.Run("click Tutorial_Dialogue/Button_next", "wait 20", "show");
+                Assert.Contains("  Marigold\n  The allied fleets are setting out.", screen);
+                screen = GameSession.Run("click Tutorial_Dialogue/Button_next", "wait 20", "show");
+                Assert.Contains("  " + lord.NickName + "\n  Then let us begin. Show me the port.\n", screen);
+                Assert.False(lord.ReadIntro);
+                GameSession.Run("click Tutorial_Dialogue/Button_next");
+                Assert.True(GameSession.WaitFor(() => lord.ReadIntro && NrTSingleton<User>.Instance.isReadTuto_Intro));
+                Assert.Equal(1, lord.Tutorials[(int)DEFINE.GameDefine.eTUTORIAL_TYPE.INTRO_SCENE_1]);
+                // The allied fleets set out, then the new player's port.
+                Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage && TerritoryStage._InitComplete, 30));
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainTopDlg/Button_UserPortrait") != null));
+            }
+            finally
+            {
+                lord.ReadIntro = true;
+                Play(first);
+                GameSession.WaitFor(() => GameMain.IsTerritoryStage && TerritoryStage._InitComplete, 30);
+            }
+            Assert.Empty(GameSession.Exceptions);
+            GameSession.Home();
+        }
+    }
+}
