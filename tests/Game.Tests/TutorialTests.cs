@@ -8,15 +8,21 @@ namespace Game.Tests
     /// </summary>
     public class TutorialTests
     {
-        // Plays the territory from the account's list (its row is the one naming it); the game logs in again as it.
-        static void Play(Servers.GameUser territory)
+        // The account's list of territories, then a click on the row that names the territory.
+        static void ClickRow(Servers.GameUser territory, params string[] open)
         {
-            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 10", "click LordInfoDlg/Button_Account");
+            GameSession.Run(open);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ManagementDlg/Button_Window_Option_002") != null));
             string list = GameSession.Run("wait 5", "show");
             string row = list.Substring(0, list.IndexOf("[b]" + territory.NickName + " ("));
-            row = row.Substring(row.LastIndexOf("[button] ") + 9).Trim();
-            GameSession.Run("click " + row, "click Button_Blue_001");
+            GameSession.Run("click " + row.Substring(row.LastIndexOf("[button] ") + 9).Trim());
+        }
+
+        // Plays the territory; the game logs in again as it.
+        static void Play(Servers.GameUser territory)
+        {
+            ClickRow(territory, "click MainTopDlg/Button_UserPortrait", "wait 10", "click LordInfoDlg/Button_Account");
+            GameSession.Run("click Button_Blue_001");
             Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.UID == territory.Uid, 30));
         }
 
@@ -55,7 +61,13 @@ namespace Game.Tests
                 lord.ReadIntro = true;
                 Play(first);
                 GameSession.WaitFor(() => GameMain.IsTerritoryStage && TerritoryStage._InitComplete, 30);
+                // The account deletes the new lord, as the options let it.
+                GameSession.Home();
+                ClickRow(lord, "click MainTopDlg/Button_UserPortrait", "wait 10", "click LordInfoDlg/Button_Option", "wait 10",
+                    "click OptionMainDlg/ScrollView/Grid_List/GridItem_OptionItem_0/Button_Option_0", "wait 5", "click GridItem_AccountMenu_1/Sprite_Item_Background", "wait 10");
+                GameSession.Run("click ManagementDlg/Button_Delete", "wait 5", "click ImportantMessageBoxDlg/Ani_ImportantMessageBox/Button_Yes", "wait 10");
             }
+            Assert.DoesNotContain(lord, GameSession.Servers.Game.TerritoriesOf(first));
             Assert.Empty(GameSession.Exceptions);
             GameSession.Home();
         }
