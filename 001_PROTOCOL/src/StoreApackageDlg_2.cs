@@ -1089,11 +1089,24 @@ public class StoreApackageDlg_2 : UIForm
         }
 
         if (response is Network.WAS.ShopInfoResponse)
+        {
+            // The shop's tabs, by id.
+            User.Instance.GetShopInfoDic().Clear();
+            foreach (Network.WAS.ShopInfoTable shopInfo in ((Network.WAS.ShopInfoResponse)response).Info ?? new List<Network.WAS.ShopInfoTable>())
+                User.Instance.GetShopInfoDic()[int.Parse(shopInfo.ID)] = shopInfo;
             PacketChecker[(int)DEFINE.GameDefine.REFRESH_MAINSHOP_COUNT.SHOP_INFO] = true;
+        }
         else if(response is Network.WAS.ShopCustomizedPackageInfoResponse)
             PacketChecker[(int)DEFINE.GameDefine.REFRESH_MAINSHOP_COUNT.SHOP_PACKAGE_INFO] = true;
         else if(response is Network.WAS.ShopGoldInfoResponse)
+        {
+            // The gold tab's products, each under its store product code.
+            User.Instance.GoldShop.Clear();
+            foreach (Network.WAS.ShopGoldInfo gold in ((Network.WAS.ShopGoldInfoResponse)response).Info ?? new List<Network.WAS.ShopGoldInfo>())
+                User.Instance.GoldShop.Add(new GoldShopItem(gold.ID, gold.ItemKind, gold.ItemCount, gold.PriceType, gold.ItemPrice, gold.ProductCodeAndroid,
+                    gold.Icon_Atlas, gold.Icon, gold.IsFirstPurchaseProduct == 1, gold.GoldTitle, gold.GoldContents, null));
             PacketChecker[(int)DEFINE.GameDefine.REFRESH_MAINSHOP_COUNT.SHOP_GOLD_INFO] = true;
+        }
         else if(response is Network.WAS.ShopPeriodPackageInfoResponse)
             PacketChecker[(int)DEFINE.GameDefine.REFRESH_MAINSHOP_COUNT.SHOP_PEREDIC_INFO] = true;
 

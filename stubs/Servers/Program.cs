@@ -33,6 +33,7 @@ namespace Servers
             Game = new GameServer(gamePort != 0 ? gamePort : FreePort(), Web);
             Game.Start();
             Web.GamePort = Game.Port;
+            Web.Game = Game;
             Web.Start();
             Auth = new AuthServer(authPort, Game.Port);
             Auth.Start();

@@ -14,7 +14,7 @@ using Assets.Scripts.Network.WAS;
 
 namespace Servers
 {
-    public sealed class WebServer : IDisposable
+    public sealed partial class WebServer : IDisposable
     {
         readonly HttpListener listener = new HttpListener();
         readonly int port;
@@ -36,16 +36,18 @@ namespace Servers
                 { "LoginAuth", LoginAuth },
                 { "VersionCheck", VersionCheck },
                 { "PushTokenUpdate", body => Success(new Response()) },
-                { "ShopInAppInfo", body => Success(new ShopInAppInfoResponse { PackageInfo = new List<ShopInAppInfo>(), GoldInfo = new List<ShopInAppInfo>(), PopupInfo = new List<ShopInAppInfo>(), PeriodPackageInfo = new List<ShopInAppInfo>() }) },
                 { "ShopPopupInfo", body => Success(new ShopPopupInfoResponse { Info1 = new List<ServerShopPopupInfo>(), Info2 = new List<ServerPackageInfo>(), Info3 = new List<ShopPopupAppearInfo>() }) },
                 { "ShopFirstPurchaseRewardInfo", body => Success(new ShopFirstPurchaseRewardInfoResponse { IsPossibleFirstPurchaseReward = true, GoldFirstPurchaseRewardInfo = new List<ShopGoldFirstPuchaseRewardInfo>() }) },
                 { "PurchasePriceInfo", body => Success(new PurchasePriceInfoResponse { Info = new List<PriceInfo>() }) },
                 { "PeriodPackageReward", body => Success(new PeriodPackageRewardResponse { RewardedList = new List<PeriodPackageInfo>() }) },
                 { "BonusPackageRewardInfo", body => Success(new BonusPackageRewardInfoResponse { RewardedList = new List<BonusPackageRewardInfo>() }) },
                 { "PurchaseInApp", body => Unpaid(MiniJsonHelper.Deserialize<PurchaseInAppRequest>(body)) },
-                { "PurchaseInAppQA", body => new PurchaseInAppQAResponse { productId = MiniJsonHelper.Deserialize<PurchaseInAppQARequest>(body)?.productId, Status = PurchaseStatus.eFail } },
                 { "PurchasePackageBonus", body => new PurchasePackageBonusResponse { shopId = MiniJsonHelper.Deserialize<PurchasePackageBonusRequest>(body)?.shopId, Status = PurchaseStatus.eFail } },
             };
+            // A job's answers in its own part (WebServer.<Job>.cs): Response Api(string body), named after the api.
+            foreach (System.Reflection.MethodInfo method in GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+                if (method.ReturnType == typeof(Response) && method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(string) && !apis.ContainsKey(method.Name))
+                    apis[method.Name] = (Func<string, Response>)method.CreateDelegate(typeof(Func<string, Response>), this);
         }
 
         public int Port
@@ -109,6 +111,8 @@ namespace Servers
                     body = reader.ReadToEnd();
 
                 byte[] answer = Encoding.UTF8.GetBytes(MiniJsonHelper.Serialize(handler(body)));
+                // Each answer closes its connection: a kept one that the listener drops fails the client's next request.
+                response.KeepAlive = false;
                 response.ContentType = "application/json";
                 response.ContentLength64 = answer.Length;
                 response.OutputStream.Write(answer, 0, answer.Length);

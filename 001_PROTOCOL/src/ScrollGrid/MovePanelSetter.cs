@@ -137,11 +137,12 @@ namespace ScrollGrid
 
 		/// <summary>
 		/// Panel position with clipOffset added back, which gives where it sat before scrolling.
-		/// Position (0, 300) with offset (0, -300) gives (0, 0).
+		/// Position (0, 300) with offset (0, -300) gives (0, 0). The panel is found while the form
+		/// is still closed too (a form's Init fills its grids before it opens).
 		/// </summary>
 		private static Vector3 PanelOriginalPosition(InfinityGrid customGrid)
 		{
-			var panel = customGrid.GetComponentInParent<UIPanel>();
+			var panel = customGrid.GetComponentInParent<UIPanel>(true);
 			var currentOffset = (Vector3)panel.clipOffset;
 
 			return panel.transform.localPosition + currentOffset;

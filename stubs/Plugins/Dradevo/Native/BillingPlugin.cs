@@ -13,6 +13,17 @@ namespace com.welmeza.platform.unity.plugin
         public const int NOTHING_TO_RESTORE = -1002;
 
         static string testPaymentKey;
+        static readonly System.Collections.Generic.HashSet<string> paidKeys = new System.Collections.Generic.HashSet<string>();
+
+        /// <summary>
+        /// The store's receipt check, as a purchase server makes it: true once for a payment key that
+        /// this store was paid (only a test's own TestPayNextPurchase pays one).
+        /// </summary>
+        public static bool ConsumePaid(string paymentKey)
+        {
+            lock (paidKeys)
+                return paymentKey != null && paidKeys.Remove(paymentKey);
+        }
 
         /// <summary>For tests only: the next purchase answers paid with this payment key.</summary>
         public static void TestPayNextPurchase(string paymentKey)
@@ -38,6 +49,8 @@ namespace com.welmeza.platform.unity.plugin
             {
                 JSONClass data = new JSONClass();
                 data["payment_key"] = testPaymentKey;
+                lock (paidKeys)
+                    paidKeys.Add(testPaymentKey);
                 testPaymentKey = null;
                 PluginReply.Success(callbackID, "BuyItem", data);
                 return;

@@ -156,7 +156,22 @@ public class HttpRequest
 
 	public void RequestProductInfo(Action<Response> onReceive = null)
 	{
-		Ask<ShopInAppInfoResponse>(new ShopInAppInfoRequest(), onReceive);
+		Ask<ShopInAppInfoResponse>(new ShopInAppInfoRequest(), onReceive ?? AddProductInfo);
+	}
+
+	/// <summary>
+	/// The store products the web server sells (packages, gold, popups, period packages) join the
+	/// shop's list, which the shop then asks the store about.
+	/// </summary>
+	private static void AddProductInfo(Response response)
+	{
+		ShopInAppInfoResponse info = response as ShopInAppInfoResponse;
+		if (info == null || info.ResultCode != ErrorCode.Success)
+			return;
+		foreach (var products in new[] { info.PackageInfo, info.GoldInfo, info.PopupInfo, info.PeriodPackageInfo })
+			if (products != null)
+				products.ForEach(NrTSingleton<User>.Instance.LorrorixShop.Add);
+		NrTSingleton<User>.Instance.WasShopStatus = true;
 	}
 
 	public void RequestPurchasePriceInfo(Action<Response> onReceive = null)
@@ -322,7 +337,7 @@ public class HttpRequest
 		Post(request, (message, error) =>
 		{
 			if (onReceive != null)
-				onReceive(null);
+				UnityEngine.FrameLoop.Post(() => onReceive(null));
 		}, text =>
 		{
 			if (onReceive == null)
@@ -335,7 +350,8 @@ public class HttpRequest
 			catch (Exception)
 			{
 			}
-			onReceive(response);
+			// The answer changes the screens, so it is handled on the frame loop.
+			UnityEngine.FrameLoop.Post(() => onReceive(response));
 		});
 	}
 

@@ -1,0 +1,98 @@
+// Stand-in for the web server's shop: the main shop lists one tab, gold (type 4), whose products are
+// the gold packs of the item table (ItemInfo type 22 CASH, Value2 the gold, the amount the client
+// shows), each sold by the store under the product code "gold_<kind>". A purchase is paid only when
+// the store says its payment key was paid (the billing stand-in pays none but a test's own); then
+// the player gets the pack's gold and the game server tells the game. Packages, popups and period
+// packages hold nothing.
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Network.WAS;
+using com.welmeza.platform.unity.plugin;
+using FlatBuffers;
+using Newtonsoft.Json.Linq;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+
+namespace Servers
+{
+    public sealed partial class WebServer
+    {
+        const int ITEM_TYPE_CASH = (int)DEFINE.GameDefine.eITEM_TYPE.CASH;
+        const string GOLD_TAB = "4";
+
+        /// <summary>The game server whose players the purchases pay.</summary>
+        public GameServer Game;
+
+        static List<JObject> GoldPacks()
+        {
+            return Tables.Rows("ItemInfo", "ItemInfos").OfType<JObject>().Where(row => (int?)row["Type"] == ITEM_TYPE_CASH).ToList();
+        }
+
+        static string ProductCode(JObject pack)
+        {
+            return "gold_" + (int)pack["Kind"];
+        }
+
+        Response ShopInAppInfo(string body)
+        {
+            return Success(new ShopInAppInfoResponse
+            {
+                PackageInfo = new List<ShopInAppInfo>(),
+                GoldInfo = GoldPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = ProductCode(pack) }).ToList(),
+                PopupInfo = new List<ShopInAppInfo>(),
+                PeriodPackageInfo = new List<ShopInAppInfo>(),
+            });
+        }
+
+        Response ShopInfo(string body)
+        {
+            return Success(new ShopInfoResponse { Info = new List<ShopInfoTable> { new ShopInfoTable { ID = GOLD_TAB, Type = GOLD_TAB, IsEnabled = "1", Position = "0", Order = "1", New = "0", ShopName = "UI_GOLDSHOP_TITLE" } } });
+        }
+
+        Response ShopCustomizedPackageInfo(string body)
+        {
+            return Success(new ShopCustomizedPackageInfoResponse { Info1 = new List<ServerShopPackageInfo>(), Info2 = new List<ServerPackageInfo>(), Info3 = new List<ShopInAppInfo>(), Info4 = new List<ShopBuyLimitInfo>() });
+        }
+
+        Response ShopPeriodPackageInfo(string body)
+        {
+            return Success(new ShopPeriodPackageInfoResponse { Info1 = new List<ServerShopPeriodPackageInfo>(), Info2 = new List<ServerPackageInfo>(), Info3 = new List<PeriodPackageInfo>() });
+        }
+
+        /// <summary>A gold pack's shop id is its item kind, as the store's product list names it (CashPackKind).</summary>
+        Response ShopGoldInfo(string body)
+        {
+            return Success(new ShopGoldInfoResponse
+            {
+                Info = GoldPacks().Select(pack => new ShopGoldInfo
+                {
+                    ID = (int)pack["Kind"], ItemKind = (int)pack["Kind"], ItemCount = 1, ProductCodeAndroid = ProductCode(pack), Gold = (long?)pack["Value2"] ?? 0,
+                    Icon_Atlas = (string)pack["IconAtlas"], Icon = (string)pack["Icon"], Name = (string)pack["Name"],
+                }).ToList(),
+                PackageInfo = new List<ServerPackageInfo>(),
+            });
+        }
+
+        /// <summary>
+        /// The game's purchase of a store product: paid only if the store was paid for this payment key.
+        /// </summary>
+        Response PurchaseInAppQA(string body)
+        {
+            PurchaseInAppQARequest request = MiniJsonHelper.Deserialize<PurchaseInAppQARequest>(body);
+            JObject pack = request == null ? null : GoldPacks().FirstOrDefault(row => ProductCode(row) == request.productId);
+            GameUser user = request == null || Game == null ? null : Game.Users.FirstOrDefault(u => u.Uid == request.UserId);
+            if (pack == null || user == null || !BillingPlugin.ConsumePaid(request.PaymentKey))
+                return Success(new PurchaseInAppResponse { PaymentKey = request?.PaymentKey, Status = PurchaseStatus.eFail });
+
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                user.Gold += (long?)pack["Value2"] ?? 0;
+                fbb.Finish(GS_SHOP_GOLD_PURCHASE_NFY.CreateGS_SHOP_GOLD_PURCHASE_NFY(fbb, 0, (int)pack["Kind"], (int)pack["Kind"],
+                    ASSET.CreateASSET(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold)).Value);
+            }
+            GameServer.Send(user, ePACKET_ID.GS_SHOP_GOLD_PURCHASE_NFY, fbb);
+            return Success(new PurchaseInAppResponse { PaymentKey = request.PaymentKey, Status = PurchaseStatus.eSuccess });
+        }
+    }
+}
