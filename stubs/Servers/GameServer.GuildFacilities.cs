@@ -160,4 +160,157 @@ namespace Servers
             Send(user, ePACKET_ID.GS_GUILD_SHOP_REFRESH_ACK, fbb);
         }
     }
+
+    public sealed partial class GameServer
+    {
+        /// <summary>A guild research: its level, whether it is the one in use, and what was given to it.</summary>
+        public sealed class GuildResearch
+        {
+            public int Kind;
+            public short Level;
+            public byte State;
+            public long Food, Iron, Oil, Silver;
+        }
+
+        /// <summary>Each guild's researches, by the guild's ID (the guild as GuildMembers keeps it has no room for them).</summary>
+        readonly Dictionary<long, Dictionary<int, GuildResearch>> guildResearches = new Dictionary<long, Dictionary<int, GuildResearch>>();
+
+        const byte RESEARCH_IN_USE = 1;
+        /// <summary>The results the answer's handler reads: a donation past the need, too few resources.</summary>
+        const int RESEARCH_DONATION_TOO_MUCH = 6068, RESEARCH_NOT_ENOUGH_RESOURCE = 6069, COMMAND_RESEARCH = 21;
+
+        /// <summary>The guild's researches, one for each row of GuildResearchUiInfo, at level 0 until raised.</summary>
+        public Dictionary<int, GuildResearch> Researches(long guildID)
+        {
+            lock (guildResearches)
+            {
+                if (!guildResearches.TryGetValue(guildID, out Dictionary<int, GuildResearch> researches))
+                    guildResearches[guildID] = researches = Tables.Rows("GuildResearchUiInfo", "GuildResearchUiInfos").Select(r => (int)r["Kind"]).Distinct()
+                        .ToDictionary(k => k, k => new GuildResearch { Kind = k });
+                return researches;
+            }
+        }
+
+        static JObject ResearchLevel(int kind, int level)
+        {
+            return Tables.Rows("GuildResearchInfo", "GuildResearchInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == kind && ((int?)r["Level"] ?? 0) == level);
+        }
+
+        /// <summary>The guild's researches as the members' game keeps them (GS_GUILD_SKILL_LIST_NFY).</summary>
+        void SendGuildSkills(GameUser user, GameGuild guild)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<PROTOCOL.FLATBUFFERS.GUILD_SKILL_INFO>[] skills = Researches(guild.ID).Values.Select(r => PROTOCOL.FLATBUFFERS.GUILD_SKILL_INFO.CreateGUILD_SKILL_INFO(fbb, guild.ID, r.Kind, r.Level, (sbyte)r.State)).ToArray();
+            VectorOffset list = GS_GUILD_SKILL_LIST_NFY.CreateSkillsVector(fbb, skills);
+            fbb.Finish(GS_GUILD_SKILL_LIST_NFY.CreateGS_GUILD_SKILL_LIST_NFY(fbb, 0, list).Value);
+            Send(user, ePACKET_ID.GS_GUILD_SKILL_LIST_NFY, fbb);
+        }
+
+        /// <summary>The master or a sub-master puts a research in use (state 1); the others of its category stop.</summary>
+        void GS_GUILD_SKILL_STATE_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_SKILL_STATE_SET_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SKILL_STATE_SET_REQ.GetRootAsGS_GUILD_SKILL_STATE_SET_REQ(body);
+            GameGuild guild = MyGuild(user);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            GuildResearch research = null;
+            if (guild != null && user.GuildRank >= 4)
+                Researches(guild.ID).TryGetValue(req.SkillKind, out research);
+            if (research == null)
+            {
+                fbb.Finish(GS_GUILD_SKILL_STATE_SET_ACK.CreateGS_GUILD_SKILL_STATE_SET_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST, user.Uid, req.SkillKind).Value);
+                Send(user, ePACKET_ID.GS_GUILD_SKILL_STATE_SET_ACK, fbb);
+                return;
+            }
+            int category = (int?)ResearchLevel(research.Kind, 0)?["Category"] ?? 0;
+            lock (guildResearches)
+            {
+                if (req.State == RESEARCH_IN_USE)
+                    foreach (GuildResearch other in Researches(guild.ID).Values.Where(r => r.State == RESEARCH_IN_USE && ((int?)ResearchLevel(r.Kind, 0)?["Category"] ?? 0) == category))
+                        other.State = 0;
+                research.State = req.State;
+            }
+            fbb.Finish(GS_GUILD_SKILL_STATE_SET_ACK.CreateGS_GUILD_SKILL_STATE_SET_ACK(fbb, 0, user.Uid, research.Kind, research.State).Value);
+            SendMembers(guild, ePACKET_ID.GS_GUILD_SKILL_STATE_SET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A member gives resources to the research in use (type 2, ASSET_TYPE_SUPPORT): what he
+        /// gives (UserSubAsset) leaves his stores, what it counts (SupportAsset) is gathered up to
+        /// what the level needs (GuildResearchInfo's First), and each resource given earns its
+        /// Third in honour points; once every resource is gathered the research rises a level.
+        /// </summary>
+        void GS_GUILD_REQUIRE_ASSET_UPDATE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ.GetRootAsGS_GUILD_REQUIRE_ASSET_UPDATE_REQ(body);
+            GameGuild guild = MyGuild(user);
+            GuildResearch research = null;
+            if (guild != null && req.Type == (byte)PROTOCOL.COMMON.SERVICE.ASSET_TYPE.ASSET_TYPE_SUPPORT)
+                Researches(guild.ID).TryGetValue(req.Kind, out research);
+            JObject level = research == null ? null : ResearchLevel(research.Kind, research.Level);
+            ASSET give = req.SupportAsset, pay = req.UserSubAsset;
+            string[] names = { "RequireFood", "RequireIron", "RequireOil", "RequireSilver" };
+            int result = 0;
+            bool raised = false;
+            lock (user)
+            {
+                long[] gathered = research == null ? null : new[] { research.Food, research.Iron, research.Oil, research.Silver };
+                long[] given = { give.Food, give.Iron, give.Oil, give.Silver };
+                long[] paid = { pay.Food, pay.Iron, pay.Oil, pay.Silver };
+                long[] held = { user.Food, user.Iron, user.Oil, user.Silver };
+                if (level == null || research.State != RESEARCH_IN_USE || ResearchLevel(research.Kind, research.Level + 1) == null)
+                    result = (int)eRESULT.GUILD_WRONG_REQUEST;
+                else if (Enumerable.Range(0, 4).Any(i => paid[i] > held[i]) || pay.Gold > user.Gold)
+                    result = RESEARCH_NOT_ENOUGH_RESOURCE;
+                else if (Enumerable.Range(0, 4).Any(i => given[i] > 0 && gathered[i] >= Need(level, names[i], "First")))
+                    result = RESEARCH_DONATION_TOO_MUCH;
+                if (result == 0)
+                {
+                    user.Food -= pay.Food; user.Iron -= pay.Iron; user.Oil -= pay.Oil; user.Silver -= pay.Silver; user.Gold -= pay.Gold;
+                    for (int i = 0; i < 4; ++i)
+                    {
+                        if (given[i] <= 0)
+                            continue;
+                        gathered[i] = Math.Min(gathered[i] + given[i], Need(level, names[i], "First"));
+                        user.HonorPoint += Need(level, names[i], "Third");
+                    }
+                    research.Food = gathered[0]; research.Iron = gathered[1]; research.Oil = gathered[2]; research.Silver = gathered[3];
+                    if (Enumerable.Range(0, 4).All(i => gathered[i] >= Need(level, names[i], "First")))
+                    {
+                        research.Level++;
+                        research.Food = research.Iron = research.Oil = research.Silver = 0;
+                        raised = true;
+                    }
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<ASSET> support = ASSET.CreateASSET(fbb, research?.Food ?? 0, research?.Iron ?? 0, research?.Oil ?? 0, research?.Silver ?? 0, 0);
+            Offset<ASSET> assets = Assets(fbb, user);
+            fbb.Finish(GS_GUILD_REQUIRE_ASSET_UPDATE_ACK.CreateGS_GUILD_REQUIRE_ASSET_UPDATE_ACK(fbb, result, user.GuildID, user.Uid, req.FieldObjectID, req.Type, req.Kind, 0, support, assets,
+                user.HonorPoint).Value);
+            if (result != 0 || guild == null)
+                Send(user, ePACKET_ID.GS_GUILD_REQUIRE_ASSET_UPDATE_ACK, fbb);
+            else
+                SendMembers(guild, ePACKET_ID.GS_GUILD_REQUIRE_ASSET_UPDATE_ACK, fbb);
+            if (raised)
+            {
+                FlatBufferBuilder done = new FlatBufferBuilder(64);
+                done.Finish(GS_WORK_FIELD_GUILD_COMPLETE_NFY.CreateGS_WORK_FIELD_GUILD_COMPLETE_NFY(done, CommandType: (sbyte)COMMAND_RESEARCH, Kind: research.Kind, Level: research.Level, Status: (sbyte)research.State, GuildID: guild.ID).Value);
+                SendMembers(guild, ePACKET_ID.GS_WORK_FIELD_GUILD_COMPLETE_NFY, done);
+            }
+        }
+
+        /// <summary>When the guild may next ask its members for help with a research or a building; none asked yet.</summary>
+        void GS_GUILD_SUPPORT_REQUEST_TIME_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_TIME_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_TIME_REQ.GetRootAsGS_GUILD_SUPPORT_REQUEST_TIME_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_SUPPORT_REQUEST_TIME_ACK.CreateGS_GUILD_SUPPORT_REQUEST_TIME_ACK(fbb, user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : 0, req.GuildID, req.Type, req.Kind, 0, req.FieldObjectID).Value);
+            Send(user, ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_TIME_ACK, fbb);
+        }
+
+        static long Need(JObject level, string resource, string part)
+        {
+            return (long?)level[resource]?[part] ?? 0;
+        }
+    }
 }

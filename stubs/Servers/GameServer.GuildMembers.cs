@@ -238,6 +238,8 @@ namespace Servers
             else
                 fbb.Finish(GuildInfo(fbb, guild, user, req.JustDataRefresh).Value);
             Send(user, ePACKET_ID.GS_GUILD_INFO_ACK, fbb);
+            if (guild != null && guild.ID == user.GuildID)
+                SendGuildSkills(user, guild); // the guild's researches (GameServer.GuildFacilities)
         }
 
         static Offset<GS_GUILD_INFO_ACK> GuildInfo(FlatBufferBuilder fbb, GameGuild guild, GameUser viewer, bool justDataRefresh)

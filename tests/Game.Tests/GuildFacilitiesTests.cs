@@ -107,5 +107,36 @@ namespace Game.Tests
                 Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             });
         }
+
+        [Fact]
+        public void TheMasterStartsAResearchAndTheGiftsRaiseIt()
+        {
+            InHisOwnGuild(() =>
+            {
+                Servers.GameUser user = GameSession.User;
+                Servers.GameServer.GuildResearch research = GameSession.Servers.Game.Researches(user.GuildID)[20001];
+                long food = user.Food, honor = user.HonorPoint;
+                const string NODE = "click Button_Group/Button_Temp(Clone)", GIVE = "click GridItem_GuildResearchDetailList_0/Button_Support";
+                Assert.Contains("Button_Temp(Clone)\n  Naval gunnery\n  0/2\n", Screen("GuildResearchDlg_new", "click GuildMenuDlg_new/Button_Research"));
+                Assert.Contains("  Naval gunnery\n  Raises the attack of the guild's ships.\n  0/2\n", Screen("GuildDetailDlgDisabled", NODE));
+
+                // The master starts it; each gift of 1,000 food fills half of what level 1 needs.
+                GameSession.Run("click GuildDetailDlgDisabled/Research_Open/Sprite_Open");
+                Assert.True(GameSession.WaitFor(() => research.State == 1 && Player.Commands.Find("GuildDetailDlgDisabled") == null), GameSession.Show());
+                Assert.Contains("PopUpAlarmDlg\n  Naval gunnery: the guild researches it.\n", GameSession.Run("wait 5", "show"));
+                Assert.Contains("  0/2,000\n  [button] GuildResearchDetailDlg2/ScrollView_Support/Grid_Support/GridItem_GuildResearchDetailList_0/Button_Support\n  1,000\n",
+                    Screen("GuildResearchDetailDlg2", NODE));
+                GameSession.Run(GIVE);
+                Assert.True(GameSession.WaitFor(() => research.Food == 1000), GameSession.Show());
+                Assert.Contains("  1,000/2,000\n", GameSession.Run("wait 5", "show"));
+                GameSession.Run(GIVE);
+                Assert.True(GameSession.WaitFor(() => research.Level == 1), GameSession.Show());
+                string tree = GameSession.Run("wait 5", "show");
+                Assert.Contains("Button_Temp(Clone)\n  Naval gunnery\n  1/2\n", tree);
+                Assert.Contains("PopUpAlarmDlg\n  Naval gunnery: research complete.\n", tree);
+                Assert.Equal(new object[] { food - 2000, honor + 20, (short)1 }, new object[] { user.Food, user.HonorPoint, research.Level });
+                Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            });
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace DEFINE
 
         public enum eGUILD_REQUIRE_ASSET_TYPE
         {
-            eGUILD_REQUIRE_ASSET_TYPE_BUILDING = 0,
+            eGUILD_REQUIRE_ASSET_TYPE_BUILDING = 1,
             eGUILD_REQUIRE_ASSET_TYPE_SKILL,
         }
 
