@@ -313,4 +313,87 @@ namespace Servers
             return (long?)level[resource]?[part] ?? 0;
         }
     }
+
+    public sealed partial class GameServer
+    {
+        /// <summary>A member's work that he asked his guild to help with, and who helped.</summary>
+        public sealed class WorkHelp
+        {
+            public GameUser Owner;
+            public GameUser.Work Work;
+            public int Max;
+            public readonly List<long> Helpers = new List<long>();
+        }
+
+        readonly List<WorkHelp> workHelps = new List<WorkHelp>();
+
+        /// <summary>The helps asked in the guild whose works still run.</summary>
+        public List<WorkHelp> WorkHelps(long guildID)
+        {
+            lock (workHelps)
+            {
+                workHelps.RemoveAll(h => h.Owner.GuildID == 0 || !h.Owner.Works.ContainsKey(h.Work.Idx) || h.Work.CompleteTime <= Now());
+                return workHelps.Where(h => h.Owner.GuildID == guildID).ToList();
+            }
+        }
+
+        /// <summary>
+        /// A member asks his guild to help with a running work; each other member may help it once
+        /// (a guess: no table the client reads holds the most helps).
+        /// </summary>
+        void GS_GUILD_WORK_SUPPORT_REQUEST_REQ(GameUser user, ByteBuffer body)
+        {
+            long workID = PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ.GetRootAsGS_GUILD_WORK_SUPPORT_REQUEST_REQ(body).WorkID;
+            GameGuild guild = MyGuild(user);
+            user.Works.TryGetValue(workID, out GameUser.Work work);
+            bool asked = work != null && guild != null && !WorkHelps(guild.ID).Exists(h => h.Work == work);
+            if (asked)
+                lock (workHelps)
+                    workHelps.Add(new WorkHelp { Owner = user, Work = work, Max = guild.Members.Count - 1 });
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_WORK_SUPPORT_REQUEST_ACK.CreateGS_GUILD_WORK_SUPPORT_REQUEST_ACK(fbb, asked ? 0 : (int)eRESULT.GUILD_WRONG_REQUEST, user.Uid, asked ? workID : -1).Value);
+            if (asked)
+                SendMembers(guild, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK, fbb);
+            else
+                Send(user, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK, fbb);
+        }
+
+        void GS_GUILD_WORK_SUPPORT_LIST_REQ(GameUser user, ByteBuffer body)
+        {
+            List<WorkHelp> helps = user.GuildID == 0 ? new List<WorkHelp>() : WorkHelps(user.GuildID);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            Offset<GUILD_SUPPORT_WORK>[] works = helps.Select(h => GUILD_SUPPORT_WORK.CreateGUILD_SUPPORT_WORK(fbb, Text(fbb, h.Owner.NickName), h.Work.Idx, user.GuildID, h.Owner.Uid, 0,
+                h.Work.CommandType, h.Work.Kind, h.Work.StartTime, h.Work.CompleteTime, h.Helpers.Count, h.Max)).ToArray();
+            VectorOffset list = GS_GUILD_WORK_SUPPORT_LIST_ACK.CreateGuildWorkVector(fbb, works);
+            fbb.Finish(GS_GUILD_WORK_SUPPORT_LIST_ACK.CreateGS_GUILD_WORK_SUPPORT_LIST_ACK(fbb, user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : 0, works.Length, list).Value);
+            Send(user, ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A member helps one work (or, AllSupport, every work he may): each help takes the
+        /// constants table's GuildWorkSupportTime off it; its owner is told.
+        /// </summary>
+        void GS_GUILD_WORK_SUPPORT_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ.GetRootAsGS_GUILD_WORK_SUPPORT_REQ(body);
+            List<WorkHelp> helped = user.GuildID == 0 ? new List<WorkHelp>() : WorkHelps(user.GuildID).Where(h => h.Owner != user && !h.Helpers.Contains(user.Uid) && h.Helpers.Count < h.Max
+                && (req.AllSupport != 0 || h.Work.Idx == req.WorkID)).ToList();
+            foreach (WorkHelp help in helped)
+            {
+                lock (help.Owner)
+                {
+                    help.Work.CompleteTime = Math.Max(Now(), help.Work.CompleteTime - ConstValue("GuildWorkSupportTime"));
+                    help.Helpers.Add(user.Uid);
+                }
+                FlatBufferBuilder told = new FlatBufferBuilder(64);
+                told.Finish(GS_GUILD_WORK_SUPPORT_ACK.CreateGS_GUILD_WORK_SUPPORT_ACK(told, 0, req.AllSupport, user.Uid, help.Owner.Uid, user.GuildID, help.Work.Idx, help.Work.CompleteTime, 1).Value);
+                Send(help.Owner, ePACKET_ID.GS_GUILD_WORK_SUPPORT_ACK, told);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            WorkHelp last = helped.LastOrDefault();
+            fbb.Finish(GS_GUILD_WORK_SUPPORT_ACK.CreateGS_GUILD_WORK_SUPPORT_ACK(fbb, helped.Count == 0 ? (int)eRESULT.GUILD_WRONG_REQUEST : 0, req.AllSupport, user.Uid, last?.Owner.Uid ?? 0,
+                user.GuildID, last?.Work.Idx ?? 0, last?.Work.CompleteTime ?? 0, (short)helped.Count).Value);
+            Send(user, ePACKET_ID.GS_GUILD_WORK_SUPPORT_ACK, fbb);
+        }
+    }
 }

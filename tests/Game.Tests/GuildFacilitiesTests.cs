@@ -138,5 +138,46 @@ namespace Game.Tests
                 Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             });
         }
+
+        [Fact]
+        public void AMembersWorkIsHelpedAndShortened()
+        {
+            GameSession.Start();
+            Servers.GameServer server = GameSession.Servers.Game;
+            InHisOwnGuild(() =>
+            {
+                Servers.GameUser second = server.SignInWithoutClient("guild-helped");
+                try
+                {
+                    // A second member joins and asks for help with his farm's upgrade (his own work, set here).
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, GameSession.User.GuildID).Value);
+                    server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    long end = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600;
+                    Servers.GameUser.Work work = new Servers.GameUser.Work { Idx = 9001, CommandType = 2, Kind = 2, Level = 2, StartTime = end - 3600, CompleteTime = end };
+                    second.Works[work.Idx] = work;
+                    fbb = new FlatBufferBuilder(32);
+                    fbb.Finish(GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(fbb, work.Idx).Value);
+                    server.Request(second, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, fbb);
+                    Assert.True(GameSession.WaitFor(() => NrTSingleton<GuildManager>.Instance.GetWorkCount() == 1));
+
+                    // His work is listed; one help takes a minute (GuildWorkSupportTime) off it.
+                    Assert.Contains("  " + second.NickName + "\n  0 / 1\n  [button] GuildCooperationDlg/Scroll_Timesupport/ScrollView_Timesupport/Grid_Timesupport/GridItem_Timesupport_0/Button_Support\n",
+                        Screen("GuildCooperationDlg", "click GuildMenuDlg_new/Button_Cooperation"));
+                    GameSession.Run("click GridItem_Timesupport_0/Button_Support");
+                    Assert.True(GameSession.WaitFor(() => work.CompleteTime == end - 60), GameSession.Show());
+                    string screen = GameSession.Run("wait 10", "show");
+                    Assert.Contains("PopUpAlarmDlg\n  You helped 1 works.\n", screen);
+                    Assert.DoesNotContain("GridItem_Timesupport_0", screen);
+                }
+                finally
+                {
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+                    fbb.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(fbb, second.GuildID, second.Uid).Value);
+                    server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, fbb);
+                    server.SignOut("guild-helped");
+                }
+            });
+        }
     }
 }
