@@ -88,6 +88,11 @@ namespace Game.Tests
                 string items = GameSession.Run("click MainBottomDlg/Button_Item", "wait 10", "show");
                 Assert.Equal(new[] { 2, 1 }, new[] { NrTSingleton<Inventory>.Instance.GetItemNum(FOOD_CRATE), NrTSingleton<Inventory>.Instance.GetItemNum(IRON_CRATE) });
                 Assert.Contains("\n  1K\n  2\n", items);
+                foreach (int kind in new[] { FOOD_CRATE, IRON_CRATE })
+                {
+                    GameSession.Servers.Game.GiveItem(user, kind, -user.Items[kind]); // the inventory as the other tests expect it
+                    user.Items.Remove(kind);
+                }
                 Assert.Empty(GameSession.Exceptions);
             });
         }
