@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -22,11 +23,15 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(kind) == user.Items[kind]));
         }
 
-        // The inventory's slot that shows the kind (the items in the inventory's order, four a row).
+        // The open inventory's slot that shows the kind (the items in the inventory's order, four a
+        // row; the rows are named as the grid made them).
         static string Slot(int kind)
         {
             List<Item> items = NrTSingleton<Inventory>.Instance.GetItems(DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_CRAFT_MATERIAL, true);
-            return "Button_Item_" + items.FindIndex(item => item.kind == kind);
+            int i = items.FindIndex(item => item.kind == kind);
+            UnityEngine.Transform grid = Player.Commands.Find("MainItemDlg/Scroll_Item/Grid_Item").transform;
+            List<UnityEngine.Transform> rows = Enumerable.Range(0, grid.childCount).Select(grid.GetChild).Where(row => row.gameObject.activeSelf).ToList();
+            return rows[i / 4].name + "/Button_Item_" + (i % 4);
         }
 
         [Fact]
@@ -78,7 +83,8 @@ namespace Game.Tests
             Give(IRON_CRATE, (int)(room / 1000) + 1);
 
             // The item popup uses as many crates as the storage holds, then none fits.
-            GameSession.Run("click Button_Item", "wait 10", "click " + Slot(IRON_CRATE), "wait 5", "click Button_01", "wait 20");
+            GameSession.Run("click Button_Item", "wait 10");
+            GameSession.Run("click " + Slot(IRON_CRATE), "wait 5", "click Button_01", "wait 20");
             int held = user.Items[IRON_CRATE];
             string screen = GameSession.Run("click " + Slot(IRON_CRATE), "wait 5", "click Button_01", "wait 20", "show");
             Assert.Contains("  The storage is full. Upgrade the depot to hold more.\n", screen);
