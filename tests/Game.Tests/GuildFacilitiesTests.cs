@@ -83,6 +83,12 @@ namespace Game.Tests
                 Assert.Contains("PopUpAlarmDlg\n  Bought: Iron crate x 1\n", shop);
                 Assert.Equal(new object[] { 50L, 2, 1 }, new object[] { user.HonorPoint, user.Items[FOOD_CRATE], user.Items[IRON_CRATE] });
 
+                // A free refresh (the first of GuildShopInfo's two) puts new goods on sale.
+                long gold = user.Gold;
+                GameSession.Run("click GuildMarketDlg/Free/Button_Renewal_01");
+                Assert.True(GameSession.WaitFor(() => user.GuildShopRefreshCount == 1 && Player.Commands.Show().Contains("New goods are on sale.")), GameSession.Show());
+                Assert.Equal(gold, user.Gold);
+
                 // The inventory holds them.
                 GameSession.Home();
                 string items = GameSession.Run("click MainBottomDlg/Button_Item", "wait 10", "show");
