@@ -35,14 +35,13 @@ namespace Servers
         /// of the login's answers send the first group (the object list's handler starts the event
         /// lists and ends with the mail count and the scene position), the territory's loading the
         /// second (a player with no carrier gets the carrier to build), the ship list's handler the
-        /// third (a new player has no warehouse goods and has used no daily limit); the keep-alive
+        /// third (a new player has used no daily limit); the keep-alive
         /// runs from then on.
         /// </summary>
         static readonly HashSet<ePACKET_ID> s_emptyAnswers = new HashSet<ePACKET_ID>
         {
             ePACKET_ID.GS_MARKET_INFO_REQ,
             ePACKET_ID.GS_CAVE_UNIT_GET_REQ,
-            ePACKET_ID.GS_TRADECITY_GET_REQ,
             ePACKET_ID.GS_USER_CUSTOMIZED_SHOP_TIME_GET_REQ,
             ePACKET_ID.GS_RANKING_MYRANK_GET_REQ,
             ePACKET_ID.GS_MAIL_NEW_COUNT_GET_REQ,
@@ -56,7 +55,6 @@ namespace Servers
             ePACKET_ID.GS_SQUADRON_GET_REQ,
             ePACKET_ID.GS_CARRIER_GET_REQ,
 
-            ePACKET_ID.GS_WAREHOUSE_ITEM_GET_REQ,
             ePACKET_ID.GS_USER_LIMIT_COUNT_GET_REQ,
 
             ePACKET_ID.GS_KEEP_ALIVE_REQ,
@@ -192,20 +190,6 @@ namespace Servers
                 FlatBufferBuilder fbb = new FlatBufferBuilder(256);
                 fbb.Finish(ShipData(fbb, user).Value);
                 Send(socket, ePACKET_ID.GS_SHIP_GET_ACK, fbb);
-                return;
-            }
-
-            if (id == ePACKET_ID.GS_QUOTES_TRADE_GET_REQ)
-            {
-                // The published quotes: no city or item quoted, refreshed now. The request's only
-                // field carries the client's ShowUI, which the answer hands back.
-                GS_QUOTES_TRADE_GET_REQ req = GS_QUOTES_TRADE_GET_REQ.GetRootAsGS_QUOTES_TRADE_GET_REQ(body);
-                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-                GS_QUOTES_TRADE_GET_ACK.StartGS_QUOTES_TRADE_GET_ACK(fbb);
-                GS_QUOTES_TRADE_GET_ACK.AddShowUI(fbb, req.Dummy);
-                GS_QUOTES_TRADE_GET_ACK.AddRefreshTime(fbb, Now());
-                fbb.Finish(GS_QUOTES_TRADE_GET_ACK.EndGS_QUOTES_TRADE_GET_ACK(fbb).Value);
-                Send(socket, ePACKET_ID.GS_QUOTES_TRADE_GET_ACK, fbb);
                 return;
             }
 

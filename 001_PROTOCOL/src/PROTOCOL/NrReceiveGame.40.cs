@@ -261,9 +261,13 @@ namespace PROTOCOL
 
                 var current = FieldType.RVR;
                 // Without the RVR field the handler returns before InitQuotesTradeCityInfo, so the
-                // quotes already stored stay untouched.
+                // quotes already stored stay untouched; the request is no longer pending, so the
+                // next refresh asks again.
                 if (null == FieldMapManager.Get(current))
+                {
+                    NrTSingleton<User>.Instance.isRequestQuotesRefresh = false;
                     return;
+                }
 
                 // This runs before any city is set, so the cities and items from this reply are
                 // registered after it.

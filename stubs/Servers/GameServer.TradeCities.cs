@@ -1,0 +1,103 @@
+// The game server stand-in's trade cities: the cities of the TradecityInfo table and their goods'
+// quotes (the price a city's row names for each good, the stock it holds), and the player's
+// warehouse of trade goods.
+using System.Collections.Generic;
+using System.Linq;
+using FlatBuffers;
+using Newtonsoft.Json.Linq;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+
+namespace Servers
+{
+    public sealed partial class GameUser
+    {
+        /// <summary>A lot of trade goods in the warehouse: the good, how many, where and at what unit price they were bought.</summary>
+        public sealed class TradeGood
+        {
+            public long TradeID;
+            public int Kind;
+            public int Count;
+            public int CityKind;
+            public long BuyPrice;
+            public long BuyTime;
+        }
+
+        public readonly List<TradeGood> Warehouse = new List<TradeGood>();
+    }
+
+    public sealed partial class GameServer
+    {
+        /// <summary>The goods a city's stock holds, by city and good; a city starts with the table's average (a guess).</summary>
+        readonly Dictionary<(int, int), long> cityStock = new Dictionary<(int, int), long>();
+
+        static IEnumerable<JObject> TradeCities()
+        {
+            return Tables.Rows("TradecityInfo", "TradecityInfos").Cast<JObject>();
+        }
+
+        /// <summary>The goods of a city's row: its kind, its unit price there, whether the city sells it (Third 1).</summary>
+        static IEnumerable<(int Kind, long Price, bool Sold)> CityGoods(JObject city)
+        {
+            foreach (JObject v in (JArray)city["Value"] ?? new JArray())
+                yield return ((int)v["First"], (long)v["Second"], (int)v["Third"] == 1);
+        }
+
+        long Stock(int city, int good, bool sold)
+        {
+            lock (cityStock)
+            {
+                long stock;
+                if (!cityStock.TryGetValue((city, good), out stock))
+                    stock = sold ? ConstValue("TradecityAveragePopulation") : 0;
+                return stock;
+            }
+        }
+
+        /// <summary>The cities' quotes: each city of the table with its goods' prices and stock, refreshed at the start of the table's period.</summary>
+        void GS_QUOTES_TRADE_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_QUOTES_TRADE_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_QUOTES_TRADE_GET_REQ.GetRootAsGS_QUOTES_TRADE_GET_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            List<Offset<QUOTES_TRADECITY>> cities = new List<Offset<QUOTES_TRADECITY>>();
+            List<Offset<QUOTES_TRADEITEM>> items = new List<Offset<QUOTES_TRADEITEM>>();
+            foreach (JObject city in TradeCities())
+            {
+                int kind = (int)city["Kind"];
+                cities.Add(QUOTES_TRADECITY.CreateQUOTES_TRADECITY(fbb, kind));
+                foreach (var good in CityGoods(city))
+                    items.Add(QUOTES_TRADEITEM.CreateQUOTES_TRADEITEM(fbb, kind, good.Kind, Stock(kind, good.Kind, good.Sold), good.Price));
+            }
+            VectorOffset cityVector = GS_QUOTES_TRADE_GET_ACK.CreateQuotesTradeCityVector(fbb, cities.ToArray());
+            VectorOffset itemVector = GS_QUOTES_TRADE_GET_ACK.CreateQuotesTradeItemVector(fbb, items.ToArray());
+            long period = System.Math.Max(1, ConstValue("TradePublicQuotesRefreshTime"));
+            fbb.Finish(GS_QUOTES_TRADE_GET_ACK.CreateGS_QUOTES_TRADE_GET_ACK(fbb, cityVector, itemVector, req.Dummy, Now() - Now() % period).Value);
+            Send(user, ePACKET_ID.GS_QUOTES_TRADE_GET_ACK, fbb);
+        }
+
+        /// <summary>The trade cities of the table, open to trade (no guild holds them).</summary>
+        void GS_TRADECITY_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<TRADECITY>[] cities = TradeCities().Select(c => TRADECITY.CreateTRADECITY(fbb, (int)c["Kind"])).ToArray();
+            fbb.Finish(GS_TRADECITY_GET_ACK.CreateGS_TRADECITY_GET_ACK(fbb, GS_TRADECITY_GET_ACK.CreateTradeCityVector(fbb, cities)).Value);
+            Send(user, ePACKET_ID.GS_TRADECITY_GET_ACK, fbb);
+        }
+
+        /// <summary>The goods the player keeps in the warehouse.</summary>
+        void GS_WAREHOUSE_ITEM_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            Send(user, ePACKET_ID.GS_WAREHOUSE_ITEM_GET_ACK, WarehouseItems(user));
+        }
+
+        static FlatBufferBuilder WarehouseItems(GameUser user)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<WAREHOUSE_ITEM>[] items;
+            lock (user.Warehouse)
+                items = user.Warehouse.Select(g => WAREHOUSE_ITEM.CreateWAREHOUSE_ITEM(fbb, g.CityKind, g.BuyPrice, g.BuyTime, g.TradeID, g.Count, g.Kind)).ToArray();
+            fbb.Finish(GS_WAREHOUSE_ITEM_GET_ACK.CreateGS_WAREHOUSE_ITEM_GET_ACK(fbb, GS_WAREHOUSE_ITEM_GET_ACK.CreateWareHouseItemVector(fbb, items)).Value);
+            return fbb;
+        }
+    }
+}
