@@ -91,7 +91,7 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 30, PosIndex = 30, Kind = GameDefine.KIND_BUILD_HANGAR, Level = 1 });
             // The workshop stands on lot 25 of the front row: the camera can't see the lots behind the first row.
             Buildings.Add(new Building { Idx = uid * 1000 + 25, PosIndex = 25, Kind = GameDefine.KIND_BUILD_WORKSHOP, Level = 1 });
-            // The warehouse stands on lot 28 of the front row.
+            // The warehouse stands on lot 28 of the front row (a low model, so the gambling house behind it stays touchable).
             Buildings.Add(new Building { Idx = uid * 1000 + 28, PosIndex = 28, Kind = GameDefine.KIND_BUILD_WAREHOUSE, Level = 1 });
         }
     }
