@@ -84,6 +84,21 @@ namespace Servers
             Send(user, ePACKET_ID.GS_TRADECITY_GET_ACK, fbb);
         }
 
+        long lastTradeID;
+
+        /// <summary>
+        /// Goods a trade fleet brought home from the city: kept in the player's warehouse at the unit
+        /// price the city's row names for the good, and the client told its warehouse anew.
+        /// </summary>
+        public void StoreTradeGoods(GameUser user, int kind, int count, int cityKind)
+        {
+            JObject city = TradeCities().First(c => (int)c["Kind"] == cityKind);
+            long price = CityGoods(city).First(g => g.Kind == kind).Price;
+            lock (user.Warehouse)
+                user.Warehouse.Add(new GameUser.TradeGood { TradeID = System.Threading.Interlocked.Increment(ref lastTradeID), Kind = kind, Count = count, CityKind = cityKind, BuyPrice = price, BuyTime = Now() });
+            Send(user, ePACKET_ID.GS_WAREHOUSE_ITEM_GET_ACK, WarehouseItems(user));
+        }
+
         /// <summary>The goods the player keeps in the warehouse.</summary>
         void GS_WAREHOUSE_ITEM_GET_REQ(GameUser user, ByteBuffer body)
         {

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -13,14 +14,31 @@ namespace Game.Tests
             GameSession.Run("click " + name, "wait 5");
         }
 
-        [Fact]
-        public void TheWarehousesTradeInfoListsTheCitiesQuotes()
+        const string Stock = "WareHouseMainDlg/BestStock/ScrollView_BestStock/Grid_BestStock";
+
+        // The warehouse's trade info, on its tab (1 the quotes, 3 the warehouse's goods).
+        static string OpenTradeInfo(int tab)
         {
             GameSession.Home();
             Click("Plate_28/Castle");
             Click("MainBuildSelectDlg/Button_03");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("WareHouseMainDlg/BestTrade/ScrollView_BestTrade") != null, 30));
-            string screen = GameSession.Run("wait 5", "show");
+            Click("WareHouseMainDlg/Menu_Tab/Btn_Tab" + tab);
+            return GameSession.Run("show");
+        }
+
+        // The warehouse's row of the good, among the grid's rows.
+        static string Row(string good)
+        {
+            foreach (UnityEngine.Transform row in Player.Commands.Find(Stock).transform)
+                if (row.gameObject.activeInHierarchy && row.Find("Label_TradeGoodsname").GetComponent<UILabel>().text == good)
+                    return Stock + "/" + row.name;
+            return null;
+        }
+
+        [Fact]
+        public void TheWarehousesTradeInfoListsTheCitiesQuotes()
+        {
+            string screen = OpenTradeInfo(1);
             // A good, where it is bought and sold, the profit, then the buy and sell prices of the cities' rows.
             Assert.Contains("  Tea\n  Portsmouth\n  Lisbon\n  [26b7ff]40%[-]\n  Tea\n  Portsmouth\n  100\n", screen);
             Assert.Contains("  Spice\n  Portsmouth\n  Lisbon\n  [26b7ff]30%[-]\n  Spice\n  Portsmouth\n  300\n", screen);
@@ -28,6 +46,32 @@ namespace Game.Tests
             Assert.Contains("  0/1,000\n", screen);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Run("click WareHouseMainDlg/Button_Return", "wait 5");
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void GoodsInTheWarehouseShowWhereTheySellAndTheirFreightNeedsAShip()
+        {
+            const int TEA = 1, PORTSMOUTH = 1;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            GameSession.Servers.Game.StoreTradeGoods(user, TEA, 500, PORTSMOUTH);
+            Assert.True(GameSession.WaitFor(() => WareHouseDlg.GetCurAmount() == user.Warehouse.Sum(g => g.Count)));
+            string screen = OpenTradeInfo(3);
+            // The good, how many, its buy price, where it sells best and at what, its room, the profit.
+            Assert.Contains("  Tea\n  " + user.Warehouse.Where(g => g.Kind == TEA).Sum(g => g.Count).ToString("N0") + "\n  100\n  Lisbon\n  140\n  0,0\n  [26b7ff]40%[-]\n", screen);
+            Assert.Contains("  " + WareHouseDlg.GetCurAmount().ToString("N0") + "/1,000\n", screen);
+
+            Click(Row("Tea") + "/Btn_Sailling_Sell");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("TradeCityFreightDlg/Button_Save") != null));
+            // The good kept, its price and room, all of it loaded against the largest ship's load.
+            Assert.Contains("  Tea\n  100\n  1\n", GameSession.Run("show"));
+            Assert.Contains("  Load " + user.Warehouse.Where(g => g.Kind == TEA).Sum(g => g.Count) + " / " + NrTSingleton<User>.Instance.GetLargestShipFreight() + "\n", GameSession.Run("show"));
+            Click("TradeCityFreightDlg/Button_Save");
+            string refusal = NrTSingleton<User>.Instance.GetLargestShipFreight() == 0 ? "No ship in the port can sail." : "The goods are more than the fleet can carry.";
+            Assert.Contains("PopUpAlarmDlg\n  " + refusal + "\n", GameSession.Run("show"));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Run("click TradeCityFreightDlg/Button_Return", "wait 5", "click WareHouseMainDlg/Button_Return", "wait 5");
             GameSession.Home();
         }
     }
