@@ -5,6 +5,8 @@
 // when its time has passed and the client asks for the ended works, its ships join the player's at
 // their docks (GS_SHIP_SET_NFY each), at the durability of the kind's SpecDurability. A ship is renamed
 // for ConstInfo's ShipCostChangeName in gold, as the rename screen reads the price.
+// A ship decommissioned (DisassemblePopupDlg from its details) leaves the player's ships; its kind gains
+// the points the popup shows, and its level in the hall of honour comes from ShipDecommissionInfo.
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using PROTOCOL;
@@ -48,6 +50,11 @@ namespace Servers
         /// The names given to the player's ships, by ship id.
         /// </summary>
         public readonly Dictionary<long, string> ShipNames = new Dictionary<long, string>();
+
+        /// <summary>
+        /// The decommission points and count of each ship kind (the hall of honour).
+        /// </summary>
+        public readonly Dictionary<int, long[]> ShipDecommissions = new Dictionary<int, long[]>();
     }
 
     public sealed partial class GameServer
@@ -92,6 +99,56 @@ namespace Servers
                 fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_NAME_CHANGE_ACK.CreateGS_SHIP_NAME_CHANGE_ACK(fbb, nameOffset, (int)user.Gold, ShipID: (int)req.ShipUID).Value);
             }
             Send(user, ePACKET_ID.GS_SHIP_NAME_CHANGE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Decommissions the player's ship at its dock: it leaves the player's ships, and its kind
+        /// gains the points the popup shows (the durability bonus from the ShipInfo row's
+        /// ShipDecommissionDurabilityPointRatio and ConstInfo's DecommissionValue, else 1; the
+        /// stand-in keeps no upgrades, so no upgrade bonus); its level is the highest of the
+        /// kind's ShipDecommissionInfo rows whose RequirePoint the points reach.
+        /// </summary>
+        void GS_SHIP_DECOMMISSION_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_SHIP_DECOMMISSION_REQ req = PROTOCOL.FLATBUFFERS.GS_SHIP_DECOMMISSION_REQ.GetRootAsGS_SHIP_DECOMMISSION_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                GameUser.Ship ship = user.Ships.Find(s => s.ShipID == req.UnitID);
+                if (ship == null)
+                    fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_DECOMMISSION_ACK.CreateGS_SHIP_DECOMMISSION_ACK(fbb, Result: (int)eRESULT.INVALID_TYPE, ShipID: req.UnitID).Value);
+                else
+                {
+                    user.Ships.Remove(ship);
+                    user.ShipNames.Remove(ship.ShipID);
+                    JObject row = Tables.Find("ShipInfo", "ShipInfos", "Kind", ship.Kind);
+                    JObject con = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Tables", "ConstInfo.json")));
+                    double ratio = (double?)row?["ShipDecommissionDurabilityPointRatio"] ?? 0, value = (double?)con["DecommissionValue"] ?? 0;
+                    long bonus = 0;
+                    if (ratio > 0 && value > 0)
+                    {
+                        double gold = 0;
+                        foreach (string res in new[] { "Food", "Iron", "Oil", "Silver" })
+                        {
+                            double per = ((double?)con["ResourceValue" + res + "PerGold"] ?? 0) / 10000.0;
+                            gold += per > 0 ? Math.Ceiling(((double?)row["Build" + res] ?? 0) / per) : 0;
+                        }
+                        int max = (int?)row["SpecDurability"] ?? 0;
+                        bonus = (long)Math.Floor(gold * (max > 0 ? (double)ship.Durability / max : 0) * ratio * 0.0001 / value);
+                    }
+                    if (!user.ShipDecommissions.TryGetValue(ship.Kind, out long[] kept))
+                        user.ShipDecommissions[ship.Kind] = kept = new long[2];
+                    kept[0] += bonus > 0 ? bonus : 1;
+                    kept[1]++;
+                    int level = 0;
+                    foreach (JObject step in Tables.Rows("ShipDecommissionInfo", "ShipDecommissionInfos"))
+                        if ((int)step["ShipKind"] == ship.Kind && ((long?)step["RequirePoint"] ?? 0) <= kept[0])
+                            level = Math.Max(level, (int?)step["Level"] ?? 0);
+                    fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_DECOMMISSION_ACK.CreateGS_SHIP_DECOMMISSION_ACK(fbb, (int)kept[1], req.IsBunkerUnit, level, (int)kept[0], 0,
+                        ship.ShipID, ship.Kind).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_SHIP_DECOMMISSION_ACK, fbb);
         }
 
         static int BuildShip(GameUser user, int kind, int count, short posIndex, out GameUser.ShipBuild build)

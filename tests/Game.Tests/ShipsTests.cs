@@ -11,7 +11,7 @@ namespace Game.Tests
         // One test: once a build runs, the shipyard's build button speeds it up instead, so the
         // mistake is tried first; the ship built is then the one shown and renamed.
         [Fact]
-        public void TooLittleIronIsRefusedThenAPatrolBoatIsBuiltShownAndRenamed()
+        public void TooLittleIronIsRefusedThenAPatrolBoatIsBuiltShownRenamedAndDecommissioned()
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
@@ -82,6 +82,20 @@ namespace Game.Tests
             screen = GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 30", "show");
             Assert.Contains("PopUpAlarmDlg\n  The durability is already full.\n", screen);
             Assert.Null(Player.Commands.Find("RepairDlg"));
+
+            // The ship is decommissioned from its details: the popup names it, and once confirmed
+            // the ship leaves the dock, on the stand-in and in the game; its kind gains a point.
+            GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
+            screen = GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "show");
+            Assert.Contains("  Decommission the Patrol Boat? It leaves the dock for good.\n  Lv.0 Patrol boats\n  0 / 3\n  Points gained\n  1\n", screen);
+            GameSession.Run("click DisassemblePopupDlg/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => user.Ships.Count == 0));
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("PopUpAlarmDlg\n  The ship is decommissioned. Patrol boats: 1 points gained.\n", screen);
+            Assert.DoesNotContain("  SeaWolf\n", screen);
+            Assert.Equal(new long[] { 1, 1 }, user.ShipDecommissions[1]);
+            Assert.Null(User.Instance.GetShipInfo(ship.ShipID));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
