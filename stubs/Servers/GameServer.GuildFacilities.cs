@@ -299,13 +299,43 @@ namespace Servers
             }
         }
 
-        /// <summary>When the guild may next ask its members for help with a research or a building; none asked yet.</summary>
+        /// <summary>When each guild may next ask its members for help, by (guild, type, kind, field object).</summary>
+        readonly Dictionary<Tuple<long, sbyte, int, long>, long> supportRequests = new Dictionary<Tuple<long, sbyte, int, long>, long>();
+
+        /// <summary>Who asked the guild for help with a research (type 1) or a building (type 0), and when.</summary>
+        public long SupportRequestTime(long guildID, sbyte type, int kind, long fieldObjectID)
+        {
+            lock (supportRequests)
+                return supportRequests.TryGetValue(Tuple.Create(guildID, type, kind, fieldObjectID), out long time) ? time : 0;
+        }
+
+        /// <summary>When the guild may next ask its members for help with a research or a building.</summary>
         void GS_GUILD_SUPPORT_REQUEST_TIME_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_TIME_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_TIME_REQ.GetRootAsGS_GUILD_SUPPORT_REQUEST_TIME_REQ(body);
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-            fbb.Finish(GS_GUILD_SUPPORT_REQUEST_TIME_ACK.CreateGS_GUILD_SUPPORT_REQUEST_TIME_ACK(fbb, user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : 0, req.GuildID, req.Type, req.Kind, 0, req.FieldObjectID).Value);
+            fbb.Finish(GS_GUILD_SUPPORT_REQUEST_TIME_ACK.CreateGS_GUILD_SUPPORT_REQUEST_TIME_ACK(fbb, user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : 0, req.GuildID, req.Type, req.Kind,
+                SupportRequestTime(user.GuildID, req.Type, req.Kind, req.FieldObjectID), req.FieldObjectID).Value);
             Send(user, ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_TIME_ACK, fbb);
+        }
+
+        /// <summary>An officer asks the members for help; the next ask waits the constants table's GuildSupportRequestButtonCooldown.</summary>
+        void GS_GUILD_SUPPORT_REQUEST_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_REQ.GetRootAsGS_GUILD_SUPPORT_REQUEST_REQ(body);
+            Tuple<long, sbyte, int, long> key = Tuple.Create(user.GuildID, req.Type, req.Kind, req.FieldObjectID);
+            int result = user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : user.GuildRank < 4 ? (int)eRESULT.GUILD_WRONG_REQUEST : 0;
+            long next = 0;
+            lock (supportRequests)
+            {
+                if (result == 0 && SupportRequestTime(user.GuildID, req.Type, req.Kind, req.FieldObjectID) > Now())
+                    result = (int)eRESULT.COOL_TIME;
+                if (result == 0)
+                    supportRequests[key] = next = Now() + ConstValue("GuildSupportRequestButtonCooldown");
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_SUPPORT_REQUEST_ACK.CreateGS_GUILD_SUPPORT_REQUEST_ACK(fbb, result, user.GuildID, req.Type, req.Kind, next, req.FieldObjectID).Value);
+            Send(user, ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_ACK, fbb);
         }
 
         static long Need(JObject level, string resource, string part)

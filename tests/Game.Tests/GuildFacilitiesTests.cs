@@ -137,6 +137,9 @@ namespace Game.Tests
                 Assert.Contains("PopUpAlarmDlg\n  Naval gunnery: the guild researches it.\n", GameSession.Run("wait 5", "show"));
                 Assert.Contains("  0/2,000\n  [button] GuildResearchDetailDlg2/ScrollView_Support/Grid_Support/GridItem_GuildResearchDetailList_0/Button_Support\n  1,000\n",
                     Screen("GuildResearchDetailDlg2", NODE));
+                // The master asks the members for help with it; then gives himself.
+                GameSession.Run("click GuildResearchDetailDlg2/Button_Request");
+                Assert.True(GameSession.WaitFor(() => GameSession.Servers.Game.SupportRequestTime(user.GuildID, 1, 20001, 0) != 0));
                 GameSession.Run(GIVE);
                 Assert.True(GameSession.WaitFor(() => research.Food == 1000), GameSession.Show());
                 Assert.Contains("  1,000/2,000\n", GameSession.Run("wait 5", "show"));
