@@ -22,9 +22,13 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The player holds at least that many ships at their docks (the stand-in's launch notice, as a build's end sends it).</summary>
-        static void Ships(Servers.GameUser user, int count)
+        /// <summary>
+        /// The player holds at least that many ships at their docks (the stand-in's launch notice, as
+        /// a build's end sends it); returns those given, which Scrap takes back after the test.
+        /// </summary>
+        static long[] Ships(Servers.GameUser user, int count)
         {
+            System.Collections.Generic.List<long> given = new System.Collections.Generic.List<long>();
             while (user.Ships.Count < count)
             {
                 int dock = 0;
@@ -32,12 +36,28 @@ namespace Game.Tests
                     ++dock;
                 Servers.GameUser.Ship ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 1, Durability = 100, PositionIndex = dock };
                 user.Ships.Add(ship);
+                given.Add(ship.ShipID);
                 FlatBufferBuilder fbb = new FlatBufferBuilder(64);
                 Offset<GS_SHIP_SET_ACK> data = GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, ship.Kind, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
                 fbb.Finish(GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
                 Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_SET_NFY, fbb);
                 Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID) != null));
             }
+            return given.ToArray();
+        }
+
+        /// <summary>The ships given leave the player again (as a decommission's answer takes them), so the other jobs' tests find the ships they had.</summary>
+        static void Scrap(Servers.GameUser user, long[] ships)
+        {
+            foreach (long id in ships)
+            {
+                user.Ships.RemoveAll(s => s.ShipID == id);
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                fbb.Finish(GS_SHIP_DECOMMISSION_ACK.CreateGS_SHIP_DECOMMISSION_ACK(fbb, Result: 0, ShipID: id, ShipKind: 1).Value);
+                Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_DECOMMISSION_ACK, fbb);
+                Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(id) == null));
+            }
+            GameSession.Home();
         }
 
         /// <summary>From the home port to the field, then the first lair's menu and its monsters.</summary>
@@ -72,7 +92,7 @@ namespace Game.Tests
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
-            Ships(user, 2);
+            long[] given = Ships(user, 2);
             int mails = user.Mails.Count;
             try
             {
@@ -106,6 +126,7 @@ namespace Game.Tests
             finally
             {
                 BackHome();
+                Scrap(user, given);
             }
         }
 
@@ -114,7 +135,7 @@ namespace Game.Tests
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
-            Ships(user, 1);
+            long[] given = Ships(user, 1);
             try
             {
                 ToTheLair();
@@ -130,6 +151,7 @@ namespace Game.Tests
             finally
             {
                 BackHome();
+                Scrap(user, given);
             }
         }
     }
