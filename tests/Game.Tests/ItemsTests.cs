@@ -92,5 +92,24 @@ namespace Game.Tests
             Assert.True(user.Iron > STORAGE_CAP - 1000 && user.Iron <= STORAGE_CAP);
             GameSession.Home();
         }
+
+        // The popup's count field takes no more than the stack: a typed 99 reads back as the held
+        // count, and the use takes those.
+        [Fact]
+        public void AskingForMoreCratesThanHeldUsesTheHeldOnes()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Give(FOOD_CRATE, 2);
+            long food = user.Food;
+            GameSession.Run("click Button_Item", "wait 10");
+            GameSession.Run("click " + Slot(FOOD_CRATE), "wait 5");
+            string screen = GameSession.Run("click Button_Sprite_Minus", "type Input_UseNum_2 99", "wait 2", "show");
+            Assert.Contains(string.Format("Input_UseNum_2\n  2\n  {0:N0} / {1:N0}\n", food + 2000, STORAGE_CAP), screen);
+            GameSession.Run("click Button_01");
+            Assert.True(GameSession.WaitFor(() => !user.Items.ContainsKey(FOOD_CRATE)));
+            Assert.Equal(food + 2000, user.Food);
+            GameSession.Home();
+        }
     }
 }
