@@ -128,6 +128,8 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 
 	public void Start()
 	{
+		// The manager is set up when it first starts (nothing else calls Init; a second Init is ignored).
+		Init();
 		// The routine handle acts as the started flag. The package and treasure checks run once
 		// per start, not on every call.
 		if(_updateRoutine == null)

@@ -43,6 +43,9 @@ namespace Game.Tests
                 Assert.Contains("Tutorial_Dialogue\n  [button] Tutorial_Dialogue/Back_Collider\n  Marigold\n  Commander, you made it!", screen);
                 screen = GameSession.Run("click IntroDlg/Button_Skipcollider", "wait 5", "show");
                 Assert.DoesNotContain("IntroDlg", screen);
+                // The touches on the intro left Marigold's first line waiting, and the server untold.
+                Assert.Contains("  Marigold\n  Commander, you made it!", screen);
+                Assert.Empty(lord.Tutorials);
 
                 screen = GameSession.Run("click Tutorial_Dialogue/Button_next", "wait 20", "show");
                 Assert.Contains("  Marigold\n  The allied fleets are setting out.", screen);
