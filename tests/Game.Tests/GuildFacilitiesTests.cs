@@ -83,11 +83,22 @@ namespace Game.Tests
                 Assert.Contains("PopUpAlarmDlg\n  Bought: Iron crate x 1\n", shop);
                 Assert.Equal(new object[] { 50L, 2, 1 }, new object[] { user.HonorPoint, user.Items[FOOD_CRATE], user.Items[IRON_CRATE] });
 
+                // A free refresh (the first of GuildShopInfo's two) puts new goods on sale.
+                long gold = user.Gold;
+                GameSession.Run("click GuildMarketDlg/Free/Button_Renewal_01");
+                Assert.True(GameSession.WaitFor(() => user.GuildShopRefreshCount == 1 && Player.Commands.Show().Contains("New goods are on sale.")), GameSession.Show());
+                Assert.Equal(gold, user.Gold);
+
                 // The inventory holds them.
                 GameSession.Home();
                 string items = GameSession.Run("click MainBottomDlg/Button_Item", "wait 10", "show");
                 Assert.Equal(new[] { 2, 1 }, new[] { NrTSingleton<Inventory>.Instance.GetItemNum(FOOD_CRATE), NrTSingleton<Inventory>.Instance.GetItemNum(IRON_CRATE) });
                 Assert.Contains("\n  1K\n  2\n", items);
+                foreach (int kind in new[] { FOOD_CRATE, IRON_CRATE })
+                {
+                    GameSession.Servers.Game.GiveItem(user, kind, -user.Items[kind]); // the inventory as the other tests expect it
+                    user.Items.Remove(kind);
+                }
                 Assert.Empty(GameSession.Exceptions);
             });
         }
@@ -105,6 +116,78 @@ namespace Game.Tests
                 Assert.False(GameSession.User.GuildShopSlots == null);
                 Assert.Equal(0, GameSession.User.HonorPoint);
                 Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            });
+        }
+
+        [Fact]
+        public void TheMasterStartsAResearchAndTheGiftsRaiseIt()
+        {
+            InHisOwnGuild(() =>
+            {
+                Servers.GameUser user = GameSession.User;
+                Servers.GameServer.GuildResearch research = GameSession.Servers.Game.Researches(user.GuildID)[20001];
+                long food = user.Food, honor = user.HonorPoint;
+                const string NODE = "click Button_Group/Button_Temp(Clone)", GIVE = "click GridItem_GuildResearchDetailList_0/Button_Support";
+                Assert.Contains("Button_Temp(Clone)\n  Naval gunnery\n  0/2\n", Screen("GuildResearchDlg_new", "click GuildMenuDlg_new/Button_Research"));
+                Assert.Contains("  Naval gunnery\n  Raises the attack of the guild's ships.\n  0/2\n", Screen("GuildDetailDlgDisabled", NODE));
+
+                // The master starts it; each gift of 1,000 food fills half of what level 1 needs.
+                GameSession.Run("click GuildDetailDlgDisabled/Research_Open/Sprite_Open");
+                Assert.True(GameSession.WaitFor(() => research.State == 1 && Player.Commands.Find("GuildDetailDlgDisabled") == null), GameSession.Show());
+                Assert.Contains("PopUpAlarmDlg\n  Naval gunnery: the guild researches it.\n", GameSession.Run("wait 5", "show"));
+                Assert.Contains("  0/2,000\n  [button] GuildResearchDetailDlg2/ScrollView_Support/Grid_Support/GridItem_GuildResearchDetailList_0/Button_Support\n  1,000\n",
+                    Screen("GuildResearchDetailDlg2", NODE));
+                GameSession.Run(GIVE);
+                Assert.True(GameSession.WaitFor(() => research.Food == 1000), GameSession.Show());
+                Assert.Contains("  1,000/2,000\n", GameSession.Run("wait 5", "show"));
+                GameSession.Run(GIVE);
+                Assert.True(GameSession.WaitFor(() => research.Level == 1), GameSession.Show());
+                string tree = GameSession.Run("wait 5", "show");
+                Assert.Contains("Button_Temp(Clone)\n  Naval gunnery\n  1/2\n", tree);
+                Assert.Contains("PopUpAlarmDlg\n  Naval gunnery: research complete.\n", tree);
+                Assert.Equal(new object[] { food - 2000, honor + 20, (short)1 }, new object[] { user.Food, user.HonorPoint, research.Level });
+                Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            });
+        }
+
+        [Fact]
+        public void AMembersWorkIsHelpedAndShortened()
+        {
+            GameSession.Start();
+            Servers.GameServer server = GameSession.Servers.Game;
+            InHisOwnGuild(() =>
+            {
+                Servers.GameUser second = server.SignInWithoutClient("guild-helped");
+                try
+                {
+                    // A second member joins and asks for help with his farm's upgrade (his own work, set here).
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, GameSession.User.GuildID).Value);
+                    server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    long end = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600;
+                    Servers.GameUser.Work work = new Servers.GameUser.Work { Idx = 9001, CommandType = 2, Kind = 2, Level = 2, StartTime = end - 3600, CompleteTime = end };
+                    second.Works[work.Idx] = work;
+                    fbb = new FlatBufferBuilder(32);
+                    fbb.Finish(GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(fbb, work.Idx).Value);
+                    server.Request(second, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, fbb);
+                    Assert.True(GameSession.WaitFor(() => NrTSingleton<GuildManager>.Instance.GetWorkCount() == 1));
+
+                    // His work is listed; one help takes a minute (GuildWorkSupportTime) off it.
+                    Assert.Contains("  " + second.NickName + "\n  0 / 1\n  [button] GuildCooperationDlg/Scroll_Timesupport/ScrollView_Timesupport/Grid_Timesupport/GridItem_Timesupport_0/Button_Support\n",
+                        Screen("GuildCooperationDlg", "click GuildMenuDlg_new/Button_Cooperation"));
+                    GameSession.Run("click GridItem_Timesupport_0/Button_Support");
+                    Assert.True(GameSession.WaitFor(() => work.CompleteTime == end - 60), GameSession.Show());
+                    string screen = GameSession.Run("wait 10", "show");
+                    Assert.Contains("PopUpAlarmDlg\n  You helped 1 works.\n", screen);
+                    Assert.DoesNotContain("GridItem_Timesupport_0", screen);
+                }
+                finally
+                {
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+                    fbb.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(fbb, second.GuildID, second.Uid).Value);
+                    server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, fbb);
+                    server.SignOut("guild-helped");
+                }
             });
         }
     }
