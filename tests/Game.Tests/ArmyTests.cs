@@ -12,7 +12,11 @@ namespace Game.Tests
     {
         static string OpenTheBarracks(params string[] then)
         {
-            GameSession.Run("click Plate_06/Castle", "wait 30", "click MainBuildSelectDlg/Button_03", "wait 30");
+            GameSession.Run("click Plate_06/Castle");
+            GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
+            GameSession.Run("wait 15", "click MainBuildSelectDlg/Button_03");
+            GameSession.WaitFor(() => Player.Commands.Find("MainBarrackDlg/Button_Built") != null);
+            GameSession.Run("wait 15");
             return GameSession.Run(then);
         }
 
