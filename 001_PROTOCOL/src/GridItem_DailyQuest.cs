@@ -14,6 +14,6 @@ public class GridItem_DailyQuest : GridItem_Quest
 
 		SetText(Components.Label_Subject, NTextManager.Instance.GetText(daily.Info.Contents));
 		SetText(Components.Label_Desc, NTextManager.Instance.GetText(daily.Info.Desc));
-		SetText(Components.Label_Value, string.Format("{0}/{1}", daily.CurrentTotalValue(), daily.CurrentTargetValue()));
+		SetText(Components.Label_Value, string.Format("{0}/{1}", daily.CurrentValue, daily.CurrentTargetValue()));
 	}
 }

@@ -17,7 +17,7 @@ public class GridItem_QuestInfo : InfinityGridItemInfo
 /// <summary>
 /// A quest row: the quest's subject, what it asks and how far it is. A completed quest shows
 /// the reward button, which asks for its reward; a quest in progress shows the go button, which
-/// starts its guide; a rewarded quest shows the done mark.
+/// starts its guide and closes the quests; a rewarded quest shows the done mark.
 /// </summary>
 public class GridItem_Quest : InfinityGridItem
 {
@@ -88,7 +88,11 @@ public class GridItem_Quest : InfinityGridItem
 	{
 		PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
 
-		if (_info != null && _info.Quest != null)
-			_info.Quest.Help();
+		if (_info == null || _info.Quest == null)
+			return;
+
+		// As the epic quest row does: the guide runs once the quests are closed.
+		_info.Quest.Help();
+		UIFormManager.Instance.FindUIForm<QuestsDlg>("QuestsDlg").Close();
 	}
 }

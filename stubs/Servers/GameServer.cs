@@ -183,6 +183,7 @@ namespace Servers
                 {
                     throw e.InnerException;
                 }
+                QuestsMoved(user);
                 return;
             }
 

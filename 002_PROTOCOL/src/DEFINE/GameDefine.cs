@@ -4020,7 +4020,7 @@ namespace DEFINE
             BATTLE_POINT = 110,
             BP = 111,
             CANNONBALL = 112,
-            CRYSTAL = 113,
+            CRYSTAL = eSILVERMINE,
             ELEMENTARY_R = 114,
             ENERGY = 115,
             HEAT = 116,
