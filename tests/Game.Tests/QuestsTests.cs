@@ -50,8 +50,14 @@ namespace Game.Tests
             string before = Quests("Build a second iron mine.", out string go);
             GameSession.Home();
             GameSession.Run("click Plate_28", "wait 60");
-            GameSession.WaitFor(() => Player.Commands.Find("GridItem_Building_0") != null);
-            GameSession.Run("wait 15", "drag GridItem_Building_0 -300 0", "wait 60", "click MainBuildDlg/Button_Build");
+            GameSession.WaitFor(() => Player.Commands.Find("MainBuildDlg/Button_Build") != null);
+            // The menu turns from the farm to the iron mine (no farm is offered once two stand); its
+            // rows are numbered on from the menu's last opening.
+            string menu = GameSession.Run("wait 15", "show");
+            string row = UnityEngine.Object.FindObjectsOfType<Transform>().First(t => t.name.StartsWith("GridItem_Building_") && t.gameObject.activeInHierarchy).name;
+            if (menu.Contains("MainBuildDlg/Button_Return\n  Farm\n"))
+                menu = GameSession.Run("drag " + row + " -300 0", "wait 60", "show");
+            GameSession.Run("click MainBuildDlg/Button_Build");
             GameSession.WaitFor(() => user.Buildings.Exists(b => b.PosIndex == 28));
             GameSession.Run("wait 40", "click MainWorkerDlg/Button_Worker1");
             GameSession.WaitFor(() => user.ToldQuestValues[102] == 2);
@@ -65,6 +71,7 @@ namespace Game.Tests
             Assert.Contains("The headquarters\n  Have the headquarters at level 1.\n  [FFD116FF][Headquarters][-](1/1)\n", before);
             Assert.Contains("The iron mines\n  Build a second iron mine.\n  (1/2)\n", before);
             Assert.EndsWith("/Button_Go", go);
+            Assert.Contains("MainBuildDlg\n  [button] MainBuildDlg/Button_Return\n  Iron Mine\n", menu);
             Assert.Equal(new[] { 3, 1 }, user.Buildings.Where(b => b.PosIndex == 28).Select(b => new[] { b.Kind, b.Level }).Single());
             Assert.Contains("Build a second iron mine.\n  (2/2)\n", after);
             Assert.EndsWith("/Button_Reward", reward);
