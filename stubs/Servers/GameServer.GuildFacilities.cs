@@ -1,0 +1,429 @@
+// Stand-in for the game server's guild facilities. The guild shop: a member's own list of goods,
+// one a slot of the shop's table row (GuildShopInfo: ShopSlot slots, FreeRefreshCount free
+// refreshes, then IncreaseCost gold more each), drawn from the goods table (GuildShopListInfo) in
+// the table's order at first and by each row's Prob after a purchase or a refresh; a good is
+// bought with its PriceKind (honour points, the player's guild points) for its Price, and its
+// ProductValue of the ProductKind item goes into the inventory.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FlatBuffers;
+using Newtonsoft.Json.Linq;
+using PROTOCOL;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
+
+namespace Servers
+{
+    public sealed partial class GameUser
+    {
+        /// <summary>The player's honour points: what he earned in his guild, the guild shop's coin.</summary>
+        public long HonorPoint;
+
+        /// <summary>The guild shop's goods, a GuildShopListInfo Index a slot; null until first listed.</summary>
+        public long[] GuildShopSlots;
+
+        public short GuildShopRefreshCount;
+        public long GuildShopRefreshDate;
+    }
+
+    public sealed partial class GameServer
+    {
+        const int PRICE_HONOR_POINT = (int)DEFINE.GameDefine.eRESOURCE_TYPE.eHONOR_POINT;
+
+        static readonly Random s_draw = new Random();
+
+        static JObject GuildShopInfo()
+        {
+            return Tables.Find("GuildShopInfo", "GuildShopInfos", "Index", 1);
+        }
+
+        static JObject GuildShopGood(long index)
+        {
+            return Tables.Find("GuildShopListInfo", "GuildShopListInfos", "Index", index);
+        }
+
+        /// <summary>The goods the shop's level offers.</summary>
+        static List<JObject> GuildShopGoods()
+        {
+            int level = (int?)GuildShopInfo()["ShopLevel"] ?? 1;
+            return Tables.Rows("GuildShopListInfo", "GuildShopListInfos").Cast<JObject>().Where(r => ((int?)r["NeedShopLevel"] ?? 0) <= level).ToList();
+        }
+
+        /// <summary>A good drawn by the rows' Prob.</summary>
+        static long DrawGuildShopGood()
+        {
+            List<JObject> goods = GuildShopGoods();
+            int total = goods.Sum(r => (int?)r["Prob"] ?? 0), pick;
+            lock (s_draw)
+                pick = s_draw.Next(Math.Max(1, total));
+            foreach (JObject row in goods)
+            {
+                pick -= (int?)row["Prob"] ?? 0;
+                if (pick < 0)
+                    return (long)row["Index"];
+            }
+            return (long)goods[0]["Index"];
+        }
+
+        static long[] GuildShopSlots(GameUser user)
+        {
+            if (user.GuildShopSlots == null)
+            {
+                List<JObject> goods = GuildShopGoods();
+                int slots = (int?)GuildShopInfo()["ShopSlot"] ?? 0;
+                user.GuildShopSlots = Enumerable.Range(0, slots).Select(i => (long)goods[i % goods.Count]["Index"]).ToArray();
+                user.GuildShopRefreshDate = Now();
+            }
+            return user.GuildShopSlots;
+        }
+
+        static VectorOffset GuildShopItems(FlatBufferBuilder fbb, long[] slots)
+        {
+            return GS_GUILD_SHOP_LIST_GET_ACK.CreateShopItemsVector(fbb, slots.Select((index, slot) => GUILD_SHOP_ITEM_DB.CreateGUILD_SHOP_ITEM_DB(fbb, index, (byte)slot, 1)).ToArray());
+        }
+
+        void GS_GUILD_SHOP_LIST_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                if (user.GuildID == 0)
+                    fbb.Finish(GS_GUILD_SHOP_LIST_GET_ACK.CreateGS_GUILD_SHOP_LIST_GET_ACK(fbb, Result: (int)eRESULT.GUILD_NO_GUILD).Value);
+                else
+                {
+                    VectorOffset items = GuildShopItems(fbb, GuildShopSlots(user));
+                    fbb.Finish(GS_GUILD_SHOP_LIST_GET_ACK.CreateGS_GUILD_SHOP_LIST_GET_ACK(fbb, 0, items, (int)user.GuildShopRefreshDate, user.GuildShopRefreshCount).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_GUILD_SHOP_LIST_GET_ACK, fbb);
+        }
+
+        void GS_GUILD_SHOP_PURCHASE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_SHOP_PURCHASE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SHOP_PURCHASE_REQ.GetRootAsGS_GUILD_SHOP_PURCHASE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                long[] slots = user.GuildID == 0 ? null : GuildShopSlots(user);
+                JObject good = GuildShopGood(req.ShopItemID);
+                int slot = req.ShopItemIdx;
+                int result = 0;
+                if (slots == null)
+                    result = (int)eRESULT.GUILD_NO_GUILD;
+                else if (good == null || slot < 0 || slot >= slots.Length || slots[slot] != req.ShopItemID || (int)good["PriceKind"] != PRICE_HONOR_POINT)
+                    result = (int)eRESULT.GUILD_WRONG_REQUEST;
+                else if (user.HonorPoint < (int)good["Price"])
+                    result = (int)eRESULT.NOT_ENOUGH_POINT;
+                if (result != 0)
+                {
+                    fbb.Finish(GS_GUILD_SHOP_PURCHASE_ACK.CreateGS_GUILD_SHOP_PURCHASE_ACK(fbb, result).Value);
+                    Send(user, ePACKET_ID.GS_GUILD_SHOP_PURCHASE_ACK, fbb);
+                    return;
+                }
+                user.HonorPoint -= (int)good["Price"];
+                int kind = (int)good["ProductKind"], count = (int)good["ProductValue"];
+                user.Items.TryGetValue(kind, out int have);
+                user.Items[kind] = have + count;
+                slots[slot] = DrawGuildShopGood();
+
+                Offset<ASSET> asset = ASSET.CreateASSET(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+                Offset<GUILD_SHOP_ITEM_DB> refill = GUILD_SHOP_ITEM_DB.CreateGUILD_SHOP_ITEM_DB(fbb, slots[slot], (byte)slot, 1);
+                fbb.Finish(GS_GUILD_SHOP_PURCHASE_ACK.CreateGS_GUILD_SHOP_PURCHASE_ACK(fbb, 0, (int)req.ShopItemID, asset, user.HonorPoint, user.Exp, 0, kind, count, have + count,
+                    refill, (short)slot).Value);
+            }
+            Send(user, ePACKET_ID.GS_GUILD_SHOP_PURCHASE_ACK, fbb);
+        }
+
+        /// <summary>New goods in every slot: free FreeRefreshCount times, then IncreaseCost gold more each time.</summary>
+        void GS_GUILD_SHOP_REFRESH_REQ(GameUser user, ByteBuffer body)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                JObject info = GuildShopInfo();
+                long cost = Math.Max(0, user.GuildShopRefreshCount - ((int?)info["FreeRefreshCount"] ?? 0) + 1) * ((int?)info["IncreaseCost"] ?? 0);
+                if (user.GuildID == 0 || user.Gold < cost)
+                    fbb.Finish(GS_GUILD_SHOP_REFRESH_ACK.CreateGS_GUILD_SHOP_REFRESH_ACK(fbb, user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : (int)eRESULT.NOT_ENOUGH_GOLD).Value);
+                else
+                {
+                    user.Gold -= cost;
+                    long[] slots = GuildShopSlots(user);
+                    for (int i = 0; i < slots.Length; ++i)
+                        slots[i] = DrawGuildShopGood();
+                    user.GuildShopRefreshCount++;
+                    user.GuildShopRefreshDate = Now();
+                    VectorOffset items = GuildShopItems(fbb, slots);
+                    fbb.Finish(GS_GUILD_SHOP_REFRESH_ACK.CreateGS_GUILD_SHOP_REFRESH_ACK(fbb, 0, user.GuildShopRefreshCount, user.GuildShopRefreshDate, 0, items, user.Gold).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_GUILD_SHOP_REFRESH_ACK, fbb);
+        }
+    }
+
+    public sealed partial class GameServer
+    {
+        /// <summary>A guild research: its level, whether it is the one in use, and what was given to it.</summary>
+        public sealed class GuildResearch
+        {
+            public int Kind;
+            public short Level;
+            public byte State;
+            public long Food, Iron, Oil, Silver;
+        }
+
+        /// <summary>Each guild's researches, by the guild's ID (the guild as GuildMembers keeps it has no room for them).</summary>
+        readonly Dictionary<long, Dictionary<int, GuildResearch>> guildResearches = new Dictionary<long, Dictionary<int, GuildResearch>>();
+
+        const byte RESEARCH_IN_USE = 1;
+        /// <summary>The results the answer's handler reads: a donation past the need, too few resources.</summary>
+        const int RESEARCH_DONATION_TOO_MUCH = 6068, RESEARCH_NOT_ENOUGH_RESOURCE = 6069, COMMAND_RESEARCH = 21;
+
+        /// <summary>The guild's researches, one for each row of GuildResearchUiInfo, at level 0 until raised.</summary>
+        public Dictionary<int, GuildResearch> Researches(long guildID)
+        {
+            lock (guildResearches)
+            {
+                if (!guildResearches.TryGetValue(guildID, out Dictionary<int, GuildResearch> researches))
+                    guildResearches[guildID] = researches = Tables.Rows("GuildResearchUiInfo", "GuildResearchUiInfos").Select(r => (int)r["Kind"]).Distinct()
+                        .ToDictionary(k => k, k => new GuildResearch { Kind = k });
+                return researches;
+            }
+        }
+
+        static JObject ResearchLevel(int kind, int level)
+        {
+            return Tables.Rows("GuildResearchInfo", "GuildResearchInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == kind && ((int?)r["Level"] ?? 0) == level);
+        }
+
+        /// <summary>The guild's researches as the members' game keeps them (GS_GUILD_SKILL_LIST_NFY).</summary>
+        void SendGuildSkills(GameUser user, GameGuild guild)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<PROTOCOL.FLATBUFFERS.GUILD_SKILL_INFO>[] skills = Researches(guild.ID).Values.Select(r => PROTOCOL.FLATBUFFERS.GUILD_SKILL_INFO.CreateGUILD_SKILL_INFO(fbb, guild.ID, r.Kind, r.Level, (sbyte)r.State)).ToArray();
+            VectorOffset list = GS_GUILD_SKILL_LIST_NFY.CreateSkillsVector(fbb, skills);
+            fbb.Finish(GS_GUILD_SKILL_LIST_NFY.CreateGS_GUILD_SKILL_LIST_NFY(fbb, 0, list).Value);
+            Send(user, ePACKET_ID.GS_GUILD_SKILL_LIST_NFY, fbb);
+        }
+
+        /// <summary>The master or a sub-master puts a research in use (state 1); the others of its category stop.</summary>
+        void GS_GUILD_SKILL_STATE_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_SKILL_STATE_SET_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SKILL_STATE_SET_REQ.GetRootAsGS_GUILD_SKILL_STATE_SET_REQ(body);
+            GameGuild guild = MyGuild(user);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            GuildResearch research = null;
+            if (guild != null && user.GuildRank >= 4)
+                Researches(guild.ID).TryGetValue(req.SkillKind, out research);
+            if (research == null)
+            {
+                fbb.Finish(GS_GUILD_SKILL_STATE_SET_ACK.CreateGS_GUILD_SKILL_STATE_SET_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST, user.Uid, req.SkillKind).Value);
+                Send(user, ePACKET_ID.GS_GUILD_SKILL_STATE_SET_ACK, fbb);
+                return;
+            }
+            int category = (int?)ResearchLevel(research.Kind, 0)?["Category"] ?? 0;
+            lock (guildResearches)
+            {
+                if (req.State == RESEARCH_IN_USE)
+                    foreach (GuildResearch other in Researches(guild.ID).Values.Where(r => r.State == RESEARCH_IN_USE && ((int?)ResearchLevel(r.Kind, 0)?["Category"] ?? 0) == category))
+                        other.State = 0;
+                research.State = req.State;
+            }
+            fbb.Finish(GS_GUILD_SKILL_STATE_SET_ACK.CreateGS_GUILD_SKILL_STATE_SET_ACK(fbb, 0, user.Uid, research.Kind, research.State).Value);
+            SendMembers(guild, ePACKET_ID.GS_GUILD_SKILL_STATE_SET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A member gives resources to the research in use (type 2, ASSET_TYPE_SUPPORT): what he
+        /// gives (UserSubAsset) leaves his stores, what it counts (SupportAsset) is gathered up to
+        /// what the level needs (GuildResearchInfo's First), and each resource given earns its
+        /// Third in honour points; once every resource is gathered the research rises a level.
+        /// </summary>
+        void GS_GUILD_REQUIRE_ASSET_UPDATE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ.GetRootAsGS_GUILD_REQUIRE_ASSET_UPDATE_REQ(body);
+            GameGuild guild = MyGuild(user);
+            GuildResearch research = null;
+            if (guild != null && req.Type == (byte)PROTOCOL.COMMON.SERVICE.ASSET_TYPE.ASSET_TYPE_SUPPORT)
+                Researches(guild.ID).TryGetValue(req.Kind, out research);
+            JObject level = research == null ? null : ResearchLevel(research.Kind, research.Level);
+            ASSET give = req.SupportAsset, pay = req.UserSubAsset;
+            string[] names = { "RequireFood", "RequireIron", "RequireOil", "RequireSilver" };
+            int result = 0;
+            bool raised = false;
+            lock (user)
+            {
+                long[] gathered = research == null ? null : new[] { research.Food, research.Iron, research.Oil, research.Silver };
+                long[] given = { give.Food, give.Iron, give.Oil, give.Silver };
+                long[] paid = { pay.Food, pay.Iron, pay.Oil, pay.Silver };
+                long[] held = { user.Food, user.Iron, user.Oil, user.Silver };
+                if (level == null || research.State != RESEARCH_IN_USE || ResearchLevel(research.Kind, research.Level + 1) == null)
+                    result = (int)eRESULT.GUILD_WRONG_REQUEST;
+                else if (Enumerable.Range(0, 4).Any(i => paid[i] > held[i]) || pay.Gold > user.Gold)
+                    result = RESEARCH_NOT_ENOUGH_RESOURCE;
+                else if (Enumerable.Range(0, 4).Any(i => given[i] > 0 && gathered[i] >= Need(level, names[i], "First")))
+                    result = RESEARCH_DONATION_TOO_MUCH;
+                if (result == 0)
+                {
+                    user.Food -= pay.Food; user.Iron -= pay.Iron; user.Oil -= pay.Oil; user.Silver -= pay.Silver; user.Gold -= pay.Gold;
+                    for (int i = 0; i < 4; ++i)
+                    {
+                        if (given[i] <= 0)
+                            continue;
+                        gathered[i] = Math.Min(gathered[i] + given[i], Need(level, names[i], "First"));
+                        user.HonorPoint += Need(level, names[i], "Third");
+                    }
+                    research.Food = gathered[0]; research.Iron = gathered[1]; research.Oil = gathered[2]; research.Silver = gathered[3];
+                    if (Enumerable.Range(0, 4).All(i => gathered[i] >= Need(level, names[i], "First")))
+                    {
+                        research.Level++;
+                        research.Food = research.Iron = research.Oil = research.Silver = 0;
+                        raised = true;
+                    }
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<ASSET> support = ASSET.CreateASSET(fbb, research?.Food ?? 0, research?.Iron ?? 0, research?.Oil ?? 0, research?.Silver ?? 0, 0);
+            Offset<ASSET> assets = Assets(fbb, user);
+            fbb.Finish(GS_GUILD_REQUIRE_ASSET_UPDATE_ACK.CreateGS_GUILD_REQUIRE_ASSET_UPDATE_ACK(fbb, result, user.GuildID, user.Uid, req.FieldObjectID, req.Type, req.Kind, 0, support, assets,
+                user.HonorPoint).Value);
+            if (result != 0 || guild == null)
+                Send(user, ePACKET_ID.GS_GUILD_REQUIRE_ASSET_UPDATE_ACK, fbb);
+            else
+                SendMembers(guild, ePACKET_ID.GS_GUILD_REQUIRE_ASSET_UPDATE_ACK, fbb);
+            if (raised)
+            {
+                FlatBufferBuilder done = new FlatBufferBuilder(64);
+                done.Finish(GS_WORK_FIELD_GUILD_COMPLETE_NFY.CreateGS_WORK_FIELD_GUILD_COMPLETE_NFY(done, CommandType: (sbyte)COMMAND_RESEARCH, Kind: research.Kind, Level: research.Level, Status: (sbyte)research.State, GuildID: guild.ID).Value);
+                SendMembers(guild, ePACKET_ID.GS_WORK_FIELD_GUILD_COMPLETE_NFY, done);
+            }
+        }
+
+        /// <summary>When each guild may next ask its members for help, by (guild, type, kind, field object).</summary>
+        readonly Dictionary<Tuple<long, sbyte, int, long>, long> supportRequests = new Dictionary<Tuple<long, sbyte, int, long>, long>();
+
+        /// <summary>Who asked the guild for help with a research (type 1) or a building (type 0), and when.</summary>
+        public long SupportRequestTime(long guildID, sbyte type, int kind, long fieldObjectID)
+        {
+            lock (supportRequests)
+                return supportRequests.TryGetValue(Tuple.Create(guildID, type, kind, fieldObjectID), out long time) ? time : 0;
+        }
+
+        /// <summary>When the guild may next ask its members for help with a research or a building.</summary>
+        void GS_GUILD_SUPPORT_REQUEST_TIME_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_TIME_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_TIME_REQ.GetRootAsGS_GUILD_SUPPORT_REQUEST_TIME_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_SUPPORT_REQUEST_TIME_ACK.CreateGS_GUILD_SUPPORT_REQUEST_TIME_ACK(fbb, user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : 0, req.GuildID, req.Type, req.Kind,
+                SupportRequestTime(user.GuildID, req.Type, req.Kind, req.FieldObjectID), req.FieldObjectID).Value);
+            Send(user, ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_TIME_ACK, fbb);
+        }
+
+        /// <summary>An officer asks the members for help; the next ask waits the constants table's GuildSupportRequestButtonCooldown.</summary>
+        void GS_GUILD_SUPPORT_REQUEST_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_REQ.GetRootAsGS_GUILD_SUPPORT_REQUEST_REQ(body);
+            Tuple<long, sbyte, int, long> key = Tuple.Create(user.GuildID, req.Type, req.Kind, req.FieldObjectID);
+            int result = user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : user.GuildRank < 4 ? (int)eRESULT.GUILD_WRONG_REQUEST : 0;
+            long next = 0;
+            lock (supportRequests)
+            {
+                if (result == 0 && SupportRequestTime(user.GuildID, req.Type, req.Kind, req.FieldObjectID) > Now())
+                    result = (int)eRESULT.COOL_TIME;
+                if (result == 0)
+                    supportRequests[key] = next = Now() + ConstValue("GuildSupportRequestButtonCooldown");
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_SUPPORT_REQUEST_ACK.CreateGS_GUILD_SUPPORT_REQUEST_ACK(fbb, result, user.GuildID, req.Type, req.Kind, next, req.FieldObjectID).Value);
+            Send(user, ePACKET_ID.GS_GUILD_SUPPORT_REQUEST_ACK, fbb);
+        }
+
+        static long Need(JObject level, string resource, string part)
+        {
+            return (long?)level[resource]?[part] ?? 0;
+        }
+    }
+
+    public sealed partial class GameServer
+    {
+        /// <summary>A member's work that he asked his guild to help with, and who helped.</summary>
+        public sealed class WorkHelp
+        {
+            public GameUser Owner;
+            public GameUser.Work Work;
+            public int Max;
+            public readonly List<long> Helpers = new List<long>();
+        }
+
+        readonly List<WorkHelp> workHelps = new List<WorkHelp>();
+
+        /// <summary>The helps asked in the guild whose works still run.</summary>
+        public List<WorkHelp> WorkHelps(long guildID)
+        {
+            lock (workHelps)
+            {
+                workHelps.RemoveAll(h => h.Owner.GuildID == 0 || !h.Owner.Works.ContainsKey(h.Work.Idx) || h.Work.CompleteTime <= Now());
+                return workHelps.Where(h => h.Owner.GuildID == guildID).ToList();
+            }
+        }
+
+        /// <summary>
+        /// A member asks his guild to help with a running work; each other member may help it once
+        /// (a guess: no table the client reads holds the most helps).
+        /// </summary>
+        void GS_GUILD_WORK_SUPPORT_REQUEST_REQ(GameUser user, ByteBuffer body)
+        {
+            long workID = PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ.GetRootAsGS_GUILD_WORK_SUPPORT_REQUEST_REQ(body).WorkID;
+            GameGuild guild = MyGuild(user);
+            user.Works.TryGetValue(workID, out GameUser.Work work);
+            bool asked = work != null && guild != null && !WorkHelps(guild.ID).Exists(h => h.Work == work);
+            if (asked)
+                lock (workHelps)
+                    workHelps.Add(new WorkHelp { Owner = user, Work = work, Max = guild.Members.Count - 1 });
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_WORK_SUPPORT_REQUEST_ACK.CreateGS_GUILD_WORK_SUPPORT_REQUEST_ACK(fbb, asked ? 0 : (int)eRESULT.GUILD_WRONG_REQUEST, user.Uid, asked ? workID : -1).Value);
+            if (asked)
+                SendMembers(guild, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK, fbb);
+            else
+                Send(user, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_ACK, fbb);
+        }
+
+        void GS_GUILD_WORK_SUPPORT_LIST_REQ(GameUser user, ByteBuffer body)
+        {
+            List<WorkHelp> helps = user.GuildID == 0 ? new List<WorkHelp>() : WorkHelps(user.GuildID);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            Offset<GUILD_SUPPORT_WORK>[] works = helps.Select(h => GUILD_SUPPORT_WORK.CreateGUILD_SUPPORT_WORK(fbb, Text(fbb, h.Owner.NickName), h.Work.Idx, user.GuildID, h.Owner.Uid, 0,
+                h.Work.CommandType, h.Work.Kind, h.Work.StartTime, h.Work.CompleteTime, h.Helpers.Count, h.Max)).ToArray();
+            VectorOffset list = GS_GUILD_WORK_SUPPORT_LIST_ACK.CreateGuildWorkVector(fbb, works);
+            fbb.Finish(GS_GUILD_WORK_SUPPORT_LIST_ACK.CreateGS_GUILD_WORK_SUPPORT_LIST_ACK(fbb, user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : 0, works.Length, list).Value);
+            Send(user, ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A member helps one work (or, AllSupport, every work he may): each help takes the
+        /// constants table's GuildWorkSupportTime off it; its owner is told.
+        /// </summary>
+        void GS_GUILD_WORK_SUPPORT_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ.GetRootAsGS_GUILD_WORK_SUPPORT_REQ(body);
+            List<WorkHelp> helped = user.GuildID == 0 ? new List<WorkHelp>() : WorkHelps(user.GuildID).Where(h => h.Owner != user && !h.Helpers.Contains(user.Uid) && h.Helpers.Count < h.Max
+                && (req.AllSupport != 0 || h.Work.Idx == req.WorkID)).ToList();
+            foreach (WorkHelp help in helped)
+            {
+                lock (help.Owner)
+                {
+                    help.Work.CompleteTime = Math.Max(Now(), help.Work.CompleteTime - ConstValue("GuildWorkSupportTime"));
+                    help.Helpers.Add(user.Uid);
+                }
+                FlatBufferBuilder told = new FlatBufferBuilder(64);
+                told.Finish(GS_GUILD_WORK_SUPPORT_ACK.CreateGS_GUILD_WORK_SUPPORT_ACK(told, 0, req.AllSupport, user.Uid, help.Owner.Uid, user.GuildID, help.Work.Idx, help.Work.CompleteTime, 1).Value);
+                Send(help.Owner, ePACKET_ID.GS_GUILD_WORK_SUPPORT_ACK, told);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            WorkHelp last = helped.LastOrDefault();
+            fbb.Finish(GS_GUILD_WORK_SUPPORT_ACK.CreateGS_GUILD_WORK_SUPPORT_ACK(fbb, helped.Count == 0 ? (int)eRESULT.GUILD_WRONG_REQUEST : 0, req.AllSupport, user.Uid, last?.Owner.Uid ?? 0,
+                user.GuildID, last?.Work.Idx ?? 0, last?.Work.CompleteTime ?? 0, (short)helped.Count).Value);
+            Send(user, ePACKET_ID.GS_GUILD_WORK_SUPPORT_ACK, fbb);
+        }
+    }
+}
