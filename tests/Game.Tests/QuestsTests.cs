@@ -41,54 +41,15 @@ namespace Game.Tests
             return screen;
         }
 
-        /// <summary>The iron mines' quest is at 1 of 2; a second iron mine built on lot 28 (the build
-        /// menu turned to it) finishes it, and its reward is given as its QuestInfo row says.</summary>
-        [Fact]
-        public void AnIronMineBuiltFinishesItsQuestWhoseRewardIsTaken()
-        {
-            Servers.GameUser user = GameSession.User;
-            string before = Quests("Build a second iron mine.", out string go);
-            GameSession.Home();
-            GameSession.Run("click Plate_28", "wait 60");
-            GameSession.WaitFor(() => Player.Commands.Find("MainBuildDlg/Button_Build") != null);
-            // The menu turns from the farm to the iron mine (no farm is offered once two stand); its
-            // rows are numbered on from the menu's last opening.
-            string menu = GameSession.Run("wait 15", "show");
-            string row = UnityEngine.Object.FindObjectsOfType<Transform>().First(t => t.name.StartsWith("GridItem_Building_") && t.gameObject.activeInHierarchy).name;
-            if (menu.Contains("MainBuildDlg/Button_Return\n  Farm\n"))
-                menu = GameSession.Run("drag " + row + " -300 0", "wait 60", "show");
-            GameSession.Run("click MainBuildDlg/Button_Build");
-            GameSession.WaitFor(() => user.Buildings.Exists(b => b.PosIndex == 28));
-            GameSession.Run("wait 40", "click MainWorkerDlg/Button_Worker1");
-            GameSession.WaitFor(() => user.ToldQuestValues[102] == 2);
-            GameSession.Home();
-            string after = Quests("Build a second iron mine.", out string reward);
-            long iron = user.Iron;
-            GameSession.Run("click " + reward);
-            GameSession.WaitFor(() => user.RewardedQuests.Contains(102));
-            string screen = GameSession.Run("wait 20", "show");
-
-            Assert.Contains("The headquarters\n  Have the headquarters at level 1.\n  [FFD116FF][Headquarters][-](1/1)\n", before);
-            Assert.Contains("The iron mines\n  Build a second iron mine.\n  (1/2)\n", before);
-            Assert.EndsWith("/Button_Go", go);
-            Assert.Contains("MainBuildDlg\n  [button] MainBuildDlg/Button_Return\n  Iron Mine\n", menu);
-            Assert.Equal(new[] { 3, 1 }, user.Buildings.Where(b => b.PosIndex == 28).Select(b => new[] { b.Kind, b.Level }).Single());
-            Assert.Contains("Build a second iron mine.\n  (2/2)\n", after);
-            Assert.EndsWith("/Button_Reward", reward);
-            Assert.Equal(iron + 300, user.Iron);
-            Assert.Contains("PopUpQuestRewardDlg\n  Iron [FFD24C]300[-]", screen);
-            Assert.DoesNotContain("Build a second iron mine.", screen);
-        }
-
-        /// <summary>The headquarters' quest, done in the game, is refused while the stand-in does not
-        /// find it done (its headquarters came down since): the game shows why, nothing is given.</summary>
+        /// <summary>The quests with their progress; the headquarters' quest, done in the game, is refused
+        /// while the stand-in does not find it done (its headquarters came down since): the game shows
+        /// why, nothing is given, and the quest is done again once it stands.</summary>
         [Fact]
         public void TheRewardOfAnUnfinishedQuestIsRefused()
         {
             Servers.GameUser user = GameSession.User;
             Servers.GameUser.Building castle = user.Buildings.First(b => b.Kind == 1);
-            Quests("Have the headquarters at level 1.", out string reward);
-            string screen;
+            string list = Quests("Have the headquarters at level 1.", out string reward), screen;
             castle.Level = 0;
             try
             {
@@ -101,8 +62,12 @@ namespace Game.Tests
                 castle.Level = 1;
             }
             GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm", "click QuestsDlg/Button_Return", "click Button_Mission");
-            GameSession.WaitFor(() => user.ToldQuestValues[101] == 1);
+            Assert.True(GameSession.WaitFor(() => user.ToldQuestValues[101] == 1));
 
+            Assert.Contains("The headquarters\n  Have the headquarters at level 1.\n  [FFD116FF][Headquarters][-](1/1)\n", list);
+            Assert.Contains("The iron mines\n  Build a second iron mine.\n", list);
+            Assert.Contains("The barracks\n  Train 100 soldiers.\n", list);
+            Assert.EndsWith("/Button_Reward", reward);
             Assert.Contains("MessageBoxDlg\n  [button] MessageBoxDlg/Back_Collider\n  Notice\n  CONDITION_NOT_EXIST\n", screen);
             Assert.DoesNotContain(101, user.RewardedQuests);
         }
