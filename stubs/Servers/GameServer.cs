@@ -181,6 +181,7 @@ namespace Servers
                 {
                     throw e.InnerException;
                 }
+                QuestsMoved(user);
                 return;
             }
 
