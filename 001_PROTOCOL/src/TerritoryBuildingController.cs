@@ -488,7 +488,7 @@ public class TerritoryBuildingController : MonoBehaviour
             headupDlg = null;
 		}
 
-		int key = KindId.GetKindValue(RecycleType.Castle, 0);
+		int key = KindId.GetKindValue(RecycleType.BUNDLE_GAMEOBJECT_MAIN, 0);
 		RecycleManager.Instance.ReleaseInstance(key, gameObject);
 	}
 

@@ -871,7 +871,7 @@ public enum RecycleType
 	BUILDINGFREEROAM = 8,
 	BUILDINGHEADUPS = 9,
 	BUILDINGS = 10,
-	BUNDLE_GAMEOBJECT_MAIN = 11,
+	BUNDLE_GAMEOBJECT_MAIN = Castle,
 	BaseKind = 12,
 	Building = 13,
 	CASTLE = 14,
