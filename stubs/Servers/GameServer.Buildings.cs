@@ -209,6 +209,48 @@ namespace Servers
         }
 
         /// <summary>
+        /// A work sped up from the acceleration screen: with gold (item kind 5, the count the
+        /// gold paid, ConstInfo's TimeValuePerGold / 10,000 seconds a gold) or with speed-up items
+        /// (ItemInfo's Value1 seconds each). Its end comes nearer; a work whose end has passed ends
+        /// when the game next asks for the ended works.
+        /// </summary>
+        void GS_COMMAND_ACCELERATION_REQ(GameUser user, ByteBuffer body)
+        {
+            GS_COMMAND_ACCELERATION_REQ req = PROTOCOL.FLATBUFFERS.GS_COMMAND_ACCELERATION_REQ.GetRootAsGS_COMMAND_ACCELERATION_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                bool gold = req.ItemKind == 5;
+                JObject item = gold ? null : Tables.Find("ItemInfo", "ItemInfos", "Kind", req.ItemKind);
+                user.Items.TryGetValue(req.ItemKind, out int held);
+                int result = !user.Works.TryGetValue(req.WorkID, out GameUser.Work work) || req.Cnt <= 0 || (!gold && item == null) ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : gold && user.Gold < req.Cnt ? PROTOCOL.ERROR_CODE.ERR_NOT_ENOUGH_GOLD
+                    : !gold && held < req.Cnt ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : 0;
+                if (result != 0)
+                {
+                    fbb.Finish(GS_COMMAND_ACCELERATION_ACK.CreateGS_COMMAND_ACCELERATION_ACK(fbb, result, WORKIDX: req.WorkID, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
+                }
+                else
+                {
+                    if (gold)
+                    {
+                        user.Gold -= req.Cnt;
+                        work.CompleteTime -= req.Cnt * (long)ConstValue("TimeValuePerGold") / 10000;
+                    }
+                    else
+                    {
+                        user.Items[req.ItemKind] = held - req.Cnt;
+                        work.CompleteTime -= req.Cnt * Cost(item, "Value1");
+                    }
+                    fbb.Finish(GS_COMMAND_ACCELERATION_ACK.CreateGS_COMMAND_ACCELERATION_ACK(fbb, 0, work.TargetIdx, work.Idx, work.CommandType, work.Kind, 1, work.Level, req.PosIndex,
+                        user.Food, user.Iron, user.Oil, user.Silver, user.Gold, work.StartTime, work.CompleteTime, gold ? 0 : req.ItemKind, gold ? 0 : held - req.Cnt, work.Level, work.Slot).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, fbb);
+        }
+
+        /// <summary>
         /// The harvest of a resource building: what it made since it last began to fill, at its
         /// BuildingInfo row's Value0 an hour, up to the row's Value1 (as the client reckons it).
         /// </summary>

@@ -92,6 +92,31 @@ namespace Game.Tests
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
         }
 
+        // The carrier shipyard's upgrade (60 seconds) is sped up from its menu while it runs: the
+        // acceleration screen offers the player's gold, one a minute (ConstInfo's TimeValuePerGold),
+        // and its confirm pays it and ends the work.
+        [Fact]
+        public void TheCarrierShipyardsUpgradeSpedUpWithGoldEndsAtOnce()
+        {
+            Servers.GameUser user = GameSession.User;
+            user.Food = User.Instance.Food = user.Iron = User.Instance.Iron = 5000;
+            user.Gold = User.Instance.Gold = 100;
+            Servers.GameUser.Building yard = user.Buildings.Single(b => b.PosIndex == 9);
+            Open("click Plate_09/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade");
+            GameSession.Run("click MainUpgradeDlg/Button_Upgrade");
+            GameSession.WaitFor(() => user.Works.Count == 1);
+            string speedUp = Open("click Plate_09/Castle", "MainBuildSelectDlg/Button_02", "AccelerationDlg/Button_Confirm");
+            GameSession.Run("click AccelerationDlg/Button_Confirm");
+            GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController(9).BuildingData.Level == 2, 30);
+            string done = GameSession.Run("wait 10", "show");
+
+            Assert.Matches("AccelerationDlg\n.*\n.*\n  00:00:\\d\\d\n  \\[button\\] AccelerationDlg/ScrollView/Grid_Acceleration/AccelGridItem_0\n  Gold\n  100\n", speedUp);
+            Assert.Contains("PopUpAlarmDlg\n  Carrier Shipyard: upgrade complete.\n", done);
+            Assert.Equal(new long[] { 99, 99 }, new[] { user.Gold, User.Instance.Gold });
+            Assert.Equal(2, yard.Level);
+            Assert.Empty(user.Works);
+        }
+
         // The headquarters' level 2 costs 50,000 iron, more than a new player holds: the upgrade
         // screen's button shows the game's message and nothing is asked of the server.
         [Fact]
