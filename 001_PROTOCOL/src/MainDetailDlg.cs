@@ -581,7 +581,6 @@ public class MainDetailDlg : UIForm
         _grid._serializeInfo.item.AddComponent<GridItem_BuildingDetail>();
         _grid._serializeInfo.item.SetActive(false);
         List<object> itemData = new List<object>();
-        itemData.Add(GetGameObject(Components.Grid_Info));
         _grid.Init(itemData, _grid._serializeInfo.item, new Type[0]);
     }
     private void ClearGrid()

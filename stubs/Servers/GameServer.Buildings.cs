@@ -209,10 +209,10 @@ namespace Servers
         }
 
         /// <summary>
-        /// A work sped up from the acceleration screen: with gold (item kind 5, the count the
-        /// gold paid, ConstInfo's TimeValuePerGold / 10,000 seconds a gold) or with speed-up items
-        /// (ItemInfo's Value1 seconds each). Its end comes nearer; a work whose end has passed ends
-        /// when the game next asks for the ended works.
+        /// A work sped up from the acceleration screen: with speed-up items (ItemInfo's Value1 is
+        /// minus the seconds of one, as the screen reads it) or with gold (item kind 5, the count
+        /// the gold paid, ConstInfo's TimeValuePerGold / 10,000 seconds a gold). Its end comes
+        /// nearer; a work whose end has passed ends when the game next asks for the ended works.
         /// </summary>
         void GS_COMMAND_ACCELERATION_REQ(GameUser user, ByteBuffer body)
         {
@@ -241,13 +241,48 @@ namespace Servers
                     else
                     {
                         user.Items[req.ItemKind] = held - req.Cnt;
-                        work.CompleteTime -= req.Cnt * Cost(item, "Value1");
+                        work.CompleteTime += req.Cnt * Cost(item, "Value1");
                     }
                     fbb.Finish(GS_COMMAND_ACCELERATION_ACK.CreateGS_COMMAND_ACCELERATION_ACK(fbb, 0, work.TargetIdx, work.Idx, work.CommandType, work.Kind, 1, work.Level, req.PosIndex,
                         user.Food, user.Iron, user.Oil, user.Silver, user.Gold, work.StartTime, work.CompleteTime, gold ? 0 : req.ItemKind, gold ? 0 : held - req.Cnt, work.Level, work.Slot).Value);
                 }
             }
             Send(user, ePACKET_ID.GS_COMMAND_ACCELERATION_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A building's running upgrade is cancelled from its detail screen: the work ends, the
+        /// building stays at its level, and what the upgrade cost comes back (all of it: a guess,
+        /// no caller shows a share). Another answer names no work, which the game ignores.
+        /// </summary>
+        void GS_COMMAND_CANCEL_REQ(GameUser user, ByteBuffer body)
+        {
+            GS_COMMAND_CANCEL_REQ req = PROTOCOL.FLATBUFFERS.GS_COMMAND_CANCEL_REQ.GetRootAsGS_COMMAND_CANCEL_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                GameUser.Work work = null;
+                foreach (GameUser.Work w in user.Works.Values)
+                {
+                    if (w.TargetIdx == req.BIDX && w.CommandType == COMMAND_EXTEND)
+                        work = w;
+                }
+                JObject row = work == null ? null : BuildingRow(work.Kind, work.Level);
+                if (row == null || req.CommandType != (sbyte)GameDefine.eCOMMAND_TYPE.TERRITORY_BUILDING_UPGRADE)
+                {
+                    fbb.Finish(GS_COMMAND_CANCEL_ACK.CreateGS_COMMAND_CANCEL_ACK(fbb, PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, 0, req.BIDX, req.CommandType, user.Food, user.Iron, user.Oil, user.Silver).Value);
+                }
+                else
+                {
+                    user.Works.Remove(work.Idx);
+                    user.Food += Cost(row, "BuildFood");
+                    user.Iron += Cost(row, "BuildIron");
+                    user.Oil += Cost(row, "BuildOil");
+                    user.Silver += Cost(row, "BuildSilver");
+                    fbb.Finish(GS_COMMAND_CANCEL_ACK.CreateGS_COMMAND_CANCEL_ACK(fbb, 0, work.Idx, work.TargetIdx, req.CommandType, user.Food, user.Iron, user.Oil, user.Silver, (short)(work.Level - 1)).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_CANCEL_ACK, fbb);
         }
 
         /// <summary>

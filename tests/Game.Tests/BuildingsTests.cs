@@ -93,14 +93,15 @@ namespace Game.Tests
         }
 
         // The carrier shipyard's upgrade (60 seconds) is sped up from its menu while it runs: the
-        // acceleration screen offers the player's gold, one a minute (ConstInfo's TimeValuePerGold),
-        // and its confirm pays it and ends the work.
+        // acceleration screen offers the player's one-minute speed-up (and the gold), and its
+        // confirm uses it up and ends the work.
         [Fact]
-        public void TheCarrierShipyardsUpgradeSpedUpWithGoldEndsAtOnce()
+        public void TheCarrierShipyardsUpgradeSpedUpWithAnItemEndsAtOnce()
         {
             Servers.GameUser user = GameSession.User;
             user.Food = User.Instance.Food = user.Iron = User.Instance.Iron = 5000;
-            user.Gold = User.Instance.Gold = 100;
+            user.Items.TryGetValue(3001, out int held);
+            GameSession.Servers.Game.GiveItem(user, 3001, 1 - held);
             Servers.GameUser.Building yard = user.Buildings.Single(b => b.PosIndex == 9);
             Open("click Plate_09/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade");
             GameSession.Run("click MainUpgradeDlg/Button_Upgrade");
@@ -110,11 +111,32 @@ namespace Game.Tests
             GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController(9).BuildingData.Level == 2, 30);
             string done = GameSession.Run("wait 10", "show");
 
-            Assert.Matches("AccelerationDlg\n.*\n.*\n  00:00:\\d\\d\n  \\[button\\] AccelerationDlg/ScrollView/Grid_Acceleration/AccelGridItem_0\n  Gold\n  100\n", speedUp);
+            Assert.Matches("AccelerationDlg\n.*\n.*\n  00:00:\\d\\d\n  \\[button\\] AccelerationDlg/ScrollView/Grid_Acceleration/AccelGridItem_0\n  1-minute speed-up\n  1\n", speedUp);
             Assert.Contains("PopUpAlarmDlg\n  Carrier Shipyard: upgrade complete.\n", done);
-            Assert.Equal(new long[] { 99, 99 }, new[] { user.Gold, User.Instance.Gold });
+            Assert.Equal(new[] { 0, 0 }, new[] { user.Items[3001], NrTSingleton<Inventory>.Instance.GetItemNum(3001) });
             Assert.Equal(2, yard.Level);
             Assert.Empty(user.Works);
+        }
+
+        // The workshop's running upgrade is cancelled from its detail screen (the menu's first
+        // button): after the question the work ends, the workshop stays at level 1 and its 300 food
+        // and iron come back.
+        [Fact]
+        public void TheWorkshopsUpgradeCancelledFromItsDetailGivesItsCostBack()
+        {
+            Servers.GameUser user = GameSession.User;
+            user.Food = User.Instance.Food = user.Iron = User.Instance.Iron = 5000;
+            Open("click Plate_25/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade");
+            GameSession.Run("click MainUpgradeDlg/Button_Upgrade");
+            GameSession.WaitFor(() => user.Works.Count == 1);
+            long food = user.Food;
+            string detail = Open("click Plate_25/Castle", "MainBuildSelectDlg/Button_01", "MainDetailDlg/Button_Function", "MessageBoxDlg/Ani_MessageBox/Button_Confirm");
+            GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm");
+            GameSession.WaitFor(() => user.Works.Count == 0);
+
+            Assert.Contains("MessageBoxDlg\n  [button] MessageBoxDlg/Back_Collider\n  OK\n  Cancel the upgrade? What it cost comes back.\n", detail);
+            Assert.Equal(new long[] { 4700, 5000, 5000 }, new[] { food, user.Food, User.Instance.Food });
+            Assert.Equal(1, user.Buildings.Single(b => b.PosIndex == 25).Level);
         }
 
         // The headquarters' level 2 costs 50,000 iron, more than a new player holds: the upgrade
