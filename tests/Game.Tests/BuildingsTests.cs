@@ -103,40 +103,44 @@ namespace Game.Tests
             user.Items.TryGetValue(3001, out int held);
             GameSession.Servers.Game.GiveItem(user, 3001, 1 - held);
             Servers.GameUser.Building yard = user.Buildings.Single(b => b.PosIndex == 9);
+            int level = yard.Level;
             Open("click Plate_09/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade");
             GameSession.Run("click MainUpgradeDlg/Button_Upgrade");
             GameSession.WaitFor(() => user.Works.Count == 1);
             string speedUp = Open("click Plate_09/Castle", "MainBuildSelectDlg/Button_02", "AccelerationDlg/Button_Confirm");
             GameSession.Run("click AccelerationDlg/Button_Confirm");
-            GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController(9).BuildingData.Level == 2, 30);
+            GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController(9).BuildingData.Level == level + 1, 30);
             string done = GameSession.Run("wait 10", "show");
 
             Assert.Matches("AccelerationDlg\n.*\n.*\n  00:00:\\d\\d\n  \\[button\\] AccelerationDlg/ScrollView/Grid_Acceleration/AccelGridItem_0\n  1-minute speed-up\n  1\n", speedUp);
             Assert.Contains("PopUpAlarmDlg\n  Carrier Shipyard: upgrade complete.\n", done);
             Assert.Equal(new[] { 0, 0 }, new[] { user.Items[3001], NrTSingleton<Inventory>.Instance.GetItemNum(3001) });
-            Assert.Equal(2, yard.Level);
+            Assert.Equal(level + 1, yard.Level);
             Assert.Empty(user.Works);
         }
 
-        // The workshop's running upgrade is cancelled from its detail screen (the menu's first
-        // button): after the question the work ends, the workshop stays at level 1 and its 300 food
-        // and iron come back.
+        // The carrier shipyard's running upgrade is cancelled from its detail screen (the menu's
+        // first button): after the question the work ends, the shipyard keeps its level and the
+        // upgrade's 500 food and iron come back.
         [Fact]
-        public void TheWorkshopsUpgradeCancelledFromItsDetailGivesItsCostBack()
+        public void TheCarrierShipyardsUpgradeCancelledFromItsDetailGivesItsCostBack()
         {
             Servers.GameUser user = GameSession.User;
             user.Food = User.Instance.Food = user.Iron = User.Instance.Iron = 5000;
-            Open("click Plate_25/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade");
+            Servers.GameUser.Building yard = user.Buildings.Single(b => b.PosIndex == 9);
+            int level = yard.Level;
+            Open("click Plate_09/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade");
             GameSession.Run("click MainUpgradeDlg/Button_Upgrade");
             GameSession.WaitFor(() => user.Works.Count == 1);
             long food = user.Food;
-            string detail = Open("click Plate_25/Castle", "MainBuildSelectDlg/Button_01", "MainDetailDlg/Button_Function", "MessageBoxDlg/Ani_MessageBox/Button_Confirm");
+            string detail = Open("click Plate_09/Castle", "MainBuildSelectDlg/Button_01", "MainDetailDlg/Button_Function", "MessageBoxDlg/Ani_MessageBox/Button_Confirm");
             GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm");
-            GameSession.WaitFor(() => user.Works.Count == 0);
+            GameSession.WaitFor(() => User.Instance.Food == 5000);
 
             Assert.Contains("MessageBoxDlg\n  [button] MessageBoxDlg/Back_Collider\n  OK\n  Cancel the upgrade? What it cost comes back.\n", detail);
-            Assert.Equal(new long[] { 4700, 5000, 5000 }, new[] { food, user.Food, User.Instance.Food });
-            Assert.Equal(1, user.Buildings.Single(b => b.PosIndex == 25).Level);
+            Assert.Equal(new long[] { 4500, 5000, 5000, 5000 }, new[] { food, user.Food, User.Instance.Food, user.Iron });
+            Assert.Equal(level, yard.Level);
+            Assert.Empty(user.Works);
         }
 
         // The headquarters' level 2 costs 50,000 iron, more than a new player holds: the upgrade
@@ -144,7 +148,7 @@ namespace Game.Tests
         [Fact]
         public void TheHeadquartersUpgradeWithTooLittleIronShowsTheGamesMessage()
         {
-            long iron = GameSession.User.Iron;
+            long iron = GameSession.User.Iron = User.Instance.Iron = 5000;
             string error = Open("click Plate_01/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade", "PopUpAlarmDlg");
 
             Assert.Contains("PopUpAlarmDlg\n  Not enough resources to upgrade.\n", error);
