@@ -83,6 +83,12 @@ namespace Game.Tests
                 Assert.Contains("PopUpAlarmDlg\n  Bought: Iron crate x 1\n", shop);
                 Assert.Equal(new object[] { 50L, 2, 1 }, new object[] { user.HonorPoint, user.Items[FOOD_CRATE], user.Items[IRON_CRATE] });
 
+                // A free refresh (the first of GuildShopInfo's two) puts new goods on sale.
+                long gold = user.Gold;
+                GameSession.Run("click GuildMarketDlg/Free/Button_Renewal_01");
+                Assert.True(GameSession.WaitFor(() => user.GuildShopRefreshCount == 1 && Player.Commands.Show().Contains("New goods are on sale.")), GameSession.Show());
+                Assert.Equal(gold, user.Gold);
+
                 // The inventory holds them.
                 GameSession.Home();
                 string items = GameSession.Run("click MainBottomDlg/Button_Item", "wait 10", "show");
@@ -131,6 +137,9 @@ namespace Game.Tests
                 Assert.Contains("PopUpAlarmDlg\n  Naval gunnery: the guild researches it.\n", GameSession.Run("wait 5", "show"));
                 Assert.Contains("  0/2,000\n  [button] GuildResearchDetailDlg2/ScrollView_Support/Grid_Support/GridItem_GuildResearchDetailList_0/Button_Support\n  1,000\n",
                     Screen("GuildResearchDetailDlg2", NODE));
+                // The master asks the members for help with it; then gives himself.
+                GameSession.Run("click GuildResearchDetailDlg2/Button_Request");
+                Assert.True(GameSession.WaitFor(() => GameSession.Servers.Game.SupportRequestTime(user.GuildID, 1, 20001, 0) != 0));
                 GameSession.Run(GIVE);
                 Assert.True(GameSession.WaitFor(() => research.Food == 1000), GameSession.Show());
                 Assert.Contains("  1,000/2,000\n", GameSession.Run("wait 5", "show"));
