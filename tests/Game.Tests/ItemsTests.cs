@@ -41,7 +41,7 @@ namespace Game.Tests
             Servers.GameUser user = GameSession.User;
             Give(FOOD_CRATE, 3);
             Give(SUPPLY_BOX, 1);
-            long food = user.Food;
+            long food = user.Food = User.Instance.Food = 5000; // room for the crates, whatever others gave
 
             string screen = GameSession.Run("click Button_Item", "wait 10", "show");
             Assert.Contains(Slot(FOOD_CRATE) + "\n  1K\n  3\n", screen);
@@ -101,7 +101,7 @@ namespace Game.Tests
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
             Give(FOOD_CRATE, 2);
-            long food = user.Food;
+            long food = user.Food = User.Instance.Food = 5000;
             GameSession.Run("click Button_Item", "wait 10");
             GameSession.Run("click " + Slot(FOOD_CRATE), "wait 5");
             string screen = GameSession.Run("click Button_Sprite_Minus", "type Input_UseNum_2 99", "wait 2", "show");
