@@ -151,6 +151,71 @@ namespace Servers
             Send(user, ePACKET_ID.GS_SHIP_DECOMMISSION_ACK, fbb);
         }
 
+        /// <summary>
+        /// Repairs the player's damaged ships (the repair screen's Repair, or Immediately when its gold
+        /// is free: the resources are held and the time is free): each costs,
+        /// of its kind's build costs, the share of durability lost times the row's
+        /// BuildRepairingFeesRate (else ConstInfo's RepairingFeesRate) in ten-thousandths, rounded
+        /// up, at least 1, twice at no durability, as the screen prices it. A repair that lasts no
+        /// longer than ConstInfo's RepairFreeTime (the screen's time: 70 + (1.2 + share lost) ^
+        /// (9.04 + 0.36 tier) seconds) ends at once, at the kind's SpecDurability. Longer repairs
+        /// (a work), gold for missing resources and squadrons are not answered here: those units are
+        /// left as they are.
+        /// </summary>
+        void GS_UNIT_REPAIR_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ req = PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ.GetRootAsGS_UNIT_REPAIR_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                JObject con = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Tables", "ConstInfo.json")));
+                List<GameUser.Ship> ships = new List<GameUser.Ship>();
+                long[] cost = new long[4];
+                string[] names = { "BuildFood", "BuildIron", "BuildOil", "BuildSilver" };
+                for (int i = 0; i < req.ShipRepairListLength; ++i)
+                {
+                    GameUser.Ship ship = user.Ships.Find(s => s.ShipID == req.GetShipRepairList(i).UnitID);
+                    JObject row = ship == null ? null : Tables.Find("ShipInfo", "ShipInfos", "Kind", ship.Kind);
+                    int max = row == null ? 0 : (int?)row["SpecDurability"] ?? 0;
+                    if (max <= 0 || ship.Durability >= max)
+                        continue;
+                    double lost = 1.0 - (double)ship.Durability / max;
+                    double seconds = Math.Floor(70 + Math.Pow(1.2f + (float)lost, 9.04f + 0.36f * (ship.Kind <= 12 ? ship.Kind : ship.Kind % 100)));
+                    if (ship.Durability <= 1)
+                        seconds *= ((double?)con["ShipReparingAddtimeRatio"] ?? 0) / 10000f;
+                    if (Math.Ceiling(seconds - 0.0001) > ((long?)con["RepairFreeTime"] ?? 0))
+                        continue;
+                    double rate = (((int?)row["BuildRepairingFeesRate"] ?? 0) > 0 ? (double)row["BuildRepairingFeesRate"] : (double?)con["RepairingFeesRate"] ?? 0) * 0.0001;
+                    for (int r = 0; r < 4; ++r)
+                    {
+                        long count = (long?)row[names[r]] ?? 0, need = (long)Math.Ceiling((float)(count * lost * rate));
+                        if (count > 0 && need < 1)
+                            need = 1;
+                        cost[r] += ship.Durability == 0 ? need * 2 : need;
+                    }
+                    ships.Add(ship);
+                }
+                int result = user.Food < cost[0] || user.Iron < cost[1] || user.Oil < cost[2] || user.Silver < cost[3] ? 1 : 0;
+                List<Offset<UNIT_REPAIR_INFO>> units = new List<Offset<UNIT_REPAIR_INFO>>();
+                if (result == 0)
+                {
+                    user.Food -= cost[0];
+                    user.Iron -= cost[1];
+                    user.Oil -= cost[2];
+                    user.Silver -= cost[3];
+                    foreach (GameUser.Ship ship in ships)
+                    {
+                        ship.Durability = (int)Tables.Find("ShipInfo", "ShipInfos", "Kind", ship.Kind)["SpecDurability"];
+                        units.Add(UNIT_REPAIR_INFO.CreateUNIT_REPAIR_INFO(fbb, ship.ShipID, 1, RepairValue: ship.Durability, RepairCount: 1));
+                    }
+                }
+                VectorOffset list = PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_ACK.CreateUnitRepairVector(fbb, units.ToArray());
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_ACK.CreateGS_UNIT_REPAIR_ACK(fbb, result, user.Uid, list, user.Food, user.Iron, user.Oil,
+                    user.Silver, user.Gold).Value);
+            }
+            Send(user, ePACKET_ID.GS_UNIT_REPAIR_ACK, fbb);
+        }
+
         static int BuildShip(GameUser user, int kind, int count, short posIndex, out GameUser.ShipBuild build)
         {
             build = null;

@@ -11,7 +11,7 @@ namespace Game.Tests
         // One test: once a build runs, the shipyard's build button speeds it up instead, so the
         // mistake is tried first; the ship built is then the one shown and renamed.
         [Fact]
-        public void TooLittleIronIsRefusedThenAPatrolBoatIsBuiltShownRenamedAndDecommissioned()
+        public void TooLittleIronIsRefusedThenAPatrolBoatIsBuiltShownRenamedRepairedAndDecommissioned()
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
@@ -82,6 +82,22 @@ namespace Game.Tests
             screen = GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 30", "show");
             Assert.Contains("PopUpAlarmDlg\n  The durability is already full.\n", screen);
             Assert.Null(Player.Commands.Find("RepairDlg"));
+
+            // Damaged aside (on the stand-in and in the game), the ship's repair opens with half its
+            // build's costs for half its durability lost; Repair restores it and takes them.
+            ship.Durability = 50;
+            User.Instance.GetShipInfo(ship.ShipID).ShipDuability = 50;
+            user.Food = user.Iron = user.Oil = user.Silver = User.Instance.Food = User.Instance.Iron = User.Instance.Oil = User.Instance.Silver = 1000;
+            GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Repair") != null));
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  Damaged Ships\n  [button] RepairDlg/Button_Return\n  Warships\n  250\n  [button] RepairDlg/Label_Food_1\n  375\n  [button] RepairDlg/Label_Iron_1\n  125\n", screen);
+            GameSession.Run("click RepairDlg/Btn_Repair");
+            Assert.True(GameSession.WaitFor(() => ship.Durability == 100));
+            Assert.Contains("PopUpAlarmDlg\n  The ship is repaired.\n", GameSession.Run("wait 30", "show"));
+            Assert.Equal(new long[] { 750, 625, 875, 1000 }, new[] { user.Food, user.Iron, user.Oil, user.Silver });
+            Assert.Equal(100, User.Instance.GetShipInfo(ship.ShipID).ShipDuability);
+            GameSession.Home();
 
             // The ship is decommissioned from its details: the popup names it, and once confirmed
             // the ship leaves the dock, on the stand-in and in the game; its kind gains a point.
