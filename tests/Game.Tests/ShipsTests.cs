@@ -84,10 +84,14 @@ namespace Game.Tests
             Assert.Null(Player.Commands.Find("RepairDlg"));
 
             // Damaged aside (on the stand-in and in the game), the ship's repair opens with half its
-            // build's costs for half its durability lost; Repair restores it and takes them.
+            // build's costs (given aside) for half its durability lost; Repair restores it and takes them.
             ship.Durability = 50;
             User.Instance.GetShipInfo(ship.ShipID).ShipDuability = 50;
-            user.Food = user.Iron = user.Oil = user.Silver = User.Instance.Food = User.Instance.Iron = User.Instance.Oil = User.Instance.Silver = 1000;
+            long[] kept = { user.Food, user.Iron, user.Oil, user.Silver };
+            User.Instance.Food = user.Food += 250;
+            User.Instance.Iron = user.Iron += 375;
+            User.Instance.Oil = user.Oil += 125;
+            User.Instance.Silver = user.Silver;
             GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Repair") != null));
             screen = GameSession.Run("wait 30", "show");
@@ -95,7 +99,7 @@ namespace Game.Tests
             GameSession.Run("click RepairDlg/Btn_Repair");
             Assert.True(GameSession.WaitFor(() => ship.Durability == 100));
             Assert.Contains("PopUpAlarmDlg\n  The ship is repaired.\n", GameSession.Run("wait 30", "show"));
-            Assert.Equal(new long[] { 750, 625, 875, 1000 }, new[] { user.Food, user.Iron, user.Oil, user.Silver });
+            Assert.Equal(kept, new[] { user.Food, user.Iron, user.Oil, user.Silver });
             Assert.Equal(100, User.Instance.GetShipInfo(ship.ShipID).ShipDuability);
             GameSession.Home();
 
