@@ -1,7 +1,8 @@
 // Stand-in for the game server's events: the running events are the event table's rows that it
 // enables (EventInfo.json), running for the UTC day; the short-term attendance
 // gives, once a UTC day, the next day's reward of the attendance table (EventAttendShortTerm.json,
-// row by row) as items.
+// row by row) as items; the daily event's points and places are the players' points of today and of
+// the week, ranked among the players.
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
@@ -18,6 +19,8 @@ namespace Servers
         public int AttendanceRewardCount;
         /// <summary>From when the next attendance reward may be taken (UTC seconds; 0 at once).</summary>
         public long AttendanceTime;
+        /// <summary>The daily event's points of today and of the week.</summary>
+        public int DailyEventPoint, DailyEventWeeklyPoint;
     }
 
     public sealed partial class GameServer
@@ -53,6 +56,8 @@ namespace Servers
                 EVENT_SCHEDULER.AddEventID(fbb, index);
                 EVENT_SCHEDULER.AddKind(fbb, index);
                 EVENT_SCHEDULER.AddEventType(fbb, type);
+                if (type == (short)Datas.EVENT_TYPE.EVENT_TYPE_EVERYDAY)
+                    EVENT_SCHEDULER.AddSubKind(fbb, DailyEventDay());
                 EVENT_SCHEDULER.AddIsRun(fbb, 1);
                 EVENT_SCHEDULER.AddStartTime(fbb, notice ? -1 : day);
                 EVENT_SCHEDULER.AddEndTime(fbb, notice ? -1 : day + 86400);
@@ -106,6 +111,42 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
             fbb.Finish(GS_ATTENDANCE_SHORT_TERM_SET_ACK.CreateGS_ATTENDANCE_SHORT_TERM_SET_ACK(fbb, result, user.AttendanceTime, user.AttendanceRewardCount).Value);
             Send(user, ePACKET_ID.GS_ATTENDANCE_SHORT_TERM_SET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Today's day of the daily event (UTC, Monday 1); the days after the mission table's last
+        /// day belong to it.
+        /// </summary>
+        static int DailyEventDay()
+        {
+            int days = 0;
+            foreach (JObject row in Tables.Rows("DailyEventMissionInfo", "DailyEventMissionInfos"))
+                days = Math.Max(days, (int)row["Mission"]);
+            DayOfWeek today = DateTimeOffset.FromUnixTimeSeconds(Now()).DayOfWeek;
+            return Math.Min(today == DayOfWeek.Sunday ? 7 : (int)today, days);
+        }
+
+        /// <summary>
+        /// The daily event's state of the player: today's day of the event, the points of today and of the week, and the
+        /// player's place by each among the players (ties share a place). The screen opens when
+        /// the request asks for it.
+        /// </summary>
+        void GS_DAILY_EVENT_DATA_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_DAILY_EVENT_DATA_GET_REQ.GetRootAsGS_DAILY_EVENT_DATA_GET_REQ(body);
+            int week = DailyEventDay();
+            int dayRank = 1, weekRank = 1;
+            foreach (GameUser other in Users)
+            {
+                if (other.DailyEventPoint > user.DailyEventPoint)
+                    dayRank++;
+                if (other.DailyEventWeeklyPoint > user.DailyEventWeeklyPoint)
+                    weekRank++;
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_DAILY_EVENT_DATA_GET_ACK.CreateGS_DAILY_EVENT_DATA_GET_ACK(fbb, week, user.DailyEventPoint, dayRank, 0,
+                (int)req.ShowUI, user.DailyEventWeeklyPoint, weekRank).Value);
+            Send(user, ePACKET_ID.GS_DAILY_EVENT_DATA_GET_ACK, fbb);
         }
     }
 }

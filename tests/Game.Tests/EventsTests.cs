@@ -13,11 +13,29 @@ namespace Game.Tests
             GameSession.Home();
             string screen = GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02", "wait 30", "show");
 
-            // The two rows that EventInfo.json enables, the notice first; the power ranking's row is not enabled.
+            // The rows that EventInfo.json enables, the notice first; the power ranking's row is not enabled.
             Assert.Contains("GridItem_Event_0/Button_Event\n  Welcome, Admiral\n  New fleets sail every week: read the notices.\n", screen);
             Assert.Contains("GridItem_Event_1/Button_Event\n  Hell Sea\n  Sink the hell fleets for points and rewards.\n  Coming soon\n  Ends in\n", screen);
-            Assert.DoesNotContain("GridItem_Event_2", screen);
+            Assert.Contains("GridItem_Event_2/Button_Event\n  ", screen);
+            Assert.DoesNotContain("GridItem_Event_3", screen);
             Assert.DoesNotContain("Raise your power", screen);
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void TheDailyEventShowsThePlayersPointsAndPlace()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.DailyEventPoint = 150;
+            GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_2/Button_Event") != null));
+            GameSession.Run("click GridItem_Event_2/Button_Event");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailDailyDlg/EventInfo/Button_Link_Rank") != null));
+
+            // Today's points and the place among the players, as the stand-in keeps them.
+            Assert.Contains("  My points\n  150\n  Daily ranking\n  Rank 1\n", GameSession.Run("show"));
+            user.DailyEventPoint = 0;
             GameSession.Home();
         }
 

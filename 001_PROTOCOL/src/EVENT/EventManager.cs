@@ -147,9 +147,19 @@ namespace EVENT
             foreach (IEvent runningEvent in _runningEvents.Values)
             {
                 EVENT_SCHEDULER s = runningEvent.runningEvent;
+                // The daily event's row (its day is the SubKind) shows the points and reward step
+                // held and its day's point grades of the mission table.
+                long point = 0, step = 0, grades = 0;
+                if ((EVENT_TYPE)s.EventType == EVENT_TYPE.EVENT_TYPE_EVERYDAY)
+                {
+                    DailyEventMissionInfoData day = DailyEventMissionInfo.Find(s.SubKind, NrTSingleton<Territory>.Instance.GetCastleLevel());
+                    grades = day != null ? day.PointGradeLength : 0;
+                    point = dailyEventPoint;
+                    step = dailyEventRewardStep;
+                }
                 _eventData[s.EventID] = new EventData(s.EventID, s.Kind, (EVENT_TYPE)s.EventType, TKString.BytesString(s.GetEventNameBytes()),
                     TKString.BytesString(s.GetEventDescBytes()), TKString.BytesString(s.GetEventImageBytes()), s.WaitingTime, s.ResultTime,
-                    s.StartTime, s.EndTime, s.SubKind, 0, 0, 0, 0);
+                    s.StartTime, s.EndTime, s.SubKind, point, step, 0, grades);
             }
             EventListDlg dlg = UIFormManager.Instance.FindUIForm<EventListDlg>("EventListDlg");
             if (dlg == null)
@@ -264,10 +274,32 @@ namespace EVENT
         }
 
         /// <summary>
-        /// The server's daily event state: the day it names is a day of the event.
+        /// The server's daily event state: the days of the event are the mission table's days, each
+        /// with the point grades and rewards of its row for the castle's level; the day the server
+        /// names is a day of the event.
         /// </summary>
         public void AddDailyEventData(GS_DAILY_EVENT_DATA_GET_ACK ack)
         {
+            for (int i = 0; i < Datas.DailyEventMissionInfo.Length; ++i)
+            {
+                int day = Datas.DailyEventMissionInfo.Get(i).Mission;
+                if (_dailyEventDatas.ContainsKey(day))
+                    continue;
+                Datas.DailyEventMissionInfoData row = Datas.DailyEventMissionInfo.Find(day, NrTSingleton<Territory>.Instance.GetCastleLevel());
+                DailyEventData data = new DailyEventData { Week = day, name = row.Name, desc = row.Desc, pointDetail = row.PointDetail, imageUrl = row.ImageURL };
+                for (int j = 0; j < row.PointGradeLength; ++j)
+                {
+                    data.pointGrade.Add(row.GetPointGrade(j));
+                    DailyEventReward reward = new DailyEventReward();
+                    if (j < row.RewardLength)
+                    {
+                        reward.rewardKind.Add(row.GetReward(j).Key);
+                        reward.rewardCount.Add(row.GetReward(j).Value);
+                    }
+                    data.reward.Add(reward);
+                }
+                SetDailyEventData(data);
+            }
             if (!_dailyEventDatas.ContainsKey(ack.CurWeek))
                 SetDailyEventData(new DailyEventData { Week = ack.CurWeek });
         }
