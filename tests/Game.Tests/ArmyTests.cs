@@ -29,6 +29,10 @@ namespace Game.Tests
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
+            // Enough for three units but not for ten, whatever other tests spent.
+            user.Food = User.Instance.Food = 10000;
+            user.Iron = User.Instance.Iron = 10000;
+            user.Oil = User.Instance.Oil = 10000;
             long gold = user.Gold, food = user.Food;
             user.Units.TryGetValue(2, out int owned);
             // Ten of tier II (the screen's first count) cost 20,000 food.
