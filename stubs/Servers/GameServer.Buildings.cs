@@ -319,7 +319,8 @@ namespace Servers
         /// <summary>
         /// Ends each work whose time has passed: the building stands at the work's level, and the
         /// game hears of it (GS_WORK_COMPLETE_NFY, Value2 the freed worker slot); the shipyard's
-        /// builds end likewise (CompleteShipBuilds), and the barracks' trainings (CompleteTrainings).
+        /// builds end likewise (CompleteShipBuilds), the barracks' trainings (CompleteTrainings) and the
+        /// workshop's craft (CompleteCraft).
         /// </summary>
         void GS_WORK_USER_COMPLETE_GET_REQ(GameUser user, ByteBuffer body)
         {
@@ -339,6 +340,7 @@ namespace Servers
                 Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);
             foreach (FlatBufferBuilder notice in ships)
                 Send(user, ePACKET_ID.GS_SHIP_SET_NFY, notice);
+            CompleteCraft(user);
             FlatBufferBuilder fbb = new FlatBufferBuilder(16);
             fbb.Finish(GS_WORK_USER_COMPLETE_GET_ACK.CreateGS_WORK_USER_COMPLETE_GET_ACK(fbb, 0).Value);
             Send(user, ePACKET_ID.GS_WORK_USER_COMPLETE_GET_ACK, fbb);

@@ -1,7 +1,9 @@
 // Stand-in for the game server's workshop (job 07): the odds, silver and time of a craft the player
 // sets up from materials. Silver and time are the row of the workshop table (WorkshopInfo.json) for
 // the number of filled slots and the lowest grade among the materials, the row the client reads.
-// A craft takes that silver and each material's count, and runs in the workshop for those seconds.
+// A craft takes that silver and each material's count, and runs in the workshop for those seconds;
+// then the piece is the lord's, and he keeps it, wears it or takes it off.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using DEFINE;
@@ -26,6 +28,18 @@ namespace Servers
 
         /// <summary>The workshop's craft running, or null.</summary>
         public Craft Crafting;
+
+        public sealed class Equipment
+        {
+            public long Id;
+            public byte State; // the client's Inventory.EQUIPMENT_STATE: 0 kept, 1 worn, 2 just crafted
+            public short Type, Grade, Image;
+            public int[] OptKind = new int[6];
+            public float[] OptValue = new float[6], OptPercentage = new float[6];
+        }
+
+        /// <summary>The lord's equipment: crafted, kept or worn.</summary>
+        public readonly List<Equipment> Equipments = new List<Equipment>();
     }
 
     public sealed partial class GameServer
@@ -123,6 +137,95 @@ namespace Servers
                 }
             }
             Send(user, ePACKET_ID.GS_COMMAND_EQUIPMENT_CRAFT_ACK, fbb);
+        }
+
+        const long EQUIPMENT_ID_BASE = 8000000; // the pieces' ids (a guess: no caller shows them)
+        static readonly Random s_tier = new Random();
+
+        /// <summary>
+        /// Ends the workshop's craft once its time has passed (asked with the other works,
+        /// Buildings): the piece is made and the game hears of the work's end, then of the piece.
+        /// </summary>
+        static void CompleteCraft(GameUser user)
+        {
+            FlatBufferBuilder work = new FlatBufferBuilder(64), result = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Craft craft = user.Crafting;
+                if (craft == null || craft.CompleteTime > Now())
+                    return;
+                user.Crafting = null;
+                GameUser.Equipment piece = MakeEquipment(user, craft);
+                work.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(work, craft.Idx, craft.WorkshopIdx, (sbyte)GameDefine.eCOMMAND_TYPE.CRAFT_EQUIPMENT,
+                    craft.EquipType, 1, Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
+                result.Finish(GS_CRAFT_EQUIPMENT_RESULT_NFY.CreateGS_CRAFT_EQUIPMENT_RESULT_NFY(result, EquipmentTable(result, piece)).Value);
+            }
+            Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, work);
+            Send(user, ePACKET_ID.GS_CRAFT_EQUIPMENT_RESULT_NFY, result);
+        }
+
+        /// <summary>
+        /// The crafted piece: its tier is the grade of one of its materials drawn at random (the
+        /// odds GS_EQUIP_RATIO_GET_REQ gives), its image the CraftEquipmentAppearanceInfo row of its
+        /// part and tier (Group), and each material's option the lowest value (Min) of the tier's
+        /// level in the BuffInfo row the material gives for the number of slots (a guess: the real
+        /// server may draw it within the level).
+        /// </summary>
+        static GameUser.Equipment MakeEquipment(GameUser user, GameUser.Craft craft)
+        {
+            int[] grades = craft.Materials.Select(m => (int)Tables.Rows("ItemInfo", "ItemInfos").Cast<JObject>()
+                .First(r => (int?)r["Type"] == (int)GameDefine.eITEM_TYPE.EQUIP_CRAFT_MATERIAL && (int?)r["Value1"] == m)["Grade"]).ToArray();
+            var piece = new GameUser.Equipment
+            {
+                Id = EQUIPMENT_ID_BASE + user.Equipments.Count + 1, State = 2, Type = (short)craft.EquipType,
+                Grade = (short)grades[s_tier.Next(grades.Length)],
+            };
+            while (user.Equipments.Exists(e => e.Id == piece.Id))
+                ++piece.Id;
+            List<JObject> looks = Tables.Rows("CraftEquipmentAppearanceInfo", "CraftEquipmentAppearanceInfos").Cast<JObject>()
+                .Where(r => (int)r["EquipmentSlot"] == piece.Type).ToList();
+            JObject look = looks.FirstOrDefault(r => (int)r["Group"] == piece.Grade) ?? looks.FirstOrDefault();
+            piece.Image = look == null ? (short)0 : (short)look["Kind"];
+            for (int i = 0; i < craft.Materials.Length; i++)
+            {
+                piece.OptKind[i] = craft.Materials[i];
+                JObject material = Tables.Find("CraftEquipmentMaterialInfo", "CraftEquipmentMaterialInfos", "Kind", craft.Materials[i]);
+                JObject buff = Tables.Find("BuffInfo", "BuffInfos", "Uid", (long)material["UidSlot"][craft.Materials.Length - 1]);
+                float value = (float)buff["Level"][piece.Grade - 1]["Min"];
+                if ((string)buff["StatDataType"] == "PERCENT")
+                    piece.OptPercentage[i] = value;
+                else
+                    piece.OptValue[i] = value;
+            }
+            user.Equipments.Add(piece);
+            return piece;
+        }
+
+        static Offset<EQUIPMENT> EquipmentTable(FlatBufferBuilder fbb, GameUser.Equipment piece)
+        {
+            VectorOffset kinds = GS_GM_EQUIPMENT_NFY.CreateOptKindVector(fbb, piece.OptKind);
+            VectorOffset values = GS_GM_EQUIPMENT_NFY.CreateOptValueVector(fbb, piece.OptValue);
+            VectorOffset percentages = GS_GM_EQUIPMENT_NFY.CreateOptPercentageVector(fbb, piece.OptPercentage);
+            return EQUIPMENT.CreateEQUIPMENT(fbb, 0, piece.State, piece.Type, piece.Grade, piece.Image, kinds, values, percentages, Id: piece.Id);
+        }
+
+        /// <summary>
+        /// A piece changes state: the crafted piece taken from the workshop is kept (state 0).
+        /// </summary>
+        void GS_EQUIPMENT_STATE_UPDATE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_STATE_UPDATE_REQ.GetRootAsGS_EQUIPMENT_STATE_UPDATE_REQ(body);
+            var fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                GameUser.Equipment piece = user.Equipments.Find(e => e.Id == req.ID);
+                byte prev = piece == null ? (byte)0 : piece.State;
+                if (piece != null)
+                    piece.State = req.STATE;
+                fbb.Finish(GS_EQUIPMENT_STATE_UPDATE_ACK.CreateGS_EQUIPMENT_STATE_UPDATE_ACK(fbb, piece == null ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0,
+                    req.ID, req.STATE, prev).Value);
+            }
+            Send(user, ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_ACK, fbb);
         }
     }
 }

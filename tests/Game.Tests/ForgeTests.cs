@@ -9,8 +9,8 @@ namespace Game.Tests
     {
         const int HARD_LEATHER = 28001; // a material for the helmet
 
-        // One test: a craft started stays running in the workshop (a minute), so the refusal
-        // without materials has to come before it.
+        // One test: a craft started runs in the workshop (10 seconds), so the refusal without
+        // materials comes before it, and the test waits for its end (the piece shows at once).
         [Fact]
         public void TheWorkshopRefusesACraftWithoutMaterialsThenCraftsFromAPickedMaterial()
         {
@@ -36,7 +36,7 @@ namespace Game.Tests
             Assert.Contains("  Slots filled: 0 / 2\n  [button] " + Row + "\n  Hard leather\n  3 / 2\n  Defence : [95D23EFF]5% ~ ?[-]\n", screen);
 
             GameSession.Run("click " + Row, "wait 5", "click WorkshopItemSelectDlg/Button_Ok");
-            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("  Craft\n  00:01:00\n  1,000\n")));
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("  Craft\n  00:00:10\n  1,000\n")));
             screen = GameSession.Run("show");
             Assert.Contains("  [button] IndustryDlg_new/Anchor_Top/Resource_slot1\n  2\n", screen);
             Assert.Contains("  Defence\n  5% ~ ?\n  100.00%\n", screen);
@@ -55,6 +55,15 @@ namespace Game.Tests
             Assert.Equal(silver - 1000, user.Silver);
             Assert.Equal(1, user.Items[HARD_LEATHER]);
             Assert.Equal(user.Silver, NrTSingleton<User>.Instance.Silver);
+
+            // The craft ends while the workshop is open: the piece is taken at once and shown.
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step1/Step1_Bottom/Button_Use_1") != null, 30));
+            screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("PopUpAlarmDlg\n  The workshop has crafted a piece of equipment.\n", screen);
+            Assert.Contains("Popup_equip\n  Leather helmet\n  Tier 1\n  Defence\\n\n  5%\\n\n", screen);
+            Assert.Contains("  [button] Popup_equip/Step1/Step1_Bottom/Button_Use_1\n  Equip\n", screen);
+            Assert.Contains(user.Equipments, e => e.State == 0 && e.Type == 1 && e.Grade == 1 && e.OptPercentage[0] == 500);
+            Assert.Null(user.Crafting);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Run("click IndustryDlg_new/Button_Return", "wait 10");
             GameSession.Home();
