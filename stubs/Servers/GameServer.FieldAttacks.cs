@@ -4,7 +4,7 @@
 // spawns them). A fleet sent against a monster sails there, fights, and sails home: each way takes
 // the distance in cells over the slowest ship's SpecSpeed (ShipInfo) per minute, at least a second;
 // the report comes as a battle mail (BATTLE, with a system title: no battle title tells a monster's
-// fight), and the ships stand at their docks again.
+// fight) holding the monster's drops, and the ships stand at their docks again.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -228,13 +228,7 @@ namespace Servers
             int kind;
             lock (house)
                 house.Monsters.TryGetValue((int)fleet.Value1, out kind);
-            JObject monster = Tables.Find("MonsterInfo", "MonsterInfos", "Kind", kind);
-            DeliverMail(user, new GameUser.Mail
-            {
-                MailType = (short)GameDefine.eMAIL_TYPE.BATTLE,
-                Category = (byte)GameDefine.eMAIL_CATEGORY.BATTLE,
-                Title = Newtonsoft.Json.JsonConvert.SerializeObject(new { TitleKey = "UI_MAIL_MONSTER_BATTLE_TITLE", LordNameKey = (string)monster?["Name"] ?? string.Empty }),
-            });
+            DeliverMonsterReport(user, kind);
             lock (user)
             {
                 long now = Now();
@@ -247,6 +241,24 @@ namespace Servers
             }
             SendFleets(user);
             fleet.Timer = new System.Threading.Timer(_ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// The report of a fight against the monster of that MonsterInfo kind, as a battle mail that
+        /// holds the items its row's DropItemKind names, one of each (the count is a guess), to be taken.
+        /// </summary>
+        public GameUser.Mail DeliverMonsterReport(GameUser user, int kind)
+        {
+            JObject monster = Tables.Find("MonsterInfo", "MonsterInfos", "Kind", kind);
+            GameUser.Mail mail = new GameUser.Mail
+            {
+                MailType = (short)GameDefine.eMAIL_TYPE.BATTLE,
+                Category = (byte)GameDefine.eMAIL_CATEGORY.BATTLE,
+                Title = Newtonsoft.Json.JsonConvert.SerializeObject(new { TitleKey = "UI_MAIL_MONSTER_BATTLE_TITLE", LordNameKey = (string)monster?["Name"] ?? string.Empty }),
+            };
+            foreach (JToken drop in (JArray)monster?["DropItemKind"] ?? new JArray())
+                mail.Items.Add(new[] { REWARD_TYPE_ITEM, (int)drop, 1 });
+            return DeliverMail(user, mail);
         }
 
         /// <summary>The fleet is home: its ships stand at their docks again, free for the next order.</summary>

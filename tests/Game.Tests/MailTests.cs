@@ -91,7 +91,7 @@ namespace Game.Tests
         /// <summary>Back to the home port: the mail's forms stay open through UIFormManager.CloseAllForms, so their own buttons close them.</summary>
         public void Dispose()
         {
-            GameSession.Run("click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
+            GameSession.Run("click GetItemShortPopupDlg/Button_Confirm", "click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
                 "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "wait 30");
         }
 
@@ -195,6 +195,34 @@ namespace Game.Tests
                 Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_04\n  [Harbor]\n", reply);
                 Assert.Contains("\"Bookmarks\":[{\"_Name\":\"Harbor\",\"_iPosX\":120,\"_iPosY\":45,\"_eBookmarkType\":2}]", second.User.Mails.Last().Contents);
             }
+        }
+
+        [Fact]
+        public void TheItemsAMonstersReportHoldsAreTaken()
+        {
+            Servers.GameUser me = Me;
+            Func<int, int> held = kind => { int n; me.Items.TryGetValue(kind, out n); return n; };
+            int leather = held(28001), speedups = held(3001);
+            // A fight against the pirate sloop (MonsterInfo.json: it drops hard leather and a speed-up); other battle mails may hold items too.
+            Servers.GameUser.Mail report = GameSession.Servers.Game.DeliverMonsterReport(me, 1001);
+            Func<int, int> inMails = kind => me.Mails.Where(m => m.Category == (byte)DEFINE.GameDefine.eMAIL_CATEGORY.BATTLE).SelectMany(m => m.Items).Where(i => i[1] == kind).Sum(i => i[2]);
+            int[] expected = { leather + inMails(28001), speedups + inMails(3001) };
+
+            Assert.Contains("  Battle report: pirates\n  Pirate Sloop\n", Open("click MailListDlg/Battle", "wait 30", "show"));
+            GameSession.Run("click Mail_Bottom/Button_Present");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemShortPopupDlg/Button_Confirm") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Items obtained\n", screen);
+            Assert.Contains("Hard leather", screen);
+            Assert.Contains("1-minute speed-up", screen);
+            Assert.Equal(expected, new[] { held(28001), held(3001) });
+            Assert.Empty(report.Items);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(28001) == expected[0]));
+
+            // The items go back, as the other jobs' tests count the player's items.
+            GameSession.Servers.Game.GiveItem(me, 28001, leather - expected[0]);
+            GameSession.Servers.Game.GiveItem(me, 3001, speedups - expected[1]);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(28001) == leather && NrTSingleton<Inventory>.Instance.GetItemNum(3001) == speedups));
         }
     }
 }
