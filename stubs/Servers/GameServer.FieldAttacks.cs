@@ -228,7 +228,7 @@ namespace Servers
             int kind;
             lock (house)
                 house.Monsters.TryGetValue((int)fleet.Value1, out kind);
-            DeliverMonsterReport(user, kind);
+            DeliverMonsterReport(user, kind, house.X, house.Y);
             lock (user)
             {
                 long now = Now();
@@ -244,10 +244,11 @@ namespace Servers
         }
 
         /// <summary>
-        /// The report of a fight against the monster of that MonsterInfo kind, as a battle mail that
-        /// holds the items its row's DropItemKind names, one of each (the count is a guess), to be taken.
+        /// The report of a fight against the monster of that MonsterInfo kind at the cell, as a battle
+        /// mail that holds the items its row's DropItemKind names, one of each (the count is a guess),
+        /// to be taken, and as a hunting note that tells them.
         /// </summary>
-        public GameUser.Mail DeliverMonsterReport(GameUser user, int kind)
+        public GameUser.Mail DeliverMonsterReport(GameUser user, int kind, short x, short y)
         {
             JObject monster = Tables.Find("MonsterInfo", "MonsterInfos", "Kind", kind);
             GameUser.Mail mail = new GameUser.Mail
@@ -258,6 +259,7 @@ namespace Servers
             };
             foreach (JToken drop in (JArray)monster?["DropItemKind"] ?? new JArray())
                 mail.Items.Add(new[] { REWARD_TYPE_ITEM, (int)drop, 1 });
+            DeliverHuntingNote(user, kind, x, y, mail.Items);
             return DeliverMail(user, mail);
         }
 

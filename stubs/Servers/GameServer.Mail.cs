@@ -59,7 +59,7 @@ namespace Servers
         /// <summary>The places of the sea the player marked (a letter's bookmark is taken into them).</summary>
         public readonly List<Bookmark> Bookmarks = new List<Bookmark>();
 
-        /// <summary>The hunting and picking report notes that other jobs' battles and gathering left.</summary>
+        /// <summary>The ids of the hunting and picking report notes that other jobs' battles and gathering left.</summary>
         public readonly List<long> HuntingReports = new List<long>();
         public readonly List<long> PickingReports = new List<long>();
         public readonly List<long> GuildObjectReports = new List<long>();
@@ -89,6 +89,23 @@ namespace Servers
             fbb.Finish(GS_MAIL_NEW_NFY.CreateGS_MAIL_NEW_NFY(fbb, UnreadCount(to), title).Value);
             Send(to, ePACKET_ID.GS_MAIL_NEW_NFY, fbb);
             return mail;
+        }
+
+        /// <summary>
+        /// A hunting note (the bottom bar's report button lists them in MailReport_MonterNoteDlg): the
+        /// fight against the monster of that MonsterInfo kind at the cell, won, and the items it
+        /// brought (type, kind, count), as GS_MAIL_REPORT_HUNTING_NEW_NFY.
+        /// </summary>
+        public void DeliverHuntingNote(GameUser to, int kind, short x, short y, IEnumerable<int[]> items)
+        {
+            long id = System.Threading.Interlocked.Increment(ref s_lastMailID);
+            lock (to.HuntingReports)
+                to.HuntingReports.Add(id);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            VectorOffset appendings = Bytes(fbb, string.Join(",", items.Select(i => string.Join(",", i))));
+            Offset<MAILCONTENTS_HUNTING> note = MAILCONTENTS_HUNTING.CreateMAILCONTENTS_HUNTING(fbb, id, Now(), false, true, x, y, kind, appendings);
+            fbb.Finish(GS_MAIL_REPORT_HUNTING_NEW_NFY.CreateGS_MAIL_REPORT_HUNTING_NEW_NFY(fbb, id, note).Value);
+            Send(to, ePACKET_ID.GS_MAIL_REPORT_HUNTING_NEW_NFY, fbb);
         }
 
         void GS_MAIL_PERSONAL_SEND_REQ(GameUser user, ByteBuffer body)

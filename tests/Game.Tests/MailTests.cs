@@ -204,7 +204,7 @@ namespace Game.Tests
             Func<int, int> held = kind => { int n; me.Items.TryGetValue(kind, out n); return n; };
             int leather = held(28001), speedups = held(3001);
             // A fight against the pirate sloop (MonsterInfo.json: it drops hard leather and a speed-up); other battle mails may hold items too.
-            Servers.GameUser.Mail report = GameSession.Servers.Game.DeliverMonsterReport(me, 1001);
+            Servers.GameUser.Mail report = GameSession.Servers.Game.DeliverMonsterReport(me, 1001, 70, 60);
             Func<int, int> inMails = kind => me.Mails.Where(m => m.Category == (byte)DEFINE.GameDefine.eMAIL_CATEGORY.BATTLE).SelectMany(m => m.Items).Where(i => i[1] == kind).Sum(i => i[2]);
             int[] expected = { leather + inMails(28001), speedups + inMails(3001) };
 
@@ -223,6 +223,25 @@ namespace Game.Tests
             GameSession.Servers.Game.GiveItem(me, 28001, leather - expected[0]);
             GameSession.Servers.Game.GiveItem(me, 3001, speedups - expected[1]);
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(28001) == leather && NrTSingleton<Inventory>.Instance.GetItemNum(3001) == speedups));
+        }
+
+        [Fact]
+        public void AHuntingNoteIsReadAndDeleted()
+        {
+            Servers.GameUser me = Me;
+            GameSession.Home();
+            GameSession.Servers.Game.DeliverMonsterReport(me, 1001, 70, 60);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBottomDlg/Button_ReportMail") != null));
+            string screen = GameSession.Run("click MainBottomDlg/Button_ReportMail", "wait 10", "show");
+            Assert.Contains("MailReport_MonterNoteDlg\n", screen);
+            Assert.Contains("  Pirates defeated\n", screen);
+            Assert.Contains("  Lv.1 Pirate Sloop\n", screen);
+            Assert.Contains("  70:60\n", screen);
+            Assert.Contains("  Hard leather\n  1\n", screen);
+
+            // Put away, the notes are deleted: the stand-in keeps none, the bottom bar's button goes.
+            GameSession.Run("click MailReport_MonterNoteDlg/Button_Storage");
+            Assert.True(GameSession.WaitFor(() => me.HuntingReports.Count == 0 && Player.Commands.Find("MainBottomDlg/Button_ReportMail") == null));
         }
     }
 }
