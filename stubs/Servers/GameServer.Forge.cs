@@ -227,5 +227,52 @@ namespace Servers
             }
             Send(user, ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_ACK, fbb);
         }
+
+        /// <summary>
+        /// Gives the lord a kept piece of the part, as a craft of the materials makes it, the way
+        /// the game master's notice does (GS_GM_EQUIPMENT_NFY).
+        /// </summary>
+        public long GiveEquipment(GameUser user, int equipType, params int[] materials)
+        {
+            var fbb = new FlatBufferBuilder(128);
+            GameUser.Equipment piece;
+            lock (user)
+            {
+                piece = MakeEquipment(user, new GameUser.Craft { EquipType = equipType, Materials = materials });
+                piece.State = 0;
+                VectorOffset kinds = GS_GM_EQUIPMENT_NFY.CreateOptKindVector(fbb, piece.OptKind);
+                VectorOffset values = GS_GM_EQUIPMENT_NFY.CreateOptValueVector(fbb, piece.OptValue);
+                VectorOffset percentages = GS_GM_EQUIPMENT_NFY.CreateOptPercentageVector(fbb, piece.OptPercentage);
+                fbb.Finish(GS_GM_EQUIPMENT_NFY.CreateGS_GM_EQUIPMENT_NFY(fbb, 0, piece.Id, piece.State, piece.Type, piece.Grade, piece.Image, kinds, values, percentages).Value);
+            }
+            Send(user, ePACKET_ID.GS_GM_EQUIPMENT_NFY, fbb);
+            return piece.Id;
+        }
+
+        /// <summary>
+        /// The lord wears a kept piece (EQUIP_ID) and takes off the worn one (UNEQUIP_ID), either
+        /// of them 0 for none; a piece worn must be kept, one taken off worn, and a part holds one.
+        /// </summary>
+        void GS_EQUIPMENT_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_SET_REQ.GetRootAsGS_EQUIPMENT_SET_REQ(body);
+            var fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                GameUser.Equipment on = user.Equipments.Find(e => e.Id == req.EQUIPID), off = user.Equipments.Find(e => e.Id == req.UNEQUIPID);
+                bool valid = (req.EQUIPID == 0 || on != null && on.State == 0) && (req.UNEQUIPID == 0 || off != null && off.State == 1)
+                    && (req.EQUIPID != 0 || req.UNEQUIPID != 0)
+                    && (on == null || !user.Equipments.Exists(e => e.State == 1 && e.Type == on.Type && e != off));
+                if (valid)
+                {
+                    if (off != null)
+                        off.State = 0;
+                    if (on != null)
+                        on.State = 1;
+                }
+                fbb.Finish(GS_EQUIPMENT_SET_ACK.CreateGS_EQUIPMENT_SET_ACK(fbb, valid ? 0 : (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, req.EQUIPID, req.UNEQUIPID).Value);
+            }
+            Send(user, ePACKET_ID.GS_EQUIPMENT_SET_ACK, fbb);
+        }
     }
 }

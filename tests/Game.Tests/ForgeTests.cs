@@ -68,5 +68,42 @@ namespace Game.Tests
             GameSession.Run("click IndustryDlg_new/Button_Return", "wait 10");
             GameSession.Home();
         }
+
+        const int STEEL_PLATE = 2; // the coat's material (CraftEquipmentMaterialInfo kind)
+
+        /// <summary>Opens the piece from the lord's coat slot (the inventory's coats) and clicks its use button.</summary>
+        static string UseCoat(long id)
+        {
+            GameSession.Run("click MainTopDlg/Button_UserPortrait");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("LordInfoDlg/Body") != null));
+            GameSession.Run("click LordInfoDlg/Body");
+            int index = NrTSingleton<Inventory>.Instance.GetEquipmentsExceptDisassemble().FindAll(e => e._type == 2).FindIndex(e => e._id == id);
+            string slot = "Grid_Equipment/EquipmentGridItem_" + index / 4 + "/Button_Item_Equipment_" + index % 4;
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(slot) != null));
+            GameSession.Run("click " + slot);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step1/Step1_Bottom/Button_Use_1") != null));
+            return GameSession.Run("wait 5", "show", "click Popup_equip/Step1/Step1_Bottom/Button_Use_1");
+        }
+
+        [Fact]
+        public void TheLordWearsAPieceFromHisCoatSlotAndTakesItOff()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long id = GameSession.Servers.Game.GiveEquipment(user, 2, STEEL_PLATE);
+            Servers.GameUser.Equipment piece = user.Equipments.Find(e => e.Id == id);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetEquipment(id) != null));
+            string screen = UseCoat(id);
+            Assert.Contains("Popup_equip\n  Steel coat\n  Tier 1\n  Attack\\n\n  5%\\n\n", screen);
+            Assert.True(GameSession.WaitFor(() => piece.State == 1 && NrTSingleton<User>.Instance.LORD.GetSlotItem(Character.SLOT_TYPE.BODY) == id));
+            Assert.Contains("  Tier 1\n  Worn\n", GameSession.Run("wait 5", "show"));
+            GameSession.Home();
+
+            screen = UseCoat(id);
+            Assert.Contains("  Take off\n", screen);
+            Assert.True(GameSession.WaitFor(() => piece.State == 0 && NrTSingleton<User>.Instance.LORD.GetSlotItem(Character.SLOT_TYPE.BODY) == 0));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
     }
 }
