@@ -274,5 +274,39 @@ namespace Servers
             }
             Send(user, ePACKET_ID.GS_EQUIPMENT_SET_ACK, fbb);
         }
+
+        /// <summary>
+        /// A kept piece is taken apart at once: each of its materials comes back, as many as the
+        /// WorkshopInfo row of its slots and lowest grade gives (TeardownMin to TeardownMax).
+        /// </summary>
+        void GS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ.GetRootAsGS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ(body);
+            var fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Equipment piece = user.Equipments.Find(e => e.Id == req.Id && e.State == 0);
+                List<JObject> items = piece == null ? new List<JObject>() : piece.OptKind.Where(k => k > 0).Select(k => Tables.Rows("ItemInfo", "ItemInfos").Cast<JObject>()
+                    .First(r => (int?)r["Type"] == (int)GameDefine.eITEM_TYPE.EQUIP_CRAFT_MATERIAL && (int?)r["Value1"] == k)).ToList();
+                JObject row = items.Count == 0 ? null : Tables.Rows("WorkshopInfo", "WorkshopInfos").Cast<JObject>()
+                    .FirstOrDefault(r => (int)r["ItemGrade"] == items.Min(it => (int)it["Grade"]) && (int)r["OptionSlotNum"] == items.Count);
+                Offset<GS_EQUIPMENT_DISASSEMBLE_ACK> data;
+                if (row == null)
+                {
+                    data = GS_EQUIPMENT_DISASSEMBLE_ACK.CreateGS_EQUIPMENT_DISASSEMBLE_ACK(fbb, (int)req.Id, Result: (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID);
+                }
+                else
+                {
+                    user.Equipments.Remove(piece);
+                    int[] kinds = items.Select(it => (int)it["Kind"]).ToArray();
+                    int[] counts = kinds.Select(k => s_tier.Next((int)row["TeardownMin"], (int)row["TeardownMax"] + 1)).ToArray();
+                    int[] totals = kinds.Select((k, i) => AddItem(user, k, counts[i])).ToArray();
+                    data = GS_EQUIPMENT_DISASSEMBLE_ACK.CreateGS_EQUIPMENT_DISASSEMBLE_ACK(fbb, (int)piece.Id, GS_EQUIPMENT_DISASSEMBLE_ACK.CreateRewardItemCountVector(fbb, counts),
+                        GS_EQUIPMENT_DISASSEMBLE_ACK.CreateRewardItemCurVector(fbb, totals), GS_EQUIPMENT_DISASSEMBLE_ACK.CreateRewardItemKindVector(fbb, kinds));
+                }
+                fbb.Finish(GS_EQUIPMENT_DISASSEMBLE_ONESHOT_ACK.CreateGS_EQUIPMENT_DISASSEMBLE_ONESHOT_ACK(fbb, data).Value);
+            }
+            Send(user, ePACKET_ID.GS_EQUIPMENT_DISASSEMBLE_ONESHOT_ACK, fbb);
+        }
     }
 }

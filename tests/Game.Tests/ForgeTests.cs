@@ -70,19 +70,28 @@ namespace Game.Tests
         }
 
         const int STEEL_PLATE = 2; // the coat's material (CraftEquipmentMaterialInfo kind)
+        const string Use = "click Popup_equip/Step1/Step1_Bottom/Button_Use_1";
 
-        /// <summary>Opens the piece from the lord's coat slot (the inventory's coats) and clicks its use button.</summary>
-        static string UseCoat(long id)
+        /// <summary>Opens a piece from the lord's slot of its part (the inventory lists that part): what `show` prints.</summary>
+        static string OpenPiece(string part, long id)
         {
             GameSession.Run("click MainTopDlg/Button_UserPortrait");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("LordInfoDlg/Body") != null));
-            GameSession.Run("click LordInfoDlg/Body");
-            int index = NrTSingleton<Inventory>.Instance.GetEquipmentsExceptDisassemble().FindAll(e => e._type == 2).FindIndex(e => e._id == id);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("LordInfoDlg/" + part) != null));
+            GameSession.Run("click LordInfoDlg/" + part);
+            short type = NrTSingleton<Inventory>.Instance.GetEquipment(id)._type;
+            int index = NrTSingleton<Inventory>.Instance.GetEquipmentsExceptDisassemble().FindAll(e => e._type == type).FindIndex(e => e._id == id);
             string slot = "Grid_Equipment/EquipmentGridItem_" + index / 4 + "/Button_Item_Equipment_" + index % 4;
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find(slot) != null));
             GameSession.Run("click " + slot);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step1/Step1_Bottom/Button_Use_1") != null));
-            return GameSession.Run("wait 5", "show", "click Popup_equip/Step1/Step1_Bottom/Button_Use_1");
+            return GameSession.Run("wait 5", "show");
+        }
+
+        static long GivePiece(Servers.GameUser user, int type, int material)
+        {
+            long id = GameSession.Servers.Game.GiveEquipment(user, type, material);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetEquipment(id) != null));
+            return id;
         }
 
         [Fact]
@@ -90,18 +99,40 @@ namespace Game.Tests
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
-            long id = GameSession.Servers.Game.GiveEquipment(user, 2, STEEL_PLATE);
+            long id = GivePiece(user, 2, STEEL_PLATE);
             Servers.GameUser.Equipment piece = user.Equipments.Find(e => e.Id == id);
-            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetEquipment(id) != null));
-            string screen = UseCoat(id);
+            string screen = OpenPiece("Body", id);
+            GameSession.Run(Use);
             Assert.Contains("Popup_equip\n  Steel coat\n  Tier 1\n  Attack\\n\n  5%\\n\n", screen);
             Assert.True(GameSession.WaitFor(() => piece.State == 1 && NrTSingleton<User>.Instance.LORD.GetSlotItem(Character.SLOT_TYPE.BODY) == id));
             Assert.Contains("  Tier 1\n  Worn\n", GameSession.Run("wait 5", "show"));
             GameSession.Home();
 
-            screen = UseCoat(id);
-            Assert.Contains("  Take off\n", screen);
+            Assert.Contains("  Take off\n", OpenPiece("Body", id));
+            GameSession.Run(Use);
             Assert.True(GameSession.WaitFor(() => piece.State == 0 && NrTSingleton<User>.Instance.LORD.GetSlotItem(Character.SLOT_TYPE.BODY) == 0));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void TheLordTakesAPieceApartForItsMaterials()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long id = GivePiece(user, 1, 1); // a helmet of hard leather
+            user.Items.TryGetValue(HARD_LEATHER, out int held);
+            OpenPiece("Head", id);
+            GameSession.Run("click Popup_equip/Step1/Step1_Bottom/Button_Disassemble_1");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step3/Button_03") != null));
+            Assert.Contains("Popup_equip\n  Leather helmet\n  Tier 1\n  Defence\\n\n  5%\\n\n  [button] Popup_equip/Step3/Button_02\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click Popup_equip/Step3/Button_03");
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetEquipment(id) == null));
+            Assert.Contains("MainItemPopupDlg\n  [button] MainItemPopupDlg/Back_Collider\n  [button] MainItemPopupDlg/Button_x\n  Hard leather\n  1\n  The piece is taken apart; its materials come back.\n",
+                GameSession.Run("wait 5", "show"));
+            Assert.DoesNotContain(user.Equipments, e => e.Id == id);
+            Assert.Equal(held + 1, user.Items[HARD_LEATHER]);
+            Assert.Equal(held + 1, NrTSingleton<Inventory>.Instance.GetItemNum(HARD_LEATHER));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
