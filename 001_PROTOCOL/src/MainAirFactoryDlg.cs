@@ -1,13 +1,17 @@
 using System.Collections.Generic;
 using DEFINE;
+using FlatBuffers;
 using PROTOCOL.COMMON;
+using PROTOCOL.GAME.ID;
 using ValtaNix;
 
 /// <summary>
 /// The air factory (prefab MainFactoryDlg_2): the fighters it builds, in the order the hangar
 /// lists them (each kind's first level), one of them selected with its name, level, build time and
-/// the squadrons of it the player has, and the factory's production work under way. The work
-/// answers (Recv) and the production's end (ProduceComplete) update it while it is open.
+/// the squadrons of it the player has, and the factory's production work under way. The arrows
+/// choose another fighter; Button_Produce asks the server to make a squadron of it (as Popup_Hangar
+/// sends it). The work answers (Recv) and the production's end (ProduceComplete) update it while
+/// it is open.
 /// </summary>
 public class MainAirFactoryDlg : UIForm
 {
@@ -20,6 +24,9 @@ public class MainAirFactoryDlg : UIForm
 		Label_BuildTime,
 		Work,
 		Label_WorkTime,
+		Button_Left,
+		Button_Right,
+		Button_Produce,
 	}
 
 	private readonly List<Datas.AircraftInfoData> _aircrafts = new List<Datas.AircraftInfoData>();
@@ -36,6 +43,9 @@ public class MainAirFactoryDlg : UIForm
 	{
 		base.BindUIEvents();
 		BindEvent<UIButton>(Components.Button_Return, OnClick_Return);
+		BindEvent<UIButton>(Components.Button_Left, () => SetJumpOnTarget(_selectIndex - 1));
+		BindEvent<UIButton>(Components.Button_Right, () => SetJumpOnTarget(_selectIndex + 1));
+		BindEvent<UIButton>(Components.Button_Produce, OnClick_Produce);
 	}
 
 	public override void Close_End()
@@ -51,10 +61,11 @@ public class MainAirFactoryDlg : UIForm
 	public void SetAirFactoryAllInfo(int index, bool isInit)
 	{
 		_aircrafts.Clear();
-		foreach (Dictionary<short, Datas.AircraftInfoData> levels in Datas.AircraftInfo.datasMap.Values)
+		// The table's rows in its order (Length loads it first).
+		for (int i = 0; i < Datas.AircraftInfo.Length; ++i)
 		{
-			Datas.AircraftInfoData data;
-			if (!levels.TryGetValue((short)1, out data) || data == null)
+			Datas.AircraftInfoData data = Datas.AircraftInfo.Get(i);
+			if (data == null || data.Level != 1)
 				continue;
 			if (data.AircraftType != (int)ENUM_SQUADRON_TYPE.ST_FIGHTER)
 				continue;
@@ -131,6 +142,28 @@ public class MainAirFactoryDlg : UIForm
 		base.UIUpdate();
 		if (_workInfo != null)
 			UpdateWork();
+	}
+
+	/// <summary>
+	/// Asks for a squadron of the selected fighter, the resources held sent along; the server
+	/// answers with the production's work or the reason it refuses.
+	/// </summary>
+	private void OnClick_Produce()
+	{
+		TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind((int)eBUILDINGKIND.SQUADRON_PRODUCTION);
+		if (controller == null || _selectIndex >= _aircrafts.Count)
+			return;
+		PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
+		if (!NrTSingleton<Territory>.Instance.CheckAreadyRegistWorkAndErrorMessage(controller.BuildingData.idx))
+			return;
+
+		Datas.AircraftInfoData data = _aircrafts[_selectIndex];
+		User user = NrTSingleton<User>.Instance;
+		NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_SQUADRON_TYPE_REQ>(ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_REQ, ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_ACK,
+			() => PROTOCOL.FLATBUFFERS.GS_COMMAND_SQUADRON_TYPE_REQ.CreateGS_COMMAND_SQUADRON_TYPE_REQ(NFlatBufferBuilder.FBB, (sbyte)eCOMMAND_TYPE_ID.SQUADRON_PRODUCTION,
+				data.Kind, (int)data.BuildItemCount, (short)controller.BuildingData.posIndex, 0, data.BuildItemKind,
+				NrTSingleton<Inventory>.Instance.GetItemNum(data.BuildItemKind),
+				PROTOCOL.FLATBUFFERS.ASSET.CreateASSET(NFlatBufferBuilder.FBB, user.Food, user.Iron, user.Oil, user.Silver, user.Gold)), true);
 	}
 
 	private void OnClick_Return()

@@ -114,7 +114,7 @@ public class MainBuildSelector_AirFactory : MainBuildSelectDlg.MainBuildSelector
 		// Main UI is switched before the form opens. The jump target comes from value 3 of the
 		// building's level data. Nothing is set if the controller or data is missing, but the menu
 		// still closes.
-		MainAirFactoryDlg pDlg = UIFormManager.Instance.OpenUIForm<MainAirFactoryDlg>("MainFactoryDlg_2", "UI Root");
+		MainAirFactoryDlg pDlg = UIFormManager.Instance.OpenUIForm<MainAirFactoryDlg>(typeof(MainAirFactoryDlg).Name, "UI Root");
 
 		if (null != pDlg)
 		{

@@ -44,6 +44,8 @@ namespace Servers
             public short Position;
             public short Level;
             public int AircraftKind;
+            public int AircraftCount;
+            public int HPRate;
         }
 
         /// <summary>
@@ -56,6 +58,20 @@ namespace Servers
         /// The last squadron's ID; they count from 3000000 up (a guess, as the carriers').
         /// </summary>
         public long LastSquadronID = 3000000;
+
+        public sealed class SquadronBuild
+        {
+            public long WorkIdx;
+            public long FactoryIdx;
+            public GameUser.Squadron Slot;
+            public int Kind;
+            public long CompleteTime;
+        }
+
+        /// <summary>
+        /// The air factory's productions under way, each filling an empty hangar slot when it ends.
+        /// </summary>
+        public readonly List<SquadronBuild> SquadronBuilds = new List<SquadronBuild>();
     }
 
     public sealed partial class GameServer
@@ -200,10 +216,77 @@ namespace Servers
             short cave = (short)ConstValue("CaveShipPositionindex");
             List<Offset<SQUADRON>> hangar = new List<Offset<SQUADRON>>(), bunker = new List<Offset<SQUADRON>>();
             foreach (GameUser.Squadron s in user.Squadrons)
-                (s.Position == cave ? bunker : hangar).Add(SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind));
+                (s.Position == cave ? bunker : hangar).Add(SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate));
             VectorOffset main = GS_SQUADRON_GET_ACK.CreateSquadronsVector(fbb, hangar.ToArray());
             VectorOffset cavern = GS_SQUADRON_GET_ACK.CreateBunkerSquadronsVector(fbb, bunker.ToArray());
             return GS_SQUADRON_GET_ACK.CreateGS_SQUADRON_GET_ACK(fbb, main, cavern);
+        }
+
+        /// <summary>
+        /// A squadron made in the air factory: the fighter's AircraftInfo row (its first level) says
+        /// what it costs and how long it takes; it fills an empty hangar slot, which is kept for it
+        /// until the work ends (CompleteSquadronBuilds).
+        /// </summary>
+        void GS_COMMAND_SQUADRON_TYPE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_COMMAND_SQUADRON_TYPE_REQ.GetRootAsGS_COMMAND_SQUADRON_TYPE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                JObject row = Tables.Find("AircraftInfo", "AircraftInfos", "Kind", req.Kind);
+                GameUser.Building factory = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == GameDefine.KIND_BUILD_AIRFACTORY);
+                GameUser.Squadron slot = user.Squadrons.Find(s => s.Position == 0 && s.AircraftKind == 0 && !user.SquadronBuilds.Exists(b => b.Slot == s));
+                int result = row == null || factory == null ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : slot == null ? (int)eRESULT.FAIL_NOT_UNIT_SLOT_EMPTY : LackOf(user, row);
+                if (result != 0)
+                {
+                    fbb.Finish(GS_COMMAND_SQUADRON_TYPE_ACK.CreateGS_COMMAND_SQUADRON_TYPE_ACK(fbb, result, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
+                }
+                else
+                {
+                    user.Food -= Cost(row, "BuildFood");
+                    user.Iron -= Cost(row, "BuildIron");
+                    user.Oil -= Cost(row, "BuildOil");
+                    user.Silver -= Cost(row, "BuildSilver");
+                    long now = Now();
+                    GameUser.SquadronBuild build = new GameUser.SquadronBuild
+                    {
+                        WorkIdx = ++user.LastWorkIdx, FactoryIdx = factory.Idx, Slot = slot, Kind = req.Kind, CompleteTime = now + Cost(row, "BuildTime"),
+                    };
+                    user.SquadronBuilds.Add(build);
+                    fbb.Finish(GS_COMMAND_SQUADRON_TYPE_ACK.CreateGS_COMMAND_SQUADRON_TYPE_ACK(fbb, 0, factory.Idx, build.WorkIdx, (sbyte)GameDefine.eCOMMAND_TYPE.SQUADRON_TYPE,
+                        req.Kind, 1, factory.Level, factory.PosIndex, user.Food, user.Iron, user.Oil, user.Silver, user.Gold, now, build.CompleteTime, Value1: slot.SquadronID).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Ends each production whose time has passed (asked with the other works, Buildings): the
+        /// slot holds the squadron, four aircraft at level 1, at the first free place of the hangar
+        /// from 1 (a guess: no caller shows how the server numbers them), and the game hears of it.
+        /// </summary>
+        static List<FlatBufferBuilder> CompleteSquadronBuilds(GameUser user)
+        {
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>();
+            foreach (GameUser.SquadronBuild build in user.SquadronBuilds.FindAll(b => b.CompleteTime <= Now()))
+            {
+                user.SquadronBuilds.Remove(build);
+                GameUser.Squadron s = build.Slot;
+                short position = 1;
+                while (user.Squadrons.Exists(o => o.Position == position))
+                    ++position;
+                s.Position = position;
+                s.AircraftKind = build.Kind;
+                s.Level = 1;
+                s.AircraftCount = 4;
+                s.HPRate = ConstValue("SquadronHpMaxRate");
+                FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+                Offset<SQUADRON> data = SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate);
+                fbb.Finish(GS_WORK_STARPORT_COMPLETE_NFY.CreateGS_WORK_STARPORT_COMPLETE_NFY(fbb, 0, build.WorkIdx, data).Value);
+                notices.Add(fbb);
+            }
+            return notices;
         }
 
         void GS_CARRIER_HOSPITAL_GET_REQ(GameUser user, ByteBuffer body)

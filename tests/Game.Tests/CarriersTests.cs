@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -88,6 +89,49 @@ namespace Game.Tests
             Assert.Contains("GridItem_HangarSquadronList_2/Lock_Aircraft/Btn_Lock_Idle\n  Opens at hangar level 2\n", screen);
             Assert.Contains("GridItem_HangarSquadronList_5/Lock_Aircraft/Btn_Lock_Idle\n  Opens at hangar level 5\n", screen);
             Assert.Equal(2, GameSession.User.Squadrons.FindAll(s => s.Position == 0 && s.AircraftKind == 0).Count);
+            GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        // The air factory on lot 29 makes a squadron of the fighter chosen, paid as its AircraftInfo
+        // row says, into an empty hangar slot when its time has passed; the hangar then lists it.
+        // The third fighter costs more iron than held: the stand-in refuses it, the game says why.
+        [Fact]
+        public void TheAirFactoryMakesTwoSquadronsThatTheHangarListsAndRefusesOneForTooLittleIron()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Food = User.Instance.Food = Math.Max(user.Food, 2000);
+            user.Iron = User.Instance.Iron = Math.Min(Math.Max(user.Iron, 2000), 50000);
+            user.Oil = User.Instance.Oil = Math.Max(user.Oil, 1000);
+            long iron = user.Iron;
+            // The test's own start: the hangar's slots empty, and the game told so.
+            foreach (Servers.GameUser.Squadron s in user.Squadrons.FindAll(s => s.Position >= 0))
+                s.AircraftKind = s.Position = 0;
+            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+            Assert.True(GameSession.WaitFor(() => User.Instance.m_DicSquadron.Count > 0 && User.Instance.GetValidSquadronCount() == 0));
+
+            GameSession.Run("click Plate_29/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainAirFactoryDlg/Button_Produce") != null));
+            GameSession.Run("click MainAirFactoryDlg/Button_Right", "click MainAirFactoryDlg/Button_Right", "click MainAirFactoryDlg/Button_Produce");
+            Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("Not enough iron.")));
+            string screen = GameSession.Show();
+            Assert.Contains("MainAirFactoryDlg\n  [button] MainAirFactoryDlg/Button_Left\n  Corsair Fighter\n", screen);
+            foreach (string fighter in new[] { "Hellcat", "Wildcat" })
+            {
+                GameSession.Run("click MainAirFactoryDlg/Button_Left", "click MainAirFactoryDlg/Button_Produce");
+                Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains(fighter + " Fighter: the squadron is ready."), 20));
+            }
+            Assert.Equal(new[] { 1001, 1002 }, user.Squadrons.FindAll(s => s.Position > 0).ConvertAll(s => s.AircraftKind).ToArray().OrderBy(k => k));
+            Assert.Equal(iron - 1300, user.Iron);
+
+            GameSession.Run("click MainAirFactoryDlg/Button_Return", "wait 30", "click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainHangarDlg/Button_Return") != null));
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  Squadrons 2/2\n", screen);
+            Assert.Contains("  Hellcat Fighter\n", screen);
+            Assert.Contains("  Wildcat Fighter\n", screen);
             GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
