@@ -319,8 +319,8 @@ namespace Servers
         /// <summary>
         /// Ends each work whose time has passed: the building stands at the work's level, and the
         /// game hears of it (GS_WORK_COMPLETE_NFY, Value2 the freed worker slot); the shipyard's
-        /// builds end likewise (CompleteShipBuilds), the barracks' trainings (CompleteTrainings) and the
-        /// air factory's squadrons (CompleteSquadronBuilds).
+        /// builds end likewise (CompleteShipBuilds), the barracks' trainings (CompleteTrainings), the
+        /// workshop's craft (CompleteCraft) and the air factory's squadrons (CompleteSquadronBuilds).
         /// </summary>
         void GS_WORK_USER_COMPLETE_GET_REQ(GameUser user, ByteBuffer body)
         {
@@ -341,6 +341,7 @@ namespace Servers
                 Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);
             foreach (FlatBufferBuilder notice in ships)
                 Send(user, ePACKET_ID.GS_SHIP_SET_NFY, notice);
+            CompleteCraft(user);
             foreach (FlatBufferBuilder notice in squadrons)
                 Send(user, ePACKET_ID.GS_WORK_STARPORT_COMPLETE_NFY, notice);
             FlatBufferBuilder fbb = new FlatBufferBuilder(16);
