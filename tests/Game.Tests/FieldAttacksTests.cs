@@ -60,11 +60,18 @@ namespace Game.Tests
             GameSession.Home();
         }
 
-        /// <summary>From the home port to the field, then the first lair's menu and its monsters.</summary>
+        /// <summary>From the home port to the field and the isle, then the first lair's menu and its monsters.</summary>
         static string ToTheLair()
         {
             Click("MainBottomDlg/Button_Convert");
             Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
+            GameSession.Frames(30);
+            // The field opens where an earlier step sent it (a guide's or a notice's forced position,
+            // a list's tracking): the isle's coordinates bring the camera home.
+            Servers.GameUser user = GameSession.User;
+            Click("MainBottomDlg/Button_Coordinate");
+            GameSession.Run("type CoordinateDlg/Input_X " + user.CellX, "type CoordinateDlg/Input_Y " + user.CellY);
+            Click("CoordinateDlg/Button_Move");
             GameSession.Frames(30);
             Click("MonsterHouse", "MainFieldSelectDlg/Button_Menu2");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_AttackList_0/BTN") != null));
@@ -130,7 +137,7 @@ namespace Game.Tests
             }
         }
 
-        [Fact(Skip = "In the shared run, after some other jobs' tests the field shows no lair near the isle (not yet found why); it passes from a fresh start")]
+        [Fact]
         public void AFleetWithNoShipIsRefused()
         {
             GameSession.Home();
