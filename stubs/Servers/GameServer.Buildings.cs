@@ -319,11 +319,12 @@ namespace Servers
         /// <summary>
         /// Ends each work whose time has passed: the building stands at the work's level, and the
         /// game hears of it (GS_WORK_COMPLETE_NFY, Value2 the freed worker slot); the shipyard's
-        /// builds end likewise (CompleteShipBuilds), and the barracks' trainings (CompleteTrainings).
+        /// builds end likewise (CompleteShipBuilds), the ships' upgrades (CompleteShipUpgrades), and the
+        /// barracks' trainings (CompleteTrainings).
         /// </summary>
         void GS_WORK_USER_COMPLETE_GET_REQ(GameUser user, ByteBuffer body)
         {
-            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>(), ships;
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>(), ships, upgrades;
             lock (user)
             {
                 foreach (GameUser.Work work in new List<GameUser.Work>(user.Works.Values))
@@ -334,11 +335,14 @@ namespace Servers
                 }
                 notices.AddRange(CompleteTrainings(user));
                 ships = CompleteShipBuilds(user);
+                upgrades = CompleteShipUpgrades(user);
             }
             foreach (FlatBufferBuilder notice in notices)
                 Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);
             foreach (FlatBufferBuilder notice in ships)
                 Send(user, ePACKET_ID.GS_SHIP_SET_NFY, notice);
+            foreach (FlatBufferBuilder notice in upgrades)
+                Send(user, ePACKET_ID.GS_WORK_COMPLETE_SHIP_UPGRADE_NFY, notice);
             FlatBufferBuilder fbb = new FlatBufferBuilder(16);
             fbb.Finish(GS_WORK_USER_COMPLETE_GET_ACK.CreateGS_WORK_USER_COMPLETE_GET_ACK(fbb, 0).Value);
             Send(user, ePACKET_ID.GS_WORK_USER_COMPLETE_GET_ACK, fbb);

@@ -7,6 +7,8 @@
 // for ConstInfo's ShipCostChangeName in gold, as the rename screen reads the price.
 // A ship decommissioned (DisassemblePopupDlg from its details) leaves the player's ships; its kind gains
 // the points the popup shows, and its level in the hall of honour comes from ShipDecommissionInfo.
+// A ship's upgrade (the upgrade popup from its menu) takes the ShipUpgradeInfo row's resources and upgrade
+// points at once and ends after its SpendTime, when the client asks for the ended works.
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using PROTOCOL;
@@ -55,6 +57,30 @@ namespace Servers
         /// The decommission points and count of each ship kind (the hall of honour).
         /// </summary>
         public readonly Dictionary<int, long[]> ShipDecommissions = new Dictionary<int, long[]>();
+
+        public sealed class ShipUpgradeWork
+        {
+            public long WorkIdx;
+            public long ShipID;
+            public int Kind;
+            public int Level;
+            public long CompleteTime;
+        }
+
+        /// <summary>
+        /// The ships' upgrades under way, one work each.
+        /// </summary>
+        public readonly List<ShipUpgradeWork> ShipUpgradeWorks = new List<ShipUpgradeWork>();
+
+        /// <summary>
+        /// Each ship's upgrades ended (ShipUpgradeInfo kind to level) by ship id.
+        /// </summary>
+        public readonly Dictionary<long, Dictionary<int, int>> ShipUpgrades = new Dictionary<long, Dictionary<int, int>>();
+
+        /// <summary>
+        /// The upgrade points each ship has spent, by ship id.
+        /// </summary>
+        public readonly Dictionary<long, int> ShipUpgradePoints = new Dictionary<long, int>();
     }
 
     public sealed partial class GameServer
@@ -104,8 +130,8 @@ namespace Servers
         /// <summary>
         /// Decommissions the player's ship at its dock: it leaves the player's ships, and its kind
         /// gains the points the popup shows (the durability bonus from the ShipInfo row's
-        /// ShipDecommissionDurabilityPointRatio and ConstInfo's DecommissionValue, else 1; the
-        /// stand-in keeps no upgrades, so no upgrade bonus); its level is the highest of the
+        /// ShipDecommissionDurabilityPointRatio and ConstInfo's DecommissionValue, else 1; no
+        /// upgrade bonus: the sample rows have no ShipDecommissionUpgradePointRatio); its level is the highest of the
         /// kind's ShipDecommissionInfo rows whose RequirePoint the points reach.
         /// </summary>
         void GS_SHIP_DECOMMISSION_REQ(GameUser user, ByteBuffer body)
@@ -214,6 +240,93 @@ namespace Servers
                     user.Silver, user.Gold).Value);
             }
             Send(user, ePACKET_ID.GS_UNIT_REPAIR_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Upgrades the player's ship (the upgrade popup's Upgrade, or Finish now): the next level of
+        /// the upgrade kind, no higher than the ShipInfo row's UpgradeMaxLv, costs the ShipUpgradeInfo
+        /// row's resources at once and its SpendEnchantPoint of the ship's SpecEnchantPoint, and runs
+        /// as a work of SpendTime seconds, one a ship at a time (-3: the queue is full). Finish now
+        /// (ImmediateComplete) pays the resources lacking and the time in gold at ConstInfo's rates,
+        /// as the army's immediate training does, and ends at once.
+        /// </summary>
+        void GS_COMMAND_SHIP_UPGRADE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_COMMAND_SHIP_UPGRADE_REQ req = PROTOCOL.FLATBUFFERS.GS_COMMAND_SHIP_UPGRADE_REQ.GetRootAsGS_COMMAND_SHIP_UPGRADE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Ship ship = user.Ships.Find(s => s.ShipID == req.ShipID);
+                JObject kind = ship == null ? null : Tables.Find("ShipInfo", "ShipInfos", "Kind", ship.Kind), row = null;
+                foreach (JObject r in Tables.Rows("ShipUpgradeInfo", "ShipUpgradeInfos"))
+                    if ((int)r["Kind"] == req.Kind && (int)r["Level"] == req.Level)
+                        row = r;
+                if (!user.ShipUpgrades.TryGetValue(req.ShipID, out Dictionary<int, int> levels))
+                    levels = new Dictionary<int, int>();
+                user.ShipUpgradePoints.TryGetValue(req.ShipID, out int spent);
+                int result = 0, points = row == null ? 0 : (int?)row["SpendEnchantPoint"] ?? 0;
+                long seconds = row == null ? 0 : (long)((double?)row["SpendTime"] ?? 0), gold = 0;
+                long[] cost = new long[4], held = { user.Food, user.Iron, user.Oil, user.Silver };
+                string[] names = { "Food", "Iron", "Oil", "Silver" };
+                for (int r = 0; row != null && r < 4; ++r)
+                {
+                    cost[r] = (long?)row["Req" + names[r]] ?? 0;
+                    if (req.ImmediateComplete != 0)
+                        gold += GoldFor(cost[r] - held[r], "ResourceValue" + names[r] + "PerGold");
+                }
+                if (req.ImmediateComplete != 0)
+                    gold += GoldFor(seconds, "TimeValuePerGold");
+                if (kind == null || row == null || req.Level != (levels.TryGetValue(req.Kind, out int level) ? level : 0) + 1 || req.Level > ((int?)kind["UpgradeMaxLv"] ?? 0))
+                    result = (int)eRESULT.INVALID_TYPE;
+                else if (user.ShipUpgradeWorks.Exists(w => w.ShipID == req.ShipID))
+                    result = -3;
+                else if (spent + points > ((int?)kind["SpecEnchantPoint"] ?? 0))
+                    result = (int)eRESULT.FAIL_NO_ENOUGH_UPGRADE_POINT;
+                else if (gold > user.Gold)
+                    result = (int)eRESULT.NOT_ENOUGH_GOLD;
+                else
+                    for (int r = 0; r < 4 && result == 0 && req.ImmediateComplete == 0; ++r)
+                        if (held[r] < cost[r])
+                            result = (int)new[] { eRESULT.NOT_ENOUGH_FOOD, eRESULT.NOT_ENOUGH_IRON, eRESULT.NOT_ENOUGH_OIL, eRESULT.NOT_ENOUGH_SILVER }[r];
+                GameUser.ShipUpgradeWork work = new GameUser.ShipUpgradeWork();
+                long now = Now();
+                if (result == 0)
+                {
+                    user.Food = Math.Max(0, user.Food - cost[0]);
+                    user.Iron = Math.Max(0, user.Iron - cost[1]);
+                    user.Oil = Math.Max(0, user.Oil - cost[2]);
+                    user.Silver = Math.Max(0, user.Silver - cost[3]);
+                    user.Gold -= gold;
+                    user.ShipUpgradePoints[req.ShipID] = spent + points;
+                    work = new GameUser.ShipUpgradeWork { WorkIdx = ++user.LastShipWorkIdx, ShipID = req.ShipID, Kind = req.Kind, Level = req.Level,
+                        CompleteTime = req.ImmediateComplete != 0 ? now : now + seconds };
+                    user.ShipUpgradeWorks.Add(work);
+                }
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_COMMAND_SHIP_UPGRADE_ACK.CreateGS_COMMAND_SHIP_UPGRADE_ACK(fbb, result, req.ShipID, work.WorkIdx, req.Kind, 1, req.Level,
+                    req.PosIndex, user.Food, user.Iron, user.Oil, user.Silver, user.Gold, result == 0 ? now : 0, work.CompleteTime, Value1: result == 0 ? points : 0).Value);
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_SHIP_UPGRADE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Ends each ship upgrade whose time has passed: the ship keeps the upgrade's level, and the
+        /// game hears of it (GS_WORK_COMPLETE_SHIP_UPGRADE_NFY).
+        /// </summary>
+        static List<FlatBufferBuilder> CompleteShipUpgrades(GameUser user)
+        {
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>();
+            foreach (GameUser.ShipUpgradeWork work in user.ShipUpgradeWorks.FindAll(w => w.CompleteTime <= Now()))
+            {
+                user.ShipUpgradeWorks.Remove(work);
+                if (!user.ShipUpgrades.TryGetValue(work.ShipID, out Dictionary<int, int> levels))
+                    user.ShipUpgrades[work.ShipID] = levels = new Dictionary<int, int>();
+                levels[work.Kind] = work.Level;
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                fbb.Finish(GS_WORK_COMPLETE_SHIP_UPGRADE_NFY.CreateGS_WORK_COMPLETE_SHIP_UPGRADE_NFY(fbb, work.WorkIdx, work.ShipID,
+                    (sbyte)DEFINE.GameDefine.eCOMMAND_TYPE.SHIP_UPGRADE, work.Kind, work.Level, work.Kind, Gold_Cur: user.Gold).Value);
+                notices.Add(fbb);
+            }
+            return notices;
         }
 
         static int BuildShip(GameUser user, int kind, int count, short posIndex, out GameUser.ShipBuild build)

@@ -120,6 +120,81 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // A frigate comes to a free dock (set aside: the stand-in's notice of a ship set, as a launch
+        // sends it); its armour is upgraded with too little iron first, then with enough; at the end
+        // it is decommissioned, and the resources are as they were.
+        [Fact]
+        public void AShipsUpgradeIsRefusedWithTooLittleIronThenEndsAfterItsTime()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship ship = Launch(user, 2);
+            string plate = "Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip";
+            long[] kept = { user.Food, user.Iron };
+            User.Instance.Food = user.Food = 800;
+            User.Instance.Iron = user.Iron = 1100;
+            GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipUpgradeDlg/Button_Upgrade") != null));
+            string screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  Frigate\n  II\n  : 300 / 300\n", screen);
+            Assert.Contains("GridItem_ShipUpgrade2_0/Button_UpgradeItem_0\n  0 / 2\n", screen);
+
+            // The popup prices level 1 from its ShipUpgradeInfo row: 800 food, 1,200 iron (the iron
+            // lacking offers its shop), 5 seconds; Upgrade is refused on the screen. (The iron prints
+            // as 1.1K: the game's one-decimal cut-off formats 1.15 as this runtime does.)
+            screen = GameSession.Run("click Button_UpgradeItem_0", "wait 10", "click ShipUpgradeDlg/Button_Upgrade", "wait 30", "show");
+            Assert.Contains("  Armour plating\n  Lv.0\n  [FFD800FF]Lv.1[-]\n  Defence 0% -> [FFD800FF]2%[-]\n  800\n", screen);
+            Assert.Contains("K\n  [button] SkillUpgrade_popup/Resource_02/Button_Store02\n  [button] SkillUpgrade_popup/Button_Upgrade\n  00:00:05\n", screen);
+            screen = GameSession.Run("click SkillUpgrade_popup/Button_Upgrade", "wait 30", "show");
+            Assert.Contains("PopUpAlarmDlg\n  Not enough resources for this upgrade.\n", screen);
+
+            // With the iron it needs, the upgrade runs on the stand-in and ends after its time.
+            User.Instance.Iron = user.Iron = 1200;
+            GameSession.Run("click SkillUpgrade_popup/Button_x", "wait 30", "click ShipUpgradeDlg/Button_Upgrade", "wait 30", "click SkillUpgrade_popup/Button_Upgrade");
+            Assert.True(GameSession.WaitFor(() => user.ShipUpgradeWorks.Count == 1));
+            Assert.Equal(new long[] { 0, 0, 100 }, new long[] { user.Food, user.Iron, user.ShipUpgradePoints[ship.ShipID] });
+            Assert.True(GameSession.WaitFor(() => user.ShipUpgrades.ContainsKey(ship.ShipID), 30));
+            Assert.Contains("PopUpAlarmDlg\n  The ship's upgrade is complete.\n", GameSession.Run("wait 30", "show"));
+            Assert.Equal(1, user.ShipUpgrades[ship.ShipID][101]);
+            Assert.Equal(1, User.Instance.GetShipInfo(ship.ShipID).GetShipUpgradeInfo(101).UpgradeLevel);
+            GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipUpgradeDlg/Button_Upgrade") != null));
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  : 200 / 300\n", screen);
+            Assert.Contains("GridItem_ShipUpgrade2_0/Button_UpgradeItem_0\n  1 / 2\n", screen);
+
+            User.Instance.Food = user.Food = kept[0];
+            User.Instance.Iron = user.Iron = kept[1];
+            GameSession.Home();
+            GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
+            GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        static Servers.GameUser.Ship Launch(Servers.GameUser user, int kind)
+        {
+            Servers.GameUser.Ship ship;
+            lock (user)
+            {
+                int dock = 0;
+                while (user.Ships.Exists(s => s.PositionIndex == dock))
+                    ++dock;
+                ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = kind, Durability = 200, PositionIndex = dock };
+                user.Ships.Add(ship);
+            }
+            FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(64);
+            var data = PROTOCOL.FLATBUFFERS.GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, kind, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
+            Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_SET_NFY, fbb);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip") != null));
+            GameSession.Run("wait 30");
+            GameSession.Home();
+            return ship;
+        }
+
         static string OpenShipyard()
         {
             GameSession.Run("click Plate_07/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");

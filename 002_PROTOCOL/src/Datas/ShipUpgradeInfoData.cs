@@ -78,6 +78,11 @@ public sealed class ShipUpgradeInfoDatas : Table {
   public ShipUpgradeInfoData GetShipUpgradeInfos(int j) { return GetShipUpgradeInfos(new ShipUpgradeInfoData(), j); }
   public ShipUpgradeInfoData GetShipUpgradeInfos(ShipUpgradeInfoData obj, int j) { int o = __offset(4); return o != 0 ? obj.__init(__indirect(__vector(o) + j * 4), bb) : null; }
   public int ShipUpgradeInfosLength { get { int o = __offset(4); return o != 0 ? __vector_len(o) : 0; } }
+
+  public static void StartShipUpgradeInfoDatas(FlatBufferBuilder builder) { builder.StartObject(1); }
+  public static void AddShipUpgradeInfos(FlatBufferBuilder builder, VectorOffset shipUpgradeInfosOffset) { builder.AddOffset(0, shipUpgradeInfosOffset.Value, 0); }
+  public static VectorOffset CreateShipUpgradeInfosVector(FlatBufferBuilder builder, Offset<ShipUpgradeInfoData>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
+  public static Offset<ShipUpgradeInfoDatas> EndShipUpgradeInfoDatas(FlatBufferBuilder builder) { int o = builder.EndObject(); return new Offset<ShipUpgradeInfoDatas>(o); }
 };
 
 }
