@@ -203,10 +203,10 @@ namespace Game.Tests
             Servers.GameUser me = Me;
             Func<int, int> held = kind => { int n; me.Items.TryGetValue(kind, out n); return n; };
             int leather = held(28001), speedups = held(3001);
-            // A fight against the pirate sloop (MonsterInfo.json: it drops hard leather and a speed-up); other battle mails may hold items too.
+            // The other tests' fights' mails hold nothing more; a fight against the pirate sloop (MonsterInfo.json: it drops hard leather and a speed-up).
+            lock (me.Mails) me.Mails.ForEach(m => m.Items.Clear());
             Servers.GameUser.Mail report = GameSession.Servers.Game.DeliverMonsterReport(me, 1001, 70, 60);
-            Func<int, int> inMails = kind => me.Mails.Where(m => m.Category == (byte)DEFINE.GameDefine.eMAIL_CATEGORY.BATTLE).SelectMany(m => m.Items).Where(i => i[1] == kind).Sum(i => i[2]);
-            int[] expected = { leather + inMails(28001), speedups + inMails(3001) };
+            int[] expected = { leather + 1, speedups + 1 };
 
             Assert.Contains("  Battle report: pirates\n  Pirate Sloop\n", Open("click MailListDlg/Battle", "wait 30", "show"));
             GameSession.Run("click Mail_Bottom/Button_Present");
