@@ -173,5 +173,36 @@ namespace Servers
             }
             Send(user, ePACKET_ID.GS_IMMEDIATE_COMMAND_ARMY_ACK, fbb);
         }
+
+        /// <summary>
+        /// Dismissal: the units go, and the player gets back the part of their costs that the
+        /// barracks' row gives (BuildingInfo Value3, per 10,000), as the client's popup shows it.
+        /// </summary>
+        void GS_UNIT_DELETE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_UNIT_DELETE_REQ.GetRootAsGS_UNIT_DELETE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                user.Units.TryGetValue(req.UnitKind, out int owned);
+                JObject row = Tables.Find("ArmyInfo", "ArmyInfos", "Kind", req.UnitKind);
+                GameUser.Building barrack = user.Buildings.Find(b => b.Kind == GameDefine.KIND_BUILD_BARRACK);
+                JObject barrackRow = barrack == null ? null : BuildingRow(barrack.Kind, barrack.Level);
+                int result = row == null || req.UnitCountSub <= 0 || req.UnitCountSub > owned ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                if (result == 0)
+                {
+                    float rate = (barrackRow?["Value3"] != null ? (float)barrackRow["Value3"] : 0f) / 10000f;
+                    user.Food += (long)(ArmyCost(row, "BuildFood", req.UnitCountSub) * rate);
+                    user.Iron += (long)(ArmyCost(row, "BuildIron", req.UnitCountSub) * rate);
+                    user.Oil += (long)(ArmyCost(row, "BuildOil", req.UnitCountSub) * rate);
+                    user.Silver += (long)(ArmyCost(row, "BuildSilver", req.UnitCountSub) * rate);
+                    owned -= req.UnitCountSub;
+                    user.Units[req.UnitKind] = owned;
+                }
+                fbb.Finish(GS_UNIT_DELETE_ACK.CreateGS_UNIT_DELETE_ACK(fbb, result, user.Uid, req.UnitKind, owned, result == 0 ? req.UnitCountSub : 0,
+                    user.Food, user.Iron, user.Oil, user.Silver).Value);
+            }
+            Send(user, ePACKET_ID.GS_UNIT_DELETE_ACK, fbb);
+        }
     }
 }

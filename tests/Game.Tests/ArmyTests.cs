@@ -70,5 +70,31 @@ namespace Game.Tests
             Assert.Equal(owned + 3, user.Units[2]);
             GameSession.Home();
         }
+
+        /// <summary>
+        /// The unit's details (the barracks' detail button) dismiss units: the popup shows what the
+        /// barracks gives back (half the costs, its row's Value3), and the units go.
+        /// </summary>
+        [Fact]
+        public void UnitsDismissedFromTheirDetails()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Food = User.Instance.Food = 10000;
+            user.Units[2] = 3;
+            Territory.Instance.UpdateUnitInfo(2, 3);
+            SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2));
+            OpenTheBarracks("click MainBarrackDlg/DetailInfo/Button_DetailInfo");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("BarrackDetailDlg/Button_Ext") != null));
+            GameSession.Run("type BarrackDetailDlg/Input_UseNum 2", "click BarrackDetailDlg/Button_Ext");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("SellFix_Popup/Button_Yes") != null));
+            Assert.Contains("  Dismiss Grenadier? The barracks gives back:\n  1.9K\n  0.9K\n  500\n  0\n", GameSession.Show());
+            GameSession.Run("click SellFix_Popup/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Grenadier x2 dismissed.\n")));
+            Assert.Equal(1, user.Units[2]);
+            Assert.Equal(12000, user.Food);
+            Assert.Contains("  Owned : 1\n", GameSession.Show());
+            GameSession.Home();
+        }
     }
 }

@@ -100,6 +100,32 @@ namespace PROTOCOL
 			}
 		}
 
+		// 병사 해체 응답: the missile's answer's form, for the barracks' units.
+		public static void GS_UNIT_DELETE_ACK(FlatBuffers.ByteBuffer bytebuff)
+		{
+			using (PacketPool<FLATBUFFERS.GS_UNIT_DELETE_ACK> packetPool = new PacketPool<FLATBUFFERS.GS_UNIT_DELETE_ACK>())
+			{
+				FLATBUFFERS.GS_UNIT_DELETE_ACK packet = FLATBUFFERS.GS_UNIT_DELETE_ACK.GetRootAsGS_UNIT_DELETE_ACK(bytebuff, packetPool.NewPacket());
+				if (packet.Result != (int)eRESULT.OK)
+				{
+					ErrorNetworkHandler.OnError(packet.Result);
+					return;
+				}
+
+				Territory.Instance.UpdateUnitInfo(packet.UnitKind, packet.UnitCountCur);
+				User.Instance.Silver = packet.Silver;
+				User.Instance.Food = packet.Food;
+				User.Instance.Oil = packet.Oil;
+				User.Instance.Iron = packet.Iron;
+				PublicUIMethod.UpdateResources();
+
+				Datas.ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(packet.UnitKind);
+				string text = string.Format(NTextManager.Instance.GetText("UI_REVIEWINGSTAND_FIRE_MESSAGE"), NTextManager.Instance.GetText(armyInfoData != null ? armyInfoData.Name : string.Empty), packet.UnitCountSub);
+				PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+				dlg.Set(text, "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			}
+		}
+
 		// 무기 수령 응답
 		public static void GS_MISSILE_GET_ACK(FlatBuffers.ByteBuffer bytebuff)
 		{
