@@ -28,6 +28,23 @@ namespace Servers
         /// The barracks' trainings running, by their work index.
         /// </summary>
         public readonly Dictionary<long, Training> Trainings = new Dictionary<long, Training>();
+
+        public sealed class Cure
+        {
+            public long Idx;
+            public long HospitalIdx;
+            public readonly Dictionary<int, int> Units = new Dictionary<int, int>();
+            public long StartTime;
+            public long CompleteTime;
+        }
+
+        /// <summary>
+        /// The wounded units in the hospital's beds, by unit kind (those in cure among them).
+        /// </summary>
+        public readonly Dictionary<int, int> Wounded = new Dictionary<int, int>();
+
+        /// <summary>The hospital's cure running, if any.</summary>
+        public Cure Curing;
     }
 
     public sealed partial class GameServer
@@ -110,7 +127,8 @@ namespace Servers
 
         /// <summary>
         /// Ends each training whose time has passed (asked with the other works, Buildings): its
-        /// units are the player's, and the game hears of it (GS_WORK_COMPLETE_NFY, Num the units).
+        /// units are the player's, and the game hears of it (GS_WORK_COMPLETE_NFY, Num the units);
+        /// the hospital's cure ends with them (CompleteCure).
         /// </summary>
         static List<FlatBufferBuilder> CompleteTrainings(GameUser user)
         {
@@ -127,6 +145,9 @@ namespace Servers
                     training.Kind, training.Count, Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
                 notices.Add(fbb);
             }
+            FlatBufferBuilder cured = CompleteCure(user);
+            if (cured != null)
+                Send(user, ePACKET_ID.GS_WORK_HOSPITAL_COMPLETE_NFY, cured);
             return notices;
         }
 
@@ -203,6 +224,148 @@ namespace Servers
                     user.Food, user.Iron, user.Oil, user.Silver).Value);
             }
             Send(user, ePACKET_ID.GS_UNIT_DELETE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The hospital's beds: each unit kind the player has wounded, how many, and how many of
+        /// them are in cure.
+        /// </summary>
+        void GS_HOSPITAL_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            List<int> kinds = new List<int>(), counts = new List<int>(), cures = new List<int>();
+            lock (user)
+            {
+                foreach (KeyValuePair<int, int> wounded in user.Wounded)
+                {
+                    int cure = 0;
+                    user.Curing?.Units.TryGetValue(wounded.Key, out cure);
+                    kinds.Add(wounded.Key);
+                    counts.Add(wounded.Value);
+                    cures.Add(cure);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            VectorOffset kindVector = GS_HOSPITAL_GET_ACK.CreateUnitKindVector(fbb, kinds.ToArray());
+            VectorOffset countVector = GS_HOSPITAL_GET_ACK.CreateUnitCountVector(fbb, counts.ToArray());
+            VectorOffset cureVector = GS_HOSPITAL_GET_ACK.CreateUnitCureCountVector(fbb, cures.ToArray());
+            fbb.Finish(GS_HOSPITAL_GET_ACK.CreateGS_HOSPITAL_GET_ACK(fbb, 0, kindVector, countVector, cureVector).Value);
+            Send(user, ePACKET_ID.GS_HOSPITAL_GET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A cure of wounded units: its costs are the units' training costs at the constants'
+        /// HospitalResourceRatePerCure (per 10,000), its time their rows' CureTime, as the client's
+        /// hospital works them out; at once, gold buys the resources lacking and the time. The
+        /// units are the player's again when it ends (GS_WORK_HOSPITAL_COMPLETE_NFY).
+        /// </summary>
+        void GS_WORK_HOSPITAL_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_WORK_HOSPITAL_SET_REQ.GetRootAsGS_WORK_HOSPITAL_SET_REQ(body);
+            bool now = req.Immediately != 0;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128), done = null;
+            lock (user)
+            {
+                GameUser.Building hospital = user.Buildings.Find(b => b.Idx == req.Idx && b.Kind == GameDefine.KIND_BUILD_HOSPITAL);
+                GameUser.Cure cure = new GameUser.Cure { HospitalIdx = req.Idx, StartTime = Now() };
+                double rate = ConstValue("HospitalResourceRatePerCure") / 10000.0, food = 0, iron = 0, oil = 0, silver = 0;
+                long time = 0, gold = 0;
+                int result = hospital == null || user.Curing != null || req.UnitKindLength == 0 ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                for (int i = 0; result == 0 && i < req.UnitKindLength; ++i)
+                {
+                    JObject row = Tables.Find("ArmyInfo", "ArmyInfos", "Kind", req.GetUnitKind(i));
+                    user.Wounded.TryGetValue(req.GetUnitKind(i), out int wounded);
+                    int count = req.GetUnitCount(i);
+                    if (row == null || count <= 0 || count > wounded)
+                    {
+                        result = (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID;
+                        break;
+                    }
+                    cure.Units[req.GetUnitKind(i)] = count;
+                    food += ArmyCost(row, "BuildFood", count) * rate;
+                    iron += ArmyCost(row, "BuildIron", count) * rate;
+                    oil += ArmyCost(row, "BuildOil", count) * rate;
+                    silver += ArmyCost(row, "BuildSilver", count) * rate;
+                    time += ArmyCost(row, "CureTime", count);
+                }
+                if (result == 0 && now)
+                {
+                    gold = GoldFor((long)food - user.Food, "ResourceValueFoodPerGold") + GoldFor((long)iron - user.Iron, "ResourceValueIronPerGold")
+                        + GoldFor((long)oil - user.Oil, "ResourceValueOilPerGold") + GoldFor((long)silver - user.Silver, "ResourceValueSilverPerGold")
+                        + GoldFor(time, "TimeValuePerGold");
+                    // The client's code for too little gold.
+                    if (gold > user.Gold)
+                        result = -50;
+                }
+                else if (result == 0)
+                {
+                    if ((long)food > user.Food) result = (int)eRESULT.NOT_ENOUGH_FOOD;
+                    else if ((long)iron > user.Iron) result = (int)eRESULT.NOT_ENOUGH_IRON;
+                    else if ((long)oil > user.Oil) result = (int)eRESULT.NOT_ENOUGH_OIL;
+                    else if ((long)silver > user.Silver) result = (int)eRESULT.NOT_ENOUGH_SILVER;
+                }
+                if (result == 0)
+                {
+                    user.Food = Math.Max(0, user.Food - (long)food);
+                    user.Iron = Math.Max(0, user.Iron - (long)iron);
+                    user.Oil = Math.Max(0, user.Oil - (long)oil);
+                    user.Silver = Math.Max(0, user.Silver - (long)silver);
+                    user.Gold -= gold;
+                    cure.Idx = CURE_IDX_BASE + user.Uid % 1000;
+                    cure.CompleteTime = now ? cure.StartTime : cure.StartTime + time;
+                    user.Curing = cure;
+                    int total = 0;
+                    foreach (int count in cure.Units.Values)
+                        total += count;
+                    fbb.Finish(GS_WORK_HOSPITAL_SET_ACK.CreateGS_WORK_HOSPITAL_SET_ACK(fbb, GS_COMMAND_HOSPITAL_TREATMENT_TYPE_ACK.CreateGS_COMMAND_HOSPITAL_TREATMENT_TYPE_ACK(fbb, 0,
+                        hospital.Idx, cure.Idx, (sbyte)GameDefine.eCOMMAND_TYPE.HOSPITAL_TREATMENT_TYPE, req.GetUnitKind(0), total, hospital.Level, hospital.PosIndex,
+                        user.Food, user.Iron, user.Oil, user.Silver, user.Gold, cure.StartTime, cure.CompleteTime)).Value);
+                    if (now)
+                        done = CompleteCure(user);
+                }
+                else
+                {
+                    fbb.Finish(GS_WORK_HOSPITAL_SET_ACK.CreateGS_WORK_HOSPITAL_SET_ACK(fbb, GS_COMMAND_HOSPITAL_TREATMENT_TYPE_ACK.CreateGS_COMMAND_HOSPITAL_TREATMENT_TYPE_ACK(fbb, result,
+                        Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold)).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_WORK_HOSPITAL_SET_ACK, fbb);
+            if (done != null)
+                Send(user, ePACKET_ID.GS_WORK_HOSPITAL_COMPLETE_NFY, done);
+        }
+
+        /// <summary>Work indexes of cures: apart from the other works' (the client reads it as an int).</summary>
+        const long CURE_IDX_BASE = 2000000;
+
+        /// <summary>
+        /// Ends the hospital's cure when its time has passed: the cured units leave the beds and
+        /// are the player's; the game hears of it with the units' new counts. Returns the notice,
+        /// null when no cure ended.
+        /// </summary>
+        static FlatBufferBuilder CompleteCure(GameUser user)
+        {
+            GameUser.Cure cure = user.Curing;
+            if (cure == null || cure.CompleteTime > Now())
+                return null;
+            user.Curing = null;
+            List<int> kinds = new List<int>(), counts = new List<int>();
+            foreach (KeyValuePair<int, int> cured in cure.Units)
+            {
+                user.Wounded.TryGetValue(cured.Key, out int wounded);
+                if (wounded > cured.Value)
+                    user.Wounded[cured.Key] = wounded - cured.Value;
+                else
+                    user.Wounded.Remove(cured.Key);
+                user.Units.TryGetValue(cured.Key, out int owned);
+                user.Units[cured.Key] = owned + cured.Value;
+                kinds.Add(cured.Key);
+                counts.Add(owned + cured.Value);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            VectorOffset countVector = GS_WORK_HOSPITAL_COMPLETE_ACK.CreateUnitCountVector(fbb, counts.ToArray());
+            VectorOffset kindVector = GS_WORK_HOSPITAL_COMPLETE_ACK.CreateUnitKindVector(fbb, kinds.ToArray());
+            var data = GS_WORK_HOSPITAL_COMPLETE_ACK.CreateGS_WORK_HOSPITAL_COMPLETE_ACK(fbb, countVector, kindVector, (int)cure.Idx);
+            fbb.Finish(GS_WORK_HOSPITAL_COMPLETE_NFY.CreateGS_WORK_HOSPITAL_COMPLETE_NFY(fbb, data).Value);
+            return fbb;
         }
     }
 }

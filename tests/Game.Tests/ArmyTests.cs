@@ -96,5 +96,59 @@ namespace Game.Tests
             Assert.Contains("  Owned : 1\n", GameSession.Show());
             GameSession.Home();
         }
+
+        static string OpenTheHospital()
+        {
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_29/Castle") != null, 30));
+            GameSession.Run("click Plate_29/Castle");
+            GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
+            return GameSession.Run("wait 15", "click MainBuildSelectDlg/Button_03");
+        }
+
+        /// <summary>
+        /// The hospital (lot 29) lists the units the stand-in keeps wounded (a battle, not this
+        /// job's, wounds them), all selected; healing costs half their training (ConstInfo) and
+        /// their CureTime (Rifleman: 25 food and iron, 3 seconds each), then they are the player's.
+        /// </summary>
+        [Fact]
+        public void TheWoundedAreHealedInTheHospital()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Wounded.Clear();
+            user.Wounded[1] = 2;
+            user.Food = User.Instance.Food = 10000;
+            user.Iron = User.Instance.Iron = 10000;
+            user.Units.TryGetValue(1, out int owned);
+            Territory.Instance.UpdateUnitInfo(1, owned);
+            OpenTheHospital();
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("HospitalDlg/Button_Care") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Selected 2 of 2 wounded\n  Rifleman\n", screen);
+            GameSession.Run("click HospitalDlg/Button_Care");
+            Assert.True(GameSession.WaitFor(() => user.Curing != null));
+            Assert.Equal(10000 - 50, user.Food);
+            Assert.Equal(6, user.Curing.CompleteTime - user.Curing.StartTime);
+            // The hospital shows the cure running, with its count and time left.
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Selected 0 of 2 wounded\n  In cure\n  2\n  00:00:0")));
+            Assert.True(GameSession.WaitFor(() => user.Curing == null, 15));
+            Assert.Equal(owned + 2, user.Units[1]);
+            Assert.Empty(user.Wounded);
+            // The game counts them again, and the hospital, empty, closes.
+            Assert.True(GameSession.WaitFor(() => Territory.Instance.GetUnitCount(1) == owned + 2));
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("HospitalDlg/Button_Care") == null));
+            GameSession.Home();
+        }
+
+        /// <summary>The hospital heals only wounded troops: with none, the game's message shows.</summary>
+        [Fact]
+        public void TheHospitalWithoutWoundedSaysSo()
+        {
+            GameSession.Home();
+            GameSession.User.Wounded.Clear();
+            OpenTheHospital();
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("PopUpAlarmDlg\n  No troops are wounded.\n")));
+            GameSession.Home();
+        }
     }
 }
