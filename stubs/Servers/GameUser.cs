@@ -95,8 +95,8 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 25, PosIndex = 25, Kind = GameDefine.KIND_BUILD_WORKSHOP, Level = 1 });
             // The warehouse stands on lot 28 of the front row (a low model, so the gambling house behind it stays touchable).
             Buildings.Add(new Building { Idx = uid * 1000 + 28, PosIndex = 28, Kind = GameDefine.KIND_BUILD_WAREHOUSE, Level = 1 });
-            // The hospital stands on lot 29 of the front row (a low model, so the carrier shipyard behind it stays touchable).
-            Buildings.Add(new Building { Idx = uid * 1000 + 29, PosIndex = 29, Kind = GameDefine.KIND_BUILD_HOSPITAL, Level = 1 });
+            // The hospital stands on lot 27 of the front row (a low model, so the shipyard behind it stays touchable).
+            Buildings.Add(new Building { Idx = uid * 1000 + 27, PosIndex = 27, Kind = GameDefine.KIND_BUILD_HOSPITAL, Level = 1 });
         }
     }
 }

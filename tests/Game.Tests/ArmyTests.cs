@@ -72,15 +72,13 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The unit's details (the barracks' detail button) dismiss units: the popup shows what the
-        /// barracks gives back (half the costs, its row's Value3), and the units go.
+        /// The player holds three Grenadiers and the food given; the unit's details (the barracks'
+        /// detail button) open with two of them to dismiss, and the popup of what comes back.
         /// </summary>
-        [Fact]
-        public void UnitsDismissedFromTheirDetails()
+        static string DismissTwo(Servers.GameUser user, long food)
         {
             GameSession.Home();
-            Servers.GameUser user = GameSession.User;
-            user.Food = User.Instance.Food = 10000;
+            user.Food = User.Instance.Food = food;
             user.Units[2] = 3;
             Territory.Instance.UpdateUnitInfo(2, 3);
             SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2));
@@ -88,8 +86,20 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("BarrackDetailDlg/Button_Ext") != null));
             GameSession.Run("type BarrackDetailDlg/Input_UseNum 2", "click BarrackDetailDlg/Button_Ext");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("SellFix_Popup/Button_Yes") != null));
-            Assert.Contains("  Dismiss Grenadier? The barracks gives back:\n  1.9K\n  0.9K\n  500\n  0\n", GameSession.Show());
+            string popup = GameSession.Show();
             GameSession.Run("click SellFix_Popup/Button_Yes");
+            return popup;
+        }
+
+        /// <summary>
+        /// Dismissed units go, and the barracks gives back half their costs (its row's Value3).
+        /// </summary>
+        [Fact]
+        public void UnitsDismissedFromTheirDetails()
+        {
+            Servers.GameUser user = GameSession.User;
+            string popup = DismissTwo(user, 10000);
+            Assert.Contains("  Dismiss Grenadier? The barracks gives back:\n  1.9K\n  0.9K\n  500\n  0\n", popup);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Grenadier x2 dismissed.\n")));
             Assert.Equal(1, user.Units[2]);
             Assert.Equal(12000, user.Food);
@@ -97,16 +107,28 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        /// <summary>What comes back must fit the storage (15,000 food without a depot): else nothing is dismissed.</summary>
+        [Fact]
+        public void NoDismissalBeyondTheStorage()
+        {
+            Servers.GameUser user = GameSession.User;
+            DismissTwo(user, 14000);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  The storage is full. Upgrade the depot to hold more.\n")));
+            Assert.Equal(3, user.Units[2]);
+            Assert.Equal(14000, user.Food);
+            GameSession.Home();
+        }
+
         static string OpenTheHospital()
         {
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_29/Castle") != null, 30));
-            GameSession.Run("click Plate_29/Castle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_27/Castle") != null, 30));
+            GameSession.Run("click Plate_27/Castle");
             GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
             return GameSession.Run("wait 15", "click MainBuildSelectDlg/Button_03");
         }
 
         /// <summary>
-        /// The hospital (lot 29) lists the units the stand-in keeps wounded (a battle, not this
+        /// The hospital (lot 27) lists the units the stand-in keeps wounded (a battle, not this
         /// job's, wounds them), all selected; healing costs half their training (ConstInfo) and
         /// their CureTime (Rifleman: 25 food and iron, 3 seconds each), then they are the player's.
         /// </summary>
