@@ -201,6 +201,7 @@ public static class ItemInfoDataExtensions
 			break;
 
 		case GameDefine.eITEM_TYPE.ITEM_TYPE_COMBINATION:		// 조합템
+		case GameDefine.eITEM_TYPE.ITEM_COMBINE:
 			bCanUse = true;
 			break;
 			

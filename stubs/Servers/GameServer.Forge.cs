@@ -308,5 +308,33 @@ namespace Servers
             }
             Send(user, ePACKET_ID.GS_EQUIPMENT_DISASSEMBLE_ONESHOT_ACK, fbb);
         }
+
+        /// <summary>
+        /// Combines items by the CombinationItemInfo row: the count asked takes its needs that many
+        /// times and gives what it gets that many times; the player must hold all the needs.
+        /// </summary>
+        void GS_ITEM_COMBINATION_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_ITEM_COMBINATION_REQ.GetRootAsGS_ITEM_COMBINATION_REQ(body);
+            var fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                JObject row = Tables.Find("CombinationItemInfo", "CombinationItemInfos", "Kind", req.CombKind);
+                List<JToken> needs = row == null ? new List<JToken>() : row["NeedItems"].ToList();
+                bool held = row != null && req.CombCount > 0 && needs.All(n => user.Items.TryGetValue((int)n["Key"], out int num) && num >= (int)n["Value"] * req.CombCount);
+                if (!held)
+                {
+                    fbb.Finish(GS_ITEM_COMBINATION_ACK.CreateGS_ITEM_COMBINATION_ACK(fbb, (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, req.CombKind, req.CombCount).Value);
+                }
+                else
+                {
+                    Offset<ITEM>[] used = needs.Select(n => ITEM.CreateITEM(fbb, (int)n["Key"], AddItem(user, (int)n["Key"], -(int)n["Value"] * req.CombCount))).ToArray();
+                    Offset<ITEM>[] got = row["GetItems"].Select(g => ITEM.CreateITEM(fbb, (int)g["Key"], AddItem(user, (int)g["Key"], (int)g["Value"] * req.CombCount))).ToArray();
+                    VectorOffset usedVector = GS_ITEM_COMBINATION_ACK.CreateUseItemCurVector(fbb, used), gotVector = GS_ITEM_COMBINATION_ACK.CreateRewardItemCurVector(fbb, got);
+                    fbb.Finish(GS_ITEM_COMBINATION_ACK.CreateGS_ITEM_COMBINATION_ACK(fbb, 0, req.CombKind, req.CombCount, usedVector, gotVector).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_ITEM_COMBINATION_ACK, fbb);
+        }
     }
 }

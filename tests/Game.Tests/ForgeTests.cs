@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -133,6 +134,32 @@ namespace Game.Tests
             Assert.DoesNotContain(user.Equipments, e => e.Id == id);
             Assert.Equal(held + 1, user.Items[HARD_LEATHER]);
             Assert.Equal(held + 1, NrTSingleton<Inventory>.Instance.GetItemNum(HARD_LEATHER));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void ThreeLeatherScrapsCombineIntoAHardLeather()
+        {
+            const int SCRAPS = 28101;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Items.TryGetValue(SCRAPS, out int scraps);
+            GameSession.Servers.Game.GiveItem(user, SCRAPS, 3 - scraps); // three scraps, whatever others gave
+            user.Items.TryGetValue(HARD_LEATHER, out int leather);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(SCRAPS) == 3));
+            GameSession.Run("click Button_Item", "wait 10");
+            int i = NrTSingleton<Inventory>.Instance.GetItems(DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_CRAFT_MATERIAL, true).FindIndex(item => item.kind == SCRAPS);
+            UnityEngine.Transform grid = Player.Commands.Find("MainItemDlg/Scroll_Item/Grid_Item").transform;
+            string row = Enumerable.Range(0, grid.childCount).Select(grid.GetChild).Where(r => r.gameObject.activeSelf).ElementAt(i / 4).name;
+            GameSession.Run("click " + row + "/Button_Item_" + i % 4, "wait 5", "click Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ItemCombineDlg/Button_Combine") != null));
+            Assert.Contains("ItemCombineDlg\n  Hard leather\n  RARE\n  Leather for a helmet.\n  3/3\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click ItemCombineDlg/Button_Combine");
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(HARD_LEATHER) == leather + 1));
+            Assert.Contains("PopUpAlarmDlg\n  Hard leather x 1 combined.\n", GameSession.Run("wait 5", "show"));
+            Assert.Equal(0, user.Items[SCRAPS]);
+            Assert.Equal(leather + 1, user.Items[HARD_LEATHER]);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
