@@ -18,7 +18,9 @@ namespace Game.Tests
             const string Row = "WorkshopItemSelectDlg/ScrollView_ItemSelect/Grid_ItemSelect/GridItem_ItemSelect_0";
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
-            GameSession.Servers.Game.GiveItem(user, HARD_LEATHER, 3);
+            user.Items.TryGetValue(HARD_LEATHER, out int held);
+            GameSession.Servers.Game.GiveItem(user, HARD_LEATHER, 3 - held); // three, whatever others gave
+            user.Silver = NrTSingleton<User>.Instance.Silver = 5000; // enough for the craft, whatever others spent
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(HARD_LEATHER) == user.Items[HARD_LEATHER], 30));
             GameSession.Run("click Plate_25/Castle");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null, 30));
@@ -96,7 +98,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLordWearsAPieceFromHisCoatSlotAndTakesItOff()
+        public void TheLordWearsAPieceFromHisCoatSlotAndTakesItOffButCannotTakeItApartWorn()
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
@@ -110,6 +112,9 @@ namespace Game.Tests
             GameSession.Home();
 
             Assert.Contains("  Take off\n", OpenPiece("Body", id));
+            // a worn piece is not taken apart
+            Assert.Contains("PopUpAlarmDlg\n  A worn piece can't be taken apart.\n",
+                GameSession.Run("click Popup_equip/Step1/Step1_Bottom/Button_Disassemble_1", "wait 5", "show"));
             GameSession.Run(Use);
             Assert.True(GameSession.WaitFor(() => piece.State == 0 && NrTSingleton<User>.Instance.LORD.GetSlotItem(Character.SLOT_TYPE.BODY) == 0));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
@@ -160,6 +165,40 @@ namespace Game.Tests
             Assert.Contains("PopUpAlarmDlg\n  Hard leather x 1 combined.\n", GameSession.Run("wait 5", "show"));
             Assert.Equal(0, user.Items[SCRAPS]);
             Assert.Equal(leather + 1, user.Items[HARD_LEATHER]);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void ACraftEndedWithTheWorkshopClosedWaitsThereUntilItIsOpened()
+        {
+            const string Row = "WorkshopItemSelectDlg/ScrollView_ItemSelect/Grid_ItemSelect/GridItem_ItemSelect_0";
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            GameSession.Servers.Game.GiveItem(user, HARD_LEATHER, 2);
+            user.Silver = NrTSingleton<User>.Instance.Silver = 5000;
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(HARD_LEATHER) == user.Items[HARD_LEATHER]));
+            string[] steps = { "Plate_25/Castle", "MainBuildSelectDlg/Button_03", "IndustryDlg_new/Anchor_Top/Resource_slot1", Row,
+                "WorkshopItemSelectDlg/Button_Ok", "IndustryDlg_new/Button_Production", "WorkshopConfirmDlg/Button_Confirm" };
+            foreach (string step in steps)
+            {
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(step) != null), step);
+                GameSession.Run("wait 5", "click " + step, "wait 5");
+            }
+            Assert.True(GameSession.WaitFor(() => user.Crafting != null));
+            GameSession.Run("click IndustryDlg_new/Button_Return", "wait 10");
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.CraftedEquipment != null, 30));
+            Assert.Contains(user.Equipments, e => e.State == 2);
+
+            // the menu offers the waiting piece first
+            GameSession.Run("click Plate_25/Castle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_02") != null));
+            Assert.Contains("  [button] MainBuildSelectDlg/Button_02\n  Craft\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click MainBuildSelectDlg/Button_02");
+            // the opened workshop takes the piece at once and shows it
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step1/Step1_Bottom/Button_Use_1") != null));
+            Assert.DoesNotContain(user.Equipments, e => e.State == 2);
+            Assert.Null(NrTSingleton<Inventory>.Instance.CraftedEquipment);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
