@@ -92,7 +92,8 @@ namespace ScrollGrid
         }
 
         /// <summary>
-        /// A resource row from what is needed and what the player has: met when have reaches need.
+        /// A resource row from what is needed and what the player has: met when have reaches need;
+        /// the need is kept as the need of its resource, which the screens compare again on a click.
         /// </summary>
         public GridItem_NeedResourceInfo(string iconName, long needResource, long curResource, DEFINE.GameDefine.eRESOURCE_TYPE resourceType)
         {
@@ -100,6 +101,10 @@ namespace ScrollGrid
             _needText = PublicUIMethod.HaveNeedCompareString(curResource, needResource);
             _check = curResource >= needResource;
             _itemKind = (int)resourceType;
+            _needFood = resourceType == DEFINE.GameDefine.eRESOURCE_TYPE.eFOOD ? needResource : 0;
+            _needIron = resourceType == DEFINE.GameDefine.eRESOURCE_TYPE.eIRON ? needResource : 0;
+            _needOil = resourceType == DEFINE.GameDefine.eRESOURCE_TYPE.eOIL ? needResource : 0;
+            _needSilver = resourceType == DEFINE.GameDefine.eRESOURCE_TYPE.eSILVERMINE ? needResource : 0;
         }
 
         /// <summary>

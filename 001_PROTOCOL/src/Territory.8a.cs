@@ -255,12 +255,14 @@ public partial class Territory
     }
 
     /// <summary>
-    /// Keeps a carrier moored in the territory.
+    /// Keeps a carrier moored in the territory, its model at its berth.
     /// </summary>
     public void MakeTerritoryCarrier(Carrier carrier, bool inTerritory, byte effectType = 0)
     {
         _fieldCarriers.Remove(carrier.m_iCarrierID);
         _territoryCarriers[carrier.m_iCarrierID] = carrier;
+        if (inTerritory && TerritoryController.Instance != null)
+            TerritoryController.Instance.MakeTerritoryCarrier(carrier);
     }
 
     /// <summary>

@@ -1779,6 +1779,29 @@ public class TerritoryController : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Moors the carrier at the plate of its berth: its controller (the BUILDINGS 3 pool, where
+	/// ReleaseToPool returns it) holds the model of its kind (the Carrier pool).
+	/// </summary>
+	public void MakeTerritoryCarrier(Carrier carrier)
+	{
+		TerritoryCarrierEmptyDummy dummy = GetCarrierPositionDummy(carrier.Position);
+		if (dummy == null || GetCarrierController(carrier.m_iCarrierID) != null)
+			return;
+		GameObject carrierObject = RecycleManager.Instance.AcquireInstance(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDINGS, 3));
+		TerritoryCarrierController controller = carrierObject != null ? carrierObject.GetComponent<TerritoryCarrierController>() : null;
+		if (controller == null)
+			return;
+		carrierObject.transform.parent = dummy.transform;
+		carrierObject.transform.localPosition = Vector3.zero;
+		carrierObject.SetActive(true);
+		controller.ObjectData = new TerritoryCarrier { carrierID = carrier.m_iCarrierID, carrierKind = carrier.m_iCarrierKind, carrierLevel = carrier.m_iCarrierLevel,
+			carrierDurability = carrier.m_iCarrierDuability.Value, carrierMaxRepairDurability = carrier.m_iCarrierMaxRepairDuability, carrierPosition = carrier.Position };
+		controller.CreateFromRecycler(Recycler.KindId.GetKindValue(Recycler.RecycleType.Carrier, carrier.m_iCarrierKind), Vector3.zero, carrier.Position, carrier.m_iCarrierID);
+		dummy.carrierID = carrier.m_iCarrierID;
+		AddTerritoryCarrierController(carrier.m_iCarrierID, controller);
+	}
+
 	public void AddTerritoryVehicleController(int kind, TerritoryVehicleController controller)
 	{
 		if (kind <= 0 || controller == null)

@@ -25,6 +25,8 @@ namespace Servers
             public int Durability;
             public int MaxDurability;
             public int Position;
+            /// <summary>The upgrade under way, which ends by itself when its time has passed.</summary>
+            public System.Threading.Timer Upgrade;
         }
 
         /// <summary>
@@ -185,6 +187,83 @@ namespace Servers
                 Position = user.Carriers.Count + 1,
             });
             return 0;
+        }
+
+        /// <summary>
+        /// A carrier's upgrade to the next level of its group: the next level's CarrierInfo row says
+        /// what it costs (UpgradeItem1-5: resource kinds 1-4, else items) and how long it takes;
+        /// when that time has passed the carrier has the row's kind, level and durability, and the
+        /// game hears of it (GS_WORK_CARRIER_COMPLETE_ACK, then the carrier list again, which gives
+        /// it back its berth). The immediate upgrade (gold) is not kept here: refused.
+        /// </summary>
+        void GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ.GetRootAsGS_COMMAND_CARRIER_UPGRADE_TYPE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Carrier carrier = user.Carriers.Find(c => c.CarrierID == req.CarrierID);
+                JObject row = Tables.Find("CarrierInfo", "CarrierInfos", "Kind", req.CarrierKind);
+                int result = carrier == null || row == null || req.Immediately || (int)row["Group"] != carrier.Group || (int)row["Level"] != carrier.Level + 1
+                    ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : UpgradeLack(user, row);
+                if (result != 0)
+                {
+                    fbb.Finish(GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK.CreateGS_COMMAND_CARRIER_UPGRADE_TYPE_ACK(fbb, result, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
+                }
+                else
+                {
+                    foreach (JObject need in UpgradeNeeds(row))
+                    {
+                        int kind = (int)need["Key"], count = (int)need["Value"];
+                        if (kind == 1) user.Food -= count;
+                        else if (kind == 2) user.Iron -= count;
+                        else if (kind == 3) user.Oil -= count;
+                        else if (kind == 4) user.Silver -= count;
+                        else if (kind > 0) user.Items[kind] -= count;
+                    }
+                    long now = Now(), time = (long)((double?)row["UpgradeTime"] ?? 0), work = ++user.LastWorkIdx;
+                    fbb.Finish(GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK.CreateGS_COMMAND_CARRIER_UPGRADE_TYPE_ACK(fbb, 0, carrier.CarrierID, work, req.CommandType, req.CarrierKind, 1,
+                        req.CarrierLevel, (short)carrier.Position, user.Food, user.Iron, user.Oil, user.Silver, user.Gold, now, now + time).Value);
+                    carrier.Upgrade = new System.Threading.Timer(_ => CarrierUpgraded(user, carrier, row, work), null, time * 1000, System.Threading.Timeout.Infinite);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK, fbb);
+        }
+
+        static IEnumerable<JObject> UpgradeNeeds(JObject row)
+        {
+            for (int i = 1; i <= 5; ++i)
+                if (row["UpgradeItem" + i] is JObject need && (int)need["Value"] > 0)
+                    yield return need;
+        }
+
+        static int UpgradeLack(GameUser user, JObject row)
+        {
+            foreach (JObject need in UpgradeNeeds(row))
+            {
+                int kind = (int)need["Key"], count = (int)need["Value"], held;
+                user.Items.TryGetValue(kind, out held);
+                long have = kind == 1 ? user.Food : kind == 2 ? user.Iron : kind == 3 ? user.Oil : kind == 4 ? user.Silver : held;
+                if (have < count)
+                    return kind == 1 ? (int)eRESULT.NOT_ENOUGH_FOOD : kind == 2 ? (int)eRESULT.NOT_ENOUGH_IRON : kind == 3 ? (int)eRESULT.NOT_ENOUGH_OIL
+                        : kind == 4 ? (int)eRESULT.NOT_ENOUGH_SILVER : (int)eRESULT.NOT_ENOUGH_MATERIAL;
+            }
+            return 0;
+        }
+
+        static void CarrierUpgraded(GameUser user, GameUser.Carrier carrier, JObject row, long work)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64), nfy = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                carrier.Kind = (int)row["Kind"];
+                carrier.Level = (int)row["Level"];
+                carrier.Durability = carrier.MaxDurability = (int?)row["SpecDurability"] ?? 0;
+                fbb.Finish(GS_WORK_CARRIER_COMPLETE_ACK.CreateGS_WORK_CARRIER_COMPLETE_ACK(fbb, work, carrier.CarrierID, carrier.Durability, carrier.Kind, carrier.Level).Value);
+                nfy.Finish(GS_CARRIER_GET_NFY.CreateGS_CARRIER_GET_NFY(nfy, CarrierList(nfy, user, 0)).Value);
+            }
+            Send(user, ePACKET_ID.GS_WORK_CARRIER_COMPLETE_ACK, fbb);
+            Send(user, ePACKET_ID.GS_CARRIER_GET_NFY, nfy);
         }
 
         void GS_SQUADRON_GET_REQ(GameUser user, ByteBuffer body)

@@ -102,10 +102,8 @@ namespace Game.Tests
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
-            user.Food = User.Instance.Food = Math.Max(user.Food, 2000);
-            user.Iron = User.Instance.Iron = Math.Min(Math.Max(user.Iron, 2000), 50000);
-            user.Oil = User.Instance.Oil = Math.Max(user.Oil, 1000);
-            long iron = user.Iron;
+            long[] held = { user.Food, user.Iron, user.Oil };
+            SetResources(user, 2000, 2000, 1000);
             // The test's own start: the hangar's slots empty, and the game told so.
             foreach (Servers.GameUser.Squadron s in user.Squadrons.FindAll(s => s.Position >= 0))
                 s.AircraftKind = s.Position = 0;
@@ -124,7 +122,7 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains(fighter + " Fighter: the squadron is ready."), 20));
             }
             Assert.Equal(new[] { 1001, 1002 }, user.Squadrons.FindAll(s => s.Position > 0).ConvertAll(s => s.AircraftKind).ToArray().OrderBy(k => k));
-            Assert.Equal(iron - 1300, user.Iron);
+            Assert.Equal(700, user.Iron);
 
             GameSession.Run("click MainAirFactoryDlg/Button_Return", "wait 30", "click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainHangarDlg/Button_Return") != null));
@@ -134,7 +132,50 @@ namespace Game.Tests
             Assert.Contains("  Wildcat Fighter\n", screen);
             GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            SetResources(user, held[0], held[1], held[2]);
             GameSession.Home();
+        }
+
+        // The carrier moored at its berth upgrades from its ring menu: the next level's CarrierInfo
+        // row says what it costs and how long it takes; too little iron is refused by the screen.
+        [Fact]
+        public void TheCarrierUpgradesToItsNextLevelAndTooLittleIronIsRefused()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long[] held = { user.Food, user.Iron, user.Oil };
+            // The test's own start: an escort carrier at level 1 on its berth, and the game told so.
+            Servers.GameUser.Carrier carrier = user.Carriers.Find(c => c.Group == 1);
+            if (carrier == null)
+                user.Carriers.Add(carrier = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Group = 1, Position = user.Carriers.Count + 1 });
+            carrier.Kind = 101; carrier.Level = 1; carrier.Durability = carrier.MaxDurability = 1000;
+            SetResources(user, 2000, 1000, 1000);
+            Territory.Instance.Send_GS_CARRIER_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierInfo(carrier.CarrierID)?.m_iCarrierKind == 101 && Player.Commands.Find("TerritoryCarrier") != null));
+
+            GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierUpgradeDlg/Button_Upgrade") != null));
+            string screen = GameSession.Run("wait 10", "click CarrierUpgradeDlg/Button_Upgrade", "wait 10", "click CarrierUpgradeDlg/Button_NormalUpgrade", "wait 10", "show");
+            Assert.Contains("  Escort Carrier\n  NORMAL\n  Lv.1\n  Lv.2\n  Conditions\n  2,000/1,500\n  [c][E14F4F]1,000[-][/c]/1,500\n  1,000/800\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  Not enough resources to upgrade.\n", screen);
+
+            SetResources(user, 2000, 2000, 1000);
+            GameSession.Run("click CarrierUpgradeDlg/Button_NormalUpgrade");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierLevelUpDlg/Button_OK") != null, 20));
+            screen = GameSession.Run("wait 10", "show");
+            Assert.Contains("CarrierLevelUpDlg\n  The carrier's upgrade is complete.\n  Lv.2\n  Escort Carrier\n", screen);
+            Assert.Equal(new long[] { 102, 2, 1500, 500, 500, 200 }, new long[] { carrier.Kind, carrier.Level, carrier.Durability, user.Food, user.Iron, user.Oil });
+            GameSession.Run("click CarrierLevelUpDlg/Button_OK", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            SetResources(user, held[0], held[1], held[2]);
+            GameSession.Home();
+        }
+
+        static void SetResources(Servers.GameUser user, long food, long iron, long oil)
+        {
+            user.Food = User.Instance.Food = food;
+            user.Iron = User.Instance.Iron = iron;
+            user.Oil = User.Instance.Oil = oil;
         }
     }
 }
