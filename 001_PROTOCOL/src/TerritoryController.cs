@@ -1780,12 +1780,13 @@ public class TerritoryController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Moors the carrier at the plate of its berth: its controller (the BUILDINGS 3 pool, where
-	/// ReleaseToPool returns it) holds the model of its kind (the Carrier pool).
+	/// Moors the carrier at the plate of its berth (the leading carrier, position 0, at the first):
+	/// its controller (the BUILDINGS 3 pool, where ReleaseToPool returns it) holds the model of its
+	/// kind (the Carrier pool).
 	/// </summary>
 	public void MakeTerritoryCarrier(Carrier carrier)
 	{
-		TerritoryCarrierEmptyDummy dummy = GetCarrierPositionDummy(carrier.Position);
+		TerritoryCarrierEmptyDummy dummy = GetCarrierPositionDummy(System.Math.Max(1, carrier.Position));
 		if (dummy == null || GetCarrierController(carrier.m_iCarrierID) != null)
 			return;
 		GameObject carrierObject = RecycleManager.Instance.AcquireInstance(Recycler.KindId.GetKindValue(Recycler.RecycleType.BUILDINGS, 3));
@@ -1794,6 +1795,8 @@ public class TerritoryController : MonoBehaviour {
 			return;
 		carrierObject.transform.parent = dummy.transform;
 		carrierObject.transform.localPosition = Vector3.zero;
+		// It lies along the quay, its touch box clear of the ships' berths in front of it.
+		carrierObject.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
 		carrierObject.SetActive(true);
 		controller.ObjectData = new TerritoryCarrier { carrierID = carrier.m_iCarrierID, carrierKind = carrier.m_iCarrierKind, carrierLevel = carrier.m_iCarrierLevel,
 			carrierDurability = carrier.m_iCarrierDuability.Value, carrierMaxRepairDurability = carrier.m_iCarrierMaxRepairDuability, carrierPosition = carrier.Position };

@@ -182,9 +182,9 @@ namespace Servers
                 Level = (int?)info["Level"] ?? 1,
                 Durability = durability,
                 MaxDurability = durability,
-                // The carriers lie at the port's berths, numbered from 1 in the order they were
-                // built (a guess: no caller shows how the server places them).
-                Position = user.Carriers.Count + 1,
+                // The leading carrier lies at the port (position 0), the others away (10000), as the
+                // carrier change screen sends them; the first built leads.
+                Position = user.Carriers.Count == 0 ? 0 : 10000,
             });
             return 0;
         }
@@ -264,6 +264,42 @@ namespace Servers
             }
             Send(user, ePACKET_ID.GS_WORK_CARRIER_COMPLETE_ACK, fbb);
             Send(user, ePACKET_ID.GS_CARRIER_GET_NFY, nfy);
+        }
+
+        /// <summary>
+        /// A carrier's repair, at once: it costs the CarrierMake row of its group times its
+        /// CarrierInfo row's RepairingFeesRate (in 1/10000) times the share of durability lost, as
+        /// the repair screen reckons it; the carrier is whole again.
+        /// </summary>
+        void GS_CARRIER_REPAIR_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_CARRIER_REPAIR_REQ.GetRootAsGS_CARRIER_REPAIR_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Carrier carrier = user.Carriers.Find(c => c.CarrierID == req.CarrierID);
+                JObject info = carrier == null ? null : Tables.Find("CarrierInfo", "CarrierInfos", "Kind", carrier.Kind);
+                JObject make = carrier == null ? null : Tables.Find("CarrierMake", "CarrierMakes", "Group", carrier.Group);
+                int result = info == null || make == null || carrier.Durability >= carrier.MaxDurability ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                long[] cost = new long[4];
+                if (result == 0)
+                {
+                    double ratio = ((double?)info["RepairingFeesRate"] ?? 0) / 10000.0 * (1.0 - (double)carrier.Durability / carrier.MaxDurability);
+                    string[] names = { "BuildFood", "BuildIron", "BuildOil", "BuildSilver" };
+                    for (int i = 0; i < 4; ++i)
+                        cost[i] = (long)(Cost(make, names[i]) * ratio);
+                    result = user.Food < cost[0] ? (int)eRESULT.NOT_ENOUGH_FOOD : user.Iron < cost[1] ? (int)eRESULT.NOT_ENOUGH_IRON
+                        : user.Oil < cost[2] ? (int)eRESULT.NOT_ENOUGH_OIL : user.Silver < cost[3] ? (int)eRESULT.NOT_ENOUGH_SILVER : 0;
+                }
+                if (result == 0)
+                {
+                    user.Food -= cost[0]; user.Iron -= cost[1]; user.Oil -= cost[2]; user.Silver -= cost[3];
+                    carrier.Durability = carrier.MaxDurability;
+                }
+                fbb.Finish(GS_CARRIER_REPAIR_ACK.CreateGS_CARRIER_REPAIR_ACK(fbb, result, user.Uid, req.CarrierID, carrier?.Durability ?? 0, carrier?.MaxDurability ?? 0,
+                    user.Food, user.Iron, user.Oil, user.Silver).Value);
+            }
+            Send(user, ePACKET_ID.GS_CARRIER_REPAIR_ACK, fbb);
         }
 
         void GS_SQUADRON_GET_REQ(GameUser user, ByteBuffer body)

@@ -22,6 +22,10 @@ namespace Game.Tests
             user.Iron = User.Instance.Iron = Math.Min(Math.Max(user.Iron, 2000), 50000);
             user.Oil = User.Instance.Oil = Math.Max(user.Oil, 2000);
             long food = user.Food, iron = user.Iron, oil = user.Oil;
+            // No carrier yet (the other tests of the job moor one), and the game told so.
+            user.Carriers.Clear();
+            Territory.Instance.Send_GS_CARRIER_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierList().Count == 0));
 
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_09/Castle") != null, 30)); // the port's buildings stand
             GameSession.Run("click Plate_09/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
@@ -43,7 +47,7 @@ namespace Game.Tests
             Assert.Contains("  Escort Carrier\n  NORMAL\n  In your fleet\n", screen);
             Assert.Contains("PopUpAlarmDlg\n  The carrier is built.\n", screen);
             Servers.GameUser.Carrier carrier = Assert.Single(user.Carriers);
-            Assert.Equal(new[] { 101, 1000, 1 }, new[] { carrier.Kind, carrier.Durability, carrier.Position });
+            Assert.Equal(new[] { 101, 1000, 0 }, new[] { carrier.Kind, carrier.Durability, carrier.Position });
             Assert.Equal(new[] { food - 1000, iron - 1000, oil - 500 }, new[] { user.Food, user.Iron, user.Oil });
 
             // The fleet carrier costs 60,000 iron: the screen refuses it before asking the stand-in.
@@ -80,6 +84,7 @@ namespace Game.Tests
         public void TheHangarListsItsEmptySquadronSlotsThatTheStandInMadeAtTheStart()
         {
             GameSession.Home();
+            EmptyHangar(GameSession.User);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_30/Castle") != null, 30));
             GameSession.Run("click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainHangarDlg/Button_Return") != null));
@@ -104,11 +109,7 @@ namespace Game.Tests
             Servers.GameUser user = GameSession.User;
             long[] held = { user.Food, user.Iron, user.Oil };
             SetResources(user, 2000, 2000, 1000);
-            // The test's own start: the hangar's slots empty, and the game told so.
-            foreach (Servers.GameUser.Squadron s in user.Squadrons.FindAll(s => s.Position >= 0))
-                s.AircraftKind = s.Position = 0;
-            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
-            Assert.True(GameSession.WaitFor(() => User.Instance.m_DicSquadron.Count > 0 && User.Instance.GetValidSquadronCount() == 0));
+            EmptyHangar(user);
 
             GameSession.Run("click Plate_29/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainAirFactoryDlg/Button_Produce") != null));
@@ -147,8 +148,8 @@ namespace Game.Tests
             // The test's own start: an escort carrier at level 1 on its berth, and the game told so.
             Servers.GameUser.Carrier carrier = user.Carriers.Find(c => c.Group == 1);
             if (carrier == null)
-                user.Carriers.Add(carrier = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Group = 1, Position = user.Carriers.Count + 1 });
-            carrier.Kind = 101; carrier.Level = 1; carrier.Durability = carrier.MaxDurability = 1000;
+                user.Carriers.Add(carrier = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Group = 1 });
+            carrier.Kind = 101; carrier.Level = 1; carrier.Durability = carrier.MaxDurability = 1000; carrier.Position = 0;
             SetResources(user, 2000, 1000, 1000);
             Territory.Instance.Send_GS_CARRIER_GET_REQ();
             Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierInfo(carrier.CarrierID)?.m_iCarrierKind == 101 && Player.Commands.Find("TerritoryCarrier") != null));
@@ -169,6 +170,45 @@ namespace Game.Tests
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             SetResources(user, held[0], held[1], held[2]);
             GameSession.Home();
+        }
+
+        // A damaged carrier's ring menu offers its repair: the CarrierMake row of its group times
+        // its CarrierInfo row's RepairingFeesRate (a half) times the share lost (a half), at once.
+        [Fact]
+        public void ADamagedCarrierIsRepairedFromItsRingMenu()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long[] held = { user.Food, user.Iron, user.Oil };
+            Servers.GameUser.Carrier carrier = user.Carriers.Find(c => c.Group == 1);
+            if (carrier == null)
+                user.Carriers.Add(carrier = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Group = 1 });
+            carrier.Kind = 101; carrier.Level = 1; carrier.MaxDurability = 1000; carrier.Durability = 500; carrier.Position = 0;
+            SetResources(user, 2000, 2000, 1000);
+            Territory.Instance.Send_GS_CARRIER_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierInfo(carrier.CarrierID)?.m_iCarrierDuability.Value == 500 && Player.Commands.Find("TerritoryCarrier") != null));
+
+            GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierRepairDlg/Button_Repair") != null));
+            string screen = GameSession.Run("wait 10", "show");
+            System.Console.WriteLine(screen);
+            Assert.Contains("  Escort Carrier\n  250\n", screen);
+            GameSession.Run("click CarrierRepairDlg/Button_Repair");
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierInfo(carrier.CarrierID).m_iCarrierDuability.Value == 1000));
+            Assert.Equal(new long[] { 1000, 1750, 1750, 875 }, new long[] { carrier.Durability, user.Food, user.Iron, user.Oil });
+            Assert.Equal(1750, User.Instance.Food);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            SetResources(user, held[0], held[1], held[2]);
+            GameSession.Home();
+        }
+
+        // A test's own start: the hangar's slots empty, and the game told so.
+        static void EmptyHangar(Servers.GameUser user)
+        {
+            foreach (Servers.GameUser.Squadron s in user.Squadrons.FindAll(s => s.Position >= 0))
+                s.AircraftKind = s.Position = 0;
+            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+            Assert.True(GameSession.WaitFor(() => User.Instance.m_DicSquadron.Count > 0 && User.Instance.GetValidSquadronCount() == 0));
         }
 
         static void SetResources(Servers.GameUser user, long food, long iron, long oil)
