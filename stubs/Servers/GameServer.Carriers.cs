@@ -302,6 +302,30 @@ namespace Servers
             Send(user, ePACKET_ID.GS_CARRIER_REPAIR_ACK, fbb);
         }
 
+        /// <summary>
+        /// The leading carrier changed (CarrierChangeDlg sends 0 for it, 10000 for the others): the
+        /// player's carriers take the positions sent, and the game gets the carrier list again.
+        /// </summary>
+        void GS_CARRIER_POSINDEX_UPDATE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_CARRIER_POSINDEX_UPDATE_REQ.GetRootAsGS_CARRIER_POSINDEX_UPDATE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16), nfy = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                for (int i = 0; i < req.CarrierPositionLength; ++i)
+                {
+                    var position = req.GetCarrierPosition(i);
+                    GameUser.Carrier carrier = user.Carriers.Find(c => c.CarrierID == position.CarrierID);
+                    if (carrier != null)
+                        carrier.Position = position.CarrierPos;
+                }
+                nfy.Finish(GS_CARRIER_GET_NFY.CreateGS_CARRIER_GET_NFY(nfy, CarrierList(nfy, user, req.EffectType)).Value);
+            }
+            fbb.Finish(GS_CARRIER_POSINDEX_UPDATE_ACK.CreateGS_CARRIER_POSINDEX_UPDATE_ACK(fbb, 0).Value);
+            Send(user, ePACKET_ID.GS_CARRIER_POSINDEX_UPDATE_ACK, fbb);
+            Send(user, ePACKET_ID.GS_CARRIER_GET_NFY, nfy);
+        }
+
         void GS_SQUADRON_GET_REQ(GameUser user, ByteBuffer body)
         {
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);

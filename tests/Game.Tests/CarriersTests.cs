@@ -145,14 +145,8 @@ namespace Game.Tests
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
             long[] held = { user.Food, user.Iron, user.Oil };
-            // The test's own start: an escort carrier at level 1 on its berth, and the game told so.
-            Servers.GameUser.Carrier carrier = user.Carriers.Find(c => c.Group == 1);
-            if (carrier == null)
-                user.Carriers.Add(carrier = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Group = 1 });
-            carrier.Kind = 101; carrier.Level = 1; carrier.Durability = carrier.MaxDurability = 1000; carrier.Position = 0;
+            Servers.GameUser.Carrier carrier = LeadingEscort(user, 1000);
             SetResources(user, 2000, 1000, 1000);
-            Territory.Instance.Send_GS_CARRIER_GET_REQ();
-            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierInfo(carrier.CarrierID)?.m_iCarrierKind == 101 && Player.Commands.Find("TerritoryCarrier") != null));
 
             GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierUpgradeDlg/Button_Upgrade") != null));
@@ -180,18 +174,12 @@ namespace Game.Tests
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
             long[] held = { user.Food, user.Iron, user.Oil };
-            Servers.GameUser.Carrier carrier = user.Carriers.Find(c => c.Group == 1);
-            if (carrier == null)
-                user.Carriers.Add(carrier = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Group = 1 });
-            carrier.Kind = 101; carrier.Level = 1; carrier.MaxDurability = 1000; carrier.Durability = 500; carrier.Position = 0;
+            Servers.GameUser.Carrier carrier = LeadingEscort(user, 500);
             SetResources(user, 2000, 2000, 1000);
-            Territory.Instance.Send_GS_CARRIER_GET_REQ();
-            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierInfo(carrier.CarrierID)?.m_iCarrierDuability.Value == 500 && Player.Commands.Find("TerritoryCarrier") != null));
 
             GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierRepairDlg/Button_Repair") != null));
             string screen = GameSession.Run("wait 10", "show");
-            System.Console.WriteLine(screen);
             Assert.Contains("  Escort Carrier\n  250\n", screen);
             GameSession.Run("click CarrierRepairDlg/Button_Repair");
             Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierInfo(carrier.CarrierID).m_iCarrierDuability.Value == 1000));
@@ -200,6 +188,48 @@ namespace Game.Tests
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             SetResources(user, held[0], held[1], held[2]);
             GameSession.Home();
+        }
+
+        // The carriers' list (the ring menu's Button_02) makes another carrier lead: the stand-in
+        // keeps the positions sent (0 leads, 10000 away) and the port moors the new leader.
+        [Fact]
+        public void TheFleetCarrierTakesTheLeadFromTheCarriersList()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Carriers.Clear();
+            Servers.GameUser.Carrier escort = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Kind = 101, Group = 1, Level = 1, Durability = 1000, MaxDurability = 1000, Position = 0 };
+            Servers.GameUser.Carrier fleet = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Kind = 201, Group = 2, Level = 1, Durability = 2000, MaxDurability = 2000, Position = 10000 };
+            user.Carriers.AddRange(new[] { escort, fleet });
+            Territory.Instance.Send_GS_CARRIER_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierList().Count == 2 && User.Instance.CARRIERID == escort.CarrierID && Player.Commands.Find("TerritoryCarrier") != null));
+
+            GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierChangeDlg/Button_Change") != null));
+            string screen = GameSession.Run("wait 30", "drag GridItem_CarrierChangeItem_0 -300 0", "wait 60", "show");
+            Assert.Contains("  Fleet Carrier\n", screen);
+            GameSession.Run("click CarrierChangeDlg/Button_Change");
+            Assert.True(GameSession.WaitFor(() => User.Instance.CARRIERID == fleet.CarrierID));
+            Assert.Equal(new[] { 10000, 0 }, new[] { escort.Position, fleet.Position });
+            screen = GameSession.Run("wait 10", "show");
+            Assert.Contains("  The leading carrier is changed.\n", screen);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        // A test's own start: the escort carrier at level 1 leads (the others away), with the
+        // durability given, and the game told so.
+        static Servers.GameUser.Carrier LeadingEscort(Servers.GameUser user, int durability)
+        {
+            Servers.GameUser.Carrier carrier = user.Carriers.Find(c => c.Group == 1);
+            if (carrier == null)
+                user.Carriers.Add(carrier = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Group = 1 });
+            user.Carriers.ForEach(c => c.Position = 10000);
+            carrier.Kind = 101; carrier.Level = 1; carrier.MaxDurability = 1000; carrier.Durability = durability; carrier.Position = 0;
+            Territory.Instance.Send_GS_CARRIER_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.CARRIERID == carrier.CarrierID && User.Instance.GetCarrierInfo(carrier.CarrierID).m_iCarrierKind == 101
+                && User.Instance.GetCarrierInfo(carrier.CarrierID).m_iCarrierDuability.Value == durability && Player.Commands.Find("TerritoryCarrier") != null));
+            return carrier;
         }
 
         // A test's own start: the hangar's slots empty, and the game told so.
