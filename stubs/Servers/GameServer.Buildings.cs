@@ -319,7 +319,8 @@ namespace Servers
         /// <summary>
         /// Ends each work whose time has passed: the building stands at the work's level, and the
         /// game hears of it (GS_WORK_COMPLETE_NFY, Value2 the freed worker slot); the shipyard's
-        /// builds end likewise (CompleteShipBuilds), and the barracks' trainings (CompleteTrainings).
+        /// builds end likewise (CompleteShipBuilds), the barracks' trainings (CompleteTrainings) and the
+        /// research (CompleteResearches).
         /// </summary>
         void GS_WORK_USER_COMPLETE_GET_REQ(GameUser user, ByteBuffer body)
         {
@@ -333,6 +334,7 @@ namespace Servers
                     notices.Add(CompleteWork(user, work));
                 }
                 notices.AddRange(CompleteTrainings(user));
+                notices.AddRange(CompleteResearches(user));
                 ships = CompleteShipBuilds(user);
             }
             foreach (FlatBufferBuilder notice in notices)

@@ -4,6 +4,11 @@
 // each lord level brings the skill points of its LordInfo row (SkillPoint[0]); a skill rises a
 // level a point while LordSkillInfo has a row of that level, once the skills its level-0 row
 // requires have their levels.
+// The research (the royal society, kind 17): a research's RoyalsocietyInfo row of the level it has
+// holds what the next level costs and takes; it runs as a work (command type 13) that ends when its
+// time has passed and the game asks for the ended works, or at once for the gold of the resources
+// the player lacks and of its time (ConstInfo's rates, as the game prices it).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using FlatBuffers;
@@ -39,6 +44,16 @@ namespace Servers
             }
             return (short)(total - LordSkills.Values.Sum(l => l));
         }
+
+        /// <summary>
+        /// The researches' levels by research kind.
+        /// </summary>
+        public readonly Dictionary<int, short> Researches = new Dictionary<int, short>();
+
+        /// <summary>
+        /// The research running (Kind: the research, Level: the level it reaches); null when none.
+        /// </summary>
+        public Work Research;
     }
 
     public sealed partial class GameServer
@@ -118,6 +133,144 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
             fbb.Finish(PROTOCOL.FLATBUFFERS.GS_LORD_SKILLUPGRADE_ACK.CreateGS_LORD_SKILLUPGRADE_ACK(fbb, result, req.SkillCategory, req.SkillKind, level, points).Value);
             Send(user, ePACKET_ID.GS_LORD_SKILLUPGRADE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The research row of the kind at the level, or null.
+        /// </summary>
+        static JObject ResearchRow(int kind, int level)
+        {
+            return Tables.Rows("RoyalsocietyInfo", "RoyalsocietyInfos").OfType<JObject>().FirstOrDefault(r =>
+                (int)r["Kind"] == kind && ((int?)r["Level"] ?? 0) == level);
+        }
+
+        /// <summary>
+        /// Why the research of the kind can't go to the level: 0 when it can. Its row of the level
+        /// before, the royal society on that lot, the buildings and researches the row needs, no
+        /// other research running.
+        /// </summary>
+        static int ResearchRefusal(GameUser user, int kind, int level, short posIndex, out JObject row)
+        {
+            user.Researches.TryGetValue(kind, out short held);
+            row = ResearchRow(kind, level - 1);
+            bool building = user.Buildings.Any(b => b.PosIndex == posIndex && b.Kind == KIND_BUILD_ROYALSOCIETY);
+            if (row == null || ResearchRow(kind, level) == null || held != level - 1 || !building)
+                return (int)DEFINE.Defines.NetResultCode.ERR_LEVELMAX_RESEARCH;
+            if (user.Research != null)
+                return (int)DEFINE.Defines.NetResultCode.ERR_ALREADY_WORKING;
+            foreach (JObject need in (row["RequireBuildingLevel"] as JArray ?? new JArray()).OfType<JObject>())
+            {
+                if (!user.Buildings.Any(b => b.Kind == (int)need["Key"] && b.Level >= (int)need["Value"]))
+                    return (int)DEFINE.Defines.NetResultCode.ERR_INVALID_REQUEST;
+            }
+            foreach (JObject need in (row["RequireResearch"] as JArray ?? new JArray()).OfType<JObject>())
+            {
+                if ((int)need["Key"] != 0 && (!user.Researches.TryGetValue((int)need["Key"], out short l) || l < (int)need["Value"]))
+                    return (int)DEFINE.Defines.NetResultCode.ERR_INVALID_REQUEST;
+            }
+            return 0;
+        }
+
+        static long Require(JObject row, string field)
+        {
+            return (long?)row[field] ?? 0;
+        }
+
+        /// <summary>
+        /// A research over time: its resources are taken now and it ends after its row's time.
+        /// </summary>
+        void GS_COMMAND_ROYALSOCIETY_SKILL_TYPE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_COMMAND_ROYALSOCIETY_SKILL_TYPE_REQ.GetRootAsGS_COMMAND_ROYALSOCIETY_SKILL_TYPE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                int result = ResearchRefusal(user, req.Kind, req.Cnt, req.PosIndex, out JObject row);
+                if (result == 0 && (Require(row, "RequireFood") > user.Food || Require(row, "RequireIron") > user.Iron
+                    || Require(row, "RequireOil") > user.Oil || Require(row, "RequireSilver") > user.Silver))
+                    result = (int)DEFINE.Defines.NetResultCode.ERR_COST;
+                GameUser.Building building = user.Buildings.Find(b => b.PosIndex == req.PosIndex);
+                GameUser.Work work = null;
+                if (result == 0)
+                {
+                    user.Food -= Require(row, "RequireFood");
+                    user.Iron -= Require(row, "RequireIron");
+                    user.Oil -= Require(row, "RequireOil");
+                    user.Silver -= Require(row, "RequireSilver");
+                    long now = Now();
+                    work = user.Research = new GameUser.Work
+                    {
+                        Idx = ++user.LastWorkIdx,
+                        CommandType = (sbyte)eCOMMAND_TYPE.ROYALSOCIETY_SKILL_TYPE,
+                        TargetIdx = building.Idx,
+                        Kind = req.Kind,
+                        Level = req.Cnt,
+                        StartTime = now,
+                        CompleteTime = now + Require(row, "RequireTime"),
+                    };
+                }
+                // Cnt is the level the research has (the game finds its node by it), Level the one it reaches.
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_COMMAND_ROYALSOCIETY_SKILL_TYPE_ACK.CreateGS_COMMAND_ROYALSOCIETY_SKILL_TYPE_ACK(fbb, result,
+                    building?.Idx ?? 0, work?.Idx ?? 0, (sbyte)eCOMMAND_TYPE.ROYALSOCIETY_SKILL_TYPE, req.Kind, req.Cnt - 1, req.Cnt, req.PosIndex,
+                    user.Food, user.Iron, user.Oil, user.Silver, user.Gold, work?.StartTime ?? 0, work?.CompleteTime ?? 0).Value);
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_ROYALSOCIETY_SKILL_TYPE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A research at once: the player pays what he holds of its resources and gold for the
+        /// rest and for its time.
+        /// </summary>
+        void GS_IMMEDIATE_COMMAND_RSSKILL_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_IMMEDIATE_COMMAND_RSSKILL_REQ.GetRootAsGS_IMMEDIATE_COMMAND_RSSKILL_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                int result = ResearchRefusal(user, req.Kind, req.Cnt, req.PosIndex, out JObject row);
+                if (result == 0)
+                {
+                    long food = Require(row, "RequireFood"), iron = Require(row, "RequireIron"), oil = Require(row, "RequireOil"), silver = Require(row, "RequireSilver");
+                    long gold = GoldFor(food - user.Food, "ResourceValueFoodPerGold") + GoldFor(iron - user.Iron, "ResourceValueIronPerGold")
+                        + GoldFor(oil - user.Oil, "ResourceValueOilPerGold") + GoldFor(silver - user.Silver, "ResourceValueSilverPerGold")
+                        + GoldFor(Require(row, "RequireTime"), "TimeValuePerGold");
+                    if (gold > user.Gold)
+                        result = (int)DEFINE.Defines.NetResultCode.ERR_COST;
+                    else
+                    {
+                        user.Food = Math.Max(0, user.Food - food);
+                        user.Iron = Math.Max(0, user.Iron - iron);
+                        user.Oil = Math.Max(0, user.Oil - oil);
+                        user.Silver = Math.Max(0, user.Silver - silver);
+                        user.Gold -= gold;
+                        user.Researches[req.Kind] = (short)req.Cnt;
+                    }
+                }
+                user.Researches.TryGetValue(req.Kind, out short level);
+                GameUser.Building building = user.Buildings.Find(b => b.PosIndex == req.PosIndex);
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_IMMEDIATE_COMMAND_RSSKILL_ACK.CreateGS_IMMEDIATE_COMMAND_RSSKILL_ACK(fbb, result, building?.Idx ?? 0,
+                    req.Kind, level, level, req.PosIndex, user.Food, user.Iron, user.Oil, user.Silver, user.Gold).Value);
+            }
+            Send(user, ePACKET_ID.GS_IMMEDIATE_COMMAND_RSSKILL_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Ends the research whose time has passed: it has its level, and the game hears of it
+        /// (GS_WORK_COMPLETE_NFY: Kind the research, Num its level).
+        /// </summary>
+        static List<FlatBufferBuilder> CompleteResearches(GameUser user)
+        {
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>();
+            GameUser.Work work = user.Research;
+            if (work == null || work.CompleteTime > Now())
+                return notices;
+            user.Research = null;
+            user.Researches[work.Kind] = (short)work.Level;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(fbb, work.Idx, work.TargetIdx, work.CommandType, work.Kind, work.Level,
+                Gold_Cur: user.Gold, ProductionStartTime: user.ProductionStartOf(work.TargetIdx)).Value);
+            notices.Add(fbb);
+            return notices;
         }
     }
 }

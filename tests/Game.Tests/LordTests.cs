@@ -4,7 +4,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The lord from the home port: the lord's screen (the top bar's portrait), his rename and his
-    /// skills.
+    /// skills; the research in the royal society (lot 27).
     /// </summary>
     public class LordTests
     {
@@ -77,6 +77,87 @@ namespace Game.Tests
             screen = GameSession.Run(Gunnery, "wait 5", "show");
             Assert.Contains("  1/2\n  The fleet's guns hit harder.\n  Now: 0%\n  No skill points are left.\n", screen);
             Assert.DoesNotContain("Button_Point1", screen);
+            GameSession.Home();
+        }
+
+        const string Charts = "click MainRoyalTreeDlg_2/ScrollView/Button_Group/Button_Temp(Clone)";
+
+        // A click, then the screen once the named object is shown.
+        static string Step(string click, string shown)
+        {
+            GameSession.Run(click);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(shown) != null, 10), click + ": no " + shown);
+            return GameSession.Run("wait 5", "show");
+        }
+
+        // The reign category's tree, once the carousel has it in the centre (glowing).
+        static void OpenReign()
+        {
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RSGridItem_0/Fx_Sprite_Glow") != null));
+            GameSession.Run("click RSGridItem_0/Button_Round");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainRoyalTreeDlg_2/Button_Return") != null));
+        }
+
+        // Charts (research 1) back at level 0 in the stand-in and the game, with the resources given.
+        static Servers.GameUser ResearchFromScratch(long food)
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Researches.Remove(1);
+            user.Food = User.Instance.Food = food;
+            user.Iron = User.Instance.Iron = 5000;
+            User.Instance._rsSkillTree.AddSkill(1, 0, true);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_27/Castle") != null, 30));
+            Step("click Plate_27/Castle", "MainBuildSelectDlg/Button_03");
+            Step("click MainBuildSelectDlg/Button_03", "RSGridItem_0/Button_Round");
+            OpenReign();
+            return user;
+        }
+
+        [Fact]
+        public void TwoResearchesCompleteOneOverTimeOneAtOnce()
+        {
+            Servers.GameUser user = ResearchFromScratch(5000);
+            string screen = Step(Charts, "MainRoyalDetailDlg_2/Button_x");
+            Assert.Contains("Button_Temp(Clone)\n  Charts\n  0/2\n", screen);
+            Assert.Contains("MainRoyalDetailDlg_2/Button_x\n  Charts\n  0/2\n  The fleet sails faster.\n", screen);
+            Assert.Contains("  Research\n  00:00:03\n", screen);
+
+            // Over time: 500 food and iron now, level 1 after the row's 3 seconds.
+            GameSession.Run("click MainRoyalDetailDlg_2/Button_Upgrade");
+            Assert.True(GameSession.WaitFor(() => user.Research != null));
+            Assert.Equal(4500, user.Food);
+            screen = GameSession.Run("wait 5", "click MainRoyalTreeDlg_2/Button_Return", "wait 5", "show");
+            Assert.Contains("  0%\n  Charts\n", screen);
+            Assert.True(GameSession.WaitFor(() => user.Research == null && User.Instance._rsSkillTree.GetNode(1).STOCK._level == 1, 20));
+            screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("PopUpAlarmDlg\n  Reign : Charts: research complete.\n", screen);
+            Assert.Contains("  33.3%\n  No research running.\n", screen);
+
+            // At once: level 2 for the 1,000 iron and, for the 500 food missing, 5 gold.
+            user.Gold = User.Instance.Gold = 100;
+            user.Food = User.Instance.Food = 500;
+            OpenReign();
+            screen = Step(Charts, "MainRoyalDetailDlg_2/Button_x");
+            Assert.Contains("  1/2\n", screen);
+            Assert.Contains("  At once\n  5\n", screen);
+            GameSession.Run("click MainRoyalDetailDlg_2/Button_Imm");
+            Assert.True(GameSession.WaitFor(() => User.Instance._rsSkillTree.GetNode(1).STOCK._level == 2));
+            screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("Button_Temp(Clone)\n  Charts\n  2/2\n", screen);
+            Assert.Equal(new long[] { 2, 95, 0, 3500 }, new long[] { user.Researches[1], user.Gold, user.Food, user.Iron });
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void AResearchWithTooFewResourcesIsRefused()
+        {
+            Servers.GameUser user = ResearchFromScratch(100);
+            Step(Charts, "MainRoyalDetailDlg_2/Button_x");
+            string screen = GameSession.Run("click MainRoyalDetailDlg_2/Button_Upgrade", "wait 5", "show");
+            Assert.Contains("PopUpAlarmDlg\n  Not enough resources.\n", screen);
+            Assert.Null(user.Research);
+            Assert.Equal(100, user.Food);
             GameSession.Home();
         }
     }

@@ -30,7 +30,8 @@ namespace PROTOCOL
 
                 if (recvData.CommandType == (byte)GameDefine.eCOMMAND_TYPE.RESEARCH)
                 {
-                    MainRoyalDetailDlg dlg_royalship_info = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
+                    // Found, not made: a detail made here unopened would be refreshed below as if shown.
+                    MainRoyalDetailDlg dlg_royalship_info = UIFormManager.Instance.FindUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2");
                 }
 
                 // The local record supplies the start time, the target and the stored command

@@ -751,9 +751,9 @@ namespace PROTOCOL
                     Territory.Instance.WorkStateShowUI();
                     UpdateUserInfo();
 
-                    // The dialog is fetched under the name "MainRoyalDetailDlg_2", with a null
-                    // check instead of FindUIForm.
-                    MainRoyalDetailDlg dlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2");
+                    // Found, not made: the detail closed when the research was sent, and one made
+                    // here unopened would be refreshed as if shown when the research ends.
+                    MainRoyalDetailDlg dlg = UIFormManager.Instance.FindUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2");
                     if ( dlg != null )
                     {
                         dlg.SetIsEnableImmeButton( true );

@@ -1903,7 +1903,7 @@ namespace DEFINE
             ITEM_USE = 112,
             RECON = 113,
             RECOVERY = 114,
-            RESEARCH = 115,
+            RESEARCH = ROYALSOCIETY_SKILL_TYPE,
             UPGRADE = EXTEND_TYPE,
             UPGRADE_BUFF_ITEM = 117,
             UPGRADE_SHIP = 118,
@@ -5039,7 +5039,8 @@ namespace DEFINE
             UNDER_BUNKER = TERRITORY_BUNKER,
             SHIP_FACTORY_3 = 100,
             STARPORT = KIND_BUILD_AIRFACTORY,
-            IB_RS = 102,
+            // The research's command type, sent in its request and kept in its work.
+            IB_RS = (int)eCOMMAND_TYPE.ROYALSOCIETY_SKILL_TYPE,
         }
 
         public enum eUNLINK_STATUS

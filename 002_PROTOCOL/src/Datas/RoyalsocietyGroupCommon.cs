@@ -5,20 +5,21 @@ namespace Datas
 
 public enum RoyalsocietyGroupCommon : int
 {
+  // The same categories as RoyalsocietyGroup, by the same numbers; None is no category.
   NONE = 0,
-  None = 1,
-  BATTLE = 2,
-  Battle = 3,
-  Battleship = 4,
-  ECONOMY = 5,
-  Environment = 6,
-  Logistics = 7,
-  MILITARY = 8,
-  Military = 9,
-  MUNITIONS = 10,
-  REIGN = 11,
-  Reign = 12,
-  SHIP = 13,
+  REIGN = 1,
+  SHIP = 2,
+  BATTLE = 3,
+  ECONOMY = 4,
+  MUNITIONS = 5,
+  MILITARY = 6,
+  None = NONE,
+  Reign = REIGN,
+  Battleship = SHIP,
+  Battle = BATTLE,
+  Environment = ECONOMY,
+  Logistics = MUNITIONS,
+  Military = MILITARY,
 };
 
 
