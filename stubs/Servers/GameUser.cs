@@ -93,7 +93,7 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 25, PosIndex = 25, Kind = GameDefine.KIND_BUILD_WORKSHOP, Level = 1 });
             // The warehouse stands on lot 28 of the front row (a low model, so the gambling house behind it stays touchable).
             Buildings.Add(new Building { Idx = uid * 1000 + 28, PosIndex = 28, Kind = GameDefine.KIND_BUILD_WAREHOUSE, Level = 1 });
-            // The royal society (research) stands on lot 27 of the front row.
+            // The royal society (research) stands on lot 27 of the front row (a low model, so the shipyard behind it stays touchable).
             Buildings.Add(new Building { Idx = uid * 1000 + 27, PosIndex = 27, Kind = GameDefine.KIND_BUILD_ROYALSOCIETY, Level = 1 });
         }
     }

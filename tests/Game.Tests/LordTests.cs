@@ -98,11 +98,24 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainRoyalTreeDlg_2/Button_Return") != null));
         }
 
+        // The resources as they were before a research test (other jobs' tests spend them after).
+        static long[] s_held;
+
+        static void GiveBack()
+        {
+            Servers.GameUser user = GameSession.User;
+            user.Food = User.Instance.Food = s_held[0];
+            user.Iron = User.Instance.Iron = s_held[1];
+            user.Gold = User.Instance.Gold = s_held[2];
+            GameSession.Home();
+        }
+
         // Charts (research 1) back at level 0 in the stand-in and the game, with the resources given.
         static Servers.GameUser ResearchFromScratch(long food)
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
+            s_held = new[] { user.Food, user.Iron, user.Gold };
             user.Researches.Remove(1);
             user.Food = User.Instance.Food = food;
             user.Iron = User.Instance.Iron = 5000;
@@ -146,7 +159,7 @@ namespace Game.Tests
             screen = GameSession.Run("wait 5", "show");
             Assert.Contains("Button_Temp(Clone)\n  Charts\n  2/2\n", screen);
             Assert.Equal(new long[] { 2, 95, 0, 3500 }, new long[] { user.Researches[1], user.Gold, user.Food, user.Iron });
-            GameSession.Home();
+            GiveBack();
         }
 
         [Fact]
@@ -158,7 +171,7 @@ namespace Game.Tests
             Assert.Contains("PopUpAlarmDlg\n  Not enough resources.\n", screen);
             Assert.Null(user.Research);
             Assert.Equal(100, user.Food);
-            GameSession.Home();
+            GiveBack();
         }
     }
 }
