@@ -4,7 +4,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The lord from the home port: the lord's screen (the top bar's portrait), his rename and his
-    /// skills; the research in the royal society (lot 27).
+    /// skills; the research in the royal society (lot 26).
     /// </summary>
     public class LordTests
     {
@@ -120,8 +120,8 @@ namespace Game.Tests
             user.Food = User.Instance.Food = food;
             user.Iron = User.Instance.Iron = 5000;
             User.Instance._rsSkillTree.AddSkill(1, 0, true);
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_27/Castle") != null, 30));
-            Step("click Plate_27/Castle", "MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_26/Castle") != null, 30));
+            Step("click Plate_26/Castle", "MainBuildSelectDlg/Button_03");
             Step("click MainBuildSelectDlg/Button_03", "RSGridItem_0/Button_Round");
             OpenReign();
             return user;
