@@ -335,6 +335,7 @@ namespace Servers
                     notices.Add(CompleteWork(user, work));
                 }
                 notices.AddRange(CompleteTrainings(user));
+                notices.AddRange(CompleteResearches(user)); // the research (GameServer.Lord)
                 ships = CompleteShipBuilds(user);
                 upgrades = CompleteShipUpgrades(user);
                 squadrons = CompleteSquadronBuilds(user);

@@ -97,6 +97,8 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 28, PosIndex = 28, Kind = GameDefine.KIND_BUILD_WAREHOUSE, Level = 1 });
             // The hospital stands on lot 27 of the front row (a low model, so the shipyard behind it stays touchable).
             Buildings.Add(new Building { Idx = uid * 1000 + 27, PosIndex = 27, Kind = GameDefine.KIND_BUILD_HOSPITAL, Level = 1 });
+            // The royal society (research) stands on lot 26 of the front row (a low model, so the barracks behind it stays touchable).
+            Buildings.Add(new Building { Idx = uid * 1000 + 26, PosIndex = 26, Kind = GameDefine.KIND_BUILD_ROYALSOCIETY, Level = 1 });
         }
     }
 }
