@@ -10,7 +10,7 @@ namespace Game.Tests
     /// </summary>
     public class ItemsTests
     {
-        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001;
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
         // The player holds count of the kind after, whatever other tests gave before.
@@ -70,8 +70,27 @@ namespace Game.Tests
             Give(IRON_CRATE, 1);
             Assert.Contains(IRON_CRATE, GameSession.User.NewItems);
 
+            // Only the crate's own mark is checked: kinds other tests gave may sit in another tab.
             GameSession.Run("click Button_Item", "wait 10", "click Button_Return");
-            Assert.True(GameSession.WaitFor(() => GameSession.User.NewItems.Count == 0 && NrTSingleton<Inventory>.Instance.NewItemCount() == 0));
+            Assert.True(GameSession.WaitFor(() => { lock (GameSession.User) return !GameSession.User.NewItems.Contains(IRON_CRATE); }));
+            Assert.True(GameSession.WaitFor(() => !NrTSingleton<Inventory>.Instance.IsNewItem(IRON_CRATE)));
+        }
+
+        // Five kinds or more come in the package popup (GetItemPackageDlg, opened from the view
+        // GetItemPopupDlg under its class's name), with what each gave.
+        [Fact]
+        public void APackageShowsWhatItHeld()
+        {
+            GameSession.Home();
+            Give(SUPPLY_PACKAGE, 1);
+            GameSession.Run("click Button_Item", "wait 10");
+            GameSession.Run("click " + Slot(SUPPLY_PACKAGE), "wait 5", "click Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemPackageDlg/Button_Confirm") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Items obtained\n  Food crate\n  x 1\n  Iron crate\n  x 1\n  Oil crate\n  x 1\n  Silver crate\n  x 1\n  1-minute speed-up\n  x 2\n", screen);
+            Assert.False(GameSession.User.Items.ContainsKey(SUPPLY_PACKAGE));
+            GameSession.Run("click GetItemPackageDlg/Button_Confirm", "wait 5");
+            GameSession.Home();
         }
 
         [Fact]
