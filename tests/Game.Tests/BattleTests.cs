@@ -23,7 +23,13 @@ namespace Game.Tests
         static string OpenReport()
         {
             GameSession.Home();
-            return GameSession.Run("click Button_Mail", "wait 30", "click MailListDlg/Battle", "wait 30", "click GridItem_Mail_New_0/Mail_List_01", "wait 30", "show");
+            foreach (string step in new[] { "Button_Mail", "MailListDlg/Battle", "GridItem_Mail_New_0/Mail_List_01", "Mail_BattleReportDlg" })
+            {
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(step) != null), step + " never showed");
+                if (step != "Mail_BattleReportDlg")
+                    GameSession.Run("click " + step, "wait 10");
+            }
+            return GameSession.Run("wait 10", "show");
         }
 
         public void Dispose()

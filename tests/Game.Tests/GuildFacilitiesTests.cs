@@ -126,6 +126,7 @@ namespace Game.Tests
             {
                 Servers.GameUser user = GameSession.User;
                 Servers.GameServer.GuildResearch research = GameSession.Servers.Game.Researches(user.GuildID)[20001];
+                user.Food = NrTSingleton<User>.Instance.Food = 5000;
                 long food = user.Food, honor = user.HonorPoint;
                 const string NODE = "click Button_Group/Button_Temp(Clone)", GIVE = "click GridItem_GuildResearchDetailList_0/Button_Support";
                 Assert.Contains("Button_Temp(Clone)\n  Naval gunnery\n  0/2\n", Screen("GuildResearchDlg_new", "click GuildMenuDlg_new/Button_Research"));
