@@ -60,19 +60,28 @@ namespace Game.Tests
             GameSession.Home();
         }
 
-        /// <summary>From the home port to the field and the isle, then the first lair's menu and its monsters.</summary>
-        static string ToTheLair()
+        /// <summary>
+        /// From the home port to the field, dy cells off the player's isle. The field opens where an
+        /// earlier step sent it (a guide's or a notice's forced position, a list's tracking): the
+        /// coordinates bring the camera home. The camera stands on the point it looks at, so what is
+        /// touched lies ahead of it and the isle not in between.
+        /// </summary>
+        static void ToTheIsle(int dy = 0)
         {
             Click("MainBottomDlg/Button_Convert");
             Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
             GameSession.Frames(30);
-            // The field opens where an earlier step sent it (a guide's or a notice's forced position,
-            // a list's tracking): the isle's coordinates bring the camera home.
             Servers.GameUser user = GameSession.User;
             Click("MainBottomDlg/Button_Coordinate");
-            GameSession.Run("type CoordinateDlg/Input_X " + user.CellX, "type CoordinateDlg/Input_Y " + user.CellY);
+            GameSession.Run("type CoordinateDlg/Input_X " + user.CellX, "type CoordinateDlg/Input_Y " + (user.CellY + dy));
             Click("CoordinateDlg/Button_Move");
             GameSession.Frames(30);
+        }
+
+        /// <summary>The first lair's menu and its monsters.</summary>
+        static string ToTheLair()
+        {
+            ToTheIsle(2);
             Click("MonsterHouse", "MainFieldSelectDlg/Button_Menu2");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_AttackList_0/BTN") != null));
             return GameSession.Run("wait 5", "show");
@@ -159,6 +168,25 @@ namespace Game.Tests
             {
                 BackHome();
                 Scrap(user, given);
+            }
+        }
+
+        /// <summary>The player's isle opens the isle's menu (an isle's cell is the isle selector's).</summary>
+        [Fact]
+        public void ThePlayersIsleOpensItsMenu()
+        {
+            GameSession.Home();
+            try
+            {
+                ToTheIsle(-2);
+                Click("CoordinateDlg/Button_Close", "Isle");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainFieldSelectDlg/Button_Menu5") != null));
+                Assert.Contains("  Repair\n  [button] MainFieldSelectDlg/Button_Menu3\n  Enter\n  [button] MainFieldSelectDlg/Button_Menu4\n  City Buffs\n"
+                    + "  [button] MainFieldSelectDlg/Button_Menu5\n  Support fleet\n", GameSession.Run("wait 5", "show"));
+            }
+            finally
+            {
+                BackHome();
             }
         }
     }

@@ -122,7 +122,7 @@ namespace GameLogic
 				ISLAND_0 = 90,
 				ISLE_BASE = 91,
 				ISLE_OTHER = 92,
-				MILITARY_ISLAND = 93,
+				MILITARY_ISLAND = Isle,
 				MINE_MINE = 94,
 				MONSTERHOUSE = 95,
 				MONSTER_FORT_1 = 96,
