@@ -319,12 +319,13 @@ namespace Servers
         /// <summary>
         /// Ends each work whose time has passed: the building stands at the work's level, and the
         /// game hears of it (GS_WORK_COMPLETE_NFY, Value2 the freed worker slot); the shipyard's
-        /// builds end likewise (CompleteShipBuilds), the barracks' trainings (CompleteTrainings), the
-        /// workshop's craft (CompleteCraft) and the air factory's squadrons (CompleteSquadronBuilds).
+        /// builds end likewise (CompleteShipBuilds), the ships' upgrades (CompleteShipUpgrades), the
+        /// barracks' trainings (CompleteTrainings), the workshop's craft (CompleteCraft) and the air
+        /// factory's squadrons (CompleteSquadronBuilds).
         /// </summary>
         void GS_WORK_USER_COMPLETE_GET_REQ(GameUser user, ByteBuffer body)
         {
-            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>(), ships, squadrons;
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>(), ships, upgrades, squadrons;
             lock (user)
             {
                 foreach (GameUser.Work work in new List<GameUser.Work>(user.Works.Values))
@@ -335,12 +336,15 @@ namespace Servers
                 }
                 notices.AddRange(CompleteTrainings(user));
                 ships = CompleteShipBuilds(user);
+                upgrades = CompleteShipUpgrades(user);
                 squadrons = CompleteSquadronBuilds(user);
             }
             foreach (FlatBufferBuilder notice in notices)
                 Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);
             foreach (FlatBufferBuilder notice in ships)
                 Send(user, ePACKET_ID.GS_SHIP_SET_NFY, notice);
+            foreach (FlatBufferBuilder notice in upgrades)
+                Send(user, ePACKET_ID.GS_WORK_COMPLETE_SHIP_UPGRADE_NFY, notice);
             CompleteCraft(user);
             foreach (FlatBufferBuilder notice in squadrons)
                 Send(user, ePACKET_ID.GS_WORK_STARPORT_COMPLETE_NFY, notice);
