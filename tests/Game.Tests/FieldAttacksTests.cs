@@ -138,6 +138,7 @@ namespace Game.Tests
 
                 Click("MainBottomDlg/Button_Mail", "MailListDlg/Battle");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Battle report: pirates\n  Pirate Sloop\n")));
+                Click("MailListDlg/Button_Return");
             }
             finally
             {
