@@ -70,5 +70,107 @@ namespace Game.Tests
             Assert.Equal(owned + 3, user.Units[2]);
             GameSession.Home();
         }
+
+        /// <summary>
+        /// The player holds three Grenadiers and the food given; the unit's details (the barracks'
+        /// detail button) open with two of them to dismiss, and the popup of what comes back.
+        /// </summary>
+        static string DismissTwo(Servers.GameUser user, long food)
+        {
+            GameSession.Home();
+            user.Food = User.Instance.Food = food;
+            user.Units[2] = 3;
+            Territory.Instance.UpdateUnitInfo(2, 3);
+            SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2));
+            OpenTheBarracks("click MainBarrackDlg/DetailInfo/Button_DetailInfo");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("BarrackDetailDlg/Button_Ext") != null));
+            GameSession.Run("type BarrackDetailDlg/Input_UseNum 2", "click BarrackDetailDlg/Button_Ext");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("SellFix_Popup/Button_Yes") != null));
+            string popup = GameSession.Show();
+            GameSession.Run("click SellFix_Popup/Button_Yes");
+            return popup;
+        }
+
+        /// <summary>
+        /// Dismissed units go, and the barracks gives back half their costs (its row's Value3).
+        /// </summary>
+        [Fact]
+        public void UnitsDismissedFromTheirDetails()
+        {
+            Servers.GameUser user = GameSession.User;
+            string popup = DismissTwo(user, 10000);
+            Assert.Contains("  Dismiss Grenadier? The barracks gives back:\n  1.9K\n  0.9K\n  500\n  0\n", popup);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Grenadier x2 dismissed.\n")));
+            Assert.Equal(1, user.Units[2]);
+            Assert.Equal(12000, user.Food);
+            Assert.Contains("  Owned : 1\n", GameSession.Show());
+            GameSession.Home();
+        }
+
+        /// <summary>What comes back must fit the storage (15,000 food without a depot): else nothing is dismissed.</summary>
+        [Fact]
+        public void NoDismissalBeyondTheStorage()
+        {
+            Servers.GameUser user = GameSession.User;
+            DismissTwo(user, 14000);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  The storage is full. Upgrade the depot to hold more.\n")));
+            Assert.Equal(3, user.Units[2]);
+            Assert.Equal(14000, user.Food);
+            GameSession.Home();
+        }
+
+        static string OpenTheHospital()
+        {
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_27/Castle") != null, 30));
+            GameSession.Run("click Plate_27/Castle");
+            GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
+            return GameSession.Run("wait 15", "click MainBuildSelectDlg/Button_03");
+        }
+
+        /// <summary>
+        /// The hospital (lot 27) lists the units the stand-in keeps wounded (a battle, not this
+        /// job's, wounds them), all selected; healing costs half their training (ConstInfo) and
+        /// their CureTime (Rifleman: 25 food and iron, 3 seconds each), then they are the player's.
+        /// </summary>
+        [Fact]
+        public void TheWoundedAreHealedInTheHospital()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Wounded.Clear();
+            user.Wounded[1] = 2;
+            user.Food = User.Instance.Food = 10000;
+            user.Iron = User.Instance.Iron = 10000;
+            user.Units.TryGetValue(1, out int owned);
+            Territory.Instance.UpdateUnitInfo(1, owned);
+            OpenTheHospital();
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("HospitalDlg/Button_Care") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Selected 2 of 2 wounded\n  Rifleman\n", screen);
+            GameSession.Run("click HospitalDlg/Button_Care");
+            Assert.True(GameSession.WaitFor(() => user.Curing != null));
+            Assert.Equal(10000 - 50, user.Food);
+            Assert.Equal(6, user.Curing.CompleteTime - user.Curing.StartTime);
+            // The hospital shows the cure running, with its count and time left.
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Selected 0 of 2 wounded\n  In cure\n  2\n  00:00:0")));
+            Assert.True(GameSession.WaitFor(() => user.Curing == null, 15));
+            Assert.Equal(owned + 2, user.Units[1]);
+            Assert.Empty(user.Wounded);
+            // The game counts them again, and the hospital, empty, closes.
+            Assert.True(GameSession.WaitFor(() => Territory.Instance.GetUnitCount(1) == owned + 2));
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("HospitalDlg/Button_Care") == null));
+            GameSession.Home();
+        }
+
+        /// <summary>The hospital heals only wounded troops: with none, the game's message shows.</summary>
+        [Fact]
+        public void TheHospitalWithoutWoundedSaysSo()
+        {
+            GameSession.Home();
+            GameSession.User.Wounded.Clear();
+            OpenTheHospital();
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("PopUpAlarmDlg\n  No troops are wounded.\n")));
+            GameSession.Home();
+        }
     }
 }
