@@ -8,7 +8,8 @@
 // A ship decommissioned (DisassemblePopupDlg from its details) leaves the player's ships; its kind gains
 // the points the popup shows, and its level in the hall of honour comes from ShipDecommissionInfo.
 // A ship's upgrade (the upgrade popup from its menu) takes the ShipUpgradeInfo row's resources and upgrade
-// points at once and ends after its SpendTime, when the client asks for the ended works.
+// points at once and ends after its SpendTime, when the client asks for the ended works. A ship's sails
+// (the dye screen from its details) are kept as the screen painted them.
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using PROTOCOL;
@@ -81,6 +82,11 @@ namespace Servers
         /// The upgrade points each ship has spent, by ship id.
         /// </summary>
         public readonly Dictionary<long, int> ShipUpgradePoints = new Dictionary<long, int>();
+
+        /// <summary>
+        /// Each ship's sails (type, pattern, colour, scale) by ship id, as the dye screen set them.
+        /// </summary>
+        public readonly Dictionary<long, byte[]> ShipSails = new Dictionary<long, byte[]>();
     }
 
     public sealed partial class GameServer
@@ -327,6 +333,57 @@ namespace Servers
                 notices.Add(fbb);
             }
             return notices;
+        }
+
+        /// <summary>
+        /// Dyes the player's ship's sails (the dye screen's Paint), free of charge as the screen shows
+        /// no price; a colour on the figure tab (type 1) needs a pattern, as the screen checks too.
+        /// The guild's scheme (Guild_Flag 1) is only acknowledged: the guild keeps no sails here.
+        /// </summary>
+        void GS_SHIP_SAILCOLOR_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_SHIP_SAILCOLOR_SET_REQ req = PROTOCOL.FLATBUFFERS.GS_SHIP_SAILCOLOR_SET_REQ.GetRootAsGS_SHIP_SAILCOLOR_SET_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                SHIP_SAIL_PAINTING_INFO sail = req.SailColorInfo;
+                byte[] kept = { sail.MShipType, sail.MShipPattern, sail.MShipColor, sail.ShipScale };
+                int result = kept[0] == 1 && kept[1] == 0 && kept[2] != 0 ? (int)eRESULT.G_ERROR_COLOR_PATTERN_TAB_IS_DEACTIVATE
+                    : req.GuildFlag == 0 && !user.Ships.Exists(s => s.ShipID == req.SGID) ? (int)eRESULT.INVALID_TYPE : 0;
+                if (result == 0 && req.GuildFlag == 0)
+                    user.ShipSails[req.SGID] = kept;
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_SAILCOLOR_SET_ACK.CreateGS_SHIP_SAILCOLOR_SET_ACK(fbb, result, req.GuildFlag, Sail(fbb, req.SGID, kept)).Value);
+            }
+            Send(user, ePACKET_ID.GS_SHIP_SAILCOLOR_SET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Dyes every ship of the player the same (the dye screen's Paint all), with the same rule.
+        /// </summary>
+        void GS_SHIP_SAILCOLOR_ALL_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_SHIP_SAILCOLOR_ALL_SET_REQ req = PROTOCOL.FLATBUFFERS.GS_SHIP_SAILCOLOR_ALL_SET_REQ.GetRootAsGS_SHIP_SAILCOLOR_ALL_SET_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                SHIP_SAIL_PAINTING_INFO sail = req.SailColorInfo;
+                byte[] kept = { sail.MShipType, sail.MShipPattern, sail.MShipColor, sail.ShipScale };
+                int result = kept[0] == 1 && kept[1] == 0 && kept[2] != 0 ? (int)eRESULT.G_ERROR_COLOR_PATTERN_TAB_IS_DEACTIVATE : 0;
+                if (result == 0)
+                    foreach (GameUser.Ship ship in user.Ships)
+                        user.ShipSails[ship.ShipID] = (byte[])kept.Clone();
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_SAILCOLOR_ALL_SET_ACK.CreateGS_SHIP_SAILCOLOR_ALL_SET_ACK(fbb, result, Sail(fbb, sail.I64ShipID, kept)).Value);
+            }
+            Send(user, ePACKET_ID.GS_SHIP_SAILCOLOR_ALL_SET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A ship's sails as the answers carry them (the fields the client's handlers read).
+        /// </summary>
+        static Offset<SHIP_SAIL_PAINTING_INFO> Sail(FlatBufferBuilder fbb, long shipID, byte[] sail)
+        {
+            return SHIP_SAIL_PAINTING_INFO.CreateSHIP_SAIL_PAINTING_INFO(fbb, shipID, sail[0], sail[1], sail[2], sail[3], SColorIndex: sail[2], ShipID: shipID,
+                SPatternIndex: sail[1], SScale: sail[3], SType: sail[0]);
         }
 
         static int BuildShip(GameUser user, int kind, int count, short posIndex, out GameUser.ShipBuild build)

@@ -174,6 +174,42 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // A frigate comes to a free dock, as above; its sails are dyed from its details, a figure's
+        // colour without its figure first; at the end it is decommissioned.
+        [Fact]
+        public void AShipsSailsAreDyedOnceAColourHasItsPattern()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship ship = Launch(user, 2);
+            GameSession.Run("click Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_MoreInfo") != null));
+            GameSession.Run("wait 30", "click MainDetailShipDlg/Button_MoreInfo");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipColor_Dlg/Button_Painting_0") != null));
+            Assert.Contains("  II\n  Frigate\n  [button] ShipColor_Dlg/Button_Left\n", GameSession.Run("wait 30", "show"));
+
+            // The figures' tab: a colour alone is refused on the screen and nothing is kept.
+            string screen = GameSession.Run("click ShipColor_Dlg/Tap_Button_Right", "wait 30", "drag ShipColor_Dlg/ScrollView_Color -100 0", "wait 30",
+                "click ShipColor_Dlg/Button_Painting_0", "wait 30", "show");
+            Assert.Contains("PopUpAlarmDlg\n  Pick a figure before its colour.\n", screen);
+            Assert.False(user.ShipSails.ContainsKey(ship.ShipID));
+
+            // The patterns' tab: the first pattern and the second colour are painted.
+            GameSession.Run("click ShipColor_Dlg/Tap_Button_Left", "wait 30", "drag ShipColor_Dlg/ScrollView_Color_01 -100 0", "wait 30",
+                "drag ShipColor_Dlg/ScrollView_Color -200 0", "wait 30", "click ShipColor_Dlg/Button_Painting_0");
+            Assert.True(GameSession.WaitFor(() => user.ShipSails.ContainsKey(ship.ShipID)));
+            Assert.Contains("PopUpAlarmDlg\n  The sails are painted.\n", GameSession.Run("wait 30", "show"));
+            Assert.Equal(new byte[] { 0, 1, 2, 100 }, user.ShipSails[ship.ShipID]);
+            PROTOCOL.COMMON.SHIP_SAIL_PAINTING sail = User.Instance.GetShipInfo(ship.ShipID).GetShipSailPaintingInfo();
+            Assert.Equal(new uint[] { 0, 1, 2 }, new uint[] { sail.mShipType, sail.mShipPattern, sail.mShipColor });
+
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
+            GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
         static Servers.GameUser.Ship Launch(Servers.GameUser user, int kind)
         {
             Servers.GameUser.Ship ship;
