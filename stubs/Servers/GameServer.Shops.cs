@@ -26,20 +26,6 @@ namespace Servers
             Send(user, ePACKET_ID.GS_RESOURCESHOP_PURCHASE_ACK, fbb);
         }
 
-        /// <summary>
-        /// The shops' log (entering the shop, changing tabs, leaving, a purchase started or cancelled):
-        /// kept with the player, the reason and its eight values as the game sends them.
-        /// </summary>
-        void GS_PAYMENT_LOG_REQ(GameUser user, ByteBuffer body)
-        {
-            PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_REQ log = PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_REQ.GetRootAsGS_PAYMENT_LOG_REQ(body);
-            lock (user)
-                user.PaymentLog.Add(new[] { log.Reason, log.P0, log.P1, log.P2, log.P3, log.P4, log.P5, log.P6, log.P7 });
-            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
-            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_ACK.CreateGS_PAYMENT_LOG_ACK(fbb, 0).Value);
-            Send(user, ePACKET_ID.GS_PAYMENT_LOG_ACK, fbb);
-        }
-
         static int BuyResource(GameUser user, int kind)
         {
             JObject shop = Tables.Find("ShopResourceInfo", "ShopResourceInfos", "ItemKind", kind);
@@ -65,11 +51,5 @@ namespace Servers
             }
             return 0;
         }
-    }
-
-    public sealed partial class GameUser
-    {
-        /// <summary>The shops' log entries: the reason, then its eight values.</summary>
-        public readonly System.Collections.Generic.List<long[]> PaymentLog = new System.Collections.Generic.List<long[]>();
     }
 }
