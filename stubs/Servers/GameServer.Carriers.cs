@@ -25,6 +25,8 @@ namespace Servers
             public int Durability;
             public int MaxDurability;
             public int Position;
+            /// <summary>The upgrade under way, which ends by itself when its time has passed.</summary>
+            public System.Threading.Timer Upgrade;
         }
 
         /// <summary>
@@ -44,6 +46,8 @@ namespace Servers
             public short Position;
             public short Level;
             public int AircraftKind;
+            public int AircraftCount;
+            public int HPRate;
         }
 
         /// <summary>
@@ -56,6 +60,20 @@ namespace Servers
         /// The last squadron's ID; they count from 3000000 up (a guess, as the carriers').
         /// </summary>
         public long LastSquadronID = 3000000;
+
+        public sealed class SquadronBuild
+        {
+            public long WorkIdx;
+            public long FactoryIdx;
+            public GameUser.Squadron Slot;
+            public int Kind;
+            public long CompleteTime;
+        }
+
+        /// <summary>
+        /// The air factory's productions under way, each filling an empty hangar slot when it ends.
+        /// </summary>
+        public readonly List<SquadronBuild> SquadronBuilds = new List<SquadronBuild>();
     }
 
     public sealed partial class GameServer
@@ -164,11 +182,148 @@ namespace Servers
                 Level = (int?)info["Level"] ?? 1,
                 Durability = durability,
                 MaxDurability = durability,
-                // The carriers lie at the port's berths, numbered from 1 in the order they were
-                // built (a guess: no caller shows how the server places them).
-                Position = user.Carriers.Count + 1,
+                // The leading carrier lies at the port (position 0), the others away (10000), as the
+                // carrier change screen sends them; the first built leads.
+                Position = user.Carriers.Count == 0 ? 0 : 10000,
             });
             return 0;
+        }
+
+        /// <summary>
+        /// A carrier's upgrade to the next level of its group: the next level's CarrierInfo row says
+        /// what it costs (UpgradeItem1-5: resource kinds 1-4, else items) and how long it takes;
+        /// when that time has passed the carrier has the row's kind, level and durability, and the
+        /// game hears of it (GS_WORK_CARRIER_COMPLETE_ACK, then the carrier list again, which gives
+        /// it back its berth). The immediate upgrade (gold) is not kept here: refused.
+        /// </summary>
+        void GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ.GetRootAsGS_COMMAND_CARRIER_UPGRADE_TYPE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Carrier carrier = user.Carriers.Find(c => c.CarrierID == req.CarrierID);
+                JObject row = Tables.Find("CarrierInfo", "CarrierInfos", "Kind", req.CarrierKind);
+                int result = carrier == null || row == null || req.Immediately || (int)row["Group"] != carrier.Group || (int)row["Level"] != carrier.Level + 1
+                    ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : UpgradeLack(user, row);
+                if (result != 0)
+                {
+                    fbb.Finish(GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK.CreateGS_COMMAND_CARRIER_UPGRADE_TYPE_ACK(fbb, result, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
+                }
+                else
+                {
+                    foreach (JObject need in UpgradeNeeds(row))
+                    {
+                        int kind = (int)need["Key"], count = (int)need["Value"];
+                        if (kind == 1) user.Food -= count;
+                        else if (kind == 2) user.Iron -= count;
+                        else if (kind == 3) user.Oil -= count;
+                        else if (kind == 4) user.Silver -= count;
+                        else if (kind > 0) user.Items[kind] -= count;
+                    }
+                    long now = Now(), time = (long)((double?)row["UpgradeTime"] ?? 0), work = ++user.LastWorkIdx;
+                    fbb.Finish(GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK.CreateGS_COMMAND_CARRIER_UPGRADE_TYPE_ACK(fbb, 0, carrier.CarrierID, work, req.CommandType, req.CarrierKind, 1,
+                        req.CarrierLevel, (short)carrier.Position, user.Food, user.Iron, user.Oil, user.Silver, user.Gold, now, now + time).Value);
+                    carrier.Upgrade = new System.Threading.Timer(_ => CarrierUpgraded(user, carrier, row, work), null, time * 1000, System.Threading.Timeout.Infinite);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK, fbb);
+        }
+
+        static IEnumerable<JObject> UpgradeNeeds(JObject row)
+        {
+            for (int i = 1; i <= 5; ++i)
+                if (row["UpgradeItem" + i] is JObject need && (int)need["Value"] > 0)
+                    yield return need;
+        }
+
+        static int UpgradeLack(GameUser user, JObject row)
+        {
+            foreach (JObject need in UpgradeNeeds(row))
+            {
+                int kind = (int)need["Key"], count = (int)need["Value"], held;
+                user.Items.TryGetValue(kind, out held);
+                long have = kind == 1 ? user.Food : kind == 2 ? user.Iron : kind == 3 ? user.Oil : kind == 4 ? user.Silver : held;
+                if (have < count)
+                    return kind == 1 ? (int)eRESULT.NOT_ENOUGH_FOOD : kind == 2 ? (int)eRESULT.NOT_ENOUGH_IRON : kind == 3 ? (int)eRESULT.NOT_ENOUGH_OIL
+                        : kind == 4 ? (int)eRESULT.NOT_ENOUGH_SILVER : (int)eRESULT.NOT_ENOUGH_MATERIAL;
+            }
+            return 0;
+        }
+
+        static void CarrierUpgraded(GameUser user, GameUser.Carrier carrier, JObject row, long work)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64), nfy = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                carrier.Kind = (int)row["Kind"];
+                carrier.Level = (int)row["Level"];
+                carrier.Durability = carrier.MaxDurability = (int?)row["SpecDurability"] ?? 0;
+                fbb.Finish(GS_WORK_CARRIER_COMPLETE_ACK.CreateGS_WORK_CARRIER_COMPLETE_ACK(fbb, work, carrier.CarrierID, carrier.Durability, carrier.Kind, carrier.Level).Value);
+                nfy.Finish(GS_CARRIER_GET_NFY.CreateGS_CARRIER_GET_NFY(nfy, CarrierList(nfy, user, 0)).Value);
+            }
+            Send(user, ePACKET_ID.GS_WORK_CARRIER_COMPLETE_ACK, fbb);
+            Send(user, ePACKET_ID.GS_CARRIER_GET_NFY, nfy);
+        }
+
+        /// <summary>
+        /// A carrier's repair, at once: it costs the CarrierMake row of its group times its
+        /// CarrierInfo row's RepairingFeesRate (in 1/10000) times the share of durability lost, as
+        /// the repair screen reckons it; the carrier is whole again.
+        /// </summary>
+        void GS_CARRIER_REPAIR_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_CARRIER_REPAIR_REQ.GetRootAsGS_CARRIER_REPAIR_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Carrier carrier = user.Carriers.Find(c => c.CarrierID == req.CarrierID);
+                JObject info = carrier == null ? null : Tables.Find("CarrierInfo", "CarrierInfos", "Kind", carrier.Kind);
+                JObject make = carrier == null ? null : Tables.Find("CarrierMake", "CarrierMakes", "Group", carrier.Group);
+                int result = info == null || make == null || carrier.Durability >= carrier.MaxDurability ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                long[] cost = new long[4];
+                if (result == 0)
+                {
+                    double ratio = ((double?)info["RepairingFeesRate"] ?? 0) / 10000.0 * (1.0 - (double)carrier.Durability / carrier.MaxDurability);
+                    string[] names = { "BuildFood", "BuildIron", "BuildOil", "BuildSilver" };
+                    for (int i = 0; i < 4; ++i)
+                        cost[i] = (long)(Cost(make, names[i]) * ratio);
+                    result = user.Food < cost[0] ? (int)eRESULT.NOT_ENOUGH_FOOD : user.Iron < cost[1] ? (int)eRESULT.NOT_ENOUGH_IRON
+                        : user.Oil < cost[2] ? (int)eRESULT.NOT_ENOUGH_OIL : user.Silver < cost[3] ? (int)eRESULT.NOT_ENOUGH_SILVER : 0;
+                }
+                if (result == 0)
+                {
+                    user.Food -= cost[0]; user.Iron -= cost[1]; user.Oil -= cost[2]; user.Silver -= cost[3];
+                    carrier.Durability = carrier.MaxDurability;
+                }
+                fbb.Finish(GS_CARRIER_REPAIR_ACK.CreateGS_CARRIER_REPAIR_ACK(fbb, result, user.Uid, req.CarrierID, carrier?.Durability ?? 0, carrier?.MaxDurability ?? 0,
+                    user.Food, user.Iron, user.Oil, user.Silver).Value);
+            }
+            Send(user, ePACKET_ID.GS_CARRIER_REPAIR_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The leading carrier changed (CarrierChangeDlg sends 0 for it, 10000 for the others): the
+        /// player's carriers take the positions sent, and the game gets the carrier list again.
+        /// </summary>
+        void GS_CARRIER_POSINDEX_UPDATE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_CARRIER_POSINDEX_UPDATE_REQ.GetRootAsGS_CARRIER_POSINDEX_UPDATE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16), nfy = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                for (int i = 0; i < req.CarrierPositionLength; ++i)
+                {
+                    var position = req.GetCarrierPosition(i);
+                    GameUser.Carrier carrier = user.Carriers.Find(c => c.CarrierID == position.CarrierID);
+                    if (carrier != null)
+                        carrier.Position = position.CarrierPos;
+                }
+                nfy.Finish(GS_CARRIER_GET_NFY.CreateGS_CARRIER_GET_NFY(nfy, CarrierList(nfy, user, req.EffectType)).Value);
+            }
+            fbb.Finish(GS_CARRIER_POSINDEX_UPDATE_ACK.CreateGS_CARRIER_POSINDEX_UPDATE_ACK(fbb, 0).Value);
+            Send(user, ePACKET_ID.GS_CARRIER_POSINDEX_UPDATE_ACK, fbb);
+            Send(user, ePACKET_ID.GS_CARRIER_GET_NFY, nfy);
         }
 
         void GS_SQUADRON_GET_REQ(GameUser user, ByteBuffer body)
@@ -200,10 +355,77 @@ namespace Servers
             short cave = (short)ConstValue("CaveShipPositionindex");
             List<Offset<SQUADRON>> hangar = new List<Offset<SQUADRON>>(), bunker = new List<Offset<SQUADRON>>();
             foreach (GameUser.Squadron s in user.Squadrons)
-                (s.Position == cave ? bunker : hangar).Add(SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind));
+                (s.Position == cave ? bunker : hangar).Add(SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate));
             VectorOffset main = GS_SQUADRON_GET_ACK.CreateSquadronsVector(fbb, hangar.ToArray());
             VectorOffset cavern = GS_SQUADRON_GET_ACK.CreateBunkerSquadronsVector(fbb, bunker.ToArray());
             return GS_SQUADRON_GET_ACK.CreateGS_SQUADRON_GET_ACK(fbb, main, cavern);
+        }
+
+        /// <summary>
+        /// A squadron made in the air factory: the fighter's AircraftInfo row (its first level) says
+        /// what it costs and how long it takes; it fills an empty hangar slot, which is kept for it
+        /// until the work ends (CompleteSquadronBuilds).
+        /// </summary>
+        void GS_COMMAND_SQUADRON_TYPE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_COMMAND_SQUADRON_TYPE_REQ.GetRootAsGS_COMMAND_SQUADRON_TYPE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                JObject row = Tables.Find("AircraftInfo", "AircraftInfos", "Kind", req.Kind);
+                GameUser.Building factory = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == GameDefine.KIND_BUILD_AIRFACTORY);
+                GameUser.Squadron slot = user.Squadrons.Find(s => s.Position == 0 && s.AircraftKind == 0 && !user.SquadronBuilds.Exists(b => b.Slot == s));
+                int result = row == null || factory == null ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : slot == null ? (int)eRESULT.FAIL_NOT_UNIT_SLOT_EMPTY : LackOf(user, row);
+                if (result != 0)
+                {
+                    fbb.Finish(GS_COMMAND_SQUADRON_TYPE_ACK.CreateGS_COMMAND_SQUADRON_TYPE_ACK(fbb, result, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
+                }
+                else
+                {
+                    user.Food -= Cost(row, "BuildFood");
+                    user.Iron -= Cost(row, "BuildIron");
+                    user.Oil -= Cost(row, "BuildOil");
+                    user.Silver -= Cost(row, "BuildSilver");
+                    long now = Now();
+                    GameUser.SquadronBuild build = new GameUser.SquadronBuild
+                    {
+                        WorkIdx = ++user.LastWorkIdx, FactoryIdx = factory.Idx, Slot = slot, Kind = req.Kind, CompleteTime = now + Cost(row, "BuildTime"),
+                    };
+                    user.SquadronBuilds.Add(build);
+                    fbb.Finish(GS_COMMAND_SQUADRON_TYPE_ACK.CreateGS_COMMAND_SQUADRON_TYPE_ACK(fbb, 0, factory.Idx, build.WorkIdx, (sbyte)GameDefine.eCOMMAND_TYPE.SQUADRON_TYPE,
+                        req.Kind, 1, factory.Level, factory.PosIndex, user.Food, user.Iron, user.Oil, user.Silver, user.Gold, now, build.CompleteTime, Value1: slot.SquadronID).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_SQUADRON_TYPE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Ends each production whose time has passed (asked with the other works, Buildings): the
+        /// slot holds the squadron, four aircraft at level 1, at the first free place of the hangar
+        /// from 1 (a guess: no caller shows how the server numbers them), and the game hears of it.
+        /// </summary>
+        static List<FlatBufferBuilder> CompleteSquadronBuilds(GameUser user)
+        {
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>();
+            foreach (GameUser.SquadronBuild build in user.SquadronBuilds.FindAll(b => b.CompleteTime <= Now()))
+            {
+                user.SquadronBuilds.Remove(build);
+                GameUser.Squadron s = build.Slot;
+                short position = 1;
+                while (user.Squadrons.Exists(o => o.Position == position))
+                    ++position;
+                s.Position = position;
+                s.AircraftKind = build.Kind;
+                s.Level = 1;
+                s.AircraftCount = 4;
+                s.HPRate = ConstValue("SquadronHpMaxRate");
+                FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+                Offset<SQUADRON> data = SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate);
+                fbb.Finish(GS_WORK_STARPORT_COMPLETE_NFY.CreateGS_WORK_STARPORT_COMPLETE_NFY(fbb, 0, build.WorkIdx, data).Value);
+                notices.Add(fbb);
+            }
+            return notices;
         }
 
         void GS_CARRIER_HOSPITAL_GET_REQ(GameUser user, ByteBuffer body)

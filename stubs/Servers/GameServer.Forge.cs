@@ -1,7 +1,9 @@
 // Stand-in for the game server's workshop (job 07): the odds, silver and time of a craft the player
 // sets up from materials. Silver and time are the row of the workshop table (WorkshopInfo.json) for
 // the number of filled slots and the lowest grade among the materials, the row the client reads.
-// A craft takes that silver and each material's count, and runs in the workshop for those seconds.
+// A craft takes that silver and each material's count, and runs in the workshop for those seconds;
+// then the piece is the lord's, and he keeps it, wears it or takes it off.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using DEFINE;
@@ -26,6 +28,18 @@ namespace Servers
 
         /// <summary>The workshop's craft running, or null.</summary>
         public Craft Crafting;
+
+        public sealed class Equipment
+        {
+            public long Id;
+            public byte State; // the client's Inventory.EQUIPMENT_STATE: 0 kept, 1 worn, 2 just crafted
+            public short Type, Grade, Image;
+            public int[] OptKind = new int[6];
+            public float[] OptValue = new float[6], OptPercentage = new float[6];
+        }
+
+        /// <summary>The lord's equipment: crafted, kept or worn.</summary>
+        public readonly List<Equipment> Equipments = new List<Equipment>();
     }
 
     public sealed partial class GameServer
@@ -123,6 +137,204 @@ namespace Servers
                 }
             }
             Send(user, ePACKET_ID.GS_COMMAND_EQUIPMENT_CRAFT_ACK, fbb);
+        }
+
+        const long EQUIPMENT_ID_BASE = 8000000; // the pieces' ids (a guess: no caller shows them)
+        static readonly Random s_tier = new Random();
+
+        /// <summary>
+        /// Ends the workshop's craft once its time has passed (asked with the other works,
+        /// Buildings): the piece is made and the game hears of the work's end, then of the piece.
+        /// </summary>
+        static void CompleteCraft(GameUser user)
+        {
+            FlatBufferBuilder work = new FlatBufferBuilder(64), result = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Craft craft = user.Crafting;
+                if (craft == null || craft.CompleteTime > Now())
+                    return;
+                user.Crafting = null;
+                GameUser.Equipment piece = MakeEquipment(user, craft);
+                work.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(work, craft.Idx, craft.WorkshopIdx, (sbyte)GameDefine.eCOMMAND_TYPE.CRAFT_EQUIPMENT,
+                    craft.EquipType, 1, Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
+                result.Finish(GS_CRAFT_EQUIPMENT_RESULT_NFY.CreateGS_CRAFT_EQUIPMENT_RESULT_NFY(result, EquipmentTable(result, piece)).Value);
+            }
+            Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, work);
+            Send(user, ePACKET_ID.GS_CRAFT_EQUIPMENT_RESULT_NFY, result);
+        }
+
+        /// <summary>
+        /// The crafted piece: its tier is the grade of one of its materials drawn at random (the
+        /// odds GS_EQUIP_RATIO_GET_REQ gives), its image the CraftEquipmentAppearanceInfo row of its
+        /// part and tier (Group), and each material's option the lowest value (Min) of the tier's
+        /// level in the BuffInfo row the material gives for the number of slots (a guess: the real
+        /// server may draw it within the level).
+        /// </summary>
+        static GameUser.Equipment MakeEquipment(GameUser user, GameUser.Craft craft)
+        {
+            int[] grades = craft.Materials.Select(m => (int)Tables.Rows("ItemInfo", "ItemInfos").Cast<JObject>()
+                .First(r => (int?)r["Type"] == (int)GameDefine.eITEM_TYPE.EQUIP_CRAFT_MATERIAL && (int?)r["Value1"] == m)["Grade"]).ToArray();
+            var piece = new GameUser.Equipment
+            {
+                Id = EQUIPMENT_ID_BASE + user.Equipments.Count + 1, State = 2, Type = (short)craft.EquipType,
+                Grade = (short)grades[s_tier.Next(grades.Length)],
+            };
+            while (user.Equipments.Exists(e => e.Id == piece.Id))
+                ++piece.Id;
+            List<JObject> looks = Tables.Rows("CraftEquipmentAppearanceInfo", "CraftEquipmentAppearanceInfos").Cast<JObject>()
+                .Where(r => (int)r["EquipmentSlot"] == piece.Type).ToList();
+            JObject look = looks.FirstOrDefault(r => (int)r["Group"] == piece.Grade) ?? looks.FirstOrDefault();
+            piece.Image = look == null ? (short)0 : (short)look["Kind"];
+            for (int i = 0; i < craft.Materials.Length; i++)
+            {
+                piece.OptKind[i] = craft.Materials[i];
+                JObject material = Tables.Find("CraftEquipmentMaterialInfo", "CraftEquipmentMaterialInfos", "Kind", craft.Materials[i]);
+                JObject buff = Tables.Find("BuffInfo", "BuffInfos", "Uid", (long)material["UidSlot"][craft.Materials.Length - 1]);
+                float value = (float)buff["Level"][piece.Grade - 1]["Min"];
+                if ((string)buff["StatDataType"] == "PERCENT")
+                    piece.OptPercentage[i] = value;
+                else
+                    piece.OptValue[i] = value;
+            }
+            user.Equipments.Add(piece);
+            return piece;
+        }
+
+        static Offset<EQUIPMENT> EquipmentTable(FlatBufferBuilder fbb, GameUser.Equipment piece)
+        {
+            VectorOffset kinds = GS_GM_EQUIPMENT_NFY.CreateOptKindVector(fbb, piece.OptKind);
+            VectorOffset values = GS_GM_EQUIPMENT_NFY.CreateOptValueVector(fbb, piece.OptValue);
+            VectorOffset percentages = GS_GM_EQUIPMENT_NFY.CreateOptPercentageVector(fbb, piece.OptPercentage);
+            return EQUIPMENT.CreateEQUIPMENT(fbb, 0, piece.State, piece.Type, piece.Grade, piece.Image, kinds, values, percentages, Id: piece.Id);
+        }
+
+        /// <summary>
+        /// A piece changes state: the crafted piece taken from the workshop is kept (state 0).
+        /// </summary>
+        void GS_EQUIPMENT_STATE_UPDATE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_STATE_UPDATE_REQ.GetRootAsGS_EQUIPMENT_STATE_UPDATE_REQ(body);
+            var fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                GameUser.Equipment piece = user.Equipments.Find(e => e.Id == req.ID);
+                byte prev = piece == null ? (byte)0 : piece.State;
+                if (piece != null)
+                    piece.State = req.STATE;
+                fbb.Finish(GS_EQUIPMENT_STATE_UPDATE_ACK.CreateGS_EQUIPMENT_STATE_UPDATE_ACK(fbb, piece == null ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0,
+                    req.ID, req.STATE, prev).Value);
+            }
+            Send(user, ePACKET_ID.GS_EQUIPMENT_STATE_UPDATE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Gives the lord a kept piece of the part, as a craft of the materials makes it, the way
+        /// the game master's notice does (GS_GM_EQUIPMENT_NFY).
+        /// </summary>
+        public long GiveEquipment(GameUser user, int equipType, params int[] materials)
+        {
+            var fbb = new FlatBufferBuilder(128);
+            GameUser.Equipment piece;
+            lock (user)
+            {
+                piece = MakeEquipment(user, new GameUser.Craft { EquipType = equipType, Materials = materials });
+                piece.State = 0;
+                VectorOffset kinds = GS_GM_EQUIPMENT_NFY.CreateOptKindVector(fbb, piece.OptKind);
+                VectorOffset values = GS_GM_EQUIPMENT_NFY.CreateOptValueVector(fbb, piece.OptValue);
+                VectorOffset percentages = GS_GM_EQUIPMENT_NFY.CreateOptPercentageVector(fbb, piece.OptPercentage);
+                fbb.Finish(GS_GM_EQUIPMENT_NFY.CreateGS_GM_EQUIPMENT_NFY(fbb, 0, piece.Id, piece.State, piece.Type, piece.Grade, piece.Image, kinds, values, percentages).Value);
+            }
+            Send(user, ePACKET_ID.GS_GM_EQUIPMENT_NFY, fbb);
+            return piece.Id;
+        }
+
+        /// <summary>
+        /// The lord wears a kept piece (EQUIP_ID) and takes off the worn one (UNEQUIP_ID), either
+        /// of them 0 for none; a piece worn must be kept, one taken off worn, and a part holds one.
+        /// </summary>
+        void GS_EQUIPMENT_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_SET_REQ.GetRootAsGS_EQUIPMENT_SET_REQ(body);
+            var fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                GameUser.Equipment on = user.Equipments.Find(e => e.Id == req.EQUIPID), off = user.Equipments.Find(e => e.Id == req.UNEQUIPID);
+                bool valid = (req.EQUIPID == 0 || on != null && on.State == 0) && (req.UNEQUIPID == 0 || off != null && off.State == 1)
+                    && (req.EQUIPID != 0 || req.UNEQUIPID != 0)
+                    && (on == null || !user.Equipments.Exists(e => e.State == 1 && e.Type == on.Type && e != off));
+                if (valid)
+                {
+                    if (off != null)
+                        off.State = 0;
+                    if (on != null)
+                        on.State = 1;
+                }
+                fbb.Finish(GS_EQUIPMENT_SET_ACK.CreateGS_EQUIPMENT_SET_ACK(fbb, valid ? 0 : (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, req.EQUIPID, req.UNEQUIPID).Value);
+            }
+            Send(user, ePACKET_ID.GS_EQUIPMENT_SET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A kept piece is taken apart at once: each of its materials comes back, as many as the
+        /// WorkshopInfo row of its slots and lowest grade gives (TeardownMin to TeardownMax).
+        /// </summary>
+        void GS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ.GetRootAsGS_EQUIPMENT_DISASSEMBLE_ONESHOT_REQ(body);
+            var fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Equipment piece = user.Equipments.Find(e => e.Id == req.Id && e.State == 0);
+                List<JObject> items = piece == null ? new List<JObject>() : piece.OptKind.Where(k => k > 0).Select(k => Tables.Rows("ItemInfo", "ItemInfos").Cast<JObject>()
+                    .First(r => (int?)r["Type"] == (int)GameDefine.eITEM_TYPE.EQUIP_CRAFT_MATERIAL && (int?)r["Value1"] == k)).ToList();
+                JObject row = items.Count == 0 ? null : Tables.Rows("WorkshopInfo", "WorkshopInfos").Cast<JObject>()
+                    .FirstOrDefault(r => (int)r["ItemGrade"] == items.Min(it => (int)it["Grade"]) && (int)r["OptionSlotNum"] == items.Count);
+                Offset<GS_EQUIPMENT_DISASSEMBLE_ACK> data;
+                if (row == null)
+                {
+                    data = GS_EQUIPMENT_DISASSEMBLE_ACK.CreateGS_EQUIPMENT_DISASSEMBLE_ACK(fbb, (int)req.Id, Result: (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID);
+                }
+                else
+                {
+                    user.Equipments.Remove(piece);
+                    int[] kinds = items.Select(it => (int)it["Kind"]).ToArray();
+                    int[] counts = kinds.Select(k => s_tier.Next((int)row["TeardownMin"], (int)row["TeardownMax"] + 1)).ToArray();
+                    int[] totals = kinds.Select((k, i) => AddItem(user, k, counts[i])).ToArray();
+                    data = GS_EQUIPMENT_DISASSEMBLE_ACK.CreateGS_EQUIPMENT_DISASSEMBLE_ACK(fbb, (int)piece.Id, GS_EQUIPMENT_DISASSEMBLE_ACK.CreateRewardItemCountVector(fbb, counts),
+                        GS_EQUIPMENT_DISASSEMBLE_ACK.CreateRewardItemCurVector(fbb, totals), GS_EQUIPMENT_DISASSEMBLE_ACK.CreateRewardItemKindVector(fbb, kinds));
+                }
+                fbb.Finish(GS_EQUIPMENT_DISASSEMBLE_ONESHOT_ACK.CreateGS_EQUIPMENT_DISASSEMBLE_ONESHOT_ACK(fbb, data).Value);
+            }
+            Send(user, ePACKET_ID.GS_EQUIPMENT_DISASSEMBLE_ONESHOT_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Combines items by the CombinationItemInfo row: the count asked takes its needs that many
+        /// times and gives what it gets that many times; the player must hold all the needs.
+        /// </summary>
+        void GS_ITEM_COMBINATION_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_ITEM_COMBINATION_REQ.GetRootAsGS_ITEM_COMBINATION_REQ(body);
+            var fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                JObject row = Tables.Find("CombinationItemInfo", "CombinationItemInfos", "Kind", req.CombKind);
+                List<JToken> needs = row == null ? new List<JToken>() : row["NeedItems"].ToList();
+                bool held = row != null && req.CombCount > 0 && needs.All(n => user.Items.TryGetValue((int)n["Key"], out int num) && num >= (int)n["Value"] * req.CombCount);
+                if (!held)
+                {
+                    fbb.Finish(GS_ITEM_COMBINATION_ACK.CreateGS_ITEM_COMBINATION_ACK(fbb, (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, req.CombKind, req.CombCount).Value);
+                }
+                else
+                {
+                    Offset<ITEM>[] used = needs.Select(n => ITEM.CreateITEM(fbb, (int)n["Key"], AddItem(user, (int)n["Key"], -(int)n["Value"] * req.CombCount))).ToArray();
+                    Offset<ITEM>[] got = row["GetItems"].Select(g => ITEM.CreateITEM(fbb, (int)g["Key"], AddItem(user, (int)g["Key"], (int)g["Value"] * req.CombCount))).ToArray();
+                    VectorOffset usedVector = GS_ITEM_COMBINATION_ACK.CreateUseItemCurVector(fbb, used), gotVector = GS_ITEM_COMBINATION_ACK.CreateRewardItemCurVector(fbb, got);
+                    fbb.Finish(GS_ITEM_COMBINATION_ACK.CreateGS_ITEM_COMBINATION_ACK(fbb, 0, req.CombKind, req.CombCount, usedVector, gotVector).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_ITEM_COMBINATION_ACK, fbb);
         }
     }
 }

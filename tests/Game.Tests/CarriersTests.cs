@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -21,6 +22,10 @@ namespace Game.Tests
             user.Iron = User.Instance.Iron = Math.Min(Math.Max(user.Iron, 2000), 50000);
             user.Oil = User.Instance.Oil = Math.Max(user.Oil, 2000);
             long food = user.Food, iron = user.Iron, oil = user.Oil;
+            // No carrier yet (the other tests of the job moor one), and the game told so.
+            user.Carriers.Clear();
+            Territory.Instance.Send_GS_CARRIER_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierList().Count == 0));
 
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_09/Castle") != null, 30)); // the port's buildings stand
             GameSession.Run("click Plate_09/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
@@ -42,7 +47,7 @@ namespace Game.Tests
             Assert.Contains("  Escort Carrier\n  NORMAL\n  In your fleet\n", screen);
             Assert.Contains("PopUpAlarmDlg\n  The carrier is built.\n", screen);
             Servers.GameUser.Carrier carrier = Assert.Single(user.Carriers);
-            Assert.Equal(new[] { 101, 1000, 1 }, new[] { carrier.Kind, carrier.Durability, carrier.Position });
+            Assert.Equal(new[] { 101, 1000, 0 }, new[] { carrier.Kind, carrier.Durability, carrier.Position });
             Assert.Equal(new[] { food - 1000, iron - 1000, oil - 500 }, new[] { user.Food, user.Iron, user.Oil });
 
             // The fleet carrier costs 60,000 iron: the screen refuses it before asking the stand-in.
@@ -79,6 +84,7 @@ namespace Game.Tests
         public void TheHangarListsItsEmptySquadronSlotsThatTheStandInMadeAtTheStart()
         {
             GameSession.Home();
+            EmptyHangar(GameSession.User);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_30/Castle") != null, 30));
             GameSession.Run("click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainHangarDlg/Button_Return") != null));
@@ -91,6 +97,155 @@ namespace Game.Tests
             GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
+        }
+
+        // The air factory on lot 29 makes a squadron of the fighter chosen, paid as its AircraftInfo
+        // row says, into an empty hangar slot when its time has passed; the hangar then lists it.
+        // The third fighter costs more iron than held: the stand-in refuses it, the game says why.
+        [Fact]
+        public void TheAirFactoryMakesTwoSquadronsThatTheHangarListsAndRefusesOneForTooLittleIron()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long[] held = { user.Food, user.Iron, user.Oil };
+            SetResources(user, 2000, 2000, 1000);
+            EmptyHangar(user);
+
+            GameSession.Run("click Plate_29/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainAirFactoryDlg/Button_Produce") != null));
+            GameSession.Run("click MainAirFactoryDlg/Button_Right", "click MainAirFactoryDlg/Button_Right", "click MainAirFactoryDlg/Button_Produce");
+            Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("Not enough iron.")));
+            string screen = GameSession.Show();
+            Assert.Contains("MainAirFactoryDlg\n  [button] MainAirFactoryDlg/Button_Left\n  Corsair Fighter\n", screen);
+            foreach (string fighter in new[] { "Hellcat", "Wildcat" })
+            {
+                GameSession.Run("click MainAirFactoryDlg/Button_Left", "click MainAirFactoryDlg/Button_Produce");
+                Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains(fighter + " Fighter: the squadron is ready."), 20));
+            }
+            Assert.Equal(new[] { 1001, 1002 }, user.Squadrons.FindAll(s => s.Position > 0).ConvertAll(s => s.AircraftKind).ToArray().OrderBy(k => k));
+            Assert.Equal(700, user.Iron);
+
+            GameSession.Run("click MainAirFactoryDlg/Button_Return", "wait 30", "click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainHangarDlg/Button_Return") != null));
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  Squadrons 2/2\n", screen);
+            Assert.Contains("  Hellcat Fighter\n", screen);
+            Assert.Contains("  Wildcat Fighter\n", screen);
+            GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            SetResources(user, held[0], held[1], held[2]);
+            GameSession.Home();
+        }
+
+        // The carrier moored at its berth upgrades from its ring menu: the next level's CarrierInfo
+        // row says what it costs and how long it takes; too little iron is refused by the screen.
+        [Fact]
+        public void TheCarrierUpgradesToItsNextLevelAndTooLittleIronIsRefused()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long[] held = { user.Food, user.Iron, user.Oil };
+            Servers.GameUser.Carrier carrier = LeadingEscort(user, 1000);
+            SetResources(user, 2000, 1000, 1000);
+
+            GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierUpgradeDlg/Button_Upgrade") != null));
+            string screen = GameSession.Run("wait 10", "click CarrierUpgradeDlg/Button_Upgrade", "wait 10", "click CarrierUpgradeDlg/Button_NormalUpgrade", "wait 10", "show");
+            Assert.Contains("  Escort Carrier\n  NORMAL\n  Lv.1\n  Lv.2\n  Conditions\n  2,000/1,500\n  [c][E14F4F]1,000[-][/c]/1,500\n  1,000/800\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  Not enough resources to upgrade.\n", screen);
+
+            SetResources(user, 2000, 2000, 1000);
+            GameSession.Run("click CarrierUpgradeDlg/Button_NormalUpgrade");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierLevelUpDlg/Button_OK") != null, 20));
+            screen = GameSession.Run("wait 10", "show");
+            Assert.Contains("CarrierLevelUpDlg\n  The carrier's upgrade is complete.\n  Lv.2\n  Escort Carrier\n", screen);
+            Assert.Equal(new long[] { 102, 2, 1500, 500, 500, 200 }, new long[] { carrier.Kind, carrier.Level, carrier.Durability, user.Food, user.Iron, user.Oil });
+            GameSession.Run("click CarrierLevelUpDlg/Button_OK", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            SetResources(user, held[0], held[1], held[2]);
+            GameSession.Home();
+        }
+
+        // A damaged carrier's ring menu offers its repair: the CarrierMake row of its group times
+        // its CarrierInfo row's RepairingFeesRate (a half) times the share lost (a half), at once.
+        [Fact]
+        public void ADamagedCarrierIsRepairedFromItsRingMenu()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long[] held = { user.Food, user.Iron, user.Oil };
+            Servers.GameUser.Carrier carrier = LeadingEscort(user, 500);
+            SetResources(user, 2000, 2000, 1000);
+
+            GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierRepairDlg/Button_Repair") != null));
+            string screen = GameSession.Run("wait 10", "show");
+            Assert.Contains("  Escort Carrier\n  250\n", screen);
+            GameSession.Run("click CarrierRepairDlg/Button_Repair");
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierInfo(carrier.CarrierID).m_iCarrierDuability.Value == 1000));
+            Assert.Equal(new long[] { 1000, 1750, 1750, 875 }, new long[] { carrier.Durability, user.Food, user.Iron, user.Oil });
+            Assert.Equal(1750, User.Instance.Food);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            SetResources(user, held[0], held[1], held[2]);
+            GameSession.Home();
+        }
+
+        // The carriers' list (the ring menu's Button_02) makes another carrier lead: the stand-in
+        // keeps the positions sent (0 leads, 10000 away) and the port moors the new leader.
+        [Fact]
+        public void TheFleetCarrierTakesTheLeadFromTheCarriersList()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Carriers.Clear();
+            Servers.GameUser.Carrier escort = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Kind = 101, Group = 1, Level = 1, Durability = 1000, MaxDurability = 1000, Position = 0 };
+            Servers.GameUser.Carrier fleet = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Kind = 201, Group = 2, Level = 1, Durability = 2000, MaxDurability = 2000, Position = 10000 };
+            user.Carriers.AddRange(new[] { escort, fleet });
+            Territory.Instance.Send_GS_CARRIER_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierList().Count == 2 && User.Instance.CARRIERID == escort.CarrierID && Player.Commands.Find("TerritoryCarrier") != null));
+
+            GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierChangeDlg/Button_Change") != null));
+            string screen = GameSession.Run("wait 30", "drag GridItem_CarrierChangeItem_0 -300 0", "wait 60", "show");
+            Assert.Contains("  Fleet Carrier\n", screen);
+            GameSession.Run("click CarrierChangeDlg/Button_Change");
+            Assert.True(GameSession.WaitFor(() => User.Instance.CARRIERID == fleet.CarrierID));
+            Assert.Equal(new[] { 10000, 0 }, new[] { escort.Position, fleet.Position });
+            screen = GameSession.Run("wait 10", "show");
+            Assert.Contains("  The leading carrier is changed.\n", screen);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        // A test's own start: the escort carrier at level 1 leads (the others away), with the
+        // durability given, and the game told so.
+        static Servers.GameUser.Carrier LeadingEscort(Servers.GameUser user, int durability)
+        {
+            Servers.GameUser.Carrier carrier = user.Carriers.Find(c => c.Group == 1);
+            if (carrier == null)
+                user.Carriers.Add(carrier = new Servers.GameUser.Carrier { CarrierID = ++user.LastCarrierID, Group = 1 });
+            user.Carriers.ForEach(c => c.Position = 10000);
+            carrier.Kind = 101; carrier.Level = 1; carrier.MaxDurability = 1000; carrier.Durability = durability; carrier.Position = 0;
+            Territory.Instance.Send_GS_CARRIER_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.CARRIERID == carrier.CarrierID && User.Instance.GetCarrierInfo(carrier.CarrierID).m_iCarrierKind == 101
+                && User.Instance.GetCarrierInfo(carrier.CarrierID).m_iCarrierDuability.Value == durability && Player.Commands.Find("TerritoryCarrier") != null));
+            return carrier;
+        }
+
+        // A test's own start: the hangar's slots empty, and the game told so.
+        static void EmptyHangar(Servers.GameUser user)
+        {
+            foreach (Servers.GameUser.Squadron s in user.Squadrons.FindAll(s => s.Position >= 0))
+                s.AircraftKind = s.Position = 0;
+            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+            Assert.True(GameSession.WaitFor(() => User.Instance.m_DicSquadron.Count > 0 && User.Instance.GetValidSquadronCount() == 0));
+        }
+
+        static void SetResources(Servers.GameUser user, long food, long iron, long oil)
+        {
+            user.Food = User.Instance.Food = food;
+            user.Iron = User.Instance.Iron = iron;
+            user.Oil = User.Instance.Oil = oil;
         }
     }
 }

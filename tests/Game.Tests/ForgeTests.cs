@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -9,15 +10,17 @@ namespace Game.Tests
     {
         const int HARD_LEATHER = 28001; // a material for the helmet
 
-        // One test: a craft started stays running in the workshop (a minute), so the refusal
-        // without materials has to come before it.
+        // One test: a craft started runs in the workshop (10 seconds), so the refusal without
+        // materials comes before it, and the test waits for its end (the piece shows at once).
         [Fact]
         public void TheWorkshopRefusesACraftWithoutMaterialsThenCraftsFromAPickedMaterial()
         {
             const string Row = "WorkshopItemSelectDlg/ScrollView_ItemSelect/Grid_ItemSelect/GridItem_ItemSelect_0";
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
-            GameSession.Servers.Game.GiveItem(user, HARD_LEATHER, 3);
+            user.Items.TryGetValue(HARD_LEATHER, out int held);
+            GameSession.Servers.Game.GiveItem(user, HARD_LEATHER, 3 - held); // three, whatever others gave
+            user.Silver = NrTSingleton<User>.Instance.Silver = 5000; // enough for the craft, whatever others spent
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(HARD_LEATHER) == user.Items[HARD_LEATHER], 30));
             GameSession.Run("click Plate_25/Castle");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null, 30));
@@ -36,7 +39,7 @@ namespace Game.Tests
             Assert.Contains("  Slots filled: 0 / 2\n  [button] " + Row + "\n  Hard leather\n  3 / 2\n  Defence : [95D23EFF]5% ~ ?[-]\n", screen);
 
             GameSession.Run("click " + Row, "wait 5", "click WorkshopItemSelectDlg/Button_Ok");
-            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("  Craft\n  00:01:00\n  1,000\n")));
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("  Craft\n  00:00:10\n  1,000\n")));
             screen = GameSession.Run("show");
             Assert.Contains("  [button] IndustryDlg_new/Anchor_Top/Resource_slot1\n  2\n", screen);
             Assert.Contains("  Defence\n  5% ~ ?\n  100.00%\n", screen);
@@ -55,8 +58,148 @@ namespace Game.Tests
             Assert.Equal(silver - 1000, user.Silver);
             Assert.Equal(1, user.Items[HARD_LEATHER]);
             Assert.Equal(user.Silver, NrTSingleton<User>.Instance.Silver);
+
+            // The craft ends while the workshop is open: the piece is taken at once and shown.
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step1/Step1_Bottom/Button_Use_1") != null, 30));
+            screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("PopUpAlarmDlg\n  The workshop has crafted a piece of equipment.\n", screen);
+            Assert.Contains("Popup_equip\n  Leather helmet\n  Tier 1\n  Defence\\n\n  5%\\n\n", screen);
+            Assert.Contains("  [button] Popup_equip/Step1/Step1_Bottom/Button_Use_1\n  Equip\n", screen);
+            Assert.Contains(user.Equipments, e => e.State == 0 && e.Type == 1 && e.Grade == 1 && e.OptPercentage[0] == 500);
+            Assert.Null(user.Crafting);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Run("click IndustryDlg_new/Button_Return", "wait 10");
+            GameSession.Home();
+        }
+
+        const int STEEL_PLATE = 2; // the coat's material (CraftEquipmentMaterialInfo kind)
+        const string Use = "click Popup_equip/Step1/Step1_Bottom/Button_Use_1";
+
+        /// <summary>Opens a piece from the lord's slot of its part (the inventory lists that part): what `show` prints.</summary>
+        static string OpenPiece(string part, long id)
+        {
+            GameSession.Run("click MainTopDlg/Button_UserPortrait");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("LordInfoDlg/" + part) != null));
+            GameSession.Run("click LordInfoDlg/" + part);
+            short type = NrTSingleton<Inventory>.Instance.GetEquipment(id)._type;
+            int index = NrTSingleton<Inventory>.Instance.GetEquipmentsExceptDisassemble().FindAll(e => e._type == type).FindIndex(e => e._id == id);
+            string slot = "Grid_Equipment/EquipmentGridItem_" + index / 4 + "/Button_Item_Equipment_" + index % 4;
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(slot) != null));
+            GameSession.Run("click " + slot);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step1/Step1_Bottom/Button_Use_1") != null));
+            return GameSession.Run("wait 5", "show");
+        }
+
+        static long GivePiece(Servers.GameUser user, int type, int material)
+        {
+            long id = GameSession.Servers.Game.GiveEquipment(user, type, material);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetEquipment(id) != null));
+            return id;
+        }
+
+        [Fact]
+        public void TheLordWearsAPieceFromHisCoatSlotAndTakesItOffButCannotTakeItApartWorn()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long id = GivePiece(user, 2, STEEL_PLATE);
+            Servers.GameUser.Equipment piece = user.Equipments.Find(e => e.Id == id);
+            string screen = OpenPiece("Body", id);
+            GameSession.Run(Use);
+            Assert.Contains("Popup_equip\n  Steel coat\n  Tier 1\n  Attack\\n\n  5%\\n\n", screen);
+            Assert.True(GameSession.WaitFor(() => piece.State == 1 && NrTSingleton<User>.Instance.LORD.GetSlotItem(Character.SLOT_TYPE.BODY) == id));
+            Assert.Contains("  Tier 1\n  Worn\n", GameSession.Run("wait 5", "show"));
+            GameSession.Home();
+
+            Assert.Contains("  Take off\n", OpenPiece("Body", id));
+            // a worn piece is not taken apart
+            Assert.Contains("PopUpAlarmDlg\n  A worn piece can't be taken apart.\n",
+                GameSession.Run("click Popup_equip/Step1/Step1_Bottom/Button_Disassemble_1", "wait 5", "show"));
+            GameSession.Run(Use);
+            Assert.True(GameSession.WaitFor(() => piece.State == 0 && NrTSingleton<User>.Instance.LORD.GetSlotItem(Character.SLOT_TYPE.BODY) == 0));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void TheLordTakesAPieceApartForItsMaterials()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long id = GivePiece(user, 1, 1); // a helmet of hard leather
+            user.Items.TryGetValue(HARD_LEATHER, out int held);
+            OpenPiece("Head", id);
+            GameSession.Run("click Popup_equip/Step1/Step1_Bottom/Button_Disassemble_1");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step3/Button_03") != null));
+            Assert.Contains("Popup_equip\n  Leather helmet\n  Tier 1\n  Defence\\n\n  5%\\n\n  [button] Popup_equip/Step3/Button_02\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click Popup_equip/Step3/Button_03");
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetEquipment(id) == null));
+            Assert.Contains("MainItemPopupDlg\n  [button] MainItemPopupDlg/Back_Collider\n  [button] MainItemPopupDlg/Button_x\n  Hard leather\n  1\n  The piece is taken apart; its materials come back.\n",
+                GameSession.Run("wait 5", "show"));
+            Assert.DoesNotContain(user.Equipments, e => e.Id == id);
+            Assert.Equal(held + 1, user.Items[HARD_LEATHER]);
+            Assert.Equal(held + 1, NrTSingleton<Inventory>.Instance.GetItemNum(HARD_LEATHER));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void ThreeLeatherScrapsCombineIntoAHardLeather()
+        {
+            const int SCRAPS = 28101;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Items.TryGetValue(SCRAPS, out int scraps);
+            GameSession.Servers.Game.GiveItem(user, SCRAPS, 3 - scraps); // three scraps, whatever others gave
+            user.Items.TryGetValue(HARD_LEATHER, out int leather);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(SCRAPS) == 3));
+            GameSession.Run("click Button_Item", "wait 10");
+            int i = NrTSingleton<Inventory>.Instance.GetItems(DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_CRAFT_MATERIAL, true).FindIndex(item => item.kind == SCRAPS);
+            UnityEngine.Transform grid = Player.Commands.Find("MainItemDlg/Scroll_Item/Grid_Item").transform;
+            string row = Enumerable.Range(0, grid.childCount).Select(grid.GetChild).Where(r => r.gameObject.activeSelf).ElementAt(i / 4).name;
+            GameSession.Run("click " + row + "/Button_Item_" + i % 4, "wait 5", "click Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ItemCombineDlg/Button_Combine") != null));
+            Assert.Contains("ItemCombineDlg\n  Hard leather\n  RARE\n  Leather for a helmet.\n  3/3\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click ItemCombineDlg/Button_Combine");
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(HARD_LEATHER) == leather + 1));
+            Assert.Contains("PopUpAlarmDlg\n  Hard leather x 1 combined.\n", GameSession.Run("wait 5", "show"));
+            Assert.Equal(0, user.Items[SCRAPS]);
+            Assert.Equal(leather + 1, user.Items[HARD_LEATHER]);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void ACraftEndedWithTheWorkshopClosedWaitsThereUntilItIsOpened()
+        {
+            const string Row = "WorkshopItemSelectDlg/ScrollView_ItemSelect/Grid_ItemSelect/GridItem_ItemSelect_0";
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            GameSession.Servers.Game.GiveItem(user, HARD_LEATHER, 2);
+            user.Silver = NrTSingleton<User>.Instance.Silver = 5000;
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(HARD_LEATHER) == user.Items[HARD_LEATHER]));
+            string[] steps = { "Plate_25/Castle", "MainBuildSelectDlg/Button_03", "IndustryDlg_new/Anchor_Top/Resource_slot1", Row,
+                "WorkshopItemSelectDlg/Button_Ok", "IndustryDlg_new/Button_Production", "WorkshopConfirmDlg/Button_Confirm" };
+            foreach (string step in steps)
+            {
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(step) != null), step);
+                GameSession.Run("wait 5", "click " + step, "wait 5");
+            }
+            Assert.True(GameSession.WaitFor(() => user.Crafting != null));
+            GameSession.Run("click IndustryDlg_new/Button_Return", "wait 10");
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.CraftedEquipment != null, 30));
+            Assert.Contains(user.Equipments, e => e.State == 2);
+
+            // the menu offers the waiting piece first
+            GameSession.Run("click Plate_25/Castle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_02") != null));
+            Assert.Contains("  [button] MainBuildSelectDlg/Button_02\n  Craft\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click MainBuildSelectDlg/Button_02");
+            // the opened workshop takes the piece at once and shows it
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step1/Step1_Bottom/Button_Use_1") != null));
+            Assert.DoesNotContain(user.Equipments, e => e.State == 2);
+            Assert.Null(NrTSingleton<Inventory>.Instance.CraftedEquipment);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
     }

@@ -41,7 +41,7 @@ namespace Game.Tests
             Servers.GameUser user = GameSession.User;
             Give(FOOD_CRATE, 3);
             Give(SUPPLY_BOX, 1);
-            long food = user.Food;
+            long food = user.Food = User.Instance.Food = 5000; // room for the crates, whatever others gave
 
             string screen = GameSession.Run("click Button_Item", "wait 10", "show");
             Assert.Contains(Slot(FOOD_CRATE) + "\n  1K\n  3\n", screen);
@@ -90,6 +90,25 @@ namespace Game.Tests
             Assert.Contains("  The storage is full. Upgrade the depot to hold more.\n", screen);
             Assert.Equal(held, user.Items[IRON_CRATE]);
             Assert.True(user.Iron > STORAGE_CAP - 1000 && user.Iron <= STORAGE_CAP);
+            GameSession.Home();
+        }
+
+        // The popup's count field takes no more than the stack: a typed 99 reads back as the held
+        // count, and the use takes those.
+        [Fact]
+        public void AskingForMoreCratesThanHeldUsesTheHeldOnes()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Give(FOOD_CRATE, 2);
+            long food = user.Food = User.Instance.Food = 5000;
+            GameSession.Run("click Button_Item", "wait 10");
+            GameSession.Run("click " + Slot(FOOD_CRATE), "wait 5");
+            string screen = GameSession.Run("click Button_Sprite_Minus", "type Input_UseNum_2 99", "wait 2", "show");
+            Assert.Contains(string.Format("Input_UseNum_2\n  2\n  {0:N0} / {1:N0}\n", food + 2000, STORAGE_CAP), screen);
+            GameSession.Run("click Button_01");
+            Assert.True(GameSession.WaitFor(() => !user.Items.ContainsKey(FOOD_CRATE)));
+            Assert.Equal(food + 2000, user.Food);
             GameSession.Home();
         }
     }

@@ -2001,7 +2001,7 @@ namespace DEFINE
             CREATE_MISSILE = 210,
             CRUISER_REQUIRE = 211,
             CRUISER_UPGRADE = 212,
-            CURE_OP = 213,
+            CURE_OP = HOSPITAL_TREATMENT_TYPE,
             CUR_DURABILITY = 214,
             DEMOLITION = 215,
             ENHANCE_UNIT_START = 216,
@@ -2037,7 +2037,7 @@ namespace DEFINE
             KIND_13 = 246,
             KIND_14 = 247,
             KIND_22_REPAIR = 248,
-            KIND_23_CURE = 249,
+            KIND_23_CURE = HOSPITAL_TREATMENT_TYPE,
             KIND_27_CONVERSION = 250,
             KIND_41 = 251,
             KIND_50_REPAIR_WALL = 252,
@@ -2232,7 +2232,8 @@ namespace DEFINE
             DEPARTURE = 8,
             DEPARTURE_ENERMY = 9,
             DEPARTURE_HOME = 10,
-            FIELD = 11,
+            /// <summary>A fleet's departure from the home base (the organisation's base side), whose cell Field_Pos_X gives for HOME.</summary>
+            FIELD = HOME,
             FIRST = 12,
             FIWORK_CENTER = 13,
             FORWARD_DEPLOY = 14,
@@ -4020,7 +4021,7 @@ namespace DEFINE
             BATTLE_POINT = 110,
             BP = 111,
             CANNONBALL = 112,
-            CRYSTAL = 113,
+            CRYSTAL = eSILVERMINE,
             ELEMENTARY_R = 114,
             ENERGY = 115,
             HEAT = 116,
@@ -5209,10 +5210,11 @@ namespace DEFINE
             SECRETARY = 0,
         }
 
+        /// <summary>The field menu's selectors that the field command's answer refreshes, by their place in MainFieldSelectDlg's list.</summary>
         public enum eSELECT_MENU
         {
-            MyCarrier = 0,
-            IsleInfo = 1,
+            MyCarrier = global::MainFieldSelectDlg.Selector.Carrier,
+            IsleInfo = global::MainFieldSelectDlg.Selector.Isle,
         }
 
         public enum eFIELD_MOVE_HOLDING
