@@ -1,7 +1,9 @@
 // Stand-in for the game server's shops. What a purchase with gold costs and gives comes from the shop
 // table row the client reads for it: the resource shop (ShopResourceInfo) sells a resource item
 // (ItemInfo type 1, Value1 a resource from 1 food to 4 silver) for ItemPrice gold and adds its
-// Value2 of the resource at once, within the storage caps of the player's depot level.
+// Value2 of the resource at once, within the storage caps of the player's depot level; an item it
+// sells into the inventory (GS_SHOP_ITEM_PURCHASE_REQ) costs the ItemPrice a piece of its ShopStaminaInfo
+// row, which the purchase confirm screen and the key item purchase show as its price.
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using PROTOCOL;
@@ -24,6 +26,31 @@ namespace Servers
                 fbb.Finish(PROTOCOL.FLATBUFFERS.GS_RESOURCESHOP_PURCHASE_ACK.CreateGS_RESOURCESHOP_PURCHASE_ACK(fbb, result, kind, asset).Value);
             }
             Send(user, ePACKET_ID.GS_RESOURCESHOP_PURCHASE_ACK, fbb);
+        }
+
+        void GS_SHOP_ITEM_PURCHASE_REQ(GameUser user, ByteBuffer body)
+        {
+            ITEM want = PROTOCOL.FLATBUFFERS.GS_SHOP_ITEM_PURCHASE_REQ.GetRootAsGS_SHOP_ITEM_PURCHASE_REQ(body).ItemUse;
+            int kind = want != null ? want.ItemKind : 0, count = want != null ? want.ItemNum : 0;
+            JObject shop = Tables.Find("ShopStaminaInfo", "ShopStaminaInfos", "ItemKind", kind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                long price = shop != null ? ((long?)shop["ItemPrice"] ?? 0) * count : 0;
+                int result = shop == null || count < 1 ? (int)eRESULT.INVALID_TYPE
+                    : user.Gold < price ? (int)eRESULT.NOT_ENOUGH_GOLD : 0;
+                int held = 0;
+                if (result == 0)
+                {
+                    user.Gold -= price;
+                    held = AddItem(user, kind, count);
+                }
+                Offset<ITEM> add = ITEM.CreateITEM(fbb, kind, result == 0 ? count : 0);
+                Offset<ITEM> cur = ITEM.CreateITEM(fbb, kind, held);
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHOP_ITEM_PURCHASE_ACK.CreateGS_SHOP_ITEM_PURCHASE_ACK(fbb, result,
+                    result == 0 ? price : 0, user.Gold, add, cur).Value);
+            }
+            Send(user, ePACKET_ID.GS_SHOP_ITEM_PURCHASE_ACK, fbb);
         }
 
         static int BuyResource(GameUser user, int kind)
