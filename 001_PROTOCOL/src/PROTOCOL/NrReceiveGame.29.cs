@@ -41,48 +41,49 @@ namespace PROTOCOL
 					}
 					
 					// 스테미너 샵 UI에서 Gold 갱신
-					PurchaseStaminaDlg dlg_purchaseStamina = UIFormManager.Instance.GetUIForm<PurchaseStaminaDlg> ( "PurchaseStaminaDlg" , "UI Root" );
+					PurchaseStaminaDlg dlg_purchaseStamina = UIFormManager.Instance.FindUIForm<PurchaseStaminaDlg>("PurchaseStaminaDlg");
 					if( dlg_purchaseStamina != null && dlg_purchaseStamina.Visible )
 					{
 						dlg_purchaseStamina.UpdateData();
 					}
 
 					// 로얄의 나무 UI에서 강화석 갱신
-					MainRoyalTreeDlg dlg_mainRoyalTree = UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg> ( "MainRoyalTreeDlg_2" , "UI Root" );
+					MainRoyalTreeDlg dlg_mainRoyalTree = UIFormManager.Instance.FindUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2");
 					if( dlg_mainRoyalTree != null && dlg_mainRoyalTree.Visible )
 					{
 						dlg_mainRoyalTree.Refresh ();
 					}
 
 					// 로얄의 나무 UI에서 강화석 갱신
-					MainRoyalDetailDlg dlg_mainRoyalDetail = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg> ( "MainRoyalDetailDlg_2" , "UI Root" );
-					// This dialog is refreshed whenever it exists, visible or not.
+					MainRoyalDetailDlg dlg_mainRoyalDetail = UIFormManager.Instance.FindUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2");
+					// This dialog is refreshed whenever it exists, visible or not. The dialogs are only looked up:
+					// loading one that is not there just to ask whether it is open left it hidden and half set up.
 					if( dlg_mainRoyalDetail != null )
 					{
 						dlg_mainRoyalDetail.Refresh ();
 					}
 
 					// 장비 업그레이드 UI에서 강화석 갱신
-					Popup_equip equipPopup = UIFormManager.Instance.GetUIForm<Popup_equip> ( "Popup_equip" , "UI Root" );
+					Popup_equip equipPopup = UIFormManager.Instance.FindUIForm<Popup_equip>("Popup_equip");
 					if( equipPopup != null && equipPopup.Visible )
 					{
 						equipPopup.EnhanceController.SetCurrentGold ( ack.ItemCur.ItemKind );
 					}
 
 					// 스킬 업그레이드에서 강화석 갱신
-					ShipUpgradePopupDlg upgradePopup = UIFormManager.Instance.GetUIForm<ShipUpgradePopupDlg>( "SkillUpgrade_popup" , "UI Root" );
+					ShipUpgradePopupDlg upgradePopup = UIFormManager.Instance.FindUIForm<ShipUpgradePopupDlg>("SkillUpgrade_popup");
 					if( upgradePopup != null && upgradePopup.Visible ){
 						upgradePopup.UpdateDlg();
 					}
 
 					//항모업그레이드 창에서 강화석 갱신 
-					CarrierUpgradeDlg upgradCarrierPopup = UIFormManager.Instance.GetUIForm<CarrierUpgradeDlg>( "CarrierUpgradeDlg" , "UI Root" );
+					CarrierUpgradeDlg upgradCarrierPopup = UIFormManager.Instance.FindUIForm<CarrierUpgradeDlg>("CarrierUpgradeDlg");
 					if( upgradCarrierPopup != null && upgradCarrierPopup.Visible ){
 						upgradCarrierPopup.SetCarrierInfo();
 					}
 
 					//강화 메뉴창에서 강화석 갱신 
-					MainUpgradeDlg upgradMainPopup = UIFormManager.Instance.GetUIForm<MainUpgradeDlg>( "MainUpgradeDlg" , "UI Root" );
+					MainUpgradeDlg upgradMainPopup = UIFormManager.Instance.FindUIForm<MainUpgradeDlg>("MainUpgradeDlg");
 					if( upgradMainPopup != null && upgradMainPopup.Visible ){
 						upgradMainPopup.Refresh();
 					}
