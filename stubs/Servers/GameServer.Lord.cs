@@ -1,9 +1,10 @@
 // Stand-in for the game server's part of the lord: his rename and portrait, paid with the gold
 // price of the ticket's ItemInfo row (a type TICKET row whose Value1 is the ticket type, Value6 its
 // gold price) or with one such ticket. The lord's name is the player's nickname. His skills:
-// each lord level brings the skill points of its LordInfo row (SkillPoint[0]); a skill rises a
-// level a point while LordSkillInfo has a row of that level, once the skills its level-0 row
-// requires have their levels.
+// the lord has the skill points of the LordInfo row of his level; a skill rises a level a point
+// while LordSkillInfo has a row of that level, once the skills its level-0 row requires have their
+// levels. The skills' reset gives the points back for the gold price (Value6) of the reset
+// ticket's ItemInfo row (4005).
 // The research (the royal society, kind 17): a research's RoyalsocietyInfo row of the level it has
 // holds what the next level costs and takes; it runs as a work (command type 13) that ends when its
 // time has passed and the game asks for the ended works, or at once for the gold of the resources
@@ -32,16 +33,13 @@ namespace Servers
         public readonly Dictionary<int, short> LordSkills = new Dictionary<int, short>();
 
         /// <summary>
-        /// The skill points left: those of the lord's levels so far less those spent.
+        /// The skill points left: those of the LordInfo row of the lord's level (its total, as the
+        /// game reads it) less those spent.
         /// </summary>
         public short LordSkillPoint()
         {
-            int total = 0;
-            foreach (JObject row in Tables.Rows("LordInfo", "LordInfos"))
-            {
-                if ((int)row["Level"] <= Level && row["SkillPoint"] is JArray points && points.Count > 0)
-                    total += (int)points[0];
-            }
+            JObject row = Tables.Rows("LordInfo", "LordInfos").OfType<JObject>().FirstOrDefault(r => (int)r["Level"] == Level);
+            int total = (row?["SkillPoint"] as JArray ?? new JArray()).Sum(p => (int)p);
             return (short)(total - LordSkills.Values.Sum(l => l));
         }
 
@@ -133,6 +131,34 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
             fbb.Finish(PROTOCOL.FLATBUFFERS.GS_LORD_SKILLUPGRADE_ACK.CreateGS_LORD_SKILLUPGRADE_ACK(fbb, result, req.SkillCategory, req.SkillKind, level, points).Value);
             Send(user, ePACKET_ID.GS_LORD_SKILLUPGRADE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Resets the lord's skills for the reset ticket's gold price: 6087 (the game's too little
+        /// gold) when the player has less.
+        /// </summary>
+        void GS_LORDSKILL_INIT_GOLD_REQ(GameUser user, ByteBuffer body)
+        {
+            JObject ticket = Tables.Find("ItemInfo", "ItemInfos", "Kind", 4005);
+            long price = (long?)ticket?["Value6"] ?? 0;
+            int result = 0;
+            int[] kinds;
+            lock (user)
+            {
+                kinds = user.LordSkills.Keys.ToArray();
+                if (ticket == null || user.Gold < price)
+                    result = 6087;
+                else
+                {
+                    user.Gold -= price;
+                    user.LordSkills.Clear();
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            VectorOffset kindOffset = PROTOCOL.FLATBUFFERS.GS_LORDSKILL_INIT_GOLD_ACK.CreateSkillKindVector(fbb, kinds);
+            VectorOffset pointOffset = PROTOCOL.FLATBUFFERS.GS_LORDSKILL_INIT_GOLD_ACK.CreateSkillPointVector(fbb, new int[] { user.LordSkillPoint() });
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_LORDSKILL_INIT_GOLD_ACK.CreateGS_LORDSKILL_INIT_GOLD_ACK(fbb, (int)user.Gold, kindOffset, pointOffset, result).Value);
+            Send(user, ePACKET_ID.GS_LORDSKILL_INIT_GOLD_ACK, fbb);
         }
 
         /// <summary>

@@ -98,6 +98,40 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainRoyalTreeDlg_2/Button_Return") != null));
         }
 
+        [Fact]
+        public void TheSkillsResetGivesThePointsBackForTheTicketsGold()
+        {
+            // A level 2 lord (two points) with one in Gunnery, holding no reset ticket (4005, 30 gold).
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            if (user.Items.TryGetValue(4005, out int held) && held > 0)
+                GameSession.Servers.Game.GiveItem(user, 4005, -held);
+            user.Level = 2;
+            User.Instance.LORD.SetLevel(2);
+            user.LordSkills.Clear();
+            user.LordSkills[10101] = 1;
+            User.Instance._lordSkillTree.AddSkill(10101, 1, true);
+            User.Instance.LORD.SetSkillPoint(0, 1);
+            long gold = user.Gold = User.Instance.Gold = 100;
+            string screen = GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5", "click LordInfoDlg/Button_Skill", "wait 5", "click LordTreeDlg/Button_Init", "wait 5", "show");
+            Assert.Contains("  Reset skills\n  Reset the lord's skills? Their points come back.\n", screen);
+
+            GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm_2");
+            Assert.True(GameSession.WaitFor(() => user.LordSkills.Count == 0));
+            // The popup shows its messages one after another (others' may come first).
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("PopUpAlarmDlg\n  The lord's skills are reset.\n")));
+            screen = GameSession.Run("show");
+            Assert.Contains("  Skill points : [ffec16]2[-]\n", screen);
+            Assert.Contains("Button_Temp(Clone)\n  Gunnery\n  0/2\n", screen);
+            Assert.Equal(gold - 30, user.Gold);
+
+            // Back to a new player's level 1 lord.
+            user.Level = 1;
+            User.Instance.LORD.SetLevel(1);
+            User.Instance.LORD.SetSkillPoint(0, 1);
+            GameSession.Home();
+        }
+
         // The resources as they were before a research test (other jobs' tests spend them after).
         static long[] s_held;
 
