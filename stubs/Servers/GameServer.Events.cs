@@ -148,5 +148,46 @@ namespace Servers
                 (int)req.ShowUI, user.DailyEventWeeklyPoint, weekRank).Value);
             Send(user, ePACKET_ID.GS_DAILY_EVENT_DATA_GET_ACK, fbb);
         }
+
+        /// <summary>
+        /// The daily event's ranking of a day (or of the week): the players with points, most
+        /// first, and the player's place as the daily event's data gives it. No last week is
+        /// kept (GetPrevRank 1: the screen offers no last ranking). The screen opens when the
+        /// request asks for it.
+        /// </summary>
+        void GS_DAILY_EVENT_RANKINFO_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_DAILY_EVENT_RANKINFO_GET_REQ.GetRootAsGS_DAILY_EVENT_RANKINFO_GET_REQ(body);
+            int category = req.EventRankCategory;
+            bool weekly = category == (int)DEFINE.GameDefine.eEVENT_RANK_CATEGORY.WEEKLY
+                || category == (int)DEFINE.GameDefine.eEVENT_RANK_CATEGORY.CATEGORY_SUM_POWERUP_WEEKLY
+                || category == (int)DEFINE.GameDefine.eEVENT_RANK_CATEGORY.CATEGORY_SUM_POWERUP_WEEKLY_2;
+            Func<GameUser, int> points = u => weekly ? u.DailyEventWeeklyPoint : u.DailyEventPoint;
+            List<GameUser> ranked = new List<GameUser>();
+            foreach (GameUser other in Users)
+                if (points(other) > 0)
+                    ranked.Add(other);
+            ranked.Sort((a, b) => points(a) != points(b) ? points(b).CompareTo(points(a)) : a.Uid.CompareTo(b.Uid));
+            int myRank = 1;
+            foreach (GameUser other in Users)
+                if (points(other) > points(user))
+                    myRank++;
+
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<RANKERINFO>[] rankers = new Offset<RANKERINFO>[ranked.Count];
+            for (int i = 0; i < ranked.Count; i++)
+            {
+                VectorOffset name = RANKERINFO.CreateNameVector(fbb, TKString.StringBytes(ranked[i].NickName));
+                RANKERINFO.StartRANKERINFO(fbb);
+                RANKERINFO.AddName(fbb, name);
+                RANKERINFO.AddPoint(fbb, points(ranked[i]));
+                RANKERINFO.AddUserID(fbb, ranked[i].Uid);
+                rankers[i] = RANKERINFO.EndRANKERINFO(fbb);
+            }
+            VectorOffset list = GS_DAILY_EVENT_RANKINFO_GET_ACK.CreateEventRankerInfosVector(fbb, rankers);
+            fbb.Finish(GS_DAILY_EVENT_RANKINFO_GET_ACK.CreateGS_DAILY_EVENT_RANKINFO_GET_ACK(fbb, 0, (byte)category, myRank, list,
+                GetPrevRank: 1, ShowUI: req.ShowUI).Value);
+            Send(user, ePACKET_ID.GS_DAILY_EVENT_RANKINFO_GET_ACK, fbb);
+        }
     }
 }

@@ -69,5 +69,28 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(1011) == crates));
             GameSession.Home();
         }
+
+        [Fact]
+        public void TheDailyRankingPlacesThePlayersByTheirPoints()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser rival = GameSession.Servers.Game.SignInWithoutClient("event-rival");
+            user.DailyEventPoint = 150;
+            rival.DailyEventPoint = 300;
+            GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_2/Button_Event") != null));
+            GameSession.Run("click GridItem_Event_2/Button_Event");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailDailyDlg/EventInfo/Button_Link_Rank") != null));
+            GameSession.Run("click Button_Link_Rank");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventRankDlg/Label_UserName1") != null));
+
+            // The rival first, the player second, by today's points the stand-in keeps.
+            Assert.Contains("  My rank: 2\n  My points\n  " + rival.NickName + "\n  300\n  [ffcd00]" + user.NickName + "[-]\n  [ffcd00]150[-]\n",
+                GameSession.Run("wait 5", "show"));
+            user.DailyEventPoint = rival.DailyEventPoint = 0;
+            GameSession.Servers.Game.SignOut("event-rival");
+            GameSession.Home();
+        }
     }
 }
