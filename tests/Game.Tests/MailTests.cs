@@ -91,7 +91,7 @@ namespace Game.Tests
         /// <summary>Back to the home port: the mail's forms stay open through UIFormManager.CloseAllForms, so their own buttons close them.</summary>
         public void Dispose()
         {
-            GameSession.Run("click GetItemShortPopupDlg/Button_Confirm", "click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
+            GameSession.Run("click GetItemShortPopupDlg/Button_Confirm", "click GetItemPackageDlg/Button_Confirm", "click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
                 "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "wait 30");
         }
 
@@ -197,26 +197,29 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void TheItemsAMonstersReportHoldsAreTaken()
+        /// <summary>Fights against the pirate sloop (MonsterInfo.json: it drops hard leather and a speed-up): two items show in the short popup, six (three fights) in the package popup.</summary>
+        [Theory]
+        [InlineData(1, "GetItemShortPopupDlg")]
+        [InlineData(3, "GetItemPackageDlg")]
+        public void TheItemsOfMonstersReportsAreTaken(int fights, string popup)
         {
             Servers.GameUser me = Me;
             Func<int, int> held = kind => { int n; me.Items.TryGetValue(kind, out n); return n; };
             int leather = held(28001), speedups = held(3001);
-            // The other tests' fights' mails hold nothing more; a fight against the pirate sloop (MonsterInfo.json: it drops hard leather and a speed-up).
+            // The other tests' fights' mails hold nothing more.
             lock (me.Mails) me.Mails.ForEach(m => m.Items.Clear());
-            Servers.GameUser.Mail report = GameSession.Servers.Game.DeliverMonsterReport(me, 1001, 70, 60);
-            int[] expected = { leather + 1, speedups + 1 };
+            Servers.GameUser.Mail[] reports = Enumerable.Range(0, fights).Select(i => GameSession.Servers.Game.DeliverMonsterReport(me, 1001, 70, 60)).ToArray();
+            int[] expected = { leather + fights, speedups + fights };
 
             Assert.Contains("  Battle report: pirates\n  Pirate Sloop\n", Open("click MailListDlg/Battle", "wait 30", "show"));
             GameSession.Run("click Mail_Bottom/Button_Present");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemShortPopupDlg/Button_Confirm") != null));
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(popup + "/Button_Confirm") != null));
             string screen = GameSession.Run("wait 5", "show");
             Assert.Contains("  Items obtained\n", screen);
             Assert.Contains("Hard leather", screen);
             Assert.Contains("1-minute speed-up", screen);
             Assert.Equal(expected, new[] { held(28001), held(3001) });
-            Assert.Empty(report.Items);
+            Assert.All(reports, r => Assert.Empty(r.Items));
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(28001) == expected[0]));
 
             // The items go back, as the other jobs' tests count the player's items.
