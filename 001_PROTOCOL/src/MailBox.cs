@@ -107,6 +107,8 @@ public class MailBox
         if (title == null) return;
         AddMailTitle(GameDefine.eMAIL_CATEGORY.ALL, title);
         AddMailTitle(title);
+        SortMailTitleLists(GameDefine.eMAIL_CATEGORY.ALL);
+        SortMailTitleLists(title.category);
         RaiseChange();
     }
 
