@@ -15,7 +15,17 @@ namespace Game.Tests
     /// </summary>
     public static class GameSession
     {
-        public static Servers.StandIns Servers { get; private set; }
+        static Servers.StandIns servers;
+
+        /// <summary>The server stand-ins the game runs against (the game is started at the first use).</summary>
+        public static Servers.StandIns Servers
+        {
+            get
+            {
+                Start();
+                return servers;
+            }
+        }
 
         /// <summary>The screen as `show` printed it when the login screen first stood.</summary>
         public static string LoginScreen { get; private set; }
@@ -32,9 +42,9 @@ namespace Game.Tests
         /// <summary>Starts the game once, into the territory.</summary>
         public static void Start()
         {
-            if (Servers != null)
+            if (servers != null)
                 return;
-            Servers = new Servers.StandIns(0, 0, 0);
+            servers = new Servers.StandIns(0, 0, 0);
             string data = PlayerDataFolder();
             string persistent = Path.Combine(Path.GetTempPath(), "game-session-" + Guid.NewGuid().ToString("N"));
             Application.SetFolders(data, persistent);
