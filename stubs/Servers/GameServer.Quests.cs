@@ -9,6 +9,10 @@
 // The daily quests are the QuestDailyInfo rows, their progress computed alike; a level's reward is
 // its RewardHonor list and its ArchievementPoint daily points, and a daily points level
 // (QuestDailyAchievementInfo) gives its Reward once the points reach its Grade.
+// The epic chapters are the QuestEpicChapterInfo rows, told after the login: the player is at the
+// first whose reward is not taken (the first, the carrier's, is taken from the start: a guess, its
+// carrier shipyard stands); a chapter's quests are its QuestEpicInfo rows, counted alike; a quest's
+// reward and the chapter's, once all its quests' are taken, are their rows' RewardItem.
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
@@ -41,6 +45,12 @@ namespace Servers
         /// </summary>
         public int DailyPoint;
         public readonly List<byte> DailyPointRewards = new List<byte>();
+
+        /// <summary>
+        /// The epic chapters and the epic quests (their Index) whose reward the player took.
+        /// </summary>
+        public readonly HashSet<int> RewardedEpicChapters = new HashSet<int> { 1 };
+        public readonly HashSet<int> RewardedEpicQuests = new HashSet<int>();
     }
 
     public sealed partial class GameServer
@@ -271,6 +281,111 @@ namespace Servers
             Offset<GS_ASSET_UPDATE_NFY> asset = GS_ASSET_UPDATE_NFY.CreateGS_ASSET_UPDATE_NFY(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
             fbb.Finish(GS_DAILY_POINT_REWARD_GET_ACK.CreateGS_DAILY_POINT_REWARD_GET_ACK(fbb, added, asset, itemVector, result, level, (int)Now()).Value);
             Send(user, ePACKET_ID.GS_DAILY_POINT_REWARD_GET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The epic chapter the player is at: the first whose reward is not taken, or 0.
+        /// </summary>
+        static int EpicChapter(GameUser user)
+        {
+            foreach (JObject chapter in Tables.Rows("QuestEpicChapterInfo", "QuestEpicChapterInfos"))
+                if (!user.RewardedEpicChapters.Contains((int?)chapter["Kind"] ?? 0))
+                    return (int?)chapter["Kind"] ?? 0;
+            return 0;
+        }
+
+        /// <summary>
+        /// The epic chapters with their rewards taken, the chapter the player is at, and its quests
+        /// with their progress, as the server tells them after the login.
+        /// </summary>
+        static FlatBufferBuilder EpicList(GameUser user)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            List<Offset<QUEST_EPIC_CHAPTER>> chapters = new List<Offset<QUEST_EPIC_CHAPTER>>();
+            List<Offset<QUEST_EPIC>> quests = new List<Offset<QUEST_EPIC>>();
+            int current;
+            lock (user)
+            {
+                current = EpicChapter(user);
+                foreach (JObject chapter in Tables.Rows("QuestEpicChapterInfo", "QuestEpicChapterInfos"))
+                {
+                    int kind = (int?)chapter["Kind"] ?? 0;
+                    chapters.Add(QUEST_EPIC_CHAPTER.CreateQUEST_EPIC_CHAPTER(fbb, kind, (byte)(user.RewardedEpicChapters.Contains(kind) ? 1 : 0)));
+                }
+                foreach (JObject quest in Tables.Rows("QuestEpicInfo", "QuestEpicInfos"))
+                {
+                    int index = (int?)quest["Index"] ?? 0;
+                    if (((int?)quest["ChapterIndex"] ?? 0) == current)
+                        quests.Add(QUEST_EPIC.CreateQUEST_EPIC(fbb, current, index, QuestValue(user, quest), (byte)(user.RewardedEpicQuests.Contains(index) ? 1 : 0)));
+                }
+            }
+            VectorOffset chapterVector = GS_QUEST_EPIC_LIST_NFY.CreateChapterVector(fbb, chapters.ToArray());
+            VectorOffset questVector = GS_QUEST_EPIC_LIST_NFY.CreateQuestsListVector(fbb, quests.ToArray());
+            fbb.Finish(GS_QUEST_EPIC_LIST_NFY.CreateGS_QUEST_EPIC_LIST_NFY(fbb, current, chapterVector, questVector).Value);
+            return fbb;
+        }
+
+        /// <summary>
+        /// An epic quest's reward: given when its progress reaches its TargetValue.
+        /// </summary>
+        void GS_QUEST_EPIC_REWARD_REQ(GameUser user, ByteBuffer body)
+        {
+            int index = PROTOCOL.FLATBUFFERS.GS_QUEST_EPIC_REWARD_REQ.GetRootAsGS_QUEST_EPIC_REWARD_REQ(body).Kind;
+            JObject quest = Tables.Find("QuestEpicInfo", "QuestEpicInfos", "Index", index);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            List<Offset<ITEM>> rewards = new List<Offset<ITEM>>();
+            int result = 0;
+            lock (user)
+            {
+                if (quest == null || ((int?)quest["ChapterIndex"] ?? 0) != EpicChapter(user))
+                    result = (int)eRESULT.INVALID_TYPE;
+                else if (user.RewardedEpicQuests.Contains(index))
+                    result = (int)eRESULT.FACEBOOK_TO_USER_REQUEST_FAIL_ALREADY_GET;
+                else if (QuestValue(user, quest) < ((long?)quest["TargetValue"] ?? 0))
+                    result = (int)eRESULT.CONDITION_NOT_EXIST;
+                else
+                {
+                    user.RewardedEpicQuests.Add(index);
+                    Give(user, (JArray)quest["RewardItem"][0]["Values"], fbb, rewards, true);
+                }
+            }
+            VectorOffset rewardVector = GS_QUEST_EPIC_REWARD_ACK.CreateRewardsVector(fbb, rewards.ToArray());
+            Offset<GS_ASSET_UPDATE_NFY> asset = GS_ASSET_UPDATE_NFY.CreateGS_ASSET_UPDATE_NFY(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+            fbb.Finish(GS_QUEST_EPIC_REWARD_ACK.CreateGS_QUEST_EPIC_REWARD_ACK(fbb, asset, (int)user.Exp, rewardVector, index, result).Value);
+            Send(user, ePACKET_ID.GS_QUEST_EPIC_REWARD_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The chapter's reward: given when the rewards of all its quests are taken.
+        /// </summary>
+        void GS_QUEST_EPIC_REWARD_CHAPTER_REQ(GameUser user, ByteBuffer body)
+        {
+            int kind = PROTOCOL.FLATBUFFERS.GS_QUEST_EPIC_REWARD_CHAPTER_REQ.GetRootAsGS_QUEST_EPIC_REWARD_CHAPTER_REQ(body).ChapterKind;
+            JObject chapter = Tables.Find("QuestEpicChapterInfo", "QuestEpicChapterInfos", "Kind", kind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            List<Offset<ITEM>> rewards = new List<Offset<ITEM>>();
+            int result = 0;
+            lock (user)
+            {
+                if (chapter == null || kind != EpicChapter(user))
+                    result = (int)eRESULT.INVALID_TYPE;
+                else
+                {
+                    foreach (JObject quest in Tables.Rows("QuestEpicInfo", "QuestEpicInfos"))
+                        if (((int?)quest["ChapterIndex"] ?? 0) == kind && !user.RewardedEpicQuests.Contains((int?)quest["Index"] ?? 0))
+                            result = (int)eRESULT.CONDITION_NOT_EXIST;
+                }
+                if (result == 0)
+                {
+                    user.RewardedEpicChapters.Add(kind);
+                    JArray items = (JArray)chapter["RewardItem"];
+                    Give(user, items.Count > 0 ? (JArray)items[0]["Values"] : null, fbb, rewards, true);
+                }
+            }
+            VectorOffset rewardVector = GS_QUEST_EPIC_REWARD_CHAPTER_ACK.CreateRewardsVector(fbb, rewards.ToArray());
+            Offset<GS_ASSET_UPDATE_NFY> asset = GS_ASSET_UPDATE_NFY.CreateGS_ASSET_UPDATE_NFY(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+            fbb.Finish(GS_QUEST_EPIC_REWARD_CHAPTER_ACK.CreateGS_QUEST_EPIC_REWARD_CHAPTER_ACK(fbb, asset, kind, (int)user.Exp, rewardVector, result, (byte)(result == 0 ? 1 : 0)).Value);
+            Send(user, ePACKET_ID.GS_QUEST_EPIC_REWARD_CHAPTER_ACK, fbb);
         }
     }
 }

@@ -229,6 +229,7 @@ namespace Servers
             Send(socket, ePACKET_ID.GS_SHIP_GET_NFY, ShipList(user));
             Send(socket, ePACKET_ID.GS_USERITEM_NFY, ItemList(user));
             Send(socket, ePACKET_ID.GS_QUEST_LIST_GET_ACK, QuestList(user));
+            Send(socket, ePACKET_ID.GS_QUEST_EPIC_LIST_NFY, EpicList(user));
             return user;
         }
 

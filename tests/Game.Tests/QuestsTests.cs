@@ -112,5 +112,52 @@ namespace Game.Tests
             Assert.Contains("PopUpAlarmDlg\n  Reward received.\n", screen);
             Assert.Contains("PopUpQuestRewardDlg\n  Silver [FFD24C]100[-]", screen);
         }
+
+        /// <summary>The epic chapter from the bottom bar: its two quests, both standing; the first's reward
+        /// refused while the stand-in does not find the headquarters, then both taken, which opens the
+        /// chapter's reward (QuestEpicInfo's and QuestEpicChapterInfo's rewards).</summary>
+        [Fact]
+        public void TheEpicChaptersQuestsGiveTheChaptersReward()
+        {
+            const string Epic = "EpicQuestDlg/Ani_EpicQuest/", Row = Epic + "ScrollView_QuestList/Grid_QuestList/QuestList_";
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Building castle = user.Buildings.First(b => b.Kind == 1);
+            long food = user.Food, iron = user.Iron, silver = user.Silver;
+            int level = castle.Level;
+            GameSession.Run("click Button_EpicQuest");
+            GameSession.WaitFor(() => Player.Commands.Find(Row + "2") != null);
+            string list = GameSession.Run("wait 10", "show"), refused;
+            castle.Level = 0;
+            try
+            {
+                GameSession.Run("click " + Row + "1/Button_QuestReward");
+                GameSession.WaitFor(() => Player.Commands.Find("MessageBoxDlg") != null);
+                refused = GameSession.Run("wait 5", "show");
+            }
+            finally
+            {
+                castle.Level = level;
+            }
+            GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm", "click " + Row + "1/Button_QuestReward");
+            Assert.True(GameSession.WaitFor(() => user.RewardedEpicQuests.Contains(301)));
+            GameSession.Run("wait 10");
+            bool early = Player.Commands.Find(Epic + "Button_GetReward").GetComponent<UIButton>().isEnabled;
+            GameSession.Run("click " + Row + "2/Button_QuestReward");
+            Assert.True(GameSession.WaitFor(() => user.RewardedEpicQuests.Contains(302)));
+            GameSession.Run("wait 10", "click " + Epic + "Button_GetReward");
+            Assert.True(GameSession.WaitFor(() => user.RewardedEpicChapters.Contains(2) && Player.Commands.Find("EpicQuestDlg") == null));
+            string screen = GameSession.Run("wait 10", "show");
+
+            Assert.Contains("[button] MainBottomDlg/Button_EpicQuest\n  2/2\n", list);
+            Assert.Contains("Chapter 2: the home port\n  Keep the headquarters and the carrier shipyard standing.\n", list);
+            Assert.Contains("Have the headquarters at level 1.\n  1/1\n  [button] " + Row + "1/Button_QuestReward\n", list);
+            Assert.Contains("Have the carrier shipyard at level 1.\n  1/1\n", list);
+            Assert.Contains("MessageBoxDlg\n  [button] MessageBoxDlg/Back_Collider\n  Notice\n  CONDITION_NOT_EXIST\n", refused);
+            Assert.False(early);
+            Assert.Equal((food + 1000, iron + 1000, silver + 1000), (user.Food, user.Iron, user.Silver));
+            Assert.DoesNotContain("A new chapter begins!", list);
+            Assert.Contains("GetItemPackageDlg\n  [button] GetItemPackageDlg/Back_Collider\n  [button] GetItemPackageDlg/Button_x\n  Reward\n  Silver\n  x 1000\n  Oil\n  x 1000\n", screen);
+            Assert.Null(Player.Commands.Find("Button_EpicQuest"));
+        }
     }
 }
