@@ -13,6 +13,8 @@
 // first whose reward is not taken (the first, the carrier's, is taken from the start: a guess, its
 // carrier shipyard stands); a chapter's quests are its QuestEpicInfo rows, counted alike; a quest's
 // reward and the chapter's, once all its quests' are taken, are their rows' RewardItem.
+// The challenges are the QuestChallenge rows, told after the login and when their progress moves
+// (counted alike); a level reached gives its RewardGold.
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
@@ -51,6 +53,13 @@ namespace Servers
         /// </summary>
         public readonly HashSet<int> RewardedEpicChapters = new HashSet<int> { 1 };
         public readonly HashSet<int> RewardedEpicQuests = new HashSet<int>();
+
+        /// <summary>
+        /// The challenges' levels whose reward the player took, and their progress as the game
+        /// last heard it, by challenge kind.
+        /// </summary>
+        public readonly Dictionary<int, byte> ChallengeRewardLevels = new Dictionary<int, byte>();
+        public readonly Dictionary<int, long> ToldChallengeValues = new Dictionary<int, long>();
     }
 
     public sealed partial class GameServer
@@ -150,6 +159,24 @@ namespace Servers
             }
             foreach (FlatBufferBuilder notice in notices)
                 Send(user, ePACKET_ID.GS_QUEST_INCREASECOUNT_NFY, notice);
+            notices.Clear();
+            lock (user)
+            {
+                foreach (JObject quest in Tables.Rows("QuestChallenge", "QuestChallenges"))
+                {
+                    int kind = (int?)quest["Kind"] ?? 0;
+                    long value = QuestValue(user, quest), told;
+                    if (!user.ToldChallengeValues.TryGetValue(kind, out told) || told == value)
+                        continue;
+                    user.ToldChallengeValues[kind] = value;
+                    user.ChallengeRewardLevels.TryGetValue(kind, out byte level);
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                    fbb.Finish(GS_QUEST_CHALLENGE_VALUE_SET_NFY.CreateGS_QUEST_CHALLENGE_VALUE_SET_NFY(fbb, kind, value, level).Value);
+                    notices.Add(fbb);
+                }
+            }
+            foreach (FlatBufferBuilder notice in notices)
+                Send(user, ePACKET_ID.GS_QUEST_CHALLENGE_VALUE_SET_NFY, notice);
         }
 
         void GS_QUEST_REWARD_GET_REQ(GameUser user, ByteBuffer body)
@@ -386,6 +413,63 @@ namespace Servers
             Offset<GS_ASSET_UPDATE_NFY> asset = GS_ASSET_UPDATE_NFY.CreateGS_ASSET_UPDATE_NFY(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
             fbb.Finish(GS_QUEST_EPIC_REWARD_CHAPTER_ACK.CreateGS_QUEST_EPIC_REWARD_CHAPTER_ACK(fbb, asset, kind, (int)user.Exp, rewardVector, result, (byte)(result == 0 ? 1 : 0)).Value);
             Send(user, ePACKET_ID.GS_QUEST_EPIC_REWARD_CHAPTER_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The challenges with their progress and the levels taken, as the server sends them after
+        /// the login.
+        /// </summary>
+        static FlatBufferBuilder ChallengeList(GameUser user)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            List<Offset<QUEST_CHALLENGE>> quests = new List<Offset<QUEST_CHALLENGE>>();
+            lock (user)
+            {
+                foreach (JObject quest in Tables.Rows("QuestChallenge", "QuestChallenges"))
+                {
+                    int kind = (int?)quest["Kind"] ?? 0;
+                    user.ToldChallengeValues[kind] = QuestValue(user, quest);
+                    user.ChallengeRewardLevels.TryGetValue(kind, out byte level);
+                    quests.Add(QUEST_CHALLENGE.CreateQUEST_CHALLENGE(fbb, kind, user.ToldChallengeValues[kind], level));
+                }
+            }
+            VectorOffset questVector = GS_QUEST_CHALLENGE_LIST_GET_ACK.CreateQuestsVector(fbb, quests.ToArray());
+            fbb.Finish(GS_QUEST_CHALLENGE_LIST_GET_ACK.CreateGS_QUEST_CHALLENGE_LIST_GET_ACK(fbb, 0, questVector).Value);
+            return fbb;
+        }
+
+        /// <summary>
+        /// A challenge's levels up to RewardLevel: their RewardGold, when the progress reaches that
+        /// level's TargetValue. The fame total is the login's (the stand-in keeps no fame).
+        /// </summary>
+        void GS_QUEST_CHALLENGE_REWARD_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            GS_QUEST_CHALLENGE_REWARD_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_QUEST_CHALLENGE_REWARD_GET_REQ.GetRootAsGS_QUEST_CHALLENGE_REWARD_GET_REQ(body);
+            int kind = (int)req.QuestKind;
+            JObject quest = Tables.Find("QuestChallenge", "QuestChallenges", "Kind", kind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            int result = 0;
+            byte level = 0;
+            lock (user)
+            {
+                user.ChallengeRewardLevels.TryGetValue(kind, out level);
+                JArray targets = (JArray)quest?["TargetValue"], gold = (JArray)quest?["RewardGold"];
+                if (quest == null || req.RewardLevel < 1 || req.RewardLevel > gold.Count)
+                    result = (int)eRESULT.INVALID_TYPE;
+                else if (req.RewardLevel <= level)
+                    result = 1;
+                else if (QuestValue(user, quest) < (long)targets[req.RewardLevel - 1])
+                    result = (int)eRESULT.CONDITION_NOT_EXIST;
+                else
+                {
+                    for (int i = level; i < req.RewardLevel; ++i)
+                        user.Gold += (int)gold[i];
+                    level = (byte)req.RewardLevel;
+                    user.ChallengeRewardLevels[kind] = level;
+                }
+            }
+            fbb.Finish(GS_QUEST_CHALLENGE_REWARD_GET_ACK.CreateGS_QUEST_CHALLENGE_REWARD_GET_ACK(fbb, result, kind, level, 0, user.Gold).Value);
+            Send(user, ePACKET_ID.GS_QUEST_CHALLENGE_REWARD_GET_ACK, fbb);
         }
     }
 }

@@ -230,6 +230,7 @@ namespace Servers
             Send(socket, ePACKET_ID.GS_USERITEM_NFY, ItemList(user));
             Send(socket, ePACKET_ID.GS_QUEST_LIST_GET_ACK, QuestList(user));
             Send(socket, ePACKET_ID.GS_QUEST_EPIC_LIST_NFY, EpicList(user));
+            Send(socket, ePACKET_ID.GS_QUEST_CHALLENGE_LIST_GET_ACK, ChallengeList(user));
             return user;
         }
 

@@ -159,5 +159,28 @@ namespace Game.Tests
             Assert.Contains("GetItemPackageDlg\n  [button] GetItemPackageDlg/Back_Collider\n  [button] GetItemPackageDlg/Button_x\n  Reward\n  Silver\n  x 1000\n  Oil\n  x 1000\n", screen);
             Assert.Null(Player.Commands.Find("Button_EpicQuest"));
         }
+
+        /// <summary>The challenges' tab: the headquarters' first level is reached and its gold taken
+        /// (QuestChallenge's RewardGold); the row then counts towards the next level.</summary>
+        [Fact]
+        public void AChallengesLevelGivesItsGold()
+        {
+            Servers.GameUser user = GameSession.User;
+            int castle = user.Buildings.First(b => b.Kind == 1).Level;
+            long gold = user.Gold;
+            Quests("The headquarters", out string _);
+            string list = GameSession.Run("click QuestsDlg/Btn_Tab3", "wait 30", "show");
+            int at = list.IndexOf("[button] ", list.IndexOf("Raise the headquarters.")) + 9;
+            string reward = list.Substring(at, list.IndexOf('\n', at) - at);
+            GameSession.Run("click " + reward);
+            Assert.True(GameSession.WaitFor(() => user.ChallengeRewardLevels.ContainsKey(401)));
+            string screen = GameSession.Run("wait 20", "show");
+
+            Assert.Contains($"Challenge: the headquarters\n  Raise the headquarters.\n  {castle}/1\n", list);
+            Assert.Contains("Challenge: the iron mines\n  Build many iron mines.\n", list);
+            Assert.EndsWith("/Button_Reward", reward);
+            Assert.Equal(gold + 10, user.Gold);
+            Assert.Contains($"Raise the headquarters.\n  {castle}/5\n", screen);
+        }
     }
 }
