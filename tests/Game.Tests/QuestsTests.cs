@@ -182,5 +182,40 @@ namespace Game.Tests
             Assert.Equal(gold + 10, user.Gold);
             Assert.Contains($"Raise the headquarters.\n  {castle}/5\n", screen);
         }
+
+        /// <summary>The first kills from the field's search: the two pirate fleets, each a first kill to
+        /// make with its reward (QuestInfo's hidden rows); the brig is above the level the search
+        /// reaches (ConstInfo's MonsterNaviBlockLevelMax) and is refused.</summary>
+        [Fact]
+        public void TheFirstKillsListTheFleetsAndTheirRewards()
+        {
+            const string Rows = "FirstKillListDlg/ScrollView_KillList/Grid_KillList/GridItem_FirstKillList_";
+            string list, reward, refused;
+            try
+            {
+                GameSession.Run("click MainBottomDlg/Button_Convert");
+                Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage && Player.Commands.Find("MainBottomDlg/Button_Search") != null));
+                GameSession.Run("wait 30", "click MainBottomDlg/Button_Search");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(Rows + "1") != null));
+                list = GameSession.Run("wait 10", "show");
+                GameSession.Run("click " + Rows + "0/Sprite_reward_box1");
+                GameSession.WaitFor(() => Player.Commands.Find("GetItemPackageDlg") != null);
+                reward = GameSession.Run("wait 10", "show");
+                refused = GameSession.Run("click " + Rows + "1/Button_Challenge", "wait 5", "show");
+            }
+            finally
+            {
+                UIFormManager.Instance.CloseAllForms();
+                GameSession.Run("wait 5", "click MainBottomDlg/Button_Convert");
+                if (!GameSession.WaitFor(() => GameMain.IsTerritoryStage))
+                    GameMain.Instance.ChangeStage(typeof(TerritoryStage));
+                GameSession.WaitFor(() => GameMain.IsTerritoryStage);
+            }
+
+            Assert.Contains("Lv.1 Pirate Sloop\n  [button] " + Rows + "0/Button_Reward\n  [button] " + Rows + "0/Button_Challenge\n", list);
+            Assert.Contains("Lv.2 Pirate Brig\n", list);
+            Assert.Contains("GetItemPackageDlg\n  [button] GetItemPackageDlg/Back_Collider\n  [button] GetItemPackageDlg/Button_x\n  Items obtained\n  Silver\n  x 300\n", reward);
+            Assert.Contains("PopUpAlarmDlg\n  This fleet can't be searched for yet.\n", refused);
+        }
     }
 }
