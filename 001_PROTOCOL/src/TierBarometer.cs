@@ -83,7 +83,7 @@ public class TierBarometer
         {
             if (_tierText != null)
             {
-                TierColorInfoData data = TierColorInfo.Get(tier);
+                TierColorInfoData data = TierColorInfo.Find(tier);
                 if (data != null)
                 {
                     // Tier text is shown only for tiers that have colour data. Other tiers get a

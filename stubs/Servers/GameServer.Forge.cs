@@ -36,6 +36,7 @@ namespace Servers
             public short Type, Grade, Image;
             public int[] OptKind = new int[6];
             public float[] OptValue = new float[6], OptPercentage = new float[6];
+            public int Reforges; // how many times the piece was reforged
         }
 
         /// <summary>The lord's equipment: crafted, kept or worn.</summary>
@@ -186,19 +187,26 @@ namespace Servers
                 .Where(r => (int)r["EquipmentSlot"] == piece.Type).ToList();
             JObject look = looks.FirstOrDefault(r => (int)r["Group"] == piece.Grade) ?? looks.FirstOrDefault();
             piece.Image = look == null ? (short)0 : (short)look["Kind"];
-            for (int i = 0; i < craft.Materials.Length; i++)
+            Array.Copy(craft.Materials, piece.OptKind, craft.Materials.Length);
+            SetOptions(piece);
+            user.Equipments.Add(piece);
+            return piece;
+        }
+
+        /// <summary>Each material's option: the lowest value (Min) of the piece's tier in its BuffInfo row.</summary>
+        static void SetOptions(GameUser.Equipment piece)
+        {
+            int count = piece.OptKind.Count(k => k > 0);
+            for (int i = 0; i < count; i++)
             {
-                piece.OptKind[i] = craft.Materials[i];
-                JObject material = Tables.Find("CraftEquipmentMaterialInfo", "CraftEquipmentMaterialInfos", "Kind", craft.Materials[i]);
-                JObject buff = Tables.Find("BuffInfo", "BuffInfos", "Uid", (long)material["UidSlot"][craft.Materials.Length - 1]);
+                JObject material = Tables.Find("CraftEquipmentMaterialInfo", "CraftEquipmentMaterialInfos", "Kind", piece.OptKind[i]);
+                JObject buff = Tables.Find("BuffInfo", "BuffInfos", "Uid", (long)material["UidSlot"][count - 1]);
                 float value = (float)buff["Level"][piece.Grade - 1]["Min"];
                 if ((string)buff["StatDataType"] == "PERCENT")
                     piece.OptPercentage[i] = value;
                 else
                     piece.OptValue[i] = value;
             }
-            user.Equipments.Add(piece);
-            return piece;
         }
 
         static Offset<EQUIPMENT> EquipmentTable(FlatBufferBuilder fbb, GameUser.Equipment piece)
@@ -335,6 +343,90 @@ namespace Servers
                 }
             }
             Send(user, ePACKET_ID.GS_ITEM_COMBINATION_ACK, fbb);
+        }
+
+        const int FORGE_STONE = 31001; // the forge stone (ItemInfo type 31, FORGE_EQUIP_ENCHANT)
+        const int REFORGE_STEPS = 4, REFORGE_MAX_GRADE = 6; // 6: the tier where the client stops asking
+
+        /// <summary>
+        /// The reforge's steps for a piece: step s uses s forge stones and raises the piece a tier
+        /// with odds s in REFORGE_STEPS, else it stays (guesses: no table the client reads gives them).
+        /// </summary>
+        static VectorOffset ReforgeSteps(FlatBufferBuilder fbb, GameUser.Equipment piece)
+        {
+            var steps = new Offset<REFORGE_DATA>[REFORGE_STEPS];
+            for (int s = 1; s <= REFORGE_STEPS; s++)
+            {
+                int up = s * FullRatio / REFORGE_STEPS;
+                VectorOffset ratios = REFORGE_DATA.CreateRatiosVector(fbb, new[] { EQUIP_RATIO.CreateEQUIP_RATIO(fbb, piece.Grade, FullRatio - up),
+                    EQUIP_RATIO.CreateEQUIP_RATIO(fbb, piece.Grade + 1, up) });
+                steps[s - 1] = REFORGE_DATA.CreateREFORGE_DATA(fbb, s, ratios, 0, ITEM.CreateITEM(fbb, FORGE_STONE, s), ITEM.CreateITEM(fbb, FORGE_STONE, s));
+            }
+            return GS_EQUIPMENT_REFORGE_DATA_GET_ACK.CreateReforgeDataVector(fbb, steps);
+        }
+
+        /// <summary>The steps a kept piece below the top tier can be reforged with.</summary>
+        void GS_EQUIPMENT_REFORGE_DATA_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_REFORGE_DATA_GET_REQ.GetRootAsGS_EQUIPMENT_REFORGE_DATA_GET_REQ(body);
+            var fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                GameUser.Equipment piece = user.Equipments.Find(e => e.Id == req.EquipID && e.State == 0 && e.Grade < REFORGE_MAX_GRADE);
+                if (piece == null)
+                {
+                    fbb.Finish(GS_EQUIPMENT_REFORGE_DATA_GET_ACK.CreateGS_EQUIPMENT_REFORGE_DATA_GET_ACK(fbb, (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, req.EquipID).Value);
+                }
+                else
+                {
+                    VectorOffset steps = ReforgeSteps(fbb, piece);
+                    Offset<EQUIP_REFORGE_BUFF> buff = EQUIP_REFORGE_BUFF.CreateEQUIP_REFORGE_BUFF(fbb, piece.Id, Count: piece.Reforges);
+                    fbb.Finish(GS_EQUIPMENT_REFORGE_DATA_GET_ACK.CreateGS_EQUIPMENT_REFORGE_DATA_GET_ACK(fbb, 0, piece.Id, 0, buff, steps).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_EQUIPMENT_REFORGE_DATA_GET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Reforges a kept piece at the step asked: its stones are taken, and at the step's odds the
+        /// piece rises a tier (its options the new tier's, its look the CraftEquipmentAppearanceInfo
+        /// row of its part and tier if there is one), else it stays.
+        /// </summary>
+        void GS_EQUIPMENT_REFORGE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_EQUIPMENT_REFORGE_REQ.GetRootAsGS_EQUIPMENT_REFORGE_REQ(body);
+            var fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                GameUser.Equipment piece = user.Equipments.Find(e => e.Id == req.EquipID && e.State == 0 && e.Grade < REFORGE_MAX_GRADE);
+                user.Items.TryGetValue(FORGE_STONE, out int held);
+                int step = req.StepNumber;
+                if (piece == null || step < 1 || step > REFORGE_STEPS || held < step)
+                {
+                    fbb.Finish(GS_EQUIPMENT_REFORGE_ACK.CreateGS_EQUIPMENT_REFORGE_ACK(fbb, (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID).Value);
+                }
+                else
+                {
+                    int before = piece.Grade;
+                    if (s_tier.Next(FullRatio) < step * FullRatio / REFORGE_STEPS)
+                    {
+                        piece.Grade++;
+                        JObject look = Tables.Rows("CraftEquipmentAppearanceInfo", "CraftEquipmentAppearanceInfos").Cast<JObject>()
+                            .FirstOrDefault(r => (int)r["EquipmentSlot"] == piece.Type && (int)r["Group"] == piece.Grade);
+                        if (look != null)
+                            piece.Image = (short)look["Kind"];
+                        SetOptions(piece);
+                    }
+                    piece.Reforges++;
+                    int left = AddItem(user, FORGE_STONE, -step);
+                    VectorOffset steps = ReforgeSteps(fbb, piece);
+                    Offset<EQUIP_REFORGE_BUFF> buff = EQUIP_REFORGE_BUFF.CreateEQUIP_REFORGE_BUFF(fbb, piece.Id, Count: piece.Reforges);
+                    Offset<EQUIPMENT> equip = EquipmentTable(fbb, piece);
+                    fbb.Finish(GS_EQUIPMENT_REFORGE_ACK.CreateGS_EQUIPMENT_REFORGE_ACK(fbb, 0, before, equip, buff, steps, 0, REFORGE_MAX_GRADE,
+                        ITEM.CreateITEM(fbb, FORGE_STONE, step), ITEM.CreateITEM(fbb, FORGE_STONE, left), step, REFORGE_STEPS).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_EQUIPMENT_REFORGE_ACK, fbb);
         }
     }
 }

@@ -202,5 +202,39 @@ namespace Game.Tests
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
+
+        [Fact]
+        public void FourForgeStonesRaiseAHelmetATierThenTooFewOpenTheStonesGuide()
+        {
+            const int STONE = 31001;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long id = GivePiece(user, 1, 1); // a helmet of hard leather
+            user.Items.TryGetValue(STONE, out int held);
+            GameSession.Servers.Game.GiveItem(user, STONE, 5 - held); // five, whatever others gave
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(STONE) == 5));
+            OpenPiece("Head", id);
+            GameSession.Run("click Popup_equip/Step1/Step1_Bottom/Button_Enhance_1");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip/Step2/Button_Enhance") != null));
+            // the top step by default: four stones, the next tier for sure
+            Assert.Contains("  Leather helmet\n  Tier 1\n  Tier 1\n  Tier 2\n  Tier 3\n  Defence\n  5%\n  Odds of each tier\n  Tier 1\n  0.00%\n  Tier 2\n  100.00%\n  Tier 3\n  0.00%\n"
+                + "  0.00%\n  0.00%\n  0.00%\n  Defence\n  10~15%\n  The more stones, the better the odds of the next tier.\n  5\n  /4\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click Popup_equip/Step2/Button_Enhance");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_equip_result/Step3/Button_01") != null));
+            Assert.Contains("Popup_equip_result\n  The piece rose a tier!\n  Hardened helmet\n  Tier 2\n  Defence\\n\n  10%\\n\n", GameSession.Run("wait 5", "show"));
+            Servers.GameUser.Equipment piece = user.Equipments.Find(e => e.Id == id);
+            Assert.True(piece.Grade == 2 && piece.Image == 102 && piece.OptPercentage[0] == 1000 && user.Items[STONE] == 1);
+            GameSession.Run("click Popup_equip_result/Step3/Button_01");
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("  Hardened helmet\n  Tier 2\n")));
+            Assert.Contains("  15~20%\n  The more stones, the better the odds of the next tier.\n  1\n  /4\n", GameSession.Run("show"));
+
+            // one stone left for the four of the top step: the game shows where stones come from
+            GameSession.Run("click Popup_equip/Step2/Button_Enhance");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ItemHelpGuideDlg") != null));
+            Assert.Contains("  Forge stone\n  Too few forge stones for this step of the reforge.\n  Pirates of level 5 and above drop forge stones.\n", GameSession.Run("wait 5", "show"));
+            Assert.Equal(1, user.Items[STONE]);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
     }
 }
