@@ -57,8 +57,8 @@ public class MainBuildSelector_TradingDelegation : MainBuildSelectDlg.MainBuildS
 
     void Click_Button_Trade(GameObject pSender) {
         PublicSoundMethod.Play_SelectIcon();
-        // This only sends the list request; the menu closes without waiting for the reply.
-        NrTSingleton<User>.Instance.BlackMarket.SendGetList();
+        // Sends the list request, whose reply opens the shop; the menu closes without waiting for it.
+        NrTSingleton<User>.Instance.BlackMarket.SendGetList(true);
         Close();
     }
 

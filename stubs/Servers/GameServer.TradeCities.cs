@@ -1,6 +1,6 @@
 // The game server stand-in's trade cities: the cities of the TradecityInfo table and their goods'
 // quotes (the price a city's row names for each good, the stock it holds), and the player's
-// warehouse of trade goods.
+// warehouse of trade goods; the trading delegation's shop (the DelegationTradeInfo table's goods).
 using System.Collections.Generic;
 using System.Linq;
 using FlatBuffers;
@@ -24,6 +24,9 @@ namespace Servers
         }
 
         public readonly List<TradeGood> Warehouse = new List<TradeGood>();
+
+        /// <summary>The trading delegation's four slots: the DelegationTradeInfo kind each offers (made at the first look).</summary>
+        public int[] DelegationSlots;
     }
 
     public sealed partial class GameServer
@@ -113,6 +116,86 @@ namespace Servers
                 items = user.Warehouse.Select(g => WAREHOUSE_ITEM.CreateWAREHOUSE_ITEM(fbb, g.CityKind, g.BuyPrice, g.BuyTime, g.TradeID, g.Count, g.Kind)).ToArray();
             fbb.Finish(GS_WAREHOUSE_ITEM_GET_ACK.CreateGS_WAREHOUSE_ITEM_GET_ACK(fbb, GS_WAREHOUSE_ITEM_GET_ACK.CreateWareHouseItemVector(fbb, items)).Value);
             return fbb;
+        }
+
+        const int TDSHOP_SLOTS = 4;
+        static readonly System.Random s_delegationDraw = new System.Random();
+
+        static JObject DelegationGood(int kind)
+        {
+            return Tables.Find("DelegationTradeInfo", "DelegationTradeInfos", "Kind", kind);
+        }
+
+        /// <summary>The slots' goods: at first the table's rows in order, the player's own after that.</summary>
+        static int[] DelegationSlots(GameUser user)
+        {
+            if (user.DelegationSlots == null)
+                user.DelegationSlots = Tables.Rows("DelegationTradeInfo", "DelegationTradeInfos").Take(TDSHOP_SLOTS).Select(r => (int)r["Kind"]).ToArray();
+            return user.DelegationSlots;
+        }
+
+        /// <summary>A new good for a slot bought empty, drawn by the rows' Prob (the real server's draw: a guess).</summary>
+        static int DrawDelegationGood()
+        {
+            List<JObject> goods = Tables.Rows("DelegationTradeInfo", "DelegationTradeInfos").Cast<JObject>().ToList();
+            int pick;
+            lock (s_delegationDraw)
+                pick = s_delegationDraw.Next(System.Math.Max(1, goods.Sum(r => (int?)r["Prob"] ?? 0)));
+            foreach (JObject row in goods)
+                if ((pick -= (int?)row["Prob"] ?? 0) < 0)
+                    return (int)row["Kind"];
+            return (int)goods[0]["Kind"];
+        }
+
+        /// <summary>A slot's good as the shop lists it: the item, its count, and its price (the row's first TokenQuantity) in the row's TokenKind.</summary>
+        static Offset<TDSHOPITEM> DelegationItem(FlatBufferBuilder fbb, int kind, int slot)
+        {
+            JObject good = DelegationGood(kind);
+            return TDSHOPITEM.CreateTDSHOPITEM(fbb, kind, (short)slot, (int)good["ItemKind"], (int)good["ItemQuantity"], (byte)(int)good["TokenKind"], (long)good["TokenQuantity"][0]);
+        }
+
+        /// <summary>The trading delegation's goods (no merchant calls: the table has none).</summary>
+        void GS_TDSHOP_LIST_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                int[] slots = DelegationSlots(user);
+                Offset<TDSHOPITEM>[] items = slots.Select((kind, i) => DelegationItem(fbb, kind, i)).ToArray();
+                fbb.Finish(GS_TDSHOP_LIST_GET_ACK.CreateGS_TDSHOP_LIST_GET_ACK(fbb, 0, 0, Now(), GS_TDSHOP_LIST_GET_ACK.CreateListVector(fbb, items)).Value);
+            }
+            Send(user, ePACKET_ID.GS_TDSHOP_LIST_GET_ACK, fbb);
+        }
+
+        /// <summary>A slot's good bought for silver: the price paid, the item kept, a new good in the slot.</summary>
+        void GS_TDSHOP_PURCHASE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_TDSHOP_PURCHASE_REQ req = PROTOCOL.FLATBUFFERS.GS_TDSHOP_PURCHASE_REQ.GetRootAsGS_TDSHOP_PURCHASE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                int[] slots = DelegationSlots(user);
+                int slot = req.ShopItemIdx;
+                JObject good = slot >= 0 && slot < slots.Length && slots[slot] == req.ShopItemID ? DelegationGood(req.ShopItemID) : null;
+                long price = good == null ? 0 : (long)good["TokenQuantity"][0];
+                int result = good == null || (int)good["TokenKind"] != (int)DEFINE.GameDefine.eRESOURCE_TYPE.SILVER ? (int)eRESULT.FAIL
+                    : user.Silver < price ? (int)eRESULT.NOT_ENOUGH_SILVER : 0;
+                if (result != 0)
+                {
+                    fbb.Finish(GS_TDSHOP_PURCHASE_ACK.CreateGS_TDSHOP_PURCHASE_ACK(fbb, result, req.ShopItemID).Value);
+                    Send(user, ePACKET_ID.GS_TDSHOP_PURCHASE_ACK, fbb);
+                    return;
+                }
+                user.Silver -= price;
+                int item = (int)good["ItemKind"], count = (int)good["ItemQuantity"];
+                user.Items.TryGetValue(item, out int have);
+                user.Items[item] = have + count;
+                slots[slot] = DrawDelegationGood();
+                Offset<ASSET> asset = ASSET.CreateASSET(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+                Offset<TDSHOPITEM> refill = DelegationItem(fbb, slots[slot], slot);
+                fbb.Finish(GS_TDSHOP_PURCHASE_ACK.CreateGS_TDSHOP_PURCHASE_ACK(fbb, 0, req.ShopItemID, asset, user.HonorPoint, user.Exp, 0, item, count, have + count, refill, (short)slot).Value);
+            }
+            Send(user, ePACKET_ID.GS_TDSHOP_PURCHASE_ACK, fbb);
         }
     }
 }

@@ -99,6 +99,8 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 27, PosIndex = 27, Kind = GameDefine.KIND_BUILD_HOSPITAL, Level = 1 });
             // The royal society (research) stands on lot 26 of the front row (a low model, so the barracks behind it stays touchable).
             Buildings.Add(new Building { Idx = uid * 1000 + 26, PosIndex = 26, Kind = GameDefine.KIND_BUILD_ROYALSOCIETY, Level = 1 });
+            // The trading delegation (its shop) stands on lot 12, behind the farm: its placeholder model is tall, so it shows over the first row.
+            Buildings.Add(new Building { Idx = uid * 1000 + 12, PosIndex = 12, Kind = GameDefine.KIND_BUILD_TRADING_DELEGATION, Level = 1 });
         }
     }
 }

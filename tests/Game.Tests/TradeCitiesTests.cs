@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 12: the warehouse at the home port (lot 28) and the trade cities' quotes.
+    /// Job 12: the warehouse at the home port (lot 28), the trade cities' quotes, and the trading delegation's shop (lot 12).
     /// </summary>
     public class TradeCitiesTests
     {
@@ -73,6 +73,52 @@ namespace Game.Tests
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Run("click TradeCityFreightDlg/Button_Return", "wait 5", "click WareHouseMainDlg/Button_Return", "wait 5");
             GameSession.Home();
+        }
+
+        // The trading delegation's shop (lot 12), its four goods listed.
+        static string OpenDelegationShop()
+        {
+            GameSession.Home();
+            Click("Plate_12/Castle");
+            Click("MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("BlackMarketDlg/Button_Blue_04") != null, 30), "the shop never opened");
+            return GameSession.Run("show");
+        }
+
+        static void CloseDelegationShop()
+        {
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Run("click BlackMarketDlg/Button_Return", "wait 5");
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void TheTradingDelegationSellsItsGoodsForSilver()
+        {
+            const int FOOD_CRATE = 1011;
+            Servers.GameUser user = GameSession.User;
+            long silver = user.Silver;
+            user.Items.TryGetValue(FOOD_CRATE, out int crates);
+            // The good, its count, its price.
+            Assert.Contains("  Food crate x 2\n  1K\n  500\n", OpenDelegationShop());
+            Click("BlackMarketDlg/Button_Blue_01");
+            Assert.True(GameSession.WaitFor(() => user.Silver == silver - 500, 30));
+            Assert.Equal(crates + 2, user.Items[FOOD_CRATE]);
+            Assert.Contains("PopUpAlarmDlg\n  Bought: Food crate x 2\n", GameSession.Run("show"));
+            CloseDelegationShop();
+        }
+
+        [Fact]
+        public void TheTradingDelegationRefusesAGoodDearerThanTheSilver()
+        {
+            Servers.GameUser user = GameSession.User;
+            Assert.Contains("  Supply package x 1\n  20,000\n", OpenDelegationShop());
+            Assert.True(user.Silver < 20000 && NrTSingleton<User>.Instance.Silver < 20000);
+            long silver = user.Silver;
+            Click("BlackMarketDlg/Button_Blue_04");
+            Assert.Contains("PopUpAlarmDlg\n  Not enough silver.\n", GameSession.Run("show"));
+            Assert.Equal(silver, user.Silver);
+            CloseDelegationShop();
         }
     }
 }
