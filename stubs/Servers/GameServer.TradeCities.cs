@@ -27,6 +27,10 @@ namespace Servers
 
         /// <summary>The trading delegation's four slots: the DelegationTradeInfo kind each offers (made at the first look).</summary>
         public int[] DelegationSlots;
+
+        /// <summary>The delegation's refreshes today, and the day (from the epoch) they count for.</summary>
+        public short DelegationRefreshCount;
+        public long DelegationRefreshDay;
     }
 
     public sealed partial class GameServer
@@ -134,10 +138,10 @@ namespace Servers
             return user.DelegationSlots;
         }
 
-        /// <summary>A new good for a slot bought empty, drawn by the rows' Prob (the real server's draw: a guess).</summary>
-        static int DrawDelegationGood()
+        /// <summary>A new good for a slot, drawn by the rows' Prob among the goods no other slot offers (the real server's draw: a guess).</summary>
+        static int DrawDelegationGood(IEnumerable<int> taken)
         {
-            List<JObject> goods = Tables.Rows("DelegationTradeInfo", "DelegationTradeInfos").Cast<JObject>().ToList();
+            List<JObject> goods = Tables.Rows("DelegationTradeInfo", "DelegationTradeInfos").Cast<JObject>().Where(r => !taken.Contains((int)r["Kind"])).ToList();
             int pick;
             lock (s_delegationDraw)
                 pick = s_delegationDraw.Next(System.Math.Max(1, goods.Sum(r => (int?)r["Prob"] ?? 0)));
@@ -145,6 +149,17 @@ namespace Servers
                 if ((pick -= (int?)row["Prob"] ?? 0) < 0)
                     return (int)row["Kind"];
             return (int)goods[0]["Kind"];
+        }
+
+        /// <summary>Today's refreshes: none on a new day.</summary>
+        static short DelegationRefreshes(GameUser user)
+        {
+            if (user.DelegationRefreshDay != Now() / 86400)
+            {
+                user.DelegationRefreshDay = Now() / 86400;
+                user.DelegationRefreshCount = 0;
+            }
+            return user.DelegationRefreshCount;
         }
 
         /// <summary>A slot's good as the shop lists it: the item, its count, and its price (the row's first TokenQuantity) in the row's TokenKind.</summary>
@@ -162,7 +177,7 @@ namespace Servers
             {
                 int[] slots = DelegationSlots(user);
                 Offset<TDSHOPITEM>[] items = slots.Select((kind, i) => DelegationItem(fbb, kind, i)).ToArray();
-                fbb.Finish(GS_TDSHOP_LIST_GET_ACK.CreateGS_TDSHOP_LIST_GET_ACK(fbb, 0, 0, Now(), GS_TDSHOP_LIST_GET_ACK.CreateListVector(fbb, items)).Value);
+                fbb.Finish(GS_TDSHOP_LIST_GET_ACK.CreateGS_TDSHOP_LIST_GET_ACK(fbb, 0, DelegationRefreshes(user), Now(), GS_TDSHOP_LIST_GET_ACK.CreateListVector(fbb, items)).Value);
             }
             Send(user, ePACKET_ID.GS_TDSHOP_LIST_GET_ACK, fbb);
         }
@@ -190,12 +205,38 @@ namespace Servers
                 int item = (int)good["ItemKind"], count = (int)good["ItemQuantity"];
                 user.Items.TryGetValue(item, out int have);
                 user.Items[item] = have + count;
-                slots[slot] = DrawDelegationGood();
+                slots[slot] = DrawDelegationGood(slots.Where((kind, i) => i != slot));
                 Offset<ASSET> asset = ASSET.CreateASSET(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
                 Offset<TDSHOPITEM> refill = DelegationItem(fbb, slots[slot], slot);
                 fbb.Finish(GS_TDSHOP_PURCHASE_ACK.CreateGS_TDSHOP_PURCHASE_ACK(fbb, 0, req.ShopItemID, asset, user.HonorPoint, user.Exp, 0, item, count, have + count, refill, (short)slot).Value);
             }
             Send(user, ePACKET_ID.GS_TDSHOP_PURCHASE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// New goods in every slot: free for the first three of a day, then 5 gold more each time
+        /// (the cost the shop's button shows for a player without the LeewayShopRefresh buff).
+        /// </summary>
+        void GS_TDSHOP_REFRESH_REQ(GameUser user, ByteBuffer body)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                long cost = System.Math.Max(0, DelegationRefreshes(user) - 3 + 1) * 5;
+                if (user.Gold < cost)
+                    fbb.Finish(GS_TDSHOP_REFRESH_ACK.CreateGS_TDSHOP_REFRESH_ACK(fbb, (int)eRESULT.NOT_ENOUGH_GOLD, user.DelegationRefreshCount).Value);
+                else
+                {
+                    user.Gold -= cost;
+                    user.DelegationRefreshCount++;
+                    int[] slots = DelegationSlots(user);
+                    for (int i = 0; i < slots.Length; ++i)
+                        slots[i] = DrawDelegationGood(slots.Take(i));
+                    Offset<TDSHOPITEM>[] items = slots.Select((kind, i) => DelegationItem(fbb, kind, i)).ToArray();
+                    fbb.Finish(GS_TDSHOP_REFRESH_ACK.CreateGS_TDSHOP_REFRESH_ACK(fbb, 0, user.DelegationRefreshCount, Now(), GS_TDSHOP_REFRESH_ACK.CreateListVector(fbb, items), user.Gold).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_TDSHOP_REFRESH_ACK, fbb);
         }
     }
 }

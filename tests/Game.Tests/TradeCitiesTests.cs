@@ -111,13 +111,32 @@ namespace Game.Tests
         [Fact]
         public void TheTradingDelegationRefusesAGoodDearerThanTheSilver()
         {
+            const int SUPPLY_PACKAGE_GOOD = 4;
             Servers.GameUser user = GameSession.User;
             Assert.Contains("  Supply package x 1\n  20,000\n", OpenDelegationShop());
             Assert.True(user.Silver < 20000 && NrTSingleton<User>.Instance.Silver < 20000);
             long silver = user.Silver;
-            Click("BlackMarketDlg/Button_Blue_04");
+            Click("BlackMarketDlg/Button_Blue_0" + (System.Array.IndexOf(user.DelegationSlots, SUPPLY_PACKAGE_GOOD) + 1));
             Assert.Contains("PopUpAlarmDlg\n  Not enough silver.\n", GameSession.Run("show"));
             Assert.Equal(silver, user.Silver);
+            CloseDelegationShop();
+        }
+
+        [Fact]
+        public void TheTradingDelegationsRefreshBringsNewGoods()
+        {
+            Servers.GameUser user = GameSession.User;
+            OpenDelegationShop();
+            int refreshes = user.DelegationRefreshCount;
+            long gold = user.Gold;
+            Click("BlackMarketDlg/Free/Button_Renewal_01");
+            Assert.True(GameSession.WaitFor(() => user.DelegationRefreshCount == refreshes + 1, 30));
+            Assert.Equal(gold, user.Gold);
+            string screen = GameSession.Run("show");
+            Assert.Contains("PopUpAlarmDlg\n  New goods are on sale.\n", screen);
+            // The slots show the stand-in's goods in order.
+            string[] names = { "", "Food crate x 2", "Iron crate x 1", "Oil crate x 1", "Supply package x 1" };
+            Assert.Matches(string.Join("[^$]*", user.DelegationSlots.Select(kind => names[kind])), screen);
             CloseDelegationShop();
         }
     }
