@@ -3,7 +3,11 @@
 // (ItemInfo type 1, Value1 a resource from 1 food to 4 silver) for ItemPrice gold and adds its
 // Value2 of the resource at once, within the storage caps of the player's depot level; an item it
 // sells into the inventory (GS_SHOP_ITEM_PURCHASE_REQ) costs the ItemPrice a piece of its ShopStaminaInfo
-// row, which the purchase confirm screen and the key item purchase show as its price.
+// row, which the purchase confirm screen and the key item purchase show as its price. The stamina shop
+// sells a stamina item (ItemInfo RESOURCE_POINT, Value1 stamina) by its ShopStaminaInfo row's ShopItemId
+// for ItemPrice gold and adds Value2 x ItemCount stamina at once; the lord's stamina grows back one a
+// StaminaRegenPeriod seconds up to StaminaDefault (LordInfo of his level), as the client counts it.
+using System;
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using PROTOCOL;
@@ -53,6 +57,31 @@ namespace Servers
             Send(user, ePACKET_ID.GS_SHOP_ITEM_PURCHASE_ACK, fbb);
         }
 
+        void GS_SHOP_STAMINA_PURCHASE_REQ(GameUser user, ByteBuffer body)
+        {
+            int id = PROTOCOL.FLATBUFFERS.GS_SHOP_STAMINA_PURCHASE_REQ.GetRootAsGS_SHOP_STAMINA_PURCHASE_REQ(body).ShopItemId;
+            JObject shop = Tables.Find("ShopStaminaInfo", "ShopStaminaInfos", "ShopItemId", id);
+            JObject item = shop != null ? Tables.Find("ItemInfo", "ItemInfos", "Kind", (int)shop["ItemKind"]) : null;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                long price = shop != null ? (long?)shop["ItemPrice"] ?? 0 : 0;
+                int add = item != null ? ((int?)item["Value2"] ?? 0) * ((int?)shop["ItemCount"] ?? 1) : 0;
+                int result = item == null || (int?)item["Type"] != (int)DEFINE.GameDefine.eITEM_TYPE.RESOURCE_POINT
+                    || (int?)item["Value1"] != (int)DEFINE.GameDefine.eRESOURCE_TYPE.eRESOURCE_TYPE_STAMINA ? (int)eRESULT.INVALID_TYPE
+                    : user.Gold < price ? (int)eRESULT.NOT_ENOUGH_GOLD : 0;
+                int stamina = user.CurrentStamina();
+                if (result == 0)
+                {
+                    user.Gold -= price;
+                    user.Stamina = stamina += add;
+                }
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHOP_STAMINA_PURCHASE_ACK.CreateGS_SHOP_STAMINA_PURCHASE_ACK(fbb, result, user.Gold,
+                    stamina, user.StaminaTime, result == 0 ? add : 0, result == 0 ? price : 0).Value);
+            }
+            Send(user, ePACKET_ID.GS_SHOP_STAMINA_PURCHASE_ACK, fbb);
+        }
+
         static int BuyResource(GameUser user, int kind)
         {
             JObject shop = Tables.Find("ShopResourceInfo", "ShopResourceInfos", "ItemKind", kind);
@@ -77,6 +106,31 @@ namespace Servers
                 default: user.Silver += gain; break;
             }
             return 0;
+        }
+    }
+
+    public sealed partial class GameUser
+    {
+        /// <summary>The lord's stamina when last set (a new player's none) and when (Unix seconds).</summary>
+        public int Stamina;
+        public long StaminaTime;
+
+        /// <summary>The stamina with what grew back since it was set, up to the level's StaminaDefault.</summary>
+        public int CurrentStamina()
+        {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            JObject lord = Tables.Find("LordInfo", "LordInfos", "Level", Level);
+            long period = lord != null ? (long?)lord["StaminaRegenPeriod"] ?? 0 : 0;
+            int max = lord != null ? (int?)lord["StaminaDefault"] ?? 0 : 0;
+            if (StaminaTime <= 0 || period <= 0 || Stamina >= max)
+                StaminaTime = now;
+            else
+            {
+                long grown = Math.Min(max - Stamina, (now - StaminaTime) / period);
+                Stamina += (int)grown;
+                StaminaTime = Stamina >= max ? now : StaminaTime + grown * period;
+            }
+            return Stamina;
         }
     }
 }

@@ -277,7 +277,7 @@ namespace Servers
             VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
             VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { user.LordSkillPoint() });
             Offset<BATTLEPOWER_DATA> power = BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb);
-            Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
+            Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, Stamina: user.CurrentStamina(), NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
             VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });
             VectorOffset skillVector = GS_ALL_OBJLIST_NFY.CreateSkillInfoVector(fbb, user.LordSkills.Select(k => SKILL.CreateSKILL(fbb, user.Uid, k.Key, k.Value)).ToArray());
 

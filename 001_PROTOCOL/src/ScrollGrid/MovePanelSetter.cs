@@ -44,13 +44,13 @@ namespace ScrollGrid
 
         /// <summary>
         /// Clamps a panel position so the view stays between the first cell and the end of the last
-        /// line.
+        /// line. The panel is found while the form is still closed too, as in PanelOriginalPosition.
         /// </summary>
         public static Vector3 LimitPosition(Arrangement arrangement, InfinityGrid customGrid, Vector3 target)
 		{
 			var originalLocalPosition = PanelOriginalPosition(customGrid);
 			var standardObjectLocalPosition = customGrid._standardObjManager.GetStartPosition() - originalLocalPosition;
-		    var viewSize = customGrid.GetComponentInParent<UIPanel>().GetViewSize();
+		    var viewSize = customGrid.GetComponentInParent<UIPanel>(true).GetViewSize();
             var limitedPosition = new Vector3(target.x, target.y, target.z);
             // Lines are entries divided by maxPerLine, rounded up; the float division keeps the
             // remainder. 25 entries at 4 per line gives 7.
