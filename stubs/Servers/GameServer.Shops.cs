@@ -7,6 +7,7 @@
 // sells a stamina item (ItemInfo RESOURCE_POINT, Value1 stamina) by its ShopStaminaInfo row's ShopItemId
 // for ItemPrice gold and adds Value2 x ItemCount stamina at once; the lord's stamina grows back one a
 // StaminaRegenPeriod seconds up to StaminaDefault (LordInfo of his level), as the client counts it.
+// The payment log (the gold store's visits, tabs, exits and purchases) is kept as the client sends it.
 using System;
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
@@ -82,6 +83,16 @@ namespace Servers
             Send(user, ePACKET_ID.GS_SHOP_STAMINA_PURCHASE_ACK, fbb);
         }
 
+        void GS_PAYMENT_LOG_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_REQ req = PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_REQ.GetRootAsGS_PAYMENT_LOG_REQ(body);
+            lock (user)
+                user.PaymentLog.Add(new[] { req.Reason, req.P0, req.P1, req.P2, req.P3, req.P4, req.P5, req.P6, req.P7 });
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_PAYMENT_LOG_ACK.CreateGS_PAYMENT_LOG_ACK(fbb, 0).Value);
+            Send(user, ePACKET_ID.GS_PAYMENT_LOG_ACK, fbb);
+        }
+
         static int BuyResource(GameUser user, int kind)
         {
             JObject shop = Tables.Find("ShopResourceInfo", "ShopResourceInfos", "ItemKind", kind);
@@ -114,6 +125,9 @@ namespace Servers
         /// <summary>The lord's stamina when last set (a new player's none) and when (Unix seconds).</summary>
         public int Stamina;
         public long StaminaTime;
+
+        /// <summary>The payment log's entries: the reason, then its eight values.</summary>
+        public readonly System.Collections.Generic.List<long[]> PaymentLog = new System.Collections.Generic.List<long[]>();
 
         /// <summary>The stamina with what grew back since it was set, up to the level's StaminaDefault.</summary>
         public int CurrentStamina()
