@@ -357,6 +357,8 @@ public class MainDetailDlg : UIForm
         // 관련 버튼 초기화
         if ( m_bResource && building.status == TerritoryBuilding.Status.IDLE )
         {
+            GetControl<UILabel>(Components.Label_Function).text = NTextManager.Instance.GetText("UI_BUTTON_DEMOLISH_BUILDING");
+            GetControl<UIButton>(Components.Button_Function).gameObject.SetActive( true );
         }
         else if ( m_bResource && building.status != TerritoryBuilding.Status.REMOVING )
         {

@@ -19,7 +19,7 @@ public class TerritoryBuilding
 		WORKING,
 		WORKREWARDSTANDBY,
 		INPUT,
-		IDLE = 9,
+		IDLE = NORMAL, // a building doing nothing: MainDetailDlg offers an idle resource building's demolition
 	};
 
 	public long idx;

@@ -49,6 +49,7 @@ namespace Servers
     {
         const sbyte COMMAND_BUILD = (sbyte)GameDefine.eCOMMAND_TYPE.BUILD_TYPE;
         const sbyte COMMAND_EXTEND = (sbyte)GameDefine.eCOMMAND_TYPE.EXTEND_TYPE;
+        const sbyte COMMAND_REMOVE = (sbyte)GameDefine.eCOMMAND_TYPE.REMOVE_TYPE;
 
         static JObject BuildingRow(int kind, int level)
         {
@@ -185,6 +186,48 @@ namespace Servers
         }
 
         /// <summary>
+        /// An idle resource building is removed from its detail screen: a work as long as its
+        /// level's BuildTime (a guess: no table the client reads gives a removal's time), in no
+        /// worker slot (the game's answer puts it in none); the lot is empty when it ends.
+        /// </summary>
+        void GS_COMMAND_REMOVE_REQ(GameUser user, ByteBuffer body)
+        {
+            GS_COMMAND_REMOVE_REQ req = PROTOCOL.FLATBUFFERS.GS_COMMAND_REMOVE_REQ.GetRootAsGS_COMMAND_REMOVE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Building building = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == req.Kind);
+                JObject row = building == null ? null : BuildingRow(building.Kind, building.Level);
+                if (row == null)
+                {
+                    fbb.Finish(GS_COMMAND_REMOVE_ACK.CreateGS_COMMAND_REMOVE_ACK(fbb, PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
+                }
+                else
+                {
+                    GameUser.Work work = StartWork(user, COMMAND_REMOVE, building, building.Level, -1, row);
+                    fbb.Finish(GS_COMMAND_REMOVE_ACK.CreateGS_COMMAND_REMOVE_ACK(fbb, 0, building.Idx, work.Idx, building.Kind, 0, building.Level, building.PosIndex,
+                        user.Food, user.Iron, user.Oil, user.Silver, user.Gold, work.StartTime, work.CompleteTime).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_REMOVE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A removal's end: the building leaves the lot (Value1 its lot, as the game's handler reads it).
+        /// </summary>
+        static FlatBufferBuilder CompleteRemove(GameUser user, GameUser.Work work)
+        {
+            user.Works.Remove(work.Idx);
+            GameUser.Building building = user.Buildings.Find(b => b.Idx == work.TargetIdx);
+            user.Buildings.Remove(building);
+            user.ProductionStart.Remove(work.TargetIdx);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_WORK_COMPLETE_REMOVE_NFY.CreateGS_WORK_COMPLETE_REMOVE_NFY(fbb, work.Idx, work.TargetIdx, work.CommandType, work.Kind,
+                Gold_Cur: user.Gold, Value1: building != null ? building.PosIndex : 0).Value);
+            return fbb;
+        }
+
+        /// <summary>
         /// A work within the free time of its end (ConstInfo's FreeBuildTime, as the worker bar
         /// reads it) ends now.
         /// </summary>
@@ -193,19 +236,23 @@ namespace Servers
             GS_COMMAND_FREE_COMPLETE_REQ req = PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ.GetRootAsGS_COMMAND_FREE_COMPLETE_REQ(body);
             FlatBufferBuilder notice = null;
             int result;
+            bool remove = false;
             lock (user)
             {
                 result = !user.Works.TryGetValue(req.WorkID, out GameUser.Work work) ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
                     : work.CompleteTime - Now() > ConstValue("FreeBuildTime") ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
                     : 0;
                 if (result == 0)
-                    notice = CompleteWork(user, work);
+                {
+                    remove = work.CommandType == COMMAND_REMOVE;
+                    notice = remove ? CompleteRemove(user, work) : CompleteWork(user, work);
+                }
             }
             FlatBufferBuilder fbb = new FlatBufferBuilder(16);
             fbb.Finish(GS_COMMAND_FREE_COMPLETE_ACK.CreateGS_COMMAND_FREE_COMPLETE_ACK(fbb, result).Value);
             Send(user, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_ACK, fbb);
             if (notice != null)
-                Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);
+                Send(user, remove ? ePACKET_ID.GS_WORK_COMPLETE_REMOVE_NFY : ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);
         }
 
         /// <summary>
@@ -325,14 +372,17 @@ namespace Servers
         /// </summary>
         void GS_WORK_USER_COMPLETE_GET_REQ(GameUser user, ByteBuffer body)
         {
-            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>(), ships, upgrades, squadrons;
+            List<FlatBufferBuilder> notices = new List<FlatBufferBuilder>(), removes = new List<FlatBufferBuilder>(), ships, upgrades, squadrons;
             lock (user)
             {
                 foreach (GameUser.Work work in new List<GameUser.Work>(user.Works.Values))
                 {
                     if (work.CompleteTime > Now())
                         continue;
-                    notices.Add(CompleteWork(user, work));
+                    if (work.CommandType == COMMAND_REMOVE)
+                        removes.Add(CompleteRemove(user, work));
+                    else
+                        notices.Add(CompleteWork(user, work));
                 }
                 notices.AddRange(CompleteTrainings(user));
                 notices.AddRange(CompleteResearches(user)); // the research (GameServer.Lord)
@@ -342,6 +392,8 @@ namespace Servers
             }
             foreach (FlatBufferBuilder notice in notices)
                 Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, notice);
+            foreach (FlatBufferBuilder notice in removes)
+                Send(user, ePACKET_ID.GS_WORK_COMPLETE_REMOVE_NFY, notice);
             foreach (FlatBufferBuilder notice in ships)
                 Send(user, ePACKET_ID.GS_SHIP_SET_NFY, notice);
             foreach (FlatBufferBuilder notice in upgrades)

@@ -39,6 +39,11 @@ namespace Game.Tests
         public void Dispose()
         {
             GameSession.Home();
+            Back();
+        }
+
+        void Back()
+        {
             GameCameraController.Instance.TARGET_ZOOM = _zoom;
             GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Territory, _camera, 0.01f);
             GameSession.Frames(30);
@@ -195,6 +200,36 @@ namespace Game.Tests
             Assert.Contains("PopUpAlarmDlg\n  Not enough iron.\n", error);
             Assert.Equal(iron, GameSession.User.Iron);
             Assert.DoesNotContain(GameSession.User.Buildings, b => b.PosIndex == 24);
+        }
+        // A farm on the empty lot 23 (built first unless the build's test left one there) is
+        // demolished from its detail screen: after the question its removal counts down and the
+        // lot is empty again, for the stand-in and the port.
+        [Fact]
+        public void AFarmDemolishedFromItsDetailLeavesItsLotEmpty()
+        {
+            Servers.GameUser user = GameSession.User;
+            if (!user.Buildings.Exists(b => b.PosIndex == 23))
+            {
+                Open("click Plate_23", "MainBuildDlg/Button_Build");
+                GameSession.Run("click MainBuildDlg/Button_Build");
+                GameSession.WaitFor(() => user.Works.Count == 1);
+                GameSession.Run("wait 20", "click MainWorkerDlg/Button_Worker1");
+                GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController(23).BuildingData.Level == 1);
+                Back();
+            }
+            // A full farm takes the touch for its harvest.
+            if (TerritoryController.Instance.GetBuildingController(23).CanHarvest())
+                GameSession.Run("click Plate_23/Castle", "wait 30");
+            string ask = Open("click Plate_23/Castle", "MainBuildSelectDlg/Button_01", "MainDetailDlg/Button_Function", "MessageBoxDlg/Ani_MessageBox/Button_Confirm");
+            GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm");
+            GameSession.WaitFor(() => user.Works.Count == 1);
+            string working = GameSession.Run("wait 10", "show");
+            GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController(23) == null, 30);
+
+            Assert.Contains("OK\n  Demolish this building? The lot will be empty.\n", ask);
+            Assert.Matches("HeadupDlg\n  00:00:0[1-9]\n", working);
+            Assert.DoesNotContain(user.Buildings, b => b.PosIndex == 23);
+            Assert.Empty(user.Works);
         }
     }
 }

@@ -4,10 +4,11 @@ namespace DEFINE
     public enum KIND_BUILDING
     {
         BUILDING = 100,
-        RESOURCE_1_FIELD = 101,
-        RESOURCE_2_FIELD = 102,
-        RESOURCE_3_FIELD = 103,
-        RESOURCE_4_FIELD = 104,
+        // The resource buildings' kinds, as BuildingInfo's rows (MainDetailDlg switches on their Kind).
+        RESOURCE_1_FIELD = GameDefine.KIND_BUILD_FARM,
+        RESOURCE_2_FIELD = GameDefine.KIND_BUILD_IRON,
+        RESOURCE_3_FIELD = GameDefine.KIND_BUILD_OIL,
+        RESOURCE_4_FIELD = GameDefine.KIND_BUILD_SILVERMINE,
         TROOP_CAMP_1 = 105,
         EQUIPMENT_UPGRADE_1 = 106,
         ELITE_TROOP = 107,
