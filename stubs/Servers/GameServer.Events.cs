@@ -2,7 +2,8 @@
 // enables (EventInfo.json), running for the UTC day; the short-term attendance
 // gives, once a UTC day, the next day's reward of the attendance table (EventAttendShortTerm.json,
 // row by row) as items; the daily event's points and places are the players' points of today and of
-// the week, ranked among the players.
+// the week, ranked among the players; the power ranking event ranks the players by the power
+// event's points kept of them.
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
@@ -21,6 +22,8 @@ namespace Servers
         public long AttendanceTime;
         /// <summary>The daily event's points of today and of the week.</summary>
         public int DailyEventPoint, DailyEventWeeklyPoint;
+        /// <summary>The power ranking event's points: the battle power raised during the event (the stand-in keeps no battle power; nothing raises it yet).</summary>
+        public long PowerEventPoint;
     }
 
     public sealed partial class GameServer
@@ -188,6 +191,40 @@ namespace Servers
             fbb.Finish(GS_DAILY_EVENT_RANKINFO_GET_ACK.CreateGS_DAILY_EVENT_RANKINFO_GET_ACK(fbb, 0, (byte)category, myRank, list,
                 GetPrevRank: 1, ShowUI: req.ShowUI).Value);
             Send(user, ePACKET_ID.GS_DAILY_EVENT_RANKINFO_GET_ACK, fbb);
+        }
+    
+
+        /// <summary>
+        /// The power ranking event: the players with points, most first, and the player's place
+        /// among the players (ties share a place). No reward is given before the event's end.
+        /// </summary>
+        void GS_RANKEVENT_POWER_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            List<GameUser> ranked = new List<GameUser>();
+            int myRank = 1;
+            foreach (GameUser other in Users)
+            {
+                if (other.PowerEventPoint > 0)
+                    ranked.Add(other);
+                if (other.PowerEventPoint > user.PowerEventPoint)
+                    myRank++;
+            }
+            ranked.Sort((a, b) => a.PowerEventPoint != b.PowerEventPoint ? b.PowerEventPoint.CompareTo(a.PowerEventPoint) : a.Uid.CompareTo(b.Uid));
+
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<RANKERINFO>[] rankers = new Offset<RANKERINFO>[ranked.Count];
+            for (int i = 0; i < ranked.Count; i++)
+            {
+                VectorOffset name = RANKERINFO.CreateNameVector(fbb, TKString.StringBytes(ranked[i].NickName));
+                RANKERINFO.StartRANKERINFO(fbb);
+                RANKERINFO.AddName(fbb, name);
+                RANKERINFO.AddPoint(fbb, ranked[i].PowerEventPoint);
+                RANKERINFO.AddUserID(fbb, ranked[i].Uid);
+                rankers[i] = RANKERINFO.EndRANKERINFO(fbb);
+            }
+            VectorOffset list = GS_RANKEVENT_POWER_GET_ACK.CreateRankListVector(fbb, rankers);
+            fbb.Finish(GS_RANKEVENT_POWER_GET_ACK.CreateGS_RANKEVENT_POWER_GET_ACK(fbb, 0, false, myRank, user.PowerEventPoint, list).Value);
+            Send(user, ePACKET_ID.GS_RANKEVENT_POWER_GET_ACK, fbb);
         }
     }
 }

@@ -13,12 +13,12 @@ namespace Game.Tests
             GameSession.Home();
             string screen = GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02", "wait 30", "show");
 
-            // The rows that EventInfo.json enables, the notice first; the power ranking's row is not enabled.
+            // The rows that EventInfo.json enables, the notice first.
             Assert.Contains("GridItem_Event_0/Button_Event\n  Welcome, Admiral\n  New fleets sail every week: read the notices.\n", screen);
             Assert.Contains("GridItem_Event_1/Button_Event\n  Hell Sea\n  Sink the hell fleets for points and rewards.\n  Coming soon\n  Ends in\n", screen);
             Assert.Contains("GridItem_Event_2/Button_Event\n  ", screen);
-            Assert.DoesNotContain("GridItem_Event_3", screen);
-            Assert.DoesNotContain("Raise your power", screen);
+            Assert.Contains("GridItem_Event_3/Button_Event\n  Power Ranking\n  Raise your power to climb the ranking.\n", screen);
+            Assert.DoesNotContain("GridItem_Event_4", screen);
             GameSession.Home();
         }
 
@@ -90,6 +90,26 @@ namespace Game.Tests
                 GameSession.Run("wait 5", "show"));
             user.DailyEventPoint = rival.DailyEventPoint = 0;
             GameSession.Servers.Game.SignOut("event-rival");
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void ThePowerRankingShowsThePlayersPlace()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser rival = GameSession.Servers.Game.SignInWithoutClient("power-rival");
+            user.PowerEventPoint = 500;
+            rival.PowerEventPoint = 900;
+            GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_3/Button_Event") != null));
+            GameSession.Run("click GridItem_Event_3/Button_Event");
+
+            // Second behind the rival, by the event's points the stand-in keeps.
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailPowerRankingDlg/Label_My_Point")?.GetComponent<UILabel>().text == "2"));
+            Assert.Contains("  Power Ranking Event\n  Power Ranking Event\n  My power rank\n  2\n", GameSession.Run("show"));
+            user.PowerEventPoint = rival.PowerEventPoint = 0;
+            GameSession.Servers.Game.SignOut("power-rival");
             GameSession.Home();
         }
     }
