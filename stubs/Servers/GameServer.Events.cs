@@ -3,7 +3,8 @@
 // gives, once a UTC day, the next day's reward of the attendance table (EventAttendShortTerm.json,
 // row by row) as items; the daily event's points and places are the players' points of today and of
 // the week, ranked among the players; the power ranking event ranks the players by the power
-// event's points kept of them.
+// event's points kept of them; the hell event gives the rewards of its achievement table's steps
+// (HellEventAchievementInfo.json) one by one, as the player's hell event points reach them.
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
@@ -24,6 +25,8 @@ namespace Servers
         public int DailyEventPoint, DailyEventWeeklyPoint;
         /// <summary>The power ranking event's points: the battle power raised during the event (the stand-in keeps no battle power; nothing raises it yet).</summary>
         public long PowerEventPoint;
+        /// <summary>The hell event's points (nothing in the stand-in raises them yet) and its next reward step to take (1 to 3; 4 when all are taken).</summary>
+        public int HellEventPoint, HellEventStep = 1;
     }
 
     public sealed partial class GameServer
@@ -225,6 +228,105 @@ namespace Servers
             VectorOffset list = GS_RANKEVENT_POWER_GET_ACK.CreateRankListVector(fbb, rankers);
             fbb.Finish(GS_RANKEVENT_POWER_GET_ACK.CreateGS_RANKEVENT_POWER_GET_ACK(fbb, 0, false, myRank, user.PowerEventPoint, list).Value);
             Send(user, ePACKET_ID.GS_RANKEVENT_POWER_GET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The hell event's achievement of that event kind: its row of the achievement table (by
+        /// the kind the hell event table names), or null.
+        /// </summary>
+        static JObject HellAchievement(int kind, out JObject info)
+        {
+            info = Tables.Find("HellEventInfo", "HellEventInfos", "Kind", kind);
+            return info == null ? null : Tables.Find("HellEventAchievementInfo", "HellEventAchievementInfos", "Kind", (int)info["EventAchivementKind"]);
+        }
+
+        /// <summary>A step's rewards: the achievement row's pairs of item kind and count.</summary>
+        static Offset<ITEM>[] HellRewards(FlatBufferBuilder fbb, JObject achievement, int step)
+        {
+            JArray values = (JArray)achievement["Reward"][step]["Values"];
+            Offset<ITEM>[] items = new Offset<ITEM>[values.Count / 2];
+            for (int i = 0; i < items.Length; i++)
+                items[i] = ITEM.CreateITEM(fbb, (int)values[2 * i], (int)values[2 * i + 1]);
+            return items;
+        }
+
+        /// <summary>
+        /// The hell event's setting: its ways of points, the points and rewards of its three
+        /// steps and its key item (the achievement table's row), its period (the event list's:
+        /// the UTC day), and the player's points and next step.
+        /// </summary>
+        void GS_HELLEVENT_SETTING_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            int kind = PROTOCOL.FLATBUFFERS.GS_HELLEVENT_SETTING_GET_REQ.GetRootAsGS_HELLEVENT_SETTING_GET_REQ(body).Kind;
+            JObject info;
+            JObject achievement = HellAchievement(kind, out info);
+            JObject row = Tables.Find("EventInfo", "EventInfos", "Index", kind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            if (achievement == null || row == null)
+            {
+                fbb.Finish(GS_HELLEVENT_SETTING_GET_ACK.CreateGS_HELLEVENT_SETTING_GET_ACK(fbb, (int)eRESULT.FAIL, kind).Value);
+                Send(user, ePACKET_ID.GS_HELLEVENT_SETTING_GET_ACK, fbb);
+                return;
+            }
+            List<int> pointKinds = new List<int>();
+            foreach (JObject pair in info["EventPointKindList"])
+                pointKinds.Add((int)pair["Key"]);
+            List<Offset<ITEM>> keyItems = new List<Offset<ITEM>>();
+            foreach (JObject triple in achievement["KeyItem"])
+                keyItems.Add(ITEM.CreateITEM(fbb, (int)triple["First"], (int)triple["Second"]));
+            long day = Now() - Now() % 86400;
+            fbb.Finish(GS_HELLEVENT_SETTING_GET_ACK.CreateGS_HELLEVENT_SETTING_GET_ACK(fbb, 0, kind,
+                GS_HELLEVENT_SETTING_GET_ACK.CreatePointKindListVector(fbb, pointKinds.ToArray()),
+                GS_HELLEVENT_SETTING_GET_ACK.CreateAchivementGradeListVector(fbb, achievement["Grade"].ToObject<int[]>()),
+                GS_HELLEVENT_SETTING_GET_ACK.CreateRewardList1Vector(fbb, HellRewards(fbb, achievement, 0)),
+                GS_HELLEVENT_SETTING_GET_ACK.CreateRewardList2Vector(fbb, HellRewards(fbb, achievement, 1)),
+                GS_HELLEVENT_SETTING_GET_ACK.CreateRewardList3Vector(fbb, HellRewards(fbb, achievement, 2)),
+                GS_HELLEVENT_SETTING_GET_ACK.CreateKeyItemListVector(fbb, keyItems.ToArray()),
+                StartTime: day, CompleteTime: day + 86400, CurrentPoint: user.HellEventPoint, CurrentStep: (short)user.HellEventStep,
+                EventNameOffset: GS_HELLEVENT_SETTING_GET_ACK.CreateEventNameVector(fbb, TKString.StringBytes((string)row["Name"])),
+                EventDescOffset: GS_HELLEVENT_SETTING_GET_ACK.CreateEventDescVector(fbb, TKString.StringBytes((string)row["Desc"]))).Value);
+            Send(user, ePACKET_ID.GS_HELLEVENT_SETTING_GET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Takes a reward step of the hell event: the request names the step that follows it. The
+        /// step must be the player's next and its points reached; its rewards (and the last
+        /// step's key item) are given, and the next step is answered. Else the event kind -1
+        /// answers that nothing was given.
+        /// </summary>
+        void GS_HELLEVENT_POINT_REWARD_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_HELLEVENT_POINT_REWARD_SET_REQ.GetRootAsGS_HELLEVENT_POINT_REWARD_SET_REQ(body);
+            JObject info;
+            JObject achievement = HellAchievement(req.EventKind, out info);
+            int step = req.RewardStep - 1;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            List<Offset<ITEM>> given = new List<Offset<ITEM>>();
+            int kind = -1;
+            lock (user)
+            {
+                if (achievement != null && step >= 1 && step <= 3 && step == user.HellEventStep
+                    && user.HellEventPoint >= (int)achievement["Grade"][step - 1])
+                {
+                    JArray values = (JArray)achievement["Reward"][step - 1]["Values"];
+                    for (int i = 0; i + 1 < values.Count; i += 2)
+                    {
+                        AddItem(user, (int)values[i], (int)values[i + 1]);
+                        given.Add(ITEM.CreateITEM(fbb, (int)values[i], (int)values[i + 1]));
+                    }
+                    if (step == 3)
+                        foreach (JObject triple in achievement["KeyItem"])
+                        {
+                            AddItem(user, (int)triple["First"], (int)triple["Second"]);
+                            given.Add(ITEM.CreateITEM(fbb, (int)triple["First"], (int)triple["Second"]));
+                        }
+                    user.HellEventStep = step + 1;
+                    kind = req.EventKind;
+                }
+            }
+            VectorOffset items = GS_HELLEVENT_POINT_REWARD_SET_ACK.CreateItemAddVector(fbb, given.ToArray());
+            fbb.Finish(GS_HELLEVENT_POINT_REWARD_SET_ACK.CreateGS_HELLEVENT_POINT_REWARD_SET_ACK(fbb, kind, user.HellEventStep, user.HellEventPoint, items).Value);
+            Send(user, ePACKET_ID.GS_HELLEVENT_POINT_REWARD_SET_ACK, fbb);
         }
     }
 }

@@ -107,9 +107,45 @@ namespace Game.Tests
 
             // Second behind the rival, by the event's points the stand-in keeps.
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailPowerRankingDlg/Label_My_Point")?.GetComponent<UILabel>().text == "2"));
-            Assert.Contains("  Power Ranking Event\n  Power Ranking Event\n  My power rank\n  2\n", GameSession.Run("show"));
+            Assert.Contains("  Power Ranking Event\n  Power Ranking Event\n  My ranking\n  2\n", GameSession.Run("show"));
             user.PowerEventPoint = rival.PowerEventPoint = 0;
             GameSession.Servers.Game.SignOut("power-rival");
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void TheHellEventGivesItsStepsInTurn()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.HellEventPoint = 350;
+            user.HellEventStep = 1;
+            int crates;
+            user.Items.TryGetValue(1011, out crates);
+            bool wasNew = user.NewItems.Contains(1011);
+            GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_1/Button_Event") != null));
+            GameSession.Run("click GridItem_Event_1/Button_Event");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailHeatDlg/EventInfo/Reward_01") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  My points\n  350\n  Points to the next reward\n  250\n", screen);
+
+            // Step 2 is reached, but step 1 comes first (HellEventAchievementInfo.json: 100, 300, 600 points).
+            Assert.Contains("Take the earlier reward first.", GameSession.Run("click Reward_02", "wait 10", "show"));
+            Assert.Equal(1, user.HellEventStep);
+
+            // Step 1 gives its two food crates.
+            GameSession.Run("click Reward_01");
+            Assert.True(GameSession.WaitFor(() => user.HellEventStep == 2));
+            Assert.Equal(crates + 2, user.Items[1011]);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(1011) == crates + 2));
+
+            GameSession.Servers.Game.GiveItem(user, 1011, -2);
+            if (!wasNew)
+                user.NewItems.Remove(1011);
+            user.HellEventPoint = 0;
+            user.HellEventStep = 1;
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(1011) == crates));
             GameSession.Home();
         }
     }
