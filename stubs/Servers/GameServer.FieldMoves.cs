@@ -1,8 +1,11 @@
 // The game server stand-in's sea field: where each territory's isle stands, the field window that
-// the client asks for around its camera (the isles on it), and the player's bookmarks' deletion.
+// the client asks for around its camera (the isles and resource fields on it), a fleet gathering a
+// resource field, and the player's bookmarks' deletion.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using FlatBuffers;
+using DEFINE;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
@@ -18,6 +21,18 @@ namespace Servers
         public short CellX { get { return (short)(16 + Uid % 12 * 8); } }
 
         public short CellY { get { return (short)(16 + Uid / 12 % 12 * 8); } }
+
+        public sealed class ResourceField
+        {
+            public short X;
+            public short Y;
+            /// <summary>Its ResourceFleetInfo kind.</summary>
+            public int Kind;
+            public long Remain;
+        }
+
+        /// <summary>The resource fields near the player's isle, made when the field first shows them.</summary>
+        public List<ResourceField> ResourceFields;
     }
 
     public sealed partial class GameServer
@@ -44,9 +59,123 @@ namespace Servers
             VectorOffset isleVector = GS_FIELD_WINDOW_INFO_ACK.CreateIsleVector(fbb, isles);
             short monsterCount;
             VectorOffset monsterVector = MonsterHouseVector(fbb, user, req.BlockX, req.BlockY, out monsterCount);
+            Offset<FIELD_RESOURCE>[] fields = Users.Where(u => u.ServerID == user.ServerID).SelectMany(ResourceFields)
+                .Where(f => InWindow(f.X, f.Y, req.BlockX, req.BlockY))
+                .Select(f => FIELD_RESOURCE.CreateFIELD_RESOURCE(fbb, 0, f.X, f.Y, f.Kind, (int)f.Remain)).ToArray();
+            VectorOffset resourceVector = GS_FIELD_WINDOW_INFO_ACK.CreateResourceVector(fbb, fields);
             fbb.Finish(GS_FIELD_WINDOW_INFO_ACK.CreateGS_FIELD_WINDOW_INFO_ACK(fbb, Isle_Cnt: (short)isles.Length, Monster_Cnt: monsterCount, MonsterOffset: monsterVector,
-                IsleOffset: isleVector, refresh: (sbyte)(req.Force ? 1 : 0)).Value);
+                Resource_Cnt: (short)fields.Length, ResourceOffset: resourceVector, IsleOffset: isleVector, refresh: (sbyte)(req.Force ? 1 : 0)).Value);
             Send(user, ePACKET_ID.GS_FIELD_WINDOW_INFO_ACK, fbb);
+        }
+
+        /// <summary>What a resource field holds when it is made (a guess: no table gives it).</summary>
+        public const long RESOURCE_FIELD_AMOUNT = 2000;
+
+        /// <summary>
+        /// The resource fields near the player's isle: the ResourceFleetInfo rows in order, each 3 cells
+        /// further right of the isle's cell, 4 cells above it (a guess, as the lairs below it: the real
+        /// server spawns them).
+        /// </summary>
+        static List<GameUser.ResourceField> ResourceFields(GameUser user)
+        {
+            lock (user)
+                return user.ResourceFields ?? (user.ResourceFields = Tables.Rows("ResourceFleetInfo", "ResourceFleetInfos").Select((row, i) => new GameUser.ResourceField
+                {
+                    X = (short)(user.CellX + 3 * i), Y = (short)(user.CellY - 4), Kind = (int)row["Kind"], Remain = RESOURCE_FIELD_AMOUNT,
+                }).ToList());
+        }
+
+        /// <summary>
+        /// A fleet sails to gather a resource field: the ships must be the player's and at their docks.
+        /// It arrives, loads what its ships hold (their ShipInfo SpecMaxloadge) of what the field has
+        /// left, and sails home, where the load joins the player's resources.
+        /// </summary>
+        void GS_FIELD_COMMAND_RESOURCE_COLLECT_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_RESOURCE_COLLECT_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_RESOURCE_COLLECT_REQ.GetRootAsGS_FIELD_COMMAND_RESOURCE_COLLECT_REQ(body);
+            long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).Where(id => id != 0).ToArray();
+            GameUser.ResourceField field = Users.Where(u => u.ServerID == user.ServerID).SelectMany(ResourceFields).FirstOrDefault(f => f.X == req.EndX && f.Y == req.EndY);
+            GameUser.Fleet fleet = null;
+            int result;
+            lock (user)
+            {
+                result = field == null || field.Remain <= 0 ? (int)eRESULT.SAILING_WRONG_TARGET
+                    : ships.Length == 0 || ships.Any(id => !user.Ships.Exists(s => s.ShipID == id) || user.Fleets.Exists(f => f.ShipIDs.Contains(id))) ? (int)eRESULT.SAILING_REQUEST_INVALID
+                    : 0;
+                if (result == 0)
+                {
+                    long now = Now();
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx,
+                        ShipIDs = ships,
+                        CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RESOURCE_COLLECT,
+                        MoveType = (byte)GameDefine.eFIELD_MOVE_GOTO.eFIELD_MOVE_GOTO_SEARCH_RESOURCE,
+                        StartX = req.StartX, StartY = req.StartY, EndX = req.EndX, EndY = req.EndY,
+                        StartTime = now,
+                        ArriveTime = now + SailSeconds(user, ships, req.StartX, req.StartY, req.EndX, req.EndY),
+                        AutoRepair = req.AutoRepair,
+                    };
+                    user.Fleets.Add(fleet);
+                }
+            }
+
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = default(Offset<GS_FIELD_COMMAND_ACK>);
+            if (fleet != null)
+            {
+                Offset<VECTOR2>[] paths = Enumerable.Range(0, req.PathsLength).Select(i => VECTOR2.CreateVECTOR2(fbb, req.GetPaths(i).XPos, req.GetPaths(i).YPos)).ToArray();
+                data = FieldCommandAck(fbb, user, fleet, paths);
+            }
+            fbb.Finish(GS_FIELD_COMMAND_RESOURCE_COLLECT_ACK.CreateGS_FIELD_COMMAND_RESOURCE_COLLECT_ACK(fbb, result, fleet?.MoveType ?? 0, data).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_RESOURCE_COLLECT_ACK, fbb);
+            if (fleet != null)
+                fleet.Timer = new System.Threading.Timer(_ => FleetGathers(user, fleet, field), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>The fleet at the field loads what it holds of what is left and sails home as long as it came.</summary>
+        static void FleetGathers(GameUser user, GameUser.Fleet fleet, GameUser.ResourceField field)
+        {
+            lock (user)
+            {
+                long load = fleet.ShipIDs.Select(id => user.Ships.Find(s => s.ShipID == id)).Where(s => s != null)
+                    .Sum(s => (long?)Tables.Find("ShipInfo", "ShipInfos", "Kind", s.Kind)?["SpecMaxloadge"] ?? 0);
+                lock (field)
+                {
+                    fleet.Value1 = Math.Min(load, field.Remain);
+                    field.Remain -= fleet.Value1;
+                }
+                long now = Now();
+                fleet.Returning = true;
+                fleet.CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RETURN_TO_BASE;
+                fleet.StartX = fleet.EndX; fleet.StartY = fleet.EndY;
+                fleet.EndX = user.CellX; fleet.EndY = user.CellY;
+                fleet.ArriveTime = now + (fleet.ArriveTime - fleet.StartTime);
+                fleet.StartTime = now;
+            }
+            SendFleets(user);
+            fleet.Timer = new System.Threading.Timer(_ => FleetHomeWithLoad(user, fleet, field), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>The fleet is home: its load joins the player's resource of the field's ResourceType, and its ships are free.</summary>
+        static void FleetHomeWithLoad(GameUser user, GameUser.Fleet fleet, GameUser.ResourceField field)
+        {
+            int type = (int?)Tables.Find("ResourceFleetInfo", "ResourceFleetInfos", "Kind", field.Kind)?["ResourceType"] ?? 0;
+            long food, iron, oil, silver;
+            lock (user)
+            {
+                user.Fleets.Remove(fleet);
+                if (type == (int)GameDefine.eRESOURCE_TYPE.eFOOD) user.Food += fleet.Value1;
+                else if (type == (int)GameDefine.eRESOURCE_TYPE.eIRON) user.Iron += fleet.Value1;
+                else if (type == (int)GameDefine.eRESOURCE_TYPE.eOIL) user.Oil += fleet.Value1;
+                else if (type == (int)GameDefine.eRESOURCE_TYPE.eSILVERMINE) user.Silver += fleet.Value1;
+                food = user.Food; iron = user.Iron; oil = user.Oil; silver = user.Silver;
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_WORK_FIELD_COMPLETE_NFY.CreateGS_WORK_FIELD_COMPLETE_NFY(fbb, (byte)GameDefine.eCOMMAND_TYPE.COMMAND_COLLECT, (byte)MoveCommand.eMOVE.COLLECT_CONFIRM,
+                0, fleet.GroupIdx, default(VectorOffset), food, iron, oil, silver, AutoRepair: fleet.AutoRepair).Value);
+            Send(user, ePACKET_ID.GS_WORK_FIELD_COMPLETE_NFY, fbb);
+            SendFleets(user);
         }
 
         /// <summary>The bookmark of that id leaves the player's bookmarks (GameServer.Mail keeps them).</summary>

@@ -26,7 +26,7 @@ namespace Game.Tests
         /// The player holds at least that many ships at their docks (the stand-in's launch notice, as
         /// a build's end sends it); returns those given, which Scrap takes back after the test.
         /// </summary>
-        static long[] Ships(Servers.GameUser user, int count)
+        internal static long[] Ships(Servers.GameUser user, int count)
         {
             System.Collections.Generic.List<long> given = new System.Collections.Generic.List<long>();
             while (user.Ships.Count < count)
@@ -47,7 +47,7 @@ namespace Game.Tests
         }
 
         /// <summary>The ships given leave the player again (as a decommission's answer takes them), so the other jobs' tests find the ships they had.</summary>
-        static void Scrap(Servers.GameUser user, long[] ships)
+        internal static void Scrap(Servers.GameUser user, long[] ships)
         {
             foreach (long id in ships)
             {
@@ -66,7 +66,7 @@ namespace Game.Tests
         /// coordinates bring the camera home. The camera stands on the point it looks at, so what is
         /// touched lies ahead of it and the isle not in between.
         /// </summary>
-        static void ToTheIsle(int dy = 0)
+        internal static void ToTheIsle(int dy = 0)
         {
             Click("MainBottomDlg/Button_Convert");
             Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));

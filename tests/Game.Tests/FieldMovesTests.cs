@@ -154,5 +154,39 @@ namespace Game.Tests
                 BackHome();
             }
         }
+
+        /// <summary>A farm near the isle: its menu's gathering, a fleet loaded, sailed home, and its food the player's.</summary>
+        [Fact]
+        public void AFleetGathersAFarmAndTheFoodComesHome()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long[] given = FieldAttacksTests.Ships(user, 2);
+            try
+            {
+                FieldAttacksTests.ToTheIsle(-6);
+                Click("ResourceField", "MainFieldSelectDlg/Button_Menu2", "AttackOrganizationDlg_Resource/Btn_QuickChoice");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Sailing time: 00:00:0")));
+                Assert.Contains("AttackOrganizationDlg_Resource\n  [button] AttackOrganizationDlg_Resource/Btn_Back\n  [button] AttackOrganizationDlg_Resource/Tab/Btn_HQ\n  Gathering Fleet\n", GameSession.Run("show"));
+                long food = user.Food, remain = user.ResourceFields[0].Remain;
+                Click("AttackOrganizationDlg_Resource/Btn_Attack");
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && Territory.Instance.GetFieldWorkUICount() == 1));
+                Servers.GameUser.Fleet fleet = user.Fleets[0];
+                Assert.Equal(new[] { user.ResourceFields[0].X, user.ResourceFields[0].Y }, new[] { fleet.EndX, fleet.EndY });
+
+                // It loads what its ships hold, sails home, and the food is the player's on both sides.
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 20));
+                Assert.True(fleet.Value1 > 0);
+                Assert.Equal(remain - fleet.Value1, user.ResourceFields[0].Remain);
+                Assert.Equal(food + fleet.Value1, user.Food);
+                Assert.True(GameSession.WaitFor(() => User.Instance.Food == user.Food));
+                Assert.All(fleet.ShipIDs, id => Assert.Equal(0, User.Instance.GetShipInfo(id).ShipGroupID));
+            }
+            finally
+            {
+                BackHome();
+                FieldAttacksTests.Scrap(user, given);
+            }
+        }
     }
 }
