@@ -10,7 +10,7 @@ namespace Game.Tests
     /// </summary>
     public class ItemsTests
     {
-        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002;
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
         // The player holds count of the kind after, whatever other tests gave before.
@@ -90,6 +90,24 @@ namespace Game.Tests
             Assert.Contains("  Items obtained\n  Food crate\n  x 1\n  Iron crate\n  x 1\n  Oil crate\n  x 1\n  Silver crate\n  x 1\n  1-minute speed-up\n  x 2\n", screen);
             Assert.False(GameSession.User.Items.ContainsKey(SUPPLY_PACKAGE));
             GameSession.Run("click GetItemPackageDlg/Button_Confirm", "wait 5");
+            GameSession.Home();
+        }
+
+        // One kind comes in the single item popup (GetItemOnly1PopupDlg).
+        [Fact]
+        public void ABoxOfOneKindShowsItAlone()
+        {
+            GameSession.Home();
+            Give(SPEEDUP_BOX, 1);
+            GameSession.User.Items.TryGetValue(3001, out int held);
+            GameSession.Run("click Button_Item", "wait 10");
+            GameSession.Run("click " + Slot(SPEEDUP_BOX), "wait 5", "click Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemOnly1PopupDlg/Button_Confirm") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Items obtained\n", screen);
+            Assert.Contains("  1-minute speed-up\n  x 3\n", screen);
+            Assert.Equal(held + 3, GameSession.User.Items[3001]);
+            GameSession.Run("click GetItemOnly1PopupDlg/Button_Confirm", "wait 5");
             GameSession.Home();
         }
 
