@@ -10,7 +10,7 @@ namespace Game.Tests
     /// </summary>
     public class ItemsTests
     {
-        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003;
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
         // The player holds count of the kind after, whatever other tests gave before.
@@ -108,6 +108,25 @@ namespace Game.Tests
             Assert.Contains("  1-minute speed-up\n  x 3\n", screen);
             Assert.Equal(held + 3, GameSession.User.Items[3001]);
             GameSession.Run("click GetItemOnly1PopupDlg/Button_Confirm", "wait 5");
+            GameSession.Home();
+        }
+
+        // A blueprint is not used: its button opens the guide of where to get it (ItemHelpGuideDlg).
+        [Fact]
+        public void ABlueprintShowsWhereToGetIt()
+        {
+            GameSession.Home();
+            Give(BLUEPRINT, 2);
+            GameSession.Run("click Button_Item", "wait 10");
+            string screen = GameSession.Run("click " + Slot(BLUEPRINT), "wait 5", "show");
+            Assert.Contains("  Where to get it\n", screen);
+            GameSession.Run("click Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ItemHelpGuideDlg/Button_x") != null));
+            screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Ship blueprint\n  Ship blueprints are not sold: find them at sea.\n", screen);
+            Assert.Contains("  Defeat pirates at sea for a chance of a blueprint.\n", screen);
+            Assert.Equal(2, GameSession.User.Items[BLUEPRINT]);
+            GameSession.Run("click ItemHelpGuideDlg/Button_x", "wait 5");
             GameSession.Home();
         }
 
