@@ -2,7 +2,9 @@
 // the server gives. What an item does comes from its ItemInfo row as the client reads it: a crate
 // (type 1, Value1 a resource from 1 food to 4 silver) adds Value2 of that resource for each one used,
 // within the storage caps of the player's depot level (DepotInfo); a combination item (type 12)
-// turns into the GetItems of the CombinationItemInfo row its Value1 names, for each one used.
+// turns into the GetItems of the CombinationItemInfo row its Value1 names, for each one used; a buff
+// item (type 3) is used one at a time and sets the buff of its stat (Value1) in place of another
+// item's buff of that stat.
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
@@ -19,12 +21,18 @@ namespace Servers
         /// The item kinds the player got and has not seen in the inventory yet.
         /// </summary>
         public readonly HashSet<int> NewItems = new HashSet<int>();
+
+        /// <summary>
+        /// The item buffs in force: the buff item's kind by the stat it raises (its Value1).
+        /// </summary>
+        public readonly Dictionary<int, int> ItemBuffs = new Dictionary<int, int>();
     }
 
     public sealed partial class GameServer
     {
         const int ITEM_TYPE_RESOURCE = (int)DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_RESOURCE;
         const int ITEM_TYPE_COMBINATION = (int)DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_COMBINATION;
+        const int ITEM_TYPE_BUFF = (int)DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_BUFF;
 
         /// <summary>
         /// Gives the player count more items of the kind, as the server does with a reward, and
@@ -58,10 +66,10 @@ namespace Servers
             int kind = use != null ? use.ItemKind : 0;
             int count = use != null ? use.ItemNum : 0;
             List<KeyValuePair<int, int>> given = new List<KeyValuePair<int, int>>();
-            int result;
+            int result, disused = 0;
             lock (user)
             {
-                result = UseItem(user, kind, count, given);
+                result = UseItem(user, kind, ref count, given, ref disused);
             }
 
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);
@@ -76,15 +84,17 @@ namespace Servers
             GS_ITEM_USE_ACK.AddUseItem(fbb, used);
             GS_ITEM_USE_ACK.AddCurGiveItem(fbb, giftVector);
             GS_ITEM_USE_ACK.AddCurAsset(fbb, asset);
+            GS_ITEM_USE_ACK.AddDisuseBuffItemKind(fbb, disused);
             fbb.Finish(GS_ITEM_USE_ACK.EndGS_ITEM_USE_ACK(fbb).Value);
             Send(user, ePACKET_ID.GS_ITEM_USE_ACK, fbb);
         }
 
         /// <summary>
         /// Uses count items of the kind; returns the result code, and adds to given the new totals
-        /// of the items the use gave.
+        /// of the items the use gave (count becomes the number used; disused the kind of the buff item
+        /// whose buff the use replaced).
         /// </summary>
-        static int UseItem(GameUser user, int kind, int count, List<KeyValuePair<int, int>> given)
+        static int UseItem(GameUser user, int kind, ref int count, List<KeyValuePair<int, int>> given, ref int disused)
         {
             JObject item = Tables.Find("ItemInfo", "ItemInfos", "Kind", kind);
             if (item == null)
@@ -108,6 +118,10 @@ namespace Servers
                 if (combination == null)
                     return (int)eRESULT.INVALID_TYPE;
             }
+            else if (type == ITEM_TYPE_BUFF)
+            {
+                count = Math.Min(count, 1);
+            }
             else
             {
                 return (int)eRESULT.INVALID_TYPE;
@@ -123,6 +137,14 @@ namespace Servers
             else
                 user.Items[kind] = held - count;
 
+            if (type == ITEM_TYPE_BUFF)
+            {
+                int before;
+                if (user.ItemBuffs.TryGetValue(value1, out before) && before != kind)
+                    disused = before;
+                user.ItemBuffs[value1] = kind;
+                return 0;
+            }
             if (combination == null)
             {
                 long gain = ((long?)item["Value2"] ?? 0) * count;

@@ -10,7 +10,7 @@ namespace Game.Tests
     /// </summary>
     public class ItemsTests
     {
-        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001;
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, MARINES_ATTACK = 4100;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
         // The player holds count of the kind after, whatever other tests gave before.
@@ -127,6 +127,26 @@ namespace Game.Tests
             Assert.Contains("  Defeat pirates at sea for a chance of a blueprint.\n", screen);
             Assert.Equal(2, GameSession.User.Items[BLUEPRINT]);
             GameSession.Run("click ItemHelpGuideDlg/Button_x", "wait 5");
+            GameSession.Home();
+        }
+
+        // A buff item is used one at a time; its buff (its stat, Value1) stays in force.
+        [Fact]
+        public void AnAttackOrderPutsItsBuffInForce()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Give(ATTACK_ORDER, 2);
+            GameSession.Run("click Button_Item", "wait 10");
+            GameSession.Run("click " + Slot(ATTACK_ORDER), "wait 5", "click Button_01");
+            Assert.True(GameSession.WaitFor(() => user.Items[ATTACK_ORDER] == 1 && NrTSingleton<Inventory>.Instance.GetItemNum(ATTACK_ORDER) == 1));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("PopUpAlarmDlg\n  Used Attack order x 1.\n", screen);
+            Assert.Equal(ATTACK_ORDER, user.ItemBuffs[MARINES_ATTACK]);
+            Assert.True(NrTSingleton<Inventory>.Instance.IsStat((DEFINE.GameDefine.eBUFF_STAT_KIND)MARINES_ATTACK));
+            // Other jobs' tests see the player without the buff.
+            lock (user) user.ItemBuffs.Remove(MARINES_ATTACK);
+            NrTSingleton<Inventory>.Instance.DeleteItemActiveBuffData(ATTACK_ORDER);
             GameSession.Home();
         }
 
