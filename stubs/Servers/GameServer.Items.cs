@@ -3,8 +3,8 @@
 // (type 1, Value1 a resource from 1 food to 4 silver) adds Value2 of that resource for each one used,
 // within the storage caps of the player's depot level (DepotInfo); a combination item (type 12)
 // turns into the GetItems of the CombinationItemInfo row its Value1 names, for each one used; a buff
-// item (type 3) is used one at a time and sets the buff of its stat (Value1) in place of another
-// item's buff of that stat.
+// item (type 3) is used one at a time and puts its buff (Value1, a BuffInfo row) in force, in place
+// of another item's (of another level) of that buff.
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
@@ -23,7 +23,7 @@ namespace Servers
         public readonly HashSet<int> NewItems = new HashSet<int>();
 
         /// <summary>
-        /// The item buffs in force: the buff item's kind by the stat it raises (its Value1).
+        /// The item buffs in force: the buff item's kind by the buff it gives (its Value1).
         /// </summary>
         public readonly Dictionary<int, int> ItemBuffs = new Dictionary<int, int>();
     }

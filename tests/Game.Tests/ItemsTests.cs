@@ -10,7 +10,7 @@ namespace Game.Tests
     /// </summary>
     public class ItemsTests
     {
-        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, MARINES_ATTACK = 4100;
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, ATTACK_BUFF = 8001, ATTACK = 102;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
         // The player holds count of the kind after, whatever other tests gave before.
@@ -130,7 +130,7 @@ namespace Game.Tests
             GameSession.Home();
         }
 
-        // A buff item is used one at a time; its buff (its stat, Value1) stays in force.
+        // A buff item is used one at a time; its buff (BuffInfo, its Value1) stays in force.
         [Fact]
         public void AnAttackOrderPutsItsBuffInForce()
         {
@@ -142,10 +142,10 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => user.Items[ATTACK_ORDER] == 1 && NrTSingleton<Inventory>.Instance.GetItemNum(ATTACK_ORDER) == 1));
             string screen = GameSession.Run("wait 5", "show");
             Assert.Contains("PopUpAlarmDlg\n  Used Attack order x 1.\n", screen);
-            Assert.Equal(ATTACK_ORDER, user.ItemBuffs[MARINES_ATTACK]);
-            Assert.True(NrTSingleton<Inventory>.Instance.IsStat((DEFINE.GameDefine.eBUFF_STAT_KIND)MARINES_ATTACK));
+            Assert.Equal(ATTACK_ORDER, user.ItemBuffs[ATTACK_BUFF]);
+            Assert.True(NrTSingleton<Inventory>.Instance.IsStat((DEFINE.GameDefine.eBUFF_STAT_KIND)ATTACK));
             // Other jobs' tests see the player without the buff.
-            lock (user) user.ItemBuffs.Remove(MARINES_ATTACK);
+            lock (user) user.ItemBuffs.Remove(ATTACK_BUFF);
             NrTSingleton<Inventory>.Instance.DeleteItemActiveBuffData(ATTACK_ORDER);
             GameSession.Home();
         }
