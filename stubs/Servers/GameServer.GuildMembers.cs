@@ -465,6 +465,30 @@ namespace Servers
                 Leave(guild, user);
         }
 
+        /// <summary>
+        /// An officer raises or lowers a member (GuildMemberDlg's rank buttons), by the rule the
+        /// form shows them: the officer of rank 3 or more outranks the member, and the new rank is
+        /// 1 or more and below his own (the master's hand-over is not taken here). Each member
+        /// online is told; a refusal goes to the officer alone.
+        /// </summary>
+        void GS_GUILD_MEMBER_RANK_CHANGE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_RANK_CHANGE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_RANK_CHANGE_REQ.GetRootAsGS_GUILD_MEMBER_RANK_CHANGE_REQ(body);
+            GameGuild guild = MyGuild(user);
+            GameUser member = guild == null ? null : guild.Members.Find(m => m.Uid == req.TUserID);
+            int result = guild == null ? (int)eRESULT.GUILD_NO_GUILD
+                : member == null || member.GuildRank != req.CurRank || user.GuildRank < 3 || user.GuildRank <= member.GuildRank
+                    || req.ChangeRank < RANK_MEMBER || req.ChangeRank >= user.GuildRank ? (int)eRESULT.GUILD_WRONG_REQUEST : 0;
+            if (result == 0)
+                member.GuildRank = req.ChangeRank;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_MEMBER_RANK_CHANGE_ACK.CreateGS_GUILD_MEMBER_RANK_CHANGE_ACK(fbb, result, user.GuildID, user.Uid, req.TUserID, member == null ? (byte)0 : member.GuildRank).Value);
+            if (result == 0)
+                SendMembers(guild, ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_ACK, fbb);
+            else
+                Send(user, ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_ACK, fbb);
+        }
+
         static void Leave(GameGuild guild, GameUser user)
         {
             if (guild.Members.Remove(user) && guild.MasterUid != user.Uid)

@@ -334,5 +334,41 @@ namespace Game.Tests
                 Assert.Empty(guild.Notices);
             });
         }
+
+        [Fact]
+        public void TheMasterPromotesAMemberFromTheMembersScreen()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+                try
+                {
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, guild.ID).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    Assert.True(GameSession.WaitFor(() => NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(second.Uid) != null));
+
+                    GuildPage();
+                    Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                    // A new member of rank 1: the master may raise him and put him out, not lower him.
+                    Assert.Contains("  R 1\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
+                    Assert.Contains("  " + second.NickName + "\n  [button] GuildMemberDlg/Button_Invitation\n", Screen("GuildMemberDlg", "click GuildMember"));
+                    Assert.Contains("  [button] GuildMemberDlg/Button_RankUp\n  [button] GuildMemberDlg/Button_GuildOut\n", GameSession.Show());
+                    GameSession.Run("click GuildMemberDlg/Button_RankUp");
+                    Assert.True(GameSession.WaitFor(() => second.GuildRank == 2 && Player.Commands.Find("GuildMemberDlg") == null), GameSession.Show());
+                    string screen = GameSession.Run("wait 5", "show");
+                    Assert.Contains(second.NickName + " was promoted.", screen);
+                    Assert.Contains("  R 2\n  [95D23EFF]0[-]/1\n", screen);
+                    Assert.Empty(GameSession.Exceptions);
+                }
+                finally
+                {
+                    FlatBufferBuilder leave = new FlatBufferBuilder(32);
+                    leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    Server.SignOut(SECOND);
+                }
+            });
+        }
     }
 }
