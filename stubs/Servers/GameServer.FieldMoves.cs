@@ -1,6 +1,6 @@
 // The game server stand-in's sea field: where each territory's isle stands, the field window that
 // the client asks for around its camera (the isles and resource fields on it), a fleet gathering a
-// resource field, and the player's bookmarks' deletion.
+// resource field, the search for a monster, and the player's bookmarks' deletion.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -176,6 +176,26 @@ namespace Servers
                 0, fleet.GroupIdx, default(VectorOffset), food, iron, oil, silver, AutoRepair: fleet.AutoRepair).Value);
             Send(user, ePACKET_ID.GS_WORK_FIELD_COMPLETE_NFY, fbb);
             SendFleets(user);
+        }
+
+        /// <summary>The answer the client reads as "no monster found" (GS_MONSTER_FIND_ACK's handler: no eRESULT names it).</summary>
+        const int MONSTER_FIND_NONE_FOUND = 6294;
+
+        /// <summary>
+        /// The search for a monster of that MonsterInfo level (the first kills' list): the lair of the
+        /// player's server that holds one, nearest to the player's isle. The search is free (a guess:
+        /// no table prices it), so the gold stays as it is.
+        /// </summary>
+        void GS_MONSTER_FIND_REQ(GameUser user, ByteBuffer body)
+        {
+            int level = PROTOCOL.FLATBUFFERS.GS_MONSTER_FIND_REQ.GetRootAsGS_MONSTER_FIND_REQ(body).Level;
+            GameUser.MonsterHouse found = Users.Where(u => u.ServerID == user.ServerID).SelectMany(MonsterHouses)
+                .Where(h => { lock (h) return h.Monsters.Values.Any(kind => (int?)Tables.Find("MonsterInfo", "MonsterInfos", "Kind", kind)?["Level"] == level); })
+                .OrderBy(h => (h.X - user.CellX) * (h.X - user.CellX) + (h.Y - user.CellY) * (h.Y - user.CellY)).FirstOrDefault();
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_MONSTER_FIND_ACK.CreateGS_MONSTER_FIND_ACK(fbb, found?.X ?? 0, found?.Y ?? 0, GoldCur: (int)user.Gold,
+                Result: found == null ? MONSTER_FIND_NONE_FOUND : 0).Value);
+            Send(user, ePACKET_ID.GS_MONSTER_FIND_ACK, fbb);
         }
 
         /// <summary>The bookmark of that id leaves the player's bookmarks (GameServer.Mail keeps them).</summary>

@@ -188,5 +188,25 @@ namespace Game.Tests
                 FieldAttacksTests.Scrap(user, given);
             }
         }
+
+        /// <summary>The first kills' search for the sloop: the camera goes to the lair nearest to the isle that holds it.</summary>
+        [Fact]
+        public void TheSearchFindsTheSloopsLair()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            try
+            {
+                ToTheField();
+                Click("MainBottomDlg/Button_Search", "FirstKillListDlg/ScrollView_KillList/Grid_KillList/GridItem_FirstKillList_0/Button_Challenge");
+                Servers.GameUser.MonsterHouse lair = user.MonsterHouses[0];
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("X: " + lair.X + " Y: " + lair.Y + "\n")));
+                Assert.DoesNotContain("FirstKillListDlg", GameSession.Run("show"));
+            }
+            finally
+            {
+                BackHome();
+            }
+        }
     }
 }
