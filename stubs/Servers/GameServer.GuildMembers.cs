@@ -489,6 +489,38 @@ namespace Servers
                 Send(user, ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_ACK, fbb);
         }
 
+        /// <summary>
+        /// An officer puts a member out (GuildMemberDlg's Button_GuildOut), by the rule the form
+        /// lights the button: the officer of rank 4 or more outranks the member. The member and
+        /// those online are told; the log keeps it; a refusal goes to the officer alone.
+        /// </summary>
+        void GS_GUILD_MEMBER_OUT_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_OUT_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_OUT_REQ.GetRootAsGS_GUILD_MEMBER_OUT_REQ(body);
+            GameGuild guild = MyGuild(user);
+            GameUser member = guild == null ? null : guild.Members.Find(m => m.Uid == req.TUserID);
+            int result = guild == null ? (int)eRESULT.GUILD_NO_GUILD
+                : member == null || user.GuildRank < 4 || user.GuildRank <= member.GuildRank ? (int)eRESULT.GUILD_WRONG_REQUEST : 0;
+            GameUser told = member ?? user;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            VectorOffset name = Text(fbb, member == null ? string.Empty : member.NickName);
+            Offset<ASSET> assets = Assets(fbb, told);
+            fbb.Finish(GS_GUILD_MEMBER_OUT_ACK.CreateGS_GUILD_MEMBER_OUT_ACK(fbb, result, user.Uid, req.TUserID, name, req.TUserID, assets).Value);
+            if (result != 0)
+            {
+                Send(user, ePACKET_ID.GS_GUILD_MEMBER_OUT_ACK, fbb);
+                return;
+            }
+            SendMembers(guild, ePACKET_ID.GS_GUILD_MEMBER_OUT_ACK, fbb);
+            lock (guilds)
+            {
+                guild.Members.Remove(member);
+                AddLog(guild, DEFINE.GuildDefine.eGUILD_LOG_TYPE.eGUILD_LOG_MEMBER_OUT, member);
+                member.GuildID = 0;
+                member.GuildRank = 0;
+            }
+        }
+
         static void Leave(GameGuild guild, GameUser user)
         {
             if (guild.Members.Remove(user) && guild.MasterUid != user.Uid)

@@ -336,7 +336,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheMasterPromotesAMemberFromTheMembersScreen()
+        public void TheMasterPromotesAMemberAndPutsHimOutFromTheMembersScreen()
         {
             InHisOwnGuild(guild =>
             {
@@ -359,13 +359,26 @@ namespace Game.Tests
                     string screen = GameSession.Run("wait 5", "show");
                     Assert.Contains(second.NickName + " was promoted.", screen);
                     Assert.Contains("  R 2\n  [95D23EFF]0[-]/1\n", screen);
+
+                    // The master puts him out.
+                    GameSession.Run("click Button_Arrow_GuildMember", "wait 5");
+                    Assert.Contains("Put " + second.NickName + " out of the guild?", Screen("MessageBoxDlg", "click GuildMember", "wait 5", "click GuildMemberDlg/Button_GuildOut"));
+                    GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => second.GuildID == 0 && Player.Commands.Find("GuildMemberListDlg_new") == null), GameSession.Show());
+                    Assert.Contains(second.NickName + " was put out of the guild.", GameSession.Run("wait 5", "show"));
+                    Assert.Equal(new[] { GameSession.User }, guild.Members);
+                    Assert.Equal(DEFINE.GuildDefine.eGUILD_LOG_TYPE.eGUILD_LOG_MEMBER_OUT, guild.Logs.Last().Type);
+                    Assert.Null(NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(second.Uid));
                     Assert.Empty(GameSession.Exceptions);
                 }
                 finally
                 {
-                    FlatBufferBuilder leave = new FlatBufferBuilder(32);
-                    leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
-                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    if (second.GuildID != 0)
+                    {
+                        FlatBufferBuilder leave = new FlatBufferBuilder(32);
+                        leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
+                        Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    }
                     Server.SignOut(SECOND);
                 }
             });
