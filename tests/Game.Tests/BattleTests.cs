@@ -20,14 +20,28 @@ namespace Game.Tests
             return GameSession.Servers.Game.DeliverBattleReport(me, att, def, true, (int)DEFINE.GameDefine.eRESOURCE_TYPE.FOOD, 3, new sbyte[] { 0, 1, 1 }, new[] { 1011 }, version);
         }
 
-        static string OpenReport()
+        /// <summary>
+        /// Opens the mail's report as a user does: the mail button, the battle tab, then the mail's row once it shows it unread.
+        /// The new mail's notice is waited for first (the list shows what the game's mailbox holds when it opens), and the row
+        /// is found by the mail's id, as the list's rows are reused and another job's mails may be listed too.
+        /// </summary>
+        static string OpenReport(Servers.GameUser.Mail mail)
         {
+            Assert.True(GameSession.WaitFor(() => User.Instance.mailBox.GetMailTitle(DEFINE.GameDefine.eMAIL_CATEGORY.BATTLE, mail.MailID) != null), "the mail never reached the mailbox");
             GameSession.Home();
-            foreach (string step in new[] { "Button_Mail", "MailListDlg/Battle", "GridItem_Mail_New_0/Mail_List_01", "Mail_BattleReportDlg" })
+            string row = null;
+            Func<string> mailRow = () =>
             {
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(step) != null), step + " never showed");
+                MailListDlg list = UIFormManager.Instance.FindUIForm<MailListDlg>("MailListDlg");
+                GridItem_Mail_New item = list == null || !list.Visible ? null : list.GetInfinityGrid()._rollingObjManager.RollingObjList
+                    .Where(o => o != null && o._idx >= 0 && o._obj != null).Select(o => o._obj.GetComponent<GridItem_Mail_New>()).FirstOrDefault(i => i != null && i.MailID() == mail.MailID);
+                return item == null ? null : item.name + "/Mail_List_01";
+            };
+            foreach (string step in new[] { "Button_Mail", "MailListDlg/Battle", "row", "Mail_BattleReportDlg" })
+            {
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(step != "row" ? step : row = mailRow()) != null), step + " never showed");
                 if (step != "Mail_BattleReportDlg")
-                    GameSession.Run("click " + step, "wait 10");
+                    GameSession.Run("click " + (step != "row" ? step : row), "wait 10");
             }
             return GameSession.Run("wait 10", "show");
         }
@@ -40,8 +54,7 @@ namespace Game.Tests
         [Fact]
         public void ABattleReportMailShowsBothSidesShipsLossesAndSpoils()
         {
-            Report();
-            string screen = OpenReport();
+            string screen = OpenReport(Report());
             Assert.Contains("Mail_BattleReportDlg\n", screen);
             Assert.Contains("  Lv.3 Farm isle taken\n", screen);
             Assert.Contains("  " + GameSession.User.NickName + "\n", screen);
@@ -56,8 +69,7 @@ namespace Game.Tests
         [Fact]
         public void TheReplayOfAReportTheReplayCannotReadShowsTheGamesMessage()
         {
-            Report(1);
-            OpenReport();
+            OpenReport(Report(1));
             int watched = GameSession.User.ReplaysWatched;
             string screen = GameSession.Run("click Mail_BattleReportDlg/Buttons/Button_Replay", "wait 5", "show");
             Assert.Contains("This battle's replay can't be watched.", screen);
