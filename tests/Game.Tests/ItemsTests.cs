@@ -10,7 +10,7 @@ namespace Game.Tests
     /// </summary>
     public class ItemsTests
     {
-        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002;
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, ATTACK_BUFF = 8001, ATTACK = 102;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
         // The player holds count of the kind after, whatever other tests gave before.
@@ -90,6 +90,63 @@ namespace Game.Tests
             Assert.Contains("  Items obtained\n  Food crate\n  x 1\n  Iron crate\n  x 1\n  Oil crate\n  x 1\n  Silver crate\n  x 1\n  1-minute speed-up\n  x 2\n", screen);
             Assert.False(GameSession.User.Items.ContainsKey(SUPPLY_PACKAGE));
             GameSession.Run("click GetItemPackageDlg/Button_Confirm", "wait 5");
+            GameSession.Home();
+        }
+
+        // One kind comes in the single item popup (GetItemOnly1PopupDlg).
+        [Fact]
+        public void ABoxOfOneKindShowsItAlone()
+        {
+            GameSession.Home();
+            Give(SPEEDUP_BOX, 1);
+            GameSession.User.Items.TryGetValue(3001, out int held);
+            GameSession.Run("click Button_Item", "wait 10");
+            GameSession.Run("click " + Slot(SPEEDUP_BOX), "wait 5", "click Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemOnly1PopupDlg/Button_Confirm") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Items obtained\n", screen);
+            Assert.Contains("  1-minute speed-up\n  x 3\n", screen);
+            Assert.Equal(held + 3, GameSession.User.Items[3001]);
+            GameSession.Run("click GetItemOnly1PopupDlg/Button_Confirm", "wait 5");
+            GameSession.Home();
+        }
+
+        // A blueprint is not used: its button opens the guide of where to get it (ItemHelpGuideDlg).
+        [Fact]
+        public void ABlueprintShowsWhereToGetIt()
+        {
+            GameSession.Home();
+            Give(BLUEPRINT, 2);
+            GameSession.Run("click Button_Item", "wait 10");
+            string screen = GameSession.Run("click " + Slot(BLUEPRINT), "wait 5", "show");
+            Assert.Contains("  Where to get it\n", screen);
+            GameSession.Run("click Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ItemHelpGuideDlg/Button_x") != null));
+            screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Ship blueprint\n  Ship blueprints are not sold: find them at sea.\n", screen);
+            Assert.Contains("  Defeat pirates at sea for a chance of a blueprint.\n", screen);
+            Assert.Equal(2, GameSession.User.Items[BLUEPRINT]);
+            GameSession.Run("click ItemHelpGuideDlg/Button_x", "wait 5");
+            GameSession.Home();
+        }
+
+        // A buff item is used one at a time; its buff (BuffInfo, its Value1) stays in force.
+        [Fact]
+        public void AnAttackOrderPutsItsBuffInForce()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Give(ATTACK_ORDER, 2);
+            GameSession.Run("click Button_Item", "wait 10");
+            GameSession.Run("click " + Slot(ATTACK_ORDER), "wait 5", "click Button_01");
+            Assert.True(GameSession.WaitFor(() => user.Items[ATTACK_ORDER] == 1 && NrTSingleton<Inventory>.Instance.GetItemNum(ATTACK_ORDER) == 1));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("PopUpAlarmDlg\n  Used Attack order x 1.\n", screen);
+            Assert.Equal(ATTACK_ORDER, user.ItemBuffs[ATTACK_BUFF]);
+            Assert.True(NrTSingleton<Inventory>.Instance.IsStat((DEFINE.GameDefine.eBUFF_STAT_KIND)ATTACK));
+            // Other jobs' tests see the player without the buff.
+            lock (user) user.ItemBuffs.Remove(ATTACK_BUFF);
+            NrTSingleton<Inventory>.Instance.DeleteItemActiveBuffData(ATTACK_ORDER);
             GameSession.Home();
         }
 
