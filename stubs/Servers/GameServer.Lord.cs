@@ -9,6 +9,7 @@
 // holds what the next level costs and takes; it runs as a work (command type 13) that ends when its
 // time has passed and the game asks for the ended works, or at once for the gold of the resources
 // the player lacks and of its time (ConstInfo's rates, as the game prices it).
+// VIP: the player's VIP level is that of the points he has (VipInfo's RequirePoint), told at login.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,10 +53,35 @@ namespace Servers
         /// The research running (Kind: the research, Level: the level it reaches); null when none.
         /// </summary>
         public Work Research;
+
+        /// <summary>
+        /// The VIP points the player has gathered.
+        /// </summary>
+        public long VipPoint;
+
+        /// <summary>
+        /// The VIP level of the points: the highest VipInfo row whose RequirePoint they reach.
+        /// </summary>
+        public int VipLevel()
+        {
+            return Tables.Rows("VipInfo", "VipInfos").OfType<JObject>().Where(r => ((long?)r["RequirePoint"] ?? 0) <= VipPoint)
+                .Select(r => (int)r["Level"]).DefaultIfEmpty(0).Max();
+        }
     }
 
     public sealed partial class GameServer
     {
+        /// <summary>
+        /// The player's VIP level and points, which the server tells at the login (the game asks
+        /// for them with no request); no VIP pass is active.
+        /// </summary>
+        static FlatBufferBuilder VipInfo(GameUser user)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_VIP_INFO_GET_ACK.CreateGS_VIP_INFO_GET_ACK(fbb, user.VipLevel(), user.VipPoint).Value);
+            return fbb;
+        }
+
         /// <summary>
         /// Renames the lord: -60 when another player's lord has the name; the ticket when one is
         /// used (Kind, Value2 of the request), else the ticket row's gold price.

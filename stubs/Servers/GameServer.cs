@@ -228,6 +228,7 @@ namespace Servers
             Send(socket, ePACKET_ID.GS_TERRITORYINFO_NFY, TerritoryInfo(user));
             Send(socket, ePACKET_ID.GS_SHIP_GET_NFY, ShipList(user));
             Send(socket, ePACKET_ID.GS_USERITEM_NFY, ItemList(user));
+            Send(socket, ePACKET_ID.GS_VIP_INFO_GET_ACK, VipInfo(user));
             Send(socket, ePACKET_ID.GS_QUEST_LIST_GET_ACK, QuestList(user));
             return user;
         }
@@ -273,13 +274,13 @@ namespace Servers
                 units.Add(UNIT.CreateUNIT(fbb, unit.Key, unit.Value));
             VectorOffset unitVector = GS_ALL_OBJLIST_NFY.CreateUnitInfoVector(fbb, units.ToArray());
 
-            // The lord: the player's captain, with one skill point slot and his skills (GameServer.Lord), and no battle power yet.
+            // The lord: the player's captain, with one skill point slot and his skills and the researches' levels (GameServer.Lord), and no battle power yet.
             VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
             VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { user.LordSkillPoint() });
             Offset<BATTLEPOWER_DATA> power = BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb);
             Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
             VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });
-            VectorOffset skillVector = GS_ALL_OBJLIST_NFY.CreateSkillInfoVector(fbb, user.LordSkills.Select(k => SKILL.CreateSKILL(fbb, user.Uid, k.Key, k.Value)).ToArray());
+            VectorOffset skillVector = GS_ALL_OBJLIST_NFY.CreateSkillInfoVector(fbb, user.LordSkills.Concat(user.Researches).Select(k => SKILL.CreateSKILL(fbb, user.Uid, k.Key, k.Value)).ToArray());
 
             VectorOffset nick = GS_ALL_OBJLIST_NFY.CreateSzNickNameVector(fbb, TKString.StringBytes(user.NickName));
             Offset<GAMBLE_DATA> gamble = GambleData(fbb, user);

@@ -207,5 +207,24 @@ namespace Game.Tests
             Assert.Equal(100, user.Food);
             GiveBack();
         }
+
+        [Fact]
+        public void TheVipScreenShowsThePlayersLevelAndItsBenefits()
+        {
+            // The player's 0 points are VIP level 1 (VipInfo); level 2 takes 1,000 and opens more soldiers.
+            GameSession.Home();
+            Assert.Equal(1, GameSession.User.VipLevel());
+            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+            string screen = Step("click LordInfoDlg/Button_VIP", "VIPDlg/Button_Return");
+            Assert.Contains("VIPDlg\n  VIP\n  [button] VIPDlg/Button_Return\n  01\n  0/1,000\n", screen);
+            Assert.Contains("  VIP 1 benefits\n", screen);
+            Assert.Contains("GridItem_InfoList_0/Button_DetailInfo\n  Auto-hunts\n  1\n  VIP 2\n  2\n", screen);
+            Assert.Contains("GridItem_InfoList_1/Button_DetailInfo\n  More soldiers\n  Opens at VIP 2\n", screen);
+
+            screen = GameSession.Run("click VIPDlg/Button_RightScroll", "wait 5", "show");
+            Assert.Contains("  VIP 2 benefits\n", screen);
+            Assert.Contains("/Button_DetailInfo\n  More soldiers\n  100\n  VIP 3\n  200\n", screen);
+            GameSession.Home();
+        }
     }
 }
