@@ -9,7 +9,8 @@
 // holds what the next level costs and takes; it runs as a work (command type 13) that ends when its
 // time has passed and the game asks for the ended works, or at once for the gold of the resources
 // the player lacks and of its time (ConstInfo's rates, as the game prices it).
-// VIP: the player's VIP level is that of the points he has (VipInfo's RequirePoint), told at login.
+// VIP: the player's VIP level is that of the points he has (VipInfo's RequirePoint), told at login;
+// a VIP pass (ItemInfo's VIP_SKILL item) runs for its row's seconds, used or bought for its gold.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,6 +61,11 @@ namespace Servers
         public long VipPoint;
 
         /// <summary>
+        /// The VIP pass's start and end (UTC seconds); 0 until the player uses one.
+        /// </summary>
+        public long VipStart, VipEnd;
+
+        /// <summary>
         /// The VIP level of the points: the highest VipInfo row whose RequirePoint they reach.
         /// </summary>
         public int VipLevel()
@@ -73,13 +79,50 @@ namespace Servers
     {
         /// <summary>
         /// The player's VIP level and points, which the server tells at the login (the game asks
-        /// for them with no request); no VIP pass is active.
+        /// for them with no request) and the VIP pass's time.
         /// </summary>
         static FlatBufferBuilder VipInfo(GameUser user)
         {
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_VIP_INFO_GET_ACK.CreateGS_VIP_INFO_GET_ACK(fbb, user.VipLevel(), user.VipPoint).Value);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_VIP_INFO_GET_ACK.CreateGS_VIP_INFO_GET_ACK(fbb, user.VipLevel(), user.VipPoint, user.VipStart, user.VipEnd).Value);
             return fbb;
+        }
+
+        /// <summary>
+        /// Uses VIP passes (an ITEM of UseType VIP_SKILL): the count sent, or with none sent one
+        /// bought for its row's gold price (Value6); each adds its row's Value4 seconds to the
+        /// pass, from now when none runs. NOT_ENOUGH_ITEM / NOT_ENOUGH_GOLD when short.
+        /// </summary>
+        void GS_ACTIVE_VIP_SKILL_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_ACTIVE_VIP_SKILL_REQ.GetRootAsGS_ACTIVE_VIP_SKILL_REQ(body);
+            JObject row = Tables.Find("ItemInfo", "ItemInfos", "Kind", req.UseItemKind);
+            int result = 0, held;
+            long gold = 0;
+            lock (user)
+            {
+                user.Items.TryGetValue(req.UseItemKind, out held);
+                long price = (long?)row?["Value6"] ?? 0;
+                if (row == null || (int?)row["Type"] != (int)eITEM_TYPE.ITEM || (int?)row["UseType"] != (int)eITEM_USE_TYPE.VIP_SKILL)
+                    result = (int)eRESULT.INVALID_TYPE;
+                else if (req.UseItemCount > 0 ? held < req.UseItemCount : user.Gold < price)
+                    result = (int)(req.UseItemCount > 0 ? eRESULT.NOT_ENOUGH_ITEM : eRESULT.NOT_ENOUGH_GOLD);
+                else
+                {
+                    if (req.UseItemCount > 0)
+                        held = AddItem(user, req.UseItemKind, -req.UseItemCount);
+                    else
+                        gold = user.Gold -= price;
+                    long now = Now();
+                    if (user.VipEnd <= now)
+                        user.VipStart = user.VipEnd = now;
+                    user.VipEnd += ((long?)row["Value4"] ?? 0) * Math.Max(req.UseItemCount, 1);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_ACTIVE_VIP_SKILL_ACK.CreateGS_ACTIVE_VIP_SKILL_ACK(fbb, result, user.VipStart, user.VipEnd,
+                req.UseItemKind, held, gold).Value);
+            Send(user, ePACKET_ID.GS_ACTIVE_VIP_SKILL_ACK, fbb);
         }
 
         /// <summary>

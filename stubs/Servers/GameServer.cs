@@ -228,8 +228,8 @@ namespace Servers
             Send(socket, ePACKET_ID.GS_TERRITORYINFO_NFY, TerritoryInfo(user));
             Send(socket, ePACKET_ID.GS_SHIP_GET_NFY, ShipList(user));
             Send(socket, ePACKET_ID.GS_USERITEM_NFY, ItemList(user));
-            Send(socket, ePACKET_ID.GS_VIP_INFO_GET_ACK, VipInfo(user));
             Send(socket, ePACKET_ID.GS_QUEST_LIST_GET_ACK, QuestList(user));
+            Send(socket, ePACKET_ID.GS_VIP_INFO_GET_ACK, VipInfo(user));
             return user;
         }
 

@@ -226,5 +226,33 @@ namespace Game.Tests
             Assert.Contains("/Button_DetailInfo\n  More soldiers\n  100\n  VIP 3\n  200\n", screen);
             GameSession.Home();
         }
+
+        [Fact]
+        public void AVipPassIsBoughtWithGoldAndRunsForItsDay()
+        {
+            // No pass held nor running: the VIP pass (38001) is bought for its 100 gold.
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            if (user.Items.TryGetValue(38001, out int held) && held > 0)
+                GameSession.Servers.Game.GiveItem(user, 38001, -held);
+            user.VipStart = user.VipEnd = User.Instance.vipInfo.CompleteGameTime = 0;
+            long gold = user.Gold;
+            user.Gold = User.Instance.Gold = 500;
+            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+            Step("click LordInfoDlg/Button_VIP", "VIPDlg/Button_Return");
+            string screen = Step("click VIPDlg/Button_VIPShop", "VIPShopDlg/Button_Return");
+            Assert.Contains("  No VIP pass is active.\n  500\n", screen);
+            Assert.Contains("  VIP pass (1 day)\n  The VIP benefits for a day.\n  0\n", screen);
+            screen = Step("click VIPShopDlg/ScrollView_Resource/Grid_Resourcelist/_resourceGrid_0/Button_Use", "PurchaseConfirmDlg/GoldUse/Button_GoldUse");
+            Assert.Contains("  Buy VIP pass (1 day) with gold and use it at once?\n  [button] PurchaseConfirmDlg/GoldUse/Button_GoldUse\n  100\n", screen);
+
+            GameSession.Run("click PurchaseConfirmDlg/GoldUse/Button_GoldUse");
+            Assert.True(GameSession.WaitFor(() => user.VipEnd > 0));
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("PopUpAlarmDlg\n  The VIP pass is active.\n")));
+            Assert.Matches(@"VIPShopDlg/Button_Return\n  01\n  0/1,000\n  (1 days 00:00:0\d|23:59:\d\d)\n  400\n", GameSession.Run("show"));
+            Assert.Equal(new long[] { 400, 86400 }, new[] { user.Gold, user.VipEnd - user.VipStart });
+            user.Gold = User.Instance.Gold = gold;
+            GameSession.Home();
+        }
     }
 }

@@ -121,6 +121,7 @@ namespace Game.Tests
                     Assert.Equal(0, ships.Data.ShipDataInfoLength);
                     connection.Next(ePACKET_ID.GS_USERITEM_NFY);
                     connection.Next(ePACKET_ID.GS_QUEST_LIST_GET_ACK);
+                    connection.Next(ePACKET_ID.GS_VIP_INFO_GET_ACK);
 
                     // A loading request gets its answer, and a second login finds the same player.
                     FlatBufferBuilder fbb = new FlatBufferBuilder(16);
@@ -158,6 +159,7 @@ namespace Game.Tests
                     connection.Next(ePACKET_ID.GS_SHIP_GET_NFY);
                     connection.Next(ePACKET_ID.GS_USERITEM_NFY);
                     connection.Next(ePACKET_ID.GS_QUEST_LIST_GET_ACK);
+                    connection.Next(ePACKET_ID.GS_VIP_INFO_GET_ACK);
 
                     Servers.GameUser user = servers.Game.FindUser(DEVICE);
                     user.Ships.Add(new Servers.GameUser.Ship { ShipID = 7, Kind = 1, Durability = 100, PositionIndex = 1 });

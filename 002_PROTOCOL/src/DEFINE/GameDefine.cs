@@ -3218,7 +3218,7 @@ namespace DEFINE
             eIT_FEED = 53,
             eIT_USE_EXP_UP = 54,
             SUPPORTREPAIR = 55,
-            eITEM_TYPE_VIP_ACTIVE = ITEM_TYPE_BUFF,
+            eITEM_TYPE_VIP_ACTIVE = ITEM,
         }
 
         /// <summary>Item types under the names that item checks compare with a plain number.</summary>
@@ -3325,7 +3325,7 @@ namespace DEFINE
             SQUADRON_ARCHER = FORGE_ARTILLERY,
             SQUADRON_WARSHIP = FORGE_CANNON,
             MISSILE = FORGE_GUNPOWDER,
-            EIUT_EFFECT_VIP_ACTIVE_TIME = BUFF_VIP_ACTIVE_TYPE,
+            EIUT_EFFECT_VIP_ACTIVE_TIME = VIP_SKILL,
         }
 
         public enum eKEYITEM_TYPE
