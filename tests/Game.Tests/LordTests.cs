@@ -254,5 +254,31 @@ namespace Game.Tests
             user.Gold = User.Instance.Gold = gold;
             GameSession.Home();
         }
+
+        [Fact]
+        public void AHeldVipPassIsUsedAndTheActiveBuffsListItsBenefits()
+        {
+            // One pass held: used from the VIP shop, then the top bar's buffs list VIP 1's benefits.
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.VipStart = user.VipEnd = User.Instance.vipInfo.CompleteGameTime = 0;
+            GameSession.Servers.Game.GiveItem(user, 38001, 1 - (user.Items.TryGetValue(38001, out int held) ? held : 0));
+            Assert.True(GameSession.WaitFor(() => Inventory.Instance.GetItemNum(38001) == 1));
+            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+            Step("click LordInfoDlg/Button_VIP", "VIPDlg/Button_Return");
+            Step("click VIPDlg/Button_VIPShop", "VIPShopDlg/Button_Return");
+            string screen = Step("click VIPShopDlg/ScrollView_Resource/Grid_Resourcelist/_resourceGrid_0/Button_Use", "PurchaseConfirmDlg/OneItemUse/Button_Confirm2");
+            Assert.Contains("  Use VIP pass (1 day)?\n", screen);
+            long gold = user.Gold;
+            GameSession.Run("click PurchaseConfirmDlg/OneItemUse/Button_Confirm2");
+            Assert.True(GameSession.WaitFor(() => user.VipEnd > 0));
+            Assert.Equal(new long[] { 0, gold, 86400 }, new[] { user.Items.TryGetValue(38001, out held) ? held : 0, user.Gold, user.VipEnd - user.VipStart });
+
+            GameSession.Home();
+            screen = Step("click MainTopDlg/Btn_Buff01", "BuffActivePopupDlg/Button_x");
+            Assert.Contains("  Active buffs\n  The buffs working for the port now.\n  VIP\n  Auto-hunts\n  [c][95D23E]+1[-][/c]\n  Time left\n", screen);
+            Assert.DoesNotContain("More soldiers", screen);
+            GameSession.Home();
+        }
     }
 }
