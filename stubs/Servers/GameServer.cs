@@ -229,6 +229,8 @@ namespace Servers
             Send(socket, ePACKET_ID.GS_SHIP_GET_NFY, ShipList(user));
             Send(socket, ePACKET_ID.GS_USERITEM_NFY, ItemList(user));
             Send(socket, ePACKET_ID.GS_QUEST_LIST_GET_ACK, QuestList(user));
+            Send(socket, ePACKET_ID.GS_QUEST_EPIC_LIST_NFY, EpicList(user));
+            Send(socket, ePACKET_ID.GS_QUEST_CHALLENGE_LIST_GET_ACK, ChallengeList(user));
             Send(socket, ePACKET_ID.GS_VIP_INFO_GET_ACK, VipInfo(user));
             return user;
         }
@@ -278,7 +280,7 @@ namespace Servers
             VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
             VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { user.LordSkillPoint() });
             Offset<BATTLEPOWER_DATA> power = BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb);
-            Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
+            Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, Stamina: user.CurrentStamina(), NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
             VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });
             VectorOffset skillVector = GS_ALL_OBJLIST_NFY.CreateSkillInfoVector(fbb, user.LordSkills.Concat(user.Researches).Select(k => SKILL.CreateSKILL(fbb, user.Uid, k.Key, k.Value)).ToArray());
 
