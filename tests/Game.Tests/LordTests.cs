@@ -224,6 +224,10 @@ namespace Game.Tests
             screen = GameSession.Run("click VIPDlg/Button_RightScroll", "wait 5", "show");
             Assert.Contains("  VIP 2 benefits\n", screen);
             Assert.Contains("/Button_DetailInfo\n  More soldiers\n  100\n  VIP 3\n  200\n", screen);
+
+            // The levels' details: the points each takes.
+            screen = Step("click VIPDlg/Button_DetailLevel", "VIPLevelDetailDlg/Button_X");
+            Assert.Contains("  VIP levels\n  The VIP points each level takes.\n  VIP 1\n  0\n  VIP 2\n  1000\n  VIP 3\n  3000\n", screen);
             GameSession.Home();
         }
 
