@@ -207,5 +207,82 @@ namespace Game.Tests
             Assert.Equal(100, user.Food);
             GiveBack();
         }
+
+        [Fact]
+        public void TheVipScreenShowsThePlayersLevelAndItsBenefits()
+        {
+            // The player's 0 points are VIP level 1 (VipInfo); level 2 takes 1,000 and opens more soldiers.
+            GameSession.Home();
+            Assert.Equal(1, GameSession.User.VipLevel());
+            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+            string screen = Step("click LordInfoDlg/Button_VIP", "VIPDlg/Button_Return");
+            Assert.Contains("VIPDlg\n  VIP\n  [button] VIPDlg/Button_Return\n  01\n  0/1,000\n", screen);
+            Assert.Contains("  VIP 1 benefits\n", screen);
+            Assert.Contains("GridItem_InfoList_0/Button_DetailInfo\n  Auto-hunts\n  1\n  VIP 2\n  2\n", screen);
+            Assert.Contains("GridItem_InfoList_1/Button_DetailInfo\n  More soldiers\n  Opens at VIP 2\n", screen);
+
+            screen = GameSession.Run("click VIPDlg/Button_RightScroll", "wait 5", "show");
+            Assert.Contains("  VIP 2 benefits\n", screen);
+            Assert.Contains("/Button_DetailInfo\n  More soldiers\n  100\n  VIP 3\n  200\n", screen);
+
+            // The levels' details: the points each takes.
+            screen = Step("click VIPDlg/Button_DetailLevel", "VIPLevelDetailDlg/Button_X");
+            Assert.Contains("  VIP levels\n  The VIP points each level takes.\n  VIP 1\n  0\n  VIP 2\n  1000\n  VIP 3\n  3000\n", screen);
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void AVipPassIsBoughtWithGoldAndRunsForItsDay()
+        {
+            // No pass held nor running: the VIP pass (38001) is bought for its 100 gold.
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            if (user.Items.TryGetValue(38001, out int held) && held > 0)
+                GameSession.Servers.Game.GiveItem(user, 38001, -held);
+            user.VipStart = user.VipEnd = User.Instance.vipInfo.CompleteGameTime = 0;
+            long gold = user.Gold;
+            user.Gold = User.Instance.Gold = 500;
+            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+            Step("click LordInfoDlg/Button_VIP", "VIPDlg/Button_Return");
+            string screen = Step("click VIPDlg/Button_VIPShop", "VIPShopDlg/Button_Return");
+            Assert.Contains("  No VIP pass is active.\n  500\n", screen);
+            Assert.Contains("  VIP pass (1 day)\n  The VIP benefits for a day.\n  0\n", screen);
+            screen = Step("click VIPShopDlg/ScrollView_Resource/Grid_Resourcelist/_resourceGrid_0/Button_Use", "PurchaseConfirmDlg/GoldUse/Button_GoldUse");
+            Assert.Contains("  Buy VIP pass (1 day) with gold and use it at once?\n  [button] PurchaseConfirmDlg/GoldUse/Button_GoldUse\n  100\n", screen);
+
+            GameSession.Run("click PurchaseConfirmDlg/GoldUse/Button_GoldUse");
+            Assert.True(GameSession.WaitFor(() => user.VipEnd > 0));
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("PopUpAlarmDlg\n  The VIP pass is active.\n")));
+            Assert.Matches(@"VIPShopDlg/Button_Return\n  01\n  0/1,000\n  (1 days 00:00:0\d|23:59:\d\d)\n  400\n", GameSession.Run("show"));
+            Assert.Equal(new long[] { 400, 86400 }, new[] { user.Gold, user.VipEnd - user.VipStart });
+            user.Gold = User.Instance.Gold = gold;
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void AHeldVipPassIsUsedAndTheActiveBuffsListItsBenefits()
+        {
+            // One pass held: used from the VIP shop, then the top bar's buffs list VIP 1's benefits.
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.VipStart = user.VipEnd = User.Instance.vipInfo.CompleteGameTime = 0;
+            GameSession.Servers.Game.GiveItem(user, 38001, 1 - (user.Items.TryGetValue(38001, out int held) ? held : 0));
+            Assert.True(GameSession.WaitFor(() => Inventory.Instance.GetItemNum(38001) == 1));
+            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+            Step("click LordInfoDlg/Button_VIP", "VIPDlg/Button_Return");
+            Step("click VIPDlg/Button_VIPShop", "VIPShopDlg/Button_Return");
+            string screen = Step("click VIPShopDlg/ScrollView_Resource/Grid_Resourcelist/_resourceGrid_0/Button_Use", "PurchaseConfirmDlg/OneItemUse/Button_Confirm2");
+            Assert.Contains("  Use VIP pass (1 day)?\n", screen);
+            long gold = user.Gold;
+            GameSession.Run("click PurchaseConfirmDlg/OneItemUse/Button_Confirm2");
+            Assert.True(GameSession.WaitFor(() => user.VipEnd > 0));
+            Assert.Equal(new long[] { 0, gold, 86400 }, new[] { user.Items.TryGetValue(38001, out held) ? held : 0, user.Gold, user.VipEnd - user.VipStart });
+
+            GameSession.Home();
+            screen = Step("click MainTopDlg/Btn_Buff01", "BuffActivePopupDlg/Button_x");
+            Assert.Contains("  Active buffs\n  The buffs working for the port now.\n  VIP\n  Auto-hunts\n  [c][95D23E]+1[-][/c]\n  Time left\n", screen);
+            Assert.DoesNotContain("More soldiers", screen);
+            GameSession.Home();
+        }
     }
 }
