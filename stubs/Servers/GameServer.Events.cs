@@ -4,7 +4,8 @@
 // row by row) as items; the daily event's points and places are the players' points of today and of
 // the week, ranked among the players; the power ranking event ranks the players by the power
 // event's points kept of them; the hell event gives the rewards of its achievement table's steps
-// (HellEventAchievementInfo.json) one by one, as the player's hell event points reach them.
+// (HellEventAchievementInfo.json) one by one, as the player's hell event points reach them; the
+// gold bonus (payback) event counts the gold the player bought during it.
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
@@ -27,6 +28,8 @@ namespace Servers
         public long PowerEventPoint;
         /// <summary>The hell event's points (nothing in the stand-in raises them yet) and its next reward step to take (1 to 3; 4 when all are taken).</summary>
         public int HellEventPoint, HellEventStep = 1;
+        /// <summary>The gold bought during the gold bonus (payback) event: the billing stand-in answers unpaid, so nothing raises it.</summary>
+        public long PaybackGold;
     }
 
     public sealed partial class GameServer
@@ -327,6 +330,15 @@ namespace Servers
             VectorOffset items = GS_HELLEVENT_POINT_REWARD_SET_ACK.CreateItemAddVector(fbb, given.ToArray());
             fbb.Finish(GS_HELLEVENT_POINT_REWARD_SET_ACK.CreateGS_HELLEVENT_POINT_REWARD_SET_ACK(fbb, kind, user.HellEventStep, user.HellEventPoint, items).Value);
             Send(user, ePACKET_ID.GS_HELLEVENT_POINT_REWARD_SET_ACK, fbb);
+        }
+
+        /// <summary>The gold bonus (payback) event: the gold the player bought during it.</summary>
+        void GS_EVENT_PAYBACK_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            long kind = PROTOCOL.FLATBUFFERS.GS_EVENT_PAYBACK_GET_REQ.GetRootAsGS_EVENT_PAYBACK_GET_REQ(body).Kind;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_EVENT_PAYBACK_GET_ACK.CreateGS_EVENT_PAYBACK_GET_ACK(fbb, (int)kind, user.PaybackGold, 0).Value);
+            Send(user, ePACKET_ID.GS_EVENT_PAYBACK_GET_ACK, fbb);
         }
     }
 }

@@ -148,5 +148,23 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(1011) == crates));
             GameSession.Home();
         }
+
+        [Fact]
+        public void TheGoldBonusShowsTheGoalsTheBoughtGoldReached()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.PaybackGold = 1000;
+            GameSession.Run("click MainButton_02", "wait 10");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Bm_Button_GoldBounus") != null));
+            GameSession.Run("click Bm_Button_GoldBounus");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("PopupEventGoldBounusDlg/Label_Gold_Num")?.GetComponent<UILabel>().text == "1000"));
+
+            // EventPaybackInfo.json: 500 gold reached, 3,000 not yet.
+            string screen = GameSession.Run("show");
+            Assert.Contains("  Complete\n  10% bonus\n  Bonus\n  Buy 500 gold\n  Challenge\n  20% bonus\n  Bonus\n  Buy 3,000 gold\n", screen);
+            user.PaybackGold = 0;
+            GameSession.Home();
+        }
     }
 }
