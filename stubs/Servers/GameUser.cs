@@ -99,6 +99,8 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 27, PosIndex = 27, Kind = GameDefine.KIND_BUILD_HOSPITAL, Level = 1 });
             // The royal society (research) stands on lot 26 of the front row (a low model, so the barracks behind it stays touchable).
             Buildings.Add(new Building { Idx = uid * 1000 + 26, PosIndex = 26, Kind = GameDefine.KIND_BUILD_ROYALSOCIETY, Level = 1 });
+            // The bunker (kind 63) stands on lot 20, behind the square (a low model, so the camera reaches it).
+            Buildings.Add(new Building { Idx = uid * 1000 + 20, PosIndex = 20, Kind = GameDefine.KIND_BUILD_UNDERBUNKER, Level = 1 });
         }
     }
 }

@@ -172,5 +172,26 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("PopUpAlarmDlg\n  No troops are wounded.\n")));
             GameSession.Home();
         }
+
+        /// <summary>
+        /// The bunker (lot 20) opens on the ships: the port's against the dock's room (the
+        /// shipyard's Value3), and the bunker's slots, open (its Value0) and locked up to the
+        /// constants' BuildingBunkerSlotMax.
+        /// </summary>
+        [Fact]
+        public void TheBunkerShowsThePortAndItsSlots()
+        {
+            GameSession.Home();
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_20/Castle") != null, 30));
+            GameSession.Run("click Plate_20/Castle");
+            GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
+            GameSession.Run("wait 15", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("UnderBunkerDlg/Button_Return") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  In the port\n  (" + Territory.Instance.GetShipHasCount() + "/10)\n", screen);
+            Assert.Contains("  Bunker\n  (0/2)\n", screen);
+            Assert.Contains("Lock_Unit_Slot/Btn_Lock_Unit_Slot_Idle\n  Bunker Lv.3\n", screen);
+            GameSession.Home();
+        }
     }
 }
