@@ -82,14 +82,15 @@ public partial class Territory
     }
 
     /// <summary>
-    /// The ships put away in the bunker: they stand at the cave position.
+    /// The ships put away in the bunker: the user keeps them apart from the port's
+    /// (AddBunkerShipInfo), those still at the cave position.
     /// </summary>
     public int GetBunkerShipNum()
     {
         int count = 0;
-        foreach (SHIP_INFO ship in ShipDic.Values)
+        foreach (Ship ship in NrTSingleton<User>.Instance._dicShipBunkerInfo.Values)
         {
-            if (ship.ShipPositionIndex == Datas.ConstInfo.CaveShipPositionindex)
+            if (ship.IsBunkerUnit)
                 ++count;
         }
         return count;

@@ -367,5 +367,61 @@ namespace Servers
             fbb.Finish(GS_WORK_HOSPITAL_COMPLETE_NFY.CreateGS_WORK_HOSPITAL_COMPLETE_NFY(fbb, data).Value);
             return fbb;
         }
+
+        /// <summary>
+        /// The units in the bunker: the player's ships at the cave position (ConstInfo
+        /// CaveShipPositionindex), as the territory's loading and the field ask for them.
+        /// </summary>
+        void GS_UNIT_BUNKER_LIST_REQ(GameUser user, ByteBuffer body)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                int cave = ConstValue("CaveShipPositionindex");
+                Offset<SHIP>[] ships = user.Ships.FindAll(s => s.PositionIndex == cave)
+                    .ConvertAll(s => SHIP.CreateSHIP(fbb, s.ShipID, s.Kind, s.Durability, ShipPositionIndex: s.PositionIndex)).ToArray();
+                fbb.Finish(GS_UNIT_BUNKER_LIST_ACK.CreateGS_UNIT_BUNKER_LIST_ACK(fbb, GS_UNIT_BUNKER_LIST_ACK.CreateShipDataInfoVector(fbb, ships)).Value);
+            }
+            Send(user, ePACKET_ID.GS_UNIT_BUNKER_LIST_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A ship out of the bunker (TakeOutUnitID) to the port: to the dock of the port's ship
+        /// that goes into the bunker in its place (InsertUnitD), or with none to the first free
+        /// dock, as the shipyard's ships go. The stand-in keeps no squadrons in the bunker.
+        /// </summary>
+        void GS_UNIT_BUNKER_CHANGE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_UNIT_BUNKER_CHANGE_REQ.GetRootAsGS_UNIT_BUNKER_CHANGE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                int cave = ConstValue("CaveShipPositionindex");
+                GameUser.Ship takeOut = req.UnitType == 1 ? user.Ships.Find(s => s.ShipID == req.TakeOutUnitID && s.PositionIndex == cave) : null;
+                GameUser.Ship insert = user.Ships.Find(s => s.ShipID == req.InsertUnitD && s.PositionIndex != cave);
+                if (takeOut == null || req.InsertUnitD > 0 && insert == null)
+                {
+                    fbb.Finish(GS_UNIT_BUNKER_CHANGE_ACK.CreateGS_UNIT_BUNKER_CHANGE_ACK(fbb, (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, req.UnitType).Value);
+                }
+                else
+                {
+                    int dock = 0;
+                    if (insert != null)
+                    {
+                        dock = insert.PositionIndex;
+                        insert.PositionIndex = cave;
+                    }
+                    else
+                    {
+                        while (user.Ships.Exists(s => s.PositionIndex == dock))
+                            ++dock;
+                    }
+                    takeOut.PositionIndex = dock;
+                    fbb.Finish(GS_UNIT_BUNKER_CHANGE_ACK.CreateGS_UNIT_BUNKER_CHANGE_ACK(fbb, 0, req.UnitType, req.InsertUnitD, takeOut.ShipID,
+                        takeOut.Kind, takeOut.Durability, 1, TakeOutUnitPosIndex: dock).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_UNIT_BUNKER_CHANGE_ACK, fbb);
+        }
     }
 }

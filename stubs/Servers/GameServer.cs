@@ -51,7 +51,6 @@ namespace Servers
 
             ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_REQ,
             ePACKET_ID.GS_WORK_USER_COMPLETE_GET_REQ,
-            ePACKET_ID.GS_UNIT_BUNKER_LIST_REQ,
             ePACKET_ID.GS_SQUADRON_GET_REQ,
             ePACKET_ID.GS_CARRIER_GET_REQ,
 
@@ -329,14 +328,14 @@ namespace Servers
         /// </summary>
         static Offset<GS_SHIP_GET_ACK> ShipData(FlatBufferBuilder fbb, GameUser user)
         {
-            Offset<SHIP>[] ships = new Offset<SHIP>[user.Ships.Count];
-            for (int i = 0; i < ships.Length; ++i)
-            {
-                GameUser.Ship s = user.Ships[i];
-                ships[i] = SHIP.CreateSHIP(fbb, s.ShipID, s.Kind, s.Durability, ShipPositionIndex: s.PositionIndex);
-            }
-            VectorOffset shipVector = GS_SHIP_GET_ACK.CreateShipDataInfoVector(fbb, ships);
-            return GS_SHIP_GET_ACK.CreateGS_SHIP_GET_ACK(fbb, ShipDataInfoOffset: shipVector);
+            // The bunker's ships (at the cave position) apart from the port's.
+            int cave = ConstValue("CaveShipPositionindex");
+            List<Offset<SHIP>> ships = new List<Offset<SHIP>>(), bunker = new List<Offset<SHIP>>();
+            foreach (GameUser.Ship s in user.Ships)
+                (s.PositionIndex == cave ? bunker : ships).Add(SHIP.CreateSHIP(fbb, s.ShipID, s.Kind, s.Durability, ShipPositionIndex: s.PositionIndex));
+            VectorOffset shipVector = GS_SHIP_GET_ACK.CreateShipDataInfoVector(fbb, ships.ToArray());
+            VectorOffset bunkerVector = GS_SHIP_GET_ACK.CreateBunkerShipDataInfoVector(fbb, bunker.ToArray());
+            return GS_SHIP_GET_ACK.CreateGS_SHIP_GET_ACK(fbb, bunkerVector, ShipDataInfoOffset: shipVector);
         }
 
         static FlatBufferBuilder ItemList(GameUser user)

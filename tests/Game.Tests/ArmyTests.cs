@@ -181,17 +181,73 @@ namespace Game.Tests
         [Fact]
         public void TheBunkerShowsThePortAndItsSlots()
         {
+            string screen = OpenTheBunker();
+            Assert.Contains("  In the port\n  (" + Territory.Instance.GetShipHasCount() + "/10)\n", screen);
+            Assert.Contains("  Bunker\n  (0/2)\n", screen);
+            Assert.Contains("Lock_Unit_Slot/Btn_Lock_Unit_Slot_Idle\n  Bunker Lv.3\n", screen);
+            HomeView();
+        }
+
+        /// <summary>
+        /// The camera as the home port starts (on the port's centre, zoom 10): a touched lot
+        /// brings it to the lot, and the bunker, behind the square, shows from the start's view.
+        /// </summary>
+        static void HomeView()
+        {
             GameSession.Home();
+            GameCameraController.Instance.TARGET_ZOOM = 10;
+            GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Territory, UnityEngine.Vector3.zero, 0.01f);
+            GameSession.Frames(30);
+        }
+
+        static string OpenTheBunker()
+        {
+            HomeView();
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_20/Castle") != null, 30));
             GameSession.Run("click Plate_20/Castle");
             GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
             GameSession.Run("wait 15", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("UnderBunkerDlg/Button_Return") != null));
-            string screen = GameSession.Run("wait 5", "show");
-            Assert.Contains("  In the port\n  (" + Territory.Instance.GetShipHasCount() + "/10)\n", screen);
-            Assert.Contains("  Bunker\n  (0/2)\n", screen);
-            Assert.Contains("Lock_Unit_Slot/Btn_Lock_Unit_Slot_Idle\n  Bunker Lv.3\n", screen);
-            GameSession.Home();
+            return GameSession.Run("wait 5", "show");
+        }
+
+        /// <summary>
+        /// A ship in the bunker (one built while the dock was full) is known from the bunker's
+        /// list, as the territory's loading asks it; out of the bunker it moors at the port's
+        /// first free dock.
+        /// </summary>
+        [Fact]
+        public void AShipLeavesTheBunkerForThePort()
+        {
+            Servers.GameUser user = GameSession.User;
+            int cave = Datas.ConstInfo.CaveShipPositionindex;
+            Servers.GameUser.Ship ship;
+            lock (user)
+            {
+                ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 1, Durability = 100, PositionIndex = cave };
+                user.Ships.Add(ship);
+            }
+            User.Instance.Send_GS_UNIT_BUNKER_LIST_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetBunkerShipInfo(ship.ShipID) != null));
+            int port = Territory.Instance.GetShipHasCount();
+            string screen = OpenTheBunker();
+            Assert.Contains("  Bunker\n  (1/2)\n", screen);
+            // The bunker's ship, then its Deploy.
+            string slot = System.Text.RegularExpressions.Regex.Match(screen, @"Bun_InfinityGrid/GridItem_\d+/Unit_Slot_info/Btn_Unit_Slot_Idle").Value;
+            GameSession.Run("click " + slot, "wait 5", "click Grid_ChildButton/Btn_Equip");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Patrol Boat left the bunker for the port.\n")));
+            Assert.NotEqual(cave, ship.PositionIndex);
+            Assert.Equal(port + 1, Territory.Instance.GetShipHasCount());
+            Assert.Contains("  Bunker\n  (0/2)\n", GameSession.Show());
+
+            // The ship leaves the player again (as a decommission's answer takes it), so the
+            // other jobs' tests find the ships they had.
+            lock (user) user.Ships.Remove(ship);
+            FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(64);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_DECOMMISSION_ACK.CreateGS_SHIP_DECOMMISSION_ACK(fbb, Result: 0, ShipID: ship.ShipID, ShipKind: 1).Value);
+            Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_DECOMMISSION_ACK, fbb);
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID) == null));
+            HomeView();
         }
     }
 }

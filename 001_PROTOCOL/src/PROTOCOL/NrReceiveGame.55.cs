@@ -225,6 +225,63 @@ namespace PROTOCOL
 		}
 
 		/// <summary>
+		/// The units in the bunker (asked at the territory's first loading and on entering the
+		/// field): each ship and squadron is kept apart at the cave position.
+		/// </summary>
+		public static void GS_UNIT_BUNKER_LIST_ACK(ByteBuffer bytebuff)
+		{
+			var ack = FLATBUFFERS.GS_UNIT_BUNKER_LIST_ACK.GetRootAsGS_UNIT_BUNKER_LIST_ACK(bytebuff);
+			for (int i = 0; i < ack.ShipDataInfoLength; ++i)
+			{
+				SHIP info = ack.GetShipDataInfo(i);
+				if (info == null || info.ShipID <= 0)
+					continue;
+				Ship ship = new Ship();
+				ship.SetShipInfo(info.ShipID, info.ShipKind, info.ShipDuarbility, info.ShipGroupID, info.CarrierID, Datas.ConstInfo.CaveShipPositionindex, info.ShipStatus);
+				NrTSingleton<User>.Instance.AddBunkerShipInfo(ship);
+			}
+			for (int i = 0; i < ack.SquadronDataInfoLength; ++i)
+			{
+				SQUADRON si = ack.GetSquadronDataInfo(i);
+				if (si == null || si.SquadronID <= 0)
+					continue;
+				NrTSingleton<User>.Instance.AddBunkerSquadronInfo(new Squadron(si.SquadronID, si.ShipGroupID, si.SquadronPosition, si.SquadronLevel, si.AircraftKind, si.AircraftCount, si.HPRate, si.CarrierID, si.Stamina, si.StaminaStartTime, si.Status, si.CrowdIndex, si.CrowdValue, si.CrowdRate, si.TerritoryDefPos, si.CarrierDefPos));
+			}
+		}
+
+		/// <summary>
+		/// A unit went into the bunker (InsertUnitID, 0 for none) and one came out of it to the
+		/// port (TakeOutUnitID, at TakeOutUnitPosIndex): the user's lists swap them, the ship that
+		/// came out moors at its dock, and the open bunker screen shows the change.
+		/// </summary>
+		public static void GS_UNIT_BUNKER_CHANGE_ACK(ByteBuffer bytebuff)
+		{
+			var ack = FLATBUFFERS.GS_UNIT_BUNKER_CHANGE_ACK.GetRootAsGS_UNIT_BUNKER_CHANGE_ACK(bytebuff);
+			if (ack.Result != (int)eRESULT.OK)
+			{
+				ErrorNetworkHandler.OnError(ack.Result);
+				return;
+			}
+			UnderBunkerDlg dlg = UIFormManager.Instance.FindUIForm<UnderBunkerDlg>("UnderBunkerDlg");
+			if (ack.UnitType == (sbyte)DEFINE.GameDefine.eCOMMON_UNIT_TYPE.eCOMMON_UNIT_TYPE_SHIP)
+			{
+				if (!NrTSingleton<User>.Instance.ChangeShipAndBunker(ack.InsertUnitID, ack.TakeOutUnitID, ack.TakeOutUnitPosIndex))
+					return;
+				NrTSingleton<Territory>.Instance.MakeTerritoryShip(ack.TakeOutUnitID, ack.TakeOutUnitKind, ack.TakeOutUnitDuarbility, 0, 0, 0, true, ack.TakeOutUnitPosIndex);
+				if (dlg != null)
+				{
+					dlg.recvChangeUnitID(ack.InsertUnitID, ack.TakeOutUnitID);
+					dlg.SetChangeShipGridItem();
+				}
+			}
+			else if (NrTSingleton<User>.Instance.ChangeSquadronAndBunker(ack.InsertUnitID, ack.TakeOutUnitID, (short)ack.TakeOutUnitPosIndex) && dlg != null)
+			{
+				dlg.recvChangeUnitID(ack.InsertUnitID, ack.TakeOutUnitID);
+				dlg.SetChangeSquadronGridItem();
+			}
+		}
+
+		/// <summary>
 		/// Nothing happens if no building of this kind exists. The camera still moves when
 		/// UnderBunkerDlg is not open, and only the dialog's state update is skipped.
 		/// </summary>

@@ -2147,8 +2147,9 @@ namespace DEFINE
             COMMON_UNIT_ARMY = ARMY,
             COMMON_UNIT_TYPE_SHIP = SHIP,
             NONE = -1,
-            eCOMMON_UNIT_TYPE_SHIP = SHIP,
-            eCOMMON_UNIT_TYPE_SQUADRON = SQUADRON,
+            // The bunker's exchange request numbers its units from 1: a ship 1, a squadron 2.
+            eCOMMON_UNIT_TYPE_SHIP = 1,
+            eCOMMON_UNIT_TYPE_SQUADRON = 2,
             AIR = 4,
             AIRCRAFT = 5,
             BASE_UNIT_MAN = 6,
