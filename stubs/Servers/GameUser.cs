@@ -101,6 +101,8 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 26, PosIndex = 26, Kind = GameDefine.KIND_BUILD_ROYALSOCIETY, Level = 1 });
             // The bunker (kind 63) stands on lot 20, behind the square (a low model, so the camera reaches it).
             Buildings.Add(new Building { Idx = uid * 1000 + 20, PosIndex = 20, Kind = GameDefine.KIND_BUILD_UNDERBUNKER, Level = 1 });
+            // The trading delegation (its shop) stands on lot 12, behind the farm: its placeholder model is tall, so it shows over the first row.
+            Buildings.Add(new Building { Idx = uid * 1000 + 12, PosIndex = 12, Kind = GameDefine.KIND_BUILD_TRADING_DELEGATION, Level = 1 });
         }
     }
 }
