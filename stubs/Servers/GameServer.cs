@@ -228,6 +228,8 @@ namespace Servers
             Send(socket, ePACKET_ID.GS_SHIP_GET_NFY, ShipList(user));
             Send(socket, ePACKET_ID.GS_USERITEM_NFY, ItemList(user));
             Send(socket, ePACKET_ID.GS_QUEST_LIST_GET_ACK, QuestList(user));
+            Send(socket, ePACKET_ID.GS_QUEST_EPIC_LIST_NFY, EpicList(user));
+            Send(socket, ePACKET_ID.GS_QUEST_CHALLENGE_LIST_GET_ACK, ChallengeList(user));
             return user;
         }
 
@@ -276,7 +278,7 @@ namespace Servers
             VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
             VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { user.LordSkillPoint() });
             Offset<BATTLEPOWER_DATA> power = BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb);
-            Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
+            Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, Stamina: user.CurrentStamina(), NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
             VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });
             VectorOffset skillVector = GS_ALL_OBJLIST_NFY.CreateSkillInfoVector(fbb, user.LordSkills.Select(k => SKILL.CreateSKILL(fbb, user.Uid, k.Key, k.Value)).ToArray());
 
