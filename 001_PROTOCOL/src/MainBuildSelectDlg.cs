@@ -530,7 +530,8 @@ public class MainBuildSelectDlg : UIForm
 		Sprite_Labelback_04,
 		Sprite_Labelback_05,
 		Sprite_NameDark,
-		List_Len = 27,
+		// The buttons' count: the bunker's menu hides the buttons after its own up to it.
+		List_Len = Button_05 + 1,
     }
     
     /// <summary>
