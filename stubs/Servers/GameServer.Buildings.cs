@@ -33,6 +33,11 @@ namespace Servers
         public long LastWorkIdx;
 
         /// <summary>
+        /// Until when the hired second worker stays (seconds, as the game's clock); 0 never hired.
+        /// </summary>
+        public long WorkSlotExpire;
+
+        /// <summary>
         /// When each resource building (by its index) last began to fill: its last harvest, else
         /// when the player's port was made.
         /// </summary>
@@ -88,16 +93,21 @@ namespace Servers
         }
 
         /// <summary>
-        /// The first worker slot no build or upgrade runs in (the player's own slot 0); -1 when busy.
+        /// The worker slot a build or upgrade of the row runs in: the player's own slot 0 when no
+        /// build or upgrade runs there, else the hired slot 1 when free and hired for at least the
+        /// row's BuildTime (as the client's Territory.CheckWorkslotForUpgrade reckons it); -1 when busy.
         /// </summary>
-        static int FreeSlot(GameUser user)
+        static int FreeSlot(GameUser user, JObject row)
         {
+            bool[] busy = new bool[2];
             foreach (GameUser.Work work in user.Works.Values)
             {
-                if (work.Slot == 0 && (work.CommandType == COMMAND_BUILD || work.CommandType == COMMAND_EXTEND))
-                    return -1;
+                if (work.Slot >= 0 && (work.CommandType == COMMAND_BUILD || work.CommandType == COMMAND_EXTEND))
+                    busy[work.Slot] = true;
             }
-            return 0;
+            return !busy[0] ? 0
+                : !busy[1] && row != null && user.WorkSlotExpire - Now() >= Cost(row, "BuildTime") ? 1
+                : -1;
         }
 
         static GameUser.Work StartWork(GameUser user, sbyte type, GameUser.Building building, int level, int slot, JObject row)
@@ -125,7 +135,7 @@ namespace Servers
             lock (user)
             {
                 JObject row = BuildingRow(req.Kind, 1);
-                int slot = FreeSlot(user);
+                int slot = FreeSlot(user, row);
                 int result = row == null ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
                     : user.Buildings.Exists(b => b.PosIndex == req.PosIndex) ? PROTOCOL.ERROR_CODE.ERR_BUILD_ALREADY_CONSTRUCT
                     : slot < 0 ? PROTOCOL.ERROR_CODE.ERR_MAX_COMMAND_COUNT
@@ -165,7 +175,7 @@ namespace Servers
             {
                 GameUser.Building building = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == req.Kind);
                 JObject row = building == null ? null : BuildingRow(building.Kind, building.Level + 1);
-                int slot = FreeSlot(user);
+                int slot = FreeSlot(user, row);
                 int result = row == null ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
                     : slot < 0 ? PROTOCOL.ERROR_CODE.ERR_MAX_COMMAND_COUNT
                     : LackOf(user, row);
@@ -225,6 +235,32 @@ namespace Servers
             fbb.Finish(GS_WORK_COMPLETE_REMOVE_NFY.CreateGS_WORK_COMPLETE_REMOVE_NFY(fbb, work.Idx, work.TargetIdx, work.CommandType, work.Kind,
                 Gold_Cur: user.Gold, Value1: building != null ? building.PosIndex : 0).Value);
             return fbb;
+        }
+
+        /// <summary>
+        /// The second worker hired from the worker bar for HireTime seconds (the whole days the
+        /// game asks for) at ConstInfo's ConstructionQueueGold a day, as the game prices it; a
+        /// hire still running is lengthened. Without the gold the game's answer keeps the gold
+        /// and the hire as they are (its handler reads no result).
+        /// </summary>
+        void GS_WORKSLOT_HIRE_REQ(GameUser user, ByteBuffer body)
+        {
+            GS_WORKSLOT_HIRE_REQ req = PROTOCOL.FLATBUFFERS.GS_WORKSLOT_HIRE_REQ.GetRootAsGS_WORKSLOT_HIRE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            lock (user)
+            {
+                long price = (req.HireTime + 86399) / 86400 * ConstValue("ConstructionQueueGold");
+                int result = req.HireTime <= 0 ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : user.Gold < price ? PROTOCOL.ERROR_CODE.ERR_NOT_ENOUGH_GOLD
+                    : 0;
+                if (result == 0)
+                {
+                    user.Gold -= price;
+                    user.WorkSlotExpire = Math.Max(user.WorkSlotExpire, Now()) + req.HireTime;
+                }
+                fbb.Finish(GS_WORKSLOT_HIRE_ACK.CreateGS_WORKSLOT_HIRE_ACK(fbb, result, user.WorkSlotExpire, user.Gold).Value);
+            }
+            Send(user, ePACKET_ID.GS_WORKSLOT_HIRE_ACK, fbb);
         }
 
         /// <summary>

@@ -231,5 +231,46 @@ namespace Game.Tests
             Assert.DoesNotContain(user.Buildings, b => b.PosIndex == 23);
             Assert.Empty(user.Works);
         }
+        // The worker bar's second worker, asleep, offers its hire for a day at ConstInfo's 30
+        // gold; the purchase takes the gold and the worker waits a day for works.
+        [Fact]
+        public void TheSecondWorkerHiredFromTheWorkerBarWaitsADayFor30Gold()
+        {
+            Servers.GameUser user = GameSession.User;
+            long gold = user.Gold;
+            user.Gold = User.Instance.Gold = 100;
+            string offer = Open("click MainWorkerDlg/Button_Worker2", "MessageBoxDlg/Ani_MessageBox/Button_Confirm_2");
+            GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm_2");
+            GameSession.WaitFor(() => User.Instance.Gold == 70);
+            string done = GameSession.Run("wait 5", "show");
+            long left = user.WorkSlotExpire - DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            WorkSlot.WORKSLOT_STATE state = Territory.Instance.GetWorkSlot(1).State;
+            long paid = user.Gold;
+            // The other tests' worker bar has no hired worker, and their gold.
+            user.WorkSlotExpire = 0;
+            Territory.Instance.SetWorkSlotExpireTime(0);
+            user.Gold = User.Instance.Gold = gold;
+
+            Assert.Contains("Second worker\n  Hire a second worker for 1 day(s)?\n  [button] MessageBoxDlg/Ani_MessageBox/Button_Confirm_2\n  Hire\n  30\n", offer);
+            Assert.Contains("PopUpAlarmDlg\n  The second worker is hired.\n", done);
+            Assert.Equal(70, paid);
+            Assert.InRange(left, 86390, 86400);
+            Assert.Equal(WorkSlot.WORKSLOT_STATE.WAITING, state);
+        }
+
+        // With less gold than the hire the game says so and asks nothing of the server.
+        [Fact]
+        public void TheSecondWorkersHireWithTooLittleGoldShowsTheGamesMessage()
+        {
+            Servers.GameUser user = GameSession.User;
+            long gold = user.Gold;
+            user.Gold = User.Instance.Gold = 10;
+            string error = Open("click MainWorkerDlg/Button_Worker2", "MessageBoxDlg/Ani_MessageBox/Button_Confirm_2", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
+            long[] kept = { user.Gold, user.WorkSlotExpire };
+            user.Gold = User.Instance.Gold = gold;
+
+            Assert.Contains("Notice\n  Not enough gold. Buy gold?\n", error);
+            Assert.Equal(new long[] { 10, 0 }, kept);
+        }
     }
 }
