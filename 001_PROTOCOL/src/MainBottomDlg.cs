@@ -2419,6 +2419,7 @@ public class MainBottomDlg : UIForm
 	/// </summary>
 	private void OnClick_convert(GameObject sender)
 	{
+		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, base.gameObject.name, sender.name);
 		SetGlobalBottomBtn(BUTTONS.CONVERT);
 		if (GameMain.IsTerritoryStage || GameMain.IsFieldMapStage)
 		{

@@ -1,7 +1,6 @@
 /// <summary>
 /// Whether the user may leave the territory for the field now: not before the intro tutorial has
-/// been read, and not while a running tutorial guide pins the player to its step (the same rule
-/// that blocks the escape key).
+/// been read.
 /// </summary>
 public partial class User
 {
@@ -12,10 +11,10 @@ public partial class User
 	public bool CheckCanMoveToField(bool bNotice = true)
 	{
 		string reason = null;
+		// A running guide doesn't refuse it: the first fleet's guide (QUEST_OPEN_25) blocks escape
+		// for its whole run and itself leads the player out through the field button.
 		if (!this.isReadTuto_Intro)
 			reason = "intro tutorial not read";
-		else if (NrTSingleton<TutorialManager>.Instance.IsBlockEscape())
-			reason = "tutorial guide running";
 
 		if (reason == null)
 			return true;

@@ -26,6 +26,64 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.UID == territory.Uid, 30));
         }
 
+        // Back to the account's first lord, and the new one deleted through the options, so the
+        // account's list stays as the other jobs' tests find it.
+        static void Leave(Servers.GameUser first, Servers.GameUser lord)
+        {
+            Play(first);
+            GameSession.WaitFor(() => GameMain.IsTerritoryStage && TerritoryStage._InitComplete, 30);
+            GameSession.Home();
+            ClickRow(lord, "click MainTopDlg/Button_UserPortrait", "wait 10", "click LordInfoDlg/Button_Option", "wait 10",
+                "click OptionMainDlg/ScrollView/Grid_List/GridItem_OptionItem_0/Button_Option_0", "wait 5", "click GridItem_AccountMenu_1/Sprite_Item_Background", "wait 10");
+            GameSession.Run("click ManagementDlg/Button_Delete", "wait 5", "click ImportantMessageBoxDlg/Ani_ImportantMessageBox/Button_Yes", "wait 10");
+            Assert.DoesNotContain(lord, GameSession.Servers.Game.TerritoriesOf(first));
+            GameSession.Home();
+        }
+
+        /// <summary>
+        /// The first fleet's tutorial (QUEST_OPEN_25), Marigold's next quest once the first is
+        /// rewarded: refused with no ship in the port; with one, her talk, then the spot on the
+        /// field button, which waits while the user touches around it.
+        /// </summary>
+        [Fact]
+        public void TheFirstFleetsTutorialLeadsToTheField()
+        {
+            GameSession.Home();
+            Servers.GameUser first = GameSession.User;
+            Servers.GameUser lord = GameSession.Servers.Game.NewTerritory(first, 1);
+            lord.RewardedQuests.UnionWith(new[] { 102, 103 });
+            Play(lord);
+            try
+            {
+                Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage && TerritoryStage._InitComplete, 30));
+                GameSession.Run("click MainBottomDlg/Button_TalkBox");
+                Assert.True(GameSession.WaitFor(() => lord.Tutorials.ContainsKey(25)));
+                Assert.Equal(0, lord.Tutorials[25]);
+                string screen = GameSession.Run("click MainBottomDlg/Button_TalkBox", "wait 20", "show");
+                Assert.Contains("Attack a pirate fleet at sea.", screen);
+                Assert.Contains("PopUpAlarmDlg\n  There is no ship in the port.\n", screen);
+                Assert.DoesNotContain("Tutorial_Dialogue", screen);
+
+                FieldAttacksTests.Ships(lord, 1);
+                screen = GameSession.Run("click MainBottomDlg/Button_TalkBox", "wait 20", "show");
+                Assert.Contains("  Marigold\n  Pirates lurk off our coast, Commander.\n", screen);
+                GameSession.Run("click Tutorial_Dialogue/Button_next", "wait 20");
+                screen = GameSession.Run("click Tutorial_Dialogue/Button_next", "wait 20", "show");
+                Assert.Contains("SpotGuideDlg\n  [button] SpotGuideDlg/Back_Center\n", screen);
+                screen = GameSession.Run("click SpotGuideDlg/Back_Top", "wait 20", "show");
+                Assert.Contains("SpotGuideDlg\n", screen);
+                Assert.True(GameMain.IsTerritoryStage);
+                GameSession.Run("click SpotGuideDlg/Back_Center");
+                Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage, 30));
+                Assert.IsType<TutorialStep_FieldObjectGuide>(NrTSingleton<TutorialManager>.Instance.CurrentGuide.GetCurrentStep());
+            }
+            finally
+            {
+                Leave(first, lord);
+            }
+            Assert.Empty(GameSession.Exceptions);
+        }
+
         [Fact]
         public void ANewPlayerSkipsTheIntroAndTalksWithMarigold()
         {
@@ -62,17 +120,9 @@ namespace Game.Tests
             finally
             {
                 lord.ReadIntro = true;
-                Play(first);
-                GameSession.WaitFor(() => GameMain.IsTerritoryStage && TerritoryStage._InitComplete, 30);
-                // The account deletes the new lord, as the options let it.
-                GameSession.Home();
-                ClickRow(lord, "click MainTopDlg/Button_UserPortrait", "wait 10", "click LordInfoDlg/Button_Option", "wait 10",
-                    "click OptionMainDlg/ScrollView/Grid_List/GridItem_OptionItem_0/Button_Option_0", "wait 5", "click GridItem_AccountMenu_1/Sprite_Item_Background", "wait 10");
-                GameSession.Run("click ManagementDlg/Button_Delete", "wait 5", "click ImportantMessageBoxDlg/Ani_ImportantMessageBox/Button_Yes", "wait 10");
+                Leave(first, lord);
             }
-            Assert.DoesNotContain(lord, GameSession.Servers.Game.TerritoriesOf(first));
             Assert.Empty(GameSession.Exceptions);
-            GameSession.Home();
         }
     }
 }
