@@ -95,11 +95,33 @@ namespace Game.Tests
                 "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "wait 30");
         }
 
-        /// <summary>From the home port, the mail button, then the lines.</summary>
-        static string Open(params string[] lines)
+        /// <summary>From the home port, the mail button, then the lines, until the screen shows the text.</summary>
+        static string Open(string text, params string[] lines)
         {
             GameSession.Home();
-            return GameSession.Run(new[] { "click Button_Mail", "wait 30" }.Concat(lines).ToArray());
+            GameSession.Run("click Button_Mail");
+            Await("MailListDlg/Message");
+            return Until(text, lines);
+        }
+
+        /// <summary>Runs the lines, then frames until the screen shows the text (a server's answer came); returns that screen.</summary>
+        static string Until(string text, params string[] lines)
+        {
+            GameSession.Run(lines);
+            string screen = string.Empty;
+            Assert.True(GameSession.WaitFor(() => (screen = GameSession.Show()).Contains(text)), "not shown: " + text + "\n" + screen);
+            return screen;
+        }
+
+        static void Await(string name)
+        {
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(name) != null), name);
+        }
+
+        /// <summary>Frames until the game's mailbox holds the mail (its GS_MAIL_NEW_NFY came).</summary>
+        static void Arrived(long mailID)
+        {
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.mailBox.GetTitle(mailID) != null), "mail " + mailID);
         }
 
         [Fact]
@@ -110,22 +132,19 @@ namespace Game.Tests
             {
                 second.SendLetter(me.Uid, "Supplies", "Meet me at dawn");
                 long id = me.Mails.Last().MailID;
+                Arrived(id);
 
-                string list = Open("click MailListDlg/Message", "wait 30", "show");
-                Assert.Contains("  Supplies\n  Lv.1 " + second.User.NickName + "\n", list);
+                Open("  Supplies\n  Lv.1 " + second.User.NickName + "\n", "click MailListDlg/Message");
 
-                string read = GameSession.Run("click Mail_List_01", "wait 30", "show");
+                string read = Until("  Meet me at dawn\n", "click Mail_List_01");
                 Assert.Contains("Mail_TextPopupDlg\n", read);
-                Assert.Contains("  Meet me at dawn\n", read);
                 Assert.Contains("[button] Mail_TextPopupDlg/Mail_Button/Button_Unlock", read);
 
-                Assert.Contains("The mail is kept.", GameSession.Run("click Mail_TextPopupDlg/Mail_Button/Button_Unlock", "wait 30", "show"));
+                Until("The mail is kept.", "click Mail_TextPopupDlg/Mail_Button/Button_Unlock");
                 Assert.True(me.Mails.Single(m => m.MailID == id).IsKeep);
 
-                string kept = GameSession.Run("click Mail_TextPopupDlg/Mail_Button/Button_Wastebasket", "wait 5", "show");
-                Assert.Contains("This mail is kept. Delete it anyway?", kept);
-                string deleted = GameSession.Run("click Ani_MessageBox/Button_Yes", "wait 30", "show");
-                Assert.Contains("1 mail(s) deleted.", deleted);
+                Until("This mail is kept. Delete it anyway?", "click Mail_TextPopupDlg/Mail_Button/Button_Wastebasket");
+                string deleted = Until("1 mail(s) deleted.", "click Ani_MessageBox/Button_Yes");
                 Assert.DoesNotContain("Supplies", deleted);
                 Assert.DoesNotContain(me.Mails, m => m.MailID == id);
             }
@@ -136,9 +155,9 @@ namespace Game.Tests
         {
             using (SecondPlayer second = new SecondPlayer(SECOND))
             {
-                string sent = Open("click MailListDlg/Button_writing", "wait 5", "click LetterWriteDlg/Button_InputBox_02", "wait 5", "type Input_Search " + second.User.NickName, "click ChatUserSearchDlg/Button_Search", "wait 30",
-                    "click GridItem_UserSearch_0/User_List_01", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click LetterWriteDlg/Button_Yes", "wait 30", "show");
-                Assert.Contains("Your letter was sent to " + second.User.NickName + ".", sent);
+                Open("ChatUserSearchDlg", "click MailListDlg/Button_writing", "wait 5", "click LetterWriteDlg/Button_InputBox_02", "wait 5", "type Input_Search " + second.User.NickName, "click ChatUserSearchDlg/Button_Search");
+                Await("GridItem_UserSearch_0/User_List_01");
+                Until("Your letter was sent to " + second.User.NickName + ".", "click GridItem_UserSearch_0/User_List_01", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click LetterWriteDlg/Button_Yes");
 
                 // The second account is told, and finds the letter in its mail.
                 Assert.Contains("Orders", TKString.BytesString(GS_MAIL_NEW_NFY.GetRootAsGS_MAIL_NEW_NFY(second.Next(ePACKET_ID.GS_MAIL_NEW_NFY)).Title.GetTitleBytes()));
@@ -153,8 +172,7 @@ namespace Game.Tests
         {
             GameSession.Start();
             int mails = GameSession.Servers.Game.Users.Sum(u => u.Mails.Count);
-            string screen = Open("click MailListDlg/Button_writing", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click LetterWriteDlg/Button_Yes", "wait 5", "show");
-            Assert.Contains("The letter could not be sent: it needs a title, a message and a receiver.", screen);
+            string screen = Open("The letter could not be sent: it needs a title, a message and a receiver.", "click MailListDlg/Button_writing", "wait 5", "type Input_LetterWrite_01 Orders", "type Input_LetterWrite_03 Sail north", "click LetterWriteDlg/Button_Yes");
             Assert.Contains("LetterWriteDlg\n", screen);
             Assert.Equal(mails, GameSession.Servers.Game.Users.Sum(u => u.Mails.Count));
         }
@@ -167,10 +185,12 @@ namespace Game.Tests
             {
                 second.SendLetter(me.Uid, "Trade", "Iron for oil?");
                 int mails = second.User.Mails.Count;
-                string screen = Open("click MailListDlg/Message", "wait 30", "click Mail_List_01", "wait 30", "click Menu_Button_02/Button_Right_02", "wait 5",
-                    "type Input_LetterWrite_01 A scam", "type Input_LetterWrite_03 No thanks", "click LetterWriteDlg/Button_Yes", "wait 5", "show");
+                Arrived(me.Mails.Last().MailID);
+                Open("  Trade\n", "click MailListDlg/Message");
+                Until("  Iron for oil?\n", "click Mail_List_01");
+                string screen = Until("The text holds a word that is not allowed.", "click Menu_Button_02/Button_Right_02", "wait 5",
+                    "type Input_LetterWrite_01 A scam", "type Input_LetterWrite_03 No thanks", "click LetterWriteDlg/Button_Yes");
                 Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_02\n  " + second.User.NickName + "\n", screen);
-                Assert.Contains("The text holds a word that is not allowed.", screen);
                 Assert.Equal(mails, second.User.Mails.Count);
             }
         }
@@ -182,17 +202,22 @@ namespace Game.Tests
             using (SecondPlayer second = new SecondPlayer(SECOND))
             {
                 second.SendLetter(me.Uid, "Rendezvous", "Meet me here", "Harbor\v120\v45\v2\n");
-                string read = Open("click MailListDlg/Message", "wait 30", "click Mail_List_01", "wait 30", "show");
+                Arrived(me.Mails.Last().MailID);
+                Open("  Rendezvous\n", "click MailListDlg/Message");
+                string read = Until("  Harbor\n  [button] Mail_BasicPopupDlg/Bookmark/Bookmark1/Coordinate_Bookmark_01\n  120:45\n", "click Mail_List_01");
                 Assert.Contains("Mail_BasicPopupDlg\n", read);
-                Assert.Contains("  Harbor\n  [button] Mail_BasicPopupDlg/Bookmark/Bookmark1/Coordinate_Bookmark_01\n  120:45\n", read);
 
-                Assert.Contains("The place 120:45 is in your bookmarks.", GameSession.Run("click Bookmark1/Button_Bookmark_01", "wait 30", "show"));
+                Until("The place 120:45 is in your bookmarks.", "click Bookmark1/Button_Bookmark_01");
                 Assert.Contains(me.Bookmarks, b => b.Name == "Harbor" && b.X == 120 && b.Y == 45 && b.Type == 2);
 
                 // The reply passes the bookmark on.
-                string reply = GameSession.Run("click Menu_Button_02/Button_Right_02", "wait 5", "click LetterWriteDlg/Button_InputBox_04", "wait 30", "click GridItem_LetterBookMark_0/Sprite_Bar_Inert", "click LetterBookmarkDlg/Button_Add", "wait 5",
-                    "type Input_LetterWrite_01 Agreed", "type Input_LetterWrite_03 See you", "show", "click LetterWriteDlg/Button_Yes", "wait 30");
-                Assert.Contains("[input] LetterWriteDlg/Input_LetterWrite_04\n  [Harbor]\n", reply);
+                GameSession.Run("click Menu_Button_02/Button_Right_02", "wait 5", "click LetterWriteDlg/Button_InputBox_04");
+                Await("GridItem_LetterBookMark_0/Sprite_Bar_Inert");
+                int mails = second.User.Mails.Count;
+                Until("[input] LetterWriteDlg/Input_LetterWrite_04\n  [Harbor]\n", "click GridItem_LetterBookMark_0/Sprite_Bar_Inert", "click LetterBookmarkDlg/Button_Add", "wait 5",
+                    "type Input_LetterWrite_01 Agreed", "type Input_LetterWrite_03 See you");
+                GameSession.Run("click LetterWriteDlg/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => second.User.Mails.Count > mails));
                 Assert.Contains("\"Bookmarks\":[{\"_Name\":\"Harbor\",\"_iPosX\":120,\"_iPosY\":45,\"_eBookmarkType\":2}]", second.User.Mails.Last().Contents);
             }
         }
@@ -210,8 +235,9 @@ namespace Game.Tests
             lock (me.Mails) me.Mails.ForEach(m => m.Items.Clear());
             Servers.GameUser.Mail[] reports = Enumerable.Range(0, fights).Select(i => GameSession.Servers.Game.DeliverMonsterReport(me, 1001, 70, 60)).ToArray();
             int[] expected = { leather + fights, speedups + fights };
+            Array.ForEach(reports, r => Arrived(r.MailID));
 
-            Assert.Contains("  Battle report: pirates\n  Pirate Sloop\n", Open("click MailListDlg/Battle", "wait 30", "show"));
+            Open("  Battle report: pirates\n  Pirate Sloop\n", "click MailListDlg/Battle");
             GameSession.Run("click Mail_Bottom/Button_Present");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find(popup + "/Button_Confirm") != null));
             string screen = GameSession.Run("wait 5", "show");
