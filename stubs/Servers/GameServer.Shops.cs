@@ -7,6 +7,8 @@
 // sells a stamina item (ItemInfo RESOURCE_POINT, Value1 stamina) by its ShopStaminaInfo row's ShopItemId
 // for ItemPrice gold and adds Value2 x ItemCount stamina at once; the lord's stamina grows back one a
 // StaminaRegenPeriod seconds up to StaminaDefault (LordInfo of his level), as the client counts it.
+// The VIP points shop sells a VIP point item (ItemInfo RESOURCE_POINT, Value1 VIP points) for its
+// Value6 gold and adds its Value2 VIP points at once.
 // The payment log (the gold store's visits, tabs, exits and purchases) is kept as the client sends it.
 using System;
 using FlatBuffers;
@@ -81,6 +83,28 @@ namespace Servers
                     stamina, user.StaminaTime, result == 0 ? add : 0, result == 0 ? price : 0).Value);
             }
             Send(user, ePACKET_ID.GS_SHOP_STAMINA_PURCHASE_ACK, fbb);
+        }
+
+        void GS_SHOP_VIP_POINT_PURCHASE_REQ(GameUser user, ByteBuffer body)
+        {
+            int kind = PROTOCOL.FLATBUFFERS.GS_SHOP_VIP_POINT_PURCHASE_REQ.GetRootAsGS_SHOP_VIP_POINT_PURCHASE_REQ(body).ShopItemKind;
+            JObject item = Tables.Find("ItemInfo", "ItemInfos", "Kind", kind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                long price = item != null ? (long?)item["Value6"] ?? 0 : 0;
+                int result = item == null || (int?)item["Type"] != (int)DEFINE.GameDefine.eITEM_TYPE.RESOURCE_POINT
+                    || (int?)item["Value1"] != (int)DEFINE.GameDefine.eRESOURCE_TYPE.GS_VIP_POINT ? (int)eRESULT.INVALID_TYPE
+                    : user.Gold < price ? (int)eRESULT.NOT_ENOUGH_GOLD : 0;
+                if (result == 0)
+                {
+                    user.Gold -= price;
+                    user.VipPoint += (long?)item["Value2"] ?? 0;
+                }
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHOP_VIP_POINT_PURCHASE_ACK.CreateGS_SHOP_VIP_POINT_PURCHASE_ACK(fbb, result, user.Gold,
+                    user.VipLevel(), user.VipPoint).Value);
+            }
+            Send(user, ePACKET_ID.GS_SHOP_VIP_POINT_PURCHASE_ACK, fbb);
         }
 
         void GS_PAYMENT_LOG_REQ(GameUser user, ByteBuffer body)
