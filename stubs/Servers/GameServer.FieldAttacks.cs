@@ -263,6 +263,19 @@ namespace Servers
             return DeliverMail(user, mail);
         }
 
+        /// <summary>
+        /// The fleets supporting a place (the isle's "Support fleet", FleetSupportDlg): the stand-in
+        /// keeps no support orders (no other player's fleet can stand at the cell), so none is there
+        /// (RallyID 0); the most lords that may support it is ConstInfo's GuildFortressFleetSupportMax
+        /// (the one fleet support bound the client's tables hold: a guess for an isle).
+        /// </summary>
+        void GS_FLEET_SUPPORT_TROOP_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_FLEET_SUPPORT_TROOP_GET_ACK.CreateGS_FLEET_SUPPORT_TROOP_GET_ACK(fbb, 0, 0, MaxUserCount: ConstValue("GuildFortressFleetSupportMax")).Value);
+            Send(user, ePACKET_ID.GS_FLEET_SUPPORT_TROOP_GET_ACK, fbb);
+        }
+
         /// <summary>The fleet is home: its ships stand at their docks again, free for the next order.</summary>
         static void FleetHome(GameUser user, GameUser.Fleet fleet)
         {

@@ -172,7 +172,11 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The player's isle opens the isle's menu (an isle's cell is the isle selector's).</summary>
+        /// <summary>
+        /// The player's isle opens the isle's menu (an isle's cell is the isle selector's); its
+        /// "Support fleet" lists the fleets supporting the isle against the most it takes (none: no
+        /// one can send to the player's own isle, so the send is off).
+        /// </summary>
         [Fact]
         public void ThePlayersIsleOpensItsMenu()
         {
@@ -184,6 +188,10 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainFieldSelectDlg/Button_Menu5") != null));
                 Assert.Contains("  Repair\n  [button] MainFieldSelectDlg/Button_Menu3\n  Enter\n  [button] MainFieldSelectDlg/Button_Menu4\n  City Buffs\n"
                     + "  [button] MainFieldSelectDlg/Button_Menu5\n  Support fleet\n", GameSession.Run("wait 5", "show"));
+                Click("MainFieldSelectDlg/Button_Menu5");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  0/5\n")));
+                Assert.Contains("FleetSupportDlg\n  [button] FleetSupportDlg/Back_Collider_01\n  [button] FleetSupportDlg/Button_Close\n  Support fleets\n  0/5\n", GameSession.Run("show"));
+                Click("FleetSupportDlg/Button_Close");
             }
             finally
             {
