@@ -2,8 +2,8 @@
 // leaves, as the client's battle mail reads it (the title as JsonBattleTitle, the report as a
 // GS_MAIL_BATTLE_REPORT table in the mail's param), the replay watch that the report's replay
 // button tells (the watch counts for the replay quest), and the manual battle's choice: a fleet
-// that meets its battle with manual battle set waits for the player's choice, and giving it up
-// leaves the battle to the fleet.
+// that meets its battle with manual battle set waits for the player's choice until its wait ends;
+// taking the command starts the battle, giving it up leaves the battle to the fleet.
 using System.Collections.Generic;
 using System.Linq;
 using DEFINE;
@@ -19,10 +19,13 @@ namespace Servers
         /// <summary>The replays the player watched (GS_BATTLE_REPLAY_WATCH_REQ).</summary>
         public int ReplaysWatched;
 
-        public enum ManualBattle { Waiting, Cancelled }
+        public enum ManualBattle { Waiting, Cancelled, Started }
 
         /// <summary>The manual battles of the player's fleets, by ship group.</summary>
         public readonly Dictionary<long, ManualBattle> ManualBattles = new Dictionary<long, ManualBattle>();
+
+        /// <summary>When each waiting manual battle's choice ends (the wait notice's end time).</summary>
+        public readonly Dictionary<long, long> ManualBattleWaitEnds = new Dictionary<long, long>();
     }
 
     public sealed partial class GameServer
@@ -110,10 +113,14 @@ namespace Servers
         /// </summary>
         public void WaitManualBattle(GameUser user, long shipGroupID)
         {
+            long end = Now() + ConstValue("ManualBattleWaitTime");
             lock (user.ManualBattles)
+            {
                 user.ManualBattles[shipGroupID] = GameUser.ManualBattle.Waiting;
+                user.ManualBattleWaitEnds[shipGroupID] = end;
+            }
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-            fbb.Finish(GS_MANUAL_BATTLE_WAIT_NFY.CreateGS_MANUAL_BATTLE_WAIT_NFY(fbb, shipGroupID, Now(), Now() + ConstValue("ManualBattleWaitTime")).Value);
+            fbb.Finish(GS_MANUAL_BATTLE_WAIT_NFY.CreateGS_MANUAL_BATTLE_WAIT_NFY(fbb, shipGroupID, Now(), end).Value);
             Send(user, ePACKET_ID.GS_MANUAL_BATTLE_WAIT_NFY, fbb);
         }
 
@@ -134,6 +141,30 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(32);
             fbb.Finish(GS_MANUAL_BATTLE_CANCEL_ACK.CreateGS_MANUAL_BATTLE_CANCEL_ACK(fbb, result).Value);
             Send(user, ePACKET_ID.GS_MANUAL_BATTLE_CANCEL_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The player takes the command of a waiting battle before its wait ends (1: no battle waits,
+        /// or its wait is over; a guess, the client only tells 0 from the rest).
+        /// </summary>
+        void GS_MANUAL_BATTLE_START_REQ(GameUser user, ByteBuffer body)
+        {
+            long group = PROTOCOL.FLATBUFFERS.GS_MANUAL_BATTLE_START_REQ.GetRootAsGS_MANUAL_BATTLE_START_REQ(body).ShipGroupID;
+            int result = 1;
+            lock (user.ManualBattles)
+            {
+                GameUser.ManualBattle state;
+                long end;
+                if (user.ManualBattles.TryGetValue(group, out state) && state == GameUser.ManualBattle.Waiting
+                    && user.ManualBattleWaitEnds.TryGetValue(group, out end) && Now() <= end)
+                {
+                    user.ManualBattles[group] = GameUser.ManualBattle.Started;
+                    result = 0;
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_MANUAL_BATTLE_START_ACK.CreateGS_MANUAL_BATTLE_START_ACK(fbb, result).Value);
+            Send(user, ePACKET_ID.GS_MANUAL_BATTLE_START_ACK, fbb);
         }
 
         /// <summary>The report's replay button was pressed: a watch counted (the replay quest's).</summary>

@@ -117,5 +117,19 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => me.ManualBattles[77] == Servers.GameUser.ManualBattle.Cancelled));
             Assert.DoesNotContain("ManualBattleDecisionDlg\n", GameSession.Run("show"));
         }
+
+        [Fact]
+        public void AManualBattleCommandedStartsIt()
+        {
+            GameSession.Home();
+            Servers.GameUser me = GameSession.User;
+            GameSession.Servers.Game.WaitManualBattle(me, 78);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ManualBattleDecisionDlg/Ani_MessageBox/Button_Yes") != null));
+            Assert.Contains("  Command\n", GameSession.Run("show"));
+
+            GameSession.Run("click ManualBattleDecisionDlg/Ani_MessageBox/Button_Yes", "wait 5");
+            Assert.True(GameSession.WaitFor(() => me.ManualBattles[78] == Servers.GameUser.ManualBattle.Started));
+            Assert.DoesNotContain("ManualBattleDecisionDlg\n", GameSession.Run("show"));
+        }
     }
 }
