@@ -9,6 +9,7 @@
 // StaminaRegenPeriod seconds up to StaminaDefault (LordInfo of his level), as the client counts it.
 // The VIP points shop sells a VIP point item (ItemInfo RESOURCE_POINT, Value1 VIP points) for its
 // Value6 gold and adds its Value2 VIP points at once.
+// The customized shop's packages renew daily at 00:00 UTC (a guess: no table the client reads tells it).
 // The payment log (the gold store's visits, tabs, exits and purchases) is kept as the client sends it.
 using System;
 using FlatBuffers;
@@ -105,6 +106,20 @@ namespace Servers
                     user.VipLevel(), user.VipPoint).Value);
             }
             Send(user, ePACKET_ID.GS_SHOP_VIP_POINT_PURCHASE_ACK, fbb);
+        }
+
+        void GS_USER_CUSTOMIZED_SHOP_TIME_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_USER_CUSTOMIZED_SHOP_TIME_GET_ACK.CreateGS_USER_CUSTOMIZED_SHOP_TIME_GET_ACK(fbb, 0, user.Uid,
+                CustomizedShopRefreshTime()).Value);
+            Send(user, ePACKET_ID.GS_USER_CUSTOMIZED_SHOP_TIME_GET_ACK, fbb);
+        }
+
+        /// <summary>When the customized shop's packages renew next (Unix seconds): the next 00:00 UTC.</summary>
+        public static long CustomizedShopRefreshTime()
+        {
+            return new DateTimeOffset(DateTime.UtcNow.Date.AddDays(1), TimeSpan.Zero).ToUnixTimeSeconds();
         }
 
         void GS_PAYMENT_LOG_REQ(GameUser user, ByteBuffer body)
