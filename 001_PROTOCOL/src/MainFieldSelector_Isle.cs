@@ -65,6 +65,8 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 			ClearSelectObject();
 		}
 		_selectFieldObj = UIFormManager.Instance.GetPickedGameObject().GetComponent<FieldObject>();
+		// The isle's cell, where a support fleet found there is called back from.
+		targetPos = new Vector3(_selectFieldObj.foBuild.x, 0f, _selectFieldObj.foBuild.y);
 		m_isStrikeAttack = false;
 		SetButtonEvents(_selectFieldObj);
 		if (_selectFieldObj.foBuild.cell.fire)

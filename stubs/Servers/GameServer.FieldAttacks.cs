@@ -4,7 +4,8 @@
 // spawns them). A fleet sent against a monster sails there, fights, and sails home: each way takes
 // the distance in cells over the slowest ship's SpecSpeed (ShipInfo) per minute, at least a second;
 // the report comes as a battle mail (BATTLE, with a system title: no battle title tells a monster's
-// fight) holding the monster's drops, and the ships stand at their docks again.
+// fight) holding the monster's drops, and the ships stand at their docks again. A fleet sent to
+// support a guild mate's isle sails there the same way, stays, and sails home when called back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -230,15 +231,7 @@ namespace Servers
                 house.Monsters.TryGetValue((int)fleet.Value1, out kind);
             DeliverMonsterReport(user, kind, house.X, house.Y);
             lock (user)
-            {
-                long now = Now();
-                fleet.Returning = true;
-                fleet.CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RETURN_TO_BASE;
-                fleet.StartX = fleet.EndX; fleet.StartY = fleet.EndY;
-                fleet.EndX = user.CellX; fleet.EndY = user.CellY;
-                fleet.ArriveTime = now + (fleet.ArriveTime - fleet.StartTime);
-                fleet.StartTime = now;
-            }
+                SailHome(user, fleet);
             SendFleets(user);
             fleet.Timer = new System.Threading.Timer(_ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
         }
@@ -263,17 +256,127 @@ namespace Servers
             return DeliverMail(user, mail);
         }
 
+        /// <summary>Whether the fleet stands at a guild member's isle in its support (sailed there, not called back).</summary>
+        static bool Supporting(GameUser.Fleet fleet, int x, int y)
+        {
+            return fleet.MoveType == (byte)GameDefine.eFIELD_MOVE_GOTO.GOTO_FLEET_SUPPORT && !fleet.Returning && fleet.EndX == x && fleet.EndY == y && fleet.ArriveTime <= Now();
+        }
+
         /// <summary>
-        /// The fleets supporting a place (the isle's "Support fleet", FleetSupportDlg): the stand-in
-        /// keeps no support orders (no other player's fleet can stand at the cell), so none is there
-        /// (RallyID 0); the most lords that may support it is ConstInfo's GuildFortressFleetSupportMax
-        /// (the one fleet support bound the client's tables hold: a guess for an isle).
+        /// The fleets supporting a place (an isle's "Support fleet" and "Reinforce", FleetSupportDlg):
+        /// each player's fleet standing there in its support, with its lord and ships, under the isle's
+        /// guild's tag; the group is the isle's lord's (RallyID: his uid, a guess). The most lords
+        /// that may support it is ConstInfo's GuildFortressFleetSupportMax (the one fleet support
+        /// bound the client's tables hold: a guess for an isle).
         /// </summary>
         void GS_FLEET_SUPPORT_TROOP_GET_REQ(GameUser user, ByteBuffer body)
         {
-            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-            fbb.Finish(GS_FLEET_SUPPORT_TROOP_GET_ACK.CreateGS_FLEET_SUPPORT_TROOP_GET_ACK(fbb, 0, 0, MaxUserCount: ConstValue("GuildFortressFleetSupportMax")).Value);
+            PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_TROOP_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_TROOP_GET_REQ.GetRootAsGS_FLEET_SUPPORT_TROOP_GET_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            List<Offset<TROOP_USER>> troops = new List<Offset<TROOP_USER>>();
+            foreach (GameUser lord in Users)
+            {
+                lock (lord)
+                {
+                    foreach (GameUser.Fleet fleet in lord.Fleets.Where(f => Supporting(f, req.CellX, req.CellY)))
+                    {
+                        Offset<SHIP>[] ships = fleet.ShipIDs.Select(id => lord.Ships.Find(s => s.ShipID == id)).Where(s => s != null)
+                            .Select(s => SHIP.CreateSHIP(fbb, s.ShipID, s.Kind, s.Durability, fleet.GroupIdx, ShipPositionIndex: s.PositionIndex)).ToArray();
+                        VectorOffset shipVector = TROOP_USER.CreateShipVector(fbb, ships);
+                        VectorOffset name = TROOP_USER.CreateUserNameVector(fbb, TKString.StringBytes(lord.NickName));
+                        troops.Add(TROOP_USER.CreateTROOP_USER(fbb, CellX: lord.CellX, CellY: lord.CellY, ShipOffset: shipVector, UserNameOffset: name, Level: lord.Level, UserID: lord.Uid));
+                    }
+                }
+            }
+            GameUser owner = Users.FirstOrDefault(u => u.ServerID == user.ServerID && u.CellX == req.CellX && u.CellY == req.CellY);
+            GameGuild guild = owner == null ? null : FindGuild(owner.GuildID);
+            VectorOffset tag = GS_FLEET_SUPPORT_TROOP_GET_ACK.CreateGuildNickNameVector(fbb, TKString.StringBytes(guild == null ? string.Empty : guild.Tag));
+            VectorOffset troopVector = GS_FLEET_SUPPORT_TROOP_GET_ACK.CreateTroopVector(fbb, troops.ToArray());
+            fbb.Finish(GS_FLEET_SUPPORT_TROOP_GET_ACK.CreateGS_FLEET_SUPPORT_TROOP_GET_ACK(fbb, 0, troops.Count == 0 || owner == null ? 0 : owner.Uid,
+                GuildNickNameOffset: tag, TroopOffset: troopVector, MaxUserCount: ConstValue("GuildFortressFleetSupportMax")).Value);
             Send(user, ePACKET_ID.GS_FLEET_SUPPORT_TROOP_GET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A fleet sent to support a guild member's isle (FleetSupportDlg's send, the organisation's
+        /// military support): the isle must be a guild member's, the ships the player's and at their
+        /// docks, and none of his fleets there already. It sails there and stays until called back.
+        /// </summary>
+        void GS_FIELD_COMMAND_RALLY_FLEETSUPPORT_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_RALLY_FLEETSUPPORT_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_RALLY_FLEETSUPPORT_REQ.GetRootAsGS_FIELD_COMMAND_RALLY_FLEETSUPPORT_REQ(body);
+            long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).ToArray();
+            GameUser target = Users.FirstOrDefault(u => u != user && u.ServerID == user.ServerID && u.CellX == req.EndX && u.CellY == req.EndY);
+            GameUser.Fleet fleet = null;
+            int result;
+            lock (user)
+            {
+                result = target == null || user.GuildID == 0 || target.GuildID != user.GuildID ? (int)eRESULT.GUILD_NO_GUILD
+                    : user.Fleets.Exists(f => f.MoveType == req.MoveType && !f.Returning && f.EndX == req.EndX && f.EndY == req.EndY) ? (int)eRESULT.GUILD_RALLY_TROOP_ALREADY_REINFORCEMENT
+                    : ships.Length == 0 || ships.Any(id => !user.Ships.Exists(s => s.ShipID == id) || user.Fleets.Exists(f => f.ShipIDs.Contains(id))) ? (int)eRESULT.SAILING_ALREADY_MONSTER
+                    : 0;
+                if (result == 0)
+                {
+                    long now = Now();
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx,
+                        ShipIDs = ships,
+                        CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RALLY,
+                        MoveType = req.MoveType,
+                        StartX = req.StartX, StartY = req.StartY, EndX = req.EndX, EndY = req.EndY,
+                        StartTime = now,
+                        ArriveTime = now + SailSeconds(user, ships, req.StartX, req.StartY, req.EndX, req.EndY),
+                        Value1 = user.Uid,
+                        AutoRepair = req.AutoRepair,
+                    };
+                    user.Fleets.Add(fleet);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            VectorOffset shipVector = GS_FIELD_COMMAND_RALLY_FLEETSUPPORT_ACK.CreateShipIDXVector(fbb, fleet == null ? new long[0] : ships);
+            fbb.Finish(GS_FIELD_COMMAND_RALLY_FLEETSUPPORT_ACK.CreateGS_FIELD_COMMAND_RALLY_FLEETSUPPORT_ACK(fbb, result, req.MoveType, shipVector, fleet == null ? 0 : fleet.GroupIdx,
+                Start_X: req.StartX, Start_Y: req.StartY, End_X: req.EndX, End_Y: req.EndY, StartTime: fleet == null ? 0 : fleet.StartTime, Arrive_Time: fleet == null ? 0 : fleet.ArriveTime,
+                Value1: user.Uid, UserID: user.Uid).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_RALLY_FLEETSUPPORT_ACK, fbb);
+            if (fleet != null)
+                SendFleets(user);
+        }
+
+        /// <summary>
+        /// The isle's "Return fleet": the player's fleet supporting the isle sails home as long as it
+        /// came (GS_FLEET_SUPPORT_WITHDRAW_ACK answers it, as for the watchtower's withdrawal).
+        /// </summary>
+        void GS_FLEET_SUPPORT_WITHDRAW2_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ req = PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ.GetRootAsGS_FLEET_SUPPORT_WITHDRAW2_REQ(body);
+            GameUser.Fleet fleet;
+            lock (user)
+            {
+                fleet = user.Fleets.Find(f => f.GroupIdx == req.ShipGroupIDX && f.MoveType == (byte)GameDefine.eFIELD_MOVE_GOTO.GOTO_FLEET_SUPPORT && !f.Returning && f.EndX == req.PosX && f.EndY == req.PosY);
+                if (fleet != null)
+                    SailHome(user, fleet);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_FLEET_SUPPORT_WITHDRAW_ACK.CreateGS_FLEET_SUPPORT_WITHDRAW_ACK(fbb, fleet == null ? (int)eRESULT.GUILD_RALLY_TROOP_IS_NOT_PARTICIPATED : 0, req.ShipGroupIDX).Value);
+            Send(user, ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW_ACK, fbb);
+            if (fleet == null)
+                return;
+            SendFleets(user);
+            fleet.Timer?.Dispose();
+            fleet.Timer = new System.Threading.Timer(_ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>The fleet turns home from where it stands (or from its goal, when it had not reached it: a guess), as long as its way out took.</summary>
+        static void SailHome(GameUser user, GameUser.Fleet fleet)
+        {
+            long now = Now();
+            fleet.Returning = true;
+            fleet.CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RETURN_TO_BASE;
+            fleet.StartX = fleet.EndX; fleet.StartY = fleet.EndY;
+            fleet.EndX = user.CellX; fleet.EndY = user.CellY;
+            fleet.ArriveTime = now + (fleet.ArriveTime - fleet.StartTime);
+            fleet.StartTime = now;
         }
 
         /// <summary>The fleet is home: its ships stand at their docks again, free for the next order.</summary>

@@ -66,12 +66,12 @@ namespace Game.Tests
         /// coordinates bring the camera home. The camera stands on the point it looks at, so what is
         /// touched lies ahead of it and the isle not in between.
         /// </summary>
-        internal static void ToTheIsle(int dy = 0)
+        internal static void ToTheIsle(int dy = 0, Servers.GameUser lord = null)
         {
             Click("MainBottomDlg/Button_Convert");
             Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
             GameSession.Frames(30);
-            Servers.GameUser user = GameSession.User;
+            Servers.GameUser user = lord ?? GameSession.User;
             Click("MainBottomDlg/Button_Coordinate");
             GameSession.Run("type CoordinateDlg/Input_X " + user.CellX, "type CoordinateDlg/Input_Y " + (user.CellY + dy));
             Click("CoordinateDlg/Button_Move");
@@ -196,6 +196,68 @@ namespace Game.Tests
             finally
             {
                 BackHome();
+            }
+        }
+
+        /// <summary>
+        /// A guild mate's isle: "Reinforce" lists its supporters and sends a fleet there, which
+        /// stays; the supporters then list the player, and the isle's "Return fleet" calls it home.
+        /// </summary>
+        [Fact]
+        public void AFleetSupportsAGuildMatesIsleAndIsCalledBack()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameServer server = GameSession.Servers.Game;
+            long gold = user.Gold;
+            long[] given = Ships(user, 1);
+            user.Gold = NrTSingleton<User>.Instance.Gold = 100;
+            NFlatBufferBuilder.SendBytes<GS_GUILD_CREATE_REQ>(ePACKET_ID.GS_GUILD_CREATE_REQ, ePACKET_ID.GS_GUILD_CREATE_ACK, () => GS_GUILD_CREATE_REQ.CreateGS_GUILD_CREATE_REQ(NFlatBufferBuilder.FBB,
+                GS_GUILD_CREATE_REQ.CreateGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("Convoy")), GS_GUILD_CREATE_REQ.CreateGuildNickNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("CVY"))));
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID != 0));
+            Servers.GameUser mate = server.SignInWithoutClient("support-mate");
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+            fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, user.GuildID).Value);
+            server.Request(mate, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(mate.Uid) != null));
+            try
+            {
+                ToTheIsle(-2, mate);
+                Click("CoordinateDlg/Button_Close", "Isle");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainFieldSelectDlg/Button_Menu5") != null));
+                Assert.Contains("  [button] MainFieldSelectDlg/Button_Menu2\n  Reinforce\n  [button] MainFieldSelectDlg/Button_Menu5\n  Lord info\n", GameSession.Run("wait 5", "show"));
+                Click("MainFieldSelectDlg/Button_Menu2");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Support fleets\n  0/5\n")));
+                Click("FleetSupportDlg/Button_Send", "AttackOrganizationDlg_MilSpt/Btn_QuickChoice");
+                Assert.Contains("AttackOrganizationDlg_MilSpt\n  [button] AttackOrganizationDlg_MilSpt/Btn_Back\n  [button] AttackOrganizationDlg_MilSpt/Tab/Btn_HQ\n  Support Fleet\n", GameSession.Run("wait 5", "show"));
+                Click("AttackOrganizationDlg_MilSpt/Btn_Attack");
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && user.Fleets[0].ArriveTime <= DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 20));
+                Servers.GameUser.Fleet fleet = user.Fleets[0];
+                Assert.Equal(new[] { mate.CellX, mate.CellY }, new[] { fleet.EndX, fleet.EndY });
+
+                // It stands there: the isle's supporters list the player under the guild's tag.
+                Click("Isle", "MainFieldSelectDlg/Button_Menu2");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  1/5\n")));
+                Assert.Contains("  Support fleets\n  Lv.1\n  [CVY]" + user.NickName + "\n", GameSession.Run("show"));
+                Click("FleetSupportDlg/Button_Close");
+                GameSession.Run("wait 30");
+                Click("Isle", "MainFieldSelectDlg/Button_Menu1");
+                Assert.Contains("Call the fleet home?", GameSession.Run("show"));
+                Click("MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => fleet.Returning));
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 20));
+            }
+            finally
+            {
+                BackHome();
+                fbb = new FlatBufferBuilder(16);
+                fbb.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(fbb, user.GuildID, mate.Uid).Value);
+                server.Request(mate, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, fbb);
+                server.SignOut("support-mate");
+                NFlatBufferBuilder.SendBytes<GS_GUILD_DELETE_REQ>(ePACKET_ID.GS_GUILD_DELETE_REQ, ePACKET_ID.GS_GUILD_DELETE_ACK, () => GS_GUILD_DELETE_REQ.CreateGS_GUILD_DELETE_REQ(NFlatBufferBuilder.FBB, 0));
+                GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == 0);
+                user.Gold = NrTSingleton<User>.Instance.Gold = gold;
+                Scrap(user, given);
             }
         }
     }
