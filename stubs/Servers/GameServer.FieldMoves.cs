@@ -176,6 +176,7 @@ namespace Servers
                 0, fleet.GroupIdx, default(VectorOffset), food, iron, oil, silver, AutoRepair: fleet.AutoRepair).Value);
             Send(user, ePACKET_ID.GS_WORK_FIELD_COMPLETE_NFY, fbb);
             SendFleets(user);
+            DeliverPickingNote(user, field.Kind, field.X, field.Y, fleet.Value1);
         }
 
         /// <summary>The answer the client reads as "no monster found" (GS_MONSTER_FIND_ACK's handler: no eRESULT names it).</summary>

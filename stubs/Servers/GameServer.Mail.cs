@@ -108,6 +108,29 @@ namespace Servers
             Send(to, ePACKET_ID.GS_MAIL_REPORT_HUNTING_NEW_NFY, fbb);
         }
 
+        /// <summary>
+        /// A gathering note (the bottom bar's report button lists them in MailReport_ResourcesNoteDlg):
+        /// what a fleet brought home from the resource field of that ResourceFleetInfo kind at the
+        /// cell: its resource, level and the count, as GS_MAIL_REPORT_PICKING_NEW_NFY. The isle type
+        /// is eRESOURCE_ISLE_TYPE's field of the row's resource (a guess: no table names it).
+        /// </summary>
+        public static void DeliverPickingNote(GameUser to, int kind, short x, short y, long count)
+        {
+            Newtonsoft.Json.Linq.JObject row = Tables.Find("ResourceFleetInfo", "ResourceFleetInfos", "Kind", kind);
+            int type = (int?)row?["ResourceType"] ?? 0;
+            GameDefine.eRESOURCE_ISLE_TYPE[] isles = { 0, GameDefine.eRESOURCE_ISLE_TYPE.FOOD_FIELD, GameDefine.eRESOURCE_ISLE_TYPE.IRON_FIELD, GameDefine.eRESOURCE_ISLE_TYPE.OIL_FIELD,
+                GameDefine.eRESOURCE_ISLE_TYPE.SILVER_FIELD, GameDefine.eRESOURCE_ISLE_TYPE.GOLD_FIELD };
+            long id = System.Threading.Interlocked.Increment(ref s_lastMailID);
+            lock (to.PickingReports)
+                to.PickingReports.Add(id);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            VectorOffset appendings = Bytes(fbb, string.Empty);
+            Offset<MAILCONTENTS_PICKING> note = MAILCONTENTS_PICKING.CreateMAILCONTENTS_PICKING(fbb, id, Now(), false, (byte)type, (int)count, x, y, appendings,
+                type < isles.Length ? (int)isles[type] : 0, (byte)((int?)row?["Level"] ?? 0), kind);
+            fbb.Finish(GS_MAIL_REPORT_PICKING_NEW_NFY.CreateGS_MAIL_REPORT_PICKING_NEW_NFY(fbb, id, note).Value);
+            Send(to, ePACKET_ID.GS_MAIL_REPORT_PICKING_NEW_NFY, fbb);
+        }
+
         void GS_MAIL_PERSONAL_SEND_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ req = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.GetRootAsGS_MAIL_PERSONAL_SEND_REQ(body);

@@ -92,7 +92,7 @@ namespace Game.Tests
         public void Dispose()
         {
             GameSession.Run("click GetItemShortPopupDlg/Button_Confirm", "click GetItemPackageDlg/Button_Confirm", "click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
-                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "wait 30");
+                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "click MailReport_MonterNoteDlg/Button_x", "wait 30");
         }
 
         /// <summary>From the home port, the mail button, then the lines, until the screen shows the text.</summary>
@@ -261,8 +261,11 @@ namespace Game.Tests
             GameSession.Home();
             GameSession.Servers.Game.DeliverMonsterReport(me, 1001, 70, 60);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBottomDlg/Button_ReportMail") != null));
-            string screen = GameSession.Run("click MainBottomDlg/Button_ReportMail", "wait 10", "show");
-            Assert.Contains("MailReport_MonterNoteDlg\n", screen);
+            // A gathering's notes come first; put away, the hunting note opens.
+            GameSession.Run("click MainBottomDlg/Button_ReportMail", "wait 5");
+            if (Player.Commands.Find("MailReport_ResourcesNoteDlg/Button_Storage") != null)
+                GameSession.Run("click MailReport_ResourcesNoteDlg/Button_Storage");
+            string screen = Until("MailReport_MonterNoteDlg\n");
             Assert.Contains("  Pirates defeated\n", screen);
             Assert.Contains("  Lv.1 Pirate Sloop\n", screen);
             Assert.Contains("  70:60\n", screen);
@@ -271,6 +274,22 @@ namespace Game.Tests
             // Put away, the notes are deleted: the stand-in keeps none, the bottom bar's button goes.
             GameSession.Run("click MailReport_MonterNoteDlg/Button_Storage");
             Assert.True(GameSession.WaitFor(() => me.HuntingReports.Count == 0 && Player.Commands.Find("MainBottomDlg/Button_ReportMail") == null));
+        }
+
+        [Fact]
+        public void AGatheringNoteIsReadAndDeleted()
+        {
+            Servers.GameUser me = Me;
+            GameSession.Home();
+            Servers.GameServer.DeliverPickingNote(me, 1, 40, 12, 500);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.mailBox.HasPickingMails() && Player.Commands.Find("MainBottomDlg/Button_ReportMail") != null));
+            string screen = Until("MailReport_ResourcesNoteDlg\n", "click MainBottomDlg/Button_ReportMail");
+            Assert.Contains("  Lv.1 Farm isle\n", screen);
+            Assert.Contains("  Food\n  [c][FFFFFF]500[-][/c]\n", screen);
+
+            // Put away, the notes are deleted on both sides.
+            GameSession.Run("click MailReport_ResourcesNoteDlg/Button_Storage");
+            Assert.True(GameSession.WaitFor(() => me.PickingReports.Count == 0 && !NrTSingleton<User>.Instance.mailBox.HasPickingMails()));
         }
     }
 }
