@@ -27,6 +27,9 @@ public static class MailTitleFactory
 		case 39:
 		case 40:
 		case 41:
+		case 138:
+		case 139:
+		case 140:
 			result = new MailTitle_Recon(titlebuffer);
 			break;
 		case 4:

@@ -131,6 +131,36 @@ namespace Servers
             Send(to, ePACKET_ID.GS_MAIL_REPORT_PICKING_NEW_NFY, fbb);
         }
 
+        /// <summary>
+        /// The report of a scout of the target's isle (EMT_FIELD_SCOUT_MY, a castle's scout), to the
+        /// scout: the target as it stands now (JsonReconTitle; JsonRecon: the scout, and the target's
+        /// cell, resources, ships and army), among the battle mails.
+        /// </summary>
+        public GameUser.Mail DeliverScoutReport(GameUser scout, GameUser target)
+        {
+            object found;
+            lock (target)
+                found = new
+                {
+                    ID = target.Uid, LordName = target.NickName, LordLevel = (int)target.Level, CellX = (int)target.CellX, CellY = (int)target.CellY, GuildName = string.Empty,
+                    Asset = new { target.Food, target.Iron, target.Oil, target.Silver },
+                    Ships = target.Ships.Select(s => new { UID = s.ShipID, s.Kind, s.Durability, UserID = target.Uid }).ToList(),
+                    Units = target.Units.Select(u => new { Kind = u.Key, Count = u.Value }).ToList(),
+                };
+            return DeliverMail(scout, new GameUser.Mail
+            {
+                MailType = (short)GameDefine.eMAIL_TYPE.EMT_FIELD_SCOUT_MY,
+                Category = (byte)GameDefine.eMAIL_CATEGORY.BATTLE,
+                Title = JsonConvert.SerializeObject(new
+                {
+                    BattleType = (int)GameDefine.eBATTLE_TYPE.SCOUT_TO_CASTLE, EnemyType = (int)GameDefine.eFIELD_ENEMY_TYPE.USER, UserID = target.Uid, CellX = (int)target.CellX, CellY = (int)target.CellY,
+                    GuildName = string.Empty, LordName = target.NickName, LordLevel = (int)target.Level, CastleLevel = (int)target.CastleLevel,
+                }),
+                Param = JsonConvert.SerializeObject(new { User = new { ID = scout.Uid, LordName = scout.NickName, LordLevel = (int)scout.Level, CellX = (int)scout.CellX, CellY = (int)scout.CellY }, EnemyBase = new[] { found } }),
+                LordName = target.NickName,
+            });
+        }
+
         void GS_MAIL_PERSONAL_SEND_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ req = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.GetRootAsGS_MAIL_PERSONAL_SEND_REQ(body);

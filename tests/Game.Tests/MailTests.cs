@@ -92,7 +92,7 @@ namespace Game.Tests
         public void Dispose()
         {
             GameSession.Run("click GetItemShortPopupDlg/Button_Confirm", "click GetItemPackageDlg/Button_Confirm", "click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
-                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "click MailReport_MonterNoteDlg/Button_x", "wait 30");
+                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "click MailReport_MonterNoteDlg/Button_x", "click Mail_FieldScoutDlg/Button_X", "wait 30");
         }
 
         /// <summary>From the home port, the mail button, then the lines, until the screen shows the text.</summary>
@@ -274,6 +274,27 @@ namespace Game.Tests
             // Put away, the notes are deleted: the stand-in keeps none, the bottom bar's button goes.
             GameSession.Run("click MailReport_MonterNoteDlg/Button_Storage");
             Assert.True(GameSession.WaitFor(() => me.HuntingReports.Count == 0 && Player.Commands.Find("MainBottomDlg/Button_ReportMail") == null));
+        }
+
+        [Fact]
+        public void AScoutReportShowsTheScoutedIsle()
+        {
+            Servers.GameUser me = Me;
+            using (SecondPlayer second = new SecondPlayer(SECOND))
+            {
+                // The scouted isle: its resources, a ship and five soldiers.
+                Servers.GameUser target = second.User;
+                target.Food = 700; target.Iron = 800; target.Oil = 900; target.Silver = 600;
+                target.Ships.Add(new Servers.GameUser.Ship { ShipID = 1, Kind = 1 });
+                target.Units[1001] = 5;
+                Arrived(GameSession.Servers.Game.DeliverScoutReport(me, target).MailID);
+                Open("  Scout report: isle\n", "click MailListDlg/Battle");
+                string report = Until("Mail_FieldScoutDlg\n", "click Mail_List_01");
+                Assert.Contains("  [ffd116]Lv.1 [E8E8E8FF]" + target.NickName + "\n  [button] Mail_FieldScoutDlg/Button_Coordinate_Recon\n  " + target.CellX + ":" + target.CellY + "\n", report);
+                // Battle power, ships, squadrons, soldiers, missiles; then the resources.
+                Assert.Contains("\n  0\n  1\n  0\n  5\n  0\n", report);
+                Assert.Contains("  Resources held\n  700\n  800\n  900\n  600\n", report);
+            }
         }
 
         [Fact]
