@@ -134,7 +134,8 @@ namespace Servers
         /// <summary>
         /// The report of a scout of the target's isle (EMT_FIELD_SCOUT_MY, a castle's scout), to the
         /// scout: the target as it stands now (JsonReconTitle; JsonRecon: the scout, and the target's
-        /// cell, resources, ships and army), among the battle mails.
+        /// cell, resources, ships (their ShipInfo SpecDurability the most) and army; it has no
+        /// squadrons or missiles in this stand-in), among the battle mails.
         /// </summary>
         public GameUser.Mail DeliverScoutReport(GameUser scout, GameUser target)
         {
@@ -144,8 +145,9 @@ namespace Servers
                 {
                     ID = target.Uid, LordName = target.NickName, LordLevel = (int)target.Level, CellX = (int)target.CellX, CellY = (int)target.CellY, GuildName = string.Empty,
                     Asset = new { target.Food, target.Iron, target.Oil, target.Silver },
-                    Ships = target.Ships.Select(s => new { UID = s.ShipID, s.Kind, s.Durability, UserID = target.Uid }).ToList(),
+                    Ships = target.Ships.Select(s => new { UID = s.ShipID, s.Kind, s.Durability, MaxDurability = (int?)Tables.Find("ShipInfo", "ShipInfos", "Kind", s.Kind)?["SpecDurability"] ?? 0, UserID = target.Uid }).ToList(),
                     Units = target.Units.Select(u => new { Kind = u.Key, Count = u.Value }).ToList(),
+                    Squadrons = new object[0], Missiles = new object[0],
                 };
             return DeliverMail(scout, new GameUser.Mail
             {

@@ -92,7 +92,7 @@ namespace Game.Tests
         public void Dispose()
         {
             GameSession.Run("click GetItemShortPopupDlg/Button_Confirm", "click GetItemPackageDlg/Button_Confirm", "click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
-                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "click MailReport_MonterNoteDlg/Button_x", "click Mail_FieldScoutDlg/Button_X", "wait 30");
+                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "click MailReport_MonterNoteDlg/Button_x", "click Mail_BattleDetailDlg/Button_Exit", "click Mail_FieldScoutDlg/Button_X", "wait 30");
         }
 
         /// <summary>From the home port, the mail button, then the lines, until the screen shows the text.</summary>
@@ -285,7 +285,7 @@ namespace Game.Tests
                 // The scouted isle: its resources, a ship and five soldiers.
                 Servers.GameUser target = second.User;
                 target.Food = 700; target.Iron = 800; target.Oil = 900; target.Silver = 600;
-                target.Ships.Add(new Servers.GameUser.Ship { ShipID = 1, Kind = 1 });
+                target.Ships.Add(new Servers.GameUser.Ship { ShipID = 1, Kind = 1, Durability = 80 });
                 target.Units[1001] = 5;
                 Arrived(GameSession.Servers.Game.DeliverScoutReport(me, target).MailID);
                 Open("  Scout report: isle\n", "click MailListDlg/Battle");
@@ -294,6 +294,12 @@ namespace Game.Tests
                 // Battle power, ships, squadrons, soldiers, missiles; then the resources.
                 Assert.Contains("\n  0\n  1\n  0\n  5\n  0\n", report);
                 Assert.Contains("  Resources held\n  700\n  800\n  900\n  600\n", report);
+
+                // The ships in detail: the scouted lord's row opens on its ship.
+                Until("Mail_BattleDetailDlg\n", "click Mail_FieldScoutDlg/Recon_ShipDetail");
+                string detail = Until("  80/100\n", "click Button_Arrow_GuildMenu");
+                Assert.Contains("  Enemy forces\n  " + target.NickName + "\n", detail);
+                Assert.Contains("  Patrol Boat\n  80/100\n", detail);
             }
         }
 
