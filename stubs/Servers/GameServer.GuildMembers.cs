@@ -53,6 +53,8 @@ namespace Servers
             public bool ImmediateJoin = true;
             public int LevelCondition;
             public long PointCondition;
+            /// <summary>The flag and symbol (GuildFlag, GuildFlagSymbol; the first of each at the founding) and the language.</summary>
+            public short FlagID = 1, SymbolID = 1, LanguageID;
             public readonly List<GameUser> Members = new List<GameUser>();
             public readonly List<GameUser> Applicants = new List<GameUser>();
             public readonly List<Notice> Notices = new List<Notice>();
@@ -105,11 +107,9 @@ namespace Servers
             return user.GuildID == 0 ? null : FindGuild(user.GuildID);
         }
 
-        static Offset<GUILDFLAG> Flag(FlatBufferBuilder fbb)
+        static Offset<GUILDFLAG> Flag(FlatBufferBuilder fbb, GameGuild guild)
         {
-            // The first flag and symbol: no request of this job changes them (GuildFlagDlg_new's is
-            // GS_GUILD_UPDATE_REQ).
-            return GUILDFLAG.CreateGUILDFLAG(fbb, 1, 1);
+            return GUILDFLAG.CreateGUILDFLAG(fbb, guild.FlagID, guild.SymbolID);
         }
 
         static VectorOffset Text(FlatBufferBuilder fbb, string text)
@@ -131,9 +131,9 @@ namespace Servers
         static Offset<GUILD> GuildTable(FlatBufferBuilder fbb, GameGuild guild, GameUser viewer)
         {
             VectorOffset name = Text(fbb, guild.Name), tag = Text(fbb, guild.Tag), master = Text(fbb, MasterName(guild)), message = Text(fbb, guild.Message);
-            Offset<GUILDFLAG> flag = Flag(fbb);
+            Offset<GUILDFLAG> flag = Flag(fbb, guild);
             return GUILD.CreateGUILD(fbb, guild.ID, guild.CreateDate, Rank: viewer.GuildID == guild.ID ? viewer.GuildRank : (byte)0, ImmediateJoin: (sbyte)(guild.ImmediateJoin ? 1 : 0), JoinCondition_Level: guild.LevelCondition,
-                JoinCondition_Point: guild.PointCondition, GuildNameOffset: name, GuildNickNameOffset: tag, MasterNameOffset: master, GuildMessageOffset: message, FlagInfoOffset: flag);
+                JoinCondition_Point: guild.PointCondition, GuildNameOffset: name, GuildNickNameOffset: tag, MasterNameOffset: master, GuildMessageOffset: message, FlagInfoOffset: flag, LanguageID: guild.LanguageID);
         }
 
         static Offset<GUILDMEMBER> MemberTable(FlatBufferBuilder fbb, GameUser member)
@@ -193,7 +193,7 @@ namespace Servers
             Offset<GUILD_LIST>[] list = rows.Select(g =>
             {
                 VectorOffset guildName = Text(fbb, g.Name), tag = Text(fbb, g.Tag), masterName = Text(fbb, MasterName(g));
-                Offset<GUILDFLAG> flag = Flag(fbb);
+                Offset<GUILDFLAG> flag = Flag(fbb, g);
                 return GUILD_LIST.CreateGUILD_LIST(fbb, 0, (short)g.Members.Count, flag, guildName, tag, masterName, g.ID, g.ImmediateJoin ? 1 : 0,
                     g.LevelCondition, (int)g.PointCondition, 0, (short)ConstValue("GuildMemberMaximum"));
             }).ToArray();
@@ -220,7 +220,7 @@ namespace Servers
             Notice last = guild.Notices.LastOrDefault();
             VectorOffset message = Text(fbb, guild.Message), name = Text(fbb, guild.Name), tag = Text(fbb, guild.Tag), master = Text(fbb, MasterName(guild));
             VectorOffset noticeContent = Text(fbb, last == null ? string.Empty : last.Contents), noticeTitle = Text(fbb, last == null ? string.Empty : last.Title);
-            Offset<GUILDFLAG> flag = Flag(fbb);
+            Offset<GUILDFLAG> flag = Flag(fbb, guild);
             fbb.Finish(GS_GUILD_DETAILINFO_ACK.CreateGS_GUILD_DETAILINFO_ACK(fbb, 0, guild.CreateDate, guild.Members.Count, flag, 0, message, name, tag, master, noticeContent, noticeTitle,
                 default(VectorOffset), 0, guild.ID, guild.ImmediateJoin ? 1 : 0, 0, guild.LevelCondition, guild.MasterUid, ConstValue("GuildMemberMaximum"), 0,
                 guild.ID == user.GuildID ? 1 : 0, 0, guild.PointCondition).Value);
@@ -397,6 +397,58 @@ namespace Servers
                 fbb.Finish(GS_GUILD_IMMEDIATEJOIN_SET_ACK.CreateGS_GUILD_IMMEDIATEJOIN_SET_ACK(fbb, 0, req.ImmediateJoin, req.LevelCondition, req.PointCondition).Value);
             }
             Send(user, ePACKET_ID.GS_GUILD_IMMEDIATEJOIN_SET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// An officer changes the guild's name (for the table's GuildChangeNameGold), its tag, its
+        /// flag and symbol (GuildChangeFlagGold), its message or its language (GuildSettingDlg,
+        /// GuildFlagDlg_new), each by the authority of his rank; a name or tag another guild holds
+        /// is refused. Each member online is told; a refusal goes to the officer alone.
+        /// </summary>
+        void GS_GUILD_UPDATE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_UPDATE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_UPDATE_REQ.GetRootAsGS_GUILD_UPDATE_REQ(body);
+            GameGuild guild = MyGuild(user);
+            string name = TKString.BytesString(req.GetGuildNameBytes()), tag = TKString.BytesString(req.GetGuildNickNameBytes());
+            string message = TKString.BytesString(req.GetGuildMessageBytes());
+            int cost = req.IsNameChange == 1 ? ConstValue("GuildChangeNameGold") : req.IsFlagChange == 1 ? ConstValue("GuildChangeFlagGold") : 0;
+            DEFINE.GameDefine.eGUILD_RANK_AUTHORITH authority = req.IsNameChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_NAME_CHANGE
+                : req.IsNickNameChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_NAME_CHANGE
+                : req.IsFlagChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_FLAG_CHANGE
+                : guild != null && req.LanguageID != guild.LanguageID ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_LANGUAGE_MANAGE : DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_EXPLATION_CHANGE;
+            int result;
+            lock (guilds)
+            {
+                result = guild == null ? (int)eRESULT.GUILD_NO_GUILD
+                    : !Grants(user, authority) || user.Gold < cost ? (int)eRESULT.GUILD_WRONG_REQUEST
+                    : req.IsNameChange == 1 && guilds.Exists(g => g != guild && string.Equals(g.Name, name, StringComparison.OrdinalIgnoreCase)) ? (int)eRESULT.ERROR_GUILD_NAME_DUPLICATED
+                    : req.IsNickNameChange == 1 && guilds.Exists(g => g != guild && string.Equals(g.Tag, tag, StringComparison.OrdinalIgnoreCase)) ? (int)eRESULT.ERROR_GUILD_ABBREVIATION_DUPLICATED : 0;
+                if (result == 0)
+                {
+                    user.Gold -= cost;
+                    guild.Name = name;
+                    guild.Tag = tag;
+                    guild.Message = message;
+                    guild.LanguageID = req.LanguageID;
+                    if (req.FlagInfo != null)
+                    {
+                        guild.FlagID = req.FlagInfo.FlagID;
+                        guild.SymbolID = req.FlagInfo.SymbolID;
+                    }
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            if (result != 0)
+            {
+                fbb.Finish(GS_GUILD_UPDATE_ACK.CreateGS_GUILD_UPDATE_ACK(fbb, result, user.Uid).Value);
+                Send(user, ePACKET_ID.GS_GUILD_UPDATE_ACK, fbb);
+                return;
+            }
+            VectorOffset nameText = Text(fbb, guild.Name), tagText = Text(fbb, guild.Tag), messageText = Text(fbb, guild.Message), recruit = Text(fbb, guild.Message);
+            Offset<GUILDFLAG> flag = Flag(fbb, guild);
+            fbb.Finish(GS_GUILD_UPDATE_ACK.CreateGS_GUILD_UPDATE_ACK(fbb, 0, user.Uid, req.IsNameChange, req.IsNickNameChange, req.IsFlagChange, user.Gold, nameText, tagText, messageText,
+                req.IsRecruit, recruit, guild.LanguageID, flag).Value);
+            SendMembers(guild, ePACKET_ID.GS_GUILD_UPDATE_ACK, fbb);
         }
 
         /// <summary>An officer's answer to an applicant (GuildMemberDlg's approve or reject).</summary>

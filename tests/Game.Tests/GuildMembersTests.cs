@@ -383,5 +383,64 @@ namespace Game.Tests
                 }
             });
         }
+    
+        /// <summary>The settings' row opened (0 the name and tag, 1 the motto, 2 the joining rules).</summary>
+        static string SettingsRow(int row)
+        {
+            GuildPage();
+            Screen("GuildManageDlg", "click GuildMenuDlg_new/Button_GuildManage");
+            Assert.Contains("  Name and tag\n", Screen("GuildSettingDlg", "click GuildManageDlg/Button_GuildSetting"));
+            GameSession.Run("click GridItem_" + row + "/Button_Arrow_GuildMenu", "wait 5");
+            return "GridItem_" + row + "/ExtensionWindow/ExtensionWindow" + row + "/";
+        }
+
+        [Fact]
+        public void TheMasterChangesTheGuildsMottoAndJoiningRulesInItsSettings()
+        {
+            InHisOwnGuild(guild =>
+            {
+                string row = SettingsRow(1);
+                GameSession.Run("type " + row + "Input_DeclareEdit Fair winds", "click " + row + "Button_Save");
+                Assert.True(GameSession.WaitFor(() => guild.Message == "Fair winds"), GameSession.Show());
+                Assert.Contains("The guild's information was changed.", GameSession.Run("wait 5", "show"));
+
+                // Joined by approval, from headquarters level 5.
+                row = "GridItem_2/ExtensionWindow/ExtensionWindow2/";
+                GameSession.Run("click GridItem_2/Button_Arrow_GuildMenu", "wait 5", "click " + row + "Button_Recruit_2", "type " + row + "Input_CastleLv 5", "click " + row + "Button_Send");
+                Assert.True(GameSession.WaitFor(() => !guild.ImmediateJoin), GameSession.Show());
+                Assert.Equal(5, guild.LevelCondition);
+                Assert.Contains("The joining rules were saved.", GameSession.Run("wait 5", "show"));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void TheGuildIsRenamedForGoldButNotToAnotherGuildsName()
+        {
+            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+            try
+            {
+                FoundBy(second, "Ironclads", "IRC");
+                InHisOwnGuild(guild =>
+                {
+                    SetGold(150);
+                    string row = SettingsRow(0);
+                    Assert.Contains("  Seawolves\n", GameSession.Show());
+                    GameSession.Run("type " + row + "Input_NameEdit Ironclads", "click " + row + "Button_NameEdit", "wait 5", "click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("That guild name is taken.")), GameSession.Show());
+                    Assert.Equal(new object[] { "Seawolves", 150L }, new object[] { guild.Name, GameSession.User.Gold });
+
+                    GameSession.Run("type " + row + "Input_NameEdit Searovers", "click " + row + "Button_NameEdit", "wait 5", "click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => guild.Name == "Searovers"), GameSession.Show());
+                    Assert.Equal(50L, GameSession.User.Gold);
+                    Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.Gold == 50 && NrTSingleton<GuildManager>.Instance.GetGuildName() == "Searovers"));
+                });
+            }
+            finally
+            {
+                DisbandAndSignOut(second);
+                GameSession.Home();
+            }
+        }
     }
 }

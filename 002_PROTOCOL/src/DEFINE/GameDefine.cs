@@ -3134,16 +3134,17 @@ namespace DEFINE
             /// The end marker is the count of authority types, 31.
             /// </summary>
             G_RANK_AUTHORITH_END,
-            // The guild managing screen's names of the table's authorities (CheckAuthorization
-            // reads only types 1 to 30 from GuildRankAuthorityInfo).
+            // The guild managing and settings screens' names of the table's authorities
+            // (CheckAuthorization reads only types 1 to 30 from GuildRankAuthorityInfo); the
+            // settings' rows by what each edits (its title and GS_GUILD_UPDATE_REQ's field).
             CAN_MNG_COMRADESHIPID = G_MEMBER_RECOMMEND,
             CHANGE_GUILD_MARK = G_FLAG_CHANGE,
             DISBAND = G_GUILD_DISSOLUTION,
-            EDITOR_FIND_CONDITION = 35,
-            EDITOR_FIND_LANGUAGE = 36,
-            EDITOR_NAME = 37,
-            EDITOR_POWER = 38,
-            EDITOR_STATE_MESSAGE = 39,
+            EDITOR_FIND_CONDITION = G_JOIN_CONDITION_MANAGE,
+            EDITOR_FIND_LANGUAGE = G_LANGUAGE_MANAGE,
+            EDITOR_NAME = G_NAME_CHANGE,
+            EDITOR_POWER = G_NATIONAL_FLAG,
+            EDITOR_STATE_MESSAGE = G_EXPLATION_CHANGE,
         }
 
         public enum eHELPNDT_GROUP_TYPE
