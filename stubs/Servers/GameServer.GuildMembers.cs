@@ -451,6 +451,17 @@ namespace Servers
             SendMembers(guild, ePACKET_ID.GS_GUILD_UPDATE_ACK, fbb);
         }
 
+        /// <summary>The guild's applicants, as an officer's managing screen asks them.</summary>
+        void GS_GUILD_MEMBER_APPLYLIST_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            GameGuild guild = MyGuild(user);
+            List<GameUser> applicants = guild == null || !Grants(user, DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_WAITING_MANAGE) ? new List<GameUser>() : guild.Applicants.ToList();
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            VectorOffset list = GS_GUILD_MEMBER_APPLYLIST_GET_ACK.CreateGuildMemberApplicantVector(fbb, applicants.Select(a => ApplicantTable(fbb, a)).ToArray());
+            fbb.Finish(GS_GUILD_MEMBER_APPLYLIST_GET_ACK.CreateGS_GUILD_MEMBER_APPLYLIST_GET_ACK(fbb, user.GuildID, (short)applicants.Count, list).Value);
+            Send(user, ePACKET_ID.GS_GUILD_MEMBER_APPLYLIST_GET_ACK, fbb);
+        }
+
         /// <summary>An officer's answer to an applicant (GuildMemberDlg's approve or reject).</summary>
         void GS_GUILD_MEMBER_JOIN_REQ(GameUser user, ByteBuffer body)
         {
@@ -520,7 +531,8 @@ namespace Servers
         /// <summary>
         /// An officer raises or lowers a member (GuildMemberDlg's rank buttons), by the rule the
         /// form shows them: the officer of rank 3 or more outranks the member, and the new rank is
-        /// 1 or more and below his own (the master's hand-over is not taken here). Each member
+        /// 1 or more and below his own. The master raising a member of rank 4 hands the guild
+        /// over to him (the form's confirmation): the master steps down to rank 4. Each member
         /// online is told; a refusal goes to the officer alone.
         /// </summary>
         void GS_GUILD_MEMBER_RANK_CHANGE_REQ(GameUser user, ByteBuffer body)
@@ -528,6 +540,19 @@ namespace Servers
             PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_RANK_CHANGE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_RANK_CHANGE_REQ.GetRootAsGS_GUILD_MEMBER_RANK_CHANGE_REQ(body);
             GameGuild guild = MyGuild(user);
             GameUser member = guild == null ? null : guild.Members.Find(m => m.Uid == req.TUserID);
+            if (member != null && user.GuildRank == RANK_MASTER && member.GuildRank == RANK_MASTER - 1 && req.CurRank == member.GuildRank && req.ChangeRank == RANK_MASTER)
+            {
+                lock (guilds)
+                {
+                    member.GuildRank = RANK_MASTER;
+                    user.GuildRank = RANK_MASTER - 1;
+                    guild.MasterUid = member.Uid;
+                }
+                FlatBufferBuilder handOver = new FlatBufferBuilder(64);
+                handOver.Finish(GS_GUILD_MEMBER_MASTER_CHANGE_ACK.CreateGS_GUILD_MEMBER_MASTER_CHANGE_ACK(handOver, 0, guild.ID, user.Uid, user.GuildRank, member.Uid, member.GuildRank).Value);
+                SendMembers(guild, ePACKET_ID.GS_GUILD_MEMBER_MASTER_CHANGE_ACK, handOver);
+                return;
+            }
             int result = guild == null ? (int)eRESULT.GUILD_NO_GUILD
                 : member == null || member.GuildRank != req.CurRank || user.GuildRank < 3 || user.GuildRank <= member.GuildRank
                     || req.ChangeRank < RANK_MEMBER || req.ChangeRank >= user.GuildRank ? (int)eRESULT.GUILD_WRONG_REQUEST : 0;

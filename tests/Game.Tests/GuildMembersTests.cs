@@ -383,7 +383,7 @@ namespace Game.Tests
                 }
             });
         }
-    
+
         /// <summary>The settings' row opened (0 the name and tag, 1 the motto, 2 the joining rules).</summary>
         static string SettingsRow(int row)
         {
@@ -441,6 +441,100 @@ namespace Game.Tests
                 DisbandAndSignOut(second);
                 GameSession.Home();
             }
+        }
+
+        [Fact]
+        public void TheMasterSeesAnApplicationAndTakesTheApplicantInFromTheMembersScreen()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+                try
+                {
+                    guild.ImmediateJoin = false; // as the settings turn it (their own test)
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, guild.ID).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    Assert.Equal(second, guild.Applicants.Single());
+
+                    GuildPage();
+                    Screen("GuildManageDlg", "click GuildMenuDlg_new/Button_GuildManage");
+                    string list = Screen("MessageBoxDlg", "click GuildManageDlg/Button_GuildChatPermission");
+                    Assert.Contains("  Applications:1\\n" + second.NickName + "\n", list.Replace("\r", ""));
+
+                    GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm", "click GuildManageDlg/Button_Return", "wait 5");
+                    Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                    Assert.Contains("  Applicants\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
+                    Assert.Contains("  [button] GuildMemberDlg/Button_Approve\n", Screen("GuildMemberDlg", "click GuildMember"));
+                    GameSession.Run("click GuildMemberDlg/Button_Approve");
+                    Assert.True(GameSession.WaitFor(() => second.GuildID == guild.ID && NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(second.Uid) != null), GameSession.Show());
+                    Assert.Contains(second.NickName + " joined the guild.", GameSession.Run("wait 5", "show"));
+                    Assert.Empty(guild.Applicants);
+                    Assert.Empty(GameSession.Exceptions);
+                }
+                finally
+                {
+                    if (second.GuildID != 0)
+                    {
+                        FlatBufferBuilder leave = new FlatBufferBuilder(32);
+                        leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
+                        Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    }
+                    Server.SignOut(SECOND);
+                }
+            });
+        }
+
+        [Fact]
+        public void TheMasterHandsTheGuildOverToAMemberOfRankFour()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser second = Server.SignInWithoutClient(SECOND), user = GameSession.User;
+                try
+                {
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, guild.ID).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    second.GuildRank = 4; // raised as the promotions' own test raises him
+
+                    GuildPage();
+                    Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                    Assert.Contains("  R 4\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
+                    Assert.Contains("Hand the guild over to " + second.NickName + "?", Screen("MessageBoxDlg", "click GuildMember", "wait 5", "click GuildMemberDlg/Button_RankUp"));
+                    GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => guild.MasterUid == second.Uid && NrTSingleton<User>.Instance.GuildMemberRank == 4), GameSession.Show());
+                    Assert.Equal(new byte[] { 5, 4 }, new[] { second.GuildRank, user.GuildRank });
+                    Assert.Contains(second.NickName + " is the guild's new master.", GameSession.Run("wait 5", "show"));
+                    Assert.Empty(GameSession.Exceptions);
+                }
+                finally
+                {
+                    // He hands it back and leaves.
+                    FlatBufferBuilder back = new FlatBufferBuilder(32);
+                    back.Finish(GS_GUILD_MEMBER_RANK_CHANGE_REQ.CreateGS_GUILD_MEMBER_RANK_CHANGE_REQ(back, guild.ID, user.Uid, 4, 5).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_REQ, back);
+                    GameSession.WaitFor(() => NrTSingleton<User>.Instance.GuildMemberRank == 5);
+                    FlatBufferBuilder leave = new FlatBufferBuilder(32);
+                    leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    Server.SignOut(SECOND);
+                }
+            });
+        }
+
+        [Fact]
+        public void TheStatisticsShowThePlayersActivityAndTheMembersContributions()
+        {
+            InHisOwnGuild(guild =>
+            {
+                GuildPage();
+                string name = GameSession.User.NickName;
+                Assert.Contains("Myactivity/Sprite_Question\n  " + name + "\n  0\n  0%\n", Screen("GuildStatisticsDlg", "click GuildMenuDlg_new/Button_GuildStats"));
+                // The members by their contribution: the master alone.
+                Assert.Contains("Contribution/Button_Distribution\n  " + name + "\n  0\n  0%\n", GameSession.Run("click GuildStatisticsDlg/Tab_Contribution", "wait 5", "show"));
+                Assert.Empty(GameSession.Exceptions);
+            });
         }
     }
 }
