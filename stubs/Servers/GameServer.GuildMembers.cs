@@ -55,6 +55,8 @@ namespace Servers
             public long PointCondition;
             /// <summary>The flag and symbol (GuildFlag, GuildFlagSymbol; the first of each at the founding) and the language.</summary>
             public short FlagID = 1, SymbolID = 1, LanguageID;
+            /// <summary>The names the master gives the ranks 1 to 5 (empty: the rank's own).</summary>
+            public readonly string[] RankTags = { "", "", "", "", "" };
             public readonly List<GameUser> Members = new List<GameUser>();
             public readonly List<GameUser> Applicants = new List<GameUser>();
             public readonly List<Notice> Notices = new List<Notice>();
@@ -254,6 +256,8 @@ namespace Servers
             Offset<GUILD_LOG> log = newest == null ? default(Offset<GUILD_LOG>) : LogTable(fbb, guild.ID, newest);
             return GS_GUILD_INFO_ACK.CreateGS_GUILD_INFO_ACK(fbb, 0, (sbyte)(justDataRefresh ? 1 : 0), ConstValue("AllianceFoundationCost"), 0, 0, 0,
                 guild.Members.Count, guild.Applicants.Count, table, members, applicants, ConstValue("GuildMemberMaximum"), GuildLogOffset: log,
+                RankTag1Offset: Text(fbb, guild.RankTags[0]), RankTag2Offset: Text(fbb, guild.RankTags[1]), RankTag3Offset: Text(fbb, guild.RankTags[2]),
+                RankTag4Offset: Text(fbb, guild.RankTags[3]), RankTag5Offset: Text(fbb, guild.RankTags[4]),
                 GuildNoticeIDOffset: noticeIDs, GuildNoticeTitleOffset: noticeTitle, GuildNoticeContentOffset: noticeContent, myGuild: true);
         }
 
@@ -411,10 +415,13 @@ namespace Servers
             GameGuild guild = MyGuild(user);
             string name = TKString.BytesString(req.GetGuildNameBytes()), tag = TKString.BytesString(req.GetGuildNickNameBytes());
             string message = TKString.BytesString(req.GetGuildMessageBytes());
-            int cost = req.IsNameChange == 1 ? ConstValue("GuildChangeNameGold") : req.IsFlagChange == 1 ? ConstValue("GuildChangeFlagGold") : 0;
+            // The flag's screen sends the guild's joining rule where the others send IsFlagChange:
+            // a flag or symbol other than the guild's is the change.
+            sbyte flagChange = (sbyte)(guild != null && req.FlagInfo != null && (req.FlagInfo.FlagID != guild.FlagID || req.FlagInfo.SymbolID != guild.SymbolID) ? 1 : 0);
+            int cost = req.IsNameChange == 1 ? ConstValue("GuildChangeNameGold") : flagChange == 1 ? ConstValue("GuildChangeFlagGold") : 0;
             DEFINE.GameDefine.eGUILD_RANK_AUTHORITH authority = req.IsNameChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_NAME_CHANGE
                 : req.IsNickNameChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_NAME_CHANGE
-                : req.IsFlagChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_FLAG_CHANGE
+                : flagChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_FLAG_CHANGE
                 : guild != null && req.LanguageID != guild.LanguageID ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_LANGUAGE_MANAGE : DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_EXPLATION_CHANGE;
             int result;
             lock (guilds)
@@ -430,7 +437,7 @@ namespace Servers
                     guild.Tag = tag;
                     guild.Message = message;
                     guild.LanguageID = req.LanguageID;
-                    if (req.FlagInfo != null)
+                    if (flagChange == 1)
                     {
                         guild.FlagID = req.FlagInfo.FlagID;
                         guild.SymbolID = req.FlagInfo.SymbolID;
@@ -446,9 +453,43 @@ namespace Servers
             }
             VectorOffset nameText = Text(fbb, guild.Name), tagText = Text(fbb, guild.Tag), messageText = Text(fbb, guild.Message), recruit = Text(fbb, guild.Message);
             Offset<GUILDFLAG> flag = Flag(fbb, guild);
-            fbb.Finish(GS_GUILD_UPDATE_ACK.CreateGS_GUILD_UPDATE_ACK(fbb, 0, user.Uid, req.IsNameChange, req.IsNickNameChange, req.IsFlagChange, user.Gold, nameText, tagText, messageText,
+            fbb.Finish(GS_GUILD_UPDATE_ACK.CreateGS_GUILD_UPDATE_ACK(fbb, 0, user.Uid, req.IsNameChange, req.IsNickNameChange, flagChange, user.Gold, nameText, tagText, messageText,
                 req.IsRecruit, recruit, guild.LanguageID, flag).Value);
             SendMembers(guild, ePACKET_ID.GS_GUILD_UPDATE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The master names the ranks (the members screen's write button); the members screen
+        /// sends the five names in the request's first five vectors.
+        /// </summary>
+        void GS_GUILD_SET_RANK_TAG_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_SET_RANK_TAG_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SET_RANK_TAG_REQ.GetRootAsGS_GUILD_SET_RANK_TAG_REQ(body);
+            GameGuild guild = MyGuild(user);
+            if (guild != null && user.Uid == guild.MasterUid)
+            {
+                ArraySegment<byte>?[] tags = { req.GetVectoroffsetRank1Bytes(), req.GetVectoroffsetRank2Bytes(), req.GetVectoroffsetRank3Bytes(), req.GetVectoroffsetRank4Bytes(), req.GetVectoroffsetRank5Bytes() };
+                lock (guilds)
+                    for (int i = 0; i < tags.Length; ++i)
+                        guild.RankTags[i] = TKString.BytesString(tags[i]);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+            fbb.Finish(GS_GUILD_SET_RANK_TAG_ACK.CreateGS_GUILD_SET_RANK_TAG_ACK(fbb).Value);
+            Send(user, ePACKET_ID.GS_GUILD_SET_RANK_TAG_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The guild's battles, a page (the guild menu's battle status): the stand-in keeps none
+        /// (a guild's battles are fought on the field, no request of this job starts one), so the
+        /// game tells of peace.
+        /// </summary>
+        void GS_GUILD_BATTLE_REPORT_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.GetRootAsGS_GUILD_BATTLE_REPORT_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            VectorOffset none = GS_GUILD_BATTLE_REPORT_ACK.CreateBattleReportVector(fbb, new Offset<GUILD_BATTLE_REPORT>[0]);
+            fbb.Finish(GS_GUILD_BATTLE_REPORT_ACK.CreateGS_GUILD_BATTLE_REPORT_ACK(fbb, MyGuild(user) == null ? (int)eRESULT.GUILD_NO_GUILD : 0, req.CurPageNum, 0, 0, none, true).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BATTLE_REPORT_ACK, fbb);
         }
 
         /// <summary>The guild's applicants, as an officer's managing screen asks them.</summary>

@@ -536,5 +536,45 @@ namespace Game.Tests
                 Assert.Empty(GameSession.Exceptions);
             });
         }
+
+        [Fact]
+        public void TheMasterNamesARankOnTheMembersScreen()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+                try
+                {
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, guild.ID).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    GuildPage();
+                    Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                    GameSession.Run("click GuildMemberListDlg_new/Sprite_Write_Button", "wait 5", "type Iuput_Text_Entry_01 Deckhands", "click GuildMemberListDlg_new/Sprite_Write_Button");
+                    Assert.True(GameSession.WaitFor(() => guild.RankTags[0] == "Deckhands"), GameSession.Show());
+                    // The group of rank 1, by its new name: none of its one member online.
+                    Assert.Contains("  Deckhands\n  [95D23EFF]0[-]/1\n", GameSession.Run("wait 5", "show"));
+                    Assert.Empty(GameSession.Exceptions);
+                }
+                finally
+                {
+                    FlatBufferBuilder leave = new FlatBufferBuilder(32);
+                    leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    Server.SignOut(SECOND);
+                }
+            });
+        }
+
+        [Fact]
+        public void TheGuildsBattleStatusTellsOfPeace()
+        {
+            InHisOwnGuild(guild =>
+            {
+                GuildPage();
+                Assert.Contains("All is quiet: the guild fights no battle.", Screen("PopUpAlarmDlg", "click GuildMenuDlg_new/Button_Battlestatus"));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
     }
 }
