@@ -1389,6 +1389,7 @@ public class AttackOrganizationDlg : UIForm
     protected virtual void OnClick_QuickChoiceAll()
     {
         PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
+        NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, name, Components.Btn_QuickChoice.ToString());
 
         bool isNeedRepairUnit = false;
 		// 리셋

@@ -219,6 +219,7 @@ public class GridItem_AttackList : InfinityGridItem
             return;
         }
 
+        NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, "MonsterInfo_Dlg", m_uiButtonBTN.name);
         AttackOrganizationDlg.OpenUI(delegate (DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
         {
             var dlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Monster>("AttackOrganizationDlg", "UI Root", true);

@@ -230,6 +230,7 @@ namespace Servers
             lock (house)
                 house.Monsters.TryGetValue((int)fleet.Value1, out kind);
             DeliverMonsterReport(user, kind, house.X, house.Y);
+            MonsterAttacked(user, kind);
             lock (user)
                 SailHome(user, fleet);
             SendFleets(user);

@@ -83,6 +83,8 @@ namespace Servers
             if (condition == QUEST_TYPE_TRAINING_ROOM)
                 foreach (int count in user.Units.Values)
                     value += count;
+            if (condition == (int)DEFINE.GameDefine.eEVENTCONDITION_TYPE.ATTACK_SAILING_MONSTER)
+                value = MonsterAttacks(user, kind);
             return value;
         }
 

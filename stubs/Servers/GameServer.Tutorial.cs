@@ -1,7 +1,9 @@
 // The game server stand-in's tutorial: the tutorials the player was given and how far each is
 // (eTUTORIAL_NFY: 0 running, 1 done), the intro (read once its tutorial, INTRO_SCENE_1, is done),
-// the tutorial's free completion of a work, and Mari's tutorial flags.
+// the tutorial's free completion of a work, the pirate fleets attacked (the first fleet's quest) and
+// Mari's tutorial flags.
 using System.Collections.Generic;
+using System.Linq;
 using DEFINE;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
@@ -16,6 +18,9 @@ namespace Servers
 
         /// <summary>The flags of Mari's tutorial (eMARIGOLD_TUTORIAL_STATUS) the player passed.</summary>
         public long MariTutorialStatus;
+
+        /// <summary>The pirate fleets the player's fleets fought, by their MonsterInfo level.</summary>
+        public readonly Dictionary<int, int> MonsterAttacks = new Dictionary<int, int>();
     }
 
     public sealed partial class GameServer
@@ -104,6 +109,48 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(16);
             fbb.Finish(GS_TUTORIAL_FIELD_MONSTER_CREATE_ACK.CreateGS_TUTORIAL_FIELD_MONSTER_CREATE_ACK(fbb, (short)(user.CellX + 1), (short)user.CellY).Value);
             Send(user, ePACKET_ID.GS_TUTORIAL_FIELD_MONSTER_CREATE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A fleet of the player fought the pirate fleet of that MonsterInfo kind: counted by its
+        /// level (the quests of ATTACK_SAILING_MONSTER, as the first fleet's, read it), and the
+        /// quests that moved are told.
+        /// </summary>
+        void MonsterAttacked(GameUser user, int kind)
+        {
+            int level = (int?)Tables.Find("MonsterInfo", "MonsterInfos", "Kind", kind)?["Level"] ?? 0, count;
+            lock (user)
+            {
+                user.MonsterAttacks.TryGetValue(level, out count);
+                user.MonsterAttacks[level] = count + 1;
+            }
+            QuestsMoved(user);
+        }
+
+        /// <summary>The pirate fleets of that level the player's fleets fought.</summary>
+        static long MonsterAttacks(GameUser user, int level)
+        {
+            int count;
+            lock (user)
+                user.MonsterAttacks.TryGetValue(level, out count);
+            return count;
+        }
+
+        /// <summary>
+        /// Where the tutorial's field object of that level is (its guide leads the camera there):
+        /// the lair of the player's server holding a monster of that MonsterInfo level nearest the
+        /// isle, as the monster search finds it; none, the game's error.
+        /// </summary>
+        void GS_FIELD_OBJECT_FIND_REQ(GameUser user, ByteBuffer body)
+        {
+            short level = PROTOCOL.FLATBUFFERS.GS_FIELD_OBJECT_FIND_REQ.GetRootAsGS_FIELD_OBJECT_FIND_REQ(body).Level;
+            GameUser.MonsterHouse found = Users.Where(u => u.ServerID == user.ServerID).SelectMany(MonsterHouses)
+                .Where(h => { lock (h) return h.Monsters.Values.Any(kind => (int?)Tables.Find("MonsterInfo", "MonsterInfos", "Kind", kind)?["Level"] == level); })
+                .OrderBy(h => (h.X - user.CellX) * (h.X - user.CellX) + (h.Y - user.CellY) * (h.Y - user.CellY)).FirstOrDefault();
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_FIELD_OBJECT_FIND_ACK.CreateGS_FIELD_OBJECT_FIND_ACK(fbb, (short)(found?.X ?? -1), (short)(found?.Y ?? -1),
+                found == null ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0).Value);
+            Send(user, ePACKET_ID.GS_FIELD_OBJECT_FIND_ACK, fbb);
         }
 
         /// <summary>

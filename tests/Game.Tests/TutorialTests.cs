@@ -42,11 +42,12 @@ namespace Game.Tests
 
         /// <summary>
         /// The first fleet's tutorial (QUEST_OPEN_25), Marigold's next quest once the first is
-        /// rewarded: refused with no ship in the port; with one, her talk, then the spot on the
-        /// field button, which waits while the user touches around it.
+        /// rewarded: refused with no ship in the port; with one, her talk, the spot on the field
+        /// button, which waits while the user touches around it, the lair, the fleet sent; its
+        /// fight ends the quest and the tutorial.
         /// </summary>
         [Fact]
-        public void TheFirstFleetsTutorialLeadsToTheField()
+        public void TheFirstFleetsTutorialSendsAFleetAgainstThePirates()
         {
             GameSession.Home();
             Servers.GameUser first = GameSession.User;
@@ -76,6 +77,21 @@ namespace Game.Tests
                 GameSession.Run("click SpotGuideDlg/Back_Center");
                 Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage, 30));
                 Assert.IsType<TutorialStep_FieldObjectGuide>(NrTSingleton<TutorialManager>.Instance.CurrentGuide.GetCurrentStep());
+                // Ahead of the isle, the spot's lair: the pirates' list, the quick line-up, the attack.
+                GameSession.Run("click MainBottomDlg/Button_Coordinate", "wait 10", "type CoordinateDlg/Input_X " + lord.CellX,
+                    "type CoordinateDlg/Input_Y " + (lord.CellY + 2), "click CoordinateDlg/Button_Move", "wait 30", "click MonsterHouse", "wait 30");
+                GameSession.Run("click MainFieldSelectDlg/Button_Menu2");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<TutorialManager>.Instance.CurrentGuide.GetCurrentStep() is Tutorialstep_MonsterOrg));
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_AttackList_0/BTN") != null));
+                GameSession.Run("click GridItem_AttackList_0/BTN");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("AttackOrganizationDlg_Monster/Btn_QuickChoice") != null));
+                GameSession.Run("click AttackOrganizationDlg_Monster/Btn_QuickChoice", "wait 60", "click AttackOrganizationDlg_Monster/Btn_Attack");
+                // The fleet fights the pirates: the quest is done, and with it the tutorial, the server told.
+                Assert.True(GameSession.WaitFor(() => lord.Tutorials[25] == 1, 30));
+                Assert.Null(NrTSingleton<TutorialManager>.Instance.Get(25));
+                Assert.Contains("Attack a pirate fleet at sea. [b](Complete)[/b]", GameSession.Run("show"));
+                GameSession.Run("click MainBottomDlg/Button_Convert");
+                Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage, 30));
             }
             finally
             {
