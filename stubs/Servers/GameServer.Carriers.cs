@@ -194,7 +194,9 @@ namespace Servers
         /// what it costs (UpgradeItem1-5: resource kinds 1-4, else items) and how long it takes;
         /// when that time has passed the carrier has the row's kind, level and durability, and the
         /// game hears of it (GS_WORK_CARRIER_COMPLETE_ACK, then the carrier list again, which gives
-        /// it back its berth). The immediate upgrade (gold) is not kept here: refused.
+        /// it back its berth). The immediate upgrade (Immediately) pays in gold what the player lacks
+        /// (resources at ConstInfo's rates, items at their ItemInfo row's Value6) and the time, as the
+        /// screen reckons it, and ends at once.
         /// </summary>
         void GS_COMMAND_CARRIER_UPGRADE_TYPE_REQ(GameUser user, ByteBuffer body)
         {
@@ -204,8 +206,24 @@ namespace Servers
             {
                 GameUser.Carrier carrier = user.Carriers.Find(c => c.CarrierID == req.CarrierID);
                 JObject row = Tables.Find("CarrierInfo", "CarrierInfos", "Kind", req.CarrierKind);
-                int result = carrier == null || row == null || req.Immediately || (int)row["Group"] != carrier.Group || (int)row["Level"] != carrier.Level + 1
-                    ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : UpgradeLack(user, row);
+                long gold = 0;
+                int result = carrier == null || row == null || (int)row["Group"] != carrier.Group || (int)row["Level"] != carrier.Level + 1
+                    ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : req.Immediately ? 0 : UpgradeLack(user, row);
+                if (result == 0 && req.Immediately)
+                {
+                    gold = GoldFor((long)((double?)row["UpgradeTime"] ?? 0), "TimeValuePerGold");
+                    foreach (JObject need in UpgradeNeeds(row))
+                    {
+                        int kind = (int)need["Key"], count = (int)need["Value"], held;
+                        user.Items.TryGetValue(kind, out held);
+                        gold += kind == 1 ? GoldFor(count - user.Food, "ResourceValueFoodPerGold") : kind == 2 ? GoldFor(count - user.Iron, "ResourceValueIronPerGold")
+                            : kind == 3 ? GoldFor(count - user.Oil, "ResourceValueOilPerGold") : kind == 4 ? GoldFor(count - user.Silver, "ResourceValueSilverPerGold")
+                            : System.Math.Max(0, count - held) * ((long?)Tables.Find("ItemInfo", "ItemInfos", "Kind", kind)?["Value6"] ?? 0);
+                    }
+                    // The client's code for too little gold.
+                    if (gold > user.Gold)
+                        result = -50;
+                }
                 if (result != 0)
                 {
                     fbb.Finish(GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK.CreateGS_COMMAND_CARRIER_UPGRADE_TYPE_ACK(fbb, result, Food: user.Food, Iron: user.Iron, Oil: user.Oil, Silver: user.Silver, Gold: user.Gold).Value);
@@ -215,13 +233,14 @@ namespace Servers
                     foreach (JObject need in UpgradeNeeds(row))
                     {
                         int kind = (int)need["Key"], count = (int)need["Value"];
-                        if (kind == 1) user.Food -= count;
-                        else if (kind == 2) user.Iron -= count;
-                        else if (kind == 3) user.Oil -= count;
-                        else if (kind == 4) user.Silver -= count;
-                        else if (kind > 0) user.Items[kind] -= count;
+                        if (kind == 1) user.Food = System.Math.Max(0, user.Food - count);
+                        else if (kind == 2) user.Iron = System.Math.Max(0, user.Iron - count);
+                        else if (kind == 3) user.Oil = System.Math.Max(0, user.Oil - count);
+                        else if (kind == 4) user.Silver = System.Math.Max(0, user.Silver - count);
+                        else if (kind > 0 && user.Items.ContainsKey(kind)) user.Items[kind] = System.Math.Max(0, user.Items[kind] - count);
                     }
-                    long now = Now(), time = (long)((double?)row["UpgradeTime"] ?? 0), work = ++user.LastWorkIdx;
+                    user.Gold -= gold;
+                    long now = Now(), time = req.Immediately ? 0 : (long)((double?)row["UpgradeTime"] ?? 0), work = ++user.LastWorkIdx;
                     fbb.Finish(GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK.CreateGS_COMMAND_CARRIER_UPGRADE_TYPE_ACK(fbb, 0, carrier.CarrierID, work, req.CommandType, req.CarrierKind, 1,
                         req.CarrierLevel, (short)carrier.Position, user.Food, user.Iron, user.Oil, user.Silver, user.Gold, now, now + time).Value);
                     carrier.Upgrade = new System.Threading.Timer(_ => CarrierUpgraded(user, carrier, row, work), null, time * 1000, System.Threading.Timeout.Infinite);
