@@ -53,6 +53,10 @@ namespace Servers
             public bool ImmediateJoin = true;
             public int LevelCondition;
             public long PointCondition;
+            /// <summary>The flag and symbol (GuildFlag, GuildFlagSymbol; the first of each at the founding) and the language.</summary>
+            public short FlagID = 1, SymbolID = 1, LanguageID;
+            /// <summary>The names the master gives the ranks 1 to 5 (empty: the rank's own).</summary>
+            public readonly string[] RankTags = { "", "", "", "", "" };
             public readonly List<GameUser> Members = new List<GameUser>();
             public readonly List<GameUser> Applicants = new List<GameUser>();
             public readonly List<Notice> Notices = new List<Notice>();
@@ -105,11 +109,9 @@ namespace Servers
             return user.GuildID == 0 ? null : FindGuild(user.GuildID);
         }
 
-        static Offset<GUILDFLAG> Flag(FlatBufferBuilder fbb)
+        static Offset<GUILDFLAG> Flag(FlatBufferBuilder fbb, GameGuild guild)
         {
-            // The first flag and symbol: no request of this job changes them (GuildFlagDlg_new's is
-            // GS_GUILD_UPDATE_REQ).
-            return GUILDFLAG.CreateGUILDFLAG(fbb, 1, 1);
+            return GUILDFLAG.CreateGUILDFLAG(fbb, guild.FlagID, guild.SymbolID);
         }
 
         static VectorOffset Text(FlatBufferBuilder fbb, string text)
@@ -131,9 +133,9 @@ namespace Servers
         static Offset<GUILD> GuildTable(FlatBufferBuilder fbb, GameGuild guild, GameUser viewer)
         {
             VectorOffset name = Text(fbb, guild.Name), tag = Text(fbb, guild.Tag), master = Text(fbb, MasterName(guild)), message = Text(fbb, guild.Message);
-            Offset<GUILDFLAG> flag = Flag(fbb);
+            Offset<GUILDFLAG> flag = Flag(fbb, guild);
             return GUILD.CreateGUILD(fbb, guild.ID, guild.CreateDate, Rank: viewer.GuildID == guild.ID ? viewer.GuildRank : (byte)0, ImmediateJoin: (sbyte)(guild.ImmediateJoin ? 1 : 0), JoinCondition_Level: guild.LevelCondition,
-                JoinCondition_Point: guild.PointCondition, GuildNameOffset: name, GuildNickNameOffset: tag, MasterNameOffset: master, GuildMessageOffset: message, FlagInfoOffset: flag);
+                JoinCondition_Point: guild.PointCondition, GuildNameOffset: name, GuildNickNameOffset: tag, MasterNameOffset: master, GuildMessageOffset: message, FlagInfoOffset: flag, LanguageID: guild.LanguageID);
         }
 
         static Offset<GUILDMEMBER> MemberTable(FlatBufferBuilder fbb, GameUser member)
@@ -193,7 +195,7 @@ namespace Servers
             Offset<GUILD_LIST>[] list = rows.Select(g =>
             {
                 VectorOffset guildName = Text(fbb, g.Name), tag = Text(fbb, g.Tag), masterName = Text(fbb, MasterName(g));
-                Offset<GUILDFLAG> flag = Flag(fbb);
+                Offset<GUILDFLAG> flag = Flag(fbb, g);
                 return GUILD_LIST.CreateGUILD_LIST(fbb, 0, (short)g.Members.Count, flag, guildName, tag, masterName, g.ID, g.ImmediateJoin ? 1 : 0,
                     g.LevelCondition, (int)g.PointCondition, 0, (short)ConstValue("GuildMemberMaximum"));
             }).ToArray();
@@ -220,7 +222,7 @@ namespace Servers
             Notice last = guild.Notices.LastOrDefault();
             VectorOffset message = Text(fbb, guild.Message), name = Text(fbb, guild.Name), tag = Text(fbb, guild.Tag), master = Text(fbb, MasterName(guild));
             VectorOffset noticeContent = Text(fbb, last == null ? string.Empty : last.Contents), noticeTitle = Text(fbb, last == null ? string.Empty : last.Title);
-            Offset<GUILDFLAG> flag = Flag(fbb);
+            Offset<GUILDFLAG> flag = Flag(fbb, guild);
             fbb.Finish(GS_GUILD_DETAILINFO_ACK.CreateGS_GUILD_DETAILINFO_ACK(fbb, 0, guild.CreateDate, guild.Members.Count, flag, 0, message, name, tag, master, noticeContent, noticeTitle,
                 default(VectorOffset), 0, guild.ID, guild.ImmediateJoin ? 1 : 0, 0, guild.LevelCondition, guild.MasterUid, ConstValue("GuildMemberMaximum"), 0,
                 guild.ID == user.GuildID ? 1 : 0, 0, guild.PointCondition).Value);
@@ -254,6 +256,8 @@ namespace Servers
             Offset<GUILD_LOG> log = newest == null ? default(Offset<GUILD_LOG>) : LogTable(fbb, guild.ID, newest);
             return GS_GUILD_INFO_ACK.CreateGS_GUILD_INFO_ACK(fbb, 0, (sbyte)(justDataRefresh ? 1 : 0), ConstValue("AllianceFoundationCost"), 0, 0, 0,
                 guild.Members.Count, guild.Applicants.Count, table, members, applicants, ConstValue("GuildMemberMaximum"), GuildLogOffset: log,
+                RankTag1Offset: Text(fbb, guild.RankTags[0]), RankTag2Offset: Text(fbb, guild.RankTags[1]), RankTag3Offset: Text(fbb, guild.RankTags[2]),
+                RankTag4Offset: Text(fbb, guild.RankTags[3]), RankTag5Offset: Text(fbb, guild.RankTags[4]),
                 GuildNoticeIDOffset: noticeIDs, GuildNoticeTitleOffset: noticeTitle, GuildNoticeContentOffset: noticeContent, myGuild: true);
         }
 
@@ -399,6 +403,106 @@ namespace Servers
             Send(user, ePACKET_ID.GS_GUILD_IMMEDIATEJOIN_SET_ACK, fbb);
         }
 
+        /// <summary>
+        /// An officer changes the guild's name (for the table's GuildChangeNameGold), its tag, its
+        /// flag and symbol (GuildChangeFlagGold), its message or its language (GuildSettingDlg,
+        /// GuildFlagDlg_new), each by the authority of his rank; a name or tag another guild holds
+        /// is refused. Each member online is told; a refusal goes to the officer alone.
+        /// </summary>
+        void GS_GUILD_UPDATE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_UPDATE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_UPDATE_REQ.GetRootAsGS_GUILD_UPDATE_REQ(body);
+            GameGuild guild = MyGuild(user);
+            string name = TKString.BytesString(req.GetGuildNameBytes()), tag = TKString.BytesString(req.GetGuildNickNameBytes());
+            string message = TKString.BytesString(req.GetGuildMessageBytes());
+            // The flag's screen sends the guild's joining rule where the others send IsFlagChange:
+            // a flag or symbol other than the guild's is the change.
+            sbyte flagChange = (sbyte)(guild != null && req.FlagInfo != null && (req.FlagInfo.FlagID != guild.FlagID || req.FlagInfo.SymbolID != guild.SymbolID) ? 1 : 0);
+            int cost = req.IsNameChange == 1 ? ConstValue("GuildChangeNameGold") : flagChange == 1 ? ConstValue("GuildChangeFlagGold") : 0;
+            DEFINE.GameDefine.eGUILD_RANK_AUTHORITH authority = req.IsNameChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_NAME_CHANGE
+                : req.IsNickNameChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_NAME_CHANGE
+                : flagChange == 1 ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_FLAG_CHANGE
+                : guild != null && req.LanguageID != guild.LanguageID ? DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_LANGUAGE_MANAGE : DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_EXPLATION_CHANGE;
+            int result;
+            lock (guilds)
+            {
+                result = guild == null ? (int)eRESULT.GUILD_NO_GUILD
+                    : !Grants(user, authority) || user.Gold < cost ? (int)eRESULT.GUILD_WRONG_REQUEST
+                    : req.IsNameChange == 1 && guilds.Exists(g => g != guild && string.Equals(g.Name, name, StringComparison.OrdinalIgnoreCase)) ? (int)eRESULT.ERROR_GUILD_NAME_DUPLICATED
+                    : req.IsNickNameChange == 1 && guilds.Exists(g => g != guild && string.Equals(g.Tag, tag, StringComparison.OrdinalIgnoreCase)) ? (int)eRESULT.ERROR_GUILD_ABBREVIATION_DUPLICATED : 0;
+                if (result == 0)
+                {
+                    user.Gold -= cost;
+                    guild.Name = name;
+                    guild.Tag = tag;
+                    guild.Message = message;
+                    guild.LanguageID = req.LanguageID;
+                    if (flagChange == 1)
+                    {
+                        guild.FlagID = req.FlagInfo.FlagID;
+                        guild.SymbolID = req.FlagInfo.SymbolID;
+                    }
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            if (result != 0)
+            {
+                fbb.Finish(GS_GUILD_UPDATE_ACK.CreateGS_GUILD_UPDATE_ACK(fbb, result, user.Uid).Value);
+                Send(user, ePACKET_ID.GS_GUILD_UPDATE_ACK, fbb);
+                return;
+            }
+            VectorOffset nameText = Text(fbb, guild.Name), tagText = Text(fbb, guild.Tag), messageText = Text(fbb, guild.Message), recruit = Text(fbb, guild.Message);
+            Offset<GUILDFLAG> flag = Flag(fbb, guild);
+            fbb.Finish(GS_GUILD_UPDATE_ACK.CreateGS_GUILD_UPDATE_ACK(fbb, 0, user.Uid, req.IsNameChange, req.IsNickNameChange, flagChange, user.Gold, nameText, tagText, messageText,
+                req.IsRecruit, recruit, guild.LanguageID, flag).Value);
+            SendMembers(guild, ePACKET_ID.GS_GUILD_UPDATE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The master names the ranks (the members screen's write button); the members screen
+        /// sends the five names in the request's first five vectors.
+        /// </summary>
+        void GS_GUILD_SET_RANK_TAG_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_SET_RANK_TAG_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_SET_RANK_TAG_REQ.GetRootAsGS_GUILD_SET_RANK_TAG_REQ(body);
+            GameGuild guild = MyGuild(user);
+            if (guild != null && user.Uid == guild.MasterUid)
+            {
+                ArraySegment<byte>?[] tags = { req.GetVectoroffsetRank1Bytes(), req.GetVectoroffsetRank2Bytes(), req.GetVectoroffsetRank3Bytes(), req.GetVectoroffsetRank4Bytes(), req.GetVectoroffsetRank5Bytes() };
+                lock (guilds)
+                    for (int i = 0; i < tags.Length; ++i)
+                        guild.RankTags[i] = TKString.BytesString(tags[i]);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+            fbb.Finish(GS_GUILD_SET_RANK_TAG_ACK.CreateGS_GUILD_SET_RANK_TAG_ACK(fbb).Value);
+            Send(user, ePACKET_ID.GS_GUILD_SET_RANK_TAG_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The guild's battles, a page (the guild menu's battle status): the stand-in keeps none
+        /// (a guild's battles are fought on the field, no request of this job starts one), so the
+        /// game tells of peace.
+        /// </summary>
+        void GS_GUILD_BATTLE_REPORT_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.GetRootAsGS_GUILD_BATTLE_REPORT_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            VectorOffset none = GS_GUILD_BATTLE_REPORT_ACK.CreateBattleReportVector(fbb, new Offset<GUILD_BATTLE_REPORT>[0]);
+            fbb.Finish(GS_GUILD_BATTLE_REPORT_ACK.CreateGS_GUILD_BATTLE_REPORT_ACK(fbb, MyGuild(user) == null ? (int)eRESULT.GUILD_NO_GUILD : 0, req.CurPageNum, 0, 0, none, true).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BATTLE_REPORT_ACK, fbb);
+        }
+
+        /// <summary>The guild's applicants, as an officer's managing screen asks them.</summary>
+        void GS_GUILD_MEMBER_APPLYLIST_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            GameGuild guild = MyGuild(user);
+            List<GameUser> applicants = guild == null || !Grants(user, DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_WAITING_MANAGE) ? new List<GameUser>() : guild.Applicants.ToList();
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            VectorOffset list = GS_GUILD_MEMBER_APPLYLIST_GET_ACK.CreateGuildMemberApplicantVector(fbb, applicants.Select(a => ApplicantTable(fbb, a)).ToArray());
+            fbb.Finish(GS_GUILD_MEMBER_APPLYLIST_GET_ACK.CreateGS_GUILD_MEMBER_APPLYLIST_GET_ACK(fbb, user.GuildID, (short)applicants.Count, list).Value);
+            Send(user, ePACKET_ID.GS_GUILD_MEMBER_APPLYLIST_GET_ACK, fbb);
+        }
+
         /// <summary>An officer's answer to an applicant (GuildMemberDlg's approve or reject).</summary>
         void GS_GUILD_MEMBER_JOIN_REQ(GameUser user, ByteBuffer body)
         {
@@ -468,7 +572,8 @@ namespace Servers
         /// <summary>
         /// An officer raises or lowers a member (GuildMemberDlg's rank buttons), by the rule the
         /// form shows them: the officer of rank 3 or more outranks the member, and the new rank is
-        /// 1 or more and below his own (the master's hand-over is not taken here). Each member
+        /// 1 or more and below his own. The master raising a member of rank 4 hands the guild
+        /// over to him (the form's confirmation): the master steps down to rank 4. Each member
         /// online is told; a refusal goes to the officer alone.
         /// </summary>
         void GS_GUILD_MEMBER_RANK_CHANGE_REQ(GameUser user, ByteBuffer body)
@@ -476,6 +581,19 @@ namespace Servers
             PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_RANK_CHANGE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_MEMBER_RANK_CHANGE_REQ.GetRootAsGS_GUILD_MEMBER_RANK_CHANGE_REQ(body);
             GameGuild guild = MyGuild(user);
             GameUser member = guild == null ? null : guild.Members.Find(m => m.Uid == req.TUserID);
+            if (member != null && user.GuildRank == RANK_MASTER && member.GuildRank == RANK_MASTER - 1 && req.CurRank == member.GuildRank && req.ChangeRank == RANK_MASTER)
+            {
+                lock (guilds)
+                {
+                    member.GuildRank = RANK_MASTER;
+                    user.GuildRank = RANK_MASTER - 1;
+                    guild.MasterUid = member.Uid;
+                }
+                FlatBufferBuilder handOver = new FlatBufferBuilder(64);
+                handOver.Finish(GS_GUILD_MEMBER_MASTER_CHANGE_ACK.CreateGS_GUILD_MEMBER_MASTER_CHANGE_ACK(handOver, 0, guild.ID, user.Uid, user.GuildRank, member.Uid, member.GuildRank).Value);
+                SendMembers(guild, ePACKET_ID.GS_GUILD_MEMBER_MASTER_CHANGE_ACK, handOver);
+                return;
+            }
             int result = guild == null ? (int)eRESULT.GUILD_NO_GUILD
                 : member == null || member.GuildRank != req.CurRank || user.GuildRank < 3 || user.GuildRank <= member.GuildRank
                     || req.ChangeRank < RANK_MEMBER || req.ChangeRank >= user.GuildRank ? (int)eRESULT.GUILD_WRONG_REQUEST : 0;

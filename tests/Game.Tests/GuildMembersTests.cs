@@ -383,5 +383,198 @@ namespace Game.Tests
                 }
             });
         }
+
+        /// <summary>The settings' row opened (0 the name and tag, 1 the motto, 2 the joining rules).</summary>
+        static string SettingsRow(int row)
+        {
+            GuildPage();
+            Screen("GuildManageDlg", "click GuildMenuDlg_new/Button_GuildManage");
+            Assert.Contains("  Name and tag\n", Screen("GuildSettingDlg", "click GuildManageDlg/Button_GuildSetting"));
+            GameSession.Run("click GridItem_" + row + "/Button_Arrow_GuildMenu", "wait 5");
+            return "GridItem_" + row + "/ExtensionWindow/ExtensionWindow" + row + "/";
+        }
+
+        [Fact]
+        public void TheMasterChangesTheGuildsMottoAndJoiningRulesInItsSettings()
+        {
+            InHisOwnGuild(guild =>
+            {
+                string row = SettingsRow(1);
+                GameSession.Run("type " + row + "Input_DeclareEdit Fair winds", "click " + row + "Button_Save");
+                Assert.True(GameSession.WaitFor(() => guild.Message == "Fair winds"), GameSession.Show());
+                Assert.Contains("The guild's information was changed.", GameSession.Run("wait 5", "show"));
+
+                // Joined by approval, from headquarters level 5.
+                row = "GridItem_2/ExtensionWindow/ExtensionWindow2/";
+                GameSession.Run("click GridItem_2/Button_Arrow_GuildMenu", "wait 5", "click " + row + "Button_Recruit_2", "type " + row + "Input_CastleLv 5", "click " + row + "Button_Send");
+                Assert.True(GameSession.WaitFor(() => !guild.ImmediateJoin), GameSession.Show());
+                Assert.Equal(5, guild.LevelCondition);
+                Assert.Contains("The joining rules were saved.", GameSession.Run("wait 5", "show"));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void TheGuildIsRenamedForGoldButNotToAnotherGuildsName()
+        {
+            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+            try
+            {
+                FoundBy(second, "Ironclads", "IRC");
+                InHisOwnGuild(guild =>
+                {
+                    SetGold(150);
+                    string row = SettingsRow(0);
+                    Assert.Contains("  Seawolves\n", GameSession.Show());
+                    GameSession.Run("type " + row + "Input_NameEdit Ironclads", "click " + row + "Button_NameEdit", "wait 5", "click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("That guild name is taken.")), GameSession.Show());
+                    Assert.Equal(new object[] { "Seawolves", 150L }, new object[] { guild.Name, GameSession.User.Gold });
+
+                    GameSession.Run("type " + row + "Input_NameEdit Searovers", "click " + row + "Button_NameEdit", "wait 5", "click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => guild.Name == "Searovers"), GameSession.Show());
+                    Assert.Equal(50L, GameSession.User.Gold);
+                    Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.Gold == 50 && NrTSingleton<GuildManager>.Instance.GetGuildName() == "Searovers"));
+                });
+            }
+            finally
+            {
+                DisbandAndSignOut(second);
+                GameSession.Home();
+            }
+        }
+
+        [Fact]
+        public void TheMasterSeesAnApplicationAndTakesTheApplicantInFromTheMembersScreen()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+                try
+                {
+                    guild.ImmediateJoin = false; // as the settings turn it (their own test)
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, guild.ID).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    Assert.Equal(second, guild.Applicants.Single());
+
+                    GuildPage();
+                    Screen("GuildManageDlg", "click GuildMenuDlg_new/Button_GuildManage");
+                    string list = Screen("MessageBoxDlg", "click GuildManageDlg/Button_GuildChatPermission");
+                    Assert.Contains("  Applications:1\\n" + second.NickName + "\n", list.Replace("\r", ""));
+
+                    GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm", "click GuildManageDlg/Button_Return", "wait 5");
+                    Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                    Assert.Contains("  Applicants\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
+                    Assert.Contains("  [button] GuildMemberDlg/Button_Approve\n", Screen("GuildMemberDlg", "click GuildMember"));
+                    GameSession.Run("click GuildMemberDlg/Button_Approve");
+                    Assert.True(GameSession.WaitFor(() => second.GuildID == guild.ID && NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(second.Uid) != null), GameSession.Show());
+                    Assert.Contains(second.NickName + " joined the guild.", GameSession.Run("wait 5", "show"));
+                    Assert.Empty(guild.Applicants);
+                    Assert.Empty(GameSession.Exceptions);
+                }
+                finally
+                {
+                    if (second.GuildID != 0)
+                    {
+                        FlatBufferBuilder leave = new FlatBufferBuilder(32);
+                        leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
+                        Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    }
+                    Server.SignOut(SECOND);
+                }
+            });
+        }
+
+        [Fact]
+        public void TheMasterHandsTheGuildOverToAMemberOfRankFour()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser second = Server.SignInWithoutClient(SECOND), user = GameSession.User;
+                try
+                {
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, guild.ID).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    second.GuildRank = 4; // raised as the promotions' own test raises him
+
+                    GuildPage();
+                    Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                    Assert.Contains("  R 4\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
+                    Assert.Contains("Hand the guild over to " + second.NickName + "?", Screen("MessageBoxDlg", "click GuildMember", "wait 5", "click GuildMemberDlg/Button_RankUp"));
+                    GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => guild.MasterUid == second.Uid && NrTSingleton<User>.Instance.GuildMemberRank == 4), GameSession.Show());
+                    Assert.Equal(new byte[] { 5, 4 }, new[] { second.GuildRank, user.GuildRank });
+                    Assert.Contains(second.NickName + " is the guild's new master.", GameSession.Run("wait 5", "show"));
+                    Assert.Empty(GameSession.Exceptions);
+                }
+                finally
+                {
+                    // He hands it back and leaves.
+                    FlatBufferBuilder back = new FlatBufferBuilder(32);
+                    back.Finish(GS_GUILD_MEMBER_RANK_CHANGE_REQ.CreateGS_GUILD_MEMBER_RANK_CHANGE_REQ(back, guild.ID, user.Uid, 4, 5).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_RANK_CHANGE_REQ, back);
+                    GameSession.WaitFor(() => NrTSingleton<User>.Instance.GuildMemberRank == 5);
+                    FlatBufferBuilder leave = new FlatBufferBuilder(32);
+                    leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    Server.SignOut(SECOND);
+                }
+            });
+        }
+
+        [Fact]
+        public void TheStatisticsShowThePlayersActivityAndTheMembersContributions()
+        {
+            InHisOwnGuild(guild =>
+            {
+                GuildPage();
+                string name = GameSession.User.NickName;
+                Assert.Contains("Myactivity/Sprite_Question\n  " + name + "\n  0\n  0%\n", Screen("GuildStatisticsDlg", "click GuildMenuDlg_new/Button_GuildStats"));
+                // The members by their contribution: the master alone.
+                Assert.Contains("Contribution/Button_Distribution\n  " + name + "\n  0\n  0%\n", GameSession.Run("click GuildStatisticsDlg/Tab_Contribution", "wait 5", "show"));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void TheMasterNamesARankOnTheMembersScreen()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+                try
+                {
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, guild.ID).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    GuildPage();
+                    Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                    GameSession.Run("click GuildMemberListDlg_new/Sprite_Write_Button", "wait 5", "type Iuput_Text_Entry_01 Deckhands", "click GuildMemberListDlg_new/Sprite_Write_Button");
+                    Assert.True(GameSession.WaitFor(() => guild.RankTags[0] == "Deckhands"), GameSession.Show());
+                    // The group of rank 1, by its new name: none of its one member online.
+                    Assert.Contains("  Deckhands\n  [95D23EFF]0[-]/1\n", GameSession.Run("wait 5", "show"));
+                    Assert.Empty(GameSession.Exceptions);
+                }
+                finally
+                {
+                    FlatBufferBuilder leave = new FlatBufferBuilder(32);
+                    leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    Server.SignOut(SECOND);
+                }
+            });
+        }
+
+        [Fact]
+        public void TheGuildsBattleStatusTellsOfPeace()
+        {
+            InHisOwnGuild(guild =>
+            {
+                GuildPage();
+                Assert.Contains("All is quiet: the guild fights no battle.", Screen("PopUpAlarmDlg", "click GuildMenuDlg_new/Button_Battlestatus"));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
     }
 }
