@@ -345,26 +345,48 @@ namespace Servers
 
         /// <summary>
         /// The isle's "Return fleet": the player's fleet supporting the isle sails home as long as it
-        /// came (GS_FLEET_SUPPORT_WITHDRAW_ACK answers it, as for the watchtower's withdrawal).
+        /// came (GS_FLEET_SUPPORT_WITHDRAW_ACK answers it, as for the supporters' list's withdrawal).
         /// </summary>
         void GS_FLEET_SUPPORT_WITHDRAW2_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ req = PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ.GetRootAsGS_FLEET_SUPPORT_WITHDRAW2_REQ(body);
+            Withdraw(user, user, f => f.GroupIdx == req.ShipGroupIDX && Supporting(f, req.PosX, req.PosY));
+        }
+
+        /// <summary>
+        /// The supporters' list's withdrawal (a supporter's detail, WatchtowerDetail3Dlg): the lord's
+        /// fleet supporting the isle of the group (RallyID: the isle lord's uid) sails home; the
+        /// lord himself or the isle's lord may send it.
+        /// </summary>
+        void GS_FLEET_SUPPORT_WITHDRAW_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ req = PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ.GetRootAsGS_FLEET_SUPPORT_WITHDRAW_REQ(body);
+            GameUser lord = Users.FirstOrDefault(u => u.Uid == req.UID);
+            GameUser isle = Users.FirstOrDefault(u => u.Uid == req.RallyID);
+            if (lord != null && isle != null && (user == lord || user == isle))
+                Withdraw(user, lord, f => Supporting(f, isle.CellX, isle.CellY), req.RallyID);
+            else
+                Withdraw(user, user, f => false, req.RallyID);
+        }
+
+        /// <summary>The lord's support fleet that which picks turns home; the asker hears of it, the lord's game of his fleets.</summary>
+        void Withdraw(GameUser user, GameUser lord, Func<GameUser.Fleet, bool> which, long rallyID = 0)
+        {
             GameUser.Fleet fleet;
-            lock (user)
+            lock (lord)
             {
-                fleet = user.Fleets.Find(f => f.GroupIdx == req.ShipGroupIDX && f.MoveType == (byte)GameDefine.eFIELD_MOVE_GOTO.GOTO_FLEET_SUPPORT && !f.Returning && f.EndX == req.PosX && f.EndY == req.PosY);
+                fleet = lord.Fleets.Find(f => which(f));
                 if (fleet != null)
-                    SailHome(user, fleet);
+                    SailHome(lord, fleet);
             }
             FlatBufferBuilder fbb = new FlatBufferBuilder(32);
-            fbb.Finish(GS_FLEET_SUPPORT_WITHDRAW_ACK.CreateGS_FLEET_SUPPORT_WITHDRAW_ACK(fbb, fleet == null ? (int)eRESULT.GUILD_RALLY_TROOP_IS_NOT_PARTICIPATED : 0, req.ShipGroupIDX).Value);
+            fbb.Finish(GS_FLEET_SUPPORT_WITHDRAW_ACK.CreateGS_FLEET_SUPPORT_WITHDRAW_ACK(fbb, fleet == null ? (int)eRESULT.GUILD_RALLY_TROOP_IS_NOT_PARTICIPATED : 0, fleet == null ? 0 : fleet.GroupIdx, rallyID).Value);
             Send(user, ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW_ACK, fbb);
             if (fleet == null)
                 return;
-            SendFleets(user);
+            SendFleets(lord);
             fleet.Timer?.Dispose();
-            fleet.Timer = new System.Threading.Timer(_ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+            fleet.Timer = new System.Threading.Timer(_ => FleetHome(lord, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
         }
 
         /// <summary>The fleet turns home from where it stands (or from its goal, when it had not reached it: a guess), as long as its way out took.</summary>

@@ -201,10 +201,9 @@ namespace Game.Tests
 
         /// <summary>
         /// A guild mate's isle: "Reinforce" lists its supporters and sends a fleet there, which
-        /// stays; the supporters then list the player, and the isle's "Return fleet" calls it home.
+        /// stays, and the supporters then list the player; callBack calls it home, and it sails home.
         /// </summary>
-        [Fact]
-        public void AFleetSupportsAGuildMatesIsleAndIsCalledBack()
+        static void SupportAGuildMatesIsle(Action callBack)
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
@@ -239,9 +238,7 @@ namespace Game.Tests
                 Click("Isle", "MainFieldSelectDlg/Button_Menu2");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  1/5\n")));
                 Assert.Contains("  Support fleets\n  Lv.1\n  [CVY]" + user.NickName + "\n", GameSession.Run("show"));
-                Click("FleetSupportDlg/Button_Close");
-                GameSession.Run("wait 30");
-                Click("Isle", "MainFieldSelectDlg/Button_Menu1");
+                callBack();
                 Assert.Contains("Call the fleet home?", GameSession.Run("show"));
                 Click("MessageBoxDlg/Ani_MessageBox/Button_Yes");
                 Assert.True(GameSession.WaitFor(() => fleet.Returning));
@@ -259,6 +256,33 @@ namespace Game.Tests
                 user.Gold = NrTSingleton<User>.Instance.Gold = gold;
                 Scrap(user, given);
             }
+        }
+
+        /// <summary>The mate's isle's menu offers "Return fleet" while the player's fleet supports it.</summary>
+        [Fact]
+        public void AFleetSupportingAGuildMatesIsleIsCalledBackFromTheIslesMenu()
+        {
+            SupportAGuildMatesIsle(() =>
+            {
+                Click("FleetSupportDlg/Button_Close");
+                GameSession.Run("wait 30");
+                Click("Isle");
+                Assert.Contains("  [button] MainFieldSelectDlg/Button_Menu1\n  Return fleet\n", GameSession.Run("wait 5", "show"));
+                Click("MainFieldSelectDlg/Button_Menu1");
+            });
+        }
+
+        /// <summary>The player's row in the isle's supporters opens his fleet's detail, whose "Return fleet" calls it back.</summary>
+        [Fact]
+        public void AFleetSupportingAGuildMatesIsleIsCalledBackFromItsSupporters()
+        {
+            SupportAGuildMatesIsle(() =>
+            {
+                Click("GridItem_Assemble_0/Button_ShipDetail2");
+                Assert.Contains("WatchtowerDetail3Dlg\n  [button] WatchtowerDetail3Dlg/Back_Collider\n  [button] WatchtowerDetail3Dlg/Button_Close\n  I\n"
+                    + "  [button] WatchtowerDetail3Dlg/Button_Storage\n  Return fleet\n", GameSession.Run("wait 5", "show"));
+                Click("WatchtowerDetail3Dlg/Button_Storage");
+            });
         }
     }
 }
