@@ -230,8 +230,10 @@ namespace Game.Tests
                 Click("FleetSupportDlg/Button_Send", "AttackOrganizationDlg_MilSpt/Btn_QuickChoice");
                 Assert.Contains("AttackOrganizationDlg_MilSpt\n  [button] AttackOrganizationDlg_MilSpt/Btn_Back\n  [button] AttackOrganizationDlg_MilSpt/Tab/Btn_HQ\n  Support Fleet\n", GameSession.Run("wait 5", "show"));
                 Click("AttackOrganizationDlg_MilSpt/Btn_Attack");
-                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && user.Fleets[0].ArriveTime <= DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 20));
+                // The isles stand as far apart as the stand-in lays out their lords' uids.
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1));
                 Servers.GameUser.Fleet fleet = user.Fleets[0];
+                Assert.True(GameSession.WaitFor(() => fleet.ArriveTime <= DateTimeOffset.UtcNow.ToUnixTimeSeconds(), fleet.ArriveTime - fleet.StartTime + 10));
                 Assert.Equal(new[] { mate.CellX, mate.CellY }, new[] { fleet.EndX, fleet.EndY });
 
                 // It stands there: the isle's supporters list the player under the guild's tag.
@@ -242,7 +244,7 @@ namespace Game.Tests
                 Assert.Contains("Call the fleet home?", GameSession.Run("show"));
                 Click("MessageBoxDlg/Ani_MessageBox/Button_Yes");
                 Assert.True(GameSession.WaitFor(() => fleet.Returning));
-                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 20));
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, fleet.ArriveTime - fleet.StartTime + 10));
             }
             finally
             {
