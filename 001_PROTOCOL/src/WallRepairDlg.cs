@@ -339,11 +339,21 @@ public class WallRepairDlg : UIForm
 
 	public void SendRepairImm()
 	{
+		SendRepairReq(1);
 		Close();
 	}
 
 	public void SendRepair()
 	{
 		Close();
+	}
+
+	// The wall's repair: answered by GS_COMMAND_BUILDING_REPAIR_TYPE_ACK.
+	void SendRepairReq(sbyte imm)
+	{
+		TerritoryBuilding building = TerritoryBuildingController.CurBuildingController.BuildingData;
+		Func<object> func = () => PROTOCOL.FLATBUFFERS.GS_COMMAND_BUILDING_REPAIR_TYPE_REQ.CreateGS_COMMAND_BUILDING_REPAIR_TYPE_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
+			(sbyte)DEFINE.GameDefine.eCOMMAND_TYPE.BUILDING_REPAIR_TYPE, building.kind, 1, (short)building.posIndex, imm);
+		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_BUILDING_REPAIR_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_BUILDING_REPAIR_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_BUILDING_REPAIR_TYPE_ACK, func, true);
 	}
 }

@@ -45,6 +45,9 @@ namespace Servers
 
         /// <summary>The hospital's cure running, if any.</summary>
         public Cure Curing;
+
+        /// <summary>The ramparts' durability by building index, once below the full (a battle lowers it, not this job's).</summary>
+        public readonly Dictionary<long, int> Durability = new Dictionary<long, int>();
     }
 
     public sealed partial class GameServer
@@ -75,6 +78,60 @@ namespace Servers
         {
             double perGold = ConstValue(rate) / 10000.0;
             return amount > 0 && perGold > 0 ? (long)Math.Ceiling(amount / perGold) : 0;
+        }
+
+        /// <summary>A rampart's durability: full (its level's BuildingInfo Value0) until lowered; 0 of other buildings.</summary>
+        static int DurabilityOf(GameUser user, GameUser.Building b)
+        {
+            if (b.Kind != GameDefine.KIND_BUILD_RAMPART)
+                return 0;
+            JObject row = BuildingRow(b.Kind, b.Level);
+            return user.Durability.TryGetValue(b.Idx, out int left) ? left : row != null ? (int)row["Value0"] : 0;
+        }
+
+        /// <summary>
+        /// A rampart repaired at once (GS_COMMAND_BUILDING_REPAIR_TYPE_REQ with ImmediateComplete),
+        /// at the cost the client's WallRepairDlg shows: the row of its level (at least 2)'s
+        /// costs and time times the missing part of its durability times its Value2 (per 10,000);
+        /// the player pays what he holds of it and gold for the rest and for the time.
+        /// </summary>
+        void GS_COMMAND_BUILDING_REPAIR_TYPE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_COMMAND_BUILDING_REPAIR_TYPE_REQ.GetRootAsGS_COMMAND_BUILDING_REPAIR_TYPE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Building wall = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == req.Kind && b.Kind == GameDefine.KIND_BUILD_RAMPART);
+                JObject row = wall == null ? null : BuildingRow(wall.Kind, wall.Level), cost = wall == null ? null : BuildingRow(wall.Kind, Math.Max(wall.Level, 2));
+                int max = row == null ? 0 : (int)row["Value0"];
+                int left = wall == null ? 0 : DurabilityOf(user, wall);
+                // Only at once (the client's repair over time sends nothing), and never at full durability.
+                int result = cost == null || req.ImmediateComplete == 0 || left >= max ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                if (result == 0)
+                {
+                    double rate = (1 - (double)left / max) * (double)row["Value2"] / 10000.0;
+                    long food = (long)((double)cost["BuildFood"] * rate), iron = (long)((double)cost["BuildIron"] * rate);
+                    long oil = (long)((double)cost["BuildOil"] * rate), silver = (long)((double)cost["BuildSilver"] * rate);
+                    long gold = GoldFor(food - user.Food, "ResourceValueFoodPerGold") + GoldFor(iron - user.Iron, "ResourceValueIronPerGold")
+                        + GoldFor(oil - user.Oil, "ResourceValueOilPerGold") + GoldFor(silver - user.Silver, "ResourceValueSilverPerGold")
+                        + GoldFor((long)((double)cost["BuildTime"] * rate), "TimeValuePerGold");
+                    // The client's code for too little gold.
+                    if (gold > user.Gold)
+                        result = -50;
+                    else
+                    {
+                        user.Food = Math.Max(0, user.Food - food);
+                        user.Iron = Math.Max(0, user.Iron - iron);
+                        user.Oil = Math.Max(0, user.Oil - oil);
+                        user.Silver = Math.Max(0, user.Silver - silver);
+                        user.Gold -= gold;
+                        user.Durability[wall.Idx] = left = max;
+                    }
+                }
+                fbb.Finish(GS_COMMAND_BUILDING_REPAIR_TYPE_ACK.CreateGS_COMMAND_BUILDING_REPAIR_TYPE_ACK(fbb, result, wall?.Idx ?? 0, 0, req.CommandType, req.Kind, req.Cnt, wall?.Level ?? 0, req.PosIndex,
+                    user.Food, user.Iron, user.Oil, user.Silver, user.Gold, Value1: left).Value);
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_BUILDING_REPAIR_TYPE_ACK, fbb);
         }
 
         static GameUser.Building Barrack(GameUser user, short posIndex)

@@ -266,7 +266,7 @@ namespace Servers
             for (int i = 0; i < builds.Length; ++i)
             {
                 GameUser.Building b = user.Buildings[i];
-                builds[i] = BUILD.CreateBUILD(fbb, b.Idx, b.PosIndex, b.Kind, b.Level, ProductionStartTime: user.ProductionStartOf(b.Idx));
+                builds[i] = BUILD.CreateBUILD(fbb, b.Idx, b.PosIndex, b.Kind, b.Level, ProductionStartTime: user.ProductionStartOf(b.Idx), Durability: DurabilityOf(user, b));
             }
             VectorOffset buildVector = GS_ALL_OBJLIST_NFY.CreateBuildInfoVector(fbb, builds);
 

@@ -103,6 +103,8 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 20, PosIndex = 20, Kind = GameDefine.KIND_BUILD_UNDERBUNKER, Level = 1 });
             // The trading delegation (its shop) stands on lot 12, behind the farm: its placeholder model is tall, so it shows over the first row.
             Buildings.Add(new Building { Idx = uid * 1000 + 12, PosIndex = 12, Kind = GameDefine.KIND_BUILD_TRADING_DELEGATION, Level = 1 });
+            // The rampart (kind 16) stands on lot 40, behind the bunker and the square (low models, so the camera reaches it).
+            Buildings.Add(new Building { Idx = uid * 1000 + 40, PosIndex = 40, Kind = GameDefine.KIND_BUILD_RAMPART, Level = 1 });
         }
     }
 }

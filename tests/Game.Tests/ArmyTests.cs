@@ -249,5 +249,35 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID) == null));
             HomeView();
         }
+
+        /// <summary>
+        /// A rampart lowered to 600 of its 1,000 (a battle's, not this job's) is repaired at once
+        /// from its menu: 40% of its level 2 row's 1,000 food and iron, and gold for the rest
+        /// (the time's gold: none while ConstInfo has no TimeValuePerGold).
+        /// </summary>
+        [Fact]
+        public void ARampartIsRepairedAtOnce()
+        {
+            Servers.GameUser user = GameSession.User;
+            long wallIdx = user.Uid * 1000 + 40;
+            lock (user) user.Durability[wallIdx] = 600;
+            HomeView();
+            Assert.True(GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController_ByIdx(wallIdx) != null, 30));
+            TerritoryController.Instance.GetBuildingController_ByIdx(wallIdx).BuildingData.Durability = 600;
+            user.Food = User.Instance.Food = 10000;
+            user.Iron = User.Instance.Iron = 10000;
+            GameSession.Run("click Plate_40/Castle");
+            GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
+            GameSession.Run("wait 15", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("WallRepairDlg/Button_Imm") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Rampart\n  Durability\n  600/1,000\n  400\n  400\n", screen);
+            GameSession.Run("click WallRepairDlg/Button_Imm");
+            Assert.True(GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController_ByIdx(wallIdx).BuildingData.Durability == 1000));
+            Assert.Equal(9600, user.Food);
+            Assert.Equal(9600, user.Iron);
+            Assert.Equal(1000, user.Durability[wallIdx]);
+            HomeView();
+        }
     }
 }

@@ -391,6 +391,28 @@ namespace PROTOCOL
 		// 건물 완료후 수리 입력시 받는 커맨드
 		public static void GS_COMMAND_BUILDING_REPAIR_TYPE_ACK( FlatBuffers.ByteBuffer bytebuff )
 		{
+			using ( var pool = new FlatBuffers.PacketPool<FLATBUFFERS.GS_COMMAND_BUILDING_REPAIR_TYPE_ACK>() )
+			{
+				FLATBUFFERS.GS_COMMAND_BUILDING_REPAIR_TYPE_ACK ack = FLATBUFFERS.GS_COMMAND_BUILDING_REPAIR_TYPE_ACK.GetRootAsGS_COMMAND_BUILDING_REPAIR_TYPE_ACK( bytebuff, pool.NewPacket() );
+				if ( ack.Result != 0 )
+				{
+					ErrorNetworkHandler.OnError( ack.Result );
+					return;
+				}
+				NrTSingleton<User>.Instance.Food = ack.Food;
+				NrTSingleton<User>.Instance.Iron = ack.Iron;
+				NrTSingleton<User>.Instance.Oil = ack.Oil;
+				NrTSingleton<User>.Instance.Silver = ack.Silver;
+				NrTSingleton<User>.Instance.Gold = ack.Gold;
+				PublicUIMethod.UpdateResources();
+				// Repaired at once: Value1 is the wall's durability now.
+				TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByIdx( ack.TARGETIDX );
+				if ( controller != null )
+				{
+					controller.BuildingData.Durability = (int)ack.Value1;
+					controller.CheckNeedRepair();
+				}
+			}
 		}
 		#endregion
 
