@@ -116,6 +116,17 @@ namespace Game.Tests
             Assert.DoesNotContain("  SeaWolf\n", screen);
             Assert.Equal(new long[] { 1, 1 }, user.ShipDecommissions[1]);
             Assert.Null(User.Instance.GetShipInfo(ship.ShipID));
+            GameSession.Home();
+
+            // The hall of honour (the headquarters' menu) shows the patrol boats' point; their row
+            // opens the count of ships decommissioned.
+            GameSession.Run("click Plate_01/Castle", "wait 60", "click MainBuildSelectDlg/Button_05");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipDecommissionDlg/Btn_Back") != null));
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  Hall of Honor\n", screen);
+            Assert.Contains("  Patrol Boat\n  I\n  Patrol boats [c][888888]0%[-][/c]\n  Lv.0\n  1 / 3\n", screen);
+            screen = GameSession.Run("click GridItem_ShipDecommission_0/Button_Bg", "wait 30", "show");
+            Assert.Contains("  Patrol Boat\n  Each Patrol Boat decommissioned adds to this buff.\n  Lv.0 Patrol boats\n  1\n", screen);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }

@@ -3,6 +3,7 @@ namespace DEFINE
 {
     public enum ITEM_KIND
     {
-        SHIP = 0,
+        // ShipInfo's Type of a ship, as the hall of honour (ShipDecommissionDlg) lists them.
+        SHIP = 2,
     }
 }
