@@ -131,6 +131,23 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // The shipyard's detail shows the kind on offer: its name, class and specs from its ShipInfo row.
+        [Fact]
+        public void TheShipyardsDetailShowsTheShipOnOffer()
+        {
+            GameSession.Home();
+            bool frigate = OpenShipyard().Contains("  Frigate\n  Owned");
+            GameSession.Run("click MainShipyardDlg/DetailInfo/Button_DetailInfo");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_Hangar_2/Popup_Hangar_Btn_Close") != null));
+            string screen = GameSession.Run("wait 30", "show", "click Popup_Hangar_2/Popup_Hangar_Btn_Close", "wait 30");
+            Assert.Contains(frigate ? "  Frigate\n  A sturdy frigate for the open sea.\n" : "  Patrol Boat\n  A fast patrol boat for the coast.\n", screen);
+            Assert.Contains(frigate ? "  Durability\n  200\n" : "  Durability\n  100\n", screen);
+            Assert.Contains(frigate ? "  Speed\n  90\n" : "  Speed\n  120\n", screen);
+            Assert.Null(Player.Commands.Find("Popup_Hangar_2/Popup_Hangar_Btn_Close"));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
         // A frigate comes to a free dock (set aside: the stand-in's notice of a ship set, as a launch
         // sends it); its armour is upgraded with too little iron first, then with enough; at the end
         // it is decommissioned, and the resources are as they were.
