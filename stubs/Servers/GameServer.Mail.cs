@@ -108,6 +108,61 @@ namespace Servers
             Send(to, ePACKET_ID.GS_MAIL_REPORT_HUNTING_NEW_NFY, fbb);
         }
 
+        /// <summary>
+        /// A gathering note (the bottom bar's report button lists them in MailReport_ResourcesNoteDlg):
+        /// what a fleet brought home from the resource field of that ResourceFleetInfo kind at the
+        /// cell: its resource, level and the count, as GS_MAIL_REPORT_PICKING_NEW_NFY. The isle type
+        /// is eRESOURCE_ISLE_TYPE's field of the row's resource (a guess: no table names it).
+        /// </summary>
+        public static void DeliverPickingNote(GameUser to, int kind, short x, short y, long count)
+        {
+            Newtonsoft.Json.Linq.JObject row = Tables.Find("ResourceFleetInfo", "ResourceFleetInfos", "Kind", kind);
+            int type = (int?)row?["ResourceType"] ?? 0;
+            GameDefine.eRESOURCE_ISLE_TYPE[] isles = { 0, GameDefine.eRESOURCE_ISLE_TYPE.FOOD_FIELD, GameDefine.eRESOURCE_ISLE_TYPE.IRON_FIELD, GameDefine.eRESOURCE_ISLE_TYPE.OIL_FIELD,
+                GameDefine.eRESOURCE_ISLE_TYPE.SILVER_FIELD, GameDefine.eRESOURCE_ISLE_TYPE.GOLD_FIELD };
+            long id = System.Threading.Interlocked.Increment(ref s_lastMailID);
+            lock (to.PickingReports)
+                to.PickingReports.Add(id);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            VectorOffset appendings = Bytes(fbb, string.Empty);
+            Offset<MAILCONTENTS_PICKING> note = MAILCONTENTS_PICKING.CreateMAILCONTENTS_PICKING(fbb, id, Now(), false, (byte)type, (int)count, x, y, appendings,
+                type < isles.Length ? (int)isles[type] : 0, (byte)((int?)row?["Level"] ?? 0), kind);
+            fbb.Finish(GS_MAIL_REPORT_PICKING_NEW_NFY.CreateGS_MAIL_REPORT_PICKING_NEW_NFY(fbb, id, note).Value);
+            Send(to, ePACKET_ID.GS_MAIL_REPORT_PICKING_NEW_NFY, fbb);
+        }
+
+        /// <summary>
+        /// The report of a scout of the target's isle (EMT_FIELD_SCOUT_MY, a castle's scout), to the
+        /// scout: the target as it stands now (JsonReconTitle; JsonRecon: the scout, and the target's
+        /// cell, resources, ships (their ShipInfo SpecDurability the most) and army; it has no
+        /// squadrons or missiles in this stand-in), among the battle mails.
+        /// </summary>
+        public GameUser.Mail DeliverScoutReport(GameUser scout, GameUser target)
+        {
+            object found;
+            lock (target)
+                found = new
+                {
+                    ID = target.Uid, LordName = target.NickName, LordLevel = (int)target.Level, CellX = (int)target.CellX, CellY = (int)target.CellY, GuildName = string.Empty,
+                    Asset = new { target.Food, target.Iron, target.Oil, target.Silver },
+                    Ships = target.Ships.Select(s => new { UID = s.ShipID, s.Kind, s.Durability, MaxDurability = (int?)Tables.Find("ShipInfo", "ShipInfos", "Kind", s.Kind)?["SpecDurability"] ?? 0, UserID = target.Uid }).ToList(),
+                    Units = target.Units.Select(u => new { Kind = u.Key, Count = u.Value }).ToList(),
+                    Squadrons = new object[0], Missiles = new object[0],
+                };
+            return DeliverMail(scout, new GameUser.Mail
+            {
+                MailType = (short)GameDefine.eMAIL_TYPE.EMT_FIELD_SCOUT_MY,
+                Category = (byte)GameDefine.eMAIL_CATEGORY.BATTLE,
+                Title = JsonConvert.SerializeObject(new
+                {
+                    BattleType = (int)GameDefine.eBATTLE_TYPE.SCOUT_TO_CASTLE, EnemyType = (int)GameDefine.eFIELD_ENEMY_TYPE.USER, UserID = target.Uid, CellX = (int)target.CellX, CellY = (int)target.CellY,
+                    GuildName = string.Empty, LordName = target.NickName, LordLevel = (int)target.Level, CastleLevel = (int)target.CastleLevel,
+                }),
+                Param = JsonConvert.SerializeObject(new { User = new { ID = scout.Uid, LordName = scout.NickName, LordLevel = (int)scout.Level, CellX = (int)scout.CellX, CellY = (int)scout.CellY }, EnemyBase = new[] { found } }),
+                LordName = target.NickName,
+            });
+        }
+
         void GS_MAIL_PERSONAL_SEND_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ req = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.GetRootAsGS_MAIL_PERSONAL_SEND_REQ(body);

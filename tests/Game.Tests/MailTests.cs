@@ -92,7 +92,7 @@ namespace Game.Tests
         public void Dispose()
         {
             GameSession.Run("click GetItemShortPopupDlg/Button_Confirm", "click GetItemPackageDlg/Button_Confirm", "click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
-                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "wait 30");
+                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "click MailReport_MonterNoteDlg/Button_x", "click Mail_BattleDetailDlg/Button_Exit", "click Mail_FieldScoutDlg/Button_X", "wait 30");
         }
 
         /// <summary>From the home port, the mail button, then the lines, until the screen shows the text.</summary>
@@ -261,8 +261,11 @@ namespace Game.Tests
             GameSession.Home();
             GameSession.Servers.Game.DeliverMonsterReport(me, 1001, 70, 60);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBottomDlg/Button_ReportMail") != null));
-            string screen = GameSession.Run("click MainBottomDlg/Button_ReportMail", "wait 10", "show");
-            Assert.Contains("MailReport_MonterNoteDlg\n", screen);
+            // A gathering's notes come first; put away, the hunting note opens.
+            GameSession.Run("click MainBottomDlg/Button_ReportMail", "wait 5");
+            if (Player.Commands.Find("MailReport_ResourcesNoteDlg/Button_Storage") != null)
+                GameSession.Run("click MailReport_ResourcesNoteDlg/Button_Storage");
+            string screen = Until("MailReport_MonterNoteDlg\n");
             Assert.Contains("  Pirates defeated\n", screen);
             Assert.Contains("  Lv.1 Pirate Sloop\n", screen);
             Assert.Contains("  70:60\n", screen);
@@ -271,6 +274,49 @@ namespace Game.Tests
             // Put away, the notes are deleted: the stand-in keeps none, the bottom bar's button goes.
             GameSession.Run("click MailReport_MonterNoteDlg/Button_Storage");
             Assert.True(GameSession.WaitFor(() => me.HuntingReports.Count == 0 && Player.Commands.Find("MainBottomDlg/Button_ReportMail") == null));
+        }
+
+        [Fact]
+        public void AScoutReportShowsTheScoutedIsle()
+        {
+            Servers.GameUser me = Me;
+            using (SecondPlayer second = new SecondPlayer(SECOND))
+            {
+                // The scouted isle: its resources, a ship and five soldiers.
+                Servers.GameUser target = second.User;
+                target.Food = 700; target.Iron = 800; target.Oil = 900; target.Silver = 600;
+                target.Ships.Add(new Servers.GameUser.Ship { ShipID = 1, Kind = 1, Durability = 80 });
+                target.Units[1001] = 5;
+                Arrived(GameSession.Servers.Game.DeliverScoutReport(me, target).MailID);
+                Open("  Scout report: isle\n", "click MailListDlg/Battle");
+                string report = Until("Mail_FieldScoutDlg\n", "click Mail_List_01");
+                Assert.Contains("  [ffd116]Lv.1 [E8E8E8FF]" + target.NickName + "\n  [button] Mail_FieldScoutDlg/Button_Coordinate_Recon\n  " + target.CellX + ":" + target.CellY + "\n", report);
+                // Battle power, ships, squadrons, soldiers, missiles; then the resources.
+                Assert.Contains("\n  0\n  1\n  0\n  5\n  0\n", report);
+                Assert.Contains("  Resources held\n  700\n  800\n  900\n  600\n", report);
+
+                // The ships in detail: the scouted lord's row opens on its ship.
+                Until("Mail_BattleDetailDlg\n", "click Mail_FieldScoutDlg/Recon_ShipDetail");
+                string detail = Until("  80/100\n", "click Button_Arrow_GuildMenu");
+                Assert.Contains("  Enemy forces\n  " + target.NickName + "\n", detail);
+                Assert.Contains("  Patrol Boat\n  80/100\n", detail);
+            }
+        }
+
+        [Fact]
+        public void AGatheringNoteIsReadAndDeleted()
+        {
+            Servers.GameUser me = Me;
+            GameSession.Home();
+            Servers.GameServer.DeliverPickingNote(me, 1, 40, 12, 500);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.mailBox.HasPickingMails() && Player.Commands.Find("MainBottomDlg/Button_ReportMail") != null));
+            string screen = Until("MailReport_ResourcesNoteDlg\n", "click MainBottomDlg/Button_ReportMail");
+            Assert.Contains("  Lv.1 Farm isle\n", screen);
+            Assert.Contains("  Food\n  [c][FFFFFF]500[-][/c]\n", screen);
+
+            // Put away, the notes are deleted on both sides.
+            GameSession.Run("click MailReport_ResourcesNoteDlg/Button_Storage");
+            Assert.True(GameSession.WaitFor(() => me.PickingReports.Count == 0 && !NrTSingleton<User>.Instance.mailBox.HasPickingMails()));
         }
     }
 }
