@@ -21,7 +21,9 @@ namespace Game.Tests
             // them before, the patrol boat at once.
             string screen = OpenShipyard();
             user.Iron = 5000;
-            if (screen.Contains("  [button] MainShipyardDlg/Button_Gold\n  Frigate\n  Owned 0 (dock 0 / 10)\n  Tier II\n"))
+            // Ships that other jobs' tests left away from the docks (at sea, in the bunker) count as owned.
+            int patrol = Territory.Instance.GetShipNumByKind(1) + User.Instance.GetBunkerShipNumByKind(1);
+            if (screen.Contains("  [button] MainShipyardDlg/Button_Gold\n  Frigate\n  Owned " + (Territory.Instance.GetShipNumByKind(2) + User.Instance.GetBunkerShipNumByKind(2)) + " (dock 0 / 10)\n  Tier II\n"))
             {
                 Assert.Contains("  [button] MainShipyardDlg/Button_Built\n  Build\n  00:02:00\n", screen);
 
@@ -35,7 +37,8 @@ namespace Game.Tests
                 GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
                 screen = OpenShipyard();
             }
-            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 0 (dock 0 / 10)\n  Tier I\n", screen);
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned " + patrol + " (dock 0 / 10)\n  Tier I\n", screen);
+            int others = user.Ships.Count;
             GameSession.Run("click MainShipyardDlg/Button_Built");
             Assert.True(GameSession.WaitFor(() => user.ShipBuilds.Count == 1));
             Assert.Equal(new[] { food - 1000, 5000 - 1500, oil - 500, silver }, new[] { user.Food, user.Iron, user.Oil, user.Silver });
@@ -48,15 +51,15 @@ namespace Game.Tests
 
             // The work ends: the patrol boat joins the player's ships at the first dock, and the
             // shipyard counts it.
-            Assert.True(GameSession.WaitFor(() => user.Ships.Count == 1));
+            Assert.True(GameSession.WaitFor(() => user.Ships.Count == others + 1));
             screen = GameSession.Run("wait 30", "show");
             Assert.Contains("PopUpAlarmDlg\n  The ship is built.\n", screen);
             Assert.Empty(user.ShipBuilds);
-            Servers.GameUser.Ship ship = user.Ships[0];
+            Servers.GameUser.Ship ship = user.Ships[others];
             Assert.Equal(new[] { 1, 100, 0 }, new[] { ship.Kind, ship.Durability, ship.PositionIndex });
             Assert.Equal(1, User.Instance.GetShipInfo(ship.ShipID).ShipKind);
             GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
-            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 1 (dock 1 / 10)\n", OpenShipyard());
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned " + (patrol + 1) + " (dock 1 / 10)\n", OpenShipyard());
 
             // The ship at its dock is touched: its menu's details show it, and it is renamed for
             // ConstInfo's 10 gold (given to the player aside, on the stand-in and in the game, so the other jobs' gold
@@ -110,7 +113,7 @@ namespace Game.Tests
             screen = GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "show");
             Assert.Contains("  Decommission the Patrol Boat? It leaves the dock for good.\n  Lv.0 Patrol boats\n  0 / 3\n  Points gained\n  1\n", screen);
             GameSession.Run("click DisassemblePopupDlg/Button_Yes");
-            Assert.True(GameSession.WaitFor(() => user.Ships.Count == 0));
+            Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
             screen = GameSession.Run("wait 30", "show");
             Assert.Contains("PopUpAlarmDlg\n  The ship is decommissioned. Patrol boats: 1 points gained.\n", screen);
             Assert.DoesNotContain("  SeaWolf\n", screen);
