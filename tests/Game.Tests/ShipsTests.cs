@@ -21,7 +21,9 @@ namespace Game.Tests
             // them before, the patrol boat at once.
             string screen = OpenShipyard();
             user.Iron = 5000;
-            if (screen.Contains("  [button] MainShipyardDlg/Button_Gold\n  Frigate\n  Owned 0 (dock 0 / 10)\n  Tier II\n"))
+            // Ships that other jobs' tests left away from the docks (at sea, in the bunker) count as owned.
+            int patrol = Territory.Instance.GetShipNumByKind(1) + User.Instance.GetBunkerShipNumByKind(1);
+            if (screen.Contains("  [button] MainShipyardDlg/Button_Gold\n  Frigate\n  Owned " + (Territory.Instance.GetShipNumByKind(2) + User.Instance.GetBunkerShipNumByKind(2)) + " (dock 0 / 10)\n  Tier II\n"))
             {
                 Assert.Contains("  [button] MainShipyardDlg/Button_Built\n  Build\n  00:02:00\n", screen);
 
@@ -35,7 +37,8 @@ namespace Game.Tests
                 GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
                 screen = OpenShipyard();
             }
-            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 0 (dock 0 / 10)\n  Tier I\n", screen);
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned " + patrol + " (dock 0 / 10)\n  Tier I\n", screen);
+            int others = user.Ships.Count;
             GameSession.Run("click MainShipyardDlg/Button_Built");
             Assert.True(GameSession.WaitFor(() => user.ShipBuilds.Count == 1));
             Assert.Equal(new[] { food - 1000, 5000 - 1500, oil - 500, silver }, new[] { user.Food, user.Iron, user.Oil, user.Silver });
@@ -48,15 +51,15 @@ namespace Game.Tests
 
             // The work ends: the patrol boat joins the player's ships at the first dock, and the
             // shipyard counts it.
-            Assert.True(GameSession.WaitFor(() => user.Ships.Count == 1));
+            Assert.True(GameSession.WaitFor(() => user.Ships.Count == others + 1));
             screen = GameSession.Run("wait 30", "show");
             Assert.Contains("PopUpAlarmDlg\n  The ship is built.\n", screen);
             Assert.Empty(user.ShipBuilds);
-            Servers.GameUser.Ship ship = user.Ships[0];
+            Servers.GameUser.Ship ship = user.Ships[others];
             Assert.Equal(new[] { 1, 100, 0 }, new[] { ship.Kind, ship.Durability, ship.PositionIndex });
             Assert.Equal(1, User.Instance.GetShipInfo(ship.ShipID).ShipKind);
             GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
-            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned 1 (dock 1 / 10)\n", OpenShipyard());
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned " + (patrol + 1) + " (dock 1 / 10)\n", OpenShipyard());
 
             // The ship at its dock is touched: its menu's details show it, and it is renamed for
             // ConstInfo's 10 gold (given to the player aside, on the stand-in and in the game, so the other jobs' gold
@@ -110,12 +113,40 @@ namespace Game.Tests
             screen = GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "show");
             Assert.Contains("  Decommission the Patrol Boat? It leaves the dock for good.\n  Lv.0 Patrol boats\n  0 / 3\n  Points gained\n  1\n", screen);
             GameSession.Run("click DisassemblePopupDlg/Button_Yes");
-            Assert.True(GameSession.WaitFor(() => user.Ships.Count == 0));
+            Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
             screen = GameSession.Run("wait 30", "show");
             Assert.Contains("PopUpAlarmDlg\n  The ship is decommissioned. Patrol boats: 1 points gained.\n", screen);
             Assert.DoesNotContain("  SeaWolf\n", screen);
             Assert.Equal(new long[] { 1, 1 }, user.ShipDecommissions[1]);
             Assert.Null(User.Instance.GetShipInfo(ship.ShipID));
+            GameSession.Home();
+
+            // The hall of honour (the headquarters' menu) shows the patrol boats' point; their row
+            // opens the count of ships decommissioned.
+            GameSession.Run("click Plate_01/Castle", "wait 60", "click MainBuildSelectDlg/Button_05");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipDecommissionDlg/Btn_Back") != null));
+            screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  Hall of Honor\n", screen);
+            Assert.Contains("  Patrol Boat\n  I\n  Patrol boats [c][888888]0%[-][/c]\n  Lv.0\n  1 / 3\n", screen);
+            screen = GameSession.Run("click GridItem_ShipDecommission_0/Button_Bg", "wait 30", "show");
+            Assert.Contains("  Patrol Boat\n  Each Patrol Boat decommissioned adds to this buff.\n  Lv.0 Patrol boats\n  1\n", screen);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        // The shipyard's detail shows the kind on offer: its name, class and specs from its ShipInfo row.
+        [Fact]
+        public void TheShipyardsDetailShowsTheShipOnOffer()
+        {
+            GameSession.Home();
+            bool frigate = OpenShipyard().Contains("  Frigate\n  Owned");
+            GameSession.Run("click MainShipyardDlg/DetailInfo/Button_DetailInfo");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_Hangar_2/Popup_Hangar_Btn_Close") != null));
+            string screen = GameSession.Run("wait 30", "show", "click Popup_Hangar_2/Popup_Hangar_Btn_Close", "wait 30");
+            Assert.Contains(frigate ? "  Frigate\n  A sturdy frigate for the open sea.\n" : "  Patrol Boat\n  A fast patrol boat for the coast.\n", screen);
+            Assert.Contains(frigate ? "  Durability\n  200\n" : "  Durability\n  100\n", screen);
+            Assert.Contains(frigate ? "  Speed\n  90\n" : "  Speed\n  120\n", screen);
+            Assert.Null(Player.Commands.Find("Popup_Hangar_2/Popup_Hangar_Btn_Close"));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
