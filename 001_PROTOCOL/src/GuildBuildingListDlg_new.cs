@@ -24,7 +24,7 @@ public class GuildBuildingListDlg_new : UIForm
 
 	// The kinds that GridItem_GuildBuildList lists places for (its MaxBuildCount), in list order.
 	private static readonly int[] BUILD_KINDS = { 1411, 1421, 1431, 1441, 1601, 1701 };
-	private const int FORTRESS_KIND = 1701;
+	private const int FORTRESS_KIND = DEFINE.GameDefine.KIND_BUILD_GUILD_FORTRESS;
 	private const int SLOT_COUNT = 100;
 
 	private InfinityGrid _grid;

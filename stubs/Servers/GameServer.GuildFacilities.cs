@@ -426,4 +426,77 @@ namespace Servers
             Send(user, ePACKET_ID.GS_GUILD_WORK_SUPPORT_ACK, fbb);
         }
     }
+
+    public sealed partial class GameServer
+    {
+        /// <summary>A guild building on the sea field.</summary>
+        public sealed class GuildBuilding
+        {
+            public long FieldObjectID;
+            public long GuildID;
+            public int Kind, Level, Durability;
+            public short X, Y;
+        }
+
+        /// <summary>The guilds' buildings on the field, placed by their officers.</summary>
+        public readonly List<GuildBuilding> GuildBuildings = new List<GuildBuilding>();
+
+        long lastFieldObjectID = 900000;
+
+        /// <summary>
+        /// An officer (rank 4 and up, as FieldFortressLocation asks) places a guild building on a
+        /// free cell of the field: it stands there at the level asked for with its GuildBuildingInfo
+        /// row's Durability, built at once (a guess: no caller shows a building stage before it).
+        /// The members are told (GS_GUILD_BUILD_UPDATE_ACK), and the players of the server see it
+        /// on the field (GS_FIELD_WINDOW_GUILD_BROADCASTING_NFY).
+        /// </summary>
+        void GS_GUILD_BUILD_UPDATE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ.GetRootAsGS_GUILD_BUILD_UPDATE_REQ(body);
+            GameGuild guild = MyGuild(user);
+            JObject row = Tables.Rows("GuildBuildingInfo", "GuildBuildingInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == req.BuildKind && (int)r["Level"] == req.Level);
+            int size = (int?)row?["Size"]?["Key"] ?? 1;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            GuildBuilding building = null;
+            int result = 0;
+            lock (GuildBuildings)
+            {
+                bool taken = Users.Any(u => u.ServerID == user.ServerID && Math.Abs(u.CellX - req.CellX) < size + 1 && Math.Abs(u.CellY - req.CellY) < size + 1)
+                    || GuildBuildings.Any(b => Math.Abs(b.X - req.CellX) < size && Math.Abs(b.Y - req.CellY) < size);
+                if (guild == null || user.GuildRank < 4)
+                    result = (int)eRESULT.ERROR_GUILD_AUTHORITY_NOT_CONTROL_AREA;
+                else if (row == null || req.FieldObjectID != 0)
+                    result = (int)eRESULT.GUILD_WRONG_REQUEST;
+                else if (taken)
+                    result = (int)eRESULT.ERROR_GUILDBUILDING_INVALID_LOCATION;
+                else
+                {
+                    building = new GuildBuilding { FieldObjectID = ++lastFieldObjectID, GuildID = guild.ID, Kind = req.BuildKind, Level = req.Level, Durability = (int)row["Durability"], X = req.CellX, Y = req.CellY };
+                    GuildBuildings.Add(building);
+                }
+            }
+            if (building == null)
+            {
+                fbb.Finish(GS_GUILD_BUILD_UPDATE_ACK.CreateGS_GUILD_BUILD_UPDATE_ACK(fbb, result).Value);
+                Send(user, ePACKET_ID.GS_GUILD_BUILD_UPDATE_ACK, fbb);
+                return;
+            }
+            fbb.Finish(GS_GUILD_BUILD_UPDATE_ACK.CreateGS_GUILD_BUILD_UPDATE_ACK(fbb, 0, building.FieldObjectID, guild.ID, building.Kind, building.X, building.Y, building.Level, building.Durability,
+                (sbyte)PROTOCOL.COMMON.GUILD_BUILD_STATUS.STATUS_COMPLETE, UserID: user.Uid).Value);
+            SendMembers(guild, ePACKET_ID.GS_GUILD_BUILD_UPDATE_ACK, fbb);
+            FlatBufferBuilder seen = new FlatBufferBuilder(128);
+            seen.Finish(GS_FIELD_WINDOW_GUILD_BROADCASTING_NFY.CreateGS_FIELD_WINDOW_GUILD_BROADCASTING_NFY(seen, FieldGuild(seen, building, guild)).Value);
+            foreach (GameUser other in Users.Where(u => u.ServerID == user.ServerID))
+                Send(other, ePACKET_ID.GS_FIELD_WINDOW_GUILD_BROADCASTING_NFY, seen);
+        }
+
+        /// <summary>A guild building as the field shows it.</summary>
+        static Offset<FIELD_GUILD> FieldGuild(FlatBufferBuilder fbb, GuildBuilding building, GameGuild guild)
+        {
+            VectorOffset tag = FIELD_GUILD.CreateGuildNickNameVector(fbb, TKString.StringBytes(guild.Tag));
+            Offset<GUILDFLAG> flag = Flag(fbb);
+            return FIELD_GUILD.CreateFIELD_GUILD(fbb, tag, guild.ID, building.X, building.Y, building.Kind, building.Level, building.Durability, FlagInfoOffset: flag,
+                IsGuildRegion: (sbyte)(building.Kind == DEFINE.GameDefine.KIND_BUILD_GUILD_FORTRESS ? 1 : 0));
+        }
+    }
 }

@@ -194,5 +194,69 @@ namespace Game.Tests
                 }
             });
         }
+    
+        /// <summary>
+        /// On the sea field at the cell, the guild's page
+        /// shows the headquarters' guide; its button takes the officer to place the fortress there.
+        /// </summary>
+        static string PlaceFortress(string x, string y)
+        {
+            NrTSingleton<User>.Instance._guildBuildingGuideOneDayTime = 0; // the guide shows once a day
+            GameSession.Run("click MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => !GameMain.IsTerritoryStage && Player.Commands.Find("MainBottomDlg/Button_Coordinate") != null));
+            GameSession.Run("wait 10", "click MainBottomDlg/Button_Coordinate", "wait 5", "type CoordinateDlg/Input_X " + x, "type CoordinateDlg/Input_Y " + y, "click CoordinateDlg/Button_Move", "wait 30");
+            Screen("Popup_GuildBuild", "click MainBottomDlg/Button_Guild");
+            string field = Screen("GuildBuilding/Button_Confirm", "click Popup_GuildBuild/Button_Build");
+            Assert.Contains("X: " + x + " Y: " + y, field);
+            return GameSession.Run("click GuildBuilding/Button_Confirm", "wait 5", "show");
+        }
+
+        static void BackHome()
+        {
+            UIFormManager.Instance.CloseAllForms();
+            GameSession.Run("click MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage));
+        }
+
+        [Fact]
+        public void TheMasterPlacesTheGuildFortressOnTheField()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    PlaceFortress("64", "40");
+                    Servers.GameServer.GuildBuilding fortress = null;
+                    Assert.True(GameSession.WaitFor(() => (fortress = GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID)) != null), GameSession.Show());
+                    Assert.Equal(new object[] { 1401, 1, (short)64, (short)40 }, new object[] { fortress.Kind, fortress.Level, fortress.X, fortress.Y });
+                    // It stands on the field, and the guild's chat tells of it.
+                    Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40) != null));
+                    Assert.Equal("[HBM]Guild fortress", FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40).foBuild.title);
+                    Assert.Contains("  Captain10001 placed the [url= 0][u][A5E945]Guild fortress[/u][-][/url].\n", GameSession.Run("wait 5", "show"));
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheFortressIsNotPlacedOnTheIsle()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    Assert.Contains("PopUpAlarmDlg\n  Nothing can be built there.\n", PlaceFortress(GameSession.User.CellX.ToString(), GameSession.User.CellY.ToString()));
+                    Assert.DoesNotContain(GameSession.Servers.Game.GuildBuildings, b => b.GuildID == GameSession.User.GuildID);
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
     }
 }
