@@ -202,13 +202,19 @@ namespace Game.Tests
         static string PlaceFortress(string x, string y)
         {
             NrTSingleton<User>.Instance._guildBuildingGuideOneDayTime = 0; // the guide shows once a day
-            GameSession.Run("click MainBottomDlg/Button_Convert");
-            Assert.True(GameSession.WaitFor(() => !GameMain.IsTerritoryStage && Player.Commands.Find("MainBottomDlg/Button_Coordinate") != null));
-            GameSession.Run("wait 10", "click MainBottomDlg/Button_Coordinate", "wait 5", "type CoordinateDlg/Input_X " + x, "type CoordinateDlg/Input_Y " + y, "click CoordinateDlg/Button_Move", "wait 30");
+            ToTheField(x, y);
             Screen("Popup_GuildBuild", "click MainBottomDlg/Button_Guild");
             string field = Screen("GuildBuilding/Button_Confirm", "click Popup_GuildBuild/Button_Build");
             Assert.Contains("X: " + x + " Y: " + y, field);
             return GameSession.Run("click GuildBuilding/Button_Confirm", "wait 5", "show");
+        }
+
+        /// <summary>The sea field, the camera on the cell.</summary>
+        static void ToTheField(string x, string y)
+        {
+            GameSession.Run("click MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => !GameMain.IsTerritoryStage && Player.Commands.Find("MainBottomDlg/Button_Coordinate") != null));
+            GameSession.Run("wait 10", "click MainBottomDlg/Button_Coordinate", "wait 5", "type CoordinateDlg/Input_X " + x, "type CoordinateDlg/Input_Y " + y, "click CoordinateDlg/Button_Move", "wait 30");
         }
 
         static void BackHome()
@@ -251,6 +257,33 @@ namespace Game.Tests
                 {
                     Assert.Contains("PopUpAlarmDlg\n  Nothing can be built there.\n", PlaceFortress(GameSession.User.CellX.ToString(), GameSession.User.CellY.ToString()));
                     Assert.DoesNotContain(GameSession.Servers.Game.GuildBuildings, b => b.GuildID == GameSession.User.GuildID);
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
+    
+        [Fact]
+        public void TheBuildingListsDepotIsNotPlacedOutOfTheGuildsWaters()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    ToTheField("64", "40");
+                    // The list of the guild's buildings: the depot's five places, one open to the
+                    // guild (GuildBuildCountDepot), the others waiting for the research.
+                    Screen("GuildBuildingListDlg_new", "click MainBottomDlg/Button_Guild", "wait 20", "click Popup_GuildBuild/Button_x", "click GuildMenuDlg_new/Button_Building");
+                    string list = GameSession.Run("click GridItem_GuildBuildList_0/Button_Arrow", "wait 10", "show");
+                    Assert.Contains("  Guild depot 1\n  [button] GuildBuildingListDlg_new/ScrollView_BuildingList/Grid_BuildingList/GridItem_GuildBuildList_0/ExtensionWindow/ExtensionWindow0/GuildBuild/NoBuild/Button_Build\n  Deploy\n  Not placed yet.\n", list);
+                    Assert.Contains("  Deploy\n  Needs Armour plating Lv.1\n", list);
+                    // A depot stands only in the guild's waters, and the guild holds none.
+                    Screen("GuildBuilding/Button_Confirm", "click GuildBuild/NoBuild/Button_Build");
+                    Assert.Contains("PopUpAlarmDlg\n  Build it inside the guild's waters.\n", GameSession.Run("click GuildBuilding/Button_Confirm", "wait 5", "show"));
+                    Assert.DoesNotContain(GameSession.Servers.Game.GuildBuildings, b => b.GuildID == GameSession.User.GuildID);
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
                 }
                 finally
                 {
