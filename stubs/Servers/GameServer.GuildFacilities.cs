@@ -494,7 +494,7 @@ namespace Servers
         static Offset<FIELD_GUILD> FieldGuild(FlatBufferBuilder fbb, GuildBuilding building, GameGuild guild)
         {
             VectorOffset tag = FIELD_GUILD.CreateGuildNickNameVector(fbb, TKString.StringBytes(guild.Tag));
-            Offset<GUILDFLAG> flag = Flag(fbb);
+            Offset<GUILDFLAG> flag = Flag(fbb, guild);
             return FIELD_GUILD.CreateFIELD_GUILD(fbb, tag, guild.ID, building.X, building.Y, building.Kind, building.Level, building.Durability, FlagInfoOffset: flag,
                 IsGuildRegion: (sbyte)(building.Kind == DEFINE.GameDefine.KIND_BUILD_GUILD_FORTRESS ? 1 : 0));
         }
