@@ -529,10 +529,11 @@ namespace Game.Tests
             InHisOwnGuild(guild =>
             {
                 GuildPage();
-                string name = GameSession.User.NickName;
-                Assert.Contains("Myactivity/Sprite_Question\n  " + name + "\n  0\n  0%\n", Screen("GuildStatisticsDlg", "click GuildMenuDlg_new/Button_GuildStats"));
+                // The lord and his honour points (the guild shop's, other tests may have spent or won some).
+                string name = GameSession.User.NickName, honour = string.Format("{0:n0}", NrTSingleton<User>.Instance.HonorPoint);
+                Assert.Contains("Myactivity/Sprite_Question\n  " + name + "\n  " + honour + "\n", Screen("GuildStatisticsDlg", "click GuildMenuDlg_new/Button_GuildStats"));
                 // The members by their contribution: the master alone.
-                Assert.Contains("Contribution/Button_Distribution\n  " + name + "\n  0\n  0%\n", GameSession.Run("click GuildStatisticsDlg/Tab_Contribution", "wait 5", "show"));
+                Assert.Contains("Contribution/Button_Distribution\n  " + name + "\n", GameSession.Run("click GuildStatisticsDlg/Tab_Contribution", "wait 5", "show"));
                 Assert.Empty(GameSession.Exceptions);
             });
         }
@@ -573,6 +574,26 @@ namespace Game.Tests
             {
                 GuildPage();
                 Assert.Contains("All is quiet: the guild fights no battle.", Screen("PopUpAlarmDlg", "click GuildMenuDlg_new/Button_Battlestatus"));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void TheMasterFliesAnotherFlagForGold()
+        {
+            InHisOwnGuild(guild =>
+            {
+                SetGold(100);
+                GuildPage();
+                Screen("GuildManageDlg", "click GuildMenuDlg_new/Button_GuildManage");
+                Screen("GuildFlagDlg_new", "click GuildManageDlg/Button_GuildFlagInfo");
+                // The second flag brought to the middle, and taken for the table's GuildChangeFlagGold.
+                Assert.Contains("Fly the new flag?", GameSession.Run("drag GridItem_Flag_0 -300 0", "wait 60", "click GuildFlagDlg_new/Button_Confirm", "wait 5", "show"));
+                GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => guild.FlagID == 2), GameSession.Show());
+                Assert.Equal(new object[] { (short)1, 80L }, new object[] { guild.SymbolID, GameSession.User.Gold });
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.Gold == 80 && NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildFlagBG() == 2));
+                Assert.Contains("The guild's information was changed.", GameSession.Run("wait 5", "show"));
                 Assert.Empty(GameSession.Exceptions);
             });
         }
