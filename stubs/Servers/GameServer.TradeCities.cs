@@ -182,7 +182,7 @@ namespace Servers
             Send(user, ePACKET_ID.GS_TDSHOP_LIST_GET_ACK, fbb);
         }
 
-        /// <summary>A slot's good bought for silver: the price paid, the item kept, a new good in the slot.</summary>
+        /// <summary>A slot's good bought for silver or gold (its TokenKind): the price paid, the item kept, a new good in the slot.</summary>
         void GS_TDSHOP_PURCHASE_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_TDSHOP_PURCHASE_REQ req = PROTOCOL.FLATBUFFERS.GS_TDSHOP_PURCHASE_REQ.GetRootAsGS_TDSHOP_PURCHASE_REQ(body);
@@ -193,7 +193,9 @@ namespace Servers
                 int slot = req.ShopItemIdx;
                 JObject good = slot >= 0 && slot < slots.Length && slots[slot] == req.ShopItemID ? DelegationGood(req.ShopItemID) : null;
                 long price = good == null ? 0 : (long)good["TokenQuantity"][0];
-                int result = good == null || (int)good["TokenKind"] != (int)DEFINE.GameDefine.eRESOURCE_TYPE.SILVER ? (int)eRESULT.FAIL
+                bool gold = good != null && (int)good["TokenKind"] == (int)DEFINE.GameDefine.eRESOURCE_TYPE.GOLD;
+                int result = good == null || !gold && (int)good["TokenKind"] != (int)DEFINE.GameDefine.eRESOURCE_TYPE.SILVER ? (int)eRESULT.FAIL
+                    : gold ? (user.Gold < price ? (int)eRESULT.NOT_ENOUGH_GOLD : 0)
                     : user.Silver < price ? (int)eRESULT.NOT_ENOUGH_SILVER : 0;
                 if (result != 0)
                 {
@@ -201,7 +203,10 @@ namespace Servers
                     Send(user, ePACKET_ID.GS_TDSHOP_PURCHASE_ACK, fbb);
                     return;
                 }
-                user.Silver -= price;
+                if (gold)
+                    user.Gold -= price;
+                else
+                    user.Silver -= price;
                 int item = (int)good["ItemKind"], count = (int)good["ItemQuantity"];
                 user.Items.TryGetValue(item, out int have);
                 user.Items[item] = have + count;

@@ -79,6 +79,8 @@ namespace Game.Tests
         static string OpenDelegationShop()
         {
             GameSession.Home();
+            // The slots start from the table's first four goods (another test's refresh or purchase drew new ones).
+            GameSession.User.DelegationSlots = null;
             Click("Plate_12/Castle");
             Click("MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("BlackMarketDlg/Button_Blue_04") != null, 30), "the shop never opened");
@@ -135,7 +137,7 @@ namespace Game.Tests
             string screen = GameSession.Run("show");
             Assert.Contains("PopUpAlarmDlg\n  New goods are on sale.\n", screen);
             // The slots show the stand-in's goods in order.
-            string[] names = { "", "Food crate x 2", "Iron crate x 1", "Oil crate x 1", "Supply package x 1" };
+            string[] names = { "", "Food crate x 2", "Iron crate x 1", "Oil crate x 1", "Supply package x 1", "Iron chest x 1" };
             Assert.Matches(string.Join("[^$]*", user.DelegationSlots.Select(kind => names[kind])), screen);
             CloseDelegationShop();
         }
