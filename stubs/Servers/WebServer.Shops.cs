@@ -2,8 +2,11 @@
 // the gold packs of the item table (ItemInfo type 22 CASH, Value2 the gold, the amount the client
 // shows), each sold by the store under the product code "gold_<kind>". A purchase is paid only when
 // the store says its payment key was paid (the billing stand-in pays none but a test's own); then
-// the player gets the pack's gold and the game server tells the game. Packages, popups and period
-// packages hold nothing.
+// the player gets the pack's gold and the game server tells the game. The popup shop offers each
+// package of the item table (ItemInfo type 12 COMBINATION) as a store product "popup_<kind>" while a
+// building upgrades (BUILD_UPGRADE_POPUP with VALUE1 0: any time left; type and value are guesses,
+// as no table the client reads tells them), at every headquarters level, with no cool time and no
+// limit; a new player has bought none. Packages and period packages hold nothing.
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Network.WAS;
@@ -39,8 +42,36 @@ namespace Servers
             {
                 PackageInfo = new List<ShopInAppInfo>(),
                 GoldInfo = GoldPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = ProductCode(pack) }).ToList(),
-                PopupInfo = new List<ShopInAppInfo>(),
+                PopupInfo = PopupPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = PopupProductCode(pack) }).ToList(),
                 PeriodPackageInfo = new List<ShopInAppInfo>(),
+            });
+        }
+
+        const int ITEM_TYPE_COMBINATION = (int)DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_COMBINATION;
+
+        static List<JObject> PopupPacks()
+        {
+            return Tables.Rows("ItemInfo", "ItemInfos").OfType<JObject>().Where(row => (int?)row["Type"] == ITEM_TYPE_COMBINATION).ToList();
+        }
+
+        static string PopupProductCode(JObject pack)
+        {
+            return "popup_" + (int)pack["Kind"];
+        }
+
+        /// <summary>The popup shop's offers, their items (the package itself) and their appearance (none shown yet).</summary>
+        Response ShopPopupInfo(string body)
+        {
+            return Success(new ShopPopupInfoResponse
+            {
+                Info1 = PopupPacks().Select(pack => new ServerShopPopupInfo
+                {
+                    CASHPACK_KIND = (int)pack["Kind"], TYPE = "BUILD_UPGRADE_POPUP", IS_ENABLED = 1, ACTIVE_MIN_LEVEL = 1, ACTIVE_MAX_LEVEL = int.MaxValue,
+                    PACKAGE_TILTE = (string)pack["Name"], POPUP_MAIN_TITILE = (string)pack["Name"], POPUP_MAIN_SUBTEXT = (string)pack["Instruction"],
+                    PRODUCTCODE_ANDROID = PopupProductCode(pack),
+                }).ToList(),
+                Info2 = PopupPacks().Select(pack => new ServerPackageInfo { VALUE = string.Format("({0},1)", (int)pack["Kind"]) }).ToList(),
+                Info3 = new List<ShopPopupAppearInfo>(),
             });
         }
 

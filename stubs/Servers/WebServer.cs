@@ -36,7 +36,6 @@ namespace Servers
                 { "LoginAuth", LoginAuth },
                 { "VersionCheck", VersionCheck },
                 { "PushTokenUpdate", body => Success(new Response()) },
-                { "ShopPopupInfo", body => Success(new ShopPopupInfoResponse { Info1 = new List<ServerShopPopupInfo>(), Info2 = new List<ServerPackageInfo>(), Info3 = new List<ShopPopupAppearInfo>() }) },
                 { "ShopFirstPurchaseRewardInfo", body => Success(new ShopFirstPurchaseRewardInfoResponse { IsPossibleFirstPurchaseReward = true, GoldFirstPurchaseRewardInfo = new List<ShopGoldFirstPuchaseRewardInfo>() }) },
                 { "PurchasePriceInfo", body => Success(new PurchasePriceInfoResponse { Info = new List<PriceInfo>() }) },
                 { "PeriodPackageReward", body => Success(new PeriodPackageRewardResponse { RewardedList = new List<PeriodPackageInfo>() }) },

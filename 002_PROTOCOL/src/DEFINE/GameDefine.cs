@@ -1897,7 +1897,7 @@ namespace DEFINE
             SQUADRONTYPE = SQUADRON_TYPE,
             SQUADRON_REPAIR = SQUADRON_REPAIR_TYPE,
             eCOMMAND_SHIP_UPGRADE = SHIP_UPGRADE,
-            ARCH_BUILD_UPGRADE = 109,
+            ARCH_BUILD_UPGRADE = EXTEND_TYPE,
             CHAOTIC = 110,
             ITEM = 111,
             ITEM_USE = 112,

@@ -142,7 +142,29 @@ public class HttpRequest
 		ShopPopupInfoRequest request = new ShopPopupInfoRequest();
 		request.GameServerId = GameServerID();
 		request.Language = NrTSingleton<Language>.Instance.GetLanguageCode();
-		Ask<ShopPopupInfoResponse>(request, onReceive);
+		Ask<ShopPopupInfoResponse>(request, onReceive ?? AddPopupInfo);
+	}
+
+	/// <summary>
+	/// The popup shop's offers replace the old ones: each offer (Info1) with its store product code,
+	/// its items (Info2, in the same order) and its appearance (Info3, by package kind).
+	/// </summary>
+	private static void AddPopupInfo(Response response)
+	{
+		ShopPopupInfoResponse info = response as ShopPopupInfoResponse;
+		if (info == null || info.ResultCode != ErrorCode.Success || info.Info1 == null)
+			return;
+		PopupShop shop = NrTSingleton<User>.Instance.PopupShop;
+		shop.Clear();
+		for (int i = 0; i < info.Info1.Count; i++)
+		{
+			ServerShopPopupInfo offer = info.Info1[i];
+			ShopPopupAppearInfo appear = info.Info3 == null ? null : info.Info3.Find(a => a.PackageKind == offer.CASHPACK_KIND);
+			PopupShopItem item = new PopupShopItem();
+			item.Set(offer, offer.PRODUCTCODE_ANDROID, info.Info2 != null && i < info.Info2.Count ? info.Info2[i].VALUE : null,
+				appear != null ? appear.ShowCoolTime : 0, appear != null ? appear.BuyCount : 0);
+			shop.Add(item);
+		}
 	}
 
 	public void RequestShopPopupAppearSet(int packageKind, bool isPurchaseCoolTime, Action<Response> onReceive = null)

@@ -75,13 +75,18 @@ namespace Assets.Scripts.Network.WAS
 		public string CUSTOMIZE_POPUP_ITEM_INFO_1 { get; set; }
 		public string CUSTOMIZE_POPUP_ITEM_INFO_2 { get; set; }
 		public string CUSTOMIZE_POPUP_ITEM_INFO_3 { get; set; }
+		public string PRODUCTCODE_ANDROID { get; set; }
 	}
 
 	/// <summary>
-	/// An entry of the pop-up shop's appearance list; the game reads none of its values.
+	/// An entry of the pop-up shop's appearance list: for the offer of PackageKind, the seconds left
+	/// before it may show again (as ShopPopupAppearSetResponse tells them) and how many the user bought.
 	/// </summary>
 	public class ShopPopupAppearInfo
 	{
+		public int PackageKind { get; set; }
+		public int ShowCoolTime { get; set; }
+		public int BuyCount { get; set; }
 	}
 
 	/// <summary>
