@@ -275,11 +275,11 @@ namespace Servers
                 units.Add(UNIT.CreateUNIT(fbb, unit.Key, unit.Value));
             VectorOffset unitVector = GS_ALL_OBJLIST_NFY.CreateUnitInfoVector(fbb, units.ToArray());
 
-            // The lord: the player's captain, with one skill point slot and his skills and the researches' levels (GameServer.Lord), and no battle power yet.
+            // The lord: the player's captain, with one skill point slot and his skills and the researches' levels (GameServer.Lord), his portrait, and no battle power yet.
             VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
             VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { user.LordSkillPoint() });
             Offset<BATTLEPOWER_DATA> power = BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb);
-            Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, Stamina: user.CurrentStamina(), NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
+            Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, Stamina: user.CurrentStamina(), ImageID: user.LordImage, NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
             VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });
             VectorOffset skillVector = GS_ALL_OBJLIST_NFY.CreateSkillInfoVector(fbb, user.LordSkills.Concat(user.Researches).Select(k => SKILL.CreateSKILL(fbb, user.Uid, k.Key, k.Value)).ToArray());
 

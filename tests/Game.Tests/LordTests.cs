@@ -284,5 +284,36 @@ namespace Game.Tests
             Assert.DoesNotContain("More soldiers", screen);
             GameSession.Home();
         }
+
+        // The lord's screen's portrait change (Button_Change), its portraits centred on the lord's.
+        static string OpenPortraits()
+        {
+            GameSession.Home();
+            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+            return Step("click LordInfoDlg/Button_Change", "LordPortraitDlg/Button_Return");
+        }
+
+        [Fact]
+        public void APortraitIsPickedAndPaidWithGoldButNotTheLordsOwn()
+        {
+            // No portrait ticket held: the change costs its ItemInfo row's 50 gold.
+            Servers.GameUser user = GameSession.User;
+            Assert.False(user.Items.TryGetValue(32028, out int held) && held > 0);
+            user.Gold = User.Instance.Gold = 100;
+            int from = System.Math.Max(user.LordImage - 1, 0), to = (from + 1) % 3;
+            Assert.Contains("LordPortraitDlg/Button_UseGold\n  50\n", OpenPortraits());
+            GameSession.Run("drag GridItem_LordImage_" + from + " " + (from - to) * 200 + " 0", "wait 60", "click LordPortraitDlg/Button_UseGold");
+            Assert.True(GameSession.WaitFor(() => user.LordImage == to + 1));
+            Assert.Equal(50, user.Gold);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("LordInfoDlg/Button_Change") != null));
+            Assert.Equal(to + 1, User.Instance.LORD.GetImage());
+
+            // Opened again on the lord's own portrait, which is not bought twice.
+            OpenPortraits();
+            string screen = GameSession.Run("click LordPortraitDlg/Button_UseGold", "wait 5", "show");
+            Assert.Contains("  Warning\n  That is the lord's portrait already.\n", screen);
+            Assert.Equal(50, user.Gold);
+            GameSession.Home();
+        }
     }
 }
