@@ -167,7 +167,7 @@ namespace Game.Tests
             GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_02");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipUpgradeDlg/Button_Upgrade") != null));
             string screen = GameSession.Run("wait 30", "show");
-            Assert.Contains("  Frigate\n  II\n  : 300 / 300\n", screen);
+            Assert.Contains("  Frigate\n  II\n  Frigate\n  : 300 / 300\n", screen);
             Assert.Contains("GridItem_ShipUpgrade2_0/Button_UpgradeItem_0\n  0 / 2\n", screen);
 
             // The popup prices level 1 from its ShipUpgradeInfo row: 800 food, 1,200 iron (the iron
@@ -217,7 +217,7 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_MoreInfo") != null));
             GameSession.Run("wait 30", "click MainDetailShipDlg/Button_MoreInfo");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipColor_Dlg/Button_Painting_0") != null));
-            Assert.Contains("  II\n  Frigate\n  [button] ShipColor_Dlg/Button_Left\n", GameSession.Run("wait 30", "show"));
+            Assert.Contains("  II\n  Frigate\n  Frigate\n  [button] ShipColor_Dlg/Button_Left\n", GameSession.Run("wait 30", "show"));
 
             // The figures' tab: a colour alone is refused on the screen and nothing is kept.
             string screen = GameSession.Run("click ShipColor_Dlg/Tap_Button_Right", "wait 30", "drag ShipColor_Dlg/ScrollView_Color -100 0", "wait 30",

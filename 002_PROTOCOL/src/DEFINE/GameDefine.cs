@@ -4102,7 +4102,7 @@ namespace DEFINE
             BATTLE_SHIP = 5,
             CRUISER = 6,
             DEFENCE = 7,
-            SHIP_CLASS_AMPHIBIOUS = 8,
+            SHIP_CLASS_AMPHIBIOUS = eSHIP_CLASS_TYPE_FRIGATE,
             SUPPORT = 9,
             TYPE_ASSAULT = 10,
             TYPE_BOTH = 11,
