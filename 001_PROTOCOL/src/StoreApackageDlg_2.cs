@@ -1097,7 +1097,17 @@ public class StoreApackageDlg_2 : UIForm
             PacketChecker[(int)DEFINE.GameDefine.REFRESH_MAINSHOP_COUNT.SHOP_INFO] = true;
         }
         else if(response is Network.WAS.ShopCustomizedPackageInfoResponse)
+        {
+            // The package tabs' packages (Info1), their items (Info2, in the same order) and how
+            // many more of each the user may buy (Info4).
+            Network.WAS.ShopCustomizedPackageInfoResponse packages = (Network.WAS.ShopCustomizedPackageInfoResponse)response;
+            List<Network.WAS.ServerShopPackageInfo> rows = packages.Info1 ?? new List<Network.WAS.ServerShopPackageInfo>();
+            User.Instance.PackageShop.Clear();
+            for (int i = 0; i < rows.Count; ++i)
+                User.Instance.PackageShop.Add(rows[i], packages.Info2 != null && i < packages.Info2.Count ? packages.Info2[i].VALUE : null, packages.ShopUrl, rows[i].PRODUCTCODE_ANDROID);
+            (packages.Info4 ?? new List<Network.WAS.ShopBuyLimitInfo>()).ForEach(User.Instance.PackageShop.AddBuyLimitInfo);
             PacketChecker[(int)DEFINE.GameDefine.REFRESH_MAINSHOP_COUNT.SHOP_PACKAGE_INFO] = true;
+        }
         else if(response is Network.WAS.ShopGoldInfoResponse)
         {
             // The gold tab's products, each under its store product code.
@@ -1108,7 +1118,19 @@ public class StoreApackageDlg_2 : UIForm
             PacketChecker[(int)DEFINE.GameDefine.REFRESH_MAINSHOP_COUNT.SHOP_GOLD_INFO] = true;
         }
         else if(response is Network.WAS.ShopPeriodPackageInfoResponse)
+        {
+            // The period packages (Info1) and those the user holds, with the rewards taken (Info3).
+            Network.WAS.ShopPeriodPackageInfoResponse periods = (Network.WAS.ShopPeriodPackageInfoResponse)response;
+            User.Instance.PeriodPackageShop.Clear();
+            foreach (Network.WAS.ServerShopPeriodPackageInfo row in periods.Info1 ?? new List<Network.WAS.ServerShopPeriodPackageInfo>())
+            {
+                PeriodPackageShopItem item = new PeriodPackageShopItem();
+                item.Set(row, row.PRODUCTCODE_ANDROID);
+                User.Instance.PeriodPackageShop.Add(item);
+            }
+            (periods.Info3 ?? new List<Network.WAS.PeriodPackageInfo>()).ForEach(User.Instance.PeriodPackageShop.SetUserPeriodPackageInfo);
             PacketChecker[(int)DEFINE.GameDefine.REFRESH_MAINSHOP_COUNT.SHOP_PEREDIC_INFO] = true;
+        }
 
         bool isSendAllPacket = true;
 

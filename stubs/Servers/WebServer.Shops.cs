@@ -6,7 +6,9 @@
 // package of the item table (ItemInfo type 12 COMBINATION) as a store product "popup_<kind>" while a
 // building upgrades (BUILD_UPGRADE_POPUP with VALUE1 0: any time left; type and value are guesses,
 // as no table the client reads tells them), at every headquarters level, with no cool time and no
-// limit; a new player has bought none. Packages and period packages hold nothing.
+// limit; a new player has bought none. The package tab (type 0, basic) sells the same packages as
+// store products "package_<kind>", with no limit, and the period tab (type 8) as "period_<kind>"
+// (their daily rewards the package itself: a guess); a new player holds none.
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Network.WAS;
@@ -40,10 +42,10 @@ namespace Servers
         {
             return Success(new ShopInAppInfoResponse
             {
-                PackageInfo = new List<ShopInAppInfo>(),
+                PackageInfo = PopupPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = PackageProductCode(pack) }).ToList(),
                 GoldInfo = GoldPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = ProductCode(pack) }).ToList(),
+                PeriodPackageInfo = PopupPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = "period_" + (int)pack["Kind"] }).ToList(),
                 PopupInfo = PopupPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = PopupProductCode(pack) }).ToList(),
-                PeriodPackageInfo = new List<ShopInAppInfo>(),
             });
         }
 
@@ -52,6 +54,13 @@ namespace Servers
         static List<JObject> PopupPacks()
         {
             return Tables.Rows("ItemInfo", "ItemInfos").OfType<JObject>().Where(row => (int?)row["Type"] == ITEM_TYPE_COMBINATION).ToList();
+        }
+
+        const string PACKAGE_TAB = "1", PERIOD_TAB = "2";
+
+        static string PackageProductCode(JObject pack)
+        {
+            return "package_" + (int)pack["Kind"];
         }
 
         static string PopupProductCode(JObject pack)
@@ -77,17 +86,42 @@ namespace Servers
 
         Response ShopInfo(string body)
         {
-            return Success(new ShopInfoResponse { Info = new List<ShopInfoTable> { new ShopInfoTable { ID = GOLD_TAB, Type = GOLD_TAB, IsEnabled = "1", Position = "0", Order = "1", New = "0", ShopName = "UI_GOLDSHOP_TITLE" } } });
+            return Success(new ShopInfoResponse { Info = new List<ShopInfoTable>
+            {
+                new ShopInfoTable { ID = GOLD_TAB, Type = GOLD_TAB, IsEnabled = "1", Position = "0", Order = "1", New = "0", ShopName = "UI_GOLDSHOP_TITLE" },
+                new ShopInfoTable { ID = PACKAGE_TAB, Type = "0", IsEnabled = "1", Position = "0", Order = "2", New = "0", ShopName = "UI_PACKAGESHOP_TITLE" },
+                new ShopInfoTable { ID = PERIOD_TAB, Type = "8", IsEnabled = "1", Position = "0", Order = "3", New = "0", ShopName = "UI_PACKAGESHOP_PERIOD_TITLE" },
+            } });
         }
 
         Response ShopCustomizedPackageInfo(string body)
         {
-            return Success(new ShopCustomizedPackageInfoResponse { Info1 = new List<ServerShopPackageInfo>(), Info2 = new List<ServerPackageInfo>(), Info3 = new List<ShopInAppInfo>(), Info4 = new List<ShopBuyLimitInfo>() });
+            return Success(new ShopCustomizedPackageInfoResponse
+            {
+                ShopUrl = string.Format("http://127.0.0.1:{0}/Package/", port),
+                Info1 = PopupPacks().Select(pack => new ServerShopPackageInfo
+                {
+                    Kind = ((int)pack["Kind"]).ToString(), SHOP_ID = PACKAGE_TAB, PACKAGE_KIND = ((int)pack["Kind"]).ToString(), CASHPACK_KIND = ((int)pack["Kind"]).ToString(),
+                    CASHPACK_COUNT = "1", PRODUCTCODE_ANDROID = PackageProductCode(pack), PACKAGE_TILTE = (string)pack["Name"], PACKAGE_SUBTEXT = (string)pack["Instruction"], PACKAGE_IMAGE = (string)pack["Icon"],
+                }).ToList(),
+                Info2 = PopupPacks().Select(pack => new ServerPackageInfo { VALUE = string.Format("({0},1)", (int)pack["Kind"]) }).ToList(),
+                Info3 = new List<ShopInAppInfo>(),
+                Info4 = new List<ShopBuyLimitInfo>(),
+            });
         }
 
         Response ShopPeriodPackageInfo(string body)
         {
-            return Success(new ShopPeriodPackageInfoResponse { Info1 = new List<ServerShopPeriodPackageInfo>(), Info2 = new List<ServerPackageInfo>(), Info3 = new List<PeriodPackageInfo>() });
+            return Success(new ShopPeriodPackageInfoResponse
+            {
+                Info1 = PopupPacks().Select(pack => new ServerShopPeriodPackageInfo
+                {
+                    SHOP_ID = int.Parse(PERIOD_TAB), CASHPACK_KIND = (int)pack["Kind"], PACKAGE_TILTE = (string)pack["Name"],
+                    REWARD = string.Format("({0},1)", (int)pack["Kind"]), PRODUCTCODE_ANDROID = "period_" + (int)pack["Kind"],
+                }).ToList(),
+                Info2 = new List<ServerPackageInfo>(),
+                Info3 = new List<PeriodPackageInfo>(),
+            });
         }
 
         /// <summary>A gold pack's shop id is its item kind, as the store's product list names it (CashPackKind).</summary>

@@ -99,6 +99,7 @@ namespace Assets.Scripts.Network.WAS
 		public int PRICE_TYPE { get; set; }
 		public string PACKAGE_TILTE { get; set; }
 		public string REWARD { get; set; }
+		public string PRODUCTCODE_ANDROID { get; set; }
 	}
 
 	/// <summary>
