@@ -92,7 +92,7 @@ namespace Game.Tests
         public void Dispose()
         {
             GameSession.Run("click GetItemShortPopupDlg/Button_Confirm", "click GetItemPackageDlg/Button_Confirm", "click Mail_TextPopupDlg/Button_X", "click Mail_BasicPopupDlg/Button_X", "click LetterBookmarkDlg/Button_Close", "click ChatUserSearchDlg/Button_Close",
-                "click LetterWriteDlg/Button_Return", "click MailListDlg/Button_Return", "click MailReport_MonterNoteDlg/Button_x", "click Mail_BattleDetailDlg/Button_Exit", "click Mail_FieldScoutDlg/Button_X", "wait 30");
+                "click LetterWriteDlg/Button_Return", "click Mail_BattleDetailDlg/Button_Exit", "click Mail_BattleReportDlg/Button_x", "click MailListDlg/Button_Return", "click MailReport_MonterNoteDlg/Button_x", "click Mail_FieldScoutDlg/Button_X", "wait 30");
         }
 
         /// <summary>From the home port, the mail button, then the lines, until the screen shows the text.</summary>
@@ -301,6 +301,25 @@ namespace Game.Tests
                 Assert.Contains("  Enemy forces\n  " + target.NickName + "\n", detail);
                 Assert.Contains("  Patrol Boat\n  80/100\n", detail);
             }
+        }
+
+        /// <summary>A battle report's details: both sides' lords, and the player's ship as the fight left it.</summary>
+        [Fact]
+        public void ABattleReportsDetailShowsBothSidesShips()
+        {
+            Servers.GameUser me = Me;
+            Servers.GameServer.BattleSide att = new Servers.GameServer.BattleSide { Uid = me.Uid, LordName = me.NickName, LordLevel = me.Level };
+            att.Ships.Add(new[] { 1, 500, 320, 500 });
+            Servers.GameServer.BattleSide def = new Servers.GameServer.BattleSide { LordName = "@ADMIRAL_7", LordLevel = 3 };
+            def.Ships.Add(new[] { 1, 400, 0, 400 });
+            Arrived(GameSession.Servers.Game.DeliverBattleReport(me, att, def, true, (int)DEFINE.GameDefine.eRESOURCE_TYPE.FOOD, 3, new sbyte[] { 0, 1, 1 }).MailID);
+            Open("  Lv.3 Farm isle taken\n", "click MailListDlg/Battle");
+            Until("Mail_BattleReportDlg\n", "click Mail_List_01");
+            string detail = Until("Mail_BattleDetailDlg\n", "click Mail_BattleReportDlg/Buttons/Button_Detail");
+            Assert.Contains("  Our forces\n  " + me.NickName + "\n", detail);
+            Assert.Contains("  Enemy forces\n  Imperial admiral\n", detail);
+            // The player's row opens on its ship, with its durability after the battle.
+            Assert.Contains("  Patrol Boat\n  320/500\n", Until("  320/500\n", "click Button_Arrow_GuildMenu"));
         }
 
         [Fact]
