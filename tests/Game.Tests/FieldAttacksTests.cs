@@ -240,6 +240,10 @@ namespace Game.Tests
                 Click("Isle", "MainFieldSelectDlg/Button_Menu2");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  1/5\n")));
                 Assert.Contains("  Support fleets\n  Lv.1\n  [CVY]" + user.NickName + "\n", GameSession.Run("show"));
+                // A second fleet is refused: he is among the supporters already.
+                Click("FleetSupportDlg/Button_Send");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Error\n  A fleet of yours already supports there.\n")));
+                Click("MessageBoxDlg/Ani_MessageBox/Button_Confirm");
                 callBack();
                 Assert.Contains("Call the fleet home?", GameSession.Run("show"));
                 Click("MessageBoxDlg/Ani_MessageBox/Button_Yes");
