@@ -195,6 +195,57 @@ namespace Servers
                 fleet.Timer = new System.Threading.Timer(_ => FleetArrives(user, fleet, house), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
         }
 
+        /// <summary>
+        /// A fleet sails against another lord's isle (the isle's "Attack", AttackOrganizationDlg_Isle):
+        /// the isle must be a lord's not of the player's guild, the ships the player's and at their
+        /// docks. It reaches the isle (the fight there is the battle job's) and sails home.
+        /// </summary>
+        void GS_FIELD_COMMAND_BATTLEUSER_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_BATTLEUSER_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_BATTLEUSER_REQ.GetRootAsGS_FIELD_COMMAND_BATTLEUSER_REQ(body);
+            long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).ToArray();
+            GameUser target = Users.FirstOrDefault(u => u != user && u.ServerID == user.ServerID && u.CellX == req.EndX && u.CellY == req.EndY);
+            GameUser.Fleet fleet = null;
+            int result;
+            lock (user)
+            {
+                result = target == null || (user.GuildID != 0 && target.GuildID == user.GuildID) ? (int)eRESULT.SAILING_WRONG_TARGET
+                    : ships.Length == 0 || ships.Any(id => !user.Ships.Exists(s => s.ShipID == id) || user.Fleets.Exists(f => f.ShipIDs.Contains(id))) ? (int)eRESULT.SAILING_ALREADY_MONSTER
+                    : 0;
+                if (result == 0)
+                {
+                    long now = Now();
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx,
+                        ShipIDs = ships,
+                        CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.BATTLE_USER,
+                        MoveType = req.MoveType,
+                        StartX = req.StartX, StartY = req.StartY, EndX = req.EndX, EndY = req.EndY,
+                        StartTime = now,
+                        ArriveTime = now + SailSeconds(user, ships, req.StartX, req.StartY, req.EndX, req.EndY),
+                        Value1 = target.Uid,
+                        AutoRepair = req.AutoRepair,
+                    };
+                    user.Fleets.Add(fleet);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = default(Offset<GS_FIELD_COMMAND_ACK>);
+            if (fleet != null)
+                data = FieldCommandAck(fbb, user, fleet, Enumerable.Range(0, req.PathsLength).Select(i => VECTOR2.CreateVECTOR2(fbb, req.GetPaths(i).XPos, req.GetPaths(i).YPos)).ToArray());
+            fbb.Finish(GS_FIELD_COMMAND_BATTLEUSER_ACK.CreateGS_FIELD_COMMAND_BATTLEUSER_ACK(fbb, result, req.MoveType, data).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_BATTLEUSER_ACK, fbb);
+            if (fleet != null)
+                fleet.Timer = new System.Threading.Timer(_ =>
+                {
+                    lock (user)
+                        SailHome(user, fleet);
+                    SendFleets(user);
+                    fleet.Timer = new System.Threading.Timer(__ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+                }, null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
         /// <summary>The fleet's order as the field command's answer gives it.</summary>
         static Offset<GS_FIELD_COMMAND_ACK> FieldCommandAck(FlatBufferBuilder fbb, GameUser user, GameUser.Fleet fleet, Offset<VECTOR2>[] paths)
         {

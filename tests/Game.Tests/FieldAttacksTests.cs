@@ -172,6 +172,37 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Another lord's isle: its "Attack" organises a fleet against it, which sails there and home again.</summary>
+        [Fact]
+        public void AFleetSailsAgainstAnotherLordsIsle()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameServer server = GameSession.Servers.Game;
+            long[] given = Ships(user, 1);
+            Servers.GameUser rival = server.SignInWithoutClient("isle-rival");
+            try
+            {
+                ToTheIsle(-2, rival);
+                // Its menu leads with the attack (after the guild's return fleet, in a guild).
+                Click("CoordinateDlg/Button_Close", "Isle", NrTSingleton<User>.Instance.HasGuild() ? "MainFieldSelectDlg/Button_Menu1" : "MainFieldSelectDlg/Button_Menu2");
+                Click("AttackOrganizationDlg_Isle/Btn_QuickChoice");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Sailing time: 00:00:")));
+                Assert.Contains("AttackOrganizationDlg_Isle\n  [button] AttackOrganizationDlg_Isle/Btn_Back\n  [button] AttackOrganizationDlg_Isle/Tab/Btn_HQ\n  Isle Attack\n", GameSession.Run("show"));
+                Click("AttackOrganizationDlg_Isle/Btn_Attack_UseItem");
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && Territory.Instance.GetFieldWorkUICount() == 1));
+                Servers.GameUser.Fleet fleet = user.Fleets[0];
+                Assert.Equal(new[] { rival.CellX, rival.CellY }, new[] { fleet.EndX, fleet.EndY });
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 2 * (fleet.ArriveTime - fleet.StartTime) + 10));
+            }
+            finally
+            {
+                BackHome();
+                server.SignOut("isle-rival");
+                Scrap(user, given);
+            }
+        }
+
         /// <summary>
         /// The player's isle opens the isle's menu (an isle's cell is the isle selector's); its
         /// "Support fleet" lists the fleets supporting the isle against the most it takes (none: no
