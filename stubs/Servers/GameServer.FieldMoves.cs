@@ -179,6 +179,78 @@ namespace Servers
             DeliverPickingNote(user, field.Kind, field.X, field.Y, fleet.Value1);
         }
 
+        /// <summary>The lord whose isle stands at the cell on the player's server, if any.</summary>
+        GameUser LordAt(GameUser user, short x, short y)
+        {
+            return Users.FirstOrDefault(u => u.ServerID == user.ServerID && u.CellX == x && u.CellY == y);
+        }
+
+        /// <summary>The scouting screen's lord of an isle: his name, guild tag and portrait.</summary>
+        void GS_FIELD_SCOUT_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_SCOUT_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_SCOUT_INFO_REQ.GetRootAsGS_FIELD_SCOUT_INFO_REQ(body);
+            GameUser lord = LordAt(user, req.CellX, req.CellY);
+            GameGuild guild = lord == null ? null : FindGuild(lord.GuildID);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            VectorOffset name = GS_FIELD_SCOUT_INFO_ACK.CreateLordNameVector(fbb, TKString.StringBytes(lord?.NickName ?? string.Empty));
+            VectorOffset tag = GS_FIELD_SCOUT_INFO_ACK.CreateGuildNickNameVector(fbb, TKString.StringBytes(guild?.Tag ?? string.Empty));
+            fbb.Finish(GS_FIELD_SCOUT_INFO_ACK.CreateGS_FIELD_SCOUT_INFO_ACK(fbb, lord == null ? (int)eRESULT.SAILING_WRONG_TARGET : 0, req.CellX, req.CellY, name, tag).Value);
+            Send(user, ePACKET_ID.GS_FIELD_SCOUT_INFO_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A scout sails to another lord's isle (FieldScoutDlg's scout): it takes no ships and sails
+        /// ConstInfo's SpeedScout cells a minute (a guess: no caller reads it); at the isle the Mail
+        /// job's scout report comes to the player, and the scout sails home as long as it came.
+        /// </summary>
+        void GS_FIELD_COMMAND_REONNAISSANCE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_REONNAISSANCE_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_REONNAISSANCE_REQ.GetRootAsGS_FIELD_COMMAND_REONNAISSANCE_REQ(body);
+            GameUser target = LordAt(user, req.EndX, req.EndY);
+            GameUser.Fleet fleet = null;
+            if (target != null && target != user)
+            {
+                long now = Now();
+                double distance = Math.Sqrt((req.EndX - req.StartX) * (req.EndX - req.StartX) + (req.EndY - req.StartY) * (req.EndY - req.StartY));
+                lock (user)
+                {
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx,
+                        ShipIDs = new long[0],
+                        CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RECONNAISSANCE,
+                        MoveType = (byte)GameDefine.eFIELD_MOVE_GOTO.eFIELD_MOVE_GOTO_SCOUT,
+                        StartX = req.StartX, StartY = req.StartY, EndX = req.EndX, EndY = req.EndY,
+                        StartTime = now,
+                        ArriveTime = now + Math.Max(1, (long)Math.Ceiling(distance * 60 / Math.Max(1, ConstValue("SpeedScout")))),
+                        Value1 = target.Uid,
+                    };
+                    user.Fleets.Add(fleet);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = default(Offset<GS_FIELD_COMMAND_ACK>);
+            if (fleet != null)
+            {
+                Offset<VECTOR2>[] paths = Enumerable.Range(0, req.PathsLength).Select(i => VECTOR2.CreateVECTOR2(fbb, req.GetPaths(i).XPos, req.GetPaths(i).YPos)).ToArray();
+                data = FieldCommandAck(fbb, user, fleet, paths);
+            }
+            fbb.Finish(GS_FIELD_COMMAND_REONNAISSANCE_ACK.CreateGS_FIELD_COMMAND_REONNAISSANCE_ACK(fbb, fleet == null ? (int)eRESULT.SAILING_WRONG_TARGET : 0, fleet?.MoveType ?? 0, data).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_REONNAISSANCE_ACK, fbb);
+            if (fleet != null)
+                fleet.Timer = new System.Threading.Timer(_ => ScoutArrives(user, fleet, target), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>The scout at the isle: the report of the isle as it stands now, and the way home.</summary>
+        void ScoutArrives(GameUser user, GameUser.Fleet fleet, GameUser target)
+        {
+            DeliverScoutReport(user, target);
+            lock (user)
+                SailHome(user, fleet);
+            SendFleets(user);
+            fleet.Timer = new System.Threading.Timer(_ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
         /// <summary>The answer the client reads as "no monster found" (GS_MONSTER_FIND_ACK's handler: no eRESULT names it).</summary>
         const int MONSTER_FIND_NONE_FOUND = 6294;
 

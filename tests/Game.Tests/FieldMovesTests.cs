@@ -208,5 +208,35 @@ namespace Game.Tests
                 BackHome();
             }
         }
+    
+
+        /// <summary>Another lord's isle scouted: the scout sails there, the report of his isle comes among the mails, and the scout sails home.</summary>
+        [Fact]
+        public void AScoutSailsToAnotherIsleAndItsReportComes()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser other = GameSession.Servers.Game.SignInWithoutClient("scout-target");
+            try
+            {
+                FieldAttacksTests.ToTheIsle(-2, other);
+                Click("CoordinateDlg/Button_Close", "Isle", "MainFieldSelectDlg/Button_Menu4");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("FieldScoutDlg_2/Button_Scout") != null));
+                Assert.Contains("  " + other.CellX + ":" + other.CellY + "\n  Not scouted yet\n", GameSession.Run("wait 5", "show"));
+                Assert.Contains("  " + other.NickName + "\n", GameSession.Run("show"));
+                Click("FieldScoutDlg_2/Button_Scout");
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && Territory.Instance.GetFieldWorkUICount() == 1));
+                Servers.GameUser.Fleet scout = user.Fleets[0];
+                Assert.Equal(new[] { other.CellX, other.CellY }, new[] { scout.EndX, scout.EndY });
+
+                Assert.True(GameSession.WaitFor(() => user.Mails.Exists(m => m.MailType == (short)DEFINE.GameDefine.eMAIL_TYPE.EMT_FIELD_SCOUT_MY && m.LordName == other.NickName), 20));
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 20));
+            }
+            finally
+            {
+                BackHome();
+                GameSession.Servers.Game.SignOut("scout-target");
+            }
+        }
     }
 }
