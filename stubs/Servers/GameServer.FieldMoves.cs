@@ -46,7 +46,7 @@ namespace Servers
             return System.Math.Abs(x / FIELD_BLOCK_CELLS - blockX) <= 1 && System.Math.Abs(y / FIELD_BLOCK_CELLS - blockY) <= 1;
         }
 
-        /// <summary>The field around the block the client's camera stands on: the isles of the players of its server there, and their monsters' lairs (GameServer.FieldAttacks).</summary>
+        /// <summary>The field around the block the client's camera stands on: the isles of the players of its server there, their monsters' lairs (GameServer.FieldAttacks), resource fields, and the guilds' buildings (GameServer.GuildFacilities).</summary>
         void GS_FIELD_WINDOW_INFO_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_FIELD_WINDOW_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_WINDOW_INFO_REQ.GetRootAsGS_FIELD_WINDOW_INFO_REQ(body);
@@ -63,8 +63,15 @@ namespace Servers
                 .Where(f => InWindow(f.X, f.Y, req.BlockX, req.BlockY))
                 .Select(f => FIELD_RESOURCE.CreateFIELD_RESOURCE(fbb, 0, f.X, f.Y, f.Kind, (int)f.Remain)).ToArray();
             VectorOffset resourceVector = GS_FIELD_WINDOW_INFO_ACK.CreateResourceVector(fbb, fields);
+            GuildBuilding[] buildings;
+            lock (GuildBuildings)
+                buildings = GuildBuildings.Where(b => InWindow(b.X, b.Y, req.BlockX, req.BlockY)).ToArray();
+            Offset<FIELD_GUILD>[] guildBuildings = buildings.Select(b => new { Building = b, Guild = FindGuild(b.GuildID) })
+                .Where(b => b.Guild != null && b.Guild.Members.Any(m => m.ServerID == user.ServerID)).Select(b => FieldGuild(fbb, b.Building, b.Guild)).ToArray();
+            VectorOffset guildVector = GS_FIELD_WINDOW_INFO_ACK.CreateGuildVector(fbb, guildBuildings);
             fbb.Finish(GS_FIELD_WINDOW_INFO_ACK.CreateGS_FIELD_WINDOW_INFO_ACK(fbb, Isle_Cnt: (short)isles.Length, Monster_Cnt: monsterCount, MonsterOffset: monsterVector,
-                Resource_Cnt: (short)fields.Length, ResourceOffset: resourceVector, IsleOffset: isleVector, refresh: (sbyte)(req.Force ? 1 : 0)).Value);
+                Resource_Cnt: (short)fields.Length, ResourceOffset: resourceVector, IsleOffset: isleVector, Guild_Cnt: (short)guildBuildings.Length, GuildOffset: guildVector,
+                refresh: (sbyte)(req.Force ? 1 : 0)).Value);
             Send(user, ePACKET_ID.GS_FIELD_WINDOW_INFO_ACK, fbb);
         }
 

@@ -1,4 +1,7 @@
 using System;
+using FlatBuffers;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
 using Xunit;
 
 namespace Game.Tests
@@ -236,6 +239,44 @@ namespace Game.Tests
             {
                 BackHome();
                 GameSession.Servers.Game.SignOut("scout-target");
+            }
+        }
+    
+
+        /// <summary>Another guild's fortress stands on the field where its master placed it, as the field's window lists it.</summary>
+        [Fact]
+        public void AGuildFortressShowsFromTheFieldsWindow()
+        {
+            GameSession.Home();
+            Servers.GameServer server = GameSession.Servers.Game;
+            Servers.GameUser master = server.SignInWithoutClient("fortress-master");
+            master.Gold = 100;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_CREATE_REQ.CreateGS_GUILD_CREATE_REQ(fbb, GS_GUILD_CREATE_REQ.CreateGuildNameVector(fbb, TKString.StringBytes("Tidewatch")), GS_GUILD_CREATE_REQ.CreateGuildNickNameVector(fbb, TKString.StringBytes("TDW"))).Value);
+            server.Request(master, ePACKET_ID.GS_GUILD_CREATE_REQ, fbb);
+            try
+            {
+                Assert.True(GameSession.WaitFor(() => master.GuildID != 0));
+                fbb = new FlatBufferBuilder(64);
+                fbb.Finish(GS_GUILD_BUILD_UPDATE_REQ.CreateGS_GUILD_BUILD_UPDATE_REQ(fbb, master.GuildID, 0, 1401, 52, 90, 1).Value);
+                server.Request(master, ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, fbb);
+                Assert.True(GameSession.WaitFor(() => server.GuildBuildings.Exists(b => b.GuildID == master.GuildID)));
+                ToTheField();
+                AtThePoint(52, 90, "Button_Move");
+                // The window's guild building (its title's text key is the window's own).
+                Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.FIELD).fManager.GetFieldObject(52, 90)?.foBuild.titleTextKey == "UI_GUILD_TERRITORY_GUILDFORTRESS"));
+                Assert.Equal("[TDW]Guild fortress", FieldMapManager.Get(GameLogic.Field.FieldType.FIELD).fManager.GetFieldObject(52, 90).foBuild.title);
+            }
+            finally
+            {
+                BackHome();
+                lock (server.GuildBuildings)
+                    server.GuildBuildings.RemoveAll(b => b.GuildID == master.GuildID);
+                fbb = new FlatBufferBuilder(16);
+                fbb.Finish(GS_GUILD_DELETE_REQ.CreateGS_GUILD_DELETE_REQ(fbb, 0).Value);
+                server.Request(master, ePACKET_ID.GS_GUILD_DELETE_REQ, fbb);
+                GameSession.WaitFor(() => master.GuildID == 0);
+                server.SignOut("fortress-master");
             }
         }
     }

@@ -112,7 +112,7 @@ namespace GameLogic
 				GUILD_TRANSPORT = 80,
 				GUILD_VILLAGE = 81,
 				GUILD_WALL = 82,
-				GUILD_WARE = 83,
+				GUILD_WARE = AllyFotress,
 				GUILD_WARMONUMENT = 84,
 				HOLD = 85,
 				IMPOSSIBLE_AFFILIATE_OBJECT = 86,
