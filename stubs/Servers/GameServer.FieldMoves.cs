@@ -18,9 +18,18 @@ namespace Servers
         /// The isle's cell on the field: the stand-in lays the territories out on a grid of 8 cells by
         /// their uid, inside the shipped field (a guess: the real server picks a free spot).
         /// </summary>
-        public short CellX { get { return (short)(16 + Uid % 12 * 8); } }
+        public short CellX { get { return movedX ?? (short)(16 + Uid % 12 * 8); } }
 
-        public short CellY { get { return (short)(16 + Uid / 12 % 12 * 8); } }
+        public short CellY { get { return movedY ?? (short)(16 + Uid / 12 % 12 * 8); } }
+
+        /// <summary>Where the isle stands since it moved (GS_FIELD_MOVE_ISLE_REQ), or null where it was laid out.</summary>
+        short? movedX, movedY;
+
+        public void MoveIsle(short? x, short? y)
+        {
+            movedX = x;
+            movedY = y;
+        }
 
         public sealed class ResourceField
         {
@@ -256,6 +265,68 @@ namespace Servers
                 SailHome(user, fleet);
             SendFleets(user);
             fleet.Timer = new System.Threading.Timer(_ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// The works' screen (StatusDlg) asks what each of the player's fleets sails to: the lord of
+        /// an isle there (his name and level), else nothing named.
+        /// </summary>
+        void GS_STATUSDLG_SHIP_TARGET_NAME_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_STATUSDLG_SHIP_TARGET_NAME_REQ req = PROTOCOL.FLATBUFFERS.GS_STATUSDLG_SHIP_TARGET_NAME_REQ.GetRootAsGS_STATUSDLG_SHIP_TARGET_NAME_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            List<Offset<STATUSDLG_SHIP_TARGET_NAME>> targets = new List<Offset<STATUSDLG_SHIP_TARGET_NAME>>();
+            for (int i = 0; i < req.ShipGroupIDXLength; ++i)
+            {
+                GameUser.Fleet fleet;
+                lock (user)
+                    fleet = user.Fleets.Find(f => f.GroupIdx == req.GetShipGroupIDX(i));
+                if (fleet == null)
+                    continue;
+                GameUser lord = LordAt(user, fleet.EndX, fleet.EndY);
+                VectorOffset name = STATUSDLG_SHIP_TARGET_NAME.CreateTargetStringVector(fbb, TKString.StringBytes(lord?.NickName ?? string.Empty));
+                targets.Add(STATUSDLG_SHIP_TARGET_NAME.CreateSTATUSDLG_SHIP_TARGET_NAME(fbb, fleet.GroupIdx, lord?.Level ?? 0, name));
+            }
+            VectorOffset vector = GS_STATUSDLG_SHIP_TARGET_NAME_ACK.CreateTargetInfosVector(fbb, targets.ToArray());
+            fbb.Finish(GS_STATUSDLG_SHIP_TARGET_NAME_ACK.CreateGS_STATUSDLG_SHIP_TARGET_NAME_ACK(fbb, 0, vector).Value);
+            Send(user, ePACKET_ID.GS_STATUSDLG_SHIP_TARGET_NAME_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The isle moves: with a random teleport (an item whose ItemInfo Value1 is 4, as the
+        /// inventory reads it) to a free cell of the stand-in's grid of isles picked at random (a
+        /// guess: the real server picks the spot), else to the cell asked for. The item must be held;
+        /// one is used. The lairs and resource fields made near the old cell stay there.
+        /// </summary>
+        void GS_FIELD_MOVE_ISLE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ.GetRootAsGS_FIELD_MOVE_ISLE_REQ(body);
+            Newtonsoft.Json.Linq.JObject item = Tables.Find("ItemInfo", "ItemInfos", "Kind", req.MoveItemKind);
+            bool random = req.CellX == 0 && req.CellY == 0;
+            short x = req.CellX, y = req.CellY;
+            int result = 0, total = 0;
+            lock (user)
+            {
+                int held;
+                user.Items.TryGetValue(req.MoveItemKind, out held);
+                if (item == null || held < 1 || random && (int?)item["Value1"] != 4)
+                    result = (int)eRESULT.LACK_ITEM;
+                else
+                {
+                    if (random)
+                    {
+                        List<int[]> free = Enumerable.Range(0, 12 * 12).Select(i => new[] { 16 + i % 12 * 8, 16 + i / 12 * 8 })
+                            .Where(c => !Users.Any(u => u.ServerID == user.ServerID && u.CellX == c[0] && u.CellY == c[1])).ToList();
+                        int[] cell = free[new Random().Next(free.Count)];
+                        x = (short)cell[0]; y = (short)cell[1];
+                    }
+                    user.MoveIsle(x, y);
+                    total = AddItem(user, req.MoveItemKind, -1);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_FIELD_MOVE_ISLE_ACK.CreateGS_FIELD_MOVE_ISLE_ACK(fbb, 0, x, y, result == 0 ? 1 : 0, result == 0 ? req.MoveItemKind : -1, (int)user.Gold, result).Value);
+            Send(user, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, fbb);
         }
 
         /// <summary>The answer the client reads as "no monster found" (GS_MONSTER_FIND_ACK's handler: no eRESULT names it).</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using FlatBuffers;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
@@ -277,6 +278,49 @@ namespace Game.Tests
                 server.Request(master, ePACKET_ID.GS_GUILD_DELETE_REQ, fbb);
                 GameSession.WaitFor(() => master.GuildID == 0);
                 server.SignOut("fortress-master");
+            }
+        }
+    
+
+        /// <summary>A random teleport from the inventory: the isle stands on another free cell of the sea, and the ticket is used.</summary>
+        [Fact]
+        public void ARandomTeleportMovesTheIsle()
+        {
+            const int RANDOM_TELEPORT = 4004;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            short x = user.CellX, y = user.CellY;
+            user.Items.TryGetValue(RANDOM_TELEPORT, out int held);
+            GameSession.Servers.Game.GiveItem(user, RANDOM_TELEPORT, 1 - held);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(RANDOM_TELEPORT) == 1));
+            try
+            {
+                GameSession.Run("click Button_Item", "wait 10");
+                // The ticket's slot: the item tab's items, four a row.
+                var items = NrTSingleton<Inventory>.Instance.GetItems(DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_CRAFT_MATERIAL, true);
+                int i = items.FindIndex(item => item.kind == RANDOM_TELEPORT);
+                UnityEngine.Transform grid = Player.Commands.Find("MainItemDlg/Scroll_Item/Grid_Item").transform;
+                UnityEngine.Transform row = Enumerable.Range(0, grid.childCount).Select(grid.GetChild).Where(r => r.gameObject.activeSelf).ElementAt(i / 4);
+                Click(row.name + "/Button_Item_" + (i % 4));
+                Assert.Contains("  Random teleport\n", GameSession.Run("wait 5", "show"));
+                Click("Button_01");
+                Assert.Contains("Move your isle to a random place on the sea?", GameSession.Run("wait 5", "show"));
+                Click("MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => user.CellX != x || user.CellY != y));
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(RANDOM_TELEPORT) == 0 && User.Instance.Field_Pos_X(User.Instance.Field_Type) == user.CellX));
+                Assert.Equal(0, user.Items[RANDOM_TELEPORT]);
+                Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
+                AtThePoint(user.CellX, user.CellY, "Button_Move");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("CastleInfoDlg\n  Lv.1 " + user.NickName)));
+                Assert.Contains("X: " + user.CellX + " Y: " + user.CellY + "\n", GameSession.Run("show"));
+            }
+            finally
+            {
+                // The isle back where the other tests find it.
+                user.MoveIsle(null, null);
+                User.Instance._field_Pos_X = x;
+                User.Instance._field_Pos_Y = y;
+                BackHome();
             }
         }
     }

@@ -3206,7 +3206,7 @@ namespace DEFINE
             ITEM_ONLY_USE = 39,
             ITEM_TYPE_ACCELERATE = ITEM_TYPE_ACCELATOR,
             ITEM_TYPE_PACKAGE = 41,
-            LORD = 42,
+            LORD = ITEM_TYPE_TICKET,
             LORD_SP_ITEM = 43,
             MAIL_OPEN_ALL = 44,
             NOBILITY = 45,
