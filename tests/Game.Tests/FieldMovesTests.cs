@@ -1,4 +1,8 @@
 using System;
+using System.Linq;
+using FlatBuffers;
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
 using Xunit;
 
 namespace Game.Tests
@@ -205,6 +209,117 @@ namespace Game.Tests
             }
             finally
             {
+                BackHome();
+            }
+        }
+    
+
+        /// <summary>Another lord's isle scouted: the scout sails there, the report of his isle comes among the mails, and the scout sails home.</summary>
+        [Fact]
+        public void AScoutSailsToAnotherIsleAndItsReportComes()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser other = GameSession.Servers.Game.SignInWithoutClient("scout-target");
+            try
+            {
+                FieldAttacksTests.ToTheIsle(-2, other);
+                Click("CoordinateDlg/Button_Close", "Isle", "MainFieldSelectDlg/Button_Menu4");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("FieldScoutDlg_2/Button_Scout") != null));
+                Assert.Contains("  " + other.CellX + ":" + other.CellY + "\n  Not scouted yet\n", GameSession.Run("wait 5", "show"));
+                Assert.Contains("  " + other.NickName + "\n", GameSession.Run("show"));
+                Click("FieldScoutDlg_2/Button_Scout");
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && Territory.Instance.GetFieldWorkUICount() == 1));
+                Servers.GameUser.Fleet scout = user.Fleets[0];
+                Assert.Equal(new[] { other.CellX, other.CellY }, new[] { scout.EndX, scout.EndY });
+
+                Assert.True(GameSession.WaitFor(() => user.Mails.Exists(m => m.MailType == (short)DEFINE.GameDefine.eMAIL_TYPE.EMT_FIELD_SCOUT_MY && m.LordName == other.NickName), 20));
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 20));
+            }
+            finally
+            {
+                BackHome();
+                GameSession.Servers.Game.SignOut("scout-target");
+            }
+        }
+    
+
+        /// <summary>Another guild's fortress stands on the field where its master placed it, as the field's window lists it.</summary>
+        [Fact]
+        public void AGuildFortressShowsFromTheFieldsWindow()
+        {
+            GameSession.Home();
+            Servers.GameServer server = GameSession.Servers.Game;
+            Servers.GameUser master = server.SignInWithoutClient("fortress-master");
+            master.Gold = 100;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_CREATE_REQ.CreateGS_GUILD_CREATE_REQ(fbb, GS_GUILD_CREATE_REQ.CreateGuildNameVector(fbb, TKString.StringBytes("Tidewatch")), GS_GUILD_CREATE_REQ.CreateGuildNickNameVector(fbb, TKString.StringBytes("TDW"))).Value);
+            server.Request(master, ePACKET_ID.GS_GUILD_CREATE_REQ, fbb);
+            try
+            {
+                Assert.True(GameSession.WaitFor(() => master.GuildID != 0));
+                fbb = new FlatBufferBuilder(64);
+                fbb.Finish(GS_GUILD_BUILD_UPDATE_REQ.CreateGS_GUILD_BUILD_UPDATE_REQ(fbb, master.GuildID, 0, 1401, 52, 90, 1).Value);
+                server.Request(master, ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, fbb);
+                Assert.True(GameSession.WaitFor(() => server.GuildBuildings.Exists(b => b.GuildID == master.GuildID)));
+                ToTheField();
+                AtThePoint(52, 90, "Button_Move");
+                // The window's guild building (its title's text key is the window's own).
+                Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.FIELD).fManager.GetFieldObject(52, 90)?.foBuild.titleTextKey == "UI_GUILD_TERRITORY_GUILDFORTRESS"));
+                Assert.Equal("[TDW]Guild fortress", FieldMapManager.Get(GameLogic.Field.FieldType.FIELD).fManager.GetFieldObject(52, 90).foBuild.title);
+            }
+            finally
+            {
+                BackHome();
+                lock (server.GuildBuildings)
+                    server.GuildBuildings.RemoveAll(b => b.GuildID == master.GuildID);
+                fbb = new FlatBufferBuilder(16);
+                fbb.Finish(GS_GUILD_DELETE_REQ.CreateGS_GUILD_DELETE_REQ(fbb, 0).Value);
+                server.Request(master, ePACKET_ID.GS_GUILD_DELETE_REQ, fbb);
+                GameSession.WaitFor(() => master.GuildID == 0);
+                server.SignOut("fortress-master");
+            }
+        }
+    
+
+        /// <summary>A random teleport from the inventory: the isle stands on another free cell of the sea, and the ticket is used.</summary>
+        [Fact]
+        public void ARandomTeleportMovesTheIsle()
+        {
+            const int RANDOM_TELEPORT = 4004;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            short x = user.CellX, y = user.CellY;
+            user.Items.TryGetValue(RANDOM_TELEPORT, out int held);
+            GameSession.Servers.Game.GiveItem(user, RANDOM_TELEPORT, 1 - held);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(RANDOM_TELEPORT) == 1));
+            try
+            {
+                GameSession.Run("click Button_Item", "wait 10");
+                // The ticket's slot: the item tab's items, four a row.
+                var items = NrTSingleton<Inventory>.Instance.GetItems(DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_CRAFT_MATERIAL, true);
+                int i = items.FindIndex(item => item.kind == RANDOM_TELEPORT);
+                UnityEngine.Transform grid = Player.Commands.Find("MainItemDlg/Scroll_Item/Grid_Item").transform;
+                UnityEngine.Transform row = Enumerable.Range(0, grid.childCount).Select(grid.GetChild).Where(r => r.gameObject.activeSelf).ElementAt(i / 4);
+                Click(row.name + "/Button_Item_" + (i % 4));
+                Assert.Contains("  Random teleport\n", GameSession.Run("wait 5", "show"));
+                Click("Button_01");
+                Assert.Contains("Move your isle to a random place on the sea?", GameSession.Run("wait 5", "show"));
+                Click("MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => user.CellX != x || user.CellY != y));
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(RANDOM_TELEPORT) == 0 && User.Instance.Field_Pos_X(User.Instance.Field_Type) == user.CellX));
+                Assert.Equal(0, user.Items[RANDOM_TELEPORT]);
+                Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
+                AtThePoint(user.CellX, user.CellY, "Button_Move");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("CastleInfoDlg\n  Lv.1 " + user.NickName)));
+                Assert.Contains("X: " + user.CellX + " Y: " + user.CellY + "\n", GameSession.Run("show"));
+            }
+            finally
+            {
+                // The isle back where the other tests find it.
+                user.MoveIsle(null, null);
+                User.Instance._field_Pos_X = x;
+                User.Instance._field_Pos_Y = y;
                 BackHome();
             }
         }
