@@ -490,6 +490,30 @@ namespace Servers
                 Send(other, ePACKET_ID.GS_FIELD_WINDOW_GUILD_BROADCASTING_NFY, seen);
         }
 
+        /// <summary>
+        /// The fortress on the cell, as its details (GuildFortDlg) show it: whose it is to the one
+        /// asking (his own guild's, or another's), its level and durability, and its guild.
+        /// </summary>
+        void GS_GUILD_BUILD_FORTRESS_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_FORTRESS_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_FORTRESS_INFO_REQ.GetRootAsGS_GUILD_BUILD_FORTRESS_INFO_REQ(body);
+            GuildBuilding fortress;
+            lock (GuildBuildings)
+                fortress = GuildBuildings.Find(b => b.Kind == DEFINE.GameDefine.KIND_BUILD_GUILD_FORTRESS && b.X == req.PosX && b.Y == req.PosY);
+            GameGuild guild = fortress == null ? null : FindGuild(fortress.GuildID);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            if (guild == null)
+                fbb.Finish(GS_GUILD_BUILD_FORTRESS_INFO_ACK.CreateGS_GUILD_BUILD_FORTRESS_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+            {
+                DEFINE.GameDefine.eGUILDTYPE owner = guild.ID == user.GuildID ? DEFINE.GameDefine.eGUILDTYPE.MYGUILD : DEFINE.GameDefine.eGUILDTYPE.ENEMYGUILD;
+                VectorOffset name = Text(fbb, guild.Name), master = Text(fbb, MasterName(guild));
+                fbb.Finish(GS_GUILD_BUILD_FORTRESS_INFO_ACK.CreateGS_GUILD_BUILD_FORTRESS_INFO_ACK(fbb, 0, (byte)owner, fortress.X, fortress.Y, fortress.Level, guild.FlagID, name, master,
+                    Durability: fortress.Durability, MemberCount: (short)guild.Members.Count, LaguegeID: guild.LanguageID, FlagSymbolIndex: guild.SymbolID).Value);
+            }
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_FORTRESS_INFO_ACK, fbb);
+        }
+
         /// <summary>A guild building as the field shows it.</summary>
         static Offset<FIELD_GUILD> FieldGuild(FlatBufferBuilder fbb, GuildBuilding building, GameGuild guild)
         {

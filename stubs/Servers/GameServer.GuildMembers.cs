@@ -647,7 +647,7 @@ namespace Servers
             user.GuildRank = 0;
         }
 
-        /// <summary>The master disbands the guild, once he is its last member.</summary>
+        /// <summary>The master disbands the guild, once he is its last member; its buildings leave the field.</summary>
         void GS_GUILD_DELETE_REQ(GameUser user, ByteBuffer body)
         {
             GameGuild guild = MyGuild(user);
@@ -665,6 +665,8 @@ namespace Servers
                     guild.Applicants.Clear();
                     guilds.Remove(guild);
                 }
+                lock (GuildBuildings)
+                    GuildBuildings.RemoveAll(b => b.GuildID == guild.ID);
                 VectorOffset uids = GS_GUILD_DELETE_ACK.CreateUIDSVector(fbb, new[] { user.Uid });
                 VectorOffset assets = GS_GUILD_DELETE_ACK.CreateAssetsVector(fbb, new[] { Assets(fbb, user) });
                 fbb.Finish(GS_GUILD_DELETE_ACK.CreateGS_GUILD_DELETE_ACK(fbb, 0, uids, assets).Value);

@@ -214,7 +214,13 @@ namespace Game.Tests
         {
             GameSession.Run("click MainBottomDlg/Button_Convert");
             Assert.True(GameSession.WaitFor(() => !GameMain.IsTerritoryStage && Player.Commands.Find("MainBottomDlg/Button_Coordinate") != null));
-            GameSession.Run("wait 10", "click MainBottomDlg/Button_Coordinate", "wait 5", "type CoordinateDlg/Input_X " + x, "type CoordinateDlg/Input_Y " + y, "click CoordinateDlg/Button_Move", "wait 30");
+            GameSession.Run("wait 10");
+            MoveTo(x, y);
+        }
+
+        static void MoveTo(string x, string y)
+        {
+            GameSession.Run("click MainBottomDlg/Button_Coordinate", "wait 5", "type CoordinateDlg/Input_X " + x, "type CoordinateDlg/Input_Y " + y, "click CoordinateDlg/Button_Move", "wait 30");
         }
 
         static void BackHome()
@@ -227,6 +233,7 @@ namespace Game.Tests
         [Fact]
         public void TheMasterPlacesTheGuildFortressOnTheField()
         {
+            long guild = 0;
             InHisOwnGuild(() =>
             {
                 try
@@ -235,10 +242,17 @@ namespace Game.Tests
                     Servers.GameServer.GuildBuilding fortress = null;
                     Assert.True(GameSession.WaitFor(() => (fortress = GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID)) != null), GameSession.Show());
                     Assert.Equal(new object[] { 1401, 1, (short)64, (short)40 }, new object[] { fortress.Kind, fortress.Level, fortress.X, fortress.Y });
+                    guild = fortress.GuildID;
                     // It stands on the field, and the guild's chat tells of it.
                     Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40) != null));
                     Assert.Equal("[HBM]Guild fortress", FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40).foBuild.title);
                     Assert.Contains("  Captain10001 placed the [url= 0][u][A5E945]Guild fortress[/u][-][/url].\n", GameSession.Run("wait 5", "show"));
+                    // Touched (the camera two cells off, as it stands on the point it looks at), it shows its details.
+                    MoveTo("64", "38");
+                    GameSession.Run("click CoordinateDlg/Button_Close", "wait 5", "click FieldObject/GuildBuilding");
+                    Assert.Contains("  [button] MainFieldSelectDlg/Button_Menu5\n  Details\n", Screen("MainFieldSelectDlg/Button_Menu5"));
+                    string fort = Screen("GuildFortDlg", "click MainFieldSelectDlg/Button_Menu5");
+                    Assert.True(fort.Contains("GuildFortDlg\n  [button] GuildFortDlg/Back_Collider\n  [button] GuildFortDlg/Button_x\n  Guild fortress\n  Durability 9.9K/9.9K\n  Effects\n"), fort);
                     Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
                 }
                 finally
@@ -246,6 +260,8 @@ namespace Game.Tests
                     BackHome();
                 }
             });
+            // The disbanded guild's fortress leaves the field.
+            Assert.DoesNotContain(GameSession.Servers.Game.GuildBuildings, b => b.GuildID == guild);
         }
 
         [Fact]
