@@ -436,6 +436,7 @@ namespace Servers
             public long GuildID;
             public int Kind, Level, Durability;
             public short X, Y;
+            public int ServerID;
         }
 
         /// <summary>The guilds' buildings on the field, placed by their officers.</summary>
@@ -448,7 +449,8 @@ namespace Servers
         /// free cell of the field: it stands there at the level asked for with its GuildBuildingInfo
         /// row's Durability, built at once (a guess: no caller shows a building stage before it).
         /// The members are told (GS_GUILD_BUILD_UPDATE_ACK), and the players of the server see it
-        /// on the field (GS_FIELD_WINDOW_GUILD_BROADCASTING_NFY).
+        /// on the field (GS_FIELD_WINDOW_GUILD_BROADCASTING_NFY). The officer draws a placed one back
+        /// (its FieldObjectID and cell, BUILD_DROP): it leaves the field and is the guild's, not placed.
         /// </summary>
         void GS_GUILD_BUILD_UPDATE_REQ(GameUser user, ByteBuffer body)
         {
@@ -459,19 +461,24 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(128);
             GuildBuilding building = null;
             int result = 0;
+            bool drawnBack = false;
             lock (GuildBuildings)
             {
                 bool taken = Users.Any(u => u.ServerID == user.ServerID && Math.Abs(u.CellX - req.CellX) < size + 1 && Math.Abs(u.CellY - req.CellY) < size + 1)
                     || GuildBuildings.Any(b => Math.Abs(b.X - req.CellX) < size && Math.Abs(b.Y - req.CellY) < size);
+                GuildBuilding placed = GuildBuildings.Find(b => b.FieldObjectID == req.FieldObjectID && b.GuildID == user.GuildID && b.X == req.CellX && b.Y == req.CellY);
                 if (guild == null || user.GuildRank < 4)
                     result = (int)eRESULT.ERROR_GUILD_AUTHORITY_NOT_CONTROL_AREA;
+                else if (placed != null && req.Status == (sbyte)PROTOCOL.COMMON.GUILD_BUILD_UPDATE_TYPE.DRAGBACK)
+                    (building, drawnBack) = (placed, true);
                 else if (row == null || req.FieldObjectID != 0)
                     result = (int)eRESULT.GUILD_WRONG_REQUEST;
                 else if (taken)
                     result = (int)eRESULT.ERROR_GUILDBUILDING_INVALID_LOCATION;
                 else
                 {
-                    building = new GuildBuilding { FieldObjectID = ++lastFieldObjectID, GuildID = guild.ID, Kind = req.BuildKind, Level = req.Level, Durability = (int)row["Durability"], X = req.CellX, Y = req.CellY };
+                    building = new GuildBuilding { FieldObjectID = ++lastFieldObjectID, GuildID = guild.ID, Kind = req.BuildKind, Level = req.Level, Durability = (int)row["Durability"], X = req.CellX, Y = req.CellY,
+                        ServerID = user.ServerID };
                     GuildBuildings.Add(building);
                 }
             }
@@ -479,6 +486,15 @@ namespace Servers
             {
                 fbb.Finish(GS_GUILD_BUILD_UPDATE_ACK.CreateGS_GUILD_BUILD_UPDATE_ACK(fbb, result).Value);
                 Send(user, ePACKET_ID.GS_GUILD_BUILD_UPDATE_ACK, fbb);
+                return;
+            }
+            if (drawnBack)
+            {
+                // Drawn back: off the field, and to the guild's list as not placed.
+                RemoveGuildBuilding(building);
+                fbb.Finish(GS_GUILD_BUILD_UPDATE_ACK.CreateGS_GUILD_BUILD_UPDATE_ACK(fbb, 0, building.FieldObjectID, guild.ID, building.Kind, building.X, building.Y, building.Level, building.Durability,
+                    (sbyte)DEFINE.FIELD_OBJECT_GUILD_STATUS.NO_LOCATION, UserID: user.Uid).Value);
+                SendMembers(guild, ePACKET_ID.GS_GUILD_BUILD_UPDATE_ACK, fbb);
                 return;
             }
             fbb.Finish(GS_GUILD_BUILD_UPDATE_ACK.CreateGS_GUILD_BUILD_UPDATE_ACK(fbb, 0, building.FieldObjectID, guild.ID, building.Kind, building.X, building.Y, building.Level, building.Durability,
@@ -512,6 +528,26 @@ namespace Servers
                     Durability: fortress.Durability, MemberCount: (short)guild.Members.Count, LaguegeID: guild.LanguageID, FlagSymbolIndex: guild.SymbolID).Value);
             }
             Send(user, ePACKET_ID.GS_GUILD_BUILD_FORTRESS_INFO_ACK, fbb);
+        }
+
+        /// <summary>The building leaves the field: the players of its server see its cell empty (guild 0).</summary>
+        void RemoveGuildBuilding(GuildBuilding building)
+        {
+            lock (GuildBuildings)
+                GuildBuildings.Remove(building);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_FIELD_WINDOW_GUILD_BROADCASTING_NFY.CreateGS_FIELD_WINDOW_GUILD_BROADCASTING_NFY(fbb, FIELD_GUILD.CreateFIELD_GUILD(fbb, CellX: building.X, CellY: building.Y)).Value);
+            foreach (GameUser other in Users.Where(u => u.ServerID == building.ServerID))
+                Send(other, ePACKET_ID.GS_FIELD_WINDOW_GUILD_BROADCASTING_NFY, fbb);
+        }
+
+        /// <summary>A disbanded guild's buildings leave the field.</summary>
+        void RemoveGuildBuildings(long guildID)
+        {
+            List<GuildBuilding> buildings;
+            lock (GuildBuildings)
+                buildings = GuildBuildings.FindAll(b => b.GuildID == guildID);
+            buildings.ForEach(RemoveGuildBuilding);
         }
 
         /// <summary>A guild building as the field shows it.</summary>

@@ -665,8 +665,7 @@ namespace Servers
                     guild.Applicants.Clear();
                     guilds.Remove(guild);
                 }
-                lock (GuildBuildings)
-                    GuildBuildings.RemoveAll(b => b.GuildID == guild.ID);
+                RemoveGuildBuildings(guild.ID);
                 VectorOffset uids = GS_GUILD_DELETE_ACK.CreateUIDSVector(fbb, new[] { user.Uid });
                 VectorOffset assets = GS_GUILD_DELETE_ACK.CreateAssetsVector(fbb, new[] { Assets(fbb, user) });
                 fbb.Finish(GS_GUILD_DELETE_ACK.CreateGS_GUILD_DELETE_ACK(fbb, 0, uids, assets).Value);

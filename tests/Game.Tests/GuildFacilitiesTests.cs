@@ -247,12 +247,7 @@ namespace Game.Tests
                     Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40) != null));
                     Assert.Equal("[HBM]Guild fortress", FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40).foBuild.title);
                     Assert.Contains("  Captain10001 placed the [url= 0][u][A5E945]Guild fortress[/u][-][/url].\n", GameSession.Run("wait 5", "show"));
-                    // Touched (the camera two cells off, as it stands on the point it looks at), it shows its details.
-                    MoveTo("64", "38");
-                    GameSession.Run("click CoordinateDlg/Button_Close", "wait 5", "click FieldObject/GuildBuilding");
-                    Assert.Contains("  [button] MainFieldSelectDlg/Button_Menu5\n  Details\n", Screen("MainFieldSelectDlg/Button_Menu5"));
-                    string fort = Screen("GuildFortDlg", "click MainFieldSelectDlg/Button_Menu5");
-                    Assert.True(fort.Contains("GuildFortDlg\n  [button] GuildFortDlg/Back_Collider\n  [button] GuildFortDlg/Button_x\n  Guild fortress\n  Durability 9.9K/9.9K\n  Effects\n"), fort);
+                    Assert.Contains("GuildFortDlg\n  [button] GuildFortDlg/Back_Collider\n  [button] GuildFortDlg/Button_x\n  Guild fortress\n  Durability 9.9K/9.9K\n  Effects\n", Details("64", "40"));
                     Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
                 }
                 finally
@@ -262,6 +257,53 @@ namespace Game.Tests
             });
             // The disbanded guild's fortress leaves the field.
             Assert.DoesNotContain(GameSession.Servers.Game.GuildBuildings, b => b.GuildID == guild);
+        }
+
+        /// <summary>The fortress on the cell touched (the camera two cells off, as it stands on the point it looks at): its details.</summary>
+        static string Details(string x, string y)
+        {
+            MoveTo(x, (int.Parse(y) - 2).ToString());
+            GameSession.Run("click CoordinateDlg/Button_Close", "wait 5", "click FieldObject/GuildBuilding");
+            Assert.Contains("  [button] MainFieldSelectDlg/Button_Menu5\n  Details\n", Screen("MainFieldSelectDlg/Button_Menu5"));
+            return Screen("GuildFortDlg", "click MainFieldSelectDlg/Button_Menu5");
+        }
+
+        [Fact]
+        public void TheMasterDrawsTheFortressBack()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    PlaceFortress("70", "40");
+                    Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(70, 40) != null));
+                    Details("70", "40");
+                    Assert.Contains("  Draw the guild fortress back from the field?\n", Screen("MessageBoxDlg", "click GuildFortDlg/Button_Remove"));
+                    GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(70, 40) == null), GameSession.Show());
+                    Assert.DoesNotContain(GameSession.Servers.Game.GuildBuildings, b => b.GuildID == GameSession.User.GuildID);
+                    Assert.Equal((byte)DEFINE.FIELD_OBJECT_GUILD_STATUS.NO_LOCATION, NrTSingleton<GuildManager>.Instance.GetBuildInfoFromKind(1401).Status);
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
+
+        /// <summary>The master shares the guild's funds only when it holds enough (ConstInfo's conditions); a new guild holds none.</summary>
+        [Fact]
+        public void TheFundsAreNotSharedBelowTheCondition()
+        {
+            InHisOwnGuild(() =>
+            {
+                Screen("GuildStatisticsDlg", "click GuildMenuDlg_new/Button_GuildStats");
+                string screen = Screen("MessageBoxDlg", "click GuildStatisticsDlg/Tab_Contribution", "wait 5", "click Contribution/Button_Distribution");
+                Assert.Contains("  Notice\n  The funds are shared once the guild holds 10000 funds and 1000 contribution.\n", screen);
+                GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm");
+                Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            });
         }
 
         [Fact]
