@@ -11,6 +11,8 @@
 // the player lacks and of its time (ConstInfo's rates, as the game prices it).
 // VIP: the player's VIP level is that of the points he has (VipInfo's RequirePoint), told at login;
 // a VIP pass (ItemInfo's VIP_SKILL item) runs for its row's seconds, used or bought for its gold.
+// The treasure sets' skills (the intelligence agency, TreasureCollectionInfo): a set's skill has the
+// level of its first treasure's count and, used, works for the set's SkillDuration, then cools down.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,6 +75,12 @@ namespace Servers
             return Tables.Rows("VipInfo", "VipInfos").OfType<JObject>().Where(r => ((long?)r["RequirePoint"] ?? 0) <= VipPoint)
                 .Select(r => (int)r["Level"]).DefaultIfEmpty(0).Max();
         }
+
+        /// <summary>
+        /// The treasure skills' last use by skill kind: its start and the end of its effect (UTC
+        /// seconds).
+        /// </summary>
+        public readonly Dictionary<int, (long Start, long Expire)> SkillUses = new Dictionary<int, (long Start, long Expire)>();
     }
 
     public sealed partial class GameServer
@@ -347,6 +355,88 @@ namespace Servers
                     req.Kind, level, level, req.PosIndex, user.Food, user.Iron, user.Oil, user.Silver, user.Gold).Value);
             }
             Send(user, ePACKET_ID.GS_IMMEDIATE_COMMAND_RSSKILL_ACK, fbb);
+        }
+
+        static IEnumerable<JObject> TreasureSets()
+        {
+            return Tables.Rows("TreasureCollectionInfo", "TreasureCollectionInfos").OfType<JObject>();
+        }
+
+        /// <summary>
+        /// A treasure set's skill level: that of the set's first treasure (Position 0, an item whose
+        /// count is its exp), the number of SkillExp thresholds the count reaches.
+        /// </summary>
+        static int SkillLevel(GameUser user, JObject set)
+        {
+            user.Items.TryGetValue((int)set["Position"][0], out int exp);
+            return (set["SkillExp"] as JArray ?? new JArray()).Count(t => exp >= (long)t);
+        }
+
+        /// <summary>
+        /// A treasure set's skill as the game keeps it: its level, its last use and the set's
+        /// cool-down (SkillCooltime).
+        /// </summary>
+        static Offset<ACTIVE_SKILL_BASE> TreasureSkill(FlatBufferBuilder fbb, GameUser user, JObject set)
+        {
+            int kind = (int)set["SkillKind"];
+            user.SkillUses.TryGetValue(kind, out var use);
+            return ACTIVE_SKILL_BASE.CreateACTIVE_SKILL_BASE(fbb, kind, (byte)SkillLevel(user, set),
+                StartTime: use.Start, ExpireTime: use.Expire, CooldownTime: (long?)set["SkillCooltime"] ?? 0);
+        }
+
+        /// <summary>
+        /// The treasure sets' skills, which the server tells at the login.
+        /// </summary>
+        static FlatBufferBuilder ActiveSkills(GameUser user)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                VectorOffset skills = GS_ACTIVE_SKILL_GET_NFY.CreateSkillsVector(fbb, TreasureSets().Select(set => TreasureSkill(fbb, user, set)).ToArray());
+                fbb.Finish(GS_ACTIVE_SKILL_GET_NFY.CreateGS_ACTIVE_SKILL_GET_NFY(fbb, skills).Value);
+            }
+            return fbb;
+        }
+
+        /// <summary>
+        /// Gives treasures (a reward): the items, and the new level of the skill of each set the
+        /// treasure belongs to (GS_ACTIVE_SKILL_SET_NFY).
+        /// </summary>
+        public void GiveTreasure(GameUser user, int kind, int count)
+        {
+            GiveItem(user, kind, count);
+            foreach (JObject set in TreasureSets().Where(set => set["Position"].Any(p => (int)p == kind)))
+            {
+                FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+                lock (user)
+                    fbb.Finish(GS_ACTIVE_SKILL_SET_NFY.CreateGS_ACTIVE_SKILL_SET_NFY(fbb, TreasureSkill(fbb, user, set)).Value);
+                Send(user, ePACKET_ID.GS_ACTIVE_SKILL_SET_NFY, fbb);
+            }
+        }
+
+        /// <summary>
+        /// Uses a treasure set's skill: it works for the set's SkillDuration from now. -1 for a
+        /// skill of no set, of level 0, or in use or cooling down (SkillCooltime after its end).
+        /// </summary>
+        void GS_ACTIVE_SKILL_USE_REQ(GameUser user, ByteBuffer body)
+        {
+            int kind = PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_REQ.GetRootAsGS_ACTIVE_SKILL_USE_REQ(body).Kind;
+            JObject set = TreasureSets().FirstOrDefault(r => (int)r["SkillKind"] == kind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                long now = Now();
+                user.SkillUses.TryGetValue(kind, out var use);
+                int result = -1;
+                if (set != null && SkillLevel(user, set) > 0 && now > use.Expire + ((long?)set["SkillCooltime"] ?? 0))
+                {
+                    user.SkillUses[kind] = (now, now + ((long?)set["SkillDuration"] ?? 0));
+                    result = 0;
+                }
+                Offset<ACTIVE_SKILL_BASE> skill = set == null ? default : TreasureSkill(fbb, user, set);
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_ACK.CreateGS_ACTIVE_SKILL_USE_ACK(fbb, result, skill).Value);
+            }
+            Send(user, ePACKET_ID.GS_ACTIVE_SKILL_USE_ACK, fbb);
         }
 
         /// <summary>

@@ -105,6 +105,8 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 12, PosIndex = 12, Kind = GameDefine.KIND_BUILD_TRADING_DELEGATION, Level = 1 });
             // The rampart (kind 16) stands on lot 40, behind the bunker and the square (low models, so the camera reaches it).
             Buildings.Add(new Building { Idx = uid * 1000 + 40, PosIndex = 40, Kind = GameDefine.KIND_BUILD_RAMPART, Level = 1 });
+            // The intelligence agency (kind 14, the treasure sets' skills) stands on lot 11, behind the castle (a tall model, so the camera reaches it).
+            Buildings.Add(new Building { Idx = uid * 1000 + 11, PosIndex = 11, Kind = GameDefine.KIND_BUILD_REPOSITORIUM, Level = 1 });
         }
     }
 }

@@ -315,5 +315,37 @@ namespace Game.Tests
             Assert.Equal(50, user.Gold);
             GameSession.Home();
         }
+
+        [Fact]
+        public void ATreasureSkillIsUsedFromTheIntelligenceAgency()
+        {
+            // One treasure of the Admiral's Logbook (200001, its set's first) opens Fleet tactics at level 1.
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.SkillUses.Remove(400);
+            GameSession.Servers.Game.GiveTreasure(user, 200001, 1 - (user.Items.TryGetValue(200001, out int held) ? held : 0));
+            Assert.True(GameSession.WaitFor(() => ActiveSkillManager.Instance.Get(400)?.Level == 1));
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_11/Castle") != null, 30));
+            Step("click Plate_11/Castle", "MainBuildSelectDlg/Button_03");
+            Step("click MainBuildSelectDlg/Button_03", "IntelligenceAgencyMainDlg/Button_Return");
+            // The sets' carousel swiped to the first.
+            string screen = GameSession.Run("drag GridItem_ActiveSkill_0 -10 0", "wait 60", "show");
+            Assert.Contains("  Shipwright's Tools\n  Admiral's Logbook\n  Lv.1\n  The fleet's attack rises by 5% for an hour.\n  1/3\n  [button] IntelligenceAgencyMainDlg/UsingSkill/Btn_UsingSkill\n", screen);
+
+            GameSession.Run("click IntelligenceAgencyMainDlg/UsingSkill/Btn_UsingSkill");
+            Assert.True(GameSession.WaitFor(() => user.SkillUses.ContainsKey(400)));
+            Assert.Equal(3600, user.SkillUses[400].Expire - user.SkillUses[400].Start);
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("PopUpAlarmDlg\n  The treasure's skill is in use.\n")));
+            Assert.Null(Player.Commands.Find("IntelligenceAgencyMainDlg/Button_Return"));
+            screen = Step("click MainTopDlg/Btn_Buff01", "BuffActivePopupDlg/Button_x");
+            Assert.Matches(@"  Treasures\n  Fleet tactics\n  \[c\]\[95D23E\]\+5%\[-\]\[/c\]\n  Time left\n  (01:00:00|00:59:5\d)\n", screen);
+
+            // The skill ended and the treasure given back, as for a new player.
+            user.SkillUses.Remove(400);
+            ActiveSkillManager.Instance.RemoveBuff(400);
+            GameSession.Servers.Game.GiveTreasure(user, 200001, -1);
+            Assert.True(GameSession.WaitFor(() => ActiveSkillManager.Instance.Get(400)?.Level == 0));
+            GameSession.Home();
+        }
     }
 }
