@@ -13,6 +13,8 @@
 // a VIP pass (ItemInfo's VIP_SKILL item) runs for its row's seconds, used or bought for its gold.
 // The treasure sets' skills (the intelligence agency, TreasureCollectionInfo): a set's skill has the
 // level of its first treasure's count and, used, works for the set's SkillDuration, then cools down.
+// Masters (MasterLevel): the player's own are told at the login; a guild mate's are shown on request,
+// and a master above his gives him its level for the row's SupportTime.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,6 +83,16 @@ namespace Servers
         /// seconds).
         /// </summary>
         public readonly Dictionary<int, (long Start, long Expire)> SkillUses = new Dictionary<int, (long Start, long Expire)>();
+
+        /// <summary>
+        /// The masters' levels and exp by master kind (MasterLevel); none for a new player.
+        /// </summary>
+        public readonly Dictionary<int, (short Level, long Exp)> Masters = new Dictionary<int, (short Level, long Exp)>();
+
+        /// <summary>
+        /// The masters' support other players gave him by master kind: the level and its time.
+        /// </summary>
+        public readonly Dictionary<int, (short Level, long Start, long Expire)> SupportedMasters = new Dictionary<int, (short Level, long Start, long Expire)>();
     }
 
     public sealed partial class GameServer
@@ -437,6 +449,91 @@ namespace Servers
                 fbb.Finish(PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_ACK.CreateGS_ACTIVE_SKILL_USE_ACK(fbb, result, skill).Value);
             }
             Send(user, ePACKET_ID.GS_ACTIVE_SKILL_USE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A player's masters: every master kind of MasterLevel, at the level and exp he has.
+        /// </summary>
+        static VectorOffset Masters(FlatBufferBuilder fbb, GameUser user, Func<FlatBufferBuilder, Offset<MASTER>[], VectorOffset> vector)
+        {
+            IEnumerable<int> kinds = Tables.Rows("MasterLevel", "MasterLevels").OfType<JObject>().Select(r => (int)r["Kind"]).Distinct();
+            lock (user)
+                return vector(fbb, kinds.Select(kind =>
+                {
+                    user.Masters.TryGetValue(kind, out var master);
+                    return MASTER.CreateMASTER(fbb, kind, master.Level, master.Exp);
+                }).ToArray());
+        }
+
+        /// <summary>
+        /// The player's own masters, which the server tells at the login (the game asks for them
+        /// with no request).
+        /// </summary>
+        static FlatBufferBuilder MasterList(GameUser user)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            fbb.Finish(GS_MASTER_LIST_GET_ACK.CreateGS_MASTER_LIST_GET_ACK(fbb, Masters(fbb, user, GS_MASTER_LIST_GET_ACK.CreateMastersVector)).Value);
+            return fbb;
+        }
+
+        /// <summary>
+        /// Another player's masters (a guild mate's card): his levels, and no support given to him.
+        /// </summary>
+        void GS_MASTER_TARGET_LIST_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            long targetID = PROTOCOL.FLATBUFFERS.GS_MASTER_TARGET_LIST_GET_REQ.GetRootAsGS_MASTER_TARGET_LIST_GET_REQ(body).TargetUserID;
+            GameUser target = Users.FirstOrDefault(u => u.Uid == targetID);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            VectorOffset masters = default, supported = default;
+            if (target != null)
+            {
+                masters = Masters(fbb, target, PROTOCOL.FLATBUFFERS.GS_MASTER_TARGET_LIST_GET_ACK.CreateMastersVector);
+                lock (target)
+                    supported = PROTOCOL.FLATBUFFERS.GS_MASTER_TARGET_LIST_GET_ACK.CreateSupportedMastersVector(fbb, target.SupportedMasters.Where(m => m.Value.Expire > Now())
+                        .Select(m => MASTER_BUFF.CreateMASTER_BUFF(fbb, m.Key, m.Value.Level, m.Value.Start, m.Value.Expire)).ToArray());
+            }
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_MASTER_TARGET_LIST_GET_ACK.CreateGS_MASTER_TARGET_LIST_GET_ACK(fbb, masters, supported, targetID).Value);
+            Send(user, ePACKET_ID.GS_MASTER_TARGET_LIST_GET_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Supports another player with the player's masters sent: each master above the target's
+        /// own level and above the support he has gives its level for its MasterLevel row's
+        /// SupportTime. Both hear of it.
+        /// </summary>
+        void GS_MASTER_BUFF_GIVE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_MASTER_BUFF_GIVE_REQ.GetRootAsGS_MASTER_BUFF_GIVE_REQ(body);
+            GameUser target = Users.FirstOrDefault(u => u.Uid == req.TargetUserID);
+            if (target == null)
+                return;
+            List<JObject> rows = Tables.Rows("MasterLevel", "MasterLevels").OfType<JObject>().ToList();
+            var given = new List<(int Kind, short Level, long Start, long Expire)>();
+            long now = Now();
+            lock (user)
+                lock (target)
+                    for (int i = 0; i < req.MasterKindsLength; ++i)
+                    {
+                        int kind = req.GetMasterKinds(i);
+                        user.Masters.TryGetValue(kind, out var mine);
+                        target.Masters.TryGetValue(kind, out var his);
+                        target.SupportedMasters.TryGetValue(kind, out var support);
+                        JObject row = rows.FirstOrDefault(r => (int)r["Kind"] == kind && (short)r["Level"] == mine.Level);
+                        if (row == null || mine.Level <= his.Level || (support.Expire > now && mine.Level <= support.Level))
+                            continue;
+                        var buff = (kind, mine.Level, now, now + ((long?)row["SupportTime"] ?? 0));
+                        target.SupportedMasters[kind] = (mine.Level, now, buff.Item4);
+                        given.Add(buff);
+                    }
+            foreach (GameUser told in new[] { user, target })
+            {
+                FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+                VectorOffset name = PROTOCOL.FLATBUFFERS.GS_MASTER_BUFF_GIVE_ACK.CreateLordNameVector(fbb, TKString.StringBytes(target.NickName));
+                VectorOffset supporter = PROTOCOL.FLATBUFFERS.GS_MASTER_BUFF_GIVE_ACK.CreateLordNameSupporterVector(fbb, TKString.StringBytes(user.NickName));
+                VectorOffset buffs = PROTOCOL.FLATBUFFERS.GS_MASTER_BUFF_GIVE_ACK.CreateMasterBuffsVector(fbb, given.Select(b => MASTER_BUFF.CreateMASTER_BUFF(fbb, b.Kind, b.Level, b.Start, b.Expire)).ToArray());
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_MASTER_BUFF_GIVE_ACK.CreateGS_MASTER_BUFF_GIVE_ACK(fbb, name, supporter, buffs, (int)target.Uid, (int)user.Uid).Value);
+                Send(told, ePACKET_ID.GS_MASTER_BUFF_GIVE_ACK, fbb);
+            }
         }
 
         /// <summary>

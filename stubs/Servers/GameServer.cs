@@ -231,6 +231,7 @@ namespace Servers
             Send(socket, ePACKET_ID.GS_QUEST_EPIC_LIST_NFY, EpicList(user));
             Send(socket, ePACKET_ID.GS_QUEST_CHALLENGE_LIST_GET_ACK, ChallengeList(user));
             Send(socket, ePACKET_ID.GS_ACTIVE_SKILL_GET_NFY, ActiveSkills(user));
+            Send(socket, ePACKET_ID.GS_MASTER_LIST_GET_ACK, MasterList(user));
             Send(socket, ePACKET_ID.GS_VIP_INFO_GET_ACK, VipInfo(user));
             return user;
         }

@@ -1,3 +1,5 @@
+using PROTOCOL.FLATBUFFERS;
+using PROTOCOL.GAME.ID;
 using Xunit;
 
 namespace Game.Tests
@@ -346,6 +348,64 @@ namespace Game.Tests
             GameSession.Servers.Game.GiveTreasure(user, 200001, -1);
             Assert.True(GameSession.WaitFor(() => ActiveSkillManager.Instance.Get(400)?.Level == 0));
             GameSession.Home();
+        }
+
+        [Fact]
+        public void AGuildMatesMastersShowFromHisCardAndAMasterAboveHisSupportsHim()
+        {
+            // The player's guild, which a second account joins with Gunnery at level 1 (1,500 exp).
+            GameSession.Home();
+            Servers.GameServer server = GameSession.Servers.Game;
+            long gold = GameSession.User.Gold;
+            GameSession.User.Gold = User.Instance.Gold = System.Math.Max(gold, 100);
+            FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_CREATE_REQ>(ePACKET_ID.GS_GUILD_CREATE_REQ, ePACKET_ID.GS_GUILD_CREATE_ACK, () => GS_GUILD_CREATE_REQ.CreateGS_GUILD_CREATE_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
+                GS_GUILD_CREATE_REQ.CreateGuildNameVector(FlatBuffers.NFlatBufferBuilder.FBB, TKString.StringBytes("Lords")), GS_GUILD_CREATE_REQ.CreateGuildNickNameVector(FlatBuffers.NFlatBufferBuilder.FBB, TKString.StringBytes("LRD"))));
+            Assert.True(GameSession.WaitFor(() => User.Instance.GUILDID != 0));
+            Servers.GameUser mate = server.SignInWithoutClient("lord-mate");
+            try
+            {
+                mate.Masters[1] = (1, 1500);
+                FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(16);
+                fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, GameSession.User.GuildID).Value);
+                server.Request(mate, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                Assert.True(GameSession.WaitFor(() => GuildManager.Instance.GetMemberInfoFromPersonID(mate.Uid) != null));
+                GameSession.Home();
+                Step("click MainBottomDlg/Button_Guild", "GuildMenuDlg_new");
+                GameSession.Run("wait 20", "click Popup_GuildBuild/Button_x", "wait 5");
+                Step("click GuildMenuDlg_new/Button_GuildMember", "GuildMemberListDlg_new");
+                GameSession.Run("click Button_Arrow_GuildMember", "wait 5");
+                Step("click GuildMember", "GuildMemberDlg/Button_MasterBuff");
+                string screen = Step("click GuildMemberDlg/Button_MasterBuff", "MasterLvDlg/Button_Return");
+                Assert.Contains("  Seamanship\n  Gunnery Lv.1\n  500/2,000\n", screen);
+                Assert.Contains("  Navigation \n  0/1,000\n", screen);
+
+                // The player has no master above his: none to give.
+                const string Support = "click MasterLvDlg/Anchor_Bottom/Button_BuffSupport";
+                Assert.Contains("PopUpAlarmDlg\n  None of your masters is above this lord's.\n", Step(Support, "PopUpAlarmDlg"));
+
+                // With Navigation at level 1 (as a login tells), he gives it for an hour.
+                GameSession.User.Masters[2] = (1, 1500);
+                User.Instance.MasterContainer.UpdateMaster(2, 1, 1500);
+                Step(Support, "MasterSupportDlg/Button_Support");
+                GameSession.Run("click MasterSupportDlg/Button_Support");
+                Assert.True(GameSession.WaitFor(() => mate.SupportedMasters.ContainsKey(2)));
+                Assert.Equal(1, mate.SupportedMasters[2].Level);
+                Assert.Equal(3600, mate.SupportedMasters[2].Expire - mate.SupportedMasters[2].Start);
+                Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("PopUpAlarmDlg\n  Your masters support " + mate.NickName + ".\n")));
+            }
+            finally
+            {
+                FlatBuffers.FlatBufferBuilder leave = new FlatBuffers.FlatBufferBuilder(32);
+                leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, GameSession.User.GuildID, mate.Uid).Value);
+                server.Request(mate, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                server.SignOut("lord-mate");
+                FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_DELETE_REQ>(ePACKET_ID.GS_GUILD_DELETE_REQ, ePACKET_ID.GS_GUILD_DELETE_ACK, () => GS_GUILD_DELETE_REQ.CreateGS_GUILD_DELETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0));
+                GameSession.WaitFor(() => User.Instance.GUILDID == 0);
+                GameSession.User.Masters.Clear();
+                User.Instance.MasterContainer.Clear();
+                GameSession.User.Gold = User.Instance.Gold = gold;
+                GameSession.Home();
+            }
         }
     }
 }

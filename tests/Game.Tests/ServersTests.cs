@@ -123,6 +123,8 @@ namespace Game.Tests
                     connection.Next(ePACKET_ID.GS_QUEST_LIST_GET_ACK);
                     connection.Next(ePACKET_ID.GS_QUEST_EPIC_LIST_NFY);
                     connection.Next(ePACKET_ID.GS_QUEST_CHALLENGE_LIST_GET_ACK);
+                    connection.Next(ePACKET_ID.GS_ACTIVE_SKILL_GET_NFY);
+                    connection.Next(ePACKET_ID.GS_MASTER_LIST_GET_ACK);
                     connection.Next(ePACKET_ID.GS_VIP_INFO_GET_ACK);
 
                     // A loading request gets its answer, and a second login finds the same player.
@@ -163,6 +165,8 @@ namespace Game.Tests
                     connection.Next(ePACKET_ID.GS_QUEST_LIST_GET_ACK);
                     connection.Next(ePACKET_ID.GS_QUEST_EPIC_LIST_NFY);
                     connection.Next(ePACKET_ID.GS_QUEST_CHALLENGE_LIST_GET_ACK);
+                    connection.Next(ePACKET_ID.GS_ACTIVE_SKILL_GET_NFY);
+                    connection.Next(ePACKET_ID.GS_MASTER_LIST_GET_ACK);
                     connection.Next(ePACKET_ID.GS_VIP_INFO_GET_ACK);
 
                     Servers.GameUser user = servers.Game.FindUser(DEVICE);
