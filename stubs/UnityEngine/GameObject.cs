@@ -140,28 +140,9 @@ namespace UnityEngine
                 Debug.LogError("AddComponent asking for invalid type '" + componentType.Name + "'");
                 return null;
             }
-            Component c = (Component)New(componentType);
+            Component c = (Component)Activator.CreateInstance(componentType, true);
             AttachComponent(c);
             return c;
-        }
-
-        /// <summary>
-        /// A script's object as the engine makes it: by its parameterless constructor, or, for a
-        /// script that has none (only constructors with parameters, which the engine never calls),
-        /// by the nearest base class's parameterless one, its own field initializers not run.
-        /// </summary>
-        internal static object New(Type type)
-        {
-            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            if (type.GetConstructor(all, null, Type.EmptyTypes, null) != null)
-                return Activator.CreateInstance(type, true);
-            object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
-            for (Type t = type.BaseType; t != null; t = t.BaseType)
-            {
-                ConstructorInfo ctor = t.GetConstructor(all, null, Type.EmptyTypes, null);
-                if (ctor != null) { ctor.Invoke(o, null); break; }
-            }
-            return o;
         }
 
         internal void AttachComponent(Component c)

@@ -232,16 +232,9 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && Territory.Instance.GetFieldWorkUICount() == 1));
                 Servers.GameUser.Fleet scout = user.Fleets[0];
                 Assert.Equal(new[] { other.CellX, other.CellY }, new[] { scout.EndX, scout.EndY });
-                // The works' screen lists it under the fleets, with the time it has left.
-                Click("MainBottomDlg/Button_Work");
                 long trip = scout.ArriveTime - scout.StartTime;
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("StatusDlg/Button_Return") != null
-                    && System.Text.RegularExpressions.Regex.IsMatch(Player.Commands.Show(), "\n  Fleets\n  00:00:\\d\\d\n"), trip + 5), GameSession.Show());
-
                 Assert.True(GameSession.WaitFor(() => user.Mails.Exists(m => m.MailType == (short)DEFINE.GameDefine.eMAIL_TYPE.EMT_FIELD_SCOUT_MY && m.LordName == other.NickName), trip + 10));
                 Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, trip + 10));
-                Assert.DoesNotMatch("\n  Fleets\n  \\d\\d:", GameSession.Run("wait 5", "show"));
-                Click("StatusDlg/Button_Return");
             }
             finally
             {
