@@ -447,6 +447,81 @@ namespace Servers
             return notices;
         }
 
+        static JObject AircraftRow(int kind, int level)
+        {
+            foreach (JObject row in Tables.Rows("AircraftInfo", "AircraftInfos"))
+                if ((int)row["Kind"] == kind && (int)row["Level"] == level)
+                    return row;
+            return null;
+        }
+
+        static Offset<SQUADRON> SquadronData(FlatBufferBuilder fbb, GameUser.Squadron s)
+        {
+            return SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate);
+        }
+
+        /// <summary>
+        /// A hangar squadron sold: it gives back its AircraftInfo row's build costs at 30 % plus the
+        /// hangar's BuildingInfo Value1 (in 1/10000), as the sale screen reckons them; its slot is
+        /// empty again. The game adds the answer's resources to what it holds.
+        /// </summary>
+        void GS_SQUADRON_SELL_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_SQUADRON_SELL_REQ.GetRootAsGS_SQUADRON_SELL_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Squadron s = user.Squadrons.Find(o => o.SquadronID == req.SquadronID);
+                GameUser.Building hangar = user.Buildings.Find(b => b.PosIndex == req.BuildPosIndex && b.Kind == GameDefine.KIND_BUILD_HANGAR);
+                JObject row = s == null ? null : AircraftRow(s.AircraftKind, s.Level);
+                JObject site = hangar == null ? null : BuildingRow(hangar.Kind, hangar.Level);
+                if (row == null || site == null || s.Position <= 0)
+                {
+                    fbb.Finish(GS_SQUADRON_SELL_ACK.CreateGS_SQUADRON_SELL_ACK(fbb, (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID).Value);
+                }
+                else
+                {
+                    int rate = (int)(30 + Cost(site, "Value1") / 10000f * 100f);
+                    long food = Cost(row, "BuildFood") * rate / 100, iron = Cost(row, "BuildIron") * rate / 100;
+                    long oil = Cost(row, "BuildOil") * rate / 100, silver = Cost(row, "BuildSilver") * rate / 100;
+                    user.Food += food; user.Iron += iron; user.Oil += oil; user.Silver += silver;
+                    s.AircraftKind = s.AircraftCount = s.HPRate = 0;
+                    s.Level = s.Position = 0;
+                    fbb.Finish(GS_SQUADRON_SELL_ACK.CreateGS_SQUADRON_SELL_ACK(fbb, 0, SquadronData(fbb, s), food, iron, oil, silver).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_SQUADRON_SELL_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A hangar squadron's upgrade to the next level, at once: it takes the blueprints that the
+        /// next level's AircraftInfo row asks (UpgradeItemKind, UpgradeItemCount), as the upgrade
+        /// screen checks them; the answer tells what the player holds.
+        /// </summary>
+        void GS_SQUADRON_UPGRADE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_SQUADRON_UPGRADE_REQ.GetRootAsGS_SQUADRON_UPGRADE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Squadron s = user.Squadrons.Find(o => o.SquadronID == req.SquadronID);
+                JObject row = s == null || req.SquadronLevel != s.Level + 1 ? null
+                    : AircraftRow(s.AircraftKind, req.SquadronLevel);
+                int item = (int?)row?["UpgradeItemKind"] ?? 0, need = (int?)row?["UpgradeItemCount"] ?? 0, held;
+                user.Items.TryGetValue(item, out held);
+                int result = row == null || s.Position <= 0 ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : held < need ? (int)eRESULT.NOT_ENOUGH_MATERIAL : 0;
+                if (result == 0)
+                {
+                    s.Level = req.SquadronLevel;
+                    if (item > 0)
+                        user.Items[item] = held -= need;
+                }
+                fbb.Finish(GS_SQUADRON_UPGRADE_ACK.CreateGS_SQUADRON_UPGRADE_ACK(fbb, result, result == 0 ? SquadronData(fbb, s) : default(Offset<SQUADRON>),
+                    user.Food, user.Iron, user.Oil, user.Silver, item, held).Value);
+            }
+            Send(user, ePACKET_ID.GS_SQUADRON_UPGRADE_ACK, fbb);
+        }
+
         void GS_CARRIER_HOSPITAL_GET_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_CARRIER_HOSPITAL_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_CARRIER_HOSPITAL_GET_REQ.GetRootAsGS_CARRIER_HOSPITAL_GET_REQ(body);

@@ -248,6 +248,56 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // A hangar squadron's detail upgrades it with the blueprints its next level's AircraftInfo
+        // row asks (five: four are refused by the screen), then sells it for 30 % of its costs.
+        [Fact]
+        public void AHangarSquadronIsUpgradedWithBlueprintsThenSold()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Squadron s = Wildcat(user);
+            user.Items.TryGetValue(6002, out int held);
+            GameSession.Servers.Game.GiveItem(user, 6002, 4 - held);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(6002) == 4));
+            long food = user.Food;
+
+            GameSession.Run("click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_HangarSquadronList_0/Having_Aircraft/Btn_Having_Idle") != null));
+            GameSession.Run("wait 10", "click GridItem_HangarSquadronList_0/Having_Aircraft/Btn_Having_Idle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_Hangar_2/Btn_Upgrade_popup") != null));
+            string screen = GameSession.Run("wait 10", "click Popup_Hangar_2/Btn_Upgrade_popup", "wait 10", "click Popup_UpgradeAircraft/Btn_Upgrade01", "wait 10", "show");
+            Assert.Contains("Blueprints : [ff6a4c]4[-]/5", screen);
+            Assert.Contains("PopUpAlarmDlg\n  Not enough blueprints.\n", screen);
+
+            GameSession.Servers.Game.GiveItem(user, 6002, 1);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(6002) == 5));
+            GameSession.Run("click Popup_UpgradeAircraft/Btn_Upgrade01");
+            Assert.True(GameSession.WaitFor(() => s.Level == 2 && GameSession.Show().Contains("Wildcat Fighter: the squadron is upgraded.")));
+            Assert.Equal(0, user.Items[6002]);
+            screen = GameSession.Run("wait 10", "click Popup_UpgradeAircraft/Btn_Yes01", "wait 10", "click Popup_Hangar_2/Btn_Sell_popup", "wait 10", "show");
+            Assert.Contains("  Sell the Wildcat Fighter squadron for:\n  150\n  150\n  90\n", screen);
+            GameSession.Run("click Popup_Hangar_2/SellFix_Popup/Btn_Yes02");
+            Assert.True(GameSession.WaitFor(() => s.AircraftKind == 0 && GameSession.Show().Contains("The squadron is sold.")));
+            Assert.Contains("  Squadrons 0/2\n", GameSession.Show());
+            Assert.Equal(food + 150, user.Food);
+            Assert.Equal(user.Food, User.Instance.Food);
+            GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        // A test's own start: a Wildcat squadron at level 1 in the hangar's first place, the other
+        // slots empty, and the game told so.
+        static Servers.GameUser.Squadron Wildcat(Servers.GameUser user)
+        {
+            EmptyHangar(user);
+            Servers.GameUser.Squadron s = user.Squadrons.Find(o => o.Position == 0 && o.AircraftKind == 0);
+            s.Position = 1; s.AircraftKind = 1001; s.Level = 1; s.AircraftCount = 4; s.HPRate = 0;
+            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetValidSquadronCount() == 1));
+            return s;
+        }
+
         // A test's own start: the escort carrier at level 1 leads (the others away), with the
         // durability given, and the game told so.
         static Servers.GameUser.Carrier LeadingEscort(Servers.GameUser user, int durability)
