@@ -91,8 +91,6 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 30, PosIndex = 30, Kind = GameDefine.KIND_BUILD_HANGAR, Level = 1 });
             // The air factory stands beside it on lot 29, also of the front row (a low model, so the carrier shipyard behind it stays touchable).
             Buildings.Add(new Building { Idx = uid * 1000 + 29, PosIndex = 29, Kind = GameDefine.KIND_BUILD_AIRFACTORY, Level = 1 });
-            // The airport apron (kind 26, the port's air defence) stands on lot 24 of the front row (a low model, so the silver mine behind it stays touchable).
-            Buildings.Add(new Building { Idx = uid * 1000 + 24, PosIndex = 24, Kind = GameDefine.KIND_BUILD_AIRPORT_APRON, Level = 1 });
             // The workshop stands on lot 25 of the front row: the camera can't see the lots behind the first row.
             Buildings.Add(new Building { Idx = uid * 1000 + 25, PosIndex = 25, Kind = GameDefine.KIND_BUILD_WORKSHOP, Level = 1 });
             // The warehouse stands on lot 28 of the front row (a low model, so the gambling house behind it stays touchable).

@@ -4319,8 +4319,7 @@ namespace DEFINE
             CARRIER = eDEFENSE_TYPE_CARRIER,
             NONE = eDEFENSE_TYPE_NONE,
             TERRITORY = eDEFENSE_TYPE_TERRITORY,
-            // The airport apron's menu opens the port's air defence.
-            AIR = eDEFENSE_TYPE_TERRITORY,
+            AIR = 4,
             LOAD = 5,
         }
 
