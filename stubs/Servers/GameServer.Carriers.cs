@@ -48,6 +48,8 @@ namespace Servers
             public int AircraftKind;
             public int AircraftCount;
             public int HPRate;
+            /// <summary>Its place (1-3) in the port's and the carrier's air defence; 0 for none.</summary>
+            public byte TerritoryDefPos, CarrierDefPos;
         }
 
         /// <summary>
@@ -374,7 +376,7 @@ namespace Servers
             short cave = (short)ConstValue("CaveShipPositionindex");
             List<Offset<SQUADRON>> hangar = new List<Offset<SQUADRON>>(), bunker = new List<Offset<SQUADRON>>();
             foreach (GameUser.Squadron s in user.Squadrons)
-                (s.Position == cave ? bunker : hangar).Add(SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate));
+                (s.Position == cave ? bunker : hangar).Add(SquadronData(fbb, s));
             VectorOffset main = GS_SQUADRON_GET_ACK.CreateSquadronsVector(fbb, hangar.ToArray());
             VectorOffset cavern = GS_SQUADRON_GET_ACK.CreateBunkerSquadronsVector(fbb, bunker.ToArray());
             return GS_SQUADRON_GET_ACK.CreateGS_SQUADRON_GET_ACK(fbb, main, cavern);
@@ -440,7 +442,7 @@ namespace Servers
                 s.AircraftCount = 4;
                 s.HPRate = ConstValue("SquadronHpMaxRate");
                 FlatBufferBuilder fbb = new FlatBufferBuilder(128);
-                Offset<SQUADRON> data = SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate);
+                Offset<SQUADRON> data = SquadronData(fbb, s);
                 fbb.Finish(GS_WORK_STARPORT_COMPLETE_NFY.CreateGS_WORK_STARPORT_COMPLETE_NFY(fbb, 0, build.WorkIdx, data).Value);
                 notices.Add(fbb);
             }
@@ -457,7 +459,8 @@ namespace Servers
 
         static Offset<SQUADRON> SquadronData(FlatBufferBuilder fbb, GameUser.Squadron s)
         {
-            return SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate);
+            return SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate,
+                TerritoryDefPos: s.TerritoryDefPos, CarrierDefPos: s.CarrierDefPos);
         }
 
         /// <summary>
@@ -487,6 +490,7 @@ namespace Servers
                     user.Food += food; user.Iron += iron; user.Oil += oil; user.Silver += silver;
                     s.AircraftKind = s.AircraftCount = s.HPRate = 0;
                     s.Level = s.Position = 0;
+                    s.TerritoryDefPos = s.CarrierDefPos = 0;
                     fbb.Finish(GS_SQUADRON_SELL_ACK.CreateGS_SQUADRON_SELL_ACK(fbb, 0, SquadronData(fbb, s), food, iron, oil, silver).Value);
                 }
             }
@@ -520,6 +524,52 @@ namespace Servers
                     user.Food, user.Iron, user.Oil, user.Silver, item, held).Value);
             }
             Send(user, ePACKET_ID.GS_SQUADRON_UPGRADE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The air defence set on the airport apron (type 1, the port's) or the carrier's (type 2):
+        /// the squadrons of the "before" list leave their places, those of the "after" list take
+        /// theirs (1-3); the answer tells both lists back as kept.
+        /// </summary>
+        void GS_SQUADRON_DEFENSE_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_SQUADRON_DEFENSE_SET_REQ.GetRootAsGS_SQUADRON_DEFENSE_SET_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                bool valid = req.DefenseType == 1 || req.DefenseType == 2;
+                for (int i = 0; i < req.AfterSquadronDefenseInfosLength; ++i)
+                {
+                    var info = req.GetAfterSquadronDefenseInfos(i);
+                    GameUser.Squadron s = user.Squadrons.Find(o => o.SquadronID == info.SquadronID);
+                    valid &= s != null && s.AircraftKind > 0 && info.Index >= 1 && info.Index <= 3;
+                }
+                if (!valid)
+                {
+                    fbb.Finish(GS_SQUADRON_DEFENSE_SET_ACK.CreateGS_SQUADRON_DEFENSE_SET_ACK(fbb, (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, req.DefenseType).Value);
+                }
+                else
+                {
+                    Offset<SQUADRON_DEFENSE_INFO>[] before = new Offset<SQUADRON_DEFENSE_INFO>[req.BeforeSquadronDefenseInfosLength];
+                    Offset<SQUADRON_DEFENSE_INFO>[] after = new Offset<SQUADRON_DEFENSE_INFO>[req.AfterSquadronDefenseInfosLength];
+                    for (int i = 0; i < before.Length + after.Length; ++i)
+                    {
+                        var info = i < before.Length ? req.GetBeforeSquadronDefenseInfos(i) : req.GetAfterSquadronDefenseInfos(i - before.Length);
+                        byte place = i < before.Length ? (byte)0 : info.Index;
+                        GameUser.Squadron s = user.Squadrons.Find(o => o.SquadronID == info.SquadronID);
+                        if (s != null && req.DefenseType == 1)
+                            s.TerritoryDefPos = place;
+                        else if (s != null)
+                            s.CarrierDefPos = place;
+                        Offset<SQUADRON_DEFENSE_INFO> kept = SQUADRON_DEFENSE_INFO.CreateSQUADRON_DEFENSE_INFO(fbb, info.SquadronID, place);
+                        if (i < before.Length) before[i] = kept; else after[i - before.Length] = kept;
+                    }
+                    VectorOffset left = GS_SQUADRON_DEFENSE_SET_ACK.CreateBeforeSquadronDefenseInfosVector(fbb, before);
+                    VectorOffset taken = GS_SQUADRON_DEFENSE_SET_ACK.CreateAfterSquadronDefenseInfosVector(fbb, after);
+                    fbb.Finish(GS_SQUADRON_DEFENSE_SET_ACK.CreateGS_SQUADRON_DEFENSE_SET_ACK(fbb, 0, req.DefenseType, left, taken).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_SQUADRON_DEFENSE_SET_ACK, fbb);
         }
 
         void GS_CARRIER_HOSPITAL_GET_REQ(GameUser user, ByteBuffer body)

@@ -91,6 +91,8 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 30, PosIndex = 30, Kind = GameDefine.KIND_BUILD_HANGAR, Level = 1 });
             // The air factory stands beside it on lot 29, also of the front row (a low model, so the carrier shipyard behind it stays touchable).
             Buildings.Add(new Building { Idx = uid * 1000 + 29, PosIndex = 29, Kind = GameDefine.KIND_BUILD_AIRFACTORY, Level = 1 });
+            // The airport apron (kind 26, the port's air defence) stands on lot 13, behind the oil well: its placeholder model is tall, so it shows over the first row (the front row's empty lots 23 and 24 are where the buildings' tests build).
+            Buildings.Add(new Building { Idx = uid * 1000 + 13, PosIndex = 13, Kind = GameDefine.KIND_BUILD_AIRPORT_APRON, Level = 1 });
             // The workshop stands on lot 25 of the front row: the camera can't see the lots behind the first row.
             Buildings.Add(new Building { Idx = uid * 1000 + 25, PosIndex = 25, Kind = GameDefine.KIND_BUILD_WORKSHOP, Level = 1 });
             // The warehouse stands on lot 28 of the front row (a low model, so the gambling house behind it stays touchable).

@@ -286,6 +286,30 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // The airport apron on lot 13 sets the port's air defence: the squadron chosen takes the
+        // first place, which the stand-in keeps; OK with nothing changed is refused by the screen.
+        [Fact]
+        public void TheAirportApronPutsASquadronInThePortsAirDefence()
+        {
+            GameSession.Home();
+            Servers.GameUser.Squadron s = Wildcat(GameSession.User);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_13/Castle") != null, 30));
+            GameSession.Run("click Plate_13/Castle", "wait 60", "click MainBuildSelectDlg/Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_AirportApron_0/Detail_Air_Able") != null));
+            string screen = GameSession.Run("wait 10", "click AirportApronDlg/Btn_OK", "wait 10", "show");
+            Assert.Contains("  [button] AirportApronDlg/Slot1\n  [button] AirportApronDlg/Slot2\n", screen);
+            Assert.Contains("  Wildcat Fighter\n  0 / 100\n  Lv.1\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  Nothing was changed.\n", screen);
+
+            GameSession.Run("click GridItem_AirportApron_0/Detail_Air_Able", "wait 10", "click AirportApronDlg/Btn_OK");
+            Assert.True(GameSession.WaitFor(() => s.TerritoryDefPos == 1 && GameSession.Show().Contains("The air defence is set.")));
+            Assert.Contains("  [button] AirportApronDlg/Slot1\n  Lv.1\n  NORMAL\n  [button] AirportApronDlg/Slot2\n", GameSession.Show());
+            Assert.Equal(1, User.Instance.GetSquadron(s.SquadronID).m_byTerritoryDefPos);
+            GameSession.Run("click AirportApronDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
         // A test's own start: a Wildcat squadron at level 1 in the hangar's first place, the other
         // slots empty, and the game told so.
         static Servers.GameUser.Squadron Wildcat(Servers.GameUser user)
@@ -317,7 +341,10 @@ namespace Game.Tests
         static void EmptyHangar(Servers.GameUser user)
         {
             foreach (Servers.GameUser.Squadron s in user.Squadrons.FindAll(s => s.Position >= 0))
+            {
                 s.AircraftKind = s.Position = 0;
+                s.TerritoryDefPos = 0;
+            }
             User.Instance.Send_GS_SQUADRON_GET_REQ(0);
             Assert.True(GameSession.WaitFor(() => User.Instance.m_DicSquadron.Count > 0 && User.Instance.GetValidSquadronCount() == 0));
         }

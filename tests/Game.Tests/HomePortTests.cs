@@ -38,8 +38,8 @@ namespace Game.Tests
                 TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController(building.PosIndex);
                 Assert.Equal(string.Format("Plate_{0:d2}", building.PosIndex), controller.transform.parent.name);
                 Assert.Equal(building.Kind, controller.BuildingData.kind);
-                if (building.Kind == DEFINE.GameDefine.KIND_BUILD_GAMBLINGHOUSE)
-                    continue; // the gambling house shows no name or level (TerritoryBuildingController)
+                if (building.Kind == DEFINE.GameDefine.KIND_BUILD_GAMBLINGHOUSE || building.Kind == DEFINE.GameDefine.KIND_BUILD_AIRPORT_APRON)
+                    continue; // the gambling house and the airport apron show no name (TerritoryBuildingController)
                 string[] headups = controller.GetComponentsInChildren<UILabel>().Select(label => label.text).ToArray();
                 Assert.Contains(ValtaNix.NTextManager.Instance.GetText(Datas.BuildingInfo.Find(building.Kind).Name), headups);
                 if (building.Kind != DEFINE.GameDefine.KIND_BUILD_CARRIERSSHIPYARD) // its level flag waits for the first epic chapter's reward (CheckLockCondition)

@@ -3,6 +3,6 @@ namespace DEFINE
 {
     public enum DEF_BUILDING
     {
-        DEF_01 = 0,
+        DEF_01 = 1,
     }
 }

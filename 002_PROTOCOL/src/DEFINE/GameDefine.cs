@@ -4319,7 +4319,8 @@ namespace DEFINE
             CARRIER = eDEFENSE_TYPE_CARRIER,
             NONE = eDEFENSE_TYPE_NONE,
             TERRITORY = eDEFENSE_TYPE_TERRITORY,
-            AIR = 4,
+            // The airport apron's menu opens the port's air defence.
+            AIR = eDEFENSE_TYPE_TERRITORY,
             LOAD = 5,
         }
 
