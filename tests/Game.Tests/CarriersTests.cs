@@ -259,7 +259,9 @@ namespace Game.Tests
             user.Items.TryGetValue(6002, out int held);
             GameSession.Servers.Game.GiveItem(user, 6002, 4 - held);
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(6002) == 4));
-            long food = user.Food;
+            // The test's own start: room in the storage for what the sale gives back (the screen sends nothing past it).
+            long[] start = { user.Food, user.Iron, user.Oil };
+            SetResources(user, 1000, 1000, 1000);
 
             GameSession.Run("click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_HangarSquadronList_0/Having_Aircraft/Btn_Having_Idle") != null));
@@ -279,10 +281,10 @@ namespace Game.Tests
             GameSession.Run("click Popup_Hangar_2/SellFix_Popup/Btn_Yes02");
             Assert.True(GameSession.WaitFor(() => s.AircraftKind == 0 && GameSession.Show().Contains("The squadron is sold.")));
             Assert.Contains("  Squadrons 0/2\n", GameSession.Show());
-            Assert.Equal(food + 150, user.Food);
-            Assert.Equal(user.Food, User.Instance.Food);
+            Assert.Equal(new long[] { 1150, 1150, 1090, 1150 }, new long[] { user.Food, user.Iron, user.Oil, User.Instance.Food });
             GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            SetResources(user, start[0], start[1], start[2]);
             GameSession.Home();
         }
 
