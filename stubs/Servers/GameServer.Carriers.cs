@@ -48,6 +48,8 @@ namespace Servers
             public int AircraftKind;
             public int AircraftCount;
             public int HPRate;
+            /// <summary>Its place (1-3) in the port's and the carrier's air defence; 0 for none.</summary>
+            public byte TerritoryDefPos, CarrierDefPos;
         }
 
         /// <summary>
@@ -374,7 +376,7 @@ namespace Servers
             short cave = (short)ConstValue("CaveShipPositionindex");
             List<Offset<SQUADRON>> hangar = new List<Offset<SQUADRON>>(), bunker = new List<Offset<SQUADRON>>();
             foreach (GameUser.Squadron s in user.Squadrons)
-                (s.Position == cave ? bunker : hangar).Add(SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate));
+                (s.Position == cave ? bunker : hangar).Add(SquadronData(fbb, s));
             VectorOffset main = GS_SQUADRON_GET_ACK.CreateSquadronsVector(fbb, hangar.ToArray());
             VectorOffset cavern = GS_SQUADRON_GET_ACK.CreateBunkerSquadronsVector(fbb, bunker.ToArray());
             return GS_SQUADRON_GET_ACK.CreateGS_SQUADRON_GET_ACK(fbb, main, cavern);
@@ -440,11 +442,134 @@ namespace Servers
                 s.AircraftCount = 4;
                 s.HPRate = ConstValue("SquadronHpMaxRate");
                 FlatBufferBuilder fbb = new FlatBufferBuilder(128);
-                Offset<SQUADRON> data = SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate);
+                Offset<SQUADRON> data = SquadronData(fbb, s);
                 fbb.Finish(GS_WORK_STARPORT_COMPLETE_NFY.CreateGS_WORK_STARPORT_COMPLETE_NFY(fbb, 0, build.WorkIdx, data).Value);
                 notices.Add(fbb);
             }
             return notices;
+        }
+
+        static JObject AircraftRow(int kind, int level)
+        {
+            foreach (JObject row in Tables.Rows("AircraftInfo", "AircraftInfos"))
+                if ((int)row["Kind"] == kind && (int)row["Level"] == level)
+                    return row;
+            return null;
+        }
+
+        static Offset<SQUADRON> SquadronData(FlatBufferBuilder fbb, GameUser.Squadron s)
+        {
+            return SQUADRON.CreateSQUADRON(fbb, s.SquadronID, 0, s.Position, s.Level, s.AircraftKind, s.AircraftCount, s.HPRate,
+                TerritoryDefPos: s.TerritoryDefPos, CarrierDefPos: s.CarrierDefPos);
+        }
+
+        /// <summary>
+        /// A hangar squadron sold: it gives back its AircraftInfo row's build costs at 30 % plus the
+        /// hangar's BuildingInfo Value1 (in 1/10000), as the sale screen reckons them; its slot is
+        /// empty again. The game adds the answer's resources to what it holds.
+        /// </summary>
+        void GS_SQUADRON_SELL_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_SQUADRON_SELL_REQ.GetRootAsGS_SQUADRON_SELL_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Squadron s = user.Squadrons.Find(o => o.SquadronID == req.SquadronID);
+                GameUser.Building hangar = user.Buildings.Find(b => b.PosIndex == req.BuildPosIndex && b.Kind == GameDefine.KIND_BUILD_HANGAR);
+                JObject row = s == null ? null : AircraftRow(s.AircraftKind, s.Level);
+                JObject site = hangar == null ? null : BuildingRow(hangar.Kind, hangar.Level);
+                if (row == null || site == null || s.Position <= 0)
+                {
+                    fbb.Finish(GS_SQUADRON_SELL_ACK.CreateGS_SQUADRON_SELL_ACK(fbb, (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID).Value);
+                }
+                else
+                {
+                    int rate = (int)(30 + Cost(site, "Value1") / 10000f * 100f);
+                    long food = Cost(row, "BuildFood") * rate / 100, iron = Cost(row, "BuildIron") * rate / 100;
+                    long oil = Cost(row, "BuildOil") * rate / 100, silver = Cost(row, "BuildSilver") * rate / 100;
+                    user.Food += food; user.Iron += iron; user.Oil += oil; user.Silver += silver;
+                    s.AircraftKind = s.AircraftCount = s.HPRate = 0;
+                    s.Level = s.Position = 0;
+                    s.TerritoryDefPos = s.CarrierDefPos = 0;
+                    fbb.Finish(GS_SQUADRON_SELL_ACK.CreateGS_SQUADRON_SELL_ACK(fbb, 0, SquadronData(fbb, s), food, iron, oil, silver).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_SQUADRON_SELL_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A hangar squadron's upgrade to the next level, at once: it takes the blueprints that the
+        /// next level's AircraftInfo row asks (UpgradeItemKind, UpgradeItemCount), as the upgrade
+        /// screen checks them; the answer tells what the player holds.
+        /// </summary>
+        void GS_SQUADRON_UPGRADE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_SQUADRON_UPGRADE_REQ.GetRootAsGS_SQUADRON_UPGRADE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Squadron s = user.Squadrons.Find(o => o.SquadronID == req.SquadronID);
+                JObject row = s == null || req.SquadronLevel != s.Level + 1 ? null
+                    : AircraftRow(s.AircraftKind, req.SquadronLevel);
+                int item = (int?)row?["UpgradeItemKind"] ?? 0, need = (int?)row?["UpgradeItemCount"] ?? 0, held;
+                user.Items.TryGetValue(item, out held);
+                int result = row == null || s.Position <= 0 ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : held < need ? (int)eRESULT.NOT_ENOUGH_MATERIAL : 0;
+                if (result == 0)
+                {
+                    s.Level = req.SquadronLevel;
+                    if (item > 0)
+                        user.Items[item] = held -= need;
+                }
+                fbb.Finish(GS_SQUADRON_UPGRADE_ACK.CreateGS_SQUADRON_UPGRADE_ACK(fbb, result, result == 0 ? SquadronData(fbb, s) : default(Offset<SQUADRON>),
+                    user.Food, user.Iron, user.Oil, user.Silver, item, held).Value);
+            }
+            Send(user, ePACKET_ID.GS_SQUADRON_UPGRADE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The air defence set on the airport apron (type 1, the port's) or the carrier's (type 2):
+        /// the squadrons of the "before" list leave their places, those of the "after" list take
+        /// theirs (1-3); the answer tells both lists back as kept.
+        /// </summary>
+        void GS_SQUADRON_DEFENSE_SET_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_SQUADRON_DEFENSE_SET_REQ.GetRootAsGS_SQUADRON_DEFENSE_SET_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                bool valid = req.DefenseType == 1 || req.DefenseType == 2;
+                for (int i = 0; i < req.AfterSquadronDefenseInfosLength; ++i)
+                {
+                    var info = req.GetAfterSquadronDefenseInfos(i);
+                    GameUser.Squadron s = user.Squadrons.Find(o => o.SquadronID == info.SquadronID);
+                    valid &= s != null && s.AircraftKind > 0 && info.Index >= 1 && info.Index <= 3;
+                }
+                if (!valid)
+                {
+                    fbb.Finish(GS_SQUADRON_DEFENSE_SET_ACK.CreateGS_SQUADRON_DEFENSE_SET_ACK(fbb, (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID, req.DefenseType).Value);
+                }
+                else
+                {
+                    Offset<SQUADRON_DEFENSE_INFO>[] before = new Offset<SQUADRON_DEFENSE_INFO>[req.BeforeSquadronDefenseInfosLength];
+                    Offset<SQUADRON_DEFENSE_INFO>[] after = new Offset<SQUADRON_DEFENSE_INFO>[req.AfterSquadronDefenseInfosLength];
+                    for (int i = 0; i < before.Length + after.Length; ++i)
+                    {
+                        var info = i < before.Length ? req.GetBeforeSquadronDefenseInfos(i) : req.GetAfterSquadronDefenseInfos(i - before.Length);
+                        byte place = i < before.Length ? (byte)0 : info.Index;
+                        GameUser.Squadron s = user.Squadrons.Find(o => o.SquadronID == info.SquadronID);
+                        if (s != null && req.DefenseType == 1)
+                            s.TerritoryDefPos = place;
+                        else if (s != null)
+                            s.CarrierDefPos = place;
+                        Offset<SQUADRON_DEFENSE_INFO> kept = SQUADRON_DEFENSE_INFO.CreateSQUADRON_DEFENSE_INFO(fbb, info.SquadronID, place);
+                        if (i < before.Length) before[i] = kept; else after[i - before.Length] = kept;
+                    }
+                    VectorOffset left = GS_SQUADRON_DEFENSE_SET_ACK.CreateBeforeSquadronDefenseInfosVector(fbb, before);
+                    VectorOffset taken = GS_SQUADRON_DEFENSE_SET_ACK.CreateAfterSquadronDefenseInfosVector(fbb, after);
+                    fbb.Finish(GS_SQUADRON_DEFENSE_SET_ACK.CreateGS_SQUADRON_DEFENSE_SET_ACK(fbb, 0, req.DefenseType, left, taken).Value);
+                }
+            }
+            Send(user, ePACKET_ID.GS_SQUADRON_DEFENSE_SET_ACK, fbb);
         }
 
         void GS_CARRIER_HOSPITAL_GET_REQ(GameUser user, ByteBuffer body)

@@ -248,6 +248,82 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // A hangar squadron's detail upgrades it with the blueprints its next level's AircraftInfo
+        // row asks (five: four are refused by the screen), then sells it for 30 % of its costs.
+        [Fact]
+        public void AHangarSquadronIsUpgradedWithBlueprintsThenSold()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Squadron s = Wildcat(user);
+            user.Items.TryGetValue(6002, out int held);
+            GameSession.Servers.Game.GiveItem(user, 6002, 4 - held);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(6002) == 4));
+            // The test's own start: room in the storage for what the sale gives back (the screen sends nothing past it).
+            long[] start = { user.Food, user.Iron, user.Oil };
+            SetResources(user, 1000, 1000, 1000);
+
+            GameSession.Run("click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_HangarSquadronList_0/Having_Aircraft/Btn_Having_Idle") != null));
+            GameSession.Run("wait 10", "click GridItem_HangarSquadronList_0/Having_Aircraft/Btn_Having_Idle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_Hangar_2/Btn_Upgrade_popup") != null));
+            string screen = GameSession.Run("wait 10", "click Popup_Hangar_2/Btn_Upgrade_popup", "wait 10", "click Popup_UpgradeAircraft/Btn_Upgrade01", "wait 10", "show");
+            Assert.Contains("Blueprints : [ff6a4c]4[-]/5", screen);
+            Assert.Contains("PopUpAlarmDlg\n  Not enough blueprints.\n", screen);
+
+            GameSession.Servers.Game.GiveItem(user, 6002, 1);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(6002) == 5));
+            GameSession.Run("click Popup_UpgradeAircraft/Btn_Upgrade01");
+            Assert.True(GameSession.WaitFor(() => s.Level == 2 && GameSession.Show().Contains("Wildcat Fighter: the squadron is upgraded.")));
+            Assert.Equal(0, user.Items[6002]);
+            screen = GameSession.Run("wait 10", "click Popup_UpgradeAircraft/Btn_Yes01", "wait 10", "click Popup_Hangar_2/Btn_Sell_popup", "wait 10", "show");
+            Assert.Contains("  Sell the Wildcat Fighter squadron for:\n  150\n  150\n  90\n", screen);
+            GameSession.Run("click Popup_Hangar_2/SellFix_Popup/Btn_Yes02");
+            Assert.True(GameSession.WaitFor(() => s.AircraftKind == 0 && GameSession.Show().Contains("The squadron is sold.")));
+            Assert.Contains("  Squadrons 0/2\n", GameSession.Show());
+            Assert.Equal(new long[] { 1150, 1150, 1090, 1150 }, new long[] { user.Food, user.Iron, user.Oil, User.Instance.Food });
+            GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            SetResources(user, start[0], start[1], start[2]);
+            GameSession.Home();
+        }
+
+        // The airport apron on lot 13 sets the port's air defence: the squadron chosen takes the
+        // first place, which the stand-in keeps; OK with nothing changed is refused by the screen.
+        [Fact]
+        public void TheAirportApronPutsASquadronInThePortsAirDefence()
+        {
+            GameSession.Home();
+            Servers.GameUser.Squadron s = Wildcat(GameSession.User);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_13/Castle") != null, 30));
+            GameSession.Run("click Plate_13/Castle", "wait 60", "click MainBuildSelectDlg/Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_AirportApron_0/Detail_Air_Able") != null));
+            string screen = GameSession.Run("wait 10", "click AirportApronDlg/Btn_OK", "wait 10", "show");
+            Assert.Contains("  [button] AirportApronDlg/Slot1\n  [button] AirportApronDlg/Slot2\n", screen);
+            Assert.Contains("  Wildcat Fighter\n  0 / 100\n  Lv.1\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  Nothing was changed.\n", screen);
+
+            GameSession.Run("click GridItem_AirportApron_0/Detail_Air_Able", "wait 10", "click AirportApronDlg/Btn_OK");
+            Assert.True(GameSession.WaitFor(() => s.TerritoryDefPos == 1 && GameSession.Show().Contains("The air defence is set.")));
+            Assert.Contains("  [button] AirportApronDlg/Slot1\n  Lv.1\n  NORMAL\n  [button] AirportApronDlg/Slot2\n", GameSession.Show());
+            Assert.Equal(1, User.Instance.GetSquadron(s.SquadronID).m_byTerritoryDefPos);
+            GameSession.Run("click AirportApronDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        // A test's own start: a Wildcat squadron at level 1 in the hangar's first place, the other
+        // slots empty, and the game told so.
+        static Servers.GameUser.Squadron Wildcat(Servers.GameUser user)
+        {
+            EmptyHangar(user);
+            Servers.GameUser.Squadron s = user.Squadrons.Find(o => o.Position == 0 && o.AircraftKind == 0);
+            s.Position = 1; s.AircraftKind = 1001; s.Level = 1; s.AircraftCount = 4; s.HPRate = 0;
+            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetValidSquadronCount() == 1));
+            return s;
+        }
+
         // A test's own start: the escort carrier at level 1 leads (the others away), with the
         // durability given, and the game told so.
         static Servers.GameUser.Carrier LeadingEscort(Servers.GameUser user, int durability)
@@ -267,7 +343,10 @@ namespace Game.Tests
         static void EmptyHangar(Servers.GameUser user)
         {
             foreach (Servers.GameUser.Squadron s in user.Squadrons.FindAll(s => s.Position >= 0))
+            {
                 s.AircraftKind = s.Position = 0;
+                s.TerritoryDefPos = 0;
+            }
             User.Instance.Send_GS_SQUADRON_GET_REQ(0);
             Assert.True(GameSession.WaitFor(() => User.Instance.m_DicSquadron.Count > 0 && User.Instance.GetValidSquadronCount() == 0));
         }
