@@ -134,8 +134,8 @@ namespace Servers
         /// <summary>
         /// The report of a scout of the target's isle (EMT_FIELD_SCOUT_MY, a castle's scout), to the
         /// scout: the target as it stands now (JsonReconTitle; JsonRecon: the scout, and the target's
-        /// cell, resources, ships (their ShipInfo SpecDurability the most) and army; it has no
-        /// squadrons or missiles in this stand-in), among the battle mails.
+        /// cell, resources, ships (their ShipInfo SpecDurability the most), army and squadrons with
+        /// their aircraft; it has no missiles in this stand-in), among the battle mails.
         /// </summary>
         public GameUser.Mail DeliverScoutReport(GameUser scout, GameUser target)
         {
@@ -147,7 +147,12 @@ namespace Servers
                     Asset = new { target.Food, target.Iron, target.Oil, target.Silver },
                     Ships = target.Ships.Select(s => new { UID = s.ShipID, s.Kind, s.Durability, MaxDurability = (int?)Tables.Find("ShipInfo", "ShipInfos", "Kind", s.Kind)?["SpecDurability"] ?? 0, UserID = target.Uid }).ToList(),
                     Units = target.Units.Select(u => new { Kind = u.Key, Count = u.Value }).ToList(),
-                    Squadrons = new object[0], Missiles = new object[0],
+                    Squadrons = target.Squadrons.Where(s => s.AircraftCount > 0).Select(s => new
+                    {
+                        UID = s.SquadronID,
+                        Aircrafts = Enumerable.Repeat(new { UserID = target.Uid, Kind = s.AircraftKind, Level = (int)s.Level }, s.AircraftCount).ToList(),
+                    }).ToList(),
+                    Missiles = new object[0],
                 };
             return DeliverMail(scout, new GameUser.Mail
             {

@@ -282,17 +282,18 @@ namespace Game.Tests
             Servers.GameUser me = Me;
             using (SecondPlayer second = new SecondPlayer(SECOND))
             {
-                // The scouted isle: its resources, a ship and five soldiers.
+                // The scouted isle: its resources, a ship, five soldiers and a squadron of four fighters.
                 Servers.GameUser target = second.User;
                 target.Food = 700; target.Iron = 800; target.Oil = 900; target.Silver = 600;
                 target.Ships.Add(new Servers.GameUser.Ship { ShipID = 1, Kind = 1, Durability = 80 });
                 target.Units[1001] = 5;
+                target.Squadrons.Add(new Servers.GameUser.Squadron { SquadronID = 1, Level = 1, AircraftKind = 1001, AircraftCount = 4 });
                 Arrived(GameSession.Servers.Game.DeliverScoutReport(me, target).MailID);
                 Open("  Scout report: isle\n", "click MailListDlg/Battle");
                 string report = Until("Mail_FieldScoutDlg\n", "click Mail_List_01");
                 Assert.Contains("  [ffd116]Lv.1 [E8E8E8FF]" + target.NickName + "\n  [button] Mail_FieldScoutDlg/Button_Coordinate_Recon\n  " + target.CellX + ":" + target.CellY + "\n", report);
                 // Battle power, ships, squadrons, soldiers, missiles; then the resources.
-                Assert.Contains("\n  0\n  1\n  0\n  5\n  0\n", report);
+                Assert.Contains("\n  0\n  1\n  1\n  5\n  0\n", report);
                 Assert.Contains("  Resources held\n  700\n  800\n  900\n  600\n", report);
 
                 // The ships in detail: the scouted lord's row opens on its ship.
@@ -300,6 +301,8 @@ namespace Game.Tests
                 string detail = Until("  80/100\n", "click Button_Arrow_GuildMenu");
                 Assert.Contains("  Enemy forces\n  " + target.NickName + "\n", detail);
                 Assert.Contains("  Patrol Boat\n  80/100\n", detail);
+                // Its squadron: the aircraft's level and count.
+                Assert.Contains("  Lv.1\n  1\n  4 / 4\n", Until("  4 / 4\n", "click Tab_AirCraft"));
             }
         }
 
