@@ -125,7 +125,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ALetterFromTheSecondAccountIsReadKeptAndDeleted()
+        public void ALetterFromTheSecondAccountIsReadKeptUnkeptAndDeleted()
         {
             Servers.GameUser me = Me;
             using (SecondPlayer second = new SecondPlayer(SECOND))
@@ -142,6 +142,10 @@ namespace Game.Tests
 
                 Until("The mail is kept.", "click Mail_TextPopupDlg/Mail_Button/Button_Unlock");
                 Assert.True(me.Mails.Single(m => m.MailID == id).IsKeep);
+                Until("The mail is no longer kept.", "click Mail_TextPopupDlg/Mail_Button/Button_Lock");
+                Assert.False(me.Mails.Single(m => m.MailID == id).IsKeep);
+                GameSession.Run("click Mail_TextPopupDlg/Mail_Button/Button_Unlock");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.mailBox.GetTitle(id).IsKeep));
 
                 Until("This mail is kept. Delete it anyway?", "click Mail_TextPopupDlg/Mail_Button/Button_Wastebasket");
                 string deleted = Until("1 mail(s) deleted.", "click Ani_MessageBox/Button_Yes");
