@@ -325,6 +325,8 @@ namespace Game.Tests
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
             user.SkillUses.Remove(400);
+            // No VIP pass running (its rows would come first in the active buffs).
+            user.VipStart = user.VipEnd = User.Instance.vipInfo.CompleteGameTime = 0;
             GameSession.Servers.Game.GiveTreasure(user, 200001, 1 - (user.Items.TryGetValue(200001, out int held) ? held : 0));
             Assert.True(GameSession.WaitFor(() => ActiveSkillManager.Instance.Get(400)?.Level == 1));
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_11/Castle") != null, 30));
