@@ -115,7 +115,8 @@ public class TerritoryBuildingState_Working : TerritoryBuildingState
                 }
             }
         }
-        else if (_buildingController.BuildingData.kind == 19 && _buildingStateInfo.COMMANDTYPE == (int)GameDefine.eCOMMAND_TYPE.KIND_23_CURE)
+        else if ((_buildingController.BuildingData.kind == 19 && _buildingStateInfo.COMMANDTYPE == (int)GameDefine.eCOMMAND_TYPE.KIND_23_CURE)
+            || (_buildingController.BuildingData.kind == 16 && _buildingStateInfo.COMMANDTYPE == (int)GameDefine.eCOMMAND_TYPE.KIND_22_REPAIR))
         {
             _buildingController.ShowHeadupDlg(false);
         }

@@ -345,6 +345,7 @@ public class WallRepairDlg : UIForm
 
 	public void SendRepair()
 	{
+		SendRepairReq(0);
 		Close();
 	}
 

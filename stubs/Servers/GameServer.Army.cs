@@ -48,6 +48,18 @@ namespace Servers
 
         /// <summary>The ramparts' durability by building index, once below the full (a battle lowers it, not this job's).</summary>
         public readonly Dictionary<long, int> Durability = new Dictionary<long, int>();
+
+        public sealed class Repair
+        {
+            public long Idx;
+            public long WallIdx;
+            public int Durability;
+            public long StartTime;
+            public long CompleteTime;
+        }
+
+        /// <summary>A rampart's repair over time, if any: Durability the one it reaches at its end.</summary>
+        public Repair Repairing;
     }
 
     public sealed partial class GameServer
@@ -93,7 +105,9 @@ namespace Servers
         /// A rampart repaired at once (GS_COMMAND_BUILDING_REPAIR_TYPE_REQ with ImmediateComplete),
         /// at the cost the client's WallRepairDlg shows: the row of its level (at least 2)'s
         /// costs and time times the missing part of its durability times its Value2 (per 10,000);
-        /// the player pays what he holds of it and gold for the rest and for the time.
+        /// the player pays what he holds of it and gold for the rest and for the time; over time he
+        /// pays the resources (held: the client checks them) and the wall is whole at the work's end
+        /// (CompleteRepair).
         /// </summary>
         void GS_COMMAND_BUILDING_REPAIR_TYPE_REQ(GameUser user, ByteBuffer body)
         {
@@ -105,8 +119,9 @@ namespace Servers
                 JObject row = wall == null ? null : BuildingRow(wall.Kind, wall.Level), cost = wall == null ? null : BuildingRow(wall.Kind, Math.Max(wall.Level, 2));
                 int max = row == null ? 0 : (int)row["Value0"];
                 int left = wall == null ? 0 : DurabilityOf(user, wall);
-                // Only at once (the client's repair over time sends nothing), and never at full durability.
-                int result = cost == null || req.ImmediateComplete == 0 || left >= max ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                // Never at full durability, nor while a repair runs.
+                int result = cost == null || left >= max || user.Repairing != null ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                GameUser.Repair repair = null;
                 if (result == 0)
                 {
                     double rate = (1 - (double)left / max) * (double)row["Value2"] / 10000.0;
@@ -115,8 +130,23 @@ namespace Servers
                     long gold = GoldFor(food - user.Food, "ResourceValueFoodPerGold") + GoldFor(iron - user.Iron, "ResourceValueIronPerGold")
                         + GoldFor(oil - user.Oil, "ResourceValueOilPerGold") + GoldFor(silver - user.Silver, "ResourceValueSilverPerGold")
                         + GoldFor((long)((double)cost["BuildTime"] * rate), "TimeValuePerGold");
+                    if (req.ImmediateComplete == 0)
+                    {
+                        if (food > user.Food || iron > user.Iron || oil > user.Oil || silver > user.Silver)
+                            result = (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID;
+                        else
+                        {
+                            user.Food -= food;
+                            user.Iron -= iron;
+                            user.Oil -= oil;
+                            user.Silver -= silver;
+                            long now = Now();
+                            repair = user.Repairing = new GameUser.Repair { Idx = REPAIR_IDX_BASE + user.Uid % 1000, WallIdx = wall.Idx, Durability = max,
+                                StartTime = now, CompleteTime = now + (long)((double)cost["BuildTime"] * rate) };
+                        }
+                    }
                     // The client's code for too little gold.
-                    if (gold > user.Gold)
+                    else if (gold > user.Gold)
                         result = -50;
                     else
                     {
@@ -128,8 +158,8 @@ namespace Servers
                         user.Durability[wall.Idx] = left = max;
                     }
                 }
-                fbb.Finish(GS_COMMAND_BUILDING_REPAIR_TYPE_ACK.CreateGS_COMMAND_BUILDING_REPAIR_TYPE_ACK(fbb, result, wall?.Idx ?? 0, 0, req.CommandType, req.Kind, req.Cnt, wall?.Level ?? 0, req.PosIndex,
-                    user.Food, user.Iron, user.Oil, user.Silver, user.Gold, Value1: left).Value);
+                fbb.Finish(GS_COMMAND_BUILDING_REPAIR_TYPE_ACK.CreateGS_COMMAND_BUILDING_REPAIR_TYPE_ACK(fbb, result, wall?.Idx ?? 0, repair?.Idx ?? 0, req.CommandType, req.Kind, req.Cnt, wall?.Level ?? 0, req.PosIndex,
+                    user.Food, user.Iron, user.Oil, user.Silver, user.Gold, repair?.StartTime ?? 0, repair?.CompleteTime ?? 0, Value1: left).Value);
             }
             Send(user, ePACKET_ID.GS_COMMAND_BUILDING_REPAIR_TYPE_ACK, fbb);
         }
@@ -185,7 +215,7 @@ namespace Servers
         /// <summary>
         /// Ends each training whose time has passed (asked with the other works, Buildings): its
         /// units are the player's, and the game hears of it (GS_WORK_COMPLETE_NFY, Num the units);
-        /// the hospital's cure ends with them (CompleteCure).
+        /// the hospital's cure ends with them (CompleteCure), and the rampart's repair (its durability in Value1).
         /// </summary>
         static List<FlatBufferBuilder> CompleteTrainings(GameUser user)
         {
@@ -200,6 +230,16 @@ namespace Servers
                 FlatBufferBuilder fbb = new FlatBufferBuilder(64);
                 fbb.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(fbb, training.Idx, training.BarrackIdx, (sbyte)GameDefine.eCOMMAND_TYPE.ARMY_TYPE,
                     training.Kind, training.Count, Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
+                notices.Add(fbb);
+            }
+            GameUser.Repair repair = user.Repairing;
+            if (repair != null && repair.CompleteTime <= Now())
+            {
+                user.Repairing = null;
+                user.Durability[repair.WallIdx] = repair.Durability;
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                fbb.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(fbb, repair.Idx, repair.WallIdx, (sbyte)GameDefine.eCOMMAND_TYPE.BUILDING_REPAIR_TYPE,
+                    GameDefine.KIND_BUILD_RAMPART, Gold_Cur: user.Gold, ProductionStartTime: Now(), Value1: repair.Durability).Value);
                 notices.Add(fbb);
             }
             FlatBufferBuilder cured = CompleteCure(user);
@@ -392,6 +432,9 @@ namespace Servers
 
         /// <summary>Work indexes of cures: apart from the other works' (the client reads it as an int).</summary>
         const long CURE_IDX_BASE = 2000000;
+
+        /// <summary>Work indexes of the rampart's repair: apart from the others'.</summary>
+        const long REPAIR_IDX_BASE = 3000000;
 
         /// <summary>
         /// Ends the hospital's cure when its time has passed: the cured units leave the beds and

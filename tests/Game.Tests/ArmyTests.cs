@@ -255,27 +255,57 @@ namespace Game.Tests
         /// from its menu: 40% of its level 2 row's 1,000 food and iron, and gold for the rest
         /// (the time's gold: none while ConstInfo has no TimeValuePerGold).
         /// </summary>
-        [Fact]
-        public void ARampartIsRepairedAtOnce()
+        /// <summary>The rampart lowered to the durability given (a battle's, not this job's), its repair screen open.</summary>
+        static string OpenTheRampart(Servers.GameUser user, long wallIdx, int durability)
         {
-            Servers.GameUser user = GameSession.User;
-            long wallIdx = user.Uid * 1000 + 40;
-            lock (user) user.Durability[wallIdx] = 600;
+            lock (user) user.Durability[wallIdx] = durability;
             HomeView();
             Assert.True(GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController_ByIdx(wallIdx) != null, 30));
-            TerritoryController.Instance.GetBuildingController_ByIdx(wallIdx).BuildingData.Durability = 600;
+            TerritoryController.Instance.GetBuildingController_ByIdx(wallIdx).BuildingData.Durability = durability;
             user.Food = User.Instance.Food = 10000;
             user.Iron = User.Instance.Iron = 10000;
             GameSession.Run("click Plate_40/Castle");
             GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null);
             GameSession.Run("wait 15", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("WallRepairDlg/Button_Imm") != null));
-            string screen = GameSession.Run("wait 5", "show");
+            return GameSession.Run("wait 5", "show");
+        }
+
+        [Fact]
+        public void ARampartIsRepairedAtOnce()
+        {
+            Servers.GameUser user = GameSession.User;
+            long wallIdx = user.Uid * 1000 + 40;
+            string screen = OpenTheRampart(user, wallIdx, 600);
             Assert.Contains("  Rampart\n  Durability\n  600/1,000\n  400\n  400\n", screen);
             GameSession.Run("click WallRepairDlg/Button_Imm");
             Assert.True(GameSession.WaitFor(() => TerritoryController.Instance.GetBuildingController_ByIdx(wallIdx).BuildingData.Durability == 1000));
             Assert.Equal(9600, user.Food);
             Assert.Equal(9600, user.Iron);
+            Assert.Equal(1000, user.Durability[wallIdx]);
+            HomeView();
+        }
+
+        /// <summary>
+        /// A rampart at 990 of 1,000 repaired over time: 1% of the row's 1,000 food and iron and
+        /// of its 600 seconds; the wall is whole when the work ends.
+        /// </summary>
+        [Fact]
+        public void ARampartIsRepairedOverTime()
+        {
+            Servers.GameUser user = GameSession.User;
+            long wallIdx = user.Uid * 1000 + 40;
+            OpenTheRampart(user, wallIdx, 990);
+            GameSession.Run("click WallRepairDlg/Button_Repair");
+            Assert.True(GameSession.WaitFor(() => user.Repairing != null));
+            Assert.Equal(6, user.Repairing.CompleteTime - user.Repairing.StartTime);
+            Assert.Equal(9990, user.Food);
+            Assert.Equal(9990, user.Iron);
+            TerritoryBuildingController wall = TerritoryController.Instance.GetBuildingController_ByIdx(wallIdx);
+            // The wall's head-up (RampartHeadupDlg) counts the time down.
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Rampart\nHeadupDlg\n  00:00:0")));
+            Assert.True(GameSession.WaitFor(() => wall.BuildingData.Durability == 1000, 30));
+            Assert.Null(user.Repairing);
             Assert.Equal(1000, user.Durability[wallIdx]);
             HomeView();
         }

@@ -228,6 +228,11 @@ namespace PROTOCOL
 
                             buildingController.SetWorking(temp);
                             break;
+                        // The wall repaired over time: Value1 is its durability now.
+                        case GameDefine.eCOMMAND_TYPE.BUILDING_REPAIR:
+                            buildingController.BuildingData.Durability = (int)recvData.Value1;
+                            buildingController.CheckNeedRepair();
+                            break;
                         case GameDefine.eCOMMAND_TYPE.REPAIR_CARRIER:
                             buildingController.SetWorking(temp);
                             TerritoryBuildingController.ShowHeadupDlg(16);

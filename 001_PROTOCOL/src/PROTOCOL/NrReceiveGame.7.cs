@@ -405,6 +405,24 @@ namespace PROTOCOL
 				NrTSingleton<User>.Instance.Silver = ack.Silver;
 				NrTSingleton<User>.Instance.Gold = ack.Gold;
 				PublicUIMethod.UpdateResources();
+				// Repaired over time: the work runs until CompleteTime, and its end brings the durability.
+				if ( ack.WORKIDX != 0 )
+				{
+					WORK_INFO work = new WORK_INFO();
+					work.IDX = ack.WORKIDX;
+					work.UID = NrTSingleton<User>.Instance.UID;
+					work.COMMANDTYPE = (byte)ack.CommandType;
+					work.STARTTIME = ack.StartTime;
+					work.COMPLETETIME = ack.CompleteTime;
+					work.TARGET_IDX = ack.TARGETIDX;
+					work.KIND = ack.Kind;
+					NrTSingleton<Territory>.Instance.AddWorkData( work );
+					NrTSingleton<Territory>.Instance.AddWorkInstant( work.IDX );
+					TerritoryBuildingController wall = TerritoryController.Instance.GetBuildingController_ByIdx( ack.TARGETIDX );
+					if ( wall != null )
+						wall.SetWorking( work );
+					return;
+				}
 				// Repaired at once: Value1 is the wall's durability now.
 				TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByIdx( ack.TARGETIDX );
 				if ( controller != null )

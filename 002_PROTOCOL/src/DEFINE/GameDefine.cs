@@ -2036,7 +2036,7 @@ namespace DEFINE
             KIND_12_CREATE_ITEM = 245,
             KIND_13 = 246,
             KIND_14 = 247,
-            KIND_22_REPAIR = 248,
+            KIND_22_REPAIR = BUILDING_REPAIR_TYPE,
             KIND_23_CURE = HOSPITAL_TREATMENT_TYPE,
             KIND_27_CONVERSION = 250,
             KIND_41 = 251,
