@@ -134,6 +134,45 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // The frigate built at once (the shipyard's gold button): the 1,000 iron it lacks costs 10 gold
+        // (ConstInfo: 100 iron a gold; its time is free while ConstInfo has no TimeValuePerGold); the
+        // work ends at once and the frigate comes to a dock.
+        [Fact]
+        public void AFrigateIsBuiltAtOnceWithGoldForTheIronItLacks()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long[] kept = { user.Food, user.Iron, user.Oil, user.Silver, user.Gold };
+            lock (user)
+            {
+                User.Instance.Food = user.Food = 4000;
+                User.Instance.Iron = user.Iron = 5000;
+                User.Instance.Oil = user.Oil = 3000;
+                User.Instance.Silver = user.Silver = 1000;
+                User.Instance.Gold = user.Gold += 10;
+            }
+            int others = user.Ships.Count;
+            // The patrol boat is offered first (the frigate lacks iron); the list turns to the frigate.
+            OpenShipyard();
+            string screen = GameSession.Run("drag MainShipyardDlg/ScrollView_Ship -500 0", "wait 60", "show");
+            Assert.Contains("  Frigate\n  Owned " + Territory.Instance.GetShipNumByKind(2), screen);
+            Assert.Contains("  [button] MainShipyardDlg/Button_ImmBuilt\n  10\n", screen);
+            GameSession.Run("click MainShipyardDlg/Button_ImmBuilt");
+            Assert.True(GameSession.WaitFor(() => user.Ships.Count == others + 1));
+            Assert.Equal(2, user.Ships[others].Kind);
+            Assert.Equal(new[] { 0, 0, 0, 0, kept[4] }, new[] { user.Food, user.Iron, user.Oil, user.Silver, user.Gold });
+            Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The ship is built.\n")));
+            lock (user)
+            {
+                User.Instance.Food = user.Food = kept[0];
+                User.Instance.Iron = user.Iron = kept[1];
+                User.Instance.Oil = user.Oil = kept[2];
+                User.Instance.Silver = user.Silver = kept[3];
+            }
+            GameSession.Home();
+            Decommission(user, user.Ships[others]);
+        }
+
         // The shipyard's detail shows the kind on offer: its name, class and specs from its ShipInfo row.
         [Fact]
         public void TheShipyardsDetailShowsTheShipOnOffer()
