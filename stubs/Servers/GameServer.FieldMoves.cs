@@ -18,9 +18,18 @@ namespace Servers
         /// The isle's cell on the field: the stand-in lays the territories out on a grid of 8 cells by
         /// their uid, inside the shipped field (a guess: the real server picks a free spot).
         /// </summary>
-        public short CellX { get { return (short)(16 + Uid % 12 * 8); } }
+        public short CellX { get { return movedX ?? (short)(16 + Uid % 12 * 8); } }
 
-        public short CellY { get { return (short)(16 + Uid / 12 % 12 * 8); } }
+        public short CellY { get { return movedY ?? (short)(16 + Uid / 12 % 12 * 8); } }
+
+        /// <summary>Where the isle stands since it moved (GS_FIELD_MOVE_ISLE_REQ), or null where it was laid out.</summary>
+        short? movedX, movedY;
+
+        public void MoveIsle(short? x, short? y)
+        {
+            movedX = x;
+            movedY = y;
+        }
 
         public sealed class ResourceField
         {
@@ -46,7 +55,7 @@ namespace Servers
             return System.Math.Abs(x / FIELD_BLOCK_CELLS - blockX) <= 1 && System.Math.Abs(y / FIELD_BLOCK_CELLS - blockY) <= 1;
         }
 
-        /// <summary>The field around the block the client's camera stands on: the isles of the players of its server there, and their monsters' lairs (GameServer.FieldAttacks).</summary>
+        /// <summary>The field around the block the client's camera stands on: the isles of the players of its server there, their monsters' lairs (GameServer.FieldAttacks), resource fields, and the guilds' buildings (GameServer.GuildFacilities).</summary>
         void GS_FIELD_WINDOW_INFO_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_FIELD_WINDOW_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_WINDOW_INFO_REQ.GetRootAsGS_FIELD_WINDOW_INFO_REQ(body);
@@ -63,8 +72,15 @@ namespace Servers
                 .Where(f => InWindow(f.X, f.Y, req.BlockX, req.BlockY))
                 .Select(f => FIELD_RESOURCE.CreateFIELD_RESOURCE(fbb, 0, f.X, f.Y, f.Kind, (int)f.Remain)).ToArray();
             VectorOffset resourceVector = GS_FIELD_WINDOW_INFO_ACK.CreateResourceVector(fbb, fields);
+            GuildBuilding[] buildings;
+            lock (GuildBuildings)
+                buildings = GuildBuildings.Where(b => InWindow(b.X, b.Y, req.BlockX, req.BlockY)).ToArray();
+            Offset<FIELD_GUILD>[] guildBuildings = buildings.Select(b => new { Building = b, Guild = FindGuild(b.GuildID) })
+                .Where(b => b.Guild != null && b.Guild.Members.Any(m => m.ServerID == user.ServerID)).Select(b => FieldGuild(fbb, b.Building, b.Guild)).ToArray();
+            VectorOffset guildVector = GS_FIELD_WINDOW_INFO_ACK.CreateGuildVector(fbb, guildBuildings);
             fbb.Finish(GS_FIELD_WINDOW_INFO_ACK.CreateGS_FIELD_WINDOW_INFO_ACK(fbb, Isle_Cnt: (short)isles.Length, Monster_Cnt: monsterCount, MonsterOffset: monsterVector,
-                Resource_Cnt: (short)fields.Length, ResourceOffset: resourceVector, IsleOffset: isleVector, refresh: (sbyte)(req.Force ? 1 : 0)).Value);
+                Resource_Cnt: (short)fields.Length, ResourceOffset: resourceVector, IsleOffset: isleVector, Guild_Cnt: (short)guildBuildings.Length, GuildOffset: guildVector,
+                refresh: (sbyte)(req.Force ? 1 : 0)).Value);
             Send(user, ePACKET_ID.GS_FIELD_WINDOW_INFO_ACK, fbb);
         }
 
@@ -177,6 +193,140 @@ namespace Servers
             Send(user, ePACKET_ID.GS_WORK_FIELD_COMPLETE_NFY, fbb);
             SendFleets(user);
             DeliverPickingNote(user, field.Kind, field.X, field.Y, fleet.Value1);
+        }
+
+        /// <summary>The lord whose isle stands at the cell on the player's server, if any.</summary>
+        GameUser LordAt(GameUser user, short x, short y)
+        {
+            return Users.FirstOrDefault(u => u.ServerID == user.ServerID && u.CellX == x && u.CellY == y);
+        }
+
+        /// <summary>The scouting screen's lord of an isle: his name, guild tag and portrait.</summary>
+        void GS_FIELD_SCOUT_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_SCOUT_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_SCOUT_INFO_REQ.GetRootAsGS_FIELD_SCOUT_INFO_REQ(body);
+            GameUser lord = LordAt(user, req.CellX, req.CellY);
+            GameGuild guild = lord == null ? null : FindGuild(lord.GuildID);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            VectorOffset name = GS_FIELD_SCOUT_INFO_ACK.CreateLordNameVector(fbb, TKString.StringBytes(lord?.NickName ?? string.Empty));
+            VectorOffset tag = GS_FIELD_SCOUT_INFO_ACK.CreateGuildNickNameVector(fbb, TKString.StringBytes(guild?.Tag ?? string.Empty));
+            fbb.Finish(GS_FIELD_SCOUT_INFO_ACK.CreateGS_FIELD_SCOUT_INFO_ACK(fbb, lord == null ? (int)eRESULT.SAILING_WRONG_TARGET : 0, req.CellX, req.CellY, name, tag).Value);
+            Send(user, ePACKET_ID.GS_FIELD_SCOUT_INFO_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A scout sails to another lord's isle (FieldScoutDlg's scout): it takes no ships and sails
+        /// ConstInfo's SpeedScout cells a minute (a guess: no caller reads it); at the isle the Mail
+        /// job's scout report comes to the player, and the scout sails home as long as it came.
+        /// </summary>
+        void GS_FIELD_COMMAND_REONNAISSANCE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_REONNAISSANCE_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_REONNAISSANCE_REQ.GetRootAsGS_FIELD_COMMAND_REONNAISSANCE_REQ(body);
+            GameUser target = LordAt(user, req.EndX, req.EndY);
+            GameUser.Fleet fleet = null;
+            if (target != null && target != user)
+            {
+                long now = Now();
+                double distance = Math.Sqrt((req.EndX - req.StartX) * (req.EndX - req.StartX) + (req.EndY - req.StartY) * (req.EndY - req.StartY));
+                lock (user)
+                {
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx,
+                        ShipIDs = new long[0],
+                        CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RECONNAISSANCE,
+                        MoveType = (byte)GameDefine.eFIELD_MOVE_GOTO.eFIELD_MOVE_GOTO_SCOUT,
+                        StartX = req.StartX, StartY = req.StartY, EndX = req.EndX, EndY = req.EndY,
+                        StartTime = now,
+                        ArriveTime = now + Math.Max(1, (long)Math.Ceiling(distance * 60 / Math.Max(1, ConstValue("SpeedScout")))),
+                        Value1 = target.Uid,
+                    };
+                    user.Fleets.Add(fleet);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = default(Offset<GS_FIELD_COMMAND_ACK>);
+            if (fleet != null)
+            {
+                Offset<VECTOR2>[] paths = Enumerable.Range(0, req.PathsLength).Select(i => VECTOR2.CreateVECTOR2(fbb, req.GetPaths(i).XPos, req.GetPaths(i).YPos)).ToArray();
+                data = FieldCommandAck(fbb, user, fleet, paths);
+            }
+            fbb.Finish(GS_FIELD_COMMAND_REONNAISSANCE_ACK.CreateGS_FIELD_COMMAND_REONNAISSANCE_ACK(fbb, fleet == null ? (int)eRESULT.SAILING_WRONG_TARGET : 0, fleet?.MoveType ?? 0, data).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_REONNAISSANCE_ACK, fbb);
+            if (fleet != null)
+                fleet.Timer = new System.Threading.Timer(_ => ScoutArrives(user, fleet, target), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>The scout at the isle: the report of the isle as it stands now, and the way home.</summary>
+        void ScoutArrives(GameUser user, GameUser.Fleet fleet, GameUser target)
+        {
+            DeliverScoutReport(user, target);
+            lock (user)
+                SailHome(user, fleet);
+            SendFleets(user);
+            fleet.Timer = new System.Threading.Timer(_ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// The works' screen (StatusDlg) asks what each of the player's fleets sails to: the lord of
+        /// an isle there (his name and level), else nothing named.
+        /// </summary>
+        void GS_STATUSDLG_SHIP_TARGET_NAME_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_STATUSDLG_SHIP_TARGET_NAME_REQ req = PROTOCOL.FLATBUFFERS.GS_STATUSDLG_SHIP_TARGET_NAME_REQ.GetRootAsGS_STATUSDLG_SHIP_TARGET_NAME_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            List<Offset<STATUSDLG_SHIP_TARGET_NAME>> targets = new List<Offset<STATUSDLG_SHIP_TARGET_NAME>>();
+            for (int i = 0; i < req.ShipGroupIDXLength; ++i)
+            {
+                GameUser.Fleet fleet;
+                lock (user)
+                    fleet = user.Fleets.Find(f => f.GroupIdx == req.GetShipGroupIDX(i));
+                if (fleet == null)
+                    continue;
+                GameUser lord = LordAt(user, fleet.EndX, fleet.EndY);
+                VectorOffset name = STATUSDLG_SHIP_TARGET_NAME.CreateTargetStringVector(fbb, TKString.StringBytes(lord?.NickName ?? string.Empty));
+                targets.Add(STATUSDLG_SHIP_TARGET_NAME.CreateSTATUSDLG_SHIP_TARGET_NAME(fbb, fleet.GroupIdx, lord?.Level ?? 0, name));
+            }
+            VectorOffset vector = GS_STATUSDLG_SHIP_TARGET_NAME_ACK.CreateTargetInfosVector(fbb, targets.ToArray());
+            fbb.Finish(GS_STATUSDLG_SHIP_TARGET_NAME_ACK.CreateGS_STATUSDLG_SHIP_TARGET_NAME_ACK(fbb, 0, vector).Value);
+            Send(user, ePACKET_ID.GS_STATUSDLG_SHIP_TARGET_NAME_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The isle moves: with a random teleport (an item whose ItemInfo Value1 is 4, as the
+        /// inventory reads it) to a free cell of the stand-in's grid of isles picked at random (a
+        /// guess: the real server picks the spot), else to the cell asked for. The item must be held;
+        /// one is used. The lairs and resource fields made near the old cell stay there.
+        /// </summary>
+        void GS_FIELD_MOVE_ISLE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ.GetRootAsGS_FIELD_MOVE_ISLE_REQ(body);
+            Newtonsoft.Json.Linq.JObject item = Tables.Find("ItemInfo", "ItemInfos", "Kind", req.MoveItemKind);
+            bool random = req.CellX == 0 && req.CellY == 0;
+            short x = req.CellX, y = req.CellY;
+            int result = 0, total = 0;
+            lock (user)
+            {
+                int held;
+                user.Items.TryGetValue(req.MoveItemKind, out held);
+                if (item == null || held < 1 || random && (int?)item["Value1"] != 4)
+                    result = (int)eRESULT.LACK_ITEM;
+                else
+                {
+                    if (random)
+                    {
+                        List<int[]> free = Enumerable.Range(0, 12 * 12).Select(i => new[] { 16 + i % 12 * 8, 16 + i / 12 * 8 })
+                            .Where(c => !Users.Any(u => u.ServerID == user.ServerID && u.CellX == c[0] && u.CellY == c[1])).ToList();
+                        int[] cell = free[new Random().Next(free.Count)];
+                        x = (short)cell[0]; y = (short)cell[1];
+                    }
+                    user.MoveIsle(x, y);
+                    total = AddItem(user, req.MoveItemKind, -1);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_FIELD_MOVE_ISLE_ACK.CreateGS_FIELD_MOVE_ISLE_ACK(fbb, 0, x, y, result == 0 ? 1 : 0, result == 0 ? req.MoveItemKind : -1, (int)user.Gold, result).Value);
+            Send(user, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, fbb);
         }
 
         /// <summary>The answer the client reads as "no monster found" (GS_MONSTER_FIND_ACK's handler: no eRESULT names it).</summary>

@@ -214,7 +214,13 @@ namespace Game.Tests
         {
             GameSession.Run("click MainBottomDlg/Button_Convert");
             Assert.True(GameSession.WaitFor(() => !GameMain.IsTerritoryStage && Player.Commands.Find("MainBottomDlg/Button_Coordinate") != null));
-            GameSession.Run("wait 10", "click MainBottomDlg/Button_Coordinate", "wait 5", "type CoordinateDlg/Input_X " + x, "type CoordinateDlg/Input_Y " + y, "click CoordinateDlg/Button_Move", "wait 30");
+            GameSession.Run("wait 10");
+            MoveTo(x, y);
+        }
+
+        static void MoveTo(string x, string y)
+        {
+            GameSession.Run("click MainBottomDlg/Button_Coordinate", "wait 5", "type CoordinateDlg/Input_X " + x, "type CoordinateDlg/Input_Y " + y, "click CoordinateDlg/Button_Move", "wait 30");
         }
 
         static void BackHome()
@@ -227,6 +233,7 @@ namespace Game.Tests
         [Fact]
         public void TheMasterPlacesTheGuildFortressOnTheField()
         {
+            long guild = 0;
             InHisOwnGuild(() =>
             {
                 try
@@ -235,16 +242,67 @@ namespace Game.Tests
                     Servers.GameServer.GuildBuilding fortress = null;
                     Assert.True(GameSession.WaitFor(() => (fortress = GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID)) != null), GameSession.Show());
                     Assert.Equal(new object[] { 1401, 1, (short)64, (short)40 }, new object[] { fortress.Kind, fortress.Level, fortress.X, fortress.Y });
+                    guild = fortress.GuildID;
                     // It stands on the field, and the guild's chat tells of it.
                     Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40) != null));
                     Assert.Equal("[HBM]Guild fortress", FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40).foBuild.title);
                     Assert.Contains("  Captain10001 placed the [url= 0][u][A5E945]Guild fortress[/u][-][/url].\n", GameSession.Run("wait 5", "show"));
+                    Assert.Contains("GuildFortDlg\n  [button] GuildFortDlg/Back_Collider\n  [button] GuildFortDlg/Button_x\n  Guild fortress\n  Durability 9.9K/9.9K\n  Effects\n", Details("64", "40"));
                     Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
                 }
                 finally
                 {
                     BackHome();
                 }
+            });
+            // The disbanded guild's fortress leaves the field.
+            Assert.DoesNotContain(GameSession.Servers.Game.GuildBuildings, b => b.GuildID == guild);
+        }
+
+        /// <summary>The fortress on the cell touched (the camera two cells off, as it stands on the point it looks at): its details.</summary>
+        static string Details(string x, string y)
+        {
+            MoveTo(x, (int.Parse(y) - 2).ToString());
+            GameSession.Run("click CoordinateDlg/Button_Close", "wait 5", "click FieldObject/GuildBuilding");
+            Assert.Contains("  [button] MainFieldSelectDlg/Button_Menu5\n  Details\n", Screen("MainFieldSelectDlg/Button_Menu5"));
+            return Screen("GuildFortDlg", "click MainFieldSelectDlg/Button_Menu5");
+        }
+
+        [Fact]
+        public void TheMasterDrawsTheFortressBack()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    PlaceFortress("70", "40");
+                    Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(70, 40) != null));
+                    Details("70", "40");
+                    Assert.Contains("  Draw the guild fortress back from the field?\n", Screen("MessageBoxDlg", "click GuildFortDlg/Button_Remove"));
+                    GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(70, 40) == null), GameSession.Show());
+                    Assert.DoesNotContain(GameSession.Servers.Game.GuildBuildings, b => b.GuildID == GameSession.User.GuildID);
+                    Assert.Equal((byte)DEFINE.FIELD_OBJECT_GUILD_STATUS.NO_LOCATION, NrTSingleton<GuildManager>.Instance.GetBuildInfoFromKind(1401).Status);
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
+
+        /// <summary>The master shares the guild's funds only when it holds enough (ConstInfo's conditions); a new guild holds none.</summary>
+        [Fact]
+        public void TheFundsAreNotSharedBelowTheCondition()
+        {
+            InHisOwnGuild(() =>
+            {
+                Screen("GuildStatisticsDlg", "click GuildMenuDlg_new/Button_GuildStats");
+                string screen = Screen("MessageBoxDlg", "click GuildStatisticsDlg/Tab_Contribution", "wait 5", "click Contribution/Button_Distribution");
+                Assert.Contains("  Notice\n  The funds are shared once the guild holds 10000 funds and 1000 contribution.\n", screen);
+                GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm");
+                Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             });
         }
 
