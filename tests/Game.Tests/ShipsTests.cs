@@ -149,27 +149,34 @@ namespace Game.Tests
                 User.Instance.Iron = user.Iron = 5000;
                 User.Instance.Oil = user.Oil = 3000;
                 User.Instance.Silver = user.Silver = 1000;
-                User.Instance.Gold = user.Gold += 10;
+                User.Instance.Gold = user.Gold = 10;
             }
             int others = user.Ships.Count;
-            // The patrol boat is offered first (the frigate lacks iron); the list turns to the frigate.
-            OpenShipyard();
-            string screen = GameSession.Run("drag MainShipyardDlg/ScrollView_Ship -500 0", "wait 60", "show");
-            Assert.Contains("  Frigate\n  Owned " + Territory.Instance.GetShipNumByKind(2), screen);
-            Assert.Contains("  [button] MainShipyardDlg/Button_ImmBuilt\n  10\n", screen);
-            GameSession.Run("click MainShipyardDlg/Button_ImmBuilt");
-            Assert.True(GameSession.WaitFor(() => user.Ships.Count == others + 1));
-            Assert.Equal(2, user.Ships[others].Kind);
-            Assert.Equal(new[] { 0, 0, 0, 0, kept[4] }, new[] { user.Food, user.Iron, user.Oil, user.Silver, user.Gold });
-            Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The ship is built.\n")));
-            lock (user)
+            try
             {
-                User.Instance.Food = user.Food = kept[0];
-                User.Instance.Iron = user.Iron = kept[1];
-                User.Instance.Oil = user.Oil = kept[2];
-                User.Instance.Silver = user.Silver = kept[3];
+                // The patrol boat is offered first (the frigate lacks iron); the list turns to the frigate.
+                OpenShipyard();
+                string screen = GameSession.Run("drag MainShipyardDlg/ScrollView_Ship -500 0", "wait 60", "show");
+                Assert.Contains("  Frigate\n  Owned " + Territory.Instance.GetShipNumByKind(2), screen);
+                Assert.Contains("  [button] MainShipyardDlg/Button_ImmBuilt\n  10\n", screen);
+                GameSession.Run("click MainShipyardDlg/Button_ImmBuilt");
+                Assert.True(GameSession.WaitFor(() => user.Ships.Count == others + 1, 30), user.ShipBuilds.Count + " builds\n" + GameSession.Show());
+                Assert.Equal(2, user.Ships[others].Kind);
+                Assert.Equal(new long[5], new[] { user.Food, user.Iron, user.Oil, user.Silver, user.Gold });
+                Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The ship is built.\n")));
             }
-            GameSession.Home();
+            finally
+            {
+                lock (user)
+                {
+                    User.Instance.Food = user.Food = kept[0];
+                    User.Instance.Iron = user.Iron = kept[1];
+                    User.Instance.Oil = user.Oil = kept[2];
+                    User.Instance.Silver = user.Silver = kept[3];
+                    User.Instance.Gold = user.Gold = kept[4];
+                }
+                GameSession.Home();
+            }
             Decommission(user, user.Ships[others]);
         }
 
