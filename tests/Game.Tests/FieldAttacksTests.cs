@@ -184,8 +184,10 @@ namespace Game.Tests
             try
             {
                 ToTheIsle(-2, rival);
-                // Its menu leads with the attack (after the guild's return fleet, in a guild).
-                Click("CoordinateDlg/Button_Close", "Isle", NrTSingleton<User>.Instance.HasGuild() ? "MainFieldSelectDlg/Button_Menu1" : "MainFieldSelectDlg/Button_Menu2");
+                // Its menu leads with the attack (the first or second entry, as the air strike's level and a guild set it).
+                Click("CoordinateDlg/Button_Close", "Isle");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  Attack\n")));
+                Click(GameSession.Run("show").Contains("Button_Menu1\n  Attack\n") ? "MainFieldSelectDlg/Button_Menu1" : "MainFieldSelectDlg/Button_Menu2");
                 Click("AttackOrganizationDlg_Isle/Btn_QuickChoice");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Sailing time: 00:00:")));
                 Assert.Contains("AttackOrganizationDlg_Isle\n  [button] AttackOrganizationDlg_Isle/Btn_Back\n  [button] AttackOrganizationDlg_Isle/Tab/Btn_HQ\n  Isle Attack\n", GameSession.Run("show"));
