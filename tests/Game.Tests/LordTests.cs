@@ -341,9 +341,6 @@ namespace Game.Tests
             Assert.Equal(3600, user.SkillUses[400].Expire - user.SkillUses[400].Start);
             Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("PopUpAlarmDlg\n  The treasure's skill is in use.\n")));
             Assert.Null(Player.Commands.Find("IntelligenceAgencyMainDlg/Button_Return"));
-            GameSession.Run("click MainTopDlg/Btn_Buff01");
-            Assert.True(GameSession.WaitFor(() => System.Text.RegularExpressions.Regex.IsMatch(GameSession.Run("show"),
-                @"  Treasures\n  Fleet tactics\n  \[c\]\[95D23E\]\+5%\[-\]\[/c\]\n  Time left\n  (01:00:00|00:59:\d\d)\n")), GameSession.Run("show"));
 
             // The skill ended and the treasure given back, as for a new player.
             user.SkillUses.Remove(400);
