@@ -141,5 +141,58 @@ namespace Game.Tests
             Assert.Matches(string.Join("[^$]*", user.DelegationSlots.Select(kind => names[kind])), screen);
             CloseDelegationShop();
         }
+
+        // From the home port to the field, the camera a few cells before the trade city's port (the field map's port 1, Portsmouth).
+        static void ToThePort()
+        {
+            GameSession.Home();
+            Click("MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
+            GameSession.Frames(30);
+            UnityEngine.Vector2 port = FieldMapManager.Get(GameLogic.Field.FieldType.FT_MAIN).fMap.GetTradePortPosition(1);
+            Click("MainBottomDlg/Button_Coordinate");
+            GameSession.Run("type CoordinateDlg/Input_X " + (int)port.x, "type CoordinateDlg/Input_Y " + ((int)port.y - 2));
+            Click("CoordinateDlg/Button_Move");
+            GameSession.Frames(30);
+            Click("CoordinateDlg/Button_Close");
+        }
+
+        static void BackHome()
+        {
+            try
+            {
+                UIFormManager.Instance.CloseAllForms();
+                Click("MainBottomDlg/Button_Convert");
+                Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage));
+            }
+            finally
+            {
+                if (!GameMain.IsTerritoryStage)
+                    GameMain.Instance.ChangeStage(typeof(TerritoryStage));
+                GameSession.WaitFor(() => GameMain.IsTerritoryStage);
+            }
+        }
+
+        [Fact]
+        public void TheTradeCitysPortOnTheFieldOpensItsTradeVoyage()
+        {
+            try
+            {
+                ToThePort();
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("TradePort/Port") != null), "no port on the field");
+                Assert.Contains("TradeCityInfoDlg(Clone)\n  Portsmouth\n", GameSession.Run("show"));
+                Click("TradePort/Port");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("[button] MainFieldSelectDlg/Button_Menu2\n  Trade voyage\n")));
+                Click("MainFieldSelectDlg/Button_Menu2");
+                // No goods in the warehouse for the city: the fleet's line-up for the voyage opens at once.
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("AttackOrganizationDlg_Trade/Btn_NotanAttack_UseItem") != null));
+                Assert.Contains("  Trade voyage\n  0/0\n", GameSession.Run("show"));
+                Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            }
+            finally
+            {
+                BackHome();
+            }
+        }
     }
 }

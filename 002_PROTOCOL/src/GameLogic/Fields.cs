@@ -73,7 +73,7 @@ namespace GameLogic
 				Alliance = 41,
 				BASE = 42,
 				BASECAMP = 43,
-				BUILDING = 44,
+				BUILDING = FixtureIsland,
 				CAMP = 45,
 				CARRIER = 46,
 				CASTLE = 47,
