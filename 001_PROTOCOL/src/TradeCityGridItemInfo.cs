@@ -65,8 +65,8 @@ public class TradeCityGridItemInfo : InfinityGridItemInfo
 	
 
 	/// <summary>
-	/// Sell-side constructor. The tax is passed in, and CurRemainAmount and FormName keep their
-	/// defaults.
+	/// Sell-side constructor. The tax is passed in, and CurRemainAmount keeps its default; the
+	/// lobby names the form (FormName) after it.
 	/// </summary>
 	public TradeCityGridItemInfo(int pTradeCityKind, SHIPGROUP_TRADEINFO pShipGroupTradeInfo, TradeCityLobbyDlg.TabType pTabType, int tax, TradeCityGridItemInfo.VoidDelegate pUpdate = null, long TradeID = 0)
 	{

@@ -1890,6 +1890,7 @@ public class TradeCityLobbyDlg : UIForm
                     
 
                 info = new TradeCityGridItemInfo(curTradeCityKind, shipGroupTradeinfo[itr], tabType , itemtradinfo.Tax, new TradeCityGridItemInfo.VoidDelegate(Update_ProfitAndSpendSilever), shipGroupTradeinfo[itr].TradeID);
+                info.FormName = DlgName();
                 info.bRecommand = false;
                 itemList.Add(info);
             }

@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using FlatBuffers;
+using DEFINE;
 using Newtonsoft.Json.Linq;
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
@@ -31,6 +32,9 @@ namespace Servers
         /// <summary>The delegation's refreshes today, and the day (from the epoch) they count for.</summary>
         public short DelegationRefreshCount;
         public long DelegationRefreshDay;
+
+        /// <summary>The trade goods each trade fleet carries, by its group.</summary>
+        public readonly Dictionary<long, List<TradeGood>> FleetCargo = new Dictionary<long, List<TradeGood>>();
     }
 
     public sealed partial class GameServer
@@ -242,6 +246,286 @@ namespace Servers
                 }
             }
             Send(user, ePACKET_ID.GS_TDSHOP_REFRESH_ACK, fbb);
+        }
+
+        static Dictionary<int, (short X, short Y)> s_ports;
+
+        /// <summary>
+        /// The trade cities' ports, by city kind: the dock points of the field map the game ships
+        /// (Main/FieldMaps/fieldmap.txt: short cell size, int block divider, the cells as uints, int
+        /// port count, then an int id and two floats per port), which the real server shares.
+        /// </summary>
+        static Dictionary<int, (short X, short Y)> Ports()
+        {
+            if (s_ports != null)
+                return s_ports;
+            Dictionary<int, (short, short)> ports = new Dictionary<int, (short, short)>();
+            string file = new[] { "FieldMaps/fieldmap.txt", "Data/Resources/Main/FieldMaps/fieldmap.txt" }
+                .Select(f => System.IO.Path.Combine(System.AppContext.BaseDirectory, f)).FirstOrDefault(System.IO.File.Exists);
+            if (file != null)
+                using (System.IO.BinaryReader reader = new System.IO.BinaryReader(System.IO.File.OpenRead(file)))
+                {
+                    short size = reader.ReadInt16();
+                    reader.ReadInt32();
+                    reader.BaseStream.Seek(4L * size * size, System.IO.SeekOrigin.Current);
+                    for (int i = reader.ReadInt32(); i > 0; --i)
+                    {
+                        int id = reader.ReadInt32();
+                        ports[id] = ((short)reader.ReadSingle(), (short)reader.ReadSingle());
+                    }
+                }
+            return s_ports = ports;
+        }
+
+        /// <summary>
+        /// A fleet sails for a trade city (the port's "Trade voyage"): the ships must be the player's
+        /// and at their docks, the city one of the table's with a port. It takes the warehouse's goods
+        /// chosen for the freight aboard, reaches the port and waits there to trade.
+        /// </summary>
+        void GS_FIELD_COMMAND_TRADECITY_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_TRADECITY_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_TRADECITY_REQ.GetRootAsGS_FIELD_COMMAND_TRADECITY_REQ(body);
+            long[] ships = Enumerable.Range(0, req.ShipIDLength).Select(req.GetShipID).Where(id => id != 0).ToArray();
+            (short X, short Y) port;
+            bool known = TradeCities().Any(c => (int)c["Kind"] == req.CityKind) & Ports().TryGetValue(req.CityKind, out port);
+            GameUser.Fleet fleet = null;
+            int result;
+            lock (user)
+            {
+                result = !known ? (int)eRESULT.SAILING_WRONG_TARGET
+                    : ships.Length == 0 || ships.Any(id => !user.Ships.Exists(s => s.ShipID == id) || user.Fleets.Exists(f => f.ShipIDs.Contains(id))) ? (int)eRESULT.SAILING_REQUEST_INVALID
+                    : 0;
+                if (result == 0)
+                {
+                    long now = Now();
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx,
+                        ShipIDs = ships,
+                        CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.TRADE_CITY,
+                        MoveType = (byte)GameDefine.eFIELD_MOVE_GOTO.GOTO_TRADE_CITY,
+                        StartX = req.StartX, StartY = req.StartY, EndX = port.X, EndY = port.Y,
+                        StartTime = now,
+                        ArriveTime = now + SailSeconds(user, ships, req.StartX, req.StartY, port.X, port.Y),
+                        Value1 = req.CityKind,
+                    };
+                    user.Fleets.Add(fleet);
+                    List<GameUser.TradeGood> cargo = new List<GameUser.TradeGood>();
+                    lock (user.Warehouse)
+                        for (int i = 0; i < req.TradeIDLength; ++i)
+                        {
+                            GameUser.TradeGood good = user.Warehouse.Find(g => g.TradeID == req.GetTradeID(i));
+                            int count = good == null ? 0 : System.Math.Min(good.Count, req.GetTradeItemCount(i));
+                            if (count <= 0)
+                                continue;
+                            good.Count -= count;
+                            user.Warehouse.RemoveAll(g => g.Count <= 0);
+                            cargo.Add(new GameUser.TradeGood { TradeID = good.TradeID, Kind = good.Kind, Count = count, CityKind = good.CityKind, BuyPrice = good.BuyPrice, BuyTime = good.BuyTime });
+                        }
+                    user.FleetCargo[fleet.GroupIdx] = cargo;
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = fleet == null ? default(Offset<GS_FIELD_COMMAND_ACK>) : FieldCommandAck(fbb, user, fleet, new Offset<VECTOR2>[0]);
+            fbb.Finish(GS_FIELD_COMMAND_TRADECITY_ACK.CreateGS_FIELD_COMMAND_TRADECITY_ACK(fbb, data, result).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_TRADECITY_ACK, fbb);
+            if (fleet == null)
+                return;
+            Send(user, ePACKET_ID.GS_WAREHOUSE_ITEM_GET_ACK, WarehouseItems(user));
+            fleet.Timer = new System.Threading.Timer(_ =>
+            {
+                lock (user)
+                {
+                    fleet.MoveType = (byte)GameDefine.eFIELD_MOVE_OCCUPANCY.OCCUPANCY_WAIT_TRADE_CITY;
+                    fleet.StartX = fleet.EndX; fleet.StartY = fleet.EndY;
+                    fleet.StartTime = fleet.ArriveTime;
+                }
+                SendFleets(user);
+            }, null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// The fleet waiting at the trade city sails home (the port's "Return"); at home its goods are
+        /// kept in the warehouse and its ships are free.
+        /// </summary>
+        void GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_WITHDRAW_TRADE_REQ.GetRootAsGS_FIELD_COMMAND_WITHDRAW_TRADE_REQ(body);
+            GameUser.Fleet fleet;
+            lock (user)
+            {
+                fleet = user.Fleets.Find(f => f.GroupIdx == req.ShipGroupID && f.MoveType == (byte)GameDefine.eFIELD_MOVE_OCCUPANCY.OCCUPANCY_WAIT_TRADE_CITY);
+                if (fleet != null)
+                {
+                    fleet.ArriveTime = fleet.StartTime + SailSeconds(user, fleet.ShipIDs, fleet.EndX, fleet.EndY, user.CellX, user.CellY);
+                    SailHome(user, fleet);
+                    fleet.MoveType = (byte)GameDefine.eFIELD_MOVE_RETURN.RETURN_TRADE_CITY;
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_FIELD_COMMAND_WITHDRAW_TRADE_ACK.CreateGS_FIELD_COMMAND_WITHDRAW_TRADE_ACK(fbb, fleet == null ? (int)eRESULT.SAILING_REQUEST_INVALID : 0).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_WITHDRAW_TRADE_ACK, fbb);
+            if (fleet == null)
+                return;
+            SendFleets(user);
+            fleet.Timer = new System.Threading.Timer(_ =>
+            {
+                List<GameUser.TradeGood> cargo;
+                lock (user)
+                {
+                    user.FleetCargo.TryGetValue(fleet.GroupIdx, out cargo);
+                    user.FleetCargo.Remove(fleet.GroupIdx);
+                }
+                lock (user.Warehouse)
+                    user.Warehouse.AddRange(cargo ?? new List<GameUser.TradeGood>());
+                Send(user, ePACKET_ID.GS_WAREHOUSE_ITEM_GET_ACK, WarehouseItems(user));
+                FleetHome(user, fleet);
+            }, null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>The player's trade fleet waiting at the city, if any.</summary>
+        static GameUser.Fleet FleetAtCity(GameUser user, long group, int city)
+        {
+            return user.Fleets.Find(f => f.GroupIdx == group && f.Value1 == city && f.MoveType == (byte)GameDefine.eFIELD_MOVE_OCCUPANCY.OCCUPANCY_WAIT_TRADE_CITY);
+        }
+
+        /// <summary>The room the fleet's goods take (the goods' TradeitemInfo Volume a unit).</summary>
+        static int CargoLoad(GameUser user, long group)
+        {
+            List<GameUser.TradeGood> cargo;
+            user.FleetCargo.TryGetValue(group, out cargo);
+            return (int)System.Math.Ceiling((cargo ?? new List<GameUser.TradeGood>()).Sum(g => g.Count * ((double?)Tables.Find("TradeitemInfo", "TradeitemInfos", "Kind", g.Kind)?["Volume"] ?? 1)));
+        }
+
+        /// <summary>A good of the city as its market lists it: the stock left, the unit price the city's row names.</summary>
+        Offset<TRADEITEM> CityItem(FlatBufferBuilder fbb, int city, (int Kind, long Price, bool Sold) good)
+        {
+            return TRADEITEM.CreateTRADEITEM(fbb, good.Kind, Stock(city, good.Kind, good.Sold), good.Price, true, 0);
+        }
+
+        /// <summary>The goods the city sells, for the fleet waiting there, and what the fleet carries.</summary>
+        void GS_TRADE_ITEM_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_TRADE_ITEM_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_TRADE_ITEM_GET_REQ.GetRootAsGS_TRADE_ITEM_GET_REQ(body);
+            JObject city = TradeCities().FirstOrDefault(c => (int)c["Kind"] == req.CityKind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                bool there = city != null && FleetAtCity(user, req.ShipGroupID, req.CityKind) != null;
+                Offset<TRADEITEM>[] items = there ? CityGoods(city).Where(g => g.Sold).Select(g => CityItem(fbb, req.CityKind, g)).ToArray() : new Offset<TRADEITEM>[0];
+                int load = CargoLoad(user, req.ShipGroupID);
+                fbb.Finish(GS_TRADE_ITEM_GET_ACK.CreateGS_TRADE_ITEM_GET_ACK(fbb, there ? 0 : (int)eRESULT.SAILING_REQUEST_INVALID, req.CityKind, req.ShipGroupID, load, load,
+                    GS_TRADE_ITEM_GET_ACK.CreateTradeItemVector(fbb, items)).Value);
+            }
+            Send(user, ePACKET_ID.GS_TRADE_ITEM_GET_ACK, fbb);
+        }
+
+        /// <summary>The goods the fleet carries, as the city's sell tab lists them.</summary>
+        void GS_SHIPGROUP_TRADE_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ.GetRootAsGS_SHIPGROUP_TRADE_GET_REQ(body);
+            Send(user, ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK, ShipGroupTrade(user, req.CityKind, req.ShipGroupID, req.ShowUIType));
+        }
+
+        static FlatBufferBuilder ShipGroupTrade(GameUser user, int city, long group, sbyte showUIType)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                List<GameUser.TradeGood> cargo;
+                user.FleetCargo.TryGetValue(group, out cargo);
+                Offset<SHIPGROUP_TRADEINFO>[] goods = (cargo ?? new List<GameUser.TradeGood>()).Select(g => SHIPGROUP_TRADEINFO.CreateSHIPGROUP_TRADEINFO(fbb, g.BuyPrice, g.BuyPrice, g.CityKind, 0, group, g.TradeID, g.Count, g.Kind)).ToArray();
+                int load = CargoLoad(user, group);
+                fbb.Finish(GS_SHIPGROUP_TRADE_GET_ACK.CreateGS_SHIPGROUP_TRADE_GET_ACK(fbb, city, group, GS_SHIPGROUP_TRADE_GET_ACK.CreateShipGroupTradeItemInfoVector(fbb, goods), load, load, showUIType).Value);
+            }
+            return fbb;
+        }
+
+        /// <summary>The city's trading log: the stand-in keeps none.</summary>
+        void GS_TRADECITY_LOG_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_TRADECITY_LOG_REQ req = PROTOCOL.FLATBUFFERS.GS_TRADECITY_LOG_REQ.GetRootAsGS_TRADECITY_LOG_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_TRADECITY_LOG_ACK.CreateGS_TRADECITY_LOG_ACK(fbb, 0, req.CityKind, GS_TRADECITY_LOG_ACK.CreateTradeCityLogVector(fbb, new Offset<TRADE_CITY_LOG>[0])).Value);
+            Send(user, ePACKET_ID.GS_TRADECITY_LOG_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The fleet at the city buys goods the city sells at the unit price its row names: the silver
+        /// paid, the city's stock less, the goods aboard (a new lot each, bought in that city).
+        /// </summary>
+        void GS_TRADE_ITEM_BUY_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_TRADE_ITEM_BUY_REQ req = PROTOCOL.FLATBUFFERS.GS_TRADE_ITEM_BUY_REQ.GetRootAsGS_TRADE_ITEM_BUY_REQ(body);
+            JObject city = TradeCities().FirstOrDefault(c => (int)c["Kind"] == req.CityKind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            List<(int Kind, long Price, bool Sold)> bought = new List<(int, long, bool)>();
+            lock (user)
+            {
+                var goods = Enumerable.Range(0, System.Math.Min(req.TradeItemKindLength, req.TradeItemCountLength))
+                    .Select(i => (Good: city == null ? default : CityGoods(city).FirstOrDefault(g => g.Sold && g.Kind == req.GetTradeItemKind(i)), Count: req.GetTradeItemCount(i))).ToList();
+                long cost = goods.Sum(g => g.Good.Price * g.Count);
+                bool valid = FleetAtCity(user, req.ShipGroupID, req.CityKind) != null && goods.Count > 0
+                    && goods.All(g => g.Good.Kind != 0 && g.Count > 0 && g.Count <= Stock(req.CityKind, g.Good.Kind, true)) && cost <= user.Silver;
+                if (valid)
+                {
+                    user.Silver -= cost;
+                    if (!user.FleetCargo.ContainsKey(req.ShipGroupID))
+                        user.FleetCargo[req.ShipGroupID] = new List<GameUser.TradeGood>();
+                    foreach (var g in goods)
+                    {
+                        lock (cityStock)
+                            cityStock[(req.CityKind, g.Good.Kind)] = Stock(req.CityKind, g.Good.Kind, true) - g.Count;
+                        user.FleetCargo[req.ShipGroupID].Add(new GameUser.TradeGood { TradeID = System.Threading.Interlocked.Increment(ref lastTradeID), Kind = g.Good.Kind, Count = g.Count, CityKind = req.CityKind, BuyPrice = g.Good.Price, BuyTime = Now() });
+                        bought.Add(g.Good);
+                    }
+                }
+                Offset<TRADEITEM>[] items = bought.Select(g => CityItem(fbb, req.CityKind, g)).ToArray();
+                fbb.Finish(GS_TRADE_ITEM_BUY_ACK.CreateGS_TRADE_ITEM_BUY_ACK(fbb, user.Silver, req.CityKind, GS_TRADE_ITEM_BUY_ACK.CreateTradeItemVector(fbb, items)).Value);
+            }
+            Send(user, ePACKET_ID.GS_TRADE_ITEM_BUY_ACK, fbb);
+            Send(user, ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK, ShipGroupTrade(user, req.CityKind, req.ShipGroupID, 0));
+        }
+
+        /// <summary>
+        /// The fleet at the city sells goods it carries at the unit price the city's row names for
+        /// them: the silver earned, the goods gone from the hold, the city's stock more.
+        /// </summary>
+        void GS_TRADE_ITEM_SELL_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_TRADE_ITEM_SELL_REQ req = PROTOCOL.FLATBUFFERS.GS_TRADE_ITEM_SELL_REQ.GetRootAsGS_TRADE_ITEM_SELL_REQ(body);
+            JObject city = TradeCities().FirstOrDefault(c => (int)c["Kind"] == req.CityKind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                List<GameUser.TradeGood> cargo;
+                user.FleetCargo.TryGetValue(req.ShipGroupID, out cargo);
+                (int Kind, long Price, bool Sold) last = default;
+                if (city != null && cargo != null && FleetAtCity(user, req.ShipGroupID, req.CityKind) != null)
+                    for (int i = 0; i < System.Math.Min(req.TradeIDLength, req.TradeItemCountLength); ++i)
+                    {
+                        GameUser.TradeGood good = cargo.Find(g => g.TradeID == req.GetTradeID(i));
+                        var quote = good == null ? default : CityGoods(city).FirstOrDefault(g => g.Kind == good.Kind);
+                        int count = good == null || quote.Kind == 0 ? 0 : System.Math.Min(good.Count, req.GetTradeItemCount(i));
+                        if (count <= 0)
+                            continue;
+                        good.Count -= count;
+                        user.Silver += quote.Price * count;
+                        lock (cityStock)
+                            cityStock[(req.CityKind, good.Kind)] = Stock(req.CityKind, good.Kind, quote.Sold) + count;
+                        last = quote;
+                    }
+                cargo?.RemoveAll(g => g.Count <= 0);
+                Offset<TRADEITEM> item = last.Kind == 0 ? default(Offset<TRADEITEM>) : CityItem(fbb, req.CityKind, last);
+                fbb.Finish(GS_TRADE_ITEM_SELL_ACK.CreateGS_TRADE_ITEM_SELL_ACK(fbb, user.Silver, req.CityKind, item).Value);
+            }
+            Send(user, ePACKET_ID.GS_TRADE_ITEM_SELL_ACK, fbb);
+            // The sale's answer names the silver, but its handler keeps none: the player's resources come anew.
+            FlatBufferBuilder asset = new FlatBufferBuilder(64);
+            lock (user)
+                asset.Finish(GS_ASSET_UPDATE_NFY.CreateGS_ASSET_UPDATE_NFY(asset, user.Food, user.Iron, user.Oil, user.Silver, user.Gold).Value);
+            Send(user, ePACKET_ID.GS_ASSET_UPDATE_NFY, asset);
+            Send(user, ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK, ShipGroupTrade(user, req.CityKind, req.ShipGroupID, 0));
         }
     }
 }

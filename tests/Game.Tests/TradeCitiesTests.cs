@@ -8,10 +8,13 @@ namespace Game.Tests
     /// </summary>
     public class TradeCitiesTests
     {
-        static void Click(string name)
+        static void Click(params string[] names)
         {
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(name) != null, 30), name + " never showed");
-            GameSession.Run("click " + name, "wait 5");
+            foreach (string name in names)
+            {
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(name) != null, 30), name + " never showed");
+                GameSession.Run("click " + name, "wait 5");
+            }
         }
 
         const string Stock = "WareHouseMainDlg/BestStock/ScrollView_BestStock/Grid_BestStock";
@@ -58,8 +61,9 @@ namespace Game.Tests
             GameSession.Servers.Game.StoreTradeGoods(user, TEA, 500, PORTSMOUTH);
             Assert.True(GameSession.WaitFor(() => WareHouseDlg.GetCurAmount() == user.Warehouse.Sum(g => g.Count)));
             string screen = OpenTradeInfo(3);
-            // The good, how many, its buy price, where it sells best and at what, its room, the profit.
-            Assert.Contains("  Tea\n  " + user.Warehouse.Where(g => g.Kind == TEA).Sum(g => g.Count).ToString("N0") + "\n  100\n  Lisbon\n  140\n  0,0\n  [26b7ff]40%[-]\n", screen);
+            // The lot: the good, how many, its buy price, the city where it sells best for the way (Portsmouth's port lies
+            // by the home isle, Lisbon's far off) and at what, that port's place.
+            Assert.Contains("  Tea\n  500\n  100\n  Portsmouth\n  100\n  51,58\n", screen);
             Assert.Contains("  " + WareHouseDlg.GetCurAmount().ToString("N0") + "/1,000\n", screen);
 
             Click(Row("Tea") + "/Btn_Sailling_Sell");
@@ -173,25 +177,79 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void TheTradeCitysPortOnTheFieldOpensItsTradeVoyage()
+        const string Goods = "TradeCityLobbyDlg/Trade_Bottom/Scroll_TradeItemLoad/ScrollView_TradeItemLoad/Grid_TradeItemLoad";
+
+        // The trade city's row of the good, among the grid's rows.
+        static string LobbyRow(string good)
         {
+            UnityEngine.GameObject grid = Player.Commands.Find(Goods);
+            if (grid != null)
+                foreach (UnityEngine.Transform row in grid.transform)
+                    if (row.gameObject.activeInHierarchy && row.Find("Label_Itemname").GetComponent<UILabel>().text == good)
+                        return Goods + "/" + row.name;
+            return null;
+        }
+
+        // The port's menu, once open with the entry asked for.
+        static void PortMenu(string entry)
+        {
+            Click("TradePort/Port");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  " + entry + "\n")), entry + " never showed");
+        }
+
+        [Fact]
+        public void AFleetSailsToTheTradeCityTradesThereAndBringsTheGoodsHome()
+        {
+            const int PORTSMOUTH = 1, TEA = 1, WAIT_AT_CITY = (int)DEFINE.GameDefine.eFIELD_MOVE_OCCUPANCY.OCCUPANCY_WAIT_TRADE_CITY;
+            Servers.GameUser user = GameSession.User;
+            long[] given = FieldAttacksTests.Ships(user, 1);
             try
             {
                 ToThePort();
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("TradePort/Port") != null), "no port on the field");
                 Assert.Contains("TradeCityInfoDlg(Clone)\n  Portsmouth\n", GameSession.Run("show"));
-                Click("TradePort/Port");
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("[button] MainFieldSelectDlg/Button_Menu2\n  Trade voyage\n")));
+                PortMenu("Trade voyage");
                 Click("MainFieldSelectDlg/Button_Menu2");
                 // No goods in the warehouse for the city: the fleet's line-up for the voyage opens at once.
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("AttackOrganizationDlg_Trade/Btn_NotanAttack_UseItem") != null));
                 Assert.Contains("  Trade voyage\n  0/0\n", GameSession.Run("show"));
+                Click("AttackOrganizationDlg_Trade/Btn_QuickChoice", "AttackOrganizationDlg_Trade/Btn_NotanAttack_UseItem");
+                Assert.True(GameSession.WaitFor(() => Territory.Instance.GetFieldWorkInfos().Values.Any(f => f.value1 == PORTSMOUTH && f.moveType == WAIT_AT_CITY), 60), "the fleet never reached the city");
+                long fleet = user.Fleets.Find(f => f.Value1 == PORTSMOUTH).GroupIdx;
+                PortMenu("Enter the city");
+                Click("MainFieldSelectDlg/Button_Menu2");
+                Assert.True(GameSession.WaitFor(() => LobbyRow("Spice") != null), "the city's goods never showed");
+                Assert.Contains("  Welcome to Portsmouth, captain.\n", GameSession.Run("show"));
+                long silver = user.Silver;
+                // Fifty spices at 300 are more than the silver held.
+                GameSession.Run("type " + LobbyRow("Spice") + "/Label_UseNum 50");
+                Click("TradeCityLobbyDlg/Trade_Bottom/Button_Trade");
+                Assert.Contains("PopUpAlarmDlg\n  Not enough silver.\n", GameSession.Run("show"));
+                // One spice and two teas at the city's prices.
+                GameSession.Run("type " + LobbyRow("Spice") + "/Label_UseNum 1", "type " + LobbyRow("Tea") + "/Label_UseNum 2");
+                Click("TradeCityLobbyDlg/Trade_Bottom/Button_Trade");
+                Assert.True(GameSession.WaitFor(() => user.Silver == silver - 2 * 100 - 300), "the goods were never bought");
+                Assert.Equal(3, user.FleetCargo[fleet].Sum(g => g.Count));
+                // Lisbon pays more for them: the game offers to sail on.
+                Click("MessageBoxDlg/Ani_MessageBox/Button_No");
+                // The spice sold back at the city's quote, the tea kept.
+                Click("TradeCityLobbyDlg/Button_Sell");
+                Assert.True(GameSession.WaitFor(() => LobbyRow("Spice") != null), "the fleet's goods never showed");
+                GameSession.Run("type " + LobbyRow("Tea") + "/Label_UseNum 0");
+                Click("TradeCityLobbyDlg/Trade_Bottom/Button_Trade");
+                Assert.True(GameSession.WaitFor(() => user.Silver == silver - 2 * 100), "the spice was never sold");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Load 2 / ")));
+                Click("TradeCityLobbyDlg/Button_Return");
+                PortMenu("Return");
+                Click("MainFieldSelectDlg/Button_Menu3", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => !user.Fleets.Exists(f => f.GroupIdx == fleet), 60), "the fleet never came home");
+                Assert.Contains(user.Warehouse, g => g.Kind == TEA && g.Count == 2 && g.CityKind == PORTSMOUTH && g.BuyPrice == 100);
                 Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             }
             finally
             {
                 BackHome();
+                FieldAttacksTests.Scrap(user, given);
             }
         }
     }

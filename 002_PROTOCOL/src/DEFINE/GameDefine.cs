@@ -2246,7 +2246,8 @@ namespace DEFINE
             MY_SIDE = 20,
             RIGHT = 21,
             SECOND = 22,
-            TERRITORY = 23,
+            /// <summary>A departure from the territory (the organisation popup's home side), as FIELD: the home base's cell.</summary>
+            TERRITORY = HOME,
             eDEPARTURE_SIDE_ADVANTAGE = 24,
             eDEPARTURE_SIDE_NORMAL = 25,
             eDS_PICK_JEWEL = 26,
