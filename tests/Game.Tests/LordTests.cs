@@ -223,6 +223,11 @@ namespace Game.Tests
             Assert.Contains("GridItem_InfoList_0/Button_DetailInfo\n  Auto-hunts\n  1\n  VIP 2\n  2\n", screen);
             Assert.Contains("GridItem_InfoList_1/Button_DetailInfo\n  More soldiers\n  Opens at VIP 2\n", screen);
 
+            // A benefit's details: its value at each VIP level.
+            screen = Step("click GridItem_InfoList_0/Button_DetailInfo", "VIPBuffDetailDlg/Button_X");
+            Assert.Contains("VIPBuffDetailDlg\n  [button] VIPBuffDetailDlg/Button_X\n  Details\n  Auto-hunts\n  VIP 1\n  1\n  VIP 2\n  2\n  VIP 3\n  3\n", screen);
+            GameSession.Run("click VIPBuffDetailDlg/Button_X", "wait 5");
+
             screen = GameSession.Run("click VIPDlg/Button_RightScroll", "wait 5", "show");
             Assert.Contains("  VIP 2 benefits\n", screen);
             Assert.Contains("/Button_DetailInfo\n  More soldiers\n  100\n  VIP 3\n  200\n", screen);
@@ -341,6 +346,10 @@ namespace Game.Tests
             Assert.Equal(3600, user.SkillUses[400].Expire - user.SkillUses[400].Start);
             Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("PopUpAlarmDlg\n  The treasure's skill is in use.\n")));
             Assert.Null(Player.Commands.Find("IntelligenceAgencyMainDlg/Button_Return"));
+            // The game's clock is the login's whole second, up to 1 s behind the stand-in's: the skill
+            // is on once that clock reaches its start (the popup lists it from then).
+            Assert.True(GameSession.WaitFor(() => ActiveSkillManager.Instance.Get(400).State() == ActiveSkill.ACTIVE_SKILL_STATE.ONACTIVE));
+            Assert.Matches(@"  Treasures\n  Fleet tactics\n  \[c\]\[95D23E\]\+5%\[-\]\[/c\]\n  Time left\n  (01:00:00|00:59:\d\d)\n", Step("click MainTopDlg/Btn_Buff01", "BuffActivePopupDlg/Button_x"));
 
             // The skill ended and the treasure given back, as for a new player.
             user.SkillUses.Remove(400);

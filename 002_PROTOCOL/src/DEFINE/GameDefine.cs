@@ -4882,7 +4882,7 @@ namespace DEFINE
             TITAN_FORGE = 107,
             PLASMA_CANON = 108,
             SHIP = 109,
-            DEFENSE = 110,
+            DEFENSE = 14,
             BUNKER = 63,
             SHIP_YARD = 7,
             RECRUIT = 111,
@@ -5198,7 +5198,7 @@ namespace DEFINE
 
         public enum eSTAT_TARGET_TYPE
         {
-            ENEMY = 0,
+            ENEMY = 1,
         }
 
         public enum ePOINT_KIND
