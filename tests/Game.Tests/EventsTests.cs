@@ -94,6 +94,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheWeeklyRankingPlacesThePlayersByTheWeeksPoints()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser rival = GameSession.Servers.Game.SignInWithoutClient("week-rival");
+            user.DailyEventWeeklyPoint = 700;
+            rival.DailyEventWeeklyPoint = 400;
+            GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_2/Button_Event") != null));
+            GameSession.Run("click GridItem_Event_2/Button_Event");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailDailyDlg/EventInfo/Button_Link_Rank_Week") != null));
+            GameSession.Run("click Button_Link_Rank_Week");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventRankDlg/Label_UserName1") != null));
+
+            // The player first by the week's points the stand-in keeps, the rival second.
+            Assert.Contains("  My rank: 1\n  My points\n  [ffcd00]" + user.NickName + "[-]\n  [ffcd00]700[-]\n  " + rival.NickName + "\n  400\n",
+                GameSession.Run("wait 5", "show"));
+            user.DailyEventWeeklyPoint = rival.DailyEventWeeklyPoint = 0;
+            GameSession.Servers.Game.SignOut("week-rival");
+            GameSession.Home();
+        }
+
+        [Fact]
         public void ThePowerRankingShowsThePlayersPlace()
         {
             GameSession.Home();
