@@ -117,6 +117,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheWeeksHelpListsTheDailyEventsDays()
+        {
+            GameSession.Home();
+            GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_2/Button_Event") != null));
+            GameSession.Run("click GridItem_Event_2/Button_Event");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailDailyDlg/EventInfo/Button_Help_Week") != null));
+            GameSession.Run("click Button_Help_Week");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDailyInfoPopupDlg/Button_x") != null));
+
+            // The week's days and each day's event of DailyEventMissionInfo.json.
+            Assert.Contains("  This week's daily events\n  Monday\n  Tuesday\n  Wednesday\n  Thursday\n  Friday to Sunday\n"
+                + "  Monday: Build\n  Tuesday: Research\n  Wednesday: Train\n  Thursday: Gather\n  Weekend: Battle\n", GameSession.Run("show"));
+            GameSession.Home();
+        }
+
+        [Fact]
         public void ThePowerRankingShowsThePlayersPlace()
         {
             GameSession.Home();
