@@ -2,7 +2,8 @@
 // sets up from materials. Silver and time are the row of the workshop table (WorkshopInfo.json) for
 // the number of filled slots and the lowest grade among the materials, the row the client reads.
 // A craft takes that silver and each material's count, and runs in the workshop for those seconds;
-// then the piece is the lord's, and he keeps it, wears it or takes it off.
+// then the piece is the lord's, and he keeps it, wears it, takes it off, reforges or takes it apart.
+// The missile factory makes missiles.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,6 +42,9 @@ namespace Servers
 
         /// <summary>The lord's equipment: crafted, kept or worn.</summary>
         public readonly List<Equipment> Equipments = new List<Equipment>();
+
+        /// <summary>The missiles the port holds, by MissileInfo kind.</summary>
+        public readonly Dictionary<int, int> Missiles = new Dictionary<int, int>();
     }
 
     public sealed partial class GameServer
@@ -427,6 +431,54 @@ namespace Servers
                 }
             }
             Send(user, ePACKET_ID.GS_EQUIPMENT_REFORGE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Missiles made at once in the missile factory (job 07): the player pays what he holds of
+        /// the MissileInfo row's costs times the count, and gold for the rest and for the time, at
+        /// ConstInfo's rates as the barracks' training at once; the missiles are his at once. The
+        /// factory's BuildingInfo row bounds the tier and the port's missiles (Value0) and the count
+        /// (Value1), as the client reads them. The client reads the answer as the army's.
+        /// </summary>
+        void GS_IMMEDIATE_COMMAND_MISSILE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_IMMEDIATE_COMMAND_MISSILE_REQ.GetRootAsGS_IMMEDIATE_COMMAND_MISSILE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                JObject row = Tables.Find("MissileInfo", "MissileInfos", "Kind", req.Kind);
+                GameUser.Building factory = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == GameDefine.KIND_BUILD_MISSILEFACTORY);
+                JObject factoryRow = factory == null ? null : BuildingRow(factory.Kind, factory.Level);
+                int result = row == null || factoryRow == null || req.Cnt <= 0 || req.Cnt > (int)factoryRow["Value1"] || req.Kind > (int)factoryRow["Value0"]
+                    || user.Missiles.Values.Sum() + req.Cnt > (int)factoryRow["Value0"] ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                long food = 0, iron = 0, oil = 0, silver = 0, gold = 0;
+                if (result == 0)
+                {
+                    food = ArmyCost(row, "BuildFood", req.Cnt);
+                    iron = ArmyCost(row, "BuildIron", req.Cnt);
+                    oil = ArmyCost(row, "BuildOil", req.Cnt);
+                    silver = ArmyCost(row, "BuildSilver", req.Cnt);
+                    gold = GoldFor(food - user.Food, "ResourceValueFoodPerGold") + GoldFor(iron - user.Iron, "ResourceValueIronPerGold")
+                        + GoldFor(oil - user.Oil, "ResourceValueOilPerGold") + GoldFor(silver - user.Silver, "ResourceValueSilverPerGold")
+                        + GoldFor(ArmyCost(row, "BuildTime", req.Cnt), "TimeValuePerGold");
+                    if (gold > user.Gold)
+                        result = -50; // the client's code for too little gold
+                }
+                if (result == 0)
+                {
+                    user.Food = Math.Max(0, user.Food - food);
+                    user.Iron = Math.Max(0, user.Iron - iron);
+                    user.Oil = Math.Max(0, user.Oil - oil);
+                    user.Silver = Math.Max(0, user.Silver - silver);
+                    user.Gold -= gold;
+                    user.Missiles.TryGetValue(req.Kind, out int count);
+                    user.Missiles[req.Kind] = count + req.Cnt;
+                }
+                user.Missiles.TryGetValue(req.Kind, out int missiles);
+                fbb.Finish(GS_IMMEDIATE_COMMAND_ARMY_ACK.CreateGS_IMMEDIATE_COMMAND_ARMY_ACK(fbb, result, factory?.Idx ?? 0, req.Kind, missiles, factory?.Level ?? 0, req.PosIndex,
+                    user.Food, user.Iron, user.Oil, user.Silver, user.Gold).Value);
+            }
+            Send(user, ePACKET_ID.GS_IMMEDIATE_COMMAND_MISSILE_ACK, fbb);
         }
     }
 }

@@ -276,6 +276,9 @@ namespace Servers
             foreach (KeyValuePair<int, int> unit in user.Units)
                 units.Add(UNIT.CreateUNIT(fbb, unit.Key, unit.Value));
             VectorOffset unitVector = GS_ALL_OBJLIST_NFY.CreateUnitInfoVector(fbb, units.ToArray());
+            // The port's missiles (the missile factory's, GameServer.Forge).
+            Offset<MISSILE>[] missiles = user.Missiles.Select(m => MISSILE.CreateMISSILE(fbb, m.Key, m.Value)).ToArray();
+            VectorOffset missileVector = GS_ALL_OBJLIST_NFY.CreateMissileInfoVector(fbb, missiles);
 
             // The lord: the player's captain, with one skill point slot and his skills and the researches' levels (GameServer.Lord), his portrait, and no battle power yet.
             VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
@@ -293,6 +296,8 @@ namespace Servers
             GS_ALL_OBJLIST_NFY.AddBuildInfo(fbb, buildVector);
             GS_ALL_OBJLIST_NFY.AddUnitCnt(fbb, (short)units.Count);
             GS_ALL_OBJLIST_NFY.AddUnitInfo(fbb, unitVector);
+            GS_ALL_OBJLIST_NFY.AddMissileCnt(fbb, (short)missiles.Length);
+            GS_ALL_OBJLIST_NFY.AddMissileInfo(fbb, missileVector);
             GS_ALL_OBJLIST_NFY.AddShipCount(fbb, user.Ships.Count);
             GS_ALL_OBJLIST_NFY.AddLordCnt(fbb, 1);
             GS_ALL_OBJLIST_NFY.AddLordInfo(fbb, lordVector);

@@ -109,6 +109,8 @@ namespace Servers
             Buildings.Add(new Building { Idx = uid * 1000 + 40, PosIndex = 40, Kind = GameDefine.KIND_BUILD_RAMPART, Level = 1 });
             // The intelligence agency (kind 14, the treasure sets' skills) stands on lot 11, behind the castle (a tall model, so the camera reaches it).
             Buildings.Add(new Building { Idx = uid * 1000 + 11, PosIndex = 11, Kind = GameDefine.KIND_BUILD_REPOSITORIUM, Level = 1 });
+            // The missile factory stands on lot 14, behind the oil well: its placeholder model is tall, so it shows over the first row (the front row's lot 24 before it stays empty for the buildings' tests).
+            Buildings.Add(new Building { Idx = uid * 1000 + 14, PosIndex = 14, Kind = GameDefine.KIND_BUILD_MISSILEFACTORY, Level = 1 });
         }
     }
 }

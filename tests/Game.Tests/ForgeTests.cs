@@ -236,5 +236,42 @@ namespace Game.Tests
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
+
+        [Fact]
+        public void TheMissileFactoryMakesTwoKindsOfMissilesAtOnceUpToThePortsRoom()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Iron = NrTSingleton<User>.Instance.Iron = 10000; // enough for both, whatever others spent
+            user.Oil = NrTSingleton<User>.Instance.Oil = 10000;
+            user.Missiles.Clear(); // none, whatever the other missile tests made
+            NrTSingleton<Territory>.Instance.UpdateMissileInfo(1, 0);
+            NrTSingleton<Territory>.Instance.UpdateMissileInfo(2, 0);
+            GameSession.Run("click Plate_14/Castle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null));
+            Assert.Contains("  [button] MainBuildSelectDlg/Button_03\n  Make missiles\n  Missile Factory\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MissileFactoryDlg/Button_ImmBuilt") != null));
+            // the factory shows the highest tier it makes: ten of them at once (the most at a time)
+            Assert.Contains("  Sky Needle\n  Owned: 0\n  Tier II\n  Anti-air\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click MissileFactoryDlg/Button_ImmBuilt");
+            Assert.True(GameSession.WaitFor(() => user.Missiles.TryGetValue(2, out int n) && n == 10));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Sky Needle\n  Owned: 10\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  Sky Needle trained.\n", screen);
+            Assert.True(user.Iron == 8500 && user.Oil == 9000 && NrTSingleton<User>.Instance.Iron == 8500);
+
+            GameSession.Run("drag MissileFactoryDlg/ScrollView_Ship/Grid_Item/GridItem_ShipForSale_1 900 0");
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("  Sea Lance\n  Owned: 0\n  Tier I\n  Anti-ship\n")));
+            GameSession.Run("click MissileFactoryDlg/Button_ImmBuilt");
+            Assert.True(GameSession.WaitFor(() => user.Missiles.TryGetValue(1, out int n) && n == 10));
+            Assert.Contains("  Sea Lance\n  Owned: 10\n", GameSession.Run("wait 5", "show"));
+
+            // the port holds twenty (the factory's row): one more is refused
+            Assert.Contains("PopUpAlarmDlg\n  The port can hold no more missiles.\n", GameSession.Run("click MissileFactoryDlg/Button_ImmBuilt", "wait 5", "show"));
+            Assert.Equal(20, user.Missiles.Values.Sum());
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
     }
 }
