@@ -292,6 +292,83 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        [Fact]
+        public void VipPointsReachingTheNextLevelShowItsLevelUpOnTheField()
+        {
+            // 950 points, no VIP medal held: the medal's 100 points (50 gold) reach VIP 2.
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long gold = user.Gold, points = user.VipPoint;
+            if (user.Items.TryGetValue(1061, out int held) && held > 0)
+                GameSession.Servers.Game.GiveItem(user, 1061, -held);
+            try
+            {
+                user.VipPoint = User.Instance.vipInfo.Point = 950;
+                user.Gold = User.Instance.Gold = 100;
+                Assert.True(GameSession.WaitFor(() => Inventory.Instance.GetItemNum(1061) == 0));
+                GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+                Step("click LordInfoDlg/Button_VIP", "VIPDlg/Button_Plus");
+                string screen = Step("click VIPDlg/Button_Plus", "VIPShopDlg/Button_Return");
+                Step("click " + System.Text.RegularExpressions.Regex.Match(screen, @"\[button\] (VIPShopDlg/\S+/Button_Use)").Groups[1].Value, "PurchaseConfirmDlg/GoldUse/Button_GoldUse");
+                GameSession.Run("click PurchaseConfirmDlg/GoldUse/Button_GoldUse");
+                Assert.True(GameSession.WaitFor(() => User.Instance.vipInfo.Level == 2));
+                Assert.Equal(1050, user.VipPoint);
+
+                // The level-up waits for the field (its presentations' queue), then plays and closes.
+                GameSession.Home();
+                GameSession.Run("click MainBottomDlg/Button_Convert");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("VIPLevelUpDlg/Label_InfoText") != null, 30));
+                Assert.Contains("VIPLevelUpDlg\n  02\n  The VIP level rose!\n  More soldiers\n  100\n", GameSession.Run("show"));
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("VIPLevelUpDlg/Label_InfoText") == null));
+            }
+            finally
+            {
+                user.VipPoint = User.Instance.vipInfo.Point = points;
+                User.Instance.vipInfo.Level = user.VipLevel();
+                User.Instance.vipInfo.SetBuff(User.Instance.vipInfo.Level);
+                user.Gold = User.Instance.Gold = gold;
+                if (!GameMain.IsTerritoryStage)
+                {
+                    GameSession.Run("click MainBottomDlg/Button_Convert");
+                    GameSession.WaitFor(() => GameMain.IsTerritoryStage, 30);
+                }
+                GameSession.Home();
+            }
+        }
+
+        [Fact]
+        public void TheIslesCityBuffsListTheBuffsAndTheItemsThatGiveThem()
+        {
+            // No shield held: the peace shield's items are the eight-hour one for its 200 gold (the
+            // one-hour one is listed only when held).
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            foreach (int kind in new[] { 3100, 3101 })
+                if (user.Items.TryGetValue(kind, out int held) && held > 0)
+                    GameSession.Servers.Game.GiveItem(user, kind, -held);
+            try
+            {
+                Assert.True(GameSession.WaitFor(() => Inventory.Instance.GetItemNum(3100) + Inventory.Instance.GetItemNum(3101) == 0));
+                FieldAttacksTests.ToTheIsle(-2);
+                Step("click CoordinateDlg/Button_Close", "Isle");
+                Step("click Isle", "MainFieldSelectDlg/Button_Menu4");
+                string screen = Step("click MainFieldSelectDlg/Button_Menu4", "BaseBuffDlg/Button_Return");
+                Assert.Contains("BaseBuffDlg\n  [button] BaseBuffDlg/Button_Return\n  Peace shield\n  No one can attack or scout the isle.\n"
+                    + "  [button] BaseBuffDlg/ScrollView_Bufflist/Grid_Bufflist/GridItem_Bufflist_0/Contents/Button_Detail\n  Faster gathering\n", screen);
+                screen = Step("click GridItem_Bufflist_0/Contents/Button_Detail", "BuffDetailDlg/Button_Return");
+                Assert.Contains("  8h\n  Peace shield (8 hours)\n  Shields the isle for eight hours.\n  A shield keeps the isle safe while it lasts.\n"
+                    + "  [button] BuffDetailDlg/ScrollView/Grid_Bufflist/GridItem_BuffDetaillist_0/Button_Buy_01/Button_Buy\n  Buy\n  200\n", screen);
+                Assert.DoesNotContain("(1 hour)", screen);
+            }
+            finally
+            {
+                UIFormManager.Instance.CloseAllForms();
+                GameSession.Run("click MainBottomDlg/Button_Convert");
+                GameSession.WaitFor(() => GameMain.IsTerritoryStage, 30);
+                GameSession.Home();
+            }
+        }
+
         // The lord's screen's portrait change (Button_Change), its portraits centred on the lord's.
         static string OpenPortraits()
         {
@@ -320,6 +397,23 @@ namespace Game.Tests
             string screen = GameSession.Run("click LordPortraitDlg/Button_UseGold", "wait 5", "show");
             Assert.Contains("  Warning\n  That is the lord's portrait already.\n", screen);
             Assert.Equal(50, user.Gold);
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void TheLordsStatsShowTheFleetsAttackFromThePlayersBuffs()
+        {
+            // The war group's attack row: the sum of the player's attack buffs in %, as the game holds them.
+            GameSession.Home();
+            User.Instance.GetBuffStatManager().GetTotalBuffValue(102, out double percentage, out double value);
+            double attack = percentage * 0.01;
+            GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+            string screen = Step("click LordInfoDlg/Button_LordInfo", "LordSkillStatusDlg/Button_Return");
+            Assert.Contains(string.Format(System.Globalization.CultureInfo.InvariantCulture, "LordSkillStatusDlg\n  [button] LordSkillStatusDlg/Button_Return\n  War\n  Attack\n  {0}{1:#,0.##}%\n",
+                attack > 0 ? "+" : "", attack), screen);
+            // Defence shows only while a buff gives it (DisplayType).
+            User.Instance.GetBuffStatManager().GetTotalBuffValue(101, out percentage, out value);
+            Assert.Equal(percentage != 0 || value != 0, screen.Contains("  Defence\n"));
             GameSession.Home();
         }
 
