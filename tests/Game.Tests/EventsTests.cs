@@ -34,7 +34,7 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailDailyDlg/EventInfo/Button_Link_Rank") != null));
 
             // Today's points and the place among the players, as the stand-in keeps them.
-            Assert.Contains("  My points\n  150\n  Daily ranking\n  Rank 1\n", GameSession.Run("show"));
+            Assert.Contains("  Points\n  150\n  Daily ranking\n  Rank 1\n", GameSession.Run("show"));
             user.DailyEventPoint = 0;
             GameSession.Home();
         }
@@ -86,7 +86,7 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventRankDlg/Label_UserName1") != null));
 
             // The rival first, the player second, by today's points the stand-in keeps.
-            Assert.Contains("  My rank: 2\n  My points\n  " + rival.NickName + "\n  300\n  [ffcd00]" + user.NickName + "[-]\n  [ffcd00]150[-]\n",
+            Assert.Contains("  My rank: 2\n  Points\n  " + rival.NickName + "\n  300\n  [ffcd00]" + user.NickName + "[-]\n  [ffcd00]150[-]\n",
                 GameSession.Run("wait 5", "show"));
             user.DailyEventPoint = rival.DailyEventPoint = 0;
             GameSession.Servers.Game.SignOut("event-rival");
@@ -109,8 +109,11 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventRankDlg/Label_UserName1") != null));
 
             // The player first by the week's points the stand-in keeps, the rival second.
-            Assert.Contains("  My rank: 1\n  My points\n  [ffcd00]" + user.NickName + "[-]\n  [ffcd00]700[-]\n  " + rival.NickName + "\n  400\n",
+            Assert.Contains("  My rank: 1\n  Points\n  [ffcd00]" + user.NickName + "[-]\n  [ffcd00]700[-]\n  " + rival.NickName + "\n  400\n",
                 GameSession.Run("wait 5", "show"));
+
+            // The week's rewards by place (DailyEventRewardInfo.json's weekly rows): counts, then the items' values.
+            Assert.Contains("  Reward\n  Rank 1\n  20\n  20\n  1K\n  1K\n  Rank 2 to 10\n  8\n  1K\n", GameSession.Run("click Btn_Tab1", "wait 10", "show"));
             user.DailyEventWeeklyPoint = rival.DailyEventWeeklyPoint = 0;
             GameSession.Servers.Game.SignOut("week-rival");
             GameSession.Home();
@@ -168,7 +171,7 @@ namespace Game.Tests
             GameSession.Run("click GridItem_Event_1/Button_Event");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailHeatDlg/EventInfo/Reward_01") != null));
             string screen = GameSession.Run("wait 5", "show");
-            Assert.Contains("  My points\n  350\n  Points to the next reward\n  250\n", screen);
+            Assert.Contains("  Points\n  350\n  Points to the next reward\n  250\n", screen);
 
             // Step 2 is reached, but step 1 comes first (HellEventAchievementInfo.json: 100, 300, 600 points).
             Assert.Contains("Take the earlier reward first.", GameSession.Run("click Reward_02", "wait 10", "show"));
@@ -186,6 +189,23 @@ namespace Game.Tests
             user.HellEventPoint = 0;
             user.HellEventStep = 1;
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(1011) == crates));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void TheHellEventsWaysOfPointsListWhatEachGives()
+        {
+            GameSession.Home();
+            GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_1/Button_Event") != null));
+            GameSession.Run("click GridItem_Event_1/Button_Event");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailHeatDlg/EventInfo/Reward_01") != null));
+            GameSession.Run("wait 5", "click ExtensionWindow0/HellEventExplain_1");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("HellEventMethodPopupDlg/Button_x") != null));
+
+            // The flagship's ways by tier, from DailyEventPointInfo.json, under the way's title.
+            Assert.Contains("  Defeat a hell flagship: 50 points\n  Defeat a tier 1 hell flagship\n  50 Points\n  Defeat a tier 2 hell flagship\n  80 Points\n",
+                GameSession.Run("wait 5", "show"));
             GameSession.Home();
         }
 
