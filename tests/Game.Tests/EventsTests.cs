@@ -40,6 +40,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheDailyEventListsTodaysWayOfPointsAndItsRewards()
+        {
+            GameSession.Home();
+            GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_2/Button_Event") != null));
+            GameSession.Run("click GridItem_Event_2/Button_Event");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailDailyDlg/EventInfo/Button_Link_Rank") != null));
+
+            // Today's way (DailyEventMissionInfo.json's Condition, DailyEventPointInfo.json's row) and the grades' rewards, the highest first.
+            int day = NrTSingleton<EVENT.EventManager>.Instance.CurrentWeekDay() - 1;
+            string way = new[] { "Building", "Research", "Training", "Gathering", "Battle" }[day];
+            Assert.Contains("  How to earn points\n  [button] EventDetailDailyDlg/ScrollView/Grid_Event/GridItem_Method_2/ExtensionWindow/ExtensionWindow0/DailyEventExplain\n  "
+                + way + "\n", GameSession.Run("wait 5", "show"));
+            Assert.Contains(day == 4 ? "  Rewards\n  Reward at 1000 points\n" : "  Rewards\n  Reward at 600 points\n", GameSession.Run("show"));
+
+            // The way's popup: what gives its points, and how many.
+            GameSession.Run("click ExtensionWindow0/DailyEventExplain");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("HellEventMethodPopupDlg/Button_x") != null));
+            Assert.Contains("  " + way + "\n  " + new[] { "Spend a minute building\n  5", "Spend a minute researching\n  5", "Train a unit\n  2",
+                "Gather 1,000 resources\n  1", "Defeat a monster fleet\n  20" }[day] + " Points\n", GameSession.Run("wait 5", "show"));
+            GameSession.Home();
+        }
+
+        [Fact]
         public void TodaysAttendanceGivesItsRewardAndTheNextDayWaits()
         {
             GameSession.Home();
