@@ -193,8 +193,13 @@ namespace Game.Tests
         // The port's menu, once open with the entry asked for.
         static void PortMenu(string entry)
         {
-            Click("TradePort/Port");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  " + entry + "\n")), entry + " never showed");
+            // A touch while the camera still moves opens nothing: the port is touched again, as a user would.
+            for (int i = 0; i < 5 && !Player.Commands.Show().Contains("\n  " + entry + "\n"); ++i)
+            {
+                Click("TradePort/Port");
+                GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  " + entry + "\n"), 5);
+            }
+            Assert.True(Player.Commands.Show().Contains("\n  " + entry + "\n"), entry + " never showed:\n" + GameSession.Run("show"));
         }
 
         [Fact]
@@ -244,6 +249,53 @@ namespace Game.Tests
                 Click("MainFieldSelectDlg/Button_Menu3", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
                 Assert.True(GameSession.WaitFor(() => !user.Fleets.Exists(f => f.GroupIdx == fleet), 60), "the fleet never came home");
                 Assert.Contains(user.Warehouse, g => g.Kind == TEA && g.Count == 2 && g.CityKind == PORTSMOUTH && g.BuyPrice == 100);
+                Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            }
+            finally
+            {
+                BackHome();
+                FieldAttacksTests.Scrap(user, given);
+            }
+        }
+
+        [Fact]
+        public void FreightFromTheWarehouseArrivesAtTheCityAndSellsThere()
+        {
+            const int PORTSMOUTH = 1, SPICE = 2, WAIT_AT_CITY = (int)DEFINE.GameDefine.eFIELD_MOVE_OCCUPANCY.OCCUPANCY_WAIT_TRADE_CITY;
+            const string Freight = "TradeCityFreightDlg/ScrollView_TradeItemLoad/Grid_TradeItemLoad";
+            Servers.GameUser user = GameSession.User;
+            long[] given = FieldAttacksTests.Ships(user, 1);
+            try
+            {
+                GameSession.Servers.Game.StoreTradeGoods(user, SPICE, 3, PORTSMOUTH);
+                Assert.True(GameSession.WaitFor(() => WareHouseDlg.GetCurAmount() == user.Warehouse.Sum(g => g.Count)));
+                long lot = user.Warehouse.Last().TradeID;
+                ToThePort();
+                PortMenu("Trade voyage");
+                Click("MainFieldSelectDlg/Button_Menu2");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("TradeCityFreightDlg/Button_Save") != null));
+                // Only the three spices go: every other lot of the warehouse stays.
+                foreach (UnityEngine.Transform row in Player.Commands.Find(Freight).transform)
+                    if (row.gameObject.activeInHierarchy && row.Find("Label_Itemname").GetComponent<UILabel>().text != "Spice")
+                        GameSession.Run("type " + Freight + "/" + row.name + "/Label_UseNum 0");
+                Assert.Contains("  Load 3 / ", GameSession.Run("show"));
+                Click("TradeCityFreightDlg/Button_Save");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("AttackOrganizationDlg_Trade/Btn_NotanAttack_UseItem") != null));
+                Click("AttackOrganizationDlg_Trade/Btn_QuickChoice", "AttackOrganizationDlg_Trade/Btn_NotanAttack_UseItem");
+                Assert.True(GameSession.WaitFor(() => Territory.Instance.GetFieldWorkInfos().Values.Any(f => f.value1 == PORTSMOUTH && f.moveType == WAIT_AT_CITY), 60), "the freight never reached the city");
+                Assert.DoesNotContain(user.Warehouse, g => g.TradeID == lot);
+                long fleet = user.Fleets.Find(f => f.Value1 == PORTSMOUTH).GroupIdx;
+                // The spices aboard, sold at the city's price.
+                long silver = user.Silver;
+                PortMenu("Enter the city");
+                Click("MainFieldSelectDlg/Button_Menu2", "TradeCityLobbyDlg/Button_Sell");
+                Assert.True(GameSession.WaitFor(() => LobbyRow("Spice") != null), "the freight never showed in the hold");
+                Click("TradeCityLobbyDlg/Trade_Bottom/Button_Trade");
+                Assert.True(GameSession.WaitFor(() => user.Silver == silver + 3 * 300), "the freight was never sold");
+                Click("TradeCityLobbyDlg/Button_Return");
+                PortMenu("Return");
+                Click("MainFieldSelectDlg/Button_Menu3", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => !user.Fleets.Exists(f => f.GroupIdx == fleet), 60), "the fleet never came home");
                 Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             }
             finally
