@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -248,6 +249,99 @@ namespace Game.Tests
             Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_DECOMMISSION_ACK, fbb);
             Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID) == null));
             HomeView();
+        }
+
+        /// <summary>
+        /// The stand-in's ships added to the player's, at the port's first free dock or in the bunker,
+        /// known to the game as the territory's loading asks them.
+        /// </summary>
+        static Servers.GameUser.Ship AddShip(Servers.GameUser user, int kind, bool inTheBunker)
+        {
+            Servers.GameUser.Ship ship;
+            lock (user)
+            {
+                int dock = 0;
+                while (user.Ships.Exists(s => s.PositionIndex == dock))
+                    ++dock;
+                ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = kind, Durability = 100, PositionIndex = inTheBunker ? Datas.ConstInfo.CaveShipPositionindex : dock };
+                user.Ships.Add(ship);
+            }
+            Territory.Instance.Send_GS_SHIP_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => (inTheBunker ? User.Instance.GetBunkerShipInfo(ship.ShipID) : User.Instance.GetShipInfo(ship.ShipID)) != null));
+            return ship;
+        }
+
+        /// <summary>The ships given leave the player (as a decommission's answer takes a port's ship), so the other tests find the ships they had.</summary>
+        static void RemoveShips(Servers.GameUser user, params Servers.GameUser.Ship[] ships)
+        {
+            foreach (Servers.GameUser.Ship ship in ships)
+            {
+                lock (user) user.Ships.Remove(ship);
+                if (User.Instance.GetShipInfo(ship.ShipID) == null)
+                    continue;
+                FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(64);
+                fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_DECOMMISSION_ACK.CreateGS_SHIP_DECOMMISSION_ACK(fbb, Result: 0, ShipID: ship.ShipID, ShipKind: ship.Kind).Value);
+                Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_DECOMMISSION_ACK, fbb);
+                Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID) == null));
+            }
+            Territory.Instance.Send_GS_SHIP_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => System.Array.TrueForAll(ships, s => User.Instance.GetBunkerShipInfo(s.ShipID) == null)));
+            HomeView();
+        }
+
+        /// <summary>
+        /// A port's ship (a Frigate, tier II) goes into the bunker in the place of the bunker's
+        /// (a Patrol Boat, tier I): its Deploy, then the bunker ship's change; they swap docks.
+        /// </summary>
+        [Fact]
+        public void AShipGoesIntoTheBunkerInAnothersPlace()
+        {
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship port = AddShip(user, 2, false), bunker = AddShip(user, 1, true);
+            int dock = port.PositionIndex;
+            string slot = Regex.Match(OpenTheBunker(), @"Ter_InfinityGrid/GridItem_\d+/Unit_Slot_info/Btn_Unit_Slot_Idle(?=\n  II\n)").Value;
+            GameSession.Run("click " + slot, "wait 5", "click Ter_ChildButton/Btn_Equip", "wait 5");
+            GameSession.Run("click " + Regex.Match(GameSession.Show(), @"Bun_InfinityGrid/GridItem_\d+/Unit_Slot_info/Btn_Unit_Selected").Value);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Frigate went into the bunker; Patrol Boat came out to the port.\n")));
+            Assert.Equal(Datas.ConstInfo.CaveShipPositionindex, port.PositionIndex);
+            Assert.Equal(dock, bunker.PositionIndex);
+            Assert.Matches(@"  Bunker\n  \(1/2\)\n  \[button\] \S+Bun_InfinityGrid/GridItem_\d+/Unit_Slot_info/Btn_Unit_Slot_Idle\n  II\n", GameSession.Show());
+            RemoveShips(user, port, bunker);
+        }
+
+        /// <summary>With the bunker empty, a port ship has none to change places with: the game's message.</summary>
+        [Fact]
+        public void NoShipGoesIntoAnEmptyBunker()
+        {
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship port = AddShip(user, 2, false);
+            string slot = Regex.Match(OpenTheBunker(), @"Ter_InfinityGrid/GridItem_\d+/Unit_Slot_info/Btn_Unit_Slot_Idle(?=\n  II\n)").Value;
+            GameSession.Run("click " + slot, "wait 5", "click Ter_ChildButton/Btn_Equip");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("PopUpAlarmDlg\n  No ship in the bunker to change places with.\n")));
+            Assert.NotEqual(Datas.ConstInfo.CaveShipPositionindex, port.PositionIndex);
+            RemoveShips(user, port);
+        }
+
+        /// <summary>
+        /// The bunker's sort (UnderbunkerArrayDlg): by destroyers first, the Patrol Boat (I) comes
+        /// before the Frigate (II); the choice is kept in the saved settings.
+        /// </summary>
+        [Fact]
+        public void TheBunkerIsSortedByDestroyersFirst()
+        {
+            Servers.GameUser user = GameSession.User;
+            byte saved = SavedConfig.Data.shipSortType;
+            Servers.GameUser.Ship frigate = AddShip(user, 2, true), boat = AddShip(user, 1, true);
+            OpenTheBunker();
+            GameSession.Run("click UnderBunkerDlg/Button_UnitSort");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("UnderbunkerArrayDlg/Btn_Type02") != null));
+            Assert.Contains("  Ships\n  [button] UnderbunkerArrayDlg/Btn_Type01\n  Tier\n  [button] UnderbunkerArrayDlg/Btn_Type02\n  Destroyer\n", GameSession.Show());
+            GameSession.Run("click UnderbunkerArrayDlg/Btn_Type02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("PopUpAlarmDlg\n  The bunker is sorted.\n")));
+            Assert.Matches(@"Bun_InfinityGrid/GridItem_\d+/Unit_Slot_info/Btn_Unit_Slot_Idle\n  I\n  \[button\] \S+Bun_InfinityGrid/GridItem_\d+/Unit_Slot_info/Btn_Unit_Slot_Idle\n  II\n", GameSession.Show());
+            Assert.Equal(1, SavedConfig.Data.shipSortType);
+            SavedConfig.Data.shipSortType = saved;
+            RemoveShips(user, frigate, boat);
         }
 
         /// <summary>
