@@ -42,7 +42,7 @@ namespace Game.Tests
             Assert.Equal(food, user.Food);
             Assert.Empty(user.Trainings);
 
-            // The first unit's presentation (cinema 13 and GetUnitDlg) doesn't ship: seen before.
+            // The first unit's presentation (TheFirstGrenadierIsPresented) seen before.
             SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2));
             string screen = GameSession.Run("type Input_Recruit 2", "wait 5", "show");
             Assert.Contains("  Grenadier\n  Owned : " + owned + "\n", screen);
@@ -69,6 +69,40 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => user.Trainings.Count == 0));
             Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Owned : " + (owned + 3) + "\n")));
             Assert.Equal(owned + 3, user.Units[2]);
+            GameSession.Home();
+        }
+
+        /// <summary>
+        /// The first unit of a kind has its presentation, which the sea field starts (as the first
+        /// carrier's): its cut-scene, whose timeline ends with its EndAction (the engine stand-in
+        /// plays no timeline, so the test sends it), then the new unit's card.
+        /// </summary>
+        [Fact]
+        public void TheFirstGrenadierIsPresented()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Food = User.Instance.Food = 10000;
+            user.Iron = User.Instance.Iron = 10000;
+            user.Oil = User.Instance.Oil = 10000;
+            lock (user) user.Units[2] = 0;
+            Territory.Instance.UpdateUnitInfo(2, 0);
+            SavedConfig.Data.acquireArmy &= ~Util.ShiftToFlag(2);
+            OpenTheBarracks("type Input_Recruit 1", "wait 5", "click Button_ImmBuilt");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Grenadier trained.\n")));
+            GameSession.Home();
+            GameSession.Run("click MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => UnityEngine.Object.FindObjectOfType<CinemaActor>() != null, 30));
+            UnityEngine.Object.FindObjectOfType<CinemaActor>().gameObject.SendMessage("EndAction");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetUnitDlg/Anchor_Center/Button_GetReward") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("UI_GetFirstUnitTextAnim\n  Tier II \n  Grenadier\n  Grenadiers break fortified lines.\n  Throws grenades\n", screen);
+            Assert.Contains("  New!\n  A new troop joins your fleet.\n  Grenadier\n  II\n  Strong against fortifications\n", screen);
+            GameSession.Run("click GetUnitDlg/Anchor_Center/Button_GetReward", "wait 10", "click MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage, 30));
+            GameSession.Frames(30);
+            Assert.DoesNotContain("GetUnitDlg", GameSession.Show());
+            Assert.True(Util.IsFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2)));
             GameSession.Home();
         }
 
