@@ -435,6 +435,7 @@ namespace Servers
             foreach (FlatBufferBuilder notice in upgrades)
                 Send(user, ePACKET_ID.GS_WORK_COMPLETE_SHIP_UPGRADE_NFY, notice);
             CompleteCraft(user);
+            CompleteMissileBuild(user); // the missile factory's (GameServer.Forge)
             foreach (FlatBufferBuilder notice in squadrons)
                 Send(user, ePACKET_ID.GS_WORK_STARPORT_COMPLETE_NFY, notice);
             FlatBufferBuilder fbb = new FlatBufferBuilder(16);

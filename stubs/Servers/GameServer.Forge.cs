@@ -3,7 +3,7 @@
 // the number of filled slots and the lowest grade among the materials, the row the client reads.
 // A craft takes that silver and each material's count, and runs in the workshop for those seconds;
 // then the piece is the lord's, and he keeps it, wears it, takes it off, reforges or takes it apart.
-// The missile factory makes missiles.
+// The missile factory makes missiles at once or over time (MissileInfo rows, the factory's BuildingInfo row), and scraps them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +45,19 @@ namespace Servers
 
         /// <summary>The missiles the port holds, by MissileInfo kind.</summary>
         public readonly Dictionary<int, int> Missiles = new Dictionary<int, int>();
+
+        public sealed class MissileBuild
+        {
+            public long Idx;
+            public long FactoryIdx;
+            public int Kind, Count;
+            public long StartTime, CompleteTime;
+        }
+
+        /// <summary>The missile factory's build running, or null; then its missiles wait at the factory until taken, by work index.</summary>
+        public MissileBuild MissileBuilding;
+        public readonly Dictionary<long, MissileBuild> MissilesWaiting = new Dictionary<long, MissileBuild>();
+        public long MissileWorks; // the factory's builds so far, for their work indexes
     }
 
     public sealed partial class GameServer
@@ -434,11 +447,144 @@ namespace Servers
         }
 
         /// <summary>
+        /// Why the factory on the lot can't make count missiles of the kind (the game's result
+        /// code), or 0. The factory's BuildingInfo row bounds the tier and the port's missiles
+        /// (Value0: those held, made and waiting) and the count (Value1), as the client reads them.
+        /// </summary>
+        static int MissileRefusal(GameUser user, JObject row, GameUser.Building factory, int kind, int count)
+        {
+            JObject factoryRow = factory == null ? null : BuildingRow(factory.Kind, factory.Level);
+            int room = factoryRow == null ? 0 : (int)factoryRow["Value0"] - user.Missiles.Values.Sum() - (user.MissileBuilding?.Count ?? 0)
+                - user.MissilesWaiting.Values.Sum(m => m.Count);
+            return row == null || factoryRow == null || count <= 0 || count > (int)factoryRow["Value1"] || kind > (int)factoryRow["Value0"] || count > room
+                ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+        }
+
+        const long MISSILE_IDX_BASE = 8000000; // the factory's work indexes (a guess: no caller shows them)
+
+        /// <summary>
+        /// Missiles made over time in the missile factory: the MissileInfo row's costs times the
+        /// count are taken now, and the missiles wait at the factory when the row's time times the
+        /// count has passed (CompleteMissileBuild). One build at a time.
+        /// </summary>
+        void GS_COMMAND_MISSILE_TYPE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_COMMAND_MISSILE_TYPE_REQ.GetRootAsGS_COMMAND_MISSILE_TYPE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                JObject row = Tables.Find("MissileInfo", "MissileInfos", "Kind", req.Kind);
+                GameUser.Building factory = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == GameDefine.KIND_BUILD_MISSILEFACTORY);
+                int result = MissileRefusal(user, row, factory, req.Kind, req.Cnt);
+                if (result == 0 && user.MissileBuilding != null)
+                    result = (int)Defines.NetResultCode.ERR_ALREADY_WORKING;
+                if (result == 0)
+                    result = ArmyLack(user, row, req.Cnt);
+                GameUser.MissileBuild build = null;
+                if (result == 0)
+                {
+                    user.Food -= ArmyCost(row, "BuildFood", req.Cnt);
+                    user.Iron -= ArmyCost(row, "BuildIron", req.Cnt);
+                    user.Oil -= ArmyCost(row, "BuildOil", req.Cnt);
+                    user.Silver -= ArmyCost(row, "BuildSilver", req.Cnt);
+                    long now = Now();
+                    build = user.MissileBuilding = new GameUser.MissileBuild { Idx = MISSILE_IDX_BASE + ++user.MissileWorks, FactoryIdx = factory.Idx,
+                        Kind = req.Kind, Count = req.Cnt, StartTime = now, CompleteTime = now + ArmyCost(row, "BuildTime", req.Cnt) };
+                }
+                fbb.Finish(GS_COMMAND_MISSILE_TYPE_ACK.CreateGS_COMMAND_MISSILE_TYPE_ACK(fbb, result, factory?.Idx ?? 0, build?.Idx ?? 0, req.CommandType, req.Kind, req.Cnt,
+                    factory?.Level ?? 0, req.PosIndex, user.Food, user.Iron, user.Oil, user.Silver, user.Gold, build?.StartTime ?? 0, build?.CompleteTime ?? 0).Value);
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_MISSILE_TYPE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// Ends the factory's build once its time has passed (asked with the other works,
+        /// Buildings): the game hears of the work's end (no item kind: the missiles are no items),
+        /// then that its missiles wait at the factory (GS_WORK_REWARD_STANDBY_NFY, the work's
+        /// command type), to be taken with GS_WORK_REWARD_REQ.
+        /// </summary>
+        static void CompleteMissileBuild(GameUser user)
+        {
+            FlatBufferBuilder work = new FlatBufferBuilder(64), waiting = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                GameUser.MissileBuild build = user.MissileBuilding;
+                if (build == null || build.CompleteTime > Now())
+                    return;
+                user.MissileBuilding = null;
+                user.MissilesWaiting[build.Idx] = build;
+                work.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(work, build.Idx, build.FactoryIdx, (sbyte)GameDefine.eCOMMAND_TYPE.MISSILE_TYPE,
+                    Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
+                waiting.Finish(GS_WORK_REWARD_STANDBY_NFY.CreateGS_WORK_REWARD_STANDBY_NFY(waiting, 0, build.Idx, build.FactoryIdx,
+                    (sbyte)GameDefine.eCOMMAND_TYPE.MISSILE_TYPE, build.Kind, build.Count).Value);
+            }
+            Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, work);
+            Send(user, ePACKET_ID.GS_WORK_REWARD_STANDBY_NFY, waiting);
+        }
+
+        /// <summary>
+        /// The missiles waiting at the factory are taken into the port: the game hears of them
+        /// (GS_WORK_REWARD_STANDBY_COMPLETE_NFY with the kind and count made).
+        /// </summary>
+        void GS_WORK_REWARD_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_WORK_REWARD_REQ.GetRootAsGS_WORK_REWARD_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16), taken = null;
+            lock (user)
+            {
+                int result = user.MissilesWaiting.TryGetValue(req.WorkIDX, out GameUser.MissileBuild build) ? 0 : (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID;
+                if (result == 0)
+                {
+                    user.MissilesWaiting.Remove(build.Idx);
+                    user.Missiles.TryGetValue(build.Kind, out int count);
+                    user.Missiles[build.Kind] = count + build.Count;
+                    taken = new FlatBufferBuilder(64);
+                    taken.Finish(GS_WORK_REWARD_STANDBY_COMPLETE_NFY.CreateGS_WORK_REWARD_STANDBY_COMPLETE_NFY(taken, build.Idx, build.FactoryIdx,
+                        (sbyte)GameDefine.eCOMMAND_TYPE.MISSILE_TYPE, build.Kind, build.Count, Gold_Cur: (int)user.Gold).Value);
+                }
+                fbb.Finish(GS_WORK_REWARD_ACK.CreateGS_WORK_REWARD_ACK(fbb, result).Value);
+            }
+            Send(user, ePACKET_ID.GS_WORK_REWARD_ACK, fbb);
+            if (taken != null)
+                Send(user, ePACKET_ID.GS_WORK_REWARD_STANDBY_COMPLETE_NFY, taken);
+        }
+
+        /// <summary>
+        /// Missiles scrapped: they go, and the player gets back the share of their costs that the
+        /// factory's row gives (BuildingInfo Value3, per 10,000), as the client's popup shows it.
+        /// </summary>
+        void GS_MISSILE_DELETE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_MISSILE_DELETE_REQ.GetRootAsGS_MISSILE_DELETE_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                user.Missiles.TryGetValue(req.MissileKind, out int owned);
+                JObject row = Tables.Find("MissileInfo", "MissileInfos", "Kind", req.MissileKind);
+                GameUser.Building factory = user.Buildings.Find(b => b.Kind == GameDefine.KIND_BUILD_MISSILEFACTORY);
+                JObject factoryRow = factory == null ? null : BuildingRow(factory.Kind, factory.Level);
+                int result = row == null || req.MissileCountSub <= 0 || req.MissileCountSub > owned ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                if (result == 0)
+                {
+                    float rate = (factoryRow?["Value3"] != null ? (float)factoryRow["Value3"] : 0f) / 10000f;
+                    user.Food += (long)(ArmyCost(row, "BuildFood", req.MissileCountSub) * rate);
+                    user.Iron += (long)(ArmyCost(row, "BuildIron", req.MissileCountSub) * rate);
+                    user.Oil += (long)(ArmyCost(row, "BuildOil", req.MissileCountSub) * rate);
+                    user.Silver += (long)(ArmyCost(row, "BuildSilver", req.MissileCountSub) * rate);
+                    owned -= req.MissileCountSub;
+                    user.Missiles[req.MissileKind] = owned;
+                }
+                fbb.Finish(GS_MISSILE_DELETE_ACK.CreateGS_MISSILE_DELETE_ACK(fbb, result, user.Uid, req.MissileKind, owned, result == 0 ? req.MissileCountSub : 0,
+                    user.Food, user.Iron, user.Oil, user.Silver).Value);
+            }
+            Send(user, ePACKET_ID.GS_MISSILE_DELETE_ACK, fbb);
+        }
+
+        /// <summary>
         /// Missiles made at once in the missile factory (job 07): the player pays what he holds of
         /// the MissileInfo row's costs times the count, and gold for the rest and for the time, at
-        /// ConstInfo's rates as the barracks' training at once; the missiles are his at once. The
-        /// factory's BuildingInfo row bounds the tier and the port's missiles (Value0) and the count
-        /// (Value1), as the client reads them. The client reads the answer as the army's.
+        /// ConstInfo's rates as the barracks' training at once; the missiles are his at once
+        /// (MissileRefusal bounds them). The client reads the answer as the army's.
         /// </summary>
         void GS_IMMEDIATE_COMMAND_MISSILE_REQ(GameUser user, ByteBuffer body)
         {
@@ -448,9 +594,7 @@ namespace Servers
             {
                 JObject row = Tables.Find("MissileInfo", "MissileInfos", "Kind", req.Kind);
                 GameUser.Building factory = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == GameDefine.KIND_BUILD_MISSILEFACTORY);
-                JObject factoryRow = factory == null ? null : BuildingRow(factory.Kind, factory.Level);
-                int result = row == null || factoryRow == null || req.Cnt <= 0 || req.Cnt > (int)factoryRow["Value1"] || req.Kind > (int)factoryRow["Value0"]
-                    || user.Missiles.Values.Sum() + req.Cnt > (int)factoryRow["Value0"] ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                int result = MissileRefusal(user, row, factory, req.Kind, req.Cnt);
                 long food = 0, iron = 0, oil = 0, silver = 0, gold = 0;
                 if (result == 0)
                 {

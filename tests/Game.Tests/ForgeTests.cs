@@ -237,31 +237,41 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        const string Missiles = "MissileFactoryDlg/ScrollView_Ship/Grid_Item/GridItem_ShipForSale_1";
+
+        /// <summary>Opens the missile factory (lot 14) holding no missiles, whatever the other tests made: what `show` prints.</summary>
+        static string OpenFactory(Servers.GameUser user)
+        {
+            user.Iron = NrTSingleton<User>.Instance.Iron = 10000; // enough, whatever others spent
+            user.Oil = NrTSingleton<User>.Instance.Oil = 10000;
+            user.Missiles.Clear();
+            NrTSingleton<Territory>.Instance.UpdateMissileInfo(1, 0);
+            NrTSingleton<Territory>.Instance.UpdateMissileInfo(2, 0);
+            GameSession.Run("click Plate_14/Castle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null));
+            string menu = GameSession.Run("wait 5", "show");
+            GameSession.Run("click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MissileFactoryDlg/Button_ImmBuilt") != null));
+            return menu + GameSession.Run("wait 5", "show");
+        }
+
         [Fact]
         public void TheMissileFactoryMakesTwoKindsOfMissilesAtOnceUpToThePortsRoom()
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
-            user.Iron = NrTSingleton<User>.Instance.Iron = 10000; // enough for both, whatever others spent
-            user.Oil = NrTSingleton<User>.Instance.Oil = 10000;
-            user.Missiles.Clear(); // none, whatever the other missile tests made
-            NrTSingleton<Territory>.Instance.UpdateMissileInfo(1, 0);
-            NrTSingleton<Territory>.Instance.UpdateMissileInfo(2, 0);
-            GameSession.Run("click Plate_14/Castle");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null));
-            Assert.Contains("  [button] MainBuildSelectDlg/Button_03\n  Make missiles\n  Missile Factory\n", GameSession.Run("wait 5", "show"));
-            GameSession.Run("click MainBuildSelectDlg/Button_03");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MissileFactoryDlg/Button_ImmBuilt") != null));
+            string screen = OpenFactory(user);
+            Assert.Contains("  [button] MainBuildSelectDlg/Button_03\n  Make missiles\n  Missile Factory\n", screen);
             // the factory shows the highest tier it makes: ten of them at once (the most at a time)
-            Assert.Contains("  Sky Needle\n  Owned: 0\n  Tier II\n  Anti-air\n", GameSession.Run("wait 5", "show"));
+            Assert.Contains("  Sky Needle\n  Owned: 0\n  Tier II\n  Anti-air\n", screen);
             GameSession.Run("click MissileFactoryDlg/Button_ImmBuilt");
             Assert.True(GameSession.WaitFor(() => user.Missiles.TryGetValue(2, out int n) && n == 10));
-            string screen = GameSession.Run("wait 5", "show");
+            screen = GameSession.Run("wait 5", "show");
             Assert.Contains("  Sky Needle\n  Owned: 10\n", screen);
             Assert.Contains("PopUpAlarmDlg\n  Sky Needle trained.\n", screen);
             Assert.True(user.Iron == 8500 && user.Oil == 9000 && NrTSingleton<User>.Instance.Iron == 8500);
 
-            GameSession.Run("drag MissileFactoryDlg/ScrollView_Ship/Grid_Item/GridItem_ShipForSale_1 900 0");
+            GameSession.Run("drag " + Missiles + " 900 0");
             Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("  Sea Lance\n  Owned: 0\n  Tier I\n  Anti-ship\n")));
             GameSession.Run("click MissileFactoryDlg/Button_ImmBuilt");
             Assert.True(GameSession.WaitFor(() => user.Missiles.TryGetValue(1, out int n) && n == 10));
@@ -270,6 +280,58 @@ namespace Game.Tests
             // the port holds twenty (the factory's row): one more is refused
             Assert.Contains("PopUpAlarmDlg\n  The port can hold no more missiles.\n", GameSession.Run("click MissileFactoryDlg/Button_ImmBuilt", "wait 5", "show"));
             Assert.Equal(20, user.Missiles.Values.Sum());
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        // Two Sea Lances take 10 seconds (5 each); meanwhile the factory makes none at once.
+        [Fact]
+        public void TwoSeaLancesMadeOverTimeComeIntoThePortWhileNoneAreMadeAtOnce()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            OpenFactory(user);
+            GameSession.Run("drag " + Missiles + " 900 0");
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("  Sea Lance\n  Owned: 0\n")));
+            Assert.Contains("  Build\n  00:00:10\n", GameSession.Run("type MissileFactoryDlg/Input_Recruit 2", "wait 5", "show"));
+            GameSession.Run("click MissileFactoryDlg/Button_Built");
+            Assert.True(GameSession.WaitFor(() => user.MissileBuilding != null));
+            Assert.True(user.Iron == 9800 && user.Oil == 9900 && user.MissileBuilding.Count == 2);
+
+            // reopened, the factory shows the build's time left and makes none at once
+            string screen = OpenFactory(user);
+            Assert.Matches("  Speed up\n  00:00:(0[0-9]|10)\n", screen);
+            Assert.Contains("PopUpAlarmDlg\n  The factory is already making missiles.\n", GameSession.Run("click MissileFactoryDlg/Button_ImmBuilt", "wait 5", "show"));
+            Assert.Empty(user.Missiles.Where(m => m.Value > 0));
+
+            // they wait at the factory at the end and are taken at once
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Territory>.Instance.GetMissileCount(1) == 2, 30));
+            Assert.Contains("PopUpAlarmDlg\n  Sea Lance trained.\n", GameSession.Run("wait 5", "show"));
+            Assert.True(user.Missiles[1] == 2 && user.MissileBuilding == null && user.MissilesWaiting.Count == 0);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void ScrappedMissilesGiveBackHalfTheirCost()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            OpenFactory(user);
+            user.Missiles[2] = 10; // ten Sky Needles, as the login tells them
+            NrTSingleton<Territory>.Instance.UpdateMissileInfo(2, 10);
+            GameSession.Run("click MissileFactoryDlg/DetailInfo/Button_DetailInfo");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MissileFactoryDetailDlg/Button_Ext") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("MissileFactoryDetailDlg\n  [button] MissileFactoryDetailDlg/Back_Collider\n  II\n  Sky Needle\n  Anti-air\n", screen);
+            Assert.Contains("  Owned: 10\n", screen);
+            GameSession.Run("type MissileFactoryDetailDlg/Input_UseNum 4", "wait 5", "click MissileFactoryDetailDlg/Button_Ext");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("SellFix_Popup/Button_Yes") != null));
+            Assert.Contains("  Scrap these missiles (Sky Needle)? Half their cost comes back.\n  0\n  300\n  200\n  0\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click SellFix_Popup/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => user.Missiles[2] == 6 && NrTSingleton<Territory>.Instance.GetMissileCount(2) == 6));
+            Assert.Contains("PopUpAlarmDlg\n  Sky Needle x4 dismissed.\n", GameSession.Run("wait 5", "show"));
+            Assert.True(user.Iron == 10300 && user.Oil == 10200);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }

@@ -2110,7 +2110,7 @@ namespace DEFINE
             TERR_WORK_HOSPITAL_TROOP = 319,
             TRAIN_ARMY = 320,
             TRAIN_E_AIRCRAFT = 321,
-            TRAIN_E_MISSILE = 322,
+            TRAIN_E_MISSILE = MISSILE_TYPE,
             TRANING_HOSPITAL = 323,
             TRANING_REPAIR = 324,
             TRANING_SUPPLY = 325,
