@@ -84,7 +84,7 @@ public class GuildAuthorityDlg : UIForm
 
 		for (int i = 0; i < Datas.GuildRankAuthorityInfo.Length; i++)
 		{
-			Datas.GuildRankAuthorityInfoData data = Datas.GuildRankAuthorityInfo.Find(i);
+			Datas.GuildRankAuthorityInfoData data = Datas.GuildRankAuthorityInfo.Get(i);
 			if (null == data)
 			{
 				continue;

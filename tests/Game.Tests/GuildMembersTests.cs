@@ -568,6 +568,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMembersScreenShowsWhatEachRankMayDo()
+        {
+            InHisOwnGuild(guild =>
+            {
+                GuildPage();
+                Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                // GuildRankAuthorityInfo's rows by their ListArray: the flag first, the rename last.
+                string screen = Screen("GuildAuthorityDlg", "click GuildMemberListDlg_new/Sprite_Question");
+                Assert.Contains("  Change the flag\n  Disband the guild\n  Set the joining rules\n  Write notices\n  Answer applicants\n  Recommend members\n  Rename the guild\n  Write the motto\n", screen);
+                // The flag: the master and rank 4; the disbanding: the master alone.
+                Assert.NotNull(Player.Commands.Find("GridItem_Authority_0/Sprite_Check_R4"));
+                Assert.Null(Player.Commands.Find("GridItem_Authority_0/Sprite_Check_R3"));
+                Assert.NotNull(Player.Commands.Find("GridItem_Authority_1/Sprite_Check_R5"));
+                Assert.Null(Player.Commands.Find("GridItem_Authority_1/Sprite_Check_R4"));
+                GameSession.Run("click GuildAuthorityDlg/Button_Close");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GuildAuthorityDlg") == null));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
+
+        [Fact]
         public void TheGuildsBattleStatusTellsOfPeace()
         {
             InHisOwnGuild(guild =>
