@@ -238,6 +238,7 @@ public class GridItem_Mail_New : InfinityGridItem
 		case DEFINE.GameDefine.eMAIL_TYPE.EMT_GUILD_MASTER_DELEGATION_HOPE:	// 마스터 권한 위임 요청
 		case DEFINE.GameDefine.eMAIL_TYPE.EMT_GUILD_INVITE_ACCEPT:		// 가입 승인
 		case DEFINE.GameDefine.eMAIL_TYPE.EMT_GUILD_INVITE_DENIED:		// 가입 거절
+		case DEFINE.GameDefine.eMAIL_TYPE.GUILD_INVITE:
 		{
 				Mail_BasicPopupDlg dlg = UIFormManager.Instance.GetUIForm<Mail_BasicPopupDlg>("Mail_BasicPopupDlg", "UI Root");
 			if (dlg != null)

@@ -59,6 +59,8 @@ namespace Servers
             public readonly string[] RankTags = { "", "", "", "", "" };
             public readonly List<GameUser> Members = new List<GameUser>();
             public readonly List<GameUser> Applicants = new List<GameUser>();
+            /// <summary>The lords its officers invited (their uids), until they accept.</summary>
+            public readonly List<long> Invited = new List<long>();
             public readonly List<Notice> Notices = new List<Notice>();
             /// <summary>What happened in the guild, oldest first.</summary>
             public readonly List<Log> Logs = new List<Log>();
@@ -726,6 +728,81 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
             fbb.Finish(GS_GUILD_NOTICE_BOARD_DEL_ACK.CreateGS_GUILD_NOTICE_BOARD_DEL_ACK(fbb, result, id).Value);
             Send(user, ePACKET_ID.GS_GUILD_NOTICE_BOARD_DEL_ACK, fbb);
+        }
+
+        #endregion
+
+        #region Invitations
+
+        /// <summary>
+        /// An officer invites a lord with no guild (GuildLordInfoDlg_2's invite button): the lord
+        /// gets the invitation as a mail (GUILD_INVITE: the title names the inviter and the guild,
+        /// the param the guild as JsonGuild; put among the notices, a guess), kept until he
+        /// accepts it.
+        /// </summary>
+        void GS_GUILD_INVITE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_INVITE_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_INVITE_REQ.GetRootAsGS_GUILD_INVITE_REQ(body);
+            GameGuild guild = MyGuild(user);
+            GameUser lord = Users.FirstOrDefault(u => u.Uid == req.Uid);
+            int result = guild == null ? (int)eRESULT.GUILD_NO_GUILD
+                : !Grants(user, DEFINE.GameDefine.eGUILD_RANK_AUTHORITH.G_MEMBER_INVITE) || lord == null ? (int)eRESULT.GUILD_WRONG_REQUEST
+                : lord.GuildID != 0 ? (int)eRESULT.GUILD_JOINED_GUILD_EXISTS
+                : guild.Invited.Contains(lord.Uid) ? (int)eRESULT.GUILD_INVITE_DUPLICATE_INVITATION : 0;
+            if (result == 0)
+            {
+                lock (guilds)
+                    guild.Invited.Add(lord.Uid);
+                DeliverMail(lord, new GameUser.Mail
+                {
+                    MailType = (short)DEFINE.GameDefine.eMAIL_TYPE.GUILD_INVITE,
+                    Category = (byte)DEFINE.GameDefine.eMAIL_CATEGORY.NOTICE,
+                    Title = Newtonsoft.Json.JsonConvert.SerializeObject(new { LordName = user.NickName, Guild = new { guild.Name, NickName = guild.Tag } }),
+                    Param = Newtonsoft.Json.JsonConvert.SerializeObject(new
+                    {
+                        GuildID = guild.ID, GuildName = guild.Name, GuildNickName = guild.Tag, GuildFlagID = guild.FlagID, GuildFlagSymbol = guild.SymbolID, GuildLanguageID = guild.LanguageID,
+                        GuildCurNum = guild.Members.Count, GuildMaxNum = ConstValue("GuildMemberMaximum"), GuildMsg = guild.Message ?? string.Empty, MasterName = MasterName(guild),
+                        MasterLevel = (int)guild.Members.Find(m => m.Uid == guild.MasterUid).Level, CastleLevel = (int)user.CastleLevel, SenderID = user.Uid,
+                    }),
+                    LordName = user.NickName,
+                    GuildName = guild.Name,
+                });
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_INVITE_ACK.CreateGS_GUILD_INVITE_ACK(fbb, result, req.Uid).Value);
+            Send(user, ePACKET_ID.GS_GUILD_INVITE_ACK, fbb);
+        }
+
+        /// <summary>The invited lord accepts (the invitation mail's accept button): he joins as a new member.</summary>
+        void GS_GUILD_INVITE_ACCEPT_REQ(GameUser user, ByteBuffer body)
+        {
+            GameGuild guild = FindGuild(PROTOCOL.FLATBUFFERS.GS_GUILD_INVITE_ACCEPT_REQ.GetRootAsGS_GUILD_INVITE_ACCEPT_REQ(body).GuildID);
+            int result = 0;
+            lock (guilds)
+            {
+                if (guild == null)
+                    result = (int)eRESULT.ERROR_GUILD_NOT_EXIST;
+                else if (user.GuildID != 0)
+                    result = (int)eRESULT.GUILD_JOINED_GUILD_EXISTS;
+                else if (!guild.Invited.Contains(user.Uid))
+                    result = (int)eRESULT.GUILD_WRONG_REQUEST;
+                else if (guild.Members.Count >= ConstValue("GuildMemberMaximum"))
+                    result = (int)eRESULT.GUILD_JOIN_MEMBER_LIMIT;
+                else
+                {
+                    guild.Invited.Remove(user.Uid);
+                    Join(guild, user, RANK_MEMBER);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_GUILD_INVITE_ACCEPT_ACK.CreateGS_GUILD_INVITE_ACCEPT_ACK(fbb, result).Value);
+            Send(user, ePACKET_ID.GS_GUILD_INVITE_ACCEPT_ACK, fbb);
+            if (result != 0)
+                return;
+            SendMembers(guild, ePACKET_ID.GS_GUILD_MEMBER_JOIN_ACK, Joined(guild, user, user.Uid));
+            FlatBufferBuilder info = new FlatBufferBuilder(1024);
+            info.Finish(GuildInfo(info, guild, user, true).Value);
+            Send(user, ePACKET_ID.GS_GUILD_INFO_ACK, info);
         }
 
         #endregion

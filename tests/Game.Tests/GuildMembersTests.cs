@@ -269,6 +269,53 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void TheSecondAccountsInvitationComesByMailAndThePlayerAcceptsIt()
+        {
+            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+            Servers.GameUser user = GameSession.User;
+            try
+            {
+                FoundBy(second, "Ironclads", "IRC");
+                Servers.GameServer.GameGuild guild = Server.FindGuild(second.GuildID);
+                FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+                fbb.Finish(GS_GUILD_INVITE_REQ.CreateGS_GUILD_INVITE_REQ(fbb, guild.ID, user.Uid).Value);
+                Server.Request(second, ePACKET_ID.GS_GUILD_INVITE_REQ, fbb);
+                long mail = user.Mails.Last().MailID;
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.mailBox.GetTitle(mail) != null));
+
+                GameSession.Home();
+                Screen("MailListDlg", "click Button_Mail");
+                GameSession.Run("click MailListDlg/Notice");
+                Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("  " + second.NickName + " invites you to Ironclads.\n")), GameSession.Show());
+                string read = Screen("Mail_BasicPopupDlg", "click Mail_List_01");
+                Assert.Contains("  " + second.NickName + " invites you to join Ironclads.\n", read);
+                Assert.Contains("  [FFD24CFF][IRC]Ironclads[-]\\n[FFE494FF]Master : ", read);
+                Assert.Contains("  1/30\n", read);
+
+                // Accepted: he joins as a new member, and the mail is gone.
+                GameSession.Run("click Menu_Button_00/Button_Right_00");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == guild.ID), GameSession.Show());
+                Assert.True(GameSession.WaitFor(() => !user.Mails.Any(m => m.MailID == mail)));
+                GameSession.Home();
+                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  0\n  2/30\n", Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild"));
+                Assert.Equal(new object[] { 2, (byte)1 }, new object[] { guild.Members.Count, user.GuildRank });
+                Assert.Empty(guild.Invited);
+                Assert.Empty(GameSession.Exceptions);
+            }
+            finally
+            {
+                if (NrTSingleton<User>.Instance.GUILDID != 0)
+                {
+                    NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_LEAVE_REQ>(ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_ACK,
+                        () => GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, user.Uid));
+                    GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == 0);
+                }
+                DisbandAndSignOut(second);
+                GameSession.Home();
+            }
+        }
+
         /// <summary>
         /// Runs the test with the player master of his own guild, founded and disbanded as the
         /// founding form and the managing screen send it (the founding's own test runs them).
@@ -576,7 +623,7 @@ namespace Game.Tests
                 Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
                 // GuildRankAuthorityInfo's rows by their ListArray: the flag first, the rename last.
                 string screen = Screen("GuildAuthorityDlg", "click GuildMemberListDlg_new/Sprite_Question");
-                Assert.Contains("  Change the flag\n  Disband the guild\n  Set the joining rules\n  Write notices\n  Answer applicants\n  Recommend members\n  Rename the guild\n  Write the motto\n", screen);
+                Assert.Contains("  Change the flag\n  Disband the guild\n  Set the joining rules\n  Write notices\n  Answer applicants\n  Recommend members\n  Rename the guild\n  Write the motto\n  Invite lords\n", screen);
                 // The flag: the master and rank 4; the disbanding: the master alone.
                 Assert.NotNull(Player.Commands.Find("GridItem_Authority_0/Sprite_Check_R4"));
                 Assert.Null(Player.Commands.Find("GridItem_Authority_0/Sprite_Check_R3"));
