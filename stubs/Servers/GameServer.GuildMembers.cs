@@ -59,6 +59,8 @@ namespace Servers
             public readonly string[] RankTags = { "", "", "", "", "" };
             public readonly List<GameUser> Members = new List<GameUser>();
             public readonly List<GameUser> Applicants = new List<GameUser>();
+            /// <summary>The guild's sail colours (type, pattern, colour, scale) its master saved from the dye screen; null until then.</summary>
+            public byte[] Sail;
             /// <summary>The lords its officers invited (their uids), until they accept.</summary>
             public readonly List<long> Invited = new List<long>();
             public readonly List<Notice> Notices = new List<Notice>();
@@ -803,6 +805,36 @@ namespace Servers
             FlatBufferBuilder info = new FlatBufferBuilder(1024);
             info.Finish(GuildInfo(info, guild, user, true).Value);
             Send(user, ePACKET_ID.GS_GUILD_INFO_ACK, info);
+        }
+
+        #endregion
+
+        #region The guild's sail colours
+
+        /// <summary>
+        /// The master saves the dye screen's colours as the guild's (GS_SHIP_SAILCOLOR_SET_REQ with
+        /// Guild_Flag 1, answered by the ships' part); the result for its answer.
+        /// </summary>
+        int KeepGuildSail(GameUser user, byte[] sail)
+        {
+            GameGuild guild = MyGuild(user);
+            if (guild == null)
+                return (int)eRESULT.GUILD_NO_GUILD;
+            if (user.GuildRank != RANK_MASTER)
+                return (int)eRESULT.GUILD_WRONG_REQUEST;
+            lock (guilds)
+                guild.Sail = sail;
+            return 0;
+        }
+
+        /// <summary>A member loads the guild's sail colours on the dye screen (none saved: all 0, as the client reads it).</summary>
+        void GS_GUILD_SAILCOLOR_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            GameGuild guild = MyGuild(user);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            Offset<SHIP_SAIL_PAINTING_INFO> sail = Sail(fbb, 0, guild == null || guild.Sail == null ? new byte[4] : guild.Sail);
+            fbb.Finish(GS_GUILD_SAILCOLOR_GET_ACK.CreateGS_GUILD_SAILCOLOR_GET_ACK(fbb, guild == null ? (int)eRESULT.GUILD_NO_GUILD : 0, sail).Value);
+            Send(user, ePACKET_ID.GS_GUILD_SAILCOLOR_GET_ACK, fbb);
         }
 
         #endregion

@@ -338,7 +338,7 @@ namespace Servers
         /// <summary>
         /// Dyes the player's ship's sails (the dye screen's Paint), free of charge as the screen shows
         /// no price; a colour on the figure tab (type 1) needs a pattern, as the screen checks too.
-        /// The guild's scheme (Guild_Flag 1) is only acknowledged: the guild keeps no sails here.
+        /// The guild's scheme (Guild_Flag 1) is the guild's to keep (GameServer.GuildMembers).
         /// </summary>
         void GS_SHIP_SAILCOLOR_SET_REQ(GameUser user, ByteBuffer body)
         {
@@ -352,6 +352,8 @@ namespace Servers
                     : req.GuildFlag == 0 && !user.Ships.Exists(s => s.ShipID == req.SGID) ? (int)eRESULT.INVALID_TYPE : 0;
                 if (result == 0 && req.GuildFlag == 0)
                     user.ShipSails[req.SGID] = kept;
+                else if (result == 0)
+                    result = KeepGuildSail(user, kept);
                 fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_SAILCOLOR_SET_ACK.CreateGS_SHIP_SAILCOLOR_SET_ACK(fbb, result, req.GuildFlag, Sail(fbb, req.SGID, kept)).Value);
             }
             Send(user, ePACKET_ID.GS_SHIP_SAILCOLOR_SET_ACK, fbb);

@@ -636,6 +636,54 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMasterSavesTheGuildsSailColoursAndTheDyeScreenLoadsThem()
+        {
+            InHisOwnGuild(guild =>
+            {
+                // A frigate at a free dock, as the shipyard's launch tells the game (the ships' own test launches it so).
+                Servers.GameUser user = GameSession.User;
+                Servers.GameUser.Ship ship;
+                lock (user)
+                {
+                    short dock = 0;
+                    while (user.Ships.Exists(s => s.PositionIndex == dock))
+                        ++dock;
+                    user.Ships.Add(ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 2, Durability = 200, PositionIndex = dock });
+                }
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                var data = GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, 2, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
+                fbb.Finish(GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
+                Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_SET_NFY, fbb);
+                string plate = "Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip";
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(plate) != null));
+                GameSession.Run("wait 30");
+                GameSession.Home();
+                GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_01");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_MoreInfo") != null));
+                GameSession.Run("wait 30", "click MainDetailShipDlg/Button_MoreInfo");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipColor_Dlg/Guild_Color/Sprite_Guild_Color") != null));
+
+                // None saved yet; the master saves the first pattern in the second colour.
+                Assert.Contains("  The guild has no colours saved.\n", Screen("PopUpAlarmDlg", "wait 30", "click ShipColor_Dlg/Guild_Color_02/Sprite_Guild_Color_02"));
+                GameSession.Run("drag ShipColor_Dlg/ScrollView_Color_01 -100 0", "wait 30", "drag ShipColor_Dlg/ScrollView_Color -200 0", "wait 30", "click ShipColor_Dlg/Guild_Color/Sprite_Guild_Color");
+                Assert.True(GameSession.WaitFor(() => guild.Sail != null), GameSession.Show());
+                Assert.Equal(new byte[] { 0, 1, 2, 100 }, guild.Sail);
+
+                // Another colour picked, then the guild's loaded: the ship is painted in the guild's.
+                GameSession.Run("wait 30", "drag ShipColor_Dlg/ScrollView_Color 100 0", "wait 30", "click ShipColor_Dlg/Guild_Color_02/Sprite_Guild_Color_02");
+                Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("  The guild's colours are loaded.\n")), GameSession.Show());
+                GameSession.Run("wait 30", "click ShipColor_Dlg/Button_Painting_0");
+                Assert.True(GameSession.WaitFor(() => user.ShipSails.ContainsKey(ship.ShipID)), GameSession.Show());
+                Assert.Equal(new byte[] { 0, 1, 2, 100 }, user.ShipSails[ship.ShipID]);
+
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
+                GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
+
+        [Fact]
         public void TheGuildsBattleStatusTellsOfPeace()
         {
             InHisOwnGuild(guild =>
