@@ -195,6 +195,9 @@ namespace Game.Tests
             screen = GameSession.Run("wait 5", "show");
             Assert.Contains("Button_Temp(Clone)\n  Charts\n  2/2\n", screen);
             Assert.Equal(new long[] { 2, 95, 0, 3500 }, new long[] { user.Researches[1], user.Gold, user.Food, user.Iron });
+            // At its top level the research shows its master's details instead.
+            screen = Step(Charts, "MainRoyalDetailMasterDlg_2/Button_x");
+            Assert.Contains("MainRoyalDetailMasterDlg_2\n  [button] MainRoyalDetailMasterDlg_2/Back_Collider\n  [button] MainRoyalDetailMasterDlg_2/Button_x\n  Charts\n  2/2\n  The fleet sails faster.\n  Now: 0%\n", screen);
             GiveBack();
         }
 
@@ -408,6 +411,10 @@ namespace Game.Tests
             User.Instance.GetBuffStatManager().GetTotalBuffValue(102, out double percentage, out double value);
             double attack = percentage * 0.01;
             GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+            // The lord's screen's question mark explains the plunder bar.
+            Assert.Contains("LordInfoQuestionDlg\n  [button] LordInfoQuestionDlg/Back_Collider\n  [button] LordInfoQuestionDlg/Button_Close\n  The plunder bar",
+                Step("click LordInfoDlg/Button_Question", "LordInfoQuestionDlg/Button_Close"));
+            GameSession.Run("click LordInfoQuestionDlg/Button_Close", "wait 10");
             string screen = Step("click LordInfoDlg/Button_LordInfo", "LordSkillStatusDlg/Button_Return");
             Assert.Contains(string.Format(System.Globalization.CultureInfo.InvariantCulture, "LordSkillStatusDlg\n  [button] LordSkillStatusDlg/Button_Return\n  War\n  Attack\n  {0}{1:#,0.##}%\n",
                 attack > 0 ? "+" : "", attack), screen);
