@@ -3,7 +3,9 @@
 // BuildSilver, BuildTime in seconds); the shipyard builds a kind no higher than its BuildingInfo row's
 // Value0. A build takes the resources at once and runs as a work of the shipyard, kept with the player;
 // when its time has passed and the client asks for the ended works, its ships join the player's at
-// their docks (GS_SHIP_SET_NFY each), at the durability of the kind's SpecDurability. A ship is renamed
+// their docks (GS_SHIP_SET_NFY each), at the durability of the kind's SpecDurability. Built at once (the
+// shipyard's gold button), the resources lacking and the time are paid in gold at ConstInfo's rates, as the
+// army's immediate training prices them, and the work ends at once. A ship is renamed
 // for ConstInfo's ShipCostChangeName in gold, as the rename screen reads the price.
 // A ship decommissioned (DisassemblePopupDlg from its details) leaves the player's ships; its kind gains
 // the points the popup shows, and its level in the hall of honour comes from ShipDecommissionInfo.
@@ -98,7 +100,7 @@ namespace Servers
             lock (user)
             {
                 GameUser.ShipBuild build;
-                int result = BuildShip(user, req.Kind, req.Cnt, req.PosIndex, out build);
+                int result = BuildShip(user, req.Kind, req.Cnt, req.PosIndex, req.ImmediateComplete != 0, out build);
                 if (build == null)
                     build = new GameUser.ShipBuild { Kind = req.Kind, Count = req.Cnt };
                 fbb.Finish(PROTOCOL.FLATBUFFERS.GS_COMMAND_SHIP_TYPE_ACK.CreateGS_COMMAND_SHIP_TYPE_ACK(fbb, result, build.BuildingIdx, build.WorkIdx,
@@ -386,7 +388,7 @@ namespace Servers
                 SPatternIndex: sail[1], SScale: sail[3], SType: sail[0]);
         }
 
-        static int BuildShip(GameUser user, int kind, int count, short posIndex, out GameUser.ShipBuild build)
+        static int BuildShip(GameUser user, int kind, int count, short posIndex, bool immediate, out GameUser.ShipBuild build)
         {
             build = null;
             JObject ship = Tables.Find("ShipInfo", "ShipInfos", "Kind", kind);
@@ -404,19 +406,29 @@ namespace Servers
 
             long food = count * ((long?)ship["BuildFood"] ?? 0), iron = count * ((long?)ship["BuildIron"] ?? 0);
             long oil = count * ((long?)ship["BuildOil"] ?? 0), silver = count * ((long?)ship["BuildSilver"] ?? 0);
-            if (user.Food < food)
+            long seconds = count * ((long?)ship["BuildTime"] ?? 0), gold = 0;
+            if (immediate)
+            {
+                gold = GoldFor(food - user.Food, "ResourceValueFoodPerGold") + GoldFor(iron - user.Iron, "ResourceValueIronPerGold")
+                    + GoldFor(oil - user.Oil, "ResourceValueOilPerGold") + GoldFor(silver - user.Silver, "ResourceValueSilverPerGold")
+                    + GoldFor(seconds, "TimeValuePerGold");
+                if (gold > user.Gold)
+                    return PROTOCOL.GAME.GameResult.eCommandResult_LessGold;
+            }
+            else if (user.Food < food)
                 return (int)eRESULT.NOT_ENOUGH_FOOD;
-            if (user.Iron < iron)
+            else if (user.Iron < iron)
                 return (int)eRESULT.NOT_ENOUGH_IRON;
-            if (user.Oil < oil)
+            else if (user.Oil < oil)
                 return (int)eRESULT.NOT_ENOUGH_OIL;
-            if (user.Silver < silver)
+            else if (user.Silver < silver)
                 return (int)eRESULT.NOT_ENOUGH_SILVER;
 
-            user.Food -= food;
-            user.Iron -= iron;
-            user.Oil -= oil;
-            user.Silver -= silver;
+            user.Food = Math.Max(0, user.Food - food);
+            user.Iron = Math.Max(0, user.Iron - iron);
+            user.Oil = Math.Max(0, user.Oil - oil);
+            user.Silver = Math.Max(0, user.Silver - silver);
+            user.Gold -= gold;
             long now = Now();
             build = new GameUser.ShipBuild
             {
@@ -425,7 +437,7 @@ namespace Servers
                 Kind = kind,
                 Count = count,
                 StartTime = now,
-                CompleteTime = now + count * ((long?)ship["BuildTime"] ?? 0),
+                CompleteTime = immediate ? now : now + seconds,
             };
             user.ShipBuilds.Add(build);
             return 0;

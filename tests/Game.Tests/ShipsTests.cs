@@ -134,6 +134,52 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // The frigate built at once (the shipyard's gold button): the 1,000 iron it lacks costs 10 gold
+        // (ConstInfo: 100 iron a gold; its time is free while ConstInfo has no TimeValuePerGold); the
+        // work ends at once and the frigate comes to a dock.
+        [Fact]
+        public void AFrigateIsBuiltAtOnceWithGoldForTheIronItLacks()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long[] kept = { user.Food, user.Iron, user.Oil, user.Silver, user.Gold };
+            lock (user)
+            {
+                User.Instance.Food = user.Food = 4000;
+                User.Instance.Iron = user.Iron = 5000;
+                User.Instance.Oil = user.Oil = 3000;
+                User.Instance.Silver = user.Silver = 1000;
+                User.Instance.Gold = user.Gold = 10;
+            }
+            int others = user.Ships.Count;
+            try
+            {
+                // The patrol boat is offered first (the frigate lacks iron); the list turns to the frigate.
+                OpenShipyard();
+                string screen = GameSession.Run("drag MainShipyardDlg/ScrollView_Ship -500 0", "wait 60", "show");
+                Assert.Contains("  Frigate\n  Owned " + Territory.Instance.GetShipNumByKind(2), screen);
+                Assert.Contains("  [button] MainShipyardDlg/Button_ImmBuilt\n  10\n", screen);
+                GameSession.Run("click MainShipyardDlg/Button_ImmBuilt");
+                Assert.True(GameSession.WaitFor(() => user.Ships.Count == others + 1, 30), user.ShipBuilds.Count + " builds\n" + GameSession.Show());
+                Assert.Equal(2, user.Ships[others].Kind);
+                Assert.Equal(new long[5], new[] { user.Food, user.Iron, user.Oil, user.Silver, user.Gold });
+                Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The ship is built.\n")));
+            }
+            finally
+            {
+                lock (user)
+                {
+                    User.Instance.Food = user.Food = kept[0];
+                    User.Instance.Iron = user.Iron = kept[1];
+                    User.Instance.Oil = user.Oil = kept[2];
+                    User.Instance.Silver = user.Silver = kept[3];
+                    User.Instance.Gold = user.Gold = kept[4];
+                }
+                GameSession.Home();
+            }
+            Decommission(user, user.Ships[others]);
+        }
+
         // The shipyard's detail shows the kind on offer: its name, class and specs from its ShipInfo row.
         [Fact]
         public void TheShipyardsDetailShowsTheShipOnOffer()
@@ -197,12 +243,7 @@ namespace Game.Tests
             User.Instance.Food = user.Food = kept[0];
             User.Instance.Iron = user.Iron = kept[1];
             GameSession.Home();
-            GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_01");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
-            GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
-            Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
-            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
-            GameSession.Home();
+            Decommission(user, ship);
         }
 
         // A frigate comes to a free dock, as above; its sails are dyed from its details, a figure's
@@ -234,6 +275,56 @@ namespace Game.Tests
             PROTOCOL.COMMON.SHIP_SAIL_PAINTING sail = User.Instance.GetShipInfo(ship.ShipID).GetShipSailPaintingInfo();
             Assert.Equal(new uint[] { 0, 1, 2 }, new uint[] { sail.mShipType, sail.mShipPattern, sail.mShipColor });
 
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
+            GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
+        // Two frigates come home damaged (set aside: the server's ship list after a fight): the
+        // shipyard's head-up offers the repair of all, whose screen prices both (half of each
+        // build's costs for half the durability lost); Repair restores both and takes the costs.
+        // (Frigates: the build's test counts the patrol boats decommissioned.)
+        [Fact]
+        public void TheShipyardsHeadupRepairsEveryDamagedShip()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship one = Launch(user, 2), two = Launch(user, 2);
+            long[] kept = { user.Food, user.Iron, user.Oil, user.Silver };
+            lock (user)
+            {
+                one.Durability = two.Durability = 100;
+                User.Instance.Food = user.Food += 2000;
+                User.Instance.Iron = user.Iron += 3000;
+                User.Instance.Oil = user.Oil += 1500;
+                User.Instance.Silver = user.Silver += 500;
+            }
+            object list = typeof(Servers.GameServer).GetMethod("ShipList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { user });
+            Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_GET_NFY, (FlatBuffers.FlatBufferBuilder)list);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(Yard) != null));
+            GameSession.Run("click " + Yard);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Repair") != null));
+            string screen = GameSession.Run("wait 30", "show");
+            // 2,000 food and 1,500 oil print as the game's cut-off formats them (2.0 - 0.05 as a double: 1.9).
+            Assert.Contains("  Warships\n  1.9K\n  [button] RepairDlg/Label_Food_1\n  3.0K\n  [button] RepairDlg/Label_Iron_1\n  1.4K\n  [button] RepairDlg/Label_Oil_1\n  500\n", screen);
+            GameSession.Run("click RepairDlg/Btn_Repair");
+            Assert.True(GameSession.WaitFor(() => one.Durability == 200 && two.Durability == 200));
+            // The alarm tells it after the launches' messages.
+            Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The ship is repaired.\n")));
+            Assert.Equal(kept, new[] { user.Food, user.Iron, user.Oil, user.Silver });
+            Assert.Equal(new[] { 200, 200 }, new[] { User.Instance.GetShipInfo(one.ShipID).ShipDuability, User.Instance.GetShipInfo(two.ShipID).ShipDuability });
+            GameSession.Home();
+            Decommission(user, one);
+            Decommission(user, two);
+        }
+
+        const string Yard = "Plate_07/Castle/Building/DM_Headup/HeadupDlg/Icon/Button_Icon";
+
+        static void Decommission(Servers.GameUser user, Servers.GameUser.Ship ship)
+        {
+            GameSession.Run("click Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_01");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
             GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
             Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
