@@ -5,7 +5,7 @@
 // when its time has passed and the client asks for the ended works, its ships join the player's at
 // their docks (GS_SHIP_SET_NFY each), at the durability of the kind's SpecDurability. Built at once (the
 // shipyard's gold button), the resources lacking and the time are paid in gold at ConstInfo's rates, as the
-// army's immediate training prices them, and the work ends at once. A ship is renamed
+// army's immediate training prices them, and the work ends at once: its ship is launched with the answer. A ship is renamed
 // for ConstInfo's ShipCostChangeName in gold, as the rename screen reads the price.
 // A ship decommissioned (DisassemblePopupDlg from its details) leaves the player's ships; its kind gains
 // the points the popup shows, and its level in the hall of honour comes from ShipDecommissionInfo.
@@ -97,6 +97,7 @@ namespace Servers
         {
             PROTOCOL.FLATBUFFERS.GS_COMMAND_SHIP_TYPE_REQ req = PROTOCOL.FLATBUFFERS.GS_COMMAND_SHIP_TYPE_REQ.GetRootAsGS_COMMAND_SHIP_TYPE_REQ(body);
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            List<FlatBufferBuilder> launches = new List<FlatBufferBuilder>();
             lock (user)
             {
                 GameUser.ShipBuild build;
@@ -106,8 +107,14 @@ namespace Servers
                 fbb.Finish(PROTOCOL.FLATBUFFERS.GS_COMMAND_SHIP_TYPE_ACK.CreateGS_COMMAND_SHIP_TYPE_ACK(fbb, result, build.BuildingIdx, build.WorkIdx,
                     req.CommandType, build.Kind, build.Count, 0, req.PosIndex, user.Food, user.Iron, user.Oil, user.Silver, user.Gold,
                     build.StartTime, build.CompleteTime).Value);
+                // Built at once, the work has already ended: the client keeps no ended work
+                // (Territory.AddWorkData), so it would never ask for its end; the ship is launched now.
+                if (result == 0 && req.ImmediateComplete != 0)
+                    launches = CompleteShipBuilds(user);
             }
             Send(user, ePACKET_ID.GS_COMMAND_SHIP_TYPE_ACK, fbb);
+            foreach (FlatBufferBuilder launch in launches)
+                Send(user, ePACKET_ID.GS_SHIP_SET_NFY, launch);
         }
 
         /// <summary>

@@ -22,8 +22,8 @@ namespace Game.Tests
             string screen = OpenShipyard();
             user.Iron = 5000;
             // Ships that other jobs' tests left away from the docks (at sea, in the bunker) count as owned.
-            int patrol = Territory.Instance.GetShipNumByKind(1) + User.Instance.GetBunkerShipNumByKind(1);
-            if (screen.Contains("  [button] MainShipyardDlg/Button_Gold\n  Frigate\n  Owned " + (Territory.Instance.GetShipNumByKind(2) + User.Instance.GetBunkerShipNumByKind(2)) + " (dock 0 / 10)\n  Tier II\n"))
+            int patrol = Territory.Instance.GetShipNumByKind(1) + User.Instance.GetBunkerShipNumByKind(1), docks = Territory.Instance.GetShipHasCount();
+            if (screen.Contains("  [button] MainShipyardDlg/Button_Gold\n  Frigate\n  Owned " + (Territory.Instance.GetShipNumByKind(2) + User.Instance.GetBunkerShipNumByKind(2)) + " (dock " + docks + " / 10)\n  Tier II\n"))
             {
                 Assert.Contains("  [button] MainShipyardDlg/Button_Built\n  Build\n  00:02:00\n", screen);
 
@@ -37,7 +37,7 @@ namespace Game.Tests
                 GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
                 screen = OpenShipyard();
             }
-            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned " + patrol + " (dock 0 / 10)\n  Tier I\n", screen);
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned " + patrol + " (dock " + docks + " / 10)\n  Tier I\n", screen);
             int others = user.Ships.Count;
             GameSession.Run("click MainShipyardDlg/Button_Built");
             Assert.True(GameSession.WaitFor(() => user.ShipBuilds.Count == 1));
@@ -56,10 +56,11 @@ namespace Game.Tests
             Assert.Contains("PopUpAlarmDlg\n  The ship is built.\n", screen);
             Assert.Empty(user.ShipBuilds);
             Servers.GameUser.Ship ship = user.Ships[others];
-            Assert.Equal(new[] { 1, 100, 0 }, new[] { ship.Kind, ship.Durability, ship.PositionIndex });
+            Assert.Equal(new[] { 1, 100 }, new[] { ship.Kind, ship.Durability });
+            string plate = "Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip";
             Assert.Equal(1, User.Instance.GetShipInfo(ship.ShipID).ShipKind);
             GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
-            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned " + (patrol + 1) + " (dock 1 / 10)\n", OpenShipyard());
+            Assert.Contains("  [button] MainShipyardDlg/Button_Gold\n  Patrol Boat\n  Owned " + (patrol + 1) + " (dock " + (docks + 1) + " / 10)\n", OpenShipyard());
 
             // The ship at its dock is touched: its menu's details show it, and it is renamed for
             // ConstInfo's 10 gold (given to the player aside, on the stand-in and in the game, so the other jobs' gold
@@ -68,7 +69,7 @@ namespace Game.Tests
             user.Gold += 10;
             User.Instance.Gold = user.Gold;
             GameSession.Run("click MainShipyardDlg/Button_Return", "wait 30");
-            screen = GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "show");
+            screen = GameSession.Run("click " + plate, "wait 60", "show");
             Assert.Contains("MainBuildSelectDlg\n  [button] MainBuildSelectDlg/Button_01\n  Details\n", screen);
             screen = GameSession.Run("click MainBuildSelectDlg/Button_01", "wait 60", "show");
             Assert.Contains("MainDetailShipDlg\n  No name\n  [button] MainDetailShipDlg/Button_Name\n  I\n  Patrol Boat\n  Destroyer\n", screen);
@@ -82,7 +83,7 @@ namespace Game.Tests
 
             // The ship is whole: its repair is refused with the game's message.
             GameSession.Run("click MainDetailShipDlg/Button_Return", "wait 30");
-            screen = GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_03", "wait 30", "show");
+            screen = GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_03", "wait 30", "show");
             Assert.Contains("PopUpAlarmDlg\n  The durability is already full.\n", screen);
             Assert.Null(Player.Commands.Find("RepairDlg"));
 
@@ -95,7 +96,7 @@ namespace Game.Tests
             User.Instance.Iron = user.Iron += 375;
             User.Instance.Oil = user.Oil += 125;
             User.Instance.Silver = user.Silver;
-            GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_03");
+            GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Repair") != null));
             screen = GameSession.Run("wait 30", "show");
             Assert.Contains("  Damaged Ships\n  [button] RepairDlg/Button_Return\n  Warships\n  250\n  [button] RepairDlg/Label_Food_1\n  375\n  [button] RepairDlg/Label_Iron_1\n  125\n", screen);
@@ -108,7 +109,7 @@ namespace Game.Tests
 
             // The ship is decommissioned from its details: the popup names it, and once confirmed
             // the ship leaves the dock, on the stand-in and in the game; its kind gains a point.
-            GameSession.Run("click Ship_Plate_01/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_01");
+            GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_01");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
             screen = GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "show");
             Assert.Contains("  Decommission the Patrol Boat? It leaves the dock for good.\n  Lv.0 Patrol boats\n  0 / 3\n  Points gained\n  1\n", screen);
@@ -151,17 +152,17 @@ namespace Game.Tests
                 User.Instance.Silver = user.Silver = 1000;
                 User.Instance.Gold = user.Gold = 10;
             }
-            int others = user.Ships.Count;
+            long last = user.LastShipID;
             try
             {
                 // The patrol boat is offered first (the frigate lacks iron); the list turns to the frigate.
                 OpenShipyard();
                 string screen = GameSession.Run("drag MainShipyardDlg/ScrollView_Ship -500 0", "wait 60", "show");
-                Assert.Contains("  Frigate\n  Owned " + Territory.Instance.GetShipNumByKind(2), screen);
+                Assert.Contains("  Frigate\n  Owned " + (Territory.Instance.GetShipNumByKind(2) + User.Instance.GetBunkerShipNumByKind(2)) + " (dock ", screen);
                 Assert.Contains("  [button] MainShipyardDlg/Button_ImmBuilt\n  10\n", screen);
                 GameSession.Run("click MainShipyardDlg/Button_ImmBuilt");
-                Assert.True(GameSession.WaitFor(() => user.Ships.Count == others + 1, 30), user.ShipBuilds.Count + " builds\n" + GameSession.Show());
-                Assert.Equal(2, user.Ships[others].Kind);
+                Assert.True(GameSession.WaitFor(() => user.Ships.Exists(s => s.ShipID > last), 30), user.ShipBuilds.Count + " builds\n" + GameSession.Show());
+                Assert.Equal(2, user.Ships.Find(s => s.ShipID > last).Kind);
                 Assert.Equal(new long[5], new[] { user.Food, user.Iron, user.Oil, user.Silver, user.Gold });
                 Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The ship is built.\n")));
             }
@@ -176,8 +177,14 @@ namespace Game.Tests
                     User.Instance.Gold = user.Gold = kept[4];
                 }
                 GameSession.Home();
+                // The frigate leaves again, so the other tests find the docks as they were.
+                GameSession.WaitFor(() => user.ShipBuilds.Count == 0);
+                foreach (Servers.GameUser.Ship ship in user.Ships.FindAll(s => s.ShipID > last))
+                {
+                    GameSession.WaitFor(() => Player.Commands.Find("Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip") != null);
+                    Decommission(user, ship);
+                }
             }
-            Decommission(user, user.Ships[others]);
         }
 
         // The shipyard's detail shows the kind on offer: its name, class and specs from its ShipInfo row.
