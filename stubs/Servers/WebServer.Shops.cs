@@ -6,7 +6,8 @@
 // package of the item table (ItemInfo type 12 COMBINATION) as a store product "popup_<kind>" while a
 // building upgrades (BUILD_UPGRADE_POPUP with VALUE1 0: any time left; type and value are guesses,
 // as no table the client reads tells them), at every headquarters level, with no cool time and no
-// limit; a new player has bought none. The package tab (type 0, basic) sells the same packages as
+// limit; a new player has bought none. The keys of the item table's key boxes are offered likewise, one
+// key an offer, as ARMADA_KEY_POPUP (the item popup's key purchase button opens it). The package tab (type 0, basic) sells the same packages as
 // store products "package_<kind>", with no limit, and the period tab (type 8) as "period_<kind>"
 // (their daily rewards the package itself: a guess); a new player holds none.
 using System.Collections.Generic;
@@ -45,7 +46,7 @@ namespace Servers
                 PackageInfo = PopupPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = PackageProductCode(pack) }).ToList(),
                 GoldInfo = GoldPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = ProductCode(pack) }).ToList(),
                 PeriodPackageInfo = PopupPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = "period_" + (int)pack["Kind"] }).ToList(),
-                PopupInfo = PopupPacks().Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = PopupProductCode(pack) }).ToList(),
+                PopupInfo = PopupPacks().Concat(KeyItems()).Select(pack => new ShopInAppInfo { CashPackKind = ((int)pack["Kind"]).ToString(), ProductId = PopupProductCode(pack) }).ToList(),
             });
         }
 
@@ -54,6 +55,14 @@ namespace Servers
         static List<JObject> PopupPacks()
         {
             return Tables.Rows("ItemInfo", "ItemInfos").OfType<JObject>().Where(row => (int?)row["Type"] == ITEM_TYPE_COMBINATION).ToList();
+        }
+
+        /// <summary>The keys that the item table's key boxes (type 1, UseType 5, 7 or 9) take (their Value1).</summary>
+        static List<JObject> KeyItems()
+        {
+            var rows = Tables.Rows("ItemInfo", "ItemInfos").OfType<JObject>().ToList();
+            var keys = rows.Where(row => (int?)row["Type"] == 1 && new int?[] { 5, 7, 9 }.Contains((int?)row["UseType"])).Select(row => (int?)row["Value1"]).ToList();
+            return rows.Where(row => keys.Contains((int?)row["Kind"])).ToList();
         }
 
         const string PACKAGE_TAB = "1", PERIOD_TAB = "2";
@@ -73,13 +82,13 @@ namespace Servers
         {
             return Success(new ShopPopupInfoResponse
             {
-                Info1 = PopupPacks().Select(pack => new ServerShopPopupInfo
+                Info1 = PopupPacks().Concat(KeyItems()).Select(pack => new ServerShopPopupInfo
                 {
-                    CASHPACK_KIND = (int)pack["Kind"], TYPE = "BUILD_UPGRADE_POPUP", IS_ENABLED = 1, ACTIVE_MIN_LEVEL = 1, ACTIVE_MAX_LEVEL = int.MaxValue,
-                    PACKAGE_TILTE = (string)pack["Name"], POPUP_MAIN_TITILE = (string)pack["Name"], POPUP_MAIN_SUBTEXT = (string)pack["Instruction"],
+                    CASHPACK_KIND = (int)pack["Kind"], TYPE = (int?)pack["Type"] == ITEM_TYPE_COMBINATION ? "BUILD_UPGRADE_POPUP" : "ARMADA_KEY_POPUP", IS_ENABLED = 1, ACTIVE_MIN_LEVEL = 1, ACTIVE_MAX_LEVEL = int.MaxValue,
+                    PACKAGE_TILTE = (string)pack["Name"], PACKAGE_SUBTEXT = (string)pack["Instruction"], POPUP_MAIN_TITILE = (string)pack["Name"], POPUP_MAIN_SUBTEXT = (string)pack["Instruction"],
                     PRODUCTCODE_ANDROID = PopupProductCode(pack),
                 }).ToList(),
-                Info2 = PopupPacks().Select(pack => new ServerPackageInfo { VALUE = string.Format("({0},1)", (int)pack["Kind"]) }).ToList(),
+                Info2 = PopupPacks().Concat(KeyItems()).Select(pack => new ServerPackageInfo { VALUE = string.Format("({0},1)", (int)pack["Kind"]) }).ToList(),
                 Info3 = new List<ShopPopupAppearInfo>(),
             });
         }
