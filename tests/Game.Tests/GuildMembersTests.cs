@@ -269,6 +269,53 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void TheSecondAccountsInvitationComesByMailAndThePlayerAcceptsIt()
+        {
+            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+            Servers.GameUser user = GameSession.User;
+            try
+            {
+                FoundBy(second, "Ironclads", "IRC");
+                Servers.GameServer.GameGuild guild = Server.FindGuild(second.GuildID);
+                FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+                fbb.Finish(GS_GUILD_INVITE_REQ.CreateGS_GUILD_INVITE_REQ(fbb, guild.ID, user.Uid).Value);
+                Server.Request(second, ePACKET_ID.GS_GUILD_INVITE_REQ, fbb);
+                long mail = user.Mails.Last().MailID;
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.mailBox.GetTitle(mail) != null));
+
+                GameSession.Home();
+                Screen("MailListDlg", "click Button_Mail");
+                GameSession.Run("click MailListDlg/Notice");
+                Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("  " + second.NickName + " invites you to Ironclads.\n")), GameSession.Show());
+                string read = Screen("Mail_BasicPopupDlg", "click Mail_List_01");
+                Assert.Contains("  " + second.NickName + " invites you to join Ironclads.\n", read);
+                Assert.Contains("  [FFD24CFF][IRC]Ironclads[-]\\n[FFE494FF]Master : ", read);
+                Assert.Contains("  1/30\n", read);
+
+                // Accepted: he joins as a new member, and the mail is gone.
+                GameSession.Run("click Menu_Button_00/Button_Right_00");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == guild.ID), GameSession.Show());
+                Assert.True(GameSession.WaitFor(() => !user.Mails.Any(m => m.MailID == mail)));
+                GameSession.Home();
+                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  0\n  2/30\n", Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild"));
+                Assert.Equal(new object[] { 2, (byte)1 }, new object[] { guild.Members.Count, user.GuildRank });
+                Assert.Empty(guild.Invited);
+                Assert.Empty(GameSession.Exceptions);
+            }
+            finally
+            {
+                if (NrTSingleton<User>.Instance.GUILDID != 0)
+                {
+                    NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_LEAVE_REQ>(ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_ACK,
+                        () => GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, user.Uid));
+                    GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == 0);
+                }
+                DisbandAndSignOut(second);
+                GameSession.Home();
+            }
+        }
+
         /// <summary>
         /// Runs the test with the player master of his own guild, founded and disbanded as the
         /// founding form and the managing screen send it (the founding's own test runs them).
@@ -564,6 +611,75 @@ namespace Game.Tests
                     Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
                     Server.SignOut(SECOND);
                 }
+            });
+        }
+
+        [Fact]
+        public void TheMembersScreenShowsWhatEachRankMayDo()
+        {
+            InHisOwnGuild(guild =>
+            {
+                GuildPage();
+                Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                // GuildRankAuthorityInfo's rows by their ListArray: the flag first, the rename last.
+                string screen = Screen("GuildAuthorityDlg", "click GuildMemberListDlg_new/Sprite_Question");
+                Assert.Contains("  Change the flag\n  Disband the guild\n  Set the joining rules\n  Write notices\n  Answer applicants\n  Recommend members\n  Rename the guild\n  Write the motto\n  Invite lords\n", screen);
+                // The flag: the master and rank 4; the disbanding: the master alone.
+                Assert.NotNull(Player.Commands.Find("GridItem_Authority_0/Sprite_Check_R4"));
+                Assert.Null(Player.Commands.Find("GridItem_Authority_0/Sprite_Check_R3"));
+                Assert.NotNull(Player.Commands.Find("GridItem_Authority_1/Sprite_Check_R5"));
+                Assert.Null(Player.Commands.Find("GridItem_Authority_1/Sprite_Check_R4"));
+                GameSession.Run("click GuildAuthorityDlg/Button_Close");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GuildAuthorityDlg") == null));
+                Assert.Empty(GameSession.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void TheMasterSavesTheGuildsSailColoursAndTheDyeScreenLoadsThem()
+        {
+            InHisOwnGuild(guild =>
+            {
+                // A frigate at a free dock, as the shipyard's launch tells the game (the ships' own test launches it so).
+                Servers.GameUser user = GameSession.User;
+                Servers.GameUser.Ship ship;
+                lock (user)
+                {
+                    short dock = 0;
+                    while (user.Ships.Exists(s => s.PositionIndex == dock))
+                        ++dock;
+                    user.Ships.Add(ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 2, Durability = 200, PositionIndex = dock });
+                }
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                var data = GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, 2, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
+                fbb.Finish(GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
+                Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_SET_NFY, fbb);
+                string plate = "Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip";
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(plate) != null));
+                GameSession.Run("wait 30");
+                GameSession.Home();
+                GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_01");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_MoreInfo") != null));
+                GameSession.Run("wait 30", "click MainDetailShipDlg/Button_MoreInfo");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipColor_Dlg/Guild_Color/Sprite_Guild_Color") != null));
+
+                // None saved yet; the master saves the first pattern in the second colour.
+                Assert.Contains("  The guild has no colours saved.\n", Screen("PopUpAlarmDlg", "wait 30", "click ShipColor_Dlg/Guild_Color_02/Sprite_Guild_Color_02"));
+                GameSession.Run("drag ShipColor_Dlg/ScrollView_Color_01 -100 0", "wait 30", "drag ShipColor_Dlg/ScrollView_Color -200 0", "wait 30", "click ShipColor_Dlg/Guild_Color/Sprite_Guild_Color");
+                Assert.True(GameSession.WaitFor(() => guild.Sail != null), GameSession.Show());
+                Assert.Equal(new byte[] { 0, 1, 2, 100 }, guild.Sail);
+
+                // Another colour picked, then the guild's loaded: the ship is painted in the guild's.
+                GameSession.Run("wait 30", "drag ShipColor_Dlg/ScrollView_Color 100 0", "wait 30", "click ShipColor_Dlg/Guild_Color_02/Sprite_Guild_Color_02");
+                Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("  The guild's colours are loaded.\n")), GameSession.Show());
+                GameSession.Run("wait 30", "click ShipColor_Dlg/Button_Painting_0");
+                Assert.True(GameSession.WaitFor(() => user.ShipSails.ContainsKey(ship.ShipID)), GameSession.Show());
+                Assert.Equal(new byte[] { 0, 1, 2, 100 }, user.ShipSails[ship.ShipID]);
+
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
+                GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
+                Assert.Empty(GameSession.Exceptions);
             });
         }
 
