@@ -205,6 +205,40 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Another lord's isle's "Air strike" with no squadron in the hangars: the game says so and nothing sails.</summary>
+        [Fact]
+        public void AnAirStrikeWithNoSquadronIsRefused()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameServer server = GameSession.Servers.Game;
+            Servers.GameUser rival = server.SignInWithoutClient("strike-rival");
+            // The squadrons an earlier test left are kept aside (as CarriersTests empties its hangar) and given back after.
+            var kept = user.Squadrons.FindAll(s => s.Position > 0).ConvertAll(s => (s, s.Position, s.AircraftKind));
+            int valid = User.Instance.GetValidSquadronCount();
+            kept.ForEach(k => k.s.AircraftKind = k.s.Position = 0);
+            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+            try
+            {
+                Assert.True(GameSession.WaitFor(() => User.Instance.GetValidSquadronCount() == 0));
+                ToTheIsle(-2, rival);
+                Click("CoordinateDlg/Button_Close", "Isle");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  Air strike\n")));
+                string menu = GameSession.Run("show");
+                Click(menu.Substring(menu.LastIndexOf("MainFieldSelectDlg/Button_Menu", menu.IndexOf("\n  Air strike\n")), 31));
+                Assert.Contains("PopUpAlarmDlg\n  No squadron can fly the strike.\n", GameSession.Run("wait 5", "show"));
+                Assert.Empty(user.Fleets);
+            }
+            finally
+            {
+                BackHome();
+                server.SignOut("strike-rival");
+                kept.ForEach(k => { k.s.Position = k.Position; k.s.AircraftKind = k.AircraftKind; });
+                User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+                GameSession.WaitFor(() => User.Instance.GetValidSquadronCount() == valid);
+            }
+        }
+
         /// <summary>
         /// The player's isle opens the isle's menu (an isle's cell is the isle selector's); its
         /// "Support fleet" lists the fleets supporting the isle against the most it takes (none: no
