@@ -316,7 +316,8 @@ namespace Servers
                     if (random)
                     {
                         List<int[]> free = Enumerable.Range(0, 12 * 12).Select(i => new[] { 16 + i % 12 * 8, 16 + i / 12 * 8 })
-                            .Where(c => !Users.Any(u => u.ServerID == user.ServerID && u.CellX == c[0] && u.CellY == c[1])).ToList();
+                            .Where(c => !Users.Concat(territories.Values.SelectMany(l => { lock (l) return l.ToList(); }))
+                                .Any(u => u.ServerID == user.ServerID && u.CellX == c[0] && u.CellY == c[1])).ToList();
                         int[] cell = free[new Random().Next(free.Count)];
                         x = (short)cell[0]; y = (short)cell[1];
                     }

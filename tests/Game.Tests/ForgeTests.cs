@@ -300,7 +300,7 @@ namespace Game.Tests
 
             // reopened, the factory shows the build's time left and makes none at once
             string screen = OpenFactory(user);
-            Assert.Matches("  Speed up\n  00:00:(0[0-9]|10)\n", screen);
+            Assert.Matches("  Speed up\n  00:00:(0[0-9]|1[01])\n", screen); // the game's clock may run up to a second behind the stand-in's
             Assert.Contains("PopUpAlarmDlg\n  The factory is already making missiles.\n", GameSession.Run("click MissileFactoryDlg/Button_ImmBuilt", "wait 5", "show"));
             Assert.Empty(user.Missiles.Where(m => m.Value > 0));
 
