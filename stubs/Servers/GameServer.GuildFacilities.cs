@@ -530,6 +530,25 @@ namespace Servers
             Send(user, ePACKET_ID.GS_GUILD_BUILD_FORTRESS_INFO_ACK, fbb);
         }
 
+        /// <summary>
+        /// The radar on the cell, as its details (GuildRadarDlg) show it: whose it is to the one
+        /// asking, its level, and its reload (its GuildBuildingInfo row's Value1[0] seconds).
+        /// </summary>
+        void GS_GUILD_BUILD_RADAR_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_RADAR_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_RADAR_INFO_REQ.GetRootAsGS_GUILD_BUILD_RADAR_INFO_REQ(body);
+            GuildBuilding radar;
+            lock (GuildBuildings)
+                radar = GuildBuildings.Find(b => b.Kind == DEFINE.GameDefine.KIND_BUILD_GUILD_RADAR && b.X == req.PosX && b.Y == req.PosY);
+            if (radar == null)
+                return; // none there: its answer carries no result to refuse with
+            JObject row = Tables.Rows("GuildBuildingInfo", "GuildBuildingInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == radar.Kind && (int)r["Level"] == radar.Level);
+            DEFINE.GameDefine.eGUILDTYPE owner = radar.GuildID == user.GuildID ? DEFINE.GameDefine.eGUILDTYPE.MYGUILD : DEFINE.GameDefine.eGUILDTYPE.ENEMYGUILD;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_BUILD_RADAR_INFO_ACK.CreateGS_GUILD_BUILD_RADAR_INFO_ACK(fbb, (byte)owner, radar.Level, radar.X, radar.Y, (long?)row?["Value1"]?[0] ?? 0).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_RADAR_INFO_ACK, fbb);
+        }
+
         /// <summary>The building leaves the field: the players of its server see its cell empty (guild 0).</summary>
         void RemoveGuildBuilding(GuildBuilding building)
         {

@@ -349,5 +349,38 @@ namespace Game.Tests
                 }
             });
         }
+    
+        [Fact]
+        public void TheMasterPlacesTheGuildRadarOutOnTheField()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    // The radar stands out of the guild's waters (one a guild, GuildBuildCountRadar).
+                    ToTheField("60", "50");
+                    Screen("GuildBuildingListDlg_new", "click MainBottomDlg/Button_Guild", "wait 20", "click Popup_GuildBuild/Button_x", "click GuildMenuDlg_new/Button_Building");
+                    Assert.Contains("  Guild radar 1\n  [button] GuildBuildingListDlg_new/ScrollView_BuildingList/Grid_BuildingList/GridItem_GuildBuildList_5/ExtensionWindow/ExtensionWindow0/GuildBuild/NoBuild/Button_Build\n  Deploy\n  Not placed yet.\n",
+                        GameSession.Run("click GridItem_GuildBuildList_5/Button_Arrow", "wait 10", "show"));
+                    Assert.Contains("X: 60 Y: 50", Screen("GuildBuilding/Button_Confirm", "click GuildBuild/NoBuild/Button_Build"));
+                    GameSession.Run("click GuildBuilding/Button_Confirm");
+                    Servers.GameServer.GuildBuilding radar = null;
+                    Assert.True(GameSession.WaitFor(() => (radar = GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID)) != null), GameSession.Show());
+                    Assert.Equal(new object[] { 1701, (short)60, (short)50 }, new object[] { radar.Kind, radar.X, radar.Y });
+                    Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(60, 50) != null));
+                    // Touched, its details: its scan every 10 minutes (Value1[0]); the guild's own may withdraw it.
+                    MoveTo("60", "48");
+                    GameSession.Run("click CoordinateDlg/Button_Close", "wait 5", "click FieldObject/GuildBuilding");
+                    Screen("MainFieldSelectDlg/Button_Menu5");
+                    Assert.Contains("GuildRadarDlg\n  [button] GuildRadarDlg/Back_Collider\n  [button] GuildRadarDlg/Button_X\n  Guild radar\n  The radar watches the sea around it for the guild.\n  Scan every\n  00:10:00\n  [button] GuildRadarDlg/Button_Remove\n",
+                        Screen("GuildRadarDlg", "click MainFieldSelectDlg/Button_Menu5"));
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
     }
 }

@@ -3093,7 +3093,7 @@ namespace DEFINE
             GUILD_MY = MYGUILD,
             GuildRepre = 9,
             Hostile = 10,
-            SELF = 11,
+            SELF = MYGUILD,
             STORAGE_EXIST = 12,
         }
 
