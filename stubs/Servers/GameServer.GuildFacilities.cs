@@ -530,23 +530,50 @@ namespace Servers
             Send(user, ePACKET_ID.GS_GUILD_BUILD_FORTRESS_INFO_ACK, fbb);
         }
 
+        /// <summary>The guild's building of the kind on the cell, and its GuildBuildingInfo row.</summary>
+        GuildBuilding GuildBuildingOn(int kind, short x, short y, out JObject row)
+        {
+            GuildBuilding building;
+            lock (GuildBuildings)
+                building = GuildBuildings.Find(b => b.Kind == kind && b.X == x && b.Y == y);
+            row = building == null ? null : Tables.Rows("GuildBuildingInfo", "GuildBuildingInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == kind && (int)r["Level"] == building.Level);
+            return building;
+        }
+
+        /// <summary>Whose the building is to the one asking: his own guild's, or another's.</summary>
+        static byte OwnerType(GameUser user, GuildBuilding building) =>
+            (byte)(building.GuildID == user.GuildID ? DEFINE.GameDefine.eGUILDTYPE.MYGUILD : DEFINE.GameDefine.eGUILDTYPE.ENEMYGUILD);
+
         /// <summary>
-        /// The radar on the cell, as its details (GuildRadarDlg) show it: whose it is to the one
-        /// asking, its level, and its reload (its GuildBuildingInfo row's Value1[0] seconds).
+        /// The radar on the cell, as its details (GuildRadarDlg) show it: whose it is, its level,
+        /// and its reload (its GuildBuildingInfo row's Value1[0] seconds). The answer carries no
+        /// result: none is sent for a cell without a radar.
         /// </summary>
         void GS_GUILD_BUILD_RADAR_INFO_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_RADAR_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_RADAR_INFO_REQ.GetRootAsGS_GUILD_BUILD_RADAR_INFO_REQ(body);
-            GuildBuilding radar;
-            lock (GuildBuildings)
-                radar = GuildBuildings.Find(b => b.Kind == DEFINE.GameDefine.KIND_BUILD_GUILD_RADAR && b.X == req.PosX && b.Y == req.PosY);
+            GuildBuilding radar = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_RADAR, req.PosX, req.PosY, out JObject row);
             if (radar == null)
-                return; // none there: its answer carries no result to refuse with
-            JObject row = Tables.Rows("GuildBuildingInfo", "GuildBuildingInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == radar.Kind && (int)r["Level"] == radar.Level);
-            DEFINE.GameDefine.eGUILDTYPE owner = radar.GuildID == user.GuildID ? DEFINE.GameDefine.eGUILDTYPE.MYGUILD : DEFINE.GameDefine.eGUILDTYPE.ENEMYGUILD;
+                return;
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-            fbb.Finish(GS_GUILD_BUILD_RADAR_INFO_ACK.CreateGS_GUILD_BUILD_RADAR_INFO_ACK(fbb, (byte)owner, radar.Level, radar.X, radar.Y, (long?)row?["Value1"]?[0] ?? 0).Value);
+            fbb.Finish(GS_GUILD_BUILD_RADAR_INFO_ACK.CreateGS_GUILD_BUILD_RADAR_INFO_ACK(fbb, OwnerType(user, radar), radar.Level, radar.X, radar.Y, (long?)row?["Value1"]?[0] ?? 0).Value);
             Send(user, ePACKET_ID.GS_GUILD_BUILD_RADAR_INFO_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The naval mine on the cell, as its details (GuildMineDlg) show it: whose it is, its
+        /// level, its damage to ships and to troops and its reload (its row's Value1[0..2]).
+        /// </summary>
+        void GS_GUILD_BUILD_MINE_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_MINE_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_MINE_INFO_REQ.GetRootAsGS_GUILD_BUILD_MINE_INFO_REQ(body);
+            GuildBuilding mine = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_MINE, req.PosX, req.PosY, out JObject row);
+            if (mine == null)
+                return;
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_GUILD_BUILD_MINE_INFO_ACK.CreateGS_GUILD_BUILD_MINE_INFO_ACK(fbb, OwnerType(user, mine), mine.Level, mine.X, mine.Y,
+                (int?)row?["Value1"]?[0] ?? 0, (int?)row?["Value1"]?[1] ?? 0, (long?)row?["Value1"]?[2] ?? 0).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_MINE_INFO_ACK, fbb);
         }
 
         /// <summary>The building leaves the field: the players of its server see its cell empty (guild 0).</summary>

@@ -350,6 +350,28 @@ namespace Game.Tests
             });
         }
     
+        /// <summary>
+        /// On the field at the cell, the building list's row (its first place) deployed there; then
+        /// the building, on the field, touched and its details opened.
+        /// </summary>
+        static string PlaceOutOnTheField(int row, string name, short x, short y, string details)
+        {
+            ToTheField(x.ToString(), y.ToString());
+            Screen("GuildBuildingListDlg_new", "click MainBottomDlg/Button_Guild", "wait 20", "click Popup_GuildBuild/Button_x", "click GuildMenuDlg_new/Button_Building");
+            Assert.Contains("  " + name + " 1\n  [button] GuildBuildingListDlg_new/ScrollView_BuildingList/Grid_BuildingList/GridItem_GuildBuildList_" + row + "/ExtensionWindow/ExtensionWindow0/GuildBuild/NoBuild/Button_Build\n  Deploy\n  Not placed yet.\n",
+                GameSession.Run("click GridItem_GuildBuildList_" + row + "/Button_Arrow", "wait 10", "show"));
+            Assert.Contains("X: " + x + " Y: " + y, Screen("GuildBuilding/Button_Confirm", "click GuildBuild/NoBuild/Button_Build"));
+            GameSession.Run("click GuildBuilding/Button_Confirm");
+            Servers.GameServer.GuildBuilding building = null;
+            Assert.True(GameSession.WaitFor(() => (building = GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID)) != null), GameSession.Show());
+            Assert.Equal(new object[] { x, y }, new object[] { building.X, building.Y });
+            Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(x, y) != null));
+            MoveTo(x.ToString(), (y - 2).ToString());
+            GameSession.Run("click CoordinateDlg/Button_Close", "wait 5", "click FieldObject/GuildBuilding");
+            Screen("MainFieldSelectDlg/Button_Menu5");
+            return Screen(details, "click MainFieldSelectDlg/Button_Menu5");
+        }
+
         [Fact]
         public void TheMasterPlacesTheGuildRadarOutOnTheField()
         {
@@ -357,23 +379,38 @@ namespace Game.Tests
             {
                 try
                 {
-                    // The radar stands out of the guild's waters (one a guild, GuildBuildCountRadar).
-                    ToTheField("60", "50");
-                    Screen("GuildBuildingListDlg_new", "click MainBottomDlg/Button_Guild", "wait 20", "click Popup_GuildBuild/Button_x", "click GuildMenuDlg_new/Button_Building");
-                    Assert.Contains("  Guild radar 1\n  [button] GuildBuildingListDlg_new/ScrollView_BuildingList/Grid_BuildingList/GridItem_GuildBuildList_5/ExtensionWindow/ExtensionWindow0/GuildBuild/NoBuild/Button_Build\n  Deploy\n  Not placed yet.\n",
-                        GameSession.Run("click GridItem_GuildBuildList_5/Button_Arrow", "wait 10", "show"));
-                    Assert.Contains("X: 60 Y: 50", Screen("GuildBuilding/Button_Confirm", "click GuildBuild/NoBuild/Button_Build"));
-                    GameSession.Run("click GuildBuilding/Button_Confirm");
-                    Servers.GameServer.GuildBuilding radar = null;
-                    Assert.True(GameSession.WaitFor(() => (radar = GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID)) != null), GameSession.Show());
-                    Assert.Equal(new object[] { 1701, (short)60, (short)50 }, new object[] { radar.Kind, radar.X, radar.Y });
-                    Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(60, 50) != null));
-                    // Touched, its details: its scan every 10 minutes (Value1[0]); the guild's own may withdraw it.
-                    MoveTo("60", "48");
-                    GameSession.Run("click CoordinateDlg/Button_Close", "wait 5", "click FieldObject/GuildBuilding");
-                    Screen("MainFieldSelectDlg/Button_Menu5");
+                    // The radar stands out of the guild's waters (one a guild, GuildBuildCountRadar);
+                    // its details: its scan every 10 minutes (Value1[0]); the guild's own withdraws it.
                     Assert.Contains("GuildRadarDlg\n  [button] GuildRadarDlg/Back_Collider\n  [button] GuildRadarDlg/Button_X\n  Guild radar\n  The radar watches the sea around it for the guild.\n  Scan every\n  00:10:00\n  [button] GuildRadarDlg/Button_Remove\n",
-                        Screen("GuildRadarDlg", "click MainFieldSelectDlg/Button_Menu5"));
+                        PlaceOutOnTheField(5, "Guild radar", 60, 50, "GuildRadarDlg"));
+                    Assert.Equal(1701, GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID).Kind);
+                    // Withdrawn: off the field, the guild's again, not placed.
+                    Assert.Contains("  Withdraw this building from the field?\n", Screen("MessageBoxDlg", "click GuildRadarDlg/Button_Remove"));
+                    GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(60, 50) == null), GameSession.Show());
+                    Assert.DoesNotContain(GameSession.Servers.Game.GuildBuildings, b => b.GuildID == GameSession.User.GuildID);
+                    Assert.Equal((byte)DEFINE.FIELD_OBJECT_GUILD_STATUS.NO_LOCATION, NrTSingleton<GuildManager>.Instance.GetBuildInfoFromKind(1701).Status);
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheMasterLaysANavalMineOutOnTheField()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    // One a guild (GuildBuildCountMine); its details: its damage and reload (Value1).
+                    Assert.Contains("GuildMineDlg\n  [button] GuildMineDlg/Back_Collider\n  [button] GuildMineDlg/Button_X\n  Naval mine\n  The mine strikes the enemy fleets that sail over it.\n  Damage\n  15-5%\n",
+                        PlaceOutOnTheField(4, "Naval mine", 56, 50, "GuildMineDlg"));
+                    Assert.Contains("  Reloads in\n  00:05:00\n  [button] GuildMineDlg/Button_Remove\n", GameSession.Run("show"));
+                    Assert.Equal(1601, GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID).Kind);
                     Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
                 }
                 finally

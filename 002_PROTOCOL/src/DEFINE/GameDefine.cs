@@ -3091,7 +3091,7 @@ namespace DEFINE
             GUILD_HOSTILE = ENEMYGUILD,
             GUILD_MINE = 7,
             GUILD_MY = MYGUILD,
-            GuildRepre = 9,
+            GuildRepre = MYGUILD,
             Hostile = 10,
             SELF = MYGUILD,
             STORAGE_EXIST = 12,
