@@ -2110,7 +2110,7 @@ namespace DEFINE
             TERR_WORK_HOSPITAL_TROOP = 319,
             TRAIN_ARMY = 320,
             TRAIN_E_AIRCRAFT = 321,
-            TRAIN_E_MISSILE = 322,
+            TRAIN_E_MISSILE = MISSILE_TYPE,
             TRANING_HOSPITAL = 323,
             TRANING_REPAIR = 324,
             TRANING_SUPPLY = 325,
@@ -2246,7 +2246,8 @@ namespace DEFINE
             MY_SIDE = 20,
             RIGHT = 21,
             SECOND = 22,
-            TERRITORY = 23,
+            /// <summary>A departure from the territory (the organisation popup's home side), as FIELD: the home base's cell.</summary>
+            TERRITORY = HOME,
             eDEPARTURE_SIDE_ADVANTAGE = 24,
             eDEPARTURE_SIDE_NORMAL = 25,
             eDS_PICK_JEWEL = 26,
