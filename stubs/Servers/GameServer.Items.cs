@@ -7,6 +7,7 @@
 // of another item's (of another level) of that buff.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using PROTOCOL;
@@ -201,6 +202,55 @@ namespace Servers
             VectorOffset kindVector = GS_NEWITEM_DELETE_ACK.CreateItemKindVector(fbb, kinds);
             fbb.Finish(GS_NEWITEM_DELETE_ACK.CreateGS_NEWITEM_DELETE_ACK(fbb, kindVector, 0).Value);
             Send(user, ePACKET_ID.GS_NEWITEM_DELETE_ACK, fbb);
+        }
+    
+
+        /// <summary>
+        /// The treasure book takes the held treasures of a set (ItemInfo type 6 TREASUREITEM, its
+        /// UseType the set's SetKind; kinds 100000-199999) into the exp of the set's first
+        /// Position (a treasure item, whose count is its exp), which gives the set's level; the
+        /// answer names the used kinds as a range and the item's new total, and the set's skill
+        /// goes out at its new level (GS_ACTIVE_SKILL_SET_NFY). -1 when no treasure of the set is held.
+        /// </summary>
+        void GS_TREASURE_USE_ALL_REQ(GameUser user, ByteBuffer body)
+        {
+            int setKind = PROTOCOL.FLATBUFFERS.GS_TREASURE_USE_ALL_REQ.GetRootAsGS_TREASURE_USE_ALL_REQ(body).SetItemKind;
+            JObject set = Tables.Find("TreasureCollectionInfo", "TreasureCollectionInfos", "SetKind", setKind);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                List<int> used = new List<int>();
+                foreach (KeyValuePair<int, int> held in user.Items)
+                {
+                    JObject item = held.Key / 100000 == 1 ? Tables.Find("ItemInfo", "ItemInfos", "Kind", held.Key) : null;
+                    if (item != null && (int?)item["Type"] == (int)DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_TREASUREITEM && (int?)item["UseType"] == setKind && held.Value > 0)
+                        used.Add(held.Key);
+                }
+                if (set == null || used.Count == 0)
+                {
+                    fbb.Finish(GS_TREASURE_USE_ALL_ACK.CreateGS_TREASURE_USE_ALL_ACK(fbb, -1).Value);
+                    Send(user, ePACKET_ID.GS_TREASURE_USE_ALL_ACK, fbb);
+                    return;
+                }
+                int exp = 0;
+                foreach (int kind in used)
+                {
+                    exp += user.Items[kind];
+                    user.Items.Remove(kind);
+                }
+                int position = (int)set["Position"][0];
+                int total = AddItem(user, position, exp);
+                Offset<TREASURE_USEITEM> useItem = TREASURE_USEITEM.CreateTREASURE_USEITEM(fbb, used.Min(), used.Max());
+                VectorOffset counts = TREASURE_GETITEM.CreateGiveItemCntVector(fbb, new[] { total });
+                VectorOffset kinds = TREASURE_GETITEM.CreateGiveItemKindVector(fbb, new[] { position });
+                Offset<TREASURE_GETITEM> getItem = TREASURE_GETITEM.CreateTREASURE_GETITEM(fbb, counts, kinds);
+                fbb.Finish(GS_TREASURE_USE_ALL_ACK.CreateGS_TREASURE_USE_ALL_ACK(fbb, 0, useItem, getItem).Value);
+            }
+            Send(user, ePACKET_ID.GS_TREASURE_USE_ALL_ACK, fbb);
+            FlatBufferBuilder skill = new FlatBufferBuilder(128);
+            lock (user)
+                skill.Finish(GS_ACTIVE_SKILL_SET_NFY.CreateGS_ACTIVE_SKILL_SET_NFY(skill, TreasureSkill(skill, user, set)).Value);
+            Send(user, ePACKET_ID.GS_ACTIVE_SKILL_SET_NFY, skill);
         }
     }
 }

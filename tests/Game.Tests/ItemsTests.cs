@@ -10,7 +10,7 @@ namespace Game.Tests
     /// </summary>
     public class ItemsTests
     {
-        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, ATTACK_BUFF = 8001, ATTACK = 102;
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, ATTACK_BUFF = 8001, ATTACK = 102, LOGBOOK_PAGE = 100001, LOGBOOK = 200001;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
         // The player holds count of the kind after, whatever other tests gave before.
@@ -185,6 +185,35 @@ namespace Game.Tests
             GameSession.Run("click Button_01");
             Assert.True(GameSession.WaitFor(() => !user.Items.ContainsKey(FOOD_CRATE)));
             Assert.Equal(food + 2000, user.Food);
+            GameSession.Home();
+        }
+
+        // The treasure book: the held treasures of a set go into its treasure item's exp when the
+        // intelligence agency opens (GS_TREASURE_USE_ALL_REQ), and the set's level rises.
+        [Fact]
+        public void TheIntelligenceAgencyTakesTheHeldTreasuresIntoTheirSet()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            TreasureInventory treasures = NrTSingleton<Inventory>.Instance.TreasureInven;
+            user.Items.TryGetValue(LOGBOOK, out int exp);
+            int level = new[] { 1, 3, 6 }.Count(need => exp + 3 >= need); // TreasureCollectionInfo's SkillExp
+            GameSession.Servers.Game.GiveItem(user, LOGBOOK_PAGE, 3);
+            Assert.True(GameSession.WaitFor(() => treasures.GetTreasureCount(1) == 3));
+
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_11/Castle") != null, 30));
+            GameSession.Run("click Plate_11/Castle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null));
+            GameSession.Run("click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => treasures.GetTreasureLevel(LOGBOOK) == level && ActiveSkillManager.Instance.Get(400)?.Level == level));
+            Assert.Equal(exp + 3, user.Items[LOGBOOK]);
+            Assert.False(user.Items.ContainsKey(LOGBOOK_PAGE));
+            Assert.False(treasures.HasTreasure(1));
+            string screen = GameSession.Run("drag GridItem_ActiveSkill_0 -10 0", "wait 60", "show");
+            Assert.Contains("  Admiral's Logbook\n  Lv." + level + "\n", screen);
+
+            GameSession.Servers.Game.GiveTreasure(user, LOGBOOK, exp - user.Items[LOGBOOK]);
+            Assert.True(GameSession.WaitFor(() => treasures.GetTreasureLevel(LOGBOOK) == new[] { 1, 3, 6 }.Count(need => exp >= need)));
             GameSession.Home();
         }
     }

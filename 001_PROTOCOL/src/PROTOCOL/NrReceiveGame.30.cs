@@ -624,6 +624,13 @@ namespace PROTOCOL
         #endregion
 
         #region GS_TREASURE
+        // The use-all answer (to GS_TREASURE_USE_ALL_REQ, the only treasure use sent) is laid out
+        // as the single use's: Result, UseItem, GetItem.
+        public static void GS_TREASURE_USE_ALL_ACK(FlatBuffers.ByteBuffer byteBuffer)
+        {
+            GS_TREASURE_USE_ACK(byteBuffer);
+        }
+
         public static void GS_TREASURE_USE_ACK(FlatBuffers.ByteBuffer byteBuffer)
         {
             FlatBuffers.PacketPool<GS_TREASURE_USE_ACK> pool = new FlatBuffers.PacketPool<GS_TREASURE_USE_ACK>();
