@@ -201,14 +201,17 @@ namespace Game.Tests
             GameSession.Servers.Game.GiveItem(user, LOGBOOK_PAGE, 3);
             Assert.True(GameSession.WaitFor(() => treasures.GetTreasureCount(1) == 3));
 
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_11/Castle") != null, 30));
-            GameSession.Run("click Plate_11/Castle");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_03") != null));
-            GameSession.Run("click MainBuildSelectDlg/Button_03");
+            // The agency's head-up offers them (TreasureHeadupDlg) and opens the agency.
+            const string HEADUP = "Plate_11/Castle/Delegation/DM_Headup/HeadupDlg/Icon/Button_Icon";
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(HEADUP) != null, 30));
+            Assert.Contains("  Intelligence Agency\nHeadupDlg\n  [button] HeadupDlg/Icon/Button_Icon\n", GameSession.Run("show"));
+            GameSession.Run("click " + HEADUP);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("IntelligenceAgencyMainDlg/Button_Return") != null));
             Assert.True(GameSession.WaitFor(() => treasures.GetTreasureLevel(LOGBOOK) == level && ActiveSkillManager.Instance.Get(400)?.Level == level));
             Assert.Equal(exp + 3, user.Items[LOGBOOK]);
             Assert.False(user.Items.ContainsKey(LOGBOOK_PAGE));
             Assert.False(treasures.HasTreasure(1));
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(HEADUP) == null));
             string screen = GameSession.Run("drag GridItem_ActiveSkill_0 -10 0", "wait 60", "show");
             Assert.Contains("  Admiral's Logbook\n  Lv." + level + "\n", screen);
 
