@@ -483,17 +483,44 @@ namespace Servers
         }
 
         /// <summary>
-        /// The guild's battles, a page (the guild menu's battle status): the stand-in keeps none
-        /// (a guild's battles are fought on the field, no request of this job starts one), so the
-        /// game tells of peace.
+        /// The guild's battles (the guild menu's battle status): the attacks on lords' isles under
+        /// way (the field's fleets sailing to attack, GS_FIELD_COMMAND_BATTLEUSER_REQ) that a member
+        /// sent or that sail against a member, one page; with none, the game tells of peace.
         /// </summary>
         void GS_GUILD_BATTLE_REPORT_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.GetRootAsGS_GUILD_BATTLE_REPORT_REQ(body);
-            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-            VectorOffset none = GS_GUILD_BATTLE_REPORT_ACK.CreateBattleReportVector(fbb, new Offset<GUILD_BATTLE_REPORT>[0]);
-            fbb.Finish(GS_GUILD_BATTLE_REPORT_ACK.CreateGS_GUILD_BATTLE_REPORT_ACK(fbb, MyGuild(user) == null ? (int)eRESULT.GUILD_NO_GUILD : 0, req.CurPageNum, 0, 0, none, true).Value);
+            GameGuild guild = MyGuild(user);
+            List<Tuple<GameUser, GameUser.Fleet, GameUser>> attacks = new List<Tuple<GameUser, GameUser.Fleet, GameUser>>();
+            foreach (GameUser attacker in guild == null ? new List<GameUser>() : Users.ToList())
+                lock (attacker)
+                    foreach (GameUser.Fleet fleet in attacker.Fleets.Where(f => f.CommandType == (byte)DEFINE.GameDefine.eFIELD_COMMAND_TYPE.BATTLE_USER && !f.Returning))
+                    {
+                        GameUser target = Users.FirstOrDefault(u => u.Uid == fleet.Value1);
+                        if (attacker.GuildID == guild.ID || (target != null && target.GuildID == guild.ID))
+                            attacks.Add(Tuple.Create(attacker, fleet, target));
+                    }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            VectorOffset reports = GS_GUILD_BATTLE_REPORT_ACK.CreateBattleReportVector(fbb, attacks.Select(a => BattleReport(fbb, guild, user, a.Item1, a.Item2, a.Item3)).ToArray());
+            fbb.Finish(GS_GUILD_BATTLE_REPORT_ACK.CreateGS_GUILD_BATTLE_REPORT_ACK(fbb, guild == null ? (int)eRESULT.GUILD_NO_GUILD : 0, req.CurPageNum, (short)(attacks.Count == 0 ? 0 : 1), (short)attacks.Count, reports, true).Value);
             Send(user, ePACKET_ID.GS_GUILD_BATTLE_REPORT_ACK, fbb);
+        }
+
+        /// <summary>An attack as the guild's report reads it: "my" side the guild's lord, the other the lord on the other side.</summary>
+        Offset<GUILD_BATTLE_REPORT> BattleReport(FlatBufferBuilder fbb, GameGuild guild, GameUser viewer, GameUser attacker, GameUser.Fleet fleet, GameUser target)
+        {
+            bool ours = attacker.GuildID == guild.ID;
+            GameUser me = ours ? attacker : target, other = ours ? target : attacker;
+            GameGuild otherGuild = other == null ? null : MyGuild(other);
+            VectorOffset myName = Text(fbb, me.NickName), myTag = Text(fbb, guild.Tag);
+            VectorOffset otherName = Text(fbb, other == null ? string.Empty : other.NickName), otherTag = Text(fbb, otherGuild == null ? string.Empty : otherGuild.Tag);
+            DEFINE.GameDefine.eWT_USER_TYPE side = !ours ? DEFINE.GameDefine.eWT_USER_TYPE.PLAYER_OTHERGUILD
+                : attacker == viewer ? DEFINE.GameDefine.eWT_USER_TYPE.PLAYER_SELF : DEFINE.GameDefine.eWT_USER_TYPE.PLAYER_SAMEGUILD;
+            return GUILD_BATTLE_REPORT.CreateGUILD_BATTLE_REPORT(fbb, true, (sbyte)fleet.MoveType, (sbyte)fleet.CommandType, (short)DEFINE.GameDefine.eWT_TARGET_ISLE_TYPE.eISLE, (short)side,
+                (short)DEFINE.GameDefine.eWT_ACTION_TYPE.eWT_ACTION_ATTACK, 0, ours, 0, attacker.Uid, fleet.GroupIdx,
+                1, me.CellX, me.CellY, 0, default(VectorOffset), me.Level, myName, myTag, guild.ID,
+                1, other == null ? (short)0 : other.CellX, other == null ? (short)0 : other.CellY, 0, default(VectorOffset), other == null ? (short)0 : other.Level, otherTag, otherName,
+                fleet.StartTime, fleet.ArriveTime, 0, 0, otherGuild == null ? 0 : otherGuild.ID);
         }
 
         /// <summary>The guild's applicants, as an officer's managing screen asks them.</summary>

@@ -365,6 +365,12 @@ namespace Game.Tests
                 string row = "/GuildNotice_List\n  Muster\n  a moment\n  [SWF]" + user.NickName + "\n  All ships at dawn\n";
                 Assert.Contains(row, Screen("GuildNoticeDlg_new/ScrollView_GuildNotice/Grid_GuildNoticeDlg/GridItem_NoticeBoard_0", "click GuildMenuDlg_new/Button_GuildNotice"));
                 Assert.Contains("Popup_GuildNotice/Button_x\n  Muster\n  [SWF]" + user.NickName + "\n  All ships at dawn\n", Screen("Popup_GuildNotice", "click GuildNotice_List"));
+
+                // The master takes it off the board: the popup closes and the board's row goes.
+                Screen("MessageBoxDlg", "click Popup_GuildNotice/Button_Wastebasket");
+                GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => guild.Notices.Count == 0 && Player.Commands.Find("Popup_GuildNotice") == null), GameSession.Show());
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_NoticeBoard_0/GuildNotice_List") == null), GameSession.Show());
                 Assert.Empty(GameSession.Exceptions);
             });
         }
@@ -640,24 +646,9 @@ namespace Game.Tests
         {
             InHisOwnGuild(guild =>
             {
-                // A frigate at a free dock, as the shipyard's launch tells the game (the ships' own test launches it so).
                 Servers.GameUser user = GameSession.User;
-                Servers.GameUser.Ship ship;
-                lock (user)
-                {
-                    short dock = 0;
-                    while (user.Ships.Exists(s => s.PositionIndex == dock))
-                        ++dock;
-                    user.Ships.Add(ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 2, Durability = 200, PositionIndex = dock });
-                }
-                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-                var data = GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, 2, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
-                fbb.Finish(GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
-                Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_SET_NFY, fbb);
+                Servers.GameUser.Ship ship = Frigate();
                 string plate = "Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip";
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(plate) != null));
-                GameSession.Run("wait 30");
-                GameSession.Home();
                 GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_01");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_MoreInfo") != null));
                 GameSession.Run("wait 30", "click MainDetailShipDlg/Button_MoreInfo");
@@ -676,11 +667,82 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => user.ShipSails.ContainsKey(ship.ShipID)), GameSession.Show());
                 Assert.Equal(new byte[] { 0, 1, 2, 100 }, user.ShipSails[ship.ShipID]);
 
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
-                GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
-                Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
+                Sell(ship);
                 Assert.Empty(GameSession.Exceptions);
             });
+        }
+
+        /// <summary>A frigate at a free dock, as the shipyard's launch tells the game (the ships' own test launches it so).</summary>
+        static Servers.GameUser.Ship Frigate()
+        {
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship ship;
+            lock (user)
+            {
+                int dock = 0;
+                while (user.Ships.Exists(s => s.PositionIndex == dock))
+                    ++dock;
+                user.Ships.Add(ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 2, Durability = 200, PositionIndex = dock });
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            var data = GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, 2, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
+            fbb.Finish(GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
+            Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_SET_NFY, fbb);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip") != null));
+            GameSession.Run("wait 30");
+            GameSession.Home();
+            return ship;
+        }
+
+        /// <summary>The frigate sold from its details.</summary>
+        static void Sell(Servers.GameUser.Ship ship)
+        {
+            if (Player.Commands.Find("MainDetailShipDlg/Button_Sell") == null)
+            {
+                GameSession.Home();
+                GameSession.Run("click Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_01");
+            }
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
+            GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => !GameSession.User.Ships.Contains(ship)));
+            GameSession.Home();
+        }
+
+        [Fact]
+        public void TheBattleStatusListsAMembersAttackUnderWay()
+        {
+            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+            try
+            {
+                InHisOwnGuild(guild =>
+                {
+                    Servers.GameUser user = GameSession.User;
+                    Servers.GameUser.Ship ship = Frigate();
+                    // The second account's isle twelve cells east; the frigate sails against it as the
+                    // isle's attack screen sends it (the field attacks' own test sends it from there).
+                    second.MoveIsle((short)(user.CellX + 12), user.CellY);
+                    NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_BATTLEUSER_REQ>(ePACKET_ID.GS_FIELD_COMMAND_BATTLEUSER_REQ, ePACKET_ID.GS_FIELD_COMMAND_BATTLEUSER_ACK,
+                        () => GS_FIELD_COMMAND_BATTLEUSER_REQ.CreateGS_FIELD_COMMAND_BATTLEUSER_REQ(NFlatBufferBuilder.FBB, 0, GS_FIELD_COMMAND_BATTLEUSER_REQ.CreateShipIDXVector(NFlatBufferBuilder.FBB, new[] { ship.ShipID }),
+                            default(VectorOffset), default(VectorOffset), user.CellX, user.CellY, second.CellX, second.CellY));
+                    Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1));
+
+                    GuildPage();
+                    string row = Screen("GuildSituationReportDlg", "click GuildMenuDlg_new/Button_Battlestatus");
+                    Assert.Contains("  Lv.1\n  [SWF]" + user.NickName + "\n", row);
+                    Assert.Contains("GridItem_GuildBattleList_0/Button_Coordinate\n  " + user.CellX + ":" + user.CellY + "\n  Lv.1\n  " + second.NickName + "\n", row);
+                    Assert.Contains("GridItem_GuildBattleList_0/Button_Coordinate2\n  " + second.CellX + ":" + second.CellY + "\n  Attack\n  Attack under way : 00:00:0", row);
+
+                    // The fleet reaches the isle and sails home.
+                    Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0, 60), GameSession.Show());
+                    Sell(ship);
+                    Assert.Empty(GameSession.Exceptions);
+                });
+            }
+            finally
+            {
+                second.MoveIsle(null, null);
+                Server.SignOut(SECOND);
+            }
         }
 
         [Fact]
