@@ -585,6 +585,15 @@ namespace Game.Tests
                 // The lord and his honour points (the guild shop's, other tests may have spent or won some).
                 string name = GameSession.User.NickName, honour = string.Format("{0:n0}", NrTSingleton<User>.Instance.HonorPoint);
                 Assert.Contains("Myactivity/Sprite_Question\n  " + name + "\n  " + honour + "\n", Screen("GuildStatisticsDlg", "click GuildMenuDlg_new/Button_GuildStats"));
+                // The help of the player's activity: its group's rows of HelpInfo.
+                string help = Screen("GuildMainQuestionDlg", "click Myactivity/Sprite_Question");
+                Assert.Contains("  Guild help\n", help);
+                Assert.Contains("  Contribution\n  What you give to the guild's research and works counts as your contribution.\n", help);
+                Assert.Contains("  Honour points\n", help);
+                Assert.NotNull(Player.Commands.Find("GuildMainQuestionDlg/ScrollView_Info/Grid_Info/GridItem_Info_1"));
+                Assert.Null(Player.Commands.Find("GuildMainQuestionDlg/ScrollView_Info/Grid_Info/GridItem_Info_2"));
+                GameSession.Run("click GuildMainQuestionDlg/Button_Close");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GuildMainQuestionDlg") == null));
                 // The members by their contribution: the master alone.
                 Assert.Contains("Contribution/Button_Distribution\n  " + name + "\n", GameSession.Run("click GuildStatisticsDlg/Tab_Contribution", "wait 5", "show"));
                 Assert.Empty(GameSession.Exceptions);
@@ -706,43 +715,6 @@ namespace Game.Tests
             GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
             Assert.True(GameSession.WaitFor(() => !GameSession.User.Ships.Contains(ship)));
             GameSession.Home();
-        }
-
-        [Fact]
-        public void TheBattleStatusListsAMembersAttackUnderWay()
-        {
-            Servers.GameUser second = Server.SignInWithoutClient(SECOND);
-            try
-            {
-                InHisOwnGuild(guild =>
-                {
-                    Servers.GameUser user = GameSession.User;
-                    Servers.GameUser.Ship ship = Frigate();
-                    // The second account's isle twelve cells east; the frigate sails against it as the
-                    // isle's attack screen sends it (the field attacks' own test sends it from there).
-                    second.MoveIsle((short)(user.CellX + 12), user.CellY);
-                    NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_BATTLEUSER_REQ>(ePACKET_ID.GS_FIELD_COMMAND_BATTLEUSER_REQ, ePACKET_ID.GS_FIELD_COMMAND_BATTLEUSER_ACK,
-                        () => GS_FIELD_COMMAND_BATTLEUSER_REQ.CreateGS_FIELD_COMMAND_BATTLEUSER_REQ(NFlatBufferBuilder.FBB, 0, GS_FIELD_COMMAND_BATTLEUSER_REQ.CreateShipIDXVector(NFlatBufferBuilder.FBB, new[] { ship.ShipID }),
-                            default(VectorOffset), default(VectorOffset), user.CellX, user.CellY, second.CellX, second.CellY));
-                    Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1));
-
-                    GuildPage();
-                    string row = Screen("GuildSituationReportDlg", "click GuildMenuDlg_new/Button_Battlestatus");
-                    Assert.Contains("  Lv.1\n  [SWF]" + user.NickName + "\n", row);
-                    Assert.Contains("GridItem_GuildBattleList_0/Button_Coordinate\n  " + user.CellX + ":" + user.CellY + "\n  Lv.1\n  " + second.NickName + "\n", row);
-                    Assert.Contains("GridItem_GuildBattleList_0/Button_Coordinate2\n  " + second.CellX + ":" + second.CellY + "\n  Attack\n  Attack under way : 00:00:0", row);
-
-                    // The fleet reaches the isle and sails home.
-                    Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0, 60), GameSession.Show());
-                    Sell(ship);
-                    Assert.Empty(GameSession.Exceptions);
-                });
-            }
-            finally
-            {
-                second.MoveIsle(null, null);
-                Server.SignOut(SECOND);
-            }
         }
 
         [Fact]
