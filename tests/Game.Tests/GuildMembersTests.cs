@@ -365,6 +365,12 @@ namespace Game.Tests
                 string row = "/GuildNotice_List\n  Muster\n  a moment\n  [SWF]" + user.NickName + "\n  All ships at dawn\n";
                 Assert.Contains(row, Screen("GuildNoticeDlg_new/ScrollView_GuildNotice/Grid_GuildNoticeDlg/GridItem_NoticeBoard_0", "click GuildMenuDlg_new/Button_GuildNotice"));
                 Assert.Contains("Popup_GuildNotice/Button_x\n  Muster\n  [SWF]" + user.NickName + "\n  All ships at dawn\n", Screen("Popup_GuildNotice", "click GuildNotice_List"));
+
+                // The master takes it off the board: the popup closes and the board's row goes.
+                Screen("MessageBoxDlg", "click Popup_GuildNotice/Button_Wastebasket");
+                GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => guild.Notices.Count == 0 && Player.Commands.Find("Popup_GuildNotice") == null), GameSession.Show());
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_NoticeBoard_0/GuildNotice_List") == null), GameSession.Show());
                 Assert.Empty(GameSession.Exceptions);
             });
         }
@@ -579,6 +585,15 @@ namespace Game.Tests
                 // The lord and his honour points (the guild shop's, other tests may have spent or won some).
                 string name = GameSession.User.NickName, honour = string.Format("{0:n0}", NrTSingleton<User>.Instance.HonorPoint);
                 Assert.Contains("Myactivity/Sprite_Question\n  " + name + "\n  " + honour + "\n", Screen("GuildStatisticsDlg", "click GuildMenuDlg_new/Button_GuildStats"));
+                // The help of the player's activity: its group's rows of HelpInfo.
+                string help = Screen("GuildMainQuestionDlg", "click Myactivity/Sprite_Question");
+                Assert.Contains("  Guild help\n", help);
+                Assert.Contains("  Contribution\n  What you give to the guild's research and works counts as your contribution.\n", help);
+                Assert.Contains("  Honour points\n", help);
+                Assert.NotNull(Player.Commands.Find("GuildMainQuestionDlg/ScrollView_Info/Grid_Info/GridItem_Info_1"));
+                Assert.Null(Player.Commands.Find("GuildMainQuestionDlg/ScrollView_Info/Grid_Info/GridItem_Info_2"));
+                GameSession.Run("click GuildMainQuestionDlg/Button_Close");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GuildMainQuestionDlg") == null));
                 // The members by their contribution: the master alone.
                 Assert.Contains("Contribution/Button_Distribution\n  " + name + "\n", GameSession.Run("click GuildStatisticsDlg/Tab_Contribution", "wait 5", "show"));
                 Assert.Empty(GameSession.Exceptions);
@@ -640,24 +655,9 @@ namespace Game.Tests
         {
             InHisOwnGuild(guild =>
             {
-                // A frigate at a free dock, as the shipyard's launch tells the game (the ships' own test launches it so).
                 Servers.GameUser user = GameSession.User;
-                Servers.GameUser.Ship ship;
-                lock (user)
-                {
-                    short dock = 0;
-                    while (user.Ships.Exists(s => s.PositionIndex == dock))
-                        ++dock;
-                    user.Ships.Add(ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 2, Durability = 200, PositionIndex = dock });
-                }
-                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
-                var data = GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, 2, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
-                fbb.Finish(GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
-                Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_SET_NFY, fbb);
+                Servers.GameUser.Ship ship = Frigate();
                 string plate = "Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip";
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find(plate) != null));
-                GameSession.Run("wait 30");
-                GameSession.Home();
                 GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_01");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_MoreInfo") != null));
                 GameSession.Run("wait 30", "click MainDetailShipDlg/Button_MoreInfo");
@@ -676,11 +676,45 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => user.ShipSails.ContainsKey(ship.ShipID)), GameSession.Show());
                 Assert.Equal(new byte[] { 0, 1, 2, 100 }, user.ShipSails[ship.ShipID]);
 
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
-                GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
-                Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
+                Sell(ship);
                 Assert.Empty(GameSession.Exceptions);
             });
+        }
+
+        /// <summary>A frigate at a free dock, as the shipyard's launch tells the game (the ships' own test launches it so).</summary>
+        static Servers.GameUser.Ship Frigate()
+        {
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship ship;
+            lock (user)
+            {
+                int dock = 0;
+                while (user.Ships.Exists(s => s.PositionIndex == dock))
+                    ++dock;
+                user.Ships.Add(ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 2, Durability = 200, PositionIndex = dock });
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            var data = GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, 2, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
+            fbb.Finish(GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
+            Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_SET_NFY, fbb);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip") != null));
+            GameSession.Run("wait 30");
+            GameSession.Home();
+            return ship;
+        }
+
+        /// <summary>The frigate sold from its details.</summary>
+        static void Sell(Servers.GameUser.Ship ship)
+        {
+            if (Player.Commands.Find("MainDetailShipDlg/Button_Sell") == null)
+            {
+                GameSession.Home();
+                GameSession.Run("click Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_01");
+            }
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
+            GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => !GameSession.User.Ships.Contains(ship)));
+            GameSession.Home();
         }
 
         [Fact]
