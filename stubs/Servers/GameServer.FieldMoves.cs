@@ -333,6 +333,39 @@ namespace Servers
         const int MONSTER_FIND_NONE_FOUND = 6294;
 
         /// <summary>
+        /// The sail time of each goal the warehouse's trade info asks for: from the start along the
+        /// goal's path, at the pace SailSeconds gives; a fleet at sea sails with its ships, group 0 (the
+        /// home fleet) with all the player's ships (a guess: no caller shows which ships the server counts).
+        /// </summary>
+        void GS_SHIPGROUP_SAIL_TIME_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_SAIL_TIME_REQ req = PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_SAIL_TIME_REQ.GetRootAsGS_SHIPGROUP_SAIL_TIME_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            Offset<GOAL_SAIL_TIME_INFO>[] goals = new Offset<GOAL_SAIL_TIME_INFO>[req.GoalInfoLength];
+            lock (user)
+            {
+                GameUser.Fleet fleet = user.Fleets.Find(f => f.GroupIdx == req.ShipGroupID);
+                long[] ships = fleet != null ? fleet.ShipIDs : user.Ships.Select(s => s.ShipID).ToArray();
+                for (int i = 0; i < goals.Length; ++i)
+                {
+                    GOAL_SAIL_INFO goal = req.GetGoalInfo(i);
+                    long seconds = 0;
+                    int x = req.StartPositionX, y = req.StartPositionY;
+                    for (int p = 0; p < goal.PathsLength; ++p)
+                    {
+                        FILED_COORDINATE to = goal.GetPaths(p);
+                        seconds += SailSeconds(user, ships, x, y, to.CellX, to.CellY);
+                        x = to.CellX;
+                        y = to.CellY;
+                    }
+                    goals[i] = GOAL_SAIL_TIME_INFO.CreateGOAL_SAIL_TIME_INFO(fbb, goal.Index, goal.CityID, (int)seconds);
+                }
+            }
+            fbb.Finish(GS_SHIPGROUP_SAIL_TIME_ACK.CreateGS_SHIPGROUP_SAIL_TIME_ACK(fbb, GS_SHIPGROUP_SAIL_TIME_ACK.CreateGoalSailTimeVector(fbb, goals), 0).Value);
+            Send(user, ePACKET_ID.GS_SHIPGROUP_SAIL_TIME_ACK, fbb);
+        }
+
+        /// <summary>
         /// The search for a monster of that MonsterInfo level (the first kills' list): the lair of the
         /// player's server that holds one, nearest to the player's isle. The search is free (a guess:
         /// no table prices it), so the gold stays as it is.

@@ -323,5 +323,34 @@ namespace Game.Tests
                 BackHome();
             }
         }
+
+        [Fact]
+        public void TheWarehousesTradeRoutesShowTheirSailTime()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Click("Plate_28/Castle", "MainBuildSelectDlg/Button_03", "WareHouseMainDlg/Menu_Tab/Btn_Tab1");
+            try
+            {
+                var routes = User.Instance.recommandQuotesList;
+                Assert.True(GameSession.WaitFor(() => routes.Count > 0 && routes.All(r => r.SailTime > 0)));
+                // The round trip (buy city, sell city, home) at the slowest ship's SpecSpeed cells a minute (1 with no ship).
+                int speed = Math.Max(1, user.Ships.Select(s => (int)Servers.Tables.Find("ShipInfo", "ShipInfos", "Kind", s.Kind)["SpecSpeed"]).DefaultIfEmpty(0).Min());
+                UnityEngine.Vector2 home = new UnityEngine.Vector2(User.Instance.Field_Pos_X(User.Instance.Field_Type), User.Instance.Field_Pos_Y(User.Instance.Field_Type)), from = home;
+                long seconds = 0;
+                foreach (UnityEngine.Vector2 to in new[] { routes[0].buyCityPosition, routes[0].sellCityPosition, home })
+                {
+                    seconds += Math.Max(1, (long)Math.Ceiling(Math.Sqrt(Math.Pow((short)to.x - (short)from.x, 2) + Math.Pow((short)to.y - (short)from.y, 2)) * 60 / speed));
+                    from = to;
+                }
+                Assert.Equal(seconds, routes[0].SailTime);
+                Assert.Contains("  " + PublicMethod.TimeToString(seconds) + "\n", GameSession.Run("wait 5", "show"));
+            }
+            finally
+            {
+                GameSession.Run("click WareHouseMainDlg/Button_Return", "wait 5");
+                GameSession.Home();
+            }
+        }
     }
 }
