@@ -320,7 +320,14 @@ namespace Game.Tests
                 // The level-up waits for the field (its presentations' queue), then plays and closes.
                 GameSession.Home();
                 GameSession.Run("click MainBottomDlg/Button_Convert");
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("VIPLevelUpDlg/Label_InfoText") != null, 30));
+                // Presentations queued before it (another test's first unit: its cinema, then its card) play first.
+                Assert.True(GameSession.WaitFor(() =>
+                {
+                    UnityEngine.Object.FindObjectOfType<CinemaActor>()?.gameObject.SendMessage("EndAction");
+                    if (Player.Commands.Find("GetUnitDlg/Anchor_Center/Button_GetReward") != null)
+                        GameSession.Run("click GetUnitDlg/Anchor_Center/Button_GetReward");
+                    return Player.Commands.Find("VIPLevelUpDlg/Label_InfoText") != null;
+                }, 60));
                 Assert.Contains("VIPLevelUpDlg\n  02\n  The VIP level rose!\n  More soldiers\n  100\n", GameSession.Run("show"));
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("VIPLevelUpDlg/Label_InfoText") == null));
             }
