@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -281,6 +282,10 @@ namespace Game.Tests
             Assert.Equal(new byte[] { 0, 1, 2, 100 }, user.ShipSails[ship.ShipID]);
             PROTOCOL.COMMON.SHIP_SAIL_PAINTING sail = User.Instance.GetShipInfo(ship.ShipID).GetShipSailPaintingInfo();
             Assert.Equal(new uint[] { 0, 1, 2 }, new uint[] { sail.mShipType, sail.mShipPattern, sail.mShipColor });
+            // Paint all: every ship of the player takes the same sails.
+            GameSession.Run("click ShipColor_Dlg/Button_AllPainting");
+            Assert.True(GameSession.WaitFor(() => user.Ships.TrueForAll(s => user.ShipSails.TryGetValue(s.ShipID, out byte[] k) && k[1] == 1 && k[2] == 2)));
+            Assert.True(GameSession.WaitFor(() => Enumerable.Range(0, 11).Select(User.Instance.GetShipInfoIndex).Where(s => s != null).All(s => s.GetShipSailPaintingInfo().mShipColor == 2)));
 
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
             GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
