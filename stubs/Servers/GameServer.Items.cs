@@ -2,7 +2,8 @@
 // the server gives. What an item does comes from its ItemInfo row as the client reads it: a crate
 // (type 1, Value1 a resource from 1 food to 4 silver) adds Value2 of that resource for each one used,
 // within the storage caps of the player's depot level (DepotInfo); a combination item (type 12)
-// turns into the GetItems of the CombinationItemInfo row its Value1 names, for each one used; a buff
+// turns into the GetItems of the CombinationItemInfo row its Value1 names, for each one used (so does a
+// package, type 39 ITEM_ONLY_USE of UseType ITEM_USE_PACKAGE, which a mail's claim uses at once); a buff
 // item (type 3) is used one at a time and puts its buff (Value1, a BuffInfo row) in force, in place
 // of another item's (of another level) of that buff.
 using System;
@@ -34,6 +35,8 @@ namespace Servers
         const int ITEM_TYPE_RESOURCE = (int)DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_RESOURCE;
         const int ITEM_TYPE_COMBINATION = (int)DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_COMBINATION;
         const int ITEM_TYPE_BUFF = (int)DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_BUFF;
+        const int ITEM_ONLY_USE = (int)DEFINE.GameDefine.eITEM_TYPE.ITEM_ONLY_USE;
+        const int ITEM_USE_PACKAGE = (int)DEFINE.GameDefine.eITEM_USE_TYPE.ITEM_USE_PACKAGE;
 
         /// <summary>
         /// Gives the player count more items of the kind, as the server does with a reward, and
@@ -49,6 +52,22 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
             fbb.Finish(GS_ITEM_SET_NFY.CreateGS_ITEM_SET_NFY(fbb, kind, total).Value);
             Send(user, ePACKET_ID.GS_ITEM_SET_NFY, fbb);
+        }
+
+        /// <summary>
+        /// A bought package's mail (MAIL_TYPE_APPENDING, among the notices) that holds one package of
+        /// the kind, as a purchase sends it; the mail's claim uses the package at once.
+        /// </summary>
+        public GameUser.Mail DeliverPackageMail(GameUser to, int kind)
+        {
+            GameUser.Mail mail = new GameUser.Mail
+            {
+                MailType = (short)DEFINE.GameDefine.eMAIL_TYPE.MAIL_TYPE_APPENDING,
+                Category = (byte)DEFINE.GameDefine.eMAIL_CATEGORY.NOTICE,
+                Title = Newtonsoft.Json.JsonConvert.SerializeObject(new { TitleKey = "MAIL_PACKAGE_TITLE", LordNameKey = "MAIL_PACKAGE_SUMMARY" }),
+            };
+            mail.Items.Add(new[] { REWARD_TYPE_ITEM, kind, 1 });
+            return DeliverMail(to, mail);
         }
 
         static int AddItem(GameUser user, int kind, int count)
@@ -113,7 +132,7 @@ namespace Servers
                 if (have + gain > StorageCap(user, value1))
                     return (int)ErrorCodeData.DEFINE.LIMIT_RESOURCE;
             }
-            else if (type == ITEM_TYPE_COMBINATION)
+            else if (type == ITEM_TYPE_COMBINATION || (type == ITEM_ONLY_USE && (int?)item["UseType"] == ITEM_USE_PACKAGE))
             {
                 combination = Tables.Find("CombinationItemInfo", "CombinationItemInfos", "Kind", value1);
                 if (combination == null)

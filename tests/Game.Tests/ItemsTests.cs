@@ -10,7 +10,7 @@ namespace Game.Tests
     /// </summary>
     public class ItemsTests
     {
-        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, ATTACK_BUFF = 8001, ATTACK = 102, LOGBOOK_PAGE = 100001, LOGBOOK = 200001;
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, ATTACK_BUFF = 8001, ATTACK = 102, LOGBOOK_PAGE = 100001, LOGBOOK = 200001, NAVY_PACKAGE = 5101;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
         // The player holds count of the kind after, whatever other tests gave before.
@@ -90,6 +90,43 @@ namespace Game.Tests
             Assert.Contains("  Items obtained\n  Food crate\n  x 1\n  Iron crate\n  x 1\n  Oil crate\n  x 1\n  Silver crate\n  x 1\n  1-minute speed-up\n  x 2\n", screen);
             Assert.False(GameSession.User.Items.ContainsKey(SUPPLY_PACKAGE));
             GameSession.Run("click GetItemPackageDlg/Button_Confirm", "wait 5");
+            GameSession.Home();
+        }
+
+        // A bought package comes by mail: its claim uses it at once (GS_ITEM_USE_REQ), and the game
+        // opens it in its box (OpenPackageDlg, the box of its ShopPackageInfo price) when the field
+        // starts the waiting presentations, then shows what it held in the package popup.
+        [Fact]
+        public void APackageFromAMailOpensInItsBox()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Give(FOOD_CRATE, 0);
+            Give(IRON_CRATE, 0);
+            Servers.GameUser.Mail mail = GameSession.Servers.Game.DeliverPackageMail(user, NAVY_PACKAGE);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.mailBox.GetTitle(mail.MailID) != null));
+
+            GameSession.Run("click Button_Mail");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MailListDlg/Notice") != null));
+            GameSession.Run("click MailListDlg/Notice");
+            Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("  Your package has arrived\n")));
+            GameSession.Run("click Mail_Bottom/Button_Present");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemOnly1PopupDlg/Button_Confirm") != null && !user.Items.ContainsKey(NAVY_PACKAGE)));
+            Assert.Contains("  Navy package\n", GameSession.Show());
+            Assert.Empty(mail.Items);
+            Assert.Equal(new[] { 2, 1 }, new[] { user.Items[FOOD_CRATE], user.Items[IRON_CRATE] });
+            GameSession.Run("click GetItemOnly1PopupDlg/Button_Confirm", "click MailListDlg/Button_Return", "wait 10", "click MainBottomDlg/Button_Convert");
+
+            UnityEngine.GameObject box = null;
+            Assert.True(GameSession.WaitFor(() => (box = Player.Commands.Find("OpenPackageDlg/Anchor_Center/Sprite_Open")) != null, 30));
+            Assert.Equal("PackageBox4_Open", box.GetComponent<UISprite>().spriteName);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemPackageDlg/Button_Confirm") != null));
+            Assert.Null(Player.Commands.Find("OpenPackageDlg/Anchor_Center/Sprite_Open"));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Items obtained\n  Food crate\n  x 2\n  Iron crate\n  x 1\n  1-minute speed-up\n  x 2\n", screen);
+            GameSession.Run("click GetItemPackageDlg/Button_Confirm", "wait 5", "click MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage, 30));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
 

@@ -14,6 +14,13 @@ namespace EVENT
 
         public override void Start()
         {
+            OpenPackageDlg dlg = UIFormManager.Instance.GetUIForm<OpenPackageDlg>("OpenPackageDlg", "UI Root");
+            if (null != dlg)
+            {
+                dlg.SetPrice(_packagePrice);
+                dlg.SetCallback(EndCallback);
+                dlg.Open();
+            }
 		}
 
         public override void End()
