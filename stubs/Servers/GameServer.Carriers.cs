@@ -464,6 +464,44 @@ namespace Servers
         }
 
         /// <summary>
+        /// The hangar's squadrons of a repair (GS_UNIT_REPAIR_REQ's squadron list; its ships are the
+        /// Ships stand-in's): a squadron in the port short of HP or aircraft whose repair lasts no
+        /// longer than ConstInfo's RepairFreeTime (the squadron's time: 70 + (1.2 + share lost) ^
+        /// (8.94 + 0.36 AircraftRepairNum of its first level) seconds) is repaired at once, for its
+        /// AircraftInfo row's build costs times RepairingFeesRate (in 1/1000) times the share of HP
+        /// lost, as the squadron reckons it; cost adds them. Longer repairs (a work) are left.
+        /// </summary>
+        static List<GameUser.Squadron> SquadronsToRepair(GameUser user, PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_REQ req, long[] cost)
+        {
+            int max = ConstValue("SquadronHpMaxRate");
+            string[] names = { "BuildFood", "BuildIron", "BuildOil", "BuildSilver" };
+            List<GameUser.Squadron> squadrons = new List<GameUser.Squadron>();
+            for (int i = 0; i < req.SquadronRepairListLength; ++i)
+            {
+                GameUser.Squadron s = user.Squadrons.Find(o => o.SquadronID == req.GetSquadronRepairList(i).UnitID);
+                JObject row = s == null ? null : AircraftRow(s.AircraftKind, s.Level);
+                if (row == null || s.Position <= 0 || max <= 0 || (s.HPRate >= max && s.AircraftCount >= 4))
+                    continue;
+                double lost = 1.0 - (double)s.HPRate / max;
+                double seconds = System.Math.Floor(70 + System.Math.Pow(1.2f + (float)lost, 8.94f + 0.36f * Cost(AircraftRow(s.AircraftKind, 1) ?? row, "AircraftRepairNum")));
+                if (seconds > ConstValue("RepairFreeTime"))
+                    continue;
+                for (int r = 0; r < 4; ++r)
+                    cost[r] += (long)System.Math.Ceiling(Cost(row, names[r]) * Cost(row, "RepairingFeesRate") * 0.001 * lost);
+                squadrons.Add(s);
+            }
+            return squadrons;
+        }
+
+        /// <summary>The squadron after its repair: full HP and four aircraft, as the request asks.</summary>
+        static Offset<UNIT_REPAIR_INFO> SquadronRepaired(FlatBufferBuilder fbb, GameUser.Squadron s)
+        {
+            s.HPRate = ConstValue("SquadronHpMaxRate");
+            s.AircraftCount = 4;
+            return UNIT_REPAIR_INFO.CreateUNIT_REPAIR_INFO(fbb, s.SquadronID, (int)GameDefine.eREPAIR_UNIT_TYPE.SQUADRON, RepairValue: s.HPRate, RepairCount: s.AircraftCount);
+        }
+
+        /// <summary>
         /// A hangar squadron sold: it gives back its AircraftInfo row's build costs at 30 % plus the
         /// hangar's BuildingInfo Value1 (in 1/10000), as the sale screen reckons them; its slot is
         /// empty again. The game adds the answer's resources to what it holds.

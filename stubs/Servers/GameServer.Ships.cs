@@ -200,8 +200,8 @@ namespace Servers
         /// up, at least 1, twice at no durability, as the screen prices it. A repair that lasts no
         /// longer than ConstInfo's RepairFreeTime (the screen's time: 70 + (1.2 + share lost) ^
         /// (9.04 + 0.36 tier) seconds) ends at once, at the kind's SpecDurability. Longer repairs
-        /// (a work), gold for missing resources and squadrons are not answered here: those units are
-        /// left as they are.
+        /// (a work) and gold for missing resources are not answered here: those units are left as
+        /// they are. The squadrons of the list are the Carriers stand-in's (SquadronsToRepair).
         /// </summary>
         void GS_UNIT_REPAIR_REQ(GameUser user, ByteBuffer body)
         {
@@ -236,6 +236,7 @@ namespace Servers
                     }
                     ships.Add(ship);
                 }
+                List<GameUser.Squadron> squadrons = SquadronsToRepair(user, req, cost);
                 int result = user.Food < cost[0] || user.Iron < cost[1] || user.Oil < cost[2] || user.Silver < cost[3] ? 1 : 0;
                 List<Offset<UNIT_REPAIR_INFO>> units = new List<Offset<UNIT_REPAIR_INFO>>();
                 if (result == 0)
@@ -249,6 +250,8 @@ namespace Servers
                         ship.Durability = (int)Tables.Find("ShipInfo", "ShipInfos", "Kind", ship.Kind)["SpecDurability"];
                         units.Add(UNIT_REPAIR_INFO.CreateUNIT_REPAIR_INFO(fbb, ship.ShipID, 1, RepairValue: ship.Durability, RepairCount: 1));
                     }
+                    foreach (GameUser.Squadron s in squadrons)
+                        units.Add(SquadronRepaired(fbb, s));
                 }
                 VectorOffset list = PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_ACK.CreateUnitRepairVector(fbb, units.ToArray());
                 fbb.Finish(PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_ACK.CreateGS_UNIT_REPAIR_ACK(fbb, result, user.Uid, list, user.Food, user.Iron, user.Oil,

@@ -288,6 +288,46 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // A hangar squadron's detail repairs it (Btn_Charge_02, then Repair: GS_UNIT_REPAIR_REQ with
+        // the squadron): half its HP lost costs a quarter of its build costs (RepairingFeesRate 500),
+        // which too little food refuses, and it lasts less than the free repair time, so it ends at once.
+        [Fact]
+        public void AHangarSquadronIsRepairedFromItsDetail()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Squadron s = Wildcat(user);
+            s.HPRate = 5000; s.AircraftCount = 2;
+            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetSquadron(s.SquadronID)?.m_iHPRate == 5000));
+            long[] start = { user.Food, user.Iron, user.Oil };
+            SetResources(user, 100, 1000, 1000);
+
+            GameSession.Run("click Plate_30/Castle", "wait 60", "click MainBuildSelectDlg/Button_03");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_HangarSquadronList_0/Having_Aircraft/Btn_Having_Idle") != null));
+            GameSession.Run("wait 10", "click GridItem_HangarSquadronList_0/Having_Aircraft/Btn_Having_Idle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_Hangar_2/Btn_Charge_02") != null));
+            string screen = GameSession.Run("wait 10", "click Popup_Hangar_2/Btn_Charge_02", "wait 10", "show");
+            Assert.Contains("  Repair\n", screen);
+            Assert.Contains("  Repair the Wildcat Fighter squadron?\n", screen);
+            GameSession.Run("click Popup_Hangar_2/SellFix_Popup/Btn_Repair");
+            Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  Not enough resources.\n")));
+            Assert.Equal(5000, s.HPRate);
+
+            SetResources(user, 1000, 1000, 1000);
+            GameSession.Run("wait 10", "click GridItem_HangarSquadronList_0/Having_Aircraft/Btn_Having_Idle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Popup_Hangar_2/Btn_Charge_02") != null));
+            GameSession.Run("wait 10", "click Popup_Hangar_2/Btn_Charge_02", "wait 10", "click Popup_Hangar_2/SellFix_Popup/Btn_Repair");
+            Assert.True(GameSession.WaitFor(() => s.HPRate == 10000 && GameSession.Show().Contains("The squadron is repaired.")));
+            Assert.Equal(4, s.AircraftCount);
+            Assert.Equal(new long[] { 875, 875, 925, 875 }, new long[] { user.Food, user.Iron, user.Oil, User.Instance.Food });
+            Assert.Equal(10000, User.Instance.GetSquadron(s.SquadronID).m_iHPRate);
+            GameSession.Run("click MainHangarDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            SetResources(user, start[0], start[1], start[2]);
+            GameSession.Home();
+        }
+
         // The airport apron on lot 13 sets the port's air defence: the squadron chosen takes the
         // first place, which the stand-in keeps; OK with nothing changed is refused by the screen.
         [Fact]
@@ -300,7 +340,7 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_AirportApron_0/Detail_Air_Able") != null));
             string screen = GameSession.Run("wait 10", "click AirportApronDlg/Btn_OK", "wait 10", "show");
             Assert.Contains("  [button] AirportApronDlg/Slot1\n  [button] AirportApronDlg/Slot2\n", screen);
-            Assert.Contains("  Wildcat Fighter\n  0 / 100\n  Lv.1\n", screen);
+            Assert.Contains("  Wildcat Fighter\n  100 / 100\n  Lv.1\n", screen);
             Assert.Contains("PopUpAlarmDlg\n  Nothing was changed.\n", screen);
 
             GameSession.Run("click GridItem_AirportApron_0/Detail_Air_Able", "wait 10", "click AirportApronDlg/Btn_OK");
@@ -312,13 +352,13 @@ namespace Game.Tests
             GameSession.Home();
         }
 
-        // A test's own start: a Wildcat squadron at level 1 in the hangar's first place, the other
+        // A test's own start: a Wildcat squadron at level 1 with full HP in the hangar's first place, the other
         // slots empty, and the game told so.
         static Servers.GameUser.Squadron Wildcat(Servers.GameUser user)
         {
             EmptyHangar(user);
             Servers.GameUser.Squadron s = user.Squadrons.Find(o => o.Position == 0 && o.AircraftKind == 0);
-            s.Position = 1; s.AircraftKind = 1001; s.Level = 1; s.AircraftCount = 4; s.HPRate = 0;
+            s.Position = 1; s.AircraftKind = 1001; s.Level = 1; s.AircraftCount = 4; s.HPRate = 10000; // ConstInfo's SquadronHpMaxRate
             User.Instance.Send_GS_SQUADRON_GET_REQ(0);
             Assert.True(GameSession.WaitFor(() => User.Instance.GetValidSquadronCount() == 1));
             return s;
