@@ -339,6 +339,8 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Frigate went into the bunker; Patrol Boat came out to the port.\n")));
             Assert.Equal(Datas.ConstInfo.CaveShipPositionindex, port.PositionIndex);
             Assert.Equal(dock, bunker.PositionIndex);
+            // The frigate's object leaves the dock with it.
+            Assert.Null(TerritoryController.Instance.GetShipController(port.ShipID));
             Assert.Matches(@"  Bunker\n  \(1/2\)\n  \[button\] \S+Bun_InfinityGrid/GridItem_\d+/Unit_Slot_info/Btn_Unit_Slot_Idle\n  II\n", GameSession.Show());
             RemoveShips(user, port, bunker);
         }

@@ -658,8 +658,8 @@ namespace Game.Tests
                 Servers.GameUser user = GameSession.User;
                 Servers.GameUser.Ship ship = Frigate();
                 string plate = "Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip";
-                GameSession.Run("click " + plate, "wait 60", "click MainBuildSelectDlg/Button_01");
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_MoreInfo") != null));
+                string tapped = GameSession.Run("click " + plate, "wait 60", "show", "click MainBuildSelectDlg/Button_01");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_MoreInfo") != null), plate + "\n" + tapped + string.Join("\n", UnityEngine.Object.FindObjectsOfType<UnityEngine.Transform>(true).Where(t => t.name == "TerritoryShip" || t.name.StartsWith("Ship_Plate")).Select(t => t.name + " " + t.parent?.name + " " + t.gameObject.activeInHierarchy + " " + t.position + " " + t.GetComponent<UnityEngine.Collider>()?.enabled + " " + string.Join("|", t.GetComponents<UnityEngine.Component>().Select(c => c.GetType().Name)))) + "\ncam " + string.Join(";", UnityEngine.Camera.allCameras.Select(c => c.name + c.transform.position + c.gameObject.activeInHierarchy)) + "\nships " + string.Join(",", GameSession.User.Ships.Select(s => s.ShipID + ":" + s.PositionIndex)));
                 GameSession.Run("wait 30", "click MainDetailShipDlg/Button_MoreInfo");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipColor_Dlg/Guild_Color/Sprite_Guild_Color") != null));
 

@@ -334,11 +334,18 @@ namespace Game.Tests
         {
             Servers.GameUser me = Me;
             GameSession.Home();
+            // The notes of another job's gatherings are put away first.
+            if (NrTSingleton<User>.Instance.mailBox.HasPickingMails())
+            {
+                Until("MailReport_ResourcesNoteDlg\n", "click MainBottomDlg/Button_ReportMail");
+                GameSession.Run("click MailReport_ResourcesNoteDlg/Button_Storage");
+                Assert.True(GameSession.WaitFor(() => !NrTSingleton<User>.Instance.mailBox.HasPickingMails()));
+                GameSession.Home();
+            }
             Servers.GameServer.DeliverPickingNote(me, 1, 40, 12, 500);
             Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.mailBox.HasPickingMails() && Player.Commands.Find("MainBottomDlg/Button_ReportMail") != null));
             string screen = Until("MailReport_ResourcesNoteDlg\n", "click MainBottomDlg/Button_ReportMail");
-            Assert.Contains("  Lv.1 Farm isle\n", screen);
-            Assert.Contains("  Food\n  [c][FFFFFF]500[-][/c]\n", screen);
+            Assert.True(screen.Contains("  Lv.1 Farm isle\n") && screen.Contains("  Food\n  [c][FFFFFF]500[-][/c]\n"), screen);
 
             // Put away, the notes are deleted on both sides.
             GameSession.Run("click MailReport_ResourcesNoteDlg/Button_Storage");

@@ -283,8 +283,12 @@ namespace Game.Tests
             PROTOCOL.COMMON.SHIP_SAIL_PAINTING sail = User.Instance.GetShipInfo(ship.ShipID).GetShipSailPaintingInfo();
             Assert.Equal(new uint[] { 0, 1, 2 }, new uint[] { sail.mShipType, sail.mShipPattern, sail.mShipColor });
             // Paint all: every ship of the player takes the same sails.
-            GameSession.Run("click ShipColor_Dlg/Button_AllPainting");
-            Assert.True(GameSession.WaitFor(() => user.Ships.TrueForAll(s => user.ShipSails.TryGetValue(s.ShipID, out byte[] k) && k[1] == 1 && k[2] == 2)));
+            // The paint's answer closed the screen: it opens again from the details.
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipColor_Dlg") == null && Player.Commands.Find("MainDetailShipDlg/Button_MoreInfo") != null));
+            GameSession.Run("wait 30", "click MainDetailShipDlg/Button_MoreInfo");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipColor_Dlg/Button_AllPainting") != null));
+            GameSession.Run("wait 30", "click ShipColor_Dlg/Button_AllPainting");
+            Assert.True(GameSession.WaitFor(() => user.Ships.TrueForAll(s => user.ShipSails.TryGetValue(s.ShipID, out byte[] k) && k[1] == 1 && k[2] == 2)), GameSession.Show() + string.Join(",", user.Ships.Select(s => s.ShipID + ":" + s.Kind + ":" + s.PositionIndex)));
             Assert.True(GameSession.WaitFor(() => Enumerable.Range(0, 11).Select(User.Instance.GetShipInfoIndex).Where(s => s != null).All(s => s.GetShipSailPaintingInfo().mShipColor == 2)));
 
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
@@ -320,7 +324,7 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Repair") != null));
             string screen = GameSession.Run("wait 30", "show");
             // 2,000 food and 1,500 oil print as the game's cut-off formats them (2.0 - 0.05 as a double: 1.9).
-            Assert.Contains("  Warships\n  1.9K\n  [button] RepairDlg/Label_Food_1\n  3.0K\n  [button] RepairDlg/Label_Iron_1\n  1.4K\n  [button] RepairDlg/Label_Oil_1\n  500\n", screen);
+            Assert.True(screen.Contains("  Warships\n  1.9K\n  [button] RepairDlg/Label_Food_1\n  3.0K\n  [button] RepairDlg/Label_Iron_1\n  1.4K\n  [button] RepairDlg/Label_Oil_1\n  500\n"), screen + string.Join(",", user.Ships.Select(s => s.ShipID + ":" + s.Kind + ":" + s.Durability + ":" + s.PositionIndex)));
             GameSession.Run("click RepairDlg/Btn_Repair");
             Assert.True(GameSession.WaitFor(() => one.Durability == 200 && two.Durability == 200));
             // The alarm tells it after the launches' messages.

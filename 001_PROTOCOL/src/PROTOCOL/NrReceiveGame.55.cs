@@ -267,6 +267,13 @@ namespace PROTOCOL
 			{
 				if (!NrTSingleton<User>.Instance.ChangeShipAndBunker(ack.InsertUnitID, ack.TakeOutUnitID, ack.TakeOutUnitPosIndex))
 					return;
+				// The ship that went in leaves its dock, as GS_SHIP_CAVE_CHANGE_ACK takes it.
+				if (ack.InsertUnitID > 0)
+				{
+					TerritoryController.Instance.ReleaseToPoolTerritoryObject(ack.InsertUnitID);
+					TerritoryController.Instance.InitShipEmptyDummyPosition(ack.InsertUnitID);
+					NrTSingleton<Territory>.Instance.RemoveTerritoryShip(ack.InsertUnitID);
+				}
 				NrTSingleton<Territory>.Instance.MakeTerritoryShip(ack.TakeOutUnitID, ack.TakeOutUnitKind, ack.TakeOutUnitDuarbility, 0, 0, 0, true, ack.TakeOutUnitPosIndex);
 				if (dlg != null)
 				{
