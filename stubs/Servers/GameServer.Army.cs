@@ -60,6 +60,17 @@ namespace Servers
 
         /// <summary>A rampart's repair over time, if any: Durability the one it reaches at its end.</summary>
         public Repair Repairing;
+
+        public sealed class ShipRepair
+        {
+            public long Idx;
+            public long ShipID;
+            public long StartTime;
+            public long CompleteTime;
+        }
+
+        /// <summary>The ships' repairs over time (a work each, SHIP_REPAIR_TYPE), in the order they began.</summary>
+        public readonly List<ShipRepair> ShipRepairs = new List<ShipRepair>();
     }
 
     public sealed partial class GameServer
@@ -242,10 +253,93 @@ namespace Servers
                     GameDefine.KIND_BUILD_RAMPART, Gold_Cur: user.Gold, ProductionStartTime: Now(), Value1: repair.Durability).Value);
                 notices.Add(fbb);
             }
+            foreach (GameUser.ShipRepair repaired in user.ShipRepairs.FindAll(r => r.CompleteTime <= Now()))
+            {
+                user.ShipRepairs.Remove(repaired);
+                GameUser.Ship ship = user.Ships.Find(s => s.ShipID == repaired.ShipID);
+                if (ship == null)
+                    continue;
+                ship.Durability = (int)Tables.Find("ShipInfo", "ShipInfos", "Kind", ship.Kind)["SpecDurability"];
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                fbb.Finish(GS_UNITREPAIR_NFY.CreateGS_UNITREPAIR_NFY(fbb, user.Uid, repaired.Idx, (int)GameDefine.eCOMMAND_TYPE.SHIP_REPAIR_TYPE, ship.ShipID, ship.Durability, 1).Value);
+                Send(user, ePACKET_ID.GS_UNITREPAIR_NFY, fbb);
+            }
             FlatBufferBuilder cured = CompleteCure(user);
             if (cured != null)
                 Send(user, ePACKET_ID.GS_WORK_HOSPITAL_COMPLETE_NFY, cured);
             return notices;
+        }
+
+        /// <summary>Work indexes of the ships' repairs: apart from the others'.</summary>
+        const long SHIP_REPAIR_IDX_BASE = 4000000;
+
+        /// <summary>
+        /// A ship's repair over time (GS_UNIT_REPAIR_REQ, GameServer.Ships): a work of the seconds
+        /// its repair lasts beyond ConstInfo's RepairFreeTime, as the client's IsImmediateRepair
+        /// counts them; the ship is whole at its end (CompleteTrainings, GS_UNITREPAIR_NFY).
+        /// </summary>
+        static Offset<UNIT_REPAIR_INFO> RepairShipOverTime(FlatBufferBuilder fbb, GameUser user, GameUser.Ship ship, long seconds)
+        {
+            long now = Now(), idx = SHIP_REPAIR_IDX_BASE + user.Uid % 1000 * 1000;
+            while (user.ShipRepairs.Exists(r => r.Idx == idx))
+                ++idx;
+            GameUser.ShipRepair repair = new GameUser.ShipRepair { Idx = idx, ShipID = ship.ShipID, StartTime = now, CompleteTime = now + seconds };
+            user.ShipRepairs.Add(repair);
+            int max = (int)Tables.Find("ShipInfo", "ShipInfos", "Kind", ship.Kind)["SpecDurability"];
+            return UNIT_REPAIR_INFO.CreateUNIT_REPAIR_INFO(fbb, ship.ShipID, 1, repair.Idx, (byte)GameDefine.eCOMMAND_TYPE.SHIP_REPAIR_TYPE, repair.StartTime, repair.CompleteTime,
+                max, 1, 1);
+        }
+
+        /// <summary>
+        /// The batch speed-up of the ships' repairs (BatchAccelerationDlg): speed-up items (command
+        /// 9: ItemCostCnt of ItemKind, each its ItemInfo row's -Value1 seconds) or gold (command 26:
+        /// ItemCostCnt gold, each ConstInfo's TimeValuePerGold per 10,000 seconds), as the dialog
+        /// counts them; the time is spent on the listed works in their order, as its gauges show.
+        /// A work brought to its end ends as the others do (CompleteTrainings). Too few items, too
+        /// little gold or no listed repair running: result 1 (the game's speed-up failure).
+        /// </summary>
+        void GS_UNIT_REPAIR_ACC_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_ACC_REQ.GetRootAsGS_UNIT_REPAIR_ACC_REQ(body);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                bool gold = req.ItemKind == 5;
+                JObject item = gold ? null : Tables.Find("ItemInfo", "ItemInfos", "Kind", req.ItemKind);
+                user.Items.TryGetValue(req.ItemKind, out int held);
+                long seconds = gold ? (long)(req.ItemCostCnt * ConstValue("TimeValuePerGold") / 10000.0) : item == null ? 0 : -req.ItemCostCnt * (long)item["Value1"];
+                List<GameUser.ShipRepair> repairs = new List<GameUser.ShipRepair>();
+                for (int i = 0; i < req.RepairAccListLength; ++i)
+                {
+                    long workID = req.GetRepairAccList(i).WorkID;
+                    GameUser.ShipRepair running = user.ShipRepairs.Find(r => r.Idx == workID);
+                    if (running != null)
+                        repairs.Add(running);
+                }
+                int result = repairs.Count == 0 || req.ItemCostCnt <= 0 || seconds <= 0 || (gold ? user.Gold < req.ItemCostCnt : held < req.ItemCostCnt) ? 1 : 0;
+                List<Offset<UNIT_REPAIR_ACC_INFO>> works = new List<Offset<UNIT_REPAIR_ACC_INFO>>();
+                if (result == 0)
+                {
+                    if (gold)
+                        user.Gold -= req.ItemCostCnt;
+                    else
+                        user.Items[req.ItemKind] = held -= req.ItemCostCnt;
+                    long now = Now();
+                    foreach (GameUser.ShipRepair repair in repairs)
+                    {
+                        long spent = Math.Min(seconds, Math.Max(0, repair.CompleteTime - now));
+                        repair.CompleteTime -= spent;
+                        seconds -= spent;
+                        works.Add(UNIT_REPAIR_ACC_INFO.CreateUNIT_REPAIR_ACC_INFO(fbb, repair.ShipID, repair.Idx, (byte)GameDefine.eCOMMAND_TYPE.SHIP_REPAIR_TYPE,
+                            repair.StartTime, repair.CompleteTime));
+                    }
+                }
+                VectorOffset list = GS_UNIT_REPAIR_ACC_ACK.CreateRepairAccListVector(fbb, works.ToArray());
+                Offset<ASSET> asset = ASSET.CreateASSET(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+                fbb.Finish(GS_UNIT_REPAIR_ACC_ACK.CreateGS_UNIT_REPAIR_ACC_ACK(fbb, result, req.CommandType, asset, gold ? 0 : req.ItemKind, gold ? 0 : held, list,
+                    req.UnitRepairAccType).Value);
+            }
+            Send(user, ePACKET_ID.GS_UNIT_REPAIR_ACC_ACK, fbb);
         }
 
         /// <summary>

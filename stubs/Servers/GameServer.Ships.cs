@@ -199,9 +199,9 @@ namespace Servers
         /// BuildRepairingFeesRate (else ConstInfo's RepairingFeesRate) in ten-thousandths, rounded
         /// up, at least 1, twice at no durability, as the screen prices it. A repair that lasts no
         /// longer than ConstInfo's RepairFreeTime (the screen's time: 70 + (1.2 + share lost) ^
-        /// (9.04 + 0.36 tier) seconds) ends at once, at the kind's SpecDurability. Longer repairs
-        /// (a work), gold for missing resources and squadrons are not answered here: those units are
-        /// left as they are.
+        /// (9.04 + 0.36 tier) seconds) ends at once, at the kind's SpecDurability; a longer one is a
+        /// work of the time beyond it (RepairShipOverTime, GameServer.Army), not at once. Gold for
+        /// missing resources and squadrons are not answered here: those units are left as they are.
         /// </summary>
         void GS_UNIT_REPAIR_REQ(GameUser user, ByteBuffer body)
         {
@@ -211,6 +211,7 @@ namespace Servers
             {
                 JObject con = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Tables", "ConstInfo.json")));
                 List<GameUser.Ship> ships = new List<GameUser.Ship>();
+                List<long> overs = new List<long>();
                 long[] cost = new long[4];
                 string[] names = { "BuildFood", "BuildIron", "BuildOil", "BuildSilver" };
                 for (int i = 0; i < req.ShipRepairListLength; ++i)
@@ -224,7 +225,9 @@ namespace Servers
                     double seconds = Math.Floor(70 + Math.Pow(1.2f + (float)lost, 9.04f + 0.36f * (ship.Kind <= 12 ? ship.Kind : ship.Kind % 100)));
                     if (ship.Durability <= 1)
                         seconds *= ((double?)con["ShipReparingAddtimeRatio"] ?? 0) / 10000f;
-                    if (Math.Ceiling(seconds - 0.0001) > ((long?)con["RepairFreeTime"] ?? 0))
+                    // Past the free time the repair is a work of the time beyond it (RepairShipOverTime).
+                    long over = (long)Math.Ceiling(seconds - 0.0001) - ((long?)con["RepairFreeTime"] ?? 0);
+                    if (over > 0 && (req.Immediately || user.ShipRepairs.Exists(r => r.ShipID == ship.ShipID)))
                         continue;
                     double rate = (((int?)row["BuildRepairingFeesRate"] ?? 0) > 0 ? (double)row["BuildRepairingFeesRate"] : (double?)con["RepairingFeesRate"] ?? 0) * 0.0001;
                     for (int r = 0; r < 4; ++r)
@@ -235,6 +238,7 @@ namespace Servers
                         cost[r] += ship.Durability == 0 ? need * 2 : need;
                     }
                     ships.Add(ship);
+                    overs.Add(over);
                 }
                 int result = user.Food < cost[0] || user.Iron < cost[1] || user.Oil < cost[2] || user.Silver < cost[3] ? 1 : 0;
                 List<Offset<UNIT_REPAIR_INFO>> units = new List<Offset<UNIT_REPAIR_INFO>>();
@@ -244,8 +248,14 @@ namespace Servers
                     user.Iron -= cost[1];
                     user.Oil -= cost[2];
                     user.Silver -= cost[3];
-                    foreach (GameUser.Ship ship in ships)
+                    for (int i = 0; i < ships.Count; ++i)
                     {
+                        GameUser.Ship ship = ships[i];
+                        if (overs[i] > 0)
+                        {
+                            units.Add(RepairShipOverTime(fbb, user, ship, overs[i]));
+                            continue;
+                        }
                         ship.Durability = (int)Tables.Find("ShipInfo", "ShipInfos", "Kind", ship.Kind)["SpecDurability"];
                         units.Add(UNIT_REPAIR_INFO.CreateUNIT_REPAIR_INFO(fbb, ship.ShipID, 1, RepairValue: ship.Durability, RepairCount: 1));
                     }

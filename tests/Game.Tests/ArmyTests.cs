@@ -437,5 +437,49 @@ namespace Game.Tests
             Assert.Equal(1000, user.Durability[wallIdx]);
             HomeView();
         }
+
+        /// <summary>
+        /// Two patrol boats at 40 of 100 (a battle's, set aside): their repair lasts 320 seconds, 20
+        /// beyond the free 300, so the shipyard's Repair all starts two repairs over time (300 food,
+        /// 450 iron and 150 oil each); the batch speed-up's one-minute item (ItemInfo 3001) ends both.
+        /// </summary>
+        [Fact]
+        public void ShipsRepairedOverTimeAreSpedUpTogether()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship one = AddShip(user, 1, false), two = AddShip(user, 1, false);
+            lock (user)
+            {
+                one.Durability = two.Durability = 40;
+                user.Food = User.Instance.Food = user.Iron = User.Instance.Iron = user.Oil = User.Instance.Oil = 10000;
+            }
+            user.Items.TryGetValue(3001, out int held);
+            GameSession.Servers.Game.GiveItem(user, 3001, 1 - held);
+            Territory.Instance.Send_GS_SHIP_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(two.ShipID).ShipDuability == 40 && Player.Commands.Find(Yard) != null, 30));
+            GameSession.Run("wait 15", "click " + Yard);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Repair") != null));
+            GameSession.Run("wait 5", "click RepairDlg/Btn_Repair");
+            Assert.True(GameSession.WaitFor(() => user.ShipRepairs.Count == 2));
+            Assert.Equal(new long[] { 20, 20 }, user.ShipRepairs.ConvertAll(r => r.CompleteTime - r.StartTime).ToArray());
+            Assert.Equal(new long[] { 9400, 9100, 9700 }, new[] { user.Food, user.Iron, user.Oil });
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(two.ShipID).IsShipRepairing));
+            GameSession.Run("wait 5", "click RepairDlg/Btn_ShipBatchAcc");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("BatchAccelerationDlg/Button_Confirm") != null));
+            string screen = GameSession.Run("wait 5", "show");
+            // The time left of both, each ship's tier and time, and the player's speed-up.
+            Assert.Matches(@"BatchAccelerationDlg\n.*\n.*\n  00:00:[34]\d\n  I\n  00:00:[12]\d\n  I\n  00:00:[12]\d\n  \[button\] \S+/AccelGridItem_0\n  1-minute speed-up\n  1\n", screen);
+            GameSession.Run("click BatchAccelerationDlg/Button_Confirm");
+            Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The ship is repaired.\n"), 15));
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(one.ShipID).ShipDuability == 100 && User.Instance.GetShipInfo(two.ShipID).ShipDuability == 100));
+            Assert.Equal(new[] { 100, 100 }, new[] { one.Durability, two.Durability });
+            Assert.Equal(new[] { 0, 0 }, new[] { user.Items[3001], NrTSingleton<Inventory>.Instance.GetItemNum(3001) });
+            Assert.Empty(user.ShipRepairs);
+            RemoveShips(user, one, two);
+        }
+
+        /// <summary>The shipyard's head-up, which offers the repair of every damaged ship.</summary>
+        const string Yard = "Plate_07/Castle/Building/DM_Headup/HeadupDlg/Icon/Button_Icon";
     }
 }

@@ -3,6 +3,6 @@ namespace DEFINE
 {
     public enum eSHOP_ITEM_TYPE
     {
-        SHOP_ITEM_TYPE_ACCELERATE = 0,
+        SHOP_ITEM_TYPE_ACCELERATE = 2,
     }
 }
