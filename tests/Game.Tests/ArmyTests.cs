@@ -458,6 +458,7 @@ namespace Game.Tests
             GameSession.Servers.Game.GiveItem(user, 3001, 1 - held);
             Territory.Instance.Send_GS_SHIP_GET_REQ();
             Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(two.ShipID).ShipDuability == 40 && Player.Commands.Find(Yard) != null, 30));
+            int thrown = GameSession.Exceptions.Count;
             GameSession.Run("wait 15", "click " + Yard);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Repair") != null));
             GameSession.Run("wait 5", "click RepairDlg/Btn_Repair");
@@ -476,6 +477,7 @@ namespace Game.Tests
             Assert.Equal(new[] { 100, 100 }, new[] { one.Durability, two.Durability });
             Assert.Equal(new[] { 0, 0 }, new[] { user.Items[3001], NrTSingleton<Inventory>.Instance.GetItemNum(3001) });
             Assert.Empty(user.ShipRepairs);
+            Assert.True(GameSession.Exceptions.Count == thrown, string.Join("\n", GameSession.Exceptions.GetRange(thrown, GameSession.Exceptions.Count - thrown)));
             RemoveShips(user, one, two);
         }
 
