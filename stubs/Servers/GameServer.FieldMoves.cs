@@ -1,10 +1,12 @@
 // The game server stand-in's sea field: where each territory's isle stands, the field window that
 // the client asks for around its camera (the isles and resource fields on it), a fleet gathering a
-// resource field, the search for a monster, and the player's bookmarks' deletion.
+// resource field, the search for a monster, the player's bookmarks' deletion, and a supply box called
+// onto the isle.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using FlatBuffers;
+using Newtonsoft.Json.Linq;
 using DEFINE;
 using PROTOCOL;
 using PROTOCOL.FLATBUFFERS;
@@ -42,6 +44,12 @@ namespace Servers
 
         /// <summary>The resource fields near the player's isle, made when the field first shows them.</summary>
         public List<ResourceField> ResourceFields;
+
+        /// <summary>The called supply boxes on the isle by slot (the client's five): item kind and count, null where none waits.</summary>
+        public int[][] DropBoxes = new int[5][];
+        /// <summary>The boxes called on the UTC day that ends at DropBoxDay, and when the next may be called (UTC seconds).</summary>
+        public int DropBoxCount;
+        public long DropBoxDay, DropBoxWaitTime;
     }
 
     public sealed partial class GameServer
@@ -381,6 +389,53 @@ namespace Servers
             fbb.Finish(GS_MONSTER_FIND_ACK.CreateGS_MONSTER_FIND_ACK(fbb, found?.X ?? 0, found?.Y ?? 0, GoldCur: (int)user.Gold,
                 Result: found == null ? MONSTER_FIND_NONE_FOUND : 0).Value);
             Send(user, ePACKET_ID.GS_MONSTER_FIND_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A supply box is called onto the isle (the bottom-right menu's drop box button): the
+        /// DropboxInfo row whose RewardLevel covers the headquarters' level gives, for the day's
+        /// n-th call, its n-th Reward (item kind, count). It is refused while a called box still
+        /// waits on the isle or before the wait after the last call (ConstInfo's
+        /// DropboxDropTimeTerm seconds) is over, and once the row's rewards are all called today;
+        /// the count starts again each UTC day. The box's slot is told (GS_EMPIRE_EVENT_NFY: the
+        /// plane flies in and drops it), then the call is answered.
+        /// </summary>
+        void GS_CALLED_DROPBOX_DROP_REQ(GameUser user, ByteBuffer body)
+        {
+            long now = Now(), tomorrow = now - now % 86400 + 86400;
+            int result, slot = -1, itemKind = 0;
+            lock (user)
+            {
+                if (user.DropBoxDay != tomorrow)
+                {
+                    user.DropBoxDay = tomorrow;
+                    user.DropBoxCount = 0;
+                }
+                JObject row = Tables.Rows("DropboxInfo", "DropboxInfos").Cast<JObject>()
+                    .FirstOrDefault(r => (int)r["RewardLevel"]["Key"] <= user.CastleLevel && user.CastleLevel <= (int)r["RewardLevel"]["Value"]);
+                JArray rewards = row == null ? new JArray() : (JArray)row["Reward"];
+                slot = Array.FindIndex(user.DropBoxes, b => b == null);
+                result = Array.Exists(user.DropBoxes, b => b != null) || now < user.DropBoxWaitTime ? (int)eRESULT.R_FAIL_DROPBOX_CALLED
+                    : user.DropBoxCount >= rewards.Count ? (int)eRESULT.R_FAIL_DROPBOX_REWARD_OVER_COUNT
+                    : 0;
+                if (result == 0)
+                {
+                    JObject reward = (JObject)rewards[user.DropBoxCount];
+                    itemKind = (int)reward["Key"];
+                    user.DropBoxes[slot] = new[] { itemKind, (int)reward["Value"] };
+                    user.DropBoxCount++;
+                    user.DropBoxWaitTime = now + ConstValue("DropboxDropTimeTerm");
+                }
+            }
+            if (result == 0)
+            {
+                FlatBufferBuilder nfy = new FlatBufferBuilder(64);
+                nfy.Finish(GS_EMPIRE_EVENT_NFY.CreateGS_EMPIRE_EVENT_NFY(nfy, user.DropBoxCount, 0, itemKind, slot, user.DropBoxWaitTime).Value);
+                Send(user, ePACKET_ID.GS_EMPIRE_EVENT_NFY, nfy);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_CALLED_DROPBOX_DROP_ACK.CreateGS_CALLED_DROPBOX_DROP_ACK(fbb, result, user.DropBoxWaitTime, user.DropBoxCount, tomorrow, itemKind).Value);
+            Send(user, ePACKET_ID.GS_CALLED_DROPBOX_DROP_ACK, fbb);
         }
 
         /// <summary>The bookmark of that id leaves the player's bookmarks (GameServer.Mail keeps them).</summary>

@@ -352,5 +352,49 @@ namespace Game.Tests
                 GameSession.Home();
             }
         }
+
+        [Fact]
+        public void ASupplyBoxIsCalledOntoTheIsleOnceAtATime()
+        {
+            const int OIL_CRATE = 1031;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Items.TryGetValue(OIL_CRATE, out int crates);
+            bool wasNew = user.NewItems.Contains(OIL_CRATE);
+            try
+            {
+                // The bottom-right menu's call: the plane flies over the port and drops the box by the docks.
+                Click("MainBmButtonDlg/BM_Parents/Bm_MainButton");
+                Click("MainBmButtonDlg/Bm_Child/Bm_Button_2");
+                Assert.Contains("PopUpAlarmDlg\n  A supply plane is on its way to the port.\n", GameSession.Run("wait 5", "show"));
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("DropBox/DM_Headup/HeadupDlg") != null));
+                // DropboxInfo.json's first call at headquarters level 1: two oil crates, kept in the box's slot.
+                Assert.Equal(new[] { OIL_CRATE, 2 }, user.DropBoxes[0]);
+                Assert.Equal(1, user.DropBoxCount);
+
+                // A second call while the box waits on the isle is refused.
+                Click("MainBmButtonDlg/BM_Parents/Bm_MainButton");
+                Click("MainBmButtonDlg/Bm_Child/Bm_Button_2");
+                Assert.Contains("  The next supply box can't be called yet.\n", GameSession.Run("wait 5", "show"));
+                Assert.Equal(1, user.DropBoxCount);
+            }
+            finally
+            {
+                // The box taken away, its crates given back and the day's calls as they were.
+                if (Player.Commands.Find("DropBox") != null)
+                {
+                    GameSession.Run("click DropBox");
+                    GameSession.WaitFor(() => user.DropBoxes[0] == null && NrTSingleton<Inventory>.Instance.GetItemNum(OIL_CRATE) == crates + 2);
+                    GameSession.Servers.Game.GiveItem(user, OIL_CRATE, -2);
+                }
+                if (!wasNew)
+                    user.NewItems.Remove(OIL_CRATE);
+                GameSession.WaitFor(() => Player.Commands.Find("DropBox") == null && NrTSingleton<Inventory>.Instance.GetItemNum(OIL_CRATE) == crates);
+                user.DropBoxCount = 0;
+                user.DropBoxWaitTime = 0;
+                NrTSingleton<User>.Instance.ClearDropBoxDrop();
+                GameSession.Home();
+            }
+        }
     }
 }
