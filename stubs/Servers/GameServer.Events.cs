@@ -332,6 +332,31 @@ namespace Servers
             Send(user, ePACKET_ID.GS_HELLEVENT_POINT_REWARD_SET_ACK, fbb);
         }
 
+        /// <summary>
+        /// The empire event's reward: the player touched the supply box of that slot on the isle
+        /// (called with GS_CALLED_DROPBOX_DROP_REQ); its item is given and the slot is empty
+        /// again. Refused (FAIL) when no box waits in the slot.
+        /// </summary>
+        void GS_EMPIRE_EVENT_REWARD_REQ(GameUser user, ByteBuffer body)
+        {
+            int slot = PROTOCOL.FLATBUFFERS.GS_EMPIRE_EVENT_REWARD_REQ.GetRootAsGS_EMPIRE_EVENT_REWARD_REQ(body).RewardSlotIndex;
+            int[] box = null;
+            int total = 0;
+            lock (user)
+            {
+                if (slot >= 0 && slot < user.DropBoxes.Length && user.DropBoxes[slot] != null)
+                {
+                    box = user.DropBoxes[slot];
+                    user.DropBoxes[slot] = null;
+                    total = AddItem(user, box[0], box[1]);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            fbb.Finish(GS_EMPIRE_EVENT_REWARD_ACK.CreateGS_EMPIRE_EVENT_REWARD_ACK(fbb, box?[1] ?? 0, total, box?[0] ?? 0,
+                box == null ? (int)eRESULT.FAIL : 0, slot).Value);
+            Send(user, ePACKET_ID.GS_EMPIRE_EVENT_REWARD_ACK, fbb);
+        }
+
         /// <summary>The gold bonus (payback) event: the gold the player bought during it.</summary>
         void GS_EVENT_PAYBACK_GET_REQ(GameUser user, ByteBuffer body)
         {

@@ -250,5 +250,42 @@ namespace Game.Tests
             user.PaybackGold = 0;
             GameSession.Home();
         }
+
+        [Fact]
+        public void ATouchedSupplyBoxGivesItsReward()
+        {
+            const int OIL_CRATE = 1031;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Items.TryGetValue(OIL_CRATE, out int crates);
+            bool wasNew = user.NewItems.Contains(OIL_CRATE);
+            try
+            {
+                // A box called onto the isle (the sea field's job), landed by the docks.
+                GameSession.Run("click MainBmButtonDlg/BM_Parents/Bm_MainButton", "wait 10", "click MainBmButtonDlg/Bm_Child/Bm_Button_2");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("DropBox/DM_Headup/HeadupDlg") != null));
+
+                // Touched: the empire event's reward (DropboxInfo.json: two oil crates) is given and shown over the box.
+                GameSession.Run("click DropBox");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(OIL_CRATE) == crates + 2));
+                Assert.Equal(crates + 2, user.Items[OIL_CRATE]);
+                Assert.Null(user.DropBoxes[0]);
+                Assert.Contains("N3DRewardItemDlg\n  1K\n  2\n", GameSession.Run("wait 5", "show"));
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("DropBox") == null));
+            }
+            finally
+            {
+                if (user.Items.TryGetValue(OIL_CRATE, out int held) && held != crates)
+                    GameSession.Servers.Game.GiveItem(user, OIL_CRATE, crates - held);
+                if (!wasNew)
+                    user.NewItems.Remove(OIL_CRATE);
+                GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(OIL_CRATE) == crates);
+                user.DropBoxes[0] = null;
+                user.DropBoxCount = 0;
+                user.DropBoxWaitTime = 0;
+                NrTSingleton<User>.Instance.ClearDropBoxDrop();
+                GameSession.Home();
+            }
+        }
     }
 }

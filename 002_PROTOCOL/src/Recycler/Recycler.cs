@@ -899,7 +899,7 @@ public enum RecycleType
 	ISLAND = 36,
 	IslandType = 37,
 	KIND = 38,
-	Lazy = 39,
+	Lazy = Empty,
 	MONSTERHOUSE = 40,
 	Missile = 41,
 	NEW = 42,
