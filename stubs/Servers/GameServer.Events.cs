@@ -2,10 +2,11 @@
 // enables (EventInfo.json), running for the UTC day; the short-term attendance
 // gives, once a UTC day, the next day's reward of the attendance table (EventAttendShortTerm.json,
 // row by row) as items; the daily event's points and places are the players' points of today and of
-// the week, ranked among the players; the power ranking event ranks the players by the power
-// event's points kept of them; the hell event gives the rewards of its achievement table's steps
-// (HellEventAchievementInfo.json) one by one, as the player's hell event points reach them; the
-// gold bonus (payback) event counts the gold the player bought during it.
+// the week, ranked among the players, and last week's ranking by last week's points; the power
+// ranking event ranks the players by the power event's points kept of them; the hell event gives
+// the rewards of its achievement table's steps (HellEventAchievementInfo.json) one by one, as the
+// player's hell event points reach them; the gold bonus (payback) event counts the gold the player
+// bought during it; a supply box touched on the isle gives the empire event's reward.
 using System;
 using System.Collections.Generic;
 using FlatBuffers;
@@ -24,6 +25,9 @@ namespace Servers
         public long AttendanceTime;
         /// <summary>The daily event's points of today and of the week.</summary>
         public int DailyEventPoint, DailyEventWeeklyPoint;
+        /// <summary>The week's points of last week, and the week (its Monday, UTC seconds) that the week's points belong to.</summary>
+        public int DailyEventLastWeekPoint;
+        public long DailyEventWeek = GameServer.WeekStart();
         /// <summary>The power ranking event's points: the battle power raised during the event (the stand-in keeps no battle power; nothing raises it yet).</summary>
         public long PowerEventPoint;
         /// <summary>The hell event's points (nothing in the stand-in raises them yet) and its next reward step to take (1 to 3; 4 when all are taken).</summary>
@@ -158,11 +162,36 @@ namespace Servers
             Send(user, ePACKET_ID.GS_DAILY_EVENT_DATA_GET_ACK, fbb);
         }
 
+        /// <summary>This week's Monday (UTC seconds).</summary>
+        public static long WeekStart()
+        {
+            long now = Now();
+            return now - now % 86400 - ((int)DateTimeOffset.FromUnixTimeSeconds(now).DayOfWeek + 6) % 7 * 86400L;
+        }
+
+        /// <summary>
+        /// Once the week of the player's week's points is over, they become last week's (none
+        /// when more than a week passed) and the new week starts with none.
+        /// </summary>
+        static void DailyEventWeekPasses(GameUser user)
+        {
+            long week = WeekStart();
+            lock (user)
+            {
+                if (user.DailyEventWeek == week)
+                    return;
+                user.DailyEventLastWeekPoint = user.DailyEventWeek == week - 7 * 86400 ? user.DailyEventWeeklyPoint : 0;
+                user.DailyEventWeeklyPoint = 0;
+                user.DailyEventWeek = week;
+            }
+        }
+
         /// <summary>
         /// The daily event's ranking of a day (or of the week): the players with points, most
-        /// first, and the player's place as the daily event's data gives it. No last week is
-        /// kept (GetPrevRank 1: the screen offers no last ranking). The screen opens when the
-        /// request asks for it.
+        /// first, and the player's place as the daily event's data gives it; with it last week's
+        /// ranking (the players with last week's points, most first), whose week is 1 (a week
+        /// ago). When no one has last week's points, GetPrevRank 1 tells that there is no last
+        /// ranking, and the screen offers none. The screen opens when the request asks for it.
         /// </summary>
         void GS_DAILY_EVENT_RANKINFO_GET_REQ(GameUser user, ByteBuffer body)
         {
@@ -172,10 +201,16 @@ namespace Servers
                 || category == (int)DEFINE.GameDefine.eEVENT_RANK_CATEGORY.CATEGORY_SUM_POWERUP_WEEKLY
                 || category == (int)DEFINE.GameDefine.eEVENT_RANK_CATEGORY.CATEGORY_SUM_POWERUP_WEEKLY_2;
             Func<GameUser, int> points = u => weekly ? u.DailyEventWeeklyPoint : u.DailyEventPoint;
-            List<GameUser> ranked = new List<GameUser>();
+            List<GameUser> ranked = new List<GameUser>(), lastWeek = new List<GameUser>();
             foreach (GameUser other in Users)
+            {
+                DailyEventWeekPasses(other);
                 if (points(other) > 0)
                     ranked.Add(other);
+                if (other.DailyEventLastWeekPoint > 0)
+                    lastWeek.Add(other);
+            }
+            lastWeek.Sort((a, b) => a.DailyEventLastWeekPoint != b.DailyEventLastWeekPoint ? b.DailyEventLastWeekPoint.CompareTo(a.DailyEventLastWeekPoint) : a.Uid.CompareTo(b.Uid));
             ranked.Sort((a, b) => points(a) != points(b) ? points(b).CompareTo(points(a)) : a.Uid.CompareTo(b.Uid));
             int myRank = 1;
             foreach (GameUser other in Users)
@@ -194,8 +229,15 @@ namespace Servers
                 rankers[i] = RANKERINFO.EndRANKERINFO(fbb);
             }
             VectorOffset list = GS_DAILY_EVENT_RANKINFO_GET_ACK.CreateEventRankerInfosVector(fbb, rankers);
+            Offset<RANKERINFO>[] lastRankers = new Offset<RANKERINFO>[lastWeek.Count];
+            for (int i = 0; i < lastWeek.Count; i++)
+                lastRankers[i] = RANKERINFO.CreateRANKERINFO(fbb, RANKERINFO.CreateNameVector(fbb, TKString.StringBytes(lastWeek[i].NickName)),
+                    Point: lastWeek[i].DailyEventLastWeekPoint, UserID: lastWeek[i].Uid);
+            Offset<PREV_RANK_INFOS>[] prev = lastWeek.Count == 0 ? new Offset<PREV_RANK_INFOS>[0]
+                : new[] { PREV_RANK_INFOS.CreatePREV_RANK_INFOS(fbb, 1, PREV_RANK_INFOS.CreatePrevRankInfosVector(fbb, lastRankers)) };
+            VectorOffset prevList = GS_DAILY_EVENT_RANKINFO_GET_ACK.CreatePrevRankInfosVector(fbb, prev);
             fbb.Finish(GS_DAILY_EVENT_RANKINFO_GET_ACK.CreateGS_DAILY_EVENT_RANKINFO_GET_ACK(fbb, 0, (byte)category, myRank, list,
-                GetPrevRank: 1, ShowUI: req.ShowUI).Value);
+                prevList, GetPrevRank: (byte)(lastWeek.Count == 0 ? 1 : 0), ShowUI: req.ShowUI).Value);
             Send(user, ePACKET_ID.GS_DAILY_EVENT_RANKINFO_GET_ACK, fbb);
         }
     

@@ -287,5 +287,39 @@ namespace Game.Tests
                 GameSession.Home();
             }
         }
+
+        [Fact]
+        public void LastWeeksRankingShowsTheWeekThatPassed()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser rival = GameSession.Servers.Game.SignInWithoutClient("lastweek-rival");
+            try
+            {
+                // Both players' week's points belong to last week: the week passes on the ranking's request.
+                long lastWeek = Servers.GameServer.WeekStart() - 7 * 86400;
+                user.DailyEventWeeklyPoint = 500;
+                rival.DailyEventWeeklyPoint = 800;
+                user.DailyEventWeek = rival.DailyEventWeek = lastWeek;
+                GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_2/Button_Event") != null));
+                GameSession.Run("click GridItem_Event_2/Button_Event");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailDailyDlg/EventInfo/Button_Link_Rank_Week") != null));
+                GameSession.Run("click Button_Link_Rank_Week");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventRankDlg/Btn_Tab3") != null));
+                Assert.Equal(0, user.DailyEventWeeklyPoint);
+                Assert.Equal(500, user.DailyEventLastWeekPoint);
+
+                // The last ranking's tab: a week ago, the rival first.
+                Assert.Contains("  Last ranking\n  My rank: 1\n  Points\n  1 week ago\n  " + rival.NickName + "\n  800\n  " + user.NickName + "\n  500\n",
+                    GameSession.Run("click EventRankDlg/Btn_Tab3", "wait 10", "show"));
+            }
+            finally
+            {
+                user.DailyEventLastWeekPoint = rival.DailyEventLastWeekPoint = 0;
+                GameSession.Servers.Game.SignOut("lastweek-rival");
+                GameSession.Home();
+            }
+        }
     }
 }
