@@ -318,6 +318,8 @@ namespace Game.Tests
             {
                 user.DailyEventLastWeekPoint = rival.DailyEventLastWeekPoint = 0;
                 GameSession.Servers.Game.SignOut("lastweek-rival");
+                // The game holds no ranking again: the next ranking's link asks the stand-in anew.
+                NrTSingleton<RANKING.RankManager>.Instance.ClearEventRankInfos();
                 GameSession.Home();
             }
         }
