@@ -250,5 +250,78 @@ namespace Game.Tests
             user.PaybackGold = 0;
             GameSession.Home();
         }
+
+        [Fact]
+        public void ATouchedSupplyBoxGivesItsReward()
+        {
+            const int OIL_CRATE = 1031;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Items.TryGetValue(OIL_CRATE, out int crates);
+            bool wasNew = user.NewItems.Contains(OIL_CRATE);
+            try
+            {
+                // A box called onto the isle (the sea field's job), landed by the docks.
+                GameSession.Run("click MainBmButtonDlg/BM_Parents/Bm_MainButton", "wait 10", "click MainBmButtonDlg/Bm_Child/Bm_Button_2");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("DropBox/DM_Headup/HeadupDlg") != null));
+
+                // Touched: the empire event's reward (DropboxInfo.json: two oil crates) is given and shown over the box.
+                GameSession.Run("click DropBox");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(OIL_CRATE) == crates + 2));
+                Assert.Equal(crates + 2, user.Items[OIL_CRATE]);
+                Assert.Null(user.DropBoxes[0]);
+                Assert.Contains("N3DRewardItemDlg\n  1K\n  2\n", GameSession.Run("wait 5", "show"));
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("DropBox") == null));
+            }
+            finally
+            {
+                if (user.Items.TryGetValue(OIL_CRATE, out int held) && held != crates)
+                    GameSession.Servers.Game.GiveItem(user, OIL_CRATE, crates - held);
+                if (!wasNew)
+                    user.NewItems.Remove(OIL_CRATE);
+                GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(OIL_CRATE) == crates);
+                user.DropBoxes[0] = null;
+                user.DropBoxCount = 0;
+                user.DropBoxWaitTime = 0;
+                NrTSingleton<User>.Instance.ClearDropBoxDrop();
+                GameSession.Home();
+            }
+        }
+
+        [Fact]
+        public void LastWeeksRankingShowsTheWeekThatPassed()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser rival = GameSession.Servers.Game.SignInWithoutClient("lastweek-rival");
+            try
+            {
+                // Both players' week's points belong to last week: the week passes on the ranking's request.
+                long lastWeek = Servers.GameServer.WeekStart() - 7 * 86400;
+                user.DailyEventWeeklyPoint = 500;
+                rival.DailyEventWeeklyPoint = 800;
+                user.DailyEventWeek = rival.DailyEventWeek = lastWeek;
+                GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_2/Button_Event") != null));
+                GameSession.Run("click GridItem_Event_2/Button_Event");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailDailyDlg/EventInfo/Button_Link_Rank_Week") != null));
+                GameSession.Run("click Button_Link_Rank_Week");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventRankDlg/Btn_Tab3") != null));
+                Assert.Equal(0, user.DailyEventWeeklyPoint);
+                Assert.Equal(500, user.DailyEventLastWeekPoint);
+
+                // The last ranking's tab: a week ago, the rival first.
+                Assert.Contains("  Last ranking\n  My rank: 1\n  Points\n  1 week ago\n  " + rival.NickName + "\n  800\n  " + user.NickName + "\n  500\n",
+                    GameSession.Run("click EventRankDlg/Btn_Tab3", "wait 10", "show"));
+            }
+            finally
+            {
+                user.DailyEventLastWeekPoint = rival.DailyEventLastWeekPoint = 0;
+                GameSession.Servers.Game.SignOut("lastweek-rival");
+                // The game holds no ranking again: the next ranking's link asks the stand-in anew.
+                NrTSingleton<RANKING.RankManager>.Instance.ClearEventRankInfos();
+                GameSession.Home();
+            }
+        }
     }
 }
