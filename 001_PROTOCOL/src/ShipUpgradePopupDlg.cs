@@ -571,7 +571,7 @@ public class ShipUpgradePopupDlg : UIForm
 			}
 			else
 			{
-				TerritoryBuildingController.CurBuildingController = TerritoryController.Instance.GetBuildingController_ByKind(13);
+				TerritoryBuildingController.CurBuildingController = TerritoryController.Instance.GetBuildingController_ByKind(24);
 				GameCameraController.Instance.SetTargetPos(buildingController.transform.position + new Vector3(-2.5f, 0f, -2.5f), true, true);
 				MainForge2Dlg mainForge2Dlg = UIFormManager.Instance.OpenUIForm<MainForge2Dlg>();
 				mainForge2Dlg.IsPlayTweenOpenClose = ePlayTween.SkipTween;

@@ -4,6 +4,7 @@
 // A craft takes that silver and each material's count, and runs in the workshop for those seconds;
 // then the piece is the lord's, and he keeps it, wears it, takes it off, reforges or takes it apart.
 // The missile factory makes missiles at once or over time (MissileInfo rows, the factory's BuildingInfo row), and scraps them.
+// Forged cannons are scrapped from the forge's detail; the harvest center harvests all resource buildings at once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -623,6 +624,66 @@ namespace Servers
                     user.Food, user.Iron, user.Oil, user.Silver, user.Gold).Value);
             }
             Send(user, ePACKET_ID.GS_IMMEDIATE_COMMAND_MISSILE_ACK, fbb);
+        }
+            /// <summary>
+        /// Forged items scrapped from the forge's detail (ForgeDetailDlg): the count asked is
+        /// taken from what the player holds of the kind, if he holds that many; nothing comes back.
+        /// </summary>
+        void GS_FORGE_DELETE_REQ(GameUser user, ByteBuffer body)
+        {
+            var req = PROTOCOL.FLATBUFFERS.GS_FORGE_DELETE_REQ.GetRootAsGS_FORGE_DELETE_REQ(body);
+            var fbb = new FlatBufferBuilder(64);
+            lock (user)
+            {
+                user.Items.TryGetValue(req.ItemKind, out int held);
+                int result = Tables.Find("ItemInfo", "ItemInfos", "Kind", req.ItemKind) == null || req.ItemCountSub <= 0 || req.ItemCountSub > held
+                    ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID : 0;
+                if (result == 0)
+                    held = AddItem(user, req.ItemKind, -req.ItemCountSub);
+                fbb.Finish(GS_FORGE_DELETE_ACK.CreateGS_FORGE_DELETE_ACK(fbb, result, user.Uid, req.ItemKind, held, result == 0 ? req.ItemCountSub : 0).Value);
+            }
+            Send(user, ePACKET_ID.GS_FORGE_DELETE_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The harvest of all the port's resource buildings at once (the harvest center's head-up):
+        /// each takes what it made since it last began to fill, as its own harvest does
+        /// (GS_PRODUCTION_REQ: its BuildingInfo row's Value0 an hour, up to Value1), and each
+        /// resource's gain and new total are told by building kind.
+        /// </summary>
+        void GS_PRODUCTION_ALL_REQ(GameUser user, ByteBuffer body)
+        {
+            var fbb = new FlatBufferBuilder(256);
+            lock (user)
+            {
+                long now = Now();
+                var buildings = new List<Offset<PRODUCTION_BUILDING>>();
+                var gains = new Dictionary<int, long>();
+                foreach (GameUser.Building building in user.Buildings)
+                {
+                    JObject row = BuildingRow(building.Kind, building.Level);
+                    if (row == null || building.Kind < GameDefine.KIND_BUILD_FARM || building.Kind > GameDefine.KIND_BUILD_SILVERMINE)
+                        continue;
+                    long made = Math.Min(Cost(row, "Value0") * (now - user.ProductionStartOf(building.Idx)) / 3600, Cost(row, "Value1"));
+                    gains.TryGetValue(building.Kind, out long gain);
+                    gains[building.Kind] = gain + made;
+                    user.ProductionStart[building.Idx] = now;
+                    buildings.Add(PRODUCTION_BUILDING.CreatePRODUCTION_BUILDING(fbb, building.Idx, (int)made, now, (short)building.PosIndex, (int)made));
+                }
+                var kinds = new List<Offset<PRODUCTION_KIND>>();
+                foreach (KeyValuePair<int, long> gain in gains)
+                {
+                    long total = gain.Key == GameDefine.KIND_BUILD_FARM ? (user.Food += gain.Value)
+                        : gain.Key == GameDefine.KIND_BUILD_IRON ? (user.Iron += gain.Value)
+                        : gain.Key == GameDefine.KIND_BUILD_OIL ? (user.Oil += gain.Value)
+                        : (user.Silver += gain.Value);
+                    kinds.Add(PRODUCTION_KIND.CreatePRODUCTION_KIND(fbb, gain.Key, (int)gain.Value, total));
+                }
+                VectorOffset buildingVector = GS_PRODUCTION_ALL_ACK.CreateProductBuildingVector(fbb, buildings.ToArray());
+                VectorOffset kindVector = GS_PRODUCTION_ALL_ACK.CreateProductKindVector(fbb, kinds.ToArray());
+                fbb.Finish(GS_PRODUCTION_ALL_ACK.CreateGS_PRODUCTION_ALL_ACK(fbb, 0, buildingVector, kindVector).Value);
+            }
+            Send(user, ePACKET_ID.GS_PRODUCTION_ALL_ACK, fbb);
         }
     }
 }

@@ -335,5 +335,70 @@ namespace Game.Tests
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Home();
         }
+            const int ROYAL_CANNON = 32112; // the top tier of cannon (ItemInfo Value7 12), where the forge opens
+
+        /// <summary>
+        /// Opens the cannon forge the way a ship's upgrade short of cannons does: a frigate comes to a free
+        /// dock (the stand-in's notice of a ship set), its engine upgrade (two tier-1 cannons) lacks them,
+        /// and the lacking item's button opens the forge. What `show` prints of the upgrade popup and the forge.
+        /// </summary>
+        static string OpenCannonForge(Servers.GameUser user, out Servers.GameUser.Ship ship)
+        {
+            lock (user)
+            {
+                int dock = 0;
+                while (user.Ships.Exists(s => s.PositionIndex == dock))
+                    ++dock;
+                ship = new Servers.GameUser.Ship { ShipID = ++user.LastShipID, Kind = 2, Durability = 200, PositionIndex = dock };
+                user.Ships.Add(ship);
+            }
+            var fbb = new FlatBuffers.FlatBufferBuilder(64);
+            var data = PROTOCOL.FLATBUFFERS.GS_SHIP_SET_ACK.CreateGS_SHIP_SET_ACK(fbb, 0, ship.ShipID, ship.Kind, ship.Durability, 1, 0, false, 0, ship.PositionIndex);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_SHIP_SET_NFY.CreateGS_SHIP_SET_NFY(fbb, 0, data).Value);
+            Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_SET_NFY, fbb);
+            string plate = "Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip";
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(plate) != null));
+            GameSession.Run("wait 30", "click " + plate, "wait 60", "click MainBuildSelectDlg/Button_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ShipUpgradeDlg/Button_Upgrade") != null));
+            GameSession.Run("wait 30", "click Button_UpgradeItem_1", "wait 10", "click ShipUpgradeDlg/Button_Upgrade");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("SkillUpgrade_popup/Resource_05/Button_Store05") != null));
+            string screen = GameSession.Run("wait 30", "show");
+            GameSession.Run("click SkillUpgrade_popup/Resource_05/Button_Store05");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainForge2Dlg/Button_DetailInfo") != null));
+            return screen + GameSession.Run("wait 60", "show");
+        }
+
+        /// <summary>The camera goes back where it was, and the ship is decommissioned from its details.</summary>
+        static void Leave(Servers.GameUser user, Servers.GameUser.Ship ship, UnityEngine.Vector3 camera, float zoom)
+        {
+            GameSession.Home();
+            GameCameraController.Instance.TARGET_ZOOM = zoom;
+            GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Territory, camera, 0.01f);
+            GameSession.Run("wait 60", "click Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip", "wait 60", "click MainBuildSelectDlg/Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainDetailShipDlg/Button_Sell") != null));
+            GameSession.Run("wait 30", "click MainDetailShipDlg/Button_Sell", "wait 30", "click DisassemblePopupDlg/Button_Yes");
+            Assert.True(GameSession.WaitFor(() => !user.Ships.Contains(ship)));
+            GameSession.Home();
+            GameCameraController.Instance.TARGET_ZOOM = zoom;
+            GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Territory, camera, 0.01f);
+            GameSession.Run("wait 60");
+        }
+
+        [Fact]
+        public void AShipsUpgradeShortOfCannonsOpensTheCannonForge()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            UnityEngine.Vector3 camera = GameCameraController.Instance.GetTargetPos();
+            float zoom = GameCameraController.Instance.TARGET_ZOOM;
+            string screen = OpenCannonForge(user, out Servers.GameUser.Ship ship);
+            // the engine's upgrade needs two tier-1 cannons, none held: its lacking button opens the forge
+            Assert.Contains("  [c][E14F4F]0[-][/c]/2\n  [button] SkillUpgrade_popup/Resource_05/Button_Store05\n", screen);
+            Assert.Contains("MainForge2Dlg\n", screen);
+            Assert.Contains("  Breech cannon\n  Owned: 0\n  A ship's cannon, made in the missile factory.\n  [button] MainForge2Dlg/Button_DetailInfo\n  Bronze cannon\n  Iron cannon\n", screen);
+            Assert.DoesNotContain("SkillUpgrade_popup", screen.Substring(screen.IndexOf("MainForge2Dlg\n")));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            Leave(user, ship, camera, zoom);
+        }
     }
 }

@@ -6,6 +6,6 @@ namespace DEFINE
         USETYPE_WEAPON = 0,
         USETYPE_HEAD = 1,
         USETYPE_ARMOR = 2,
-        USETYPE_CANON = 3,
+        USETYPE_CANON = 1003,
     }
 }

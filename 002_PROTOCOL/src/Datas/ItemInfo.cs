@@ -58,7 +58,8 @@ namespace Datas
 		}
 
 		/// <summary>
-		/// Linear scan matching both kind and Value7, which is treated here as the tier.
+		/// Linear scan for the row of the template kind's thousand (31000 weapons, 32000 cannons) whose
+		/// Value7, the tier, is the one asked.
 		/// </summary>
 		public static ItemInfoData Find(int kind, int tier)
 		{
@@ -67,7 +68,7 @@ namespace Datas
 			for (int i = 0; i < Length; ++i)
 			{
 				ItemInfoData data = ItemInfo.Get(i);
-				if (data != null && data.Kind == kind && data.Value7 == tier)
+				if (data != null && data.Kind / 1000 == kind / 1000 && data.Value7 == tier)
 					return data;
 			}
 			return null;
