@@ -400,5 +400,52 @@ namespace Game.Tests
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             Leave(user, ship, camera, zoom);
         }
+            [Fact]
+        public void CannonsAreScrappedFromTheForgesDetail()
+        {
+            const int BREECH = 32105; // tier 5, the cannon the forge stands on when it opens
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            UnityEngine.Vector3 camera = GameCameraController.Instance.GetTargetPos();
+            float zoom = GameCameraController.Instance.TARGET_ZOOM;
+            user.Items.TryGetValue(BREECH, out int held);
+            GameSession.Servers.Game.GiveItem(user, BREECH, 5 - held); // five, whatever others left
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(BREECH) == 5));
+            OpenCannonForge(user, out Servers.GameUser.Ship ship);
+            GameSession.Run("click MainForge2Dlg/Button_DetailInfo");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("ForgeDetailDlg/Button_Ext") != null));
+            Assert.Contains("  Breech cannon\n  A ship's cannon, made in the missile factory.\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("type ForgeDetailDlg/Input_UseNum 3", "wait 5", "click ForgeDetailDlg/Button_Ext");
+            Assert.True(GameSession.WaitFor(() => user.Items[BREECH] == 2 && NrTSingleton<Inventory>.Instance.GetItemNum(BREECH) == 2));
+            Assert.Contains("PopUpAlarmDlg\n  Breech cannon x3 scrapped.\n", GameSession.Run("wait 5", "show"));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            Leave(user, ship, camera, zoom);
+        }
+
+        // The iron mine makes one iron a second: once it holds 1% of its 1,000 (ConstInfo's HarvestMinRatio)
+        // the harvest center's head-up offers the harvest of all, and a touch takes what every resource
+        // building made.
+        [Fact]
+        public void TheHarvestCentersIconHarvestsEveryResourceBuildingAtOnce()
+        {
+            const string Icon = "HarvestCenter/DM_Headup/HeadupDlg/Icon/Button_Icon";
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Food = User.Instance.Food = user.Iron = User.Instance.Iron = 5000; // room in the storage, whatever others left
+            user.Oil = User.Instance.Oil = user.Silver = User.Instance.Silver = 5000;
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(Icon) != null, 30));
+            long iron = user.Iron, food = user.Food;
+            GameSession.Run("wait 10", "click " + Icon);
+            Assert.True(GameSession.WaitFor(() => user.Iron > iron && User.Instance.Iron == user.Iron));
+            string screen = GameSession.Run("wait 5", "show");
+            Assert.Contains("N3DHarvestNum\n  +" + (user.Iron - iron) + "\n", screen);
+            Assert.Equal(user.Food, User.Instance.Food);
+            Assert.True(user.Food >= food);
+            foreach (Servers.GameUser.Building b in user.Buildings.Where(b => b.Kind >= 2 && b.Kind <= 5))
+                Assert.InRange(user.ProductionStart[b.Idx], System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 10, System.DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+            Assert.False(TerritoryController.Instance.GetBuildingController(3).CanHarvest());
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
     }
 }
