@@ -1,5 +1,6 @@
 using PROTOCOL.FLATBUFFERS;
 using PROTOCOL.GAME.ID;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -146,16 +147,16 @@ namespace Game.Tests
             GameSession.Home();
         }
 
-        // Charts (research 1) back at level 0 in the stand-in and the game, with the resources given.
-        static Servers.GameUser ResearchFromScratch(long food)
+        // Charts (research 1) back at the level (0 unless given) in the stand-in and the game, with the resources given.
+        static Servers.GameUser ResearchFromScratch(long food, short level = 0)
         {
             GameSession.Home();
             Servers.GameUser user = GameSession.User;
             s_held = new[] { user.Food, user.Iron, user.Gold };
-            user.Researches.Remove(1);
+            user.Researches[1] = level;
             user.Food = User.Instance.Food = food;
             user.Iron = User.Instance.Iron = 5000;
-            User.Instance._rsSkillTree.AddSkill(1, 0, true);
+            User.Instance._rsSkillTree.AddSkill(1, level, true);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Plate_26/Castle") != null, 30));
             Step("click Plate_26/Castle", "MainBuildSelectDlg/Button_03");
             Step("click MainBuildSelectDlg/Button_03", "RSGridItem_0/Button_Round");
@@ -198,6 +199,33 @@ namespace Game.Tests
             // At its top level the research shows its master's details instead.
             screen = Step(Charts, "MainRoyalDetailMasterDlg_2/Button_x");
             Assert.Contains("MainRoyalDetailMasterDlg_2\n  [button] MainRoyalDetailMasterDlg_2/Back_Collider\n  [button] MainRoyalDetailMasterDlg_2/Button_x\n  Charts\n  2/2\n  The fleet sails faster.\n  Now: 0%\n", screen);
+            GiveBack();
+        }
+
+        [Fact]
+        public void ARunningResearchCountsDownOverTheRoyalSocietyAndInItsDetails()
+        {
+            // Charts from level 1 to 2: its row's 5 seconds.
+            Servers.GameUser user = ResearchFromScratch(5000, 1);
+            Step(Charts, "MainRoyalDetailDlg_2/Button_x");
+            GameSession.Run("click MainRoyalDetailDlg_2/Button_Upgrade");
+            Assert.True(GameSession.WaitFor(() => ((Skill.Tree.RSStock)User.Instance._rsSkillTree.GetNode(1).STOCK)._workIDX != 0));
+
+            // While it runs its node opens its details (MainRoyalDetailWorkDlg), and the royal
+            // society's head-up shows the time left too.
+            string screen = Step(Charts, "MainRoyalDetailWorkDlg/Button_x");
+            var details = System.Text.RegularExpressions.Regex.Match(screen, @"MainRoyalDetailWorkDlg\n  \[button\] MainRoyalDetailWorkDlg/Back_Collider\n  \[button\] MainRoyalDetailWorkDlg/Button_x\n"
+                + @"  Charts\n  1/2\n  The fleet sails faster\.\n  Now: 0%\n  Next: 0%\n  00:00:0(\d)\n");
+            Assert.True(details.Success, screen);
+            Assert.Matches(@"  Royal Society\nHeadupDlg\n  00:00:0[1-6]\n", screen);
+            screen = GameSession.Run("wait 45", "show");
+            Assert.Matches(@"  Charts\n  1/2\n(.*\n){3}  00:00:0[0-" + (int.Parse(details.Groups[1].Value) - 1) + @"]\n", screen);
+
+            // Both go when it ends.
+            Assert.True(GameSession.WaitFor(() => user.Research == null && User.Instance._rsSkillTree.GetNode(1).STOCK._level == 2, 20));
+            screen = GameSession.Run("wait 5", "show");
+            Assert.DoesNotContain("MainRoyalDetailWorkDlg\n", screen);
+            Assert.DoesNotContain("  Royal Society\nHeadupDlg\n", screen);
             GiveBack();
         }
 
@@ -448,6 +476,12 @@ namespace Game.Tests
             // The sets' carousel swiped to the first.
             string screen = GameSession.Run("drag GridItem_ActiveSkill_0 -10 0", "wait 60", "show");
             Assert.Contains("  Shipwright's Tools\n  Admiral's Logbook\n  Lv.1\n  The fleet's attack rises by 5% for an hour.\n  1/3\n  [button] IntelligenceAgencyMainDlg/UsingSkill/Btn_UsingSkill\n", screen);
+            // Its help lists the skill's levels and what each gives.
+            screen = Step("click IntelligenceAgencyMainDlg/Button_Help", "IntelligenceSkillInfoPopupDlg/Button_X");
+            Assert.Contains("IntelligenceSkillInfoPopupDlg\n  [button] IntelligenceSkillInfoPopupDlg/Back_Collider\n  [button] IntelligenceSkillInfoPopupDlg/Button_X\n"
+                + "  Fleet tactics\n  Level\n  Effect\n  Lv.1\n  Fleet attack 5%\n  Lv.2\n  Fleet attack 10%\n", screen);
+            Assert.Contains("  Lv.8\n  Fleet attack 40%\n", screen);
+            GameSession.Run("click IntelligenceSkillInfoPopupDlg/Button_X", "wait 5");
 
             GameSession.Run("click IntelligenceAgencyMainDlg/UsingSkill/Btn_UsingSkill");
             Assert.True(GameSession.WaitFor(() => user.SkillUses.ContainsKey(400)));
@@ -495,6 +529,10 @@ namespace Game.Tests
                 string screen = Step("click GuildMemberDlg/Button_MasterBuff", "MasterLvDlg/Button_Return");
                 Assert.Contains("  Seamanship\n  Gunnery Lv.1\n  500/2,000\n", screen);
                 Assert.Contains("  Navigation \n  0/1,000\n", screen);
+                // Gunnery's details: each level's buffs; level 2 gives 2 % more attack.
+                screen = Step("click Button_DetailInfo01", "MasterLvDetailDlg/Button_X");
+                Assert.Contains("MasterLvDetailDlg\n  [button] MasterLvDetailDlg/Back_Collider\n  [button] MasterLvDetailDlg/Button_X\n  Gunnery\n  Lv.2\n  [c][95D23E]+2%[-][/c]\n", screen);
+                GameSession.Run("click MasterLvDetailDlg/Button_X", "wait 5");
 
                 // The player has no master above his: none to give.
                 const string Support = "click MasterLvDlg/Anchor_Bottom/Button_BuffSupport";
@@ -521,6 +559,39 @@ namespace Game.Tests
                 GameSession.User.Masters.Clear();
                 User.Instance.MasterContainer.Clear();
                 GameSession.User.Gold = User.Instance.Gold = gold;
+                GameSession.Home();
+            }
+        }
+
+        [Fact]
+        public void TheAttacksDetailsShowTheBuffsThatMakeIt()
+        {
+            // An attack order (7001) used from the inventory: its buff (BuffInfo 8001) gives 10 % more attack.
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            GameSession.Servers.Game.GiveItem(user, 7001, 1 - (user.Items.TryGetValue(7001, out int held) ? held : 0));
+            Assert.True(GameSession.WaitFor(() => Inventory.Instance.GetItemNum(7001) == 1));
+            try
+            {
+                GameSession.Run("click Button_Item", "wait 10");
+                int i = Inventory.Instance.GetItems(DEFINE.GameDefine.eITEM_TYPE.ITEM_TYPE_CRAFT_MATERIAL, true).FindIndex(item => item.kind == 7001);
+                UnityEngine.Transform grid = Player.Commands.Find("MainItemDlg/Scroll_Item/Grid_Item").transform;
+                string row = Enumerable.Range(0, grid.childCount).Select(grid.GetChild).Where(r => r.gameObject.activeSelf).ElementAt(i / 4).name;
+                GameSession.Run("click " + row + "/Button_Item_" + i % 4, "wait 5", "click Button_01");
+                Assert.True(GameSession.WaitFor(() => user.ItemBuffs.ContainsKey(8001)));
+                GameSession.Home();
+                User.Instance.GetBuffStatManager().GetTotalBuffValue(102, out double percentage, out double value);
+                GameSession.Run("click MainTopDlg/Button_UserPortrait", "wait 5");
+                Step("click LordInfoDlg/Button_LordInfo", "LordSkillStatusDlg/Button_Return");
+                string screen = Step("click Button_DetailInfo", "LordBuffDetailDlg/Button_X");
+                Assert.Contains(string.Format(System.Globalization.CultureInfo.InvariantCulture, "LordBuffDetailDlg\n  [button] LordBuffDetailDlg/Back_Collider\n  [button] LordBuffDetailDlg/Button_X\n  Attack\n  [c][95D23E]+{0:#,0.##}%[-][/c]\n", percentage * 0.01), screen);
+                Assert.Contains("  Others\n  [c][95D23E]+", screen);
+            }
+            finally
+            {
+                // Other tests see the player without the buff.
+                lock (user) user.ItemBuffs.Remove(8001);
+                Inventory.Instance.DeleteItemActiveBuffData(7001);
                 GameSession.Home();
             }
         }

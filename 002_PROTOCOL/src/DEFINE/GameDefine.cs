@@ -2034,7 +2034,7 @@ namespace DEFINE
             KIND_06_PRODUCTION = 243,
             KIND_11 = 244,
             KIND_12_CREATE_ITEM = 245,
-            KIND_13 = 246,
+            KIND_13 = ROYALSOCIETY_SKILL_TYPE,
             KIND_14 = 247,
             KIND_22_REPAIR = BUILDING_REPAIR_TYPE,
             KIND_23_CURE = HOSPITAL_TREATMENT_TYPE,

@@ -169,13 +169,11 @@ namespace Datas
         }
 
         /// <summary>
-        /// Treats kind as a row index into the raw table and calls no lazy load, so it needs Load
-        /// to have run first.
+        /// The kind's top level: the highest level of its rows.
         /// </summary>
         public static int GetMaxLevel(int kind)
         {
-            var data = datas.GetMasterLevels(kind);
-            return data.Level;
+            return System.Linq.Enumerable.Max(Find(kind).Keys);
         }
 
         /// <summary>
