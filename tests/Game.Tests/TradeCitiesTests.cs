@@ -46,7 +46,8 @@ namespace Game.Tests
             Assert.Contains("  Tea\n  Portsmouth\n  Lisbon\n  [26b7ff]40%[-]\n  Tea\n  Portsmouth\n  100\n", screen);
             Assert.Contains("  Spice\n  Portsmouth\n  Lisbon\n  [26b7ff]30%[-]\n  Spice\n  Portsmouth\n  300\n", screen);
             Assert.Contains("  Lisbon\n  390\n", screen);
-            Assert.Contains("  0/1,000\n", screen);
+            // The warehouse's goods (what other tests stored) out of its room.
+            Assert.Contains("  " + WareHouseDlg.GetCurAmount().ToString("N0") + "/1,000\n", screen);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Run("click WareHouseMainDlg/Button_Return", "wait 5");
             GameSession.Home();
