@@ -332,6 +332,13 @@ namespace Servers
             if (fleet == null)
                 return;
             Send(user, ePACKET_ID.GS_WAREHOUSE_ITEM_GET_ACK, WarehouseItems(user));
+            WaitAtCity(user, fleet);
+        }
+
+        /// <summary>At its arrival time the fleet reaches the city's port and waits there to trade.</summary>
+        static void WaitAtCity(GameUser user, GameUser.Fleet fleet)
+        {
+            fleet.Timer?.Dispose();
             fleet.Timer = new System.Threading.Timer(_ =>
             {
                 lock (user)
@@ -342,6 +349,42 @@ namespace Servers
                 }
                 SendFleets(user);
             }, null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// The fleet waiting at a trade city sails on to another (the city's recommendation of where
+        /// its goods sell best): from the first city's port to the other's, with its goods aboard,
+        /// and waits there to trade.
+        /// </summary>
+        void GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.GetRootAsGS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ(body);
+            (short X, short Y) port = default;
+            bool known = req.ToCityKind != req.FromCityKind && TradeCities().Any(c => (int)c["Kind"] == req.ToCityKind) & Ports().TryGetValue(req.ToCityKind, out port);
+            GameUser.Fleet fleet;
+            lock (user)
+            {
+                fleet = known ? FleetAtCity(user, req.ShipGroupID, req.FromCityKind) : null;
+                if (fleet != null)
+                {
+                    long now = Now();
+                    fleet.MoveType = (byte)GameDefine.eFIELD_MOVE_GOTO.GOTO_TRADE_CITY_FROM_TRADE_CITY;
+                    fleet.StartX = fleet.EndX; fleet.StartY = fleet.EndY;
+                    fleet.EndX = port.X; fleet.EndY = port.Y;
+                    fleet.StartTime = now;
+                    fleet.ArriveTime = now + SailSeconds(user, fleet.ShipIDs, fleet.StartX, fleet.StartY, port.X, port.Y);
+                    fleet.Value1 = req.ToCityKind;
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = fleet == null ? default(Offset<GS_FIELD_COMMAND_ACK>) : FieldCommandAck(fbb, user, fleet, new Offset<VECTOR2>[0]);
+            int result = !known ? (int)eRESULT.SAILING_WRONG_TARGET : fleet == null ? (int)eRESULT.SAILING_REQUEST_INVALID : 0;
+            fbb.Finish(GS_FIELD_COMMAND_TRADECITY_CONTINUE_ACK.CreateGS_FIELD_COMMAND_TRADECITY_CONTINUE_ACK(fbb, data, result).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_TRADECITY_CONTINUE_ACK, fbb);
+            if (fleet == null)
+                return;
+            SendFleets(user);
+            WaitAtCity(user, fleet);
         }
 
         /// <summary>
@@ -381,6 +424,21 @@ namespace Servers
                 Send(user, ePACKET_ID.GS_WAREHOUSE_ITEM_GET_ACK, WarehouseItems(user));
                 FleetHome(user, fleet);
             }, null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>A trade fleet is called off at once, wherever it sails (a test's call): its ships home, its goods gone.</summary>
+        public void RecallTradeFleet(GameUser user, long group)
+        {
+            GameUser.Fleet fleet;
+            lock (user)
+            {
+                fleet = user.Fleets.Find(f => f.GroupIdx == group);
+                user.FleetCargo.Remove(group);
+            }
+            if (fleet == null)
+                return;
+            fleet.Timer?.Dispose();
+            FleetHome(user, fleet);
         }
 
         /// <summary>The player's trade fleet waiting at the city, if any.</summary>

@@ -165,6 +165,9 @@ namespace Game.Tests
         {
             try
             {
+                // The port's menu closes over a few seconds (its animation): leaving the field before it ends
+                // keeps it half-open, and the next touch of the port opens nothing.
+                GameSession.WaitFor(() => UnityEngine.Object.FindObjectsOfType<MainFieldSelectDlg>(true).All(d => d.AllowOpenDlg), 20);
                 UIFormManager.Instance.CloseAllForms();
                 Click("MainBottomDlg/Button_Convert");
                 Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage));
@@ -300,6 +303,66 @@ namespace Game.Tests
             }
             finally
             {
+                BackHome();
+                FieldAttacksTests.Scrap(user, given);
+            }
+        }
+
+        const string Recommended = "TradeCityRecommendCityPopupDlg/Scroll_Info/Grid_Info";
+
+        // The recommendation's row of the city, among the grid's rows.
+        static string RecommendedRow(string city)
+        {
+            UnityEngine.GameObject grid = Player.Commands.Find(Recommended);
+            if (grid != null)
+                foreach (UnityEngine.Transform row in grid.transform)
+                    if (row.gameObject.activeInHierarchy && row.Find("Label_SellCityname_BestStock").GetComponent<UILabel>().text == city)
+                        return Recommended + "/" + row.name;
+            return null;
+        }
+
+        [Fact]
+        public void AFleetAtTheCitySailsOnToTheCityThatPaysMore()
+        {
+            const int PORTSMOUTH = 1, LISBON = 2, WAIT_AT_CITY = (int)DEFINE.GameDefine.eFIELD_MOVE_OCCUPANCY.OCCUPANCY_WAIT_TRADE_CITY,
+                CITY_TO_CITY = (int)DEFINE.GameDefine.eFIELD_MOVE_GOTO.GOTO_TRADE_CITY_FROM_TRADE_CITY;
+            Servers.GameUser user = GameSession.User;
+            long[] given = FieldAttacksTests.Ships(user, 1);
+            long fleet = 0;
+            try
+            {
+                ToThePort();
+                PortMenu("Trade voyage");
+                Click("MainFieldSelectDlg/Button_Menu2");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("AttackOrganizationDlg_Trade/Btn_NotanAttack_UseItem") != null));
+                Click("AttackOrganizationDlg_Trade/Btn_QuickChoice", "AttackOrganizationDlg_Trade/Btn_NotanAttack_UseItem");
+                Assert.True(GameSession.WaitFor(() => Territory.Instance.GetFieldWorkInfos().Values.Any(f => f.value1 == PORTSMOUTH && f.moveType == WAIT_AT_CITY), 60), "the fleet never reached the city");
+                fleet = user.Fleets.Find(f => f.Value1 == PORTSMOUTH).GroupIdx;
+                PortMenu("Enter the city");
+                Click("MainFieldSelectDlg/Button_Menu2");
+                Assert.True(GameSession.WaitFor(() => LobbyRow("Tea") != null), "the city's goods never showed");
+                long silver = user.Silver;
+                GameSession.Run("type " + LobbyRow("Tea") + "/Label_UseNum 2");
+                Click("TradeCityLobbyDlg/Trade_Bottom/Button_Trade");
+                Assert.True(GameSession.WaitFor(() => user.Silver == silver - 2 * 100), "the tea was never bought");
+                // Lisbon pays 140 for the tea: the game offers to sail on, and lists where the hold sells best.
+                Click("MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => RecommendedRow("Lisbon") != null), "the recommendation never showed");
+                // The good, how many, bought at, the city, its price there, its port, the profit.
+                Assert.Contains("  Where the goods sell best\n", GameSession.Run("show"));
+                Assert.Contains("  Tea\n  2\n  100\n  Lisbon\n  140\n", GameSession.Run("show"));
+                Click(RecommendedRow("Lisbon") + "/Btn_Sailling_Sell");
+                Assert.True(GameSession.WaitFor(() => Territory.Instance.GetFieldWorkInfos().Values.Any(f => f.shipGroupIDX == fleet && f.value1 == LISBON && f.moveType == CITY_TO_CITY)), "the fleet never sailed on");
+                Assert.Contains(user.Fleets, f => f.GroupIdx == fleet && f.Value1 == LISBON);
+                Assert.Equal(2, user.FleetCargo[fleet].Sum(g => g.Count));
+                Assert.Null(Player.Commands.Find("TradeCityRecommendCityPopupDlg/Button_x"));
+                Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            }
+            finally
+            {
+                // Lisbon lies far off: the fleet is called off at once, with its tea.
+                GameSession.Servers.Game.RecallTradeFleet(user, fleet);
+                GameSession.WaitFor(() => !Territory.Instance.GetFieldWorkInfos().Values.Any(f => f.shipGroupIDX == fleet));
                 BackHome();
                 FieldAttacksTests.Scrap(user, given);
             }
