@@ -33,6 +33,12 @@ namespace Servers
         public short DelegationRefreshCount;
         public long DelegationRefreshDay;
 
+        /// <summary>The merchant calling at the delegation (his picture, 1 on; 0 none), when he came, what he sells (a DelegationTradeInfo kind of his) and how often he sold.</summary>
+        public short MerchantIndex;
+        public long MerchantCame;
+        public int MerchantGood;
+        public short MerchantBuyCount;
+
         /// <summary>The trade goods each trade fleet carries, by its group.</summary>
         public readonly Dictionary<long, List<TradeGood>> FleetCargo = new Dictionary<long, List<TradeGood>>();
     }
@@ -138,14 +144,14 @@ namespace Servers
         static int[] DelegationSlots(GameUser user)
         {
             if (user.DelegationSlots == null)
-                user.DelegationSlots = Tables.Rows("DelegationTradeInfo", "DelegationTradeInfos").Take(TDSHOP_SLOTS).Select(r => (int)r["Kind"]).ToArray();
+                user.DelegationSlots = Tables.Rows("DelegationTradeInfo", "DelegationTradeInfos").Where(r => ((int?)r["Npc"] ?? 0) == 0).Take(TDSHOP_SLOTS).Select(r => (int)r["Kind"]).ToArray();
             return user.DelegationSlots;
         }
 
         /// <summary>A new good for a slot, drawn by the rows' Prob among the goods no other slot offers (the real server's draw: a guess).</summary>
         static int DrawDelegationGood(IEnumerable<int> taken)
         {
-            List<JObject> goods = Tables.Rows("DelegationTradeInfo", "DelegationTradeInfos").Cast<JObject>().Where(r => !taken.Contains((int)r["Kind"])).ToList();
+            List<JObject> goods = Tables.Rows("DelegationTradeInfo", "DelegationTradeInfos").Cast<JObject>().Where(r => !taken.Contains((int)r["Kind"]) && ((int?)r["Npc"] ?? 0) == 0).ToList();
             int pick;
             lock (s_delegationDraw)
                 pick = s_delegationDraw.Next(System.Math.Max(1, goods.Sum(r => (int?)r["Prob"] ?? 0)));
@@ -173,17 +179,71 @@ namespace Servers
             return TDSHOPITEM.CreateTDSHOPITEM(fbb, kind, (short)slot, (int)good["ItemKind"], (int)good["ItemQuantity"], (byte)(int)good["TokenKind"], (long)good["TokenQuantity"][0]);
         }
 
-        /// <summary>The trading delegation's goods (no merchant calls: the table has none).</summary>
+        /// <summary>The trading delegation's goods; while a merchant calls, his good after the four (the list's fifth) and his state.</summary>
         void GS_TDSHOP_LIST_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            Send(user, ePACKET_ID.GS_TDSHOP_LIST_GET_ACK, DelegationList(user));
+        }
+
+        static FlatBufferBuilder DelegationList(GameUser user)
         {
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);
             lock (user)
             {
                 int[] slots = DelegationSlots(user);
-                Offset<TDSHOPITEM>[] items = slots.Select((kind, i) => DelegationItem(fbb, kind, i)).ToArray();
-                fbb.Finish(GS_TDSHOP_LIST_GET_ACK.CreateGS_TDSHOP_LIST_GET_ACK(fbb, 0, DelegationRefreshes(user), Now(), GS_TDSHOP_LIST_GET_ACK.CreateListVector(fbb, items)).Value);
+                List<Offset<TDSHOPITEM>> items = slots.Select((kind, i) => DelegationItem(fbb, kind, i)).ToList();
+                if (user.MerchantIndex > 0)
+                    items.Add(DelegationItem(fbb, user.MerchantGood, TDSHOP_SLOTS));
+                fbb.Finish(GS_TDSHOP_LIST_GET_ACK.CreateGS_TDSHOP_LIST_GET_ACK(fbb, 0, DelegationRefreshes(user), Now(), GS_TDSHOP_LIST_GET_ACK.CreateListVector(fbb, items.ToArray()),
+                    user.MerchantIndex, user.MerchantCame, user.MerchantBuyCount).Value);
             }
-            Send(user, ePACKET_ID.GS_TDSHOP_LIST_GET_ACK, fbb);
+            return fbb;
+        }
+
+        /// <summary>A merchant good (a DelegationTradeInfo row with Npc), drawn by the rows' Prob.</summary>
+        static int DrawMerchantGood()
+        {
+            List<JObject> goods = Tables.Rows("DelegationTradeInfo", "DelegationTradeInfos").Cast<JObject>().Where(r => ((int?)r["Npc"] ?? 0) != 0).ToList();
+            int pick;
+            lock (s_delegationDraw)
+                pick = s_delegationDraw.Next(System.Math.Max(1, goods.Sum(r => (int?)r["Prob"] ?? 0)));
+            foreach (JObject row in goods)
+                if ((pick -= (int?)row["Prob"] ?? 0) < 0)
+                    return (int)row["Kind"];
+            return (int)goods[0]["Kind"];
+        }
+
+        /// <summary>
+        /// A merchant calls at the delegation, come at the time given (a test's call: the real server
+        /// sends him now and then), with a good of the table's merchant rows; the client hears of him
+        /// by the delegation's list.
+        /// </summary>
+        public void MerchantCalls(GameUser user, long came)
+        {
+            lock (user)
+            {
+                user.MerchantIndex = 1;
+                user.MerchantCame = came;
+                user.MerchantGood = DrawMerchantGood();
+                user.MerchantBuyCount = 0;
+            }
+            Send(user, ePACKET_ID.GS_TDSHOP_LIST_GET_ACK, DelegationList(user));
+        }
+
+        /// <summary>The merchant's stay (ConstInfo's BlackmarketNpcStayTime hours) is over: he leaves; before that he stays.</summary>
+        void GS_TDSHOP_NPC_TIMEOVER_REQ(GameUser user, ByteBuffer body)
+        {
+            int result = 0;
+            lock (user)
+            {
+                if (user.MerchantIndex > 0 && Now() < user.MerchantCame + ConstValue("BlackmarketNpcStayTime") * 3600)
+                    result = (int)eRESULT.FAIL;
+                else
+                    user.MerchantIndex = 0;
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_TDSHOP_NPC_TIMEOVER_ACK.CreateGS_TDSHOP_NPC_TIMEOVER_ACK(fbb, result).Value);
+            Send(user, ePACKET_ID.GS_TDSHOP_NPC_TIMEOVER_ACK, fbb);
         }
 
         /// <summary>A slot's good bought for silver or gold (its TokenKind): the price paid, the item kept, a new good in the slot.</summary>
@@ -195,7 +255,8 @@ namespace Servers
             {
                 int[] slots = DelegationSlots(user);
                 int slot = req.ShopItemIdx;
-                JObject good = slot >= 0 && slot < slots.Length && slots[slot] == req.ShopItemID ? DelegationGood(req.ShopItemID) : null;
+                bool merchant = slot == TDSHOP_SLOTS && user.MerchantIndex > 0 && user.MerchantGood == req.ShopItemID;
+                JObject good = merchant || slot >= 0 && slot < slots.Length && slots[slot] == req.ShopItemID ? DelegationGood(req.ShopItemID) : null;
                 long price = good == null ? 0 : (long)good["TokenQuantity"][0];
                 bool gold = good != null && (int)good["TokenKind"] == (int)DEFINE.GameDefine.eRESOURCE_TYPE.GOLD;
                 int result = good == null || !gold && (int)good["TokenKind"] != (int)DEFINE.GameDefine.eRESOURCE_TYPE.SILVER ? (int)eRESULT.FAIL
@@ -214,10 +275,14 @@ namespace Servers
                 int item = (int)good["ItemKind"], count = (int)good["ItemQuantity"];
                 user.Items.TryGetValue(item, out int have);
                 user.Items[item] = have + count;
-                slots[slot] = DrawDelegationGood(slots.Where((kind, i) => i != slot));
+                // A merchant's good sold, he offers another of his (and counts his sales); a slot's, the slot gets a new good.
+                int next = merchant ? (user.MerchantGood = DrawMerchantGood()) : (slots[slot] = DrawDelegationGood(slots.Where((kind, i) => i != slot)));
+                if (merchant)
+                    user.MerchantBuyCount++;
                 Offset<ASSET> asset = ASSET.CreateASSET(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
-                Offset<TDSHOPITEM> refill = DelegationItem(fbb, slots[slot], slot);
-                fbb.Finish(GS_TDSHOP_PURCHASE_ACK.CreateGS_TDSHOP_PURCHASE_ACK(fbb, 0, req.ShopItemID, asset, user.HonorPoint, user.Exp, 0, item, count, have + count, refill, (short)slot).Value);
+                Offset<TDSHOPITEM> refill = DelegationItem(fbb, next, slot);
+                fbb.Finish(GS_TDSHOP_PURCHASE_ACK.CreateGS_TDSHOP_PURCHASE_ACK(fbb, 0, req.ShopItemID, asset, user.HonorPoint, user.Exp, 0, item, count, have + count, refill, (short)slot,
+                    user.MerchantBuyCount, user.MerchantIndex, merchant).Value);
             }
             Send(user, ePACKET_ID.GS_TDSHOP_PURCHASE_ACK, fbb);
         }

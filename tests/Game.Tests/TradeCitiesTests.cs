@@ -367,5 +367,39 @@ namespace Game.Tests
                 FieldAttacksTests.Scrap(user, given);
             }
         }
+        // The path a user clicks for an object of the scene.
+        static string PathOf(UnityEngine.Transform t)
+        {
+            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        }
+
+        [Fact]
+        public void AMerchantCallsAtTheDelegationAndLeavesWhenHisStayIsOver()
+        {
+            Servers.GameUser user = GameSession.User;
+            GameSession.Home();
+            user.DelegationSlots = null;
+            long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            GameSession.Servers.Game.MerchantCalls(user, now);
+            // The delegation's head-up calls the user to the merchant.
+            TerritoryBuildingController delegation = TerritoryController.Instance.GetBuildingController_ByKind(DEFINE.GameDefine.KIND_BUILD_TRADING_DELEGATION);
+            UnityEngine.Transform icon = null;
+            Assert.True(GameSession.WaitFor(() => (icon = delegation.headupDlg?.transform.Find("Icon/Button_Icon")) != null && icon.gameObject.activeInHierarchy), "the merchant's head-up never showed");
+            Assert.Equal("icon_Blackmarket_NPC", delegation.headupDlg.transform.Find("Icon/Sprite_Icon").GetComponent<UISprite>().spriteName);
+            Click(PathOf(icon));
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("BlackMarketDlg/NPC/Item_List_05/Button_Blue_05") != null, 30), "the merchant never showed:\n" + GameSession.Run("show"));
+            // The merchant greets and offers his good beside the four.
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Fresh from the far ports, captain. Have a look.\n")), "the merchant never spoke");
+            string good = user.MerchantGood == 6 ? "Iron chest x 2" : "Food crate x 10";
+            Assert.Contains("  " + good + "\n", GameSession.Run("show"));
+            // His stay (two hours) is over: the shop tells the stand-in, and he leaves.
+            GameSession.Servers.Game.MerchantCalls(user, now - 2 * 3600 - 1);
+            Assert.True(GameSession.WaitFor(() => user.MerchantIndex == 0, 15), "the merchant never left");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("BlackMarketDlg/NoNPC") != null), "the shop still shows the merchant");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Run("click BlackMarketDlg/Button_Return", "wait 5");
+            Assert.True(GameSession.WaitFor(() => delegation.headupDlg == null || !delegation.headupDlg.transform.Find("Icon/Button_Icon").gameObject.activeInHierarchy), "the head-up still calls");
+            GameSession.Home();
+        }
     }
 }
