@@ -42,11 +42,13 @@ namespace Game.Tests
         public void TheWarehousesTradeInfoListsTheCitiesQuotes()
         {
             string screen = OpenTradeInfo(1);
+            Assert.True(GameSession.WaitFor(() => WareHouseDlg.GetCurAmount() == GameSession.User.Warehouse.Sum(g => g.Count)));
             // A good, where it is bought and sold, the profit, then the buy and sell prices of the cities' rows.
             Assert.Contains("  Tea\n  Portsmouth\n  Lisbon\n  [26b7ff]40%[-]\n  Tea\n  Portsmouth\n  100\n", screen);
             Assert.Contains("  Spice\n  Portsmouth\n  Lisbon\n  [26b7ff]30%[-]\n  Spice\n  Portsmouth\n  300\n", screen);
             Assert.Contains("  Lisbon\n  390\n", screen);
-            Assert.Contains("  0/1,000\n", screen);
+            // The warehouse's load (what other tests left there) of its room.
+            Assert.Contains("  " + WareHouseDlg.GetCurAmount().ToString("N0") + "/1,000\n", screen);
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             GameSession.Run("click WareHouseMainDlg/Button_Return", "wait 5");
             GameSession.Home();
