@@ -576,6 +576,71 @@ namespace Servers
             Send(user, ePACKET_ID.GS_GUILD_BUILD_MINE_INFO_ACK, fbb);
         }
 
+        /// <summary>
+        /// The depot on the cell, as its details (GuildStorageDetailDlg) show it: whose it is, its
+        /// level, and how much it holds of what it may hold (its row's Value1[0]). Nothing is
+        /// stored in it here: no store request (GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ) is answered.
+        /// </summary>
+        void GS_GUILD_BUILD_DEPOT_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_DEPOT_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_DEPOT_INFO_REQ.GetRootAsGS_GUILD_BUILD_DEPOT_INFO_REQ(body);
+            GuildBuilding depot = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_DEPOT, req.PosX, req.PosY, out JObject row);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            if (depot == null)
+                fbb.Finish(GS_GUILD_BUILD_DEPOT_INFO_ACK.CreateGS_GUILD_BUILD_DEPOT_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+                fbb.Finish(GS_GUILD_BUILD_DEPOT_INFO_ACK.CreateGS_GUILD_BUILD_DEPOT_INFO_ACK(fbb, 0, OwnerType(user, depot), 0, (long?)row?["Value1"]?[0] ?? 0, depot.Level, depot.X, depot.Y).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_DEPOT_INFO_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The cannon tower on the cell, as its details (GuildCannonDlg) show it: whose it is, its
+        /// level, its damage to ships and to troops and its reload (its row's Value1[0..2]).
+        /// </summary>
+        void GS_GUILD_BUILD_CANNON_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_CANNON_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_CANNON_INFO_REQ.GetRootAsGS_GUILD_BUILD_CANNON_INFO_REQ(body);
+            GuildBuilding cannon = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_CANNON_TOWER, req.PosX, req.PosY, out JObject row);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            if (cannon == null)
+                fbb.Finish(GS_GUILD_BUILD_CANNON_INFO_ACK.CreateGS_GUILD_BUILD_CANNON_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+                fbb.Finish(GS_GUILD_BUILD_CANNON_INFO_ACK.CreateGS_GUILD_BUILD_CANNON_INFO_ACK(fbb, 0, OwnerType(user, cannon), cannon.Level, cannon.X, cannon.Y,
+                    (int?)row?["Value1"]?[0] ?? 0, (int?)row?["Value1"]?[1] ?? 0, (long?)row?["Value1"]?[2] ?? 0).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_CANNON_INFO_ACK, fbb);
+        }
+
+        /// <summary>The buoy on the cell, as its details (GuildBuoyDlg) show it: whose it is, its level and durability, and its guild.</summary>
+        void GS_GUILD_BUILD_BUOY_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_BUOY_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_BUOY_INFO_REQ.GetRootAsGS_GUILD_BUILD_BUOY_INFO_REQ(body);
+            GuildBuilding buoy = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_BUOY, req.PosX, req.PosY, out _);
+            GameGuild guild = buoy == null ? null : FindGuild(buoy.GuildID);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            if (guild == null)
+                fbb.Finish(GS_GUILD_BUILD_BUOY_INFO_ACK.CreateGS_GUILD_BUILD_BUOY_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+            {
+                VectorOffset name = Text(fbb, guild.Name), master = Text(fbb, MasterName(guild));
+                fbb.Finish(GS_GUILD_BUILD_BUOY_INFO_ACK.CreateGS_GUILD_BUILD_BUOY_INFO_ACK(fbb, 0, OwnerType(user, buoy), buoy.X, buoy.Y, buoy.Level, guild.FlagID, name, master,
+                    Durability: buoy.Durability, MemberCount: (short)guild.Members.Count, LaguegeID: guild.LanguageID, FlagSymbolIndex: guild.SymbolID).Value);
+            }
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_BUOY_INFO_ACK, fbb);
+        }
+
+        /// <summary>The fence on the cell, as its details (GuildWallDlg) show it: whose it is, its level and durability.</summary>
+        void GS_GUILD_BUILD_FENCE_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_FENCE_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_FENCE_INFO_REQ.GetRootAsGS_GUILD_BUILD_FENCE_INFO_REQ(body);
+            GuildBuilding fence = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_FENCE, req.PosX, req.PosY, out _);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            if (fence == null)
+                fbb.Finish(GS_GUILD_BUILD_FENCE_INFO_ACK.CreateGS_GUILD_BUILD_FENCE_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+                fbb.Finish(GS_GUILD_BUILD_FENCE_INFO_ACK.CreateGS_GUILD_BUILD_FENCE_INFO_ACK(fbb, 0, OwnerType(user, fence), fence.Level, fence.X, fence.Y, fence.Durability).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_FENCE_INFO_ACK, fbb);
+        }
+
         /// <summary>The building leaves the field: the players of its server see its cell empty (guild 0).</summary>
         void RemoveGuildBuilding(GuildBuilding building)
         {

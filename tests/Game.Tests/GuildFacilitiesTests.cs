@@ -419,5 +419,93 @@ namespace Game.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// The fortress placed at 64:40 (its waters five cells around it); then, on the field at the
+        /// cell in its waters, the building list's row (its first place) deployed there, the
+        /// building (its model) touched and its details opened.
+        /// </summary>
+        static string PlaceInTheWaters(int row, string name, short x, short y, string model, string details)
+        {
+            PlaceFortress("64", "40");
+            Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40) != null), GameSession.Show());
+            MoveTo(x.ToString(), y.ToString());
+            GameSession.Run("click CoordinateDlg/Button_Close", "wait 5");
+            Screen("GuildBuildingListDlg_new", "click MainBottomDlg/Button_Guild", "wait 20", "click Popup_GuildBuild/Button_x", "click GuildMenuDlg_new/Button_Building");
+            Assert.Contains("  " + name + " 1\n  [button] GuildBuildingListDlg_new/ScrollView_BuildingList/Grid_BuildingList/GridItem_GuildBuildList_" + row + "/ExtensionWindow/ExtensionWindow0/GuildBuild/NoBuild/Button_Build\n  Deploy\n  Not placed yet.\n",
+                GameSession.Run("click GridItem_GuildBuildList_" + row + "/Button_Arrow", "wait 10", "show"));
+            Assert.Contains("X: " + x + " Y: " + y, Screen("GuildBuilding/Button_Confirm", "click GuildBuild/NoBuild/Button_Build"));
+            GameSession.Run("click GuildBuilding/Button_Confirm");
+            Servers.GameServer.GuildBuilding building = null;
+            Assert.True(GameSession.WaitFor(() => (building = GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID && b.Kind != 1401)) != null), GameSession.Show());
+            Assert.Equal(new object[] { x, y }, new object[] { building.X, building.Y });
+            Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(x, y) != null));
+            Assert.Equal("[HBM]" + name, FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(x, y).foBuild.title);
+            MoveTo(x.ToString(), (y - 2).ToString());
+            Assert.Equal("", GameSession.Run("click CoordinateDlg/Button_Close", "wait 5", "click FieldObject/" + model));
+            Screen("MainFieldSelectDlg/Button_Menu5");
+            return Screen(details, "click MainFieldSelectDlg/Button_Menu5");
+        }
+
+        [Fact]
+        public void TheMasterPlacesADepotInTheGuildsWaters()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    // The depot stands only in the guild's waters (the fortress's); its details:
+                    // the member's own stock in it (none yet).
+                    Assert.Contains("GuildStorageDetailDlg\n  [button] GuildStorageDetailDlg/Back_Collider\n  [button] GuildStorageDetailDlg/Button_x\n  Guild depot\n  It fires on the enemy fleets that sail near it.\n  Your stock\n  0 / 100.0K\n  0\n  0\n  0\n  0\n  [button] GuildStorageDetailDlg/Button_Remove\n",
+                        PlaceInTheWaters(0, "Guild depot", 64, 45, "GuildDepot", "GuildStorageDetailDlg"));
+                    Assert.Equal(1411, GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID && b.Kind != 1401).Kind);
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheMasterPlacesACannonTowerInTheGuildsWaters()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    // Its details: its damage to ships and to troops and its reload (Value1).
+                    Assert.Contains("GuildCannonDlg\n  [button] GuildCannonDlg/Back_Collider\n  [button] GuildCannonDlg/Button_X\n  Guild cannon tower\n  It fires on the enemy fleets that sail near it.\n  Damage\n  900\n  Damage to troops\n  300\n  Reloads in\n  00:02:00\n  [button] GuildCannonDlg/Button_Remove\n",
+                        PlaceInTheWaters(1, "Guild cannon tower", 64, 45, "GuildCannonTower", "GuildCannonDlg"));
+                    Assert.Equal(1421, GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID && b.Kind != 1401).Kind);
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheMasterPlacesABuoyInTheGuildsWaters()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    // Its details: its durability; the guild's own may withdraw it.
+                    Assert.Contains("GuildBuoyDlg\n  [button] GuildBuoyDlg/Back_Collider\n  [button] GuildBuoyDlg/Button_x\n  Guild buoy\n  Durability 800/800\n  Effects\n  The guild's waters spread around its fortress.\n  [button] GuildBuoyDlg/Button_Remove\n",
+                        PlaceInTheWaters(2, "Guild buoy", 64, 45, "GuildBuoy", "GuildBuoyDlg"));
+                    Assert.Equal(1431, GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID && b.Kind != 1401).Kind);
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
     }
 }
