@@ -427,14 +427,20 @@ namespace Game.Tests
         /// </summary>
         static string PlaceInTheWaters(int row, string name, short x, short y, string model, string details)
         {
+            return PlaceInTheWaters(row, "  " + name + " 1\n  [button] GuildBuildingListDlg_new/ScrollView_BuildingList/Grid_BuildingList/GridItem_GuildBuildList_" + row + "/ExtensionWindow/ExtensionWindow0/GuildBuild/NoBuild/Button_Build\n  Deploy\n  Not placed yet.\n",
+                "GuildBuild/NoBuild/Button_Build", name, x, y, model, details);
+        }
+
+        /// <summary>As above, the row's place listed as it shows and deployed with its button.</summary>
+        static string PlaceInTheWaters(int row, string listed, string deploy, string name, short x, short y, string model, string details)
+        {
             PlaceFortress("64", "40");
             Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40) != null), GameSession.Show());
             MoveTo(x.ToString(), y.ToString());
             GameSession.Run("click CoordinateDlg/Button_Close", "wait 5");
             Screen("GuildBuildingListDlg_new", "click MainBottomDlg/Button_Guild", "wait 20", "click Popup_GuildBuild/Button_x", "click GuildMenuDlg_new/Button_Building");
-            Assert.Contains("  " + name + " 1\n  [button] GuildBuildingListDlg_new/ScrollView_BuildingList/Grid_BuildingList/GridItem_GuildBuildList_" + row + "/ExtensionWindow/ExtensionWindow0/GuildBuild/NoBuild/Button_Build\n  Deploy\n  Not placed yet.\n",
-                GameSession.Run("click GridItem_GuildBuildList_" + row + "/Button_Arrow", "wait 10", "show"));
-            Assert.Contains("X: " + x + " Y: " + y, Screen("GuildBuilding/Button_Confirm", "click GuildBuild/NoBuild/Button_Build"));
+            Assert.Contains(listed, GameSession.Run("click GridItem_GuildBuildList_" + row + "/Button_Arrow", "wait 10", "show"));
+            Assert.Contains("X: " + x + " Y: " + y, Screen("GuildBuilding/Button_Confirm", "click " + deploy));
             GameSession.Run("click GuildBuilding/Button_Confirm");
             Servers.GameServer.GuildBuilding building = null;
             Assert.True(GameSession.WaitFor(() => (building = GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID && b.Kind != 1401)) != null), GameSession.Show());
@@ -499,6 +505,27 @@ namespace Game.Tests
                     Assert.Contains("GuildBuoyDlg\n  [button] GuildBuoyDlg/Back_Collider\n  [button] GuildBuoyDlg/Button_x\n  Guild buoy\n  Durability 800/800\n  Effects\n  The guild's waters spread around its fortress.\n  [button] GuildBuoyDlg/Button_Remove\n",
                         PlaceInTheWaters(2, "Guild buoy", 64, 45, "GuildBuoy", "GuildBuoyDlg"));
                     Assert.Equal(1431, GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID && b.Kind != 1401).Kind);
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    BackHome();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheMasterPlacesAFenceInTheGuildsWaters()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    // The fence's places: none placed of the one (GuildBuildCountRampart); its
+                    // details: its durability, the guild's own may withdraw it.
+                    Assert.Contains("GuildWallDlg\n  [button] GuildWallDlg/Back_Collider\n  [button] GuildWallDlg/Button_x\n  Guild fence\n  Durability\n  Durability 6.0K/6.0K\n  [button] GuildWallDlg/Button_Remove\n",
+                        PlaceInTheWaters(3, "  Guild fence\n  Placed\n  Being built\n  To repair\n  Not placed\n  0 / 1\n", "GuildBuild/BuildRampart/Button_Placement_Bule", "Guild fence", 64, 45, "GuildFence", "GuildWallDlg"));
+                    Assert.Equal(1441, GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID && b.Kind != 1401).Kind);
                     Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
                 }
                 finally
