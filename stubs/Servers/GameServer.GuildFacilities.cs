@@ -641,6 +641,52 @@ namespace Servers
             Send(user, ePACKET_ID.GS_GUILD_BUILD_FENCE_INFO_ACK, fbb);
         }
 
+        /// <summary>
+        /// A member moving his isle beside his guild (GuildMenuDlg_new's move, after joining): a
+        /// free cell in the guild's waters (its fortress's region, PublicMethod's half size 5)
+        /// where his isle (2 cells a side) fits, the nearest to the fortress first. Refused when
+        /// he has no guild (6326), when the guild's waters have no room or the guild no fortress
+        /// (6327), and when his isle already stands in them (6328), as the answer's handler reads.
+        /// </summary>
+        void GS_FIND_GUILD_EMPTY_LOCATION_REQ(GameUser user, ByteBuffer body)
+        {
+            const int HALF = 5, ISLE = 2;
+            GuildBuilding fortress;
+            List<GuildBuilding> buildings;
+            lock (GuildBuildings)
+            {
+                fortress = GuildBuildings.Find(b => b.GuildID == user.GuildID && b.Kind == DEFINE.GameDefine.KIND_BUILD_GUILD_FORTRESS);
+                buildings = GuildBuildings.Where(b => b.ServerID == user.ServerID).ToList();
+            }
+            int result = 0;
+            short cellX = 0, cellY = 0;
+            int size = fortress == null ? 0 : (int?)Tables.Rows("GuildBuildingInfo", "GuildBuildingInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == fortress.Kind && (int)r["Level"] == fortress.Level)?["Size"]?["Key"] ?? 1;
+            if (user.GuildID == 0)
+                result = 6326;
+            else if (fortress == null)
+                result = 6327;
+            else if (user.CellX >= fortress.X - HALF && user.CellX <= fortress.X + size - 1 + HALF && user.CellY >= fortress.Y - HALF && user.CellY <= fortress.Y + size - 1 + HALF)
+                result = 6328;
+            else
+            {
+                var free = Enumerable.Range(fortress.X - HALF, size + 2 * HALF - ISLE + 1).SelectMany(x => Enumerable.Range(fortress.Y - HALF, size + 2 * HALF - ISLE + 1).Select(y => (x, y)))
+                    .Where(c => !buildings.Any(b => b.X < c.x + ISLE && c.x < b.X + BuildingSize(b) && b.Y < c.y + ISLE && c.y < b.Y + BuildingSize(b))
+                        && !Users.Any(u => u != user && u.ServerID == user.ServerID && Math.Abs(u.CellX - c.x) < ISLE && Math.Abs(u.CellY - c.y) < ISLE))
+                    .OrderBy(c => Math.Abs(c.x - fortress.X) + Math.Abs(c.y - fortress.Y)).ToList();
+                if (free.Count == 0)
+                    result = 6327;
+                else
+                    (cellX, cellY) = ((short)free[0].x, (short)free[0].y);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_FIND_GUILD_EMPTY_LOCATION_ACK.CreateGS_FIND_GUILD_EMPTY_LOCATION_ACK(fbb, result, cellX, cellY).Value);
+            Send(user, ePACKET_ID.GS_FIND_GUILD_EMPTY_LOCATION_ACK, fbb);
+        }
+
+        /// <summary>The cells a side of a placed building (its GuildBuildingInfo row's Size).</summary>
+        static int BuildingSize(GuildBuilding building) =>
+            (int?)Tables.Rows("GuildBuildingInfo", "GuildBuildingInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == building.Kind && (int)r["Level"] == building.Level)?["Size"]?["Key"] ?? 1;
+
         /// <summary>The building leaves the field: the players of its server see its cell empty (guild 0).</summary>
         void RemoveGuildBuilding(GuildBuilding building)
         {

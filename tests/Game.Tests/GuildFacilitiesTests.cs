@@ -534,5 +534,32 @@ namespace Game.Tests
                 }
             });
         }
+
+        /// <summary>A member with the move's item moves his isle beside his guild: a guild with no fortress has no waters for it.</summary>
+        [Fact]
+        public void TheIsleIsNotMovedBesideAGuildWithoutWaters()
+        {
+            InHisOwnGuild(() =>
+            {
+                try
+                {
+                    GameSession.Servers.Game.GiveItem(GameSession.User, 32012, 1);
+                    Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemKindNum(32012) > 0));
+                    UIFormManager.Instance.CloseAllForms();
+                    Screen("GuildMenuDlg_new/Button_RegionMove", "click MainBottomDlg/Button_Guild", "wait 20");
+                    Assert.Contains("  Notice\n  Use a Guild relocation ticket to move your territory beside your guild?\n", Screen("MessageBoxDlg", "click GuildMenuDlg_new/Button_RegionMove"));
+                    GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                    Assert.True(GameSession.WaitFor(() => Player.Commands.Find("PopUpAlarmDlg") != null), GameSession.Show());
+                    Assert.Contains("PopUpAlarmDlg\n  There is no room for your territory in the guild's waters.\n", GameSession.Run("wait 5", "show"));
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    GameSession.Servers.Game.GiveItem(GameSession.User, 32012, -GameSession.User.Items[32012]);
+
+                    BackHome();
+                }
+            });
+        }
     }
 }
