@@ -576,6 +576,117 @@ namespace Servers
             Send(user, ePACKET_ID.GS_GUILD_BUILD_MINE_INFO_ACK, fbb);
         }
 
+        /// <summary>
+        /// The depot on the cell, as its details (GuildStorageDetailDlg) show it: whose it is, its
+        /// level, and how much it holds of what it may hold (its row's Value1[0]). Nothing is
+        /// stored in it here: no store request (GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ) is answered.
+        /// </summary>
+        void GS_GUILD_BUILD_DEPOT_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_DEPOT_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_DEPOT_INFO_REQ.GetRootAsGS_GUILD_BUILD_DEPOT_INFO_REQ(body);
+            GuildBuilding depot = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_DEPOT, req.PosX, req.PosY, out JObject row);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            if (depot == null)
+                fbb.Finish(GS_GUILD_BUILD_DEPOT_INFO_ACK.CreateGS_GUILD_BUILD_DEPOT_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+                fbb.Finish(GS_GUILD_BUILD_DEPOT_INFO_ACK.CreateGS_GUILD_BUILD_DEPOT_INFO_ACK(fbb, 0, OwnerType(user, depot), 0, (long?)row?["Value1"]?[0] ?? 0, depot.Level, depot.X, depot.Y).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_DEPOT_INFO_ACK, fbb);
+        }
+
+        /// <summary>
+        /// The cannon tower on the cell, as its details (GuildCannonDlg) show it: whose it is, its
+        /// level, its damage to ships and to troops and its reload (its row's Value1[0..2]).
+        /// </summary>
+        void GS_GUILD_BUILD_CANNON_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_CANNON_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_CANNON_INFO_REQ.GetRootAsGS_GUILD_BUILD_CANNON_INFO_REQ(body);
+            GuildBuilding cannon = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_CANNON_TOWER, req.PosX, req.PosY, out JObject row);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            if (cannon == null)
+                fbb.Finish(GS_GUILD_BUILD_CANNON_INFO_ACK.CreateGS_GUILD_BUILD_CANNON_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+                fbb.Finish(GS_GUILD_BUILD_CANNON_INFO_ACK.CreateGS_GUILD_BUILD_CANNON_INFO_ACK(fbb, 0, OwnerType(user, cannon), cannon.Level, cannon.X, cannon.Y,
+                    (int?)row?["Value1"]?[0] ?? 0, (int?)row?["Value1"]?[1] ?? 0, (long?)row?["Value1"]?[2] ?? 0).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_CANNON_INFO_ACK, fbb);
+        }
+
+        /// <summary>The buoy on the cell, as its details (GuildBuoyDlg) show it: whose it is, its level and durability, and its guild.</summary>
+        void GS_GUILD_BUILD_BUOY_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_BUOY_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_BUOY_INFO_REQ.GetRootAsGS_GUILD_BUILD_BUOY_INFO_REQ(body);
+            GuildBuilding buoy = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_BUOY, req.PosX, req.PosY, out _);
+            GameGuild guild = buoy == null ? null : FindGuild(buoy.GuildID);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            if (guild == null)
+                fbb.Finish(GS_GUILD_BUILD_BUOY_INFO_ACK.CreateGS_GUILD_BUILD_BUOY_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+            {
+                VectorOffset name = Text(fbb, guild.Name), master = Text(fbb, MasterName(guild));
+                fbb.Finish(GS_GUILD_BUILD_BUOY_INFO_ACK.CreateGS_GUILD_BUILD_BUOY_INFO_ACK(fbb, 0, OwnerType(user, buoy), buoy.X, buoy.Y, buoy.Level, guild.FlagID, name, master,
+                    Durability: buoy.Durability, MemberCount: (short)guild.Members.Count, LaguegeID: guild.LanguageID, FlagSymbolIndex: guild.SymbolID).Value);
+            }
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_BUOY_INFO_ACK, fbb);
+        }
+
+        /// <summary>The fence on the cell, as its details (GuildWallDlg) show it: whose it is, its level and durability.</summary>
+        void GS_GUILD_BUILD_FENCE_INFO_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_FENCE_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_FENCE_INFO_REQ.GetRootAsGS_GUILD_BUILD_FENCE_INFO_REQ(body);
+            GuildBuilding fence = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_FENCE, req.PosX, req.PosY, out _);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            if (fence == null)
+                fbb.Finish(GS_GUILD_BUILD_FENCE_INFO_ACK.CreateGS_GUILD_BUILD_FENCE_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
+            else
+                fbb.Finish(GS_GUILD_BUILD_FENCE_INFO_ACK.CreateGS_GUILD_BUILD_FENCE_INFO_ACK(fbb, 0, OwnerType(user, fence), fence.Level, fence.X, fence.Y, fence.Durability).Value);
+            Send(user, ePACKET_ID.GS_GUILD_BUILD_FENCE_INFO_ACK, fbb);
+        }
+
+        /// <summary>
+        /// A member moving his isle beside his guild (GuildMenuDlg_new's move, after joining): a
+        /// free cell in the guild's waters (its fortress's region, PublicMethod's half size 5)
+        /// where his isle (2 cells a side) fits, the nearest to the fortress first. Refused when
+        /// he has no guild (6326), when the guild's waters have no room or the guild no fortress
+        /// (6327), and when his isle already stands in them (6328), as the answer's handler reads.
+        /// </summary>
+        void GS_FIND_GUILD_EMPTY_LOCATION_REQ(GameUser user, ByteBuffer body)
+        {
+            const int HALF = 5, ISLE = 2;
+            GuildBuilding fortress;
+            List<GuildBuilding> buildings;
+            lock (GuildBuildings)
+            {
+                fortress = GuildBuildings.Find(b => b.GuildID == user.GuildID && b.Kind == DEFINE.GameDefine.KIND_BUILD_GUILD_FORTRESS);
+                buildings = GuildBuildings.Where(b => b.ServerID == user.ServerID).ToList();
+            }
+            int result = 0;
+            short cellX = 0, cellY = 0;
+            int size = fortress == null ? 0 : (int?)Tables.Rows("GuildBuildingInfo", "GuildBuildingInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == fortress.Kind && (int)r["Level"] == fortress.Level)?["Size"]?["Key"] ?? 1;
+            if (user.GuildID == 0)
+                result = 6326;
+            else if (fortress == null)
+                result = 6327;
+            else if (user.CellX >= fortress.X - HALF && user.CellX <= fortress.X + size - 1 + HALF && user.CellY >= fortress.Y - HALF && user.CellY <= fortress.Y + size - 1 + HALF)
+                result = 6328;
+            else
+            {
+                var free = Enumerable.Range(fortress.X - HALF, size + 2 * HALF - ISLE + 1).SelectMany(x => Enumerable.Range(fortress.Y - HALF, size + 2 * HALF - ISLE + 1).Select(y => (x, y)))
+                    .Where(c => !buildings.Any(b => b.X < c.x + ISLE && c.x < b.X + BuildingSize(b) && b.Y < c.y + ISLE && c.y < b.Y + BuildingSize(b))
+                        && !Users.Any(u => u != user && u.ServerID == user.ServerID && Math.Abs(u.CellX - c.x) < ISLE && Math.Abs(u.CellY - c.y) < ISLE))
+                    .OrderBy(c => Math.Abs(c.x - fortress.X) + Math.Abs(c.y - fortress.Y)).ToList();
+                if (free.Count == 0)
+                    result = 6327;
+                else
+                    (cellX, cellY) = ((short)free[0].x, (short)free[0].y);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_FIND_GUILD_EMPTY_LOCATION_ACK.CreateGS_FIND_GUILD_EMPTY_LOCATION_ACK(fbb, result, cellX, cellY).Value);
+            Send(user, ePACKET_ID.GS_FIND_GUILD_EMPTY_LOCATION_ACK, fbb);
+        }
+
+        /// <summary>The cells a side of a placed building (its GuildBuildingInfo row's Size).</summary>
+        static int BuildingSize(GuildBuilding building) =>
+            (int?)Tables.Rows("GuildBuildingInfo", "GuildBuildingInfos").Cast<JObject>().FirstOrDefault(r => (int)r["Kind"] == building.Kind && (int)r["Level"] == building.Level)?["Size"]?["Key"] ?? 1;
+
         /// <summary>The building leaves the field: the players of its server see its cell empty (guild 0).</summary>
         void RemoveGuildBuilding(GuildBuilding building)
         {
