@@ -266,8 +266,9 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("DropBox/DM_Headup/HeadupDlg") != null));
 
                 // Touched: the empire event's reward (DropboxInfo.json: two oil crates) is given and shown over the box.
-                GameSession.Run("click DropBox");
-                Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(OIL_CRATE) == crates + 2));
+                // (a touch while the camera still moves opens nothing)
+                GameSession.Run("wait 60", "click DropBox");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(OIL_CRATE) == crates + 2), GameSession.Show());
                 Assert.Equal(crates + 2, user.Items[OIL_CRATE]);
                 Assert.Null(user.DropBoxes[0]);
                 Assert.Contains("N3DRewardItemDlg\n  1K\n  2\n", GameSession.Run("wait 5", "show"));
