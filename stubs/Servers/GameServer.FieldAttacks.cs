@@ -38,6 +38,7 @@ namespace Servers
         {
             public long GroupIdx;
             public long[] ShipIDs;
+            public long[] SquadronIDs = new long[0];
             public byte CommandType;
             public byte MoveType;
             public short StartX, StartY, EndX, EndY;
@@ -126,22 +127,26 @@ namespace Servers
         /// The seconds a fleet of those ships sails from one cell to another: the distance in cells
         /// over the slowest ship's SpecSpeed (ShipInfo, cells a minute), at least a second.
         /// </summary>
-        static long SailSeconds(GameUser user, IEnumerable<long> shipIDs, int fromX, int fromY, int toX, int toY)
+        static long SailSeconds(GameUser user, IEnumerable<long> shipIDs, int fromX, int fromY, int toX, int toY, IEnumerable<long> squadronIDs = null)
         {
             int speed = shipIDs.Select(id => user.Ships.Find(s => s.ShipID == id)).Where(s => s != null)
-                .Select(s => (int?)Tables.Find("ShipInfo", "ShipInfos", "Kind", s.Kind)?["SpecSpeed"] ?? 0).DefaultIfEmpty(0).Min();
+                .Select(s => (int?)Tables.Find("ShipInfo", "ShipInfos", "Kind", s.Kind)?["SpecSpeed"] ?? 0)
+                .Concat((squadronIDs ?? new long[0]).Select(id => user.Squadrons.Find(q => q.SquadronID == id)).Where(q => q != null)
+                    .Select(q => (int?)Tables.Rows("AircraftInfo", "AircraftInfos").FirstOrDefault(a => (int)a["Kind"] == q.AircraftKind && (int)a["Level"] == q.Level)?["SpecSpeed"] ?? 0))
+                .DefaultIfEmpty(0).Min();
             double distance = Math.Sqrt((toX - fromX) * (toX - fromX) + (toY - fromY) * (toY - fromY));
             return Math.Max(1, (long)Math.Ceiling(distance * 60 / Math.Max(1, speed)));
         }
 
-        /// <summary>The sailing time the organisation screen shows for the ships chosen.</summary>
+        /// <summary>The sailing time the organisation screen shows for the ships and squadrons chosen.</summary>
         void GS_GET_ORGANIZATION_INFO_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_GET_ORGANIZATION_INFO_REQ req = PROTOCOL.FLATBUFFERS.GS_GET_ORGANIZATION_INFO_REQ.GetRootAsGS_GET_ORGANIZATION_INFO_REQ(body);
             long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).ToArray();
+            long[] squadrons = Enumerable.Range(0, req.SquadronIDXLength).Select(req.GetSquadronIDX).Where(id => id > 0).ToArray();
             long seconds;
             lock (user)
-                seconds = ships.Length == 0 ? 0 : SailSeconds(user, ships, req.StartX, req.StartY, req.TargetX, req.TargetY);
+                seconds = ships.Length + squadrons.Length == 0 ? 0 : SailSeconds(user, ships, req.StartX, req.StartY, req.TargetX, req.TargetY, squadrons);
             FlatBufferBuilder fbb = new FlatBufferBuilder(32);
             fbb.Finish(GS_GET_ORGANIZATION_INFO_ACK.CreateGS_GET_ORGANIZATION_INFO_ACK(fbb, 0, seconds, req.AttackMode).Value);
             Send(user, ePACKET_ID.GS_GET_ORGANIZATION_INFO_ACK, fbb);
@@ -196,21 +201,24 @@ namespace Servers
         }
 
         /// <summary>
-        /// A fleet sails against another lord's isle (the isle's "Attack", AttackOrganizationDlg_Isle):
-        /// the isle must be a lord's not of the player's guild, the ships the player's and at their
-        /// docks. It reaches the isle (the fight there is the battle job's) and sails home.
+        /// A fleet sails against another lord's isle (the isle's "Attack", AttackOrganizationDlg_Isle;
+        /// its "Air strike", AttackOrganizationDlg_Strike, sends squadrons alone): the isle must be a
+        /// lord's not of the player's guild, the ships and squadrons the player's and at home, one at
+        /// least. It reaches the isle (the fight there is the battle job's) and comes home.
         /// </summary>
         void GS_FIELD_COMMAND_BATTLEUSER_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_BATTLEUSER_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_BATTLEUSER_REQ.GetRootAsGS_FIELD_COMMAND_BATTLEUSER_REQ(body);
             long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).ToArray();
+            long[] squadrons = Enumerable.Range(0, req.SquadronIDXLength).Select(req.GetSquadronIDX).Where(id => id > 0).ToArray();
             GameUser target = Users.FirstOrDefault(u => u != user && u.ServerID == user.ServerID && u.CellX == req.EndX && u.CellY == req.EndY);
             GameUser.Fleet fleet = null;
             int result;
             lock (user)
             {
                 result = target == null || (user.GuildID != 0 && target.GuildID == user.GuildID) ? (int)eRESULT.SAILING_WRONG_TARGET
-                    : ships.Length == 0 || ships.Any(id => !user.Ships.Exists(s => s.ShipID == id) || user.Fleets.Exists(f => f.ShipIDs.Contains(id))) ? (int)eRESULT.SAILING_ALREADY_MONSTER
+                    : ships.Length + squadrons.Length == 0 || ships.Any(id => !user.Ships.Exists(s => s.ShipID == id) || user.Fleets.Exists(f => f.ShipIDs.Contains(id)))
+                        || squadrons.Any(id => !user.Squadrons.Exists(q => q.SquadronID == id && q.AircraftKind > 0) || user.Fleets.Exists(f => f.SquadronIDs.Contains(id))) ? (int)eRESULT.SAILING_ALREADY_MONSTER
                     : 0;
                 if (result == 0)
                 {
@@ -219,11 +227,12 @@ namespace Servers
                     {
                         GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx,
                         ShipIDs = ships,
+                        SquadronIDs = squadrons,
                         CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.BATTLE_USER,
                         MoveType = req.MoveType,
                         StartX = req.StartX, StartY = req.StartY, EndX = req.EndX, EndY = req.EndY,
                         StartTime = now,
-                        ArriveTime = now + SailSeconds(user, ships, req.StartX, req.StartY, req.EndX, req.EndY),
+                        ArriveTime = now + SailSeconds(user, ships, req.StartX, req.StartY, req.EndX, req.EndY, squadrons),
                         Value1 = target.Uid,
                         AutoRepair = req.AutoRepair,
                     };
@@ -251,7 +260,8 @@ namespace Servers
         {
             VectorOffset pathVector = GS_FIELD_COMMAND_ACK.CreatePathsVector(fbb, paths);
             VectorOffset shipVector = GS_FIELD_COMMAND_ACK.CreateShipIDXVector(fbb, fleet.ShipIDs);
-            return GS_FIELD_COMMAND_ACK.CreateGS_FIELD_COMMAND_ACK(fbb, 0, fleet.CommandType, fleet.MoveType, shipVector, fleet.GroupIdx,
+            VectorOffset squadronVector = GS_FIELD_COMMAND_ACK.CreateSquadronIDXVector(fbb, fleet.SquadronIDs);
+            return GS_FIELD_COMMAND_ACK.CreateGS_FIELD_COMMAND_ACK(fbb, 0, fleet.CommandType, fleet.MoveType, shipVector, fleet.GroupIdx, squadronVector,
                 Start_X: fleet.StartX, Start_Y: fleet.StartY, End_X: fleet.EndX, End_Y: fleet.EndY, StartTime: fleet.StartTime, Arrive_Time: fleet.ArriveTime,
                 Value1: fleet.Value1, UserID: user.Uid, PathsOffset: pathVector, AutoRepair: fleet.AutoRepair);
         }
@@ -263,7 +273,7 @@ namespace Servers
             Offset<FIELD_WORK>[] works;
             lock (user)
                 works = user.Fleets.Select(f => FIELD_WORK.CreateFIELD_WORK(fbb, user.Uid, default(VectorOffset), f.GroupIdx, f.CommandType, f.MoveType,
-                    FIELD_WORK.CreateShipIDXVector(fbb, f.ShipIDs.Concat(new long[5]).Take(Math.Max(5, f.ShipIDs.Length)).ToArray()), FIELD_WORK.CreateSquadronIDVector(fbb, new long[7]),
+                    FIELD_WORK.CreateShipIDXVector(fbb, f.ShipIDs.Concat(new long[5]).Take(Math.Max(5, f.ShipIDs.Length)).ToArray()), FIELD_WORK.CreateSquadronIDVector(fbb, f.SquadronIDs.Concat(new long[7]).Take(Math.Max(7, f.SquadronIDs.Length)).ToArray()),
                     default(VectorOffset), f.StartX, f.StartY, f.EndX, f.EndY,
                     f.StartTime, f.ArriveTime, f.Value1, AutoRepair: f.AutoRepair)).ToArray();
             VectorOffset vector = GS_WORK_FIELD_USER_GET_NFY.CreateFieldWorkInfoVector(fbb, works);

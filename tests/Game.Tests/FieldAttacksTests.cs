@@ -240,6 +240,59 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Another lord's isle's "Air strike" with a squadron in the hangar: the strike's line-up
+        /// takes the squadron, which flies there and home again.
+        /// </summary>
+        [Fact]
+        public void AnAirStrikeFliesASquadronToAnotherLordsIsle()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameServer server = GameSession.Servers.Game;
+            Servers.GameUser rival = server.SignInWithoutClient("strike-target");
+            // One squadron in the hangar's first place (as CarriersTests sets its own), the others kept aside and given back after.
+            var kept = user.Squadrons.ConvertAll(s => (s, s.Position, s.AircraftKind, s.Level, s.AircraftCount, s.HPRate));
+            user.Squadrons.ForEach(s => { if (s.Position > 0) s.AircraftKind = s.Position = 0; });
+            Servers.GameUser.Squadron wildcat = user.Squadrons.Find(s => s.Position == 0 && s.AircraftKind == 0);
+            wildcat.Position = 1; wildcat.AircraftKind = 1001; wildcat.Level = 1; wildcat.AircraftCount = 4; wildcat.HPRate = Datas.ConstInfo.SquadronHpMaxRate;
+            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+            try
+            {
+                Assert.True(GameSession.WaitFor(() => User.Instance.GetValidSquadronCount() == 1));
+                ToTheIsle(-2, rival);
+                Click("CoordinateDlg/Button_Close", "Isle");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  Air strike\n")));
+                string menu = GameSession.Run("show");
+                Click(menu.Substring(menu.LastIndexOf("MainFieldSelectDlg/Button_Menu", menu.IndexOf("\n  Air strike\n")), 31));
+                GameSession.Run("wait 30");
+                // A young port is warned that no scout went first: the strike goes on.
+                if (Player.Commands.Find("MessageBoxDlg/Ani_MessageBox/Button_Yes") != null)
+                    Click("MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Click("AttackOrganizationDlg_Strike/Btn_QuickChoice");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Sailing time: 00:00:") && !Player.Commands.Show().Contains("  Sailing time: 00:00:00")));
+                string screen = GameSession.Run("show");
+                Assert.Contains("AttackOrganizationDlg_Strike\n  [button] AttackOrganizationDlg_Strike/Btn_Back\n  [button] AttackOrganizationDlg_Strike/Tab/Btn_HQ\n  Air strike\n", screen);
+                Assert.Contains("/GridItem_DetailAir(Clone)/DetailButton\n  Wildcat Fighter\n", screen);
+                Click("AttackOrganizationDlg_Strike/Btn_Attack");
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && Territory.Instance.GetFieldWorkUICount() == 1));
+                Servers.GameUser.Fleet fleet = user.Fleets[0];
+                Assert.Equal(new[] { wildcat.SquadronID }, fleet.SquadronIDs);
+                Assert.Empty(fleet.ShipIDs);
+                Assert.Equal(new[] { rival.CellX, rival.CellY }, new[] { fleet.EndX, fleet.EndY });
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 2 * (fleet.ArriveTime - fleet.StartTime) + 10));
+                Assert.Equal(0, User.Instance.GetSquadron(wildcat.SquadronID).m_lShipGroupID);
+            }
+            finally
+            {
+                BackHome();
+                server.SignOut("strike-target");
+                kept.ForEach(k => { k.s.Position = k.Position; k.s.AircraftKind = k.AircraftKind; k.s.Level = k.Level; k.s.AircraftCount = k.AircraftCount; k.s.HPRate = k.HPRate; });
+                User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+                GameSession.WaitFor(() => User.Instance.GetValidSquadronCount() == kept.Count(k => k.Position > 0 && k.AircraftKind > 0));
+            }
+        }
+
+        /// <summary>
         /// The player's isle opens the isle's menu (an isle's cell is the isle selector's); its
         /// "Support fleet" lists the fleets supporting the isle against the most it takes (none: no
         /// one can send to the player's own isle, so the send is off).

@@ -2155,7 +2155,7 @@ namespace DEFINE
             BASE_UNIT_MAN = 6,
             CUT_BUILDING = 7,
             None = 8,
-            Strike = 9,
+            Strike = AIR,
             eCUT_SHIP = 10,
         }
 
