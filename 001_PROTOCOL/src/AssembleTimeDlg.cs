@@ -138,11 +138,12 @@ public class AssembleTimeDlg : UIForm
     }
 
     /// <summary>
-    /// All four time handlers follow the same steps and differ only in the long passed to
-    /// SetUI_Rally. The trade port position is truncated to short for the rally data.
+    /// All four time handlers follow the same steps and differ only in the wait passed to
+    /// SetUI_Rally: the seconds of the minutes their label shows. The trade port position is truncated to short for the rally data.
     /// </summary>
     void OnClick_Button_5M()
     {
+        long waitSec = LabelSeconds(Datas.ConstInfo.RallyFast1, Datas.ConstInfo.RallyNormal5);
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
 
         GameLogic.Field.FieldType ft = User.Instance.Field_Type;
@@ -156,7 +157,7 @@ public class AssembleTimeDlg : UIForm
 
             if (dlg)
             {
-                dlg.SetUI_Rally(data as AttackOrganizationData_Rally, side, 9675L);
+                dlg.SetUI_Rally(data as AttackOrganizationData_Rally, side, waitSec);
             }
         }, new AttackOrganizationData_Rally((short)vtTradePort.x, (short)vtTradePort.y, selectCityKind, targetinfo));
 
@@ -166,6 +167,7 @@ public class AssembleTimeDlg : UIForm
 
     void OnClick_Button_10M()
     {
+        long waitSec = LabelSeconds(Datas.ConstInfo.RallyFast5, Datas.ConstInfo.RallyNormal10);
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
 
         GameLogic.Field.FieldType ft = User.Instance.Field_Type;
@@ -177,7 +179,7 @@ public class AssembleTimeDlg : UIForm
 
             if (dlg)
             {
-                dlg.SetUI_Rally(data as AttackOrganizationData_Rally, side, 5086L);
+                dlg.SetUI_Rally(data as AttackOrganizationData_Rally, side, waitSec);
             }
         }, new AttackOrganizationData_Rally((short)vtTradePort.x, (short)vtTradePort.y, selectCityKind, targetinfo));
 
@@ -186,6 +188,7 @@ public class AssembleTimeDlg : UIForm
 
     void OnClick_Button_15M()
     {
+        long waitSec = LabelSeconds(Datas.ConstInfo.RallyFast10, Datas.ConstInfo.RallyNormal15);
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
 
         GameLogic.Field.FieldType ft = User.Instance.Field_Type;
@@ -197,7 +200,7 @@ public class AssembleTimeDlg : UIForm
 
             if (dlg)
             {
-                dlg.SetUI_Rally(data as AttackOrganizationData_Rally, side, 8495L);
+                dlg.SetUI_Rally(data as AttackOrganizationData_Rally, side, waitSec);
             }
         }, new AttackOrganizationData_Rally((short)vtTradePort.x, (short)vtTradePort.y, selectCityKind, targetinfo));
 
@@ -206,6 +209,7 @@ public class AssembleTimeDlg : UIForm
 
     void OnClick_Button_30M()
     {
+        long waitSec = LabelSeconds(Datas.ConstInfo.RallyFast15, Datas.ConstInfo.RallyNormal30);
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
 
         GameLogic.Field.FieldType ft = User.Instance.Field_Type;
@@ -217,12 +221,18 @@ public class AssembleTimeDlg : UIForm
 
             if (dlg)
             {
-                dlg.SetUI_Rally(data as AttackOrganizationData_Rally, side, 4833L);
+                dlg.SetUI_Rally(data as AttackOrganizationData_Rally, side, waitSec);
             }
         }, new AttackOrganizationData_Rally((short)vtTradePort.x, (short)vtTradePort.y, selectCityKind, targetinfo));
 
         UIFormManager.Instance.CloseUIForm<AssembleTimeDlg>("AssembleTimeDlg");
     }
+    /// <summary>The seconds of the minutes a time button's label shows (Open's choice of the fast or the normal lengths).</summary>
+    long LabelSeconds(int fastMinutes, int normalMinutes)
+    {
+        return 60L * (targetinfo != null && targetinfo.IsAI || isLv6Resource ? fastMinutes : normalMinutes);
+    }
+
     /// <summary>
     /// A background tap closes the dialog without the click sound that the X button plays.
     /// </summary>

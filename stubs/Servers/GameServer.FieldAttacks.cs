@@ -9,6 +9,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using FlatBuffers;
 using Newtonsoft.Json.Linq;
 using DEFINE;
@@ -449,6 +450,247 @@ namespace Servers
             SendFleets(lord);
             fleet.Timer?.Dispose();
             fleet.Timer = new System.Threading.Timer(_ => FleetHome(lord, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>A guild's rally: its leader, the trade city it sails against, when it sails, and each lord's fleet in it (the leader's first).</summary>
+        public sealed class Rally
+        {
+            public long RallyID;
+            public GameUser Leader;
+            public int CityKind;
+            public short TargetX, TargetY;
+            public long StartTime, CompleteTime;
+            public readonly List<(GameUser Lord, GameUser.Fleet Fleet)> Troops = new List<(GameUser, GameUser.Fleet)>();
+        }
+
+        public readonly List<Rally> Rallies = new List<Rally>();
+        long lastRallyID;
+
+        /// <summary>The trade cities whose war is on (a rally sails against the first: the request names no city, only its port's cell).</summary>
+        readonly List<int> citiesAtWar = new List<int>();
+
+        /// <summary>
+        /// A city war opens at the trade city: the guilds may rally against it (the client's city
+        /// state eTRADECITY_OCCUPATION_ING, as the war's notice gives it). The stand-in runs no war
+        /// calendar of its own: this is where one would start it.
+        /// </summary>
+        public void OpenCityWar(int cityKind)
+        {
+            lock (citiesAtWar)
+                if (!citiesAtWar.Contains(cityKind))
+                    citiesAtWar.Add(cityKind);
+            foreach (GameUser user in Users.ToArray())
+            {
+                FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+                fbb.Finish(GS_TRADECITY_OCCUPATION_ALARM_ACK.CreateGS_TRADECITY_OCCUPATION_ALARM_ACK(fbb, cityKind, (int)GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_ING).Value);
+                Send(user, ePACKET_ID.GS_TRADECITY_OCCUPATION_ALARM_ACK, fbb);
+            }
+        }
+
+        static bool ShipsFree(GameUser user, long[] ships)
+        {
+            return ships.Length > 0 && ships.All(id => user.Ships.Exists(s => s.ShipID == id) && !user.Fleets.Exists(f => f.ShipIDs.Contains(id)));
+        }
+
+        /// <summary>
+        /// A rally against a trade city (AssembleTimeDlg's time, the organisation's rally): the
+        /// leader must be in a guild, his ships free. His fleet waits at his isle, the rally's spot,
+        /// for the minutes chosen; the guild's lords may join it until then.
+        /// </summary>
+        void GS_FIELD_COMMAND_RALLY_RECRUIT_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_RALLY_RECRUIT_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_RALLY_RECRUIT_REQ.GetRootAsGS_FIELD_COMMAND_RALLY_RECRUIT_REQ(body);
+            long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).ToArray();
+            Rally rally = null;
+            GameUser.Fleet fleet = null;
+            int result;
+            lock (user)
+            {
+                result = user.GuildID == 0 ? (int)eRESULT.GUILD_NO_GUILD : citiesAtWar.Count == 0 ? (int)eRESULT.SAILING_WRONG_TARGET : !ShipsFree(user, ships) ? (int)eRESULT.SAILING_ALREADY_MONSTER : 0;
+                if (result == 0)
+                {
+                    long now = Now();
+                    rally = new Rally { RallyID = Interlocked.Increment(ref lastRallyID), Leader = user, CityKind = citiesAtWar.FirstOrDefault(),
+                        TargetX = req.EndX, TargetY = req.EndY, StartTime = now, CompleteTime = now + req.WaitTime };
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx, ShipIDs = ships,
+                        CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RALLY, MoveType = (byte)GameDefine.eFIELD_MOVE_GOTO.RALLY_SPOT,
+                        StartX = user.CellX, StartY = user.CellY, EndX = user.CellX, EndY = user.CellY,
+                        StartTime = now, ArriveTime = rally.CompleteTime, Value1 = rally.RallyID, AutoRepair = req.AutoRepair,
+                    };
+                    user.Fleets.Add(fleet);
+                    rally.Troops.Add((user, fleet));
+                    lock (Rallies)
+                        Rallies.Add(rally);
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = fleet == null ? default(Offset<GS_FIELD_COMMAND_ACK>) : FieldCommandAck(fbb, user, fleet, new Offset<VECTOR2>[0]);
+            fbb.Finish(GS_FIELD_COMMAND_RALLY_RECRUIT_ACK.CreateGS_FIELD_COMMAND_RALLY_RECRUIT_ACK(fbb, result, data).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_RALLY_RECRUIT_ACK, fbb);
+            if (fleet != null)
+                SendFleets(user);
+        }
+
+        /// <summary>
+        /// A guild member's fleet joins a rally (the rally's Join, AttackOrganizationDlg_Rally): the
+        /// rally still gathering, of his guild, he not in it, his ships free. His fleet sails to the
+        /// leader's isle and waits there; the lords of the rally are told the list anew.
+        /// </summary>
+        void GS_FIELD_COMMAND_RALLY_JOIN_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_RALLY_JOIN_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_RALLY_JOIN_REQ.GetRootAsGS_FIELD_COMMAND_RALLY_JOIN_REQ(body);
+            long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).ToArray();
+            Rally rally;
+            lock (Rallies)
+                rally = Rallies.Find(r => r.RallyID == req.Value1);
+            GameUser.Fleet fleet = null;
+            int result;
+            lock (user)
+            {
+                result = rally == null || rally.CompleteTime <= Now() ? (int)eRESULT.GUILD_RALLY_TROOP_IS_NOT_PARTICIPATED
+                    : user.GuildID == 0 || user.GuildID != rally.Leader.GuildID ? (int)eRESULT.GUILD_NO_GUILD
+                    : rally.Troops.Exists(t => t.Lord == user) ? (int)eRESULT.GUILD_RALLY_TROOP_ALREADY_REINFORCEMENT
+                    : !ShipsFree(user, ships) ? (int)eRESULT.SAILING_ALREADY_MONSTER : 0;
+                if (result == 0)
+                {
+                    long now = Now();
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx, ShipIDs = ships,
+                        CommandType = (byte)GameDefine.eFIELD_COMMAND_TYPE.RALLY, MoveType = req.MoveType,
+                        StartX = req.StartX, StartY = req.StartY, EndX = rally.Leader.CellX, EndY = rally.Leader.CellY,
+                        StartTime = now, ArriveTime = now + SailSeconds(user, ships, req.StartX, req.StartY, rally.Leader.CellX, rally.Leader.CellY),
+                        Value1 = rally.RallyID, AutoRepair = req.AutoRepair,
+                    };
+                    user.Fleets.Add(fleet);
+                    lock (Rallies)
+                        rally.Troops.Add((user, fleet));
+                }
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = fleet == null ? default(Offset<GS_FIELD_COMMAND_ACK>)
+                : FieldCommandAck(fbb, user, fleet, Enumerable.Range(0, req.PathsLength).Select(i => VECTOR2.CreateVECTOR2(fbb, req.GetPaths(i).XPos, req.GetPaths(i).YPos)).ToArray());
+            fbb.Finish(GS_FIELD_COMMAND_RALLY_JOIN_ACK.CreateGS_FIELD_COMMAND_RALLY_JOIN_ACK(fbb, result, req.MoveType, data).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_RALLY_JOIN_ACK, fbb);
+            if (fleet == null)
+                return;
+            SendFleets(user);
+            foreach (var troop in rally.Troops.ToArray())
+                Send(troop.Lord, ePACKET_ID.GS_RALLY_TROOP_GET_ACK, RallyTroops(rally));
+        }
+
+        /// <summary>The rally's list: its target city, when it sails, and each lord's fleet with his ships (the leader first); up to GuildRallyMaxUser more may join (none set: 4, a guess).</summary>
+        FlatBufferBuilder RallyTroops(Rally rally)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(512);
+            List<Offset<TROOP_USER>> troops = new List<Offset<TROOP_USER>>();
+            foreach (var troop in rally.Troops.ToArray())
+            {
+                GameUser lord = troop.Lord;
+                Offset<SHIP>[] ships;
+                lock (lord)
+                    ships = troop.Fleet.ShipIDs.Select(id => lord.Ships.Find(s => s.ShipID == id)).Where(s => s != null)
+                        .Select(s => SHIP.CreateSHIP(fbb, s.ShipID, s.Kind, s.Durability, troop.Fleet.GroupIdx, ShipPositionIndex: s.PositionIndex)).ToArray();
+                VectorOffset shipVector = TROOP_USER.CreateShipVector(fbb, ships);
+                VectorOffset name = TROOP_USER.CreateUserNameVector(fbb, TKString.StringBytes(lord.NickName));
+                troops.Add(TROOP_USER.CreateTROOP_USER(fbb, CellX: lord.CellX, CellY: lord.CellY, ShipOffset: shipVector, UserNameOffset: name, Level: lord.Level, UserID: lord.Uid, Leader: lord == rally.Leader));
+            }
+            GameGuild guild = FindGuild(rally.Leader.GuildID);
+            VectorOffset tag = GS_RALLY_TROOP_GET_ACK.CreateGuildNickNameVector(fbb, TKString.StringBytes(guild == null ? string.Empty : guild.Tag));
+            VectorOffset troopVector = GS_RALLY_TROOP_GET_ACK.CreateTroopVector(fbb, troops.ToArray());
+            int limit = (int)ConstValue("GuildRallyMaxUser");
+            fbb.Finish(GS_RALLY_TROOP_GET_ACK.CreateGS_RALLY_TROOP_GET_ACK(fbb, (int)rally.RallyID, rally.Leader.CellX, rally.Leader.CellY, rally.TargetX, rally.TargetY,
+                GuildNickNameOffset: tag, StartTime: rally.StartTime, CompleteTime: rally.CompleteTime, TargetType: (sbyte)GameDefine.eBattleUserType.TRADE_CITY,
+                TroopOffset: troopVector, LimitUserCount: limit > 0 ? limit : 4, TargetKind: rally.CityKind, Joinable: rally.CompleteTime > Now() && rally.Troops.Count < (limit > 0 ? limit : 4) + 1).Value);
+            return fbb;
+        }
+
+        /// <summary>The rally's list (AssembleDetailDlg_new).</summary>
+        void GS_RALLY_TROOP_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_RALLY_TROOP_GET_REQ req = PROTOCOL.FLATBUFFERS.GS_RALLY_TROOP_GET_REQ.GetRootAsGS_RALLY_TROOP_GET_REQ(body);
+            Rally rally;
+            lock (Rallies)
+                rally = Rallies.Find(r => r.RallyID == req.RallyID);
+            if (rally != null)
+                Send(user, ePACKET_ID.GS_RALLY_TROOP_GET_ACK, RallyTroops(rally));
+        }
+
+        /// <summary>
+        /// The leader speeds the rally up (the rally's Speed up) with the item named (its ItemInfo
+        /// row's Value1: the seconds it takes off, negative): one of his taken, the rally sails so
+        /// much sooner (not before now). No such rally of his, or no item: ASSEMBLE_NOT_FOUND, the one
+        /// refusal the game reads (the speed-up failed).
+        /// </summary>
+        void GS_WORK_ASSEMBLE_ACCELERATION_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_WORK_ASSEMBLE_ACCELERATION_REQ req = PROTOCOL.FLATBUFFERS.GS_WORK_ASSEMBLE_ACCELERATION_REQ.GetRootAsGS_WORK_ASSEMBLE_ACCELERATION_REQ(body);
+            Rally rally;
+            lock (Rallies)
+                rally = Rallies.Find(r => r.RallyID == req.RallyID && r.Leader == user);
+            JObject item = Tables.Find("ItemInfo", "ItemInfos", "Kind", req.ItemKind);
+            int held;
+            short result;
+            long seconds = -(long?)item?["Value1"] ?? 0;
+            lock (user)
+            {
+                user.Items.TryGetValue(req.ItemKind, out held);
+                result = rally == null || held <= 0 || seconds <= 0 ? (short)ePACKET_RESULT.ASSEMBLE_NOT_FOUND : (short)ePACKET_RESULT.GAME_SUCCESS;
+                if (result == (short)ePACKET_RESULT.GAME_SUCCESS)
+                {
+                    user.Items[req.ItemKind] = held - 1;
+                    rally.CompleteTime = Math.Max(Now(), rally.CompleteTime - seconds);
+                    foreach (var troop in rally.Troops)
+                        if (troop.Fleet.MoveType == (byte)GameDefine.eFIELD_MOVE_GOTO.RALLY_SPOT)
+                            troop.Fleet.ArriveTime = rally.CompleteTime;
+                }
+            }
+            foreach (GameUser lord in rally == null || result != (short)ePACKET_RESULT.GAME_SUCCESS ? new[] { user } : rally.Troops.Select(t => t.Lord).Distinct().ToArray())
+            {
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                fbb.Finish(GS_WORK_ASSEMBLE_ACCELERATION_ACK.CreateGS_WORK_ASSEMBLE_ACCELERATION_ACK(fbb, result, req.RallyID, rally == null ? 0 : rally.Troops.Find(t => t.Lord == lord).Fleet?.GroupIdx ?? 0,
+                    req.ItemKind, result == 0 ? 1 : 0, user.Gold, lord.Uid, user.Uid, rally == null ? 0 : rally.StartTime, rally == null ? 0 : rally.CompleteTime, (int)seconds).Value);
+                Send(lord, ePACKET_ID.GS_WORK_ASSEMBLE_ACCELERATION_ACK, fbb);
+            }
+        }
+
+        /// <summary>The leader disbands the rally: every fleet in it turns home (the leader's, at home, is home at once).</summary>
+        void GS_RALLY_CANCEL_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_RALLY_CANCEL_REQ req = PROTOCOL.FLATBUFFERS.GS_RALLY_CANCEL_REQ.GetRootAsGS_RALLY_CANCEL_REQ(body);
+            Rally rally;
+            lock (Rallies)
+            {
+                rally = Rallies.Find(r => r.RallyID == req.RallyID && r.Leader == user);
+                if (rally != null)
+                    Rallies.Remove(rally);
+            }
+            FlatBufferBuilder fbb = new FlatBufferBuilder(32);
+            fbb.Finish(GS_RALLY_CANCEL_ACK.CreateGS_RALLY_CANCEL_ACK(fbb, rally == null ? (int)eRESULT.GUILD_RALLY_TROOP_IS_NOT_PARTICIPATED : 0, req.RallyID).Value);
+            Send(user, ePACKET_ID.GS_RALLY_CANCEL_ACK, fbb);
+            if (rally == null)
+                return;
+            foreach (var troop in rally.Troops)
+            {
+                GameUser lord = troop.Lord;
+                GameUser.Fleet fleet = troop.Fleet;
+                if (fleet.MoveType == (byte)GameDefine.eFIELD_MOVE_GOTO.RALLY_SPOT)
+                {
+                    FleetHome(lord, fleet);
+                    continue;
+                }
+                lock (lord)
+                {
+                    if (fleet.ArriveTime > Now())
+                        fleet.ArriveTime = Now() + (Now() - fleet.StartTime);
+                    SailHome(lord, fleet);
+                }
+                SendFleets(lord);
+                fleet.Timer?.Dispose();
+                fleet.Timer = new System.Threading.Timer(_ => FleetHome(lord, fleet), null, Math.Max(1, fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+            }
         }
 
         /// <summary>The fleet turns home from where it stands (or from its goal, when it had not reached it: a guess), as long as its way out took.</summary>

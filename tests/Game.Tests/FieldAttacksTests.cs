@@ -293,6 +293,97 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A rally against a trade city while its war is on: the port's Rally, the gathering's
+        /// minutes, the line-up; the rally lists its lords, a guild mate's fleet joins it, the
+        /// leader speeds it up with the rally's item and disbands it, and the fleets go home.
+        /// </summary>
+        [Fact]
+        public void ARallyAgainstATradeCityIsJoinedSpedUpAndDisbanded()
+        {
+            const int PORTSMOUTH = 1, RALLY_SPEEDUP = 4016;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameServer server = GameSession.Servers.Game;
+            long gold = user.Gold;
+            long[] given = Ships(user, 1);
+            user.Gold = NrTSingleton<User>.Instance.Gold = 100;
+            NFlatBufferBuilder.SendBytes<GS_GUILD_CREATE_REQ>(ePACKET_ID.GS_GUILD_CREATE_REQ, ePACKET_ID.GS_GUILD_CREATE_ACK, () => GS_GUILD_CREATE_REQ.CreateGS_GUILD_CREATE_REQ(NFlatBufferBuilder.FBB,
+                GS_GUILD_CREATE_REQ.CreateGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("Armada")), GS_GUILD_CREATE_REQ.CreateGuildNickNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("ARM"))));
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID != 0));
+            Servers.GameUser mate = server.SignInWithoutClient("rally-mate");
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+            fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, user.GuildID).Value);
+            server.Request(mate, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(mate.Uid) != null));
+            mate.Ships.Add(new Servers.GameUser.Ship { ShipID = ++mate.LastShipID, Kind = 1, Durability = 100, PositionIndex = 0 });
+            try
+            {
+                UnityEngine.Vector2 port = FieldMapManager.Get(GameLogic.Field.FieldType.FT_MAIN).fMap.GetTradePortPosition(PORTSMOUTH);
+                Click("MainBottomDlg/Button_Convert");
+                Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
+                GameSession.Frames(30);
+                Click("MainBottomDlg/Button_Coordinate");
+                GameSession.Run("type CoordinateDlg/Input_X " + (int)port.x, "type CoordinateDlg/Input_Y " + ((int)port.y - 2));
+                Click("CoordinateDlg/Button_Move");
+                GameSession.Frames(30);
+                Click("CoordinateDlg/Button_Close");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GetTradeCity(PORTSMOUTH) != null));
+                server.OpenCityWar(PORTSMOUTH);
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GetTradeCity(PORTSMOUTH).eOccupationState == DEFINE.GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_ING));
+                for (int i = 0; i < 5 && !Player.Commands.Show().Contains("\n  Rally\n"); ++i)
+                {
+                    Click("TradePort/Port");
+                    GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  Rally\n"), 5);
+                }
+                Click("MainFieldSelectDlg/Button_Menu2");
+                Assert.Contains("  5 minutes\n", GameSession.Run("wait 5", "show"));
+                Click("AssembleTimeDlg/Button_5M", "AttackOrganizationDlg_Rally/Btn_QuickChoice");
+                Assert.Contains("  Rally Fleet\n", GameSession.Run("wait 5", "show"));
+                Click("AttackOrganizationDlg_Rally/Btn_Attack");
+
+                // The rally gathers for the five minutes chosen; its list shows the leader.
+                Assert.True(GameSession.WaitFor(() => server.Rallies.Exists(r => r.Leader == user)));
+                Servers.GameServer.Rally rally = server.Rallies.Find(r => r.Leader == user);
+                Assert.Equal(5 * 60, rally.CompleteTime - rally.StartTime);
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  1/5\n")));
+                Assert.Contains("AssembleDetailDlg_new\n", GameSession.Run("show"));
+
+                // A guild mate's fleet joins: the list shows two lords.
+                fbb = new FlatBufferBuilder(64);
+                VectorOffset ships = GS_FIELD_COMMAND_RALLY_JOIN_REQ.CreateShipIDXVector(fbb, new[] { mate.Ships[0].ShipID });
+                fbb.Finish(GS_FIELD_COMMAND_RALLY_JOIN_REQ.CreateGS_FIELD_COMMAND_RALLY_JOIN_REQ(fbb, (byte)DEFINE.GameDefine.eFIELD_MOVE_GOTO.RALLYJOIN, ships, default(VectorOffset), default(VectorOffset),
+                    mate.CellX, mate.CellY, user.CellX, user.CellY, rally.RallyID).Value);
+                server.Request(mate, ePACKET_ID.GS_FIELD_COMMAND_RALLY_JOIN_REQ, fbb);
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  2/5\n")));
+                Assert.Contains("  " + mate.NickName + "\n", GameSession.Run("show"));
+
+                // The leader speeds it up with the rally's item: a minute sooner.
+                user.Items[RALLY_SPEEDUP] = 1;
+                long complete = rally.CompleteTime;
+                Click("AssembleDetailDlg_new/Button_Shortened", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => rally.CompleteTime == complete - 60));
+                Assert.Equal(0, user.Items[RALLY_SPEEDUP]);
+
+                // And disbands it: the fleets go home.
+                Click("AssembleDetailDlg_new/Button_Dissolution", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => !server.Rallies.Contains(rally) && user.Fleets.Count == 0));
+                Assert.True(GameSession.WaitFor(() => mate.Fleets.Count == 0, 60));
+            }
+            finally
+            {
+                BackHome();
+                fbb = new FlatBufferBuilder(16);
+                fbb.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(fbb, user.GuildID, mate.Uid).Value);
+                server.Request(mate, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, fbb);
+                server.SignOut("rally-mate");
+                NFlatBufferBuilder.SendBytes<GS_GUILD_DELETE_REQ>(ePACKET_ID.GS_GUILD_DELETE_REQ, ePACKET_ID.GS_GUILD_DELETE_ACK, () => GS_GUILD_DELETE_REQ.CreateGS_GUILD_DELETE_REQ(NFlatBufferBuilder.FBB, 0));
+                GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == 0);
+                user.Gold = NrTSingleton<User>.Instance.Gold = gold;
+                Scrap(user, given);
+            }
+        }
+
+        /// <summary>
         /// The player's isle opens the isle's menu (an isle's cell is the isle selector's); its
         /// "Support fleet" lists the fleets supporting the isle against the most it takes (none: no
         /// one can send to the player's own isle, so the send is off).
