@@ -479,10 +479,23 @@ namespace Servers
             lock (citiesAtWar)
                 if (!citiesAtWar.Contains(cityKind))
                     citiesAtWar.Add(cityKind);
+            AnnounceCityState(cityKind, GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_ING);
+        }
+
+        /// <summary>The city's war is over: no guild holds it, it trades again (state NONE, as GS_TRADECITY_GET_REQ answers).</summary>
+        public void EndCityWar(int cityKind)
+        {
+            lock (citiesAtWar)
+                citiesAtWar.Remove(cityKind);
+            AnnounceCityState(cityKind, GameDefine.eTRADECITY_OCCUPATION.NONE);
+        }
+
+        void AnnounceCityState(int cityKind, GameDefine.eTRADECITY_OCCUPATION state)
+        {
             foreach (GameUser user in Users.ToArray())
             {
                 FlatBufferBuilder fbb = new FlatBufferBuilder(32);
-                fbb.Finish(GS_TRADECITY_OCCUPATION_ALARM_ACK.CreateGS_TRADECITY_OCCUPATION_ALARM_ACK(fbb, cityKind, (int)GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_ING).Value);
+                fbb.Finish(GS_TRADECITY_OCCUPATION_ALARM_ACK.CreateGS_TRADECITY_OCCUPATION_ALARM_ACK(fbb, cityKind, (int)state).Value);
                 Send(user, ePACKET_ID.GS_TRADECITY_OCCUPATION_ALARM_ACK, fbb);
             }
         }

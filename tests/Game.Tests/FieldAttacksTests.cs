@@ -372,6 +372,9 @@ namespace Game.Tests
             finally
             {
                 BackHome();
+                // The war ends: the port trades again, as the trade cities' tests find it.
+                server.EndCityWar(PORTSMOUTH);
+                GameSession.WaitFor(() => NrTSingleton<User>.Instance.GetTradeCity(PORTSMOUTH)?.eOccupationState != DEFINE.GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_ING);
                 fbb = new FlatBufferBuilder(16);
                 fbb.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(fbb, user.GuildID, mate.Uid).Value);
                 server.Request(mate, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, fbb);
