@@ -240,6 +240,153 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Another lord's isle's "Air strike" with a squadron in the hangar: the strike's line-up
+        /// takes the squadron, which flies there and home again.
+        /// </summary>
+        [Fact]
+        public void AnAirStrikeFliesASquadronToAnotherLordsIsle()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameServer server = GameSession.Servers.Game;
+            Servers.GameUser rival = server.SignInWithoutClient("strike-target");
+            // One squadron in the hangar's first place (as CarriersTests sets its own), the others kept aside and given back after.
+            var kept = user.Squadrons.ConvertAll(s => (s, s.Position, s.AircraftKind, s.Level, s.AircraftCount, s.HPRate));
+            user.Squadrons.ForEach(s => { if (s.Position > 0) s.AircraftKind = s.Position = 0; });
+            Servers.GameUser.Squadron wildcat = user.Squadrons.Find(s => s.Position == 0 && s.AircraftKind == 0);
+            wildcat.Position = 1; wildcat.AircraftKind = 1001; wildcat.Level = 1; wildcat.AircraftCount = 4; wildcat.HPRate = Datas.ConstInfo.SquadronHpMaxRate;
+            User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+            try
+            {
+                Assert.True(GameSession.WaitFor(() => User.Instance.GetValidSquadronCount() == 1));
+                ToTheIsle(-2, rival);
+                Click("CoordinateDlg/Button_Close", "Isle");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  Air strike\n")));
+                string menu = GameSession.Run("show");
+                Click(menu.Substring(menu.LastIndexOf("MainFieldSelectDlg/Button_Menu", menu.IndexOf("\n  Air strike\n")), 31));
+                GameSession.Run("wait 30");
+                // A young port is warned that no scout went first: the strike goes on.
+                if (Player.Commands.Find("MessageBoxDlg/Ani_MessageBox/Button_Yes") != null)
+                    Click("MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Click("AttackOrganizationDlg_Strike/Btn_QuickChoice");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Sailing time: 00:00:") && !Player.Commands.Show().Contains("  Sailing time: 00:00:00")));
+                string screen = GameSession.Run("show");
+                Assert.Contains("AttackOrganizationDlg_Strike\n  [button] AttackOrganizationDlg_Strike/Btn_Back\n  [button] AttackOrganizationDlg_Strike/Tab/Btn_HQ\n  Air strike\n", screen);
+                Assert.Contains("/GridItem_DetailAir(Clone)/DetailButton\n  Wildcat Fighter\n", screen);
+                Click("AttackOrganizationDlg_Strike/Btn_Attack");
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1 && Territory.Instance.GetFieldWorkUICount() == 1));
+                Servers.GameUser.Fleet fleet = user.Fleets[0];
+                Assert.Equal(new[] { wildcat.SquadronID }, fleet.SquadronIDs);
+                Assert.Empty(fleet.ShipIDs);
+                Assert.Equal(new[] { rival.CellX, rival.CellY }, new[] { fleet.EndX, fleet.EndY });
+                Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 2 * (fleet.ArriveTime - fleet.StartTime) + 10));
+                Assert.Equal(0, User.Instance.GetSquadron(wildcat.SquadronID).m_lShipGroupID);
+            }
+            finally
+            {
+                BackHome();
+                server.SignOut("strike-target");
+                kept.ForEach(k => { k.s.Position = k.Position; k.s.AircraftKind = k.AircraftKind; k.s.Level = k.Level; k.s.AircraftCount = k.AircraftCount; k.s.HPRate = k.HPRate; });
+                User.Instance.Send_GS_SQUADRON_GET_REQ(0);
+                GameSession.WaitFor(() => User.Instance.GetValidSquadronCount() == kept.Count(k => k.Position > 0 && k.AircraftKind > 0));
+            }
+        }
+
+        /// <summary>
+        /// A rally against a trade city while its war is on: the port's Rally, the gathering's
+        /// minutes, the line-up; the rally lists its lords, a guild mate's fleet joins it, the
+        /// leader speeds it up with the rally's item and disbands it, and the fleets go home.
+        /// </summary>
+        [Fact]
+        public void ARallyAgainstATradeCityIsJoinedSpedUpAndDisbanded()
+        {
+            const int PORTSMOUTH = 1, RALLY_SPEEDUP = 4016;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameServer server = GameSession.Servers.Game;
+            long gold = user.Gold;
+            long[] given = Ships(user, 1);
+            user.Gold = NrTSingleton<User>.Instance.Gold = 100;
+            NFlatBufferBuilder.SendBytes<GS_GUILD_CREATE_REQ>(ePACKET_ID.GS_GUILD_CREATE_REQ, ePACKET_ID.GS_GUILD_CREATE_ACK, () => GS_GUILD_CREATE_REQ.CreateGS_GUILD_CREATE_REQ(NFlatBufferBuilder.FBB,
+                GS_GUILD_CREATE_REQ.CreateGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("Armada")), GS_GUILD_CREATE_REQ.CreateGuildNickNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes("ARM"))));
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID != 0));
+            Servers.GameUser mate = server.SignInWithoutClient("rally-mate");
+            FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+            fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, user.GuildID).Value);
+            server.Request(mate, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(mate.Uid) != null));
+            mate.Ships.Add(new Servers.GameUser.Ship { ShipID = ++mate.LastShipID, Kind = 1, Durability = 100, PositionIndex = 0 });
+            try
+            {
+                UnityEngine.Vector2 port = FieldMapManager.Get(GameLogic.Field.FieldType.FT_MAIN).fMap.GetTradePortPosition(PORTSMOUTH);
+                Click("MainBottomDlg/Button_Convert");
+                Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
+                GameSession.Frames(30);
+                Click("MainBottomDlg/Button_Coordinate");
+                GameSession.Run("type CoordinateDlg/Input_X " + (int)port.x, "type CoordinateDlg/Input_Y " + ((int)port.y - 2));
+                Click("CoordinateDlg/Button_Move");
+                GameSession.Frames(30);
+                Click("CoordinateDlg/Button_Close");
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GetTradeCity(PORTSMOUTH) != null));
+                server.OpenCityWar(PORTSMOUTH);
+                Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GetTradeCity(PORTSMOUTH).eOccupationState == DEFINE.GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_ING));
+                for (int i = 0; i < 5 && !Player.Commands.Show().Contains("\n  Rally\n"); ++i)
+                {
+                    Click("TradePort/Port");
+                    GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  Rally\n"), 5);
+                }
+                Click("MainFieldSelectDlg/Button_Menu2");
+                Assert.Contains("  5 minutes\n", GameSession.Run("wait 5", "show"));
+                Click("AssembleTimeDlg/Button_5M", "AttackOrganizationDlg_Rally/Btn_QuickChoice");
+                Assert.Contains("  Rally Fleet\n", GameSession.Run("wait 5", "show"));
+                Click("AttackOrganizationDlg_Rally/Btn_Attack");
+
+                // The rally gathers for the five minutes chosen; its list shows the leader.
+                Assert.True(GameSession.WaitFor(() => server.Rallies.Exists(r => r.Leader == user)));
+                Servers.GameServer.Rally rally = server.Rallies.Find(r => r.Leader == user);
+                Assert.Equal(5 * 60, rally.CompleteTime - rally.StartTime);
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  1/5\n")));
+                Assert.Contains("AssembleDetailDlg_new\n", GameSession.Run("show"));
+
+                // A guild mate's fleet joins: the list shows two lords.
+                fbb = new FlatBufferBuilder(64);
+                VectorOffset ships = GS_FIELD_COMMAND_RALLY_JOIN_REQ.CreateShipIDXVector(fbb, new[] { mate.Ships[0].ShipID });
+                fbb.Finish(GS_FIELD_COMMAND_RALLY_JOIN_REQ.CreateGS_FIELD_COMMAND_RALLY_JOIN_REQ(fbb, (byte)DEFINE.GameDefine.eFIELD_MOVE_GOTO.RALLYJOIN, ships, default(VectorOffset), default(VectorOffset),
+                    mate.CellX, mate.CellY, user.CellX, user.CellY, rally.RallyID).Value);
+                server.Request(mate, ePACKET_ID.GS_FIELD_COMMAND_RALLY_JOIN_REQ, fbb);
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  2/5\n")));
+                Assert.Contains("  " + mate.NickName + "\n", GameSession.Run("show"));
+
+                // The leader speeds it up with the rally's item: a minute sooner.
+                user.Items[RALLY_SPEEDUP] = 1;
+                long complete = rally.CompleteTime;
+                Click("AssembleDetailDlg_new/Button_Shortened", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => rally.CompleteTime == complete - 60));
+                Assert.Equal(0, user.Items[RALLY_SPEEDUP]);
+
+                // And disbands it: the fleets go home.
+                Click("AssembleDetailDlg_new/Button_Dissolution", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
+                Assert.True(GameSession.WaitFor(() => !server.Rallies.Contains(rally) && user.Fleets.Count == 0));
+                Assert.True(GameSession.WaitFor(() => mate.Fleets.Count == 0, 60));
+            }
+            finally
+            {
+                BackHome();
+                // The war ends: the port trades again, as the trade cities' tests find it.
+                server.EndCityWar(PORTSMOUTH);
+                GameSession.WaitFor(() => NrTSingleton<User>.Instance.GetTradeCity(PORTSMOUTH)?.eOccupationState != DEFINE.GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_ING);
+                fbb = new FlatBufferBuilder(16);
+                fbb.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(fbb, user.GuildID, mate.Uid).Value);
+                server.Request(mate, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, fbb);
+                server.SignOut("rally-mate");
+                NFlatBufferBuilder.SendBytes<GS_GUILD_DELETE_REQ>(ePACKET_ID.GS_GUILD_DELETE_REQ, ePACKET_ID.GS_GUILD_DELETE_ACK, () => GS_GUILD_DELETE_REQ.CreateGS_GUILD_DELETE_REQ(NFlatBufferBuilder.FBB, 0));
+                GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == 0);
+                user.Gold = NrTSingleton<User>.Instance.Gold = gold;
+                Scrap(user, given);
+            }
+        }
+
+        /// <summary>
         /// The player's isle opens the isle's menu (an isle's cell is the isle selector's); its
         /// "Support fleet" lists the fleets supporting the isle against the most it takes (none: no
         /// one can send to the player's own isle, so the send is off).
