@@ -261,7 +261,7 @@ namespace Game.Tests
             bool wasNew = user.NewItems.Contains(OIL_CRATE);
             try
             {
-                // A box called onto the isle (the sea field's job), landed by the docks.
+                // A box called onto the isle (the sea field's job), landed in front of the buildings.
                 GameSession.Run("click MainBmButtonDlg/BM_Parents/Bm_MainButton", "wait 10", "click MainBmButtonDlg/Bm_Child/Bm_Button_2");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("DropBox/DM_Headup/HeadupDlg") != null));
 

@@ -363,7 +363,7 @@ namespace Game.Tests
             bool wasNew = user.NewItems.Contains(OIL_CRATE);
             try
             {
-                // The bottom-right menu's call: the plane flies over the port and drops the box by the docks.
+                // The bottom-right menu's call: the plane flies over the port and drops the box in front of its buildings.
                 Click("MainBmButtonDlg/BM_Parents/Bm_MainButton");
                 Click("MainBmButtonDlg/Bm_Child/Bm_Button_2");
                 Assert.Contains("PopUpAlarmDlg\n  A supply plane is on its way to the port.\n", GameSession.Run("wait 5", "show"));
