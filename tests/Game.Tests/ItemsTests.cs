@@ -85,7 +85,7 @@ namespace Game.Tests
             Give(SUPPLY_PACKAGE, 1);
             GameSession.Run("click Button_Item", "wait 10");
             GameSession.Run("click " + Slot(SUPPLY_PACKAGE), "wait 5", "click Button_01");
-            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemPackageDlg/Button_Confirm") != null));
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemPackageDlg/Button_Confirm") != null), GameSession.Show());
             string screen = GameSession.Run("wait 5", "show");
             Assert.Contains("  Items obtained\n  Food crate\n  x 1\n  Iron crate\n  x 1\n  Oil crate\n  x 1\n  Silver crate\n  x 1\n  1-minute speed-up\n  x 2\n", screen);
             Assert.False(GameSession.User.Items.ContainsKey(SUPPLY_PACKAGE));
