@@ -55,6 +55,7 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_GameObject.BroadcastMessage(methodName, parameter, options); }
         public void SendMessageUpwards(string methodName) { m_GameObject.SendMessageUpwards(methodName); }
         public void SendMessageUpwards(string methodName, object value) { m_GameObject.SendMessageUpwards(methodName, value); }
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) { m_GameObject.SendMessageUpwards(methodName, options); }
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessageUpwards(methodName, value, options); }
 
         // Destroying a component takes it off its game object (the Transform goes only with its object).
