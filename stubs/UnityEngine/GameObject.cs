@@ -140,9 +140,23 @@ namespace UnityEngine
                 Debug.LogError("AddComponent asking for invalid type '" + componentType.Name + "'");
                 return null;
             }
-            Component c = (Component)Activator.CreateInstance(componentType, true);
+            Component c = NewComponent(componentType);
             AttachComponent(c);
             return c;
+        }
+
+        // As the engine does, a script without a parameterless constructor is still made: its own
+        // constructors are not run, its nearest base's parameterless one is.
+        internal static Component NewComponent(Type componentType)
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            if (componentType.GetConstructor(any, null, Type.EmptyTypes, null) != null)
+                return (Component)Activator.CreateInstance(componentType, true);
+            object c = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(componentType);
+            Type t = componentType.BaseType;
+            while (t.GetConstructor(any, null, Type.EmptyTypes, null) == null) t = t.BaseType;
+            t.GetConstructor(any, null, Type.EmptyTypes, null).Invoke(c, null);
+            return (Component)c;
         }
 
         internal void AttachComponent(Component c)

@@ -75,7 +75,7 @@ namespace UnityEngine
         // Adds a component to an asset object without waking it (the asset's scripts never run).
         private static Component Attach(GameObject go, Type type)
         {
-            var c = (Component)Activator.CreateInstance(type, true);
+            var c = GameObject.NewComponent(type);
             c.m_GameObject = go;
             go.m_Components.Add(c);
             return c;
