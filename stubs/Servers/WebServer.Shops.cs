@@ -85,7 +85,7 @@ namespace Servers
                 Info1 = PopupPacks().Concat(KeyItems()).Select(pack => new ServerShopPopupInfo
                 {
                     CASHPACK_KIND = (int)pack["Kind"], TYPE = (int?)pack["Type"] == ITEM_TYPE_COMBINATION ? "BUILD_UPGRADE_POPUP" : "ARMADA_KEY_POPUP", IS_ENABLED = 1, ACTIVE_MIN_LEVEL = 1, ACTIVE_MAX_LEVEL = int.MaxValue,
-                    PACKAGE_TILTE = (string)pack["Name"], PACKAGE_SUBTEXT = (string)pack["Instruction"], POPUP_MAIN_TITILE = (string)pack["Name"], POPUP_MAIN_SUBTEXT = (string)pack["Instruction"],
+                    PACKAGE_TILTE = (string)pack["Name"], PACKAGE_SUBTEXT = (string)pack["Instruction"], POPUP_MAIN_TITILE = (string)pack["Name"], POPUP_MAIN_SUBTEXT = (string)pack["Instruction"], MAIN_UI_ICON_TITLE = (string)pack["Name"],
                     PRODUCTCODE_ANDROID = PopupProductCode(pack),
                 }).ToList(),
                 Info2 = PopupPacks().Concat(KeyItems()).Select(pack => new ServerPackageInfo { VALUE = string.Format("({0},1)", (int)pack["Kind"]) }).ToList(),
@@ -97,9 +97,9 @@ namespace Servers
         {
             return Success(new ShopInfoResponse { Info = new List<ShopInfoTable>
             {
-                new ShopInfoTable { ID = GOLD_TAB, Type = GOLD_TAB, IsEnabled = "1", Position = "0", Order = "1", New = "0", ShopName = "UI_GOLDSHOP_TITLE" },
-                new ShopInfoTable { ID = PACKAGE_TAB, Type = "0", IsEnabled = "1", Position = "0", Order = "2", New = "0", ShopName = "UI_PACKAGESHOP_TITLE" },
-                new ShopInfoTable { ID = PERIOD_TAB, Type = "8", IsEnabled = "1", Position = "0", Order = "3", New = "0", ShopName = "UI_PACKAGESHOP_PERIOD_TITLE" },
+                new ShopInfoTable { ID = GOLD_TAB, Type = GOLD_TAB, IsEnabled = "1", Position = "0", Order = "1", New = "0", ShopName = "UI_GOLDSHOP_TITLE", ShopBannerTitle = "UI_GOLDSHOP_TITLE", ShopBannerSubText = "UI_GOLDSHOP_BANNER_SUBTEXT" },
+                new ShopInfoTable { ID = PACKAGE_TAB, Type = "0", IsEnabled = "1", Position = "0", Order = "2", New = "0", ShopName = "UI_PACKAGESHOP_TITLE", ShopBannerTitle = "UI_PACKAGESHOP_TITLE", ShopBannerSubText = "UI_PACKAGESHOP_BANNER_SUBTEXT" },
+                new ShopInfoTable { ID = PERIOD_TAB, Type = "8", IsEnabled = "1", Position = "0", Order = "3", New = "0", ShopName = "UI_PACKAGESHOP_PERIOD_TITLE", ShopBannerTitle = "UI_PACKAGESHOP_PERIOD_TITLE", ShopBannerSubText = "UI_PACKAGESHOP_PERIOD_BANNER_SUBTEXT" },
             } });
         }
 
