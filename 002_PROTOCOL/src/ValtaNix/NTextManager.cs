@@ -58,6 +58,9 @@ namespace ValtaNix
 
         public string GetText(string key)
         {
+            // No key (a table's empty field, a caller's string.Empty for a kind it has no text for) gives no text.
+            if (string.IsNullOrEmpty(key))
+                return string.Empty;
             string text;
             if (TryGet(MAIN_GROUP, key, out text))
                 return text;
