@@ -272,5 +272,19 @@ namespace Game.Tests
             Assert.Contains("Notice\n  Not enough gold. Buy gold?\n", error);
             Assert.Equal(new long[] { 10, 0 }, kept);
         }
+    
+
+        // The bottom bar's work status lists the works by kind (the war tab opens first while a
+        // fleet is watched); its return closes it.
+        [Fact]
+        public void TheWorkStatusFromTheBottomBarListsTheKindsOfWorkAndCloses()
+        {
+            string status = Open("click MainBottomDlg/Button_Work", "StatusDlg/Tap_Button_Work", "StatusDlg/Button_Return");
+            string closed = GameSession.Run("click StatusDlg/Button_Return", "wait 30", "show");
+
+            Assert.Contains("StatusDlg\n  [button] StatusDlg/Button_Return\n  [button] StatusDlg/Tap_Button_War\n  [button] StatusDlg/Tap_Button_Work\n  Fleets\n  Build here\n  Research\n  Crafting\n  Repairs\n  Carrier\n  Ship upgrade\n", status);
+            Assert.DoesNotContain("StatusDlg", closed);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+        }
     }
 }

@@ -166,6 +166,22 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // The ring menu's details show the leading carrier's name, level, grade and durability; the
+        // return closes them and brings the bottom bar back.
+        [Fact]
+        public void TheCarriersDetailsShowItsDurabilityAndClose()
+        {
+            GameSession.Home();
+            LeadingEscort(GameSession.User, 500);
+            GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierHQDetailDlg/Button_Return") != null));
+            Assert.Contains("CarrierHQDetailDlg\n  [button] CarrierHQDetailDlg/Button_Return\n  Carrier\n  Lv.1\n  Escort Carrier\n  NORMAL\n  500/1,000\n", GameSession.Run("wait 10", "show"));
+            GameSession.Run("click CarrierHQDetailDlg/Button_Return");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierHQDetailDlg") == null && Player.Commands.Find("MainBottomDlg/Button_Work") != null));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
         // Finish now pays in gold what the player lacks (500 iron: 5 gold) and upgrades at once;
         // with less gold the screen sends nothing and offers gold.
         [Fact]

@@ -216,6 +216,26 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // A step not reached shows what it gives and the points it needs; its cross closes it.
+        [Fact]
+        public void TheHellEventsStepNotReachedPreviewsItsReward()
+        {
+            GameSession.Home();
+            GameSession.User.HellEventPoint = 0;
+            GameSession.User.HellEventStep = 1;
+            GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_1/Button_Event") != null));
+            GameSession.Run("click GridItem_Event_1/Button_Event");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailHeatDlg/EventInfo/Reward_01") != null));
+            GameSession.Run("wait 5", "click Reward_01");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemExPopupDlg/Button_x") != null));
+            Assert.Contains("GetItemExPopupDlg\n  [button] GetItemExPopupDlg/Back_Collider\n  [button] GetItemExPopupDlg/Button_x\n  Points 100\n  Food crate\n  x 2\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click GetItemExPopupDlg/Button_x");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemExPopupDlg") == null));
+            Assert.Equal(1, GameSession.User.HellEventStep);
+            GameSession.Home();
+        }
+
         [Fact]
         public void TheHellEventsWaysOfPointsListWhatEachGives()
         {

@@ -154,6 +154,25 @@ namespace Game.Tests
             });
         }
 
+        // A research at its top level opens its master details; the cross closes them.
+        [Fact]
+        public void AResearchAtItsTopLevelShowsItsMasterDetails()
+        {
+            InHisOwnGuild(() =>
+            {
+                GameSession.Servers.Game.Researches(GameSession.User.GuildID)[20001].Level = 2;
+                GameSession.Run("click GuildMenuDlg_new/Button_Return", "wait 30");
+                Screen("GuildMenuDlg_new", "click MainBottomDlg/Button_Guild");
+                GameSession.Run("wait 20", "click Popup_GuildBuild/Button_x", "wait 5");
+                Assert.Contains("Button_Temp(Clone)\n  Naval gunnery\n  2/2\n", Screen("GuildResearchDlg_new", "click GuildMenuDlg_new/Button_Research"));
+                Assert.Contains("GuildDetailMaster_2\n  [button] GuildDetailMaster_2/Back_Collider\n  [button] GuildDetailMaster_2/Button_x\n  Naval gunnery\n  2/2\n",
+                    Screen("GuildDetailMaster_2", "click Button_Group/Button_Temp(Clone)"));
+                GameSession.Run("click GuildDetailMaster_2/Button_x");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GuildDetailMaster_2") == null));
+                Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            });
+        }
+
         [Fact]
         public void AMembersWorkIsHelpedAndShortened()
         {
