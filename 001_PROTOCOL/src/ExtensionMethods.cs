@@ -394,7 +394,9 @@ public static class ExtensionMethods
 	           || type == GameDefine.eBATTLE_TYPE.NEST_BATTLE_ATTACK
 	           || type == GameDefine.eBATTLE_TYPE.EVENT_BATTLE_DECLARATION_ATTACK
 	           || type == GameDefine.eBATTLE_TYPE.EVENT_BATTLE_ATTACK
-	           || type == GameDefine.eBATTLE_TYPE.CARRIER_BATTLE_ATTACK;
+	           || type == GameDefine.eBATTLE_TYPE.CARRIER_BATTLE_ATTACK
+	           || type == GameDefine.eBATTLE_TYPE.ATTACK_TO_CASTLE_BY_TROOP
+	           || type == GameDefine.eBATTLE_TYPE.CASTLE_STRIKE_ATTACK;
     }
 	public static string GetName(this GameDefine.eLanguage_TYPE type)
 	{

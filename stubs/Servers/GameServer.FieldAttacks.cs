@@ -48,6 +48,8 @@ namespace Servers
             public byte AutoRepair;
             /// <summary>Sailing home (the order done).</summary>
             public bool Returning;
+            /// <summary>What it brings home from a fight (food, iron, oil, silver: GameServer.Battle's FightAtIsle).</summary>
+            public long[] Loot = new long[4];
             public System.Threading.Timer Timer;
         }
 
@@ -205,7 +207,8 @@ namespace Servers
         /// A fleet sails against another lord's isle (the isle's "Attack", AttackOrganizationDlg_Isle;
         /// its "Air strike", AttackOrganizationDlg_Strike, sends squadrons alone): the isle must be a
         /// lord's not of the player's guild, the ships and squadrons the player's and at home, one at
-        /// least. It reaches the isle (the fight there is the battle job's) and comes home.
+        /// least. It reaches the isle, fights there (GameServer.Battle's FightAtIsle) and comes home with
+        /// what it took.
         /// </summary>
         void GS_FIELD_COMMAND_BATTLEUSER_REQ(GameUser user, ByteBuffer body)
         {
@@ -249,10 +252,15 @@ namespace Servers
             if (fleet != null)
                 fleet.Timer = new System.Threading.Timer(_ =>
                 {
+                    fleet.Loot = FightAtIsle(user, target, fleet.GroupIdx, fleet.ShipIDs, fleet.SquadronIDs);
                     lock (user)
                         SailHome(user, fleet);
                     SendFleets(user);
-                    fleet.Timer = new System.Threading.Timer(__ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+                    fleet.Timer = new System.Threading.Timer(__ =>
+                    {
+                        LootHome(user, fleet.Loot);
+                        FleetHome(user, fleet);
+                    }, null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
                 }, null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
         }
 

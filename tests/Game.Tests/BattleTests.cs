@@ -6,18 +6,50 @@ namespace Game.Tests
 {
     public class BattleTests : IDisposable
     {
-        /// <summary>A won battle for a level 3 farm isle: the player's two ships (one sunk) against the empire's admiral, who leaves a food crate.</summary>
-        static Servers.GameUser.Mail Report(short version = Servers.GameServer.BATTLE_REPORT_VERSION)
+        /// <summary>
+        /// A real attack on a rival's isle: at least two ships of the player's at their docks, each at 100 for the fight, the
+        /// isle's menu, its Attack, the quick line-up and Attack; returns the attacker's report once the fleet is home, with the
+        /// fleet's ships. The ships' durabilities are given back after (Restore).
+        /// </summary>
+        static Servers.GameUser.Mail Attack(Servers.GameUser rival, out long[] sent)
         {
-            GameSession.Start();
-            Servers.GameUser me = GameSession.User;
-            Servers.GameServer.BattleSide att = new Servers.GameServer.BattleSide { Uid = me.Uid, LordName = me.NickName, LordLevel = me.Level, CellX = 64, CellY = 56,
-                PowerBefore = 1200, PowerAfter = 700, SurvivedSoldiers = 40, Food = 800, Iron = 300 };
-            att.Ships.Add(new[] { 1, 500, 0, 500 });
-            att.Ships.Add(new[] { 1, 500, 320, 500 });
-            Servers.GameServer.BattleSide def = new Servers.GameServer.BattleSide { LordName = "@ADMIRAL_7", LordLevel = 3, CellX = 70, CellY = 58, PowerBefore = 900, PowerAfter = 0, DeadSoldiers = 25, InjuredSoldiers = 5 };
-            def.Ships.Add(new[] { 1, 400, 0, 400 });
-            return GameSession.Servers.Game.DeliverBattleReport(me, att, def, true, (int)DEFINE.GameDefine.eRESOURCE_TYPE.FOOD, 3, new sbyte[] { 0, 1, 1 }, new[] { 1011 }, version);
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            given = FieldAttacksTests.Ships(user, 2);
+            kept = user.Ships.ConvertAll(s => (s, s.Durability));
+            user.Ships.ForEach(s => s.Durability = 100);
+            int mails = user.Mails.Count;
+            FieldAttacksTests.ToTheIsle(-2, rival);
+            FieldAttacksTests.Click("CoordinateDlg/Button_Close", "Isle");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  Attack\n")));
+            FieldAttacksTests.Click(GameSession.Run("show").Contains("Button_Menu1\n  Attack\n") ? "MainFieldSelectDlg/Button_Menu1" : "MainFieldSelectDlg/Button_Menu2");
+            FieldAttacksTests.Click("AttackOrganizationDlg_Isle/Btn_QuickChoice");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Sailing time: 00:00:")));
+            FieldAttacksTests.Click("AttackOrganizationDlg_Isle/Btn_Attack_UseItem");
+            Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1));
+            Servers.GameUser.Fleet fleet = user.Fleets[0];
+            sent = fleet.ShipIDs;
+            Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 2 * (fleet.ArriveTime - fleet.StartTime) + 10));
+            FieldAttacksTests.BackHome();
+            return user.Mails.Skip(mails).Single(m => m.MailType == (short)DEFINE.GameDefine.eMAIL_TYPE.BATTLE_RESOURCE);
+        }
+
+        static long[] given;
+        static System.Collections.Generic.List<(Servers.GameUser.Ship Ship, int Durability)> kept;
+
+        /// <summary>The ships as they were before the attack (the game hears of them as of a defence's result), and the ships given taken back.</summary>
+        static void Restore()
+        {
+            Servers.GameUser user = GameSession.User;
+            kept.ForEach(k => k.Ship.Durability = k.Durability);
+            FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(256);
+            FlatBuffers.Offset<PROTOCOL.FLATBUFFERS.ASSET> asset = PROTOCOL.FLATBUFFERS.ASSET.CreateASSET(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold);
+            FlatBuffers.VectorOffset ships = PROTOCOL.FLATBUFFERS.GS_FIELD_BATTLE_DEFENDER_RESULT_SET_NFY.CreateShipVector(fbb,
+                kept.Select(k => PROTOCOL.FLATBUFFERS.SHIP.CreateSHIP(fbb, k.Ship.ShipID, k.Ship.Kind, k.Durability, ShipPositionIndex: k.Ship.PositionIndex)).ToArray());
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_FIELD_BATTLE_DEFENDER_RESULT_SET_NFY.CreateGS_FIELD_BATTLE_DEFENDER_RESULT_SET_NFY(fbb, asset, ships).Value);
+            Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_BATTLE_DEFENDER_RESULT_SET_NFY, fbb);
+            Assert.True(GameSession.WaitFor(() => kept.All(k => User.Instance.GetShipInfo(k.Ship.ShipID).ShipDuability == k.Durability)));
+            FieldAttacksTests.Scrap(user, given);
         }
 
         /// <summary>
@@ -51,29 +83,86 @@ namespace Game.Tests
             GameSession.Run("click Mail_BattleReportDlg/Button_x", "click MailListDlg/Button_Return", "wait 30");
         }
 
+        /// <summary>
+        /// The player's fleet against a rival's isle with one ship (durability 1), one infantryman and 10000 of each resource:
+        /// the fleet wins, sinks the ship, kills the soldier and brings home what its ships carry, a quarter of each resource;
+        /// the attacker's report and the rival's (the invasion's, from his side) tell the same fight; its replay is refused.
+        /// </summary>
         [Fact]
-        public void ABattleReportMailShowsBothSidesShipsLossesAndSpoils()
+        public void AnAttackOnALordsIsleEndsInBothLordsReports()
         {
-            string screen = OpenReport(Report());
-            Assert.Contains("Mail_BattleReportDlg\n", screen);
-            Assert.Contains("  Lv.3 Farm isle taken\n", screen);
-            Assert.Contains("  " + GameSession.User.NickName + "\n", screen);
-            Assert.Contains("  Imperial admiral\n", screen);
-            // Sunk / afloat of each side, the dead, injured and survived of each side's army, the food and iron taken.
-            Assert.Contains("  Warships\n  Sunk / afloat\n  1 / 1\n  1 / 0\n", screen);
-            Assert.Contains("  Dead / injured / survived\n  0 / 0 / 40\n  25 / 5 / 0\n", screen);
-            Assert.Contains("  Resources taken\n  [FFD116]800[-]\n  [FFD116]300[-]\n", screen);
-            Assert.Contains("  Spoils: Food crate\n", screen);
+            Servers.GameUser me = GameSession.User;
+            Servers.GameUser rival = GameSession.Servers.Game.SignInWithoutClient("battle-rival");
+            rival.Ships.Add(new Servers.GameUser.Ship { ShipID = 1, Kind = 1, Durability = 1 });
+            rival.Units[1] = 1;
+            long food = me.Food;
+            try
+            {
+                long[] sent;
+                Servers.GameUser.Mail mail = Attack(rival, out sent);
+                long taken = sent.Sum(id => (long)Datas.ShipInfo.Find(me.Ships.Find(s => s.ShipID == id).Kind).SpecMaxloadge) / 4;
+                // The rival lost them, the player brought them home; his top bar shows them.
+                Assert.Equal(new[] { 10000 - taken, 10000 - taken, 10000 - taken, 5000 - taken }, new[] { rival.Food, rival.Iron, rival.Oil, rival.Silver });
+                Assert.Equal(food + taken, me.Food);
+                Assert.True(GameSession.WaitFor(() => User.Instance.Food == me.Food));
+                Assert.Equal(new[] { 0, 0 }, new[] { rival.Ships[0].Durability, rival.Units[1] });
+
+                string screen = OpenReport(mail);
+                Assert.Contains("Mail_BattleReportDlg\n", screen);
+                Assert.Contains("  Isle attacked: victory\n", screen);
+                Assert.Contains("  " + me.NickName + "\n", screen);
+                Assert.Contains("  " + rival.NickName + "\n", screen);
+                // Sunk / afloat of each side (the player's ships all afloat), the soldiers of each side, the resources taken.
+                Assert.Contains("  Warships\n  Sunk / afloat\n  0 / " + sent.Length + "\n  1 / 0\n", screen);
+                Assert.Contains("  Dead / injured / survived\n  0 / 0 / 0\n  1 / 0 / 0\n", screen);
+                string loot = "[FFD116]" + PublicUIMethod.GetUnitizedString(taken) + "[-]\n";
+                Assert.Contains("  Resources taken\n  " + loot + "  " + loot + "  " + loot + "  " + loot, screen);
+
+                // The rival's report is the same fight, from his side.
+                Servers.GameUser.Mail his = rival.Mails.Single();
+                Assert.Equal(mail.ParamBytes, his.ParamBytes);
+                Assert.Contains("\"BattleType\":" + (int)DEFINE.GameDefine.eBATTLE_TYPE.DEFENCE_TO_CASTLE_TROOP + ",\"IsWin\":false", his.Title);
+
+                int watched = me.ReplaysWatched;
+                Assert.Contains("This battle's replay can't be watched.", GameSession.Run("click Mail_BattleReportDlg/Buttons/Button_Replay", "wait 5", "show"));
+                Assert.True(GameSession.WaitFor(() => me.ReplaysWatched == watched + 1));
+                GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_Confirm_2", "wait 5");
+            }
+            finally
+            {
+                GameSession.Servers.Game.SignOut("battle-rival");
+                Restore();
+            }
         }
 
+        /// <summary>An isle stronger than the fleet (100 infantrymen against its ships): the fleet loses, its ships take the losses, and it takes nothing.</summary>
         [Fact]
-        public void TheReplayOfAReportTheReplayCannotReadShowsTheGamesMessage()
+        public void AFleetWeakerThanTheIsleLosesAndTakesNothing()
         {
-            OpenReport(Report(1));
-            int watched = GameSession.User.ReplaysWatched;
-            string screen = GameSession.Run("click Mail_BattleReportDlg/Buttons/Button_Replay", "wait 5", "show");
-            Assert.Contains("This battle's replay can't be watched.", screen);
-            Assert.True(GameSession.WaitFor(() => GameSession.User.ReplaysWatched == watched + 1));
+            Servers.GameUser me = GameSession.User;
+            Servers.GameUser rival = GameSession.Servers.Game.SignInWithoutClient("strong-rival");
+            rival.Units[1] = 100;
+            long food = me.Food;
+            try
+            {
+                long[] sent;
+                Servers.GameUser.Mail mail = Attack(rival, out sent);
+                Assert.Equal(new[] { food, 10000 }, new[] { me.Food, rival.Food });
+                Servers.GameUser.Ship[] ships = sent.Select(id => me.Ships.Find(s => s.ShipID == id)).ToArray();
+                Assert.True(ships.Sum(s => s.Durability) < 100 * ships.Length);
+                // The player's game shows the ships as the fight left them.
+                Assert.True(GameSession.WaitFor(() => ships.All(s => User.Instance.GetShipInfo(s.ShipID).ShipDuability == s.Durability)));
+
+                string screen = OpenReport(mail);
+                Assert.Contains("  Isle attacked: defeat\n", screen);
+                Assert.Contains("  Sunk / afloat\n  " + ships.Count(s => s.Durability == 0) + " / " + ships.Count(s => s.Durability > 0) + "\n", screen);
+                Assert.Contains("  Resources taken\n  [FFD116]0[-]\n", screen);
+            }
+            finally
+            {
+                GameSession.Servers.Game.SignOut("strong-rival");
+                Restore();
+            }
         }
 
         /// <summary>The battle test writes the results it is given: a row for each attacker, its wins and both sides' survival against each defender.</summary>

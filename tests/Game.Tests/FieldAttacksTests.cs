@@ -13,7 +13,7 @@ namespace Game.Tests
     /// </summary>
     public class FieldAttacksTests
     {
-        static void Click(params string[] names)
+        internal static void Click(params string[] names)
         {
             foreach (string name in names)
             {
@@ -87,7 +87,7 @@ namespace Game.Tests
             return GameSession.Run("wait 5", "show");
         }
 
-        static void BackHome()
+        internal static void BackHome()
         {
             try
             {

@@ -319,8 +319,10 @@ namespace Game.Tests
             att.Ships.Add(new[] { 1, 500, 320, 500 });
             Servers.GameServer.BattleSide def = new Servers.GameServer.BattleSide { LordName = "@ADMIRAL_7", LordLevel = 3 };
             def.Ships.Add(new[] { 1, 400, 0, 400 });
-            Arrived(GameSession.Servers.Game.DeliverBattleReport(me, att, def, true, (int)DEFINE.GameDefine.eRESOURCE_TYPE.FOOD, 3, new sbyte[] { 0, 1, 1 }).MailID);
-            Open("  Lv.3 Farm isle taken\n", "click MailListDlg/Battle");
+            Servers.GameUser rival = GameSession.Servers.Game.SignInWithoutClient("detail-rival");
+            GameSession.Servers.Game.SignOut("detail-rival");
+            Arrived(GameSession.Servers.Game.DeliverBattleReport(me, rival, att, def, true, false, new sbyte[] { 0, 1, 0 }).MailID);
+            Open("  Isle attacked: victory\n", "click MailListDlg/Battle");
             Until("Mail_BattleReportDlg\n", "click Mail_List_01");
             string detail = Until("Mail_BattleDetailDlg\n", "click Mail_BattleReportDlg/Buttons/Button_Detail");
             Assert.Contains("  Our forces\n  " + me.NickName + "\n", detail);
