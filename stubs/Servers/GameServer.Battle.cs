@@ -47,6 +47,7 @@ namespace Servers
             public short LordLevel;
             public int CellX;
             public int CellY;
+            /// <summary>The strength left after the battle and the strength lost (the report's BeforeBattlePower and AfterBattlePower, as the client reads them).</summary>
             public int PowerBefore;
             public int PowerAfter;
             /// <summary>Each ship: its kind, durability before and after the battle, and its most.</summary>
@@ -168,10 +169,10 @@ namespace Servers
                 soldiers = defenderLord.Units.Where(u => u.Value > 0).ToArray();
                 long a = Strength(attShips, attSquadrons, none), d = Strength(defShips, defSquadrons, soldiers);
                 won = a > d;
-                att.PowerBefore = (int)a;
-                def.PowerBefore = (int)d;
                 att.PowerAfter = (int)Suffer(att, attShips, attSquadrons, none, attackerLord, a + d == 0 ? 0 : (double)d / (a + d));
                 def.PowerAfter = (int)Suffer(def, defShips, defSquadrons, soldiers, defenderLord, a + d == 0 ? 0 : (double)a / (a + d));
+                att.PowerBefore = (int)a - att.PowerAfter;
+                def.PowerBefore = (int)d - def.PowerAfter;
                 if (won)
                 {
                     long quarter = attShips.Where(s => s.Durability > 0).Sum(s => (long?)Tables.Find("ShipInfo", "ShipInfos", "Kind", s.Kind)?["SpecMaxloadge"] ?? 0) / 4;
@@ -199,6 +200,8 @@ namespace Servers
             squadrons = GS_FIELD_BATTLE_DEFENDER_RESULT_SET_NFY.CreateSquadronVector(fbb, defSquadrons.Select(q => SquadronData(fbb, q)).ToArray());
             fbb.Finish(GS_FIELD_BATTLE_DEFENDER_RESULT_SET_NFY.CreateGS_FIELD_BATTLE_DEFENDER_RESULT_SET_NFY(fbb, asset, ships, units, SquadronOffset: squadrons).Value);
             Send(defenderLord, ePACKET_ID.GS_FIELD_BATTLE_DEFENDER_RESULT_SET_NFY, fbb);
+            lock (defenderLord)
+                Send(defenderLord, ePACKET_ID.GS_SHIP_GET_NFY, ShipList(defenderLord));
 
             foreach (GameUser lord in new[] { attackerLord, defenderLord })
             {
@@ -251,10 +254,13 @@ namespace Servers
             return before - Strength(ships, squadrons, soldiers.Select(u => new KeyValuePair<int, int>(u.Key, lord.Units[u.Key])));
         }
 
-        /// <summary>The fleet home from a fight brings its loot (FightAtIsle's) into the lord's stores; his top bar shows them.</summary>
+        /// <summary>
+        /// The fleet home from a fight brings its loot (FightAtIsle's) into the lord's stores; his top bar shows them,
+        /// and his port its ships as the fight left them (the ship list, as at the login).
+        /// </summary>
         public static void LootHome(GameUser user, long[] loot)
         {
-            FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64), ships;
             lock (user)
             {
                 user.Food += loot[0];
@@ -262,8 +268,10 @@ namespace Servers
                 user.Oil += loot[2];
                 user.Silver += loot[3];
                 fbb.Finish(GS_ASSET_UPDATE_NFY.CreateGS_ASSET_UPDATE_NFY(fbb, user.Food, user.Iron, user.Oil, user.Silver, user.Gold).Value);
+                ships = ShipList(user);
             }
             Send(user, ePACKET_ID.GS_ASSET_UPDATE_NFY, fbb);
+            Send(user, ePACKET_ID.GS_SHIP_GET_NFY, ships);
         }
 
         /// <summary>

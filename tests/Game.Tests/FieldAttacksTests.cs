@@ -281,6 +281,9 @@ namespace Game.Tests
                 Assert.Equal(new[] { rival.CellX, rival.CellY }, new[] { fleet.EndX, fleet.EndY });
                 Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0 && Territory.Instance.GetFieldWorkUICount() == 0, 2 * (fleet.ArriveTime - fleet.StartTime) + 10));
                 Assert.Equal(0, User.Instance.GetSquadron(wildcat.SquadronID).m_lShipGroupID);
+                // The strike fought there (GameServer.Battle): both lords have its report, each of his side.
+                Assert.Contains("\"BattleType\":" + (int)DEFINE.GameDefine.eBATTLE_TYPE.CASTLE_STRIKE_ATTACK + ",\"IsWin\":true", user.Mails.Last().Title);
+                Assert.Contains("\"BattleType\":" + (int)DEFINE.GameDefine.eBATTLE_TYPE.CASTLE_STRIKE_DEFENCE + ",\"IsWin\":false", rival.Mails.Single().Title);
             }
             finally
             {
