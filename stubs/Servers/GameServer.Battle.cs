@@ -74,7 +74,7 @@ namespace Servers
         /// attacker's mail.
         /// </summary>
         public GameUser.Mail DeliverBattleReport(GameUser attackerLord, GameUser defenderLord, BattleSide attacker, BattleSide defender, bool attackerWon, bool strike,
-            sbyte[] phases, short version = BATTLE_REPORT_VERSION)
+            sbyte[] phases)
         {
             long battleID = System.Threading.Interlocked.Increment(ref s_lastBattleID);
             FlatBufferBuilder fbb = new FlatBufferBuilder(1024);
@@ -85,7 +85,7 @@ namespace Servers
             Offset<MAIL_KILLCOUNT> defKill = MAIL_KILLCOUNT.CreateMAIL_KILLCOUNT(fbb, KillShipCount: attacker.DeadShips, KillSoldierCount: attacker.DeadSoldiers,
                 DeadShipCount: defender.DeadShips, DeadSoldierCount: defender.DeadSoldiers, InjuriedCount: defender.InjuredSoldiers, SurvivedCount: defender.SurvivedSoldiers);
             Offset<MAIL_BATTLE_BASE> head = MAIL_BATTLE_BASE.CreateMAIL_BATTLE_BASE(fbb, battleID, attacker.Uid, defender.Uid, attackerWon,
-                phases[0], phases[1], phases[2], attKill, defKill, version);
+                phases[0], phases[1], phases[2], attKill, defKill, BATTLE_REPORT_VERSION);
             Offset<GS_MAIL_BATTLE_REPORT> report = GS_MAIL_BATTLE_REPORT.CreateGS_MAIL_BATTLE_REPORT(fbb, head,
                 GS_MAIL_BATTLE_REPORT.CreateAttackersVector(fbb, new[] { att }), GS_MAIL_BATTLE_REPORT.CreateDefendersVector(fbb, new[] { def }));
             fbb.Finish(report.Value);
