@@ -793,10 +793,9 @@ public static class PublicUIMethod
         {
             r = (double)number / prev;
 
-            // Moving 0.05 toward zero before the one-decimal format makes the rounding cut off
-            // instead of round up. So 1.99M becomes 1.94 and prints "1.9", not "2.0". Negative
-            // values are moved up by 0.05 for the same effect.
-            r = r > double.Epsilon ? r - 0.05 : r + 0.05;
+            // Cut off after one decimal, toward zero, in decimal so a whole tenth stays itself:
+            // 1.99M prints "1.9", not "2.0", and 10,000 prints "10.0".
+            r = (double)(Math.Truncate((decimal)number * 10 / prev) / 10);
 
             // showDetails is still true only when the suffix list ran out. So only the largest
             // unit gets thousands separators, and every other unit gets one decimal.

@@ -134,7 +134,7 @@ namespace Game.Tests
         {
             Servers.GameUser user = GameSession.User;
             string popup = DismissTwo(user, 10000);
-            Assert.Contains("  Dismiss Grenadier? The barracks gives back:\n  1.9K\n  0.9K\n  500\n  0\n", popup);
+            Assert.Contains("  Dismiss Grenadier? The barracks gives back:\n  2.0K\n  1.0K\n  500\n  0\n", popup);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Grenadier x2 dismissed.\n")));
             Assert.Equal(1, user.Units[2]);
             Assert.Equal(12000, user.Food);

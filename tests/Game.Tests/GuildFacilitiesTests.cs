@@ -247,7 +247,7 @@ namespace Game.Tests
                     Assert.True(GameSession.WaitFor(() => FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40) != null));
                     Assert.Equal("[HBM]Guild fortress", FieldMapManager.Get(GameLogic.Field.FieldType.PVP).fManager.GetFieldObject(64, 40).foBuild.title);
                     Assert.Contains("  Captain10001 placed the [url= 0][u][A5E945]Guild fortress[/u][-][/url].\n", GameSession.Run("wait 5", "show"));
-                    Assert.Contains("GuildFortDlg\n  [button] GuildFortDlg/Back_Collider\n  [button] GuildFortDlg/Button_x\n  Guild fortress\n  Durability 9.9K/9.9K\n  Effects\n", Details("64", "40"));
+                    Assert.Contains("GuildFortDlg\n  [button] GuildFortDlg/Back_Collider\n  [button] GuildFortDlg/Button_x\n  Guild fortress\n  Durability 10.0K/10.0K\n  Effects\n", Details("64", "40"));
                     Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
                 }
                 finally

@@ -29,6 +29,24 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        /// <summary>The top bar's figures cut off after one decimal, and a whole tenth prints as itself.</summary>
+        [Fact]
+        public void TheTopBarsFiguresAreCutOffAfterOneDecimal()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long food = user.Food, iron = user.Iron;
+            User.Instance.Food = user.Food = 10000;
+            User.Instance.Iron = user.Iron = 1990000;
+            PublicUIMethod.UpdateResources();
+            string screen = GameSession.Run("wait 5", "show");
+            User.Instance.Food = user.Food = food;
+            User.Instance.Iron = user.Iron = iron;
+            PublicUIMethod.UpdateResources();
+            Assert.Contains("  10.0[4a9ea0]K[-]\n  [button] MainTopDlg/Resource_Food/Button_ResourceFood\n", screen);
+            Assert.Contains("  1.9[4a9ea0]M[-]\n  [button] MainTopDlg/Resource_Iron/Button_ResourceIron\n", screen);
+        }
+
         [Fact]
         public void ThePlayersBuildingsStandOnTheirLotsWithTheirNamesAndLevels()
         {

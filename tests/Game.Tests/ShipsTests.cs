@@ -225,8 +225,7 @@ namespace Game.Tests
             Assert.Contains("GridItem_ShipUpgrade2_0/Button_UpgradeItem_0\n  0 / 2\n", screen);
 
             // The popup prices level 1 from its ShipUpgradeInfo row: 800 food, 1,200 iron (the iron
-            // lacking offers its shop), 5 seconds; Upgrade is refused on the screen. (The iron prints
-            // as 1.1K: the game's one-decimal cut-off formats 1.15 as this runtime does.)
+            // lacking offers its shop), 5 seconds; Upgrade is refused on the screen.
             screen = GameSession.Run("click Button_UpgradeItem_0", "wait 10", "click ShipUpgradeDlg/Button_Upgrade", "wait 30", "show");
             Assert.Contains("  Armour plating\n  Lv.0\n  [FFD800FF]Lv.1[-]\n  Defence 0% -> [FFD800FF]2%[-]\n  800\n", screen);
             Assert.Contains("K\n  [button] SkillUpgrade_popup/Resource_02/Button_Store02\n  [button] SkillUpgrade_popup/Button_Upgrade\n  00:00:05\n", screen);
@@ -323,8 +322,7 @@ namespace Game.Tests
             GameSession.Run("click " + Yard);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Repair") != null));
             string screen = GameSession.Run("wait 30", "show");
-            // 2,000 food and 1,500 oil print as the game's cut-off formats them (2.0 - 0.05 as a double: 1.9).
-            Assert.True(screen.Contains("  Warships\n  1.9K\n  [button] RepairDlg/Label_Food_1\n  3.0K\n  [button] RepairDlg/Label_Iron_1\n  1.4K\n  [button] RepairDlg/Label_Oil_1\n  500\n"), screen + string.Join(",", user.Ships.Select(s => s.ShipID + ":" + s.Kind + ":" + s.Durability + ":" + s.PositionIndex)));
+            Assert.True(screen.Contains("  Warships\n  2.0K\n  [button] RepairDlg/Label_Food_1\n  3.0K\n  [button] RepairDlg/Label_Iron_1\n  1.5K\n  [button] RepairDlg/Label_Oil_1\n  500\n"), screen + string.Join(",", user.Ships.Select(s => s.ShipID + ":" + s.Kind + ":" + s.Durability + ":" + s.PositionIndex)));
             GameSession.Run("click RepairDlg/Btn_Repair");
             Assert.True(GameSession.WaitFor(() => one.Durability == 200 && two.Durability == 200));
             // The alarm tells it after the launches' messages.
