@@ -251,6 +251,8 @@ namespace Game.Tests
             Assert.Equal(expected, new[] { held(28001), held(3001) });
             Assert.All(reports, r => Assert.Empty(r.Items));
             Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(28001) == expected[0]));
+            // Kept, not used at once: no refusal of a use comes.
+            Assert.DoesNotContain("INVALID_TYPE", GameSession.Run("wait 10", "show"));
 
             // The items go back, as the other jobs' tests count the player's items.
             GameSession.Servers.Game.GiveItem(me, 28001, leather - expected[0]);

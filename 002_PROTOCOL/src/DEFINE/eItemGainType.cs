@@ -1,5 +1,5 @@
 // Written from its callers: only the members they read.
 public enum eItemGainType
 {
-    USE_ON_BACKPACK = 0,
+    USE_ON_BACKPACK = 1,
 }
