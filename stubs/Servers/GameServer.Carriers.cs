@@ -274,9 +274,12 @@ namespace Servers
 
         static void CarrierUpgraded(GameUser user, GameUser.Carrier carrier, JObject row, long work)
         {
-            FlatBufferBuilder fbb = new FlatBufferBuilder(64), nfy = new FlatBufferBuilder(256);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(64), nfy = new FlatBufferBuilder(256), done = new FlatBufferBuilder(64);
             lock (user)
             {
+                // The work's end (its menu's speed-up goes), as the buildings' works end.
+                done.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(done, work, carrier.CarrierID, (sbyte)GameDefine.eCOMMAND_TYPE.CARRIER_UPGRADE, (int)row["Kind"],
+                    CurLevel: (short)(int)row["Level"], Gold_Cur: user.Gold, CarrierKind: (int)row["Kind"]).Value);
                 carrier.Kind = (int)row["Kind"];
                 carrier.Level = (int)row["Level"];
                 carrier.Durability = carrier.MaxDurability = (int?)row["SpecDurability"] ?? 0;
@@ -285,6 +288,7 @@ namespace Servers
             }
             Send(user, ePACKET_ID.GS_WORK_CARRIER_COMPLETE_ACK, fbb);
             Send(user, ePACKET_ID.GS_CARRIER_GET_NFY, nfy);
+            Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, done);
         }
 
         /// <summary>

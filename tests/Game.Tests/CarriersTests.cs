@@ -161,6 +161,8 @@ namespace Game.Tests
             Assert.Contains("CarrierLevelUpDlg\n  The carrier's upgrade is complete.\n  Lv.2\n  Escort Carrier\n", screen);
             Assert.Equal(new long[] { 102, 2, 1500, 500, 500, 200 }, new long[] { carrier.Kind, carrier.Level, carrier.Durability, user.Food, user.Iron, user.Oil });
             GameSession.Run("click CarrierLevelUpDlg/Button_OK", "wait 30");
+            // The upgrade's work has ended: the carrier's menu offers its carriers again, no speed-up.
+            Assert.Contains("  [button] MainBuildSelectDlg/Button_02\n  Carriers\n", GameSession.Run("click TerritoryCarrier", "wait 60", "show"));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             SetResources(user, held[0], held[1], held[2]);
             GameSession.Home();
