@@ -187,10 +187,11 @@ public class ChatIndividualDlg : UIForm
 	}
 
 	/// <summary>
-	/// The local user left the group room: the window closes.
+	/// The local user left the group room: the chat goes back to the group rooms' list (the
+	/// window stays, as the group page keeps it).
 	/// </summary>
 	public void NfyLeaveChatRoom(long chatroomID)
 	{
-		Close();
+		NrTSingleton<CHAT.ChatManager>.Instance.ChangeCategory(DEFINE.GameDefine.eCHAT_CATEGORY.GROUP, 0);
 	}
 }

@@ -102,6 +102,7 @@ public class ChatPage_Group : IChatPage
 		//처리해야할 것 적는다.
 		EnableGuildAlram(false);
 		EnableChatTitle(true);
+		SetTitleText(string.Empty); // no room's title in the list
 		EnableSendButton(false);
 		EnableXButton(false);
 

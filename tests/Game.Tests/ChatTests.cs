@@ -223,10 +223,10 @@ namespace Game.Tests
                 Assert.Contains("  " + bob.NickName + " was put out of the room.\n", Form(screen, "ChatSystemDlg"));
                 Assert.Equal(new[] { me.Uid }, room.Members.Select(m => m.Uid));
 
-                // Leaving: the room is no more in the player's list.
-                screen = GameSession.Run("click ChatSystemDlg/RoomInspector", "wait 10", "click ChatgroupInformationDlg/Button_Exit", "wait 20",
-                    "click ChatSystemDlg/Tab_Group", "wait 20", "show");
-                Assert.DoesNotContain("  Raiders\n", Form(screen, "ChatIndividualDlg"));
+                // Leaving: the chat goes back to the rooms' list, where the room is no more.
+                screen = GameSession.Run("click ChatSystemDlg/RoomInspector", "wait 10", "click ChatgroupInformationDlg/Button_Exit", "wait 20", "show");
+                Assert.Contains("  [button] ChatIndividualDlg/Button_MakeRoom\n", Form(screen, "ChatIndividualDlg"));
+                Assert.DoesNotContain("Raiders", Form(screen, "ChatIndividualDlg") + Form(screen, "ChatSystemDlg"));
                 Assert.Empty(room.Members);
             });
         }
