@@ -46,14 +46,14 @@ namespace Game.Tests
             SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(2));
             string screen = GameSession.Run("type Input_Recruit 2", "wait 5", "show");
             Assert.Contains("  Grenadier\n  Owned : " + owned + "\n", screen);
-            Assert.Contains("  Train\n  00:00:10\n  [button] MainBarrackDlg/Button_ImmBuilt\n  0\n", screen);
+            Assert.Contains("  Train\n  00:00:10\n  [button] MainBarrackDlg/Button_ImmBuilt\n  1\n", screen);
 
             GameSession.Run("click Button_ImmBuilt");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Grenadier trained.\n")));
             screen = GameSession.Run("show");
             Assert.Contains("  Owned : " + (owned + 2) + "\n", screen);
             Assert.Equal(owned + 2, user.Units[2]);
-            Assert.Equal(gold, user.Gold);
+            Assert.Equal(gold - 1, user.Gold); // its 10 seconds
             Assert.Equal(food - 4000, user.Food);
 
             // One over time: the resources go now, the unit when its 5 seconds have passed.

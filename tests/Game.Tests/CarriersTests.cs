@@ -168,7 +168,7 @@ namespace Game.Tests
             GameSession.Home();
         }
 
-        // Finish now pays in gold what the player lacks (500 iron: 5 gold) and upgrades at once;
+        // Finish now pays in gold what the player lacks (500 iron: 5 gold) and its 5 seconds (1 gold) and upgrades at once;
         // with less gold the screen sends nothing and offers gold.
         [Fact]
         public void FinishNowUpgradesTheCarrierAtOnceForTheGoldOfWhatItLacks()
@@ -183,7 +183,7 @@ namespace Game.Tests
             GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_03");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierUpgradeDlg/Button_Upgrade") != null));
             string screen = GameSession.Run("wait 10", "click CarrierUpgradeDlg/Button_Upgrade", "wait 10", "click CarrierUpgradeDlg/Button_ImmUpgrade", "wait 10", "show");
-            Assert.Contains("  Finish now\n  5\n", screen);
+            Assert.Contains("  Finish now\n  6\n", screen);
             Assert.Contains("  Not enough gold. Buy gold?\n", screen);
             Assert.Equal(101, carrier.Kind);
 
@@ -191,7 +191,7 @@ namespace Game.Tests
             GameSession.Run("click MessageBoxDlg/Button_No", "wait 10", "click CarrierUpgradeDlg/Button_ImmUpgrade");
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierLevelUpDlg/Button_OK") != null, 20));
             Assert.Contains("CarrierLevelUpDlg\n  The carrier's upgrade is complete.\n  Lv.2\n", GameSession.Run("wait 10", "show"));
-            Assert.Equal(new long[] { 102, 2, 500, 0, 200, 95, 95 }, new long[] { carrier.Kind, carrier.Level, user.Food, user.Iron, user.Oil, user.Gold, User.Instance.Gold });
+            Assert.Equal(new long[] { 102, 2, 500, 0, 200, 94, 94 }, new long[] { carrier.Kind, carrier.Level, user.Food, user.Iron, user.Oil, user.Gold, User.Instance.Gold });
             GameSession.Run("click CarrierLevelUpDlg/Button_OK", "wait 30");
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             SetResources(user, held[0], held[1], held[2]);

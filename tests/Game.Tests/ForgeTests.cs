@@ -244,6 +244,7 @@ namespace Game.Tests
         {
             user.Iron = NrTSingleton<User>.Instance.Iron = 10000; // enough, whatever others spent
             user.Oil = NrTSingleton<User>.Instance.Oil = 10000;
+            user.Gold = NrTSingleton<User>.Instance.Gold = 100; // for the time of those made at once
             user.Missiles.Clear();
             NrTSingleton<Territory>.Instance.UpdateMissileInfo(1, 0);
             NrTSingleton<Territory>.Instance.UpdateMissileInfo(2, 0);

@@ -184,18 +184,18 @@ namespace Game.Tests
             Assert.Contains("PopUpAlarmDlg\n  Reign : Charts: research complete.\n", screen);
             Assert.Contains("  33.3%\n  No research running.\n", screen);
 
-            // At once: level 2 for the 1,000 iron and, for the 500 food missing, 5 gold.
+            // At once: level 2 for the 1,000 iron and, for the 500 food missing and its 5 seconds, 6 gold.
             user.Gold = User.Instance.Gold = 100;
             user.Food = User.Instance.Food = 500;
             OpenReign();
             screen = Step(Charts, "MainRoyalDetailDlg_2/Button_x");
             Assert.Contains("  1/2\n", screen);
-            Assert.Contains("  At once\n  5\n", screen);
+            Assert.Contains("  At once\n  6\n", screen);
             GameSession.Run("click MainRoyalDetailDlg_2/Button_Imm");
             Assert.True(GameSession.WaitFor(() => User.Instance._rsSkillTree.GetNode(1).STOCK._level == 2));
             screen = GameSession.Run("wait 5", "show");
             Assert.Contains("Button_Temp(Clone)\n  Charts\n  2/2\n", screen);
-            Assert.Equal(new long[] { 2, 95, 0, 3500 }, new long[] { user.Researches[1], user.Gold, user.Food, user.Iron });
+            Assert.Equal(new long[] { 2, 94, 0, 3500 }, new long[] { user.Researches[1], user.Gold, user.Food, user.Iron });
             // At its top level the research shows its master's details instead.
             screen = Step(Charts, "MainRoyalDetailMasterDlg_2/Button_x");
             Assert.Contains("MainRoyalDetailMasterDlg_2\n  [button] MainRoyalDetailMasterDlg_2/Back_Collider\n  [button] MainRoyalDetailMasterDlg_2/Button_x\n  Charts\n  2/2\n  The fleet sails faster.\n  Now: 0%\n", screen);

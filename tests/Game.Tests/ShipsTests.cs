@@ -137,8 +137,8 @@ namespace Game.Tests
         }
 
         // The frigate built at once (the shipyard's gold button): the 1,000 iron it lacks costs 10 gold
-        // (ConstInfo: 100 iron a gold; its time is free while ConstInfo has no TimeValuePerGold); the
-        // work ends at once and the frigate comes to a dock.
+        // (ConstInfo: 100 iron a gold) and its two minutes 2 gold (a minute a gold); the work ends at
+        // once and the frigate comes to a dock.
         [Fact]
         public void AFrigateIsBuiltAtOnceWithGoldForTheIronItLacks()
         {
@@ -151,7 +151,7 @@ namespace Game.Tests
                 User.Instance.Iron = user.Iron = 5000;
                 User.Instance.Oil = user.Oil = 3000;
                 User.Instance.Silver = user.Silver = 1000;
-                User.Instance.Gold = user.Gold = 10;
+                User.Instance.Gold = user.Gold = 12;
             }
             long last = user.LastShipID;
             try
@@ -160,7 +160,7 @@ namespace Game.Tests
                 OpenShipyard();
                 string screen = GameSession.Run("drag MainShipyardDlg/ScrollView_Ship -500 0", "wait 60", "show");
                 Assert.Contains("  Frigate\n  Owned " + (Territory.Instance.GetShipNumByKind(2) + User.Instance.GetBunkerShipNumByKind(2)) + " (dock ", screen);
-                Assert.Contains("  [button] MainShipyardDlg/Button_ImmBuilt\n  10\n", screen);
+                Assert.Contains("  [button] MainShipyardDlg/Button_ImmBuilt\n  12\n", screen);
                 GameSession.Run("click MainShipyardDlg/Button_ImmBuilt");
                 Assert.True(GameSession.WaitFor(() => user.Ships.Exists(s => s.ShipID > last), 30), user.ShipBuilds.Count + " builds\n" + GameSession.Show());
                 Assert.Equal(2, user.Ships.Find(s => s.ShipID > last).Kind);
