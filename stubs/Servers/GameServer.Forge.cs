@@ -4,7 +4,7 @@
 // A craft takes that silver and each material's count, and runs in the workshop for those seconds;
 // then the piece is the lord's, and he keeps it, wears it, takes it off, reforges or takes it apart.
 // The missile factory makes missiles at once or over time (MissileInfo rows, the factory's BuildingInfo row), and scraps them.
-// Forged cannons are scrapped from the forge's detail; the harvest center harvests all resource buildings at once.
+// Cannons are forged in the missile factory (over time or at once) and scrapped from the forge's detail; the harvest center harvests all resource buildings at once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -471,6 +471,11 @@ namespace Servers
         void GS_COMMAND_MISSILE_TYPE_REQ(GameUser user, ByteBuffer body)
         {
             var req = PROTOCOL.FLATBUFFERS.GS_COMMAND_MISSILE_TYPE_REQ.GetRootAsGS_COMMAND_MISSILE_TYPE_REQ(body);
+            if (Cannon(req.Kind) is JObject cannon)
+            {
+                ForgeCannons(user, req, cannon);
+                return;
+            }
             FlatBufferBuilder fbb = new FlatBufferBuilder(128);
             lock (user)
             {
@@ -498,6 +503,54 @@ namespace Servers
             Send(user, ePACKET_ID.GS_COMMAND_MISSILE_TYPE_ACK, fbb);
         }
 
+        /// <summary>The cannon's ItemInfo row (UseType FORGE_CANNON) when the kind is no missile, else null.</summary>
+        static JObject Cannon(int kind)
+        {
+            JObject item = Tables.Find("MissileInfo", "MissileInfos", "Kind", kind) == null ? Tables.Find("ItemInfo", "ItemInfos", "Kind", kind) : null;
+            return (int?)item?["UseType"] == (int)GameDefine.eITEM_USE_TYPE.FORGE_CANNON ? item : null;
+        }
+
+        /// <summary>
+        /// Cannons forged in the missile factory (the cannon forge asks with the cannon's item kind):
+        /// the count times its ItemInfo row's Value1 to Value4 (food, iron, oil, silver) and Value5
+        /// seconds, as the forge shows them; forged at once, the lacking resources and the time are
+        /// paid in gold, as the forge's gold price. The build is the factory's one build; at its end
+        /// the cannons are the player's items (CompleteMissileBuild).
+        /// </summary>
+        void ForgeCannons(GameUser user, PROTOCOL.FLATBUFFERS.GS_COMMAND_MISSILE_TYPE_REQ req, JObject cannon)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                GameUser.Building factory = user.Buildings.Find(b => b.PosIndex == req.PosIndex && b.Kind == GameDefine.KIND_BUILD_MISSILEFACTORY);
+                long[] cost = Enumerable.Range(1, 5).Select(i => ArmyCost(cannon, "Value" + i, req.Cnt)).ToArray();
+                bool now = req.ImmediateComplete != 0;
+                long gold = !now ? 0 : GoldFor(cost[0] - user.Food, "ResourceValueFoodPerGold") + GoldFor(cost[1] - user.Iron, "ResourceValueIronPerGold")
+                    + GoldFor(cost[2] - user.Oil, "ResourceValueOilPerGold") + GoldFor(cost[3] - user.Silver, "ResourceValueSilverPerGold") + GoldFor(cost[4], "TimeValuePerGold");
+                int result = factory == null || req.Cnt <= 0 ? (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                    : user.MissileBuilding != null ? (int)Defines.NetResultCode.ERR_ALREADY_WORKING
+                    : now ? (gold > user.Gold ? -50 : 0) // the client's code for too little gold
+                    : cost[0] > user.Food ? (int)eRESULT.NOT_ENOUGH_FOOD : cost[1] > user.Iron ? (int)eRESULT.NOT_ENOUGH_IRON
+                    : cost[2] > user.Oil ? (int)eRESULT.NOT_ENOUGH_OIL : cost[3] > user.Silver ? (int)eRESULT.NOT_ENOUGH_SILVER : 0;
+                GameUser.MissileBuild build = null;
+                if (result == 0)
+                {
+                    user.Food = Math.Max(0, user.Food - cost[0]);
+                    user.Iron = Math.Max(0, user.Iron - cost[1]);
+                    user.Oil = Math.Max(0, user.Oil - cost[2]);
+                    user.Silver = Math.Max(0, user.Silver - cost[3]);
+                    user.Gold -= gold;
+                    long start = Now();
+                    build = user.MissileBuilding = new GameUser.MissileBuild { Idx = MISSILE_IDX_BASE + ++user.MissileWorks, FactoryIdx = factory.Idx,
+                        Kind = req.Kind, Count = req.Cnt, StartTime = start, CompleteTime = now ? start : start + cost[4] };
+                }
+                fbb.Finish(GS_COMMAND_MISSILE_TYPE_ACK.CreateGS_COMMAND_MISSILE_TYPE_ACK(fbb, result, factory?.Idx ?? 0, build?.Idx ?? 0, req.CommandType, req.Kind, req.Cnt,
+                    factory?.Level ?? 0, req.PosIndex, user.Food, user.Iron, user.Oil, user.Silver, user.Gold, build?.StartTime ?? 0, build?.CompleteTime ?? 0).Value);
+            }
+            Send(user, ePACKET_ID.GS_COMMAND_MISSILE_TYPE_ACK, fbb);
+            CompleteMissileBuild(user); // forged at once: it ends now
+        }
+
         /// <summary>
         /// Ends the factory's build once its time has passed (asked with the other works,
         /// Buildings): the game hears of the work's end (no item kind: the missiles are no items),
@@ -513,14 +566,27 @@ namespace Servers
                 if (build == null || build.CompleteTime > Now())
                     return;
                 user.MissileBuilding = null;
-                user.MissilesWaiting[build.Idx] = build;
-                work.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(work, build.Idx, build.FactoryIdx, (sbyte)GameDefine.eCOMMAND_TYPE.MISSILE_TYPE,
-                    Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
-                waiting.Finish(GS_WORK_REWARD_STANDBY_NFY.CreateGS_WORK_REWARD_STANDBY_NFY(waiting, 0, build.Idx, build.FactoryIdx,
-                    (sbyte)GameDefine.eCOMMAND_TYPE.MISSILE_TYPE, build.Kind, build.Count).Value);
+                if (Cannon(build.Kind) != null)
+                {
+                    // Forged cannons are items: the game hears of their kind and the count now held.
+                    user.Items.TryGetValue(build.Kind, out int held);
+                    user.Items[build.Kind] = held + build.Count;
+                    work.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(work, build.Idx, build.FactoryIdx, (sbyte)GameDefine.eCOMMAND_TYPE.MISSILE_TYPE, build.Kind,
+                        held + build.Count, Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
+                    waiting = null;
+                }
+                else
+                {
+                    user.MissilesWaiting[build.Idx] = build;
+                    work.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(work, build.Idx, build.FactoryIdx, (sbyte)GameDefine.eCOMMAND_TYPE.MISSILE_TYPE,
+                        Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
+                    waiting.Finish(GS_WORK_REWARD_STANDBY_NFY.CreateGS_WORK_REWARD_STANDBY_NFY(waiting, 0, build.Idx, build.FactoryIdx,
+                        (sbyte)GameDefine.eCOMMAND_TYPE.MISSILE_TYPE, build.Kind, build.Count).Value);
+                }
             }
             Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, work);
-            Send(user, ePACKET_ID.GS_WORK_REWARD_STANDBY_NFY, waiting);
+            if (waiting != null)
+                Send(user, ePACKET_ID.GS_WORK_REWARD_STANDBY_NFY, waiting);
         }
 
         /// <summary>
