@@ -143,7 +143,7 @@ namespace Game.Tests
             string screen = GameSession.Run("show");
             Assert.Contains("PopUpAlarmDlg\n  New goods are on sale.\n", screen);
             // The slots show the stand-in's goods in order.
-            string[] names = { "", "Food crate x 2", "Iron crate x 1", "Oil crate x 1", "Supply package x 1", "Iron chest x 1" };
+            string[] names = { "", "Food crate x 2", "Iron crate x 1", "Oil crate x 1", "Supply package x 1", "Iron chest x 1", "", "", "Server Move Ticket x 1", "Random teleport x 1" };
             Assert.Matches(string.Join("[^$]*", user.DelegationSlots.Select(kind => names[kind])), screen);
             CloseDelegationShop();
         }
