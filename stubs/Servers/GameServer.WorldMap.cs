@@ -59,11 +59,14 @@ namespace Servers
             }
         }
 
-        /// <summary>A new territory of the player's account on that server: a new player's start.</summary>
+        /// <summary>
+        /// A new territory of the player's account on that server: a new player's start, the intro
+        /// read as the account read it.
+        /// </summary>
         public GameUser NewTerritory(GameUser user, int serverID)
         {
             TerritoriesOf(user);
-            GameUser lord = new GameUser(Interlocked.Increment(ref lastUid), user.AccountID) { ServerID = serverID, LogoutTime = Now() };
+            GameUser lord = new GameUser(Interlocked.Increment(ref lastUid), user.AccountID) { ServerID = serverID, LogoutTime = Now(), ReadIntro = user.ReadIntro };
             List<GameUser> list = territories[user.AccountID];
             lock (list)
                 list.Add(lord);

@@ -1,7 +1,7 @@
 // Stand-in for the game server's user store: the state of one player, kept in memory while the
 // stand-in runs. A new account starts as a new player: a level 1 headquarters with its first
-// buildings, starting resources and gold, no ships, units or items yet, and the intro read, so the
-// game goes on to the territory. Each job's state of the player stands in that job's own file,
+// buildings, starting resources and gold, no ships, units or items yet, and the intro not read, so the
+// game plays the intro first. Each job's state of the player stands in that job's own file,
 // GameServer.<Job>.cs, as a part of this partial class.
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -57,7 +57,7 @@ namespace Servers
         public long Iron = START_IRON;
         public long Oil = START_OIL;
         public long Silver = START_SILVER;
-        public bool ReadIntro = true;
+        public bool ReadIntro;
 
         /// <summary>
         /// The connection of the player's last login, where the answers and notices go.

@@ -30,6 +30,13 @@ namespace Game.Tests
         /// <summary>The screen as `show` printed it when the login screen first stood.</summary>
         public static string LoginScreen { get; private set; }
 
+        /// <summary>
+        /// The screens as `show` printed them while the new account's intro was skipped and Marigold's
+        /// lines read on the way to the port: before the first touch, after each touch on the intro,
+        /// after each line but the last.
+        /// </summary>
+        public static string[] Intro { get; private set; }
+
         /// <summary>Every exception the engine or the game logged since the start.</summary>
         public static readonly List<string> Exceptions = new List<string>();
 
@@ -39,7 +46,7 @@ namespace Game.Tests
             get { return Servers.Game.Users.Single(u => u.Uid == NrTSingleton<User>.Instance.UID); }
         }
 
-        /// <summary>Starts the game once, into the territory.</summary>
+        /// <summary>Starts the game once, for a new account: through the intro into the territory.</summary>
         public static void Start()
         {
             if (servers != null)
@@ -71,8 +78,17 @@ namespace Game.Tests
             {
                 if (LoginScreen == null && GameObject.Find("LoginDlg") != null)
                     LoginScreen = Player.Commands.Show();
-                return GameMain.IsTerritoryStage && TerritoryStage._InitComplete;
+                return Player.Commands.Find("Tutorial_Dialogue/Button_next") != null && Player.Commands.Find("InputBlockDlg") == null;
             }, 30);
+            // The new account's intro: two touches skip it, then Marigold's lines are read, and the
+            // game records the intro read and goes on to the port.
+            Intro = new[]
+            {
+                Show(), Run("click IntroDlg/Button_Skipcollider", "wait 40", "show"), Run("click IntroDlg/Button_Skipcollider", "wait 5", "show"),
+                Run("click Tutorial_Dialogue/Button_next", "wait 20", "show"), Run("click Tutorial_Dialogue/Button_next", "wait 20", "show"),
+            };
+            Run("click Tutorial_Dialogue/Button_next");
+            WaitFor(() => GameMain.IsTerritoryStage && TerritoryStage._InitComplete, 30);
             // The home port is up once the top bar shows the resources its castle's level unlocks.
             WaitFor(() => Player.Commands.Find("MainTopDlg/Resource_Oil/Button_ResourceOil") != null, 30);
             Frames(30);

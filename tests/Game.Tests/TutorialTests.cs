@@ -3,8 +3,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 21: a new player's intro and the tutorial's talk with Marigold. A new player is a
-    /// territory the account founds that has not read the intro (the stand-in's first player has).
+    /// Job 21: a new player's intro and the tutorial's talk with Marigold: the session's new account
+    /// went through them on its way to the port (GameSession.Intro).
     /// </summary>
     public class TutorialTests
     {
@@ -100,45 +100,29 @@ namespace Game.Tests
             Assert.Empty(GameSession.Exceptions);
         }
 
+        /// <summary>
+        /// The session's new account: its intro skipped with two touches (the first one asks for
+        /// another), Marigold's lines read, the intro's tutorial recorded and the port reached.
+        /// </summary>
         [Fact]
-        public void ANewPlayerSkipsTheIntroAndTalksWithMarigold()
+        public void ANewAccountSkipsTheIntroAndTalksWithMarigold()
         {
             GameSession.Home();
-            Servers.GameUser first = GameSession.User;
-            Servers.GameUser lord = GameSession.Servers.Game.NewTerritory(first, 1);
-            lord.ReadIntro = false;
-            Play(lord);
-            try
-            {
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Tutorial_Dialogue/Button_next") != null, 30));
-                Assert.Equal("IntroStage", GameMain.Instance.mainStage);
-                string screen = GameSession.Run("click IntroDlg/Button_Skipcollider", "wait 40", "show");
-                Assert.Contains("IntroDlg\n  Tap again to skip\n", screen);
-                Assert.Contains("Tutorial_Dialogue\n  [button] Tutorial_Dialogue/Back_Collider\n  Marigold\n  Commander, you made it!", screen);
-                screen = GameSession.Run("click IntroDlg/Button_Skipcollider", "wait 5", "show");
-                Assert.DoesNotContain("IntroDlg", screen);
-                // The touches on the intro left Marigold's first line waiting, and the server untold.
-                Assert.Contains("  Marigold\n  Commander, you made it!", screen);
-                Assert.Empty(lord.Tutorials);
+            Servers.GameUser user = GameSession.User;
+            string[] screens = GameSession.Intro;
+            Assert.Contains("IntroDlg\n  [button] IntroDlg/Button_Skipcollider\n", screens[0]);
+            Assert.Contains("Tutorial_Dialogue\n  [button] Tutorial_Dialogue/Back_Collider\n  Marigold\n  Commander, you made it!", screens[0]);
+            Assert.Contains("IntroDlg\n  Tap again to skip\n", screens[1]);
+            Assert.DoesNotContain("IntroDlg", screens[2]);
+            // The touches on the intro left Marigold's first line waiting.
+            Assert.Contains("  Marigold\n  Commander, you made it!", screens[2]);
+            Assert.Contains("  Marigold\n  The allied fleets are setting out.", screens[3]);
+            Assert.Contains("  " + user.NickName + "\n  Then let us begin. Show me the port.\n", screens[4]);
 
-                screen = GameSession.Run("click Tutorial_Dialogue/Button_next", "wait 20", "show");
-                Assert.Contains("  Marigold\n  The allied fleets are setting out.", screen);
-                screen = GameSession.Run("click Tutorial_Dialogue/Button_next", "wait 20", "show");
-                Assert.Contains("  " + lord.NickName + "\n  Then let us begin. Show me the port.\n", screen);
-                Assert.False(lord.ReadIntro);
-                GameSession.Run("click Tutorial_Dialogue/Button_next");
-                Assert.True(GameSession.WaitFor(() => lord.ReadIntro && NrTSingleton<User>.Instance.isReadTuto_Intro));
-                Assert.Equal(1, lord.Tutorials[(int)DEFINE.GameDefine.eTUTORIAL_TYPE.INTRO_SCENE_1]);
-                // The allied fleets set out, then the new player's port.
-                Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage && TerritoryStage._InitComplete, 30));
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("MainTopDlg/Button_UserPortrait") != null));
-            }
-            finally
-            {
-                lord.ReadIntro = true;
-                Leave(first, lord);
-            }
-            Assert.Empty(GameSession.Exceptions);
+            Assert.True(user.ReadIntro);
+            Assert.Equal(1, user.Tutorials[(int)DEFINE.GameDefine.eTUTORIAL_TYPE.INTRO_SCENE_1]);
+            Assert.True(NrTSingleton<User>.Instance.isReadTuto_Intro);
+            Assert.Contains("MainTopDlg/Button_UserPortrait", GameSession.Show());
         }
     }
 }
