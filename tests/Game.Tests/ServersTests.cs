@@ -105,7 +105,7 @@ namespace Game.Tests
                     GS_LOGIN_ACK login = GS_LOGIN_ACK.GetRootAsGS_LOGIN_ACK(connection.Next(ePACKET_ID.GS_LOGIN_ACK));
                     Assert.Equal(0, login.I32Result);
                     Assert.NotEqual(0L, login.I64Uid);
-                    Assert.Equal(1, login.IsReadTutoIntro);
+                    Assert.Equal(0, login.IsReadTutoIntro);
 
                     GS_ALL_OBJLIST_NFY all = GS_ALL_OBJLIST_NFY.GetRootAsGS_ALL_OBJLIST_NFY(connection.Next(ePACKET_ID.GS_ALL_OBJLIST_NFY));
                     Assert.Equal(login.I64Uid, all.I64Uid);
