@@ -184,7 +184,6 @@ namespace Game.Tests
             GameSession.Home();
         }
 
-        // Finish now pays in gold what the player lacks (500 iron: 5 gold) and upgrades at once;
         // Finish now pays in gold what the player lacks (500 iron: 5 gold) and its 5 seconds (1 gold) and upgrades at once;
         // with less gold the screen sends nothing and offers gold.
         [Fact]
