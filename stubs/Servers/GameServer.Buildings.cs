@@ -296,6 +296,7 @@ namespace Servers
         /// minus the seconds of one, as the screen reads it) or with gold (item kind 5, the count
         /// the gold paid, ConstInfo's TimeValuePerGold / 10,000 seconds a gold). Its end comes
         /// nearer; a work whose end has passed ends when the game next asks for the ended works.
+        /// A ship build is kept apart (Ships) and answered as its work reads (the shipyard, the kind, the count).
         /// </summary>
         void GS_COMMAND_ACCELERATION_REQ(GameUser user, ByteBuffer body)
         {
@@ -306,7 +307,10 @@ namespace Servers
                 bool gold = req.ItemKind == 5;
                 JObject item = gold ? null : Tables.Find("ItemInfo", "ItemInfos", "Kind", req.ItemKind);
                 user.Items.TryGetValue(req.ItemKind, out int held);
-                int result = !user.Works.TryGetValue(req.WorkID, out GameUser.Work work) || req.Cnt <= 0 || (!gold && item == null) ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
+                GameUser.ShipBuild ship = user.ShipBuilds.Find(b => b.WorkIdx == req.WorkID);
+                GameUser.Work work = ship == null ? null : new GameUser.Work { Idx = ship.WorkIdx, CommandType = (sbyte)GameDefine.eCOMMAND_TYPE.SHIP_TYPE,
+                    TargetIdx = ship.BuildingIdx, Kind = ship.Kind, StartTime = ship.StartTime, CompleteTime = ship.CompleteTime };
+                int result = work == null && !user.Works.TryGetValue(req.WorkID, out work) || req.Cnt <= 0 || (!gold && item == null) ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
                     : gold && user.Gold < req.Cnt ? PROTOCOL.ERROR_CODE.ERR_NOT_ENOUGH_GOLD
                     : !gold && held < req.Cnt ? PROTOCOL.ERROR_CODE.ERR_MSG_INVALID
                     : 0;
@@ -326,7 +330,9 @@ namespace Servers
                         user.Items[req.ItemKind] = held - req.Cnt;
                         work.CompleteTime += req.Cnt * Cost(item, "Value1");
                     }
-                    fbb.Finish(GS_COMMAND_ACCELERATION_ACK.CreateGS_COMMAND_ACCELERATION_ACK(fbb, 0, work.TargetIdx, work.Idx, work.CommandType, work.Kind, 1, work.Level, req.PosIndex,
+                    if (ship != null)
+                        ship.CompleteTime = work.CompleteTime;
+                    fbb.Finish(GS_COMMAND_ACCELERATION_ACK.CreateGS_COMMAND_ACCELERATION_ACK(fbb, 0, work.TargetIdx, work.Idx, work.CommandType, work.Kind, ship?.Count ?? 1, work.Level, req.PosIndex,
                         user.Food, user.Iron, user.Oil, user.Silver, user.Gold, work.StartTime, work.CompleteTime, gold ? 0 : req.ItemKind, gold ? 0 : held - req.Cnt, work.Level, work.Slot).Value);
                 }
             }

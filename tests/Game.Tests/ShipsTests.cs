@@ -188,6 +188,67 @@ namespace Game.Tests
             }
         }
 
+        // The frigate's two-minute build is sped up with gold from the shipyard's Speed up (no
+        // speed-up item held: the acceleration screen offers gold, 2 at a minute a gold): the build
+        // ends, the frigate is in a dock and the screen closes.
+        [Fact]
+        public void AFrigatesBuildSpedUpWithGoldFromTheShipyardEnds()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long[] kept = { user.Food, user.Iron, user.Oil, user.Silver, user.Gold };
+            user.Items.TryGetValue(3001, out int held);
+            GameSession.Servers.Game.GiveItem(user, 3001, -held);
+            lock (user)
+            {
+                User.Instance.Food = user.Food = 4000;
+                User.Instance.Iron = user.Iron = 6000;
+                User.Instance.Oil = user.Oil = 3000;
+                User.Instance.Silver = user.Silver = 1000;
+                User.Instance.Gold = user.Gold = 100;
+            }
+            long last = user.LastShipID;
+            try
+            {
+                Assert.Contains("  Frigate\n  Owned ", OpenShipyard());
+                GameSession.Run("click MainShipyardDlg/Button_Built");
+                Assert.True(GameSession.WaitFor(() => user.ShipBuilds.Count == 1));
+                GameSession.Run("wait 30");
+                GameSession.Home();
+                Assert.Contains("  [button] MainShipyardDlg/Button_Built\n  Speed up\n", OpenShipyard());
+                GameSession.Run("click MainShipyardDlg/Button_Built");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("AccelerationDlg/Button_Confirm") != null));
+                string screen = GameSession.Run("wait 30", "show");
+                Assert.Matches("  \\[button\\] AccelerationDlg/ScrollView/Grid_Acceleration/AccelGridItem_0\n  Gold\n  100\n  00:00:00\n.*\n.*\n  2\n", screen);
+                GameSession.Run("click AccelerationDlg/Button_Confirm");
+                Assert.True(GameSession.WaitFor(() => user.Ships.Exists(s => s.ShipID > last), 30), user.ShipBuilds.Count + " builds\n" + GameSession.Show());
+                Assert.Equal(2, user.Ships.Find(s => s.ShipID > last).Kind);
+                Assert.Equal(new long[] { 98, 98 }, new long[] { user.Gold, User.Instance.Gold });
+                Assert.Empty(user.ShipBuilds);
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("AccelerationDlg/Button_Confirm") == null));
+                Assert.Contains("PopUpAlarmDlg\n  The ship is built.\n", GameSession.Run("wait 30", "show"));
+            }
+            finally
+            {
+                lock (user)
+                {
+                    User.Instance.Food = user.Food = kept[0];
+                    User.Instance.Iron = user.Iron = kept[1];
+                    User.Instance.Oil = user.Oil = kept[2];
+                    User.Instance.Silver = user.Silver = kept[3];
+                    User.Instance.Gold = user.Gold = kept[4];
+                }
+                GameSession.Servers.Game.GiveItem(user, 3001, held);
+                GameSession.Home();
+                // The frigate leaves again, so the other tests find the docks as they were.
+                foreach (Servers.GameUser.Ship ship in user.Ships.FindAll(s => s.ShipID > last))
+                {
+                    GameSession.WaitFor(() => Player.Commands.Find("Ship_Plate_0" + (ship.PositionIndex + 1) + "/TerritoryShip") != null);
+                    Decommission(user, ship);
+                }
+            }
+        }
+
         // The shipyard's detail shows the kind on offer: its name, class and specs from its ShipInfo row.
         [Fact]
         public void TheShipyardsDetailShowsTheShipOnOffer()

@@ -209,6 +209,10 @@ namespace PROTOCOL
                 MainShipyardDlg shipDlg = UIFormManager.Instance.FindUIForm<MainShipyardDlg>("MainShipyardDlg");
                 if (null != shipDlg)
                     shipDlg.Hide_AccelerationUI();
+                // The build's speed-up screen is refreshed, as the other works' ends do: an ended work closes it.
+                AccelerationDlg accelDlg = UIFormManager.Instance.FindUIForm<AccelerationDlg>("AccelerationDlg");
+                if (null != accelDlg && accelDlg.Visible)
+                    accelDlg.UpdateData();
 
                 global::Ship shipinfo = NrTSingleton<User>.Instance.GetShipInfo(ack.ShipID);
                 if (shipinfo != null)
