@@ -257,7 +257,6 @@ public class MainBuildDlg : UIForm
 			_camController.Reset();
 			_camController = null;
 		}
-		GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Territory, TerritoryEmptyDummy.PortViewPos, 0.3f, false);
 
 		// SetIgnoreParentDlg suppresses ShowBackUI for one close only, since Open resets the flag.
 		if(_ignoreParentDlg) return;

@@ -24,9 +24,6 @@ public class TerritoryEmptyDummy : MonoBehaviour
 
     public static TerritoryEmptyDummy CurClickObject = null;
 
-    /// <summary>Where the camera stood before the touched plot was centred; the build menu gives it back on closing.</summary>
-    public static Vector3 PortViewPos;
-
 	/// <summary>
 	/// A forest on the plot is checked before the build limit, so a locked field always shows its
 	/// unlock condition, even when the build cap is reached.
@@ -54,7 +51,6 @@ public class TerritoryEmptyDummy : MonoBehaviour
 
 
 			CurClickObject = this;
-			PortViewPos = GameCameraController.Instance.GetTargetPos();
 			GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Territory, transform.position + _posForCache, 0.3f, true, OpenUIOnFocusEnd, true, true);
 		}
     }

@@ -201,8 +201,8 @@ namespace Game.Tests
             Assert.Equal(iron, GameSession.User.Iron);
             Assert.DoesNotContain(GameSession.User.Buildings, b => b.PosIndex == 24);
         }
-        // From the start, as a user: lot 24's silver mine is refused and its menu closes; the camera
-        // gives the port back, so lot 24 is touched again and builds the kind its menu offers (a
+        // From the start, as a user: lot 24's silver mine is refused and its menu closes; the port
+        // stays in view, so lot 24 is touched again and builds the kind its menu offers (a
         // farm), and once that menu has closed the next lot's touch opens its build menu too (left
         // unbuilt: a second iron mine would finish the quests' one).
         [Fact]
@@ -212,12 +212,10 @@ namespace Game.Tests
             Open("click Plate_24", "GridItem_Building_0");
             GameSession.Run("drag GridItem_Building_0 -900 0", "wait 60");
             string refused = Open("click MainBuildDlg/Button_Build", "PopUpAlarmDlg");
-            UnityEngine.Vector3 afterRefusal = GameCameraController.Instance.GetTargetPos();
             string retry = Open("click Plate_24", "MainBuildDlg/Button_Build");
             GameSession.Run("click MainBuildDlg/Button_Build");
             GameSession.WaitFor(() => user.Buildings.Exists(b => b.PosIndex == 24));
             GameSession.WaitFor(() => user.Works.Count == 0 && NrTSingleton<Territory>.Instance.CanBuild(), 30);
-            UnityEngine.Vector3 afterBuild = GameCameraController.Instance.GetTargetPos();
             string next = Open("click Plate_23", "MainBuildDlg/Button_Return");
             GameSession.Run("click MainBuildDlg/Button_Return", "wait 30");
 
@@ -225,7 +223,6 @@ namespace Game.Tests
             Assert.Contains("MainBuildDlg\n  [button] MainBuildDlg/Button_Return\n", retry);
             Assert.Equal(new[] { 2, 1 }, new[] { user.Buildings.Single(b => b.PosIndex == 24).Kind, user.Buildings.Single(b => b.PosIndex == 24).Level });
             Assert.Contains("MainBuildDlg\n  [button] MainBuildDlg/Button_Return\n", next);
-            Assert.Equal(new[] { _camera, _camera, _camera }, new[] { afterRefusal, afterBuild, GameCameraController.Instance.GetTargetPos() });
         }
         // A farm on the empty lot 23 (built first unless the build's test left one there) is
         // demolished from its detail screen: after the question its removal counts down and the
