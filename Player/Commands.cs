@@ -120,7 +120,8 @@ namespace Player
             foreach (Camera camera in Camera.allCameras)
             {
                 Vector3 screen = camera.WorldToScreenPoint(at);
-                if (camera.transform.root.name != "UI Root" && camera.gameObject.activeInHierarchy && screen.z > camera.nearClipPlane
+                // The touch's receiver (the fall-through object) casts its rays from its layer cameras, not its own.
+                if (camera.transform.root.name != "UI Root" && camera.gameObject != UICamera.fallThrough && camera.gameObject.activeInHierarchy && screen.z > camera.nearClipPlane
                     && camera.pixelRect.Contains(new Vector2(screen.x, screen.y)))
                 {
                     UICamera.ClickAt(new Vector2(screen.x, screen.y));
