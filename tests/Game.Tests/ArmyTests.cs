@@ -235,6 +235,22 @@ namespace Game.Tests
             GameSession.Frames(30);
         }
 
+        /// <summary>
+        /// Once the hospital's touch has moved the camera, the rampart's and the bunker's touches
+        /// open their own menus, not those of the buildings before them.
+        /// </summary>
+        [Fact]
+        public void AfterTheCameraMovedATouchFallsOnTheBuildingNamed()
+        {
+            HomeView();
+            foreach (string[] touch in new[] { new[] { "Plate_27", "Hospital" }, new[] { "Plate_40", "Rampart" }, new[] { "Plate_20", "Bunker" } })
+            {
+                GameSession.Run("click " + touch[0] + "/Castle");
+                Assert.True(GameSession.WaitFor(() => Regex.IsMatch(Player.Commands.Show(), "MainBuildSelectDlg\n(  .*\n)*  " + touch[1] + "\n")), touch[0]);
+            }
+            HomeView();
+        }
+
         static string OpenTheBunker()
         {
             HomeView();

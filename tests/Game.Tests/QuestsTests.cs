@@ -73,7 +73,7 @@ namespace Game.Tests
         }
 
         /// <summary>The barracks' quest (soldiers trained) leads from its go button to the barracks: the
-        /// quests close and the camera goes there.</summary>
+        /// quests close and the camera goes there, the port around it (the headquarters is touched).</summary>
         [Fact]
         public void AQuestsGuideLeadsToItsBuilding()
         {
@@ -83,6 +83,8 @@ namespace Game.Tests
 
             Assert.True(GameSession.WaitFor(() => Vector3.Distance(GameCameraController.Instance.CamGroundPosition, new Vector3(barracks.x, 0, barracks.z)) < 1));
             Assert.Null(Player.Commands.Find("QuestsDlg"));
+            GameSession.Run("click Plate_01/Castle");
+            Assert.True(GameSession.WaitFor(() => System.Text.RegularExpressions.Regex.IsMatch(Player.Commands.Show(), "MainBuildSelectDlg\n(  .*\n)*  Headquarters\n")));
         }
 
         /// <summary>The daily quests: the headquarters' is done, its reward gives 10 daily points, which
