@@ -484,6 +484,10 @@ namespace Game.Tests
                     Assert.Contains("GuildStorageDetailDlg\n  [button] GuildStorageDetailDlg/Back_Collider\n  [button] GuildStorageDetailDlg/Button_x\n  Guild depot\n  It fires on the enemy fleets that sail near it.\n  Your stock\n  0 / 100.0K\n  0\n  0\n  0\n  0\n  [button] GuildStorageDetailDlg/Button_Remove\n",
                         PlaceInTheWaters(0, "Guild depot", 64, 45, "GuildDepot", "GuildStorageDetailDlg"));
                     Assert.Equal(1411, GameSession.Servers.Game.GuildBuildings.Find(b => b.GuildID == GameSession.User.GuildID && b.Kind != 1401).Kind);
+                    // Its store: the day's room (the guild's daily limit) and the member's stock in it.
+                    GameSession.Run("click GuildStorageDetailDlg/Button_x", "wait 5", "click FieldObject/GuildDepot");
+                    Assert.Contains("GuildStorageDlg\n  [button] GuildStorageDlg/Back_Collider\n  [button] GuildStorageDlg/Button_x\n  Stored today: 0 / 10,000\n  Your stock\n  0\n",
+                        Screen("GuildStorageDlg", "wait 5", "click MainFieldSelectDlg/Button_Menu3"));
                     Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
                 }
                 finally
