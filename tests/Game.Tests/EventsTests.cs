@@ -175,6 +175,12 @@ namespace Game.Tests
             // Second behind the rival, by the event's points the stand-in keeps.
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailPowerRankingDlg/Label_My_Point")?.GetComponent<UILabel>().text == "2"));
             Assert.Contains("  Power Ranking Event\n  Power Ranking Event\n  My ranking\n  2\n", GameSession.Run("show"));
+            // Each place's rewards (RankingEventRewardInfo.json), the last row's down to its RankingMax.
+            GameSession.Run("click EventDetailPowerRankingDlg/Button_MoreRewards");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetItemRankingPopupDlg/Button_x") != null), GameSession.Show());
+            string rewards = GameSession.Run("wait 5", "show");
+            Assert.Contains("  Raise your battle power during the event: the strongest admirals win.\n  Rank 1\n  30\n  30\n  1K\n  1K\n  Rank 2\n", rewards);
+            Assert.Contains("  Rank 4 to 100\n  5\n  1K\n  OK\n", rewards);
             user.PowerEventPoint = rival.PowerEventPoint = 0;
             GameSession.Servers.Game.SignOut("power-rival");
             GameSession.Home();
