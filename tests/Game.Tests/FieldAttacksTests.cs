@@ -148,6 +148,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APiratesDetailsShowItsDropsAndShips()
+        {
+            GameSession.Home();
+            try
+            {
+                ToTheLair();
+                Click("GridItem_AttackList_0/Detail");
+                // The sloop's drops (MonsterInfo) and its ships by kind (MonsterFleetInfo: two patrol boats).
+                Assert.Contains("popup_Monster_Detail\n  [button] popup_Monster_Detail/Back_Collider\n  [button] popup_Monster_Detail/Button_x\n  Bounty\n  Rewards\n"
+                    + "  [button] popup_Monster_Detail/Item_Rewards01/Sprite_Item01\n  Hard leather\n  [button] popup_Monster_Detail/Item_Rewards02/Sprite_Item02\n  1-minute speed-up\n  Pirate fleet\n  Patrol Boat\n  X2\n",
+                    GameSession.Run("show"));
+                Click("popup_Monster_Detail/Button_x");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("popup_Monster_Detail") == null), GameSession.Show());
+            }
+            finally
+            {
+                BackHome();
+            }
+        }
+
+        [Fact]
         public void AFleetWithNoShipIsRefused()
         {
             GameSession.Home();
