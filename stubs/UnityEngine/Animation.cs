@@ -1,9 +1,11 @@
 // Stand-in for the Unity engine (not Unity itself): animation. Nothing moves on screen, but the state
 // is real: an Animator or Animation knows which state or clip plays and how far it is (from Time),
-// curves and gradients evaluate, parameters keep their values.
+// curves and gradients evaluate, parameters keep their values; a legacy Animation's playing clip sends
+// its events to its object as their times pass.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -220,6 +222,7 @@ namespace UnityEngine
     public sealed class AnimationState
     {
         internal float m_StartTime = -1f;
+        internal float m_Sampled;   // the time up to which its clip's events were sent
         internal Animation m_Owner;
 
         public AnimationClip clip { get; internal set; }
@@ -236,7 +239,7 @@ namespace UnityEngine
         public float time
         {
             get { return m_StartTime < 0f ? 0f : (Time.time - m_StartTime) * speed; }
-            set { m_StartTime = speed != 0f ? Time.time - value / speed : Time.time; }
+            set { m_StartTime = speed != 0f ? Time.time - value / speed : Time.time; m_Sampled = value; }
         }
         public float normalizedTime
         {
@@ -244,12 +247,14 @@ namespace UnityEngine
             set { time = value * length; }
         }
 
+        internal WrapMode Wrap { get { return wrapMode != WrapMode.Default ? wrapMode : (m_Owner != null ? m_Owner.wrapMode : WrapMode.Once); } }
+
         internal bool Playing
         {
             get
             {
                 if (!enabled) return false;
-                WrapMode w = wrapMode != WrapMode.Default ? wrapMode : (m_Owner != null ? m_Owner.wrapMode : WrapMode.Once);
+                WrapMode w = Wrap;
                 if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) return true;
                 return time < length;
             }
@@ -258,6 +263,7 @@ namespace UnityEngine
 
     public sealed class Animation : Behaviour, IEnumerable
     {
+        private static readonly List<Animation> s_Live = new List<Animation>();
         private readonly List<AnimationState> m_States = new List<AnimationState>();
 
         public AnimationClip clip { get; set; }
@@ -328,6 +334,55 @@ namespace UnityEngine
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.Playing; }
 
         public IEnumerator GetEnumerator() { return new List<AnimationState>(m_States).GetEnumerator(); }
+
+        // Live while its object is active and it is enabled; its default clip plays as it comes on.
+        internal override void RefreshState()
+        {
+            bool on = isActiveAndEnabled && !gameObject.m_IsAsset;
+            if (on == s_Live.Contains(this)) return;
+            if (!on) { s_Live.Remove(this); return; }
+            s_Live.Add(this);
+            if (playAutomatically && clip != null) Play();
+        }
+        internal override void OnDestroying() { s_Live.Remove(this); }
+
+        // The frame loop's animation step (after Update): each playing clip's events whose time has
+        // come since the last step go to the object's scripts (each time round for a looping clip).
+        internal static void Step()
+        {
+            foreach (Animation a in s_Live.ToArray())
+                foreach (AnimationState s in a.m_States.ToArray())
+                {
+                    if (!s.enabled || s.clip == null || !s_Live.Contains(a)) continue;
+                    float from = s.m_Sampled, to = s.time, len = s.length;
+                    s.m_Sampled = to;
+                    bool loop = (s.Wrap == WrapMode.Loop || s.Wrap == WrapMode.PingPong) && len > 0f;
+                    foreach (AnimationEvent e in s.clip.events)
+                    {
+                        float at = loop ? e.time + Mathf.Ceil((from - e.time) / len) * len : e.time;
+                        if (at >= from && at < to) { e.animationState = s; a.Send(e); }
+                    }
+                }
+        }
+
+        // As the engine does: every script of the object with a method of that name gets the call,
+        // with the event's parameter of the type the method takes, if it takes one.
+        private void Send(AnimationEvent e)
+        {
+            bool received = false;
+            foreach (Component c in gameObject.ComponentsSnapshot())
+            {
+                if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
+                MethodInfo m = null;
+                object v = null;
+                foreach (object p in new object[] { e, e.floatParameter, e.intParameter, e.stringParameter, e.objectReferenceParameter })
+                    if ((m = Messages.Find(c.GetType(), e.functionName, v = p)) != null && m.GetParameters().Length == 1) break;
+                if (m == null) continue;
+                received = true;
+                Messages.Call(c, m, v);
+            }
+            if (!received) Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + e.animationState.name + "' has no receiver!");
+        }
     }
 
     // ---- Animator ----

@@ -2,8 +2,8 @@
 // drive the game through it, one frame a call to FrameLoop.RunFrame. Each frame, in order: Time advances;
 // frame tasks (scene loads, web requests) move on; Start goes to new scripts; FixedUpdate per fixed step
 // (then trigger and collision messages for overlapping colliders);
-// Update; Invoke / InvokeRepeating calls that are due; coroutines that may resume; LateUpdate;
-// coroutines waiting for the end of the frame; Destroy calls that are due.
+// Update; Invoke / InvokeRepeating calls that are due; coroutines that may resume; animation events;
+// LateUpdate; coroutines waiting for the end of the frame; Destroy calls that are due.
 // A script's exception is logged (Debug.LogException) and the frame goes on, as in the engine;
 // FrameLoop.Exceptions keeps them, and ThrowExceptions makes RunFrame throw them at the frame's end.
 using System;
@@ -74,6 +74,7 @@ namespace UnityEngine
                 SendToRunning("Update");
                 RunInvokes();
                 RunCoroutines(false);
+                Animation.Step();
                 SendToRunning("LateUpdate");
                 RunCoroutines(true);
                 RunDestroys(false);

@@ -241,6 +241,8 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(t))
             {
                 if (e.ValueKind == JsonValueKind.String && resolve != null) return resolve(e.GetString(), t);
+                // A clip a description states in place: its name, length, wrapMode and events.
+                if (t == typeof(AnimationClip) && e.ValueKind == JsonValueKind.Object && resolve != null) { var clip = new AnimationClip(); Fill(clip, e, resolve); return clip; }
                 return null;
             }
             if (t.IsArray && e.ValueKind == JsonValueKind.Array)

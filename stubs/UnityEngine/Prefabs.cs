@@ -5,7 +5,8 @@
 //     "components": [ { "type": "UILabel", "enabled": true, "values": { "text": "OK", "color": [1,1,1,1] } } ],
 //     "children": [ { ... } ] }
 // In "values", a member of an Object type takes "@" (the root), "@A/B" (an object by path below the root)
-// or "@A/B:Type" (a component there), or else an asset path that Resources loads.
+// or "@A/B:Type" (a component there), or else an asset path that Resources loads; an AnimationClip may also be
+// stated in place: { "name": "Clip", "length": 3, "events": [ { "time": 1, "functionName": "OnHit" } ] }.
 // The loaded prefab is an asset: outside the scene, its scripts never wake; Instantiate makes live copies.
 // As in the engine, Instantiate copies what is serialized: for the game's own scripts that is public fields
 // and [SerializeField] fields, so a description sets those (properties suit the stand-ins' components).
