@@ -74,8 +74,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The first unit of a kind has its presentation, which the sea field starts (as the first
-        /// carrier's): its cut-scene, whose timeline ends with its EndAction (the engine stand-in
-        /// plays no timeline, so the test sends it), then the new unit's card.
+        /// carrier's): its cut-scene, whose clip's events end it, then the new unit's card.
         /// </summary>
         [Fact]
         public void TheFirstGrenadierIsPresented()
@@ -92,11 +91,9 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Grenadier trained.\n")));
             GameSession.Home();
             GameSession.Run("click MainBottomDlg/Button_Convert");
-            Assert.True(GameSession.WaitFor(() => UnityEngine.Object.FindObjectOfType<CinemaActor>() != null, 30));
-            UnityEngine.Object.FindObjectOfType<CinemaActor>().gameObject.SendMessage("EndAction");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("UI_GetFirstUnitTextAnim\n  Tier II \n  Grenadier\n  Grenadiers break fortified lines.\n  Throws grenades\n"), 30));
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetUnitDlg/Anchor_Center/Button_GetReward") != null));
             string screen = GameSession.Run("wait 5", "show");
-            Assert.Contains("UI_GetFirstUnitTextAnim\n  Tier II \n  Grenadier\n  Grenadiers break fortified lines.\n  Throws grenades\n", screen);
             Assert.Contains("  New!\n  A new troop joins your fleet.\n  Grenadier\n  II\n  Strong against fortifications\n", screen);
             GameSession.Run("click GetUnitDlg/Anchor_Center/Button_GetReward", "wait 10", "click MainBottomDlg/Button_Convert");
             Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage, 30));

@@ -60,14 +60,11 @@ namespace Game.Tests
             GameSession.Run("click CarriersShipyardDlg/Button_Return", "wait 30");
 
             // The first carrier of a kind has its presentation, which the field starts: its cut-scene,
-            // whose timeline ends with its EndAction event (the engine stand-in plays no timeline, so
-            // the test sends it), then the new unit's card.
+            // whose clip's events end it, then the new unit's card.
             GameSession.Run("click MainBottomDlg/Button_Convert");
-            Assert.True(GameSession.WaitFor(() => UnityEngine.Object.FindObjectOfType<CinemaActor>() != null, 30));
-            UnityEngine.Object.FindObjectOfType<CinemaActor>().gameObject.SendMessage("EndAction");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("UI_GetFirstUnitTextAnim\n  Normal\n  Escort Carrier\n  A light carrier for two ships and a squadron.\n  Carries 2 ships\n"), 30));
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetUnitDlg/Anchor_Center/Button_GetReward") != null));
             screen = GameSession.Run("wait 5", "show");
-            Assert.Contains("UI_GetFirstUnitTextAnim\n  Normal\n  Escort Carrier\n  A light carrier for two ships and a squadron.\n  Carries 2 ships\n", screen);
             Assert.Contains("GetUnitDlg\n  [button] GetUnitDlg/Back_Collider\n  New!\n  A new carrier joins your fleet.\n  Escort Carrier\n  NORMAL\n", screen);
             GameSession.Run("click GetUnitDlg/Anchor_Center/Button_GetReward", "wait 10", "click MainBottomDlg/Button_Convert");
             Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage, 30));

@@ -351,7 +351,6 @@ namespace Game.Tests
                 // Presentations queued before it (another test's first unit: its cinema, then its card) play first.
                 Assert.True(GameSession.WaitFor(() =>
                 {
-                    UnityEngine.Object.FindObjectOfType<CinemaActor>()?.gameObject.SendMessage("EndAction");
                     if (Player.Commands.Find("GetUnitDlg/Anchor_Center/Button_GetReward") != null)
                         GameSession.Run("click GetUnitDlg/Anchor_Center/Button_GetReward");
                     return Player.Commands.Find("VIPLevelUpDlg/Label_InfoText") != null;
