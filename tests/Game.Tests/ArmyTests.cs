@@ -69,6 +69,10 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => user.Trainings.Count == 0));
             Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Owned : " + (owned + 3) + "\n")));
             Assert.Equal(owned + 3, user.Units[2]);
+            // The end reaches the open barracks: it trains again, at once too.
+            Assert.Contains("  [button] MainBarrackDlg/Button_Built\n  Train\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("type Input_Recruit 1", "wait 5", "click Button_ImmBuilt");
+            Assert.True(GameSession.WaitFor(() => user.Units[2] == owned + 4));
             GameSession.Home();
         }
 
