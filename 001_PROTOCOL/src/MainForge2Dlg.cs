@@ -1196,8 +1196,10 @@ public class MainForge2Dlg : UIForm
 			return;
 		}
 
+		// Forged at once: the work is over with its answer.
 		if ( _workinfo.COMPLETETIME == _workinfo.STARTTIME )
 		{
+			ProduceComplete(eForge);
 			return ;
 		}
 

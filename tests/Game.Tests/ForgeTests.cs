@@ -423,6 +423,28 @@ namespace Game.Tests
             Leave(user, ship, camera, zoom);
         }
 
+        /// <summary>A cannon forged at once ends the forge's work: the open forge makes again, at once too.</summary>
+        [Fact]
+        public void TheOpenForgeMakesAgainAfterACannonForgedAtOnce()
+        {
+            const int BREECH = 32105;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            UnityEngine.Vector3 camera = GameCameraController.Instance.GetTargetPos();
+            float zoom = GameCameraController.Instance.TARGET_ZOOM;
+            user.Iron = User.Instance.Iron = user.Oil = User.Instance.Oil = 10000;
+            user.Items.TryGetValue(BREECH, out int held);
+            OpenCannonForge(user, out Servers.GameUser.Ship ship);
+            GameSession.Run("type MainForge2Dlg/Input_Recruit 1", "wait 5", "click MainForge2Dlg/Button_ImmProduction");
+            Assert.True(GameSession.WaitFor(() => user.Items.TryGetValue(BREECH, out int n) && n == held + 1));
+            Assert.Contains("  [button] MainForge2Dlg/Button_Production\n  Make\n", GameSession.Run("wait 10", "show"));
+            GameSession.Run("type MainForge2Dlg/Input_Recruit 1", "wait 5", "click MainForge2Dlg/Button_ImmProduction");
+            Assert.True(GameSession.WaitFor(() => user.Items[BREECH] == held + 2));
+            GameSession.Servers.Game.GiveItem(user, BREECH, -2);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            Leave(user, ship, camera, zoom);
+        }
+
         // The iron mine makes one iron a second: once it holds 1% of its 1,000 (ConstInfo's HarvestMinRatio)
         // the harvest center's head-up offers the harvest of all, and a touch takes what every resource
         // building made.

@@ -552,6 +552,14 @@ namespace PROTOCOL
                                 }
                                 NrTSingleton<Inventory>.Instance.SetItemNum(recvData.Kind, recvData.Num);
 
+                                // An open cannon forge stops its countdown and forges again.
+                                MainForge2Dlg forge2Dlg = UIFormManager.Instance.FindUIForm<MainForge2Dlg>("MainForge2Dlg");
+                                if (null != forge2Dlg)
+                                {
+                                    forge2Dlg.Hide_AccelerationUI();
+                                    forge2Dlg.ProduceComplete(MainForge2Dlg.ForgeType.Cannon);
+                                }
+
                                 if (Temp_RampartTc != null)
                                 {
                                     TerritoryController.Instance.Update_RampartCastleinfo(Temp_RampartTc.BuildingData.posIndex);
