@@ -34,7 +34,9 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailDailyDlg/EventInfo/Button_Link_Rank") != null));
 
             // Today's points and the place among the players, as the stand-in keeps them.
-            Assert.Contains("  Points\n  150\n  Daily ranking\n  Rank 1\n", GameSession.Run("show"));
+            string screen = GameSession.Run("show");
+            Assert.Contains("  Points\n  150\n  Daily ranking\n  Rank 1\n", screen);
+            Assert.Contains("  Weekly ranking\n  Rank 1\n", screen);
             user.DailyEventPoint = 0;
             GameSession.Home();
         }

@@ -2688,8 +2688,8 @@ namespace DEFINE
             CATEGORY_SUM_POWERUP_DAILYMISSION = 8,
             CATEGORY_SUM_POWERUP_WEEKLY = 9,
             CATEGORY_SUM_POWERUP_WEEKLY_2 = 10,
-            EVENT_RANK_ALL = 11,
-            WEEKLY = 12,
+            EVENT_RANK_ALL = EVENT_WEEKLLY,
+            WEEKLY = EVENT_WEEKLLY,
         }
 
         public enum eEXCHANGE_GOLD_TO
