@@ -43,15 +43,15 @@ namespace Skill.Tree
 			eIS_LEARNING_PARENT_SKILL = IsLearningParentSkill,
 			eITEM_MORE = Item_More,
 			Building_More = 10,
-			PARENT_SKILL = 11,
-			SKILL = 12,
-			SKILL_CONDITION = 13,
+			PARENT_SKILL = IsLearningParentSkill,
+			SKILL = IsLearningParentSkill,
+			SKILL_CONDITION = IsLearningParentSkill,
 			eBUILDING_MORE = 14,
-			eIS_LEARNING_PARENT_AND_SKILL = 15,
-			eRESOURCE_FOOD_MORE = 16,
-			eRESOURCE_IRON_MORE = 17,
-			eRESOURCE_OIL_MORE = 18,
-			eRESOURCE_SILVER_MORE = 19,
+			eIS_LEARNING_PARENT_AND_SKILL = IsLearningParentSkill_And,
+			eRESOURCE_FOOD_MORE = Food_More,
+			eRESOURCE_IRON_MORE = Iron_More,
+			eRESOURCE_OIL_MORE = Oil_More,
+			eRESOURCE_SILVER_MORE = Silver_More,
 		};
 
 		protected Condition _kind;
