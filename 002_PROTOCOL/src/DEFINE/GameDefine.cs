@@ -2156,7 +2156,7 @@ namespace DEFINE
             CUT_BUILDING = 7,
             None = 8,
             Strike = AIR,
-            eCUT_SHIP = 10,
+            eCUT_SHIP = SHIP,
         }
 
         public enum eCROWD_CONTROL_KIND
