@@ -497,6 +497,13 @@ namespace PROTOCOL
                                     NrTSingleton<TutorialManager>.Instance.ResetCurrentGuide();
                                 }
                             }
+                            // An open barracks stops its countdown and trains again.
+                            MainBarrackDlg barrackDlg = UIFormManager.Instance.FindUIForm<MainBarrackDlg>(typeof(MainBarrackDlg).Name);
+                            if (null != barrackDlg)
+                            {
+                                barrackDlg.Hide_AccelerationUI();
+                                barrackDlg.ProduceComplete();
+                            }
                         }
                         break;
 
@@ -544,6 +551,14 @@ namespace PROTOCOL
                                         "Atlas_Common", string.Empty);
                                 }
                                 NrTSingleton<Inventory>.Instance.SetItemNum(recvData.Kind, recvData.Num);
+
+                                // An open cannon forge stops its countdown and forges again.
+                                MainForge2Dlg forge2Dlg = UIFormManager.Instance.FindUIForm<MainForge2Dlg>("MainForge2Dlg");
+                                if (null != forge2Dlg)
+                                {
+                                    forge2Dlg.Hide_AccelerationUI();
+                                    forge2Dlg.ProduceComplete(MainForge2Dlg.ForgeType.Cannon);
+                                }
 
                                 if (Temp_RampartTc != null)
                                 {
