@@ -304,14 +304,15 @@ namespace Servers
         /// The isle moves: with a random teleport (an item whose ItemInfo Value1 is 4, as the
         /// inventory reads it) to a free cell of the stand-in's grid of isles picked at random (a
         /// guess: the real server picks the spot), else to the cell asked for. The item must be held;
-        /// one is used. The lairs and resource fields made near the old cell stay there.
+        /// one is used. The lairs and resource fields made near the old cell stay there. The players
+        /// of the server see the isle move on the field (GS_FIELD_WINDOW_ISLE_MOVE_BROADCASTING_NFY).
         /// </summary>
         void GS_FIELD_MOVE_ISLE_REQ(GameUser user, ByteBuffer body)
         {
             PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ.GetRootAsGS_FIELD_MOVE_ISLE_REQ(body);
             Newtonsoft.Json.Linq.JObject item = Tables.Find("ItemInfo", "ItemInfos", "Kind", req.MoveItemKind);
             bool random = req.CellX == 0 && req.CellY == 0;
-            short x = req.CellX, y = req.CellY;
+            short x = req.CellX, y = req.CellY, fromX = user.CellX, fromY = user.CellY;
             int result = 0, total = 0;
             lock (user)
             {
@@ -336,6 +337,14 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(64);
             fbb.Finish(GS_FIELD_MOVE_ISLE_ACK.CreateGS_FIELD_MOVE_ISLE_ACK(fbb, 0, x, y, result == 0 ? 1 : 0, result == 0 ? req.MoveItemKind : -1, (int)user.Gold, result).Value);
             Send(user, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, fbb);
+            if (result != 0)
+                return;
+            FlatBufferBuilder seen = new FlatBufferBuilder(128);
+            Offset<FIELD_ISLE> isle = FIELD_ISLE.CreateFIELD_ISLE(seen, FIELD_ISLE.CreateCharNameVector(seen, TKString.StringBytes(user.NickName)), user.Uid, PosX: x, PosY: y,
+                Level: user.CastleLevel, GuildFlagInfoOffset: GUILDFLAG.CreateGUILDFLAG(seen), UserSN: user.Uid, LordLevel: user.Level);
+            seen.Finish(GS_FIELD_WINDOW_ISLE_MOVE_BROADCASTING_NFY.CreateGS_FIELD_WINDOW_ISLE_MOVE_BROADCASTING_NFY(seen, isle, fromX, fromY).Value);
+            foreach (GameUser other in Users.Where(u => u.ServerID == user.ServerID))
+                Send(other, ePACKET_ID.GS_FIELD_WINDOW_ISLE_MOVE_BROADCASTING_NFY, seen);
         }
 
         /// <summary>The answer the client reads as "no monster found" (GS_MONSTER_FIND_ACK's handler: no eRESULT names it).</summary>

@@ -282,7 +282,7 @@ namespace Game.Tests
         }
     
 
-        /// <summary>A random teleport from the inventory: the isle stands on another free cell of the sea, and the ticket is used.</summary>
+        /// <summary>A random teleport from the inventory: the isle stands on another free cell of the sea, the field that opens moves it there, and the ticket is used.</summary>
         [Fact]
         public void ARandomTeleportMovesTheIsle()
         {
@@ -310,9 +310,9 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(RANDOM_TELEPORT) == 0 && User.Instance.Field_Pos_X(User.Instance.Field_Type) == user.CellX));
                 Assert.Equal(0, user.Items[RANDOM_TELEPORT]);
                 Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
-                AtThePoint(user.CellX, user.CellY, "Button_Move");
-                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("CastleInfoDlg\n  Lv.1 " + user.NickName)));
-                Assert.Contains("X: " + user.CellX + " Y: " + user.CellY + "\n", GameSession.Run("show"));
+                GameLogic.Field.FieldManager field = FieldMapManager.Get(GameLogic.Field.FieldType.FIELD).fManager;
+                Assert.True(GameSession.WaitFor(() => field.GetFieldObject(user.CellX, user.CellY)?.gameObject.activeSelf == true && !BuildingMove.MyselfIsleMove));
+                Assert.Null(field.GetFieldObject(x, y));
             }
             finally
             {
