@@ -193,15 +193,14 @@ namespace Servers
         }
 
         /// <summary>
-        /// Repairs the player's damaged ships (the repair screen's Repair, or Immediately when its gold
-        /// is free: the resources are held and the time is free): each costs,
+        /// Repairs the player's damaged ships (the repair screen's Repair, or Immediately, which pays
+        /// the resources lacking in gold at ConstInfo's rates, as the screen prices it): each costs,
         /// of its kind's build costs, the share of durability lost times the row's
         /// BuildRepairingFeesRate (else ConstInfo's RepairingFeesRate) in ten-thousandths, rounded
         /// up, at least 1, twice at no durability, as the screen prices it. A repair that lasts no
         /// longer than ConstInfo's RepairFreeTime (the screen's time: 70 + (1.2 + share lost) ^
         /// (9.04 + 0.36 tier) seconds) ends at once, at the kind's SpecDurability; a longer one is a
-        /// work of the time beyond it (RepairShipOverTime, GameServer.Army), not at once. Gold for
-        /// missing resources is not answered here. The squadrons of the list are the Carriers
+        /// work of the time beyond it (RepairShipOverTime, GameServer.Army), not at once. The squadrons of the list are the Carriers
         /// stand-in's (SquadronsToRepair).
         /// </summary>
         void GS_UNIT_REPAIR_REQ(GameUser user, ByteBuffer body)
@@ -242,14 +241,18 @@ namespace Servers
                     overs.Add(over);
                 }
                 List<GameUser.Squadron> squadrons = SquadronsToRepair(user, req, cost);
-                int result = user.Food < cost[0] || user.Iron < cost[1] || user.Oil < cost[2] || user.Silver < cost[3] ? 1 : 0;
+                long gold = !req.Immediately ? 0 : GoldFor(cost[0] - user.Food, "ResourceValueFoodPerGold") + GoldFor(cost[1] - user.Iron, "ResourceValueIronPerGold")
+                    + GoldFor(cost[2] - user.Oil, "ResourceValueOilPerGold") + GoldFor(cost[3] - user.Silver, "ResourceValueSilverPerGold");
+                int result = gold > user.Gold ? (int)eRESULT.NOT_ENOUGH_GOLD
+                    : !req.Immediately && (user.Food < cost[0] || user.Iron < cost[1] || user.Oil < cost[2] || user.Silver < cost[3]) ? 1 : 0;
                 List<Offset<UNIT_REPAIR_INFO>> units = new List<Offset<UNIT_REPAIR_INFO>>();
                 if (result == 0)
                 {
-                    user.Food -= cost[0];
-                    user.Iron -= cost[1];
-                    user.Oil -= cost[2];
-                    user.Silver -= cost[3];
+                    user.Food = Math.Max(0, user.Food - cost[0]);
+                    user.Iron = Math.Max(0, user.Iron - cost[1]);
+                    user.Oil = Math.Max(0, user.Oil - cost[2]);
+                    user.Silver = Math.Max(0, user.Silver - cost[3]);
+                    user.Gold -= gold;
                     for (int i = 0; i < ships.Count; ++i)
                     {
                         GameUser.Ship ship = ships[i];

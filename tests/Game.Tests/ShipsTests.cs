@@ -395,6 +395,37 @@ namespace Game.Tests
             Decommission(user, two);
         }
 
+        // A damaged frigate with no food held: the repair at once prices the 1,000 food lacking
+        // (100 a gold), takes that gold and the other costs, and restores the ship.
+        [Fact]
+        public void TheRepairAtOncePaysTheFoodLackingInGold()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship ship = Launch(user, 2);
+            long[] kept = { user.Food, user.Iron, user.Oil, user.Silver, user.Gold };
+            lock (user)
+            {
+                ship.Durability = 100;
+                User.Instance.Food = user.Food = 0;
+                User.Instance.Iron = user.Iron += 1500;
+                User.Instance.Oil = user.Oil += 750;
+                User.Instance.Silver = user.Silver += 250;
+            }
+            object list = typeof(Servers.GameServer).GetMethod("ShipList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { user });
+            Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_GET_NFY, (FlatBuffers.FlatBufferBuilder)list);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(Yard) != null));
+            GameSession.Run("click " + Yard);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Immediately") != null));
+            Assert.Contains("  [button] RepairDlg/Btn_Immediately\n  10\n", GameSession.Run("wait 30", "show"));
+            GameSession.Run("click RepairDlg/Btn_Immediately");
+            Assert.True(GameSession.WaitFor(() => ship.Durability == 200));
+            Assert.Equal(new[] { 0, kept[1], kept[2], kept[3], kept[4] - 10 }, new[] { user.Food, user.Iron, user.Oil, user.Silver, user.Gold });
+            User.Instance.Food = user.Food = kept[0];
+            GameSession.Home();
+            Decommission(user, ship);
+        }
+
         const string Yard = "Plate_07/Castle/Building/DM_Headup/HeadupDlg/Icon/Button_Icon";
 
         static void Decommission(Servers.GameUser user, Servers.GameUser.Ship ship)
