@@ -193,8 +193,9 @@ namespace Servers
         }
 
         /// <summary>
-        /// Repairs the player's damaged ships (the repair screen's Repair, or Immediately, which pays
-        /// the resources lacking in gold at ConstInfo's rates, as the screen prices it): each costs,
+        /// Repairs the player's damaged ships (the repair screen's Repair, or Immediately, which with
+        /// ships pays the resources lacking in gold at ConstInfo's rates, as the screen prices it; the
+        /// hangar's repair of a squadron alone, Immediately within the free time, prices none): each costs,
         /// of its kind's build costs, the share of durability lost times the row's
         /// BuildRepairingFeesRate (else ConstInfo's RepairingFeesRate) in ten-thousandths, rounded
         /// up, at least 1, twice at no durability, as the screen prices it. A repair that lasts no
@@ -241,10 +242,11 @@ namespace Servers
                     overs.Add(over);
                 }
                 List<GameUser.Squadron> squadrons = SquadronsToRepair(user, req, cost);
-                long gold = !req.Immediately ? 0 : GoldFor(cost[0] - user.Food, "ResourceValueFoodPerGold") + GoldFor(cost[1] - user.Iron, "ResourceValueIronPerGold")
+                bool atOnce = req.Immediately && ships.Count > 0;
+                long gold = !atOnce ? 0 : GoldFor(cost[0] - user.Food, "ResourceValueFoodPerGold") + GoldFor(cost[1] - user.Iron, "ResourceValueIronPerGold")
                     + GoldFor(cost[2] - user.Oil, "ResourceValueOilPerGold") + GoldFor(cost[3] - user.Silver, "ResourceValueSilverPerGold");
                 int result = gold > user.Gold ? (int)eRESULT.NOT_ENOUGH_GOLD
-                    : !req.Immediately && (user.Food < cost[0] || user.Iron < cost[1] || user.Oil < cost[2] || user.Silver < cost[3]) ? 1 : 0;
+                    : !atOnce && (user.Food < cost[0] || user.Iron < cost[1] || user.Oil < cost[2] || user.Silver < cost[3]) ? 1 : 0;
                 List<Offset<UNIT_REPAIR_INFO>> units = new List<Offset<UNIT_REPAIR_INFO>>();
                 if (result == 0)
                 {
