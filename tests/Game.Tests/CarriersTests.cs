@@ -266,6 +266,26 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // The carriers' list of an upgraded carrier reads its kind's CarrierUiInfo row (kind 102, the escort carrier at Lv.2).
+        [Fact]
+        public void TheCarriersListShowsTheUpgradedEscortCarriersFigures()
+        {
+            GameSession.Home();
+            Servers.GameUser.Carrier carrier = LeadingEscort(GameSession.User, 1000);
+            carrier.Kind = 102; carrier.Level = 2; carrier.MaxDurability = carrier.Durability = 1500;
+            Territory.Instance.Send_GS_CARRIER_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetCarrierInfo(carrier.CarrierID).m_iCarrierKind == 102));
+            GameSession.Run("click TerritoryCarrier", "wait 60", "click MainBuildSelectDlg/Button_02");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("CarrierChangeDlg/Button_Change") != null));
+            string screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  Escort Carrier\n  Lv.2\n", screen);
+            Assert.Contains("  Durability\n  1,500[A5E945](+500)[-]\n", screen);
+            Assert.DoesNotContain("MainBuildSelectDlg/Button_02", screen);
+            GameSession.Run("click CarrierChangeDlg/Button_Return", "wait 30");
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
         // A hangar squadron's detail upgrades it with the blueprints its next level's AircraftInfo
         // row asks (five: four are refused by the screen), then sells it for 30 % of its costs.
         [Fact]
