@@ -15,7 +15,7 @@ namespace Game.Tests
 
             // The rows that EventInfo.json enables, the notice first.
             Assert.Contains("GridItem_Event_0/Button_Event\n  Welcome, Admiral\n  New fleets sail every week: read the notices.\n", screen);
-            Assert.Contains("GridItem_Event_1/Button_Event\n  Hell Sea\n  Sink the hell fleets for points and rewards.\n  Coming soon\n  Ends in\n", screen);
+            Assert.Contains("GridItem_Event_1/Button_Event\n  Hell Sea\n  Sink the hell fleets for points and rewards.\n  Ends in\n", screen);
             Assert.Contains("GridItem_Event_2/Button_Event\n  ", screen);
             Assert.Contains("GridItem_Event_3/Button_Event\n  Power Ranking\n  Raise your power to climb the ranking.\n", screen);
             Assert.DoesNotContain("GridItem_Event_4", screen);
