@@ -1,6 +1,7 @@
 // The screen and the touch of the Unity player, as typed commands: `show` prints the open forms with
-// their labels' texts and their buttons', toggles' and inputs' paths; `click`, `type` and `drag` send
-// a touch or the keyboard's text to an active object; `wait N` runs N frames; `quit` quits the game.
+// their labels' texts and their buttons', toggles' and inputs' paths (`#2`, `#3`... after a path that
+// another's repeats); `click`, `type` and `drag` send a touch or the keyboard's text to an active
+// object; `wait N` runs N frames; `quit` quits the game.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -64,26 +65,27 @@ namespace Player
             // UI Root's forms first, then those that stand in the world (a building's name and level).
             List<GameObject> roots = Roots();
             roots.Sort((a, b) => (b.name == "UI Root").CompareTo(a.name == "UI Root"));
+            Dictionary<string, int> shown = new Dictionary<string, int>();
             foreach (GameObject root in roots)
-                ShowForms(root.transform, screen);
+                ShowForms(root.transform, screen, shown);
             return screen.ToString().TrimEnd('\n');
         }
 
-        static void ShowForms(Transform t, StringBuilder screen)
+        static void ShowForms(Transform t, StringBuilder screen, Dictionary<string, int> shown)
         {
             if (!t.gameObject.activeInHierarchy)
                 return;
             if (t.GetComponent<UIForm>() != null)
             {
                 screen.Append(t.name).Append('\n');
-                ShowContents(t, t, screen);
+                ShowContents(t, t, screen, shown);
                 return;
             }
             for (int i = 0; i < t.childCount; ++i)
-                ShowForms(t.GetChild(i), screen);
+                ShowForms(t.GetChild(i), screen, shown);
         }
 
-        static void ShowContents(Transform form, Transform t, StringBuilder screen)
+        static void ShowContents(Transform form, Transform t, StringBuilder screen, Dictionary<string, int> shown)
         {
             if (!t.gameObject.activeInHierarchy)
                 return;
@@ -95,37 +97,48 @@ namespace Player
                 : t.GetComponent<UIButton>() != null || t.GetComponent<UIEventListener>() != null ? "button"
                 : null;
             if (kind != null)
-                screen.Append("  [").Append(kind).Append("] ").Append(PathOf(t, form.parent)).Append('\n');
+            {
+                // The 2nd, 3rd... button of a path already shown: `#2`, `#3`... after it.
+                string path = PathOf(t, form.parent);
+                int n;
+                shown[path] = n = shown.TryGetValue(path, out n) ? n + 1 : 1;
+                screen.Append("  [").Append(kind).Append("] ").Append(path).Append(n > 1 ? "#" + n : "").Append('\n');
+            }
             for (int i = 0; i < t.childCount; ++i)
-                ShowContents(form, t.GetChild(i), screen);
+                ShowContents(form, t.GetChild(i), screen, shown);
         }
 
         /// <summary>
         /// A click as the game receives a touch on the object: NGUI's press, release and click. An
         /// object of the game's world (in no form) is touched where it stands on the screen of the
-        /// camera that shows it: the touch falls through the UI to the game's camera input.
+        /// camera that shows it: the touch falls through the UI to the game's camera input. Of the
+        /// objects by that name, the first on the screen.
         /// </summary>
         public static string Click(string name)
         {
-            GameObject go = Find(name);
-            if (go == null)
+            List<GameObject> found = FindAll(name);
+            if (found.Count == 0)
                 return NotFound(name);
+            GameObject go = found[0];
             if (go.GetComponentInParent<UIForm>() != null || UICamera.fallThrough == null)
             {
                 UICamera.Click(go);
                 return string.Empty;
             }
-            Collider collider = go.GetComponent<Collider>();
-            Vector3 at = collider != null ? collider.bounds.center : go.transform.position;
-            foreach (Camera camera in Camera.allCameras)
+            foreach (GameObject each in found)
             {
-                Vector3 screen = camera.WorldToScreenPoint(at);
-                // The touch's receiver (the fall-through object) casts its rays from its layer cameras, not its own.
-                if (camera.transform.root.name != "UI Root" && camera.gameObject != UICamera.fallThrough && camera.gameObject.activeInHierarchy && screen.z > camera.nearClipPlane
-                    && camera.pixelRect.Contains(new Vector2(screen.x, screen.y)))
+                Collider collider = each.GetComponent<Collider>();
+                Vector3 at = collider != null ? collider.bounds.center : each.transform.position;
+                foreach (Camera camera in Camera.allCameras)
                 {
-                    UICamera.ClickAt(new Vector2(screen.x, screen.y));
-                    return string.Empty;
+                    Vector3 screen = camera.WorldToScreenPoint(at);
+                    // The touch's receiver (the fall-through object) casts its rays from its layer cameras, not its own.
+                    if (camera.transform.root.name != "UI Root" && camera.gameObject != UICamera.fallThrough && camera.gameObject.activeInHierarchy && screen.z > camera.nearClipPlane
+                        && camera.pixelRect.Contains(new Vector2(screen.x, screen.y)))
+                    {
+                        UICamera.ClickAt(new Vector2(screen.x, screen.y));
+                        return string.Empty;
+                    }
                 }
             }
             return name + ": not on the screen";
@@ -169,36 +182,42 @@ namespace Player
 
         /// <summary>
         /// The active object whose path is the name or ends with it ('/' between names); UI Root's first.
+        /// NAME#N: the Nth of them, as `show` numbers a path that repeats.
         /// </summary>
         public static GameObject Find(string name)
         {
+            List<GameObject> found = FindAll(name, 1);
+            return found.Count > 0 ? found[0] : null;
+        }
+
+        // The active objects by that name, UI Root's first, up to the most; NAME#N: the Nth alone.
+        static List<GameObject> FindAll(string name, int most = int.MaxValue)
+        {
+            List<GameObject> found = new List<GameObject>();
             if (string.IsNullOrEmpty(name))
-                return null;
+                return found;
+            int hash = name.LastIndexOf('#'), nth;
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth) && nth > 0)
+            {
+                found = FindAll(name.Substring(0, hash), nth);
+                return found.Count == nth ? found.GetRange(nth - 1, 1) : new List<GameObject>();
+            }
             List<GameObject> roots = Roots();
             roots.Sort((a, b) => (b.name == "UI Root").CompareTo(a.name == "UI Root"));
             foreach (GameObject root in roots)
-            {
-                GameObject found = Find(root.transform, name.Trim('/'));
-                if (found != null)
-                    return found;
-            }
-            return null;
+                Find(root.transform, name.Trim('/'), found, most);
+            return found;
         }
 
-        static GameObject Find(Transform t, string name)
+        static void Find(Transform t, string name, List<GameObject> found, int most)
         {
-            if (!t.gameObject.activeInHierarchy)
-                return null;
+            if (found.Count == most || !t.gameObject.activeInHierarchy)
+                return;
             string path = PathOf(t, null);
             if (path == name || path.EndsWith("/" + name, StringComparison.Ordinal))
-                return t.gameObject;
+                found.Add(t.gameObject);
             for (int i = 0; i < t.childCount; ++i)
-            {
-                GameObject found = Find(t.GetChild(i), name);
-                if (found != null)
-                    return found;
-            }
-            return null;
+                Find(t.GetChild(i), name, found, most);
         }
 
         static List<GameObject> Roots()

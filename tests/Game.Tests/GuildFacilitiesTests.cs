@@ -150,6 +150,10 @@ namespace Game.Tests
                 Assert.Contains("Button_Temp(Clone)\n  Naval gunnery\n  1/2\n", tree);
                 Assert.Contains("PopUpAlarmDlg\n  Naval gunnery: research complete.\n", tree);
                 Assert.Equal(new object[] { food - 2000, honor + 20, (short)1 }, new object[] { user.Food, user.HonorPoint, research.Level });
+                // The tree's second node (its path the first's, `#2` after it) is Armour plating: the master starts it.
+                Assert.Contains("  Armour plating\n", Screen("GuildDetailDlgDisabled", NODE + "#2"));
+                GameSession.Run("click GuildDetailDlgDisabled/Research_Open/Sprite_Open");
+                Assert.True(GameSession.WaitFor(() => GameSession.Servers.Game.Researches(user.GuildID)[20002].State == 1), GameSession.Show());
                 Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             });
         }

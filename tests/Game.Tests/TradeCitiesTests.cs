@@ -148,14 +148,14 @@ namespace Game.Tests
             CloseDelegationShop();
         }
 
-        // From the home port to the field, the camera a few cells before the trade city's port (the field map's port 1, Portsmouth).
-        static void ToThePort()
+        // From the home port to the field, the camera a few cells before the trade city's port (the field map's port 1, Portsmouth; 2, Lisbon).
+        static void ToThePort(int city = 1)
         {
             GameSession.Home();
             Click("MainBottomDlg/Button_Convert");
             Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
             GameSession.Frames(30);
-            UnityEngine.Vector2 port = FieldMapManager.Get(GameLogic.Field.FieldType.FT_MAIN).fMap.GetTradePortPosition(1);
+            UnityEngine.Vector2 port = FieldMapManager.Get(GameLogic.Field.FieldType.FT_MAIN).fMap.GetTradePortPosition(city);
             Click("MainBottomDlg/Button_Coordinate");
             GameSession.Run("type CoordinateDlg/Input_X " + (int)port.x, "type CoordinateDlg/Input_Y " + ((int)port.y - 2));
             Click("CoordinateDlg/Button_Move");
@@ -205,6 +205,24 @@ namespace Game.Tests
                 GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  " + entry + "\n"), 5);
             }
             Assert.True(Player.Commands.Show().Contains("\n  " + entry + "\n"), entry + " never showed:\n" + GameSession.Run("show"));
+        }
+
+        [Fact]
+        public void LisbonsPortIsTouchedBesidePortsmouthsOfTheSamePath()
+        {
+            try
+            {
+                // On the field's second visit Portsmouth's port (TradePort/Port too) stays: the touch takes the one on the screen.
+                ToThePort();
+                BackHome();
+                ToThePort(2);
+                PortMenu("Trade voyage");
+                Assert.Contains("TradeCityInfoDlg(Clone)\n  Lisbon\n", GameSession.Run("show"));
+            }
+            finally
+            {
+                BackHome();
+            }
         }
 
         [Fact]
