@@ -241,7 +241,7 @@ namespace Game.Tests
             // The agency's head-up offers them (TreasureHeadupDlg) and opens the agency.
             const string HEADUP = "Plate_11/Castle/Delegation/DM_Headup/HeadupDlg/Icon/Button_Icon";
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find(HEADUP) != null, 30));
-            Assert.Contains("  Intelligence Agency\nHeadupDlg\n  [button] HeadupDlg/Icon/Button_Icon\n", GameSession.Run("show"));
+            Assert.Contains("  Intelligence Agency\nHeadupDlg\n  [button] HeadupDlg/Icon/Button_Icon", GameSession.Run("show"));
             GameSession.Run("click " + HEADUP);
             Assert.True(GameSession.WaitFor(() => Player.Commands.Find("IntelligenceAgencyMainDlg/Button_Return") != null));
             Assert.True(GameSession.WaitFor(() => treasures.GetTreasureLevel(LOGBOOK) == level && ActiveSkillManager.Instance.Get(400)?.Level == level));
