@@ -109,7 +109,7 @@ namespace Game.Tests
             Assert.Contains("Daily: the headquarters\n  Keep the headquarters standing.\n  1/1\n  [button] QuestsDlg/Daily/Scroll_Daily/Grid_Daily/GridItem_DailyQuest_0/Button_Reward\n", daily);
             Assert.Contains("Daily: the iron mines\n  Have three iron mines.\n", daily);
             Assert.Contains("Daily: the headquarters\n  Keep the headquarters standing.\n  1/2\n  Resets in ", points);
-            Assert.Contains("First_1(Clone)/Button_First_1\n  50\n  10\n", points);
+            Assert.Contains("First_1(Clone)/Button_First_1#2\n  50\n  10\n", points);
             Assert.Equal(silver + 100, user.Silver);
             Assert.Contains("PopUpAlarmDlg\n  Reward received.\n", screen);
             Assert.Contains("PopUpQuestRewardDlg\n  Silver [FFD24C]100[-]", screen);
