@@ -311,12 +311,14 @@ namespace Game.Tests
                 Assert.Equal(0, user.Items[RANDOM_TELEPORT]);
                 Assert.True(GameSession.WaitFor(() => GameMain.IsFieldStage));
                 GameLogic.Field.FieldManager field = FieldMapManager.Get(GameLogic.Field.FieldType.FIELD).fManager;
-                Assert.True(GameSession.WaitFor(() => field.GetFieldObject(user.CellX, user.CellY)?.gameObject.activeSelf == true && !BuildingMove.MyselfIsleMove));
+                // The isle's flight takes some 5 s, twice that on a loaded machine.
+                Assert.True(GameSession.WaitFor(() => field.GetFieldObject(user.CellX, user.CellY)?.gameObject.activeSelf == true && !BuildingMove.MyselfIsleMove, 30));
                 Assert.Null(field.GetFieldObject(x, y));
             }
             finally
             {
-                // The isle back where the other tests find it.
+                // The isle back where the other tests find it, once its flight (which holds the touches) has ended.
+                GameSession.WaitFor(() => !BuildingMove.MyselfIsleMove, 30);
                 user.MoveIsle(null, null);
                 User.Instance._field_Pos_X = x;
                 User.Instance._field_Pos_Y = y;
