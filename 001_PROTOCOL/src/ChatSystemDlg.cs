@@ -184,7 +184,7 @@ public class ChatSystemDlg : UIForm
 
     public void NfyNewmemberJoin(long chatroomID, PROTOCOL.FLATBUFFERS.CHATROOMMEMBER member)
     {
-        if (_pageGroup != null)
+        if (_pageGroup != null && _curPage == _pageGroup)
             _pageGroup.NfyNewMemberJoin(chatroomID, member);
     }
 

@@ -328,7 +328,8 @@ namespace Servers
 
         /// <summary>
         /// A member asks a player in: the room gets him, the asker the answer, every other member
-        /// (the one asked too) the notice of the new member, and the room the notice chat.
+        /// (the one asked too) the notice of the new member, the one asked the room in his room
+        /// list (GS_CHATROOM_LIST_NFY), and the room the notice chat.
         /// </summary>
         void GS_CHATROOM_INVITE_REQ(GameUser user, ByteBuffer body)
         {
@@ -354,6 +355,11 @@ namespace Servers
                 if (other != user)
                     Send(other, ePACKET_ID.GS_CHATROOM_NEWMEMBER_JOIN_NFY, nfy);
             }
+            FlatBufferBuilder list = new FlatBufferBuilder(128);
+            VectorOffset title = CHATROOM_INITIAL.CreateTitleVector(list, TKString.StringBytes(room.Title));
+            VectorOffset rooms = GS_CHATROOM_LIST_NFY.CreateChatRoomsVector(list, new[] { CHATROOM_INITIAL.CreateCHATROOM_INITIAL(list, room.ID, title, room.Members.Count) });
+            list.Finish(GS_CHATROOM_LIST_NFY.CreateGS_CHATROOM_LIST_NFY(list, rooms).Value);
+            Send(invited, ePACKET_ID.GS_CHATROOM_LIST_NFY, list);
             RoomNotice(room, invited, invited, GameDefine.eCHAT_TYPE.CHATROOM_JOIN);
         }
 

@@ -124,6 +124,18 @@ namespace CHAT
 		}
 
 		/// <summary>
+		/// A room the server lists for the player (one he was asked into): the room list shows it
+		/// under its title.
+		/// </summary>
+		public void ListChatRoom(long chatRoomID, string title, int memberCount)
+		{
+			ChatRoom_Initial init = GetChatRoom_Init(chatRoomID) ?? new ChatRoom_Initial(chatRoomID);
+			init.title = title;
+			init.memberCount = memberCount;
+			_chatRoomInits[chatRoomID] = init;
+		}
+
+		/// <summary>
 		/// The rooms as the room list shows them.
 		/// </summary>
 		public List<ChatRoom_Initial> GetChatRoom_Inits()

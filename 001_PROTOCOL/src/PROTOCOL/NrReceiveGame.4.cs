@@ -638,6 +638,24 @@ namespace PROTOCOL
         }
 
         /// <summary>
+        /// The group rooms the server lists for the player (he was asked into one): the room list
+        /// shows them.
+        /// </summary>
+        public static void GS_CHATROOM_LIST_NFY(FlatBuffers.ByteBuffer bytebuff)
+        {
+            GS_CHATROOM_LIST_NFY nfy = FLATBUFFERS.GS_CHATROOM_LIST_NFY.GetRootAsGS_CHATROOM_LIST_NFY(bytebuff);
+            for (int i = 0; i < nfy.ChatRoomsLength; i++)
+            {
+                CHATROOM_INITIAL room = nfy.GetChatRooms(i);
+                NrTSingleton<CHAT.ChatRoomManager>.Instance.ListChatRoom(room.ChatRoomID, TKString.BytesString(room.GetTitleBytes()), room.MemberCount);
+            }
+
+            ChatIndividualDlg dlg = UIFormManager.Instance.FindUIForm<ChatIndividualDlg>("ChatIndividualDlg");
+            if (dlg != null && dlg.Visible)
+                dlg.Refresh();
+        }
+
+        /// <summary>
         /// The player asked another into a group room: the room has him.
         /// </summary>
         public static void GS_CHATROOM_INVITE_ACK(FlatBuffers.ByteBuffer bytebuff)
