@@ -537,6 +537,31 @@ namespace Servers
         }
 
         /// <summary>
+        /// Another lord's details (his isle's menu, a chat line, a guild mate's card): his name,
+        /// level and exp, portrait, stamina, guild (tag, flag, symbol), his privacy option and the
+        /// pieces he wears. The answer has no field for his battle power. -1 for a lord not known.
+        /// </summary>
+        void GS_LORD_GET_REQ(GameUser user, ByteBuffer body)
+        {
+            long uid = PROTOCOL.FLATBUFFERS.GS_LORD_GET_REQ.GetRootAsGS_LORD_GET_REQ(body).UserIDSender;
+            GameUser lord = Users.FirstOrDefault(u => u.Uid == uid);
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            if (lord == null)
+                fbb.Finish(GS_LORD_GET_ACK.CreateGS_LORD_GET_ACK(fbb, Result: -1, UseID: uid).Value);
+            else
+                lock (lord)
+                {
+                    GameGuild guild = MyGuild(lord);
+                    VectorOffset equips = GS_LORD_GET_ACK.CreateEquipInfosVector(fbb, lord.Equipments.Where(e => e.State == 1).Select(e => EquipmentTable(fbb, e)).ToArray());
+                    VectorOffset tag = GS_LORD_GET_ACK.CreateGuildNickNameVector(fbb, TKString.StringBytes(guild?.Tag ?? string.Empty));
+                    VectorOffset name = GS_LORD_GET_ACK.CreateNameVector(fbb, TKString.StringBytes(lord.NickName));
+                    fbb.Finish(GS_LORD_GET_ACK.CreateGS_LORD_GET_ACK(fbb, equips, lord.Exp, tag, name, guild?.FlagID ?? 0, guild?.ID ?? 0, guild?.SymbolID ?? 0,
+                        lord.LordImage, lord.Level, lord.OptionOpenPrivacy, 0, 0, lord.CurrentStamina(), lord.Uid).Value);
+                }
+            Send(user, ePACKET_ID.GS_LORD_GET_ACK, fbb);
+        }
+
+        /// <summary>
         /// Ends the research whose time has passed: it has its level, and the game hears of it
         /// (GS_WORK_COMPLETE_NFY: Kind the research, Num its level).
         /// </summary>
