@@ -232,6 +232,51 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALordsDetailsOpenFromAChatLineAndHisTalkFromThem()
+        {
+            Home();
+            WithBob((me, bob) =>
+            {
+                Say(bob, "Fair winds");
+                string screen = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", "click ChatSystemDlg/Tab_General", "wait 20",
+                    "click Sprite_Talkbox_01", "wait 5", "click ChatOptionDlg/Button_Lord_Info", "wait 20", "show");
+                Assert.Contains("GuildLordInfoDlg_2\n", screen);
+                Assert.Contains("  " + bob.NickName + "\n", Form(screen, "GuildLordInfoDlg_2"));
+
+                screen = GameSession.Run("click GuildLordInfoDlg_2/Button_Chat", "wait 20", "type ChatSystemDlg/Input_Chat Ahoy", "click ChatSystemDlg/Button_Send", "wait 20", "show");
+                Assert.Contains("  < " + bob.NickName + " >\n", Form(screen, "ChatSystemDlg"));
+                Assert.Contains(Server.PersonalChats, c => c.SenderUid == me.Uid && c.ReceiverUid == bob.Uid && c.Message == "Ahoy");
+                GameSession.Run("click GuildLordInfoDlg_2/Button_Return", "wait 10");
+            });
+        }
+
+        /// <summary>Bob makes a room and asks the player in while the player's chat shows the nation.</summary>
+        [Fact]
+        public void ThePlayerAskedIntoARoomWithHisChatOpenSpeaksInIt()
+        {
+            Home();
+            WithBob((me, bob) =>
+            {
+                GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", "click ChatSystemDlg/Tab_General", "wait 20");
+                FlatBufferBuilder make = new FlatBufferBuilder(64);
+                make.Finish(GS_CHATROOM_CREATE_REQ.CreateGS_CHATROOM_CREATE_REQ(make, GS_CHATROOM_CREATE_REQ.CreateTitleVector(make, TKString.StringBytes("Raiders")),
+                    GS_CHATROOM_CREATE_REQ.CreateDescriptionVector(make, TKString.StringBytes("At dawn"))).Value);
+                Server.Request(bob, ePACKET_ID.GS_CHATROOM_CREATE_REQ, make);
+                Servers.GameServer.ChatRoom room = Server.ChatRooms.Values.Last();
+                FlatBufferBuilder invite = new FlatBufferBuilder(64);
+                invite.Finish(GS_CHATROOM_INVITE_REQ.CreateGS_CHATROOM_INVITE_REQ(invite, room.ID, CHATROOMMEMBER.CreateCHATROOMMEMBER(invite, me.Uid)).Value);
+                Server.Request(bob, ePACKET_ID.GS_CHATROOM_INVITE_REQ, invite);
+
+                string screen = GameSession.Run("wait 20", "click ChatSystemDlg/Tab_Group", "wait 20", "show");
+                Assert.Contains("  Raiders\n", Form(screen, "ChatIndividualDlg"));
+                screen = GameSession.Run("click GridItem_GroupChatList_0/User_List_02", "wait 20",
+                    "type ChatSystemDlg/Input_Chat Aye", "click ChatSystemDlg/Button_Send", "wait 20", "show");
+                Assert.Contains("  < Raiders >\n", Form(screen, "ChatSystemDlg"));
+                Assert.Contains(Server.GroupChats, c => c.RoomID == room.ID && c.SenderUid == me.Uid && c.Message == "Aye");
+            });
+        }
+
+        [Fact]
         public void ARoomWithoutANameIsRefused()
         {
             Home();
