@@ -226,6 +226,29 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Another lord's isle's "Lord info" opens his lord's details.</summary>
+        [Fact]
+        public void AnotherLordsIsleOpensHisLordsDetails()
+        {
+            GameSession.Home();
+            Servers.GameServer server = GameSession.Servers.Game;
+            Servers.GameUser rival = server.SignInWithoutClient("isle-rival");
+            try
+            {
+                ToTheIsle(-2, rival);
+                Click("CoordinateDlg/Button_Close", "Isle");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  [button] MainFieldSelectDlg/Button_Menu5\n  Lord info\n")));
+                Click("MainFieldSelectDlg/Button_Menu5");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GuildLordInfoDlg_2") != null), GameSession.Show());
+                Assert.Contains("GuildLordInfoDlg_2\n  [button] GuildLordInfoDlg_2/Button_Return\n  Lv.1\n  " + rival.NickName + "\n", GameSession.Run("wait 5", "show"));
+            }
+            finally
+            {
+                BackHome();
+                server.SignOut("isle-rival");
+            }
+        }
+
         /// <summary>Another lord's isle's "Air strike" with no squadron in the hangars: the game says so and nothing sails.</summary>
         [Fact]
         public void AnAirStrikeWithNoSquadronIsRefused()

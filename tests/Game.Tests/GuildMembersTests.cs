@@ -437,6 +437,37 @@ namespace Game.Tests
             });
         }
 
+        /// <summary>A member's card opens his lord's details: his name under the guild's tag.</summary>
+        [Fact]
+        public void AMembersCardOpensHisLordsDetails()
+        {
+            InHisOwnGuild(guild =>
+            {
+                Servers.GameUser second = Server.SignInWithoutClient(SECOND);
+                try
+                {
+                    FlatBufferBuilder fbb = new FlatBufferBuilder(16);
+                    fbb.Finish(GS_GUILD_MEMBER_APPLY_REQ.CreateGS_GUILD_MEMBER_APPLY_REQ(fbb, guild.ID).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_APPLY_REQ, fbb);
+                    Assert.True(GameSession.WaitFor(() => NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(second.Uid) != null));
+
+                    GuildPage();
+                    Screen("GuildMemberListDlg_new", "click GuildMenuDlg_new/Button_GuildMember");
+                    Screen("GuildMemberDlg", "click Button_Arrow_GuildMember", "wait 5", "click GuildMember");
+                    string screen = Screen("GuildLordInfoDlg_2", "click GuildMemberDlg/Button_LordInfo");
+                    Assert.Contains("  Lv.1\n  [b][SWF][/b]" + second.NickName + "\n", screen);
+                    GameSession.Run("click GuildLordInfoDlg_2/Button_Return", "wait 10");
+                }
+                finally
+                {
+                    FlatBufferBuilder leave = new FlatBufferBuilder(32);
+                    leave.Finish(GS_GUILD_MEMBER_LEAVE_REQ.CreateGS_GUILD_MEMBER_LEAVE_REQ(leave, guild.ID, second.Uid).Value);
+                    Server.Request(second, ePACKET_ID.GS_GUILD_MEMBER_LEAVE_REQ, leave);
+                    Server.SignOut(SECOND);
+                }
+            });
+        }
+
         /// <summary>The settings' row opened (0 the name and tag, 1 the motto, 2 the joining rules).</summary>
         static string SettingsRow(int row)
         {
