@@ -237,8 +237,8 @@ namespace Game.Tests
             Home();
             WithBob((me, bob) =>
             {
-                Say(bob, "Fair winds");
-                string screen = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", "click ChatSystemDlg/Tab_General", "wait 20",
+                Whisper(bob, me.Uid, "Who goes there");
+                string screen = GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", OpenTalk, "wait 20", TalkRow, "wait 20",
                     "click Sprite_Talkbox_01", "wait 5", "click ChatOptionDlg/Button_Lord_Info", "wait 20", "show");
                 Assert.Contains("GuildLordInfoDlg_2\n", screen);
                 Assert.Contains("  " + bob.NickName + "\n", Form(screen, "GuildLordInfoDlg_2"));
