@@ -25,6 +25,10 @@ namespace Servers
 
         public short GuildShopRefreshCount;
         public long GuildShopRefreshDate;
+
+        /// <summary>What the player keeps in his guild's depots (food, iron, oil, silver), and stored there today (the UTC day DepotDay).</summary>
+        public readonly long[] DepotStock = new long[4], DepotStoredToday = new long[4];
+        public long DepotDay;
     }
 
     public sealed partial class GameServer
@@ -578,8 +582,7 @@ namespace Servers
 
         /// <summary>
         /// The depot on the cell, as its details (GuildStorageDetailDlg) show it: whose it is, its
-        /// level, and how much it holds of what it may hold (its row's Value1[0]). Nothing is
-        /// stored in it here: no store request (GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ) is answered.
+        /// level, and how much the player keeps in it (DepotAmount) of what he may keep (its row's Value1[0]).
         /// </summary>
         void GS_GUILD_BUILD_DEPOT_INFO_REQ(GameUser user, ByteBuffer body)
         {
@@ -589,8 +592,120 @@ namespace Servers
             if (depot == null)
                 fbb.Finish(GS_GUILD_BUILD_DEPOT_INFO_ACK.CreateGS_GUILD_BUILD_DEPOT_INFO_ACK(fbb, (int)eRESULT.GUILD_WRONG_REQUEST).Value);
             else
-                fbb.Finish(GS_GUILD_BUILD_DEPOT_INFO_ACK.CreateGS_GUILD_BUILD_DEPOT_INFO_ACK(fbb, 0, OwnerType(user, depot), 0, (long?)row?["Value1"]?[0] ?? 0, depot.Level, depot.X, depot.Y).Value);
+                fbb.Finish(GS_GUILD_BUILD_DEPOT_INFO_ACK.CreateGS_GUILD_BUILD_DEPOT_INFO_ACK(fbb, 0, OwnerType(user, depot), DepotAmount(user), (long?)row?["Value1"]?[0] ?? 0, depot.Level, depot.X, depot.Y).Value);
             Send(user, ePACKET_ID.GS_GUILD_BUILD_DEPOT_INFO_ACK, fbb);
+        }
+
+        /// <summary>The player's stock in the depot as the client weighs it (GuildManager.GetDepotAssetAmount: oil 6, silver 24).</summary>
+        static long DepotAmount(GameUser user)
+        {
+            lock (user)
+                return user.DepotStock[0] + user.DepotStock[1] + user.DepotStock[2] * 6 + user.DepotStock[3] * 24;
+        }
+
+        /// <summary>The player's stock in the depot and what he stored there today, as the guild's member data carries them (GS_GUILD_INFO_ACK).</summary>
+        static Offset<ASSET> DepotAsset(FlatBufferBuilder fbb, GameUser user, bool today)
+        {
+            lock (user)
+            {
+                long[] asset = today ? StoredToday(user) : user.DepotStock;
+                return ASSET.CreateASSET(fbb, asset[0], asset[1], asset[2], asset[3], 0);
+            }
+        }
+
+        /// <summary>What the player stored in the depot today: nothing yet on a new (UTC) day.</summary>
+        static long[] StoredToday(GameUser user)
+        {
+            if (user.DepotDay != Now() / 86400)
+            {
+                user.DepotDay = Now() / 86400;
+                Array.Clear(user.DepotStoredToday, 0, 4);
+            }
+            return user.DepotStoredToday;
+        }
+
+        /// <summary>
+        /// A fleet carries resources to the guild's depot (GuildStorageDlg: GOTO_GUILD_DEPOT_SET) or
+        /// brings them back (GuildWithdrawDlg: GOTO_GUILD_DEPOT_GET), as a gathering's fleet sails
+        /// (the dialogs send no ships): the depot must be his guild's on the cell, and what he asks
+        /// for held (by him, or by his stock). It sails twice the distance in cells in seconds, as
+        /// both dialogs show the trip. At the depot the resources move (the TRANSPORT command,
+        /// GUILD_DEPOT_STORE or GUILD_DEPOT_DRAW, with the amounts moved), and the fleet sails home
+        /// as long as it came.
+        /// </summary>
+        void GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ(GameUser user, ByteBuffer body)
+        {
+            PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ req = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ.GetRootAsGS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ(body);
+            long[] ships = Enumerable.Range(0, req.ShipIDXLength).Select(req.GetShipIDX).Where(id => id != 0).ToArray();
+            long[] asked = { req.Value1, req.Value2, req.Value3, req.Value4 };
+            bool store = req.MoveType == (byte)DEFINE.GameDefine.eFIELD_MOVE_GOTO.GOTO_GUILD_DEPOT_SET;
+            GuildBuilding depot = GuildBuildingOn(DEFINE.GameDefine.KIND_BUILD_GUILD_DEPOT, req.EndX, req.EndY, out _);
+            GameUser.Fleet fleet = null;
+            int result;
+            lock (user)
+            {
+                long[] held = store ? new[] { user.Food, user.Iron, user.Oil, user.Silver } : user.DepotStock;
+                result = depot == null || depot.GuildID != user.GuildID ? (int)eRESULT.SAILING_WRONG_TARGET
+                    : asked.Sum() <= 0 || Enumerable.Range(0, 4).Any(i => asked[i] < 0 || asked[i] > held[i]) ? (int)eRESULT.SAILING_REQUEST_INVALID
+                    : 0;
+                if (result == 0)
+                {
+                    long now = Now();
+                    fleet = new GameUser.Fleet
+                    {
+                        GroupIdx = user.Uid * 1000 + ++user.LastFleetIdx,
+                        ShipIDs = ships,
+                        CommandType = req.CommandType,
+                        MoveType = req.MoveType,
+                        StartX = req.StartX, StartY = req.StartY, EndX = req.EndX, EndY = req.EndY,
+                        StartTime = now,
+                        ArriveTime = now + (long)(Math.Sqrt((req.EndX - req.StartX) * (req.EndX - req.StartX) + (req.EndY - req.StartY) * (req.EndY - req.StartY)) * 2),
+                    };
+                    user.Fleets.Add(fleet);
+                }
+            }
+
+            FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            Offset<GS_FIELD_COMMAND_ACK> data = default(Offset<GS_FIELD_COMMAND_ACK>);
+            if (fleet != null)
+                data = FieldCommandAck(fbb, user, fleet, Enumerable.Range(0, req.PathsLength).Select(i => VECTOR2.CreateVECTOR2(fbb, req.GetPaths(i).XPos, req.GetPaths(i).YPos)).ToArray());
+            fbb.Finish(GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_ACK.CreateGS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_ACK(fbb, result, data).Value);
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_ACK, fbb);
+            if (fleet != null)
+                fleet.Timer = new System.Threading.Timer(_ => FleetAtDepot(user, fleet, store, asked), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// The fleet at the depot: what was asked for moves between the player and his stock (no
+        /// more than is still there), stored today counts what he stored, and the game hears of it
+        /// (GS_FIELD_COMMAND_NFY, TRANSPORT) as the fleet turns home.
+        /// </summary>
+        static void FleetAtDepot(GameUser user, GameUser.Fleet fleet, bool store, long[] asked)
+        {
+            FlatBufferBuilder fbb = new FlatBufferBuilder(128);
+            lock (user)
+            {
+                long[] today = StoredToday(user), held = { user.Food, user.Iron, user.Oil, user.Silver }, moved = new long[4];
+                for (int i = 0; i < 4; ++i)
+                {
+                    moved[i] = Math.Max(0, Math.Min(asked[i], store ? held[i] : user.DepotStock[i]));
+                    held[i] += store ? -moved[i] : moved[i];
+                    user.DepotStock[i] += store ? moved[i] : -moved[i];
+                    if (store)
+                        today[i] += moved[i];
+                }
+                user.Food = held[0]; user.Iron = held[1]; user.Oil = held[2]; user.Silver = held[3];
+                SailHome(user, fleet);
+                fleet.MoveType = (byte)(store ? DEFINE.GameDefine.eFIELD_MOVE_GOTO.GUILD_DEPOT_STORE : DEFINE.GameDefine.eFIELD_MOVE_GOTO.GUILD_DEPOT_DRAW);
+                Offset<GS_FIELD_COMMAND_ACK> data = GS_FIELD_COMMAND_ACK.CreateGS_FIELD_COMMAND_ACK(fbb, 0, (byte)DEFINE.GameDefine.eFIELD_COMMAND_TYPE.TRANSPORT, fleet.MoveType,
+                    GS_FIELD_COMMAND_ACK.CreateShipIDXVector(fbb, fleet.ShipIDs), fleet.GroupIdx, GS_FIELD_COMMAND_ACK.CreateSquadronIDXVector(fbb, fleet.SquadronIDs),
+                    Start_X: fleet.StartX, Start_Y: fleet.StartY, End_X: fleet.EndX, End_Y: fleet.EndY, StartTime: fleet.StartTime, Arrive_Time: fleet.ArriveTime,
+                    Value1: moved[0], Value2: moved[1], Value3: moved[2], Value4: moved[3], UserID: user.Uid, Stamina: user.CurrentStamina(), AutoRepair: fleet.AutoRepair);
+                fbb.Finish(GS_FIELD_COMMAND_NFY.CreateGS_FIELD_COMMAND_NFY(fbb, 0, data).Value);
+            }
+            Send(user, ePACKET_ID.GS_FIELD_COMMAND_NFY, fbb);
+            SendFleets(user);
+            fleet.Timer = new System.Threading.Timer(_ => FleetHome(user, fleet), null, (fleet.ArriveTime - fleet.StartTime) * 1000, System.Threading.Timeout.Infinite);
         }
 
         /// <summary>

@@ -262,7 +262,8 @@ namespace Servers
                 guild.Members.Count, guild.Applicants.Count, table, members, applicants, ConstValue("GuildMemberMaximum"), GuildLogOffset: log,
                 RankTag1Offset: Text(fbb, guild.RankTags[0]), RankTag2Offset: Text(fbb, guild.RankTags[1]), RankTag3Offset: Text(fbb, guild.RankTags[2]),
                 RankTag4Offset: Text(fbb, guild.RankTags[3]), RankTag5Offset: Text(fbb, guild.RankTags[4]),
-                GuildNoticeIDOffset: noticeIDs, GuildNoticeTitleOffset: noticeTitle, GuildNoticeContentOffset: noticeContent, myGuild: true);
+                GuildNoticeIDOffset: noticeIDs, GuildNoticeTitleOffset: noticeTitle, GuildNoticeContentOffset: noticeContent, myGuild: true,
+                DepotAssetOffset: DepotAsset(fbb, viewer, false), DepotDayAssetOffset: DepotAsset(fbb, viewer, true)); // the viewer's stock in the depots (GameServer.GuildFacilities)
         }
 
         #endregion

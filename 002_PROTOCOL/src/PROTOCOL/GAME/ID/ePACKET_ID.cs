@@ -1063,12 +1063,13 @@ namespace PROTOCOL.GAME.ID
         GS_SHIP_GET_REQ = 1052,
         GS_SHIP_SET_REQ = 1053,
         GS_MONSTER_HOUSE_INFO_REQ = 1054,
+        GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_ACK = 1055,
         /// <summary>
         /// One past the last id: a value no packet has.
         /// </summary>
-        END_OF_PACKET = 1055,
-        GS2NO_REQUIRE = 1056,
-        GS2NO_SATISFY_FUND = 1057,
-        ID_C_BUILD_REMOVE = 1058,
+        END_OF_PACKET = 1056,
+        GS2NO_REQUIRE = 1057,
+        GS2NO_SATISFY_FUND = 1058,
+        ID_C_BUILD_REMOVE = 1059,
     };
 }
