@@ -171,12 +171,12 @@ public partial class Territory : NrTSingleton<Territory>
     #region Works
 
     /// <summary>
-    /// Keeps the work, replacing the one of the same id; false, keeping nothing, for a work that
-    /// has already ended.
+    /// Keeps the work, replacing the one of the same id; false, keeping nothing, for a work whose
+    /// end has passed (a work done at once, ending this second, is kept for the end that follows).
     /// </summary>
     public bool AddWorkData(WORK_INFO work)
     {
-        if (work == null || PublicMethod.leftUTCDueDay(work.COMPLETETIME) <= 0)
+        if (work == null || PublicMethod.leftUTCDueDay(work.COMPLETETIME) < 0)
             return false;
         WorkDic[work.IDX] = work;
         if (onAddWork != null)

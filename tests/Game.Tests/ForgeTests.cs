@@ -445,6 +445,48 @@ namespace Game.Tests
             Leave(user, ship, camera, zoom);
         }
 
+        /// <summary>
+        /// Cannons forged at once, one by one, are each counted with their message. The game's clock
+        /// stands on the stand-in's second (as a login on a second's turn leaves it) and each forge is
+        /// made early in a second: the work done at once ends on the second the game's clock stands on.
+        /// </summary>
+        [Fact]
+        public void EachCannonForgedAtOnceIsCounted()
+        {
+            const int BREECH = 32105;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            UnityEngine.Vector3 camera = GameCameraController.Instance.GetTargetPos();
+            float zoom = GameCameraController.Instance.TARGET_ZOOM;
+            long clock = PublicMethod._serverTimeValue;
+            user.Iron = User.Instance.Iron = user.Oil = User.Instance.Oil = 10000;
+            user.Gold = User.Instance.Gold = 1000;
+            user.Items.TryGetValue(BREECH, out int held);
+            OpenCannonForge(user, out Servers.GameUser.Ship ship);
+            try
+            {
+                PublicMethod._serverTimeValue = 0;
+                for (int n = 1; n <= 3; ++n)
+                {
+                    GameSession.Run("type MainForge2Dlg/Input_Recruit 1", "wait 5");
+                    Assert.True(GameSession.WaitFor(() => System.DateTime.UtcNow.Millisecond < 300));
+                    GameSession.Run("click MainForge2Dlg/Button_ImmProduction");
+                    Assert.True(GameSession.WaitFor(() => user.Items.TryGetValue(BREECH, out int made) && made == held + n));
+                    Assert.True(GameSession.WaitFor(() => NrTSingleton<Inventory>.Instance.GetItemNum(BREECH) == held + n), "forge " + n + " not counted");
+                    string screen = GameSession.Run("wait 5", "show");
+                    Assert.Contains("PopUpAlarmDlg\n  Breech cannon: forged.\n", screen);
+                    Assert.Contains("  Breech cannon\n  Owned: " + (held + n) + "\n", screen);
+                }
+            }
+            finally
+            {
+                PublicMethod._serverTimeValue = clock;
+            }
+            GameSession.Servers.Game.GiveItem(user, BREECH, -3);
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            Leave(user, ship, camera, zoom);
+        }
+
         // The iron mine makes one iron a second: once it holds 1% of its 1,000 (ConstInfo's HarvestMinRatio)
         // the harvest center's head-up offers the harvest of all, and a touch takes what every resource
         // building made.
