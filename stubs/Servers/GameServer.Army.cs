@@ -29,6 +29,9 @@ namespace Servers
         /// </summary>
         public readonly Dictionary<long, Training> Trainings = new Dictionary<long, Training>();
 
+        /// <summary>The ended trainings whose units wait at the barracks to be taken, by their work index.</summary>
+        public readonly Dictionary<long, Training> TrainingsWaiting = new Dictionary<long, Training>();
+
         public sealed class Cure
         {
             public long Idx;
@@ -181,8 +184,8 @@ namespace Servers
         }
 
         /// <summary>
-        /// Training over time: the resources are taken now, and the units come when the time of
-        /// the row times the count has passed (GS_WORK_COMPLETE_NFY).
+        /// Training over time: the resources are taken now, and the units wait at the barracks when
+        /// the time of the row times the count has passed (CompleteTrainings).
         /// </summary>
         void GS_COMMAND_ARMY_TYPE_REQ(GameUser user, ByteBuffer body)
         {
@@ -213,7 +216,7 @@ namespace Servers
                         StartTime = now,
                         CompleteTime = now + ArmyCost(row, "BuildTime", req.Cnt),
                     };
-                    while (user.Trainings.ContainsKey(training.Idx))
+                    while (user.Trainings.ContainsKey(training.Idx) || user.TrainingsWaiting.ContainsKey(training.Idx))
                         ++training.Idx;
                     user.Trainings.Add(training.Idx, training);
                     fbb.Finish(GS_COMMAND_ARMY_TYPE_ACK.CreateGS_COMMAND_ARMY_TYPE_ACK(fbb, 0, barrack.Idx, training.Idx, req.CommandType, req.Kind, req.Cnt, barrack.Level, barrack.PosIndex,
@@ -224,9 +227,11 @@ namespace Servers
         }
 
         /// <summary>
-        /// Ends each training whose time has passed (asked with the other works, Buildings): its
-        /// units are the player's, and the game hears of it (GS_WORK_COMPLETE_NFY, Num the units);
-        /// the hospital's cure ends with them (CompleteCure), and the rampart's repair (its durability in Value1).
+        /// Ends each training whose time has passed (asked with the other works, Buildings), as the
+        /// missile factory's build ends: the game hears of the work's end (no unit kind), then that
+        /// its units wait at the barracks (GS_WORK_REWARD_STANDBY_NFY, TRAIN_ARMY), to be taken with
+        /// GS_WORK_REWARD_REQ (GameServer.Forge); the hospital's cure ends with them (CompleteCure),
+        /// and the rampart's repair (its durability in Value1).
         /// </summary>
         static List<FlatBufferBuilder> CompleteTrainings(GameUser user)
         {
@@ -236,12 +241,14 @@ namespace Servers
                 if (training.CompleteTime > Now())
                     continue;
                 user.Trainings.Remove(training.Idx);
-                user.Units.TryGetValue(training.Kind, out int count);
-                user.Units[training.Kind] = count + training.Count;
-                FlatBufferBuilder fbb = new FlatBufferBuilder(64);
+                user.TrainingsWaiting[training.Idx] = training;
+                FlatBufferBuilder fbb = new FlatBufferBuilder(64), waiting = new FlatBufferBuilder(64);
                 fbb.Finish(GS_WORK_COMPLETE_NFY.CreateGS_WORK_COMPLETE_NFY(fbb, training.Idx, training.BarrackIdx, (sbyte)GameDefine.eCOMMAND_TYPE.ARMY_TYPE,
-                    training.Kind, training.Count, Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
-                notices.Add(fbb);
+                    Gold_Cur: user.Gold, ProductionStartTime: Now()).Value);
+                waiting.Finish(GS_WORK_REWARD_STANDBY_NFY.CreateGS_WORK_REWARD_STANDBY_NFY(waiting, 0, training.Idx, training.BarrackIdx,
+                    (sbyte)GameDefine.eCOMMAND_TYPE.TRAIN_ARMY, training.Kind, training.Count).Value);
+                Send(user, ePACKET_ID.GS_WORK_COMPLETE_NFY, fbb);
+                Send(user, ePACKET_ID.GS_WORK_REWARD_STANDBY_NFY, waiting);
             }
             GameUser.Repair repair = user.Repairing;
             if (repair != null && repair.CompleteTime <= Now())

@@ -591,7 +591,8 @@ namespace Servers
 
         /// <summary>
         /// The missiles waiting at the factory are taken into the port: the game hears of them
-        /// (GS_WORK_REWARD_STANDBY_COMPLETE_NFY with the kind and count made).
+        /// (GS_WORK_REWARD_STANDBY_COMPLETE_NFY with the kind and count made); likewise the units
+        /// waiting at the barracks (GameServer.Army) join the player's.
         /// </summary>
         void GS_WORK_REWARD_REQ(GameUser user, ByteBuffer body)
         {
@@ -599,8 +600,18 @@ namespace Servers
             FlatBufferBuilder fbb = new FlatBufferBuilder(16), taken = null;
             lock (user)
             {
-                int result = user.MissilesWaiting.TryGetValue(req.WorkIDX, out GameUser.MissileBuild build) ? 0 : (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID;
-                if (result == 0)
+                int result = user.MissilesWaiting.TryGetValue(req.WorkIDX, out GameUser.MissileBuild build) || user.TrainingsWaiting.ContainsKey(req.WorkIDX)
+                    ? 0 : (int)PROTOCOL.ERROR_CODE.ERR_MSG_INVALID;
+                if (user.TrainingsWaiting.TryGetValue(req.WorkIDX, out GameUser.Training training))
+                {
+                    user.TrainingsWaiting.Remove(training.Idx);
+                    user.Units.TryGetValue(training.Kind, out int count);
+                    user.Units[training.Kind] = count + training.Count;
+                    taken = new FlatBufferBuilder(64);
+                    taken.Finish(GS_WORK_REWARD_STANDBY_COMPLETE_NFY.CreateGS_WORK_REWARD_STANDBY_COMPLETE_NFY(taken, training.Idx, training.BarrackIdx,
+                        (sbyte)GameDefine.eCOMMAND_TYPE.TRAIN_ARMY, training.Kind, training.Count, Gold_Cur: (int)user.Gold).Value);
+                }
+                else if (result == 0)
                 {
                     user.MissilesWaiting.Remove(build.Idx);
                     user.Missiles.TryGetValue(build.Kind, out int count);

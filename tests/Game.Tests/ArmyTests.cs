@@ -108,6 +108,36 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A first Grenadier trained over time, the barracks closed at its end: its unit waits at the
+        /// barracks and is taken (the reward standby of TRAIN_ARMY), with the message, then its
+        /// presentation and card.
+        /// </summary>
+        [Fact]
+        public void TheFirstGrenadierTrainedOverTimeIsPresented()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            user.Food = User.Instance.Food = 10000;
+            user.Iron = User.Instance.Iron = 10000;
+            user.Oil = User.Instance.Oil = 10000;
+            lock (user) user.Units[2] = 0;
+            Territory.Instance.UpdateUnitInfo(2, 0);
+            SavedConfig.Data.acquireArmy &= ~Util.ShiftToFlag(2);
+            OpenTheBarracks("type Input_Recruit 1", "wait 5", "click Button_Built");
+            Assert.True(GameSession.WaitFor(() => user.Trainings.Count == 1));
+            GameSession.Home();
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Grenadier trained.\n"), 30));
+            Assert.True(user.Units[2] == 1 && user.Trainings.Count == 0 && user.TrainingsWaiting.Count == 0);
+            GameSession.Run("click MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("UI_GetFirstUnitTextAnim\n  Tier II \n  Grenadier\n"), 30));
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GetUnitDlg/Anchor_Center/Button_GetReward") != null));
+            Assert.Contains("  New!\n  A new troop joins your fleet.\n  Grenadier\n", GameSession.Run("wait 5", "show"));
+            GameSession.Run("click GetUnitDlg/Anchor_Center/Button_GetReward", "wait 10", "click MainBottomDlg/Button_Convert");
+            Assert.True(GameSession.WaitFor(() => GameMain.IsTerritoryStage, 30));
+            GameSession.Home();
+        }
+
+        /// <summary>
         /// The player holds three Grenadiers and the food given; the unit's details (the barracks'
         /// detail button) open with two of them to dismiss, and the popup of what comes back.
         /// </summary>

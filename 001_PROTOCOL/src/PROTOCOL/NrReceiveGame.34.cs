@@ -497,13 +497,6 @@ namespace PROTOCOL
                                     NrTSingleton<TutorialManager>.Instance.ResetCurrentGuide();
                                 }
                             }
-                            // An open barracks stops its countdown and trains again.
-                            MainBarrackDlg barrackDlg = UIFormManager.Instance.FindUIForm<MainBarrackDlg>(typeof(MainBarrackDlg).Name);
-                            if (null != barrackDlg)
-                            {
-                                barrackDlg.Hide_AccelerationUI();
-                                barrackDlg.ProduceComplete();
-                            }
                         }
                         break;
 

@@ -2108,7 +2108,7 @@ namespace DEFINE
             TERRITORY_UNIT_REPAIR = 317,
             TERRITORY_UNIT_UPGRADE = 318,
             TERR_WORK_HOSPITAL_TROOP = 319,
-            TRAIN_ARMY = 320,
+            TRAIN_ARMY = ARMY_TYPE,
             TRAIN_E_AIRCRAFT = 321,
             TRAIN_E_MISSILE = MISSILE_TYPE,
             TRANING_HOSPITAL = 323,
