@@ -501,6 +501,46 @@ namespace Game.Tests
             });
         }
 
+        /// <summary>
+        /// Food stored in the depot sails there and leaves the lord for his stock in it; Take out
+        /// brings it back the same way (each trip twice the cells in seconds, as the dialogs show).
+        /// </summary>
+        [Fact]
+        public void FoodStoredInTheDepotComesBackByTakeOut()
+        {
+            InHisOwnGuild(() =>
+            {
+                Servers.GameUser user = GameSession.User;
+                try
+                {
+                    PlaceInTheWaters(0, "Guild depot", 64, 45, "GuildDepot", "GuildStorageDetailDlg");
+                    user.Food = NrTSingleton<User>.Instance.Food = 10000;
+                    GameSession.Run("click GuildStorageDetailDlg/Button_x", "wait 5", "click FieldObject/GuildDepot");
+                    Screen("GuildStorageDlg", "wait 5", "click MainFieldSelectDlg/Button_Menu3");
+                    GameSession.Run("type GuildStorageDlg/Label_FoodNum 500", "wait 5", "click GuildStorageDlg/Button_Storage");
+                    Assert.True(GameSession.WaitFor(() => user.DepotStock[0] == 500, 60), GameSession.Show());
+                    Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The resources are stored in the guild depot.\n")));
+                    Assert.True(user.Food == 9500 && NrTSingleton<User>.Instance.Food == 9500 && user.DepotStoredToday[0] == 500);
+                    Assert.Contains("  Your stock\n  500 / 100.0K\n  500\n", Screen("GuildStorageDetailDlg", "click FieldObject/GuildDepot", "wait 5", "click MainFieldSelectDlg/Button_Menu5"));
+
+                    GameSession.Run("click GuildStorageDetailDlg/Button_x", "wait 5", "click FieldObject/GuildDepot");
+                    Assert.Contains("  Your stock\n  500\n", Screen("GuildWithdrawDlg/Button_WithDraw", "wait 5", "click MainFieldSelectDlg/Button_Menu2"));
+                    GameSession.Run("type GuildWithdrawDlg/Label_FoodNum 500", "wait 5", "click GuildWithdrawDlg/Button_WithDraw");
+                    Assert.True(GameSession.WaitFor(() => user.DepotStock[0] == 0, 60), GameSession.Show());
+                    Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The resources are taken out of the guild depot.\n")));
+                    Assert.True(user.Food == 10000 && NrTSingleton<User>.Instance.Food == 10000);
+                    Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0, 60));
+                    Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+                }
+                finally
+                {
+                    GameSession.WaitFor(() => user.Fleets.Count == 0, 60);
+                    System.Array.Clear(user.DepotStoredToday, 0, 4); // the others' depot has stored nothing today
+                    BackHome();
+                }
+            });
+        }
+
         [Fact]
         public void TheMasterPlacesACannonTowerInTheGuildsWaters()
         {
