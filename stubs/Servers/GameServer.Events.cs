@@ -28,8 +28,8 @@ namespace Servers
         /// <summary>The week's points of last week, and the week (its Monday, UTC seconds) that the week's points belong to.</summary>
         public int DailyEventLastWeekPoint;
         public long DailyEventWeek = GameServer.WeekStart();
-        /// <summary>The power ranking event's points: the battle power raised during the event (the stand-in keeps no battle power; nothing raises it yet).</summary>
-        public long PowerEventPoint;
+        /// <summary>The power ranking event's points: the battle power raised during the event (GameServer.BattlePowerMoved), since its power at the event's start and the day it started.</summary>
+        public long PowerEventPoint, PowerEventStart, PowerEventDay;
         /// <summary>The hell event's points (nothing in the stand-in raises them yet) and its next reward step to take (1 to 3; 4 when all are taken).</summary>
         public int HellEventPoint, HellEventStep = 1;
         /// <summary>The gold bought during the gold bonus (payback) event: the billing stand-in answers unpaid, so nothing raises it.</summary>

@@ -146,13 +146,13 @@ namespace Servers
         {
             VectorOffset name = Text(fbb, member.NickName);
             return GUILDMEMBER.CreateGUILDMEMBER(fbb, member.Uid, member.GuildID, member.Level, member.GuildRank, Now(), member.GuildJoinTime, CharNameOffset: name,
-                IsOnline: (byte)(member.Socket != null && member.Socket.Connected ? 1 : 0));
+                BattlePower: BattlePower(member), IsOnline: (byte)(member.Socket != null && member.Socket.Connected ? 1 : 0));
         }
 
         static Offset<GUILDMEMBER_APPLICANT> ApplicantTable(FlatBufferBuilder fbb, GameUser applicant)
         {
             VectorOffset name = Text(fbb, applicant.NickName);
-            return GUILDMEMBER_APPLICANT.CreateGUILDMEMBER_APPLICANT(fbb, applicant.Uid, applicant.Level, Now(), CharNameOffset: name);
+            return GUILDMEMBER_APPLICANT.CreateGUILDMEMBER_APPLICANT(fbb, applicant.Uid, applicant.Level, Now(), CharNameOffset: name, BattlePower: BattlePower(applicant));
         }
 
         static Offset<GUILD_NOTICE> NoticeTable(FlatBufferBuilder fbb, long guildID, Notice notice)

@@ -34,6 +34,12 @@ namespace Servers
         public short LordImage;
 
         /// <summary>
+        /// The battle power the game was last told (GS_LORD_BATTLEPOWER_NFY); null until the
+        /// first request after the player's first login, which takes the login's as told.
+        /// </summary>
+        public long? ToldBattlePower;
+
+        /// <summary>
         /// The lord's skills' levels by skill kind.
         /// </summary>
         public readonly Dictionary<int, short> LordSkills = new Dictionary<int, short>();
@@ -257,6 +263,69 @@ namespace Servers
         {
             return Tables.Rows("RoyalsocietyInfo", "RoyalsocietyInfos").OfType<JObject>().FirstOrDefault(r =>
                 (int)r["Kind"] == kind && ((int?)r["Level"] ?? 0) == level);
+        }
+
+        /// <summary>
+        /// The lord's battle power by part, as the tables give it (BattlePower of each row): the
+        /// buildings' (each building's BuildingInfo row at its level), the lord's (the LordInfo row
+        /// of his level) and the researches' (each research's RoyalsocietyInfo row at its level).
+        /// No row gives the ships', aircraft's, equipment's, troops', missiles' or carriers': 0.
+        /// </summary>
+        static (int House, int Lord, int Research) BattlePowerParts(GameUser user)
+        {
+            int house = user.Buildings.Sum(b => (int?)BuildingRow(b.Kind, b.Level)?["BattlePower"] ?? 0);
+            int lord = (int?)Tables.Find("LordInfo", "LordInfos", "Level", user.Level)?["BattlePower"] ?? 0;
+            int research = user.Researches.Sum(r => (int?)ResearchRow(r.Key, r.Value)?["BattlePower"] ?? 0);
+            return (house, lord, research);
+        }
+
+        /// <summary>
+        /// The lord's battle power: the sum of its parts (BattlePowerParts), as the game shows it
+        /// and the battle power ranking and the power event count it.
+        /// </summary>
+        public static long BattlePower(GameUser user)
+        {
+            (int house, int lord, int research) = BattlePowerParts(user);
+            return house + lord + research;
+        }
+
+        /// <summary>
+        /// The lord's battle power table (BATTLEPOWER_DATA): the sum and its parts.
+        /// </summary>
+        static Offset<BATTLEPOWER_DATA> BattlePowerData(FlatBufferBuilder fbb, GameUser user)
+        {
+            (int house, int lord, int research) = BattlePowerParts(user);
+            return BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb, house + lord + research, HousePower: house, LordPower: lord, ReserchEPower: research);
+        }
+
+        /// <summary>
+        /// After each request: tells the game the lord's battle power when it has changed
+        /// (GS_LORD_BATTLEPOWER_NFY), and counts the power event's points as its rise since the
+        /// event began (the start of the UTC day, as the events run; its power then is the power
+        /// last told before the day's first request).
+        /// </summary>
+        void BattlePowerMoved(GameUser user)
+        {
+            FlatBufferBuilder fbb = null;
+            lock (user)
+            {
+                long power = BattlePower(user), day = Now() - Now() % 86400;
+                if (user.ToldBattlePower == null)
+                    user.ToldBattlePower = power;
+                if (user.PowerEventDay != day)
+                {
+                    user.PowerEventDay = day;
+                    user.PowerEventStart = user.ToldBattlePower.Value;
+                    user.PowerEventPoint = 0;
+                }
+                if (user.ToldBattlePower == power)
+                    return;
+                user.ToldBattlePower = power;
+                user.PowerEventPoint = power - user.PowerEventStart;
+                fbb = new FlatBufferBuilder(64);
+                fbb.Finish(GS_LORD_BATTLEPOWER_NFY.CreateGS_LORD_BATTLEPOWER_NFY(fbb, BattlePowerData(fbb, user)).Value);
+            }
+            Send(user, ePACKET_ID.GS_LORD_BATTLEPOWER_NFY, fbb);
         }
 
         /// <summary>

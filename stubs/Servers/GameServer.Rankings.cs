@@ -1,7 +1,8 @@
 // Stand-in for the game server's rankings: each ranking kind (RANKING.RANK_TYPE) ranks the lords
 // the stand-in holds on the player's server (each account's played territory and its others there)
-// by the value it keeps of them for that kind, highest first; a kind whose value
-// the stand-in keeps of no one (guilds, battle power, kills, trade) ranks no one. The player's own
+// by the value it keeps of them for that kind, highest first (battle power as the tables give it,
+// GameServer.BattlePower); a kind whose value the stand-in keeps of no one (guilds, equipment's
+// power, kills, trade) ranks no one. The player's own
 // place in each kind answers the rankings' menu; a kind's list answers its detail.
 using System.Collections.Generic;
 using System.Linq;
@@ -25,6 +26,8 @@ namespace Servers
             {
                 case RANK_TYPE.RANK_LORD_LEVEL:
                     return user.Level;
+                case RANK_TYPE.RANK_LORD_BATTLEPOWER:
+                    return BattlePower(user);
                 case RANK_TYPE.RANK_LORD_CASTLELEVEL:
                     GameUser.Building castle = user.Buildings.Find(b => b.Kind == GameDefine.KIND_BUILD_CASTLE);
                     return castle == null ? (long?)null : castle.Level;

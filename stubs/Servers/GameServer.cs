@@ -181,6 +181,7 @@ namespace Servers
                     throw e.InnerException;
                 }
                 QuestsMoved(user);
+                BattlePowerMoved(user); // the lord's battle power (GameServer.Lord)
                 return;
             }
 
@@ -280,10 +281,10 @@ namespace Servers
             Offset<MISSILE>[] missiles = user.Missiles.Select(m => MISSILE.CreateMISSILE(fbb, m.Key, m.Value)).ToArray();
             VectorOffset missileVector = GS_ALL_OBJLIST_NFY.CreateMissileInfoVector(fbb, missiles);
 
-            // The lord: the player's captain, with one skill point slot and his skills and the researches' levels (GameServer.Lord), his portrait, and no battle power yet.
+            // The lord: the player's captain, with one skill point slot and his skills and the researches' levels (GameServer.Lord), his portrait, and his battle power.
             VectorOffset lordName = LORD.CreateNameVector(fbb, TKString.StringBytes(user.NickName));
             VectorOffset skillPoints = LORD.CreateSkillPointVector(fbb, new short[] { user.LordSkillPoint() });
-            Offset<BATTLEPOWER_DATA> power = BATTLEPOWER_DATA.CreateBATTLEPOWER_DATA(fbb);
+            Offset<BATTLEPOWER_DATA> power = BattlePowerData(fbb, user);
             Offset<LORD> lord = LORD.CreateLORD(fbb, user.Uid, user.Level, user.Exp, Stamina: user.CurrentStamina(), ImageID: user.LordImage, NameOffset: lordName, SkillPointOffset: skillPoints, Battle_PowerOffset: power);
             VectorOffset lordVector = GS_ALL_OBJLIST_NFY.CreateLordInfoVector(fbb, new[] { lord });
             VectorOffset skillVector = GS_ALL_OBJLIST_NFY.CreateSkillInfoVector(fbb, user.LordSkills.Concat(user.Researches).Select(k => SKILL.CreateSKILL(fbb, user.Uid, k.Key, k.Value)).ToArray());

@@ -74,13 +74,16 @@ namespace Game.Tests
         }
 
         // The barracks' menu (its touch) offers the upgrade; the upgrade screen shows level 2's row
-        // of BuildingInfo, and its 15 seconds count down in the worker bar until it stands at level 2.
+        // of BuildingInfo, and its 15 seconds count down in the worker bar until it stands at level 2;
+        // the top bar's battle power rises by what level 2's row gives more (BattlePower 20 for 10).
         [Fact]
         public void TheBarracksUpgradeCountsDownInTheWorkerBarAndStandsAtLevel2()
         {
             Servers.GameUser user = GameSession.User;
             Servers.GameUser.Building barracks = user.Buildings.Single(b => b.PosIndex == 6);
             long food = user.Food, iron = user.Iron;
+            UILabel power = Player.Commands.Find("MainTopDlg/Label_Combatpower").GetComponent<UILabel>();
+            long before = Servers.GameServer.BattlePower(user);
             string upgrade = Open("click Plate_06/Castle", "MainBuildSelectDlg/Button_02", "MainUpgradeDlg/Button_Upgrade");
             GameSession.Run("click MainUpgradeDlg/Button_Upgrade");
             GameSession.WaitFor(() => user.Works.Count == 1);
@@ -94,6 +97,8 @@ namespace Game.Tests
             Assert.Equal(new[] { food - 200, iron - 200 }, new[] { user.Food, user.Iron });
             Assert.Equal(2, barracks.Level);
             Assert.Contains("PopUpAlarmDlg\n  Barracks: upgrade complete.\n", done);
+            Assert.True(GameSession.WaitFor(() => power.text == (before + 10).ToString("N0")), "the top bar shows " + power.text);
+            Assert.Contains("MainTopDlg\n  " + (before + 10).ToString("N0") + "\n", GameSession.Run("show"));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
         }
 

@@ -162,6 +162,41 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // The power ranking event counts the rise of the lord's battle power since the event began:
+        // a research reached (Tides at level 1, its RoyalsocietyInfo row's 10) raises his points by
+        // 10 at his next request, and the event lists him, with its time left.
+        [Fact]
+        public void ThePowerRankingCountsTheRiseOfTheLordsBattlePower()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            long points = user.PowerEventPoint;
+            lock (user)
+                user.Researches[2] = 1;
+            try
+            {
+                GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GridItem_Event_3/Button_Event") != null));
+                Assert.Equal(points + 10, user.PowerEventPoint);
+                GameSession.Run("click GridItem_Event_3/Button_Event");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("EventDetailPowerRankingDlg/Label_My_Point")?.GetComponent<UILabel>().text == "1"));
+                Assert.Matches("  My ranking\n  1\n  Ends in\n  (?!00:00:00)\\d\\d:\\d\\d:\\d\\d\n", GameSession.Run("show"));
+                GameSession.Run("click EventDetailPowerRankingDlg/Button_RankingList");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RankDetailDlg/Button_Return") != null));
+                Assert.Contains("RankDetailDlg\n  [ffcd00]Captain" + user.Uid + "[-]\n  [ffcd00]" + (points + 10).ToString("N0") + "[-]\n  Power Ranking Event\n", GameSession.Run("wait 10", "show"));
+            }
+            finally
+            {
+                // The lord's next request takes the research's 10 back off.
+                lock (user)
+                    user.Researches.Remove(2);
+                GameSession.Home();
+                GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02");
+                Assert.True(GameSession.WaitFor(() => user.PowerEventPoint == points));
+                GameSession.Home();
+            }
+        }
+
         [Fact]
         public void ThePowerRankingShowsThePlayersPlace()
         {

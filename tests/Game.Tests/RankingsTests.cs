@@ -77,7 +77,7 @@ namespace Game.Tests
                 string menu = GameSession.Run(MENU.Split('|').Concat(new[] { "show" }).ToArray());
                 Assert.Contains("Headquarters level (1)", menu);
                 Assert.Contains("Lord level (2)", menu);
-                Assert.Contains("Lord power\n", menu);
+                Assert.Contains("Lord power (1)\n", menu);
 
                 // The lord level ranking: the second account first, the user's own row in gold.
                 string detail = GameSession.Run("click Grid_RankMainList_1/Button_Rank_5", "wait 30", "show");
@@ -86,6 +86,33 @@ namespace Game.Tests
                 Assert.Contains("  [ffcd00]Captain" + user.Uid + "[-]\n  [ffcd00]" + user.Level + "[-]\n", detail);
                 Assert.Contains("My rank: 2", detail);
                 Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            }
+            finally
+            {
+                ForgetSecondAccount();
+                GameSession.Home();
+            }
+        }
+
+        [Fact]
+        public void TheLordPowerRankingRanksTheLordsByTheirBattlePower()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser second = SecondAccount(user);
+            try
+            {
+                // The second lord has the starting buildings' power alone (level 3: no LordInfo row);
+                // the user's lord has his level's row's too, and comes first.
+                long power = Servers.GameServer.BattlePower(user), secondPower = Servers.GameServer.BattlePower(second);
+                Assert.True(power > secondPower && secondPower > 0);
+                GameSession.Run(MENU.Split('|'));
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("Grid_RankMainList_1/Button_Rank_0") != null), GameSession.Show());
+                GameSession.Run("click Grid_RankMainList_1/Button_Rank_0");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RankDetailDlg/Button_Return") != null), GameSession.Show());
+                string detail = GameSession.Run("wait 10", "show");
+                Assert.Contains("RankDetailDlg\n  [ffcd00]Captain" + user.Uid + "[-]\n  [ffcd00]" + power.ToString("N0") + "[-]\n  Captain" + second.Uid + "\n  " + secondPower.ToString("N0") + "\n  Lord power\n", detail);
+                Assert.Contains("My rank: 1", detail);
             }
             finally
             {
