@@ -29,9 +29,10 @@ namespace Servers
     public sealed partial class GameUser
     {
         /// <summary>
-        /// The lord's portrait (ImageID of GS_LORD_BASE_SET_ACK); 0 until the player picks one.
+        /// The lord's portrait (ImageID of GS_LORD_BASE_SET_ACK): a new lord's is the first of
+        /// the portraits' table (LordCharacterInfo), the one the portrait dialog shows first.
         /// </summary>
-        public short LordImage;
+        public short LordImage = (short)((int?)Tables.Rows("LordCharacterInfo", "LordCharacterInfos").FirstOrDefault()?["Kind"] ?? 0);
 
         /// <summary>
         /// The battle power the game was last told (GS_LORD_BATTLEPOWER_NFY); null until the

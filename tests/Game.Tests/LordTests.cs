@@ -414,6 +414,20 @@ namespace Game.Tests
             return Step("click LordInfoDlg/Button_Change", "LordPortraitDlg/Button_Return");
         }
 
+        // A new lord's portrait is the table's first, the one the dialog centres: touched at once,
+        // it is the lord's already and takes no gold (before the next test picks another).
+        [Fact]
+        public void ANewLordsOwnPortraitIsNotBoughtAtTheFirstTouch()
+        {
+            Servers.GameUser user = GameSession.User;
+            user.Gold = User.Instance.Gold = 100;
+            OpenPortraits();
+            string screen = GameSession.Run("click LordPortraitDlg/Button_UseGold", "wait 5", "show");
+            Assert.Contains("  Warning\n  That is the lord's portrait already.\n", screen);
+            Assert.Equal(new long[] { 1, 100 }, new long[] { user.LordImage, user.Gold });
+            GameSession.Home();
+        }
+
         [Fact]
         public void APortraitIsPickedAndPaidWithGoldButNotTheLordsOwn()
         {
