@@ -550,14 +550,20 @@ namespace Servers
             Send(user, ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK, ShipGroupTrade(user, req.CityKind, req.ShipGroupID, req.ShowUIType));
         }
 
+        /// <summary>
+        /// The goods the fleet carries: each lot's price paid, and the unit price the city asked
+        /// about pays for that good (its row's; 0 where the city deals in none).
+        /// </summary>
         static FlatBufferBuilder ShipGroupTrade(GameUser user, int city, long group, sbyte showUIType)
         {
             FlatBufferBuilder fbb = new FlatBufferBuilder(256);
+            JObject cityRow = TradeCities().FirstOrDefault(c => (int)c["Kind"] == city);
             lock (user)
             {
                 List<GameUser.TradeGood> cargo;
                 user.FleetCargo.TryGetValue(group, out cargo);
-                Offset<SHIPGROUP_TRADEINFO>[] goods = (cargo ?? new List<GameUser.TradeGood>()).Select(g => SHIPGROUP_TRADEINFO.CreateSHIPGROUP_TRADEINFO(fbb, g.BuyPrice, g.BuyPrice, g.CityKind, 0, group, g.TradeID, g.Count, g.Kind)).ToArray();
+                Offset<SHIPGROUP_TRADEINFO>[] goods = (cargo ?? new List<GameUser.TradeGood>()).Select(g => SHIPGROUP_TRADEINFO.CreateSHIPGROUP_TRADEINFO(fbb, g.BuyPrice,
+                    cityRow == null ? 0 : CityGoods(cityRow).FirstOrDefault(q => q.Kind == g.Kind).Price, g.CityKind, 0, group, g.TradeID, g.Count, g.Kind)).ToArray();
                 int load = CargoLoad(user, group);
                 fbb.Finish(GS_SHIPGROUP_TRADE_GET_ACK.CreateGS_SHIPGROUP_TRADE_GET_ACK(fbb, city, group, GS_SHIPGROUP_TRADE_GET_ACK.CreateShipGroupTradeItemInfoVector(fbb, goods), load, load, showUIType).Value);
             }

@@ -284,22 +284,22 @@ namespace Game.Tests
         [Fact]
         public void FreightFromTheWarehouseArrivesAtTheCityAndSellsThere()
         {
-            const int PORTSMOUTH = 1, SPICE = 2, WAIT_AT_CITY = (int)DEFINE.GameDefine.eFIELD_MOVE_OCCUPANCY.OCCUPANCY_WAIT_TRADE_CITY;
+            const int PORTSMOUTH = 1, LISBON = 2, WINE = 3, WAIT_AT_CITY = (int)DEFINE.GameDefine.eFIELD_MOVE_OCCUPANCY.OCCUPANCY_WAIT_TRADE_CITY;
             const string Freight = "TradeCityFreightDlg/ScrollView_TradeItemLoad/Grid_TradeItemLoad";
             Servers.GameUser user = GameSession.User;
             long[] given = FieldAttacksTests.Ships(user, 1);
             try
             {
-                GameSession.Servers.Game.StoreTradeGoods(user, SPICE, 3, PORTSMOUTH);
+                GameSession.Servers.Game.StoreTradeGoods(user, WINE, 3, LISBON);
                 Assert.True(GameSession.WaitFor(() => WareHouseDlg.GetCurAmount() == user.Warehouse.Sum(g => g.Count)));
                 long lot = user.Warehouse.Last().TradeID;
                 ToThePort();
                 PortMenu("Trade voyage");
                 Click("MainFieldSelectDlg/Button_Menu2");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("TradeCityFreightDlg/Button_Save") != null));
-                // Only the three spices go: every other lot of the warehouse stays.
+                // Only the three wines (bought in Lisbon at 90) go: every other lot of the warehouse stays.
                 foreach (UnityEngine.Transform row in Player.Commands.Find(Freight).transform)
-                    if (row.gameObject.activeInHierarchy && row.Find("Label_Itemname").GetComponent<UILabel>().text != "Spice")
+                    if (row.gameObject.activeInHierarchy && row.Find("Label_Itemname").GetComponent<UILabel>().text != "Wine")
                         GameSession.Run("type " + Freight + "/" + row.name + "/Label_UseNum 0");
                 Assert.Contains("  Load 3 / ", GameSession.Run("show"));
                 Click("TradeCityFreightDlg/Button_Save");
@@ -308,13 +308,14 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => Territory.Instance.GetFieldWorkInfos().Values.Any(f => f.value1 == PORTSMOUTH && f.moveType == WAIT_AT_CITY), 60), "the freight never reached the city");
                 Assert.DoesNotContain(user.Warehouse, g => g.TradeID == lot);
                 long fleet = user.Fleets.Find(f => f.Value1 == PORTSMOUTH).GroupIdx;
-                // The spices aboard, sold at the city's price.
+                // The wines aboard, offered and sold at Portsmouth's price for them (150), not the price paid.
                 long silver = user.Silver;
                 PortMenu("Enter the city");
                 Click("MainFieldSelectDlg/Button_Menu2", "TradeCityLobbyDlg/Button_Sell");
-                Assert.True(GameSession.WaitFor(() => LobbyRow("Spice") != null), "the freight never showed in the hold");
+                Assert.True(GameSession.WaitFor(() => LobbyRow("Wine") != null), "the freight never showed in the hold");
+                Assert.Matches("  Wine\n  3\n(  \\[.*\n)*  Profit\n  60\n  Sell price\n  150\n(  \\[.*\n)*  Profit\n  180 \\(up 67%\\)\n", GameSession.Run("show"));
                 Click("TradeCityLobbyDlg/Trade_Bottom/Button_Trade");
-                Assert.True(GameSession.WaitFor(() => user.Silver == silver + 3 * 300), "the freight was never sold");
+                Assert.True(GameSession.WaitFor(() => user.Silver == silver + 3 * 150), "the freight was never sold");
                 Click("TradeCityLobbyDlg/Button_Return");
                 PortMenu("Return");
                 Click("MainFieldSelectDlg/Button_Menu3", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
