@@ -100,9 +100,10 @@ namespace Game.Tests
             Servers.GameServer.GameGuild guild = Server.FindGuild(user.GuildID);
             Assert.Equal(new object[] { "Seawolves", "SWF", user.Uid, gold - 50 }, new object[] { guild.Name, guild.Tag, guild.MasterUid, user.Gold });
 
-            // The guild's page: its name and tag, the master, one member of the table's thirty.
+            // The guild's page: its name and tag, the master, its power (its one member's), one member of the table's thirty.
             string page = Screen("GuildMenuDlg_new", "wait 10", "click MainBottomDlg/Button_Guild");
-            Assert.Contains("GuildMenuDlg_new\n  [button] GuildMenuDlg_new/Button_Return\n  [SWF]Seawolves\n  " + user.NickName + "\n  0\n  1/30\n", page);
+            Assert.Contains("GuildMenuDlg_new\n  [button] GuildMenuDlg_new/Button_Return\n  [SWF]Seawolves\n  " + user.NickName + "\n  "
+                + Servers.GameServer.BattlePower(user).ToString("N0") + "\n  1/30\n", page);
             Assert.Contains("\n  " + (gold - 50) + "\n  [button] MainTopDlg/Resource_Gold/Button_Gold\n", page);
 
             // The master disbands the guild.
@@ -187,13 +188,13 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == guild.ID), GameSession.Show());
                 Assert.Contains("You joined Ironclads.", GameSession.Show());
                 Assert.Equal(new[] { second, user }, guild.Members);
-                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  0\n  2/30\n", Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild"));
+                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  " + (Servers.GameServer.BattlePower(second) + Servers.GameServer.BattlePower(user)).ToString("N0") + "\n  2/30\n", Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild"));
 
                 // The members: the master above, the player in the first rank's group.
                 string members = Screen("GuildMemberListDlg_new", "click MessageBoxDlg/Ani_MessageBox/Button_No", "wait 5", "click GuildMenuDlg_new/Button_GuildMember");
                 Assert.Contains("  [E8E8E8FF]" + second.NickName + "\n", members);
                 Assert.Contains("  R 1\n  [95D23EFF]1[-]/1\n", members);
-                Assert.Contains("  [FFD116FF]" + user.NickName + "\n  0\n  [95D23EFF]Online\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
+                Assert.Contains("  [FFD116FF]" + user.NickName + "\n  " + Servers.GameServer.BattlePower(user).ToString("N0") + "\n  [95D23EFF]Online\n", GameSession.Run("click Button_Arrow_GuildMember", "wait 5", "show"));
 
                 // The guild's chat room: the master's chat shows in the player's guild tab, and the
                 // player's answer is kept in the guild's room.
@@ -298,7 +299,7 @@ namespace Game.Tests
                 Assert.True(GameSession.WaitFor(() => NrTSingleton<User>.Instance.GUILDID == guild.ID), GameSession.Show());
                 Assert.True(GameSession.WaitFor(() => !user.Mails.Any(m => m.MailID == mail)));
                 GameSession.Home();
-                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  0\n  2/30\n", Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild"));
+                Assert.Contains("  [IRC]Ironclads\n  " + second.NickName + "\n  " + (Servers.GameServer.BattlePower(second) + Servers.GameServer.BattlePower(user)).ToString("N0") + "\n  2/30\n", Screen("MessageBoxDlg", "click MainBottomDlg/Button_Guild"));
                 Assert.Equal(new object[] { 2, (byte)1 }, new object[] { guild.Members.Count, user.GuildRank });
                 Assert.Empty(guild.Invited);
                 Assert.Empty(GameSession.Exceptions);
@@ -361,7 +362,7 @@ namespace Game.Tests
                 // The page names the newest notice; the board, opened again, lists it, and a click reads it.
                 GameSession.Run("click GuildNoticeDlg_new/Button_Return");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Find("GuildNoticeDlg_new") == null));
-                Assert.Contains("  [SWF]Seawolves\n  " + user.NickName + "\n  0\n  1/30\n  Muster\n", GameSession.Show());
+                Assert.Contains("  [SWF]Seawolves\n  " + user.NickName + "\n  " + Servers.GameServer.BattlePower(user).ToString("N0") + "\n  1/30\n  Muster\n", GameSession.Show());
                 string row = "/GuildNotice_List\n  Muster\n  a moment\n  [SWF]" + user.NickName + "\n  All ships at dawn\n";
                 Assert.Contains(row, Screen("GuildNoticeDlg_new/ScrollView_GuildNotice/Grid_GuildNoticeDlg/GridItem_NoticeBoard_0", "click GuildMenuDlg_new/Button_GuildNotice"));
                 Assert.Contains("Popup_GuildNotice/Button_x\n  Muster\n  [SWF]" + user.NickName + "\n  All ships at dawn\n", Screen("Popup_GuildNotice", "click GuildNotice_List"));
