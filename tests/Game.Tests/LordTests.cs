@@ -78,7 +78,7 @@ namespace Game.Tests
 
             // With no point left the skill's details say so instead of offering the raise.
             screen = GameSession.Run(Gunnery, "wait 5", "show");
-            Assert.Contains("  1/2\n  The fleet's guns hit harder.\n  Now: 0%\n  No skill points are left.\n", screen);
+            Assert.Contains("  1/2\n  The fleet's guns hit harder.\n  Now: 2%\n  Next: 4%\n  No skill points are left.\n", screen);
             Assert.DoesNotContain("Button_Point1", screen);
             GameSession.Home();
         }
@@ -198,7 +198,7 @@ namespace Game.Tests
             Assert.Equal(new long[] { 2, 94, 0, 3500 }, new long[] { user.Researches[1], user.Gold, user.Food, user.Iron });
             // At its top level the research shows its master's details instead.
             screen = Step(Charts, "MainRoyalDetailMasterDlg_2/Button_x");
-            Assert.Contains("MainRoyalDetailMasterDlg_2\n  [button] MainRoyalDetailMasterDlg_2/Back_Collider\n  [button] MainRoyalDetailMasterDlg_2/Button_x\n  Charts\n  2/2\n  The fleet sails faster.\n  Now: 0%\n", screen);
+            Assert.Contains("MainRoyalDetailMasterDlg_2\n  [button] MainRoyalDetailMasterDlg_2/Back_Collider\n  [button] MainRoyalDetailMasterDlg_2/Button_x\n  Charts\n  2/2\n  The fleet sails faster.\n  Now: 10%\n", screen);
             GiveBack();
         }
 
@@ -215,7 +215,7 @@ namespace Game.Tests
             // society's head-up shows the time left too.
             string screen = Step(Charts, "MainRoyalDetailWorkDlg/Button_x");
             var details = System.Text.RegularExpressions.Regex.Match(screen, @"MainRoyalDetailWorkDlg\n  \[button\] MainRoyalDetailWorkDlg/Back_Collider\n  \[button\] MainRoyalDetailWorkDlg/Button_x\n"
-                + @"  Charts\n  1/2\n  The fleet sails faster\.\n  Now: 0%\n  Next: 0%\n  00:00:0(\d)\n");
+                + @"  Charts\n  1/2\n  The fleet sails faster\.\n  Now: 5%\n  Next: 10%\n  00:00:0(\d)\n");
             Assert.True(details.Success, screen);
             Assert.Matches(@"  Royal Society\nHeadupDlg\n  00:00:0[1-6]\n", screen);
             screen = GameSession.Run("wait 45", "show");
