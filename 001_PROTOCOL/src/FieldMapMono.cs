@@ -1573,8 +1573,8 @@ public class FieldMapMono : MonoBehaviour
         cInfo.title = TKString.BytesString (nfy.Isle.GetCharNameBytes ());
         cInfo.level = nfy.Isle.Level;
 
-        // Island model kind comes from the island level added to FIRST_INDEX.
-        cInfo.realKind = KindId.GetKindValue(RecycleType.IslandType, DEFINE.ISLE_BUILD_INDEX.FIRST_INDEX + cInfo.level);
+        // The isle's model kind as the field window builds it: the isle asset plus the level.
+        cInfo.realKind = KindId.GetKindValue(RecycleType.Building, (int)DEFINE.GlobalDefine.eBUILDING_ASSET.ISLE + cInfo.level);
         cInfo.cell.fire = PublicMethod.UsingIsleFireFlag ((uint)nfy.Isle.Status);
         cInfo.cell.shield = (nfy.Isle.Status & DEFINE.ISLE_STATUS.SHIELD) != 0;
         cInfo.cell.assault = (nfy.Isle.Status & DEFINE.ISLE_STATUS.ASSAULT) != 0;
