@@ -226,6 +226,44 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The quick line-up against another lord's isle takes a damaged ship too, and says so.</summary>
+        [Fact]
+        public void AQuickLineUpWithADamagedShipSaysSo()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameServer server = GameSession.Servers.Game;
+            long[] given = Ships(user, 1);
+            Servers.GameUser.Ship ship = user.Ships[0];
+            int durability = ship.Durability;
+            Servers.GameUser rival = server.SignInWithoutClient("isle-rival");
+            try
+            {
+                lock (user)
+                    ship.Durability = durability / 2;
+                object list = typeof(Servers.GameServer).GetMethod("ShipList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { user });
+                Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_GET_NFY, (FlatBufferBuilder)list);
+                Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID).ShipDuability == durability / 2));
+                ToTheIsle(-2, rival);
+                Click("CoordinateDlg/Button_Close", "Isle");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("\n  Attack\n")));
+                Click(GameSession.Run("show").Contains("Button_Menu1\n  Attack\n") ? "MainFieldSelectDlg/Button_Menu1" : "MainFieldSelectDlg/Button_Menu2");
+                Click("AttackOrganizationDlg_Isle/Btn_QuickChoice");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("PopUpAlarmDlg\n  Damaged ships were put in the fleet.\n")));
+            }
+            finally
+            {
+                BackHome();
+                server.SignOut("isle-rival");
+                lock (user)
+                    ship.Durability = durability;
+                object list = typeof(Servers.GameServer).GetMethod("ShipList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { user });
+                Servers.GameServer.Send(user, ePACKET_ID.GS_SHIP_GET_NFY, (FlatBufferBuilder)list);
+                Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID).ShipDuability == durability));
+                Scrap(user, given);
+            }
+        }
+
         /// <summary>Another lord's isle's "Air strike" with no squadron in the hangars: the game says so and nothing sails.</summary>
         [Fact]
         public void AnAirStrikeWithNoSquadronIsRefused()

@@ -426,6 +426,41 @@ namespace Game.Tests
             Decommission(user, ship);
         }
 
+        // A frigate at 90 of 200: its repair runs 5 s past the free time, so Repair starts it and
+        // leaves nothing chosen; Immediately (now "Free") says so.
+        [Fact]
+        public void ARepairPastTheFreeTimeLeavesNoShipToRepairAtOnce()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship ship = Launch(user, 2);
+            long[] kept = { user.Food, user.Iron, user.Oil, user.Silver };
+            lock (user)
+                ship.Durability = 90;
+            object list = typeof(Servers.GameServer).GetMethod("ShipList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { user });
+            Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIP_GET_NFY, (FlatBuffers.FlatBufferBuilder)list);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find(Yard) != null));
+            GameSession.Run("click " + Yard);
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("RepairDlg/Btn_Repair") != null));
+            GameSession.Run("wait 30", "click RepairDlg/Btn_Repair");
+            Assert.True(GameSession.WaitFor(() => user.ShipRepairs.Count == 1));
+            string screen = GameSession.Run("wait 30", "show");
+            Assert.Contains("  [button] RepairDlg/Btn_Immediately\n  Free\n", screen);
+            screen = GameSession.Run("click RepairDlg/Btn_Immediately", "wait 5", "show");
+            Assert.Contains("PopUpAlarmDlg\n  No ship is left to repair.\n", screen);
+            // The repair's work ends, then the frigate leaves and the resources are as they were.
+            Assert.True(GameSession.WaitFor(() => user.ShipRepairs.Count == 0 && ship.Durability == 200, 30));
+            lock (user)
+            {
+                User.Instance.Food = user.Food = kept[0];
+                User.Instance.Iron = user.Iron = kept[1];
+                User.Instance.Oil = user.Oil = kept[2];
+                User.Instance.Silver = user.Silver = kept[3];
+            }
+            GameSession.Home();
+            Decommission(user, ship);
+        }
+
         const string Yard = "Plate_07/Castle/Building/DM_Headup/HeadupDlg/Icon/Button_Icon";
 
         static void Decommission(Servers.GameUser user, Servers.GameUser.Ship ship)
