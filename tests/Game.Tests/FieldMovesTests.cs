@@ -314,6 +314,14 @@ namespace Game.Tests
                 // The isle's flight takes some 5 s, twice that on a loaded machine.
                 Assert.True(GameSession.WaitFor(() => field.GetFieldObject(user.CellX, user.CellY)?.gameObject.activeSelf == true && !BuildingMove.MyselfIsleMove, 30));
                 Assert.Null(field.GetFieldObject(x, y));
+                // Away two blocks and back: the field's window answer shows the isle at its new cell with its banner.
+                Click("MainBottomDlg/Button_Coordinate");
+                GameSession.Run("type CoordinateDlg/Input_X " + user.CellX, "type CoordinateDlg/Input_Y " + (user.CellY + (user.CellY < 64 ? 32 : -32)));
+                Click("CoordinateDlg/Button_Move");
+                GameSession.Frames(30);
+                GameSession.Run("type CoordinateDlg/Input_Y " + (user.CellY - 2));
+                Click("CoordinateDlg/Button_Move", "CoordinateDlg/Button_Close");
+                Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("CastleInfoDlg\n  Lv." + user.Level + " " + user.NickName + "\n"), 10));
             }
             finally
             {
