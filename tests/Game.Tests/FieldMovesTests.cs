@@ -314,9 +314,11 @@ namespace Game.Tests
                 // The isle's flight takes some 5 s, twice that on a loaded machine.
                 Assert.True(GameSession.WaitFor(() => field.GetFieldObject(user.CellX, user.CellY)?.gameObject.activeSelf == true && !BuildingMove.MyselfIsleMove, 30));
                 Assert.Null(field.GetFieldObject(x, y));
-                // Away two blocks and back: the field's window answer shows the isle at its new cell with its banner.
+                // The moved isle's model is the one the field's window gives the isle (the one with its banner).
+                Assert.Equal(Recycler.KindId.GetKindValue(Recycler.RecycleType.Building, (int)DEFINE.GlobalDefine.eBUILDING_ASSET.ISLE + user.CastleLevel), field.GetFieldObject(user.CellX, user.CellY).foBuild.realKind);
+                // A block away and back (the isle's block stays in the field's window): the window's answer shows the isle at its new cell with its banner.
                 Click("MainBottomDlg/Button_Coordinate");
-                GameSession.Run("type CoordinateDlg/Input_X " + user.CellX, "type CoordinateDlg/Input_Y " + (user.CellY + (user.CellY < 64 ? 32 : -32)));
+                GameSession.Run("type CoordinateDlg/Input_X " + user.CellX, "type CoordinateDlg/Input_Y " + (user.CellY + (user.CellY < 64 ? 16 : -16)));
                 Click("CoordinateDlg/Button_Move");
                 GameSession.Frames(30);
                 GameSession.Run("type CoordinateDlg/Input_Y " + (user.CellY - 2));
