@@ -200,7 +200,7 @@ namespace Servers
             {
                 VectorOffset guildName = Text(fbb, g.Name), tag = Text(fbb, g.Tag), masterName = Text(fbb, MasterName(g));
                 Offset<GUILDFLAG> flag = Flag(fbb, g);
-                return GUILD_LIST.CreateGUILD_LIST(fbb, 0, (short)g.Members.Count, flag, guildName, tag, masterName, g.ID, g.ImmediateJoin ? 1 : 0,
+                return GUILD_LIST.CreateGUILD_LIST(fbb, g.Members.Sum(BattlePower), (short)g.Members.Count, flag, guildName, tag, masterName, g.ID, g.ImmediateJoin ? 1 : 0,
                     g.LevelCondition, (int)g.PointCondition, 0, (short)ConstValue("GuildMemberMaximum"));
             }).ToArray();
             VectorOffset vector = GS_GUILD_LIST_ACK.CreateGuildListVector(fbb, list);
@@ -227,7 +227,7 @@ namespace Servers
             VectorOffset message = Text(fbb, guild.Message), name = Text(fbb, guild.Name), tag = Text(fbb, guild.Tag), master = Text(fbb, MasterName(guild));
             VectorOffset noticeContent = Text(fbb, last == null ? string.Empty : last.Contents), noticeTitle = Text(fbb, last == null ? string.Empty : last.Title);
             Offset<GUILDFLAG> flag = Flag(fbb, guild);
-            fbb.Finish(GS_GUILD_DETAILINFO_ACK.CreateGS_GUILD_DETAILINFO_ACK(fbb, 0, guild.CreateDate, guild.Members.Count, flag, 0, message, name, tag, master, noticeContent, noticeTitle,
+            fbb.Finish(GS_GUILD_DETAILINFO_ACK.CreateGS_GUILD_DETAILINFO_ACK(fbb, guild.Members.Sum(BattlePower), guild.CreateDate, guild.Members.Count, flag, 0, message, name, tag, master, noticeContent, noticeTitle,
                 default(VectorOffset), 0, guild.ID, guild.ImmediateJoin ? 1 : 0, 0, guild.LevelCondition, guild.MasterUid, ConstValue("GuildMemberMaximum"), 0,
                 guild.ID == user.GuildID ? 1 : 0, 0, guild.PointCondition).Value);
             Send(user, ePACKET_ID.GS_GUILD_DETAILINFO_ACK, fbb);

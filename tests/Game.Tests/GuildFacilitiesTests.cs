@@ -517,13 +517,23 @@ namespace Game.Tests
                     user.Food = NrTSingleton<User>.Instance.Food = 10000;
                     GameSession.Run("click GuildStorageDetailDlg/Button_x", "wait 5", "click FieldObject/GuildDepot");
                     Screen("GuildStorageDlg", "wait 5", "click MainFieldSelectDlg/Button_Menu3");
-                    GameSession.Run("type GuildStorageDlg/Label_FoodNum 500", "wait 5", "click GuildStorageDlg/Button_Storage");
+                    GameSession.Run("type GuildStorageDlg/Label_FoodNum 250", "wait 5", "click GuildStorageDlg/Button_Storage");
+                    Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1), GameSession.Show());
+                    Screen("GuildStorageDlg", "click FieldObject/GuildDepot", "wait 5", "click MainFieldSelectDlg/Button_Menu3");
+                    GameSession.Run("type GuildStorageDlg/Label_FoodNum 250", "wait 5", "click GuildStorageDlg/Button_Storage");
                     Assert.True(GameSession.WaitFor(() => user.DepotStock[0] == 500, 60), GameSession.Show());
                     Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The resources are stored in the guild depot.\n")));
                     Assert.True(user.Food == 9500 && NrTSingleton<User>.Instance.Food == 9500 && user.DepotStoredToday[0] == 500);
+                    // Both fleets sail home: a third is refused with the limit's box (2 now, 5 by research).
+                    Assert.True(GameSession.WaitFor(() => Territory.Instance.GetFieldWorkUICount() == 2), GameSession.Show());
+                    Assert.Contains("  Fleet limit\n  All your fleets are at sea: you may send 2 fleets at once. Research at the Royal Society raises it to 5.\n",
+                        Screen("MessageBoxDlg", "click FieldObject/GuildDepot", "wait 5", "click MainFieldSelectDlg/Button_Menu3"));
+                    UIFormManager.Instance.CloseAllForms();
                     Assert.Contains("  Your stock\n  500 / 100.0K\n  500\n", Screen("GuildStorageDetailDlg", "click FieldObject/GuildDepot", "wait 5", "click MainFieldSelectDlg/Button_Menu5"));
 
-                    GameSession.Run("click GuildStorageDetailDlg/Button_x", "wait 5", "click FieldObject/GuildDepot");
+                    GameSession.Run("click GuildStorageDetailDlg/Button_x", "wait 5");
+                    Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 0, 60));
+                    GameSession.Run("click FieldObject/GuildDepot");
                     Assert.Contains("  Your stock\n  500\n", Screen("GuildWithdrawDlg/Button_WithDraw", "wait 5", "click MainFieldSelectDlg/Button_Menu2"));
                     GameSession.Run("type GuildWithdrawDlg/Label_FoodNum 500", "wait 5", "click GuildWithdrawDlg/Button_WithDraw");
                     Assert.True(GameSession.WaitFor(() => user.DepotStock[0] == 0, 60), GameSession.Show());

@@ -178,9 +178,11 @@ namespace Game.Tests
             {
                 FoundBy(second, "Ironclads", "IRC");
                 Servers.GameServer.GameGuild guild = Server.FindGuild(second.GuildID);
-                Assert.Contains("GridItem_GuildList_0\n  [IRC]Ironclads\n  " + second.NickName + "\n  [5ce55c]1[-]/30\n", GuildList());
+                // The guild's power: its members' (the master's alone).
+                string power = Servers.GameServer.BattlePower(second).ToString("N0");
+                Assert.Contains("GridItem_GuildList_0\n  [IRC]Ironclads\n  " + second.NickName + "\n  [5ce55c]1[-]/30\n  " + power + "\n", GuildList());
                 string info = Screen("GuildInfoDlg_new", "click GridItem_GuildList_0");
-                Assert.Contains("  [IRC]Ironclads\n  0\n  [5ce55c]1[-]/30\n  Leader: " + second.NickName + "\n", info);
+                Assert.Contains("  [IRC]Ironclads\n  " + power + "\n  [5ce55c]1[-]/30\n  Leader: " + second.NickName + "\n", info);
                 Assert.Contains("  Anyone may join\\n\n", info);
 
                 // Joined at once; the first look at the guild offers to move beside it.

@@ -267,6 +267,9 @@ namespace Game.Tests
                 Click("TradeCityLobbyDlg/Trade_Bottom/Button_Trade");
                 Assert.True(GameSession.WaitFor(() => user.Silver == silver - 2 * 100), "the spice was never sold");
                 Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Load 2 / ")));
+                // The buy tab shows no figure of the sell tab's under the silver held.
+                Click("TradeCityLobbyDlg/Button_Buy");
+                Assert.True(GameSession.WaitFor(() => Player.Commands.Show().Contains("  Silver held\n  Load 2 / ")), GameSession.Run("show"));
                 Click("TradeCityLobbyDlg/Button_Return");
                 PortMenu("Return");
                 Click("MainFieldSelectDlg/Button_Menu3", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
