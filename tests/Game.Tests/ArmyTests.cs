@@ -530,6 +530,36 @@ namespace Game.Tests
             RemoveShips(user, one, two);
         }
 
+        /// <summary>
+        /// A ship's repair told ended (GS_UNITREPAIR_NFY) on the second its work started as the game's
+        /// clock reckons it (a repair sped up at once, the game's clock behind the stand-in's): the
+        /// ship is whole and its work goes, so the work status lists no repair left.
+        /// </summary>
+        [Fact]
+        public void AShipsRepairEndedOnTheSecondOfItsStartLeavesNoWork()
+        {
+            const long WORK = 4999999;
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Servers.GameUser.Ship ship = AddShip(user, 1, false);
+            lock (user) ship.Durability = 40;
+            Territory.Instance.Send_GS_SHIP_GET_REQ();
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID).ShipDuability == 40));
+            Assert.True(GameSession.WaitFor(() => (System.DateTime.UtcNow.Ticks + PublicMethod._serverTimeValue) % System.TimeSpan.TicksPerSecond < 3000000));
+            long now = PublicMethod.GetUTCDueDay(0L);
+            Territory.Instance.AddWorkData(new PROTOCOL.COMMON.WORK_INFO { IDX = WORK, UID = user.Uid, COMMANDTYPE = (byte)DEFINE.GameDefine.eCOMMAND_TYPE.SHIP_REPAIR_TYPE,
+                STARTTIME = now, COMPLETETIME = now + 20, TARGET_IDX = ship.ShipID, SHIP_ID = ship.ShipID });
+            lock (user) ship.Durability = 100;
+            FlatBuffers.FlatBufferBuilder fbb = new FlatBuffers.FlatBufferBuilder(64);
+            fbb.Finish(PROTOCOL.FLATBUFFERS.GS_UNITREPAIR_NFY.CreateGS_UNITREPAIR_NFY(fbb, user.Uid, WORK, (int)DEFINE.GameDefine.eCOMMAND_TYPE.SHIP_REPAIR_TYPE, ship.ShipID, 100, 1).Value);
+            Servers.GameServer.Send(user, PROTOCOL.GAME.ID.ePACKET_ID.GS_UNITREPAIR_NFY, fbb);
+            Assert.True(GameSession.WaitFor(() => User.Instance.GetShipInfo(ship.ShipID).ShipDuability == 100));
+            GameSession.Frames(5);
+            Assert.Null(Territory.Instance.GetWorkInfo(WORK));
+            Assert.Equal(0, Territory.Instance.GetTerritoryRepairWorkCount());
+            RemoveShips(user, ship);
+        }
+
         /// <summary>The shipyard's head-up, which offers the repair of every damaged ship.</summary>
         const string Yard = "Plate_07/Castle/Building/DM_Headup/HeadupDlg/Icon/Button_Icon";
     }

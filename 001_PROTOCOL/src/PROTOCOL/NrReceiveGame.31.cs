@@ -716,14 +716,11 @@ namespace PROTOCOL
                 //테리토리 UI 갱신
                 if (0 < NFY.WorkID)
                 {
-					// When AddWorkData returns false, the work and its instant entry are removed,
-					// so the board does not keep a finished repair.
-					bool ret = NrTSingleton<Territory>.Instance.AddWorkData(info);
-					if (false == ret)
-					{
-						NrTSingleton<Territory>.Instance.RemoveWorkData(info.IDX);
-						NrTSingleton<Territory>.Instance.RemoveWorkInstant(info.IDX);
-					}
+					// The repair has ended: the work and its instant entry are removed, so the board
+					// does not keep a finished repair (AddWorkData keeps a work ending on the second
+					// the game's clock stands on, as this one's start may be).
+					NrTSingleton<Territory>.Instance.RemoveWorkData(info.IDX);
+					NrTSingleton<Territory>.Instance.RemoveWorkInstant(info.IDX);
 				}
 
 				if (NFY.WorkType == (int)DEFINE.GameDefine.eCOMMAND_TYPE.SQUADRON_REPAIR)
