@@ -294,6 +294,7 @@ namespace Game.Tests
             long gold = user.Gold;
             user.Gold = User.Instance.Gold = 10;
             string error = Open("click MainWorkerDlg/Button_Worker2", "MessageBoxDlg/Ani_MessageBox/Button_Confirm_2", "MessageBoxDlg/Ani_MessageBox/Button_Yes");
+            GameSession.Run("click MessageBoxDlg/Ani_MessageBox/Button_No", "wait 5");
             long[] kept = { user.Gold, user.WorkSlotExpire };
             user.Gold = User.Instance.Gold = gold;
 
