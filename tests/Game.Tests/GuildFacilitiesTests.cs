@@ -521,14 +521,15 @@ namespace Game.Tests
                     Assert.True(GameSession.WaitFor(() => user.Fleets.Count == 1), GameSession.Show());
                     Screen("GuildStorageDlg", "click FieldObject/GuildDepot", "wait 5", "click MainFieldSelectDlg/Button_Menu3");
                     GameSession.Run("type GuildStorageDlg/Label_FoodNum 250", "wait 5", "click GuildStorageDlg/Button_Storage");
-                    Assert.True(GameSession.WaitFor(() => user.DepotStock[0] == 500, 60), GameSession.Show());
-                    Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The resources are stored in the guild depot.\n")));
-                    Assert.True(user.Food == 9500 && NrTSingleton<User>.Instance.Food == 9500 && user.DepotStoredToday[0] == 500);
-                    // Both fleets sail home: a third is refused with the limit's box (2 now, 5 by research).
+                    // Both fleets sail to the depot: a third is refused with the limit's box (2 now, 5 by research) before they get there.
                     Assert.True(GameSession.WaitFor(() => Territory.Instance.GetFieldWorkUICount() == 2), GameSession.Show());
                     Assert.Contains("  Fleet limit\n  All your fleets are at sea: you may send 2 fleets at once. Research at the Royal Society raises it to 5.\n",
                         Screen("MessageBoxDlg", "click FieldObject/GuildDepot", "wait 5", "click MainFieldSelectDlg/Button_Menu3"));
+                    Assert.True(user.DepotStock[0] == 0 && user.Fleets.Count == 2, "the fleets reached the depot before the limit's box");
                     UIFormManager.Instance.CloseAllForms();
+                    Assert.True(GameSession.WaitFor(() => user.DepotStock[0] == 500, 60), GameSession.Show());
+                    Assert.True(GameSession.WaitFor(() => GameSession.Show().Contains("PopUpAlarmDlg\n  The resources are stored in the guild depot.\n")));
+                    Assert.True(user.Food == 9500 && NrTSingleton<User>.Instance.Food == 9500 && user.DepotStoredToday[0] == 500);
                     Assert.Contains("  Your stock\n  500 / 100.0K\n  500\n", Screen("GuildStorageDetailDlg", "click FieldObject/GuildDepot", "wait 5", "click MainFieldSelectDlg/Button_Menu5"));
 
                     GameSession.Run("click GuildStorageDetailDlg/Button_x", "wait 5");

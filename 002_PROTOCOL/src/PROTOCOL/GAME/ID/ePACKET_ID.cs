@@ -677,7 +677,7 @@ namespace PROTOCOL.GAME.ID
         GS_WORK_USER_COMPLETE_GET_ACK = 666,
         GS_WT_RALLY_TROOP_GET_ACK = 667,
         T = 668,
-        DB_DAILYPOINT_GET_REQ = 669,
+        GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_ACK = 669,
         GS_ACCOUNTLINK_CHANGE_REQ = 670,
         GS_ACCOUNTLINK_GET_REQ = 671,
         GS_ACCUMPAYMENT_GET_REQ = 672,
@@ -1063,7 +1063,7 @@ namespace PROTOCOL.GAME.ID
         GS_SHIP_GET_REQ = 1052,
         GS_SHIP_SET_REQ = 1053,
         GS_MONSTER_HOUSE_INFO_REQ = 1054,
-        GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_ACK = 1055,
+        DB_DAILYPOINT_GET_REQ = 1055,
         /// <summary>
         /// One past the last id: a value no packet has.
         /// </summary>
