@@ -195,6 +195,20 @@ namespace Game.Tests
             return null;
         }
 
+        // The count of the good typed into the city's list, until the list's buy total shows its cost: the list comes
+        // again once the fleet's hold is known (its answer follows the city's goods), and a count typed before then is
+        // gone with it, so it is typed again, as a user would.
+        static void Choose(string good, int count, long cost)
+        {
+            string total = "  Buy\n  " + cost.ToString("N0") + "\n";
+            for (int i = 0; i < 5 && !Player.Commands.Show().Contains(total); ++i)
+            {
+                GameSession.Run("type " + LobbyRow(good) + "/Label_UseNum " + count);
+                GameSession.WaitFor(() => Player.Commands.Show().Contains(total), 5);
+            }
+            Assert.True(Player.Commands.Show().Contains(total), good + " x " + count + " never chosen:\n" + GameSession.Run("show"));
+        }
+
         // The port's menu, once open with the entry asked for.
         static void PortMenu(string entry)
         {
@@ -250,7 +264,7 @@ namespace Game.Tests
                 Assert.Contains("  Welcome to Portsmouth, captain.\n", GameSession.Run("show"));
                 long silver = user.Silver;
                 // Fifty spices at 300 are more than the silver held.
-                GameSession.Run("type " + LobbyRow("Spice") + "/Label_UseNum 50");
+                Choose("Spice", 50, 50 * 300);
                 Click("TradeCityLobbyDlg/Trade_Bottom/Button_Trade");
                 Assert.Contains("PopUpAlarmDlg\n  Not enough silver.\n", GameSession.Run("show"));
                 // One spice and two teas at the city's prices.
@@ -366,7 +380,7 @@ namespace Game.Tests
                 Click("MainFieldSelectDlg/Button_Menu2");
                 Assert.True(GameSession.WaitFor(() => LobbyRow("Tea") != null), "the city's goods never showed");
                 long silver = user.Silver;
-                GameSession.Run("type " + LobbyRow("Tea") + "/Label_UseNum 2");
+                Choose("Tea", 2, 2 * 100);
                 Click("TradeCityLobbyDlg/Trade_Bottom/Button_Trade");
                 Assert.True(GameSession.WaitFor(() => user.Silver == silver - 2 * 100), "the tea was never bought");
                 // Lisbon pays 140 for the tea: the game offers to sail on, and lists where the hold sells best.
