@@ -247,8 +247,9 @@ namespace Servers
                         req.CarrierLevel, (short)carrier.Position, user.Food, user.Iron, user.Oil, user.Silver, user.Gold, now, now + time).Value);
                     carrier.Upgrade = new System.Threading.Timer(_ => CarrierUpgraded(user, carrier, row, work), null, time * 1000, System.Threading.Timeout.Infinite);
                 }
+                // Sent under the lock, so that the upgrade's end (at once for Immediately), which takes it, follows the answer.
+                Send(user, ePACKET_ID.GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK, fbb);
             }
-            Send(user, ePACKET_ID.GS_COMMAND_CARRIER_UPGRADE_TYPE_ACK, fbb);
         }
 
         static IEnumerable<JObject> UpgradeNeeds(JObject row)

@@ -159,7 +159,8 @@ namespace Game.Tests
             Assert.Equal(new long[] { 102, 2, 1500, 500, 500, 200 }, new long[] { carrier.Kind, carrier.Level, carrier.Durability, user.Food, user.Iron, user.Oil });
             GameSession.Run("click CarrierLevelUpDlg/Button_OK", "wait 30");
             // The upgrade's work has ended: the carrier's menu offers its carriers again, no speed-up.
-            Assert.Contains("  [button] MainBuildSelectDlg/Button_02\n  Carriers\n", GameSession.Run("click TerritoryCarrier", "wait 60", "show"));
+            Assert.Contains("  [button] MainBuildSelectDlg/Button_01\n  Details\n  [button] MainBuildSelectDlg/Button_02\n  Carriers\n  [button] MainBuildSelectDlg/Button_03\n  Upgrade\n",
+                GameSession.Run("click TerritoryCarrier", "wait 60", "show"));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             SetResources(user, held[0], held[1], held[2]);
             GameSession.Home();
@@ -206,6 +207,9 @@ namespace Game.Tests
             Assert.Contains("CarrierLevelUpDlg\n  The carrier's upgrade is complete.\n  Lv.2\n", GameSession.Run("wait 10", "show"));
             Assert.Equal(new long[] { 102, 2, 500, 0, 200, 94, 94 }, new long[] { carrier.Kind, carrier.Level, user.Food, user.Iron, user.Oil, user.Gold, User.Instance.Gold });
             GameSession.Run("click CarrierLevelUpDlg/Button_OK", "wait 30");
+            // The upgrade ended with its start: no work of it stays, so the carrier's menu offers no speed-up.
+            Assert.Contains("  [button] MainBuildSelectDlg/Button_01\n  Details\n  [button] MainBuildSelectDlg/Button_02\n  Carriers\n  [button] MainBuildSelectDlg/Button_03\n  Upgrade\n",
+                GameSession.Run("click TerritoryCarrier", "wait 60", "show"));
             Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
             SetResources(user, held[0], held[1], held[2]);
             user.Gold = User.Instance.Gold = held[3];
