@@ -1008,7 +1008,7 @@ public class AccelerationDlg : UIForm
 		        }
 		    }
 
-            // _workInfos is only appended to in this file. The gold path sums over every entry.
+            // _workInfos holds only the current work. The gold path sums over every entry.
             _workInfos.Add(_workInfo);
 
             if (PublicMethod.leftUTCDueDay(_CompleteUTCTime) > 0)
@@ -1072,6 +1072,7 @@ public class AccelerationDlg : UIForm
 		_SelcetedCarrierID =0;
 		_SelcetedUintID =0;
         _AdjustUTCTime = 0;
+        _workInfos.Clear();
     }
 
 
