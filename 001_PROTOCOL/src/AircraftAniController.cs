@@ -26,6 +26,7 @@ public class AircraftAniController : MonoBehaviour
 	void OnDisable()
 	{
 		targetFO = null;
+		curAttackState = AttackState.NONE;
 		CancelInvoke();
 	}
 
