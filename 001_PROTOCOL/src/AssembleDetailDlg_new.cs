@@ -760,7 +760,7 @@ public class AssembleDetailDlg_new : UIForm
                      delegate ()
                      {
                          // Checked when the player confirms, not when the box opens.
-                         if (_rallyInfo.RallyID <= 0)
+                         if (_rallyInfo == null || _rallyInfo.RallyID <= 0)
                              return;
 
                          Func<object> sendFunc = () =>
