@@ -1922,8 +1922,9 @@ public class AttackOrganizationDlg : UIForm
 
         }
 
-        // The army description is refreshed in every phase.
-        mSummaryArmySubDesc.Set(CurOrgData.GetArmyList(mCurBeginPos));
+        // The army description is refreshed whenever the summary item exists.
+        if (mSummaryArmySubDesc != null)
+            mSummaryArmySubDesc.Set(CurOrgData.GetArmyList(mCurBeginPos));
 	}
 	
 	private GridItem_Slot FindShipSlot(Ship ship)
@@ -2102,6 +2103,7 @@ public class AttackOrganizationDlg : UIForm
             if (mDataInfo == null)
             {
                 Close();
+                return;
             }
         }
 
