@@ -58,16 +58,15 @@ public class AttackOrganizationDlg_GuildObject : AttackOrganizationDlg
             return;
         }
 
-        // The coordinates and path occupancy come from the static FieldObject.CurFieldObject, not
-        // the stored field, so it must be non-null here.
-        short afterX = FieldObject.CurFieldObject.foBuild.x;
-        short afterY = FieldObject.CurFieldObject.foBuild.y;
+        // The coordinates and path occupancy come from the stored field object.
+        short afterX = targetX;
+        short afterY = targetY;
 
         FieldType type = NrTSingleton<User>.Instance.Field_Type;
         short startX = NrTSingleton<User>.Instance.Field_Pos_X(type, mCurBeginPos);
         short startY = NrTSingleton<User>.Instance.Field_Pos_Y(type, mCurBeginPos);
         List<Offset<VECTOR2>> Paths_offset = FieldMapManager.Get(type).GetPaths4Protocol(startX, startY, afterX, afterY,
-            FieldObject.CurFieldObject.foBuild.cell.occupancy);
+            fieldOccupancy);
 
         DepartureProcessBattleGuildObject(startX, startY, afterX, afterY, Paths_offset);
       
@@ -80,7 +79,7 @@ public class AttackOrganizationDlg_GuildObject : AttackOrganizationDlg
         if (mDataInfo == null)
             return;
         
-        FieldObjBuilder target = FieldObject.CurFieldObject.foBuild;
+        FieldObjBuilder target = fieldObject.foBuild;
         
         long lFieldObjectUID = target.uid;
 
