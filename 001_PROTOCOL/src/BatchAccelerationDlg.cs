@@ -1270,8 +1270,20 @@ public class BatchAccelerationDlg : UIForm
         else
         {
             UpdataRepairData();
-            // Reapplies the current maximum to the smaller job list. The maximum itself is
-            // recomputed only by Update_AccelOwnCount.
+            // Recomputes the maximum for the smaller job list from the selected grid item through
+            // Update_AccelOwnCount.
+            foreach (RollingObject info in _customInfinityGrid._rollingObjManager.RollingObjList)
+            {
+                if (info == null || info._idx == -1 || info._obj == null)
+                    continue;
+
+                AccelGridItem accelItem = info._obj.GetComponent<AccelGridItem>();
+                if (accelItem != null && _selectedInfo != null && accelItem.GetInfo() == _selectedInfo)
+                {
+                    Update_AccelOwnCount(accelItem);
+                    return;
+                }
+            }
             Set_AccelOwnCount(_MaxItemCount);
         }
     }
