@@ -114,7 +114,8 @@ public class BattleCarrier : BattleObject
             ani_name = "Dead";
             // DEAD hides the carrier and its durability dialog immediately.
             gameObject.SetActive(false);
-            _N3DFReplayRampartDlg.gameObject.SetActive(false);
+            if (_N3DFReplayRampartDlg != null)
+                _N3DFReplayRampartDlg.gameObject.SetActive(false);
             break;
         case OrderType.VICTORY: 
             ani_name = "Victory";  
