@@ -105,7 +105,7 @@ public class BattleMissile : BattleObject
 	void OnTriggerEnter( Collider coll )
 	{
 		//	충돌처리용 패스아니면 리턴
-		if( !coll.name.Contains( "FX_Field_ShipCannonball" ) && !coll.name.Contains( "FX_Field_ShipCannonball_Multi" ) )
+		if( !coll.name.Contains( m_CollCheckPassName ) && !coll.name.Contains( m_CollCheckPassNameMulti ) )
 		{
 			return;
 		}
