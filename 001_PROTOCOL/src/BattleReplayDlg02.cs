@@ -2510,7 +2510,7 @@ public class BattleReplayDlg02 : UIForm
                 CalculateSquadron squadron = lst[i];
                 if (squadron.ContainAircraft(uid))
                 {
-                    int currDurability = squadron.GetCurDurability();
+                    int currDurability = squadron.GetAircraft()[uid];
                     squadron.SetDurability(uid, currDurability - damage);
                     return;
                 }
