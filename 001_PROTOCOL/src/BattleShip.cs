@@ -79,7 +79,7 @@ public class BattleShip : BattleObject
 
         if (Order == OrderType.STOP)
         {
-            if (m_ResOrder.type != OrderType.STOP) return 0;
+            if (m_ResOrder.type != OrderType.NONE) return 0;
             Order = OrderType.IDLE;
         }
 
