@@ -49,7 +49,7 @@ public class BattleTurret : BattleObject
 			m_CollCheckPassNameMulti = "FX_Field_ShipCannonball_Multi";
 		}
 
-		// AttackMissile parents shots to this child, so Init must run before any shot is fired.
+		// AttackMissile hides this child when it fires, and ReloadMissile shows it again.
 		m_Turret01Object = NkUtil.GetChild(gameObject, "R_Turret_01");
 		m_Turret01Object.SetActive(false);
 
@@ -170,7 +170,7 @@ public class BattleTurret : BattleObject
 		if (shot != null)
 		{
 			shot.SetActive(true);
-			shot.transform.SetParent(m_Turret01Object.transform);
+			shot.transform.SetParent(transform);
 
 			BattleShot data = shot.GetComponent<BattleShot>();
 			if (data == null)
