@@ -97,6 +97,7 @@ public class BattleUser : CombatUnitOwner
 	/// </summary>
 	public BattleUser(BattleUser battleUser)
 	{
+        this.m_i32CombatUnitOwnerType = eCOMBAT_UNIT_OWNER_TYPE.eTYPE_USER;
         this.m_uid = battleUser.m_uid;
         this.m_carrierID = battleUser.m_carrierID;
         this.m_shipGroupID = battleUser.m_shipGroupID;
