@@ -1171,6 +1171,8 @@ public class BlackMarketDlg : UIForm
     {
         SAssetNPC npcAsset = SAssetNPC.Load();
 
+        SetEnableCollider(Components.Button_Blue_05, true);
+        SetEnableCollider(Components.Button_Yellow_05, true);
         SetActive(Components.DotIndicator, true);
         SetActive(Components.Item_List_05, true);
         SetActive(Components.NPC, true);
