@@ -151,10 +151,10 @@ public class BookmarkEditDlg : UIForm
         short posY = 0;
 
 
-        // The name comes from the label's displayed text, not from UIInput.value.
+        // The name comes from UIInput.value, not from the label's displayed text.
         if (null != _inputCoordinate && null != _inputCoordinate.label)
         {
-            strName = _inputCoordinate.label.text;
+            strName = _inputCoordinate.value;
         }
 
         if (null != _lblXValue)
