@@ -55,7 +55,7 @@ public class BottomChatLine
 			}
 			else
 			{
-				_lines[i].SetActive(true);
+				_lines[i].SetActive(false);
 			}
 		}
 
