@@ -577,6 +577,8 @@ public class BuildingMove : MonoBehaviour
                 }
             }
 
+            this.gameObject.transform.localPosition = targetPos;
+
             yield return null;
         }
 
