@@ -77,7 +77,10 @@ public class CarrierChangeDlg : UIForm
         // The previous model goes back to the pool before a new one is acquired, so switching
         // carriers does not hold extra instances.
         if (carrierModel != null && recyclerKind > 0)
+        {
             RecycleManager.Instance.ReleaseInstance(recyclerKind, carrierModel);
+            carrierModel = null;
+        }
 
         Datas.CarrierInfoData infoData = CarrierInfo.Find(selectItem.info.m_iCarrierKind);
         if (infoData == null)
@@ -94,7 +97,7 @@ public class CarrierChangeDlg : UIForm
         carrierModel = RecycleManager.Instance.AcquireInstance(recyclerKind);
         
         if (null == carrierModel) {
-            carrierModel = gameObject; return;
+            return;
         }
         
         PublicMethod.VisibleHeadUpIcon( carrierModel, false );
