@@ -428,6 +428,7 @@ public class CarrierColorDlg : UIForm
         if (_goCarrierModel == null)
         {
             _goCarrierModel = gameObject;
+            RecyclerKind = 0;
             return;
         }
         PublicMethod.VisibleHeadUpIcon(_goCarrierModel, false);
@@ -564,6 +565,8 @@ public class CarrierColorDlg : UIForm
             return;
 
         CarrierDyeController cdc = _goCarrierModel.GetComponent<CarrierDyeController>();
+        if (cdc == null)
+            return;
 
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0, 0, 1);
         uint patternRandom = 0;
