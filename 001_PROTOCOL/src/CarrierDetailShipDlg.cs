@@ -222,10 +222,9 @@ public class CarrierDetailShipDlg : UIForm
             _goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ._TSHIP_BEG_, p_rShipUpgradeBase.ShipKind, ref RecyclerKind);
             if (_goShipModel == null)
             {
-                // If no model can be made, the dialog's own object is stored instead and the setup
+                // If no model can be made, no model is stored and the setup
                 // below is skipped. This return also comes before the unit setting dialog is
                 // hidden and the main UI call at the end.
-                _goShipModel = gameObject;
                 return;
             }
             _goShipModel.SetActive(true);
