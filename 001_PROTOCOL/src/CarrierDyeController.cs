@@ -179,6 +179,7 @@ public class CarrierDyeController : MonoBehaviour
 		{
 			if (!(sailObjs[i] != null))
 			{
+				m_originMaterialList.Add(null);
 				continue;
 			}
 			Renderer component = sailObjs[i].GetComponent<Renderer>();
@@ -188,6 +189,10 @@ public class CarrierDyeController : MonoBehaviour
 				// saved original unchanged.
 				Material item = new Material(component.material);
 				m_originMaterialList.Add(item);
+			}
+			else
+			{
+				m_originMaterialList.Add(null);
 			}
 		}
 		m_bSetOriginMaterial = true;
