@@ -387,6 +387,9 @@ public class CarrierHospitalDlg : UIForm
 				}
 			}
 
+			if (loop > unitCount)
+				loop = unitCount;
+
 			m_requiredResource.food += BuildFood * loop;
 			m_requiredResource.iron += BuildIron * loop;
 			m_requiredResource.oil += BuildOil * loop;
