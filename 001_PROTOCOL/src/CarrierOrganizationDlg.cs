@@ -53,7 +53,8 @@ public class CarrierOrganizationDlg : UIForm
 		// lookups below rely on. The grid starts with no data.
 		GameObject prefabItem = _GridCrew._serializeInfo.item;
 		_LabelBoading = GetControl<UILabel>(Components.Label_Boarding);
-        prefabItem.AddComponent<GridItem_CarrierOrganiztion>();
+        if( prefabItem.GetComponent<GridItem_CarrierOrganiztion>() == null )
+            prefabItem.AddComponent<GridItem_CarrierOrganiztion>();
 		prefabItem.SetActive( false );
 		List<object> empty = new List<object>();
 
