@@ -120,7 +120,8 @@ public class CarrierPopupDetailDlg : UIForm
         // The grid template gets its item component and is deactivated, then the grid starts with
         // no rows. SetDetailTerritoryCarrier fills it.
         GameObject gridItem = gridDetail._serializeInfo.item;
-        gridItem.AddComponent<GridItem_MainDetailCarrier>();
+        if (gridItem.GetComponent<GridItem_MainDetailCarrier>() == null)
+            gridItem.AddComponent<GridItem_MainDetailCarrier>();
         gridItem.SetActive(false);
 
         List<object> list = new List<object>();
