@@ -867,6 +867,7 @@ public class CarrierSupplyOrganizationDlg : UIForm
 
 		RemoveArmy(data as GridItem_ExArmyData, armyPair);
 		ResetDetailUI(DEFINE.GameDefine.eCOMMON_UNIT_TYPE.COMMON_UNIT_ARMY);
+		OnClick_DetailEvent();
 	}
 
 	private void RemoveArmy(GridItem_ExArmyData slotArmyData, KeyValuePair<int, int> army)
