@@ -227,9 +227,8 @@ public class CaveDetailShipDlg : UIForm
 			_goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel((Recycler.KIND_OBJ)100, myShip.ShipKind, ref RecyclerKind);
 			if(_goShipModel == null)
 			{
-				// When no model can be made, the field is left pointing at this dialog's own
-				// object and setup stops.
-				_goShipModel = this.gameObject;
+				// When no model can be made, the field is left null and setup stops.
+				_goShipModel = null;
 				return;
 			}
             _goShipModel.SetActive(true);
@@ -341,13 +340,17 @@ public class CaveDetailShipDlg : UIForm
 
 		PROTOCOL.COMMON.WORK_INFO workInfo = Territory.Instance.GetWorkInfoByTargetIDX(shipData.shipUID);
 		
-		// The box text and callback are set only for command type 10. Otherwise the box is shown
-		// as it was last set.
+		// The box text and callback are set only for command type 10. Otherwise the box is closed
+		// again.
 		if (workInfo.COMMANDTYPE == 10)
 		{
 			_MessageBoxDlg.Set(NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK")
 				, NTextManager.Instance.GetText("UI_CANCEL_CONFIRM_CANCEL_MESSAGE")
 				, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), DeleteEventFunc);
+		}
+		else
+		{
+			UIFormManager.Instance.CloseUIForm<MessageBoxDlg>("MessageBoxDlg");
 		}
 
 		Close();
