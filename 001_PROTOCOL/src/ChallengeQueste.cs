@@ -47,6 +47,7 @@ public class ChallengeQueste : UIForm
 	public override void Open ()
 	{
 		base.Open ();
+		this.SetQuest();
 	}
 
 	public override void Close()
