@@ -606,6 +606,9 @@ public class ChatItem : DynamicGridItem
             yield return null;
 
         //Step 2:Translate
+        if (string.IsNullOrEmpty(_sourceLanguage))
+            yield break;
+
         eTransLanguageCode transCode = (eTransLanguageCode)Enum.Parse(typeof(eTransLanguageCode), _sourceLanguage);
         // _sourceLanguage must name an eTransLanguageCode member, or Enum.Parse throws and the
         // coroutine ends. AutoTranslationList holds one flag per enum value. A missing list, or
@@ -636,9 +639,17 @@ public class ChatItem : DynamicGridItem
         using (WWW www = new WWW(uri, null, responseHeaders))
         {
             yield return www;
-            DataContractSerializer dcs = new DataContractSerializer(Type.GetType("System.String"));
-            Stream stream = new MemoryStream(www.bytes);
-            _sourceLanguage = (string)dcs.ReadObject(stream);
+            if (string.IsNullOrEmpty(www.error))
+            {
+                DataContractSerializer dcs = new DataContractSerializer(Type.GetType("System.String"));
+                Stream stream = new MemoryStream(www.bytes);
+                _sourceLanguage = (string)dcs.ReadObject(stream);
+            }
+            else
+            {
+                _sourceLanguage = string.Empty;
+                NDream.WDebug.FLogError(www.error);
+            }
         }
 
         _bRunningDetact = false;
@@ -650,8 +661,10 @@ public class ChatItem : DynamicGridItem
     */
     private IEnumerator TranslateText(string sourceText, string targetLanguage, AdmAuthentication admin)
     {
-        // Leaves the result only in _transText. Unlike Translate, it does not write to the
-        // CHAT_INFO or refresh the list.
+        // Like Translate, it writes the result onto the CHAT_INFO shown when the request started
+        // and refreshes the list.
+        CHAT_INFO chat = _chat;
+        string sourceLanguage = _sourceLanguage;
         string uri = "https://api.microsofttranslator.com/v2/Http.svc/Translate?text=" + WWW.EscapeURL(sourceText) + "&from=" + _sourceLanguage + "&to=" + targetLanguage;
 
         string authToken = "Bearer" + " " + admin.GetAccessToken().access_token;
@@ -664,6 +677,15 @@ public class ChatItem : DynamicGridItem
             DataContractSerializer dcs = new DataContractSerializer(Type.GetType("System.String"));
             Stream stream = new MemoryStream(www.bytes);
             _transText = (string)dcs.ReadObject(stream);
+
+            chat.TransMessage = _transText;
+            chat.SourceLanguage = sourceLanguage;
+
+            NrTSingleton<CHAT.ChatManager>.Instance.UpdateChat(GameDefine.eCHAT_CATEGORY.CHAT_LIST_PUBLIC, 0, chat);
+
+            ChatSystemDlg dlg = UIFormManager.Instance.FindUIForm<ChatSystemDlg>("ChatSystemDlg");
+            if (dlg != null && dlg.Visible == true)
+                dlg.OnTranslate(chat, targetLanguage);
         }
     }
 
@@ -1865,7 +1887,7 @@ public class ChatItem : DynamicGridItem
 
         EmojiLabel messageBox = GetControl<EmojiLabel>((Components)((int)Components.Label_Trans_01_Emoji + (int)index));
         if(messageBox != null)
-            messageBox.Value = ParseCoordinate(trans);
+            messageBox.Value = trans;
     }
 
     private void AdjustMessageBox(ChatTypeIndex index)
