@@ -26,8 +26,8 @@ public class CombatAircraft : CEachCombatObject, System.ICloneable{
 		public object Clone()
 		{
 			var newCombatAircraft = new CombatAircraft();
-			// The owner user reference is shared with the copy. Accuracy is copied, but
-			// m_leftDurability is not copied here.
+			// The owner user reference is shared with the copy. Accuracy and
+			// m_leftDurability are copied as well.
 			newCombatAircraft.m_lordUid = m_lordUid;
 			newCombatAircraft.m_lordName = m_lordName;
 			newCombatAircraft.m_sLevel = m_sLevel;
@@ -35,6 +35,7 @@ public class CombatAircraft : CEachCombatObject, System.ICloneable{
 			newCombatAircraft.m_pOwnerUser = m_pOwnerUser;
 			newCombatAircraft.m_i64UID = m_i64UID;
 			newCombatAircraft.m_curDurability = m_curDurability;
+			newCombatAircraft.m_leftDurability = m_leftDurability;
 			newCombatAircraft.m_i32EachCombatObjectType = m_i32EachCombatObjectType;
 			newCombatAircraft.m_i32Kind = m_i32Kind;
 			newCombatAircraft.m_maxDurability = m_maxDurability;
@@ -105,8 +106,8 @@ public class CombatAircraft : CEachCombatObject, System.ICloneable{
 			// maximum.
 			m_oriDurability = m_curDurability;
 
-			// Left durability is stored separately from current durability. Clone does not carry
-			// it.
+			// Left durability is stored separately from current durability. Clone carries
+			// it as well.
 			m_leftDurability = aircraftLeftDuability;
 			m_curGunPowerToAircraft = gunPowerToAircraft;
 			m_curGunPowerToShip = gunPowerToShip;
