@@ -443,6 +443,14 @@ public class CombatCarrier : CEachCombatObject, CombatUnitOwner
         {
             m_ArmoredList[i].SetUnitCount(0);
         }
+        for (int i = 0; i < m_TankList.Count; i++)
+        {
+            m_TankList[i].SetUnitCount(0);
+        }
+        for (int i = 0; i < m_ArtilleryList.Count; i++)
+        {
+            m_ArtilleryList[i].SetUnitCount(0);
+        }
         
     }
 
