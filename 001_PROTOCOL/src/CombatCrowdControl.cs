@@ -95,6 +95,7 @@ public class CrowdControlInfo : TurnEffectInfo, ICloneable
             retVal.m_index = m_index;
             retVal.m_kind = m_kind;
             retVal.m_recoveryIgnoreTurn = m_recoveryIgnoreTurn;
+            retVal.m_additionalPowerRate = m_additionalPowerRate;
   		return retVal;
   	}
 
