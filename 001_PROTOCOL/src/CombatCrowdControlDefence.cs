@@ -203,6 +203,7 @@ public class CombatCrowdControlDefence : CombatCrowdControl
     {
         CombatCrowdControlDefence outCC = new CombatCrowdControlDefence();
         outCC.m_autoRecoveryRate = this.m_autoRecoveryRate;
+        outCC.m_isIgnore = this.m_isIgnore;
 
         foreach (var pair in crowdControlReserveList)
         {
