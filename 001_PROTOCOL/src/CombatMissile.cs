@@ -49,6 +49,7 @@ public class CombatMissile : CEachCombatObject
             m_curAttack = this.m_curAttack,
             m_curAttackSpeed = this.m_curAttackSpeed,
             m_targetType = this.m_targetType,
+            m_i32EachCombatObjectType = eCOMBAT_OBJECT_TYPE.eTYPE_MISSILE,
         };
         return clone;
     }
