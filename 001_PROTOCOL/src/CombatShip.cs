@@ -488,7 +488,7 @@ public class CombatShip : CEachCombatObject, System.ICloneable
         totalRate = (accuracyRateValue + defenceTurnValue);
 
         int checkTotalRate = 0;
-        checkTotalRate = (int)rand * totalRate % totalRate;
+        checkTotalRate = (int)(rand * totalRate) % totalRate;
         if (checkTotalRate < accuracyRateValue)
         {
             return true;
@@ -580,7 +580,7 @@ public class CombatShip : CEachCombatObject, System.ICloneable
             }
             else
             {
-                if (IsShipHit(accuracyRand, defenceShip.m_eShipClass, AccuracyRateBonus))
+                if (IsShipHit(accuracyRand, defenceShip.m_eShipClass, defenceShip.CalculateTurn(m_eShipClass), AccuracyRateBonus))
                 {
                     //적중 성공                 
                     gunPowerShip = GetCurGunPowerToShip() * powerRate;
