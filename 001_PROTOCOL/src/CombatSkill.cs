@@ -708,8 +708,8 @@ public class CombatSkill
 
         // WellRand is drawn in a fixed order: attack targets, then buff targets, then CC casting
         // inside Attack. Changing that order changes what each step rolls.
-        List<CEachCombatObject> attackList = GetAttackTarget(pDefender, targetType, ref WellRand, mainTarget);
-        List<CEachCombatObject> activeBuffList = GetActiveBuffTarget(m_owner.GerOwnerUser(), targetType, ref WellRand, mainTarget);
+        List<CEachCombatObject> attackList = GetAttackTarget(pDefender, targetType, ref WellRand, mainTarget) ?? new List<CEachCombatObject>();
+        List<CEachCombatObject> activeBuffList = GetActiveBuffTarget(m_owner.GerOwnerUser(), targetType, ref WellRand, mainTarget) ?? new List<CEachCombatObject>();
 
         if (attackList.Count <= 0 && activeBuffList.Count <= 0)
         {
@@ -744,6 +744,10 @@ public class CombatSkill
     {
         // For example, gauge 50 and cost 200 give 0.25. The result is not clamped, so gauge 300
         // gives 1.5.
+        if (m_owner == null || m_cost == 0)
+        {
+            return 0f;
+        }
         return (float)(m_owner.GetCurSkillGauge()) / (float)(m_cost);
     }
 
