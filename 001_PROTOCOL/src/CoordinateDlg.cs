@@ -290,8 +290,8 @@ public class CoordinateDlg : UIForm
 	}
 
 	/// <summary>
-	/// An empty field reads as 0. Any other text goes through int.Parse, which throws on
-	/// non-numeric text or values outside the int range. The result is mirrored into User's
+	/// An empty field reads as 0. Any other text goes through int.TryParse, and non-numeric
+	/// text or values outside the int range read as int.MinValue. The result is mirrored into User's
 	/// bookmark coordinates.
 	/// </summary>
 	private void UpdateData()
@@ -302,7 +302,10 @@ public class CoordinateDlg : UIForm
 		}
 		else 
 		{
-			_iPosX = int.Parse(_inputX.value);
+			if (!int.TryParse(_inputX.value, out _iPosX))
+			{
+				_iPosX = int.MinValue;
+			}
 		}
 
 		if (_inputY.value.CompareTo(string.Empty) == 0 || _inputY.value.CompareTo(string.Empty) == 0)
@@ -311,7 +314,10 @@ public class CoordinateDlg : UIForm
 		}
 		else 
 		{
-			_iPosY = int.Parse(_inputY.value);
+			if (!int.TryParse(_inputY.value, out _iPosY))
+			{
+				_iPosY = int.MinValue;
+			}
 		}
 
 		if (null != NrTSingleton<User>.Instance)
