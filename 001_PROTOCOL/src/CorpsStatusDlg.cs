@@ -215,7 +215,6 @@ public class CorpsStatusDlg : UIForm
 		{
 			num4 += item2.i32Cnt;
 		}
-		num4 += NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
 		int num5 = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
 		num5 = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(4208, num5, default(GameLogic.BuffEx.BuffCondition));
 		SetText(Components.Label_Detail_Missile_Num, $"{num4} / {num5}");
