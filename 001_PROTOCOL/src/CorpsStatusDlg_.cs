@@ -91,13 +91,17 @@ public class CorpsStatusDlg_ : UIForm
 
 	private void Territory_onUpdateUnitInfo(UNIT_INFO obj)
 	{
+		if (this.m_isCarrier)
+		{
+			return;
+		}
 		this.UpdateInfo();
 	}
 
 	public override void Open()
 	{
 		base.Open();
-		// Each unit info change redraws the territory figures through UpdateInfo.
+		// In territory mode, each unit info change redraws the territory figures through UpdateInfo.
 		Territory.onUpdateUnitInfo += new Action<UNIT_INFO>(this.Territory_onUpdateUnitInfo);
 	}
 
@@ -240,6 +244,7 @@ public class CorpsStatusDlg_ : UIForm
 
 	public void InitFromTerriroty()
 	{
+		this.m_isCarrier = false;
 		List<object> list = new List<object>();
 		// Territory mode shows troop and armory rows, neither tied to a carrier (id 0).
 		list.Add(new GridItem_CorpsStatusInfo(0, NTextManager.Instance.GetText("UI_REVIEWINGSTAND_TROOP_TITLE"), GridItem_CorpsStatusInfo.GridSettingItemType.TerritoryUnit, 0L));
