@@ -173,7 +173,7 @@ public class CraftMaterialGridItem : InfinityGridItem
                     this.GetControl<UISprite>((Components)((int)Components.Sprite_MaterialBack_0 + i)).color = defaultColor;
                 }
 
-                this.SetSpriteTooltip((Components)((int)Components.Sprite_ItemImage_Material_0 + i), (Components)((int)Components.Button_Item_Material_0 + i), itemInfoData.Icon, itemInfoData.Kind, null);
+                if (itemInfoData != null) this.SetSpriteTooltip((Components)((int)Components.Sprite_ItemImage_Material_0 + i), (Components)((int)Components.Button_Item_Material_0 + i), itemInfoData.Icon, itemInfoData.Kind, null);
             }
 
             // Runs for empty slots too, with the kind as stored.
