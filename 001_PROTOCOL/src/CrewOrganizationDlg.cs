@@ -63,7 +63,10 @@ public class CrewOrganizationDlg : UIForm
 		_GridCrew = GetControl<InfinityGrid>(Components.Grid_Crew);
 		GameObject item = _GridCrew._serializeInfo.item;
 		_LabelBoading = GetControl<UILabel>(Components.Label_Boarding);
-		item.AddComponent<GridItem_CrewOrganiztion>();
+		if (item.GetComponent<GridItem_CrewOrganiztion>() == null)
+		{
+			item.AddComponent<GridItem_CrewOrganiztion>();
+		}
 		item.SetActive(value: false);
 		List<object> dataList = new List<object>();
 		_GridCrew.Init(dataList, item);
