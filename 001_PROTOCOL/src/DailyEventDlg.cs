@@ -157,6 +157,12 @@ public class DailyEventDlg : UIForm
 		_DailyEventControllers[index]._spriteTimeIcon = GetControl<UISprite>((Components.Label_Title + 0x23) + index);
 		_DailyEventControllers[index]._texIllust = GetControl<UITexture>((Components.Label_Title + 0x29) + index);
 		_DailyEventControllers[index]._ButtonExplanation = GetControl<UIButton>((Components.Label_Title + 0x2e) + index);
+
+		if (null != _DailyEventControllers[index]._ButtonExplanation)
+		{
+			int controlidx = index;
+			EventDelegate.Add(_DailyEventControllers[index]._ButtonExplanation.onClick, () => Click_Explain(controlidx));
+		}
 	}
 
 	public override void Init()
@@ -268,11 +274,6 @@ public class DailyEventDlg : UIForm
 				});
 			}
 
-			if (null != _DailyEventControllers[i]._ButtonExplanation)
-			{
-				int controlidx = i;
-				EventDelegate.Add(_DailyEventControllers[i]._ButtonExplanation.onClick, () => Click_Explain(controlidx));
-			}
 		}
 
 		if (GetWeeklyRank() > 0)
