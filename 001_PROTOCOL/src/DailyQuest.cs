@@ -129,8 +129,8 @@ public class DailyQuest : IQuest
 	{
 		if (this.CompleteType == QuestList.QuestCompleteType.PROCESSING)
 		{
-			// While processing, shows the target of the highest unlocked level, not the next one.
-			return this.Info.GetTargetValue(this.MaxLevel - 1);
+			// While processing, shows the target of the next unclaimed level.
+			return this.Info.GetTargetValue((int)this.RewardLevel);
 		}
 		if (this.CompleteType == QuestList.QuestCompleteType.COMPLETED)
 		{
