@@ -89,6 +89,7 @@ public class Damage
 		m_decHPObject = damage.m_decHPObject;	
 		m_decMissile = damage.m_decMissile;
 		m_decUseMissile = damage.m_decUseMissile;
+		m_decUseMissileTargetType = damage.m_decUseMissileTargetType;
 
 		m_decHPWall = damage.m_decHPWall;
 
