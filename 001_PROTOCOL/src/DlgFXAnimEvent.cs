@@ -78,6 +78,7 @@ public class DlgFXAnimEvent : MonoBehaviour
 			// The stored kind value is converted back to its KIND_OBJ sub-kind for release.
 			FXManager.Instance.ReleaseInstance((Recycler.KIND_OBJ)Recycler.KindId.GetSubKind(Recycler.RecycleType.GAMEOBJECT, stock._kind), stock._go);
 		}
+		_list.Clear();
 	}
 
 	private void GetRecyclerKind(string i_param, ref int o_kind, ref Recycler.KIND_OBJ o_kindobj, ref GameObject o_parent)
