@@ -127,6 +127,7 @@ public class DlgIndicator : IQuestHelper
         }
 
         // Runs after every case, whichever button was targeted.
-        topDlg.ShowMenu_Auto();
+        if (topDlg != null)
+            topDlg.ShowMenu_Auto();
     }
 }
