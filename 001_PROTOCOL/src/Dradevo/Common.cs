@@ -214,6 +214,12 @@ namespace Dradevo{
 						// already return the new values inside it.
 						string callbackId = DradevoCallbackManager.Instance.addDradevoDelegate<BaseResult>(delegate(BaseResult result) {
 
+								if(result.Data == null)
+								{
+										callback(result.DradevoResult, string.Empty);
+										return;
+								}
+
 								AccountServiceURL = (string)result.Data["account"];
 								ConentsServiceURL = (string)result.Data["content"];
 								BillingServiceURL = (string)result.Data["bill"];
