@@ -61,16 +61,16 @@ public class DradevoTrackerChangeUserInfo : MonoBehaviour {
 		GameObject _gameSubUserKey = GameObject.Find("InputFieldGameSubUserKey");
 		InputField _gameSubUserKeyText = _gameSubUserKey.GetComponent<InputField>();
 		
-		DradevoTrackerSettingData.worldID = System.Convert.ToInt32(_worldIDText.text);
+		DradevoTrackerSettingData.worldID = _worldIDText.text == string.Empty ? 0 : System.Convert.ToInt32(_worldIDText.text);
 		DradevoTrackerSettingData.serverID = _serverIDText.text;
-		DradevoTrackerSettingData.gameUserLevel = System.Convert.ToInt32(_gameUserLevelText.text);
+		DradevoTrackerSettingData.gameUserLevel = _gameUserLevelText.text == string.Empty ? 0 : System.Convert.ToInt32(_gameUserLevelText.text);
 		DradevoTrackerSettingData.authKey =_authKeyText.text;
 		DradevoTrackerSettingData.gameUserKey = _gameUserKeyText.text;
 		DradevoTrackerSettingData.gameSubUserKey = _gameSubUserKeyText.text;
 			
-		int _worldIDint =  System.Convert.ToInt32(_worldIDText.text);
+		int _worldIDint =  _worldIDText.text == string.Empty ? 0 : System.Convert.ToInt32(_worldIDText.text);
 		string _serverIDint =  _serverIDText.text;
-		int _gameUserLevelint =  System.Convert.ToInt32(_gameUserLevelText.text);
+		int _gameUserLevelint =  _gameUserLevelText.text == string.Empty ? 0 : System.Convert.ToInt32(_gameUserLevelText.text);
 		string _authKeyint =  _authKeyText.text;
 		string _gameUserKeyint =  _gameUserKeyText.text;
 		string _gameSubUserKeyint =  _gameSubUserKeyText.text;
