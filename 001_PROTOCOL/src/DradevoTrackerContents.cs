@@ -45,10 +45,10 @@ public class DradevoTrackerContents : MonoBehaviour {
 		string _mainCategoryStr = _mainCategoryText.text;
 		string _subCategoryStr = _subCategoryText.text;
 		string _nameStr = _nameText.text;
-		int  _idint = System.Convert.ToInt32(_contentIDText.text);
-		int _successint =  System.Convert.ToInt32(_contentSuccessText.text);
-		int _scoreint =  System.Convert.ToInt32(_contentScoreText.text);
-		int _playTimeint =  System.Convert.ToInt32(_contentPlayTimeText.text);
+		int  _idint; int.TryParse(_contentIDText.text, out _idint);
+		int _successint; int.TryParse(_contentSuccessText.text, out _successint);
+		int _scoreint; int.TryParse(_contentScoreText.text, out _scoreint);
+		int _playTimeint; int.TryParse(_contentPlayTimeText.text, out _playTimeint);
 		DradevoTracker.TrackerEventContents(_idint, _nameStr, _successint, _scoreint, _playTimeint, _mainCategoryStr, _subCategoryStr);
 	}
 }
