@@ -78,7 +78,7 @@ public class DradevoTrackerPayment : MonoBehaviour {
 		string _currencyCodeStr = _currencyCodeText.text;
 		string _productCodeStr = _productCodeText.text;
 		string _productNameStr = _productNameText.text;
-		double _priceNum =  System.Convert.ToDouble(_priceText.text);
+		double _priceNum =  System.Convert.ToDouble(_priceText.text, System.Globalization.CultureInfo.InvariantCulture);
 		string _orderIDStr =  _orderIDText.text;
 		string _mainCategoryStr = _mainCategoryText.text;
 		string _subCategoryStr = _subCategoryText.text;
