@@ -158,7 +158,7 @@ public class DynamicGrid
     {
         foreach (var item in _listItem)
         {
-            GameObject.Destroy(item._script);
+            GameObject.Destroy(item._script.gameObject);
         }
         _listItem.Clear();
     }
@@ -737,7 +737,7 @@ public class DynamicGrid
             saveLocalX = panelLocal.x + clipOffset.x;
             panelLocal.x = -findTrans.localPosition.x + saveLocalX;
             clipOffset.x = findTrans.localPosition.x;
-            float halfPanelWidth = _viewSize.x;
+            float halfPanelWidth = _viewSize.x * 0.5f;
             float diffMin = clipOffset.x - halfPanelWidth;
             float diffMax = clipOffset.x + halfPanelWidth;
             if (_scrollView.bounds.min.x > diffMin || _scrollView.bounds.size.x < _viewSize.x)
@@ -750,6 +750,8 @@ public class DynamicGrid
                 panelLocal.x = -(_scrollView.bounds.max.x - halfPanelWidth) + saveLocalX;
                 clipOffset.x = _scrollView.bounds.max.x - halfPanelWidth;
             }
+            _panel.transform.localPosition = panelLocal;
+            _panel.clipOffset = clipOffset;
         }
         else
         {
@@ -759,7 +761,7 @@ public class DynamicGrid
             float halfPanelHeight = _panel.height * 0.5f;
             float diffMin = clipOffset.y - halfPanelHeight;
             float diffMax = clipOffset.y + halfPanelHeight;
-            if (_scrollView.bounds.max.x < diffMax || _scrollView.bounds.size.y < _viewSize.y)
+            if (_scrollView.bounds.max.y < diffMax || _scrollView.bounds.size.y < _viewSize.y)
             {
                 panelLocal.y = -_scrollView.bounds.max.y + saveLocalX;
                 clipOffset.y = _scrollView.bounds.max.y;
