@@ -12,7 +12,7 @@ namespace EVENT
         /// </summary>
         public CarrierUnLockNoticeDirection()
         {
-            _controller = new TerritoryCarrierController();
+            _controller = null;
         }
 
         public override void Start()
