@@ -70,7 +70,7 @@ namespace EVENT
             Reserved = false;
 
             string path = GetPath(index);
-            // An index with no path leaves isStart false, and the coroutine ends without loading.
+            // An index with no path leaves isStart false and ends the direction without loading.
             isStart = (path != null);
             if (isStart)
             {
@@ -78,7 +78,7 @@ namespace EVENT
                 if (rr.operation == null)
                 {
                     Debug.LogError(string.Format("FAIL! load {0}", path));
-                    isStart = false;
+                    OnEnd();
                     yield break;
                 }
 
@@ -103,6 +103,10 @@ namespace EVENT
                     while (isStart)
                         yield return null;
                 }
+            }
+            else
+            {
+                OnEnd();
             }
         }
 
