@@ -177,7 +177,7 @@ public class EpicQuestDlg : UIForm
             {
                 // Only the first reward entry is read. Slots past its value count are hidden: with
                 // 4 values, slots 4 and 5 are hidden.
-                if (chapterInfo.GetRewardItem(0).ValuesLength <= i)
+                if (chapterInfo.RewardItemLength <= 0 || chapterInfo.GetRewardItem(0).ValuesLength <= i)
                 {
                     rewardItems[i].SetActive(false);
                 }
