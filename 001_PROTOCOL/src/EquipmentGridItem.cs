@@ -599,7 +599,8 @@ public class EquipmentGridItem : InfinityGridItem
 
             // A new tooltip handler replaces the old one on every update, so it always follows the
             // slot's current appearance kind.
-            UIEventListener.Get(GetGameObject(Components.Button_Item_Equipment_0 + i)).onTooltip = new UIEventListener.BoolDelegate(new EquipToolTip((craftAppearance.Kind), this.GetControl<UIWidget>(Components.Button_Item_Equipment_0 + i)).OnTooltip);
+            if (craftAppearance != null)
+                UIEventListener.Get(GetGameObject(Components.Button_Item_Equipment_0 + i)).onTooltip = new UIEventListener.BoolDelegate(new EquipToolTip((craftAppearance.Kind), this.GetControl<UIWidget>(Components.Button_Item_Equipment_0 + i)).OnTooltip);
 
 			UpdateEnchantBuff(i);
 
@@ -678,6 +679,8 @@ public class EquipmentGridItem : InfinityGridItem
 
 		for (int i = 0; i < 4; ++i)
 		{ 
+			if (_tierEffect[i] == null)
+				continue;
 			_tierEffect[i].effect.transform.localScale = new Vector2(1, 1);
             PublicUIMethod.ReleaseEquipmentEffect(ref _tierEffect[i]);
 		}
