@@ -66,6 +66,10 @@ public class EquipmentLootDetailDlg : UIForm
 	private void Click_NowRecall()
 	{
 		Datas.BootyInfoData bootyInfoData = Datas.BootyInfo.Find(_tier);
+		if (bootyInfoData == null)
+		{
+			return;
+		}
 		long needGold = bootyInfoData.GetNeedGold(_buffcnt);
 		// A negative cost ends the click silently, and no request is sent.
 		if (needGold < 0)
