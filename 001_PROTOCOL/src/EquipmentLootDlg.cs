@@ -86,6 +86,7 @@ public class EquipmentLootDlg : UIForm
 		if (null != _goldBoxEffect)
 		{
 			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.UI_FX_BOX_IDLE, _goldBoxEffect);
+			_goldBoxEffect = null;
 		}
 	}
 
