@@ -357,6 +357,7 @@ public class EventDetailPowerRankingDlg : UIForm
             }
             else
             {
+                SetEnableCollider(Components.Button_RankingList, true);
                 // A player counts as ranked only if MyRank and MyPoint are both non-zero and
                 // MyRank falls within the received list. For example, with 50 entries, a MyRank of
                 // 73 shows the out-of-ranking text instead of 73.
