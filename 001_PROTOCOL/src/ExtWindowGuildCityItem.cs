@@ -110,9 +110,9 @@ public class ExtWindowItem_GuildCityItem : ExtensionWindowItem
 
     private ExtWindowItem_GuildCityItemInfo info;
 
-    public ExtWindowItem_GuildMemberInfo Info
+    public ExtWindowItem_GuildCityItemInfo Info
     {
-        get { return Info; }
+        get { return info; }
     }
 
 
