@@ -78,8 +78,10 @@ public class ExtWindowItem_GuildMember : ExtensionWindowItem
         info = (ExtWindowItem_GuildMemberInfo)pInfo;
 
         // Login time and battle power are hidden when the viewer has no guild, the member is in
-        // another guild, or the member is the guild master. This method never switches them back
-        // on.
+        // another guild, or the member is the guild master. Otherwise they are shown, even on a
+        // reused row.
+        SetActive(Components.Label_LoginTime_GuildMember, true);
+        SetActive(Components.Label_Power_GuildMember, true);
         if (NrTSingleton<User>.Instance.GUILDID == 0
             || (info.GuildMemberInfo.GetGuildID() != NrTSingleton<User>.Instance.GUILDID
             || (int)info.GuildMemberInfo.m_eRank == (int)DEFINE.GuildDefine.eGUILD_MEMBER_RANK.eGUILD_MEMBER_RANK_MASTER))
