@@ -66,11 +66,11 @@ public class ExtWindowItem_WareHouseCityItem : ExtensionWindowItem
 	{
 	}
 
-	public ExtWindowItem_GuildMemberInfo Info
+	public ExtWindowItem_WareHouseCityItemInfo Info
 	{
 		get
 		{
-			return Info;
+			return info;
 		}
 	}
 	
