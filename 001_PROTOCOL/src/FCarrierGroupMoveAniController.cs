@@ -110,6 +110,8 @@ public class FCarrierGroupMoveAniController : MonoBehaviour
 				if (gameObject == null)
 				{
 					NDream.WDebug.FLogErrorFormat("Not found field Cloud FX_Field_CarrierDeployment kind{0}", kindValue);
+					RunCarrierAnimation(animationName);
+					return;
 				}
 				else
 				{
@@ -182,12 +184,12 @@ public class FCarrierGroupMoveAniController : MonoBehaviour
 		{
 			if (damageEffectSmoke[i] != null)
 			{
-				FXManager.Instance.ReleaseInstance(dmgEffectKind, damageEffectSmoke[i]);
+				FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_Field_Smoke, damageEffectSmoke[i]);
 				damageEffectSmoke[i] = null;
 			}
 			if (damageEffectFire[i] != null)
 			{
-				FXManager.Instance.ReleaseInstance(dmgEffectKind, damageEffectFire[i]);
+				FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_Burning_Ship, damageEffectFire[i]);
 				damageEffectFire[i] = null;
 			}
 		}
