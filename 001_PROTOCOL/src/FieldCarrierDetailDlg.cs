@@ -249,13 +249,12 @@ public class FieldCarrierDetailDlg : UIForm
     }
 
     /// <summary>
-    /// Rebuilds only the carrier tab content. InitGrid also resets the buttons to Repair shown and
-    /// Supply hidden, whatever tab is open.
+    /// Rebuilds only the carrier tab content. The buttons and unit grids are left as they are,
+    /// whatever tab is open.
     /// </summary>
     public void OnCarrierDurabilityChanged(int value)
     {
         ClearGrid(TabType.CARRIER);
-        InitGrid();
 
         SetCarrierInfo();
     }
@@ -323,7 +322,9 @@ public class FieldCarrierDetailDlg : UIForm
 
         tmpList.Clear();
         mCarrier.GetCarrierBuffInfo(true, out tmpList);
-        mCarrier.GetCarrierDetailInfo(true, out tmpList);
+        List<object> detailList;
+        mCarrier.GetCarrierDetailInfo(true, out detailList);
+        tmpList.AddRange(detailList);
 
         _GridCarrierDetail.InsertRange(0, tmpList);
 
