@@ -79,7 +79,8 @@ public class FieldMapContoller : MonoBehaviour
         }
 
         FieldMapMono mono = FieldMapManager.Get(FieldType.MAIN_1);
-        FieldMapContoller.PVPMAPSIZE = mono.fMap.MAP_CELL_SIZE;
+        if (mono != null)
+            FieldMapContoller.PVPMAPSIZE = mono.fMap.MAP_CELL_SIZE;
 	}
 
 	private void OnDisable()
@@ -488,6 +489,7 @@ public class FieldMapContoller : MonoBehaviour
 		// saved.
 		bool visibleValue = false;
 		if( value && NrTSingleton<User>.Instance.HasGuild() == true )	visibleValue	= true;
+		bool visibleIconValue = visibleValue && !isQuotesMap;
 
 		// Counts live buildings again so only occupied slots are revealed. This count matches the
 		// one UpdateInfo used to place icons.
@@ -516,7 +518,7 @@ public class FieldMapContoller : MonoBehaviour
 			}
 			else
 			{
-				guildMasterIconDlg.gameObject.SetActive(visibleValue);
+				guildMasterIconDlg.gameObject.SetActive(visibleIconValue);
 			}
 		}
 
@@ -530,7 +532,7 @@ public class FieldMapContoller : MonoBehaviour
 
 		if( guildFortressIconDlg != null && forcastleCount > 0)
 		{
-			guildFortressIconDlg.gameObject.SetActive(visibleValue);
+			guildFortressIconDlg.gameObject.SetActive(visibleIconValue);
 		}
 
 		// Stops at the first empty slot, so slots after it are not touched.
@@ -538,7 +540,7 @@ public class FieldMapContoller : MonoBehaviour
 		{
 			if (i < buoyCount)
 			{
-				guildBuoyIconDlg[i].gameObject.SetActive(visibleValue);						
+				guildBuoyIconDlg[i].gameObject.SetActive(visibleIconValue);						
 			}
 			else
 			{
