@@ -178,8 +178,9 @@ public class FieldMapIconDlg : UIForm
 
         // This base scale must be stored before ReviseOccupyIconScale runs, since that method
         // multiplies from it.
+        if (m_OccupyTransform == null)
+            m_OriginOccupyScale = m_OccupyCity.transform.localScale;
         m_OccupyTransform = m_OccupyCity.transform;
-        m_OriginOccupyScale = m_OccupyTransform.localScale;
 
         TradeCity tradeCity = User.Instance.GetTradeCity(iTradeCityID);
         // The quotes map shows the occupying guild's flag. UpdateOccupyCityTime skips the
@@ -265,9 +266,10 @@ public class FieldMapIconDlg : UIForm
 
             long CompleteUTCTime = PublicMethod.leftUTCDueDay(m_lCompleteTimeValue);
 
-            // Once the target time has passed, visibility and label text are left as they were.
+            // Once the target time has passed, the occupy marker is hidden.
             if (CompleteUTCTime <= 0)
             {
+                GetGameObject(Components.OccupyCity).SetActive(false);
                 return;
             }
 
