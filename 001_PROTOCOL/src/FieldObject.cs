@@ -1031,6 +1031,7 @@ public class FieldObject : MonoBehaviour
 			{
 				FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_SHIELD_SYSTEM_BUFF, _goFxShieldSystem);
 			}
+			ReleaseFireWorksEffect();
 			for (int i = 0; i < 3; i++)
 			{
 				if (_FxCarrierFire[i] != null)
@@ -1275,7 +1276,7 @@ public class FieldObject : MonoBehaviour
 
 		Vector3 pos = myTransform.position;
 
-		if (NrTSingleton<Territory>.Instance.IsFireWorksIsle(new Vector2(pos.x, pos.z)))
+		if (_goFxFireWorks == null && NrTSingleton<Territory>.Instance.IsFireWorksIsle(new Vector2(pos.x, pos.z)))
 		{
 			AcquireFireWorksEffect();
 		}
@@ -1960,6 +1961,18 @@ public class FieldObject : MonoBehaviour
 
 		Vector3 position = new Vector3(foBuild.x, 0f, foBuild.y);
 
+		// A repair icon shown just before (kind 1601) stays when the timer panel would destroy
+		// itself for want of a launch window; otherwise the timer panel replaces it and takes
+		// over its repair button.
+		bool repairIcon = _N3DWorkInfoDlg != null;
+		if (repairIcon)
+		{
+			if (CompleteTime - startTime <= 0)
+				return;
+			Destroy(_N3DWorkInfoDlg.gameObject);
+			_N3DWorkInfoDlg = null;
+		}
+
 		_N3DWorkInfoDlg = UIFormManager.Instance.InstantiateUIForm3DPosition<N3DWorkInfoDlg>("N3DWorkInfoDlg",
 			FieldMapManager.Get(foBuild.fieldType).gameObject,
 			position,
@@ -1967,6 +1980,8 @@ public class FieldObject : MonoBehaviour
 
 		_N3DWorkInfoDlg.SetWorkInfo(info);
 		_N3DWorkInfoDlg.SetCoord(foBuild.x, foBuild.y);
+		if (repairIcon)
+			_N3DWorkInfoDlg.ShowGuildRepairButton(foBuild.IsGuildRegion != 0);
 	}
 
 	//.........................................................................
@@ -2382,6 +2397,10 @@ public class FieldObject : MonoBehaviour
 		// repair or cooldown icons), so it is attempted when none exists.
 		if (null == WorkInfoDlg)
 		{
+			if (_realGo != null)
+			{
+				_ReleaseToPoolRealGo();
+			}
 			_AcquireFromPoolRealGo();
 		}
 
