@@ -174,6 +174,7 @@ public class FierceBattleDlg : UIForm
         info1._count = count;
         info1._kind = itemInfoData.Kind;
 
+        _listTemp.Add(info1);
         _listGridItem.Add(info1);
     }
 
