@@ -107,6 +107,7 @@ public class FirstKillDlg : UIForm
         // Started by name in SetData, so it must be stopped by the same string. This also keeps
         // the reveal and stamp from running after closing.
         StopCoroutine("UpdateRewardItem");
+        CancelInvoke("ShowStamp");
 
         if (_closeCallback != null)
         {
@@ -181,6 +182,7 @@ public class FirstKillDlg : UIForm
         PlayAnimator();
         
         // Rewards are merged by item name into _listTemp before the reveal coroutine starts.
+        _listTemp.Clear();
         for ( int a = 0 ; a < _questDataInfo.RewardItem1Length ; a++ )
         {
             SetData( _questDataInfo.GetRewardItem1( a ).Key , _questDataInfo.GetRewardItem1( a ).Value );
