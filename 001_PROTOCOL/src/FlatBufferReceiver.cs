@@ -30,6 +30,9 @@ public static class FlatBufferReceiver  {
             if (deleagte == null) {
                 _callbacks.Remove(typeof(T));
             }
+            else {
+                _callbacks[typeof(T)] = deleagte;
+            }
         }
     }
 
