@@ -1010,6 +1010,9 @@ public class FleetCommand : MonoBehaviour {
     List<Vector2> _path = new List<Vector2>();
     List<Vector2> _pathCarrier = new List<Vector2>();
     bool keepingReconnoiter = false;
+    Coroutine m_coCarrierMoveIn;
+    Coroutine m_coCarrierMoveOut;
+    Coroutine m_coCarrierNearMoveOut;
 
     List<ShipsInfo> keepingShips = new List<ShipsInfo>();
     List<AircraftsInfo> keepingAircrafts = new List<AircraftsInfo>();
@@ -1197,8 +1200,7 @@ public class FleetCommand : MonoBehaviour {
 
     private void ReleaseCarrierGroupMoveToPool() {
         if (carrierGroupTransform != null && carrierGroupMoveAniController != null) {
-            StopCoroutine(CheckShowCarrierMoveIn());
-            StopCoroutine(CheckShowCarrierMoveOut());
+            StopCarrierShowCoroutines();
             for (int i = 0; i < m_ciMaxCarrierShipCount; i++) {
                 if (carrierGroupMoveAniController.m_CarrierGroupShipObjectRecycle[i] != null && carrierGroupMoveAniController.m_CarrierGroupShipObjectRecycle[i].kind > 0) {
                     RecycleManager.Instance.ReleaseInstance(carrierGroupMoveAniController.m_CarrierGroupShipObjectRecycle[i].kind, carrierGroupMoveAniController.m_CarrierGroupShipObjectRecycle[i].gameObject);
@@ -1639,6 +1641,7 @@ public class FleetCommand : MonoBehaviour {
             if (shipsAniController[i] != null) {
                 int curKind = shipsAniController[i].GetComponent<RecycleProp>().kind;
                 RecycleManager.Instance.ReleaseInstance(curKind, shipsAniController[i].gameObject);
+                shipsAniController[i] = null;
                 continue;
             }
         }
@@ -1847,6 +1850,10 @@ public class FleetCommand : MonoBehaviour {
                 keepingAircrafts.Clear();
             }
         }
+        if (shipInfos == null)
+            shipInfos = new List<ShipsInfo>();
+        if (aircraftsInfos == null)
+            aircraftsInfos = new List<AircraftsInfo>();
 
         this.transform.position = Vector3.zero;
 
@@ -1876,9 +1883,7 @@ public class FleetCommand : MonoBehaviour {
             }
         }
 
-        StopCoroutine(CheckShowCarrierMoveIn());
-        StopCoroutine(CheckShowCarrierMoveOut());
-        StopCoroutine(CheckShowCarrierNearMoveOut());
+        StopCarrierShowCoroutines();
         carrierGroupMoveAniController = carrierGroupTransform.GetComponent<FCarrierGroupMoveAniController>();
         if (carrierGroupMoveAniController == null) {
             return;
@@ -2010,19 +2015,19 @@ public class FleetCommand : MonoBehaviour {
                 carrierGroupTransform.gameObject.SetActive(true);
                 // Unity cannot start a coroutine on an inactive object, hence the checks.
                 if (isActiveAndEnabled) {
-                    StartCoroutine(CheckShowCarrierMoveIn());
+                    m_coCarrierMoveIn = StartCoroutine(CheckShowCarrierMoveIn());
                 }
             }
             else if (eCarrierMoveType == (int)DEFINE.GameDefine.eFIELD_CARRIER_MOVE.CARRIERMOVE_OUT
                 || eCarrierMoveType == (int)DEFINE.GameDefine.eFIELD_CARRIER_MOVE.CARRIERMOVE_WAR_OUT) {
                 carrierGroupTransform.gameObject.SetActive(false);
                 if (isActiveAndEnabled) {
-                    StartCoroutine(CheckShowCarrierMoveOut());
+                    m_coCarrierMoveOut = StartCoroutine(CheckShowCarrierMoveOut());
                 }
             }
             else if (eCarrierMoveType == (int)DEFINE.GameDefine.eFIELD_CARRIER_MOVE.CARRIERMOVE_NEARMOVE_OUT) {
                 if (isActiveAndEnabled) {
-                    StartCoroutine(CheckShowCarrierNearMoveOut());
+                    m_coCarrierNearMoveOut = StartCoroutine(CheckShowCarrierNearMoveOut());
                 }
             }
         }
@@ -2218,6 +2223,13 @@ public class FleetCommand : MonoBehaviour {
         else {
             yield return null;
         }
+    }
+
+    private void StopCarrierShowCoroutines() {
+        if (m_coCarrierMoveIn != null) StopCoroutine(m_coCarrierMoveIn);
+        if (m_coCarrierMoveOut != null) StopCoroutine(m_coCarrierMoveOut);
+        if (m_coCarrierNearMoveOut != null) StopCoroutine(m_coCarrierNearMoveOut);
+        m_coCarrierMoveIn = m_coCarrierMoveOut = m_coCarrierNearMoveOut = null;
     }
 
     private IEnumerator StopCameraFollow() {
