@@ -336,7 +336,9 @@ public class FleetSelectDlg : UIForm
 			if( fCooltime < 0.0f )
 			{
 				GameCameraController.Instance.SetFieldFleetCommand(null);
+				FleetWorkFieldInfo = null;
 				Close();
+				return;
 			}
 
 			// 거점 이동은 갱신 안함
