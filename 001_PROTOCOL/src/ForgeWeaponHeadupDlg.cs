@@ -124,7 +124,9 @@ public class ForgeWeaponHeadupDlg : HeadupDlg
         base.ReleaseFreeWork();
         // Clears the same three flags as a free-completion click, routed through ReleaseState so
         // the base class sees them too.
+        this.SetProgress(false, HeadupDlg.Components.BottomProgress);
         this.ReleaseState(ForgeWeaponHeadupDlg.State.FREE_COMPLETE | ForgeWeaponHeadupDlg.State.GUILD_REQUEST | ForgeWeaponHeadupDlg.State.TIME_EXTEND);
+        base.CancelInvoke("Update_ExtendProgressbar");
     }
 
     public override void OnClick_FreeComplete(GameObject pGO)
