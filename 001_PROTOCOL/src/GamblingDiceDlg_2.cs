@@ -329,6 +329,7 @@ public class GamblingDiceDlg_2 : UIForm
 		if (null != _goldBoxEffect)
 		{
 			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.UI_GOLDBOX, _goldBoxEffect);
+			_goldBoxEffect = null;
 		}
 
 		for (int i = 0; i < 5; i++)
@@ -336,12 +337,14 @@ public class GamblingDiceDlg_2 : UIForm
 			if (null != _inputSlotEffect[i])
 			{
 				FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.UI_DICE_INPUT_SLOT, _inputSlotEffect[i]);
+				_inputSlotEffect[i] = null;
 			}
 		}
 
 		if (null != _ButtonPlusEffect)
 		{
 			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.UI_DICE_BUTTON_PLUS, _ButtonPlusEffect);
+			_ButtonPlusEffect = null;
 		}
 	}
 
