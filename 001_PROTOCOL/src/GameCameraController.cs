@@ -2018,8 +2018,6 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
                 NrTSingleton<User>.Instance.reserveFocusShipGroupID = shipGroupID;
                 fieldMap.ResetPosition(endPos);
             }
-            NrTSingleton<User>.Instance.reserveFocusShipGroupID = shipGroupID;
-            fieldMap.ResetPosition(endPos);
         }
         // The status dialog is closed on every path.
         UIFormManager.Instance.CloseUIForm<StatusDlg>("StatusDlg");
