@@ -172,6 +172,7 @@ public class GameLoadProcessor : MonoBehaviour {
 	}
 
 	bool isPreloadComplete = false;
+	bool isPreloadStarted = false;
 
 	public bool IsPreloadComplete	{
 		get { return isPreloadComplete; }
@@ -179,17 +180,18 @@ public class GameLoadProcessor : MonoBehaviour {
 
 	public void Preload()
 	{
-		if(!isPreloadComplete)
+		if(!isPreloadStarted)
 		{
 			// Set before loading starts, so a second call is ignored even while loading is still
 			// running.
-			isPreloadComplete = true;
+			isPreloadStarted = true;
 
 			var a = new RSG.Promise((r, j) => { StartCoroutine(LoadGameScene2(r,j)); });
 
             RSG.Promise.All(
 				new RSG.IPromise[]{ a }
 			).Done(()=>{
+				isPreloadComplete = true;
 
 			});
 		}
