@@ -742,7 +742,7 @@ namespace GameLogic.Field
 		void check_ship_info(List<int> shipKindList, List<float> ShipDurabilityRateList, List<SHIP_SAIL_PAINTING> shipSailInfo, List<FleetCommand.AircraftsInfo> squadronInfos)
 		{
 			shipInfos.Clear();
-			aircraftInfos.Clear();
+			aircraftInfos = new List<FleetCommand.AircraftsInfo>();
 
 			if (shipKindList != null && ShipDurabilityRateList != null && shipSailInfo != null)
 			{
@@ -763,7 +763,7 @@ namespace GameLogic.Field
 
 					if (shipSailInfo.Count < shipKindList.Count)
 					{   // render 에서는 처리 되지 않는 상황이지만 서버로 부터 받은 shipSailInfo 정보와 shipKindList 정보간 크기가 다를떄 처리
-						shipInfos.Add(new FleetCommand.ShipsInfo(shipKindList[i], durability, shipSailInfo[0]));
+						shipInfos.Add(new FleetCommand.ShipsInfo(shipKindList[i], durability, shipSailInfo.Count > 0 ? shipSailInfo[0] : default(SHIP_SAIL_PAINTING)));
 					}
 					else
 					{
@@ -772,8 +772,9 @@ namespace GameLogic.Field
 				}
 			}
 
-			// Replaces the shared list with the caller's list, so the cleared one is dropped.
-			aircraftInfos = squadronInfos;
+			// Copies the caller's entries into a fresh list, so no list held by a fleet is cleared.
+			if (squadronInfos != null)
+				aircraftInfos.AddRange(squadronInfos);
 		}
 
 		/// <summary>
