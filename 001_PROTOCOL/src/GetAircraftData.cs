@@ -30,10 +30,12 @@ public class GetAircraftData : ObjectCollector
     }
 
     /// <summary>
-    /// One temporary aircraft is added per mount point. A null parent leaves it at the scene root.
+    /// One temporary aircraft is added per mount point. A null parent adds none.
     /// </summary>
     void AddAircraft(Transform parent)
     {
+        if (parent == null)
+            return;
         UnityEngine.GameObject newUnit = ReplayObjectManager.GetTempAircraft(Kind);
         newUnit.transform.SetParent(parent, false);
         newUnit.SetActive(true);
