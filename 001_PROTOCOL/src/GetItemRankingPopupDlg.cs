@@ -70,7 +70,7 @@ public class GetItemRankingPopupDlg : UIForm
         SetText(Components.Label_Title, NTextManager.Instance.GetText(title));
         SetText(Components.Label_Explanation, NTextManager.Instance.GetText(desc));
 
-        UpdateGrid();
+        UpdateData();
     }
 
     /// <summary>
