@@ -128,6 +128,8 @@ public class GridItem_AirportApron : InfinityGridItem
     /// </summary>
     void Update()
     {
+        if (info == null)
+            return;
         UpdateSquadronState();
     }
 
