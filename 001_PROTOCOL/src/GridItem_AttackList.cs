@@ -79,7 +79,7 @@ public class GridItem_AttackList : InfinityGridItem
 
         // The button is grayed when the monster is above the next allowed level. With
         // KillMonsterLevel 4, level 6 is grayed and level 5 is not.
-        if (NrTSingleton<User>.Instance.KillMonsterLevel + 1 < mondata.Level)
+        if (mondata != null && NrTSingleton<User>.Instance.KillMonsterLevel + 1 < mondata.Level)
         {
             UISprite attackBtnSprite = this.GetControl<UISprite>(Components.Attact_btn_bg);
             attackBtnSprite.gray = true;
@@ -87,8 +87,8 @@ public class GridItem_AttackList : InfinityGridItem
 
         // This only ever sets Check to true. A false value is left as the info object already
         // holds it, and true persists across rebinds.
-        if ((NrTSingleton<User>.Instance.KillMonsterLevel >= mondata.Level) ||   // 이미 죽여서 처음 아니거나 처음조건이 꺼져있거나 처음조건이 켜져있더라도 사냥조건2단계 이하일때!
-            (((Datas.ConstInfo.BattleDoesnotRequiredFirstkillLevel >= mondata.Level) && (NrTSingleton<User>.Instance.KillMonsterLevel + 1 >= mondata.Level))))
+        if (mondata != null && ((NrTSingleton<User>.Instance.KillMonsterLevel >= mondata.Level) ||   // 이미 죽여서 처음 아니거나 처음조건이 꺼져있거나 처음조건이 켜져있더라도 사냥조건2단계 이하일때!
+            (((Datas.ConstInfo.BattleDoesnotRequiredFirstkillLevel >= mondata.Level) && (NrTSingleton<User>.Instance.KillMonsterLevel + 1 >= mondata.Level)))))
         {
             _info.Check = true;						
         }
@@ -120,6 +120,8 @@ public class GridItem_AttackList : InfinityGridItem
         {
             SetText(Components.Label_Contetns01, string.Format("Lv.{0} {1}", mondata.Level, NTextManager.Instance.GetText(mondata.Name)));
         }
+        if (mondata == null)
+            return;
         // Check can only be toggled for monsters already killed or at or below the first-kill
         // threshold. Otherwise a message naming the level appears.
         if ((Datas.ConstInfo.BattleDoesnotRequiredFirstkillLevel < mondata.Level) &&		// 자동선택 조건이 켜져있고
