@@ -64,8 +64,14 @@ public class GridItem_AttendanceList : InfinityGridItem
 
 		// Entry i fills the i-th slot of each group (ReceiveItem_01 + i and so on), so the five
 		// members of every group must stay consecutive in Components.
-		for(int i = 0, iMax = _info._attendanceListItems.Count; i < iMax; ++i)
+		for(int i = 0, iMax = _info._attendanceListItems.Count; i <= Components.ReceiveItem_05 - Components.ReceiveItem_01; ++i)
 		{
+			if(i >= iMax)
+			{
+				SetActive(Components.ReceiveItem_01 + i, false);
+				continue;
+			}
+
 			var itemInfo = Datas.ItemInfo.Find(_info._attendanceListItems[i].kind);
 
 			if(itemInfo == null)
