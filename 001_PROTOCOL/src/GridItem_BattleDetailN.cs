@@ -974,7 +974,7 @@ public class GridItem_BattleDetailN : InfinityGridItem
 			GetGameObject((Components)((int)components8 + i)).SetActive(false);
 			SetShipDetail(jsonShip, i);
 		}
-		for (int j = ships.Count; j < 5; j++)
+		for (int j = ships.Count; j < (isShipFive ? 5 : 10); j++)
 		{
 			GetGameObject((Components)((int)components2 + j)).SetActive(false);
 			GetGameObject((Components)((int)components6 + j)).SetActive(false);
