@@ -499,6 +499,7 @@ public class GridItem_BattleDetailN2 : InfinityGridItem
 				SetActive( Components.Lord, true );
 				SetActive( Components.Missile, false );
 				SetActive( Components.Carrier, false );
+				SetActive( Components.Button_Arrow_GuildMenu, true );
 
 				SetTabInfos();
 				SetDataPlayer();
@@ -507,6 +508,7 @@ public class GridItem_BattleDetailN2 : InfinityGridItem
 				SetActive( Components.Lord, false );
 				SetActive( Components.Missile, true );
 				SetActive( Components.Carrier, false );
+				SetActive( Components.Button_Arrow_GuildMenu, true );
 
 				SetMissileInfo( _info.User.Missiles );
 			}
@@ -572,9 +574,9 @@ public class GridItem_BattleDetailN2 : InfinityGridItem
 			}
 		});
 
-		// An empty lord name always takes this branch. The missile and carrier labels below are
+		// An empty lord name takes this branch except on a carrier row. The missile label below is
 		// then not written.
-		if ( string.IsNullOrEmpty( user.LordName ) ) {
+		if ( string.IsNullOrEmpty( user.LordName ) && _info.ExtWndIndex != 2 ) {
 			SetText( Components.Label_Lord_Name, PublicUIMethod.MergeGuildAndLordName( NTextManager.Instance.GetText( "EMPIRE_GUARD_GUILD" ), NTextManager.Instance.GetText( "EMPIRE_GUARD" ) ) );
 		}
 		else if ( _info.ExtWndIndex == 0 ) {
