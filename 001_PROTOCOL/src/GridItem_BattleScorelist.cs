@@ -49,7 +49,7 @@ public class GridItem_BattleScorelist : MonoBehaviour
 			sprReward.spriteName = "Item_Vacant_Box";
 		}
 		rewardNum.text = arriveScore.ToString("N0");
-		fx_shine.SetActive(false);
+		fx_shine.SetActive(1 == rewardType);
 
 		// A negative tbIndex marks an empty slot: icon and score are hidden, the frame shrinks to
 		// 0×0 and no click handler is bound.
