@@ -128,7 +128,12 @@ public class GridItem_Bufflist : InfinityGridItem
     /// </summary>
     public void Update()
     {
-        float LeftTime = (float)info.CompleteTime - PublicMethod.GetUTCDueDay(0);
+        if (null == info)
+        {
+            return;
+        }
+
+        float LeftTime = (float)(info.CompleteTime - PublicMethod.GetUTCDueDay(0));
 
         if (LeftTime > 0)
         {
@@ -146,6 +151,7 @@ public class GridItem_Bufflist : InfinityGridItem
         else
         {
             SetActive(Components.Slider_NumSupport, false);
+            SetActive(Components.Sprite_Effect, false);
             SetActive(Components.Label_Description, true);
         }
     }
