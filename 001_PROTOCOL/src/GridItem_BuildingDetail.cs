@@ -99,6 +99,8 @@ public class GridItem_BuildingDetail : InfinityGridItem
 
 			if(statkind == 0 )	// 계산식에 버프가 들어가지 않는 경우
 				targetBuildingBuffValue =  (int)(targetBuildingValue); 
+			else if(_info.TargetBuildingInfo != null && _info.TargetBuildingInfo.Kind == 16 ) // 병영은 버프가 들어가지 않음
+				targetBuildingBuffValue =  (int)(targetBuildingValue);
 			else
                 targetBuildingBuffValue = (int)Select_Revice(statkind, NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(statkind, targetBuildingValue, default(BuffCondition), null));
 
@@ -128,7 +130,7 @@ public class GridItem_BuildingDetail : InfinityGridItem
 			{
                 // At the same level, the current buffed value is shown in white. Otherwise the
                 // target level's value is shown in grey.
-                if (_info.CurrentBuildingInfo.Level == _info.TargetBuildingInfo.Level )
+                if (_info.TargetBuildingInfo == null || _info.CurrentBuildingInfo.Level == _info.TargetBuildingInfo.Level )
 				{	
 					Color32 tempColor = (Color32)(Color.white);
 					GetControl <UILabel> (Components.Label_IconName).color = tempColor;
@@ -140,7 +142,7 @@ public class GridItem_BuildingDetail : InfinityGridItem
 					SetValueAndColor (currentBuildingBuffValue, _info.BuildingDetailInfo.Mark, tempColor);
 					// The gain shown is the buffed value minus the raw value. SetValue_Plus blanks
 					// it when that difference is zero or negative.
-					SetValue_Plus( currentBuildingBuffValue - currentBuildingValue, _info.BuildingDetailInfo.Mark);
+					SetValue_Plus( (_info.BuildingDetailInfo.Mark == 1 ? currentBuildingBuffValue * 100.0f : currentBuildingBuffValue) - currentBuildingValue, _info.BuildingDetailInfo.Mark);
 				}
 				else
 				{
@@ -148,7 +150,7 @@ public class GridItem_BuildingDetail : InfinityGridItem
 					GetControl <UILabel> (Components.Label_IconName).color = tempColor;
 
 					SetValueAndColor( targetBuildingBuffValue, _info.BuildingDetailInfo.Mark, tempColor);
-					SetValue_Plus( targetBuildingBuffValue - targetBuildingValue, _info.BuildingDetailInfo.Mark);
+					SetValue_Plus( (_info.BuildingDetailInfo.Mark == 1 ? targetBuildingBuffValue * 100.0f : targetBuildingBuffValue) - targetBuildingValue, _info.BuildingDetailInfo.Mark);
 				}
 			}
 			else // Buff Display
