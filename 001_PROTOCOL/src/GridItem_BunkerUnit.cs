@@ -637,7 +637,7 @@ public class GridItem_BunkerUnit : InfinityGridItem
                             {
                                 GridItem_BunkerUnitInfo_Ship unitInfo = GetInfo as GridItem_BunkerUnitInfo_Ship;
                                 Ship ship = unitInfo.m_Ship;
-                                if (ship.IsShipAvailable() == true)
+                                if (ship != null && ship.IsShipAvailable() == true)
                                 {
                                     sprite2.gray = false;
                                     BindEvent<UIButton>(Components.Btn_Equip, ClickShipEquip);
@@ -649,7 +649,7 @@ public class GridItem_BunkerUnit : InfinityGridItem
                             {
                                 GridItem_BunkerUnitInfo_Squadron unitInfo = GetInfo as GridItem_BunkerUnitInfo_Squadron;
                                 Squadron squadron = unitInfo.m_Squadron;
-                                if (squadron.IsSquadronAvailable() == true)
+                                if (squadron != null && squadron.IsSquadronAvailable() == true)
                                 {
                                     sprite2.gray = false;
                                     BindEvent<UIButton>(Components.Btn_Equip, ClickSquadronEquip);
