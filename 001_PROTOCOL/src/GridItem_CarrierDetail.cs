@@ -276,19 +276,20 @@ public class GridItem_CarrierDetail : InfinityGridItem
 		var list = Datas.HelpTooltipInfo.FindTooltip("CarrierDetailDlg", "CarrierDetailDlg", 2);
 
         //tooltip
-        if (info.Index >= 3)
+        int tipIndex = info.Index;
+        if (tipIndex >= 3)
         {
-            info.Index -= 3;
+            tipIndex -= 3;
 
-			if (list.Count > info.Index)
+			if (list.Count > tipIndex)
 			{
-				tipsubTitle  = list[info.Index].Title;
-				tipDecsTitle = list[info.Index].Desc;
+				tipsubTitle  = list[tipIndex].Title;
+				tipDecsTitle = list[tipIndex].Desc;
 			}
         }
 
 		// A row whose index lies past the end of the tooltip list gets no tooltip at all.
-		if (list.Count > info.Index)
+		if (list.Count > tipIndex)
 		{
 			SetTooltip(GetControl<UILabel>(Components.Label_KindInfo01), tipsubTitle, tipDecsTitle, eHelpPivot.LEFT);
 		}
