@@ -146,10 +146,12 @@ public class GridItem_CarrierHospitalUnit : InfinityGridItem
 			curUnitCount = Mathf.Clamp(value, 0, maxOwnCrewNum);
 
 			inputCrew.value = string.Format("{0}", curUnitCount);
+			bButton = true;
 			sliderCrew.value = PublicUIMethod.SliderValueFrom0(curUnitCount, maxOwnCrewNum);
 
-            // Calc_Cure may recompute curUnitCount from the slider fraction, so the text is
+            // bButton makes Calc_Cure keep the typed curUnitCount, and the text is
             // written again afterwards.
+            bButton = true;
             Calc_Cure();
 
 			if(value > maxOwnCrewNum)
