@@ -158,6 +158,8 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 			Calc_Loadage_ByInput();
 
 		bInput = false;
+
+		info.SliderValue = sliderCrew.value;
 	}
 
 	// 최대치 도달 검사
