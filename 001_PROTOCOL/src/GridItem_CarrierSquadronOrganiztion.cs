@@ -177,7 +177,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
         // Empty or non-numeric text parses to 0.
         int.TryParse(inputLabelNum.value, out _value);
 
-        info.m_iCurFreightAircraftCount = _value;
+        info.m_iCurFreightAircraftCount = Mathf.Clamp(_value, 0, maxOwnAircraftNum);
         ((UIProgressBar)sliderAircraft).value = (float)info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum;
         bInput = true;
     }
