@@ -76,14 +76,15 @@ public class GridItem_CarrierUpgrade : InfinityGridItem
 		List<Datas.HelpTooltipInfoData> helpList = Datas.HelpTooltipInfo.FindTooltip ("CarrierDetailDlg", "CarrierDetailDlg", 2);
 		// Indexes from 3 up map into the help tooltip list by subtracting 3, so index 5 reads
 		// entry 2.
-		if (info.Index >= 3) 
+		var helpIndex = info.Index;
+		if (helpIndex >= 3) 
 		{
-			info.Index -= 3;		
-			buffName = helpList[info.Index].Title;
-			buffDesc = helpList[info.Index].Desc;
+			helpIndex -= 3;		
+			buffName = helpList[helpIndex].Title;
+			buffDesc = helpList[helpIndex].Desc;
 		}
 		// The tooltip is attached only when the index lies inside the help list.
-		if (helpList.Count > info.Index) 
+		if (helpList.Count > helpIndex) 
 		{
 			SetTooltip (GetControl<UILabel>(Components.Label_KindInfo01), buffName, buffDesc, Datas.eHelpPivot.LEFT);
 		}
