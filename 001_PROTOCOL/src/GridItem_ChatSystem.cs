@@ -218,8 +218,9 @@ public class GridItem_ChatSystem : InfinityGridItem
     /// </summary>
     System.Collections.IEnumerator Translate(string text, string targetLanguage, AdmAuthentication admin)
     {
+        var info = _info;
         string authToken = "Bearer " + admin.GetAccessToken().access_token;
-        string uri = "http://api.microsofttranslator.com/v2/Http.svc/Detect?text=" + WWW.EscapeURL(text);
+        string uri = "https://api.microsofttranslator.com/v2/Http.svc/Detect?text=" + WWW.EscapeURL(text);
         Dictionary<string, string> headers = new Dictionary<string, string>();
         headers.Add("Authorization", authToken);
 
@@ -232,7 +233,7 @@ public class GridItem_ChatSystem : InfinityGridItem
                 DataContractSerializer dcs = new DataContractSerializer(Type.GetType("System.String"));
                 Stream stream = new MemoryStream(www.bytes);
                 _sourceLanguage = (String)dcs.ReadObject(stream);
-                uri = "http://api.microsofttranslator.com/v2/Http.svc/Translate?text=" + WWW.EscapeURL(text) + "&from=" + _sourceLanguage + "&to=" + targetLanguage;
+                uri = "https://api.microsofttranslator.com/v2/Http.svc/Translate?text=" + WWW.EscapeURL(text) + "&from=" + _sourceLanguage + "&to=" + targetLanguage;
 
                 using (var wwwinner = new WWW(uri, null, headers))
                 {
@@ -245,25 +246,28 @@ public class GridItem_ChatSystem : InfinityGridItem
                         _transText = (String)dcs.ReadObject(stream);
                         // Caches the translation on the chat and in ChatManager, so later rebinds
                         // show it through SetChatInfo without another request.
-                        _info.chat.TransMessage = _transText;
+                        info.chat.TransMessage = _transText;
 
-                        NrTSingleton<ChatManager>.Instance.UpdateChat(GameDefine.eCHAT_CATEGORY.CC_EVERY, 0, _info.chat);
+                        NrTSingleton<ChatManager>.Instance.UpdateChat(GameDefine.eCHAT_CATEGORY.CC_EVERY, 0, info.chat);
 
                         // If the text is already Korean, the translation is stored but the bubble
                         // is left as it is.
                         if (_sourceLanguage != "ko")
                         {
-                            // Adds the translation as a second line in FAED7D, using NGUI
-                            // [rrggbb]...[-] markup. This format must match the one in
-                            // SetChatInfo.
-                            SetMessage(_chatTypeIndex, _info.chat.Message
-                                + "\n[" + "FAED7D" + "](" + NTextManager.Instance.GetText("UI_CHAT_TRANSLATE_TAG") + ")" + _info.chat.TransMessage + "[-]"
-                                );
-                            AdjustMessageBox(_chatTypeIndex);
+                            if (_info == info)
+                            {
+                                // Adds the translation as a second line in FAED7D, using NGUI
+                                // [rrggbb]...[-] markup. This format must match the one in
+                                // SetChatInfo.
+                                SetMessage(_chatTypeIndex, _info.chat.Message
+                                    + "\n[" + "FAED7D" + "](" + NTextManager.Instance.GetText("UI_CHAT_TRANSLATE_TAG") + ")" + _info.chat.TransMessage + "[-]"
+                                    );
+                                AdjustMessageBox(_chatTypeIndex);
+                            }
                             var systemDlg = UIFormManager.Instance.GetUIForm<ChatSystemDlg>("ChatSystemDlg");
                             if (systemDlg != null && systemDlg.Visible)
                             {
-                                systemDlg.OnTranslate(_info.chat, targetLanguage);
+                                systemDlg.OnTranslate(info.chat, targetLanguage);
                             }
                         }
                     }
@@ -628,7 +632,7 @@ public class GridItem_ChatSystem : InfinityGridItem
             boxCollider.size = newSize;
 
             Vector3 pos = GetGameObject( (Components)index ).transform.localPosition;
-            pos.y += ( _info.Offset.y * 0.5f);
+            pos.y = ( _info.Offset.y * 0.5f);
             GetGameObject( (Components)index ).transform.localPosition = pos;
         }
 
@@ -686,6 +690,9 @@ public class GridItem_ChatSystem : InfinityGridItem
                     {
                         if (currentTarget == secondNumBuilder)
                         {
+                            numBuilder.Remove( 0, numBuilder.Length );
+                            secondNumBuilder.Remove( 0, secondNumBuilder.Length );
+                            currentTarget = null;
                             break;
                         }
 
