@@ -467,8 +467,8 @@ public class GridItem_CorpsStatus : InfinityGridItem
 				headNode.SetActive(false);
 			}
 
-			// Missiles are drawn for slots 1 to 9.
-			for(int i=1; i<=9; i++)
+			// Missiles are drawn for slots 1 to 11.
+			for(int i=1; i<=11; i++)
 			{
 				MISSILE_INFO mi = NrTSingleton<Territory>.Instance.GetMissileData(i);
 				string num = string.Empty;
