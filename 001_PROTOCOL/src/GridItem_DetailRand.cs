@@ -261,8 +261,15 @@ public class GridItem_DetailRand : JCGridItem
 
     void OnClick_Btn_Number_Write()
     {
-        // Always focuses the able input, even when pressed in the selected layout.
-        Able_Info_Input.isSelected = true;
+        // Focuses the input of the layout that is shown.
+        if (mData.selected)
+        {
+            Selected_Info_Input.isSelected = true;
+        }
+        else
+        {
+            Able_Info_Input.isSelected = true;
+        }
     }
 
     void OnClick_Btn_Plus()
