@@ -59,6 +59,8 @@ public class GridItem_Event : InfinityGridItem
     private UIProgressBar sliderComplete;
     private UIProgressBar sliderBack;
 
+    private System.Collections.Generic.List<GameObject> dividerLines = new System.Collections.Generic.List<GameObject>();
+
     /// <summary>
     /// SetLeftTime and OnClick_Contents read this, so every state setter path must assign it before
     /// they run.
@@ -112,6 +114,13 @@ public class GridItem_Event : InfinityGridItem
 
         if (_info == null)
             return;
+
+        if (labelEnd)
+            labelEnd.gameObject.SetActive(false);
+
+        UISprite illust = GetControl<UISprite>(Components.Sprite_Illust);
+        if (illust)
+            illust.gray = false;
 
         // Note rows return before RewardPoint is touched, so it keeps whatever visibility it
         // already had.
@@ -326,6 +335,9 @@ public class GridItem_Event : InfinityGridItem
         SetActive(Components.Sprite_Bottom_Fore_Ready, false);
         SetActive(Components.Sprite_Bottom_Fore_CountDown, false);
         SetExtensionWindow(true, 3);
+
+        if (sliderBack != null)
+            sliderBack.gameObject.SetActive(_info.ShowGauge);
 
         SetActive(Components.Button_Event, true);
 
@@ -666,6 +678,13 @@ public class GridItem_Event : InfinityGridItem
 
     private void SettingProgressBar()
     {
+        foreach (GameObject line in dividerLines)
+        {
+            if (line != null)
+                UnityEngine.Object.Destroy(line);
+        }
+        dividerLines.Clear();
+
         // With no gauge the bars are left as they are and no divider lines are created.
         if (!_info.ShowGauge)
             return;
@@ -687,6 +706,7 @@ public class GridItem_Event : InfinityGridItem
                         GameObject goLine = UnityEngine.GameObject.Instantiate(linePrefab) as GameObject;
                         if (goLine != null)
                         {
+                            dividerLines.Add(goLine);
                             // ForceUpdate() 호출 없이 UIProgressBar.value를 바꾸면 문제가 있음. 이유는 모름...
                             sliderProgress.value = 1 / 3f * (i + 1);
                             sliderProgress.ForceUpdate();
@@ -781,6 +801,7 @@ public class GridItem_Event : InfinityGridItem
                         GameObject goLine = UnityEngine.GameObject.Instantiate(linePrefab) as GameObject;
                         if (goLine != null)
                         {
+                            dividerLines.Add(goLine);
                             // ForceUpdate() 호출 없이 UIProgressBar.value를 바꾸면 문제가 있음. 이유는 모름...
                             sliderProgress.value = 1 / (float)maxStep * (i + 1);
                             sliderProgress.ForceUpdate();
