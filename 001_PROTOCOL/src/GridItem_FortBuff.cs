@@ -278,6 +278,9 @@ public class GridItem_FortBuff : InfinityGridItem
 	/// </summary>
 	void Update()
 	{
+		if (_info == null)
+			return;
+
 		bool useTime = true;
 		long start = _info._starttime;
 		long expire = _info._expiretime;
