@@ -33,7 +33,7 @@ public class GridItem_GuildResearchDetail : InfinityGridItem
 	private int										_goldamount;
 	private int										_multiple;
 	/// <summary>
-	/// Set true by Update_RequireInfo and cleared only after a donation plays the reward animation.
+	/// Reset and set by Update_RequireInfo, and cleared after a donation plays the reward animation.
 	/// </summary>
 	private bool									_isrewarditem;							// 보상 아이템이 나오는 경우인가
 	private GameObject								_eff;
@@ -571,6 +571,7 @@ public class GridItem_GuildResearchDetail : InfinityGridItem
 		_isgoldsupport = false;
 		_goldamount = 0;
 		_multiple = 1;
+		_isrewarditem = false;
 
 		GuildMember member = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(NrTSingleton<User>.Instance.UID);
 
@@ -892,6 +893,10 @@ public class GridItem_GuildResearchDetail : InfinityGridItem
 		if (_info._lock == true)
 		{
 			SetActive(Components.Button_Support, false);
+		}
+		else
+		{
+			SetActive(Components.Button_Support, true);
 		}
 	}
 
