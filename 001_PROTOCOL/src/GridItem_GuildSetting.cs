@@ -804,7 +804,7 @@ public class GridItem_GuildSetting : InfinityGridItem
 		listGridItemNationalFlag.Clear();
 
 		// Each cloned row shows up to four flags. Row i covers flag entries 4*i through 4*i+3.
-		var row = (Datas.GuildNationalFlagInfo.Length / 4) + (Datas.GuildNationalFlagInfo.Length % 4);
+		var row = (Datas.GuildNationalFlagInfo.Length + 3) / 4;
 
 		var gridObj = GetGameObject(Components.Grid_NationalFlag);
 		if (gridObj == null)
