@@ -345,11 +345,13 @@ public class GridItem_HangarList : InfinityGridItem
 	/// </summary>
 	private void InitGridItem(int iIndex)
 	{
-		// A build-candidate slot hides only the NoHaving panel. The Having, Empty and Lock panels
-		// are left as they were.
+		// Every branch hides the NoHaving, Having, Empty and Lock panels of the slot.
 		if (Info.type[iIndex] == GridItem_HangarInfo.GridItem_ListType.eTypeNoHaveAircraft)
 		{	// 돗보기쪽
 			SetActive((Components)((int)Components.NoHaving_Aircraft_00 + iIndex), false);
+			SetActive((Components)((int)Components.Having_Aircraft_00 + iIndex), false);
+			SetActive((Components)((int)Components.Empty_Aircraft_00 + iIndex), false);
+			SetActive((Components)((int)Components.Lock_Aircraft_00 + iIndex), false);
 		}
 		else if (Info.type[iIndex] == GridItem_HangarInfo.GridItem_ListType.eTypeMax)
 		{
@@ -362,6 +364,7 @@ public class GridItem_HangarList : InfinityGridItem
 		}
 		else
 		{
+			SetActive((Components)((int)Components.NoHaving_Aircraft_00 + iIndex), false);
 			SetActive((Components)((int)Components.Having_Aircraft_00 + iIndex), false);
 			SetActive((Components)((int)Components.Empty_Aircraft_00 + iIndex), false);
 			SetActive((Components)((int)Components.Lock_Aircraft_00 + iIndex), false);
@@ -425,6 +428,9 @@ public class GridItem_HangarList : InfinityGridItem
             return;
 
 		SetActive((Components)((int)Components.Having_Aircraft_00 + iIndex), true);
+		SetActive((Components)((int)Components.Having_Aircraft_Sprite_UpgradeItem_00 + iIndex), true);
+		SetActive((Components)((int)Components.Having_Aircraft_Sprite_HP_00 + iIndex), true);
+		SetActive((Components)((int)Components.Having_Aircraft_ProgressBar_HP_00 + iIndex), true);
 
 		SetText((Components)((int)Components.Having_Aircraft_Label_AirCraftName_00 + iIndex), NTextManager.Instance.GetText(kAircraftData.Code));
 
