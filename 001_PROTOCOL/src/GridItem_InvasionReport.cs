@@ -140,8 +140,8 @@ public class GridItem_InvasionReport : InfinityGridItem
 		// These own-lord values are defaults. The second switch below may replace them with the
 		// target's table entry.
 		SetSprite(Components.Sprite_MyLord, UserProfile.Common.GetSmallImageName2(NrTSingleton<User>.Instance.LORD.GetImage()));
-		SetSprite(Components.Label_ShipCount, info.battleReportInfo.GetShipCount().ToString());
-		SetSprite(Components.Label_Troops, info.battleReportInfo.GetArmyCount().ToString());
+		SetText(Components.Label_ShipCount, info.battleReportInfo.GetShipCount().ToString());
+		SetText(Components.Label_Troops, info.battleReportInfo.GetArmyCount().ToString());
 
 		GetControl<UISprite>(Components.Foreground).color = Datas.CommonUiColorInfo.Find(Datas.COLOR_INDEX.MY);
 		GetControl<UILabel>(Components.Label_MyLv).color = new Color32(255, 209, 22, 255);
