@@ -66,7 +66,7 @@ public class GridItem_ItemList : InfinityGridItem
 	private bool _bExtWindowVisible = false;
 	/// <summary>
 	/// Set once a claim or give-up is sent. While it is true, Click_ExtWindow never opens the
-	/// extension window. Nothing in this class sets it back to false.
+	/// extension window. SetGridData sets it back to false when the row receives a different item.
 	/// </summary>
 	private bool _watingResponse = false;
 	private PROTOCOL.COMMON.EQUIPMENT_HIGHTIER_EFFECT _equipmentEffect;
@@ -139,9 +139,13 @@ public class GridItem_ItemList : InfinityGridItem
 
 		// Index 1 holds the row data. `as` turns a wrong type into null, and the row then keeps
 		// its previous contents.
+		GridItem_PlunderEquipInfo prevInfo = _info;
 		_info = obj [1] as GridItem_PlunderEquipInfo;
 		if (_info == null)
 			return;
+
+		if (prevInfo == null || prevInfo._equipitem._id != _info._equipitem._id)
+			_watingResponse = false;
 
 		UpdateData ();
 	}
@@ -312,6 +316,9 @@ public class GridItem_ItemList : InfinityGridItem
 		// The original owner is offered recall only while time remains.
 		if ( _info._originOwner )
 		{
+			GetGameObject( Components.Button_Giveup ).SetActive( false );
+			GetGameObject( Components.Button_Obtain ).SetActive( false );
+			GetGameObject( Components.Sprite_ItemGlow ).SetActive( false );
 			if ( timeLeft > 0 )
 			{
 				GetGameObject( Components.Button_Recall ).SetActive( true );
@@ -325,9 +332,11 @@ public class GridItem_ItemList : InfinityGridItem
 		{
 			// The viewer is the attacker: give-up shows while the timer runs, claim shows once
 			// time is up, and the glow turns on at that point.
+			GetGameObject( Components.Button_Recall ).SetActive( false );
 			if (timeLeft > 0) {
 				GetGameObject( Components.Button_Giveup ).SetActive( true );
 				GetGameObject( Components.Button_Obtain ).SetActive( false );
+				GetGameObject( Components.Sprite_ItemGlow ).SetActive( false );
 			}
 			else
 			{
@@ -346,6 +355,8 @@ public class GridItem_ItemList : InfinityGridItem
 			// Anyone else sees neither button.
 			GetGameObject( Components.Button_Giveup ).SetActive( false );
 			GetGameObject( Components.Button_Obtain ).SetActive( false );
+			GetGameObject( Components.Button_Recall ).SetActive( false );
+			GetGameObject( Components.Sprite_ItemGlow ).SetActive( false );
 		}
 
 		_labelTimeLeft.text = PublicMethod.TimeToString (timeLeft);
