@@ -394,7 +394,8 @@ public class GridItem_Mail_New : InfinityGridItem
 
 	public void SetKeep(bool keep)
 	{
-		if (_title != null) _title.IsKeep = keep;
+		if (_title == null) return;
+		_title.IsKeep = keep;
 		SetNotifyIcon(_title);
 	}
 
