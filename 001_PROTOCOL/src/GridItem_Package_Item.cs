@@ -286,6 +286,9 @@ public class GridItem_Package_Item : InfinityGridItem
 		SetActive(Components.Package_Item, true);
 		SetActive(Components.Package_Free, false);
 
+		if(null == _info.PackageItem)
+			return;
+
         // This must run before the price labels below read ShowDiscountPrice.
         _info.PackageItem.RefreshPackagePrice();
 
