@@ -319,6 +319,7 @@ public class GridItem_RoyalDetail : InfinityGridItem
     void SetBuilding_Level_More()
     {
         Datas.BuildingInfoData buildingInfo = Datas.BuildingInfo.Find(levelCondition._buildingKind);
+        if (null == buildingInfo) { return; }
         // The text is the level prefix, the required level and the building name. It goes through
         // the string overload, so no number formatting is applied.
         SetNeedValue(string.Format("{0}{1} {2}", PublicUIMethod.GetLevelString(), levelCondition._buildingLevel, NTextManager.Instance.GetText(buildingInfo.Name)), levelCondition.IsPossible());
