@@ -82,8 +82,11 @@ public class GridItem_ServerList : InfinityGridItem
         var msgBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
         if (msgBox == null)
         {
-            msgBox.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_WORLDMAP_CONFIRM_ENTER_SERVER"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null);
-            msgBox.Open();
+            PopUpAlarmDlg pdlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+            if (null != pdlg)
+            {
+                pdlg.Set(NTextManager.Instance.GetText("UI_WORLDMAP_CONFIRM_ENTER_SERVER"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+            }
             return;
         }
 
@@ -124,13 +127,14 @@ public class GridItem_ServerList : InfinityGridItem
         if (info.i32Level >= 7)
 			return;
 
-		// The callback reads _info._serverid when Yes is pressed, not when the box opens. If the
-		// row is rebound in between, the request goes to the newly bound server.
+		// The server id is taken when the box opens, so the request goes to the server the
+		// player confirmed even if the row is rebound before Yes is pressed.
+		var targetServerId = _info._serverid;
 		msgBox.Set(NTextManager.Instance.GetText("UI_COMMON_WARNING"), string.Format(NTextManager.Instance.GetText("UI_SERVERMOVE_CONFIRM_USE_ITEM"), strItemName, strItemName, strItemName ), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_YES"), () =>
         { 
             // 해당 국가서버로 이동 요청
             Func<object> createProtocol = () =>
-                PROTOCOL.FLATBUFFERS.GS_SERVER_CHANGE_REQ.CreateGS_SERVER_CHANGE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _info._serverid);
+                PROTOCOL.FLATBUFFERS.GS_SERVER_CHANGE_REQ.CreateGS_SERVER_CHANGE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, targetServerId);
 
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SERVER_CHANGE_REQ>(
                 PROTOCOL.GAME.ID.ePACKET_ID.GS_SERVER_CHANGE_REQ,
