@@ -741,7 +741,7 @@ public class GridItem_ShipUpgradeInCarrier : InfinityGridItem
 			// through the Button_Lack child, which is shown only in that case.
 			if (null != goClick && !bResource)
 			{
-				EventDelegate.Add(goClick.onClick, OnLack_Food);
+				EventDelegate.Set(goClick.onClick, OnLack_Food);
 			}
 		}
 		bResource = Check_Resource(DEFINE.GameDefine.eRESOURCE_TYPE.Iron, out needIron);
@@ -750,7 +750,7 @@ public class GridItem_ShipUpgradeInCarrier : InfinityGridItem
 			UIButton goClick = Update_NeedResourceData(nNeedResourceCount++, "icon_resource_iron", PublicUIMethod.ThousandSeparateString(needIron), bResource);
 			if (null != goClick && !bResource)
 			{
-				EventDelegate.Add(goClick.onClick, OnLack_Iron);
+				EventDelegate.Set(goClick.onClick, OnLack_Iron);
 			}
 		}
 		bResource = Check_Resource(DEFINE.GameDefine.eRESOURCE_TYPE.Oil, out needOil);
@@ -759,7 +759,7 @@ public class GridItem_ShipUpgradeInCarrier : InfinityGridItem
 			UIButton goClick = Update_NeedResourceData(nNeedResourceCount++, "icon_resource_wood", PublicUIMethod.ThousandSeparateString(needOil), bResource);
 			if (null != goClick && !bResource)
 			{
-				EventDelegate.Add(goClick.onClick, OnLack_Oil);
+				EventDelegate.Set(goClick.onClick, OnLack_Oil);
 			}
 		}
 		bResource = Check_Resource(DEFINE.GameDefine.eRESOURCE_TYPE.Silver, out needSilver);
@@ -768,7 +768,7 @@ public class GridItem_ShipUpgradeInCarrier : InfinityGridItem
 			UIButton goClick = Update_NeedResourceData(nNeedResourceCount++, "icon_resource_silver", PublicUIMethod.ThousandSeparateString(needSilver), bResource);
 			if (null != goClick && !bResource)
 			{
-				EventDelegate.Add(goClick.onClick, OnLack_Silver);
+				EventDelegate.Set(goClick.onClick, OnLack_Silver);
 			}
 		}
 
