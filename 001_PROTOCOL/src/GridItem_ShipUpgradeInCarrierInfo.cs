@@ -16,8 +16,10 @@ public class GridItem_ShipUpgradeInCarrierInfo : InfinityGridItemInfo
         if( index >= 4 )
             return;
 
-        // The index is only bounds-checked, so entries land in call order, not at that index.
-        shipUpgradeData.Add( shipUpgradeDataInfo );
+        // The list is padded to four slots with null, and the entry is stored at that index.
+        while( shipUpgradeData.Count < 4 )
+            shipUpgradeData.Add( null );
+        shipUpgradeData[index] = shipUpgradeDataInfo;
     }
 
     public void SetLock( int index,  bool isLock )
