@@ -328,10 +328,15 @@ public class GridItem_Slot : JCGridItem
         {
             GetGameObject(Components.OutOfRange).SetActive(true);
         }
+        else
+        {
+            GetGameObject(Components.OutOfRange).SetActive(false);
+        }
 
         GameObject slotObj = null;
         GameObject plusGobj = null;
         GameObject effectGobj = null;
+        slots.Clear();
         for (int i = 0; i < 5; i++)
         {
             SlotItem si = null;
