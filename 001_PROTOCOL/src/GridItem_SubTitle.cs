@@ -109,6 +109,13 @@ public class GridItem_SubTitle : JCGridItem
                 GetControl<UIButton>(Components.Button_Arrow_Open).gameObject.SetActive(false);
             }
 
+            Label_HoldingQuantity.gameObject.SetActive(false);
+            Label_HoldingQuantity_Number.gameObject.SetActive(false);
+            Label_Station.gameObject.SetActive(false);
+            Label_Station_Number.gameObject.SetActive(false);
+            Label_Broken.gameObject.SetActive(false);
+            Label_Broken_Number.gameObject.SetActive(false);
+
             // OneValue uses only value1 and ignores sub1. TwoValue puts sub1 and value1 in the
             // station labels, and sub2 and value2 in the broken labels.
             switch (mData.type) {
