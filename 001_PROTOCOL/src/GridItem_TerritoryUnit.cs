@@ -663,7 +663,7 @@ public class GridItem_TerritoryUnit : InfinityGridItem
                     {
                         var shipObj = GetInfo as GridItem_TerritoryUnitInfo_Ship;
                         Ship ship = shipObj.m_Ship;
-                        if (ship.IsShipAvailable())
+                        if (ship != null && ship.IsShipAvailable())
                         {
                             obj.gray = false;
                             BindEvent<UIButton>(Components.Btn_Equip, ClickShipEquip);
@@ -678,7 +678,7 @@ public class GridItem_TerritoryUnit : InfinityGridItem
                     {
                         var squadronObj = GetInfo as GridItem_TerritoryUnitInfo_Squadron;
                         Squadron squadron = squadronObj.m_Squadron;
-                        if (squadron.IsSquadronAvailable())
+                        if (squadron != null && squadron.IsSquadronAvailable())
                         {
                             obj.gray = false;
                             BindEvent<UIButton>(Components.Btn_Equip, ClickSquadronEquip);
