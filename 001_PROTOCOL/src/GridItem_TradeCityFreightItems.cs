@@ -206,6 +206,7 @@ public class TradeCityFreightGridItem : InfinityGridItem
 			return;
 		}
 
+		float storedSliderValue = info.SliderValue;
 		sliderFreightTrade.value = 0f;
 
 
@@ -225,12 +226,16 @@ public class TradeCityFreightGridItem : InfinityGridItem
 		volume = TradeitemData.Volume;
 
 
-		if (info.SliderValue > 0.0f)
-			sliderFreightTrade.value = info.SliderValue;
-
 		// Must be set before SetItemMaxSelect, because Calc_TradeItemData multiplies by it.
 		maxOwnTradeItemNum = info.TradeItemCount;
-		SetItemMaxSelect();
+
+		if (storedSliderValue > 0.0f)
+		{
+			sliderFreightTrade.value = storedSliderValue;
+			Calc_TradeItemData();
+		}
+		else
+			SetItemMaxSelect();
 	}
 
 	/// <summary>
