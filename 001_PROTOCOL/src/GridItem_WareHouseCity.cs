@@ -126,6 +126,7 @@ public class GridItem_WareHouseCity : InfinityGridItem
         Func<QUOTES_TRADEITEM_INFO[], List<object>> fpQueryInfoList = (array) =>
         {
             List<object> itemInfoList = new List<object>();
+            if (array == null) return itemInfoList;
 
             ExtWindowItem_WareHouseCityItemInfo itemInfo = null;
 
