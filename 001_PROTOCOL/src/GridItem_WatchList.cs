@@ -105,7 +105,7 @@ public class GridItem_Watchlist : InfinityGridItem
 
 	public GridItem_Watchlist(BattleReportInfo info)
 	{
-		reportInfo.battleReportInfo = info;
+		reportInfo = new GridItem_BattleReportItemInfo(info);
 	}
 
 	/// <summary>
@@ -583,8 +583,12 @@ public class GridItem_Watchlist : InfinityGridItem
 				if (null != dlg && dlg.Visible)
 				{
 					dlg.UpdateGridItem();
-					yield return null;
 				}
+				yield return null;
+			}
+			else
+			{
+				yield return null;
 			}
 		}
 	}
