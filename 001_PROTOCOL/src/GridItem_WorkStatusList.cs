@@ -61,7 +61,7 @@ public class GridItem_WorkStatusList : InfinityGridItem
 		List<object> itemList = new List<object>();
         ExtWindowItem_WorkStatusInfo item = null;
 
-		// i indexes these arrays, so one category can list at most 10 field jobs or 60 other jobs.
+		// i indexes these arrays, so one category can list at most 60 other jobs. The field array is resized to the field work list.
 		// i is a byte.
 		FieldWorkInfo[] fieldWorkInfo = new FieldWorkInfo[10];
 		WORK_INFO[] workInfo = new WORK_INFO[60];
@@ -72,6 +72,7 @@ public class GridItem_WorkStatusList : InfinityGridItem
 		{
 			// Rows follow dictionary enumeration order, and nothing here sorts them.
 			Dictionary<long, FieldWorkInfo> tempFieldWorkList = NrTSingleton<Territory>.Instance.GetFieldWorkInfos();
+			fieldWorkInfo = new FieldWorkInfo[tempFieldWorkList.Count];
 			
 			System.Collections.IEnumerator iter = tempFieldWorkList.Values.GetEnumerator();
 			while (iter.MoveNext())
