@@ -1349,8 +1349,6 @@ public class Guild
 		m_strGuildMessage = strGuildMessage;
 		isRecruit = _isRecruit;
 		m_RecruitMessage = _GuildMessage;
-
-		m_strGuildMessage = _GuildMessage;
 	}
 
 	public int GetWorkCount()
@@ -2092,7 +2090,7 @@ public class Guild
 			QuotesTradeCity qtc = new QuotesTradeCity();
 
 			Vector2 pos = FieldMapManager.Get(GameLogic.Field.FieldType.MAIN).fMap.GetTradePortPosition(i);
-			qtc.SetQuotesTradingCityInfo(i, (short)(pos.x), (short)(pos.y), 0, tradecityInfoData.Tax, string.Empty);		// 길드 설정 세율
+			qtc.SetQuotesTradingCityInfo(i, (short)(pos.x), (short)(pos.y), tradecityInfoData.Tax, 0, string.Empty);		// 길드 설정 세율
 			// Dictionary.Add throws when the kind is already present, so this must run on a
 			// cleared dictionary, as InitQuotesTradeCityInfo does.
 			_dicQuotesTradeCityInfo.Add(i, qtc);
