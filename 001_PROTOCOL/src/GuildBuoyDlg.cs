@@ -97,8 +97,9 @@ public class GuildBuoyDlg : UIForm
 		SetActive(Components.EmpireGuild,false);
 
 		// Reset on each open because the instance is reused and an earlier open may have greyed
-		// it.
+		// or hidden it.
 		GetControl<UISprite>(Components.Button_Remove).gray = false;
+		SetActive(Components.Button_Remove, true);
 
 		// 1431 is also sent in the demolition request, so both must name the same building kind.
 		// If no row matches this level, the title, bar and labels keep their previous text.
