@@ -214,7 +214,7 @@ public class GuildMemberControl : UIControl
 
         // Ranks are walked from 5 down to 0, so higher rank values come first in the grid. Rank 0
         // holds applicants, not members.
-        for (short i = 5; 0 <= i; --i)
+        for (short i = 5; null != guild && 0 <= i; --i)
         {
             List<GuildMember> list = new List<GuildMember>();
 
@@ -351,21 +351,25 @@ public class GuildMemberControl : UIControl
                         if (NrTSingleton<User>.Instance.UID == left.m_lPersonID
                               && NrTSingleton<User>.Instance.UID == right.m_lPersonID)
                         {
-                            if (left.m_strCharName.CompareTo(NrTSingleton<User>.Instance.LORD.GetName()) == 0)
+                            if (left.m_strCharName.CompareTo(NrTSingleton<User>.Instance.LORD.GetName()) == 0
+                                && right.m_strCharName.CompareTo(NrTSingleton<User>.Instance.LORD.GetName()) != 0)
                             {
                                 return 1;
                             }
-                            else if (right.m_strCharName.CompareTo(NrTSingleton<User>.Instance.LORD.GetName()) == 0)
+                            else if (right.m_strCharName.CompareTo(NrTSingleton<User>.Instance.LORD.GetName()) == 0
+                                && left.m_strCharName.CompareTo(NrTSingleton<User>.Instance.LORD.GetName()) != 0)
                             {
                                 return -1;
                             }
                         }
 
-                        if (NrTSingleton<User>.Instance.UID == left.m_lPersonID)
+                        if (NrTSingleton<User>.Instance.UID == left.m_lPersonID
+                            && NrTSingleton<User>.Instance.UID != right.m_lPersonID)
                         {
                             return -1;
                         }
-                        else if (NrTSingleton<User>.Instance.UID == right.m_lPersonID)
+                        else if (NrTSingleton<User>.Instance.UID == right.m_lPersonID
+                            && NrTSingleton<User>.Instance.UID != left.m_lPersonID)
                         {
                             return 1;
                         }
