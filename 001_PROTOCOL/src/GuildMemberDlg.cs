@@ -614,7 +614,7 @@ public class GuildMemberDlg : UIForm
         }
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
         // Nothing is shown when these rank checks fail; the click only plays its sound.
-        if (NrTSingleton<User>.Instance.GuildMemberRank < 3)
+        if (NrTSingleton<User>.Instance.GuildMemberRank < 4)
         {
             return;
         }
