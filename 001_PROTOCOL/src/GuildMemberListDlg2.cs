@@ -232,16 +232,16 @@ public class GuildMemberListDlg2 : UIForm
 			}
 			// The leader's battle power and login time are shown only for the user's own guild.
 			// The write button is shown only to the guild master.
-			if( kGuild.GetGuildID () != NrTSingleton<User>.Instance.GUILDID )
+			bool bMyGuild = kGuild.GetGuildID () == NrTSingleton<User>.Instance.GUILDID;
 			{
 				if( null != _lblPowerLeader )
-					_lblPowerLeader.gameObject.SetActive(false);
+					_lblPowerLeader.gameObject.SetActive(bMyGuild);
 				if( null != _lblLoginTimeLeader )
-					_lblLoginTimeLeader.gameObject.SetActive(false);
+					_lblLoginTimeLeader.gameObject.SetActive(bMyGuild);
 			}
-			if( kGuild.GetMasterID() != NrTSingleton<User>.Instance.UID && null != _btnWriteButton )
+			if( null != _btnWriteButton )
 			{
-				_btnWriteButton.gameObject.SetActive(false);
+				_btnWriteButton.gameObject.SetActive(kGuild.GetMasterID() == NrTSingleton<User>.Instance.UID);
 			}
 		}
 		if( kGuild == null )
