@@ -980,10 +980,11 @@ public class GuildMenuDlg_new : UIForm
 
     /// <summary>
     /// The flag becomes true when no time is stored or the stored time has passed (leftUTCDueDay
-    /// &lt;= 0). Nothing here sets it back to false.
+    /// &lt;= 0). Otherwise it is false.
     /// </summary>
     void SetGuildBuildingGuideOneDayInit()
     {
+        _guildBuildingGuideOneDayFlag = false;
         if (NrTSingleton<User>.Instance._guildBuildingGuideOneDayTime > 0)
         {
             if (PublicMethod.leftUTCDueDay(NrTSingleton<User>.Instance._guildBuildingGuideOneDayTime) <= 0)
