@@ -299,18 +299,18 @@ public class GuildResearchDetailDlg2 : UIForm
         {
             if (_researchType == GuildDefine.eGUILD_RESEARCH_TYPE.RESEARCH)
             {
-                _node = NrTSingleton<GuildManager>.Instance.GetGuild()._guildResearchTree.GetNode(_kind);
+                _node = NrTSingleton<GuildManager>.Instance.GetGuild()._guildResearchTree.GetNode(i_kind);
                 if (_node == null)
                 {
-                    _node = NrTSingleton<GuildManager>.Instance.GetGuild()._guildResearchTree.AddSkill(_kind, 0, false);
+                    _node = NrTSingleton<GuildManager>.Instance.GetGuild()._guildResearchTree.AddSkill(i_kind, 0, false);
                 }
             }
             else
             {
-                _node = NrTSingleton<GuildManager>.Instance.GetGuild()._guildSkillTree.GetNode(_kind);
+                _node = NrTSingleton<GuildManager>.Instance.GetGuild()._guildSkillTree.GetNode(i_kind);
                 if (_node == null)
                 {
-                    _node = NrTSingleton<GuildManager>.Instance.GetGuild()._guildSkillTree.AddSkill(_kind, 0, false);
+                    _node = NrTSingleton<GuildManager>.Instance.GetGuild()._guildSkillTree.AddSkill(i_kind, 0, false);
                 }
             }
 
