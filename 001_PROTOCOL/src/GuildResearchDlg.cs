@@ -142,6 +142,7 @@ public class GuildResearchDlg : UIForm
         if (null != _goldBoxEffect)
         {
             FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_WorldMap_GoldBox, _goldBoxEffect);
+            _goldBoxEffect = null;
         }
 
         base.Close_End();
