@@ -622,7 +622,8 @@ public class GuildResearchPropertyControl : UIControl
         }
         else if (IsConditionOK(con._node as UINode))
         {
-            if (NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(con._node.STOCK._kind)._state == NkUserSkill.eSTATE_SKILL_STATE.SSS_USE)
+            GUILD_SKILL_INFO skill = NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(con._node.STOCK._kind);
+            if (skill != null && skill._state == NkUserSkill.eSTATE_SKILL_STATE.SSS_USE)
             {
                 var dlg = UIFormManager.Instance.OpenUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2", "UI Root", true);
                 dlg.Refresh(con._node);
