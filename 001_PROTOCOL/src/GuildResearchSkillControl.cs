@@ -552,7 +552,8 @@ public class GuildResearchSkillControl : UIControl
         else if (IsConditionOK(node._node as UINode) == true)
         {
             //개발중인 증
-            if (NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(node._node.STOCK._kind)._state == 1)
+            GUILD_SKILL_INFO GETskill = NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(node._node.STOCK._kind);
+            if (GETskill != null && GETskill._state == 1)
             {
                 GuildResearchDetailDlg2 detailUI = UIFormManager.Instance.OpenUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2", "UI Root", true );
                 detailUI.Refresh(node._node);
