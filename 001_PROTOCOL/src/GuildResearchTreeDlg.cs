@@ -489,7 +489,8 @@ public class GuildResearchTreeDlg : UIForm
         {
             // A node whose parent condition passes opens the research detail only in state 1, and
             // the disabled dialog otherwise.
-            if (NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(comNode._node.STOCK._kind)._state == 1)
+            GUILD_SKILL_INFO skillInfo = NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(comNode._node.STOCK._kind);
+            if (skillInfo != null && skillInfo._state == 1)
             {
                 GuildResearchDetailDlg2 detail = UIFormManager.Instance.OpenUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2", "UI Root", true);
                 detail.Refresh(comNode._node);
