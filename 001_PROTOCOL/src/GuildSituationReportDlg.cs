@@ -111,7 +111,7 @@ public class GuildSituationReportDlg : UIForm
 				continue;
 			}
 
-			if(i > i_curPage * Datas.ConstInfo.GuildBattleReportPagerMax)
+			if(i >= (i_curPage + 1) * Datas.ConstInfo.GuildBattleReportPagerMax)
 			{
 				break;
 			}
