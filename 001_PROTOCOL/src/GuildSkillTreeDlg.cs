@@ -168,6 +168,7 @@ public class GuildSkillTreeDlg : UIForm
             if (_CandleEffect[i] != null)
             {
                 FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.GUI_SkillTreeCandle, _CandleEffect[i]);
+                _CandleEffect[i] = null;
             }
         }
     }
@@ -181,6 +182,13 @@ public class GuildSkillTreeDlg : UIForm
         _scroll.ResetPosition();
         _scroll.transform.localPosition = _initPos;
         _scroll.GetComponent<UIPanel>().clipOffset = _initOffset;
+
+        for (int i = 0; i < _treeButtons.Count; ++i)
+        {
+            if (_treeButtons[i].button != null)
+                GameObject.Destroy(_treeButtons[i].button);
+        }
+        _treeButtons.Clear();
 
         _category = category;
         for (int i = 0; i < Datas.GuildSkillUiInfo.Length; ++i)
@@ -622,7 +630,8 @@ public class GuildSkillTreeDlg : UIForm
         }
         else if (IsConditionOK(node._node as UINode))
         {
-            if (NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(node._node.STOCK._kind)._state == 1) // 1 == 연구중
+            GUILD_SKILL_INFO currentSkill = NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(node._node.STOCK._kind);
+            if (currentSkill != null && currentSkill._state == 1) // 1 == 연구중
             {
                 var detailDialog = UIFormManager.Instance.OpenUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2", "UI Root", true);
                 detailDialog.Refresh(node._node);
