@@ -129,6 +129,7 @@ public class GuildStatisticsContributionControl : UIControl
         (
             delegate(GuildMember member1, GuildMember member2) 
             { 
+                if (member1 == null || member2 == null) return (member1 == null ? 1 : 0) - (member2 == null ? 1 : 0);
                 return member2.GetContribution().CompareTo(member1.GetContribution()); 
             } 
         );
