@@ -119,12 +119,12 @@ public class GuildStatisticsMyActivityControl : UIControl
         {
             // Shown points are comradeship divided by ComradeshipPointRate, rounded down: 1250
             // with a rate of 100 shows 12.
-            SetText(Components.Label_Comradeship, string.Format("{0:n0}", Mathf.FloorToInt((float)(myMember.GetComradeship() / Datas.ConstInfo.ComradeshipPointRate))));
+            SetText(Components.Label_Comradeship, string.Format("{0:n0}", Mathf.FloorToInt((float)((myMember != null ? myMember.GetComradeship() : 0) / Datas.ConstInfo.ComradeshipPointRate))));
         }
 
         // Only a positive last payout shows the amount and its receive time as yyyy-MM-dd HH:mm;
         // otherwise the amount is 0 and the time is empty.
-        if (0 < myMember.LastFunds)
+        if (myMember != null && 0 < myMember.LastFunds)
         {
             SetText(Components.Label_Power_Price_00, string.Format("{0:n0}", myMember.LastFunds));
             DateTime time = PublicMethod.GetDueDate(myMember.LastFundsReceiveTime);
