@@ -179,6 +179,8 @@ public class GuildStatsDlg : UIForm
         // any order.
         _members.Sort(delegate (GuildMember member1, GuildMember member2) 
         {
+            if (member1 == null || member2 == null)
+                return (member1 == null ? 1 : 0) - (member2 == null ? 1 : 0);
             return member2.GetContribution().CompareTo(member1.GetContribution());
         });
 
