@@ -91,7 +91,7 @@ public class HangarManager : MonoBehaviour {
 
         set { 
             if (!aircraftHangars.ContainsValue(value)) {
-                aircraftHangars.Add((int)mode, value);
+                aircraftHangars[(int)mode] = value;
             }
 
             aircraftHangar = value;
