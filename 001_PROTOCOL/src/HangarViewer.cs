@@ -26,6 +26,8 @@ public class HangarViewer : MonoBehaviour {
 
     private ObjectType objectType = ObjectType.Aircraft;
 
+    private Coroutine loadRoutine = null;
+
     public string AircraftPath {
         // kind is 1-based, hence the index kind - 1.
         get { return ReplayObjectManager.aircraftPaths[kind - 1]; }
@@ -120,7 +122,10 @@ public class HangarViewer : MonoBehaviour {
 	/// children are destroyed, and the new model appears only after the request completes.
 	/// </summary>
 	public void Load() {
-		StartCoroutine (LoadAsync (objectType, kind));
+		if (loadRoutine != null) {
+			StopCoroutine (loadRoutine);
+		}
+		loadRoutine = StartCoroutine (LoadAsync (objectType, kind));
 		DeleteChildren();
 	}
 
