@@ -93,6 +93,7 @@ public class HarvestCenterHeadupDlg : HeadupDlg
 		{
 			GameMain.Instance.onChangeScene -= onSceneChange;
 		}
+		base.Close();
 	}
 
 	public void UpdateState()
