@@ -289,7 +289,7 @@ public class HeadupDlg : UIForm
 
 	protected bool NeedGuildRequest(WORK_INFO workInfo, long freetime)
 	{
-		return NrTSingleton<GuildManager>.Instance.IsPossibleWorkSupport(_buildingData.workInfo, freetime);
+		return NrTSingleton<GuildManager>.Instance.IsPossibleWorkSupport(workInfo, freetime);
 	}
 
 	public void SetUnitData(TerritoryUnit unit)
