@@ -139,7 +139,7 @@ public class HospitalHeadupDlg : HeadupDlg
 
         //HOSPITAL_CURE       
 
-        if (NrTSingleton<User>.Instance._Hospital.HasPatient())
+        if (NrTSingleton<User>.Instance._Hospital != null && NrTSingleton<User>.Instance._Hospital.HasPatient())
         {
             if (!IsFlag(State.HOSPITAL_CURE))
                 SetFlag(State.HOSPITAL_CURE);
@@ -315,7 +315,7 @@ public class HospitalHeadupDlg : HeadupDlg
 
         // 왼쪽 메인 아이콘들 활성화.
         // 치료 완료 보상
-        if (IsFlag(State.HOSPITAL_CEREMONY))
+        if (IsFlag(State.HOSPITAL_CEREMONY) && targetController != null && targetController.BuildingData.GetStatus() != TerritoryBuilding.Status.UPGRADING)
         {
             if (targetController != null && targetController.BuildingData.GetStatus() != TerritoryBuilding.Status.UPGRADING)
             {
