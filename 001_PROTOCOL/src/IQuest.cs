@@ -61,8 +61,8 @@ public abstract class IQuest : System.IComparable<IQuest>
 	public int CompareTo( IQuest other )
 	{
 		// Sorts ascending by RecommandLevel, then RequiredCastleLevel, then Kind. A null other
-		// sorts after this quest. Any pair not ordered by an earlier test returns 1, including
-		// equal keys.
+		// sorts after this quest. Equal keys return 0; any other pair not ordered by an earlier
+		// test returns 1.
 		if( other == null )
 			return -1;
 
@@ -80,6 +80,8 @@ public abstract class IQuest : System.IComparable<IQuest>
 			{
 				if( Kind < other.Kind )
 					return -1;
+				else if( Kind == other.Kind )
+					return 0;
 			}
 
 		}
