@@ -412,8 +412,8 @@ public class ImportantMessageBoxDlg : UIForm
 
 	void ImmediateClose( )
 	{
-		// Until a button has been clicked, the form stays open even when the queue is empty.
-		if ( okbtnClicked == false )
+		// Until a button has been clicked, the form stays open while a notice is on screen.
+		if ( okbtnClicked == false && _curMsgInfo != null )
 			return;
 
 		if(_timeChecker != null)
