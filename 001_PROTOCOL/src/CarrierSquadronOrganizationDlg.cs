@@ -52,7 +52,8 @@ public class CarrierSquadronOrganizationDlg : UIForm
         _GridAircraft = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Aircraft);
         GameObject gridItem = _GridAircraft._serializeInfo.item;
         _LabelBoading = GetControl<UILabel>(Components.Label_Boarding);
-        gridItem.AddComponent<GridItem_CarrierSquadronOrganiztion>();
+        if (gridItem.GetComponent<GridItem_CarrierSquadronOrganiztion>() == null)
+            gridItem.AddComponent<GridItem_CarrierSquadronOrganiztion>();
         gridItem.SetActive(false);
 
         List<object> list = new List<object>();
