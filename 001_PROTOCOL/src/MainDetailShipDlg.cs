@@ -380,8 +380,8 @@ public class MainDetailShipDlg : UIForm
 	
 	MessageBoxDlg _MessageBoxDlg;
 	/// <summary>
-	/// The message text and callback are set only for an upgrading ship. This dialog closes in
-	/// every case.
+	/// The message text and callback are set only for an upgrading ship; otherwise the box is
+	/// closed again. This dialog closes in every case.
 	/// </summary>
 	public void Comfirmation_Work()
 	{
@@ -398,6 +398,10 @@ public class MainDetailShipDlg : UIForm
 		{
 			_MessageBoxDlg.Set(NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), NTextManager.Instance.GetText("UI_CANCEL_CONFIRM_CANCEL_MESSAGE"),
 								NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), DeleteEventFunc);
+		}
+		else
+		{
+			UIFormManager.Instance.CloseUIForm<MessageBoxDlg>("MessageBoxDlg");
 		}
 		Close();
 	}
