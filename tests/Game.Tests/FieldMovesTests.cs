@@ -107,6 +107,24 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void ALoneMinusSignIsRefused()
+        {
+            GameSession.Home();
+            try
+            {
+                ToTheField();
+                Click("MainBottomDlg/Button_Coordinate");
+                GameSession.Run("type CoordinateDlg/Input_X -", "type CoordinateDlg/Input_Y 40");
+                Click("CoordinateDlg/Button_Move");
+                Assert.Contains("PopUpAlarmDlg\n  Those coordinates are off the sea.\n", GameSession.Run("wait 5", "show"));
+            }
+            finally
+            {
+                BackHome();
+            }
+        }
+
         // A bookmark of the point, named as typed, from the coordinates' add button.
         static void Bookmark(Servers.GameUser user, int x, int y, string name)
         {
