@@ -46,11 +46,11 @@ public class DradevoTrackerGoods : MonoBehaviour {
 		GameObject _gameMoneyChangeValue = GameObject.Find("InputFieldGameMoneyChangeValue");
 		InputField _gameMoneyChangeValueText = _gameMoneyChangeValue.GetComponent<InputField>();
 
-		int _actionID =  System.Convert.ToInt32(_actionIDText.text);
+		int _actionID; int.TryParse(_actionIDText.text, out _actionID);
 		string _actionName1 =  _actionNameText.text;
-		int _gameMoneyID1 =  System.Convert.ToInt32(_gameMoneyIDText.text);
+		int _gameMoneyID1; int.TryParse(_gameMoneyIDText.text, out _gameMoneyID1);
 		string _gameMoneyName1= _gameMoneyNameText.text;
-		int _gameMoneyChangeValue1 =  System.Convert.ToInt32(_gameMoneyChangeValueText.text);
+		int _gameMoneyChangeValue1; int.TryParse(_gameMoneyChangeValueText.text, out _gameMoneyChangeValue1);
 		string _gameMoneyCategory1 = _gameMoneyCategoryText.text;
 		string _mainCategoryStr = _mainCategoryText.text;
 		string _subCategoryStr = _subCategoryText.text;
