@@ -51,12 +51,12 @@ public class DradevoTrackerItem : MonoBehaviour {
 		string _mainCategoryStr = _mainCategoryText.text;
 		string _subCategoryStr = _subCategoryText.text;
 		string _actionName1 = _actionNameText.text;
-		int _actionID =  System.Convert.ToInt32(_actionIDText.text);
+		int _actionID; int.TryParse(_actionIDText.text, out _actionID);
 		string _itemMainCategoryStr = _itemMainCategoryText.text;
 		string _itemSubCategoryStr = _itemSubCategoryText.text;
 		string _itemName1 = _itemNameText.text;
-		int _itemIDint =  System.Convert.ToInt32(_itemIDText.text);
-		int _itemChangeValueint =  System.Convert.ToInt32(_itemChangeValueText.text);
+		int _itemIDint; int.TryParse(_itemIDText.text, out _itemIDint);
+		int _itemChangeValueint; int.TryParse(_itemChangeValueText.text, out _itemChangeValueint);
 
 		DradevoTracker.TrackerEventItem(_actionID, _actionName1, _itemIDint, _itemName1, _itemChangeValueint, _mainCategoryStr, _subCategoryStr, _itemMainCategoryStr, _itemSubCategoryStr);
 	}
