@@ -89,7 +89,8 @@ public class CarrierForwardIndicator : IQuestHelper
             if (_arrowDlg != null)
                 _arrowDlg.Guide(targetObject, new Vector3(0.0f, 0.0f, 0.0f), 0.0f, GuideArrowDlg.CloseCondition.CLICK_CONVERT);
 
-            topDlg.ShowMenu_Auto();
+            if (topDlg != null)
+                topDlg.ShowMenu_Auto();
         }
 
         // Registered under its own Kind and started at once, whichever branch ran.
