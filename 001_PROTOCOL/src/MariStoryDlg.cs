@@ -207,8 +207,11 @@ public class MariStoryDlg : UIForm
         min = NGUIMath.WorldToLocalPoint(min, worldCam, UICamera.mainCamera, null);
         max = NGUIMath.WorldToLocalPoint(max, worldCam, UICamera.mainCamera, null);
 
-        Collider collider = GetControl<Collider>(Components.Selector);
-        collider.bounds.SetMinMax(min, max);
+        BoxCollider collider = GetControl<BoxCollider>(Components.Selector);
+        Vector3 center = collider.transform.InverseTransformPoint((min + max) * 0.5f);
+        Vector3 size = collider.transform.InverseTransformVector(max - min);
+        collider.center = new Vector3(center.x, center.y, collider.center.z);
+        collider.size = new Vector3(Mathf.Abs(size.x), Mathf.Abs(size.y), collider.size.z);
     }
 
     // 바운딩박스의 꼭짓점 8개를 구함.
