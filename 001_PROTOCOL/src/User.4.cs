@@ -545,7 +545,7 @@ public partial class User : NrTSingleton<User>
 			
 			Vector2 pos = FieldMapManager.Get(FieldType.FRIEND).fMap.GetTradePortPosition(i);
 			
-			qTradeCity.SetQuotesTradingCityInfo(i, (short)pos.x, (short)pos.y, 0, tradeCity.Tax, "");
+			qTradeCity.SetQuotesTradingCityInfo(i, (short)pos.x, (short)pos.y, tradeCity.Tax, 0, "");
 			
 			// Dictionary.Add throws on a duplicate key, so the dictionary must be empty first, as
 			// InitQuotesTradeCityInfo ensures.
