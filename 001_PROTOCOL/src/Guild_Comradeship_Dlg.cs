@@ -280,6 +280,8 @@ public class Guild_Comradeship_Dlg : UIForm
 		// Descending by contribution. List.Sort is not stable, so members with equal contribution
 		// get an arbitrary order and still receive distinct consecutive ranks.
 		memberList.Sort( delegate(GuildMember member1, GuildMember member2) {
+			if (member1 == null || member2 == null)
+				return (member1 == null ? 1 : 0) - (member2 == null ? 1 : 0);
 			return member2.GetContribution().CompareTo(member1.GetContribution());
 		});
 
