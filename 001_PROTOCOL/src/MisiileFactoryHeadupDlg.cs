@@ -156,7 +156,9 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 		base.ReleaseFreeWork();
 
 		// 모든 상태 제거
+		SetProgress(false, Components.BottomProgress);
 		ReleaseState(State.FREE_COMPLETE | State.GUILD_REQUEST | State.TIME_EXTEND);
+		CancelInvoke("Update_ExtendProgressbar");
 	}
 	#endregion
 
