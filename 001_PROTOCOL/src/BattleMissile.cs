@@ -226,7 +226,7 @@ public class BattleMissile : BattleObject
 		if( go != null )
 		{
 			go.SetActive( true );
-			go.transform.SetParent( m_Turret01Object.transform );
+			go.transform.SetParent( transform );
 
 			BattleShot shot				= go.GetComponent<BattleShot>();
 			if( shot == null )
