@@ -393,7 +393,6 @@ public class MainDockDlg : UIForm
             _goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ.BUILDING_TERRITORY_PREVIEW_SHIP_OBJ, selectShipItemInfo.shipKind, ref this.RecyclerKind);
             if (_goShipModel == null)
             {
-                _goShipModel = gameObject;
                 return;
             }
             
