@@ -516,6 +516,7 @@ public class ShipColorDlg : UIForm
         if (_goShipModel == null)
         {
             _goShipModel = gameObject;
+            RecyclerKind = 0;
             return;
         }
 
@@ -747,6 +748,8 @@ public class ShipColorDlg : UIForm
             return;
 
         ShipDyeController controller = _goShipModel.GetComponent<ShipDyeController>();
+        if (controller == null)
+            return;
 
         AudioManager.Instance.PlayUI(
             UICamera.mainCamera.gameObject,
