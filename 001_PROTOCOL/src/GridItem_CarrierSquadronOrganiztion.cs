@@ -133,6 +133,8 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
         }
         // Reset so the next drag is read from the slider again.
         bInput = false;
+
+        info.m_fSliderValue = ((UIProgressBar)sliderAircraft).value;
 	}
 
     public bool AlreadyMax()
