@@ -206,11 +206,11 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 	public void InputEvent()
 	{
 		int value = 0;
-		// Unparsable text leaves value at 0. The count is stored as typed, and bInput routes the
-		// following slider change to Calc_Loadage_ByInput.
+		// Unparsable text leaves value at 0. The count is stored clamped to 0..maxOwnCrewNum, and
+		// bInput routes the following slider change to Calc_Loadage_ByInput.
 		int.TryParse(inputLabelNum.value, out value);
 
-        info.curFreightCrewCount = value;
+        info.curFreightCrewCount = Mathf.Clamp(value, 0, maxOwnCrewNum);
         sliderCrew.value = (float)info.curFreightCrewCount / (float)maxOwnCrewNum;
 
 		bInput = true;
