@@ -279,7 +279,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 		int num = 0;
 		// Text that does not parse as an int gives 0.
 		int.TryParse( inputLabelNum.value , out num );
-		info.curFreightCrewCount = num;
+		info.curFreightCrewCount = Mathf.Clamp(num, 0, maxOwnCrewNum);
 		sliderCrew.value = (float)(info.curFreightCrewCount) / (float)(maxOwnCrewNum);
 		bInput = true;
 	}
