@@ -135,7 +135,7 @@ public class GridItem_BattleDetail : InfinityGridItem
 		// Kinds above 100 are lowered by 100 for the tier and sprite lookups, e.g. 105 becomes 5
 		// and 100 stays 100. The name and durability still use the unreduced kind.
 		var shipKind = shipInfo.ShipKind > 100 ? shipInfo.ShipKind - 100 : shipInfo.ShipKind;
-		SetSprite(Components.Label_Tier_1_DI, PublicUIMethod.GetTierString(shipKind));
+		SetText(Components.Label_Tier_1_DI, PublicUIMethod.GetTierString(shipKind));
 		SetSprite(Components.Sprite_ShipTier_1_DI, PublicUIMethod.GetShipSpriteName(shipKind));
 	}
 
