@@ -22,6 +22,21 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // The hell event's gauge keeps its three divider lines when the list shows its rows again.
+        [Fact]
+        public void TheHellEventsGaugeKeepsThreeDividersWhenTheListOpensAgain()
+        {
+            const string line = "GridItem_Event_1/Button_Event/RewardPoint/Slider_Progress/Sprite_Line01(Clone)";
+            for (int open = 0; open < 2; ++open)
+            {
+                GameSession.Home();
+                GameSession.Run("click MainButton_02", "wait 10", "click Bm_Button_2_02", "wait 30");
+                Assert.NotNull(Player.Commands.Find(line + "#3"));
+                Assert.Null(Player.Commands.Find(line + "#4"));
+            }
+            GameSession.Home();
+        }
+
         [Fact]
         public void TheDailyEventShowsThePlayersPointsAndPlace()
         {
