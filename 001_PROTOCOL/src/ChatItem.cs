@@ -1994,7 +1994,12 @@ public class ChatItem : DynamicGridItem
                     else if (message[j] == ':')
                     {
                         if (cur == bufY)
+                        {
+                            bufX.Remove(0, bufX.Length);
+                            bufY.Remove(0, bufY.Length);
+                            cur = null;
                             break;
+                        }
 
                         cur = bufY;
                     }
