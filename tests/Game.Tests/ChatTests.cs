@@ -108,6 +108,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AClockInAChatIsNotTurnedIntoACoordinateLink()
+        {
+            Home();
+            string list = Form(GameSession.Run("click MainBottomDlg/Button_chatback", "wait 20", "click ChatSystemDlg/Tab_General", "wait 20",
+                "type ChatSystemDlg/Input_Chat Sail at 12:34:56 sharp", "click ChatSystemDlg/Button_Send", "wait 20", "show"), "ChatSystemDlg");
+            Assert.Contains("  Sail at 12:34:56 sharp\n", list);
+        }
+
+        [Fact]
         public void BelowTheChatLevelTheNationRefusesTheChat()
         {
             Home();
