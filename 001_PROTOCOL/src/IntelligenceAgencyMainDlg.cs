@@ -580,6 +580,7 @@ public class IntelligenceAgencyMainDlg : UIForm
 	void AddItem()
 	{
 		_grid.RemoveRange( 0, _listGridItem.Count );
+		_listGridItem.Clear();
 
 		for(int i = 0; i< Datas.TreasureCollectionInfo.Length;++i)
 		{
