@@ -130,15 +130,15 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 	}
 
 	/// <summary>
-	/// Refreshes only while the skill is cooling down or active. The idle and ready states are
-	/// drawn once by StartAnimation.
+	/// Refreshes the cooldown display every frame while a set is selected, so the end of a
+	/// cooldown or active period switches back to the ready state.
 	/// </summary>
 	public override void UIUpdate()
 	{
 		if (_selectedInfo != null)
 		{
 			ActiveSkill activeSkill = NrTSingleton<ActiveSkillManager>.Instance.Get(_selectedInfo.skillKind);
-			if (activeSkill != null && (activeSkill.OnCooldown() || activeSkill.OnActive()))
+			if (activeSkill != null)
 			{
 				SetCooldown(activeSkill);
 			}
@@ -266,6 +266,7 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 	private void AddItem()
 	{
 		_grid.RemoveRange(0, _listGridItem.Count);
+		_listGridItem.Clear();
 		for (int i = 0; i < Datas.TreasureCollectionInfo.Length; i++)
 		{
 			GridItem_ReserchKindInfo item = new GridItem_ReserchKindInfo(Datas.TreasureCollectionInfo.Get(i));
