@@ -117,7 +117,7 @@ public class IntelligenceSkillPopupDlg : UIForm
 
 		SetCooldown(skill);
 
-		if (!skill.CanUse())
+		if (null == skill || !skill.CanUse())
 		{
 			GetControl<UISprite>(Components.Button_01).gray = true;
 		}
