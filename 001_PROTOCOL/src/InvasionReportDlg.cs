@@ -106,6 +106,8 @@ public class InvasionReportDlg : UIForm
 	public override void Open()
 	{
         base.Open();
+        this.listInvasionGridItem.Clear();
+        this.gridInvasion.RemoveRange(0, this.gridInvasion._dataManager._TotalDataCount);
         this.CreateGrid();
     }
 
