@@ -793,7 +793,7 @@ public class ItemGridItem : InfinityGridItem
 									string strMessage =
 										string.Format(NTextManager.Instance.GetText("CITY_BUFF_OVERLAP_ITEM_MESSAGE"),
 										NTextManager.Instance.GetText(ItemInfo.Name),
-										NTextManager.Instance.GetText(alertItemInfo.Name),
+										alertItemInfo != null ? NTextManager.Instance.GetText(alertItemInfo.Name) : string.Empty,
 										NTextManager.Instance.GetText(ItemInfo.Name),
 										NTextManager.Instance.GetText(strAlreadyUseBuffCheck));
 
