@@ -133,14 +133,19 @@ namespace JsonBattle
         {
 			return new BATTLE_KILLCOUNT()
 			{
+				KillAircraftCount = lv.KillAircraftCount + rv.KillAircraftCount,
 				KillShipCount = lv.KillShipCount + rv.KillShipCount,
 				KillSoldierCount = lv.KillSoldierCount + rv.KillSoldierCount,
+				KillMissileCount = lv.KillMissileCount + rv.KillMissileCount,
+				DeadAircraftCount = lv.DeadAircraftCount + rv.DeadAircraftCount,
 				DeadShipCount = lv.DeadShipCount + rv.DeadShipCount,
 				DeadSoldierCount = lv.DeadSoldierCount + rv.DeadSoldierCount,
+				DeadMissileCount = lv.DeadMissileCount + rv.DeadMissileCount,
 				InjuriedCount = lv.InjuriedCount + rv.InjuriedCount,
 				SurvivedCount = lv.SurvivedCount + rv.SurvivedCount,
 				PowCount = lv.PowCount + rv.PowCount,
-				CaveCount = lv.CaveCount + rv.CaveCount
+				CaveCount = lv.CaveCount + rv.CaveCount,
+				SurvivedMissileCount = lv.SurvivedMissileCount + rv.SurvivedMissileCount
 			};
         }
 	}
