@@ -134,7 +134,8 @@ public class LoginDlg : UIForm
         if (GetControl<UIInput>(Components.Input_ID) != null)
             GetControl<UIInput>(Components.Input_ID).value = PlayerPrefs.GetString("LastLoginID", string.Empty);
         if (GetControl<UIInput>(Components.Input_PW) != null)
-            GetControl<UIInput>(Components.Input_PW).value = PlayerPrefs.GetString("LastLoginPW", string.Empty);
+            GetControl<UIInput>(Components.Input_PW).value = string.Empty;
+        PlayerPrefs.DeleteKey("LastLoginPW");
 
         SetText(Components.Label_Ver, string.Format("Ver {0}", DEFINE.GameDefine.VERSION));
         SetActive(Components.Button_Another, false);
@@ -294,7 +295,7 @@ public class LoginDlg : UIForm
         NrTSingleton<LoginStageWorker>.Instance.SetUserLoginPW(pw);
 
         PlayerPrefs.SetString("LastLoginID", id);
-        PlayerPrefs.SetString("LastLoginPW", pw);
+        PlayerPrefs.DeleteKey("LastLoginPW");
         ActiveLoginControls(false);
         LoginProcessor.Instance.IsLoginStart = true;
     }
