@@ -256,6 +256,11 @@ public class LoginStageWorker : NrTSingleton<LoginStageWorker>
 					}
 				}
 			}
+			else
+			{
+				completeFunc.Invoke(Assets.Scripts.Network.WAS.ErrorCode.GeneralError, "GeneralError");
+				finish = true;
+			}
 		});
 
 		while (!finish)
