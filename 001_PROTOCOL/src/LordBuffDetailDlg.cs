@@ -240,6 +240,7 @@ public class LordBuffDetailDlg : UIForm
 #if UNITY_EDITOR
             Debug.LogError("not Find Lord Buff ID  = " + m_statKind);
 #endif
+            return;
         }
         if (m_buffIconSpr)
         {
