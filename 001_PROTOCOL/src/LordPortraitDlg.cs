@@ -198,6 +198,7 @@ public class LordPortraitDlg : UIForm
         if (null != _goldBoxEffect)
         {
             FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_GUIDE_GOLDBOX, _goldBoxEffect);
+            _goldBoxEffect = null;
         }
 
         base.CloseProcess();
@@ -304,6 +305,11 @@ public class LordPortraitDlg : UIForm
             return;
         }
 
+        if (null == _selectedItem)
+        {
+            return;
+        }
+
         // 현재 사진과 같을 경우.
         if (ProfileImageManager.GetMyProfileImageID() == _selectedItem.GetImageIndex())
         {
@@ -359,6 +365,11 @@ public class LordPortraitDlg : UIForm
 				NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"),
 				null, null, null, MessageBoxDlg.DlgTypeFlag.None
 			);
+            return;
+        }
+
+        if (null == _selectedItem)
+        {
             return;
         }
 
