@@ -357,7 +357,8 @@ public class LordReNameDlg : UIForm
 			string replace_name = name.Replace(" ", string.Empty);
 			// Same limits as the gold path for lord names.
 			if (replace_name != name || name.Length < 3 || name.Length > 12
-				|| PublicMethod.CheckingEmojiText(name) == true || PublicMethod.CheckingSpecialCharcater(name) == true)
+				|| PublicMethod.CheckingEmojiText(name) == true || PublicMethod.CheckingSpecialCharcater(name) == true
+				|| PublicMethod.CheckingNameExcludeCharcater(name) == true)
 			{
 				PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
 				MessageBoxDlg dlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
