@@ -168,12 +168,15 @@ public class LordSkillDetailDlg : UIForm
 	{
 		if (_pause)
 			return;
+		// Remaining levels. For example, RequireSkillLength 10 at level 3 gives 7.
+		int		cnt = Datas.LordSkillInfo.Find(_node.STOCK._kind, 0).RequireSkillLength - _node.STOCK._level;
+		// Refused before _pause is set, so Button_Point1 (with its group confirmation) still works.
+		if (cnt <= 0 || _choice || !GetGameObject(Components.Button_Point1).activeSelf)
+			return;
 		// This is set before the point check, so a click with no points still blocks further
 		// clicks until UpdateData runs.
 		_pause = true;
 		
-		// Remaining levels. For example, RequireSkillLength 10 at level 3 gives 7.
-		int		cnt = Datas.LordSkillInfo.Find(_node.STOCK._kind, 0).RequireSkillLength - _node.STOCK._level;
 		int		hasCnt = NrTSingleton<User>.Instance.LORD.GetSkillPoint(0);
 		if (hasCnt <= 0)
 			return;
