@@ -272,12 +272,11 @@ public class LordTreeDlg : UIForm
 
             if (isPos == true)
             {
-                // The group check uses the skillKind passed in, not the kind of the button being
-                // updated.
-                var infoData = Datas.LordSkillInfo.Find(skillKind, 0);
+                // The group check uses the kind of the button being updated.
+                var infoData = Datas.LordSkillInfo.Find(node.STOCK._kind, 0);
 
                 if (infoData != null)
-                    isPos = this.UpdateButtonPossible(infoData.SkillGroup, skillKind, isPos);
+                    isPos = this.UpdateButtonPossible(infoData.SkillGroup, node.STOCK._kind, isPos);
             }
 
             // 활성화 시킬 게 하나라도 있는지 체크
