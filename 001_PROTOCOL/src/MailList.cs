@@ -382,13 +382,13 @@ public class MailTitle_System : IMailTitle
 
         // A title that starts with '{' is read as JSON, and any other title is shown as plain
         // text.
-        if (this.jsonTitle.StartsWith("{"))
+        if (this.jsonTitle != null && this.jsonTitle.StartsWith("{"))
         {
             this.ParseTitle(this.jsonTitle);
         }
         else
         {
-            base.title = this.jsonTitle;
+            base.title = this.jsonTitle ?? string.Empty;
         }
     }
 
