@@ -463,8 +463,8 @@ public class MailMainDlg : UIForm
         if (Visible == false)
             return;
 
-        // The mail is inserted only when its category equals the one shown.
-        if (Category != title.category)
+        // The mail is inserted when ALL is shown or its category equals the one shown.
+        if (Category != GameDefine.eMAIL_CATEGORY.ALL && Category != title.category)
             return;
 
         InsertGridItem(title);
