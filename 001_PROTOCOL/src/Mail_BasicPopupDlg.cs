@@ -714,6 +714,7 @@ public class Mail_BasicPopupDlg : UIForm
         SetText(Mail_BasicPopupDlg.Components.Label_Sender_Name, NTextManager.Instance.GetText("UI_QUEST_NPC_NAME_MARYGOLD"));
 
         SetActive(Mail_BasicPopupDlg.Components.Comradeship, true);
+        SetGrayButton_Comradeship(false);
 
         // Unfilled rank slots hide both sprite and texture. Slot N is filled only when at least N
         // users are listed.
@@ -930,6 +931,7 @@ public class Mail_BasicPopupDlg : UIForm
 
         SetActive(Mail_BasicPopupDlg.Components.Menu_Button_01, false);
         SetActive(Mail_BasicPopupDlg.Components.Menu_Button_02, true);
+        SetGrayButton_02(false, 0);
         SetText(Mail_BasicPopupDlg.Components.Label_Left_02, NTextManager.Instance.GetText("UI_CHAT_BLOCK_MESSAGE_TAG"));
         SetText(Mail_BasicPopupDlg.Components.Label_Right_02, NTextManager.Instance.GetText("UI_MAIL_RECIVE_FORM_BUTTON"));
 
@@ -955,6 +957,8 @@ public class Mail_BasicPopupDlg : UIForm
     private void SetBookmarkArea(MailContents_Personal mailContents_Personal)
     {
         SetActive(Mail_BasicPopupDlg.Components.Bookmark, true);
+        for (int i = 0; i < 5; ++i)
+            SetActive(Mail_BasicPopupDlg.Components.Bookmark1 + i, false);
         if (mailContents_Personal == null)
             return;
 
@@ -1109,6 +1113,12 @@ public class Mail_BasicPopupDlg : UIForm
         if (go == null)
             return;
 
+        if (index == 0)
+        {
+            for (int i = 0; i < _itemClones.Count; i++)
+                _itemClones[i].SetActive(false);
+        }
+
         // ItemKind 0 is an empty reward slot. The template is hidden and no row is added.
         if (item.ItemKind == 0)
         {
@@ -1128,6 +1138,11 @@ public class Mail_BasicPopupDlg : UIForm
         {
             clone = GameObject.Instantiate(go);
             _itemClones.Add(clone);
+        }
+        else
+        {
+            clone = _itemClones[index];
+            clone.SetActive(true);
         }
 
         clone.transform.parent = go.transform.parent;
