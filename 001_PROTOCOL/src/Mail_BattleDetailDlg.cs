@@ -68,7 +68,7 @@ public class Mail_BattleDetailDlg : UIForm
     {
         sasset = SAssetAttackOrgan.Load();
         
-        itemList.Clear();
+        ClearItems();
         itemList.AddRange(CreateGrid(data, data.IsAttacker(), data.GetDiffLevel()));
         
         uiGrid.ResetPosition(itemList);
@@ -189,7 +189,7 @@ public class Mail_BattleDetailDlg : UIForm
     {
         sasset = SAssetAttackOrgan.Load();
 
-        itemList.Clear();
+        ClearItems();
         var listA = isAttacker ? data.battleInfo.Attackers : data.battleInfo.Defenders;
         var listD = isAttacker ? data.battleInfo.Defenders : data.battleInfo.Attackers;
         itemList.AddRange(CreateGrid(listA, true, isBattleGap));
@@ -197,6 +197,19 @@ public class Mail_BattleDetailDlg : UIForm
 
         uiGrid.ResetPosition(itemList);
         scrollView.ResetPosition();
+    }
+
+    private void ClearItems()
+    {
+        foreach (var item in itemList)
+        {
+            if (item != null)
+            {
+                GameObject.Destroy(item.gameObject);
+            }
+        }
+        itemList.Clear();
+        dicGroup.Clear();
     }
 
     private List<JCGridItem> CreateGrid(List<JsonBattle.BATTLE_RESULT> battleList, bool friend, bool isBattleGap = false)
