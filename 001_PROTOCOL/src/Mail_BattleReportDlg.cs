@@ -118,6 +118,8 @@ public class Mail_BattleReportDlg : UIForm
 
     private float _silverOrignY4;
 
+    private int _backBoxOrignHeight;
+
     private bool _isRally;
 
     private bool _bDeleteMailAfterAppending;
@@ -164,6 +166,7 @@ public class Mail_BattleReportDlg : UIForm
         _oilOrignY3 = GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition.y;
         _silverOrignY4 = GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition.y;
         backBox = GetControl<UISprite>(Components.Sprite_Box_01);
+        _backBoxOrignHeight = backBox.height;
     }
 
     public override void BindUIEvents()
@@ -924,6 +927,9 @@ public class Mail_BattleReportDlg : UIForm
 
         _title = title;
         _contents = contents;
+
+        _isRally = false;
+        SetReplayButtonEnable(true);
 
         // Only Battle and StrikeDefense fill the opponent panel with real figures. Invest types
         // gray the replay button and hide the opponent's figures. Other mail types fill no
@@ -1740,6 +1746,7 @@ public class Mail_BattleReportDlg : UIForm
         if (AiNameInfo.IsEmpire(title.titleInfo.LordName))
         {
             bool hasArmadaReward = false;
+            backBox.height = _backBoxOrignHeight;
             int[] rewards = title.titleInfo.BattleReward;
 
             if (rewards != null)
@@ -1772,7 +1779,7 @@ public class Mail_BattleReportDlg : UIForm
             SetActive(Components.Booty, false);
             // Without an empire opponent the booty row is hidden and the back box shrinks by 93 to
             // close the space.
-            backBox.height = backBox.height - 93;
+            backBox.height = _backBoxOrignHeight - 93;
         }
     }
 
