@@ -219,6 +219,8 @@ public class Mail_EquipmentRewardDlg : UIForm
             clone = GameObject.Instantiate(itemObj) as GameObject;
             _itemClones.Add(clone);
         }
+        else
+            clone = _itemClones[index];
 
         clone.transform.parent = itemObj.transform.parent;
         clone.transform.localPosition = itemObj.transform.localPosition;
