@@ -331,6 +331,7 @@ public class MainBarrackDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
         if (null != _goldBoxEffect)
         {
             FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.UI_SYSTEM_SPRITE_CLICK_BASYC_0_84_0_FBX, _goldBoxEffect, false);
+            _goldBoxEffect = null;
         }
 
         for (int i = 0; i < listFX.Count; i++)
@@ -1436,6 +1437,7 @@ public class MainBarrackDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
         // Cleared first so a work entry from an earlier opening is not kept when this building has
         // none.
         _workinfo = null;
+        _bIsProducing = false;
 
         if (!NrTSingleton<Territory>.Instance.BuildingDic.ContainsKey(iPosIdx))
         {
