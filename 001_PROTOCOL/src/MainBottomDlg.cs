@@ -998,7 +998,7 @@ public class MainBottomDlg : UIForm
 		MainTopDlg.OnChangeDlgState += MainTopDlg_OnChangeDlgState;
 		UIFormManager.OnChangeDepth += UpdateGlobalButtons;
 		Guild.OnChangeMember = (UnityAction)Delegate.Combine(Guild.OnChangeMember, (UnityAction)Refresh);
-		EpicChapter.OnChapterBegin = (UnityAction)Delegate.Combine(EpicChapter.OnChapterBegin, (UnityAction)mBottomEpicQuest.OnChapterBegin);
+		EpicChapter.OnChapterBegin = (UnityAction)Delegate.Combine(EpicChapter.OnChapterBegin, (UnityAction)OnEpicChapterBegin);
 	}
 
 	public void OnDisable()
@@ -1026,7 +1026,7 @@ public class MainBottomDlg : UIForm
 		MainTopDlg.OnChangeDlgState -= MainTopDlg_OnChangeDlgState;
 		UIFormManager.OnChangeDepth -= UpdateGlobalButtons;
 		Guild.OnChangeMember = (UnityAction)Delegate.Remove(Guild.OnChangeMember, (UnityAction)Refresh);
-		EpicChapter.OnChapterBegin = (UnityAction)Delegate.Remove(EpicChapter.OnChapterBegin, (UnityAction)mBottomEpicQuest.OnChapterBegin);
+		EpicChapter.OnChapterBegin = (UnityAction)Delegate.Remove(EpicChapter.OnChapterBegin, (UnityAction)OnEpicChapterBegin);
 	}
 
 	public override void Init()
@@ -1475,7 +1475,7 @@ public class MainBottomDlg : UIForm
 	/// </summary>
 	public void UpdateRallyAssemble()
 	{
-		if (GameMain.IsFieldStage)
+		if (GameMain.IsFieldStage && NrTSingleton<GuildManager>.Instance.GetGuild() != null)
 		{
 			int attackRallyCount = NrTSingleton<GuildManager>.Instance.GetGuild().GetAttackRallyCount();
 			int defenceAttackCount = NrTSingleton<GuildManager>.Instance.GetGuild().GetDefenceAttackCount();
@@ -1654,6 +1654,11 @@ public class MainBottomDlg : UIForm
 		mBottomEpicQuest.SetActiveUnlockTalk(true);
 	}
 
+	private void OnEpicChapterBegin()
+	{
+		mBottomEpicQuest.OnChapterBegin();
+	}
+
 	private void CloseGlobalBottomBtnDlg(BUTTONS btnType)
 	{
 		switch (btnType)
@@ -1763,8 +1768,14 @@ public class MainBottomDlg : UIForm
 		if (!mBottomQuest._nowPlaying)
 		{
 			mBottomQuest._nowPlaying = true;
-			StartCoroutine(mBottomQuest.CoPlayQuestAnimation());
+			StartCoroutine(CoRunQuestAnimation());
 		}
+	}
+
+	private IEnumerator CoRunQuestAnimation()
+	{
+		yield return mBottomQuest.CoPlayQuestAnimation();
+		mBottomQuest._nowPlaying = false;
 	}
 
 	public void OnChangeQuestValue()
