@@ -243,6 +243,7 @@ public class MainBuildDlg : UIForm
 		if(null != _goldBoxEffect)
 		{
 			FXManager.Instance.ReleaseInstance(KIND_OBJ.FX_GOLDBOX, _goldBoxEffect);
+			_goldBoxEffect = null;
 		}
 
 		base.Close_End();
@@ -417,7 +418,7 @@ public class MainBuildDlg : UIForm
 		}
 
 		// 지을 건물 기본 표시는 기본 상태를 보여주도록 한다.
-		BuildingStateDeco stateDeco = tempBuildingObj.gameObject.GetComponentInChildren<BuildingStateDeco>();
+		BuildingStateDeco stateDeco = tempBuildingObj != null ? tempBuildingObj.gameObject.GetComponentInChildren<BuildingStateDeco>() : null;
 		if( stateDeco != null )
 		{
 			stateDeco.SetNormalStateDeco();
