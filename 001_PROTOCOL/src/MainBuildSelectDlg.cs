@@ -76,7 +76,7 @@ public class MainBuildSelectDlg : UIForm
 
 		/// <summary>
 		/// Returns how many ring buttons the open animation lays out. A building whose kind is at
-		/// level 24 or more, or that cannot take new work, shows only the detail button. Every
+		/// level 24 or more, or that can neither take new work nor speed one up, shows only the detail button. Every
 		/// other case shows two.
 		/// </summary>
 		public virtual int GetButtonCount()
@@ -88,7 +88,7 @@ public class MainBuildSelectDlg : UIForm
 					return 1;
 				}
 				
-                if(!_canWork())
+                if(!_canWork() && !_canAccelerate())
                 {
                     return 1;
                 }
