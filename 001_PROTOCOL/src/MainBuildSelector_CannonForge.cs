@@ -61,8 +61,9 @@ public class MainBuildSelector_CannonForge : MainBuildSelectDlg.MainBuildSelecto
 		}
 
 		AttachQuestEffect();
-		// Runs after the quest effect, at every level, once no work is running.
-		AttachBuildUpgrade(24, MainBuildSelectDlg.Components.Button_02);
+		// Runs after the quest effect below level 24, once no work is running.
+		if(NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(24) < 24)
+			AttachBuildUpgrade(24, MainBuildSelectDlg.Components.Button_02);
 	}
 
 	//이벤트 함수
