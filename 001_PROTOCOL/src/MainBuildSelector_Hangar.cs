@@ -36,7 +36,7 @@ public class MainBuildSelector_Hangar : MainBuildSelectDlg.MainBuildSelector
 		{
 			return 3;
 		}
-		if (IsBuildingLevelMax())
+		if (IsBuildingLevelMax() && _canWork())
 		{
 			return 2 + num;
 		}
