@@ -13,11 +13,11 @@ public class MainBuildSelector_MissileFactory : MainBuildSelectDlg.MainBuildSele
 	}
 
 	/// <summary>
-	/// 2 at level 24 or more, otherwise 3; _canWork does not change the count.
+	/// 2 at level 24 or more when _canWork holds, otherwise 3.
 	/// </summary>
 	public override int GetButtonCount()
 	{
-		if (Territory.Instance.GetBuildLevelFromKind(24) >= 24)
+		if (Territory.Instance.GetBuildLevelFromKind(24) >= 24 && _canWork())
 		{
 			return 2;
 		}
