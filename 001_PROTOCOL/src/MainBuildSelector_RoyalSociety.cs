@@ -58,8 +58,8 @@ public class MainBuildSelector_RoyalSociety : MainBuildSelectDlg.MainBuildSelect
 		else if (this._mainBuildSelectDlg.CurWorkID.Count > 0)
 		{
 			WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(this._mainBuildSelectDlg.CurWorkID[0]);
-			// workInfo is not null-checked here.
-			if (workInfo.COMMANDTYPE == 13)
+			// A missing workInfo binds nothing beyond the base events.
+			if (workInfo != null && workInfo.COMMANDTYPE == 13)
 			{
 				if (PublicUIMethod.canGoldAccelerate(this._mainBuildSelectDlg.CurWorkID[0]) || PublicUIMethod.canAccelerate(this._mainBuildSelectDlg.CurWorkID[0]))
 				{
@@ -108,7 +108,7 @@ public class MainBuildSelector_RoyalSociety : MainBuildSelectDlg.MainBuildSelect
 			WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(this._mainBuildSelectDlg.CurWorkID[0]);
 			// While command type 13 runs, Button_01 shows details. Research sits on Button_03 when
 			// a speed-up is possible and on Button_02 otherwise, the same split BindUIEvents uses.
-			if (workInfo.COMMANDTYPE == 13)
+			if (workInfo != null && workInfo.COMMANDTYPE == 13)
 			{
 				this._mainBuildSelectDlg.GetControl<UIButton>(MainBuildSelectDlg.Components.Button_01).gameObject.SetActive(true);
 				this._mainBuildSelectDlg.GetControl<UISprite>(MainBuildSelectDlg.Components.Sprite_01).spriteName = "icon_detail";
