@@ -32,18 +32,12 @@ public class MainBuildSelector_Squadron : MainBuildSelectDlg.MainBuildSelector {
         }
 
         // 정박 중이면, 정비 탭 패스.
-        if (TerritorySquadronController.CurTerritorySquadronController.ObjectData.m_SquadronData.m_lCarrierID > 0) {
-            PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-            if (null != dlg) {
-                dlg.Set(NTextManager.Instance.GetText("ERROR_NO_HAVE_FLEET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
-            }
-            return;
-        }
+        bool isDocked = TerritorySquadronController.CurTerritorySquadronController.ObjectData.m_SquadronData.m_lCarrierID > 0;
 
-        // The base layout is applied only after both alarm checks have passed.
+        // The base layout is applied only after the fleet check has passed.
         base.Open();
 
-        _mainBuildSelectDlg.GetControl<UIButton>(MainBuildSelectDlg.Components.Button_01).gameObject.SetActive(true);
+        _mainBuildSelectDlg.GetControl<UIButton>(MainBuildSelectDlg.Components.Button_01).gameObject.SetActive(!isDocked);
         _mainBuildSelectDlg.GetControl<UISprite>(MainBuildSelectDlg.Components.Sprite_01).spriteName = "icon_allrepair";
         _mainBuildSelectDlg.GetControl<UILabel>(MainBuildSelectDlg.Components.Label_01).text = NTextManager.Instance.GetText("UI_SHIP_BUTTON_REPAIR");
 
