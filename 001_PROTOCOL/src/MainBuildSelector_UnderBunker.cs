@@ -23,18 +23,18 @@ public class MainBuildSelector_UnderBunker : MainBuildSelectDlg.MainBuildSelecto
     }
 
     /// <summary>
-    /// When work is blocked the count is always 2. Otherwise it is 2 at MAX or 3 below it, plus 1
+    /// When work is blocked the count is 3. Otherwise it is 2 at MAX or 3 below it. Either way add 1
     /// while a bunker unit is repairing. For example, below MAX with a repair running gives 4.
     /// </summary>
     public override int GetButtonCount() {
+        int addedButtonCnt = NrTSingleton<User>.Instance.IsBunkerUnitRepairing() ? 1 : 0;
+
         if (!_canWork()) {
             if (_isBuildingUpgrade()) {
-                return 2;
+                return 3 + addedButtonCnt;
             }
-            return 2;
+            return 3 + addedButtonCnt;
         }
-
-        int addedButtonCnt = NrTSingleton<User>.Instance.IsBunkerUnitRepairing() ? 1 : 0;
 
         if (BuildLevelMax >= DEFINE.GameDefine.BUILD_LEVEL_MAX) {
             return 2 + addedButtonCnt;
