@@ -226,6 +226,8 @@ public class MainDetailShipDlg : UIForm
 		_InfinityGrid = GetControl<InfinityGrid>(Components.Grid_Info);
 
 		GameObject item = _InfinityGrid._serializeInfo.item;
+		if (item.GetComponent<GridItem_MainDetailShip>() != null)
+			return;
 		item.AddComponent<GridItem_MainDetailShip>();
 		item.SetActive(false);
 
