@@ -718,6 +718,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
 		if (MessageBoxDlg.Check_CreateFleet() && !CheckProtectShieldAndShowErrorMessage())
 		{
+			m_isStrikeAttack = false;
 			CheckShieldAndExcuteFunc(delegate
 			{
 				// Same scout warning as for rally, but the level limit comes from
@@ -900,6 +901,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		{
 			yield break;
 		}
+		FieldObject targetFieldObj = FieldObject.CurFieldObject;
 		if (m_isStrikeAttack)
 		{
 			// Empire NPC targets use their own strike mode. All other targets use ATTACK_STRIKE.
@@ -931,7 +933,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 				AttackOrganizationDlg_Isle uIForm = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Isle>("AttackOrganizationDlg", "UI Root", true);
 				if (uIForm != null)
 				{
-					uIForm.SetUI_ToUserIsle(_selectFieldObj, data, side);
+					uIForm.SetUI_ToUserIsle(targetFieldObj, data, side);
 				}
 			}, new AttackOrganizationData(eATTACK_MODE.ATTACK_USER_ISLE));
 		}
