@@ -810,6 +810,9 @@ public class MainForgeDlg : UIForm
 
     private void OnClick_ImmProduction()
     {
+        if (selectedInfo == null)
+            return;
+
         TerritoryBuildingController controller = null;
         if (eForge == ForgeType.Cannon)
         {
@@ -989,7 +992,8 @@ public class MainForgeDlg : UIForm
         _topResourceBar.OnChangeResources(resourceType, changedValue, totalValue);
         // Any resource change refreshes the cost labels and button states for the current
         // quantity.
-        Calc_NeedResource();
+        if (selectedInfo != null && _NrBuildingDataInfo != null)
+            Calc_NeedResource();
     }
     #endregion
 
