@@ -157,6 +157,7 @@ public class MainHangarDlg : UIForm
 		if ((bool)_goldBoxEffect)
 		{
 			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FXPrefab_KeepCollect, _goldBoxEffect);
+			_goldBoxEffect = null;
 		}
 	}
 
