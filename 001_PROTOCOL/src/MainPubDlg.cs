@@ -189,7 +189,7 @@ public class MainPubDlg : UIForm
 		{
 			if (listFX[i] == null)
 				continue;
-			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.OBJ_EFFECT_UI_BUTTON_GLOW01, listFX[i]);
+			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.OBJ_EFFECT_UI_ACQUIREMENT_GLOW01, listFX[i]);
 		}
 		listFX.Clear();
 
