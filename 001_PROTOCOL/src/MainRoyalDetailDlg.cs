@@ -279,6 +279,7 @@ public class MainRoyalDetailDlg : UIForm
 		ICondition[] pConditions = node.GetConditions();
 		bool bResult = true;
 		bool bPossibleByLack = true;
+		needFood = needIron = needOil = needSilver = 0;
 		
 		for( int i = 0; i < pConditions.Length; ++i )
 		{
