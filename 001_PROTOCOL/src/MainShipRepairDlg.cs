@@ -278,6 +278,6 @@ public class MainShipRepairDlg : UIForm
 			_buttonEffect = null;
 		}
 
-		UIFormManager.Instance.CloseUIForm<MainUpgradeDlg>( "MainUpgradeDlg" );
+		Close();
 	}
 }
