@@ -594,6 +594,10 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 		base.Show();
 
 		RefreshUserResources();
+		if (_GridShip._dataManager != null)
+		{
+			_GridShip.RemoveRange(0, _GridShip._dataManager._TotalDataCount);
+		}
 		this.SetShipyardAllInfo();
 
 		// The need list starts empty each time the dialog is shown.
@@ -933,12 +937,14 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 	/// </summary>
 	public void ProduceComplete()
 	{
+		base.CancelInvoke("Update_TimeLeft");
 		this._workinfo = null;
 		this._bIsProducing = false;
 	}
 
 	public void ProduceFailed()
 	{
+		base.CancelInvoke("Update_TimeLeft");
 		this._workinfo = null;
 		this._bIsProducing = false;
 
