@@ -724,6 +724,11 @@ public class MainTopDlg : UIForm
     }
     #endregion Monobehavior
 
+    private void OnDestroy()
+    {
+        OnDestory();
+    }
+
     public void OnDestory()
     {
         OptionMainDlg.OnChangeLanguage -= OptionLanguageDlg_OnChangeLanguage;
