@@ -135,6 +135,11 @@ public class MainUpgradeDlg : UIForm
 	/// </summary>
 	void UpdateImmButton()
 	{
+		if (_buildingData == null)
+		{
+			return;
+		}
+
 		long imm_need_time = BuffCalculator.GetTimeWithSpeedBuff(User.Instance.GetBuffStatManager(),
 			(int)DEFINE.GameDefine.eBUFF_STAT_KIND.SPEED_BUILD, _buildingData.BuildTime);
 		long free_time = User.GetFreeBuildTime();
@@ -1118,6 +1123,12 @@ public class MainUpgradeDlg : UIForm
 		_buildingData = null;
 		_buildingData = BuildingInfo.Find(curBuilding.kind, level);
 		_curBuildingData = BuildingInfo.Find(curBuilding.kind, curBuilding.Level);
+
+		if (_buildingData == null)
+		{
+			Refresh_NeedResources();
+			return;
+		}
 
 		int addPower = _buildingData.BattlePower - _curBuildingData.BattlePower;
 		SetText(Components.Label_Attack, string.Format("+{0:n0}", addPower));
