@@ -479,10 +479,10 @@ public class ManagementDlg : UIForm
             }
         }
 
-        // Row 1 never gets the Enter or Delete button. Other rows show Enter, and show Delete only
-        // when the slot at _territoryID holds a lord. Callers must set _territoryID before
-        // calling.
-        if (index != 0)
+        // Row 1 and rows past the MAX_CASTLE_LIST slots never get the Enter or Delete button.
+        // Other rows show Enter, and show Delete only when the slot at _territoryID holds a lord.
+        // Callers must set _territoryID before calling.
+        if (index != 0 && _territoryID < territorys.Length)
         {
             ActiveSelectBtn(index, true);
             if (territorys[_territoryID].i64UID != 0)
@@ -570,7 +570,7 @@ public class ManagementDlg : UIForm
         _territoryID = 5;
         ActiveLine(5);
 
-        if (territorys[_territoryID].i64UID == 0)
+        if (_territoryID < territorys.Length && territorys[_territoryID].i64UID == 0)
         {
             CreateTerritory();
         }
@@ -584,7 +584,7 @@ public class ManagementDlg : UIForm
         _territoryID = 6;
         ActiveLine(6);
 
-        if (territorys[_territoryID].i64UID == 0)
+        if (_territoryID < territorys.Length && territorys[_territoryID].i64UID == 0)
         {
             CreateTerritory();
         }
@@ -597,7 +597,7 @@ public class ManagementDlg : UIForm
         _territoryID = 7;
         ActiveLine(7);
 
-        if (territorys[_territoryID].i64UID == 0)
+        if (_territoryID < territorys.Length && territorys[_territoryID].i64UID == 0)
         {
             CreateTerritory();
         }
@@ -610,7 +610,7 @@ public class ManagementDlg : UIForm
         _territoryID = 8;
         ActiveLine(8);
 
-        if (territorys[_territoryID].i64UID == 0)
+        if (_territoryID < territorys.Length && territorys[_territoryID].i64UID == 0)
         {
             CreateTerritory();
         }
@@ -623,7 +623,7 @@ public class ManagementDlg : UIForm
         _territoryID = 9;
         ActiveLine(9);
 
-        if (territorys[_territoryID].i64UID == 0)
+        if (_territoryID < territorys.Length && territorys[_territoryID].i64UID == 0)
         {
             CreateTerritory();
         }
