@@ -2798,7 +2798,7 @@ public class ManualBattle : MonoBehaviour
             TutorialGuide guide = NrTSingleton<TutorialManager>.Instance.CurrentGuide;
             if (guide == null)
                 return;
-            if (guide.Kind != 25)
+            if (guide.Kind != 25 && guide.Kind != 70002)
                 return;
 
             var dragGuideStep = guide.GetCurrentStep() as TutorialStep_ManualBattleDragGuide;
