@@ -183,6 +183,7 @@ public class ManualBattleDecisionDlg : UIForm
         // Clear chained close actions so a reused dialog does not also send a request queued on an
         // earlier use.
         _closeFunc = null;
+        anyReq = false;
     }
 
     public void SetClosePredicate(CloseDelegate closeCallback) // buttonNo, buttonExit 이벤트 발동시 체크가능.  return 값으로 Close() 할지 반환 판단.
@@ -237,15 +238,15 @@ public class ManualBattleDecisionDlg : UIForm
             ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"),
             delegate()
             {
+                // If the predicate returns true, the dialog stays open and no cancel is queued on
+                // _closeFunc.
+                if (_onCloseCallback != null && _onCloseCallback() == true)
+                    return;
+
                 if (_onNo != null)
                 {
                     _closeFunc += () => { _onNo(); };
                 }
-
-                // If the predicate returns true, the dialog stays open, but the cancel already
-                // queued on _closeFunc stays queued.
-                if (_onCloseCallback != null && _onCloseCallback() == true)
-                    return;
 
                 Close();
             }, 
