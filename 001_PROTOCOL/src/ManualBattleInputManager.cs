@@ -783,6 +783,11 @@ public class ManualBattleInputManager : MonoBehaviour
 					ship =  hit.collider.gameObject.GetComponent<ReplayScenePhase2Ship>();
 					if( ship != null && ship.IsAlive() )
 					{
+						if( ship.m_isAttacker == false )
+						{
+							m_ReleaseShipObject = ship;
+						}
+
 						//마우스 클릭 업이벤트까지 같은 배일때 선택이 된것으로 본다.
 						if( m_PressedShipObject != null && Time.time - m_fDragTime <= m_fDragStartTime && ship.GetUID() == m_PressedShipObject.GetUID() )
 						{
