@@ -123,6 +123,7 @@ public class ManualBattleManager : MonoBehaviour
 	{
 		// Reset to normal speed on every exit path, the mini-game included.
 		Time.timeScale = 1;
+		QualitySettings.SetQualityLevel(backup.qualityLevel);
 
 		// The mini-game keeps its current audio; only the normal battle restores stage sounds.
 		if (!isMiniGame)			// 미니게임이면 생략 & 오디오 세팅
@@ -236,7 +237,7 @@ public class ManualBattleManager : MonoBehaviour
 	{
 		backup.qualityLevel = QualitySettings.GetQualityLevel();
 		// The quality level in use is kept in backup before it is changed.
-		QualitySettings.SetQualityLevel(QualitySettings.names.Length);
+		QualitySettings.SetQualityLevel(QualitySettings.names.Length - 1);
 		
 		if (replayBattle == null)
 		{
