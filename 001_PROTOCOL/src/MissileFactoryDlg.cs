@@ -468,11 +468,17 @@ public partial class MissileFactoryDlg : UIForm
     }
 
     /// <summary>
-    /// Capacity and resource checks come first. Only then does a running production turn this
-    /// button into acceleration.
+    /// A running production turns this button into acceleration before the capacity and resource
+    /// checks.
     /// </summary>
     void OnClick_Hire()
     {
+        if (_bIsProducing)
+        {
+            OnClick_Accel();
+            return;
+        }
+
         if (IsFullCapacity())
         {
             PopUpAlarmDlg popupalarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
@@ -490,12 +496,6 @@ public partial class MissileFactoryDlg : UIForm
             {
                 popupalarmDlg.Set(NTextManager.Instance.GetText("ERROR_PRODUCTION_FAIL_LACK"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
             }
-            return;
-        }
-
-        if (_bIsProducing)
-        {
-            OnClick_Accel();
             return;
         }
 
@@ -570,7 +570,7 @@ public partial class MissileFactoryDlg : UIForm
             return;
 
 
-        if (true == dlg.SetBuilding_PosIndex(TerritoryBuildingController.CurBuildingController.BuildingData.posIndex))
+        if (true == dlg.SetBuilding_PosIndex(buildingController.BuildingData.posIndex))
         {
             UIFormManager.Instance.OpenUIForm<AccelerationDlg>("AccelerationDlg"); 
         }
