@@ -966,6 +966,5 @@ public class MonsterHouseDlg : UIForm
         // 0 shows the battle-available text and any other value the battle-unavailable text. The
         // caller passes Convert.ToByte of a bool, so IsBattle true gives 1.
         this.GetControl<UILabel>(logintime).text = string.Format("{0}", isBattle == 0 ? "전투가능" : "전투불가능");
-        this.GetControl<UILabel>(Components.Label_Lord_Time_001).text = string.Format(NTextManager.Instance.GetText("UI_ACCOUNTSHIFT_NOW_SHIFT"));
     }
 }
