@@ -245,7 +245,7 @@ public class MonsterInfoDlg : UIForm
 	{
 		// Only the next unbeaten level is checked here. Lower levels either go to auto battle or
 		// were already blocked by the toggle handler.
-		if( _MonsterInfo.Level == NrTSingleton<User>.Instance.KillMonsterLevel + 1 )
+		if( _MonsterInfo != null && _MonsterInfo.Level == NrTSingleton<User>.Instance.KillMonsterLevel + 1 )
 		{
 			if( IsAlreadyManualBattle() )
 			{
@@ -293,6 +293,11 @@ public class MonsterInfoDlg : UIForm
 		if( _MonsterInfo.EventItemKind > 0 && _MonsterInfo.EventItemCount > 0 )
 		{
 			ItemInfoData		eventItemInfoData = ItemInfo.Find( _MonsterInfo.EventItemKind );
+			if( eventItemInfoData == null )
+			{
+				NrTSingleton<TutorialManager>.Instance.ResetCurrentGuide();
+				return;
+			}
 
 			// 몬스터 티켓 남음
 			if( eventItemInfoData != null && NrTSingleton<Inventory>.Instance.GetItemKindNum( _MonsterInfo.EventItemKind ) < _MonsterInfo.EventItemCount )
