@@ -226,6 +226,7 @@ public class MonsterInfo_Dlg : UIForm
                              orderby num.Value.Kind
                              select num;
 
+        monsterList.Clear();
         foreach (var result in monsterSorting)
         {
             monsterList.Add(result.Key, result.Value);
