@@ -22,8 +22,7 @@ public class MonthlyBonusDlg : UIForm
     public static bool IsSend = false;
     public static bool IsOpen = false;
     /// <summary>
-    /// Nothing in this class assigns this, so UpdateData looks up kind 1 as the default and the
-    /// reward claim sends kind 1.
+    /// Nothing in this class assigns this, so UpdateData looks up kind 1 as the default.
     /// </summary>
     private int index = 0;
 
@@ -299,7 +298,7 @@ public class MonthlyBonusDlg : UIForm
         if (SelectShopItem.PurchaseCheck == 1 && SendGS_MONTH_REWARD_SET_REQk == 0)
         {
             AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "alarm_quest_recommend");
-            NrTSingleton<User>.Instance.MonthRewardShop.SendGS_MONTH_REWARD_SET_REQ(index + 1);
+            NrTSingleton<User>.Instance.MonthRewardShop.SendGS_MONTH_REWARD_SET_REQ(SelectShopItem.ShopKind);
         }
     }
 
@@ -458,7 +457,8 @@ public class MonthlyBonusDlg : UIForm
             CurrentRemainTime = 0;
         }
         
-        int day = NrTSingleton<User>.Instance.MonthRewardShop.GetbyKind(SelectShopItem.ShopKind).TotalDay - NrTSingleton<User>.Instance.MonthRewardShop.GetbyKind(SelectShopItem.ShopKind).RemainDay + 1;
+        MonthRewardShopItem shopItem = SelectShopItem != null ? NrTSingleton<User>.Instance.MonthRewardShop.GetbyKind(SelectShopItem.ShopKind) : null;
+        int day = shopItem != null ? shopItem.TotalDay - shopItem.RemainDay + 1 : 0;
         string left_time_decrease = string.Format(NTextManager.Instance.GetText("UI_MONTHLYBONUCE_RECEIPT_LOG_DATE_FORMAT"), day);
         // Under one hour (3600 s) the day text gets the NGUI color tag FF6A4CFF; otherwise it is
         // white.
