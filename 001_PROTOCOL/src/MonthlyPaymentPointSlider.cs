@@ -117,6 +117,7 @@ public class MonthlyPaymentPointSlider : UICom_Parent
     public void UpdateUI(int currentPoint, int step)
     {
         NrTSingleton<User>.Instance.MonthlyAmountInfo.SetStackingInfo(currentPoint, step);
+        this.currentPoint = currentPoint;
         RefreshThumValue();
     }
 
