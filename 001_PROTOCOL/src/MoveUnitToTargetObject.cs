@@ -116,6 +116,7 @@ public class MoveUnitToTargetObject : MonoBehaviour
                     }
                     // Cleared so the timeout fires only once.
                     moveDurationOn = false;                    
+                    moveDurStartTime = 0;
                 }
             }
         }
@@ -156,9 +157,9 @@ public class MoveUnitToTargetObject : MonoBehaviour
                     
                     if (lookAtRotOn)
                     {
-                        Quaternion lookOnLook = Quaternion.LookRotation(targetObject.position - this.transform.position);
+                        Quaternion lookOnLook = Quaternion.LookRotation(targetObject.position - moveUnitObject.transform.position);
                         // rotSpeed is in degrees per second.
-                        moveUnitObject.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, lookOnLook, rotSpeed * Time.deltaTime);
+                        moveUnitObject.transform.rotation = Quaternion.RotateTowards(moveUnitObject.transform.rotation, lookOnLook, rotSpeed * Time.deltaTime);
                         moveUnitObject.transform.Translate(moveUnitObject.transform.forward * moveSpeed * Time.deltaTime, Space.World);
                     }
                 }
@@ -172,7 +173,7 @@ public class MoveUnitToTargetObject : MonoBehaviour
                 // Inside the brake range, speed scales with (distance + minimumDistance) /
                 // brakeDistanceRange. With range 15, minimum 0.1 and distance 7.4, the rate is 0.5
                 // and the speed is half of originSpeed.
-                if (curDistance < brakeDistanceRange)
+                if (curDistance < brakeDistanceRange && _animRotEndMatch == null)
                 {
                     if (minimumDistance < curDistance)
                     {
@@ -185,9 +186,9 @@ public class MoveUnitToTargetObject : MonoBehaviour
                         if (matchTargetRotation == true && curveMoveMode == false)
                         {
                             lookAtRotOn = false;
-                            Quaternion lookOnLook = Quaternion.LookRotation(targetObject.position - this.transform.position);
+                            Quaternion lookOnLook = Quaternion.LookRotation(targetObject.position - moveUnitObject.transform.position);
                             Quaternion myPostMatchingRot = Quaternion.Lerp(targetObject.rotation, lookOnLook, brakeRate);
-                            moveUnitObject.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, myPostMatchingRot, rotSpeed * Time.deltaTime);
+                            moveUnitObject.transform.rotation = Quaternion.RotateTowards(moveUnitObject.transform.rotation, myPostMatchingRot, rotSpeed * Time.deltaTime);
                             Vector3 targetPos = targetObject.transform.position - moveUnitObject.transform.position;
                             Vector3 targetDir = targetPos.normalized;
                             Vector3 newDir = Vector3.Lerp(targetDir, moveUnitObject.transform.forward, brakeRate);
