@@ -103,9 +103,8 @@ public class MultipleEffectActionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Builds the distance-ordered list. IndexOf returns the first match, so two children at
-    /// exactly the same distance both map to the first one: it appears twice and the other is left
-    /// out.
+    /// Builds the distance-ordered list. Children at exactly the same distance each appear once,
+    /// in child order.
     /// </summary>
     private void GetActionObjectByDistance()
     {
@@ -128,9 +127,12 @@ public class MultipleEffectActionManager : MonoBehaviour
                 }                
             }
             distancesSort.Sort();
+            List<float> remaining = new List<float>(distances);
             for (int i = 0; i < distancesSort.Count; i++)
             {
-                actionObjectsDistSorted.Add(actionObjects[distances.IndexOf(distancesSort[i])]);
+                int idx = remaining.IndexOf(distancesSort[i]);
+                actionObjectsDistSorted.Add(actionObjects[idx]);
+                remaining[idx] = -1f;
             }
         }        
     }
@@ -157,6 +159,10 @@ public class MultipleEffectActionManager : MonoBehaviour
 
     private void OnDisable()
     {
+        if(_aniAction != null){
+            StopCoroutine(_aniAction);
+            _aniAction = null;
+        }
         // Hides everything again so the next enable replays from an empty scene.
         if(remoteMode == false){
             for (int i = 0; i < actionObjectsDistSorted.Count; i++)
