@@ -105,9 +105,10 @@ public class N3DFBPresentDlg : UIForm
             // makes the button visible again.
             if (CurPlatformID != id)
             {
-                // Radius and centre x are half the width. For a 100x120 image, r=50 and the centre
-                // is (50,60), so x 0..99 and y 10..109 are copied.
-                pic.mainTexture = CalculateTexture(tex.height, tex.width, tex.width * 0.5f, tex.width * 0.5f, tex.height * 0.5f, (Texture2D)tex);
+                // Radius is half the shorter side and the centre is the image centre. For a 100x120 image,
+                // r=50 and the centre is (50,60), so x 0..99 and y 10..109 are copied.
+                int side = Mathf.Min(tex.width, tex.height);
+                pic.mainTexture = CalculateTexture(side, side, side * 0.5f, tex.width * 0.5f, tex.height * 0.5f, (Texture2D)tex);
                 CurPlatformID = id;
             }            
             SetVisible(true);
