@@ -174,7 +174,7 @@ public class N3DFReplayShipDlg_OLD : UIForm
 
         if (iCurGunPowder == 0)
         {
-            GetControl<UISlider>(Components.Slider_Attacker_02).value = 0f;
+            GetControl<UISlider>(m_attacker ? Components.Slider_Attacker_02 : Components.Slider_Defender_02).value = 0f;
         }
         else
         {
