@@ -158,6 +158,13 @@ namespace PROTOCOL
                         fb.nationalID = isle.GuildNation;
                         fb.guidNickName = TKString.BytesStringDiscard0(isle.GetGuildNickNameBytes());
                     }
+                    else
+                    {
+                        fb.flagID = 0;
+                        fb.symbolID = 0;
+                        fb.nationalID = 0;
+                        fb.guidNickName = string.Empty;
+                    }
                     fb.IsPlunderEquipItem = isle.IsPlunderEquipItem;
                     // Isle status bits are 2 shield, 4 assault, 32 shield system and 64 smoke,
                     // with fire derived by UsingIsleFireFlag. Carriers use a different bit layout
@@ -685,6 +692,9 @@ namespace PROTOCOL
                     // building table.
                     fb.durability = Guild.Durability;
 
+                    if (Building == null)
+                        continue;
+
                     fb.maxDurability = Building.Durability;
                     fb.lordImgIdx = -1;
 
@@ -843,8 +853,11 @@ namespace PROTOCOL
                 // Smoke ends up following bit 64 alone, matching the window ACK.
                 fb.cell.smoke = ((GSB.Isle.Status & 64) == 0 ? false : true);
                 fb.cell.occupancy = Occupancy.ISLE;
-                fb.flagID = GSB.Isle.GuildFlagInfo.FlagID;
-                fb.symbolID = GSB.Isle.GuildFlagInfo.SymbolID;
+                if (GSB.Isle.GuildFlagInfo != null)
+                {
+                    fb.flagID = GSB.Isle.GuildFlagInfo.FlagID;
+                    fb.symbolID = GSB.Isle.GuildFlagInfo.SymbolID;
+                }
                 fb.nationalID = GSB.Isle.GuildNation;
                 fb.fieldType = _fieldType;
                 fb.lordImgIdx = GSB.Isle.LordImgIndex;
