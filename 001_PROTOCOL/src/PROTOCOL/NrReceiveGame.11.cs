@@ -568,6 +568,10 @@ internal partial class NrReceiveGame
 
             GameLogic.Field.FieldType fieldType = global::GameLogic.Field.FieldType.WorldField;
             FieldMapMono fieldMap = FieldMapManager.Get(fieldType);
+            if (fieldMap == null)
+            {
+                return;
+            }
 
             // All three must be found: an object at the cannon cell, a cannon tower under it, and
             // the target fleet. Otherwise the message is dropped without any effect.
