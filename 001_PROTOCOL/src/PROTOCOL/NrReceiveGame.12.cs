@@ -476,8 +476,7 @@ partial class NrReceiveGame
         // 스테미나
         NrTSingleton<User>.Instance.LORD.SetStamina(ack.Stamina);
         // This stores an absolute value from the ack. In GS_FIELD_COMMAND_BATTLE_GUILD_OBJECT_ACK
-        // the stamina is first decremented and then overwritten here on success, so the decrement
-        // only survives when Result is nonzero.
+        // the stamina is decremented only when Result is 0 and then overwritten here.
         NrTSingleton<User>.Instance.LORD.SetSack(ack.Sack);
 
         // Only dialogs that FindUIForm reports as present are refreshed.
@@ -702,7 +701,7 @@ partial class NrReceiveGame
         {
             GS_FIELD_COMMAND_BATTLE_GUILD_OBJECT_ACK rkReceive = FLATBUFFERS.GS_FIELD_COMMAND_BATTLE_GUILD_OBJECT_ACK.GetRootAsGS_FIELD_COMMAND_BATTLE_GUILD_OBJECT_ACK(bytebuff, rkPacket.NewPacket());
             Character.Lord pLord = User.Instance.LORD;
-            if (null != User.Instance.LORD)
+            if (null != User.Instance.LORD && 0 == rkReceive.Result)
             {
                 pLord.DecStamina(rkReceive.Data.Stamina);
             }
