@@ -269,9 +269,9 @@ namespace PROTOCOL
                     FieldObject fieldTarget = FieldMapManager.Get().fManager.GetFieldObject(info.TargetX, info.TargetY);
                     eFIELD_MOVE_GOTO MoveType = eFIELD_MOVE_GOTO.MOVING;
 
-                    if (fieldTarget.occupancy == Field.Occupancy.FIELD_WORK)
+                    if (fieldTarget != null && fieldTarget.occupancy == Field.Occupancy.FIELD_WORK)
                         MoveType = eFIELD_MOVE_GOTO.SUPPORT_FARM;
-                    else if (fieldTarget.occupancy == Field.Occupancy.WORLDMAP_CHALLENGE)
+                    else if (fieldTarget != null && fieldTarget.occupancy == Field.Occupancy.WORLDMAP_CHALLENGE)
                         MoveType = eFIELD_MOVE_GOTO.SUPPORT_RALLY_INFO;
                     // Each work is registered with empty ship and item arrays, a fresh freight
                     // list, the rally ID and the local user's UID.
