@@ -279,8 +279,8 @@ namespace PROTOCOL
 							switch ((DEFINE.GameDefine.eRESOURCE_TYPE)productInfo.Kind)
 							{
 								case DEFINE.GameDefine.eRESOURCE_TYPE.RT_FOOD: itemCount = Resource_food; break;
-								case DEFINE.GameDefine.eRESOURCE_TYPE.RT_OIL: itemCount = Resource_zeolite; break;
-								case DEFINE.GameDefine.eRESOURCE_TYPE.RT_IRON: itemCount = Resource_oil; break;
+								case DEFINE.GameDefine.eRESOURCE_TYPE.RT_OIL: itemCount = Resource_oil; break;
+								case DEFINE.GameDefine.eRESOURCE_TYPE.RT_IRON: itemCount = Resource_zeolite; break;
 								case DEFINE.GameDefine.eRESOURCE_TYPE.RT_SILVER: itemCount = Resource_ore; break;
 								case DEFINE.GameDefine.eRESOURCE_TYPE.RT_GOLD: itemCount = Resource_gold; break;
 								case DEFINE.GameDefine.eRESOURCE_TYPE.RT_EXP: itemCount = Resource_exp; break;
