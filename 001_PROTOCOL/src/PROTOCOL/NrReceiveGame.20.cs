@@ -113,7 +113,10 @@ namespace PROTOCOL
                                     newShipOne.SetShipSailPaintingInfo(ship.ShipID);
                                 }
                                 
-                                strMessage = string.Format(NTextManager.Instance.GetText("UI_MESSAGE_SHIP_GET_DOCK"), newShipOne.GetShipName(false));
+                                if (newShipOne != null)
+                                {
+                                    strMessage = string.Format(NTextManager.Instance.GetText("UI_MESSAGE_SHIP_GET_DOCK"), newShipOne.GetShipName(false));
+                                }
                                 NrTSingleton<User>.Instance.UpdateShipInfo(ship.ShipID, ship.ShipDuarbility);
                             }
                                 break;
