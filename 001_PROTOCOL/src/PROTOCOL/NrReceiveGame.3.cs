@@ -352,6 +352,7 @@ namespace PROTOCOL
                 NrTSingleton<Territory>.Instance.SetConstructCarrierModel( kModelCarrier , NrTSingleton<Territory>.Instance.GetCastleLevel() );
             }
 
+            bool bCarrierCleared = false;
             for( int i = 0 ; i < iLength ; ++i )
             {
                 CARRIER carrierData = ack.GetCarrier(i);
@@ -377,7 +378,11 @@ namespace PROTOCOL
                 // 캐리어를 만들어본다.
                 if( GameMain.Instance.mainStage.Equals( "TerritoryStage" ) )
                 {
-                    NrTSingleton<Territory>.Instance.ClearTerritorryCarrier();
+                    if( !bCarrierCleared )
+                    {
+                        NrTSingleton<Territory>.Instance.ClearTerritorryCarrier();
+                        bCarrierCleared = true;
+                    }
                     NrTSingleton<Territory>.Instance.MakeTerritoryCarrier( carrierInfo , true , (byte)ack.EffectType );
                     List<WORK_INFO> infoList = NrTSingleton<Territory>.Instance.GetWorkInfoListByTargetIDX( carrierData.CarrierID );
                     foreach( WORK_INFO info in infoList )
