@@ -483,7 +483,8 @@ namespace PROTOCOL
                         Int32 _num = (_unitInfo != null ? _unitInfo.i32Cnt : 0) + _unit.UnitCount;
                         // The animation is stopped before the count update so the unit prefab is
                         // kept rather than destroyed.
-                        TerritoryController.Instance.StopVehicleAnimation();                // 유닛 프리팹을 안없애기 위해 에니메이션 리셋을 해줌
+                        if (TerritoryController.Instance != null)
+                            TerritoryController.Instance.StopVehicleAnimation();                // 유닛 프리팹을 안없애기 위해 에니메이션 리셋을 해줌
 
                         NrTSingleton<Territory>.Instance.UpdateUnitInfo(_unit.UnitKind, _num);      // 보유현황 업데이트
                         NrTSingleton<Territory>.Instance.UpdateTerritoryVehicle(_unit.UnitKind);    // 비주얼 업데이트
