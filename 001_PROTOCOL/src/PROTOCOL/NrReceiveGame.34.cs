@@ -704,9 +704,9 @@ namespace PROTOCOL
                                 string Temp_Name = string.Format("{0}",
                                     NTextManager.Instance.GetText(ShipInfo.Name));
                                 dlg_alarm_fix.Add(
-                                    NTextManager.Instance.GetText(
-                                        "UI_MESSAGE_COMPLETE_SHIPBUILDING_FORMAT"), Temp_Name,
-                                    "Atlas_Common", false);
+                                    string.Format(NTextManager.Instance.GetText(
+                                        "UI_MESSAGE_COMPLETE_SHIPBUILDING_FORMAT"), Temp_Name),
+                                    "Round_Alarm", "Atlas_Common", false);
                             }
                         }
                         break;
