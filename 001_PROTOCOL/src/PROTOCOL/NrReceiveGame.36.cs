@@ -381,7 +381,7 @@ namespace PROTOCOL
                     PublicUIMethod.UpdateResources();
                 }
 
-                if(null == UIFormManager.Instance.FindUIForm<FleetSelectDlg>("FleetSelectDlg"))
+                if(null != UIFormManager.Instance.FindUIForm<FleetSelectDlg>("FleetSelectDlg"))
                 {
                     FleetSelectDlg fleetSelectDlg = UIFormManager.Instance.GetUIForm<FleetSelectDlg>("FleetSelectDlg");
                     if (fleetSelectDlg)
