@@ -93,7 +93,7 @@ namespace PROTOCOL
                         // The acquired bit for this army kind is set and saved before the
                         // direction event is queued, so the first-acquisition direction is queued
                         // at most once per kind while the saved bit stays set.
-                        if (!Util.IsFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(armyInfoData.Kind)))
+                        if (armyInfoData != null && !Util.IsFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(armyInfoData.Kind)))
                         {
                             SavedConfig.Data.acquireArmy = Util.AddFlag(SavedConfig.Data.acquireArmy, Util.ShiftToFlag(armyInfoData.Kind));
                             SavedConfig.Save();
@@ -117,17 +117,20 @@ namespace PROTOCOL
                         // The tier is read both before and after AddUnitData so LaunchStart gets
                         // both values. The vehicle animation is stopped before the unit data
                         // changes.
-                        int prevVehiclePopTier = NrTSingleton<Territory>.Instance.GetVehicleTier(armyInfoData.ArmyClass);
+                        int prevVehiclePopTier = armyInfoData != null ? NrTSingleton<Territory>.Instance.GetVehicleTier(armyInfoData.ArmyClass) : 0;
 
                         TerritoryController.Instance.StopVehicleAnimation();
                         NrTSingleton<Territory>.Instance.AddUnitData(responseDefine);
-                        NrTSingleton<Territory>.Instance.UpdateTerritoryVehicle(armyInfoData.Kind);
-
-                        int updateVehiclePopTier = NrTSingleton<Territory>.Instance.GetVehicleTier(armyInfoData.ArmyClass);
-                        TerritoryVehicleController vehicleController = TerritoryController.Instance.GetVehicleController(updateVehiclePopTier);
-                        if (vehicleController)
+                        if (armyInfoData != null)
                         {
-                            NrTSingleton<VehicleLauncherController>.Instance.LaunchStart(vehicleController.recyclerObject, prevVehiclePopTier, updateVehiclePopTier, responseDefine.Kind);
+                            NrTSingleton<Territory>.Instance.UpdateTerritoryVehicle(armyInfoData.Kind);
+
+                            int updateVehiclePopTier = NrTSingleton<Territory>.Instance.GetVehicleTier(armyInfoData.ArmyClass);
+                            TerritoryVehicleController vehicleController = TerritoryController.Instance.GetVehicleController(updateVehiclePopTier);
+                            if (vehicleController)
+                            {
+                                NrTSingleton<VehicleLauncherController>.Instance.LaunchStart(vehicleController.recyclerObject, prevVehiclePopTier, updateVehiclePopTier, responseDefine.Kind);
+                            }
                         }
 
                         // 생산 완료된 유닛정보
