@@ -390,26 +390,29 @@ public static void GS_GUILD_ASSET_BONUS_OPTION_NFY(FlatBuffers.ByteBuffer bytebu
 					else
 					{
 						// For statuses other than complete, an entry for this object ID is
-						// expected to exist already; it is fetched again here.
+						// updated when one exists; it is fetched again here.
 						FIELD_GUILD_INFO FieldInfo = GuildManager.Instance.GetBuildInfoFromFieldObjectID((long)objFlatMessage.FieldObjectID);
-						FieldInfo.Level = objFlatMessage.Level;
-						FieldInfo.HP = objFlatMessage.Durability;
-						FieldInfo.Cell_X = objFlatMessage.CellX;
-						FieldInfo.Cell_Y = objFlatMessage.CellY;
-						FieldInfo.Status = (byte)objFlatMessage.Status;
-						FieldInfo.Value[0] = objFlatMessage.Value1;
-						FieldInfo.Value[1] = objFlatMessage.Value2;
-						FieldInfo.Value[2] = objFlatMessage.Value3;
+						if (FieldInfo != null)
+						{
+							FieldInfo.Level = objFlatMessage.Level;
+							FieldInfo.HP = objFlatMessage.Durability;
+							FieldInfo.Cell_X = objFlatMessage.CellX;
+							FieldInfo.Cell_Y = objFlatMessage.CellY;
+							FieldInfo.Status = (byte)objFlatMessage.Status;
+							FieldInfo.Value[0] = objFlatMessage.Value1;
+							FieldInfo.Value[1] = objFlatMessage.Value2;
+							FieldInfo.Value[2] = objFlatMessage.Value3;
+						}
 						if (objFlatMessage.Status == (byte)PROTOCOL.COMMON.GUILD_BUILD_STATUS.STATUS_DESTROY)
 						{
 							PopUpAlarmDlg objDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
 							objDlg.Set(NTextManager.Instance.GetText("UI_GUILD_DEMOLISH_GUILDBUILDING_MESSAGE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 						}
 
-						// Uses the cell just written from the message, so the repair button
+						// Uses the cell from the message, so the repair button
 						// follows the building's current position.
-						FieldObject fo = FieldMapManager.Get(FieldType.FT_INFIELD).fManager.GetFieldObject(FieldInfo.Cell_X, FieldInfo.Cell_Y);
-						if (null != fo)
+						FieldObject fo = FieldMapManager.Get(FieldType.FT_INFIELD).fManager.GetFieldObject(objFlatMessage.CellX, objFlatMessage.CellY);
+						if (null != fo && null != FieldInfo)
 						{
 							fo.Set_GuildBuildingRepairBtn(FieldInfo);
 						}
