@@ -254,9 +254,11 @@ namespace PROTOCOL
                         if(instDlg.Visible == false)
                             instDlg.Open();
                     }
-                    instDlg.SetDefaultCharacter();
+                    if (instDlg != null)
+                        instDlg.SetDefaultCharacter();
                     
-                    instDlg.SetScript(new StoryScript(0, "UI_QUEST_NPC_NAME_MARYGOLD", NTextManager.Instance.GetText("UI_CAVE_RETURN_TROOP_DIALOGUE")));
+                    if (instDlg != null)
+                        instDlg.SetScript(new StoryScript(0, "UI_QUEST_NPC_NAME_MARYGOLD", NTextManager.Instance.GetText("UI_CAVE_RETURN_TROOP_DIALOGUE")));
                     // Troops are redrawn after all counts have changed, so the display matches the
                     // new totals.
                     TerritoryTroopsEmptyDummy.UpdateTroops();
