@@ -45,12 +45,18 @@ namespace PROTOCOL
 					}
 
 					// 길드 정보삭제
+					Guild guild = NrTSingleton<GuildManager>.Instance.GetGuild();
+					if (guild != null)
+					{
+						guild.DeleteOccupationRewardBuff();
+					}
 					NrTSingleton<GuildManager>.Instance.GetGuild().RemoveGuildMember(NrTSingleton<User>.Instance.UID);
+					NrTSingleton<User>.Instance.ClearGuildActiveBuff();
+					// Own membership and alliance buffs are removed and the alliance is cleared
+					// before stats are refreshed.
+					NrTSingleton<GuildManager>.Instance.ClearMyGuild();
 					// 길드 삭제에 대한 정보 갱신
 					NrTSingleton<User>.Instance.RefreshShipStat();
-					// Own membership is removed and stats are refreshed before the alliance is
-					// cleared.
-					NrTSingleton<GuildManager>.Instance.ClearMyGuild();
 
 					// Only the entry whose UID matches the local user updates resources. If no
 					// entry matches, resources stay as they were. Gold is narrowed to int.
