@@ -158,7 +158,7 @@ namespace PROTOCOL
 
 				var buildInfo = NrTSingleton<Territory>.Instance.GetBuildInfo_Pub();
 				// 건물 컨트롤러를 찾음
-				TerritoryBuildingController buildingController = TerritoryController.Instance.GetBuildingController( buildInfo.i16PosIndex );
+				TerritoryBuildingController buildingController = buildInfo != null ? TerritoryController.Instance.GetBuildingController( buildInfo.i16PosIndex ) : null;
 
 				if ( buildingController != null && buildInfo != null )
 					buildingController.SetWorking( rcvdWorkInfo );
@@ -296,6 +296,8 @@ namespace PROTOCOL
 					NrTSingleton<User>.Instance.Gold = (int)nfy.Gold;
 					PublicUIMethod.UpdateResources();
 				};
+
+				parseFunc( );
 
 				if ( nfy.Result == 0 )
 				{
