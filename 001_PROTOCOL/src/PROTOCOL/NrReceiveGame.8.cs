@@ -123,7 +123,7 @@ internal partial class NrReceiveGame
 			}
 
 			// The 3D headup dialog is attached only while the territory stage is loaded.
-			if(GameMain.Instance.mainStage.Equals("TerritoryStage"))
+			if(GameMain.Instance.mainStage.Equals("TerritoryStage") && carrierContoller != null)
 			{
 				CarrierHeadupDlg headupDlg = UIFormManager.Instance.InstantiateUIForm3D<CarrierHeadupDlg>("HeadupDlg", carrierContoller.gameObject);
 
@@ -339,8 +339,8 @@ internal partial class NrReceiveGame
 		else
 		{
 			acvAction();
-			// This switch has no default case. Any other nonzero result continues to the building
-			// refresh and the tutorial step below, with work_info left unfilled.
+			// Any other nonzero result goes to the generic error handler and returns before the
+			// building refresh and the tutorial step below.
 			switch (ack.Result)
 			{
 				case 8:
@@ -375,6 +375,11 @@ internal partial class NrReceiveGame
 						dlg1.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 					}
 					return;
+				default:
+				{
+					ErrorNetworkHandler.OnError(ack.Result);
+					return;
+				}
 			}
 		}
 
