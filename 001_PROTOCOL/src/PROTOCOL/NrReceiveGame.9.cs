@@ -664,6 +664,11 @@ namespace PROTOCOL
                         UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                     return;
                 }
+                else
+                {
+                    ErrorNetworkHandler.OnError(ack.Result);
+                    return;
+                }
                 //------=====MSG_BOX VALIDATION CODE END=====------//
                 
             }
@@ -847,7 +852,7 @@ namespace PROTOCOL
                     //연구 완료 시점에 local push 예약
                     if (PublicMethod.IsSendPushMsg((int)PublicMethod.leftUTCDueDay(work_info.COMPLETETIME)))
                     {
-                        string pushMessage = string.Format(NTextManager.Instance.GetText(" PUSH_MESSAGE_RESEARCH_COMPLETE"));
+                        string pushMessage = string.Format(NTextManager.Instance.GetText("PUSH_MESSAGE_RESEARCH_COMPLETE"));
                         GWPlugin.SendLocalPush((int)work_info.IDX, PublicMethod.leftUTCDueDay(work_info.COMPLETETIME) * 1000, "Clash of Fleets", pushMessage);
                     }
                 }
