@@ -283,6 +283,8 @@ namespace PROTOCOL
 				for (int i = 0; i < root.TitlesLength; ++i)
 				{
 					var data = MailTitleFactory.CreateMailTitle(root.GetTitles(i));
+					if (data == null)
+						continue;
 					titleList.Add(data);
 					// Each title is added to ALL explicitly and also through the category
 					// overload.
