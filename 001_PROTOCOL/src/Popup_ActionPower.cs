@@ -273,7 +273,7 @@ public class Popup_ActionPower : UIForm
         AccelGridItem accelGridItem = null;
         for (int i = 0; i < customGrid._rollingObjManager.RollingObjList.Count; ++i)
         {
-            if (customGrid._rollingObjManager.RollingObjList[i] == null)
+            if (customGrid._rollingObjManager.RollingObjList[i] == null || customGrid._rollingObjManager.RollingObjList[i]._obj == null)
                 continue;
 
             accelGridItem = customGrid._rollingObjManager.RollingObjList[i]._obj.GetComponent<AccelGridItem>();
@@ -330,7 +330,7 @@ public class Popup_ActionPower : UIForm
             }
         }
 
-        return itemArray[index];
+        return itemArray.Count > 0 ? itemArray[index] : null;
     }
 
     private void ClearGrid()
