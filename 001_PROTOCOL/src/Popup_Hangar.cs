@@ -710,6 +710,7 @@ public class Popup_Hangar : UIForm
     public void SetContentsRepairInCarrier(bool isAllRepair)
     {
         SetActive(Components.SellFix_Popup, true);
+        SetActive(Components.Btn_Yes02, true);
 
 
         if (isAllRepair)
