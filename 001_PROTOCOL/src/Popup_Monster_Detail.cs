@@ -152,6 +152,7 @@ public class Popup_Monster_Detail : UIForm
         }
 
         MonsterFleetInfoData monsterfleet = MonsterFleetInfo.Find(kind);
+        fleets.Clear();
 
         if(monsterfleet != null)
         {
@@ -190,6 +191,7 @@ public class Popup_Monster_Detail : UIForm
             SetText((Components)(30 + index), string.Format("X{0}",key.Value)); // 함선 갯수 X#
             SetText((Components)(36 + index), PublicUIMethod.ConvertRomanNum(shipdata.ModelIndex)); // 함선 티어
             SetSprite((Components)(42 + index), shipdata.Icon); // 함선 아이콘
+            SetActive((Components)(6 + index), true);
 
             ++index;
         }
