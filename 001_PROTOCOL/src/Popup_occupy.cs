@@ -314,7 +314,7 @@ public class Popup_occupy : UIForm
                     leftTime = PublicMethod.leftUTCDueDay(city.StateStartTime + state);
                     lbTime[i].text = string.Format(NTextManager.GetLText("UI_GUILD_CITY_WAR_REMAIN_TIME"), PublicMethod.TimeToString(leftTime));
                 }
-                else
+                else if (content02[i].activeSelf)
                 {
                     btCityList[i].SetActive(false);
                 }
