@@ -903,14 +903,14 @@ public static class PublicUIMethod
     {
         long now = PublicMethod.GetUTCDueDay();
         long realTime = now - time; 
-        return GetRelativeTime(realTime) + NTextManager.Instance.GetText("UI_MAIL_BEFORE");
+        return realTime + NTextManager.Instance.GetText("UI_MAIL_BEFORE");
     }
 
     public static string GetRemailTimeString(long time)
     {
         long now = PublicMethod.GetDueDay();
         long realTime =  time - now;
-        return GetRelativeTime(realTime) + NTextManager.Instance.GetText("UI_MAIL_AFTER_END");
+        return realTime + NTextManager.Instance.GetText("UI_MAIL_AFTER_END");
 
     }
 
