@@ -340,6 +340,7 @@ public class PurchaseConfirmDlg : UIForm
             {
                 long useCnt = 0;
                 useCnt = NrTSingleton<User>.Instance.LORD.GetMaxStamina() - NrTSingleton<User>.Instance.LORD.GetStamina();
+                AvailableCount = MaxItemCount;
                 // AvailableCount is passed by ref, so the count can be limited by the room left
                 // below maximum stamina.
                 PublicUIMethod.SliderLimitedCount(info.Value2, useCnt, ref AvailableCount);
