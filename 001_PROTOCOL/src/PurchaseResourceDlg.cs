@@ -127,7 +127,10 @@ public class PurchaseResourceDlg : UIForm
 	public override void Close_End()
 	{
 	if (null != _goldBoxEffect)
+		{
 			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_innercircle_city, _goldBoxEffect);
+			_goldBoxEffect = null;
+		}
 
 		base.Close_End();
 
