@@ -106,6 +106,7 @@ public class PurchaseStaminaDlg : UIForm
         if (null != _goldBoxEffect)
         {
             FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.eKIND_UI_RESULT_CASH, _goldBoxEffect);
+            _goldBoxEffect = null;
         }
 
         base.CloseProcess();
@@ -129,7 +130,8 @@ public class PurchaseStaminaDlg : UIForm
 		stamina = string.Format("{0}/{1}", PublicUIMethod.ThousandSeparateString(NrTSingleton<User>.Instance.LORD.GetStamina()),  
 			PublicUIMethod.ThousandSeparateString(NrTSingleton<User>.Instance.LORD.GetMaxStamina()));
 
-			UpdateData_Items_stamina();
+			if (_state == STATE.ITEM) UpdateData_Items_item();
+			else UpdateData_Items_stamina();
 			SetText(Components.Label_Total01, stamina);
     }
 
