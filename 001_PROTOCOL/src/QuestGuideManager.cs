@@ -45,7 +45,7 @@ public class QuestGuideManager : NrTSingleton<QuestGuideManager>
     /// </summary>
     private TutorialStep GetQuestGuideDlgClickStep(Datas.StringList stringList)
     {
-        if (stringList == null || stringList.ValuesLength < 2) return null;
+        if (stringList == null || stringList.ValuesLength < 3) return null;
         return new QuestGuideStep_DlgClick(stringList.GetValues(1), stringList.GetValues(2), true);
     }
     private TutorialStep GetQuestGuideGridClickStep(Datas.StringList stringList)
