@@ -12,6 +12,7 @@ public class QuestGuideStep_DlgClick : TutorialStep
     private Coroutine _step = null;
     private string _dlgName = string.Empty;
     private string _controlName = string.Empty;
+    private bool _inputBlocked = false;
     #endregion
 
     #region public
@@ -71,6 +72,12 @@ public class QuestGuideStep_DlgClick : TutorialStep
         {
             Util.StaticCoroutine.KillCoroutine(_step);
             _step = null;
+        }
+
+        if (_inputBlocked)
+        {
+            _inputBlocked = false;
+            PublicUIMethod.BlockInput(false);
         }
     }
 
@@ -150,6 +157,7 @@ public class QuestGuideStep_DlgClick : TutorialStep
     {
         //dlg 기다리기
         PublicUIMethod.BlockInput(true);
+        _inputBlocked = true;
         UIForm dlg = null;
         float time = 0f;
         // Waits up to 3 seconds of frame time, one lookup per frame, with input blocked meanwhile.
@@ -170,6 +178,7 @@ public class QuestGuideStep_DlgClick : TutorialStep
 
             yield return null;
         }
+        _inputBlocked = false;
         PublicUIMethod.BlockInput(false);
 
         if (Valid(dlg) == false)
