@@ -175,6 +175,7 @@ public class QuestGuideStep_GridClick : TutorialStep
 
         if ( Valid(dlg) == false)
         {
+            PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
         }
@@ -185,6 +186,7 @@ public class QuestGuideStep_GridClick : TutorialStep
         GameObject gridItem = GetInfinityGridItem(_infinityGrid, _itemIndex);
         if (gridItem == null)
         {
+            PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
         }
@@ -192,6 +194,7 @@ public class QuestGuideStep_GridClick : TutorialStep
         Transform control = gridItem.transform.FindChildRecursive(_controlName);
         if (control == null)
         {
+            PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
         }
@@ -200,6 +203,7 @@ public class QuestGuideStep_GridClick : TutorialStep
         // Only isEnabled is checked here; the disable color is not.
         if (null != button && false == button.isEnabled)
         {
+            PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
         }
@@ -207,12 +211,14 @@ public class QuestGuideStep_GridClick : TutorialStep
         UIToggle toggleMode = control.GetComponent<UIToggle>();
         if (null != toggleMode && false == toggleMode.enabled)
         {
+            PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
         }
 
         if (button == null && toggleMode == null)
         {
+            PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
         }
