@@ -62,6 +62,7 @@ public class QuestGuideStep_GridMove : TutorialStep
 		// _step is nulled after the kill, so a second Release only detaches the arrow again.
 		if (_step != null)
 		{
+			PublicUIMethod.BlockInput(false);
 			Util.StaticCoroutine.KillCoroutine(_step);
 			_step = null;
 		}
@@ -177,6 +178,8 @@ public class QuestGuideStep_GridMove : TutorialStep
 		// Also catches the timeout, when dlg is still null.
 		if (!Valid(dlg))
 		{
+			_step = null;
+			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
 		}
@@ -185,6 +188,8 @@ public class QuestGuideStep_GridMove : TutorialStep
 		
 		if (_infinityGrid == null)
 		{
+			_step = null;
+			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
 		}
@@ -199,6 +204,9 @@ public class QuestGuideStep_GridMove : TutorialStep
 		}
 		
 		_infinityGrid.SpringTarget(_moveIndex, null);
+
+		_step = null;
+		PublicUIMethod.BlockInput(false);
 
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.QUESTGUIDE_STEP, _dlgName, string.Empty);
 	}
