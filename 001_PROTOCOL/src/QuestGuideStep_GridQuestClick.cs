@@ -174,6 +174,7 @@ public class QuestGuideStep_GridQuestClick : TutorialStep
 
 		if (!Valid(dlg))
 		{
+			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
 		}
@@ -187,6 +188,7 @@ public class QuestGuideStep_GridQuestClick : TutorialStep
 		// cannot press.
 		if (button == null || button.isEnabled == false)
 		{
+			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
 		}
