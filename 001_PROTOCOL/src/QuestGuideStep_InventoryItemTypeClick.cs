@@ -178,6 +178,7 @@ public class QuestGuideStep_InventoryItemTypeClick : TutorialStep
 
 		if (!Valid(dlg))
 		{
+			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
 		}
@@ -190,6 +191,7 @@ public class QuestGuideStep_InventoryItemTypeClick : TutorialStep
 		// No matching button, or a disabled one, ends the guide instead of showing an arrow.
 		if (button == null || button.isEnabled == false)
 		{
+			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
 		}
