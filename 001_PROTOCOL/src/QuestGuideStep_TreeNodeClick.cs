@@ -169,6 +169,7 @@ public class QuestGuideStep_TreeNodeClick : TutorialStep
 
 		if (!Valid(dlg))
 		{
+			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
 		}
@@ -187,6 +188,7 @@ public class QuestGuideStep_TreeNodeClick : TutorialStep
 		}
 		else
 		{
+			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
 		}
