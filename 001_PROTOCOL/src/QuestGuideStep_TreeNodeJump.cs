@@ -13,6 +13,7 @@ public class QuestGuideStep_TreeNodeJump : TutorialStep
 
 
     private Coroutine _step;
+    private bool _inputBlocked;
 
 
     public QuestGuideStep_TreeNodeJump(string dlgname, int nodeKind, bool ignoreprecondition = false)
@@ -70,6 +71,12 @@ public class QuestGuideStep_TreeNodeJump : TutorialStep
             Util.StaticCoroutine.KillCoroutine(_step);
             _step = null;
         }
+
+        if (_inputBlocked)
+        {
+            _inputBlocked = false;
+            PublicUIMethod.BlockInput(false);
+        }
     }
 
     /// <summary>
@@ -101,6 +108,7 @@ public class QuestGuideStep_TreeNodeJump : TutorialStep
     {
         // Input is blocked while polling and unblocked before either exit below.
         PublicUIMethod.BlockInput(true);
+        _inputBlocked = true;
 
         UIForm dlg = null;
         float time = 0.0f;
@@ -125,6 +133,7 @@ public class QuestGuideStep_TreeNodeJump : TutorialStep
             yield return null;
         }
 
+        _inputBlocked = false;
         PublicUIMethod.BlockInput(false);
 
         if (Valid(dlg) == false)
