@@ -249,7 +249,10 @@ public class QuestsDlg : UIForm
 	{
 		// This returns the gold box effect to the FX pool that it was acquired from in Open.
 		if(null != _goldBoxEffect)
+		{
 			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.QuestUiGold, _goldBoxEffect);
+			_goldBoxEffect = null;
+		}
 		
 		base.Close_End();
 	}
