@@ -390,17 +390,15 @@ public class TradeCityTroopInfo
 				continue;
 			}
 
-			// Keyed by freight kind; Dictionary.Add throws if the kind is already in Armys, so
-			// each kind may appear only once over the life of this object.
-			Armys.Add(flatArmyFreight.FreightKind, new PROTOCOL.COMMON.ARMY_FREIGHT_INFO
+			// Keyed by freight kind; a kind already in Armys is replaced with the new values.
+			Armys[flatArmyFreight.FreightKind] = new PROTOCOL.COMMON.ARMY_FREIGHT_INFO
 				(
 					flatArmyFreight.ShipGroupID,
 					flatArmyFreight.FreightType,
 					flatArmyFreight.FreightKind,
 					flatArmyFreight.CurLodage,
 					flatArmyFreight.MaxLodage
-				)
-			);
+				);
 		}
 	}
 
