@@ -298,6 +298,8 @@ internal class RankDetailDlg : UIForm
 			return;
 		}
 
+		GetControl<UISprite>((Components)(Components.Sprite_SituationIcon1 + idx)).enabled = true;
+
 		switch (_Kind)
 		{
 			case RANKING.RANK_TYPE.RANK_GUILD_BATTLEPOWER:
@@ -343,6 +345,7 @@ internal class RankDetailDlg : UIForm
 			default:
 			{
 				SetActive((Components)(Components.Label_Lv1 + idx), true);
+				GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).enabled = true;
 				GetControl<UISprite>((Components)(Components.Sprite_SituationIcon1 + idx)).enabled = false;
 				GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).text = PublicUIMethod.GetLevelString();
 				break;
@@ -376,6 +379,7 @@ internal class RankDetailDlg : UIForm
 		else
 		{
 			GetControl<ArtUiMasking>((Components)(Components.Sprite_Guild_Falg1 + idx)).enabled = false;
+			GetControl<UISprite>((Components)idx).enabled = true;
 			SetProfileImage(rankinfo.profilePath, rankinfo.ImageID, idx);
 			SetActive((Components)(Components.Sprite_Guild_Symbol1 + idx), false);
 		}
