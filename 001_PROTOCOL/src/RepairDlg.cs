@@ -726,7 +726,7 @@ public class RepairDlg : BaseGridDlg
 		if(CityWarRepairDiscountRate <= 0)
 			return needResource;
 
-		return (needResource - (long)(needResource * CityWarRepairDiscountRate));
+		return (needResource - (long)(needResource * CityWarRepairDiscountRate * 0.01f));
 	}
 
 	public long GetResource(eRESOURCE_TYPE type)
