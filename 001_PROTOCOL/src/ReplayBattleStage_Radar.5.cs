@@ -846,7 +846,7 @@ public partial class ReplayBattleStage_Radar : CoState
 			BattleCarrier doorComponent = defCarrier.GetComponent<BattleCarrier>();
 			if (doorComponent == null)
 			{
-				doorComponent = defRampart.AddComponent<BattleCarrier>();
+				doorComponent = defCarrier.AddComponent<BattleCarrier>();
 				doorComponent.Init(true, combatCarrier, combatCarrier.GetUID(), combatCarrier.GetKind(), false);
 
 				doorComponent._N3DFReplayRampartDlg = UIFormManager.Instance.InstantiateUIForm3D<N3DFReplayRampartDlg>("N3DFReplayRampartDlg01", NkUtil.GetChild(defRampart, "DM_Headup"), camera, "DM_Headup", "UI Root", true);
