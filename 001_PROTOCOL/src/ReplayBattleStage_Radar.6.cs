@@ -40,7 +40,6 @@ public partial class ReplayBattleStage_Radar : CoState {
 		}
 
 		speedup = Mathf.Clamp(NrTSingleton<User>.Instance.mailBox.Speed, 0.5f, 3f);
-		speedup = 1.25f;
 
 		AudioManager.Instance.Stop_AMB_BGM();
 
