@@ -353,7 +353,8 @@ public partial class ReplayBattleStage_Radar : CoState
 
                 int kind = (int)Recycler.KIND_OBJ._1801_BATTLE_AIRCRAFT_BALLA_F18 + Mathf.Clamp(aircraft.GetKind(), 1, 18) - 1;
                 kind = Recycler.KindId.GetKindValue(Recycler.RecycleType.COMBAT, kind);
-                RecycleManager.Instance.ReleaseInstance(kind, plate);
+                if (plate.transform.childCount > 0)
+                    RecycleManager.Instance.ReleaseInstance(kind, plate.transform.GetChild(plate.transform.childCount - 1).gameObject);
             }
 
             for (int i = 1; i <= 10; ++i)
@@ -369,7 +370,8 @@ public partial class ReplayBattleStage_Radar : CoState
 
                 int kind = (int)Recycler.KIND_OBJ._1801_BATTLE_AIRCRAFT_BALLA_F18 + Mathf.Clamp(aircraft.GetKind(), 1, 18) - 1;
                 kind = Recycler.KindId.GetKindValue(Recycler.RecycleType.COMBAT, kind);
-                RecycleManager.Instance.ReleaseInstance(kind, plate);
+                if (plate.transform.childCount > 0)
+                    RecycleManager.Instance.ReleaseInstance(kind, plate.transform.GetChild(plate.transform.childCount - 1).gameObject);
             }
             GameCameraController.Instance.ShowCamera(GameCameraController.CameraLayerType.C0);
         }
