@@ -452,7 +452,7 @@ public class ReplayManager_1Phase : MonoBehaviour
 
         MonoBehaviourInvoke.Invoke(this, ShowHeadUpDlg, 3f);
         ReplayManager.IsStartReplay = true;
-        for(int i = 0; i < activeCutsceneCount; ++i)
+        for(int i = 0; i <= activeCutsceneCount; ++i)
         {
             SetTurn(i);
             
@@ -465,7 +465,7 @@ public class ReplayManager_1Phase : MonoBehaviour
                 yield return null;
 
             sceneChangeComplete = 1;
-            currentScene = i < cutscenes.Count ? cutscenes[i] : null;
+            currentScene = i < activeCutsceneCount ? cutscenes[i] : null;
             if (i == 0)
                 Intro.SetActive(false);
             else
