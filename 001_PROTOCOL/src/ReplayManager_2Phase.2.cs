@@ -134,7 +134,7 @@ public partial class ReplayManager_2Phase : MonoBehaviour
 
             // Ally ships live in the attacker dictionary and enemies in the defender one. Ships
             // with no pooled object are skipped. Only ally ships refresh their HP dialog here.
-            if (m_CurReplayScenePhase2Data.m_AttackerData.m_ShipObjects.TryGetValue(shipInfo.combatShip.GetUID(), out shipObject))
+            if (m_CurReplayScenePhase2Data.m_AttackerData.m_ShipObjects.TryGetValue(shipInfo.combatShip.GetUID(), out shipObject) && shipObject != null)
             {
                 shipObject.InitObject(shipInfo, true, m_CurReplayScenePhase2Data.m_CurCamera, replayHeadUpDlg);
                 shipObject.UpdateHPDlg();
@@ -148,7 +148,7 @@ public partial class ReplayManager_2Phase : MonoBehaviour
             BattleManager.Result.Ship shipInfo = enemies[i];
             ReplayScenePhase2Ship shipObject = null;
 
-            if (m_CurReplayScenePhase2Data.m_DefenderData.m_ShipObjects.TryGetValue(shipInfo.combatShip.GetUID(), out shipObject))
+            if (m_CurReplayScenePhase2Data.m_DefenderData.m_ShipObjects.TryGetValue(shipInfo.combatShip.GetUID(), out shipObject) && shipObject != null)
             {
                 shipObject.InitObject(shipInfo, false, m_CurReplayScenePhase2Data.m_CurCamera, replayHeadUpDlg);
             }
@@ -523,6 +523,10 @@ public partial class ReplayManager_2Phase : MonoBehaviour
         var e = shipObjects.GetEnumerator();
         while (e.MoveNext())
         {
+            if (e.Current.Value == null)
+            {
+                continue;
+            }
 			GameObject hitShipExplosionEffect = null;
 			if (!bRally) {
 				hitShipExplosionEffect = objectManager.GetShipExplosionEffectObject ();
