@@ -189,9 +189,9 @@ public partial class ReplayManager_2Phase : MonoBehaviour
 				{
 					// Follow-up skill torpedoes attach to the last entry only when it came from
 					// this same ship's damage. The list is shared by a whole side, so an entry
-					// from another ship is passed over and no torpedo is made. Last() throws on an
-					// empty list, so an earlier entry must exist.
-					KeyValuePair<Damage, GameObject> prevDamagePair = attackerRotateList.Last();
+					// from another ship is passed over and no torpedo is made. An empty list gives
+					// a default entry, which is passed over too.
+					KeyValuePair<Damage, GameObject> prevDamagePair = attackerRotateList.LastOrDefault();
 					if(prevDamagePair.Key == resultShip.damage)
 					{
 						movingBullet = SetSubTorpedo(index, attacker, targetObject, resultShip.damage, curAttackData.m_eSkillKind, hitMissileCallback, prevDamagePair.Value, out torpedo);
@@ -321,7 +321,7 @@ public partial class ReplayManager_2Phase : MonoBehaviour
 							// This follows the same rule as torpedoes: later missiles of a skill
 							// join the parent launched at index 0, and only if the last entry
 							// belongs to this ship.
-							KeyValuePair<Damage, GameObject> prevDamagePair = attackerRotateList.Last();
+							KeyValuePair<Damage, GameObject> prevDamagePair = attackerRotateList.LastOrDefault();
 							if(prevDamagePair.Key == resultShip.damage)
 							{
 								movingBullet = SetSubMissile(index, attacker, curAttackData.m_eSkillKind, missileTarget, targetObject, missileRotateData, missileInfo, explosionEffect, hitMissileCallback, prevDamagePair.Value);
