@@ -387,6 +387,13 @@ public class ReplayManager_3Phase : MonoBehaviour
             DEFINE.GameDefine.eUNIT_CLASS_TYPE.SUPPORT
         };
 
+        // Only these classes are ever taken, so other units are left out; otherwise the working
+        // list never empties once the last of them is taken, and the loop never ends.
+        list.RemoveAll(p => !tierOrder.Any(t => p.unitClass == (int)t));
+        reservedList = list.ToList();
+        if (list.Count == 0)
+            return dataList;
+
         int index = 0;
         while (dataList.Count < 3)
         {
@@ -454,6 +461,9 @@ public class ReplayManager_3Phase : MonoBehaviour
                 destroyedAmount = amount;
             }
         }
+
+        if (unit == null)
+            return null;
 
         return CreateCombatObjectData(CombatObject.Army, unit.unit.m_i32Kind, unit.unit);
     }
@@ -664,6 +674,8 @@ public class ReplayManager_3Phase : MonoBehaviour
                 // add up from that turn to each engagement turn.
                 var aggressor = SamplingShotUnit(attackByAllySub ? firstTurnUnit.attacker.units : firstTurnUnit.defender.units);
                 var victim = SamplingHitUnit(attackByAllySub ? firstTurnUnit.defender.units : firstTurnUnit.attacker.units, attackByAllySub ? firstTurn.defender.units : firstTurn.attacker.units);
+                if (aggressor == null || victim == null)
+                    continue;
 
                 var aggressorUnitType = (DEFINE.GameDefine.eUNIT_CLASS_TYPE)(aggressor.combatable as CombatUnit).GetUnitClass();
                 var missile = CreateShotObjectData(aggressorUnitType, aggressor.kind);
@@ -757,10 +769,13 @@ public class ReplayManager_3Phase : MonoBehaviour
         {
             skirmishData.missileSACount = firstTurn.defender.user.m_ReportMissile.Where(p => p.GetTargetType() == DEFINE.GameDefine.eMISSILE_TARGET_TYPE.AIR).Count();
 
-            var turnAttackerAircraft = firstTurn.attacker.aircrafts[0].aircraft;
-            skirmishData.aircraftKind = turnAttackerAircraft.GetKind();
-            skirmishData.aircraftCount = firstTurn.attacker.aircrafts.Count;
-            skirmishData.aircraftCrushed = firstTurn.attacker.aircrafts.Where(p => p.durability <= 0).Count();
+            if (firstTurn.attacker.aircrafts.Count > 0)
+            {
+                var turnAttackerAircraft = firstTurn.attacker.aircrafts[0].aircraft;
+                skirmishData.aircraftKind = turnAttackerAircraft.GetKind();
+                skirmishData.aircraftCount = firstTurn.attacker.aircrafts.Count;
+                skirmishData.aircraftCrushed = firstTurn.attacker.aircrafts.Where(p => p.durability <= 0).Count();
+            }
         }
         else 
         {
