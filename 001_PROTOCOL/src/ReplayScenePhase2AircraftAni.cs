@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class ReplayScenePhase2AircraftAni : ReplayScenePhase2ObjectAni{
 	
@@ -7,6 +8,7 @@ public class ReplayScenePhase2AircraftAni : ReplayScenePhase2ObjectAni{
 		base.InitDamageDlg (cameraN3d, isAttacker);
 		
 		if( m_DamageDlgList == null)
+			m_DamageDlgList = new List<N3DFReplayShipDamageDlg>();
 		{
 			// The label is attached under the parent's "H_AirCraft_Anikey" node.
 			N3DFReplayShipDamageDlg tempDlg = UIFormManager.Instance.InstantiateUIForm3D<N3DFReplayShipDamageDlg>("N3DFReplayShipDamageDlg01", NkUtil.GetChild(transform.parent.gameObject, "H_AirCraft_Anikey"), cameraN3d, "DM_Headup", "UI Root", true);
