@@ -300,6 +300,10 @@ public class ReplayScenePhase2Data : MonoBehaviour
 		{
 			this.m_ReplayCineCamCon.SetShipsToCenterGroupList(this.m_AttackerData, this.m_DefenderData, false);
 		}
+		if (!ReplayBattle.isRallyReplay && this.orbitPathManager != null)
+		{
+			this.ChangeCineCam(true);
+		}
 		this.GetRallyPointsArray(this._mPlayerRallayParent, this._mPlayerRallayPonits);
 		this.GetRallyPointsArray(this._mEnemyRallayParent, this._mEnemyRallayPonits);
 		// The aircraft plates were filled above but stay hidden until something shows them later.
