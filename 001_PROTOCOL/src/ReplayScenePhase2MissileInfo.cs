@@ -158,11 +158,13 @@ public class ReplayScenePhase2MissileInfo : MonoBehaviour
             m_fBeforeVelocity = m_fCurVelocity;
         }
 
-        // Only normal hits arrive when the flight time runs out. Other hit types arrive through
-        // the proximity check below.
+        // Normal hits, and any shot not aimed at a ship object, arrive when the flight time runs
+        // out. Other hit types on a ship arrive through the proximity check below.
         if (m_fMovingTime >= m_fMoveTime)
         {
-            if (m_eHitType == GameDefine.eCOMBAT_HIT_TYPE.eHIT_NORMAL)
+            if (m_eHitType == GameDefine.eCOMBAT_HIT_TYPE.eHIT_NORMAL ||
+                m_SourceDamage.m_AttackData[m_iAttackDataIndex].m_eTargetType != CEachCombatObject.eCOMBAT_OBJECT_TYPE.eTYPE_SHIP ||
+                m_TargetObject == null)
             {
                 MissileArrive();
             }
@@ -496,7 +498,7 @@ public class ReplayScenePhase2MissileInfo : MonoBehaviour
                     m_ExplosionObject.transform.forward = -myTransform.forward;
                 }
                 
-                m_ExplosionObject.transform.position = m_TargetObject.transform.position;
+                m_ExplosionObject.transform.position = m_TargetObject != null ? m_TargetObject.transform.position : m_EndTransform.position;
 
                 ReplayScenePhase2Ship targetShip = m_TargetObject as ReplayScenePhase2Ship;
                 // Explosions on a target showing the kill effect go to the EVENT mixer group.
