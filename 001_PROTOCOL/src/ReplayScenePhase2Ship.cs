@@ -1154,7 +1154,7 @@ public class ReplayScenePhase2Ship : ReplayScenePhase2Object
 					if(m_bAlreadyDead == false && m_iCurDurability > 0)
 					{
 						var control = enumerator.Current.Value;
-						if(control != null)
+						if(control != null && control.m_crowdControlInfo != null)
 						{
 							isExist = true;
 						}
