@@ -51,7 +51,10 @@ public class ReplayScenePhase2ShipAni : ReplayScenePhase2ObjectAni
         {
             GameObject targetObject = m_TargetObject.transform.GetChild(i).gameObject;
             Renderer rendererNode = targetObject.GetComponent<Renderer>();
-            m_RendererList.Add(rendererNode);
+            if(rendererNode != null)
+            {
+                m_RendererList.Add(rendererNode);
+            }
         }
 
         // Starts every renderer at m_OriginColor before any hit can occur.
