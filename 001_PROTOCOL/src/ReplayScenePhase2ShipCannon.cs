@@ -123,7 +123,7 @@ public class ReplayScenePhase2ShipCannon : MonoBehaviour
         }
         m_fElapsedTime = 0;
 
-        StartCoroutine(CannonRotateInit());
+        m_RotateInitCoroutine = StartCoroutine(CannonRotateInit());
     }
 
     public void SetAttacker(bool bAttacker)
