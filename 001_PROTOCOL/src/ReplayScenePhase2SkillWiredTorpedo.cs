@@ -117,6 +117,10 @@ public class ReplayScenePhase2SkillWiredTorpedo : ReplayScenePhase2SkillInfo
             goBooster.transform.localScale = Vector3.one;
             m_BoosterObjectList.Add(goBooster);
         }
+        else
+        {
+            m_BoosterObjectList.Add(null);
+        }
     }
 
     /// <summary>
@@ -146,6 +150,8 @@ public class ReplayScenePhase2SkillWiredTorpedo : ReplayScenePhase2SkillInfo
             {
                 // Pooled boosters are reparented back under this object so they do not stay
                 // attached to the torpedoes.
+                if (m_BoosterObjectList[i] == null)
+                    continue;
                 m_BoosterObjectList[i].transform.SetParent(myTransform);
                 m_BoosterObjectList[i].SetActive(false);
             }
@@ -223,7 +229,8 @@ public class ReplayScenePhase2SkillWiredTorpedo : ReplayScenePhase2SkillInfo
             m_MissileObjectList[i].SetActive(true);
             // Torpedo i is paired with booster i, so both lists are expected to have the same
             // length and order.
-            m_BoosterObjectList[i].SetActive(true);
+            if (m_BoosterObjectList[i] != null)
+                m_BoosterObjectList[i].SetActive(true);
 
             yield return YieldInstructionCache.WaitForSeconds(m_fMissileTimeGap);
         }
