@@ -103,6 +103,7 @@ public class ReplayScenePhase2Torpedo : MonoBehaviour
         }
 
         lifeTime = 0.0f;
+        moveDistance = 0.0f;
         fTotalCurveValue *= 0.1f;
         startPositon = m_MyTransform.position;
         direction = target.position - startPositon;
