@@ -203,6 +203,15 @@ public class RoyalSocietyDlg : UIForm
         munitionsInfo._lock  = buildLevel < buildingInfo.Value4;
         _listGridItem.Add(munitionsInfo);
 
+        RoyalsocietyItemInfo militaryInfo = new RoyalsocietyItemInfo();
+        militaryInfo._group = RoyalsocietyGroup.Military;
+        militaryInfo._index = 6;
+        militaryInfo._name  = NTextManager.Instance.GetText("ROYALSOCIETY_CATEGORY_WAR");
+        militaryInfo._desc  = NTextManager.Instance.GetText("ROYALSOCIETY_CATEGORY_WAR_DESC");
+        militaryInfo._image = "Icon_Research_Military";
+        militaryInfo._lock  = buildLevel < buildingInfo.Value5;
+        _listGridItem.Add(militaryInfo);
+
         _grid.InsertRange(0, _listGridItem);
         // Jumps to the stored page first, so the carousel has a centered item before the current
         // research is read.
