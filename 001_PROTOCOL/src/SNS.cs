@@ -39,6 +39,6 @@ public class SNS : RNS
 		}
 
 		listData[nodeCount-1].velocity	= GetEndVelocity(nodeCount-1);
-		listData[nodeCount-1].velocity	= oldVelocity; 
+		listData[nodeCount-2].velocity	= oldVelocity; 
 	}
 }

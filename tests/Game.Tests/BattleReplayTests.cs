@@ -45,7 +45,7 @@ public class BattleReplayTests
     }
 
     [Fact]
-    public void SmoothingBlendsByDistanceOneNodeLateAndConstrainsBySpeedRatio()
+    public void SmoothingBlendsByDistanceAndConstrainsBySpeedRatio()
     {
         TimedSpline spline = new TimedSpline();
         spline.AddNode(new Vector3(0, 0, 0), 0f);
@@ -54,10 +54,10 @@ public class BattleReplayTests
         spline.BuildSpline();
         spline.Smooth();
 
-        // Node 1's blend (end 1, start 2.5, equal distances: 1.75) is written to the next node;
-        // node 1 keeps its unit direction, scaled by 4*1*3/(1+3)^2 = 0.75 for speeds 1 and 3.
-        Near(new Vector3(0.75f, 0, 0), spline.Velocity(1));
-        Near(new Vector3(1.75f, 0, 0), spline.Velocity(2));
+        // Node 1 gets its blend (end 1, start 2.5, equal distances: 1.75), scaled by
+        // 4*1*3/(1+3)^2 = 0.75 for speeds 1 and 3; the end node keeps its end speed (9 - 1) / 2.
+        Near(new Vector3(1.3125f, 0, 0), spline.Velocity(1));
+        Near(new Vector3(4f, 0, 0), spline.Velocity(2));
         Near(new Vector3(1f, 0, 0), spline.Velocity(0));
     }
 }
