@@ -91,7 +91,7 @@ namespace ScrollGrid
             if (_dataList == null || _dataList.Count == 0)
                 return accumValue;
 
-            for (int i = startIndex; i <= lastIndex; i++)
+            for (int i = startIndex; i < lastIndex; i++)
             {
                 InfinityGridItemInfo info = _dataList[i] as InfinityGridItemInfo;
 
@@ -100,7 +100,7 @@ namespace ScrollGrid
 
                 accumValue += info.Offset;
             }
-            InfinityGridItemInfo lastInfo = _dataList[_dataList.Count - 1] as InfinityGridItemInfo;
+            InfinityGridItemInfo lastInfo = _dataList[lastIndex] as InfinityGridItemInfo;
             if (lastInfo != null)
                 accumValue += lastInfo.Offset;
 
