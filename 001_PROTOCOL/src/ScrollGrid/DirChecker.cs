@@ -37,7 +37,8 @@ namespace ScrollGrid
             _prevScrollDir = _currentScrollDir;
             _currentScrollDir = CalculateScrollDir();
             // Runs after CalculateScrollDir so that comparison used last frame's position.
-            _prevPanelPos = _panel.transform.localPosition;
+            if (null != _panel)
+                _prevPanelPos = _panel.transform.localPosition;
         }
 
         private SCROLL_DIR CalculateScrollDir()
