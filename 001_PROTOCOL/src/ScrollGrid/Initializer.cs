@@ -74,7 +74,8 @@ namespace ScrollGrid
         /// </summary>
         public void ResetAdd()
         {
-            _owner._standardObjManager.RefreshStandardObj();
+            if (_owner._standardObjManager != null)
+                _owner._standardObjManager.RefreshStandardObj();
             int resultIndex = _owner._rollingObjManager.GetCurrentStartDataIdx();
             _owner._rollingObjManager.BegginningIdxSetting(_owner._dataManager._TotalDataList, resultIndex);
             _owner._rollingObjManager.Reposition(_owner._serializeInfo, _owner._dataManager, true);
@@ -106,7 +107,8 @@ namespace ScrollGrid
             if (_owner == null)
                 return;
 
-            _owner._standardObjManager.RefreshStandardObj();
+            if (_owner._standardObjManager != null)
+                _owner._standardObjManager.RefreshStandardObj();
             // This reads the current start index and the panel position, so it has to run before
             // IdxInit and InitPanel.
             int resultIndex = CalculateStartIdx();
