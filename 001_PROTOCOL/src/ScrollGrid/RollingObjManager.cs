@@ -368,8 +368,7 @@ namespace ScrollGrid
                     // 최하단으로 Rolling
                     int nLastDataIdx = nLastIdx + 1;
 
-                    if(i == (nLastDataIdx - 1))
-                        RollingObjDataSetting(_rollingObjList[i], ref dataList, nLastDataIdx);
+                    RollingObjDataSetting(_rollingObjList[i], ref dataList, nLastDataIdx);
 
                     ++nRollCnt;
                 }
@@ -426,8 +425,9 @@ namespace ScrollGrid
                 float fHeight = scrollInfo.cellHeight;
 
                 // Overrides fWidth and fHeight with the entry's own cell size when it has one.
-                // dataInfo is only fetched inside when null; after the first item it holds
-                // whatever the end of the previous iteration loaded.
+                // dataInfo is only fetched inside when null; after the first item it holds what
+                // the end of the previous iteration loaded (the next entry on a flexible grid,
+                // otherwise nothing, so the item's own entry is fetched).
                 bool bIsChangeBility = IsChangeability(dataMgr, ExcludeObj, ref dataInfo, ref fWidth, ref fHeight);
 
                 //확장창이 Off인 경우
@@ -501,7 +501,8 @@ namespace ScrollGrid
                     obj.transform.localPosition = vNextPosition;
 
                 // 전체 데이터 안에 해당 위치인지 체크, 충분히 통과 했으면 다음 걸 가져옵니다.
-                int nIdx = bFlexible ? ExcludeObj._idx + 1 : ExcludeObj._idx;
+                dataInfo = null;
+                int nIdx = bFlexible ? ExcludeObj._idx + 1 : -1;
                 if ((dataMgr != null) && nIdx >= 0 && dataMgr._TotalDataCount > nIdx)
                     dataInfo = dataMgr._TotalDataList[nIdx] as InfinityGridItemInfo;
 
