@@ -46,8 +46,9 @@ public class SevenLVMessageBoxDlg : UIForm
 		this._labelTitle.text = title;
 		this._labelMessage.text = contents;
 		this._labelConfirm.text = buttonYes;
-		// A null onOK keeps the callback from an earlier Set, so a reused dialog can still run an
-		// earlier action.
+		// A null onOK clears the callback from an earlier Set, so a reused dialog runs no earlier
+		// action.
+		this._onOk = null;
 		if (onOK != null)
 		{
 			this._onOk = onOK;
