@@ -572,6 +572,8 @@ public class ShipColorDlg : UIForm
             PublicMethod.VisibleHeadUpIcon(_goShipModel, true);
 
             RecycleManager.Instance.ReleaseInstance(RecyclerKind, _goShipModel);
+            _goShipModel = null;
+            dyeController = null;
             firstTabLoad = false;
         }
     }
@@ -592,8 +594,8 @@ public class ShipColorDlg : UIForm
         if (dyeController == null)
         {
             dyeController = _goShipModel.GetComponent<ShipDyeController>();
-            dyeController.SetShipPattern(ref curSailPaintingInfo);
         }
+        dyeController.SetShipPattern(ref curSailPaintingInfo);
 
         if (curSailPaintingInfo.mShipType == 0)
         {
@@ -833,6 +835,9 @@ public class ShipColorDlg : UIForm
     {
         // The order of steps matters. The old model is released and firstTabLoad is reset before
         // the index moves, and SetTab runs last because it needs the new painting data and model.
+        if (_dummyShipIDs.Count == 0)
+            return;
+
         ReyclerClear();
 
         PublicSoundMethod.PlayClickCommon();
@@ -857,6 +862,9 @@ public class ShipColorDlg : UIForm
 
     void OnClick_Right()
     {
+        if (_dummyShipIDs.Count == 0)
+            return;
+
         ReyclerClear();
 
         PublicSoundMethod.PlayClickCommon();
