@@ -374,6 +374,7 @@ public class ShipDyeController : MonoBehaviour
 		type.mShipColor		= p_color;
 		type.mShipScale		= 100;
 
+		mType = type.mShipType;
 		SetTexture(type.mShipType, type.mShipPattern);
 		SetColor(type.mShipType, type.mShipColor);
 		SetScale(type.mShipType, type.ShipScaleToShader); 
