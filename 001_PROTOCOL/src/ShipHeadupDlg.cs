@@ -249,7 +249,10 @@ public class ShipHeadupDlg : HeadupDlg
 
 				// Same rule as for buildings: more than one second left starts a countdown.
 				if (remainSec > 1)
+				{
+					_commandType = GameDefine.eCOMMAND_TYPE.SHIP_RESTORE;
 					SetFlag(State.TIME);
+				}
 				else
 				{
 					_commandType = GameDefine.eCOMMAND_TYPE.NONE_TYPE;
@@ -427,6 +430,9 @@ public class ShipHeadupDlg : HeadupDlg
 
 		if ( null == _gauge || remainSec <= 0 )
 		{
+			if (!IsFlag(State.TIME))
+				return;
+
 			SetActive(Components.Progress_Icon, false);
 			SetActive(Components.Button_Icon, false);
 
