@@ -530,7 +530,8 @@ public class ShipLauncherController : MonoBehaviour
 
         positionIndex = dummyObject.PosIndex;
         // The cave slot replaces the animator index with 20 and clears OriParentObject.
-        // ShipLauncherEnd then skips reparenting and places the ship by world position only.
+        // ShipLauncherEnd then only takes the ship out of the launcher and places it by world
+        // position.
         if (positionIndex == Datas.ConstInfo.CaveShipPositionindex)
         {
             OriParentObject = null;
@@ -681,6 +682,10 @@ public class ShipLauncherController : MonoBehaviour
             OriParentObject.transform.position = new Vector3(ShipPositionObject.transform.position.x, 0f, ShipPositionObject.transform.position.z);
             RecyclerObject.transform.localPosition = new Vector3(0f, 0f, 0f);
         }
+        else if (RecyclerObject != null && ShipLauncherObject != null && RecyclerObject.transform.IsChildOf(ShipLauncherObject.transform))
+        {
+            RecyclerObject.transform.SetParent(null);
+        }
 
         if (ShipPositionObject)
         {
@@ -700,7 +705,7 @@ public class ShipLauncherController : MonoBehaviour
             ship.m_launching = false;
         }
 
-        N3DWorkInfoDlg[] childObjs = gameObject.GetComponentsInChildren<N3DWorkInfoDlg>();
+        N3DWorkInfoDlg[] childObjs = gameObject.GetComponentsInChildren<N3DWorkInfoDlg>(true);
         for (int i = 0; i < childObjs.Length; ++i)
         {
             if (null != childObjs[i])
@@ -721,7 +726,7 @@ public class ShipLauncherController : MonoBehaviour
 
         NrTSingleton<User>.Instance.SetShipLaunching(false);
 
-        // The ship leaves the launcher's hierarchy above only when OriParentObject is set.
+        // The ship leaves the launcher's hierarchy above, under OriParentObject when it is set.
         // Whatever is still under the launcher is destroyed with it.
         Destroy(ShipLauncherObject);
         ShipLauncherObject = null;
