@@ -279,6 +279,7 @@ public class ShipRepairDlg : UIForm
 		else if(curShipInfo.ShipDuability == 1)
 		{
 			SetText(Components.Label_ShipEndurance, string.Format(NTextManager.Instance.GetText("CONDITION_SHIP_BROKEN")));
+			criticalDamage = false;
 			SetText(Components.Label_Explanation, string.Format(NTextManager.Instance.GetText("CONDITION_SHIP_BROKEN_DESC")));
 		}
 		else
