@@ -36,7 +36,6 @@ public class ShipSilhouetteController : MonoBehaviour {
 	{
 		silShader = Shader.Find("COF/FX/NMFX_Add_Rim");
 
-		objData.Clear();
 		orgShaders = new Shader[objData.Count];
 		orgLayers = new int[objData.Count];
         
