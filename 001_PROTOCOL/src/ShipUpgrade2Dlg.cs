@@ -640,6 +640,8 @@ public class ShipUpgrade2Dlg : UIForm
         for (int x = 0; x < 4 * 4; ++x)
         {
             listShipUpgradeInfoData = shipInfoData.GetUpgradeKind(x).GetGroup();
+            if (listShipUpgradeInfoData == null || listShipUpgradeInfoData.Count <= 0)
+                continue;
             shipUpgradeInfo = shipInfo.GetShipUpgradeInfo_FromKindGroup(shipInfoData.GetUpgradeKind(x));
 
             if (shipUpgradeInfo == null)
@@ -1014,7 +1016,7 @@ public class ShipUpgrade2Dlg : UIForm
                 {
                     return GS_Ship_Init_Upgrade_Point_REQ.CreateGS_Ship_Init_Upgrade_Point_REQ(NFlatBufferBuilder.FBB,
                         NrTSingleton<User>.Instance.UID,
-                        _SelectShipID,
+                        GetSelectShipID(),
                         NrTSingleton<User>.Instance.Gold,
                         ConstInfo.ShipUpgradeResetCost,
                         0);
