@@ -98,6 +98,7 @@ public class ShipUpgradeDlg : UIForm
 			RecycleManager.Stock item = _listEffects[i];
 			FXManager.Instance.ReleaseInstance((Recycler.KIND_OBJ)item._kind, item._go);
 		}
+		_listEffects.Clear();
 	}
 
 	public override void CloseProcess()
@@ -127,6 +128,8 @@ public class ShipUpgradeDlg : UIForm
 				continue;
 			}
 			FXManager.Instance.ReleaseInstance((Recycler.KIND_OBJ)stock._kind, stock._go);
+			_listEffects.RemoveAt(i);
+			i--;
 		}
 	}
 
