@@ -155,9 +155,12 @@ public class ShipUpgradePopupDlg : UIForm
 			if (shipUpgradeInfo != null)
 			{
 				// level holds the target level, one above the stored one, and the label below
-				// shows level - 1 as the current level. Without an upgrade record, level keeps its
-				// earlier value.
+				// shows level - 1 as the current level. Without an upgrade record, level is 1.
 				level = shipUpgradeInfo.UpgradeLevel + 1;
+			}
+			else
+			{
+				level = 1;
 			}
 			labelLv.text = "Lv." + (level - 1);
 			if (shipUpgradeInfoData != null)
