@@ -173,6 +173,12 @@ public partial class ShipyardDetailDlg : UIForm
             SetActive(Components.Btn_Sell_popup, false);
             SetActive(Components.Btn_Upgrade_popup, false);
         }
+        else
+        {
+            AdjustHeight(0);
+            SetActive(Components.Btn_Sell_popup, true);
+            SetActive(Components.Btn_Upgrade_popup, true);
+        }
 
 
         SetActive(Components.MoreInfo_Popup, true);
@@ -225,7 +231,7 @@ public partial class ShipyardDetailDlg : UIForm
                 double damageVal = Datas.BuffInfo.Find(shipUpgratePassiveData.BuffUid).MakeQuantity(shipUpgratePassiveData.BuffLevel);
                 // DescShort is formatted with the damage value, then placed with the passive name
                 // into the shared passive help text.
-                SetTooltip(Components.Label_Ship_Passive, string.Format(shipUpgratePassiveData.Name), string.Format(NTextManager.Instance.GetText("UI_HELP_SHIP_SKILL_PASSIVE_DESC"), NTextManager.Instance.GetText(shipUpgratePassiveData.Name), string.Format(NTextManager.Instance.GetText(shipUpgratePassiveData.DescShort), damageVal)), Datas.eHelpPivot.Down, false);
+                SetTooltip(Components.Label_Ship_Passive, NTextManager.Instance.GetText(shipUpgratePassiveData.Name), string.Format(NTextManager.Instance.GetText("UI_HELP_SHIP_SKILL_PASSIVE_DESC"), NTextManager.Instance.GetText(shipUpgratePassiveData.Name), string.Format(NTextManager.Instance.GetText(shipUpgratePassiveData.DescShort), damageVal)), Datas.eHelpPivot.Down, false);
             }
             else
             {
