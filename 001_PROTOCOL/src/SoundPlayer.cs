@@ -20,9 +20,15 @@ public class SoundPlayer : MonoBehaviour
 
 	private AudioSource source;
 
+	private float baseVolume;
+
 	private void Awake()
 	{
 		this.source = base.GetComponent<AudioSource>();
+		if (this.source != null)
+		{
+			this.baseVolume = this.source.volume;
+		}
 	}
 
 	private void Start()
@@ -49,9 +55,9 @@ public class SoundPlayer : MonoBehaviour
 			{
 				this.source.clip = this.clip;
 				this.source.loop = this.loop;
-				// Volume is multiplied, not assigned, so each replay scales it again. With an SFX
-				// option of 0.5, a volume of 1.0 becomes 0.5 and then 0.25.
-				this.source.volume *= OptionManager.Instance.OptionSoundValueSfx;
+				// Volume is the source's original volume scaled by the SFX option, so each replay
+				// sets the same value.
+				this.source.volume = this.baseVolume * OptionManager.Instance.OptionSoundValueSfx;
 				AudioManager.Instance.SetMixerGroup(AudioManager.eType.SFX, this.source, false);
 				this.source.Play();
 			}
@@ -59,7 +65,7 @@ public class SoundPlayer : MonoBehaviour
 			{
 				this.source.clip = this.clip;
 				this.source.loop = this.loop;
-				this.source.volume *= OptionManager.Instance.OptionSoundValueSfx;
+				this.source.volume = this.baseVolume * OptionManager.Instance.OptionSoundValueSfx;
 				// Spatial blend is fixed at 0.8 over the whole distance range, with linear rolloff
 				// from 1 to 250.
 				Keyframe[] keys = new Keyframe[]
