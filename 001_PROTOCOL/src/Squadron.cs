@@ -459,6 +459,7 @@ public class Squadron
 
 		if (ratio > 0)
 		{
+			ratio = (100 - ratio) * 0.01f;
 			ret.food = (long)(ret.food * ratio);
 			ret.iron = (long)(ret.iron * ratio);
 			ret.oil = (long)(ret.oil * ratio);
