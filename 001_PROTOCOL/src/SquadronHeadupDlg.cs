@@ -332,6 +332,7 @@ public class SquadronHeadupDlg : HeadupDlg
 
                 _commandType = eCOMMAND_TYPE.COMMAND_SQUADRON_REPAIR;
 
+                totalSec = firstWorkInfo.COMPLETETIME - firstWorkInfo.STARTTIME;
                 remainSec = PublicMethod.leftUTCDueDay(firstWorkInfo.COMPLETETIME);
                 if (remainSec > 1)
                 {
