@@ -69,7 +69,7 @@ public class SquadronLauncherController : MonoBehaviour
 
 	/// <summary>
 	/// Destroying LaunchObject also destroys its children, so routes 1 and 3 move RecyclerObject
-	/// under a slot dummy before calling this.
+	/// under a slot dummy, and a finished route 4 moves it out to the scene root, before calling this.
 	/// </summary>
 	private void ReleaseResources()
 	{
@@ -335,6 +335,7 @@ public class SquadronLauncherController : MonoBehaviour
 
 				if(LaunchAniMator.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.End") == true)
 				{
+					RecyclerObject.transform.parent = null;
 					RecyclerObject.SetActive(true);
 					ReleaseResources();
 				}
