@@ -88,6 +88,10 @@ public class StateNoticeDlg : UIForm
 
         for ( int j = 0; j < NrTSingleton<User>.Instance._listTradeCityAlarm.Count; j++) 
         {
+            if (i >= _StateNoticeInfos.Length)
+            {
+                break;
+            }
             // Alarms whose start day is more than 5 away from today's UTC due day, in either
             // direction, are skipped. With today at 100, a start of 94 is skipped and 95 is shown.
             if(Mathf.Abs(PublicMethod.GetUTCDueDay(0) - NrTSingleton<User>.Instance._listTradeCityAlarm[j].alarmStartTime) > 5)
