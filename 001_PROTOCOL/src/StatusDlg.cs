@@ -387,6 +387,8 @@ public class StatusDlg : UIForm {
 
 				for (int j = 0; j < listWarGridItem.Count; j++) {
 					BattleReportInfo tInfo = listWarGridItem [j] as BattleReportInfo;
+					if (tInfo == null && listWarGridItem [j] is GridItem_BattleReportItemInfo)
+						tInfo = ((GridItem_BattleReportItemInfo)listWarGridItem [j]).battleReportInfo;
 					if (tInfo == null)
 						continue;
 					if (tInfo.shipGroupIDX == info.shipGroupIDX) {
@@ -455,7 +457,7 @@ public class StatusDlg : UIForm {
 			if (info == null)
 				continue;
 
-			if (PublicMethod.leftUTCDueDay (info.completeTime) >= 0 && info.fleetActivityType != FLEET_ACTIVITY_TYPE.FLEET_ACTIVITY_ETC) {
+			if (PublicMethod.leftUTCDueDay (info.completeTime) <= 0 && info.fleetActivityType != FLEET_ACTIVITY_TYPE.FLEET_ACTIVITY_ETC) {
 				int index = 0;
 				foreach (var item in _gridWar._dataManager._TotalDataList) {
 					BattleReportInfo tInfo = item as BattleReportInfo;
