@@ -160,6 +160,7 @@ public class StoreApackageDlg : UIForm
 		if (null != _goldBoxEffect)
 		{
 			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_Store_Goldbox, _goldBoxEffect);
+			_goldBoxEffect = null;
 		}
 	}
 
@@ -370,6 +371,7 @@ public class StoreApackageDlg : UIForm
 
 		if (dlg != null)
 		{
+			dlg.restoreFormType = restoreFormType;
 			dlg.UpdateData();
         
 			if( isPlaySfx == true )
