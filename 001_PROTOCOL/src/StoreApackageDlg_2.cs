@@ -180,7 +180,8 @@ public class StoreApackageDlg_2 : UIForm
         _productGrid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Premium);
 
         _productGrid._serializeInfo.item.name = "GridItem_MainShopRewardPackage";
-        _productGrid._serializeInfo.item.AddComponent<GridItem_MainShopRewardPackage>();
+        if (_productGrid._serializeInfo.item.GetComponent<GridItem_MainShopRewardPackage>() == null)
+            _productGrid._serializeInfo.item.AddComponent<GridItem_MainShopRewardPackage>();
         _productGrid._serializeInfo.item.SetActive(false);
         _productGrid.Init(new List<object>(), _productGrid._serializeInfo.item);
     }
@@ -191,7 +192,8 @@ public class StoreApackageDlg_2 : UIForm
         _productGrid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Basic);
 
         _productGrid._serializeInfo.item.name = "GridItem_MainShopPackage";
-        _productGrid._serializeInfo.item.AddComponent<GridItem_MainShopPackage>();
+        if (_productGrid._serializeInfo.item.GetComponent<GridItem_MainShopPackage>() == null)
+            _productGrid._serializeInfo.item.AddComponent<GridItem_MainShopPackage>();
         _productGrid._serializeInfo.item.SetActive(false);
         _productGrid.Init(new List<object>(), _productGrid._serializeInfo.item);
     }
@@ -202,7 +204,8 @@ public class StoreApackageDlg_2 : UIForm
         _productGrid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Gold);
 
         _productGrid._serializeInfo.item.name = "GridItem_MainShopGold";
-        _productGrid._serializeInfo.item.AddComponent<GridItem_MainShopGold>();
+        if (_productGrid._serializeInfo.item.GetComponent<GridItem_MainShopGold>() == null)
+            _productGrid._serializeInfo.item.AddComponent<GridItem_MainShopGold>();
         _productGrid._serializeInfo.item.SetActive(false);
         _productGrid.Init(new List<object>(), _productGrid._serializeInfo.item);
     }
@@ -213,7 +216,8 @@ public class StoreApackageDlg_2 : UIForm
         _productGrid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Period);
 
         _productGrid._serializeInfo.item.name = "GridItem_MainShopPeriodPackage";
-        _productGrid._serializeInfo.item.AddComponent<GridItem_MainShopPeriodPackage>();
+        if (_productGrid._serializeInfo.item.GetComponent<GridItem_MainShopPeriodPackage>() == null)
+            _productGrid._serializeInfo.item.AddComponent<GridItem_MainShopPeriodPackage>();
         _productGrid._serializeInfo.item.SetActive(false);
         _productGrid.Init(new List<object>(), _productGrid._serializeInfo.item);
     }
@@ -544,7 +548,7 @@ public class StoreApackageDlg_2 : UIForm
                     {
                         itemList.Add(new GridItem_MainShopRewardPackageInfo(shopItem));
                         var limitInfo = User.Instance.PackageShop.GetBuyLimitInfo(shopItem.PackageKind);
-                        if (limitInfo.REST_BUY_COUNT <= 0)
+                        if (limitInfo != null && limitInfo.REST_BUY_COUNT <= 0)
                         {
                             ++checkCount;
                         }
@@ -617,7 +621,7 @@ public class StoreApackageDlg_2 : UIForm
     /// <summary>
     /// Rebuilds the bonus progress bar as maxStepCount evenly spaced markers, with the first
     /// curStepCount markers shown as done. Slot 0 always holds the template marker from the prefab,
-    /// and slots 1 and up are clones, so maxStepCount is expected to be at least 1.
+    /// and slots 1 and up are clones. With maxStepCount 0 the old clones go and no marker is built.
     /// </summary>
     private void SetRewardProgress(int curStepCount, int maxStepCount)
     {
@@ -625,7 +629,7 @@ public class StoreApackageDlg_2 : UIForm
         
         if(_progressReward != null)
         {
-            _progressReward.value = (float)(curStepCount) / maxStepCount;
+            _progressReward.value = maxStepCount > 0 ? (float)(curStepCount) / maxStepCount : 0f;
         }
 
         // Old clones are destroyed before the array is rebuilt. The template is skipped because it
@@ -641,6 +645,9 @@ public class StoreApackageDlg_2 : UIForm
             }
             _stepCloneObject = null;
         }
+
+        if (maxStepCount <= 0)
+            return;
 
         _stepCloneObject = new GameObject[maxStepCount];
         _stepCloneObject[0] = _progressStep;
