@@ -499,6 +499,8 @@ public class StoreGoldDlg : UIForm
 		};
 
 		Datas.ItemInfoData info = Datas.ItemInfo.Find(shopItem.itemKind);
+		if (info == null)
+			return;
 		var title = NTextManager.Instance.GetText("UI_GOLDSHOP_TITLE");
 		var message = NTextManager.Instance.GetText("UI_GOLDSHOP_CONFIRM_BUY_MESSAGE");
 		message = string.Format(message, PublicUIMethod.ThousandSeparateString(info.Value2));
