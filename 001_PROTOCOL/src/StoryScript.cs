@@ -51,6 +51,7 @@ public class StoryScript
     public void Reset()
     {
         _scripts.Clear();
+        _current = 0;
     }
 
     /// <summary>
