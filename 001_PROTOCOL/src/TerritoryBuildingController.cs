@@ -1320,6 +1320,10 @@ public class TerritoryBuildingController : MonoBehaviour
         var state = _state.curMainState;
         var buildingState = (TerritoryBuildingState)state;
         buildingState.UpdateData(workInfo);
+        if (_updatestocks.ContainsKey(workInfo.IDX))
+        {
+            _updatestocks.Remove(workInfo.IDX);
+        }
     }
 
     void UpdateState(PROTOCOL.COMMON.WORK_REWARD_STANDBY workInfo, string typeString)
@@ -1407,7 +1411,8 @@ public class TerritoryBuildingController : MonoBehaviour
 		Transform dummyObj = myTransform.FindChildRecursive("DM_FX_Bottom");
 		GameObject targetObj = (dummyObj != null) ? dummyObj.gameObject : this.gameObject;
 		GameObject buildUnlock = FXManager.Instance.AcquireInstanceManaged(Recycler.KIND_OBJ._2122, targetObj, 4.5f, targetObj.layer);
-		buildUnlock.transform.localScale = dummyObj.localScale;
+		if (null != dummyObj)
+			buildUnlock.transform.localScale = dummyObj.localScale;
 		float fStartTime = Time.time;
 
 		while ((Time.time - fStartTime) <= 0.3f)
