@@ -204,6 +204,7 @@ public class TerritoryBuildingState : CoState
 			// Returns the countdown dialog to the pool. Subclasses call this first, then change
 			// state.
 			RecycleManager.Instance.ReleaseInstance( Recycler.KindId.GetKindValue(Recycler.RecycleType.NEW , (int)Recycler.KIND_OBJ.WORKINFO_DLG_3D), _workInfoDlg.gameObject );
+			_workInfoDlg = null;
 		}
 	}
 
