@@ -162,11 +162,13 @@ public class MainDockDlg : UIForm
             PublicMethod.VisibleHeadUpIcon(_goShipModel, true);
             PublicMethod.ReyclerShipScriptDefaultSetting(_goShipModel);
             RecycleManager.Instance.ReleaseInstance(RecyclerKind, _goShipModel);
+            _goShipModel = null;
         }
         
         // Show inserts the full list at index 0 every time. Emptying the grid here keeps a
         // reopened dock from listing every ship twice.
         _GridShip.RemoveRange(0, _GridShip._dataManager._TotalDataCount);
+        selectShipItemInfo = null;
 
         PublicUIMethod.MainUI(true, true, PublicUIMethod.MAIN_UI_STATE.FREE);
     }
