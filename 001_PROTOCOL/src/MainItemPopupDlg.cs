@@ -952,7 +952,7 @@ public class MainItemPopupDlg : UIForm
                                 string title = NTextManager.Instance.GetText("UI_COMMON_NOTICE");
                                 // The argument order (item, replaced item, item, buff description)
                                 // must match the placeholders in the text key.
-                                string message = string.Format(NTextManager.Instance.GetText("CITY_BUFF_OVERLAP_ITEM_MESSAGE"), NTextManager.Instance.GetText(itemInfo.Name), NTextManager.Instance.GetText(overlapItemInfo.Name), NTextManager.Instance.GetText(itemInfo.Name), NTextManager.Instance.GetText(buffDesc));
+                                string message = string.Format(NTextManager.Instance.GetText("CITY_BUFF_OVERLAP_ITEM_MESSAGE"), NTextManager.Instance.GetText(itemInfo.Name), overlapItemInfo != null ? NTextManager.Instance.GetText(overlapItemInfo.Name) : string.Empty, NTextManager.Instance.GetText(itemInfo.Name), NTextManager.Instance.GetText(buffDesc));
                                 string okText = NTextManager.Instance.GetText("UI_COMMON_CONFIRM_YES");
                                 string cancelText = NTextManager.Instance.GetText("UI_COMMON_CONFIRM_NO");
                                 MessageBoxDlg overlapConfirmDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
