@@ -652,13 +652,13 @@ public class MailTitle_Shop : IMailTitle
     public override void RefreshTitle()
     {
         // Only a leading '{' marks JSON. Anything else is shown as the title verbatim.
-        if (jsonTitle.StartsWith("{"))
+        if (jsonTitle != null && jsonTitle.StartsWith("{"))
         {
             ParseTitle(jsonTitle);
         }
         else
         {
-            title = jsonTitle;
+            title = jsonTitle ?? string.Empty;
         }
     }
     void ParseTitle (string jsonstring)
