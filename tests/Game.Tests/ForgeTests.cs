@@ -313,6 +313,30 @@ namespace Game.Tests
             GameSession.Home();
         }
 
+        // While a build runs the build button speeds it up, even without the resources for another build.
+        [Fact]
+        public void ARunningMissileBuildIsSpedUpThoughTheIronIsShort()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            OpenFactory(user);
+            GameSession.Run("drag " + Missiles + " 900 0");
+            Assert.True(GameSession.WaitFor(() => GameSession.Run("show").Contains("  Sea Lance\n  Owned: 0\n")));
+            GameSession.Run("type MissileFactoryDlg/Input_Recruit 2", "wait 5", "click MissileFactoryDlg/Button_Built");
+            Assert.True(GameSession.WaitFor(() => user.MissileBuilding != null));
+
+            OpenFactory(user);
+            user.Iron = NrTSingleton<User>.Instance.Iron = 0;
+            GameSession.Run("click MissileFactoryDlg/Button_Built");
+            Assert.True(GameSession.WaitFor(() => Player.Commands.Find("AccelerationDlg/Button_Confirm") != null), GameSession.Show());
+            GameSession.Run("click AccelerationDlg/Button_X", "wait 5");
+
+            // the build ends as usual
+            Assert.True(GameSession.WaitFor(() => NrTSingleton<Territory>.Instance.GetMissileCount(1) == 2, 30));
+            Assert.True(GameSession.Exceptions.Count == 0, string.Join("\n", GameSession.Exceptions));
+            GameSession.Home();
+        }
+
         [Fact]
         public void ScrappedMissilesGiveBackHalfTheirCost()
         {
