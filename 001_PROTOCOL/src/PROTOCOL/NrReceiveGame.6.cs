@@ -719,7 +719,7 @@ namespace PROTOCOL
                             // gives 90000.
                             if (PublicMethod.IsSendPushMsg((int) PublicMethod.leftUTCDueDay(info.COMPLETETIME)))
                             {
-                                string msg = string.Format(NTextManager.Instance.GetText(" PUSH_MESSAGE_RESEARCH_COMPLETE"), new object[0]);
+                                string msg = string.Format(NTextManager.Instance.GetText("PUSH_MESSAGE_RESEARCH_COMPLETE"), new object[0]);
                                 GWPlugin.SendLocalPush((int) info.IDX, PublicMethod.leftUTCDueDay(info.COMPLETETIME) * 0x3e8L, "Clash of Fleets", msg);
                             }
                         }
