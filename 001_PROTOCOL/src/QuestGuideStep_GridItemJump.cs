@@ -13,6 +13,7 @@ public class QuestGuideStep_GridItemJump : TutorialStep
 {
     #region _member
     private Coroutine _step = null;
+    private bool _inputBlocked;
     private int _itemIndex;
     private string _dlgName = string.Empty;
     #endregion
@@ -69,6 +70,12 @@ public class QuestGuideStep_GridItemJump : TutorialStep
             Util.StaticCoroutine.KillCoroutine(_step);
             _step = null;
         }
+
+        if (_inputBlocked)
+        {
+            _inputBlocked = false;
+            PublicUIMethod.BlockInput(false);
+        }
     }
 
     /// <summary>
@@ -111,6 +118,7 @@ public class QuestGuideStep_GridItemJump : TutorialStep
     {
         //dlg 기다리기
         PublicUIMethod.BlockInput(true);
+        _inputBlocked = true;
         UIForm dlg = null;
         float time = 0f;
         while (dlg == null && time < 3f)
@@ -129,6 +137,7 @@ public class QuestGuideStep_GridItemJump : TutorialStep
 
             yield return null;
         }
+        _inputBlocked = false;
         PublicUIMethod.BlockInput(false);
 
         if (Valid(dlg) == false)
