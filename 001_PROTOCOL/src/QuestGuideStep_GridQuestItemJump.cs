@@ -12,6 +12,7 @@ public class QuestGuideStep_GridQuestItemJump : TutorialStep
 	
 	string _dlgName = string.Empty;
 	Coroutine _step;
+	bool _inputBlocked;
 	
 	public QuestGuideStep_GridQuestItemJump(string dlgname, int itemKind, bool ignoreprecondition = false)
 		: base(TutorialStep.TutorialStep_Type.QUESTGUIDE_STEP, ignoreprecondition)
@@ -62,6 +63,12 @@ public class QuestGuideStep_GridQuestItemJump : TutorialStep
 			Util.StaticCoroutine.KillCoroutine(_step);
 			_step = null;
 		}
+
+		if (_inputBlocked)
+		{
+			_inputBlocked = false;
+			PublicUIMethod.BlockInput(false);
+		}
 	}
 	
 	public override bool IsValidComponent(string dlgName, string controlName)
@@ -99,6 +106,7 @@ public class QuestGuideStep_GridQuestItemJump : TutorialStep
 	IEnumerator CoStep()
 	{
 		PublicUIMethod.BlockInput(true);
+		_inputBlocked = true;
 		
 		UIForm dlg = null;
 		float time = 0f;
@@ -120,6 +128,7 @@ public class QuestGuideStep_GridQuestItemJump : TutorialStep
 		}
 
 		// Input is unblocked before any early exit, so every path below leaves input free.
+		_inputBlocked = false;
 		PublicUIMethod.BlockInput(false);
 		
 		if (!Valid(dlg))
