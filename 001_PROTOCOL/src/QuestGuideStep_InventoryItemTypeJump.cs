@@ -13,6 +13,7 @@ public class QuestGuideStep_InventoryItemTypeJump : TutorialStep
 	
 	string _dlgName = string.Empty;
 	Coroutine _step;
+	bool _inputBlocked;
 	
 	public QuestGuideStep_InventoryItemTypeJump(string dlgname, int itemType, int itemUseType, bool ignoreprecondition = false)
 		: base(TutorialStep.TutorialStep_Type.QUESTGUIDE_STEP, ignoreprecondition)
@@ -64,6 +65,12 @@ public class QuestGuideStep_InventoryItemTypeJump : TutorialStep
 			Util.StaticCoroutine.KillCoroutine(_step);
 			_step = null;
 		}
+
+		if (_inputBlocked)
+		{
+			_inputBlocked = false;
+			PublicUIMethod.BlockInput(false);
+		}
 	}
 	
 	public override bool IsValidComponent(string dlgName, string controlName)
@@ -101,6 +108,7 @@ public class QuestGuideStep_InventoryItemTypeJump : TutorialStep
 	IEnumerator CoStep()
 	{
 		PublicUIMethod.BlockInput(true);
+		_inputBlocked = true;
 		
 		UIForm dlg = null;
 		float time = 0f;
@@ -122,6 +130,7 @@ public class QuestGuideStep_InventoryItemTypeJump : TutorialStep
 		}
 
 		// Input is unblocked before the early exits below, so none of them leaves it blocked.
+		_inputBlocked = false;
 		PublicUIMethod.BlockInput(false);
 		
 		if (!Valid(dlg))
