@@ -11,6 +11,7 @@ public class QuestGuideStep_GridClick : TutorialStep
 {
     #region _member
     private Coroutine _step = null;
+    private bool _inputBlocked;
     private InfinityGrid _infinityGrid;
     private int _itemIndex;
     private string _dlgName = string.Empty;
@@ -70,6 +71,12 @@ public class QuestGuideStep_GridClick : TutorialStep
         {
             Util.StaticCoroutine.KillCoroutine(_step);
             _step = null;
+        }
+
+        if (_inputBlocked)
+        {
+            _inputBlocked = false;
+            PublicUIMethod.BlockInput(false);
         }
     }
 
@@ -153,6 +160,7 @@ public class QuestGuideStep_GridClick : TutorialStep
     {
         //dlg 기다리기
         PublicUIMethod.BlockInput(true);
+        _inputBlocked = true;
         UIForm dlg = null;
         float time = 0f;
         // Same 3-second wait as DlgClick, but input stays blocked after the loop.
@@ -175,6 +183,7 @@ public class QuestGuideStep_GridClick : TutorialStep
 
         if ( Valid(dlg) == false)
         {
+            _inputBlocked = false;
             PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
@@ -186,6 +195,7 @@ public class QuestGuideStep_GridClick : TutorialStep
         GameObject gridItem = GetInfinityGridItem(_infinityGrid, _itemIndex);
         if (gridItem == null)
         {
+            _inputBlocked = false;
             PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
@@ -194,6 +204,7 @@ public class QuestGuideStep_GridClick : TutorialStep
         Transform control = gridItem.transform.FindChildRecursive(_controlName);
         if (control == null)
         {
+            _inputBlocked = false;
             PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
@@ -203,6 +214,7 @@ public class QuestGuideStep_GridClick : TutorialStep
         // Only isEnabled is checked here; the disable color is not.
         if (null != button && false == button.isEnabled)
         {
+            _inputBlocked = false;
             PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
@@ -211,6 +223,7 @@ public class QuestGuideStep_GridClick : TutorialStep
         UIToggle toggleMode = control.GetComponent<UIToggle>();
         if (null != toggleMode && false == toggleMode.enabled)
         {
+            _inputBlocked = false;
             PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
@@ -218,6 +231,7 @@ public class QuestGuideStep_GridClick : TutorialStep
 
         if (button == null && toggleMode == null)
         {
+            _inputBlocked = false;
             PublicUIMethod.BlockInput(false);
             TutorialManager.Instance.CompleteCurrentGuide();
             yield break;
@@ -228,6 +242,7 @@ public class QuestGuideStep_GridClick : TutorialStep
         // Input stays blocked through the grid lookup and until 0.5 seconds after the arrow is
         // attached.
         yield return YieldInstructionCache.WaitForSeconds(0.5f);
+        _inputBlocked = false;
         PublicUIMethod.BlockInput(false);
     }
     #endregion
