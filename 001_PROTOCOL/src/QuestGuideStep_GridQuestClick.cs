@@ -14,6 +14,7 @@ public class QuestGuideStep_GridQuestClick : TutorialStep
 	ScrollGrid.InfinityGrid _infinityGrid;
 	string _dlgName = string.Empty;
 	Coroutine _step;
+	bool _inputBlocked;
 	
 	public QuestGuideStep_GridQuestClick(string dlgname, int itemKind, string controlname, bool ignoreprecondition = false)
 		: base(TutorialStep.TutorialStep_Type.QUESTGUIDE_STEP, ignoreprecondition)
@@ -65,6 +66,12 @@ public class QuestGuideStep_GridQuestClick : TutorialStep
 		{
 			Util.StaticCoroutine.KillCoroutine(_step);
 			_step = null;
+		}
+
+		if (_inputBlocked)
+		{
+			_inputBlocked = false;
+			PublicUIMethod.BlockInput(false);
 		}
 	}
 	
@@ -151,6 +158,7 @@ public class QuestGuideStep_GridQuestClick : TutorialStep
 	IEnumerator CoStep()
 	{
 		PublicUIMethod.BlockInput(true);
+		_inputBlocked = true;
 		
 		UIForm dlg = null;
 		float time = 0f;
@@ -174,6 +182,7 @@ public class QuestGuideStep_GridQuestClick : TutorialStep
 
 		if (!Valid(dlg))
 		{
+			_inputBlocked = false;
 			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
@@ -188,6 +197,7 @@ public class QuestGuideStep_GridQuestClick : TutorialStep
 		// cannot press.
 		if (button == null || button.isEnabled == false)
 		{
+			_inputBlocked = false;
 			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
@@ -198,6 +208,7 @@ public class QuestGuideStep_GridQuestClick : TutorialStep
 		// Input stays blocked for one second after the arrow is attached.
 		yield return YieldInstructionCache.WaitForSeconds(1f);
 
+		_inputBlocked = false;
 		PublicUIMethod.BlockInput(false);
 	}
 }
