@@ -16,6 +16,7 @@ public class QuestGuideStep_InventoryItemTypeClick : TutorialStep
 	
 	ScrollGrid.InfinityGrid _infinityGrid;
 	Coroutine _step;
+	bool _inputBlocked;
 	
 	public QuestGuideStep_InventoryItemTypeClick(string dlgname, string controlname, int itemType, int itemUseType, bool ignoreprecondition = false)
 		: base(TutorialStep.TutorialStep_Type.QUESTGUIDE_STEP, ignoreprecondition)
@@ -69,6 +70,12 @@ public class QuestGuideStep_InventoryItemTypeClick : TutorialStep
 		{
 			Util.StaticCoroutine.KillCoroutine(_step);
 			_step = null;
+		}
+
+		if (_inputBlocked)
+		{
+			_inputBlocked = false;
+			PublicUIMethod.BlockInput(false);
 		}
 	}
 	
@@ -155,6 +162,7 @@ public class QuestGuideStep_InventoryItemTypeClick : TutorialStep
 	IEnumerator CoStep()
 	{
 		PublicUIMethod.BlockInput(true);
+		_inputBlocked = true;
 		
 		UIForm dlg = null;
 		float time = 0f;
@@ -178,6 +186,7 @@ public class QuestGuideStep_InventoryItemTypeClick : TutorialStep
 
 		if (!Valid(dlg))
 		{
+			_inputBlocked = false;
 			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
@@ -191,6 +200,7 @@ public class QuestGuideStep_InventoryItemTypeClick : TutorialStep
 		// No matching button, or a disabled one, ends the guide instead of showing an arrow.
 		if (button == null || button.isEnabled == false)
 		{
+			_inputBlocked = false;
 			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
@@ -201,6 +211,7 @@ public class QuestGuideStep_InventoryItemTypeClick : TutorialStep
 		// Input stays blocked for one second after the arrow is attached.
 		yield return YieldInstructionCache.WaitForSeconds(1f);
 
+		_inputBlocked = false;
 		PublicUIMethod.BlockInput(false);
 	}
 }
