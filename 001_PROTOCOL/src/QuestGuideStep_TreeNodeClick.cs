@@ -12,6 +12,7 @@ public class QuestGuideStep_TreeNodeClick : TutorialStep
 	string _dlgName = string.Empty;
 	ScrollGrid.InfinityGrid _infinityGrid;
 	Coroutine _step;
+	bool _inputBlocked;
 	
 	public QuestGuideStep_TreeNodeClick(string dlgname, int nodeKind, bool ignoreprecondition = false)
 		: base(TutorialStep.TutorialStep_Type.QUESTGUIDE_STEP, ignoreprecondition)
@@ -61,6 +62,12 @@ public class QuestGuideStep_TreeNodeClick : TutorialStep
 		{
 			Util.StaticCoroutine.KillCoroutine(_step);
 			_step = null;
+		}
+
+		if (_inputBlocked)
+		{
+			_inputBlocked = false;
+			PublicUIMethod.BlockInput(false);
 		}
 	}
 	
@@ -146,6 +153,7 @@ public class QuestGuideStep_TreeNodeClick : TutorialStep
 	IEnumerator CoStep()
 	{
 		PublicUIMethod.BlockInput(true);
+		_inputBlocked = true;
 		
 		UIForm dlg = null;
 		float time = 0f;
@@ -169,6 +177,7 @@ public class QuestGuideStep_TreeNodeClick : TutorialStep
 
 		if (!Valid(dlg))
 		{
+			_inputBlocked = false;
 			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
@@ -188,6 +197,7 @@ public class QuestGuideStep_TreeNodeClick : TutorialStep
 		}
 		else
 		{
+			_inputBlocked = false;
 			PublicUIMethod.BlockInput(false);
 			NrTSingleton<TutorialManager>.Instance.CompleteCurrentGuide();
 			yield break;
@@ -196,6 +206,7 @@ public class QuestGuideStep_TreeNodeClick : TutorialStep
 		// Input stays blocked for one second after the arrow is attached.
 		yield return YieldInstructionCache.WaitForSeconds(1f);
 		
+		_inputBlocked = false;
 		PublicUIMethod.BlockInput(false);
 	}
 }
