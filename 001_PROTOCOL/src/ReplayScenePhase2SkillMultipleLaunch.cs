@@ -130,6 +130,10 @@ public class ReplayScenePhase2SkillMultipleLaunch : ReplayScenePhase2SkillInfo
             goBooster.transform.localScale = Vector3.one;
             m_BoosterObjectList.Add(goBooster);
         }
+        else
+        {
+            m_BoosterObjectList.Add(null);
+        }
     }
 
     /// <summary>
@@ -155,6 +159,8 @@ public class ReplayScenePhase2SkillMultipleLaunch : ReplayScenePhase2SkillInfo
             {
                 // Pooled markers are reparented back under this object so they do not stay
                 // attached to missiles or targets.
+                if (m_BoosterObjectList[i] == null)
+                    continue;
                 m_BoosterObjectList[i].transform.SetParent(myTransform);
                 m_BoosterObjectList[i].SetActive(false);
             }
@@ -238,7 +244,8 @@ public class ReplayScenePhase2SkillMultipleLaunch : ReplayScenePhase2SkillInfo
             m_MissileObjectList[i].SetActive(true);
             // Missile i is paired with booster i, so both lists are expected to have the same
             // length and order.
-            m_BoosterObjectList[i].SetActive(true);
+            if (m_BoosterObjectList[i] != null)
+                m_BoosterObjectList[i].SetActive(true);
 
             yield return YieldInstructionCache.WaitForSeconds(m_fMissileTimeGap);
         }
