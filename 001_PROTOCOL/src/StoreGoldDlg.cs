@@ -841,6 +841,7 @@ public class StoreGoldDlg : UIForm
 		StoreGoldDlg dlg = UIFormManager.Instance.OpenUIForm<StoreGoldDlg>(eUIName.StoreGoldDlg.ToString(), "UI Root");
 		if (null != dlg)
 		{
+			dlg.restoreFormType = restoreFormType;
 			dlg.UpdateData();
 
 			if (isPlaySfx && AudioManager.Instance != null && UICamera.mainCamera != null)
