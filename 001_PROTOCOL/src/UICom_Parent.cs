@@ -30,6 +30,8 @@ public class UICom_Parent : MonoBehaviour
         BindEvents();
     }
 
+    // Unity calls OnDestroy; the overrides of OnDestory run through it.
+    private void OnDestroy() { OnDestory(); }
     protected virtual void OnDestory() { }
     protected virtual void BindControls(){}
     protected virtual void BindEvents(){}
