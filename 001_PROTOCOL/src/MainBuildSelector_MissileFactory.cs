@@ -57,7 +57,11 @@ public class MainBuildSelector_MissileFactory : MainBuildSelectDlg.MainBuildSele
 			return;
 		}
 
-		AttachBuildUpgrade((int)GameDefine.eBUILDING_KIND.MISSILE_FACTORY, MainBuildSelectDlg.Components.Button_02);
+		// Below level 24 only: from 24 production holds Button_02.
+		if (Territory.Instance.GetBuildLevelFromKind(24) < 24)
+		{
+			AttachBuildUpgrade((int)GameDefine.eBUILDING_KIND.MISSILE_FACTORY, MainBuildSelectDlg.Components.Button_02);
+		}
 		AttachQuestEffect();
 	}
 
