@@ -89,6 +89,20 @@ namespace Game.Tests
             Assert.DoesNotContain(other.NickName, screen);
             Assert.DoesNotContain(other, GameSession.Servers.Game.TerritoriesOf(GameSession.User));
         }
+
+        // The list has ten rows but five lords' slots: a row past them is only marked, with no
+        // enter or delete button, and its click throws nothing.
+        [Fact]
+        public void ARowPastTheFiveLordsSlotsIsOnlyMarked()
+        {
+            int before = GameSession.Exceptions.Count;
+            string screen = OpenOptions("click " + Menu + "0/Button_Option_0", "wait 5", "click GridItem_AccountMenu_1/Sprite_Item_Background", "wait 10",
+                "click ManagementDlg/Button_Window_Option_006", "wait 5", "show");
+            Assert.True(GameSession.Exceptions.Count == before, string.Join("\n", GameSession.Exceptions));
+            Assert.Contains("ManagementDlg/Button_Window_Option_006", screen);
+            Assert.DoesNotContain("ManagementDlg/Button_Blue_001", screen);
+            Assert.DoesNotContain("ManagementDlg/Button_Delete", screen);
+        }
     }
 }
 
