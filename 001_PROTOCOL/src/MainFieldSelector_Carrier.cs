@@ -22,8 +22,8 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
 
     /// <summary>
     /// Set to true only in OnClickButtonGoStrikeAttack, after all its checks pass, and reset on
-    /// every Open. Step reads it after a delay to choose the strike layout over the carrier attack
-    /// layout.
+    /// every Open and by the attack. Step reads it after a delay to choose the strike layout over
+    /// the carrier attack layout.
     /// </summary>
     private bool m_isStrikeAttack;
     public MainFieldSelector_Carrier(MainFieldSelectDlg i_dlg)
@@ -613,6 +613,7 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
 			return;
 		}
 
+		m_isStrikeAttack = false;
 		CheckShieldAndExcuteFunc(
 			delegate()
 			{
