@@ -13,11 +13,11 @@ public class MainBuildSelector_MissileFactory : MainBuildSelectDlg.MainBuildSele
 	}
 
 	/// <summary>
-	/// 2 at level 24 or more, otherwise 3; _canWork does not change the count.
+	/// 2 at level 24 or more when _canWork holds, otherwise 3.
 	/// </summary>
 	public override int GetButtonCount()
 	{
-		if (Territory.Instance.GetBuildLevelFromKind(24) >= 24)
+		if (Territory.Instance.GetBuildLevelFromKind(24) >= 24 && _canWork())
 		{
 			return 2;
 		}
@@ -57,7 +57,11 @@ public class MainBuildSelector_MissileFactory : MainBuildSelectDlg.MainBuildSele
 			return;
 		}
 
-		AttachBuildUpgrade((int)GameDefine.eBUILDING_KIND.MISSILE_FACTORY, MainBuildSelectDlg.Components.Button_02);
+		// Below level 24 only: from 24 production holds Button_02.
+		if (Territory.Instance.GetBuildLevelFromKind(24) < 24)
+		{
+			AttachBuildUpgrade((int)GameDefine.eBUILDING_KIND.MISSILE_FACTORY, MainBuildSelectDlg.Components.Button_02);
+		}
 		AttachQuestEffect();
 	}
 

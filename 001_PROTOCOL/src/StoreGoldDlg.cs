@@ -499,6 +499,8 @@ public class StoreGoldDlg : UIForm
 		};
 
 		Datas.ItemInfoData info = Datas.ItemInfo.Find(shopItem.itemKind);
+		if (info == null)
+			return;
 		var title = NTextManager.Instance.GetText("UI_GOLDSHOP_TITLE");
 		var message = NTextManager.Instance.GetText("UI_GOLDSHOP_CONFIRM_BUY_MESSAGE");
 		message = string.Format(message, PublicUIMethod.ThousandSeparateString(info.Value2));
@@ -839,6 +841,7 @@ public class StoreGoldDlg : UIForm
 		StoreGoldDlg dlg = UIFormManager.Instance.OpenUIForm<StoreGoldDlg>(eUIName.StoreGoldDlg.ToString(), "UI Root");
 		if (null != dlg)
 		{
+			dlg.restoreFormType = restoreFormType;
 			dlg.UpdateData();
 
 			if (isPlaySfx && AudioManager.Instance != null && UICamera.mainCamera != null)
