@@ -70,6 +70,7 @@ public class TerritoryBuildingState_Working : TerritoryBuildingState
         if (null == _buildingStateInfo)
         {
             Create3DUI(_removeTime, _removeTime, NTextManager.Instance.GetText("UI_BUILDING_MENU_NOW_OPERATION"));
+            return;
         }
         else
         {
@@ -272,10 +273,12 @@ public class TerritoryBuildingState_Working : TerritoryBuildingState
                 if (null != _buildingController.shipBuildEffectObject01)
                 {
                     FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ._57_FXT_Ship_01, _buildingController.shipBuildEffectObject01);
+                    _buildingController.shipBuildEffectObject01 = null;
                 }
                 if (null != _buildingController.shipBuildEffectObject02)
                 {
                     FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ._58_FXT_Ship_02, _buildingController.shipBuildEffectObject02);
+                    _buildingController.shipBuildEffectObject02 = null;
                 }
                 if (null != _buildingController.shipBuildEffectObject03)
                 {
@@ -283,6 +286,7 @@ public class TerritoryBuildingState_Working : TerritoryBuildingState
                     // it reaches the last third.
                     workKind = ShipInfoDataExtensions.GetShipRecycleKind(Recycler.KIND_OBJ._100_Ship_HullPart, _buildingStateInfo._WORK_INFO.KIND);
                     RecycleManager.Instance.ReleaseInstance(workKind, _buildingController.shipBuildEffectObject03);
+                    _buildingController.shipBuildEffectObject03 = null;
                 }
             }else if(_buildingStateInfo.COMMANDTYPE == (int)GameDefine.eCOMMAND_TYPE.KIND_50_REPAIR_WALL)
             {
