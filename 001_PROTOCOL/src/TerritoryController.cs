@@ -576,7 +576,7 @@ public class TerritoryController : MonoBehaviour {
 	//건물 지을 때 터치 못하게 Collider 조작
 	public void EnableShipEmptyDummy(int posIndex, bool enable)
 	{
-		TerritoryShipEmptyDummy dummy = GetShipEmptyDummy();
+		TerritoryShipEmptyDummy dummy = GetShipPositionDummy(posIndex);
 		if (dummy != null)
 		{
 			dummy.GetComponent<BoxCollider>().enabled = enable;
@@ -863,8 +863,8 @@ public class TerritoryController : MonoBehaviour {
 				case DEFINE.GameDefine.eCOMMAND_TYPE.TERRITORY_RESOURCE_SQUAD_MAKE:		CreateWork_Workshop(posIndex, workInfo); break;
 				case DEFINE.GameDefine.eCOMMAND_TYPE.TERRITORY_RESOURCE_BUILD_HELO:		CreateWork_HospitalCure(workInfo); break;
 				case DEFINE.GameDefine.eCOMMAND_TYPE.TERRITORY_RESOURCE_BUILD_POW:		CreateWork_PowCampCoax(workInfo); break;
-				case DEFINE.GameDefine.eCOMMAND_TYPE.TERRITORY_UNIT_REPAIR:             CreateWork_ShipUpgrade(workInfo); break;
-				case DEFINE.GameDefine.eCOMMAND_TYPE.TERRITORY_UNIT_UPGRADE:		    CreateWork_ShipRepair(workInfo); break;
+				case DEFINE.GameDefine.eCOMMAND_TYPE.TERRITORY_UNIT_REPAIR:             CreateWork_ShipRepair(workInfo); break;
+				case DEFINE.GameDefine.eCOMMAND_TYPE.TERRITORY_UNIT_UPGRADE:		    CreateWork_ShipUpgrade(workInfo); break;
 				case DEFINE.GameDefine.eCOMMAND_TYPE.TERRITORY_UNIT_HEAL:				break;
 			}
 			workIdxList.Add(workInfo.IDX);
