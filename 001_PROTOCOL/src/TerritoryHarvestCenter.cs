@@ -55,6 +55,8 @@ public class TerritoryHarvestCenter : MonoBehaviour
 
     public void ReleaseToPool()
     {
+        CancelInvoke("ShowHeadUp");
+
         if (_headupDlg != null)
         {
             // 2015-12-31 우측중앙 리뉴얼 (Dev-122) : _headupDlg가 파괴되는 경우에는 ReleaseToPool로 되돌리지 않고 Destroy한다. (싱글턴 인스턴스 들어가지 않도록 수정)
