@@ -44,7 +44,7 @@ public class TerritoryObject
         {
             if (workInfo[i].COMMANDTYPE == work.COMMANDTYPE)
             {
-                workInfo.Remove(work);
+                workInfo.RemoveAt(i);
                 return;
             }
         }
