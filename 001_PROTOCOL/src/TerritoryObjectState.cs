@@ -173,12 +173,12 @@ public class TerritoryObjectState_Upgrade : TerritoryObjectState
 
         string numString = string.Empty;
         string iconString = string.Empty;
-        ShipUpgradeInfoData data = ShipUpgradeInfo.Find(_objectStateInfo._WORK_INFO.KIND);
+        ShipUpgradeInfoData data = ShipUpgradeInfo.Find(_objectStateInfo.KIND);
         if (data != null)
         {
             // The title is the kind's last two digits plus one, padded to two places: kind 1204
             // gives "05". With no upgrade data, the title and icon stay empty.
-            numString = ((_objectStateInfo._WORK_INFO.KIND % 100) + 1).ToString("d2");
+            numString = ((_objectStateInfo.KIND % 100) + 1).ToString("d2");
             iconString = data.Icon;
         }
 
