@@ -211,9 +211,10 @@ namespace TerritoryPathUtil
 			}
 			foreach (TerritoryPathNode neighbor in currentNode.Neighbors)
 			{
-				// Steps only to neighbours extracted later than the current node, and takes the
-				// first chain that reaches the target. It does not read pi.
-				if (nodeList.IndexOf(currentNode) < nodeList.IndexOf(neighbor) && Backtrack(nodeList, neighbor, startNode, targetNode, ref resultList))
+				// Steps only to neighbours extracted later than the current node whose distance is
+				// reached exactly through this edge, so any chain found is a shortest one. It does
+				// not read pi.
+				if (nodeList.IndexOf(currentNode) < nodeList.IndexOf(neighbor) && neighbor.Distance == (float)(currentNode.Distance + currentNode.Weights[currentNode.Neighbors.IndexOf(neighbor)]) && Backtrack(nodeList, neighbor, startNode, targetNode, ref resultList))
 				{
 					resultList.Add(neighbor);
 					return true;
