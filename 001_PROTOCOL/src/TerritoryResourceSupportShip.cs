@@ -89,6 +89,7 @@ public class TerritoryResourceSupportShip : MonoBehaviour {
 		}
 
 		if (mN3DLordDlg) {
+			mN3DLordDlg.OnClickEvent -= OnClick;
 			mN3DLordDlg.OnClickEvent += OnClick;
 
 			mN3DLordDlg.SetProfileImage(tradeInfo.LordImage, tradeInfo.ProfilePath);
