@@ -41,12 +41,12 @@ public class TerritorySquadronState_Upgrade : TerritorySquadronState
         SetCoUpdater(OnUpdate());
         string infoNo = string.Empty;
         string infoFileName = string.Empty;
-        ShipUpgradeInfoData shipUpgradeInfoData = ShipUpgradeInfo.Find(_objectStateInfo._WORK_INFO.KIND);
+        ShipUpgradeInfoData shipUpgradeInfoData = ShipUpgradeInfo.Find(_objectStateInfo.KIND);
         if (shipUpgradeInfoData != null)
         {
             // The label is the last two digits of KIND plus one, padded to two digits. For
             // example, KIND 1203 gives 3 + 1 = 4 and shows "04".
-            infoNo = (_objectStateInfo._WORK_INFO.KIND % 100 + 1).ToString("d2");
+            infoNo = (_objectStateInfo.KIND % 100 + 1).ToString("d2");
             infoFileName = shipUpgradeInfoData.Icon;
         }
         // Command types 49 and 50 both show the rampart repair text with no icon. Every other type
