@@ -182,7 +182,7 @@ public class TerritoryTroopsEmptyDummy : MonoBehaviour
 
     public bool CanAppendUnit(int addCount)
     {
-        if (unitCount + addCount < ConstInfo.TroopsMaxUnitCount)
+        if (unitCount + addCount <= ConstInfo.TroopsMaxUnitCount)
         {
             return true;
         }
@@ -270,7 +270,7 @@ public class TerritoryTroopsEmptyDummy : MonoBehaviour
         {
             if (dummy.unitClass == unitClass)
             {
-                reservedCount = dummy.GetReservedCount();
+                reservedCount += dummy.GetReservedCount();
             }
         }
 
