@@ -667,10 +667,10 @@ public class TerritoryUnit_DropBox : TerritoryUnit
     {
         for (int i = 0; i < unitList.Length; ++i)
         {
-            if ( unitList[i] == null )
-                return true;
+            if ( unitList[i] != null )
+                return false;
         }
-        return false;
+        return true;
     }
 
 
