@@ -296,7 +296,8 @@ public class TerritoryUnit_MovingUnit : TerritoryUnit
             waypoints.AddRange(path.Waypoints);
         }
 
-        path = TerritoryPath.GetPath(string.Format("Path_TroopsPlace_{0}", kind));
+        ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(kind);
+        path = TerritoryPath.GetPath(string.Format("Path_TroopsPlace_{0}", armyInfoData != null ? armyInfoData.ArmyClass : 0));
         if (path != null)
         {
             waypoints.AddRange(path.Waypoints);
@@ -325,7 +326,8 @@ public class TerritoryUnit_MovingUnit : TerritoryUnit
             waypoints.AddRange(path.Waypoints);
         }
 
-        path = TerritoryPath.GetPath(string.Format("Path_TroopsPlace_{0}", kind));
+        ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(kind);
+        path = TerritoryPath.GetPath(string.Format("Path_TroopsPlace_{0}", armyInfoData != null ? armyInfoData.ArmyClass : 0));
         if (path != null)
         {
             waypoints.AddRange(path.Waypoints);
