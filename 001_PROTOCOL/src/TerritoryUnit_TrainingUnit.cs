@@ -167,7 +167,7 @@ public class TerritoryUnit_TrainingUnit : TerritoryUnit
     {
         if(territoryUnitList.ContainsKey(id))
         {
-            GameObject go = territoryUnitList[id].gameObject;
+            GameObject go = null != territoryUnitList[id] ? territoryUnitList[id].gameObject : null;
             if (go != null)
             {
                 go.transform.SetParent(null);
