@@ -346,9 +346,9 @@ public class TerritoryUnit_Turret : TerritoryUnit
         }
         else if (state == StateMissile.MISSILE_HIGH)
         {
+            DisableTurrets(StateMissile.MISSILE_MIDDLE);
             if (highList.Count > 0)
             {
-                DisableTurrets(StateMissile.MISSILE_MIDDLE);
                 ActiveTurrets(StateMissile.MISSILE_HIGH);
                 yield break;
             }
