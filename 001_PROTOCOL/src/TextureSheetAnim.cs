@@ -20,9 +20,9 @@ public class TextureSheetAnim : MonoBehaviour
 
     void Update()
     {
-        float index = Time.time * thefps;
+        int index = (int)(Time.time * thefps);
         index = index % (uvTileX*uvTileY);
-        size = new Vector2(1f / uvTileY, 1f / uvTileX);
+        size = new Vector2(1f / uvTileX, 1f / uvTileY);
         float u = index % uvTileX;
         float v = index / uvTileX;
         // UV origin is bottom-left, so rows count down from the top. With 4x4 tiles at 30 fps the
