@@ -670,6 +670,7 @@ public class TradeCityDetailDlg : UIForm
         if (eOccupation != tradeCity.eOccupationState ||
             selectCityKind != tradeCity.CityKind)
         {
+            eOccupation = tradeCity.eOccupationState;
             SetTradeCityController();
         }
 
@@ -1517,14 +1518,14 @@ public class TradeCityDetailDlg : UIForm
             
             GuildFlagSymbolData GUFieldSymbol = GuildFlagSymbol.Find((int)FirstOccupationTimeInfo.m_sGuildSymbol);
 
-            if (m_OccupationTryGuildSymbol != null)
+            if (m_OccupationTryGuildSymbol != null && GUFieldSymbol != null)
             {
                 m_OccupationTryGuildSymbol.spriteName = GUFieldSymbol.SprName;
             }
 
             GuildFlagData GUField = GuildFlag.Find((int)FirstOccupationTimeInfo.m_sGuildFlag);
 
-            if (m_OccupationTryGuildFlag != null)
+            if (m_OccupationTryGuildFlag != null && GUField != null)
             {
                 m_OccupationTryGuildFlag.spriteName = GUField.SprName;
             }
