@@ -191,9 +191,9 @@ public class TradeCityGridItem : InfinityGridItem
 			// On a parse failure TryParse leaves 0, so non-numeric input selects nothing.
 			int.TryParse( inputLabelNum.value, out sliderValue );
 
-			info.TradeItemInfo.CurRemainAmount = sliderValue;
+			info.ItemCount = sliderValue;
 
-			GetControl<UISlider>( Components.Slider_Quantity ).value = (float)info.TradeItemInfo.CurRemainAmount / (float)maxFreightCount;
+			GetControl<UISlider>( Components.Slider_Quantity ).value = (float)info.ItemCount / (float)maxFreightCount;
 		}
 		else if( info.TabType == TradeCityLobbyDlg.TabType.TabType_Sell)
 		{
@@ -263,10 +263,10 @@ public class TradeCityGridItem : InfinityGridItem
 			if (leftFreight <= 0)
 				maxFreight = info.maxFreight;
 
-			// Integer capacity divided by per-item volume, rounded up, then lowered by one. The
+			// Integer capacity divided by per-item volume, rounded down, plus one, then lowered by one. The
 			// result is capped by the remaining stock and raised to at least 1, so the buy-tab
 			// divisions by maxFreightCount never divide by zero.
-			maxFreightCount = Mathf.CeilToInt( maxFreight / info.TradeItemDataInfo.Volume );
+			maxFreightCount = Mathf.FloorToInt( maxFreight / info.TradeItemDataInfo.Volume ) + 1;
 
 			--maxFreightCount;
 
@@ -314,14 +314,12 @@ public class TradeCityGridItem : InfinityGridItem
 
 			SetText( Components.Label_Tax, string.Format( "{0}", PublicUIMethod.GetTradeCityTaxString( info.tradeItemTax, NrTSingleton<User>.Instance.IsInGuild( info.TradeCityOccupationGuildID ) ) ) );
 
-			// A sell row already at its full count only pins the slider and returns early, so the
-			// profit arrows, profit label, icon and help popup below are not refreshed on that
-			// path.
+			// A sell row already at its full count only pins the slider; it is not pushed to the
+			// maximum again.
 			if( info.ItemCount == info.ShipGroupTradeInfo.TradeItemCount )
 			{
 				info.SliderValue = (float)info.ItemCount / (float)info.ShipGroupTradeInfo.TradeItemCount;
 				GetControl<UISlider>( Components.Slider_Quantity ).value = info.SliderValue;
-				return;
 			}
 			else
 			{
