@@ -1268,6 +1268,7 @@ public class TradeCityLobbyDlg : UIForm
         // returns the highest-ranked match first.
         itemList.Sort((TradeCityQuotes a, TradeCityQuotes b) => b.profitDistance.CompareTo(a.profitDistance));
 
+        listGridItemQuotation.Clear();
         int itemNum = 0;
         for (int i = 0; i < itemList.Count; ++i)
         {
@@ -1278,8 +1279,8 @@ public class TradeCityLobbyDlg : UIForm
                     continue;
                 }
 
-                // Entries are appended without clearing the list first, so each call adds to what
-                // earlier calls left. Lookups still take the first match in list order.
+                // The list is cleared above, so it holds only this call's entries. Lookups take
+                // the first match in list order.
                 listGridItemQuotation.Add(itemList[i]);
                 ++itemNum;
             }
