@@ -116,6 +116,8 @@ public class GridItem_TradeCityLogList : InfinityGridItem
 		if (info == null)
 			return;
 
+		ShowController(true);
+
 		// The log start time is printed as zero-padded year-month-day hour:minute, with no
 		// seconds.
 		DateTime UTCTime = PublicMethod.GetDueDate (info.LogStartTime);
