@@ -199,6 +199,11 @@ public class TreasureBookPageDlg : UIForm
 			return;
 		}
 		base.StopCoroutine(this._animationCoroution);
+		this._animationCoroution = null;
+		this._playingAni = false;
+		base.GetControl<BoxCollider>(TreasureBookPageDlg.Components.Back_Collider2).enabled = false;
+		base.GetControl<UIButton>(TreasureBookPageDlg.Components.Button_LeftScroll).enabled = true;
+		base.GetControl<UIButton>(TreasureBookPageDlg.Components.Button_RightScroll).enabled = true;
 	}
 
 	private void Click_Return(GameObject sender)
@@ -368,11 +373,15 @@ public class TreasureBookPageDlg : UIForm
 		Datas.TreasureCollectionInfoData info = Datas.TreasureCollectionInfo.GetFromSequence(this._treasureSetKind);
 		if (info == null)
 		{
+			this._newTreasureInfoList.Clear();
+			this._playingAni = false;
 			yield break;
 		}
 		// Runs only when the centred page is the set whose Sequence is stored.
 		if (this._currentPage._info.setKind != info.SetKind)
 		{
+			this._newTreasureInfoList.Clear();
+			this._playingAni = false;
 			yield break;
 		}
 		// The back collider and disabled scroll buttons block input during the reveal.
