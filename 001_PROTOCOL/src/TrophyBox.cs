@@ -45,7 +45,7 @@ public class TrophyBox
 
     public bool IsTrophyRewardEnable(long userIds)
     {
-        bool enabled = true;
+        bool enabled = false;
         int size = AttackedUserIDs.Length;
         for ( int i = 0; i < size; ++i)
         {
