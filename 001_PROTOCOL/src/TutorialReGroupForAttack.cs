@@ -61,7 +61,9 @@ public class TutorialReGroupForAttack : MonoBehaviour
         distListSorted.Sort();
         
         for (int i = 0; i < distList.Count; i++){
-            targetListSorted.Add (objectList[distList.IndexOf(distListSorted[i])]);       
+            int idx = distList.IndexOf(distListSorted[i]);
+            targetListSorted.Add (objectList[idx]);
+            distList[idx] = -1f;
         }
         return targetListSorted;
     }
@@ -69,6 +71,7 @@ public class TutorialReGroupForAttack : MonoBehaviour
     private void OnEnable()
     {        
         // Every plate needs MoveUnitToTargetObject; ships with deadOn set are left out.
+        existShipPlates.Clear();
         for(int i = 0; i < plateListComp.ShipPlates.Count; i++){
             MoveUnitToTargetObject unitComp = plateListComp.ShipPlates[i].GetComponent<MoveUnitToTargetObject>();
             if(!unitComp.deadOn){
