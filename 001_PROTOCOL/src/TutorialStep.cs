@@ -90,7 +90,7 @@ public abstract class TutorialStep
     public TutorialStep(TutorialStep_Type steptype, bool ignorePrecondition = false)
     {
         this.StepType = steptype;
-        this.IgnorePrecondition = false;
+        this.IgnorePrecondition = ignorePrecondition;
     }
 
     public virtual void OnStep()
