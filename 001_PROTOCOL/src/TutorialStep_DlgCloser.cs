@@ -30,7 +30,7 @@ public class TutorialStep_DlgCloser : TutorialStep
     {
         base.OnStep();
 
-        Util.StaticCoroutine.DoCoroutine(CoStep());
+        _routine = Util.StaticCoroutine.DoCoroutine(CoStep());
 
         m_bOpenDlg = false;
         m_bCloseDlg = false;
