@@ -15,6 +15,7 @@ public class TutorialStep_DlgOpenClick : TutorialStep
     bool _spot              = false;
 
     Coroutine _step = null;
+    bool _blockingInput = false;
 
     float backupGuideRingScale = 0f;
 
@@ -96,6 +97,11 @@ public class TutorialStep_DlgOpenClick : TutorialStep
         {
             Util.StaticCoroutine.KillCoroutine(_step);
             _step = null;
+            if (_blockingInput)
+            {
+                _blockingInput = false;
+                PublicUIMethod.BlockInput(false);
+            }
         }
     }
 
@@ -159,6 +165,7 @@ public class TutorialStep_DlgOpenClick : TutorialStep
 
     IEnumerator CoStep()
     {
+        _blockingInput = true;
         PublicUIMethod.BlockInput(true);
         UIForm dlg = null;
         float time = 0f;
@@ -185,6 +192,7 @@ public class TutorialStep_DlgOpenClick : TutorialStep
             }
             yield return null;
         }
+        _blockingInput = false;
         PublicUIMethod.BlockInput(false);
         // If the dialog, the control or an enabled button is missing, the current guide is reset
         // and no arrow is attached.
