@@ -195,6 +195,7 @@ public class TutorialStep_EmptyClick : TutorialStep
     void OnCancel()
     {
         OnClear();
+        UIFormManager.Instance.CloseUIForm<InputBlockDlg>("InputDummyDlg");
     }
 
     IEnumerator CoStep()
