@@ -39,7 +39,7 @@ public class TutorialStep_ManualBattleChangeTarget : TutorialStep
 		// act only in the battle.
 		PublicUIMethod.BlockInput(true);
 		ManualBattleManager.Instance.BlockInput(false);
-		Util.StaticCoroutine.DoCoroutine(CoStep());
+		_routine = Util.StaticCoroutine.DoCoroutine(CoStep());
 		// The start callback runs right after the coroutine starts, before the coroutine's first
 		// frame.
 		if (this.m_OnStartCallBack != null)
@@ -108,7 +108,7 @@ public class TutorialStep_ManualBattleChangeTarget : TutorialStep
 		// target every frame.
 		while (iTargetIndex != GetTargetIndex(instance, attackerShip.m_CurTargetShip.GetUID()))
 		{
-			if (changeTargetShip.GetUID() != attackerShip.m_CurTargetShip.GetUID())
+			if (changeTargetShip != null && changeTargetShip.GetUID() != attackerShip.m_CurTargetShip.GetUID())
 			{
 				instance.SetAttackTarget(attackerShip, changeTargetShip);
 			}
