@@ -107,6 +107,7 @@ public class TutorialStep_Replay : TutorialStep
             }
             else
             {
+                Input.multiTouchEnabled = true;
                 NrTSingleton<TutorialManager>.Instance.ResetCurrentGuide();
             }
         }
