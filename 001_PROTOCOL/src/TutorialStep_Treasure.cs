@@ -60,7 +60,7 @@ public class TutorialStep_Treasure : TutorialStep
                 yield return null;
             }
 
-            UIFormManager.Instance.BlockEscapeButton(true);
+            UIFormManager.Instance.BlockEscapeButton(false);
 
             NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.TREASURE, string.Empty, string.Empty);
         }
