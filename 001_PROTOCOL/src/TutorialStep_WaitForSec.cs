@@ -62,6 +62,8 @@ public class TutorialStep_WaitForSec : TutorialStep
         if (null != _routine)
         {
             Util.StaticCoroutine.KillCoroutine(_routine);
+            _routine = null;
+            PublicUIMethod.BlockInput(false);
         }
     }
 
