@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -561,7 +562,7 @@ public class Tutorial_DialogueDlg : UIForm
 
             // Example: a line "1.5" hides the dialog for 1.5 seconds and then advances, while
             // "sound.X" plays X without waiting.
-            if (float.TryParse(_script.CurrentScript(), out delayTime))
+            if (float.TryParse(_script.CurrentScript(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out delayTime))
             {
                 Hide();
                 yield return YieldInstructionCache.WaitForSeconds(delayTime);
