@@ -47,6 +47,12 @@ public class TutorilMissileLauncher : MonoBehaviour
         }
     }
 
+    private void OnDisable()
+    {
+        // Deactivating the object stops its coroutines, so the handle no longer refers to a live volley.
+        _animMultiFire = null;
+    }
+
     private void OnEnable()
     {
         if(randomSort == true){
