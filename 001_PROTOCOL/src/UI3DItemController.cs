@@ -59,6 +59,8 @@ public class UI3DItemController : MonoBehaviour
 		}
 		
 		_list3DItem.Clear();
+		listTerritoryController.Clear();
+		modelObjectRecycler = null;
 		
 		gameObject.transform.position = new Vector3(0, gameObject.transform.position.y, gameObject.transform.position.z);
 	}
@@ -223,8 +225,9 @@ public class UI3DItemController : MonoBehaviour
 	{
 		if ( modelObjectRecycler != null )
 		{
-			// Releases the latest model through the manager, then every tracked controller through
+			// Releases the latest model through the manager, then every other tracked controller through
 			// its own pool release.
+			listTerritoryController.Remove(modelObjectRecycler.GetComponent<TerritoryObjectController>());
 			RecycleManager.Instance.ReleaseInstance(KindId.GetKindValue(Recycler.RecycleType.Territory, (int)Recycler.TerritorySubType.ITEM), modelObjectRecycler);
 			modelObjectRecycler = null;
 		}
@@ -236,5 +239,6 @@ public class UI3DItemController : MonoBehaviour
 				listTerritoryController[i].ReleaseToPool();
 			}
 		}
+		listTerritoryController.Clear();
 	}
 }
