@@ -116,11 +116,12 @@ public class UICom_CraftSlot : UICom_Parent
 
     public void EffectClose()
     {
-        // Unlike ReleaseEffect, this keeps the reference, so a later ShowSlotEffect reuses this
-        // object instead of acquiring a new one.
+        // Like ReleaseEffect, this clears the reference, so a later ShowSlotEffect acquires a
+        // new instance.
         if (_slotEffect != null)
         {
             FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.OBJ_WORKSHOP_SLOTSHAKE, _slotEffect);
+            _slotEffect = null;
         }
     }
 
@@ -155,13 +156,13 @@ public class UICom_CraftSlot : UICom_Parent
     }
 
     /// <summary>
-    /// The background shows only for the two open states. _curState is written after the switch, so
-    /// the Open_Empty case calls ShowSlotEffect while _curState still holds the previous state. The
-    /// shine therefore starts only if the slot was already Open_Empty before this call.
+    /// The background shows only for the two open states. _curState is written before the switch, so
+    /// ShowSlotEffect sees the new state.
     /// </summary>
     public void SetState(State eState)
     {
         _sprBack.SetActive(eState == State.Open_Empty || eState == State.Open_Selected);
+        _curState = eState;
 
         switch (eState)
         {
@@ -194,8 +195,6 @@ public class UICom_CraftSlot : UICom_Parent
                 ShowSlotEffect(false);
                 break;
         }
-
-        _curState = eState;
     }
 
     public void SetLockText(string lockText)
