@@ -93,6 +93,7 @@ public class UICom_RoyalPage : MonoBehaviour
                                     "ui_nextpage_confirm",
                                     AudioManager.ePlayType.FORCE);
         _ani.Play("R_To_L", 0);
+        _ani.Update(0.0f);
 
         StartCoroutine("Disable", _ani.GetCurrentAnimatorStateInfo(0));
     }
@@ -105,6 +106,7 @@ public class UICom_RoyalPage : MonoBehaviour
                                     AudioManager.ePlayType.FORCE);
 
         _ani.Play("L_To_R", 0);
+        _ani.Update(0.0f);
 
         StartCoroutine("Disable", _ani.GetCurrentAnimatorStateInfo(0));
     }
