@@ -38,6 +38,7 @@ public class UICom_ShipUpgradePos : MonoBehaviour {
 			animTime -= Time.deltaTime;
 			yield return null;
 		}
+		transform.localPosition = toPosition;
 	}
 
 	IEnumerator TweenRot(Quaternion fromRotation, Quaternion toRotation, float animTime) {
@@ -47,6 +48,7 @@ public class UICom_ShipUpgradePos : MonoBehaviour {
 			animTime -= Time.deltaTime;
 			yield return null;
 		}
+		transform.localRotation = toRotation;
 	}
 
 	public void ShowPart(int index) {
