@@ -59,6 +59,8 @@ public class UICom_TweenController : MonoBehaviour
 	
 	private List<TweenAnimData> listTweenData = new List<TweenAnimData>();		// 트윈 애니메이션 데이터 리스트
 
+	private Coroutine coPlayTweener = null;						// 실행중인 트윈 완료 코루틴
+
 	public PlayState IsOpening
 	{
 		get { return this.eOpening; }
@@ -219,13 +221,23 @@ public class UICom_TweenController : MonoBehaviour
 
 		// After the full scaled time, the coroutine snaps every factor to its end value, removes
 		// the blocker and marks the state PLAY_END.
-		this.StartCoroutine(this.CoStartPlayTweener(ePlayDir, fAniPlayTime, iCount));
+		if (null != this.coPlayTweener)
+		{
+			this.StopCoroutine(this.coPlayTweener);
+		}
+		this.coPlayTweener = this.StartCoroutine(this.CoStartPlayTweener(ePlayDir, fAniPlayTime, iCount));
 	}
 
 	// 트위닝 스킵(무조건 Play End처리) #모션 관련
 	public void SkipTweener(PlayDirection ePlayDir)
 	{
 		gameObject.SetActive(true);
+
+		if (null != this.coPlayTweener)
+		{
+			this.StopCoroutine(this.coPlayTweener);
+			this.coPlayTweener = null;
+		}
 
 		int iCount = this.listTweener.Count;
 		for(int i = 0 ; i < iCount ; ++i) 
