@@ -93,7 +93,7 @@ public class UIEventData : MonoBehaviour
 			// Transform.Find with a bare name searches direct children only, so a control nested
 			// deeper is skipped.
 			Transform transform = UIObject.Find(component.gameObject.name);
-			if (!(transform == null))
+			if (!(transform == null) && !(this.uievent.Find(this.TargetList[i]) == null))
 			{
 				if (component is UIButtonMessage)
 				{
@@ -104,8 +104,9 @@ public class UIEventData : MonoBehaviour
 					// GetComponent<MonoBehaviour> takes the first script on the target object, and
 					// that script becomes the delegate's target.
 					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-					// EventDelegate.Set replaces the list's contents instead of appending to them.
-					EventDelegate.Set(transform.GetComponent<UIToggle>().onChange, this.MethodList[i]);
+					// A control's first entry replaces the list's contents and its later entries are
+					// appended to them.
+					this.SetOrAdd(transform.GetComponent<UIToggle>().onChange, i);
 				}
 				else if (component is UIInput)
 				{
@@ -115,12 +116,12 @@ public class UIEventData : MonoBehaviour
 				else if (component is UISlider)
 				{
 					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-					EventDelegate.Set(transform.GetComponent<UISlider>().onChange, this.MethodList[i]);
+					this.SetOrAdd(transform.GetComponent<UISlider>().onChange, i);
 				}
 				else if (component is UIButton)
 				{
 					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-					EventDelegate.Set(transform.GetComponent<UIButton>().onClick, this.MethodList[i]);
+					this.SetOrAdd(transform.GetComponent<UIButton>().onClick, i);
 				}
 			}
 		}
@@ -299,7 +300,7 @@ public class UIEventData : MonoBehaviour
 				return false;
 			}
 			this.MethodList[i].target = uiroot.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-			EventDelegate.Set((this.ControlList[i] as UIToggle).onChange, this.MethodList[i]);
+			this.SetOrAdd((this.ControlList[i] as UIToggle).onChange, i);
 		}
 		else if (this.ControlList[i] is UIInput)
 		{
@@ -325,7 +326,7 @@ public class UIEventData : MonoBehaviour
 				return false;
 			}
 			this.MethodList[i].target = uiroot.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-			EventDelegate.Set((this.ControlList[i] as UISlider).onChange, this.MethodList[i]);
+			this.SetOrAdd((this.ControlList[i] as UISlider).onChange, i);
 		}
 		else if (this.ControlList[i] is UIButton)
 		{
@@ -338,8 +339,20 @@ public class UIEventData : MonoBehaviour
 				return false;
 			}
 			this.MethodList[i].target = uiroot.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-			EventDelegate.Set((this.ControlList[i] as UIButton).onClick, this.MethodList[i]);
+			this.SetOrAdd((this.ControlList[i] as UIButton).onClick, i);
 		}
 		return true;
+	}
+
+	private void SetOrAdd(List<EventDelegate> list, int i)
+	{
+		if (this.ControlList.IndexOf(this.ControlList[i]) == i)
+		{
+			EventDelegate.Set(list, this.MethodList[i]);
+		}
+		else
+		{
+			EventDelegate.Add(list, this.MethodList[i]);
+		}
 	}
 }
