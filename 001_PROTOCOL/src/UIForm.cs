@@ -932,7 +932,7 @@ public class UIForm : MonoBehaviour
             sprite.spriteName = spriteName;
         }
 
-        ItemToolTip t = new ItemToolTip(itemKind, (UIWidget)sprite, new Vector2(0, 0));
+        ItemToolTip t = new ItemToolTip(itemKind, (UIWidget)sprite, vec2);
 
         UIEventListener.Get(sprite.gameObject).onTooltip = t.OnTooltip;
 
