@@ -1004,10 +1004,15 @@ public class UIFormManager : MonoBehaviour
                 return;
         }
 
-        // The whole type entry is removed, not just this instance, so every other instance of the
-        // same type drops out of the registry while only this UIObject is destroyed. The next
-        // GetUIForm of that type loads a fresh prefab.
-        hash_UIFormInst.Remove(form.GetType());
+        // Only this instance is taken out of the registry, and the type entry is removed once no
+        // instance of that type is left. Only this UIObject is destroyed.
+        List<UIForm> lstForm = null;
+        if (hash_UIFormInst.TryGetValue(form.GetType(), out lstForm))
+        {
+            lstForm.Remove(form);
+            if (lstForm.Count == 0)
+                hash_UIFormInst.Remove(form.GetType());
+        }
         GameObject.Destroy(form.UIObject);
     }
 
@@ -1561,7 +1566,7 @@ public class UIFormManager : MonoBehaviour
 
     public void CloseAll2DUI()
     {        
-        for (int i = 0; i < list_uiOpened.Count; ++i)
+        for (int i = list_uiOpened.Count - 1; i >= 0; i = Math.Min(i, list_uiOpened.Count) - 1)
         {
             if (list_uiOpened[i] == null)
                 continue;
@@ -2884,7 +2889,7 @@ public class UIFormManager : MonoBehaviour
     {
         // waitReward works as a phase counter. At 0 or 2 the stored rewards are cleared and it
         // advances to 1 or 3; otherwise new rewards are appended to the current set.
-        // Dictionary.Add throws if a key is already stored.
+        // A repeated item id adds its amount to the one already stored.
         if(waitReward == 0 || waitReward == 2)
         {
             battleRewardBk.Clear();
@@ -2894,7 +2899,9 @@ public class UIFormManager : MonoBehaviour
 
         while(itor.MoveNext())
         {
-            battleRewardBk.Add(itor.Current.Key, itor.Current.Value);
+            int stored = 0;
+            battleRewardBk.TryGetValue(itor.Current.Key, out stored);
+            battleRewardBk[itor.Current.Key] = stored + itor.Current.Value;
         }
     }
 
