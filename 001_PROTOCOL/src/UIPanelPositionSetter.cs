@@ -26,15 +26,21 @@ public class UIPanelPositionSetter : NrTSingleton<UIPanelPositionSetter>
         if (selectedItem == null)
             return;
 
-        UICenterOnChild centerOnChild = selectedItem.GetComponent<UICenterOnChild>();
+        Transform itemParent = selectedItem.transform.parent;
+
+        if (itemParent == null)
+            return;
+
+        UICenterOnChild centerOnChild = itemParent.GetComponent<UICenterOnChild>();
 
         if (centerOnChild == null)
-            centerOnChild = selectedItem.AddComponent<UICenterOnChild>();
+            centerOnChild = itemParent.gameObject.AddComponent<UICenterOnChild>();
 
-        // Kept disabled, so it acts only through the explicit Recenter call below.
+        // Kept disabled, so it acts only through the explicit calls below.
         centerOnChild.enabled = false;
 
         centerOnChild.Recenter();
+        centerOnChild.CenterOn(selectedItem.transform);
     }
 
     private void SpringPanelTarget_ImmediatelySetting(UIScrollView scrollView)
