@@ -250,8 +250,11 @@ public sealed class UISheetBlock : MonoBehaviour
         if (this.m_handler != inst)
         {
             this.m_handler = inst;
-            this.m_handler.block = this;
-            this.m_handler.OnInitialized();
+            if (this.m_handler != null)
+            {
+                this.m_handler.block = this;
+                this.m_handler.OnInitialized();
+            }
         }
     }
 
