@@ -95,6 +95,10 @@ public class ShipSlotItem : SlotItem
                 shipStatus.SetActive(true);
                 shipStatusLabel.text = NTextManager.Instance.GetText("UI_HANGAR_LISTBOOK_BUTTON_STAT_REPAIR");
             }
+            if (shipDead)
+            {
+                shipDead.SetActive(false);
+            }
         }
         else
         {
@@ -107,8 +111,7 @@ public class ShipSlotItem : SlotItem
             if (shipDead)
             {
                 // Durability of 1 or less counts as destroyed, so a ship with a single point left
-                // shows the destroyed marker. The repairing branch above never touches this
-                // marker, so it keeps whatever state an earlier Set left.
+                // shows the destroyed marker. The repairing branch above hides this marker.
                 shipDead.SetActive(shipInfo.GetCurDuability() <= 1);
                 shipDeadLabel.text = shipInfo.GetCurDuability() <= 1 ? NTextManager.Instance.GetText("CONDITION_SHIP_PERFECT_BROKEN") : string.Empty;
             }
@@ -181,8 +184,8 @@ public class AirSlotItem : SlotItem
         this.airDead = airDead;
         this.airDeadLabel = airDeadLabel;
 
-        // Set only ever shows this icon, and only for squadrons with crowd-control data. Nothing
-        // in Set hides it again.
+        // Set shows this icon only for squadrons with crowd-control data and hides it
+        // otherwise.
         this.airType.SetActive(false);
     }
 
@@ -214,6 +217,10 @@ public class AirSlotItem : SlotItem
             Datas.CrowdControlUiInfoData ccui = Datas.CrowdControlUiInfo.Find(CCinfo.Kind);
             // Assumes a UI entry exists for every crowd-control kind.
             this.airType.spriteName = ccui.Icon;
+        }
+        else
+        {
+            this.airType.SetActive(false);
         }
 
         airGauge.value = ((float)squadron.GetCurDurablilty() / (float)squadron.GetMaxDurability());
