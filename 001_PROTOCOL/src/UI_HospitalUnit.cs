@@ -178,6 +178,8 @@ using UnityEngine;
 
 		void OnClickPlus()
 		{
+			if (curUnitCount >= maxOwnCrewNum)
+				return;
 			bButton = true;
 			curUnitCount++;
 			sliderCrew.value = (float)curUnitCount / (float)maxOwnCrewNum;
