@@ -1501,17 +1501,13 @@ public class UnderBunkerDlg : UIForm
         List<System.Object> EmptyList = new List<System.Object>();
 
         // 전 슬롯 읽어서 정렬
-        var enumerator2 = _Bunker_InfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
+        var enumerator2 = _Bunker_lstGridItem.GetEnumerator();
         while (enumerator2.MoveNext())
         {
-            if (enumerator2.Current == null || enumerator2.Current._idx == -1 || enumerator2.Current._obj == null)
+            if (enumerator2.Current == null)
                 continue;
 
-            GridItem_BunkerUnit item = enumerator2.Current._obj.GetComponent<GridItem_BunkerUnit>();
-            if (item == null)
-                continue;
-
-            GridItem_BunkerUnitInfo_Ship info = item.GetInfo as GridItem_BunkerUnitInfo_Ship;
+            GridItem_BunkerUnitInfo_Ship info = enumerator2.Current as GridItem_BunkerUnitInfo_Ship;
             if (info != null)
             {
                 // Only slots that have no ship and are not open go to EmptyList, so empty and
@@ -1523,15 +1519,15 @@ public class UnderBunkerDlg : UIForm
                     switch (info.m_Ship.GetClass())
                     {
                         case GameDefine.eSHIP_CLASS_TYPE.CLASS_TYPE_DESTROYER:
-                            destroyerList.Add(item.GetInfo);
+                            destroyerList.Add(info);
                             break;
 
                         case GameDefine.eSHIP_CLASS_TYPE.CLASS_TYPE_FRIGATE:
-                            frigateList.Add(item.GetInfo);
+                            frigateList.Add(info);
                             break;
 
                         case GameDefine.eSHIP_CLASS_TYPE.CLASS_TYPE_SUBMARINE:
-                            subMarineList.Add(item.GetInfo);
+                            subMarineList.Add(info);
                             break;
                     }
                 }
@@ -1681,17 +1677,13 @@ public class UnderBunkerDlg : UIForm
         List<System.Object> EmptyList = new List<System.Object>();
         
         // 전 슬롯 읽어서 정렬
-        var enumerator2 = _Bunker_InfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
+        var enumerator2 = _Bunker_lstGridItem.GetEnumerator();
         while (enumerator2.MoveNext())
         {
-            if (enumerator2.Current == null || enumerator2.Current._idx == -1 || enumerator2.Current._obj == null)
+            if (enumerator2.Current == null)
                 continue;
 
-            GridItem_BunkerUnit item = enumerator2.Current._obj.GetComponent<GridItem_BunkerUnit>();
-            if (item == null)
-                continue;
-
-            GridItem_BunkerUnitInfo_Squadron info = item.GetInfo as GridItem_BunkerUnitInfo_Squadron;
+            GridItem_BunkerUnitInfo_Squadron info = enumerator2.Current as GridItem_BunkerUnitInfo_Squadron;
             if (info != null)
             {
                 if (info.m_Squadron == null && info.m_Type != GridItem_BunkerUnitInfo.GridItem_Type.eTypeOpen)
