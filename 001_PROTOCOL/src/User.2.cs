@@ -806,7 +806,7 @@ public partial class User : NrTSingleton<User>
 		Ship tempShip = null;
 		if (_dicShipInfo.TryGetValue(shipInfo.ShipUID, out tempShip))
 		{
-			tempShip = shipInfo;
+			_dicShipInfo[shipInfo.ShipUID] = shipInfo;
 			for (int i = 0; i < _ListShipInfo.Count; ++i)
 			{
 				if (_ListShipInfo[i] == null) continue;
@@ -1148,7 +1148,7 @@ public partial class User : NrTSingleton<User>
         Squadron tempSquadron = null;
         if (m_DicSquadron.TryGetValue(squadron.m_lSquadronID, out tempSquadron))
         {
-            tempSquadron = squadron;
+            m_DicSquadron[squadron.m_lSquadronID] = squadron;
         }
         else
         {
