@@ -201,12 +201,12 @@ public partial class User : NrTSingleton<User>
 
         if (t.Equals(tempShip))
         {
-            tempShip = GetShipInfo((t as Ship).ShipUID);
+            tempShip = GetShipInfo(ID);
             t = (T)(object)tempShip;
         }
         else if (t.Equals(tempCarrier))
         {
-            tempCarrier = GetCarrierInfo((t as Carrier).m_iCarrierID);
+            tempCarrier = GetCarrierInfo(ID);
             t = (T)(object)tempCarrier;
         }
         return t;
@@ -646,6 +646,7 @@ public partial class User : NrTSingleton<User>
         if (shipID == -1)
         {
             _dicShipInfo.Clear();
+            _ListShipInfo.Clear();
         }
         else
         {
