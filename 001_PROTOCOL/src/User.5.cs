@@ -366,8 +366,8 @@ public partial class User : NrTSingleton<User>
 
     /// <summary>
     /// Ships from both the base and storage dictionaries go into one request list. Entries already
-    /// repairing or in a group are skipped; a null selectList means no selection filter. Durability
-    /// is not checked here, so every other ship gets an entry whatever its state.
+    /// repairing or in a group are skipped; a null selectList means no selection filter. Only ships
+    /// whose repair type is above None get an entry.
     /// </summary>
     public void GetShipRepairList(List<FlatBuffers.Offset<PROTOCOL.FLATBUFFERS.UNIT_REPAIR_INFO>> unitRepairList, List<long> selectList = null, bool isImmediately = false)
     {
@@ -405,7 +405,7 @@ public partial class User : NrTSingleton<User>
             if (null != selectList && false == selectList.Contains(shipInfo.ShipUID))
                 continue;
 
-            if (false == shipInfo.IsShipRepairing)
+            if (false == shipInfo.IsShipRepairing && shipInfo.GetRepairType() > Ship.eShipRepairType.None)
             {
                 PROTOCOL.COMMON.UNIT_REPAIRINFO unit_repairinfo = new PROTOCOL.COMMON.UNIT_REPAIRINFO();
                 unit_repairinfo.UnitType = 1;
