@@ -278,7 +278,6 @@ public class UserPreDeparture
 			break;
 
 		default:
-			ClearDepartureInfo();
 			return;
 		}
 
