@@ -131,7 +131,7 @@ public class VipPointShopDlg : UIForm
 		SetText(Components.Label_ExpRate, vipPointStr);
 		// D2 pads to two digits: level 5 shows "05".
 		SetText(Components.Label_LordLevelNum, NrTSingleton<User>.Instance.vipInfo.Level.ToString("D2"));
-		SetSlider(Components.VIPPointGauge, ((float)NrTSingleton<User>.Instance.vipInfo.Point / (float)vipData.RequirePoint));
+		SetSlider(Components.VIPPointGauge, (null != vipData) ? ((float)NrTSingleton<User>.Instance.vipInfo.Point / (float)vipData.RequirePoint) : 0f);
 
 		// The panel is refreshed before ResetPosition so the scroll position is reset against the
 		// rows just inserted.
