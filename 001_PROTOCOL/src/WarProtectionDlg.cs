@@ -123,7 +123,7 @@ public class WarProtectionDlg : UIForm
         WDebug.FLogWarning("GuildLogDlg.RearOverCallback()");
 
         ProtectionLog lastLog = null;
-        if (listProtectionLog.Count > 0)
+        if (listProtectionLog != null && listProtectionLog.Count > 0)
             lastLog = listProtectionLog[listProtectionLog.Count - 1];
 
         if (lastLog == null)
