@@ -275,7 +275,7 @@ public class WatchtowerDetail3Dlg : UIForm {
 				return 0;
 			});
 			InitShipMainObject(ship.Count);
-			for (int i = 0; i < ship.Count; i++)
+			for (int i = 0; i < ship.Count && i <= WatchtowerDetail3Dlg.Components.Ship_List_05 - WatchtowerDetail3Dlg.Components.Ship_List_01; i++)
 			{
 				SetShipDetailInfo(i, ship[i]);
 			}
