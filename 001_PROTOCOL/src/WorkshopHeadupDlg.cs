@@ -314,6 +314,7 @@ public class WorkshopHeadupDlg : HeadupDlg
         {
             this.SetProgress(false, Components.BottomProgress);
             this.NextState(State.GUILD_REQUEST | State.TIME | State.FREE);
+            this.CancelInvoke("Update_TimeProgress");
             return;
         }
 
