@@ -131,7 +131,9 @@ public class WorldMapController : MonoBehaviour
         {
             while (iter.MoveNext())
             {
-                
+                Stock stock = iter.Current.Value;
+                if (null != stock._obj)
+                    RecycleManager.Instance.ReleaseInstance(stock._kind, stock._obj);
             }
         }
 
