@@ -24,9 +24,6 @@ public class WorldMapObject : MonoBehaviour
         MessageBoxDlg dlg = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
         if (dlg == null)
         {
-            dlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_WORLDMAP_CONFIRM_ENTER_SERVER"),
-                                    NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None);
-            dlg.Open();
             return;
         }
 
