@@ -50,6 +50,10 @@ public class DeferredSynchronizeInvoke : ISynchronizeInvoke {
 		if (!result.IsCompleted) {
 			result.AsyncWaitHandle.WaitOne();
 		}
+		AsyncResult asyncResult = result as AsyncResult;
+		if (asyncResult != null && asyncResult.Error != null) {
+			throw asyncResult.Error;
+		}
 		return result.AsyncState;
 	}
 
@@ -92,11 +96,19 @@ public class DeferredSynchronizeInvoke : ISynchronizeInvoke {
 		public ManualResetEvent manualResetEvent { get; set; }
 		public object AsyncState { get; set; }
 		public bool CompletedSynchronously { get; set; }
+		public Exception Error { get; set; }
 
 		public void Invoke() {
-			AsyncState = method.DynamicInvoke(args);
-			IsCompleted = true;
-			manualResetEvent.Set();
+			try {
+				AsyncState = method.DynamicInvoke(args);
+			}
+			catch (Exception e) {
+				Error = e;
+			}
+			finally {
+				IsCompleted = true;
+				manualResetEvent.Set();
+			}
 		}
 	}
 }
