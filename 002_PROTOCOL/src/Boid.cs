@@ -421,7 +421,6 @@ public class Boid : MonoBehaviour
 
 		cohforce = cohforce * cntxt.cohStrength;
 		alnforce = alnforce * cntxt.alnStrength;
-		sepforce = sepforce * cntxt.sepStrength;
 		cohforce.y = cohforce.y * cntxt.verticalScale;
 		alnforce.y = alnforce.y * cntxt.verticalScale;
 		alnforce.y = alnforce.y * cntxt.verticalScale;
