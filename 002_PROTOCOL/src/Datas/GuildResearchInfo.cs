@@ -112,7 +112,7 @@ namespace Datas
             int maxLevel = 0;
             Dictionary<int, GuildResearchInfoData> findKind = Find(kind);
             if (findKind != null) {
-                for (int i = 0; i < findKind.Count; i++) {
+                foreach (int i in findKind.Keys) {
                     if (maxLevel < i) {
                         maxLevel = i;
                     }
