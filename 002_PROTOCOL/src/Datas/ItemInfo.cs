@@ -182,6 +182,8 @@ namespace Datas
 		/// </summary>
 		public static ItemInfoData GetKeyItem(DEFINE.GameDefine.eKEYITEM_TYPE type)
 		{
+			if (isLoaded == false)
+				Load();
 			return keyDatas.Find(x => {
 					if (x.UseType == (int)type)
 					{
