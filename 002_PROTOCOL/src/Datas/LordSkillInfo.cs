@@ -102,6 +102,9 @@ namespace Datas
 
 		public static int GetMaxLevel(int kind)
 		{
+			if (!isLoaded)
+				Load();
+
 			if(LordSkillInfo.dicMaxLevelWithKind.ContainsKey(kind))
 				return LordSkillInfo.dicMaxLevelWithKind[kind] - (int)DEFINE.GameDefine.eLoop.LOOP_INCREASE;
 
@@ -109,11 +112,14 @@ namespace Datas
 		}
 
         /// <summary>
-        /// Appends every skill kind in GroupNum to the caller's list without clearing it. It reads
-        /// the static map without loading first, so it finds nothing until Load has run.
+        /// Appends every skill kind in GroupNum to the caller's list without clearing it. It loads
+        /// the table first if it has not been loaded yet.
         /// </summary>
         public static void GetSkillGroup(int GroupNum, List<int> skillGroups)
         {
+            if (!isLoaded)
+                Load();
+
             var KeyValue = LordSkillInfo.dicSkillGrpList.GetEnumerator();
             while (KeyValue.MoveNext())
             {
