@@ -109,7 +109,7 @@ public static class QuestChallengeExtenstion
     {
         int max = 0;
 
-        for (int i = 0; i < 30; ++i)
+        for (int i = 0; i < 30 && i < info.TargetValueLength; ++i)
         {
             var value = info.GetTargetValue(i);
             if (value != 0)
