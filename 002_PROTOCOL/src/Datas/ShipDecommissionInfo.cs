@@ -28,6 +28,7 @@ namespace Datas
 
             // The grouping is rebuilt from scratch on every load.
             rapperDatas.Clear();
+            datas.Clear();
             for (int i = 0; i < data.ShipDecommissionInfosLength; i++)
             {
                 Datas.ShipDecommissionInfoData decomInfo = data.GetShipDecommissionInfos(i);
