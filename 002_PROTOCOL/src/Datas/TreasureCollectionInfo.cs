@@ -255,12 +255,13 @@ public static class  TreasureCollectionInfoExtention
         double quantity = 0;
         Datas.BuffInfoData commandData = Datas.BuffInfo.Find(data.GetBuffUid(0));
         if (commandData != null)
+        {
             quantity = commandData.MakeQuantity(Level);
 
-        // This runs even when commandData is null, so that case throws here instead of giving a
-        // quantity of 0.
-        Datas.StatDefineData statDefine = Datas.StatDefine.Find(commandData.GetStatKind(0));
-        quantity = statDefine.GetPrintedValue(quantity, commandData.TargetType);
+            // This runs only when commandData was found; otherwise the quantity stays 0.
+            Datas.StatDefineData statDefine = Datas.StatDefine.Find(commandData.GetStatKind(0));
+            quantity = statDefine.GetPrintedValue(quantity, commandData.TargetType);
+        }
 
         switch((GameDefine.eTREASURE_SKILL_TYPE)data.SkillKind)
         {
