@@ -16,8 +16,8 @@ public class ImageEffect_Gray : MonoBehaviour
 		// gives 480.
 		RenderTexture temporary = RenderTexture.GetTemporary(source.width / sampling, source.height / sampling);
 		Graphics.Blit(source, temporary);
-		Graphics.Blit(temporary, destination, material, 0);
 		RenderTexture temporary2 = RenderTexture.GetTemporary(temporary.width, temporary.height);
+		Graphics.Blit(temporary, temporary2, material, 0);
 		RenderTexture.ReleaseTemporary(temporary);
 		Graphics.Blit(temporary2, destination, material, 1);
 		RenderTexture.ReleaseTemporary(temporary2);
