@@ -440,10 +440,13 @@ namespace PROTOCOL.COMMON
 							Int32 itemId = int.Parse(tokens[0]);
 							Int32 itemCnt = int.Parse(tokens[1]);
                         	
-                        	// ItemInfo.Find's result is dereferenced below without a null check,
-                        	// so an unknown item ID will throw.
+                        	// An unknown item ID from ItemInfo.Find leaves the text empty.
                         	ItemInfoData kind = null;
 							kind = ItemInfo.Find(itemId);
+							if (null == kind)
+							{
+								break;
+							}
 							
 							string guildName = string.Empty;
 							// GuildNameSender is non-null on flatbuffer-built records, but on a
@@ -485,6 +488,10 @@ namespace PROTOCOL.COMMON
 					
 						ItemInfoData kind = null;
 						kind = ItemInfo.Find(itemId);
+						if (null == kind)
+						{
+							break;
+						}
 
 						string commonText = string.Format("[b][FFD800FF][{0}][/b][-]", NTextManager.Instance.GetText("UI_WORKSHOP_DISASSEMBLE"));
 						str = commonText + string.Format(NTextManager.Instance.GetText("TEARDOWN_CRITICAL_SUCCESS_CHATING"), MergeGuildAndLordName(GuildNameSender, LordNameSender), NTextManager.Instance.GetText(kind.Name), itemCnt);
