@@ -111,6 +111,7 @@ namespace PathFind {
 		{
 			this.simplify = simplify;
 			searchALG = algorithm;
+			allowDIAGONAL = diagonal;
 			fMAP = fmap;
 
 			if (searchALG == Algorithm.Astar) {
@@ -537,8 +538,9 @@ namespace PathFind {
 				if (nPnt == stop) return nPnt;
 
 				if (!allowDIAGONAL) {
-					Point rPnt = cDP.RNextPoint();
-					Point lPnt = cDP.LNextPoint();	
+					DirPoint pDP = new DirPoint(nPnt - dPnt, cDP.dir);
+					Point rPnt = pDP.RNextPoint();
+					Point lPnt = pDP.LNextPoint();	
 					if (!is_passable(rPnt) || !is_passable(lPnt)) return null;
 				}
 
@@ -701,8 +703,9 @@ namespace PathFind {
 				if (nPnt == ePNT || fMAP.IsKindOfJumpPoint(nPnt)) return nPnt;
 
 				if (!allowDIAGONAL) {
-					Point rPnt = cDP.RNextPoint();
-					Point lPnt = cDP.LNextPoint();	
+					DirPoint pDP = new DirPoint(nPnt - dPnt, cDP.dir);
+					Point rPnt = pDP.RNextPoint();
+					Point lPnt = pDP.LNextPoint();	
 					if (!is_passable(rPnt) || !is_passable(lPnt)) return null;
 				}
 
@@ -965,8 +968,8 @@ namespace PathFind {
 			// start and goal.
 			if(!IsInvisibleLOS(sPNT, ePNT, fMAP)) {
 				refRESULT.Clear();
-				refRESULT.Add(ePOS);
 				refRESULT.Add(sPOS);
+				refRESULT.Add(ePOS);
 				return true;
 			}
 			set_end_space();
@@ -1202,8 +1205,9 @@ namespace PathFind {
 					return nPnt;
 
 				if (!allowDIAGONAL && isDiagonal) {
-					Point rPnt = cDP.RNextPoint();
-					Point lPnt = cDP.LNextPoint();	
+					DirPoint pDP = new DirPoint(nPnt - dPnt, cDP.dir);
+					Point rPnt = pDP.RNextPoint();
+					Point lPnt = pDP.LNextPoint();	
 					if (!is_passable(rPnt) || !is_passable(lPnt)) return null;
 				}
 				
@@ -1340,8 +1344,9 @@ namespace PathFind {
 				if (!is_passable (nPnt)) return null;
 
 				if (!allowDIAGONAL) {
-					Point rPnt = cDP.RNextPoint();
-					Point lPnt = cDP.LNextPoint();	
+					DirPoint pDP = new DirPoint(nPnt - dPnt, cDP.dir);
+					Point rPnt = pDP.RNextPoint();
+					Point lPnt = pDP.LNextPoint();	
 					if (!is_passable(rPnt) || !is_passable(lPnt)) return null;
 				}
 
@@ -1374,15 +1379,15 @@ namespace PathFind {
 				if (!is_passable (cPnt)) return null;
 				switch(cDP.dir) {
 				case DirPoint.DIR.N:
-					judge_Y = find_jp_bs_yblock(true, cPnt, ref dist);
+					judge_X = find_jp_bs_yblock(true, cPnt, ref dist);
 					bound.SetAscendingOrder((short)cPnt.y, (short)(cPnt.y+dist));
-					judge_X = ePNT.x == cPnt.x && bound.InBound(ePNT.y);
+					judge_Y = ePNT.x == cPnt.x && bound.InBound(ePNT.y);
 					cPnt.y = bound.e;
 					break;
 				case DirPoint.DIR.S :
-					judge_Y = find_jp_bs_yblock(false, cPnt, ref dist);
+					judge_X = find_jp_bs_yblock(false, cPnt, ref dist);
 					bound.SetAscendingOrder((short)(cPnt.y-dist), (short)cPnt.y);
-					judge_X = ePNT.x == cPnt.x && bound.InBound(ePNT.y);
+					judge_Y = ePNT.x == cPnt.x && bound.InBound(ePNT.y);
 					cPnt.y = bound.s;
 					break;
 				case DirPoint.DIR.E :
@@ -1486,8 +1491,8 @@ namespace PathFind {
 			// A clear line from start to goal needs no graph search.
 			if(!IsInvisibleLOS(sPNT, ePNT, fMAP)) {
 				refRESULT.Clear();
-				refRESULT.Add(ePOS);
 				refRESULT.Add(sPOS);
+				refRESULT.Add(ePOS);
 				return true;
 			}
 			sVTX = fMAP.GetNearWayPoint(sPOS);
