@@ -33,7 +33,7 @@ namespace PathFind
 
         public void Clear()
         {
-            for (int i = 0; i < lenBlock; i++)
+            for (int i = 0; this.u64datum != null && i < this.u64datum.Length; i++)
             {
                 this.u64datum[i] = 0;
             }
@@ -129,18 +129,10 @@ namespace PathFind
 
             ulong lft = WALL;
             int idx = bitidx >> 6;
-            // The bound is lenBlock, not the allocated length, so the extra last word reads as
-            // WALL here.
-            if (idx >= 0 && idx < this.lenBlock)
-            {
-                lft = this.u64datum[idx];
-            }
+            // The last allocated word is read as well; its bits at or past lenBits read as WALL.
+            lft = ReadWord(idx);
             idx = idx + 1;
-            ulong rgt = WALL;
-            if (idx >= 0 && idx < this.lenBlock)
-            {
-                rgt = this.u64datum[idx];
-            }
+            ulong rgt = ReadWord(idx);
 
             return (rgt << (64 - r)) + (lft >> r);
         }
@@ -165,18 +157,25 @@ namespace PathFind
             }
             ulong lft = WALL;
             int idx = (bitidx >> 6) - 1;
-            if (idx >= 0 && idx < this.lenBlock)
-            {
-                lft = this.u64datum[idx];
-            }
+            lft = ReadWord(idx);
             idx = idx + 1;
-            ulong rgt = WALL;
-            if (idx >= 0 && idx < this.lenBlock)
-            {
-                rgt = this.u64datum[idx];
-            }
+            ulong rgt = ReadWord(idx);
             // Words are joined with +, which matches | because the shifted parts do not overlap.
             return (rgt << (64 - r)) + (lft >> r);
+        }
+
+        private ulong ReadWord(int idx)
+        {
+            if (this.u64datum == null || idx < 0 || idx > this.lenBlock)
+            {
+                return WALL;
+            }
+            ulong w = this.u64datum[idx];
+            if (idx == this.lenBlock)
+            {
+                w |= WALL << (this.lenBits & 63);
+            }
+            return w;
         }
 
         #endregion
