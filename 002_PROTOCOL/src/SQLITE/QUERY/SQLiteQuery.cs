@@ -655,10 +655,9 @@ namespace SQLITE.QUERY
 		}
 		
 		/// <summary>
-		/// Builds one page of history. If fromChatID is 0 no WHERE clause is added, so pk and
-		/// uniqueKey are ignored and the newest chatCnt rows of the whole table are returned,
-		/// whatever their server, guild or room. Otherwise only rows with pk = uniqueKey and ChatID
-		/// below fromChatID are returned. For example, fromChatID 1000 and chatCnt 20 gives at most
+		/// Builds one page of history. Only rows with pk = uniqueKey are returned. If fromChatID is
+		/// 0 the newest chatCnt of them are returned; otherwise only those with ChatID below
+		/// fromChatID are returned. For example, fromChatID 1000 and chatCnt 20 gives at most
 		/// 20 rows with IDs 999 and below, newest first. The smallest ChatID received is the
 		/// fromChatID for the next older page.
 		/// </summary>
@@ -667,10 +666,11 @@ namespace SQLITE.QUERY
 			string tableName = NrTSingleton<SQLiteManager>.Instance.GetChatTableName(category, userID);
 			StringBuilder queryStringBuilder = new StringBuilder();
             queryStringBuilder.AppendFormat("SELECT * FROM {0}", tableName);
+			queryStringBuilder.AppendFormat (" WHERE {0} = {1}", pk, uniqueKey);
 			
 			if(fromChatID != 0)
 			{	
-				queryStringBuilder.AppendFormat (" WHERE {0} = {1} AND ChatID < {2}", pk, uniqueKey, fromChatID);
+				queryStringBuilder.AppendFormat (" AND ChatID < {0}", fromChatID);
 			}
 			 
 			queryStringBuilder.Append(" ORDER BY ChatID DESC");
@@ -764,8 +764,7 @@ namespace SQLITE.QUERY
 		public Query_GetNationChat(GameDefine.eCHAT_CATEGORY category, long userID, long serverID, long fromChatID, int chatCnt)
 			:base()
 		{
-			// ServerID is the key column here, so a nonzero fromChatID limits the page to one
-			// server.
+			// ServerID is the key column here, so the page is limited to one server.
 			CreateQuery(category, userID, serverID, fromChatID, chatCnt, "ServerID");
 		}
 	}
@@ -776,8 +775,7 @@ namespace SQLITE.QUERY
 		public Query_GetGuildChat(GameDefine.eCHAT_CATEGORY category, long userID, long guildID, long fromChatID, int chatCnt)
 			:base()
 		{
-			// GuildID is the key column here, so a nonzero fromChatID limits the page to one
-			// guild.
+			// GuildID is the key column here, so the page is limited to one guild.
 			CreateQuery(category, userID, guildID, fromChatID, chatCnt, "GuildID");
 		}
 	}
@@ -868,7 +866,7 @@ namespace SQLITE.QUERY
 		
 		/// <summary>
 		/// The sender and receiver pair is matched in both directions, so messages sent and
-		/// received with userID_receive come back together. Unlike the base query, this filter
+		/// received with userID_receive come back together. As in the base query, this filter
 		/// applies even when fromChatID is 0.
 		/// </summary>
 		private void CreateQuery(long userID, long userID_receive, long fromChatID, int chatCnt)
@@ -896,7 +894,7 @@ namespace SQLITE.QUERY
 			:base()
 		{
 			// The category is always GROUP and the key column is ChatRoomID. When fromChatID is 0,
-			// rows from every room are returned.
+			// the newest rows of that room are returned.
 			CreateQuery(GameDefine.eCHAT_CATEGORY.GROUP, userID, uniqueKey, fromChatID, chatCnt, "ChatRoomID");
 		}
 		
