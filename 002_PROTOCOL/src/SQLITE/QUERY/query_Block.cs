@@ -142,9 +142,9 @@ namespace SQLITE.QUERY
                             while (dataReader.Read())
                             {
                                 // Read by position, so this depends on T_Block's column order.
-                                long userID = dataReader.GetInt64(0);
-                                string guildName = dataReader.GetString(1);
-                                string lordName = dataReader.GetString(2);
+                                long userID = dataReader.GetInt64(1);
+                                string guildName = dataReader.GetString(2);
+                                string lordName = dataReader.GetString(3);
 
                                 blockMembers.Add(new BlockMember(userID, guildName, lordName));
                             }
