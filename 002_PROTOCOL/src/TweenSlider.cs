@@ -53,7 +53,7 @@ public class TweenSlider : UITweener
         if (duration <= 0f)
         {
             comp.Value = sliderval;
-            comp.Sample(sliderval, true);
+            comp.Sample(1f, true);
             comp.enabled = false;
         }
         return comp;
