@@ -163,7 +163,9 @@ public class UIAnimationController : MonoBehaviour
                     // the others.
                     foreach (var comp in aryComponents)
                     {
-                        if (longestAniComp != comp)
+                        // Controllers with no close animation would hide the panel at once, so
+                        // only those with a positive length are played here.
+                        if (longestAniComp != comp && comp.GetAnimationLength(flag) > 0.0f)
                             comp.OnPlayUIAnimation(UIObject, flag);
                     }
 
