@@ -30,9 +30,9 @@ public class UIScrollViewND : UIScrollView
 				}
 				Vector4 finalClipRegion = this.mPanel.finalClipRegion;
 				Bounds bounds = this.mBounds;
-				// An all-zero mBounds is taken as not yet computed, so the bounds property is read
-				// instead.
-				bool flag3 = this.mBounds.center == Vector3.zero && this.mBounds.extents == Vector3.zero && this.mBounds.max == Vector3.zero && this.mBounds.min == Vector3.zero && this.mBounds.size == Vector3.zero;
+				// An invalidated or all-zero mBounds is taken as not yet computed, so the bounds
+				// property is read instead.
+				bool flag3 = !this.mCalculatedBounds || (this.mBounds.center == Vector3.zero && this.mBounds.extents == Vector3.zero && this.mBounds.max == Vector3.zero && this.mBounds.min == Vector3.zero && this.mBounds.size == Vector3.zero);
 				if (flag3)
 				{
 					bounds = this.bounds;
