@@ -136,6 +136,7 @@ namespace ValtaNix.AuthServer
             {
                 if (_recvThread == null)
                 {
+                    _recvRun = true;
                     _recvThread = new Thread(new ThreadStart(RecvUpdateThread));
                     _recvThread.Name = _serverType + "_connector_Recv";
                     _recvThread.Start();
@@ -154,6 +155,7 @@ namespace ValtaNix.AuthServer
 
             if (_sendThread == null)
             {
+                _sendRun = true;
                 _sendThread = new Thread(new ThreadStart(SendUpdateThread));
                 _sendThread.Name = _serverType + "_connector_Send";
                 _sendThread.Start();
@@ -161,6 +163,7 @@ namespace ValtaNix.AuthServer
 
             if (_coreThread == null)
             {
+                _coreRun = true;
                 _coreThread = new Thread(new ThreadStart(CoreUpdateThread));
                 _coreThread.Name = _serverType + "_connector_Core";
                 _coreThread.Start();
@@ -180,7 +183,8 @@ namespace ValtaNix.AuthServer
             if (_coreThread != null)
             {
                 // Join waits up to one loop pass, about 10 ms plus the work of that pass.
-                _coreThread.Join();
+                if (_coreThread != Thread.CurrentThread)
+                    _coreThread.Join();
                 _coreThread = null;
             }
 
@@ -241,8 +245,6 @@ namespace ValtaNix.AuthServer
 
         private void CoreUpdateThread()
         {
-            _coreRun = true;
-
             while (_coreRun)
             {
                 CoreUpdate();
@@ -285,8 +287,6 @@ namespace ValtaNix.AuthServer
 
         private void RecvUpdateThread()
         {
-            _recvRun = true;
-
             while (_recvRun)
             {
                 RecvUpdate();
@@ -302,8 +302,6 @@ namespace ValtaNix.AuthServer
 
         private void SendUpdateThread()
         {
-            _sendRun = true;
-
             while (_sendRun)
             {
                 SendUpdate();
@@ -322,7 +320,7 @@ namespace ValtaNix.AuthServer
             if (_connector == null)
                 return;
 
-             // Close joins the core thread; if this runs on that thread the Join waits on itself.
+             // Close joins the core thread unless this runs on that thread.
              _connector.Close();
 
             // 다음 Server로 세팅하기
