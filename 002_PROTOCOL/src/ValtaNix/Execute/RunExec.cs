@@ -73,7 +73,7 @@ namespace ValtaNix.Execute
 
 		public static bool StartCmd(string strCmd, string format, params object[] args)
 		{
-			RunExec exec = new RunExec();
+			RunExec exec = new RunExec((OutputCallback)null);
 			// Docmd returns the exit code or a negative status, so only 0 counts as success.
 			bool res = 0 == exec.Docmd(strCmd, format, args);
 			exec.Dispose();
@@ -148,6 +148,7 @@ namespace ValtaNix.Execute
 						outputcallback(stdOutString);
 					}
 				}
+				p.WaitForExit();
 				// res is still 0 here, so this branch is never taken and the process exit code is
 				// returned.
 				if( p.ExitCode == 0 && res != 0 )
@@ -164,15 +165,22 @@ namespace ValtaNix.Execute
 				string str = string.Format("Error : {0} {1}", strCmd, strArguments);
 				outputcallback(str);
 				outputcallback(e.Message);
-				// If the process never started, reading ExitCode here throws again from inside the
-				// catch.
-				if( p.ExitCode == 0 )
+				// If the process never started or has not exited, ExitCode is unavailable and -3 is
+				// returned.
+				try
+				{
+					if( p.ExitCode == 0 )
+					{
+						res = - 3;
+					}
+					else
+					{
+						res = p.ExitCode;
+					}
+				}
+				catch( InvalidOperationException )
 				{
 					res = - 3;
-				}
-				else
-				{
-					res = p.ExitCode;
 				}
 			}
 			p = null;
@@ -260,13 +268,20 @@ namespace ValtaNix.Execute
 				string str = string.Format("Error : {0} {1}", strFileName, strArguments);
 				outputcallback(str);
 				outputcallback(e.Message);
-				if( p.ExitCode == 0 )
+				try
+				{
+					if( p.ExitCode == 0 )
+					{
+						exitCode = - 3;
+					}
+					else
+					{
+						exitCode = p.ExitCode;
+					}
+				}
+				catch( InvalidOperationException )
 				{
 					exitCode = - 3;
-				}
-				else
-				{
-					exitCode = p.ExitCode;
 				}
 			}
 			outputcallback(string.Empty);
