@@ -184,6 +184,8 @@ namespace ValtaNix.Execute
 						else if( 60000 < sw1.ElapsedMilliseconds )
 						{
 							__outputs("Timeout!!!!!!!!!!");
+							process.Kill();
+							process.WaitForExit();
 							break;
 						}
 					}
