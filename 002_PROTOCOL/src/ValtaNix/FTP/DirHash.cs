@@ -32,13 +32,13 @@ namespace ValtaNix.FTP
 			try
 			{
 				Clear();
-				RecursiveFTPFileLists(ftpURL, id, pw, bIncludeSubDir);
+				return RecursiveFTPFileLists(ftpURL, id, pw, bIncludeSubDir);
 				}
 			catch( Exception )
 			{
-				// Listing errors are caught and reported inside the recursion, so this method
-				// returns true on every path.
-				return true;
+				// Listing errors are caught and reported inside the recursion, and the result of
+				// the root listing is returned.
+				return false;
 			}
 			return true;
 		}
