@@ -99,9 +99,9 @@ namespace ValtaNix.FTP
 				string[] splitFiles = Strings.Split(splitSeparator, StringSplitOptions.RemoveEmptyEntries);
 
 				ListParser __parser = null;
-				// Unix-style listings begin with a "total" line. Anything else is treated as the
-				// Windows/IIS fixed-width format.
-				if( 0 < splitFiles[0].Length && splitFiles[0].StartsWith("total"))
+				// Unix-style listings begin with a "total" line or a permission field. Lines that
+				// begin with a digit are treated as the Windows/IIS fixed-width format.
+				if( 0 < splitFiles[0].Length && (splitFiles[0].StartsWith("total") || !char.IsDigit(splitFiles[0][0])))
 				{
 					__parser = __parse_ws_B;
 				}
@@ -184,9 +184,10 @@ namespace ValtaNix.FTP
 				return false;
 			string scanning = temp.Trim();
 
-			// The name is taken from column 54 onward, which assumes the column widths of the
-			// sample lines above. Different owner or size widths move the columns.
-			string filenameUnix = scanning.Substring(54, scanning.Length - 54).Trim();
+			// The line is split into whitespace-separated fields; the name is the ninth field
+			// and keeps any spaces it contains.
+			string[] fields = scanning.Split(new[] {' '}, 9, StringSplitOptions.RemoveEmptyEntries);
+			string filenameUnix = fields[8].Trim();
 
 			if( string.Compare(".", filenameUnix) == 0 ||
 				string.Compare("..", filenameUnix) == 0 )
@@ -200,9 +201,9 @@ namespace ValtaNix.FTP
             }
             item.FileName += filenameUnix.Trim();
 
-            // The size is read from columns 30 to 41 of the same fixed layout, and it is also read
+            // The size is read from the fifth field, and it is also read
             // for directories.
-            item.FileSize = UInt64.Parse(scanning.Substring(30, 12).Trim());
+            item.FileSize = UInt64.Parse(fields[4].Trim());
 			return true;
 		}
 		#endregion // method
