@@ -394,9 +394,9 @@ namespace ValtaNix.FTP
             }
 
             char[] separateChar = new char[] { ':' };
-            // A value containing ':' is cut at the first colon, so a password like "a:b" becomes
-            // "a". A flag with no colon throws at splitStr[1].
-            string[] splitStr = command.Split(separateChar);
+            // Only the first colon separates flag and value, so a value may itself contain ':'.
+            // A flag with no colon throws at splitStr[1].
+            string[] splitStr = command.Split(separateChar, 2);
 
 
             // Unknown flags are ignored silently.
@@ -780,15 +780,14 @@ namespace ValtaNix.FTP
                     bool isExclude = false;
                     foreach (string excludePath in lExcludePath)
                     {
-                        if (fi.DirectoryName.Length < excludePath.Length)
+                        if (fi.DirectoryName.Length < excludePath.Length + 3)
                         {
                             continue;
                         }
 
                         // Compares from index 3 of the local directory name, skipping a drive
                         // prefix such as "C:\", so exclude paths are given without the drive. The
-                        // length check above compares against the full name, so a name shorter
-                        // than excludePath + 3 characters throws here.
+                        // length check above accounts for that prefix.
                         if (excludePath.CompareTo(fi.DirectoryName.Substring(3, excludePath.Length)) == 0)
                         {
                             isExclude = true;
@@ -1015,12 +1014,13 @@ namespace ValtaNix.FTP
                 {
                     try
                     {
-                        // Upload errors are only logged, and the method still reports success.
+                        // Upload errors are logged and reported as failure.
                         request.UploadFile(url, LocalPath);
                     }
                     catch(Exception e)
                     {
                         Output.WriteLine(e.Message);
+                        return false;
                     }
                 }
 
@@ -1094,6 +1094,7 @@ namespace ValtaNix.FTP
                 catch (Exception e)
                 {
                     Output.WriteLine(e.Message);
+                    return false;
                 }
             }
 
@@ -1356,11 +1357,8 @@ namespace ValtaNix.FTP
             message = string.Empty;
             Output.WriteLine(message);
 
-            // The recursive result is ignored, so this method always reports true even when
-            // deletion failed.
-            __RecursiveDeleteDir(RootURL, UserName, Password);
-
-            return true;
+            // Reports the result of the recursive deletion.
+            return __RecursiveDeleteDir(RootURL, UserName, Password);
         }
 
         private bool __DeleteFile()
