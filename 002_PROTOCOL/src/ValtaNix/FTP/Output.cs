@@ -9,15 +9,14 @@ namespace ValtaNix.FTP
 
         public static void WriteLine(object obj)
         {
-            // Both WriteLine overloads are chosen by argument type; passing a string with no extra
-            // arguments goes through string.Format, so braces in it must be escaped. A null obj
-            // throws here.
-            WriteLine(obj.ToString());
+            // Both WriteLine overloads are chosen by argument type; a string with no extra
+            // arguments is written as it is, braces and all. A null obj throws here.
+            WriteLine("{0}", obj.ToString());
         }
 
         public static void Write(string format, params object[] objs)
         {
-            string str = string.Format(format, objs);
+            string str = objs.Length == 0 ? format : string.Format(format, objs);
 
             // With no callback set, text goes to the process console; under Unity that output may
             // not be visible.
@@ -33,7 +32,7 @@ namespace ValtaNix.FTP
 
         public static void WriteLine(string format, params object[] objs)
         {
-            string str = string.Format(format, objs);
+            string str = objs.Length == 0 ? format : string.Format(format, objs);
 
             if (WriteLineCallback != null)
             {
