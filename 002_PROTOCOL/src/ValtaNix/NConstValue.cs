@@ -65,11 +65,12 @@ namespace ValtaNix
                         continue;
 
                     ConstValue constValue = new ConstValue();
-                    // This key is replaced on the next line, so the key always comes from the
-                    // field name. A marked field whose name is shorter than six characters throws.
+                    // The attribute key is used when given; otherwise the key comes from the
+                    // field name, without the CONST_ prefix when it has one.
                     constValue.ConstKey = attr.ConstKey;
 
-                    constValue.ConstKey = field.Name.Substring(6); 
+                    if (string.IsNullOrEmpty(constValue.ConstKey))
+                        constValue.ConstKey = field.Name.StartsWith("CONST_", StringComparison.Ordinal) ? field.Name.Substring(6) : field.Name;
                     constValue.FiledInfo = field;
                     // A repeated key replaces the earlier entry, so the last field bound under a
                     // name wins.
