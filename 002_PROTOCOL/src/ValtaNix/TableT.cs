@@ -50,7 +50,9 @@ namespace ValtaNix
                 return false;
             }
 
-            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(filename));
+            string directory = System.IO.Path.GetDirectoryName(filename);
+            if (!string.IsNullOrEmpty(directory))
+                System.IO.Directory.CreateDirectory(directory);
 
             // Serializes to memory first, then writes the bytes in one call.
             using (FileStream stream = File.Open(filename, FileMode.Create))
