@@ -125,7 +125,7 @@ namespace ValtaNix
         /// </summary>
         private static bool ValueEqualsRecursive(object a, object b, ref FieldInfo error_fieldInfo)
         {
-            FieldInfo[] fis = a.GetType().GetFields();
+            FieldInfo[] fis = a.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance);
             foreach (FieldInfo fi in fis)
             {
                 error_fieldInfo = fi;
@@ -159,7 +159,7 @@ namespace ValtaNix
             }
 
             //Value type
-            if (a.GetType().IsPrimitive || a.GetType().IsEnum || a.GetType() == typeof(string))
+            if (a.GetType().IsPrimitive || a.GetType().IsEnum || a.GetType() == typeof(string) || a.GetType() == typeof(decimal) || a.GetType() == typeof(DateTime))
             {
                 if (a.Equals(b) == false)
                 {
