@@ -92,6 +92,7 @@ namespace ValtaNix
             {
                 if (e.Message.Contains("The type cannot be changed once a serializer has been generated for") == false)
                 {
+                    NDebug.LogError("RegistProtoMember Exception {0}", e.Message);
                 }
             }
             return null;
@@ -139,14 +140,15 @@ namespace ValtaNix
                     subType = fi.FieldType.GetGenericArguments()[0];
                 }
                 //Level 2 - Builtin Container 2개 인자 - Dictionary
-                else if (fi.FieldType.BaseType.IsGenericType)
+                else if (fi.FieldType.BaseType != null && fi.FieldType.BaseType.IsGenericType)
                 {
-                    Type subType1 = fi.FieldType.GetGenericArguments()[0];
+                    Type subType1 = fi.FieldType.BaseType.GetGenericArguments()[0];
                 }
                 else if (fi.FieldType.IsArray)
                 {
                     // Arrays are replaced rather than appended to on deserialize.
-                    mt[order].OverwriteList = true;
+                    if (mt != null)
+                        mt[order].OverwriteList = true;
                 }
                 //Original type
                 else
