@@ -21,6 +21,7 @@ public class TutorialStep_DlgClick : TutorialStep
     bool m_bWaitOpenDlg;
 
     Coroutine _step = null;
+    bool _blockingInput = false;
 
     System.Action m_OnStartCallBack;
     System.Action m_OnEndCallBack;
@@ -114,6 +115,11 @@ public class TutorialStep_DlgClick : TutorialStep
         {
             Util.StaticCoroutine.KillCoroutine(_step);
             _step = null;
+            if (_blockingInput)
+            {
+                _blockingInput = false;
+                PublicUIMethod.BlockInput(false);
+            }
         }
 	}
 
@@ -181,6 +187,7 @@ public class TutorialStep_DlgClick : TutorialStep
 	IEnumerator CoStep()
 	{
         // Input stays blocked while the dialog is being searched for.
+        _blockingInput = true;
         PublicUIMethod.BlockInput(true);
 
 		yield return null;
@@ -222,6 +229,7 @@ public class TutorialStep_DlgClick : TutorialStep
 			yield return null;
 		}
 
+        _blockingInput = false;
         PublicUIMethod.BlockInput(false);
 
 		// A missing dialog, a missing control or a disabled button resets the whole guide rather
