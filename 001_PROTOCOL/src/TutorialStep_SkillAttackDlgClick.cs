@@ -15,6 +15,7 @@ public class TutorialStep_SkillAttackDlgClick : TutorialStep
     private string _dlgSourceName = string.Empty;       // class name
     private string _controlName = string.Empty;         // Button_SkillAttack1
     private Coroutine _step;
+    private bool _blockingInput = false;
     private bool _spot = false;
     private bool m_bOtherObjectClickClearTutorial = false;  // 다른 버튼을 누르면 튜토리얼을 강제로 끝낸다.
     private bool m_bWaitOpenDlg = false;
@@ -98,6 +99,11 @@ public class TutorialStep_SkillAttackDlgClick : TutorialStep
         {
             Util.StaticCoroutine.KillCoroutine(_step);
             _step = null;
+            if (_blockingInput)
+            {
+                _blockingInput = false;
+                PublicUIMethod.BlockInput(false);
+            }
         }
     }
 
@@ -157,6 +163,7 @@ public class TutorialStep_SkillAttackDlgClick : TutorialStep
 
         // Input stays blocked while the skill and dialog are checked, until the dialog wait below
         // ends.
+        _blockingInput = true;
         PublicUIMethod.BlockInput(true);
 
         BattleReplayDlg02 dlg = null;
@@ -246,6 +253,7 @@ public class TutorialStep_SkillAttackDlgClick : TutorialStep
             yield return null;
         }
 
+        _blockingInput = false;
         PublicUIMethod.BlockInput(false);
         if (!Valid(dlg))
         {
