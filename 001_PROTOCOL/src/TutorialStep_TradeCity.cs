@@ -15,6 +15,7 @@ public class TutorialStep_TradeCity : TutorialStep
     private int _subStep;
     private GameObject _effectRing;
     private Coroutine _routine;
+    private bool _blockingInput = false;
     public Vector2 minVector2 = Vector2.zero;
 
     /// <summary>
@@ -61,6 +62,7 @@ public class TutorialStep_TradeCity : TutorialStep
     {
         // Input stays blocked until the warehouse dialog, its city list and at least one grid item
         // all exist, with no time limit.
+        _blockingInput = true;
         PublicUIMethod.BlockInput(true);
 
         while (UIFormManager.Instance.FindUIForm<WareHouseCityInfoDlg>("WareHouseMainDlg") == null)
@@ -81,6 +83,7 @@ public class TutorialStep_TradeCity : TutorialStep
             yield return null;
         }
         
+        _blockingInput = false;
         PublicUIMethod.BlockInput(false);
 
         // The step is cleared first. If the inventory then holds none of item 41101, the current
@@ -147,6 +150,7 @@ public class TutorialStep_TradeCity : TutorialStep
 
     private IEnumerator ProcessWindowAck()
     {
+        _blockingInput = true;
         PublicUIMethod.BlockInput(true);
         // Input stays blocked for at least one second, and then until the main land field exists
         // and the field stage has finished initializing.
@@ -161,6 +165,7 @@ public class TutorialStep_TradeCity : TutorialStep
         {
             yield return null;
         }
+        _blockingInput = false;
         PublicUIMethod.BlockInput(false);
 
         // Outside the field stage no guide is attached.
@@ -265,6 +270,11 @@ public class TutorialStep_TradeCity : TutorialStep
         {
             Util.StaticCoroutine.KillCoroutine(_routine);
             _routine = null;
+            if (_blockingInput)
+            {
+                _blockingInput = false;
+                PublicUIMethod.BlockInput(false);
+            }
         }
     }
 
