@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 using ValtaNix;
 using Datas;
 using Vector2 = UnityEngine.Vector2;
@@ -488,7 +489,7 @@ public class Guide_BoxDlg : UIForm
         float delayTime = 0;
         // A line that parses as a number is a pause in seconds, not text. For example, "1.5" waits
         // 1.5 seconds and is then skipped. Only one such line in a row is handled this way.
-        if (float.TryParse(_script.CurrentScript(), out delayTime))
+        if (float.TryParse(_script.CurrentScript(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out delayTime))
         {
             yield return YieldInstructionCache.WaitForSeconds(delayTime);
             _script.Next();
