@@ -48,6 +48,17 @@ public class GameLogicTests
     }
 
     [Fact]
+    public void AClearLineGivesStartThenGoal()
+    {
+        PathFind.PathFind finder = new PathFind.PathFind();
+        finder.InitContext(PathFind.PathFind.Algorithm.SgGraph, WalledField(), false, true);
+
+        List<Vector2> path = new List<Vector2>();
+        Assert.True(finder.FindPath(new Vector3(4.5f, 0, 4.5f), new Vector3(10.5f, 0, 8.5f), ref path));
+        Assert.Equal(new[] { new Vector2(4.5f, 4.5f), new Vector2(10.5f, 8.5f) }, path);
+    }
+
+    [Fact]
     public void OccupancyMarksTheFootprintAndItsOriginAndIslandsTurnToLand()
     {
         FieldMap map = WalledField();
