@@ -220,12 +220,11 @@ namespace Datas
 			return legendInfo;
 		}
 
-		/// <summary>
-		/// Reads the period index directly without the isLoaded check, so it is empty until
-		/// something has called Load.
-		/// </summary>
 		public static Dictionary<int, LegendEmperorInfoData> GetLegendsFromPeriod(int period)
 		{
+			if (!isLoaded)
+				Load();
+
 			Dictionary<int, LegendEmperorInfoData> dic = null;
 			if (_periodEmperorArmyDic.TryGetValue(period, out dic) == false)
 			{
