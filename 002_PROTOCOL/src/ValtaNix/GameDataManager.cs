@@ -152,7 +152,8 @@ namespace ValtaNix
             string filename = Path.Combine(RootDir, "gdall.bin");
             if (eDirection == eBinaryDriection.Serialize)
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(filename));
+                if (Path.GetDirectoryName(filename) != string.Empty)
+                    Directory.CreateDirectory(Path.GetDirectoryName(filename));
 
                 // FileMode.Create truncates the file before serializing, so a throw leaves an
                 // empty file. Load then reports an empty file as false.
