@@ -159,8 +159,8 @@ public class TerritoryUnit_Officer : TerritoryUnit
         {
             TerritoryUnit_Officer unit = territoryUnitList[id];
 
-            var gameObj = unit.gameObject;
-            RecycleManager.Instance.ReleaseInstance(unit.recycleKind, gameObj);
+            if (unit != null)
+                RecycleManager.Instance.ReleaseInstance(unit.recycleKind, unit.gameObject);
 
             territoryUnitList.Remove(id);
         }
@@ -174,8 +174,8 @@ public class TerritoryUnit_Officer : TerritoryUnit
         {
             TerritoryUnit_Officer unit = territoryUnitList[id];
 
-            var gameObj = unit.gameObject;
-            RecycleManager.Instance.ReleaseInstance(unit.recycleKind, gameObj);
+            if (unit != null)
+                RecycleManager.Instance.ReleaseInstance(unit.recycleKind, unit.gameObject);
         }
 
         territoryUnitList.Clear();
