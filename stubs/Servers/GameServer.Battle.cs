@@ -1,4 +1,4 @@
-// Stand-in for the game server's battles (job 11): the fight at a lord's isle that a fleet or an air
+// Stand-in for the game server's battles: the fight at a lord's isle that a fleet or an air
 // strike sent there meets (GameServer.FieldAttacks calls FightAtIsle), settled by one plain rule (see
 // FightAtIsle), its losses applied to both lords and told to their games, and its report mail to both
 // (the title as JsonBattleTitle, the report as a GS_MAIL_BATTLE_REPORT table in the mail's param);

@@ -1,4 +1,4 @@
-// Stand-in for the game server's attacks on the sea field (job 09b). The monsters' lairs stand near
+// Stand-in for the game server's attacks on the sea field. The monsters' lairs stand near
 // each player's isle, one of each MonsterHouseInfo row, each holding its row's MonsterCreateCount
 // monsters of the MonsterInfo rows of its levels (where a lair stands is a guess: the real server
 // spawns them). A fleet sent against a monster sails there, fights, and sails home: each way takes

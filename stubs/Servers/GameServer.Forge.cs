@@ -1,4 +1,4 @@
-// Stand-in for the game server's workshop (job 07): the odds, silver and time of a craft the player
+// Stand-in for the game server's workshop: the odds, silver and time of a craft the player
 // sets up from materials. Silver and time are the row of the workshop table (WorkshopInfo.json) for
 // the number of filled slots and the lowest grade among the materials, the row the client reads.
 // A craft takes that silver and each material's count, and runs in the workshop for those seconds;
@@ -659,7 +659,7 @@ namespace Servers
         }
 
         /// <summary>
-        /// Missiles made at once in the missile factory (job 07): the player pays what he holds of
+        /// Missiles made at once in the missile factory: the player pays what he holds of
         /// the MissileInfo row's costs times the count, and gold for the rest and for the time, at
         /// ConstInfo's rates as the barracks' training at once; the missiles are his at once
         /// (MissileRefusal bounds them). The client reads the answer as the army's.

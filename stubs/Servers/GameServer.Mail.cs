@@ -1,4 +1,4 @@
-// Stand-in for the game server's mail (job 15): each player's mailbox, filled only by requests (a
+// Stand-in for the game server's mail: each player's mailbox, filled only by requests (a
 // letter another player sent with GS_MAIL_PERSONAL_SEND_REQ, or a report or reward mail that
 // another job's request brings through DeliverMail), and the answers to the mailbox's requests:
 // the unread counts, the list of a category, a mail's contents (it is read then), keeping, deleting,

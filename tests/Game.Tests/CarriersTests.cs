@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 04: the carrier shipyard on lot 9 of the home port. A build is real: the stand-in takes the
+    /// The carrier shipyard on lot 9 of the home port. A build is real: the stand-in takes the
     /// carrier's costs from its CarrierMake row, keeps the carrier and sends the player's carriers again.
     /// </summary>
     public class CarriersTests

@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 17: the events from the home port's event button (MainBmButtonDlg's MainButton_02).
+    /// The events from the home port's event button (MainBmButtonDlg's MainButton_02).
     /// </summary>
     public class EventsTests
     {

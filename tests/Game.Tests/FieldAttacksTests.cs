@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 09b: from the sea field, a fleet organised against a monster's lair, sent, back home
+    /// From the sea field, a fleet organised against a monster's lair, sent, back home
     /// with the battle report as mail; and the organisation refused with no ship in it.
     /// </summary>
     public class FieldAttacksTests

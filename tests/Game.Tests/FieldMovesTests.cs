@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 09a: the sea field from the home port's field button: the player's isle on it, the
+    /// The sea field from the home port's field button: the player's isle on it, the
     /// coordinates' jump, the bookmarks, and back to the home port.
     /// </summary>
     public class FieldMovesTests

@@ -116,7 +116,7 @@ namespace Game.Tests
         public void BuffTableLoadsThroughTheGamesAssetLoader()
         {
             string oldData = UnityEngine.Application.dataPath, oldPersistent = UnityEngine.Application.persistentDataPath;
-            string root = Path.Combine(Path.GetTempPath(), "issue3-datas-" + System.Guid.NewGuid().ToString("N"));
+            string root = Path.Combine(Path.GetTempPath(), "buff-table-datas-" + System.Guid.NewGuid().ToString("N"));
             UnityEngine.Application.SetFolders(Path.Combine(root, "Data"), Path.Combine(root, "Persistent"));
             Assets.Bundles.SetMode(Assets.Bundles.Modes.ResourceMode);
             try

@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 07: the workshop at the home port (lot 25) crafts the lord's equipment from materials.
+    /// The workshop at the home port (lot 25) crafts the lord's equipment from materials.
     /// </summary>
     public class ForgeTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 14b: the guild's facilities, from the guild's page. Each test founds its own guild (as
+    /// The guild's facilities, from the guild's page. Each test founds its own guild (as
     /// the founding form sends it) and disbands it, as the others expect the player with none.
     /// </summary>
     public class GuildFacilitiesTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 14a: the guild, from the bottom bar's guild button. The second account has no client of
+    /// The guild, from the bottom bar's guild button. The second account has no client of
     /// its own: the stand-in runs its requests (GameServer.Request). Each test leaves the player
     /// with no guild, as the others expect him.
     /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 08: the inventory from the home port's bottom bar. A new player holds no items and the
+    /// The inventory from the home port's bottom bar. A new player holds no items and the
     /// code shows no start stock, so the game server stand-in gives them, as a reward does.
     /// </summary>
     public class ItemsTests

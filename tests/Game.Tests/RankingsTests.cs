@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 19: the rankings, opened from the lord's information (the top bar's portrait).
+    // The rankings, opened from the lord's information (the top bar's portrait).
     public class RankingsTests
     {
         const string SECOND_DEVICE = "rankings-second-device";

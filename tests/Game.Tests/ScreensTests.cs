@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 10: the screens' own parts that the UI forms rely on.
+// The screens' own parts that the UI forms rely on.
 public class ScreensTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 03: the shipyard from its building at the home port. A build is real: the stand-in takes
+    /// The shipyard from its building at the home port. A build is real: the stand-in takes
     /// the ship's costs from its ShipInfo row and keeps the build as a work of the shipyard.
     /// </summary>
     public class ShipsTests

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 11b: the territory, camera and effect parts that the game's callers rely on.
+// The territory, camera and effect parts that the game's callers rely on.
 public class TerritoryCameraTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 12: the warehouse at the home port (lot 28), the trade cities' quotes, and the trading delegation's shop (lot 12).
+    /// The warehouse at the home port (lot 28), the trade cities' quotes, and the trading delegation's shop (lot 12).
     /// </summary>
     public class TradeCitiesTests
     {

@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 21: a new player's intro and the tutorial's talk with Marigold: the session's new account
+    /// A new player's intro and the tutorial's talk with Marigold: the session's new account
     /// went through them on its way to the port (GameSession.Intro).
     /// </summary>
     public class TutorialTests

@@ -12,7 +12,7 @@ namespace Game.Tests
         [Fact]
         public void BundleVersionSavesAndReadsBackItsJson()
         {
-            string path = Path.Combine(Path.GetTempPath(), "issue4-version-" + Guid.NewGuid().ToString("N") + ".json");
+            string path = Path.Combine(Path.GetTempPath(), "bundle-version-" + Guid.NewGuid().ToString("N") + ".json");
             Assert.Empty(BundleVersion.LoadOrCreate(path).Bundles);
 
             var version = new BundleVersion.Version

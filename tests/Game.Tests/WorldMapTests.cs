@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 10: the account's territories on the servers of the world (the lord's account button)
+    /// The account's territories on the servers of the world (the lord's account button)
     /// and the world map's server list (the field's world button, then the field map's).
     /// </summary>
     public class WorldMapTests
