@@ -38,9 +38,9 @@ public sealed class QuestEpicChapterInfoData : Table {
       StringOffset btnIconAtlasOffset = default(StringOffset),
       StringOffset btnIconSpriteOffset = default(StringOffset),
       StringOffset chapterDescOffset = default(StringOffset),
-      eCHAPTER_STATE chapterState = (eCHAPTER_STATE)0,
+      eCHAPTER_STATE chapterState = eCHAPTER_STATE.NORMAL,
       StringOffset chapterTitleOffset = default(StringOffset),
-      eEventID completeEvent = (eEventID)0,
+      eEventID completeEvent = eEventID.NONE,
       StringOffset dialogOffset = default(StringOffset),
       VectorOffset rewardItemOffset = default(VectorOffset),
       int kind = 0) {

@@ -34,11 +34,11 @@ public sealed class QuestEpicInfoData : Table {
       VectorOffset rewardItemOffset = default(VectorOffset),
       bool guideEffect = false,
       int guideKind = 0,
-      eEPIC_QUEST_GUIDE guideType = (eEPIC_QUEST_GUIDE)0,
+      eEPIC_QUEST_GUIDE guideType = eEPIC_QUEST_GUIDE.NONE,
       int index = 0,
       StringOffset questDescOffset = default(StringOffset),
       int questSort = 0,
-      eEPIC_QUEST_STATE questState = (eEPIC_QUEST_STATE)0,
+      eEPIC_QUEST_STATE questState = eEPIC_QUEST_STATE.NORMAL,
       int targetValue = 0) {
     builder.StartObject(12);
     QuestEpicInfoData.AddTargetValue(builder, targetValue);
