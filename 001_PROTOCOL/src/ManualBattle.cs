@@ -3632,13 +3632,13 @@ public class ManualBattle : MonoBehaviour
             for (int j = 0; j < activeBuff.ActiveBuffReserveList.Count; ++j)
             {
                 var buff = activeBuff.ActiveBuffReserveList[j];
-                if ((int)buff.m_eSkillKind == 303)
+                if (buff.m_eSkillKind == GameDefine.eSHIP_SKILL_KIND.eSHIP_SKILL_SUBMARIN_STEALTH)
                 {
                     // 포탑 명중률은 항상 갱신해 줘야 한다.
                     //UI update callback
                     buff.m_RemoveCallback = attackerList[i].ActiveBuffRemoveProcess;
                 }
-                else if ((int)buff.m_eSkillKind == 202)
+                else if (buff.m_eSkillKind == GameDefine.eSHIP_SKILL_KIND.eSHIP_SKILL_AEGIS_RADAR)
                 {
                     // 스텔스도 항상 버프 끝에 갱신해 줘야 한다.
                     //UI update callback

@@ -234,7 +234,7 @@ public class MessageBoxDlg : UIForm
 
         // This test runs before OneButton is added, so it only asks whether ProbabilityNotice or
         // FirstPurchaseReward was set. If neither was, the plain text area is used.
-        if ((int)_flag == 0)
+        if (_flag == DlgTypeFlag.None)
         {
             _flag |= DlgTypeFlag.OnlyText;
         }

@@ -258,7 +258,7 @@ public class QuestGuideManager : NrTSingleton<QuestGuideManager>
 		// Set only once the guide is registered.
 		_lastQuest = quest;
 
-		if (quest != null && (int)quest.Type == 0 && quest.RecommandIndex <= 40)
+		if (quest != null && quest.Type == QuestList.QuestType.NORMAL && quest.RecommandIndex <= 40)
 			PublicMethod.SendClientLog(50326, quest.Kind, 0L, 0L, 0L, 0L, 0L, 0L, 0L);
 
 		return true;
