@@ -503,39 +503,39 @@ public class MessageBoxDlg : UIForm
                 NTextManager.Instance.GetText("UI_COMMON_CONFIRM_YES"), onOK, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_NO"), null, null, 0, 0);
     }
 
-    void SetType(DlgTypeFlag flag, string title, string contents, string sprite, string buttonYes, 
+    void SetType(DlgTypeFlag typeFlags, string title, string contents, string sprite, string buttonYes, 
         MessageBoxDlg.VoidDelegate onOK, string buttonNo, MessageBoxDlg.VoidDelegate onNo, MessageBoxDlg.VoidDelegate onExit , GameDefine.eRESOURCE_TYPE buttonResourceType , int price = 0)
     {
         // 활성화 결정
-        _buttonConfirm2.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.UseButtonIcon));
-        _buttonConfirm.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.OneButton));
-        _buttonYes.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.TwoButton));
-        _buttonNo.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.TwoButton));
+        _buttonConfirm2.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.UseButtonIcon));
+        _buttonConfirm.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.OneButton));
+        _buttonYes.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.TwoButton));
+        _buttonNo.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.TwoButton));
         // The exit button is re-shown on every SetType, so HideExitButton only holds if it is
         // called after the Set variant.
         _buttonExit.gameObject.SetActive(true);
         // There are two probability buttons and two layouts. The event variant is chosen whenever
         // FirstPurchaseReward is set, and the plain one only without it.
-        _buttonPercentInfo.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.ProbabilityNotice) && !CompareFlag(flag, DlgTypeFlag.FirstPurchaseReward));
-        _buttonPercentInfoEvent.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.ProbabilityNotice) && CompareFlag(flag, DlgTypeFlag.FirstPurchaseReward));
-        _labelConfirm.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.OneButton));
-        _labelYes.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.TwoButton));
-        _labelNo.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.TwoButton));
+        _buttonPercentInfo.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.ProbabilityNotice) && !CompareFlag(typeFlags, DlgTypeFlag.FirstPurchaseReward));
+        _buttonPercentInfoEvent.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.ProbabilityNotice) && CompareFlag(typeFlags, DlgTypeFlag.FirstPurchaseReward));
+        _labelConfirm.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.OneButton));
+        _labelYes.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.TwoButton));
+        _labelNo.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.TwoButton));
         _labelTitle.gameObject.SetActive(true);
-        _labelContents.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.OnlyText));
-        _labelContents2.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.TextAndIcon));
-        _labelContents3.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.ProbabilityNotice) && !CompareFlag(flag, DlgTypeFlag.FirstPurchaseReward));
-        _labelContenstsEvent.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.FirstPurchaseReward));
-        GetGameObject(Components.Contents_Icon).SetActive(CompareFlag(flag, DlgTypeFlag.TextAndIcon));
-        GetGameObject(Components.Contents_NonIcon).SetActive(CompareFlag(flag, DlgTypeFlag.OnlyText));
-        GetGameObject(Components.Contents_PercentInfo).SetActive(CompareFlag(flag, DlgTypeFlag.ProbabilityNotice) && !CompareFlag(flag, DlgTypeFlag.FirstPurchaseReward));
-        GetGameObject(Components.Contents_PercentInfo_event).SetActive(CompareFlag(flag, DlgTypeFlag.FirstPurchaseReward));
-        _sprIcon.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.BasicIcon));
-        _sprRoundIcon.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.RoundIcon));
-        _sprRound.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.RoundIcon));
-        _sprButtonItemIcon.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.ButtonItemIcon));
-        _sprButtonGoldIcon.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.ButtonGoldIcon));
-        _labelGold.gameObject.SetActive(CompareFlag(flag, DlgTypeFlag.ButtonGoldIcon) | CompareFlag(flag, DlgTypeFlag.ButtonItemIcon));
+        _labelContents.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.OnlyText));
+        _labelContents2.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.TextAndIcon));
+        _labelContents3.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.ProbabilityNotice) && !CompareFlag(typeFlags, DlgTypeFlag.FirstPurchaseReward));
+        _labelContenstsEvent.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.FirstPurchaseReward));
+        GetGameObject(Components.Contents_Icon).SetActive(CompareFlag(typeFlags, DlgTypeFlag.TextAndIcon));
+        GetGameObject(Components.Contents_NonIcon).SetActive(CompareFlag(typeFlags, DlgTypeFlag.OnlyText));
+        GetGameObject(Components.Contents_PercentInfo).SetActive(CompareFlag(typeFlags, DlgTypeFlag.ProbabilityNotice) && !CompareFlag(typeFlags, DlgTypeFlag.FirstPurchaseReward));
+        GetGameObject(Components.Contents_PercentInfo_event).SetActive(CompareFlag(typeFlags, DlgTypeFlag.FirstPurchaseReward));
+        _sprIcon.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.BasicIcon));
+        _sprRoundIcon.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.RoundIcon));
+        _sprRound.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.RoundIcon));
+        _sprButtonItemIcon.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.ButtonItemIcon));
+        _sprButtonGoldIcon.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.ButtonGoldIcon));
+        _labelGold.gameObject.SetActive(CompareFlag(typeFlags, DlgTypeFlag.ButtonGoldIcon) | CompareFlag(typeFlags, DlgTypeFlag.ButtonItemIcon));
 
         // 텍스트 설정
         _labelTitle.text = title;
@@ -544,43 +544,43 @@ public class MessageBoxDlg : UIForm
         // Only one content label gets the text, with precedence OnlyText, then TextAndIcon, then
         // FirstPurchaseReward, then ProbabilityNotice. UIUpdate picks its label in the same order,
         // so the two chains must change together.
-        if(CompareFlag(flag, DlgTypeFlag.OnlyText) == true)
+        if(CompareFlag(typeFlags, DlgTypeFlag.OnlyText) == true)
         {
             _labelContents.text = contents;
         }
-        else if(CompareFlag(flag, DlgTypeFlag.TextAndIcon) == true)
+        else if(CompareFlag(typeFlags, DlgTypeFlag.TextAndIcon) == true)
         {
             _labelContents2.text = contents;
         }
-        else if (CompareFlag(flag, DlgTypeFlag.FirstPurchaseReward) == true)
+        else if (CompareFlag(typeFlags, DlgTypeFlag.FirstPurchaseReward) == true)
         {
             _labelContenstsEvent.text = contents;
         }
-        else if(CompareFlag(flag, DlgTypeFlag.ProbabilityNotice) == true)
+        else if(CompareFlag(typeFlags, DlgTypeFlag.ProbabilityNotice) == true)
         {
             _labelContents3.text = contents;
         }
 
         // 스프라이트 설정
-        if (CompareFlag(flag, DlgTypeFlag.BasicIcon))
+        if (CompareFlag(typeFlags, DlgTypeFlag.BasicIcon))
         {
             _sprIcon.spriteName = sprite;
         }
-        else if(CompareFlag(flag, DlgTypeFlag.RoundIcon))
+        else if(CompareFlag(typeFlags, DlgTypeFlag.RoundIcon))
         {
             _sprRoundIcon.spriteName = sprite;
         }
 
-        if (CompareFlag(flag, DlgTypeFlag.OneButton))
+        if (CompareFlag(typeFlags, DlgTypeFlag.OneButton))
         {
             _labelConfirm.text = buttonYes;
         }
-        else if (CompareFlag(flag, DlgTypeFlag.TwoButton))
+        else if (CompareFlag(typeFlags, DlgTypeFlag.TwoButton))
         {
             _labelYes.text = buttonYes;
             _labelNo.text = buttonNo;
         }
-        else if(CompareFlag(flag, DlgTypeFlag.UseButtonIcon))
+        else if(CompareFlag(typeFlags, DlgTypeFlag.UseButtonIcon))
         {
             SetSprite(Components.Sprite_Gord, buttonResourceType.GetSpriteName());
             SetText(Components.Label_Confirm_1, buttonYes);
@@ -592,15 +592,15 @@ public class MessageBoxDlg : UIForm
 
         // The first matching colour flag wins: gold, then blue, then red. Without one, the No
         // button gets the default sprite.
-        if(CompareFlag(flag, DlgTypeFlag.NoButtonGold))
+        if(CompareFlag(typeFlags, DlgTypeFlag.NoButtonGold))
         {
             spriteName = "Button_Bule_03";
         }
-        else if (CompareFlag(flag, DlgTypeFlag.NoButtonBlue))
+        else if (CompareFlag(typeFlags, DlgTypeFlag.NoButtonBlue))
         {
             spriteName = "Button_Bule_04";
         }
-        else if (CompareFlag(flag, DlgTypeFlag.NoButtonRed))
+        else if (CompareFlag(typeFlags, DlgTypeFlag.NoButtonRed))
         {
             spriteName = "Button_Bule_05";
         }
@@ -623,11 +623,11 @@ public class MessageBoxDlg : UIForm
 
         // Red wins over gold if both are set. Without either, the Yes button uses the blue-04
         // sprite.
-        if(CompareFlag(flag, DlgTypeFlag.YesButtonRed))
+        if(CompareFlag(typeFlags, DlgTypeFlag.YesButtonRed))
         {
             spriteYesName = "Button_Bule_05";
         }
-        else if(CompareFlag(flag, DlgTypeFlag.YesButtonGold))
+        else if(CompareFlag(typeFlags, DlgTypeFlag.YesButtonGold))
         {
             spriteYesName = "Button_Bule_03";
         }
