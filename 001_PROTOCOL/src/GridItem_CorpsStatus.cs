@@ -341,22 +341,22 @@ public class GridItem_CorpsStatus : InfinityGridItem
 					for(int i=1; i<= 11; i++)
 					{
 						UNIT_INFO unit = NrTSingleton<Territory>.Instance.GetUnitData(i);
-						string num = string.Empty;
+						string countText = string.Empty;
 						Color numColor = Color.white;
 
 						if(unit != null && unit.i32Cnt > 0)
 						{
-							num = PublicUIMethod.ThousandSeparateString(unit.i32Cnt);
+							countText = PublicUIMethod.ThousandSeparateString(unit.i32Cnt);
 							numColor = Color.white;
 						}
 						else
 						{
-							num = "0";
+							countText = "0";
 							numColor = color;
 						}
 
 						//설치된 개체 수
-						SetText((Components.Label_SoldierNum1 + i-1), num);
+						SetText((Components.Label_SoldierNum1 + i-1), countText);
 						SetSpriteColor ((Components.Sprite_Soldier_1 + i-1), numColor);
 						SetSpriteColor ((Components.Sprite_Soldier_Tier_1+ i-1), numColor);
 						SetSpriteColor ((Components.Sprite_SoldierBack_1 + i-1), numColor);
@@ -392,20 +392,20 @@ public class GridItem_CorpsStatus : InfinityGridItem
 							curLodage = carrier_freightDic[i].curLodage;
 						}
 
-						string num = string.Empty;
+						string countText = string.Empty;
 						Color numColor = Color.white;
 						if(curLodage > 0)
 						{
-							num = PublicUIMethod.ThousandSeparateString(curLodage);
+							countText = PublicUIMethod.ThousandSeparateString(curLodage);
 							numColor = Color.white;
 						}
 						else
 						{
-							num = "0";
+							countText = "0";
 							numColor = color;
 						}
 
-						SetText((Components.Label_SoldierNum1 + i-1), num);
+						SetText((Components.Label_SoldierNum1 + i-1), countText);
 						SetSpriteColor ((Components.Sprite_Soldier_1 + i-1), numColor);
 						SetSpriteColor ((Components.Sprite_Soldier_Tier_1+ i-1), numColor);
 						SetSpriteColor ((Components.Sprite_SoldierBack_1 + i-1), numColor);
@@ -433,18 +433,18 @@ public class GridItem_CorpsStatus : InfinityGridItem
 						// object. The null check below treats that slot as empty.
 						_buildingInfo.freightInfoDic.TryGetValue(i, out _curFreightInfo);
 
-						string num = string.Empty;
+						string countText = string.Empty;
 						Color numColor = Color.white;
 
 						if (_curFreightInfo != null && _curFreightInfo.curLodage > 0) {
-							num = PublicUIMethod.ThousandSeparateString (_curFreightInfo.curLodage);
+							countText = PublicUIMethod.ThousandSeparateString (_curFreightInfo.curLodage);
 							numColor = Color.white;
 						} else {
-							num = "0";
+							countText = "0";
 							numColor = color;
 						}
 
-						SetText((Components.Label_SoldierNum1 + i-1), num);
+						SetText((Components.Label_SoldierNum1 + i-1), countText);
 						SetSpriteColor ((Components.Sprite_Soldier_1 + i-1), numColor);
 						SetSpriteColor ((Components.Sprite_Soldier_Tier_1+ i-1), numColor);
 						SetSpriteColor ((Components.Sprite_SoldierBack_1 + i-1), numColor);
@@ -471,22 +471,22 @@ public class GridItem_CorpsStatus : InfinityGridItem
 			for(int i=1; i<=11; i++)
 			{
 				MISSILE_INFO mi = NrTSingleton<Territory>.Instance.GetMissileData(i);
-				string num = string.Empty;
+				string countText = string.Empty;
 				Color numColor = Color.white;
 				
 				if(mi != null && mi.i32Cnt > 0)
 				{
-					num = PublicUIMethod.ThousandSeparateString(mi.i32Cnt);
+					countText = PublicUIMethod.ThousandSeparateString(mi.i32Cnt);
 					numColor = Color.white;
 				}
 				else
 				{
-					num = "0";
+					countText = "0";
 					numColor = color;
 				}
 
 				//설치된 미사일 수
-				SetText((Components.Label_CannonNum1 + i-1), num);
+				SetText((Components.Label_CannonNum1 + i-1), countText);
 				SetSpriteColor ((Components.Sprite_Cannon1 + i-1), numColor);
 				SetSpriteColor ((Components.Sprite_Cannon_Tier1+ i-1), numColor);
 				SetSpriteColor ((Components.Sprite_CannonBack1 + i-1), numColor);
