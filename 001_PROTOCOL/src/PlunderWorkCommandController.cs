@@ -39,7 +39,7 @@ public class PlunderWorkCommandController
         {
             // -1 means "no remaining time found yet". The first positive time replaces it, and
             // after that only smaller ones do.
-            long num = -1L;
+            long shortestRemainTime = -1L;
             // Index 0 removes expired entries from both the territory data and this list. Index 1
             // keeps them and marks the button ready instead.
             if (this._index == 0)
@@ -57,15 +57,15 @@ public class PlunderWorkCommandController
                     {
                         // Example: complete 500, now 480 leaves 20; with entries of 20 and 90
                         // left, the label shows 20.
-                        long num2 = workPlunderEquipInfo.COMPLETETIME - PublicMethod.GetUTCDueDay(0L);
-                        if (num2 <= 0L)
+                        long remainTime = workPlunderEquipInfo.COMPLETETIME - PublicMethod.GetUTCDueDay(0L);
+                        if (remainTime <= 0L)
                         {
                             NrTSingleton<Territory>.Instance.RemoveWorkPlunderEquipData(plunderEquipId);
                             this.PlunderEquipIds.RemoveAt(i);
                         }
-                        else if (num < 0L || num2 < num)
+                        else if (shortestRemainTime < 0L || remainTime < shortestRemainTime)
                         {
-                            num = num2;
+                            shortestRemainTime = remainTime;
                         }
                     }
                 }
@@ -82,29 +82,29 @@ public class PlunderWorkCommandController
                     }
                     else
                     {
-                        long num3 = workPlunderEquipInfo2.COMPLETETIME - PublicMethod.GetUTCDueDay(0L);
-                        if (num3 <= 0L)
+                        long entryRemainTime = workPlunderEquipInfo2.COMPLETETIME - PublicMethod.GetUTCDueDay(0L);
+                        if (entryRemainTime <= 0L)
                         {
                             // One expired entry is enough to mark the button ready, so the
                             // remaining ids are not checked.
-                            num = 0L;
+                            shortestRemainTime = 0L;
                             break;
                         }
-                        if (num < 0L || num3 < num)
+                        if (shortestRemainTime < 0L || entryRemainTime < shortestRemainTime)
                         {
-                            num = num3;
+                            shortestRemainTime = entryRemainTime;
                         }
                     }
                 }
                 // Both 0 (an entry has expired) and -1 (no entry found) lead to the ready effect.
-                if (num <= 0L)
+                if (shortestRemainTime <= 0L)
                 {
                     if (this._uiEffectPlunder == null)
                     {
                         this._uiEffectPlunder = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_WorkingBuilding4, this._ButtonWorker.gameObject, default(Vector3), null, null, 0, true, 0f, -1, true);
                         this._uiEffectPlunder.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
                     }
-                    num = 0L;
+                    shortestRemainTime = 0L;
                 }
                 else if (null != this._uiEffectPlunder)
                 {
@@ -114,13 +114,13 @@ public class PlunderWorkCommandController
             }
             // When the button is ready or no time was found, the label stays empty, which also
             // hides the backing sprite.
-            if (num <= 0L)
+            if (shortestRemainTime <= 0L)
             {
                 this._labelTime.text = string.Empty;
             }
             else
             {
-                this._labelTime.text = PublicMethod.TimeToString(num);
+                this._labelTime.text = PublicMethod.TimeToString(shortestRemainTime);
             }
             this.UpdateTimeBackSprite();
         }
