@@ -216,8 +216,8 @@ public class WatchtowerDetail3Dlg : UIForm {
 			MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
 			messageBoxDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_FIELD_MESSAGE_CONFIRM_RETURN_FLEET"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_YES"), () => {
 				NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW_REQ, () => {
-					object obj = PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ.CreateGS_FLEET_SUPPORT_WITHDRAW_REQ(NFlatBufferBuilder.FBB, rallyID, userID);
-					return obj;
+					object body = PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW_REQ.CreateGS_FLEET_SUPPORT_WITHDRAW_REQ(NFlatBufferBuilder.FBB, rallyID, userID);
+					return body;
 				}, false);
 				if (OnCloseFunc != null)
 				{
@@ -237,12 +237,12 @@ public class WatchtowerDetail3Dlg : UIForm {
 	/// </summary>
 	private void SetArmyDetailInfo_ArmyList(int armyIndex, PROTOCOL.COMMON.ARMY_FREIGHT_INFO armyInfo)
 	{
-		int num = armyIndex + 1;
-		WatchtowerDetail3Dlg.Components components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Army_Portrait_{0:D2}", num));
+		int armyNumber = armyIndex + 1;
+		WatchtowerDetail3Dlg.Components components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Army_Portrait_{0:D2}", armyNumber));
 		SetSprite(components, string.Format("Tier_{0:D3}", armyInfo.freightKind));
-		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Army_Tier_{0:D2}", num));
+		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Army_Tier_{0:D2}", armyNumber));
 		SetText(components, PublicUIMethod.GetTierString(armyInfo.freightKind));
-		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Army_{0:D2}", num));
+		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Army_{0:D2}", armyNumber));
 		SetText(components, armyInfo.curLodage.ToString());
 		Datas.ArmyInfoData armyInfoData = Datas.ArmyInfo.Find(armyInfo.freightKind);
 		// Without a table entry, the type icon keeps its previous sprite. Portrait, tier and count
@@ -251,7 +251,7 @@ public class WatchtowerDetail3Dlg : UIForm {
 		{
 			return;
 		}
-		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Army_Type_{0:D2}", num));
+		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Army_Type_{0:D2}", armyNumber));
 		SetSprite(components, PublicUIMethod.GetArmyTypeString_Common((DEFINE.GameDefine.eUNIT_CLASS_TYPE)armyInfoData.ArmyClass));
 	}
 
@@ -339,20 +339,20 @@ public class WatchtowerDetail3Dlg : UIForm {
 
 	private void SetShipDetailInfo_ShipList(int shipIndex, Ship shipInfo)
 	{
-		int num = shipIndex + 1;
-		WatchtowerDetail3Dlg.Components components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Ship_Portrait_{0:D2}", num));
+		int shipNumber = shipIndex + 1;
+		WatchtowerDetail3Dlg.Components components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Ship_Portrait_{0:D2}", shipNumber));
 		// Ship kinds pad to three digits, so ShipKind 7 gives "Ship_007".
 		SetSprite(components, string.Format("Ship_{0:D3}", shipInfo.ShipKind));
 		SetActive(components, true);
-		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Ship_Tier_{0:D2}", num));
+		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Ship_Tier_{0:D2}", shipNumber));
 		SetText(components, PublicUIMethod.GetTierString(shipInfo.ShipKind));
 		SetActive(components, true);
 	}
 
 	private void SetSquadronDetailInfo_SquadronList(int squadronIndex, Squadron squadronInfo)
 	{
-		int num = squadronIndex + 1;
-		WatchtowerDetail3Dlg.Components components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Squadron_Portrait_{0:D2}", num));
+		int squadronNumber = squadronIndex + 1;
+		WatchtowerDetail3Dlg.Components components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Squadron_Portrait_{0:D2}", squadronNumber));
 		SetSprite(components, string.Format("Aircraft_{0:D3}", squadronInfo.m_iAircraftKind));
 		Datas.AircraftInfoData aircraftInfoData = Datas.AircraftInfo.Find(squadronInfo.m_iAircraftKind, squadronInfo.m_sSquadronLevel);
 		// Without aircraft data, grade, level and kind keep their previous values. Only the
@@ -361,12 +361,12 @@ public class WatchtowerDetail3Dlg : UIForm {
 		{
 			return;
 		}
-		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Squadron_Grade_{0:D2}", num));
+		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Squadron_Grade_{0:D2}", squadronNumber));
 		SetText(components, PublicUIMethod.GetSquadronGradeStringKey(aircraftInfoData.Grade));
 		SetTextColor(components, PublicUIMethod.GetColorAircraftGrade(aircraftInfoData.Grade));
-		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Squadron_Level_{0:D2}", num));
+		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Label_Squadron_Level_{0:D2}", squadronNumber));
 		SetText(components, string.Format(NTextManager.Instance.GetText("UI_COMMON_LEVEL_FORMAT"), squadronInfo.m_sSquadronLevel));
-		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Squadron_Kind_{0:D2}", num));
+		components = (WatchtowerDetail3Dlg.Components)Enum.Parse(typeof(WatchtowerDetail3Dlg.Components), string.Format("Sprite_Squadron_Kind_{0:D2}", squadronNumber));
 		int kind = Datas.CrowdControlInfo.Find(squadronInfo.m_CrowdIndex).Kind;
 		// A kind of zero or less sets no icon, so the previous sprite stays.
 		if (kind > 0)
