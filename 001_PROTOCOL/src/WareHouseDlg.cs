@@ -142,13 +142,13 @@ public class WareHouseDlg : UIForm
                 SetText(Components.Label_CityCoordinate, string.Format("{0},{1}", Mathf.RoundToInt(tradePortPosition.x), Mathf.RoundToInt(tradePortPosition.y)));
                 // Map distance is scaled by 6 and shown as km, rounded and grouped. For example,
                 // 250.4 map units apart gives 1502.4, shown as "1,502".
-                float num = Vector2.Distance(new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), tradePortPosition) * (float)6;
-                SetText(Components.Label_Distance, string.Format("{0:#,##0} {1}", Mathf.RoundToInt(num), NTextManager.Instance.GetText("UI_COMMON_KM")));
+                float distanceKm = Vector2.Distance(new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), tradePortPosition) * (float)6;
+                SetText(Components.Label_Distance, string.Format("{0:#,##0} {1}", Mathf.RoundToInt(distanceKm), NTextManager.Instance.GetText("UI_COMMON_KM")));
                 Vector2 start_Position = new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type));
                 RequestSailTimeInfo requestSailTimeInfo = new RequestSailTimeInfo(0L, start_Position, RequestSailTimeInfo.ePATH_KEY_TYPE.ePATH_KEY_TYPE_CITY_KIND);
-                List<Vector2> list = new List<Vector2>();
-                list.Add(tradePortPosition);
-                requestSailTimeInfo.AddPaths(selectCityId, list);
+                List<Vector2> paths = new List<Vector2>();
+                paths.Add(tradePortPosition);
+                requestSailTimeInfo.AddPaths(selectCityId, paths);
                 requestSailTimeInfo.Request();
                 // Reads the sail time right after the request. The label is only set when goal
                 // info is already available, and negative times show as zero.
@@ -167,13 +167,13 @@ public class WareHouseDlg : UIForm
         if (quotesTradingCityInfo != null && quotesTradingCityInfo.m_dicTradeItemInfo.Count > 0)
         {
             WareHouseGridItemInfo wareHouseGridItemInfo = null;
-            foreach (KeyValuePair<int, QUOTES_TRADEITEM_INFO> item in quotesTradingCityInfo.m_dicTradeItemInfo)
+            foreach (KeyValuePair<int, QUOTES_TRADEITEM_INFO> tradeItemPair in quotesTradingCityInfo.m_dicTradeItemInfo)
             {
                 // Only goods with stock left get a row. A null or empty item table leaves the grid
                 // empty.
-                if (item.Value.CurRemainAmount > 0)
+                if (tradeItemPair.Value.CurRemainAmount > 0)
                 {
-                    wareHouseGridItemInfo = new WareHouseGridItemInfo(item.Value);
+                    wareHouseGridItemInfo = new WareHouseGridItemInfo(tradeItemPair.Value);
                     listGridItem.Add(wareHouseGridItemInfo);
                 }
             }
@@ -202,20 +202,20 @@ public class WareHouseDlg : UIForm
 
     public static int GetCurAmount()
     {
-        float num = 0f;
+        float totalVolume = 0f;
         for (int i = 0; i < NrTSingleton<User>.Instance.ListWareHouseTradeItem.Count; i++)
         {
             Datas.TradeitemInfoData tradeitemInfoData = Datas.TradeitemInfo.Find(NrTSingleton<User>.Instance.ListWareHouseTradeItem[i].TradeItemKind);
-            num += (float)NrTSingleton<User>.Instance.ListWareHouseTradeItem[i].TradeItemCount * tradeitemInfoData.Volume;
+            totalVolume += (float)NrTSingleton<User>.Instance.ListWareHouseTradeItem[i].TradeItemCount * tradeitemInfoData.Volume;
             // The total is floored at zero after every item, not only at the end. Adding +5, then
             // -8, then +3 ends at 3, not 0.
-            if (num <= 0f)
+            if (totalVolume <= 0f)
             {
-                num = 0f;
+                totalVolume = 0f;
             }
         }
         // The fractional volume is truncated, so 12.9 becomes 12.
-        return (int)Math.Truncate(num);
+        return (int)Math.Truncate(totalVolume);
     }
 
     public static WareHouseDlg OpenWareHouseDlg(int selectCityId)
@@ -280,13 +280,12 @@ public class WareHouseDlg : UIForm
         User.SailTimeGoalInfo shipGroupSailGoalInfo = NrTSingleton<User>.Instance.GetShipGroupSailGoalInfo(0L, start_Position, selectCityId);
         if (shipGroupSailGoalInfo != null)
         {
-            int num = shipGroupSailGoalInfo.sailTime;
-            if (num < 0)
+            int sailSeconds = shipGroupSailGoalInfo.sailTime;
+            if (sailSeconds < 0)
             {
-                num = 0;
+                sailSeconds = 0;
             }
-            string textColor = PublicMethod.TimeToString(num);
-            SetText(Components.Label_Time, textColor);
+            SetText(Components.Label_Time, PublicMethod.TimeToString(sailSeconds));
         }
     }
 }
