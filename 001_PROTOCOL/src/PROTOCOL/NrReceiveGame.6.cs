@@ -39,46 +39,46 @@ namespace PROTOCOL
             else
             {
                 // Created on every path, but filled only when Result is 0.
-                COMMON.WORK_INFO info = new COMMON.WORK_INFO();
+                COMMON.WORK_INFO ackWorkInfo = new COMMON.WORK_INFO();
                 if (ack.Result == 0)
                 {
-                    info.IDX = ack.WORKIDX;
-                    info.UID = NrTSingleton<User>.Instance.UID;
-                    info.COMMANDTYPE = (byte) ack.CommandType;
-                    info.STARTTIME = ack.StartTime;
-                    info.COMPLETETIME = ack.CompleteTime;
-                    info.TARGET_IDX = ack.TARGETIDX;
+                    ackWorkInfo.IDX = ack.WORKIDX;
+                    ackWorkInfo.UID = NrTSingleton<User>.Instance.UID;
+                    ackWorkInfo.COMMANDTYPE = (byte) ack.CommandType;
+                    ackWorkInfo.STARTTIME = ack.StartTime;
+                    ackWorkInfo.COMPLETETIME = ack.CompleteTime;
+                    ackWorkInfo.TARGET_IDX = ack.TARGETIDX;
                     // For these command types TARGETIDX is a ship id. Later code reads SHIP_ID for
                     // them, for example the upgrade-point deduction for type 10 and the recovery
                     // cleanup for 0x24.
                     if (((ack.CommandType == 10) || (ack.CommandType == 0x31)) || (((ack.CommandType == 0x24) || (ack.CommandType == 0x2c)) || ((ack.CommandType == 0x2f) || (ack.CommandType == 50) || (ack.CommandType == 0x2e))))
                     {
-                        info.SHIP_ID = ack.TARGETIDX;
+                        ackWorkInfo.SHIP_ID = ack.TARGETIDX;
                     }
-                    info.COUNT = ack.Cnt;
-                    info.KIND = ack.Kind;
+                    ackWorkInfo.COUNT = ack.Cnt;
+                    ackWorkInfo.KIND = ack.Kind;
                     // Value[0] holds Value1 for 0x24 and 11 and the reply's Level for every other
                     // type. Several success cases below overwrite it with Value1 again: 2, 11,
                     // 14/0x29, 0x22, 0x30, 50 and some speed-up branches.
                     if ((ack.CommandType == 0x24) || (ack.CommandType == 11))
                     {
-                        info.Value[0] = ack.Value1;
+                        ackWorkInfo.Value[0] = ack.Value1;
                     }
                     else
                     {
-                        info.Value[0] = ack.Level;
+                        ackWorkInfo.Value[0] = ack.Level;
                     }
-                    info.Value[1] = ack.Value2;
+                    ackWorkInfo.Value[1] = ack.Value2;
                     // Type 10 deducts Value1 from the ship's upgrade points on the client.
                     // Example: 30 points with Value1 5 leaves 25. Nothing is deducted when no ship
                     // matches SHIP_ID.
                     if (ack.CommandType == 10)
                     {
-                        Ship ship = NrTSingleton<User>.Instance.GetSearchShipInfo(info.SHIP_ID);
+                        Ship ship = NrTSingleton<User>.Instance.GetSearchShipInfo(ackWorkInfo.SHIP_ID);
                         if (ship != null)
                         {
                             ship.m_upgradePoint -= (int) ack.Value1;
-                            TerritoryObjectController controller = TerritoryController.Instance.GetShipController(info.SHIP_ID);
+                            TerritoryObjectController controller = TerritoryController.Instance.GetShipController(ackWorkInfo.SHIP_ID);
                             if (controller != null)
                             {
                                 controller.RunUpgradeAni();
@@ -90,18 +90,18 @@ namespace PROTOCOL
                     // below then stores the new info in its place.
                     if ((ack.CommandType == 0x1c) || (ack.CommandType == 0x26))
                     {
-                        bool flag = NrTSingleton<Territory>.Instance.AddWorkData(info);
-                        if (!flag)
+                        bool workAdded = NrTSingleton<Territory>.Instance.AddWorkData(ackWorkInfo);
+                        if (!workAdded)
                         {
-                            NrTSingleton<Territory>.Instance.RemoveWorkData(info.IDX);
-                            NrTSingleton<Territory>.Instance.RemoveWorkInstant(info.IDX);
+                            NrTSingleton<Territory>.Instance.RemoveWorkData(ackWorkInfo.IDX);
+                            NrTSingleton<Territory>.Instance.RemoveWorkInstant(ackWorkInfo.IDX);
                         }
                         // The shown message depends on the same flag. False formats CHAOTIC_ADD
                         // with Value1 through PublicMethod.TimeToString, and true shows
                         // CHAOTIC_START.
                         if (ack.CommandType == 0x26)
                         {
-                            if (!flag)
+                            if (!workAdded)
                             {
                                 PublicUIMethod.AddPopUpAlarmMsg(string.Format(NTextManager.Instance.GetText("CHAOTIC_ADD"), PublicMethod.TimeToString(ack.Value1)));
                             }
@@ -113,13 +113,13 @@ namespace PROTOCOL
                     }
                     // Every successful reply that gets this far is stored as work data and as an
                     // instant entry keyed by IDX.
-                    NrTSingleton<Territory>.Instance.AddWorkData(info);
-                    NrTSingleton<Territory>.Instance.AddWorkInstant(info.IDX);
+                    NrTSingleton<Territory>.Instance.AddWorkData(ackWorkInfo);
+                    NrTSingleton<Territory>.Instance.AddWorkInstant(ackWorkInfo.IDX);
                     // For types 1 and 2, Value[1], which holds the reply's Value2, is the work
                     // slot index.
                     if ((ack.CommandType == 2) || (ack.CommandType == 1))
                     {
-                        NrTSingleton<Territory>.Instance.SetWorkToWorkSlot((int) info.Value[1], info);
+                        NrTSingleton<Territory>.Instance.SetWorkToWorkSlot((int) ackWorkInfo.Value[1], ackWorkInfo);
                     }
                     // A nonzero DeleteItemKind means CurItemCnt is the item's new absolute count,
                     // not an amount to subtract. The toast is logged only for kinds below 0x3e8,
@@ -145,16 +145,16 @@ namespace PROTOCOL
                         if (UIFormManager.Instance.FindUIForm<BaseBuffDlg>("BaseBuffDlg") != null)
                         {
                             BaseBuffDlg uIForm = UIFormManager.Instance.GetUIForm<BaseBuffDlg>("BaseBuffDlg", "UI Root");
-                            uIForm.setCityBuffLeftTime(info.KIND, info.COMPLETETIME);
+                            uIForm.setCityBuffLeftTime(ackWorkInfo.KIND, ackWorkInfo.COMPLETETIME);
                             uIForm.RefreshData();
                         }
                         if (UIFormManager.Instance.FindUIForm<BuffDetailDlg>("BuffDetailDlg") != null)
                         {
                             BuffDetailDlg dlg2 = UIFormManager.Instance.GetUIForm<BuffDetailDlg>("BuffDetailDlg", "UI Root");
-                            dlg2.setUsingItemKind(info.KIND);
+                            dlg2.setUsingItemKind(ackWorkInfo.KIND);
                             // The detail dialog marks the item as in use only while COMPLETETIME
                             // is above 0.
-                            dlg2.setIsUseItem(info.COMPLETETIME > 0L);
+                            dlg2.setIsUseItem(ackWorkInfo.COMPLETETIME > 0L);
                             dlg2.Refresh();
                         }
                     }
@@ -164,20 +164,20 @@ namespace PROTOCOL
                         if (UIFormManager.Instance.FindUIForm<BaseBuffDlg>("BaseBuffDlg") != null)
                         {
                             BaseBuffDlg dlg3 = UIFormManager.Instance.GetUIForm<BaseBuffDlg>("BaseBuffDlg", "UI Root");
-                            dlg3.setCityBuffLeftTime(info.KIND, info.COMPLETETIME);
+                            dlg3.setCityBuffLeftTime(ackWorkInfo.KIND, ackWorkInfo.COMPLETETIME);
                             dlg3.RefreshData();
                         }
                         if (UIFormManager.Instance.FindUIForm<BuffDetailDlg>("BuffDetailDlg") != null)
                         {
                             BuffDetailDlg dlg4 = UIFormManager.Instance.GetUIForm<BuffDetailDlg>("BuffDetailDlg", "UI Root");
-                            dlg4.setUsingItemKind(info.KIND);
-                            dlg4.setIsUseItem(info.COMPLETETIME > 0L);
+                            dlg4.setUsingItemKind(ackWorkInfo.KIND);
+                            dlg4.setIsUseItem(ackWorkInfo.COMPLETETIME > 0L);
                             dlg4.Refresh();
                         }
                         // Keeps the stored job's completion time from moving backwards. Only a
                         // later CompleteTime replaces it. Example: stored 1000 and ack 1200 gives
                         // 1200, while ack 900 leaves 1000.
-                        COMMON.WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(info.IDX);
+                        COMMON.WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(ackWorkInfo.IDX);
                         if ((workInfo != null) && (workInfo.COMPLETETIME < ack.CompleteTime))
                         {
                             workInfo.COMPLETETIME = ack.CompleteTime;
@@ -196,8 +196,8 @@ namespace PROTOCOL
                             }
                             else if (ack.Value2 == 1L)
                             {
-                                NrTSingleton<Territory>.Instance.RemoveWorkData(info.IDX);
-                                NrTSingleton<User>.Instance.RemoveRecoveryShipInfo(info.SHIP_ID);
+                                NrTSingleton<Territory>.Instance.RemoveWorkData(ackWorkInfo.IDX);
+                                NrTSingleton<User>.Instance.RemoveRecoveryShipInfo(ackWorkInfo.SHIP_ID);
                             }
                         }
                     }
@@ -211,7 +211,7 @@ namespace PROTOCOL
                             TerritoryCarrierController carrierController = TerritoryController.Instance.GetCarrierController(ack.TARGETIDX);
                             if (carrierController != null)
                             {
-                                carrierController.SetUpgrade(info);
+                                carrierController.SetUpgrade(ackWorkInfo);
                                 CarrierHeadupDlg dlg = UIFormManager.Instance.InstantiateUIForm3D<CarrierHeadupDlg>("HeadupDlg", carrierController.gameObject, "UI Root");
                                 if (dlg != null)
                                 {
@@ -370,7 +370,7 @@ namespace PROTOCOL
                     case 5:
                         if ((null != UIFormManager.Instance.FindUIForm<MainBarrackDlg>(typeof(MainBarrackDlg).Name)))
                         {
-                            UIFormManager.Instance.GetUIForm<MainBarrackDlg>(typeof(MainBarrackDlg).Name, "UI Root").Recv(ack, info);
+                            UIFormManager.Instance.GetUIForm<MainBarrackDlg>(typeof(MainBarrackDlg).Name, "UI Root").Recv(ack, ackWorkInfo);
                         }
                         COMMON.BUILD_INFO build_Pub = NrTSingleton<Territory>.Instance.GetBuildInfo_Pub();
                         // The controller is looked up only when the build info exists, so the
@@ -378,7 +378,7 @@ namespace PROTOCOL
                         TerritoryBuildingController buildingController = (build_Pub != null) ? TerritoryController.Instance.GetBuildingController(build_Pub.i16PosIndex) : null;
                         if ((buildingController != null) && (build_Pub != null))
                         {
-                            buildingController.SetWorking(info);
+                            buildingController.SetWorking(ackWorkInfo);
                         }
                         break;
 
@@ -412,11 +412,11 @@ namespace PROTOCOL
                             // For an upgrade, Value1 is the level passed to BuildingInfo.Find. If
                             // no data exists for that kind and level, the upgrade is not applied,
                             // but the head-up dialog is still hidden.
-                            info.Value[0] = ack.Value1;
-                            BuildingInfoData data2 = BuildingInfo.Find(controller_ByIdx.BuildingData.kind, (int) ack.Value1);
-                            if (data2 != null)
+                            ackWorkInfo.Value[0] = ack.Value1;
+                            BuildingInfoData upgradeLevelData = BuildingInfo.Find(controller_ByIdx.BuildingData.kind, (int) ack.Value1);
+                            if (upgradeLevelData != null)
                             {
-                                controller_ByIdx.SetUpgrade(info);
+                                controller_ByIdx.SetUpgrade(ackWorkInfo);
                                 // Unity does not call Update on a disabled behaviour, so it is
                                 // called once by hand to apply the upgrade state.
                                 if (!controller_ByIdx.isActiveAndEnabled)
@@ -446,7 +446,7 @@ namespace PROTOCOL
                         TerritoryBuildingController controller2 = TerritoryController.Instance.GetBuildingController_ByIdx(ack.TARGETIDX);
                         if ((controller2 != null) && (BuildingInfo.Find(controller2.BuildingData.kind, controller2.BuildingData.Level) != null))
                         {
-                            controller2.SetRemove(info);
+                            controller2.SetRemove(ackWorkInfo);
                         }
                         break;
                     }
@@ -455,44 +455,44 @@ namespace PROTOCOL
                     case 0x21:
                     {
                         // Speed-up commands (9, 0x1a, 0x21) point at an existing job by IDX.
-                        // COMMANDTYPE and ISSUPPORT are copied from the stored job so that info
+                        // COMMANDTYPE and ISSUPPORT are copied from the stored job so that ackWorkInfo
                         // describes that job rather than the speed-up. Everything below branches
-                        // on info2.COMMANDTYPE, and info2 is dereferenced without a check, so the
+                        // on storedWorkInfo.COMMANDTYPE, and storedWorkInfo is dereferenced without a check, so the
                         // job must already be in the territory store.
-                        COMMON.WORK_INFO info2 = NrTSingleton<Territory>.Instance.GetWorkInfo(info.IDX);
-                        info.COMMANDTYPE = info2.COMMANDTYPE;
-                        info.ISSUPPORT = info2.ISSUPPORT;
-                        NrTSingleton<Territory>.Instance.AddWorkInstant(info);
+                        COMMON.WORK_INFO storedWorkInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(ackWorkInfo.IDX);
+                        ackWorkInfo.COMMANDTYPE = storedWorkInfo.COMMANDTYPE;
+                        ackWorkInfo.ISSUPPORT = storedWorkInfo.ISSUPPORT;
+                        NrTSingleton<Territory>.Instance.AddWorkInstant(ackWorkInfo);
                         // The target's state is updated only while time remains on the job. A job
                         // that the speed-up finished goes straight to RefreshWorkInfo.
-                        if (0L < PublicMethod.leftUTCDueDay(info.COMPLETETIME))
+                        if (0L < PublicMethod.leftUTCDueDay(ackWorkInfo.COMPLETETIME))
                         {
-                            if (((info2.COMMANDTYPE == 10) || (info2.COMMANDTYPE == 0x31)) || (info2.COMMANDTYPE == 50))
+                            if (((storedWorkInfo.COMMANDTYPE == 10) || (storedWorkInfo.COMMANDTYPE == 0x31)) || (storedWorkInfo.COMMANDTYPE == 50))
                             {
-                                info.SHIP_ID = ack.TARGETIDX;
+                                ackWorkInfo.SHIP_ID = ack.TARGETIDX;
                                 TerritoryObjectController controller3 = TerritoryController.Instance.GetShipController(ack.TARGETIDX);
                                 if (controller3 != null)
                                 {
-                                    // info.COMMANDTYPE was copied from the stored job, so 0x31
+                                    // ackWorkInfo.COMMANDTYPE was copied from the stored job, so 0x31
                                     // selects repair and 10 or 50 select upgrade.
-                                    if (info.COMMANDTYPE == 0x31)
+                                    if (ackWorkInfo.COMMANDTYPE == 0x31)
                                     {
-                                        controller3.SetRepair(info);
+                                        controller3.SetRepair(ackWorkInfo);
                                     }
                                     else
                                     {
-                                        controller3.SetUpgrade(info);
+                                        controller3.SetUpgrade(ackWorkInfo);
                                     }
                                 }
                             }
-                            else if (info2.COMMANDTYPE == 0x2c)
+                            else if (storedWorkInfo.COMMANDTYPE == 0x2c)
                             {
-                                info.SHIP_ID = ack.TARGETIDX;
+                                ackWorkInfo.SHIP_ID = ack.TARGETIDX;
                             }
-                            else if (info2.COMMANDTYPE == 0x2f)
+                            else if (storedWorkInfo.COMMANDTYPE == 0x2f)
                             {
                                 serverTimeCallback();
-                                info.Value[0] = ack.Value1;
+                                ackWorkInfo.Value[0] = ack.Value1;
                                 if (GameMain.Instance.mainStage.Equals("FieldStage"))
                                 {
                                     FieldObject objFieldObjectShip = FieldMapManager.Get(GameLogic.Field.FieldType.SPACE_FIELD).fManager.GetFieldObject_Carrier(ack.TARGETIDX);
@@ -500,16 +500,16 @@ namespace PROTOCOL
                                     {
                                         // The total length is the span of the reply. Example:
                                         // StartTime 100 and CompleteTime 400 give 300.
-                                        TimeInfo info3 = new TimeInfo {
+                                        TimeInfo speedUpTimeInfo = new TimeInfo {
                                             timeType = TimeInfo.TimeType.REPAIR,
                                             progressCompleateTime = ack.CompleteTime,
                                             progressTotalSecond = ack.CompleteTime - ack.StartTime
                                         };
-                                        objFieldObjectShip.SetTimeInfo(info3);
+                                        objFieldObjectShip.SetTimeInfo(speedUpTimeInfo);
                                     }
                                 }
                             }
-                            else if (info2.COMMANDTYPE == 0x2e)
+                            else if (storedWorkInfo.COMMANDTYPE == 0x2e)
                             {
                                 serverTimeCallback();
                                 if (GameMain.Instance.mainStage.Equals("TerritoryStage"))
@@ -517,7 +517,7 @@ namespace PROTOCOL
                                     TerritoryCarrierController controller4 = TerritoryController.Instance.GetCarrierController(ack.TARGETIDX);
                                     if (controller4 != null)
                                     {
-                                        controller4.SetUpgrade(info);
+                                        controller4.SetUpgrade(ackWorkInfo);
                                     }
                                 }
                             }
@@ -531,14 +531,14 @@ namespace PROTOCOL
                                     // updates below and the tutorial notification.
                                     return;
                                 }
-                                switch (info2.COMMANDTYPE)
+                                switch (storedWorkInfo.COMMANDTYPE)
                                 {
                                     case 1:
-                                        controller5.SetBuild(info);
+                                        controller5.SetBuild(ackWorkInfo);
                                         break;
 
                                     case 3:
-                                        controller5.SetRemove(info);
+                                        controller5.SetRemove(ackWorkInfo);
                                         break;
 
                                     case 5:
@@ -549,21 +549,21 @@ namespace PROTOCOL
                                     case 14:
                                     case 0x16:
                                     case 0x29:
-                                        info.Value[0] = ack.Value1;
-                                        info.Value[1] = ack.Value2;
-                                        controller5.SetWorking(info);
+                                        ackWorkInfo.Value[0] = ack.Value1;
+                                        ackWorkInfo.Value[1] = ack.Value2;
+                                        controller5.SetWorking(ackWorkInfo);
                                         break;
 
                                     case 0x1b:
-                                        controller5.SetWorking(info);
+                                        controller5.SetWorking(ackWorkInfo);
                                         break;
 
                                     case 2:
                                         // The time-left test is repeated here, with the same
                                         // result as the outer test.
-                                        if (0L < PublicMethod.leftUTCDueDay(info.COMPLETETIME))
+                                        if (0L < PublicMethod.leftUTCDueDay(ackWorkInfo.COMPLETETIME))
                                         {
-                                            controller5.SetUpgrade(info);
+                                            controller5.SetUpgrade(ackWorkInfo);
                                             NDream.WDebug.FLogError("GS_COMMAND_ACK");
                                         }
                                         break;
@@ -572,7 +572,7 @@ namespace PROTOCOL
                         }
                         // Runs for every speed-up reply unless the building lookup above returned
                         // early.
-                        NrTSingleton<Territory>.Instance.RefreshWorkInfo(info);
+                        NrTSingleton<Territory>.Instance.RefreshWorkInfo(ackWorkInfo);
                         if (ack.CommandType == 9)
                         {
                             // Type 9 sets the item count to CurItemCnt again, after the generic
@@ -623,7 +623,7 @@ namespace PROTOCOL
                                 }
                             }
                         }
-                        if (info2.COMMANDTYPE == 0x2c)
+                        if (storedWorkInfo.COMMANDTYPE == 0x2c)
                         {
                             if (GameMain.Instance.mainStage.Equals("FieldStage"))
                             {
@@ -634,7 +634,7 @@ namespace PROTOCOL
                                 }
                             }
                         }
-                        else if (info2.COMMANDTYPE == 0x2f)
+                        else if (storedWorkInfo.COMMANDTYPE == 0x2f)
                         {
                             if (GameMain.Instance.mainStage.Equals("FieldStage"))
                             {
@@ -647,7 +647,7 @@ namespace PROTOCOL
                             PopUpAlarmDlg dlg8 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
                             dlg8.Add(NTextManager.Instance.GetText("PUSH_MESSAGE_TROOP_CURE_COM"), "Round_Alarm", "Atlas_Common", false);
                         }
-                        else if ((info2.COMMANDTYPE == 0x2e) && (info.STARTTIME >= info.COMPLETETIME))
+                        else if ((storedWorkInfo.COMMANDTYPE == 0x2e) && (ackWorkInfo.STARTTIME >= ackWorkInfo.COMPLETETIME))
                         {
                             PopUpAlarmDlg dlg9 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
                             dlg9.Add(NTextManager.Instance.GetText("PUSH_MESSAGE_CARRIER_UPGRADE_COMPLETE"), "Round_Alarm", "Atlas_Common", false);
@@ -656,12 +656,12 @@ namespace PROTOCOL
                     }
                     case 11:
                     {
-                        info.Value[0] = ack.Value1;
-                        info.Value[1] = ack.Value2;
+                        ackWorkInfo.Value[0] = ack.Value1;
+                        ackWorkInfo.Value[1] = ack.Value2;
                         MainAirFactoryDlg dlg10 = UIFormManager.Instance.FindUIForm<MainAirFactoryDlg>(typeof(MainAirFactoryDlg).Name);
                         if (null != dlg10)
                         {
-                            dlg10.Recv(info);
+                            dlg10.Recv(ackWorkInfo);
                         }
                         Hangar_Dlg dlg11 = UIFormManager.Instance.FindUIForm<Hangar_Dlg>("Hangar_Dlg");
                         if ((dlg11 != null) && dlg11.Visible)
@@ -674,7 +674,7 @@ namespace PROTOCOL
                             TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController(build_AirFactory.i16PosIndex);
                             if (controller != null)
                             {
-                                controller.SetWorking(info);
+                                controller.SetWorking(ackWorkInfo);
                             }
                         }
                         break;
@@ -682,7 +682,7 @@ namespace PROTOCOL
                     case 12:
                         if (null != UIFormManager.Instance.FindUIForm<MainForge2Dlg>("MainForge2Dlg"))
                         {
-                            UIFormManager.Instance.GetUIForm<MainForge2Dlg>("MainForge2Dlg", "UI Root").Recv(ack, info);
+                            UIFormManager.Instance.GetUIForm<MainForge2Dlg>("MainForge2Dlg", "UI Root").Recv(ack, ackWorkInfo);
                         }
                         COMMON.BUILD_INFO build_BoomHouse = NrTSingleton<Territory>.Instance.GetBuildInfo_BoomHouse();
                         if (build_BoomHouse != null)
@@ -690,7 +690,7 @@ namespace PROTOCOL
                             TerritoryBuildingController controller6 = TerritoryController.Instance.GetBuildingController(build_BoomHouse.i16PosIndex);
                             if (controller6 != null)
                             {
-                                controller6.SetWorking(info);
+                                controller6.SetWorking(ackWorkInfo);
                             }
                         }
                         break;
@@ -703,7 +703,7 @@ namespace PROTOCOL
                         if (node != null)
                         {
                             Skill.Tree.RSStock stock = node.STOCK as Skill.Tree.RSStock;
-                            stock._workIDX = info.IDX;
+                            stock._workIDX = ackWorkInfo.IDX;
                             if (null != UIFormManager.Instance.FindUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2"))
                             {
                                 MainRoyalTreeDlg dlg12 = UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root");
@@ -714,13 +714,13 @@ namespace PROTOCOL
                         TerritoryBuildingController controller7 = TerritoryController.Instance.GetBuildingController_ByKind(0x11);
                         if (controller7 != null)
                         {
-                            controller7.SetWorking(info);
+                            controller7.SetWorking(ackWorkInfo);
                             // The local push delay is leftUTCDueDay times 1000. Example: 90 left
                             // gives 90000.
-                            if (PublicMethod.IsSendPushMsg((int) PublicMethod.leftUTCDueDay(info.COMPLETETIME)))
+                            if (PublicMethod.IsSendPushMsg((int) PublicMethod.leftUTCDueDay(ackWorkInfo.COMPLETETIME)))
                             {
                                 string msg = string.Format(NTextManager.Instance.GetText("PUSH_MESSAGE_RESEARCH_COMPLETE"), new object[0]);
-                                GWPlugin.SendLocalPush((int) info.IDX, PublicMethod.leftUTCDueDay(info.COMPLETETIME) * 0x3e8L, "Clash of Fleets", msg);
+                                GWPlugin.SendLocalPush((int) ackWorkInfo.IDX, PublicMethod.leftUTCDueDay(ackWorkInfo.COMPLETETIME) * 0x3e8L, "Clash of Fleets", msg);
                             }
                         }
                         break;
@@ -728,14 +728,14 @@ namespace PROTOCOL
                     case 10:
                         if (GameMain.Instance.mainStage.Equals("FieldStage"))
                         {
-                            bool flag2 = false;
+                            bool timedJobStarted = false;
                             // Equal StartTime and CompleteTime means no timed job was queued. The
                             // upgrade dialog is closed only when a timed job started.
                             if (ack.StartTime != ack.CompleteTime)
                             {
-                                flag2 = true;
+                                timedJobStarted = true;
                             }
-                            if (flag2)
+                            if (timedJobStarted)
                             {
                                 ShipUpgradeInCarrierDlg dlg13 = UIFormManager.Instance.GetUIForm<ShipUpgradeInCarrierDlg>("ShipUpgrade2Dlg", "UI Root");
                                 if ((dlg13 != null) && dlg13.Visible)
@@ -754,14 +754,14 @@ namespace PROTOCOL
                             TerritoryObjectController controller8 = TerritoryController.Instance.GetShipController(ack.TARGETIDX);
                             if (controller8 != null)
                             {
-                                controller8.SetUpgrade(info);
+                                controller8.SetUpgrade(ackWorkInfo);
                             }
-                            bool flag3 = false;
+                            bool timedUpgradeStarted = false;
                             if (ack.StartTime != ack.CompleteTime)
                             {
-                                flag3 = true;
+                                timedUpgradeStarted = true;
                             }
-                            if (flag3 && (null != UIFormManager.Instance.FindUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg")))
+                            if (timedUpgradeStarted && (null != UIFormManager.Instance.FindUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg")))
                             {
                                 ShipUpgrade2Dlg dlg15 = UIFormManager.Instance.GetUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg", "UI Root");
                                 if (dlg15.Visible)
@@ -777,7 +777,7 @@ namespace PROTOCOL
                         TerritoryCarrierController controller11 = TerritoryController.Instance.GetCarrierController(ack.TARGETIDX);
                         if (controller11 != null)
                         {
-                            controller11.SetUpgrade(info);
+                            controller11.SetUpgrade(ackWorkInfo);
                         }
                         break;
                     }
@@ -789,12 +789,12 @@ namespace PROTOCOL
                         User user = NrTSingleton<User>.Instance;
                         user.Silver = ack.Silver;
                         PublicUIMethod.UpdateResources();
-                        info.Value[0] = ack.Value1;
-                        info.Value[1] = ack.Value2;
+                        ackWorkInfo.Value[0] = ack.Value1;
+                        ackWorkInfo.Value[1] = ack.Value2;
                         TerritoryBuildingController controller12 = TerritoryController.Instance.GetBuildingController_ByIdx(ack.TARGETIDX);
                         if (controller12 != null)
                         {
-                            controller12.SetWorking(info);
+                            controller12.SetWorking(ackWorkInfo);
                             IndustryDlg_new dlg16 = UIFormManager.Instance.FindUIForm<IndustryDlg_new>("IndustryDlg_new");
                             if ((null != dlg16) && dlg16.Visible)
                             {
@@ -810,7 +810,7 @@ namespace PROTOCOL
                         TerritoryBuildingController controller13 = TerritoryController.Instance.GetBuildingController_ByKind(1);
                         if (controller13 != null)
                         {
-                            controller13.SetWorking(info);
+                            controller13.SetWorking(ackWorkInfo);
                         }
                         break;
                     }
@@ -819,7 +819,7 @@ namespace PROTOCOL
                         TerritoryBuildingController controller14 = TerritoryController.Instance.GetBuildingController_ByKind(0x10);
                         if (controller14 != null)
                         {
-                            controller14.SetWorking(info);
+                            controller14.SetWorking(ackWorkInfo);
                         }
                         break;
                     }
@@ -827,11 +827,11 @@ namespace PROTOCOL
                     {
                         // KIND is forced to 0x13 so the stored job matches the building kind
                         // looked up on the next line.
-                        info.KIND = 0x13;
+                        ackWorkInfo.KIND = 0x13;
                         TerritoryBuildingController controller15 = TerritoryController.Instance.GetBuildingController_ByKind(0x13);
                         if (controller15 != null)
                         {
-                            controller15.SetWorking(info);
+                            controller15.SetWorking(ackWorkInfo);
                             controller15.ShowHeadupDlg(false);
                         }
                         break;
@@ -839,15 +839,15 @@ namespace PROTOCOL
                     case 0x2f:
                         if (GameMain.Instance.mainStage.Equals("FieldStage"))
                         {
-                            FieldObject obj3 = FieldMapManager.Get(GameLogic.Field.FieldType.SPACE_FIELD).fManager.GetFieldObject_Carrier(ack.TARGETIDX);
-                            if (obj3 != null)
+                            FieldObject carrierObject = FieldMapManager.Get(GameLogic.Field.FieldType.SPACE_FIELD).fManager.GetFieldObject_Carrier(ack.TARGETIDX);
+                            if (carrierObject != null)
                             {
-                                TimeInfo info5 = new TimeInfo {
+                                TimeInfo repairTimeInfo = new TimeInfo {
                                     timeType = TimeInfo.TimeType.REPAIR,
-                                    progressCompleateTime = info.COMPLETETIME,
-                                    progressTotalSecond = info.COMPLETETIME - info.STARTTIME
+                                    progressCompleateTime = ackWorkInfo.COMPLETETIME,
+                                    progressTotalSecond = ackWorkInfo.COMPLETETIME - ackWorkInfo.STARTTIME
                                 };
-                                obj3.SetTimeInfo(info5);
+                                carrierObject.SetTimeInfo(repairTimeInfo);
                                 UnitSettingDlg dlg17 = UIFormManager.Instance.FindUIForm<UnitSettingDlg>("UnitSetting_Dlg");
                                 if (dlg17 != null)
                                 {
@@ -862,7 +862,7 @@ namespace PROTOCOL
                         TerritoryBuildingController controller16 = TerritoryController.Instance.GetBuildingController_ByKind(0x12);
                         if (controller16 != null)
                         {
-                            controller16.SetWorking(info);
+                            controller16.SetWorking(ackWorkInfo);
                             controller16.ShowHeadupDlg(false);
                         }
                         break;
@@ -872,21 +872,21 @@ namespace PROTOCOL
                         TerritoryBuildingController controller17 = TerritoryController.Instance.GetBuildingController_ByKind(1);
                         if (controller17 != null)
                         {
-                            info.Value[0] = ack.Value1;
-                            info.Value[1] = ack.Value2;
+                            ackWorkInfo.Value[0] = ack.Value1;
+                            ackWorkInfo.Value[1] = ack.Value2;
                             // The stored entry is removed and re-added so that it holds the new
                             // Value pair.
-                            NrTSingleton<Territory>.Instance.RemoveWorkData(info.IDX);
-                            NrTSingleton<Territory>.Instance.RemoveWorkInstant(info.IDX);
-                            NrTSingleton<Territory>.Instance.AddWorkData(info);
-                            NrTSingleton<Territory>.Instance.AddWorkInstant(info);
+                            NrTSingleton<Territory>.Instance.RemoveWorkData(ackWorkInfo.IDX);
+                            NrTSingleton<Territory>.Instance.RemoveWorkInstant(ackWorkInfo.IDX);
+                            NrTSingleton<Territory>.Instance.AddWorkData(ackWorkInfo);
+                            NrTSingleton<Territory>.Instance.AddWorkInstant(ackWorkInfo);
                             // Value[0] becomes the castle durability and Value[1] its
                             // accelerate_start, before the fire check runs.
-                            controller17.BuildingData.Durability = (int) info.Value[0];
-                            NrTSingleton<Territory>.Instance.GetBuildInfo(1).accelerate_start = info.Value[1];
+                            controller17.BuildingData.Durability = (int) ackWorkInfo.Value[0];
+                            NrTSingleton<Territory>.Instance.GetBuildInfo(1).accelerate_start = ackWorkInfo.Value[1];
                             TerritoryController.Instance.CheckCastleDurability_ForShowFire();
-                            BuildingInfoData data3 = BuildingInfo.Find(1, controller17.BuildingData.Level);
-                            if (data3 != null)
+                            BuildingInfoData castleLevelData = BuildingInfo.Find(1, controller17.BuildingData.Level);
+                            if (castleLevelData != null)
                             {
                                 CastleDurabilityDlg dlg18 = UIFormManager.Instance.FindUIForm<CastleDurabilityDlg>("CastleDurabilityDlg");
                                 if (dlg18 != null)
@@ -899,14 +899,14 @@ namespace PROTOCOL
                     }
                     case 0x30:
                     {
-                        info.Value[0] = ack.Value1;
-                        info.Value[1] = ack.Value2;
+                        ackWorkInfo.Value[0] = ack.Value1;
+                        ackWorkInfo.Value[1] = ack.Value2;
                         // As with 0x22, the stored job is replaced so that it holds the new Value1
                         // and Value2.
-                        NrTSingleton<Territory>.Instance.RemoveWorkData(info.IDX);
-                        NrTSingleton<Territory>.Instance.RemoveWorkInstant(info.IDX);
-                        NrTSingleton<Territory>.Instance.AddWorkData(info);
-                        NrTSingleton<Territory>.Instance.AddWorkInstant(info);
+                        NrTSingleton<Territory>.Instance.RemoveWorkData(ackWorkInfo.IDX);
+                        NrTSingleton<Territory>.Instance.RemoveWorkInstant(ackWorkInfo.IDX);
+                        NrTSingleton<Territory>.Instance.AddWorkData(ackWorkInfo);
+                        NrTSingleton<Territory>.Instance.AddWorkInstant(ackWorkInfo);
                         break;
                     }
                     case 0x26:
@@ -921,7 +921,7 @@ namespace PROTOCOL
                         TerritoryObjectController controller19 = TerritoryController.Instance.GetShipController(ack.TARGETIDX);
                         if (controller19 != null)
                         {
-                            controller19.SetRepair(info);
+                            controller19.SetRepair(ackWorkInfo);
                         }
                         TerritoryBuildingController controller20 = TerritoryController.Instance.GetBuildingController_ByKind(7);
                         if (controller20 == null)
@@ -936,12 +936,12 @@ namespace PROTOCOL
                     }
                     case 50:
                     {
-                        info.Value[0] = ack.Value1;
-                        info.Value[1] = ack.Value2;
+                        ackWorkInfo.Value[0] = ack.Value1;
+                        ackWorkInfo.Value[1] = ack.Value2;
                         MainHangarDlg dlg19 = UIFormManager.Instance.FindUIForm<MainHangarDlg>("MainHangarDlg");
                         if (null != dlg19)
                         {
-                            dlg19.Update_HangarSquadronInfo(info.TARGET_IDX);
+                            dlg19.Update_HangarSquadronInfo(ackWorkInfo.TARGET_IDX);
                         }
                         Hangar_Dlg dlg20 = UIFormManager.Instance.FindUIForm<Hangar_Dlg>("Hangar_Dlg");
                         if ((dlg20 != null) && dlg20.Visible)
@@ -954,7 +954,7 @@ namespace PROTOCOL
                             TerritoryBuildingController controller21 = TerritoryController.Instance.GetBuildingController(build_Hangar.i16PosIndex);
                             if (controller21 != null)
                             {
-                                controller21.SetWorking(info);
+                                controller21.SetWorking(ackWorkInfo);
                             }
                         }
                         break;
