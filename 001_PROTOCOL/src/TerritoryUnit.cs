@@ -83,11 +83,11 @@ public abstract class TerritoryUnit : MonoBehaviour
     Vector2 min = new Vector2(-range, -range);
     Vector2 max = new Vector2(1f + range, 1f + range);
     Vector3 viewportPoint = GameCameraController.Instance.GetCurrentCamera().WorldToViewportPoint(this.transform.position);
-    bool flag = false;
+    bool isInView = false;
     if (min.x <= viewportPoint.x && viewportPoint.x <= max.x && (min.y <= viewportPoint.y && viewportPoint.y <= max.y))
-      flag = true;
-    this.VisibleModel(flag);
-    return flag;
+      isInView = true;
+    this.VisibleModel(isInView);
+    return isInView;
   }
 
   protected virtual void OnEnable()
@@ -133,8 +133,7 @@ public abstract class TerritoryUnit : MonoBehaviour
   /// </summary>
   public void UpdateHeadupIcon()
   {
-    bool flag = true;
-    bool active = !(this.enableMainBuildSelectDlg == flag);
+    bool active = !(this.enableMainBuildSelectDlg == true);
     if ((UnityEngine.Object) this.n3dWorkDlg == (UnityEngine.Object) null || this.n3dWorkDlg.gameObject.activeSelf == active)
       return;
     this.n3dWorkDlg.gameObject.SetActive(active);
