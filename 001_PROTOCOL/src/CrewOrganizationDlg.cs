@@ -61,15 +61,15 @@ public class CrewOrganizationDlg : UIForm
 	{
 		base.Init();
 		_GridCrew = GetControl<InfinityGrid>(Components.Grid_Crew);
-		GameObject item = _GridCrew._serializeInfo.item;
+		GameObject itemTemplate = _GridCrew._serializeInfo.item;
 		_LabelBoading = GetControl<UILabel>(Components.Label_Boarding);
-		if (item.GetComponent<GridItem_CrewOrganiztion>() == null)
+		if (itemTemplate.GetComponent<GridItem_CrewOrganiztion>() == null)
 		{
-			item.AddComponent<GridItem_CrewOrganiztion>();
+			itemTemplate.AddComponent<GridItem_CrewOrganiztion>();
 		}
-		item.SetActive(value: false);
+		itemTemplate.SetActive(value: false);
 		List<object> dataList = new List<object>();
-		_GridCrew.Init(dataList, item);
+		_GridCrew.Init(dataList, itemTemplate);
 	}
 
 	public override void BindUIControls()
@@ -313,8 +313,8 @@ public class CrewOrganizationDlg : UIForm
 			{
 				return;
 			}
-			List<object> list = new List<object>();
-			list.Clear();
+			List<object> rowInfos = new List<object>();
+			rowInfos.Clear();
 			int count = 0;
 			for (int j = 0; j < unitList.Count; j++)
 			{
@@ -336,10 +336,10 @@ public class CrewOrganizationDlg : UIForm
 				// crewIndex counts only accepted entries, so indexes stay contiguous even when
 				// units are skipped.
 				gridItem_CrewOrganization_AllInfo.crewIndex = count;
-				list.Add(gridItem_CrewOrganization_AllInfo);
+				rowInfos.Add(gridItem_CrewOrganization_AllInfo);
 				count++;
 			}
-			_GridCrew.InsertRange(0, list);
+			_GridCrew.InsertRange(0, rowInfos);
 			_GridCrew.JumpOnTarget(0);
 			break;
 		}
@@ -357,8 +357,8 @@ public class CrewOrganizationDlg : UIForm
 			{
 				return;
 			}
-			List<object> list = new List<object>();
-			list.Clear();
+			List<object> rowInfos = new List<object>();
+			rowInfos.Clear();
 			int count = 0;
 			for (int i = 0; i < unitList.Count; i++)
 			{
@@ -378,10 +378,10 @@ public class CrewOrganizationDlg : UIForm
 				GridItem_CrewOrganization_FromShipInfo gridItem_CrewOrganization_FromShipInfo = new GridItem_CrewOrganization_FromShipInfo(curShipInfo, armyInfoData, (int)fromType);
 				gridItem_CrewOrganization_FromShipInfo.crewCount = unitList[i].i32Cnt;
 				gridItem_CrewOrganization_FromShipInfo.crewIndex = count;
-				list.Add(gridItem_CrewOrganization_FromShipInfo);
+				rowInfos.Add(gridItem_CrewOrganization_FromShipInfo);
 				count++;
 			}
-			_GridCrew.InsertRange(0, list);
+			_GridCrew.InsertRange(0, rowInfos);
 			_GridCrew.JumpOnTarget(0);
 			break;
 		}
@@ -399,13 +399,13 @@ public class CrewOrganizationDlg : UIForm
 		{
 			while (enumerator.MoveNext())
 			{
-				RollingObject current = enumerator.Current;
-				if (current != null && !(current._obj == null))
+				RollingObject rollingObject = enumerator.Current;
+				if (rollingObject != null && !(rollingObject._obj == null))
 				{
-					GridItem_CrewOrganiztion component = current._obj.GetComponent<GridItem_CrewOrganiztion>();
-					if (component != null && component.gameObject.activeInHierarchy)
+					GridItem_CrewOrganiztion crewItem = rollingObject._obj.GetComponent<GridItem_CrewOrganiztion>();
+					if (crewItem != null && crewItem.gameObject.activeInHierarchy)
 					{
-						return component.gameObject;
+						return crewItem.gameObject;
 					}
 				}
 			}
@@ -419,13 +419,13 @@ public class CrewOrganizationDlg : UIForm
 		{
 			while (enumerator.MoveNext())
 			{
-				RollingObject current = enumerator.Current;
-				if (current != null && !(current._obj == null))
+				RollingObject rollingObject = enumerator.Current;
+				if (rollingObject != null && !(rollingObject._obj == null))
 				{
-					GridItem_CrewOrganiztion component = current._obj.GetComponent<GridItem_CrewOrganiztion>();
-					if (component != null && component.gameObject.activeInHierarchy)
+					GridItem_CrewOrganiztion crewItem = rollingObject._obj.GetComponent<GridItem_CrewOrganiztion>();
+					if (crewItem != null && crewItem.gameObject.activeInHierarchy)
 					{
-						return component.GetSlider();
+						return crewItem.GetSlider();
 					}
 				}
 			}
@@ -461,13 +461,13 @@ public class CrewOrganizationDlg : UIForm
 		{
 			while (enumerator.MoveNext())
 			{
-				RollingObject current = enumerator.Current;
-				if (current != null && !(current._obj == null))
+				RollingObject rollingObject = enumerator.Current;
+				if (rollingObject != null && !(rollingObject._obj == null))
 				{
-					GridItem_CrewOrganiztion component = current._obj.GetComponent<GridItem_CrewOrganiztion>();
-					if (component != null && component.gameObject.activeInHierarchy)
+					GridItem_CrewOrganiztion crewItem = rollingObject._obj.GetComponent<GridItem_CrewOrganiztion>();
+					if (crewItem != null && crewItem.gameObject.activeInHierarchy)
 					{
-						return component.AlreadyMax();
+						return crewItem.AlreadyMax();
 					}
 				}
 			}
@@ -593,7 +593,7 @@ public class CrewOrganizationDlg : UIForm
 	/// </summary>
 	private int GetOrderFreightCount(TYPE_THROUGH type)
 	{
-		int num = 0;
+		int loadedKindCount = 0;
 		for (int i = 0; i < _GridCrew._dataManager._TotalDataList.Count; i++)
 		{
 			if (type == TYPE_THROUGH.SHIP)
@@ -618,7 +618,7 @@ public class CrewOrganizationDlg : UIForm
 				int curFreightCrewCount = gridItem_CrewOrganization_FromShipInfo.curFreightCrewCount;
 				if (curFreightCrewCount > 0)
 				{
-					num++;
+					loadedKindCount++;
 				}
 			}
 			else
@@ -635,11 +635,11 @@ public class CrewOrganizationDlg : UIForm
 				int curFreightCrewCount2 = gridItem_CrewOrganizationInfo.curFreightCrewCount;
 				if (curFreightCrewCount2 > 0)
 				{
-					num++;
+					loadedKindCount++;
 				}
 			}
 		}
-		return num;
+		return loadedKindCount;
 	}
 
 	public void UpdateFreight()
@@ -652,7 +652,7 @@ public class CrewOrganizationDlg : UIForm
 	/// </summary>
 	public int GetTotalCurFrightCrewCount()
 	{
-		int num = 0;
+		int totalCrewCount = 0;
 		for (int i = 0; i < _GridCrew._dataManager._TotalDataList.Count; i++)
 		{
 			if (!(_GridCrew._dataManager._TotalDataList[i] is GridItem_CrewOrganizationInfo gridItem_CrewOrganizationInfo))
@@ -661,10 +661,10 @@ public class CrewOrganizationDlg : UIForm
 			}
 			if (gridItem_CrewOrganizationInfo.curFreightCrewCount > 0)
 			{
-				num += gridItem_CrewOrganizationInfo.curFreightCrewCount;
+				totalCrewCount += gridItem_CrewOrganizationInfo.curFreightCrewCount;
 			}
 		}
-		return num;
+		return totalCrewCount;
 	}
 
 	public void CalcShipFreightInfo()
