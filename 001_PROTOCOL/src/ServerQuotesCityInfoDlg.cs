@@ -107,7 +107,7 @@ public class ServerQuotesCityInfoDlg : UIForm
 	{
 		this.listGridItem.Clear();
 		this._gridCityList.RemoveRange(0, this._gridCityList._dataManager._TotalDataCount);
-		WareHouseCityGridItemInfo item = null;
+		WareHouseCityGridItemInfo cityItemInfo = null;
 		// Cities that are null or whose kind is 0 or less get no row.
 		for (int i = 0; i < NrTSingleton<User>.Instance._dicServerQuotesTradeCityList.Count; i++)
 		{
@@ -120,15 +120,15 @@ public class ServerQuotesCityInfoDlg : UIForm
 			{
 				continue;
 			}
-			item = new WareHouseCityGridItemInfo();
-			item.TradeCityKind = quotesTradeCity.GetCityKind();
-			item.TradeTax = (float)quotesTradeCity.GetTradingTax();
-			item.serverQuetes = true;
-			int num = 0;
-			Dictionary<int, QUOTES_TRADEITEM_INFO>.Enumerator enumerator2 = quotesTradeCity.m_dicTradeItemInfo.GetEnumerator();
-			while (enumerator2.MoveNext())
+			cityItemInfo = new WareHouseCityGridItemInfo();
+			cityItemInfo.TradeCityKind = quotesTradeCity.GetCityKind();
+			cityItemInfo.TradeTax = (float)quotesTradeCity.GetTradingTax();
+			cityItemInfo.serverQuetes = true;
+			int slotIndex = 0;
+			Dictionary<int, QUOTES_TRADEITEM_INFO>.Enumerator tradeItemEnumerator = quotesTradeCity.m_dicTradeItemInfo.GetEnumerator();
+			while (tradeItemEnumerator.MoveNext())
 			{
-				QUOTES_TRADEITEM_INFO value = enumerator2.Current.Value;
+				QUOTES_TRADEITEM_INFO value = tradeItemEnumerator.Current.Value;
 				if (value == null)
 				{
 					continue;
@@ -143,16 +143,16 @@ public class ServerQuotesCityInfoDlg : UIForm
 				{
 					continue;
 				}
-				item.TradeItemInfo[num].TradeItemKind = value.TradeItemKind;
-				item.TradeItemInfo[num].CurPricePerUnit = value.CurPricePerUnit;
-				item.TradeItemInfo[num].CurRemainAmount = value.CurRemainAmount;
-				item.TradeItemInfo[num].Tax = value.Tax;
+				cityItemInfo.TradeItemInfo[slotIndex].TradeItemKind = value.TradeItemKind;
+				cityItemInfo.TradeItemInfo[slotIndex].CurPricePerUnit = value.CurPricePerUnit;
+				cityItemInfo.TradeItemInfo[slotIndex].CurRemainAmount = value.CurRemainAmount;
+				cityItemInfo.TradeItemInfo[slotIndex].Tax = value.Tax;
 				// A city with no usable items still gets a row, but cityPosition stays at its
 				// default.
-				item.cityPosition = new Vector2((float)quotesTradeCity.GetPosition_X(), (float)quotesTradeCity.GetPosition_Y());
-				num++;
+				cityItemInfo.cityPosition = new Vector2((float)quotesTradeCity.GetPosition_X(), (float)quotesTradeCity.GetPosition_Y());
+				slotIndex++;
 			}
-			this.listGridItem.Add(item);
+			this.listGridItem.Add(cityItemInfo);
 		}
 		this._gridCityList.InsertRange(0, this.listGridItem);
 	}
