@@ -260,7 +260,7 @@ namespace PROTOCOL
 					{
 						NrTSingleton<User>.Instance.m_bDailyActive = false;
 					}
-					long num = 0L;
+					long rewardTime = 0L;
 					// The week count is zero-based and the table key is one-based. Example:
 					// m_i32NumberOfWeeks 0 looks up entry 1.
 					DailybonusInfoData dailybonusInfoData = DailybonusInfo.Find((int)(NrTSingleton<User>.Instance.m_i32NumberOfWeeks + 1));
@@ -274,8 +274,8 @@ namespace PROTOCOL
 								// The start value is the reward time minus the server time.
 								// Example: NumOfDate 1000, Time 3600, NumOfServerDate 2000 gives
 								// 2600.
-								num = rootAsGS_DAILY_BONUS_ACK.NumOfDate + dailyInfo.Time;
-								NrTSingleton<User>.Instance.m_i64DailyStartDate = num - rootAsGS_DAILY_BONUS_ACK.NumOfServerDate;
+								rewardTime = rootAsGS_DAILY_BONUS_ACK.NumOfDate + dailyInfo.Time;
+								NrTSingleton<User>.Instance.m_i64DailyStartDate = rewardTime - rootAsGS_DAILY_BONUS_ACK.NumOfServerDate;
 							}
 							else if (rootAsGS_DAILY_BONUS_ACK.NumOfDate > 0L)
 							{
