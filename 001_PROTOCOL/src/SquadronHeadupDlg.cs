@@ -112,8 +112,7 @@ public class SquadronHeadupDlg : HeadupDlg
         object OnCreate()
         {
             FlatBufferBuilder builder = NFlatBufferBuilder.FBB;
-            object data = GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(builder, _buildingData.workInfo.IDX);
-            return data;
+            return GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(builder, _buildingData.workInfo.IDX);
         }
 
         NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(
@@ -157,8 +156,7 @@ public class SquadronHeadupDlg : HeadupDlg
                 object OnCreate()
                 {
                     FlatBufferBuilder builder = NFlatBufferBuilder.FBB;
-                    object data = GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(builder, workInfo.IDX);
-                    return data;
+                    return GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(builder, workInfo.IDX);
                 }
 
                 NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(
@@ -180,8 +178,7 @@ public class SquadronHeadupDlg : HeadupDlg
         object OnCreate()
         {
             FlatBufferBuilder builder = NFlatBufferBuilder.FBB;
-            object data = GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(builder, _buildingData.workInfo.IDX);
-            return data;
+            return GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(builder, _buildingData.workInfo.IDX);
         }
 
         NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(
