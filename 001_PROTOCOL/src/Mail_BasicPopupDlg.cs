@@ -356,22 +356,22 @@ public class Mail_BasicPopupDlg : UIForm
 
     private void SetGuildInfo(MailContents_Guild contents, GameDefine.eMAIL_TYPE mailType)
     {
-        string text = string.Empty;
+        string explanation = string.Empty;
 
         switch (mailType)
         {
             case GameDefine.eMAIL_TYPE.GUILD_INVITE:
-                text = string.Format(NTextManager.Instance.GetText("UI_MAIL_GUILD_INVITE_DESC"),
+                explanation = string.Format(NTextManager.Instance.GetText("UI_MAIL_GUILD_INVITE_DESC"),
                     AiNameInfo.Parse(contents.LordName), contents._data.GuildName);
                 break;
 
             case GameDefine.eMAIL_TYPE.GUILD_JOIN:
-                text = string.Format(NTextManager.Instance.GetText("UI_MAIL_GUILD_JOIN_CONTENTS_DESC"),
+                explanation = string.Format(NTextManager.Instance.GetText("UI_MAIL_GUILD_JOIN_CONTENTS_DESC"),
                     contents._data.GuildNickName, contents._data.GuildName);
                 break;
 
             case GameDefine.eMAIL_TYPE.GUILD_KICKED:
-                text = NTextManager.Instance.GetText("UI_MAIL_GUILD_KICK_CONTENTS");
+                explanation = NTextManager.Instance.GetText("UI_MAIL_GUILD_KICK_CONTENTS");
                 break;
 
             case GameDefine.eMAIL_TYPE.GUILD_RANKCHANGE:
@@ -382,14 +382,14 @@ public class Mail_BasicPopupDlg : UIForm
                         // A negative RankChange reads as a demotion, while zero or more reads as a
                         // promotion. The name is the reading lord's own.
                         if (title.titleInfo.RankChange < 0)
-                            text = string.Format(NTextManager.Instance.GetText("UI_GUILD_LOG_MEMBER_RANKDOWN"), NrTSingleton<User>.Instance.LORD.GetName());
+                            explanation = string.Format(NTextManager.Instance.GetText("UI_GUILD_LOG_MEMBER_RANKDOWN"), NrTSingleton<User>.Instance.LORD.GetName());
                         else
-                            text = string.Format(NTextManager.Instance.GetText("UI_GUILD_LOG_MEMBER_RANKUP"), NrTSingleton<User>.Instance.LORD.GetName());
+                            explanation = string.Format(NTextManager.Instance.GetText("UI_GUILD_LOG_MEMBER_RANKUP"), NrTSingleton<User>.Instance.LORD.GetName());
                     }
                 }
                 break;
         }
-        SetText(Mail_BasicPopupDlg.Components.Label_Explanation, text);
+        SetText(Mail_BasicPopupDlg.Components.Label_Explanation, explanation);
         SetActive(Mail_BasicPopupDlg.Components.Text_Explanation, true);
 
         StringBuilder guildInfo = new StringBuilder();
@@ -473,7 +473,7 @@ public class Mail_BasicPopupDlg : UIForm
 
         SetText(Mail_BasicPopupDlg.Components.Label_MainTitle, this._title.title);
 
-        string text = string.Empty;
+        string explanation = string.Empty;
 
         switch (title.mailType)
         {
@@ -496,31 +496,31 @@ public class Mail_BasicPopupDlg : UIForm
                         // trade city ID offset by 100. Values from 2 to 100 leave the text empty.
                         if (contents.info.IsTextKey == 0)
                         {
-                            text = string.Format(contents.info.Text, contents.info.Params.ToArray());
+                            explanation = string.Format(contents.info.Text, contents.info.Params.ToArray());
                         }
                         else if (contents.info.IsTextKey == 1)
                         {
-                            text = string.Format(NTextManager.Instance.GetText(contents.info.Text), contents.info.Params.ToArray());
+                            explanation = string.Format(NTextManager.Instance.GetText(contents.info.Text), contents.info.Params.ToArray());
                         }
                         else if (contents.info.IsTextKey > 100)
                         {
                             // Subtract the offset: IsTextKey 103 looks up trade city 3. Only the
                             // stage name is passed to the format; Params are ignored here.
-                            TradecityInfoData data = TradecityInfo.Find(contents.info.IsTextKey - 100);
+                            TradecityInfoData tradecityData = TradecityInfo.Find(contents.info.IsTextKey - 100);
                             // If the trade city is unknown, the whole method returns here. Every
                             // section stays hidden from setActiveAllComponents, including sender,
                             // rewards and buttons.
-                            if (data == null)
+                            if (tradecityData == null)
                                 return;
 
-                            string stageName = NTextManager.Instance.GetText(data.Name);
+                            string stageName = NTextManager.Instance.GetText(tradecityData.Name);
 
-                            text = string.Format(NTextManager.Instance.GetText(contents.info.Text), stageName);
+                            explanation = string.Format(NTextManager.Instance.GetText(contents.info.Text), stageName);
                         }
                     }
                     else
                     {
-                        text = contents.Contents;
+                        explanation = contents.Contents;
                     }
                 }
                 break;
@@ -532,7 +532,7 @@ public class Mail_BasicPopupDlg : UIForm
                     {
                         // Expects the first param to be a text key and the second to be shown as
                         // it is.
-                        text = string.Format(NTextManager.Instance.GetText(contents.info.Text), NTextManager.Instance.GetText(contents.info.Params[0].ToString()), contents.info.Params[1].ToString());
+                        explanation = string.Format(NTextManager.Instance.GetText(contents.info.Text), NTextManager.Instance.GetText(contents.info.Params[0].ToString()), contents.info.Params[1].ToString());
                     }
                 }
                 break;
@@ -544,12 +544,12 @@ public class Mail_BasicPopupDlg : UIForm
                     // Contents is used as a text key, so "KEY_A;KEY_B" shows the text for KEY_A.
                     if (int.TryParse(contents.info.Text, out missionID) == true)
                     {
-                        QuestInfoData data = QuestInfo.Find(missionID);
-                        if (data != null)
+                        QuestInfoData questData = QuestInfo.Find(missionID);
+                        if (questData != null)
                         {
-                            string[] splitted = data.Contents.Split(';');
+                            string[] splitted = questData.Contents.Split(';');
                             if (splitted.Length > 0)
-                                text = NTextManager.Instance.GetText(splitted[0]);
+                                explanation = NTextManager.Instance.GetText(splitted[0]);
                         }
                     }
                 }
@@ -565,9 +565,9 @@ public class Mail_BasicPopupDlg : UIForm
                     if (int.TryParse(title.TitleInfo.Text, out titleIndex) && int.TryParse(contents.info.Text, out rankIndex))
                     {
                         if (titleIndex == 1)
-                            text = string.Format(NTextManager.Instance.GetText("UI_MAIL_HELL_EVENT_RANKING_REWARD_DESC"), NTextManager.Instance.GetText("EVENT_HELL_TITLE_1"), rankIndex);
+                            explanation = string.Format(NTextManager.Instance.GetText("UI_MAIL_HELL_EVENT_RANKING_REWARD_DESC"), NTextManager.Instance.GetText("EVENT_HELL_TITLE_1"), rankIndex);
                         else
-                            text = string.Format(NTextManager.Instance.GetText("UI_MAIL_HELL_EVENT_RANKING_REWARD_DESC"), NTextManager.Instance.GetText("EVENT_HELL_TITLE_2"), rankIndex);
+                            explanation = string.Format(NTextManager.Instance.GetText("UI_MAIL_HELL_EVENT_RANKING_REWARD_DESC"), NTextManager.Instance.GetText("EVENT_HELL_TITLE_2"), rankIndex);
                     }
                 }
                 break;
@@ -585,7 +585,7 @@ public class Mail_BasicPopupDlg : UIForm
                         // 周活动
                         if (missionID == 0)
                         {
-                            text = string.Format(NTextManager.Instance.GetText("MAIL_EVENT_DAILY_RANKING_REWARD_WEEKLY_DESC"), rankIndex);
+                            explanation = string.Format(NTextManager.Instance.GetText("MAIL_EVENT_DAILY_RANKING_REWARD_WEEKLY_DESC"), rankIndex);
                         }
                         // 每日活动
                         else
@@ -596,7 +596,7 @@ public class Mail_BasicPopupDlg : UIForm
                             if (dailyEventMissionData == null)
                                 break;
 
-                            text = string.Format(NTextManager.Instance.GetText("MAIL_EVENT_DAILY_RANKING_REWARD_DAILY_DESC"), NTextManager.Instance.GetText(dailyEventMissionData.Name), rankIndex);
+                            explanation = string.Format(NTextManager.Instance.GetText("MAIL_EVENT_DAILY_RANKING_REWARD_DAILY_DESC"), NTextManager.Instance.GetText(dailyEventMissionData.Name), rankIndex);
                         }
                     }
                 }
@@ -606,28 +606,28 @@ public class Mail_BasicPopupDlg : UIForm
                 {
                     // The translated text still passes through string.Format, so it must hold no
                     // placeholders or literal braces.
-                    text = string.Format(NTextManager.Instance.GetText(contents.info.Text));
-                    foreach (JSONMAIL.JsonMailParam item in contents.info.Params)
+                    explanation = string.Format(NTextManager.Instance.GetText(contents.info.Text));
+                    foreach (JSONMAIL.JsonMailParam convertParam in contents.info.Params)
                     {
                         // Each param is "sourceKey;sourceCount;targetKey;targetCount". "A;3;B;1"
                         // adds a line "<A text>x 3 => <B text>x 1". Any value without exactly four
                         // parts is skipped.
-                        string[] param = item.Value.Split(';');
+                        string[] param = convertParam.Value.Split(';');
                         if (param.Length == 4)
-                            text += string.Format("\n{0}x {1} => {2}x {3}", NTextManager.Instance.GetText(param[0]), param[1], NTextManager.Instance.GetText(param[2]), param[3]);
+                            explanation += string.Format("\n{0}x {1} => {2}x {3}", NTextManager.Instance.GetText(param[0]), param[1], NTextManager.Instance.GetText(param[2]), param[3]);
                     }
                 }
                 break;
 
             case GameDefine.eMAIL_TYPE.DETECT_WARNING:
                 {
-                    text = string.Format(NTextManager.Instance.GetText(contents.info.Text), contents.info.Params.ToArray());
+                    explanation = string.Format(NTextManager.Instance.GetText(contents.info.Text), contents.info.Params.ToArray());
                 }
                 break;
         }
 
         SetActive(Mail_BasicPopupDlg.Components.Text_Explanation, true);
-        SetText(Mail_BasicPopupDlg.Components.Label_Explanation, text);
+        SetText(Mail_BasicPopupDlg.Components.Label_Explanation, explanation);
 
         if (contents.info != null)
         {
@@ -1109,8 +1109,8 @@ public class Mail_BasicPopupDlg : UIForm
 
     private void AddItemInfo(ITEM_INFO item, int index)
     {
-        GameObject go = GetGameObject(Mail_BasicPopupDlg.Components.Item_00);
-        if (go == null)
+        GameObject itemTemplate = GetGameObject(Mail_BasicPopupDlg.Components.Item_00);
+        if (itemTemplate == null)
             return;
 
         if (index == 0)
@@ -1122,21 +1122,21 @@ public class Mail_BasicPopupDlg : UIForm
         // ItemKind 0 is an empty reward slot. The template is hidden and no row is added.
         if (item.ItemKind == 0)
         {
-            go.SetActive(false);
+            itemTemplate.SetActive(false);
             return;
         }
 
-        go.SetActive(true);
+        itemTemplate.SetActive(true);
 
         // The row pitch is fixed at 100 regardless of the measured height.
-        Bounds goBounds = NGUIMath.CalculateRelativeWidgetBounds(go.transform);
-        int btnSize = (int)goBounds.size.y;
+        Bounds templateBounds = NGUIMath.CalculateRelativeWidgetBounds(itemTemplate.transform);
+        int btnSize = (int)templateBounds.size.y;
         btnSize = 100;
 
         // A new clone is made only when no clone exists yet for this index.
         if (_itemClones == null || _itemClones.Count <= index)
         {
-            clone = GameObject.Instantiate(go);
+            clone = GameObject.Instantiate(itemTemplate);
             _itemClones.Add(clone);
         }
         else
@@ -1145,9 +1145,9 @@ public class Mail_BasicPopupDlg : UIForm
             clone.SetActive(true);
         }
 
-        clone.transform.parent = go.transform.parent;
-        clone.transform.localPosition = go.transform.localPosition;
-        clone.transform.localScale = go.transform.localScale;
+        clone.transform.parent = itemTemplate.transform.parent;
+        clone.transform.localPosition = itemTemplate.transform.localPosition;
+        clone.transform.localScale = itemTemplate.transform.localScale;
         Vector3 localPos = clone.transform.localPosition;
         // Rows stack down from the template: index 0 sits on it, and index 2 is 200 units lower.
         localPos.y -= btnSize * index;
@@ -1156,9 +1156,9 @@ public class Mail_BasicPopupDlg : UIForm
         string itemNameText = string.Empty;
         string atlasName = string.Empty;
         string iconName = string.Empty;
-        ItemInfoData data = ItemInfo.Find(item.ItemKind);
+        ItemInfoData itemData = ItemInfo.Find(item.ItemKind);
         // Unknown item data removes this row's clone, so no blank row is left in place.
-        if (data == null)
+        if (itemData == null)
         {
             GameObject.DestroyImmediate(clone);
             _itemClones.Remove(clone);
@@ -1168,13 +1168,13 @@ public class Mail_BasicPopupDlg : UIForm
         _SelectItemType = (GameDefine.eMAIL_REWARD_ITEM_TYPE)item.ItemType;
         // Warp items pick their icon set from their use type rather than from the mail's reward
         // type.
-        if (data.Type == (int)PROTOCOL.FLATBUFFERS.ITEM.TYPE.WARP_ITEM)
+        if (itemData.Type == (int)PROTOCOL.FLATBUFFERS.ITEM.TYPE.WARP_ITEM)
         {
-            if (data.UseType == (int)PROTOCOL.FLATBUFFERS.ITEM.WARP_USE_TYPE.CHAR_EXP)
+            if (itemData.UseType == (int)PROTOCOL.FLATBUFFERS.ITEM.WARP_USE_TYPE.CHAR_EXP)
                 _SelectItemType = GameDefine.eMAIL_REWARD_ITEM_TYPE.CHARACTERS;
-            else if (data.UseType == (int)PROTOCOL.FLATBUFFERS.ITEM.WARP_USE_TYPE.PROMO_TICKET)
+            else if (itemData.UseType == (int)PROTOCOL.FLATBUFFERS.ITEM.WARP_USE_TYPE.PROMO_TICKET)
                 _SelectItemType = GameDefine.eMAIL_REWARD_ITEM_TYPE.CARD;
-            else if (data.UseType == (int)PROTOCOL.FLATBUFFERS.ITEM.WARP_USE_TYPE.COUNTRY_EXP)
+            else if (itemData.UseType == (int)PROTOCOL.FLATBUFFERS.ITEM.WARP_USE_TYPE.COUNTRY_EXP)
                 _SelectItemType = GameDefine.eMAIL_REWARD_ITEM_TYPE.COUNTRY;
         }
 
@@ -1182,31 +1182,31 @@ public class Mail_BasicPopupDlg : UIForm
         {
             case GameDefine.eMAIL_REWARD_ITEM_TYPE.ITEM:
                 {
-                    itemNameText = data.Name;
-                    atlasName = data.IconAtlas;
-                    iconName = data.Icon;
+                    itemNameText = itemData.Name;
+                    atlasName = itemData.IconAtlas;
+                    iconName = itemData.Icon;
                 }
                 break;
 
             case GameDefine.eMAIL_REWARD_ITEM_TYPE.CARD:
                 {
-                    itemNameText = data.Name;
+                    itemNameText = itemData.Name;
                     atlasName = "Atlas_Portraits_unit";
-                    iconName = data.Icon;
+                    iconName = itemData.Icon;
                 }
                 break;
 
             case GameDefine.eMAIL_REWARD_ITEM_TYPE.CHARACTERS:
                 {
-                    itemNameText = data.Name;
+                    itemNameText = itemData.Name;
                     atlasName = "Atlas_Portraits_unit";
-                    iconName = data.Icon;
+                    iconName = itemData.Icon;
                 }
                 break;
 
             case GameDefine.eMAIL_REWARD_ITEM_TYPE.COUNTRY:
                 {
-                    itemNameText = data.Name;
+                    itemNameText = itemData.Name;
                     atlasName = "Atlas_Portraits_unit";
                     // The country icon name is "Tier_" plus the item kind padded to three digits:
                     // kind 7 gives "Tier_007", and 1234 stays "Tier_1234".
@@ -1264,7 +1264,7 @@ public class Mail_BasicPopupDlg : UIForm
         }
 
         // The template is hidden so that only the positioned clones show.
-        go.SetActive(false);
+        itemTemplate.SetActive(false);
     }
 
     private void SetMenuText(int index, string text)
