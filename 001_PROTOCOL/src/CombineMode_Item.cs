@@ -59,11 +59,11 @@ public class CombineMode_Item : CombineMode
             {
                 var need = data.GetNeedItems(i);
                 int kind = need.Key;
-                int num = need.Value;
+                int needNum = need.Value;
                 int invenNum = inven.GetItemNum(kind);
                 // A zero requirement is not divided by; the owned count stands in for that
                 // ingredient.
-                int itemNum = num == 0 ? invenNum : invenNum / num;
+                int itemNum = needNum == 0 ? invenNum : invenNum / needNum;
                 minItemNum = Math.Min(minItemNum, itemNum);
             }
         }
