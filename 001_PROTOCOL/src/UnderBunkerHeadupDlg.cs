@@ -369,11 +369,11 @@ public class UnderBunkerHeadupDlg : HeadupDlg
 	private bool CheckGuildReq()
 	{
 		bool result = true;
-		long num2 = User.GetFreeBuildTime();
+		long freeBuildTime = User.GetFreeBuildTime();
 
 		if( this._buildingData.workInfo.COMMANDTYPE == 1 || this._buildingData.workInfo.COMMANDTYPE == 2)
 		{
-			if (PublicMethod.leftUTCDueDay(this._buildingData.workInfo.COMPLETETIME) <= num2)
+			if (PublicMethod.leftUTCDueDay(this._buildingData.workInfo.COMPLETETIME) <= freeBuildTime)
 			{
 				result = false;
 			}
