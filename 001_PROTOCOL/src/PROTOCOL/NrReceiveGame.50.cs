@@ -100,9 +100,9 @@ namespace PROTOCOL {
 				// Unread entries do not count, so an empty option list leaves All On.
 				bool checkAll = true;
 				for (int i = 0; i < pushcount; ++i) {
-					sbyte flag = inPacket.GetPushOption(i);
+					sbyte pushOption = inPacket.GetPushOption(i);
 					// Any nonzero flag, negative ones included, counts as on.
-					bool isRecvFlag = !(0 == flag);
+					bool isRecvFlag = !(0 == pushOption);
 					OptionManager.Instance.SetIsRecvPushMessage(i, isRecvFlag);
 
 					//all check exeption idx[6]
@@ -289,8 +289,8 @@ namespace PROTOCOL {
 				if( 0 >= inPacket.Uid )
 					return;
 
-				var data = global::Datas.BuffInfo.Find(inPacket.Uid);
-				if (data == null)
+				var buffData = global::Datas.BuffInfo.Find(inPacket.Uid);
+				if (buffData == null)
 					return;
 
 				NrTSingleton<User>.Instance.gmBuffTable.AddBuff(inPacket.Uid, inPacket.Level);
@@ -317,8 +317,8 @@ namespace PROTOCOL {
 				if( 0 >= inPacket.Uid )
 					return;
 
-				var data = global::Datas.BuffInfo.Find(inPacket.Uid);
-				if (data == null)
+				var buffData = global::Datas.BuffInfo.Find(inPacket.Uid);
+				if (buffData == null)
 					return;
 
 				NrTSingleton<User>.Instance.gmBuffTable.DeleteBuff(inPacket.Uid);
