@@ -119,13 +119,13 @@ public class Mail_FieldScoutGuildDlg : UIForm
 
     private void SetTitle(MailTitle_Recon title)
     {
-        string text = title.title;
+        string titleText = title.title;
         // Guild-building reports replace the server title with a localised fixed title.
         if (title.titleInfo.BattleType == (byte)DEFINE.BATTLE_TYPE.BATTLE_TYPE_GUILD_BUILDING)
         {
-            text = NTextManager.Instance.GetText("UI_SCOUT_REPORT_TITLE_GUILD_BUILDING");
+            titleText = NTextManager.Instance.GetText("UI_SCOUT_REPORT_TITLE_GUILD_BUILDING");
         }
-        SetText(Components.Label_Fierbattle_Title_Recon, text);
+        SetText(Components.Label_Fierbattle_Title_Recon, titleText);
     }
 
     /// <summary>
