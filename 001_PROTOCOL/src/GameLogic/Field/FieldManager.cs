@@ -136,7 +136,7 @@ namespace GameLogic.Field
 		/// </summary>
 		public List<FieldObject> GetFieldObjects(int x, int y, int distance = 0)
 		{
-			List<FieldObject> list = new List<FieldObject>();
+			List<FieldObject> fieldObjects = new List<FieldObject>();
 
 			for (int i = -distance; i <= distance; i++)
 			{
@@ -145,12 +145,12 @@ namespace GameLogic.Field
 					FieldObject fieldObject = null;
 					if (_fieldInstances.TryGetValue(Field.GetPosKey(x + i, y + j), out fieldObject))
 					{
-						list.Add(fieldObject);
+						fieldObjects.Add(fieldObject);
 					}
 				}
 			}
 
-			return list;
+			return fieldObjects;
 		}
 
 		/// <summary>
@@ -211,16 +211,16 @@ namespace GameLogic.Field
 
 		public FleetCommand GetFieldCommand(long keyID)
 		{
-			FleetCommand data = null;
-			_fleetCommands.TryGetValue(keyID, out data);
-			return data;
+			FleetCommand fleetCommand = null;
+			_fleetCommands.TryGetValue(keyID, out fleetCommand);
+			return fleetCommand;
 		}
 
 		public RegionObject GetRegionObject(long keyID)
 		{
-			RegionObject data = null;
-			_regionInstances.TryGetValue(keyID, out data);
-			return data;
+			RegionObject regionObject = null;
+			_regionInstances.TryGetValue(keyID, out regionObject);
+			return regionObject;
 		}
 
 		/// <summary>
@@ -327,10 +327,10 @@ namespace GameLogic.Field
 			{
 				int subKind = cInfo.GetSubKind();
 				int kindValue = Recycler.KindId.GetKindValue(Recycler.RecycleType.FIELD_OBJECT, subKind);
-				GameObject obj = RecycleManager.Instance.AcquireInstance(kindValue);
-				if (obj != null)
+				GameObject pooledObject = RecycleManager.Instance.AcquireInstance(kindValue);
+				if (pooledObject != null)
 				{
-					fieldObject = obj.GetComponent<FieldObject>();
+					fieldObject = pooledObject.GetComponent<FieldObject>();
 					_fieldInstances.Add(cInfo.posKey, fieldObject);
 					fieldObject.CreateFromRecycler(cInfo);
 				}
@@ -599,8 +599,8 @@ namespace GameLogic.Field
 				if (fieldCommand == null)
 				{
 					int kindValue = Recycler.KindId.GetKindValue(Recycler.RecycleType.FIELD_OBJECT, 0);
-					GameObject obj = RecycleManager.Instance.AcquireInstance(kindValue);
-					fieldCommand = obj.GetComponent<FleetCommand>();
+					GameObject pooledObject = RecycleManager.Instance.AcquireInstance(kindValue);
+					fieldCommand = pooledObject.GetComponent<FleetCommand>();
 
 					fieldCommand.CreateFromRecycler(cInfo, fixLineColorIndex);
 					_fleetCommands.Add(cInfo.fleetIId, fieldCommand);
@@ -617,8 +617,8 @@ namespace GameLogic.Field
 							DelFleetCommandInstance(cInfo.fleetIId);
 
 							int kindValue = Recycler.KindId.GetKindValue(Recycler.RecycleType.FIELD_OBJECT, 0);
-							GameObject obj = RecycleManager.Instance.AcquireInstance(kindValue);
-							fieldCommand = obj.GetComponent<FleetCommand>();
+							GameObject pooledObject = RecycleManager.Instance.AcquireInstance(kindValue);
+							fieldCommand = pooledObject.GetComponent<FleetCommand>();
 
 							fieldCommand.CreateFromRecycler(cInfo, fixLineColorIndex);
 							_fleetCommands.Add(cInfo.fleetIId, fieldCommand);
@@ -662,8 +662,8 @@ namespace GameLogic.Field
 				if (fieldCommand == null)
 				{
 					// create
-					GameObject obj = RecycleManager.Instance.AcquireInstance(Recycler.KindId.GetKindValue(Recycler.RecycleType.FIELD_OBJECT, 0));
-					fieldCommand = obj.GetComponent<FleetCommand>();
+					GameObject pooledObject = RecycleManager.Instance.AcquireInstance(Recycler.KindId.GetKindValue(Recycler.RecycleType.FIELD_OBJECT, 0));
+					fieldCommand = pooledObject.GetComponent<FleetCommand>();
 					// data
 					fieldCommand.CreateFromRecycler(cInfo, fixLineColorIndex);
 					_fleetCommands.Add(cInfo.fleetIId, fieldCommand);
@@ -941,8 +941,8 @@ namespace GameLogic.Field
 			var e1 = pFieldResource.fleetDict.GetEnumerator();
 			while (e1.MoveNext())
 			{
-				FieldFleetBuilder item = e1.Current.Value;
-				FieldResourceData_AddState(ref pFieldResource, item.state);
+				FieldFleetBuilder fleetBuilder = e1.Current.Value;
+				FieldResourceData_AddState(ref pFieldResource, fleetBuilder.state);
 			}
 		}
 		private void FieldResourceData_AddState(ref FieldResource pFieldResource, FleetState pFleetState)
@@ -984,11 +984,11 @@ namespace GameLogic.Field
 			if (!bContains)
 			{
 				int kindValue = Recycler.KindId.GetKindValue(Recycler.RecycleType.FIELD_OBJECT, 32);
-				GameObject obj = RecycleManager.Instance.AcquireInstance(kindValue);
+				GameObject pooledObject = RecycleManager.Instance.AcquireInstance(kindValue);
 
-				if (obj != null)
+				if (pooledObject != null)
 				{
-					regInstance = obj.GetComponent<RegionObject>();
+					regInstance = pooledObject.GetComponent<RegionObject>();
 					_regionInstances.Add(cInfo.uid, regInstance);
 					regInstance.CreateFromRecycler(cInfo);
 				}
@@ -1002,12 +1002,12 @@ namespace GameLogic.Field
 
 		public void DelRegionObjectIntance(long GuildID)
 		{
-			RegionObject obj = null;
-			_regionInstances.TryGetValue(GuildID, out obj);
+			RegionObject regionObject = null;
+			_regionInstances.TryGetValue(GuildID, out regionObject);
 
-			if (obj != null)
+			if (regionObject != null)
 			{
-				obj.ReleaseToPool();
+				regionObject.ReleaseToPool();
 			}
 			_regionInstances.Remove(GuildID);
 		}
@@ -1025,12 +1025,12 @@ namespace GameLogic.Field
 		/// </summary>
 		public void DelRegionObjectIntance(long GuildID,int CellX,int CellY)
 		{
-			RegionObject obj = null;
-			if (_regionInstances.TryGetValue(GuildID, out obj))
+			RegionObject regionObject = null;
+			if (_regionInstances.TryGetValue(GuildID, out regionObject))
 			{
-				if (obj.ShrinkRegion(CellX, CellY))
+				if (regionObject.ShrinkRegion(CellX, CellY))
 				{
-					obj.ReleaseToPool();
+					regionObject.ReleaseToPool();
 					_regionInstances.Remove(GuildID);
 				}
 			}
@@ -1196,16 +1196,16 @@ namespace GameLogic.Field
 		/// </summary>
 		public bool IsMyWorkField(FleetCommand fleetCommand)
 		{
-			bool flag = NrTSingleton<Territory>.Instance.IsMyWorkField(fleetCommand.fleetId);
-			if (!flag)
+			bool isMyWork = NrTSingleton<Territory>.Instance.IsMyWorkField(fleetCommand.fleetId);
+			if (!isMyWork)
 			{
 				FieldWorkInfo fieldWorkInfo = NrTSingleton<Territory>.Instance.GetFieldWorkFromShipGroupIDX(fleetCommand.fleetId);
 				if(fieldWorkInfo != null && fieldWorkInfo.userID == NrTSingleton<User>.Instance.UID)
 				{
-					flag = true;
+					isMyWork = true;
 				}
 			}
-			return flag;
+			return isMyWork;
 		}
 
 		/// <summary>
