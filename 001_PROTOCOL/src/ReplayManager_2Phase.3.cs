@@ -193,11 +193,11 @@ public partial class ReplayManager_2Phase : MonoBehaviour
 	/// <summary>
 	/// Set enable _ ship head up.
 	/// </summary>
-    void SetActive_ShipHeadUp(bool flag)
+    void SetActive_ShipHeadUp(bool show)
     {
-        foreach ( var obj in this.m_CurReplayScenePhase2Data.m_AttackerData.m_ShipObjects )
+        foreach ( var shipPair in this.m_CurReplayScenePhase2Data.m_AttackerData.m_ShipObjects )
         {
-            ReplayScenePhase2Ship ship = obj.Value;
+            ReplayScenePhase2Ship ship = shipPair.Value;
             
             // Null entries in the ship maps are skipped rather than treated as errors.
             if( ship == null )
@@ -205,7 +205,7 @@ public partial class ReplayManager_2Phase : MonoBehaviour
                 continue;
             }
 
-            if( flag )
+            if( show )
             {
                 ship.ShowShipHeadUp();
             }
@@ -215,16 +215,16 @@ public partial class ReplayManager_2Phase : MonoBehaviour
             }
         }
 
-        foreach ( var obj in this.m_CurReplayScenePhase2Data.m_DefenderData.m_ShipObjects )
+        foreach ( var shipPair in this.m_CurReplayScenePhase2Data.m_DefenderData.m_ShipObjects )
         {
-            ReplayScenePhase2Ship ship = obj.Value;
+            ReplayScenePhase2Ship ship = shipPair.Value;
 
             if( ship == null )
             {
                 continue;
             }
 
-            if( flag )
+            if( show )
             {
                 ship.ShowShipHeadUp();
             }
