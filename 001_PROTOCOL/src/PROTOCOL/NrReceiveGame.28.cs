@@ -255,9 +255,9 @@ namespace PROTOCOL
                 TerritoryBuildingController building = TerritoryController.Instance.GetBuildingController_ByIdx(work.TARGET_IDX);
                 if (building != null)
                 {
-                    BuildingInfoData data = BuildingInfo.Find(building.BuildingData.kind, building.BuildingData.Level);                
+                    BuildingInfoData levelData = BuildingInfo.Find(building.BuildingData.kind, building.BuildingData.Level);                
 
-                    if (data != null)
+                    if (levelData != null)
                     {
                         // Work state is applied only when building data exists for the target
                         // building's kind and level.
