@@ -793,9 +793,9 @@ public class Mail_FieldScoutDlg : UIForm
 
     private void Send_Server_DeleteMail()
     {
-        List<long> list = new List<long>();
-        list.Add(_title.mailID);
-        HttpMail.Instance.RequestMailDeleteGet((byte)_title.category, list);
+        List<long> mailIds = new List<long>();
+        mailIds.Add(_title.mailID);
+        HttpMail.Instance.RequestMailDeleteGet((byte)_title.category, mailIds);
 
         // The dialog closes right after the request is sent, without waiting for a reply.
         Close();
