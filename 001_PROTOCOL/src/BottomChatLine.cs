@@ -31,9 +31,9 @@ public class BottomChatLine
 
 	public GameObject GO { get { return _go; } }
 
-	public void SetActive(bool flag)
+	public void SetActive(bool active)
 	{
-		_go.SetActive(flag);
+		_go.SetActive(active);
 	}
 
 	/// <summary>
