@@ -407,11 +407,11 @@ public class ReplayScenePhase2Data : MonoBehaviour
 	{
 		BattleManager.Result.User user = (!isAlly) ? turnData.GetEnemy(this.m_lAllyUID) : turnData.GetAlly(this.m_lAllyUID);
 		BattleManager.Result.User opponent = (!isAlly) ? turnData.GetAlly(this.m_lAllyUID) : turnData.GetEnemy(this.m_lAllyUID);
-		Dictionary<long, ReplayScenePhase2Aircraft> dictionary = (!isAlly) ? this.m_DefenderData.m_AircraftObjects : this.m_AttackerData.m_AircraftObjects;
+		Dictionary<long, ReplayScenePhase2Aircraft> aircraftObjects = (!isAlly) ? this.m_DefenderData.m_AircraftObjects : this.m_AttackerData.m_AircraftObjects;
 		// Only the first ShowMaxAircraftCount aircraft get objects. Squadron members beyond that
 		// are skipped in the loop below.
 		List<BattleManager.Result.Aircraft> shownAircrafts = Enumerable.ToList<BattleManager.Result.Aircraft>(Enumerable.Take<BattleManager.Result.Aircraft>(user.aircrafts, ReplayBattle.ShowMaxAircraftCount));
-		replayManager2Phase.GetAircraftObject(isAlly, shownAircrafts, ref dictionary);
+		replayManager2Phase.GetAircraftObject(isAlly, shownAircrafts, ref aircraftObjects);
 		ReplayScenePhase2AircraftsData aircraftPlates = (!isAlly) ? this.enemyAircaftPlates : this.allyAircraftPlates;
 		// plateIndex advances only for aircraft that have a spawned object, so plate slots are
 		// filled without gaps, in squadron order.
@@ -429,9 +429,9 @@ public class ReplayScenePhase2Data : MonoBehaviour
 					BattleManager.Result.Aircraft shownAircraft = Enumerable.FirstOrDefault<BattleManager.Result.Aircraft>(shownAircrafts, (BattleManager.Result.Aircraft p) => p.aircraft.GetUID() == uid);
 					if (shownAircraft != null)
 					{
-						if (dictionary.ContainsKey(uid))
+						if (aircraftObjects.ContainsKey(uid))
 						{
-							ReplayScenePhase2Aircraft replayScenePhase2Aircraft = dictionary[uid];
+							ReplayScenePhase2Aircraft replayScenePhase2Aircraft = aircraftObjects[uid];
 							if (!(replayScenePhase2Aircraft == null))
 							{
 								// The last argument is true for a destroyed aircraft. A false
@@ -498,11 +498,11 @@ public class ReplayScenePhase2Data : MonoBehaviour
 			attacker.m_PlateData.Root.SetParent(plateParentTransform, false);
 		}
 		int shipIndex = 0;
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator = attacker.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator shipEnumerator = attacker.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (shipEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator.Current.Value;
+				ReplayScenePhase2Ship ship = shipEnumerator.Current.Value;
 				if (isAwake)
 				{
 					// Only the first setup (isAwake) binds each ship to its plate slot's movement
@@ -578,9 +578,9 @@ public class ReplayScenePhase2Data : MonoBehaviour
 			// missile list. The slot is therefore this ship's position in the shared dictionary,
 			// not i.
 			int shipIndex = 0;
-			foreach (KeyValuePair<long, ReplayScenePhase2Ship> current in shipDic)
+			foreach (KeyValuePair<long, ReplayScenePhase2Ship> shipPair in shipDic)
 			{
-				if (current.Key == replayScenePhase2Ship.GetUID())
+				if (shipPair.Key == replayScenePhase2Ship.GetUID())
 				{
 					break;
 				}
@@ -609,22 +609,22 @@ public class ReplayScenePhase2Data : MonoBehaviour
 	/// </summary>
 	public static void StartShipMovement(BattleUserGameObjectData attacker, BattleUserGameObjectData defender)
 	{
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator = attacker.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator attackerEnumerator = attacker.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (attackerEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator.Current.Value;
+				ReplayScenePhase2Ship ship = attackerEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.StartShipMovement();
 				}
 			}
 		}
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator2 = defender.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator defenderEnumerator = defender.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (defenderEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator2.Current.Value;
+				ReplayScenePhase2Ship ship = defenderEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.StartShipMovement();
@@ -635,22 +635,22 @@ public class ReplayScenePhase2Data : MonoBehaviour
 
 	public static void StartShipMovement_OrbitManager(BattleUserGameObjectData attacker, BattleUserGameObjectData defender)
 	{
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator = attacker.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator attackerEnumerator = attacker.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (attackerEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator.Current.Value;
+				ReplayScenePhase2Ship ship = attackerEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.StartShipMovement_OrbitManager();
 				}
 			}
 		}
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator2 = defender.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator defenderEnumerator = defender.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (defenderEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator2.Current.Value;
+				ReplayScenePhase2Ship ship = defenderEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.StartShipMovement_OrbitManager();
@@ -661,22 +661,22 @@ public class ReplayScenePhase2Data : MonoBehaviour
 
 	public static void StopShipMovement(BattleUserGameObjectData attacker, BattleUserGameObjectData defender)
 	{
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator = attacker.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator attackerEnumerator = attacker.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (attackerEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator.Current.Value;
+				ReplayScenePhase2Ship ship = attackerEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.StopShipMovement();
 				}
 			}
 		}
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator2 = defender.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator defenderEnumerator = defender.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (defenderEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator2.Current.Value;
+				ReplayScenePhase2Ship ship = defenderEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.StopShipMovement();
@@ -710,22 +710,22 @@ public class ReplayScenePhase2Data : MonoBehaviour
 			this.m_ReplayCineCamera.gameObject.SetActive(true);
 			this.m_CurCamera = this.m_ReplayCineCamera;
 			// Every ship is told which camera is active so its per-camera work follows the switch.
-			using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator = this.m_AttackerData.m_ShipObjects.GetEnumerator())
+			using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator cineAttackerEnumerator = this.m_AttackerData.m_ShipObjects.GetEnumerator())
 			{
-				while (enumerator.MoveNext())
+				while (cineAttackerEnumerator.MoveNext())
 				{
-					ReplayScenePhase2Ship ship = enumerator.Current.Value;
+					ReplayScenePhase2Ship ship = cineAttackerEnumerator.Current.Value;
 					if (ship != null)
 					{
 						ship.SetCurrentCamera(this.m_CurCamera);
 					}
 				}
 			}
-			using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator2 = this.m_DefenderData.m_ShipObjects.GetEnumerator())
+			using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator cineDefenderEnumerator = this.m_DefenderData.m_ShipObjects.GetEnumerator())
 			{
-				while (enumerator2.MoveNext())
+				while (cineDefenderEnumerator.MoveNext())
 				{
-					ReplayScenePhase2Ship ship = enumerator2.Current.Value;
+					ReplayScenePhase2Ship ship = cineDefenderEnumerator.Current.Value;
 					if (ship != null)
 					{
 						ship.SetCurrentCamera(this.m_CurCamera);
@@ -739,22 +739,22 @@ public class ReplayScenePhase2Data : MonoBehaviour
 		this.m_ReplayCineCamCon.gameObject.SetActive(false);
 		this.m_ReplayCamera.gameObject.SetActive(true);
 		this.m_CurCamera = this.m_ReplayCamera;
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator3 = this.m_AttackerData.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator fixedAttackerEnumerator = this.m_AttackerData.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator3.MoveNext())
+			while (fixedAttackerEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator3.Current.Value;
+				ReplayScenePhase2Ship ship = fixedAttackerEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.SetCurrentCamera(this.m_CurCamera);
 				}
 			}
 		}
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator4 = this.m_DefenderData.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator fixedDefenderEnumerator = this.m_DefenderData.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator4.MoveNext())
+			while (fixedDefenderEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator4.Current.Value;
+				ReplayScenePhase2Ship ship = fixedDefenderEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.SetCurrentCamera(this.m_CurCamera);
@@ -781,11 +781,11 @@ public class ReplayScenePhase2Data : MonoBehaviour
 			skillCamera.gameObject.SetActive(true);
 		}
 		this.m_CurCamera = skillCamera;
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator = this.m_AttackerData.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator attackerEnumerator = this.m_AttackerData.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (attackerEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator.Current.Value;
+				ReplayScenePhase2Ship ship = attackerEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.SetCurrentCamera(skillCamera);
@@ -798,11 +798,11 @@ public class ReplayScenePhase2Data : MonoBehaviour
 				}
 			}
 		}
-		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator enumerator2 = this.m_DefenderData.m_ShipObjects.GetEnumerator())
+		using (Dictionary<long, ReplayScenePhase2Ship>.Enumerator defenderEnumerator = this.m_DefenderData.m_ShipObjects.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (defenderEnumerator.MoveNext())
 			{
-				ReplayScenePhase2Ship ship = enumerator2.Current.Value;
+				ReplayScenePhase2Ship ship = defenderEnumerator.Current.Value;
 				if (ship != null)
 				{
 					ship.SetCurrentCamera(skillCamera);
