@@ -9,9 +9,9 @@ public partial class User : NrTSingleton<User>
     /// </summary>
     public bool HasNeedRepairBunkerUnit()
     {
-        foreach (KeyValuePair<long, Ship> info in _dicShipBunkerInfo)
+        foreach (KeyValuePair<long, Ship> shipPair in _dicShipBunkerInfo)
         {
-            var ship = info.Value;
+            var ship = shipPair.Value;
             if (ship == null)
                 continue;
             if (ship.IsShipRepairing)
@@ -22,9 +22,9 @@ public partial class User : NrTSingleton<User>
                 return true;
         }
 
-        foreach (KeyValuePair<long, Squadron> info in m_DicSquadronBunkerInfo)
+        foreach (KeyValuePair<long, Squadron> squadronPair in m_DicSquadronBunkerInfo)
         {
-            var squadron = info.Value;
+            var squadron = squadronPair.Value;
             if (squadron == null)
                 continue;
             if (squadron.IsSquadronRepairing())
@@ -46,9 +46,9 @@ public partial class User : NrTSingleton<User>
     public void GetBunkerUnitRepairType(out BaseGridDlg.ShowState repairType)
     {
         repairType = BaseGridDlg.ShowState.NONE;
-        foreach (KeyValuePair<long, Ship> info in _dicShipBunkerInfo)
+        foreach (KeyValuePair<long, Ship> shipPair in _dicShipBunkerInfo)
         {
-            var ship = info.Value;
+            var ship = shipPair.Value;
             if (ship == null)
                 continue;
             if (ship.IsShipRepairing)
@@ -62,9 +62,9 @@ public partial class User : NrTSingleton<User>
             }
         }
 
-        foreach (KeyValuePair<long, Squadron> info in m_DicSquadronBunkerInfo)
+        foreach (KeyValuePair<long, Squadron> squadronPair in m_DicSquadronBunkerInfo)
         {
-            var squadron = info.Value;
+            var squadron = squadronPair.Value;
             if (squadron == null)
                 continue;
             if (squadron.IsSquadronRepairing())
@@ -334,28 +334,28 @@ public partial class User : NrTSingleton<User>
         var rstShipCounts = 0;
         if ( 0 < _dicShipInfo.Count )
         {
-            foreach ( var data in _dicShipInfo )
+            foreach ( var shipPair in _dicShipInfo )
             {
-                if ( data.Value == null )
+                if ( shipPair.Value == null )
                     continue;
-                if ( 0 >= data.Value.CarrierID )
+                if ( 0 >= shipPair.Value.CarrierID )
                     continue;
 
-                if ( Ship.eShipRepairType.None < data.Value.GetRepairType() )
+                if ( Ship.eShipRepairType.None < shipPair.Value.GetRepairType() )
                     ++rstShipCounts;
             }
         }
 
         if ( 0 < _dicShipBunkerInfo.Count )
         {
-            foreach( var data in _dicShipBunkerInfo )
+            foreach( var bunkerShipPair in _dicShipBunkerInfo )
             {
-                if ( data.Value == null )
+                if ( bunkerShipPair.Value == null )
                     continue;
-                if ( 0 >= data.Value.CarrierID )
+                if ( 0 >= bunkerShipPair.Value.CarrierID )
                     continue;
 
-                if ( Ship.eShipRepairType.None < data.Value.GetRepairType() )
+                if ( Ship.eShipRepairType.None < bunkerShipPair.Value.GetRepairType() )
                     ++rstShipCounts;
             }
         }        
