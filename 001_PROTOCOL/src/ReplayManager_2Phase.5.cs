@@ -630,11 +630,11 @@ public partial class ReplayManager_2Phase : MonoBehaviour
             Result.PerTurn turnData = BattleResult.GetTurnData(i);
             for (int j = turnData.attacker.ships.Count - 1; j >= 0; j--)
             {
-                Result.Ship item = turnData.attacker.ships[j];
+                Result.Ship resultShip = turnData.attacker.ships[j];
 
-                if (item.durability <= 0 && !lastShipDieList.ContainsKey(item.combatShip.GetKind()))
+                if (resultShip.durability <= 0 && !lastShipDieList.ContainsKey(resultShip.combatShip.GetKind()))
                 {
-                    lastShipDieList.Add(item.combatShip.GetKind(), item.combatShip.GetUID());
+                    lastShipDieList.Add(resultShip.combatShip.GetKind(), resultShip.combatShip.GetUID());
                 }
             }
         }
@@ -645,14 +645,14 @@ public partial class ReplayManager_2Phase : MonoBehaviour
         Dictionary<int, List<ReplayRallyShipData>> rallyShipsList = new Dictionary<int, List<ReplayRallyShipData>>();
         for (int i = 0; i < m_RallyAllyShipsData.Count; i++)
         {
-            ReplayRallyShipData item = m_RallyAllyShipsData[i];
-            List<ReplayRallyShipData> list = null;
-            if (rallyShipsList.TryGetValue(item.m_CurDataReplayShip.GetCombatShip().GetKind(), out list) == false)
+            ReplayRallyShipData rallyShipData = m_RallyAllyShipsData[i];
+            List<ReplayRallyShipData> sameKindShips = null;
+            if (rallyShipsList.TryGetValue(rallyShipData.m_CurDataReplayShip.GetCombatShip().GetKind(), out sameKindShips) == false)
             {
-                list = new List<ReplayRallyShipData>();
-                rallyShipsList.Add(item.m_CurDataReplayShip.GetCombatShip().GetKind(), list);
+                sameKindShips = new List<ReplayRallyShipData>();
+                rallyShipsList.Add(rallyShipData.m_CurDataReplayShip.GetCombatShip().GetKind(), sameKindShips);
             }
-            list.Add(item);
+            sameKindShips.Add(rallyShipData);
         }
 
         // When the air strike plays first, the ship fight is not treated as the first turn.
