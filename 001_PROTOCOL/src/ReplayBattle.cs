@@ -457,9 +457,9 @@ public class ReplayBattle
                         pSkill.GetCCOffense().GetRate() * 6 + (int)pSkill.GetCCOffense().GetCastingType() * 7 +
                         pShip.GetCCDefence().GetAutoRecoveryRate() * 8;
 
-                    foreach (var item in pSkill.GetCCOffense().GetCCList())
+                    foreach (var ccPair in pSkill.GetCCOffense().GetCCList())
                     {
-                        CrowdControlInfo pCCInfo = item.Value;
+                        CrowdControlInfo pCCInfo = ccPair.Value;
                         checkSum[0] += pCCInfo.m_index + (int)pCCInfo.m_kind * 2 +
                             pCCInfo.GetPower() * 3 + (int)pCCInfo.m_valueType * 4 +
                             pCCInfo.m_maintainTurn * 5 + pCCInfo.m_recoveryIgnoreTurn * 6;
@@ -535,9 +535,9 @@ public class ReplayBattle
                     pAircraft.GetCurTurnRate() * 7 + pAircraft.GetCurCriticalRate() * 8 + pAircraft.GetLevel() * 9 + (int)pSquadron.GetCCOffense().GetCastingType() * 10 +
                     pSquadron.GetCCOffense().GetRate() * 11;
 
-                foreach (var item in pSquadron.GetCCOffense().GetCCList())
+                foreach (var ccPair in pSquadron.GetCCOffense().GetCCList())
                 {
-                    CrowdControlInfo pCCInfo = item.Value;
+                    CrowdControlInfo pCCInfo = ccPair.Value;
                     checkSum[0] += pCCInfo.m_index + (int)pCCInfo.m_kind * 2 + pCCInfo.GetPower() * 3 +
                         (int)pCCInfo.m_valueType * 4 + pCCInfo.m_maintainTurn * 5 + pCCInfo.m_recoveryIgnoreTurn * 6;
                 }
