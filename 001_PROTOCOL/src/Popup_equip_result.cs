@@ -378,11 +378,11 @@ public class EquipmentOpt
 
         // Display info must be refreshed with the tier range before it is read.
         equip.RefreshDisplayInfo(range, mintier, maxtier);
-        EQUIPMENT_INFO.DISPLAY_INFO info = equip.GetDisplayInfo();
+        EQUIPMENT_INFO.DISPLAY_INFO displayInfo = equip.GetDisplayInfo();
 
-        SetName(info.Name);
-        SetIcon(info.IconName, info.AtlasName, equip._grade);
-        SetOption(info);
+        SetName(displayInfo.Name);
+        SetIcon(displayInfo.IconName, displayInfo.AtlasName, equip._grade);
+        SetOption(displayInfo);
     }
 
     public void Clear()
