@@ -171,30 +171,30 @@ namespace PROTOCOL
                     // 신규건설일경우
                     if (rev.Level == 0)
                     {
-                        FIELD_GUILD_INFO info = new FIELD_GUILD_INFO();
-                        info.Kind = (int)rev.Kind;
-                        info.Level = rev.Level;
-                        info.Cell_X = rev.CellX;
-                        info.Cell_Y = rev.CellY;
-                        info.HP = rev.HP;
-                        info.Status = (byte)rev.Status;
-                        info.DisposTime = rev.DisposTime;
-                        g.AddBuildInfo(info);
+                        FIELD_GUILD_INFO guildBuildInfo = new FIELD_GUILD_INFO();
+                        guildBuildInfo.Kind = (int)rev.Kind;
+                        guildBuildInfo.Level = rev.Level;
+                        guildBuildInfo.Cell_X = rev.CellX;
+                        guildBuildInfo.Cell_Y = rev.CellY;
+                        guildBuildInfo.HP = rev.HP;
+                        guildBuildInfo.Status = (byte)rev.Status;
+                        guildBuildInfo.DisposTime = rev.DisposTime;
+                        g.AddBuildInfo(guildBuildInfo);
 
                         FieldMapManager.Get(t).fManager.AddFieldObjectInstance(fieldObj);
                     }
                     else
                     {
-                        FIELD_GUILD_INFO info = g.GetLocationBuildInfoFromCell(rev.CellX, rev.CellY);
-                        if (info != null)
+                        FIELD_GUILD_INFO guildBuildInfo = g.GetLocationBuildInfoFromCell(rev.CellX, rev.CellY);
+                        if (guildBuildInfo != null)
                         {
-                            info.Kind = (int)rev.Kind;
-                            info.Level = rev.Level;
-                            info.Cell_X = rev.CellX;
-                            info.Cell_Y = rev.CellY;
-                            info.HP = rev.HP;
-                            info.Status = (byte)rev.Status;
-                            info.DisposTime = rev.DisposTime;
+                            guildBuildInfo.Kind = (int)rev.Kind;
+                            guildBuildInfo.Level = rev.Level;
+                            guildBuildInfo.Cell_X = rev.CellX;
+                            guildBuildInfo.Cell_Y = rev.CellY;
+                            guildBuildInfo.HP = rev.HP;
+                            guildBuildInfo.Status = (byte)rev.Status;
+                            guildBuildInfo.DisposTime = rev.DisposTime;
 
                             FieldMapManager.Get(t).fManager.AddFieldObjectInstance(fieldObj);
                         }
