@@ -623,11 +623,11 @@ public class FieldMapMono : MonoBehaviour
         pos.x = Mathf.Clamp(pos.x, 0, fMap.MAP_CELL_SIZE - 0.0001f);
         pos.z = Mathf.Clamp(pos.z, 0, fMap.MAP_CELL_SIZE - 0.0001f);
 
-        FieldCoord current = fMap.GetCoord((int)pos.x, (int)pos.z);
-        _oldCoord = current;
+        FieldCoord camCoord = fMap.GetCoord((int)pos.x, (int)pos.z);
+        _oldCoord = camCoord;
 
-        SendReqFieldPos(current);
-        _CheckFixture(current);
+        SendReqFieldPos(camCoord);
+        _CheckFixture(camCoord);
     }
 
     /// <summary>
@@ -643,9 +643,9 @@ public class FieldMapMono : MonoBehaviour
         pos.x = Mathf.Clamp(pos.x, 0, fMap.MAP_CELL_SIZE - 0.0001f);
         pos.z = Mathf.Clamp(pos.z, 0, fMap.MAP_CELL_SIZE - 0.0001f);
 
-        FieldCoord current = fMap.GetCoord((int)pos.x, (int)pos.z);
+        FieldCoord camCoord = fMap.GetCoord((int)pos.x, (int)pos.z);
 
-        SendReqFieldPos(current, true);
+        SendReqFieldPos(camCoord, true);
     }
 
     /// <summary>
@@ -661,13 +661,13 @@ public class FieldMapMono : MonoBehaviour
         pos.x = Mathf.Clamp(pos.x, 0, fMap.MAP_CELL_SIZE - 0.0001f);
         pos.z = Mathf.Clamp(pos.z, 0, fMap.MAP_CELL_SIZE - 0.0001f);
 
-        FieldCoord current = fMap.GetCoord((int)pos.x, (int)pos.z);
+        FieldCoord camCoord = fMap.GetCoord((int)pos.x, (int)pos.z);
 
         // The stop callback requests data only when forced, and the force flag is passed on to the
         // server request.
         if (force)
         {
-            SendReqFieldPos(current, force);
+            SendReqFieldPos(camCoord, force);
         }
     }
 
@@ -692,7 +692,7 @@ public class FieldMapMono : MonoBehaviour
         pos.z = Mathf.Clamp(pos.z, 0, fMap.MAP_CELL_SIZE - 0.0001f);
         pos.y = 0;
 
-        FieldCoord current = fMap.GetCoord((int)pos.x, (int)pos.z);
+        FieldCoord camCoord = fMap.GetCoord((int)pos.x, (int)pos.z);
 
         // These two frame counters spread work out. Fixtures are checked every 5th frame and
         // server requests are considered every 7th.
@@ -701,7 +701,7 @@ public class FieldMapMono : MonoBehaviour
 
         if (cntUpdateDelay == 1)
         {
-            _CheckFixtureNew(current);
+            _CheckFixtureNew(camCoord);
         }
 
         float distance = Vector3.Distance(oldCamPos, pos);
@@ -722,7 +722,7 @@ public class FieldMapMono : MonoBehaviour
         // A request goes out only on frames where frameCount % 7 == 1, never on a frame that also
         // ran the fixture check (frameCount % 35 == 1, e.g. frame 36), and only when the block
         // differs from the last requested one in _oldCoord.
-        if (cntUpdateFrame != 1 || cntUpdateDelay == cntUpdateFrame || _oldCoord.isSameArea(current))
+        if (cntUpdateFrame != 1 || cntUpdateDelay == cntUpdateFrame || _oldCoord.isSameArea(camCoord))
         {
             return;
         }
@@ -732,7 +732,7 @@ public class FieldMapMono : MonoBehaviour
             return;
         }
 
-        SendReqFieldPos(current);
+        SendReqFieldPos(camCoord);
     }
 
     /// <summary>
@@ -1605,26 +1605,26 @@ public class FieldMapMono : MonoBehaviour
 
         // The pooled instance is parented here and slid from the FromCell position to the new cell
         // by the BuildingMove coroutine.
-        GameObject go  = RecycleManager.Instance.AcquireInstance(cInfo.realKind);
-        go.SetActive(true);
-        go.transform.parent = transform;
-        BuildingMove temp = go.AddComponent<BuildingMove>();
+        GameObject pooledObject  = RecycleManager.Instance.AcquireInstance(cInfo.realKind);
+        pooledObject.SetActive(true);
+        pooledObject.transform.parent = transform;
+        BuildingMove mover = pooledObject.AddComponent<BuildingMove>();
 
-        temp.SetBuildingInfo(cInfo);
-        StartCoroutine(temp.MoveBuilding(new Vector3(nfy.FromCellX, 0, nfy.FromCellY), new Vector3(cInfo.x, 0, cInfo.y), false));
+        mover.SetBuildingInfo(cInfo);
+        StartCoroutine(mover.MoveBuilding(new Vector3(nfy.FromCellX, 0, nfy.FromCellY), new Vector3(cInfo.x, 0, cInfo.y), false));
     }
 
     public void MoveIsle(short fromX, short fromY, FieldObjBuilder cInfo, float delay, Action compFunc = null)
     {
         cInfo.CalcSize();
 
-        GameObject go = RecycleManager.Instance.AcquireInstance(cInfo.realKind);
-        go.SetActive(true);
-        go.transform.parent = transform;
+        GameObject pooledObject = RecycleManager.Instance.AcquireInstance(cInfo.realKind);
+        pooledObject.SetActive(true);
+        pooledObject.transform.parent = transform;
         
-        BuildingMove temp = go.AddComponent<BuildingMove>();
-        temp.SetBuildingInfo(cInfo);
-        StartCoroutine(temp.MoveBuilding(new Vector3(fromX, 0, fromY), new Vector3(cInfo.x, 0, cInfo.y), false, delay, compFunc));
+        BuildingMove mover = pooledObject.AddComponent<BuildingMove>();
+        mover.SetBuildingInfo(cInfo);
+        StartCoroutine(mover.MoveBuilding(new Vector3(fromX, 0, fromY), new Vector3(cInfo.x, 0, cInfo.y), false, delay, compFunc));
     }
 
     public void MoveAssaultIsle(GS_FIELD_WINDOW_ASSAULT_ISLE_BROADCASTING_NFY nfy)
