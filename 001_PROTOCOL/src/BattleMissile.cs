@@ -85,7 +85,7 @@ public class BattleMissile : BattleObject
 			kind = Recycler.KIND_OBJ.FX_FIELD_HIT_MISSILE;
 		}
 
-		GameObject go = FXManager.Instance.AcquireInstance
+		GameObject hitEffect = FXManager.Instance.AcquireInstance
 		(
 			kind,
 			ReplayMapMono.Instance.fmParent.gameObject,
@@ -94,10 +94,10 @@ public class BattleMissile : BattleObject
 			-1
 		);
 
-		if(go != null)
+		if(hitEffect != null)
 		{
-			go.transform.position = pos;
-			go.transform.localRotation = Quaternion.Euler(0, 0, 0);
+			hitEffect.transform.position = pos;
+			hitEffect.transform.localRotation = Quaternion.Euler(0, 0, 0);
 		}
 	}
 
@@ -222,16 +222,16 @@ public class BattleMissile : BattleObject
 			kind						= Recycler.KindId.GetKindValue( Recycler.RecycleType.RADAR, (int)objKind );
 		}
 
-		GameObject go					= RecycleManager.Instance.AcquireInstance( kind );
-		if( go != null )
+		GameObject shotObject					= RecycleManager.Instance.AcquireInstance( kind );
+		if( shotObject != null )
 		{
-			go.SetActive( true );
-			go.transform.SetParent( transform );
+			shotObject.SetActive( true );
+			shotObject.transform.SetParent( transform );
 
-			BattleShot shot				= go.GetComponent<BattleShot>();
+			BattleShot shot				= shotObject.GetComponent<BattleShot>();
 			if( shot == null )
 			{
-				shot					= go.AddComponent<BattleShot>();
+				shot					= shotObject.AddComponent<BattleShot>();
 			}
 
 			if( shot != null )
