@@ -171,10 +171,10 @@ public class GuildStorageDetailDlg : UIForm
 		_depot_level = depotlevel;
 
 		// If no data row exists for this level, nothing on the form is filled in.
-		Datas.GuildBuildingInfoData info = Datas.GuildBuildingInfo.Find(1411, _depot_level);
-		if (null != info)
+		Datas.GuildBuildingInfoData depotInfo = Datas.GuildBuildingInfo.Find(1411, _depot_level);
+		if (null != depotInfo)
 		{
-			GetControl<UILabel>(Components.Label_Title).text = string.Format("{0}", ValtaNix.NTextManager.Instance.GetText(info.Name));
+			GetControl<UILabel>(Components.Label_Title).text = string.Format("{0}", ValtaNix.NTextManager.Instance.GetText(depotInfo.Name));
 			SetText(Components.Label_Explanation,			ValtaNix.NTextManager.Instance.GetText("UI_GUILD_CANNON_TOWER_DESC"));
 			if (_ownertype == DEFINE.GameDefine.eGUILDTYPE.NONE)
 			{
