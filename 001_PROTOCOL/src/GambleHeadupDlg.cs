@@ -263,8 +263,8 @@ public class GambleHeadupDlg : HeadupDlg
 		// Only game type 1 is handled, and it shows an alarm popup.
 		if (_gameType == 1)
 		{
-			PopUpAlarmDlg obj = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-			obj.Set(NTextManager.Instance.GetText("UI_GAMBLEHOUSE_UNKNOWN_GAME"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+			alarmDlg.Set(NTextManager.Instance.GetText("UI_GAMBLEHOUSE_UNKNOWN_GAME"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 		}
 	}
 
