@@ -86,9 +86,9 @@ public class EpicChapter
 				this.chapterDic.Add(chapter.ChapterKind, new EpicChapterData(chapter.ChapterKind, chapter.ChapterReward));
 			}
 		}
-		foreach (KeyValuePair<int, EpicChapterData> current in this.chapterDic)
+		foreach (KeyValuePair<int, EpicChapterData> chapterPair in this.chapterDic)
 		{
-			this.TryChapterRewardEvent(current.Key, current.Value.Rewarded);
+			this.TryChapterRewardEvent(chapterPair.Key, chapterPair.Value.Rewarded);
 		}
 	}
 
@@ -109,15 +109,15 @@ public class EpicChapter
 		{
 			while (enumerator.MoveNext())
 			{
-				KeyValuePair<int, EpicChapterData> current = enumerator.Current;
+				KeyValuePair<int, EpicChapterData> chapterPair = enumerator.Current;
 				Datas.QuestEpicChapterInfoData questEpicChapterInfoData;
-				if ((questEpicChapterInfoData = Datas.QuestEpicChapterInfo.Find(current.Key)) == null)
+				if ((questEpicChapterInfoData = Datas.QuestEpicChapterInfo.Find(chapterPair.Key)) == null)
 				{
 					break;
 				}
 				if (questEpicChapterInfoData.CompleteEvent == eventID)
 				{
-					if (current.Value.Rewarded == 1)
+					if (chapterPair.Value.Rewarded == 1)
 					{
 						return true;
 					}
