@@ -155,23 +155,23 @@ public class DelegationShop
         ClearNpc();
         for (int i = 0; i < ack.ListLength; i++)
         {
-            PROTOCOL.FLATBUFFERS.TDSHOPITEM item = ack.GetList(i);
-            if (item == null)
+            PROTOCOL.FLATBUFFERS.TDSHOPITEM packetItem = ack.GetList(i);
+            if (packetItem == null)
                 continue;
 
-            if (item.ItemID <= 0)
+            if (packetItem.ItemID <= 0)
                 continue;
 
-            Datas.ItemInfoData itemData = Datas.ItemInfo.Find(item.ItemID);
+            Datas.ItemInfoData itemData = Datas.ItemInfo.Find(packetItem.ItemID);
             if (itemData == null)
                 continue;
 
-            Datas.DelegationTradeInfoData tradeData = Datas.DelegationTradeInfo.Find(item.ShopItemID);
+            Datas.DelegationTradeInfoData tradeData = Datas.DelegationTradeInfo.Find(packetItem.ShopItemID);
 
             if (tradeData == null)
                 continue;
 
-            DelegationShopItem shopItem = new DelegationShopItem(item.ShopItemID, item.ShopSlotIdx, item.ItemID, item.ItemCount, (DEFINE.GameDefine.eRESOURCE_TYPE)item.PriceType, item.PriceAmountDiscount, (DEFINE.GameDefine.eTDSHOP_DISCOUNT_TYPE)item.DiscountType);
+            DelegationShopItem shopItem = new DelegationShopItem(packetItem.ShopItemID, packetItem.ShopSlotIdx, packetItem.ItemID, packetItem.ItemCount, (DEFINE.GameDefine.eRESOURCE_TYPE)packetItem.PriceType, packetItem.PriceAmountDiscount, (DEFINE.GameDefine.eTDSHOP_DISCOUNT_TYPE)packetItem.DiscountType);
 
             // The comparison uses the server position, so a skipped earlier entry does not change
             // which entry becomes the trader item.
@@ -223,18 +223,18 @@ public class DelegationShop
         Clear();
         for (int i = 0; i < ack.ListLength; i++)
         {
-            PROTOCOL.FLATBUFFERS.TDSHOPITEM item = ack.GetList(i);
-            if (item == null)
+            PROTOCOL.FLATBUFFERS.TDSHOPITEM packetItem = ack.GetList(i);
+            if (packetItem == null)
                 continue;
 
-            if (item.ItemID <= 0)
+            if (packetItem.ItemID <= 0)
                 continue;
 
-            Datas.ItemInfoData itemData = Datas.ItemInfo.Find(item.ItemID);
+            Datas.ItemInfoData itemData = Datas.ItemInfo.Find(packetItem.ItemID);
             if (itemData == null)
                 continue;
 
-            this.m_listShopItem.Add(new DelegationShopItem(item.ShopItemID, item.ShopSlotIdx, item.ItemID, item.ItemCount, (DEFINE.GameDefine.eRESOURCE_TYPE)item.PriceType, item.PriceAmountDiscount, (DEFINE.GameDefine.eTDSHOP_DISCOUNT_TYPE)item.DiscountType));
+            this.m_listShopItem.Add(new DelegationShopItem(packetItem.ShopItemID, packetItem.ShopSlotIdx, packetItem.ItemID, packetItem.ItemCount, (DEFINE.GameDefine.eRESOURCE_TYPE)packetItem.PriceType, packetItem.PriceAmountDiscount, (DEFINE.GameDefine.eTDSHOP_DISCOUNT_TYPE)packetItem.DiscountType));
 
         }
         this.m_i16RefreshCount = ack.CurRefreshCount;
