@@ -204,8 +204,8 @@ public class AirportApronDlg : UIForm
         item_obj.AddComponent<GridItem_AirportApron>();
         item_obj.SetActive(false);
 
-        List<System.Object> list = new List<object>();
-        _InfinityGrid.Init(list, item_obj);
+        List<System.Object> dataList = new List<object>();
+        _InfinityGrid.Init(dataList, item_obj);
     }
 
     public void InitList(GameDefine.eSQUADRON_DEFENSE_TYPE defenseType)
