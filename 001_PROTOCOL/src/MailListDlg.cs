@@ -322,17 +322,17 @@ public class MailListDlg : UIForm
 	{
 		if (Category == category)
 		{
-			Int64 id1 = 0;
-			Int64 id2 = 0;
+			Int64 lastMailId = 0;
+			Int64 firstMailId = 0;
 			
 			if (_mailGrid._dataManager._TotalDataCount > 0)
 			{
-				GridItem_Mail_New_Info info1 = _mailGrid._dataManager._TotalDataList[0] as GridItem_Mail_New_Info;
-				if (info1 != null && info1.Title != null)
+				GridItem_Mail_New_Info firstInfo = _mailGrid._dataManager._TotalDataList[0] as GridItem_Mail_New_Info;
+				if (firstInfo != null && firstInfo.Title != null)
 				{
-					id2 = info1.Title.mailID;
+					firstMailId = firstInfo.Title.mailID;
 				}
-				if (NrTSingleton<User>.Instance.mailBox.GetNewestID(category) > id2)
+				if (NrTSingleton<User>.Instance.mailBox.GetNewestID(category) > firstMailId)
 				{
 					RenewGrid();
 					return;
@@ -341,23 +341,23 @@ public class MailListDlg : UIForm
 
 			if (_mailGrid._dataManager._TotalDataCount > 0)
 			{
-				object obj1			= _mailGrid._dataManager._TotalDataList[_mailGrid._dataManager._TotalDataList.Count - 1];
-				if (obj1 != null)
+				object lastData			= _mailGrid._dataManager._TotalDataList[_mailGrid._dataManager._TotalDataList.Count - 1];
+				if (lastData != null)
 				{
-					GridItem_Mail_New_Info	info1 = (obj1 as GridItem_Mail_New_Info);
-					if (info1 != null && info1.Title != null)
+					GridItem_Mail_New_Info	lastInfo = (lastData as GridItem_Mail_New_Info);
+					if (lastInfo != null && lastInfo.Title != null)
 					{
-						id1 = info1.Title.mailID;
+						lastMailId = lastInfo.Title.mailID;
 					}
 				}
 			}
 			
 			List<IMailTitle> ret = null;
-			if (id1 == 0)
+			if (lastMailId == 0)
 			{
 				AddGridItem(titles);
 			}
-			else if (NrTSingleton<User>.Instance.mailBox.GetRecentMail(category, id1, out ret))
+			else if (NrTSingleton<User>.Instance.mailBox.GetRecentMail(category, lastMailId, out ret))
 			{
 				AddGridItem(ret);
 			}
