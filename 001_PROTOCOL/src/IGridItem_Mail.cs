@@ -45,8 +45,7 @@ public class IGridItem_Mail : InfinityGridItem
     {
         // The link text under the last touch point is expected in "x:y" form, such as "120:45".
         string urlAtPosition = go.GetComponent<UILabel>().GetUrlAtPosition(UICamera.lastHit.point);
-        Vector2 vector2 = this.ParsePosition(urlAtPosition);
-        this.GoToPosition(vector2);
+        this.GoToPosition(this.ParsePosition(urlAtPosition));
     }
 
     /// <summary>
@@ -55,14 +54,14 @@ public class IGridItem_Mail : InfinityGridItem
     /// </summary>
     private Vector2 ParsePosition(string position)
     {
-        Vector2 vector2 = Vector2.zero;
+        Vector2 parsedPosition = Vector2.zero;
         string[] strArrays = position.Split(new char[] { ':' });
         if (strArrays.Length == 2)
         {
-            vector2.x = float.Parse(strArrays[0]);
-            vector2.y = float.Parse(strArrays[1]);
+            parsedPosition.x = float.Parse(strArrays[0]);
+            parsedPosition.y = float.Parse(strArrays[1]);
         }
-        return vector2;
+        return parsedPosition;
     }
 
     private void GoToPosition(Vector2 position)
