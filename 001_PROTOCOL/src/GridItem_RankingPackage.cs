@@ -67,28 +67,28 @@ public class GridItem_RankingPackageInfo : InfinityGridItemInfo
 		protected override void UpdateExtWindowItem()
 		{
 			base.UpdateExtWindowItem();
-			List<object> list = new List<object>();
+			List<object> rowInfos = new List<object>();
 			List<PROTOCOL.COMMON.ITEM_INFO> rewardItems = _info.rewardItems;
-			List<PROTOCOL.COMMON.ITEM_INFO> list2 = new List<PROTOCOL.COMMON.ITEM_INFO>();
+			List<PROTOCOL.COMMON.ITEM_INFO> rowItems = new List<PROTOCOL.COMMON.ITEM_INFO>();
 			// Splits rewards into rows of at most six, e.g. 14 items give rows of 6, 6 and 2. A
-			// full row is copied because list2 is cleared and reused; the final partial row can
-			// take list2 itself. No rewards give zero rows.
+			// full row is copied because rowItems is cleared and reused; the final partial row can
+			// take rowItems itself. No rewards give zero rows.
 			for (int i = 0; i < rewardItems.Count; i++)
 			{
-				list2.Add(rewardItems[i]);
-				if (list2.Count >= 6)
+				rowItems.Add(rewardItems[i]);
+				if (rowItems.Count >= 6)
 				{
-					List<PROTOCOL.COMMON.ITEM_INFO> list3 = new List<PROTOCOL.COMMON.ITEM_INFO>();
-					list3.AddRange(list2);
-					list.Add(new ExtWindowItem_GetItemRankingPopupInfo(list3));
-					list2.Clear();
+					List<PROTOCOL.COMMON.ITEM_INFO> fullRowItems = new List<PROTOCOL.COMMON.ITEM_INFO>();
+					fullRowItems.AddRange(rowItems);
+					rowInfos.Add(new ExtWindowItem_GetItemRankingPopupInfo(fullRowItems));
+					rowItems.Clear();
 				}
 			}
-			if (list2.Count > 0)
+			if (rowItems.Count > 0)
 			{
-				list.Add(new ExtWindowItem_GetItemRankingPopupInfo(list2));
+				rowInfos.Add(new ExtWindowItem_GetItemRankingPopupInfo(rowItems));
 			}
-			InitExtensionWindow<ExtWindowItem_GetItemRankingPopup>(list.Count);
-			SetExtesionWindowItemInfo(list);
+			InitExtensionWindow<ExtWindowItem_GetItemRankingPopup>(rowInfos.Count);
+			SetExtesionWindowItemInfo(rowInfos);
 		}
 	}
