@@ -867,11 +867,11 @@ public class GridItem_HangarList : InfinityGridItem
 
             // The unlock message depends on the row index, not the slot. The row is compared with
             // the slot quantities at level LevelLength of the two buffs.
-            Datas.BuffInfoData data = Datas.BuffInfo.Find((int)Datas.ConstInfo.CaveStorageBuffId1);
-            Datas.BuffInfoData data2 = Datas.BuffInfo.Find((int)Datas.ConstInfo.CaveStorageBuffId2);
+            Datas.BuffInfoData caveBuff1Info = Datas.BuffInfo.Find((int)Datas.ConstInfo.CaveStorageBuffId1);
+            Datas.BuffInfoData caveBuff2Info = Datas.BuffInfo.Find((int)Datas.ConstInfo.CaveStorageBuffId2);
 
-            var buffData1 = BuffInfoDataExtensions.GetLevelData(data, data.LevelLength);
-            var buffData2 = BuffInfoDataExtensions.GetLevelData(data2, data2.LevelLength);
+            var buffData1 = BuffInfoDataExtensions.GetLevelData(caveBuff1Info, caveBuff1Info.LevelLength);
+            var buffData2 = BuffInfoDataExtensions.GetLevelData(caveBuff2Info, caveBuff2Info.LevelLength);
 
             // Worked example: quantities of 2 and 3 give message 01 for rows 0 and 1, message 02
             // for rows 2 to 4, and no popup from row 5 on.
