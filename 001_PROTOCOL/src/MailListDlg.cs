@@ -168,18 +168,18 @@ public class MailListDlg : UIForm
 	
 	public void UpdateMailContents(IMailContents contents)
 	{
-		foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
+		foreach (RollingObject rollingObject in _mailGrid._rollingObjManager.RollingObjList)
 		{
-			if( item._idx < 0 )
+			if( rollingObject._idx < 0 )
 			{
 			}
 			else
 			{
-				if (item._obj == null || !item._obj.activeInHierarchy)
+				if (rollingObject._obj == null || !rollingObject._obj.activeInHierarchy)
 				{
 					continue;
 				}
-				GridItem_Mail_New mailItem = item._obj.GetComponent<GridItem_Mail_New>();
+				GridItem_Mail_New mailItem = rollingObject._obj.GetComponent<GridItem_Mail_New>();
 				if (mailItem != null && mailItem.MailID() == contents.MailID)
 				{
 					mailItem.UpdateExtentionWindow(contents);
@@ -191,24 +191,24 @@ public class MailListDlg : UIForm
 	
 	public void RefeshSelfBillingMail(Int64 mailID, bool isBilling)
 	{
-		foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
+		foreach (RollingObject rollingObject in _mailGrid._rollingObjManager.RollingObjList)
 		{
-			if( item._idx < 0 )
+			if( rollingObject._idx < 0 )
 			{
 			}
 			else
 			{
-				if (item._obj == null || !item._obj.activeInHierarchy)
+				if (rollingObject._obj == null || !rollingObject._obj.activeInHierarchy)
 				{
 					continue;
 				}
-				GridItem_Mail_New mailItem = item._obj.GetComponent<GridItem_Mail_New>();
+				GridItem_Mail_New mailItem = rollingObject._obj.GetComponent<GridItem_Mail_New>();
 				if (mailItem != null && mailItem.MailID() == mailID)
 				{
 						if (_mailGrid._dataManager != null && _mailGrid._dataManager._TotalDataList != null
-							&& _mailGrid._dataManager._TotalDataList.Count > item._idx)
+							&& _mailGrid._dataManager._TotalDataList.Count > rollingObject._idx)
 						{
-							GridItem_Mail_New_Info newItemInfo = _mailGrid._dataManager._TotalDataList[item._idx] as GridItem_Mail_New_Info;
+							GridItem_Mail_New_Info newItemInfo = _mailGrid._dataManager._TotalDataList[rollingObject._idx] as GridItem_Mail_New_Info;
 							if (newItemInfo != null && !newItemInfo.IsExtension)
 							{
 								Refresh();
@@ -227,24 +227,24 @@ public class MailListDlg : UIForm
 
 	public void RefeshSelfBillingMail(Int64 mailID)
 	{
-		foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
+		foreach (RollingObject rollingObject in _mailGrid._rollingObjManager.RollingObjList)
 		{
-			if( item._idx < 0 )
+			if( rollingObject._idx < 0 )
 			{
 			}
 			else
 			{
-				if (item._obj == null || !item._obj.activeInHierarchy)
+				if (rollingObject._obj == null || !rollingObject._obj.activeInHierarchy)
 				{
 					continue;
 				}
-				GridItem_Mail_New mailItem = item._obj.GetComponent<GridItem_Mail_New>();
+				GridItem_Mail_New mailItem = rollingObject._obj.GetComponent<GridItem_Mail_New>();
 				if (mailItem != null && mailItem.MailID() == mailID)
 				{
 						if (_mailGrid._dataManager != null && _mailGrid._dataManager._TotalDataList != null
-							&& _mailGrid._dataManager._TotalDataList.Count > item._idx)
+							&& _mailGrid._dataManager._TotalDataList.Count > rollingObject._idx)
 						{
-							GridItem_Mail_New_Info newItemInfo = _mailGrid._dataManager._TotalDataList[item._idx] as GridItem_Mail_New_Info;
+							GridItem_Mail_New_Info newItemInfo = _mailGrid._dataManager._TotalDataList[rollingObject._idx] as GridItem_Mail_New_Info;
 							if (newItemInfo != null && !newItemInfo.IsExtension)
 							{
 								Refresh();
@@ -270,12 +270,12 @@ public class MailListDlg : UIForm
 		if (contents == null)
 			return;
 
-		foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
+		foreach (RollingObject rollingObject in _mailGrid._rollingObjManager.RollingObjList)
 		{
-			if ( item == null || item._idx == -1 || item._obj == null )
+			if ( rollingObject == null || rollingObject._idx == -1 || rollingObject._obj == null )
 				continue;
 
-			GridItem_Mail_New mailItem = item._obj.GetComponent<GridItem_Mail_New>();
+			GridItem_Mail_New mailItem = rollingObject._obj.GetComponent<GridItem_Mail_New>();
 			if ( mailItem == null )
 				continue;
 			
@@ -429,9 +429,9 @@ public class MailListDlg : UIForm
 		{
 			if (Category == category || Category == DEFINE.GameDefine.eMAIL_CATEGORY.ALL)
 			{
-				foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
+				foreach (RollingObject rollingObject in _mailGrid._rollingObjManager.RollingObjList)
 				{
-					GridItem_Mail_New mailItem = item._obj.GetComponent<GridItem_Mail_New>();
+					GridItem_Mail_New mailItem = rollingObject._obj.GetComponent<GridItem_Mail_New>();
 					if (mailItem != null && mailItem.MailID() == mailID)
 					{
 						mailItem.SetKeep(keep);
@@ -541,12 +541,12 @@ public class MailListDlg : UIForm
 	{
 		NrTSingleton<User>.Instance.mailBox.SelectAll(Category, bSelect);
 
-		foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
+		foreach (RollingObject rollingObject in _mailGrid._rollingObjManager.RollingObjList)
 		{
-			if ( item == null || item._idx == -1 || item._obj == null )
+			if ( rollingObject == null || rollingObject._idx == -1 || rollingObject._obj == null )
 				continue;
 
-			GridItem_Mail_New mailItem = item._obj.GetComponent<GridItem_Mail_New>();
+			GridItem_Mail_New mailItem = rollingObject._obj.GetComponent<GridItem_Mail_New>();
 			
 			if ( mailItem == null )
 				continue;
@@ -561,12 +561,12 @@ public class MailListDlg : UIForm
 	{
 		NrTSingleton<User>.Instance.mailBox.SelectAll(Category, SelectAll);
 
-		foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
+		foreach (RollingObject rollingObject in _mailGrid._rollingObjManager.RollingObjList)
 		{
-			if ( item == null || item._idx == -1 || item._obj == null )
+			if ( rollingObject == null || rollingObject._idx == -1 || rollingObject._obj == null )
 				continue;
 
-			GridItem_Mail_New mailItem = item._obj.GetComponent<GridItem_Mail_New>();
+			GridItem_Mail_New mailItem = rollingObject._obj.GetComponent<GridItem_Mail_New>();
 
 			if (mailItem == null)
 				continue;
@@ -621,9 +621,9 @@ public class MailListDlg : UIForm
 		// jump
 		_mailGrid.JumpOnTarget(mailindex, true, true);
 		
-		foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
+		foreach (RollingObject rollingObject in _mailGrid._rollingObjManager.RollingObjList)
 		{
-			GridItem_Mail_New mailItem = item._obj.GetComponent<GridItem_Mail_New>();
+			GridItem_Mail_New mailItem = rollingObject._obj.GetComponent<GridItem_Mail_New>();
 			if (mailItem != null && mailItem.MailID() == mailid)
 			{
 				mailItem.OpenMail();
