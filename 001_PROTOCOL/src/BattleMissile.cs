@@ -261,7 +261,7 @@ public class BattleMissile : BattleObject
 
 			// Reading .material gives this renderer its own material copy, so the tint does not
 			// spread to other projectiles sharing it.
-			MeshRenderer mRender			= go.gameObject.GetComponentInChildren<MeshRenderer>();
+			MeshRenderer mRender			= shotObject.gameObject.GetComponentInChildren<MeshRenderer>();
 			if( mRender != null )
 			{
 				if( m_isAttacker )
@@ -274,7 +274,7 @@ public class BattleMissile : BattleObject
 				}
 			}
 
-			ParticleSystem particle			= go.gameObject.GetComponentInChildren<ParticleSystem>();
+			ParticleSystem particle			= shotObject.gameObject.GetComponentInChildren<ParticleSystem>();
 			if( particle != null )
 			{
 				ParticleSystem.MainModule particleMain	= particle.main;
