@@ -767,17 +767,17 @@ public class GridItem_BattleDetailN : InfinityGridItem
 		isShipFive = ((!_info.IsAttack) ? (_info.User.Ship.Count < 6) : (_info.User.Ship.Count <= 5));
 		if (isShipFive)
 		{
-			GameObject gameObject = GetGameObject(Components.Ship_Reinforce_03);
-			Vector3 localPosition = gameObject.transform.localPosition;
+			GameObject upgradePanel = GetGameObject(Components.Ship_Reinforce_03);
+			Vector3 localPosition = upgradePanel.transform.localPosition;
 			localPosition.y = _orignShipY + 100;
-			gameObject.transform.localPosition = localPosition;
+			upgradePanel.transform.localPosition = localPosition;
 		}
 		else
 		{
-			GameObject gameObject2 = GetGameObject(Components.Ship_Reinforce_03);
-			Vector3 localPosition2 = gameObject2.transform.localPosition;
-			localPosition2.y = _orignShipY;
-			gameObject2.transform.localPosition = localPosition2;
+			GameObject shipUpgradePanel = GetGameObject(Components.Ship_Reinforce_03);
+			Vector3 panelPosition = shipUpgradePanel.transform.localPosition;
+			panelPosition.y = _orignShipY;
+			shipUpgradePanel.transform.localPosition = panelPosition;
 		}
 	}
 
@@ -1010,9 +1010,9 @@ public class GridItem_BattleDetailN : InfinityGridItem
 		SetText(Components.Label_Ship_name_01, NTextManager.Instance.GetText(shipInfoData.Name));
 		// A removed ship gets the sinking marker. A ship still present with zero durability gets
 		// the destroy marker.
-		bool flag = _info.User.IsRemovedShip(ship.UID);
+		bool isRemoved = _info.User.IsRemovedShip(ship.UID);
 		// A scouting report always shows durability for kinds 101 and above, whatever their state.
-		if (!flag && ship.Durability > 0 || (ship.Kind >= 101 && _info.IsRecon))
+		if (!isRemoved && ship.Durability > 0 || (ship.Kind >= 101 && _info.IsRecon))
 		{
 			GetGameObject(Components.Label_Durability_Price_01).SetActive(true);
 			SetText(Components.Label_Durability_Price_01, $"{PublicUIMethod.ThousandSeparateString(ship.Durability)}/{PublicUIMethod.ThousandSeparateString(ship.MaxDurability)}");
@@ -1020,7 +1020,7 @@ public class GridItem_BattleDetailN : InfinityGridItem
 		else
 		{
 			GetGameObject(Components.Label_Durability_Price_01).SetActive(false);
-			if (flag)
+			if (isRemoved)
 			{
 				GetGameObject(components).SetActive(true);
 			}
@@ -1068,11 +1068,11 @@ public class GridItem_BattleDetailN : InfinityGridItem
 		}
 		// Survivors include CaveCount. When that sum is below 1, the row gets the annihilation
 		// overlay. For example, 0 survivors and 0 in cave shows it.
-		int num = unit.SurvivedCount + unit.CaveCount;
-		SetText((Components)(251 + index), PublicUIMethod.ThousandSeparateString(num));
+		int survivorCount = unit.SurvivedCount + unit.CaveCount;
+		SetText((Components)(251 + index), PublicUIMethod.ThousandSeparateString(survivorCount));
 		SetText((Components)(231 + index), PublicUIMethod.ThousandSeparateString(unit.InjuredCount));
 		SetText((Components)(241 + index), PublicUIMethod.ThousandSeparateString(unit.DeadCount));
-		if (num < 1)
+		if (survivorCount < 1)
 		{
 			SetActive((Components)(321 + index), true);
 		}
@@ -1109,8 +1109,8 @@ public class GridItem_BattleDetailN : InfinityGridItem
 				SetActive((Components)(350 + i), true);
 				SetActive((Components)(362 + i), true);
 				ShipUpgradeInfoData shipUpgradeInfoData = ShipUpgradeInfo.Find(ship.Upgrades[i].Kind);
-				string text = $"{getUpgradeStat(ship.Kind, ship.Upgrades[i].Kind, ship.Upgrades[i].Level)}";
-				SetText((Components)(362 + i), text);
+				string upgradeStat = $"{getUpgradeStat(ship.Kind, ship.Upgrades[i].Kind, ship.Upgrades[i].Level)}";
+				SetText((Components)(362 + i), upgradeStat);
 				if (shipUpgradeInfoData != null)
 				{
 					// The description's "+{0}%" placeholder is removed because the value is shown
@@ -1131,21 +1131,21 @@ public class GridItem_BattleDetailN : InfinityGridItem
 	/// </summary>
 	private void SelectShip(int index)
 	{
-		int num = 0;
+		int slotCount = 0;
 		Components components;
 		if (isShipFive)
 		{
-			num = 5;
+			slotCount = 5;
 			components = Components.Sprite_Select_01_Five;
 		}
 		else
 		{
-			num = 10;
+			slotCount = 10;
 			components = Components.Sprite_Select_01_Ten;
 		}
 		if (_info.User.Ship.Count == 0)
 		{
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < slotCount; i++)
 			{
 				EnableShip(i, false);
 				SetActive(Components.Label_Durability_Price_01, false);
@@ -1155,7 +1155,7 @@ public class GridItem_BattleDetailN : InfinityGridItem
 		if (index >= 0 && index < _info.User.Ship.Count)
 		{
 			// All highlights are cleared before one is set, so exactly one slot stays highlighted.
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < slotCount; j++)
 			{
 				SetActive((Components)((int)components + j), false);
 			}
@@ -1266,22 +1266,22 @@ public class GridItem_BattleDetailN : InfinityGridItem
 		{
 			// Aircraft with positive durability count as alive and the rest as lost. For example,
 			// durabilities 10, 0, 5, 0 give 2 alive and 2 lost.
-			int num = 0;
-			int num2 = 0;
+			int aliveCount = 0;
+			int lostCount = 0;
 			for (int i = 0; i < squadron.Aircrafts.Count; i++)
 			{
 				if (squadron.Aircrafts[i].Durability > 0)
 				{
-					num++;
+					aliveCount++;
 				}
 				else
 				{
-					num2++;
+					lostCount++;
 				}
 			}
-			SetText((Components)(394 + index), PublicUIMethod.ThousandSeparateString(num));
-			SetText((Components)(399 + index), PublicUIMethod.ThousandSeparateString(num2));
-			if (num < 1)
+			SetText((Components)(394 + index), PublicUIMethod.ThousandSeparateString(aliveCount));
+			SetText((Components)(399 + index), PublicUIMethod.ThousandSeparateString(lostCount));
+			if (aliveCount < 1)
 			{
 				SetActive((Components)(404 + index), true);
 			}
@@ -1293,8 +1293,8 @@ public class GridItem_BattleDetailN : InfinityGridItem
 			// ?", while the first aircraft's durability is always shown.
 			if (_info.diffLevel <= 1)
 			{
-				string text = string.Format(NTextManager.Instance.GetText("UI_AIRCRAFT_INFO_LEVEL"), PublicUIMethod.ThousandSeparateString(squadron.Aircrafts[0].Level));
-				SetText((Components)(394 + index), text);
+				string levelText = string.Format(NTextManager.Instance.GetText("UI_AIRCRAFT_INFO_LEVEL"), PublicUIMethod.ThousandSeparateString(squadron.Aircrafts[0].Level));
+				SetText((Components)(394 + index), levelText);
 			}
 			else
 			{
@@ -1331,17 +1331,17 @@ public class GridItem_BattleDetailN : InfinityGridItem
 			{
 				GetGameObject(Components.Ship_Item_Ten).SetActive(true);
 			}
-			bool flag = _info.User.Ship.Count > 0;
-			bool flag2 = _info.combineUnit.Count > 0;
-			bool flag3 = _info.User.Squadrons.Count > 0;
+			bool hasShips = _info.User.Ship.Count > 0;
+			bool hasSoldiers = _info.combineUnit.Count > 0;
+			bool hasAircraft = _info.User.Squadrons.Count > 0;
 			// A tab header is greyed when its side has no data. The plain header is used for our
 			// side and the _1 variant for the enemy.
-			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_03).gray = !flag;
-			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_03_1).gray = !flag;
-			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_02).gray = !flag2;
-			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_02_1).gray = !flag2;
-			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_04).gray = !flag3;
-			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_04_1).gray = !flag3;
+			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_03).gray = !hasShips;
+			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_03_1).gray = !hasShips;
+			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_02).gray = !hasSoldiers;
+			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_02_1).gray = !hasSoldiers;
+			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_04).gray = !hasAircraft;
+			GetControl<UISprite>(Components.Sprite_Ship_Name_Back_04_1).gray = !hasAircraft;
 			SetActive(Components.Sprite_Ship_Name_Back_02, !_info.IsEnemy);
 			SetActive(Components.Sprite_Ship_Name_Back_02_1, _info.IsEnemy);
 			SetActive(Components.Sprite_Ship_Name_Back_03, !_info.IsEnemy);
@@ -1350,7 +1350,7 @@ public class GridItem_BattleDetailN : InfinityGridItem
 			SetActive(Components.Sprite_Ship_Name_Back_04_1, _info.IsEnemy);
 			// The panel opens on the first tab that has data, trying ships, then troops, then
 			// aircraft.
-			if (flag)
+			if (hasShips)
 			{
 				ToggleExtensionWindow();
 				// The first ship is selected before opening the ship tab because Click_ShipTap
@@ -1358,12 +1358,12 @@ public class GridItem_BattleDetailN : InfinityGridItem
 				SelectShip(0);
 				Click_ShipTap();
 			}
-			else if (flag2)
+			else if (hasSoldiers)
 			{
 				ToggleExtensionWindow();
 				Click_SoldierTap();
 			}
-			else if (flag3)
+			else if (hasAircraft)
 			{
 				ToggleExtensionWindow();
 				Click_AirCraftTap();
@@ -1376,16 +1376,16 @@ public class GridItem_BattleDetailN : InfinityGridItem
 				PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 				popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_SYSTEM_NOUNIT"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			}
-			string text = $"{NTextManager.Instance.GetText("UI_MAIL_COMBAT_POWER")} : {PublicUIMethod.ThousandSeparateString(_info.User.BattlePower)}";
-			SetText(Components.Label_Battle_Power, text);
+			string battlePowerText = $"{NTextManager.Instance.GetText("UI_MAIL_COMBAT_POWER")} : {PublicUIMethod.ThousandSeparateString(_info.User.BattlePower)}";
+			SetText(Components.Label_Battle_Power, battlePowerText);
 		}
 		else if (_info.ExtWndIndex == 1)
 		{
 			ToggleExtensionWindow();
 			// In the missile panel, the combat-power line shows missile power instead of the
 			// lord's battle power.
-			string text2 = $"{NTextManager.Instance.GetText("UI_MAIL_COMBAT_POWER")} : {PublicUIMethod.ThousandSeparateString(_info.User.GetMissilePower())}";
-			SetText(Components.Label_Battle_Power, text2);
+			string missilePowerText = $"{NTextManager.Instance.GetText("UI_MAIL_COMBAT_POWER")} : {PublicUIMethod.ThousandSeparateString(_info.User.GetMissilePower())}";
+			SetText(Components.Label_Battle_Power, missilePowerText);
 		}
 		BattlePowerOnoff(isShowExtWnd);
 		ArrowOnOff(isShowExtWnd);
@@ -1558,18 +1558,18 @@ public class GridItem_BattleDetailN : InfinityGridItem
 			}
 			// Percentage buffs are divided by 100 before formatting, e.g. a quantity of 250
 			// becomes 2.5. Other buffs use the plain format with a "+" prefix.
-			double num = BuffInfoDataExtensions.MakeQuantity(buffInfoData, (int)shipUpgradeInfoData.Level);
+			double quantity = BuffInfoDataExtensions.MakeQuantity(buffInfoData, (int)shipUpgradeInfoData.Level);
 			if (BuffInfoDataExtensions.IsPercentage(buffInfoData))
 			{
 				format = NTextManager.Instance.GetText("SHIP_UPGRADE_FORMAT_PERCENT");
-				num /= 100.0;
+				quantity /= 100.0;
 			}
 			else
 			{
 				format = $"+{NTextManager.Instance.GetText("SHIP_UPGRADE_FORMAT")}";
 			}
 			stringBuilder.Append(" ");
-			stringBuilder.AppendFormat(format, num);
+			stringBuilder.AppendFormat(format, quantity);
 		}
 		return stringBuilder.ToString();
 	}
