@@ -465,25 +465,25 @@ public class ItemGridItem : InfinityGridItem
 			&& info.items[itemIndex].num > 0
 			&& ItemInfo.CanUseInInventory())
 		{
-			GameObject gameObject = null;
+			GameObject slotButton = null;
 			switch (itemIndex)
 			{
 			case 0:
-				gameObject = GetGameObject(Components.Button_Item_0);
+				slotButton = GetGameObject(Components.Button_Item_0);
 				break;
 			case 1:
-				gameObject = GetGameObject(Components.Button_Item_1);
+				slotButton = GetGameObject(Components.Button_Item_1);
 				break;
 			case 2:
-				gameObject = GetGameObject(Components.Button_Item_2);
+				slotButton = GetGameObject(Components.Button_Item_2);
 				break;
 			case 3:
-				gameObject = GetGameObject(Components.Button_Item_3);
+				slotButton = GetGameObject(Components.Button_Item_3);
 				break;
 			}
 
 			// Without the slot's button nothing is sent and no dialog opens.
-			if (null == gameObject)
+			if (null == slotButton)
 				return;
 
 			switch ((DEFINE.GameDefine.eITEM_TYPE)ItemInfo.Type)
@@ -568,8 +568,7 @@ public class ItemGridItem : InfinityGridItem
 										// 요청
 										FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, () =>
 										{
-											FlatBuffers.Offset<PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ> offset = PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, (short)0, (short)0, ItemInfo.Kind, NrTSingleton<User>.Instance.Gold, curItemCount);
-											return offset;
+											return PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, (short)0, (short)0, ItemInfo.Kind, NrTSingleton<User>.Instance.Gold, curItemCount);
 										});
 									}, FieldEventType.eFieldOnUpdate);
 
@@ -845,25 +844,25 @@ public class ItemGridItem : InfinityGridItem
 	/// </summary>
 	void SendUseItemPacket(int kind, int count, int curItemCount, int itemIndex)
 	{
-		GameObject gameObject = null;
+		GameObject slotButton = null;
 		switch (itemIndex)
 		{
 		case 0:
-			gameObject = GetGameObject(Components.Button_Item_0);
+			slotButton = GetGameObject(Components.Button_Item_0);
 			break;
 		case 1:
-			gameObject = GetGameObject(Components.Button_Item_1);
+			slotButton = GetGameObject(Components.Button_Item_1);
 			break;
 		case 2:
-			gameObject = GetGameObject(Components.Button_Item_2);
+			slotButton = GetGameObject(Components.Button_Item_2);
 			break;
 		case 3:
-			gameObject = GetGameObject(Components.Button_Item_3);
+			slotButton = GetGameObject(Components.Button_Item_3);
 			break;
 		}
 
 		// A slot without its button aborts with only a click sound.
-		if (null == gameObject)
+		if (null == slotButton)
 		{
 			PublicSoundMethod.PlayClickCommon();
 			return;
@@ -876,14 +875,13 @@ public class ItemGridItem : InfinityGridItem
 			// The USE_ITEM table is built before GS_ITEM_USE_REQ. FlatBuffers needs child tables
 			// finished before the parent that references them.
 			FlatBuffers.Offset<PROTOCOL.FLATBUFFERS.USE_ITEM> offsetUseItem = PROTOCOL.FLATBUFFERS.USE_ITEM.CreateUSE_ITEM(FlatBuffers.NFlatBufferBuilder.FBB, kind, count, curItemCount);
-			FlatBuffers.Offset<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ> offset = PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, offsetUseItem);
-			return offset;
+			return PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, offsetUseItem);
 		});
 
 		// The slot button becomes the effect target only while the item dialog is visible.
 		MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", UIFormManager.RootType.UIRoot);
 		if( null != mainItemDlg && mainItemDlg.Visible )
-			mainItemDlg.effectgameObject = gameObject;
+			mainItemDlg.effectgameObject = slotButton;
 	}
 
 	public void OpenItem(int index, float sliderValue)
