@@ -93,15 +93,15 @@ public static class MailTitleFactory
 		flatBufferBuilder.Clear();
 		// FlatBuffers needs both byte vectors built before CreateMAILTITLE, because the table
 		// stores their offsets.
-		FlatBuffers.VectorOffset offset = MAILTITLE.CreateTitleVector(flatBufferBuilder, TKString.StringBytes(jsontitle.Title));
-		FlatBuffers.VectorOffset offset2 = MAILTITLE.CreateTitleVector(flatBufferBuilder, TKString.StringBytes(jsontitle.Summary));
-		FlatBuffers.Offset<MAILTITLE> offset3 = MAILTITLE.CreateMAILTITLE(flatBufferBuilder, jsontitle.MailID, jsontitle.SendTime, jsontitle.ExpireTime, jsontitle.IsKeep, jsontitle.IsRead, jsontitle.HasAppendings, jsontitle.MailType, jsontitle.MailCategory, offset, offset2);
-		flatBufferBuilder.Finish(offset3.Value);
+		FlatBuffers.VectorOffset titleOffset = MAILTITLE.CreateTitleVector(flatBufferBuilder, TKString.StringBytes(jsontitle.Title));
+		FlatBuffers.VectorOffset summaryOffset = MAILTITLE.CreateTitleVector(flatBufferBuilder, TKString.StringBytes(jsontitle.Summary));
+		FlatBuffers.Offset<MAILTITLE> mailTitleOffset = MAILTITLE.CreateMAILTITLE(flatBufferBuilder, jsontitle.MailID, jsontitle.SendTime, jsontitle.ExpireTime, jsontitle.IsKeep, jsontitle.IsRead, jsontitle.HasAppendings, jsontitle.MailType, jsontitle.MailCategory, titleOffset, summaryOffset);
+		flatBufferBuilder.Finish(mailTitleOffset.Value);
 		// FBB is a shared builder that the next call clears, so the finished bytes are copied into
 		// a private array before the root table is read back from it.
-		byte[] array = new byte[flatBufferBuilder.Offset + 1];
-		Buffer.BlockCopy(flatBufferBuilder.DataBuffer.Data, flatBufferBuilder.DataBuffer.Position, array, 0, flatBufferBuilder.Offset);
-		return MailTitleFactory.CreateMailTitle(MAILTITLE.GetRootAsMAILTITLE(new FlatBuffers.ByteBuffer(array, 0)));
+		byte[] titleBytes = new byte[flatBufferBuilder.Offset + 1];
+		Buffer.BlockCopy(flatBufferBuilder.DataBuffer.Data, flatBufferBuilder.DataBuffer.Position, titleBytes, 0, flatBufferBuilder.Offset);
+		return MailTitleFactory.CreateMailTitle(MAILTITLE.GetRootAsMAILTITLE(new FlatBuffers.ByteBuffer(titleBytes, 0)));
 	}
 }
 public class IMailTitle
@@ -130,13 +130,13 @@ public class IMailTitle
 		// the share name. Fewer than two parts leaves the mail unshared.
 		if (this.category == GameDefine.eMAIL_CATEGORY.RECONNO)
 		{
-			string[] array = this.summary.Split(new char[]
+			string[] shareNameParts = this.summary.Split(new char[]
 			{
 				'&'
 			});
-			if (2 <= array.Length)
+			if (2 <= shareNameParts.Length)
 			{
-				this.SetShareUserName(PublicUIMethod.MergeGuildAndLordName(array[0], array[1]));
+				this.SetShareUserName(PublicUIMethod.MergeGuildAndLordName(shareNameParts[0], shareNameParts[1]));
 			}
 		}
 	}
@@ -282,8 +282,8 @@ public class IMailTitle
 	/// </summary>
 	public bool CheckableItem()
 	{
-		bool flag = this is MailTitle_Shop;
-		return !flag || (flag && this.hasAppendings);
+		bool isShopMail = this is MailTitle_Shop;
+		return !isShopMail || (isShopMail && this.hasAppendings);
 	}
 
 	public void UpdateSummary_ForShareMail()
@@ -415,32 +415,32 @@ public class MailTitle_System : IMailTitle
                 {
                     if (this.mailType == GameDefine.eMAIL_TYPE.ADVENTURE_MISSION)
                     {
-                        int num = 0;
-                        if (int.TryParse(this.TitleInfo.Text, out num))
+                        int questKind = 0;
+                        if (int.TryParse(this.TitleInfo.Text, out questKind))
                         {
-                            QuestInfoData questInfoData = QuestInfo.Find(num);
+                            QuestInfoData questInfoData = QuestInfo.Find(questKind);
                             if (questInfoData != null)
                             {
                                 // The quest subject may list several keys separated by ';', and
                                 // only the first is used as the title.
-                                string[] array = questInfoData.Subject.Split(new char[]
+                                string[] subjectKeys = questInfoData.Subject.Split(new char[]
                                 {
                                     ';'
                                 });
-                                if (array.Length > 0)
+                                if (subjectKeys.Length > 0)
                                 {
-                                    title = NTextManager.Instance.GetText(array[0]);
+                                    title = NTextManager.Instance.GetText(subjectKeys[0]);
                                 }
                             }
                         }
                     }
                     else if (this.mailType == GameDefine.eMAIL_TYPE.UPPERENCHANT_EVENT_RANKING_REWARD)
                     {
-                        int num2 = 0;
-                        if (int.TryParse(this.TitleInfo.Text, out num2))
+                        int eventIndex = 0;
+                        if (int.TryParse(this.TitleInfo.Text, out eventIndex))
                         {
                             // 1 picks the first event name, and any other number picks the second.
-                            if (num2 == 1)
+                            if (eventIndex == 1)
                             {
                                 title = string.Format(NTextManager.Instance.GetText("UI_MAIL_HELL_EVENT_RANKING_REWARD_TITLE"), NTextManager.Instance.GetText("EVENT_HELL_TITLE_1"));
                             }
@@ -452,12 +452,12 @@ public class MailTitle_System : IMailTitle
                     }
                     else if (this.mailType == GameDefine.eMAIL_TYPE.DAILY_EVENT_RANKING_REWARD)
                     {
-                        int num3 = 0;
-                        if (int.TryParse(this.TitleInfo.Text, out num3))
+                        int rewardPeriod = 0;
+                        if (int.TryParse(this.TitleInfo.Text, out rewardPeriod))
                         {
                             // 0 means the weekly reward title, and any other number means the
                             // daily one.
-                            if (num3 == 0)
+                            if (rewardPeriod == 0)
                             {
                                 title = string.Format(NTextManager.Instance.GetText("MAIL_EVENT_DAILY_RANKING_REWARD_WEEKLY_TITLE"));
                             }
@@ -480,8 +480,8 @@ public class MailTitle_System : IMailTitle
                 }
                 else if (this.TitleInfo.IsTextKey > 100)
                 {
-                    int num4 = this.TitleInfo.IsTextKey - 100;
-                    TradecityInfoData tradecityInfoData = TradecityInfo.Find(num4);
+                    int tradeCityKind = this.TitleInfo.IsTextKey - 100;
+                    TradecityInfoData tradecityInfoData = TradecityInfo.Find(tradeCityKind);
                     if (tradecityInfoData == null)
                     {
                         return;
