@@ -73,46 +73,40 @@ public class TradeCityRecommendGridItem : InfinityGridItem
 	{
 		base.SetGridData(obj);
 		this._GridItemInfo = (obj[1] as TradeCityRecommendGridItemItemInfo);
-		bool flag = this._GridItemInfo == null;
-		if (!flag)
+		if (!(this._GridItemInfo == null))
 		{
 			// The city data is cached on the info object so that GetSellPricePerUnit can use it.
 			// The local lookup repeats the same search.
 			this._GridItemInfo.TradeCityDataInfo = TradecityInfo.Find(this._GridItemInfo.TradeCity.CityKind);
 			TradecityInfoData tradecityInfoData = TradecityInfo.Find(this._GridItemInfo.TradeCity.CityKind);
-			bool flag2 = tradecityInfoData == null;
-			if (!flag2)
+			if (!(tradecityInfoData == null))
 			{
 				TradeitemInfoData tradeitemInfoData = TradeitemInfo.Find(this._GridItemInfo.TradeItem.TradeItemKind);
-				bool flag3 = tradeitemInfoData == null;
-				if (!flag3)
+				if (!(tradeitemInfoData == null))
 				{
-					bool flag4 = false;
-					long num = 0L;
+					bool hasShipGroup = false;
+					long tradeShipGroupID = 0L;
 					int fromTradeCityKind = 0;
 					// If the popup is not open, the ship group and the source city both stay 0 and
 					// the mode stays BuyRecommendMode.
 					TradeCityRecommendPopupDlg tradeCityRecommendPopupDlg = UIFormManager.Instance.FindUIForm<TradeCityRecommendPopupDlg>("TradeCityRecommendCityPopupDlg");
 					TradeCityRecommendPopupDlg.PopupType popupType = TradeCityRecommendPopupDlg.PopupType.BuyRecommendMode;
-					bool flag5 = null != tradeCityRecommendPopupDlg;
-					if (flag5)
+					if (null != tradeCityRecommendPopupDlg)
 					{
-						num = tradeCityRecommendPopupDlg.Get_TradeShipGroupID();
+						tradeShipGroupID = tradeCityRecommendPopupDlg.Get_TradeShipGroupID();
 						fromTradeCityKind = tradeCityRecommendPopupDlg.Get_CurTradeCityKind();
 						popupType = tradeCityRecommendPopupDlg.GetPopupType();
 					}
-					bool flag6 = false;
+					bool isAtThisCity = false;
 					// Ship-group context applies only when both the source city kind and the group
 					// id are positive. The row for the city the group is already at is greyed out,
 					// and its sail button is disabled.
-					bool flag7 = 0 < fromTradeCityKind && 0L < num;
-					if (flag7)
+					if (0 < fromTradeCityKind && 0L < tradeShipGroupID)
 					{
-						flag4 = true;
-						bool flag8 = fromTradeCityKind == this._GridItemInfo.TradeCity.CityKind;
-						if (flag8)
+						hasShipGroup = true;
+						if (fromTradeCityKind == this._GridItemInfo.TradeCity.CityKind)
 						{
-							flag6 = true;
+							isAtThisCity = true;
 						}
 					}
 					this.SetText(TradeCityRecommendGridItem.Components.Label_TradeGoodsname, string.Format("{0}", NTextManager.Instance.GetText(tradeitemInfoData.Name)));
@@ -122,22 +116,20 @@ public class TradeCityRecommendGridItem : InfinityGridItem
 					this.SetText(TradeCityRecommendGridItem.Components.Label_SellCityname_BestStock, string.Format("{0}", NTextManager.Instance.GetText(tradecityInfoData.Name)));
 					this.SetText(TradeCityRecommendGridItem.Components.Label_SellPrice_BestStock, string.Format("{0}", this._GridItemInfo.GetSellPricePerUnit()));
 					this.SetText(TradeCityRecommendGridItem.Components.Label_SellLocation_BestStock, string.Format("{0},{1}", this._GridItemInfo.cityPosition.x, this._GridItemInfo.cityPosition.y));
-					int num2 = this._GridItemInfo.CalcProfit();
-					this.GetGameObject(TradeCityRecommendGridItem.Components.Sprite_Down_BestStock).SetActive(num2 < 0);
-					this.GetGameObject(TradeCityRecommendGridItem.Components.Sprite_Up_BestStock).SetActive(num2 > 0);
+					int profit = this._GridItemInfo.CalcProfit();
+					this.GetGameObject(TradeCityRecommendGridItem.Components.Sprite_Down_BestStock).SetActive(profit < 0);
+					this.GetGameObject(TradeCityRecommendGridItem.Components.Sprite_Up_BestStock).SetActive(profit > 0);
 					// A negative profit is shown in red and a positive one in blue. Zero shows the
 					// city-price text with "-".
-					bool flag9 = num2 < 0;
-					if (flag9)
+					if (profit < 0)
 					{
-						this.SetText(TradeCityRecommendGridItem.Components.Label_ProfitNum_BestStock, string.Format("[ff2626]{0}[-]", PublicUIMethod.ApplyPercentString(num2.ToString())));
+						this.SetText(TradeCityRecommendGridItem.Components.Label_ProfitNum_BestStock, string.Format("[ff2626]{0}[-]", PublicUIMethod.ApplyPercentString(profit.ToString())));
 					}
 					else
 					{
-						bool flag10 = num2 > 0;
-						if (flag10)
+						if (profit > 0)
 						{
-							this.SetText(TradeCityRecommendGridItem.Components.Label_ProfitNum_BestStock, string.Format("[26b7ff]{0}[-]", PublicUIMethod.ApplyPercentString(num2.ToString())));
+							this.SetText(TradeCityRecommendGridItem.Components.Label_ProfitNum_BestStock, string.Format("[26b7ff]{0}[-]", PublicUIMethod.ApplyPercentString(profit.ToString())));
 						}
 						else
 						{
@@ -147,53 +139,46 @@ public class TradeCityRecommendGridItem : InfinityGridItem
 					// With ship-group context, distance is measured from the group's current city.
 					// If that city has no quote, the vector stays at zero. Without the context,
 					// distance is measured from the player's field position.
-					Vector2 vector = Vector2.zero;
-					bool flag11 = flag4;
-					if (flag11)
+					Vector2 fromPosition = Vector2.zero;
+					if (hasShipGroup)
 					{
 						QuotesTradeCity quotesTradingCityInfo = NrTSingleton<User>.Instance.GetQuotesTradingCityInfo(fromTradeCityKind);
-						bool flag12 = quotesTradingCityInfo != null;
-						if (flag12)
+						if (quotesTradingCityInfo != null)
 						{
-							vector = new Vector2((float)quotesTradingCityInfo.GetPosition_X(), (float)quotesTradingCityInfo.GetPosition_Y());
+							fromPosition = new Vector2((float)quotesTradingCityInfo.GetPosition_X(), (float)quotesTradingCityInfo.GetPosition_Y());
 						}
 					}
 					else
 					{
-						vector = new Vector2((float)NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), (float)NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type));
+						fromPosition = new Vector2((float)NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), (float)NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type));
 					}
-					this.SetText(TradeCityRecommendGridItem.Components.Label_SellDistance_BestStock, string.Format("{0}{1}", this.CalcDistance(vector, this._GridItemInfo.cityPosition), PublicUIMethod.GetKilometerString()));
-					UIButton control = this.GetControl<UIButton>(TradeCityRecommendGridItem.Components.Btn_Sailling_Sell);
-					UISprite control2 = this.GetControl<UISprite>(TradeCityRecommendGridItem.Components.Sprite_Bg);
-					bool flag13 = null != control2 && null != control;
-					if (flag13)
+					this.SetText(TradeCityRecommendGridItem.Components.Label_SellDistance_BestStock, string.Format("{0}{1}", this.CalcDistance(fromPosition, this._GridItemInfo.cityPosition), PublicUIMethod.GetKilometerString()));
+					UIButton sailButton = this.GetControl<UIButton>(TradeCityRecommendGridItem.Components.Btn_Sailling_Sell);
+					UISprite bgSprite = this.GetControl<UISprite>(TradeCityRecommendGridItem.Components.Sprite_Bg);
+					if (null != bgSprite && null != sailButton)
 					{
-						control2.gray = flag6;
-						control.enabled = !flag6;
+						bgSprite.gray = isAtThisCity;
+						sailButton.enabled = !isAtThisCity;
 					}
-					bool flag14 = null != this._sprClock;
-					if (flag14)
+					if (null != this._sprClock)
 					{
 						this._sprClock.UpdateAnchors();
 					}
-					bool flag15 = null != this._lblSailTime;
-					if (flag15)
+					if (null != this._lblSailTime)
 					{
 						this._lblSailTime.UpdateAnchors();
 					}
-					bool flag16 = null != this._lblRecommandSailTime;
-					if (flag16)
+					if (null != this._lblRecommandSailTime)
 					{
 						this._lblRecommandSailTime.UpdateAnchors();
 					}
 					this.Update_SailTime(this._GridItemInfo.SailTime);
 					// The sail button appears only in ShipStockMode. The recommended sail-time
 					// label appears only in BuyRecommendMode.
-					control.SetActive(popupType == TradeCityRecommendPopupDlg.PopupType.ShipStockMode);
+					sailButton.SetActive(popupType == TradeCityRecommendPopupDlg.PopupType.ShipStockMode);
 					this._lblRecommandSailTime.gameObject.SetActive(popupType == TradeCityRecommendPopupDlg.PopupType.BuyRecommendMode);
 					// This compares against the enum's zero value.
-					bool flag17 = popupType == default(TradeCityRecommendPopupDlg.PopupType);
-					if (flag17)
+					if (popupType == default(TradeCityRecommendPopupDlg.PopupType))
 					{
 						this.SetText(TradeCityRecommendGridItem.Components.Label_Sailling_Sell, string.Format("{0}", NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE")));
 					}
@@ -233,33 +218,28 @@ public class TradeCityRecommendGridItem : InfinityGridItem
 	private void OnClick_Sailing()
 	{
 		PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
-		long num = 0L;
-		int num2 = 0;
+		long tradeShipGroupID = 0L;
+		int fromTradeCityKind = 0;
 		TradeCityRecommendPopupDlg tradeCityRecommendPopupDlg = UIFormManager.Instance.FindUIForm<TradeCityRecommendPopupDlg>("TradeCityRecommendCityPopupDlg");
-		bool flag = null != tradeCityRecommendPopupDlg;
-		if (flag)
+		if (null != tradeCityRecommendPopupDlg)
 		{
-			num = tradeCityRecommendPopupDlg.Get_TradeShipGroupID();
-			num2 = tradeCityRecommendPopupDlg.Get_CurTradeCityKind();
+			tradeShipGroupID = tradeCityRecommendPopupDlg.Get_TradeShipGroupID();
+			fromTradeCityKind = tradeCityRecommendPopupDlg.Get_CurTradeCityKind();
 		}
 		// Tutorial 52 is forced complete whenever ship-group context exists, even if a later check
 		// blocks sailing.
-		bool flag2 = 0L < num && 0 < num2;
-		if (flag2)
+		if (0L < tradeShipGroupID && 0 < fromTradeCityKind)
 		{
 			NrTSingleton<TutorialManager>.Instance.CompleteTutorialForce(52);
 		}
 		int tradeCityKind = 0;
-		bool flag3 = this._GridItemInfo == null;
-		if (!flag3)
+		if (!(this._GridItemInfo == null))
 		{
-			bool flag4 = this._GridItemInfo.TradeCity == null;
-			if (!flag4)
+			if (!(this._GridItemInfo.TradeCity == null))
 			{
 				tradeCityKind = this._GridItemInfo.TradeCity.CityKind;
 				// Sailing is refused, with a message, when this check fails for the target city.
-				bool flag6 = !PublicMethod.Check_MyFieldWork_GotoOccupancy_TradeCity(tradeCityKind);
-				if (flag6)
+				if (!PublicMethod.Check_MyFieldWork_GotoOccupancy_TradeCity(tradeCityKind))
 				{
 					PublicUIMethod.SetPopUpAlarmMsg(NTextManager.Instance.GetText("ERROR_SAILING_FLEET_EXISTS_TO_CITY"));
 				}
@@ -268,26 +248,23 @@ public class TradeCityRecommendGridItem : InfinityGridItem
 					TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(tradeCityKind);
 					// Any occupation state other than NONE_OCCUPATION or MODIFIED blocks sailing
 					// with the city-war message. If the city is not found, sailing is not blocked.
-					bool flag7 = tradeCity != null && tradeCity.eOccupationState != GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_NONE_OCCUPATION && tradeCity.eOccupationState != GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_MODIFIED;
-					if (flag7)
+					if (tradeCity != null && tradeCity.eOccupationState != GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_NONE_OCCUPATION && tradeCity.eOccupationState != GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_MODIFIED)
 					{
 						PublicUIMethod.SetPopUpAlarmMsg(NTextManager.Instance.GetText("ERROR_TRADE_ANNOUNCE_CITY_WAR"));
 					}
 					else
 					{
-						bool flag8 = 0 < num2 && 0L < num;
-						if (flag8)
+						if (0 < fromTradeCityKind && 0L < tradeShipGroupID)
 						{
-							this.Send_GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ(num, num2, tradeCityKind);
+							this.Send_GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ(tradeShipGroupID, fromTradeCityKind, tradeCityKind);
 						}
 						else
 						{
 							TradeCityFreightDlg uiform = UIFormManager.Instance.GetUIForm<TradeCityFreightDlg>("TradeCityFreightDlg", "UI Root");
-							bool flag9 = null != uiform;
-							if (flag9)
+							if (null != uiform)
 							{
 								uiform.selectCityKind = tradeCityKind;
-								uiform._tradeShipGroupID = num;
+								uiform._tradeShipGroupID = tradeShipGroupID;
 								uiform.Open();
 							}
 						}
@@ -309,8 +286,7 @@ public class TradeCityRecommendGridItem : InfinityGridItem
 		{
 			// Port coordinates are narrowed to short before widening to int, so values outside
 			// -32768..32767 wrap. For example, 40000 becomes -25536.
-			object packet = GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.CreateGS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ(NFlatBufferBuilder.FBB, fromCityKind, toCityKind, 4, 22, shipGroupID, (int)((short)fromCityPosition.x), (int)((short)fromCityPosition.y), (int)((short)toCityPosition.x), (int)((short)toCityPosition.y), false);
-			return packet;
+			return GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ.CreateGS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ(NFlatBufferBuilder.FBB, fromCityKind, toCityKind, 4, 22, shipGroupID, (int)((short)fromCityPosition.x), (int)((short)fromCityPosition.y), (int)((short)toCityPosition.x), (int)((short)toCityPosition.y), false);
 		};
 		// The packet is built lazily through createPacket. The ACK id is passed before the REQ id.
 		NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_TRADECITY_CONTINUE_ACK, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_TRADECITY_CONTINUE_REQ, createPacket, false);
@@ -324,21 +300,18 @@ public class TradeCityRecommendGridItem : InfinityGridItem
 	public void Update_SailTime(int sailTime)
 	{
 		// A negative time is shown as zero. Both labels get the same text.
-		bool flag = sailTime < 0;
-		if (flag)
+		if (sailTime < 0)
 		{
 			sailTime = 0;
 		}
-		string text = PublicMethod.TimeToString(sailTime);
-		bool flag2 = null != this._lblSailTime;
-		if (flag2)
+		string sailTimeText = PublicMethod.TimeToString(sailTime);
+		if (null != this._lblSailTime)
 		{
-			this._lblSailTime.text = text;
+			this._lblSailTime.text = sailTimeText;
 		}
-		bool flag3 = null != this._lblRecommandSailTime;
-		if (flag3)
+		if (null != this._lblRecommandSailTime)
 		{
-			this._lblRecommandSailTime.text = text;
+			this._lblRecommandSailTime.text = sailTimeText;
 		}
 	}
 }
