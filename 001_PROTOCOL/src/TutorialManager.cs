@@ -243,25 +243,25 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		{
 			return;
 		}
-		long num = 0L;
+		long lastEventTime = 0L;
 		try
 		{
 			// The last run time is stored as a string. A missing or unparsable value throws here.
-			num = long.Parse(PlayerPrefs.GetString("LastPackageEventTime"));
+			lastEventTime = long.Parse(PlayerPrefs.GetString("LastPackageEventTime"));
 		}
 		catch
 		{
 			// On a bad value the stored time is reset to "0" and treated as 0, so the cooldown
 			// counts as elapsed and the event plays.
 			PlayerPrefs.SetString("LastPackageEventTime", "0");
-			num = 0L;
+			lastEventTime = 0L;
 		}
 		finally
 		{
 			// This runs after both the parse and the reset path. The stored time moves on only
 			// when the event actually plays.
 			long dueDay_UTC = PublicMethod.GetDueDay_UTC(0L);
-			if (dueDay_UTC - num > Datas.ConstInfo.PackageGuideCooltime)
+			if (dueDay_UTC - lastEventTime > Datas.ConstInfo.PackageGuideCooltime)
 			{
 				PlayerPrefs.SetString("LastPackageEventTime", dueDay_UTC.ToString());
 				this.PlayPackageEvent();
@@ -274,18 +274,18 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 	}
 	private void CheckPackage()
 	{
-		bool flag = false;
+		bool hasNewPackage = false;
 		// Stops at the first new item that is a package; one is enough to trigger the event.
-		foreach (int current in NrTSingleton<Inventory>.Instance.NewItemKinds)
+		foreach (int itemKind in NrTSingleton<Inventory>.Instance.NewItemKinds)
 		{
-			ItemInfoData itemInfoData = ItemInfo.Find(current);
+			ItemInfoData itemInfoData = ItemInfo.Find(itemKind);
 			if (itemInfoData != null && itemInfoData.IsPackageItem())
 			{
-				flag = true;
+				hasNewPackage = true;
 				break;
 			}
 		}
-		if (flag)
+		if (hasNewPackage)
 		{
 			this.OnPackageEvent();
 		}
@@ -405,10 +405,10 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		// lowest priority value first, and ties do not depend on insertion order.
 		this._tutorials.Sort(delegate(TutorialGuide first, TutorialGuide second)
 		{
-			int num = first.Priority.CompareTo(second.Priority);
-			if (num != 0)
+			int priorityOrder = first.Priority.CompareTo(second.Priority);
+			if (priorityOrder != 0)
 			{
-				return num;
+				return priorityOrder;
 			}
 			return first.Kind.CompareTo(second.Kind);
 		});
@@ -438,22 +438,22 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		// Only the first guide tied to this quest is handled, since every branch breaks at once.
 		// The break after Complete is required: Complete can remove the guide from _tutorials, and
 		// moving this foreach on after that would throw.
-		foreach (TutorialGuide current in this._tutorials)
+		foreach (TutorialGuide guide in this._tutorials)
 		{
-			if (current.QuestKind == questkind)
+			if (guide.QuestKind == questkind)
 			{
 				// A guide that opens on quest completion is only made READY here. The update loop
 				// starts it later; it is not completed.
-				if (current.OpenCondition == TutorialGuide.TutorialCondition.QUEST_COMPLETE)
+				if (guide.OpenCondition == TutorialGuide.TutorialCondition.QUEST_COMPLETE)
 				{
-					current.State = TutorialGuide.TutorialState.READY;
+					guide.State = TutorialGuide.TutorialState.READY;
 					break;
 				}
-				if (current.CompleteCondition == TutorialGuide.TutorialCondition.QUEST_COMPLETE || current.CompleteCondition == TutorialGuide.TutorialCondition.QUEST_COMPLETE_ONLY)
+				if (guide.CompleteCondition == TutorialGuide.TutorialCondition.QUEST_COMPLETE || guide.CompleteCondition == TutorialGuide.TutorialCondition.QUEST_COMPLETE_ONLY)
 				{
-					current.ClearAll();
-					this.Complete(current.Kind);
-					this.OnCompleteTutorial(current.Kind);
+					guide.ClearAll();
+					this.Complete(guide.Kind);
+					this.OnCompleteTutorial(guide.Kind);
 					break;
 				}
 			}
@@ -2125,7 +2125,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 
 	private bool FindAnyLockGuide()
 	{
-		int current = (this._currentGuide != null) ? this._currentGuide.Kind : 0;
+		int previousKind = (this._currentGuide != null) ? this._currentGuide.Kind : 0;
 		foreach (TutorialGuide guide in this._tutorials)
 		{
 			if (this.IsNullOrComplete(guide))
@@ -2146,7 +2146,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		{
 			return false;
 		}
-		return current != this._currentGuide.Kind;
+		return previousKind != this._currentGuide.Kind;
 	}
 
 	private bool FindQuestGuide()
@@ -2157,7 +2157,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 			return false;
 		}
 
-		int current = (this._currentGuide != null) ? this._currentGuide.Kind : 0;
+		int previousKind = (this._currentGuide != null) ? this._currentGuide.Kind : 0;
 		foreach (TutorialGuide guide in this._tutorials)
 		{
 			if (this.IsNullOrComplete(guide))
@@ -2177,7 +2177,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 		{
 			return false;
 		}
-		return current != this._currentGuide.Kind;
+		return previousKind != this._currentGuide.Kind;
 	}
 
 	private void ChangeTutorialCallback()
