@@ -159,14 +159,14 @@ public class UIEventData : MonoBehaviour
 		this.TargetList.Clear();
 		this.MethodList.Clear();
 		// Passing true includes inactive children, so hidden controls are recorded too.
-		Component[] componentsInChildren = prefab.transform.GetComponentsInChildren(typeof(UIButtonMessage), true);
-		Component[] componentsInChildren2 = prefab.transform.GetComponentsInChildren(typeof(UIToggle), true);
-		Component[] componentsInChildren3 = prefab.transform.GetComponentsInChildren(typeof(UIInput), true);
-		Component[] componentsInChildren4 = prefab.transform.GetComponentsInChildren(typeof(UISlider), true);
-		Component[] componentsInChildren5 = prefab.transform.GetComponentsInChildren(typeof(UIButton), true);
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Component[] buttonMessages = prefab.transform.GetComponentsInChildren(typeof(UIButtonMessage), true);
+		Component[] toggles = prefab.transform.GetComponentsInChildren(typeof(UIToggle), true);
+		Component[] inputs = prefab.transform.GetComponentsInChildren(typeof(UIInput), true);
+		Component[] sliders = prefab.transform.GetComponentsInChildren(typeof(UISlider), true);
+		Component[] buttons = prefab.transform.GetComponentsInChildren(typeof(UIButton), true);
+		for (int i = 0; i < buttonMessages.Length; i++)
 		{
-			UIButtonMessage uibuttonMessage = componentsInChildren[i] as UIButtonMessage;
+			UIButtonMessage uibuttonMessage = buttonMessages[i] as UIButtonMessage;
 			// Links without a target are dropped, because rebinding finds the target by name. A
 			// button message has no delegate, so a null entry keeps the lists aligned.
 			if (!(uibuttonMessage.target == null))
@@ -176,9 +176,9 @@ public class UIEventData : MonoBehaviour
 				this.MethodList.Add(null);
 			}
 		}
-		for (int j = 0; j < componentsInChildren2.Length; j++)
+		for (int j = 0; j < toggles.Length; j++)
 		{
-			UIToggle uitoggle = componentsInChildren2[j] as UIToggle;
+			UIToggle uitoggle = toggles[j] as UIToggle;
 			// Each delegate gets its own entry, so one control can appear several times.
 			for (int k = 0; k < uitoggle.onChange.Count; k++)
 			{
@@ -190,9 +190,9 @@ public class UIEventData : MonoBehaviour
 				}
 			}
 		}
-		for (int l = 0; l < componentsInChildren3.Length; l++)
+		for (int l = 0; l < inputs.Length; l++)
 		{
-			UIInput uiinput = componentsInChildren3[l] as UIInput;
+			UIInput uiinput = inputs[l] as UIInput;
 			for (int m = 0; m < uiinput.onChange.Count; m++)
 			{
 				if (!(uiinput.onChange[m].target == null))
@@ -212,29 +212,29 @@ public class UIEventData : MonoBehaviour
 				}
 			}
 		}
-		for (int num = 0; num < componentsInChildren4.Length; num++)
+		for (int sliderIndex = 0; sliderIndex < sliders.Length; sliderIndex++)
 		{
-			UISlider uislider = componentsInChildren4[num] as UISlider;
-			for (int num2 = 0; num2 < uislider.onChange.Count; num2++)
+			UISlider uislider = sliders[sliderIndex] as UISlider;
+			for (int sliderDelegateIndex = 0; sliderDelegateIndex < uislider.onChange.Count; sliderDelegateIndex++)
 			{
-				if (!(uislider.onChange[num2].target == null))
+				if (!(uislider.onChange[sliderDelegateIndex].target == null))
 				{
 					this.ControlList.Add(uislider);
-					this.TargetList.Add(uislider.onChange[num2].target.name);
-					this.MethodList.Add(uislider.onChange[num2]);
+					this.TargetList.Add(uislider.onChange[sliderDelegateIndex].target.name);
+					this.MethodList.Add(uislider.onChange[sliderDelegateIndex]);
 				}
 			}
 		}
-		for (int num3 = 0; num3 < componentsInChildren5.Length; num3++)
+		for (int buttonIndex = 0; buttonIndex < buttons.Length; buttonIndex++)
 		{
-			UIButton uibutton = componentsInChildren5[num3] as UIButton;
-			for (int num4 = 0; num4 < uibutton.onClick.Count; num4++)
+			UIButton uibutton = buttons[buttonIndex] as UIButton;
+			for (int buttonDelegateIndex = 0; buttonDelegateIndex < uibutton.onClick.Count; buttonDelegateIndex++)
 			{
-				if (!(uibutton.onClick[num4].target == null))
+				if (!(uibutton.onClick[buttonDelegateIndex].target == null))
 				{
 					this.ControlList.Add(uibutton);
-					this.TargetList.Add(uibutton.onClick[num4].target.name);
-					this.MethodList.Add(uibutton.onClick[num4]);
+					this.TargetList.Add(uibutton.onClick[buttonDelegateIndex].target.name);
+					this.MethodList.Add(uibutton.onClick[buttonDelegateIndex]);
 				}
 			}
 		}
