@@ -74,20 +74,20 @@ public class WareHouseGridItem_Stock : InfinityGridItem
 		SetText(Components.Label_SellLocation_BestStock, $"{_GridItemInfo.cityPosition.x},{_GridItemInfo.cityPosition.y}");
 		SetText(Components.Label_LoadageNum, $"{tradeitemInfoData.Volume}");
 		Update_SailTime(_GridItemInfo.SailTime);
-		int num = _GridItemInfo.CalcProfit();
+		int profit = _GridItemInfo.CalcProfit();
 		// A profit of exactly zero hides both arrows and shows the "-" text through the
 		// UI_TRADE_CITY_PRICE format.
-		GetGameObject(Components.Sprite_Down_BestStock).SetActive(num < 0);
-		GetGameObject(Components.Sprite_Up_BestStock).SetActive(num > 0);
-		if (num < 0)
+		GetGameObject(Components.Sprite_Down_BestStock).SetActive(profit < 0);
+		GetGameObject(Components.Sprite_Up_BestStock).SetActive(profit > 0);
+		if (profit < 0)
 		{
 			// NGUI colour markup: [ff2626] tints a loss red and [-] ends the tint; a gain uses
 			// [26b7ff].
-			SetText(Components.Label_ProfitNum_BestStock, $"[ff2626]{PublicUIMethod.ApplyPercentString(num.ToString())}[-]");
+			SetText(Components.Label_ProfitNum_BestStock, $"[ff2626]{PublicUIMethod.ApplyPercentString(profit.ToString())}[-]");
 		}
-		else if (num > 0)
+		else if (profit > 0)
 		{
-			SetText(Components.Label_ProfitNum_BestStock, $"[26b7ff]{PublicUIMethod.ApplyPercentString(num.ToString())}[-]");
+			SetText(Components.Label_ProfitNum_BestStock, $"[26b7ff]{PublicUIMethod.ApplyPercentString(profit.ToString())}[-]");
 		}
 		else
 		{
@@ -128,7 +128,7 @@ public class WareHouseGridItem_Stock : InfinityGridItem
 	private void OnClick_Sailing()
 	{
 		PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
-		int num = 0;
+		int tradeCityKind = 0;
 		if (_GridItemInfo == null)
 		{
 			return;
@@ -137,17 +137,17 @@ public class WareHouseGridItem_Stock : InfinityGridItem
 		{
 			return;
 		}
-		if (num < 0)
+		if (tradeCityKind < 0)
 		{
 			return;
 		}
-		num = _GridItemInfo.TradeCity.CityKind;
-		if (!PublicMethod.Check_MyFieldWork_GotoOccupancy_TradeCity(num))
+		tradeCityKind = _GridItemInfo.TradeCity.CityKind;
+		if (!PublicMethod.Check_MyFieldWork_GotoOccupancy_TradeCity(tradeCityKind))
 		{
 			PublicUIMethod.SetPopUpAlarmMsg(NTextManager.Instance.GetText("ERROR_SAILING_FLEET_EXISTS_TO_CITY"));
 			return;
 		}
-		TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(num);
+		TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(tradeCityKind);
 		// Only the NONE and NORMAL occupation states let the freight dialog open; any other state
 		// shows the city war message.
 		if (tradeCity != null && tradeCity.eOccupationState != DEFINE.GameDefine.eTRADECITY_OCCUPATION.OCCUPATION_NONE && tradeCity.eOccupationState != DEFINE.GameDefine.eTRADECITY_OCCUPATION.OCCUPATION_NORMAL)
@@ -158,7 +158,7 @@ public class WareHouseGridItem_Stock : InfinityGridItem
 		TradeCityFreightDlg tradeCityFreightDlg = UIFormManager.Instance.GetUIForm<TradeCityFreightDlg>("TradeCityFreightDlg", "UI Root");
 		if (null != tradeCityFreightDlg)
 		{
-			tradeCityFreightDlg.selectCityKind = num;
+			tradeCityFreightDlg.selectCityKind = tradeCityKind;
 			tradeCityFreightDlg._tradeShipGroupID = 0L;
 			tradeCityFreightDlg.Open();
 		}
@@ -189,7 +189,7 @@ public class WareHouseGridItem_Stock : InfinityGridItem
 		{
 			sailTime = 0;
 		}
-		string str = PublicMethod.TimeToString(sailTime);
-		SetText(Components.Label_Time_Sell, str);
+		string sailTimeText = PublicMethod.TimeToString(sailTime);
+		SetText(Components.Label_Time_Sell, sailTimeText);
 	}
 }
