@@ -26,13 +26,13 @@ public class DlgFXAnimEvent : MonoBehaviour
 		Recycler.KIND_OBJ o_kindobj = Recycler.KIND_OBJ.NONE;
 		GameObject o_parent = null;
 		GetRecyclerKind(i_param, ref o_kind, ref o_kindobj, ref o_parent);
-		GameObject gameObject = FXManager.Instance.AcquireInstance(o_kindobj, o_parent);
-		RecycleManager.Stock item = new RecycleManager.Stock
+		GameObject effect = FXManager.Instance.AcquireInstance(o_kindobj, o_parent);
+		RecycleManager.Stock stock = new RecycleManager.Stock
 		{
 			_kind = o_kind,
-			_go = gameObject
+			_go = effect
 		};
-		_list.Add(item);
+		_list.Add(stock);
 	}
 
 	/// <summary>
@@ -41,31 +41,31 @@ public class DlgFXAnimEvent : MonoBehaviour
 	/// </summary>
 	public void AcquireIgnoredInstance(string i_param)
 	{
-		string[] array = i_param.Split(';');
-		for (int i = 0; i < array.Length; i++)
+		string[] kindParams = i_param.Split(';');
+		for (int i = 0; i < kindParams.Length; i++)
 		{
 			int o_kind = 0;
 			Recycler.KIND_OBJ o_kindobj = Recycler.KIND_OBJ.NONE;
 			GameObject o_parent = null;
-			GetRecyclerKind(array[i], ref o_kind, ref o_kindobj, ref o_parent);
-			bool flag = false;
+			GetRecyclerKind(kindParams[i], ref o_kind, ref o_kindobj, ref o_parent);
+			bool isHeld = false;
 			for (int j = 0; j < _list.Count; j++)
 			{
 				if (_list[j]._kind == o_kind)
 				{
-					flag = true;
+					isHeld = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!isHeld)
 			{
-				GameObject gameObject = FXManager.Instance.AcquireInstance(o_kindobj, o_parent);
-				RecycleManager.Stock item = new RecycleManager.Stock
+				GameObject effect = FXManager.Instance.AcquireInstance(o_kindobj, o_parent);
+				RecycleManager.Stock stock = new RecycleManager.Stock
 				{
 					_kind = o_kind,
-					_go = gameObject
+					_go = effect
 				};
-				_list.Add(item);
+				_list.Add(stock);
 			}
 		}
 	}
@@ -83,16 +83,16 @@ public class DlgFXAnimEvent : MonoBehaviour
 
 	private void GetRecyclerKind(string i_param, ref int o_kind, ref Recycler.KIND_OBJ o_kindobj, ref GameObject o_parent)
 	{
-		string[] array = i_param.Split('/');
-		array[0] = array[0].Replace(" ", string.Empty);
+		string[] parts = i_param.Split('/');
+		parts[0] = parts[0].Replace(" ", string.Empty);
 		// _dlg is set in Start. Before that, or with no '/', the parent stays null.
-		if (null != _dlg && 1 < array.Length)
+		if (null != _dlg && 1 < parts.Length)
 		{
-			array[1] = array[1].Replace(" ", string.Empty);
-			o_parent = _dlg.GetGameObject(array[1]);
+			parts[1] = parts[1].Replace(" ", string.Empty);
+			o_parent = _dlg.GetGameObject(parts[1]);
 		}
 		// Enum.Parse throws on a name that is not a KIND_OBJ member.
-		o_kindobj = (Recycler.KIND_OBJ)System.Enum.Parse(typeof(Recycler.KIND_OBJ), array[0]);
+		o_kindobj = (Recycler.KIND_OBJ)System.Enum.Parse(typeof(Recycler.KIND_OBJ), parts[0]);
 		o_kind = Recycler.KindId.GetKindValue(Recycler.RecycleType.GAMEOBJECT, (int)o_kindobj);
 	}
 }
