@@ -169,7 +169,7 @@ public class ForgeCannonHeadupDlg : HeadupDlg
 
     public void UpdateState()
     {
-        string text = string.Empty;
+        string iconSprite = string.Empty;
         this.SetActive(HeadupDlg.Components.Label_Icon, false);
         this.SetActive(HeadupDlg.Components.Sprite_IconFree, false);
         this.SetActive(HeadupDlg.Components.Icon, false);
@@ -189,13 +189,13 @@ public class ForgeCannonHeadupDlg : HeadupDlg
             {
                 base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
                 this.SetActive(HeadupDlg.Components.Icon, true);
-                text = "Pic_CompletWeapone";
+                iconSprite = "Pic_CompletWeapone";
                 base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_CeremonyCannon));
             }
         }
         else if (this.IsFlag(ForgeCannonHeadupDlg.State.FREE_COMPLETE))
         {
-            text = string.Empty;
+            iconSprite = string.Empty;
             base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_FreeComplete));
             base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
             this.SetActive(HeadupDlg.Components.Icon, true);
@@ -205,7 +205,7 @@ public class ForgeCannonHeadupDlg : HeadupDlg
         {
             base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
             this.SetActive(HeadupDlg.Components.Icon, true);
-            text = "Pic_GuildSuport";
+            iconSprite = "Pic_GuildSuport";
             base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_GUILD_WORK_SUPPORT_REQUEST_REQ));
         }
         // The bottom bar follows the same rule: TIME_EXTEND wins over TIME_PRODUCTION.
@@ -234,14 +234,14 @@ public class ForgeCannonHeadupDlg : HeadupDlg
                 base.InvokeRepeating("Update_ProductionProgressbar", 0f, 1f);
             }
         }
-        if (string.IsNullOrEmpty(text))
+        if (string.IsNullOrEmpty(iconSprite))
         {
             this.SetActive(HeadupDlg.Components.Sprite_Icon, false);
         }
         else
         {
             this.SetActive(HeadupDlg.Components.Sprite_Icon, true);
-            base.SetSprite(HeadupDlg.Components.Sprite_Icon, text);
+            base.SetSprite(HeadupDlg.Components.Sprite_Icon, iconSprite);
         }
     }
 
