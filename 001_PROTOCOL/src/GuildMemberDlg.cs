@@ -143,8 +143,8 @@ public class GuildMemberDlg : UIForm
         // support and the management buttons stay off.
         if (this._uid == NrTSingleton<User>.Instance.UID)
         {
-            UILabel control = base.GetControl<UILabel>(GuildMemberDlg.Components.Label_GuildMemberName);
-            control.color = new Color(1f, 0.82f, 0.086f);
+            UILabel memberNameLabel = base.GetControl<UILabel>(GuildMemberDlg.Components.Label_GuildMemberName);
+            memberNameLabel.color = new Color(1f, 0.82f, 0.086f);
             buttonSetFlag |= GuildMemberDlg.ButtonSetFlag.LordInfo;
         }
         else
@@ -215,37 +215,37 @@ public class GuildMemberDlg : UIForm
         this.GetGameObject(GuildMemberDlg.Components.Button_RankDown).SetActive(this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.RankDown));
         this.GetGameObject(GuildMemberDlg.Components.Button_Approve).SetActive(this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Approve));
         this.GetGameObject(GuildMemberDlg.Components.Button_Rejection).SetActive(this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Rejection));
-        UISprite control2 = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_Invitation);
-        control2.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Invitation);
-        UISprite control3 = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_Invitation);
-        control3.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Invitation);
-        UISprite control4 = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_LordInfo);
-        control4.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.LordInfo);
-        UISprite control5 = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_LordInfo);
-        control5.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.LordInfo);
-        UISprite control6 = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_Chat);
-        control6.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Chat);
-        UISprite control7 = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_Chat);
-        control7.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Chat);
-        UISprite control8 = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_Volunteer);
-        control8.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Volunteer);
-        UISprite control9 = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_Volunteer);
-        control9.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Volunteer);
+        UISprite invitationButton = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_Invitation);
+        invitationButton.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Invitation);
+        UISprite invitationSprite = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_Invitation);
+        invitationSprite.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Invitation);
+        UISprite lordInfoButton = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_LordInfo);
+        lordInfoButton.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.LordInfo);
+        UISprite lordInfoSprite = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_LordInfo);
+        lordInfoSprite.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.LordInfo);
+        UISprite chatButton = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_Chat);
+        chatButton.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Chat);
+        UISprite chatSprite = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_Chat);
+        chatSprite.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Chat);
+        UISprite volunteerButton = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_Volunteer);
+        volunteerButton.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Volunteer);
+        UISprite volunteerSprite = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_Volunteer);
+        volunteerSprite.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.Volunteer);
         // LordChange is never added to buttonSetFlag above, so this always deactivates
         // Button_Lord_Change.
         this.GetGameObject(GuildMemberDlg.Components.Button_Lord_Change).SetActive(this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.LordChange));
-        UISprite control10 = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_GuildOut);
-        control10.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.GuildOut);
-        UISprite control11 = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_GuildOut);
-        control11.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.GuildOut);
+        UISprite guildOutButton = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_GuildOut);
+        guildOutButton.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.GuildOut);
+        UISprite guildOutSprite = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_GuildOut);
+        guildOutSprite.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.GuildOut);
         // MasterBuff is the only button whose UIButton component is enabled or disabled as well as
         // grayed.
-        UIButton control12 = base.GetControl<UIButton>(GuildMemberDlg.Components.Button_MasterBuff);
-        control12.enabled = this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.MasterBuffSupoort);
-        UISprite control13 = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_MasterBuff);
-        control13.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.MasterBuffSupoort);
-        UISprite control14 = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_MasterBuff);
-        control14.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.MasterBuffSupoort);
+        UIButton masterBuffButton = base.GetControl<UIButton>(GuildMemberDlg.Components.Button_MasterBuff);
+        masterBuffButton.enabled = this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.MasterBuffSupoort);
+        UISprite masterBuffButtonSprite = base.GetControl<UISprite>(GuildMemberDlg.Components.Button_MasterBuff);
+        masterBuffButtonSprite.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.MasterBuffSupoort);
+        UISprite masterBuffSprite = base.GetControl<UISprite>(GuildMemberDlg.Components.Sprite_MasterBuff);
+        masterBuffSprite.gray = !this.CompareFlag(buttonSetFlag, GuildMemberDlg.ButtonSetFlag.MasterBuffSupoort);
     }
 
     /// <summary>
@@ -683,8 +683,7 @@ public class GuildMemberDlg : UIForm
     /// </summary>
     private bool CompareFlag(GuildMemberDlg.ButtonSetFlag org, GuildMemberDlg.ButtonSetFlag compare)
     {
-        bool flag = (org & compare) != GuildMemberDlg.ButtonSetFlag.None;
-        return flag;
+        return (org & compare) != GuildMemberDlg.ButtonSetFlag.None;
     }
 
     /// <summary>
