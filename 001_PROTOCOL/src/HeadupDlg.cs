@@ -215,11 +215,11 @@ public class HeadupDlg : UIForm
 	{
 		// Walks backwards because Close removes entries from this same list. Clear then drops any
 		// null entries left behind.
-		for (int num = _listHeadupDlg.Count - 1; num >= 0; num--)
+		for (int index = _listHeadupDlg.Count - 1; index >= 0; index--)
 		{
-			if (!(_listHeadupDlg[num] == null))
+			if (!(_listHeadupDlg[index] == null))
 			{
-				_listHeadupDlg[num].Close();
+				_listHeadupDlg[index].Close();
 			}
 		}
 		_listHeadupDlg.Clear();
