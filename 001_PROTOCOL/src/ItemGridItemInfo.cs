@@ -13,10 +13,10 @@ public class ItemGridItemInfo : InfinityGridItemInfo
         {
 			this.gridIdx = pIndex;
             // Row 2, slot 1 reads list index 9. Slots past the end of the list get an empty Item.
-            int num = pIndex * 4 + i;
-            if (num < invenItems.Count)
+            int invenIndex = pIndex * 4 + i;
+            if (invenIndex < invenItems.Count)
             {
-                this.items[i] = new Item(invenItems[num]);
+                this.items[i] = new Item(invenItems[invenIndex]);
             }
 		    else
 		    {
