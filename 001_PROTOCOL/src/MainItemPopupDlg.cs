@@ -378,7 +378,7 @@ public class MainItemPopupDlg : UIForm
         // boxes at 3 keys with 7 held shows 6 / 3, and with 5 held shows 0 / 3.
         if ((itemInfo.UseType == 5 && itemInfo.Type == 1) || (itemInfo.UseType == 7 && itemInfo.Type == 1) || (itemInfo.UseType == 9 && itemInfo.Type == 1))
         {
-            string text = string.Empty;
+            string keyCountText = string.Empty;
             int itemNum = NrTSingleton<Inventory>.Instance.GetItemNum(itemInfo.Value1);
             int value = itemInfo.Value2;
             int keyCount = 0;
@@ -386,9 +386,9 @@ public class MainItemPopupDlg : UIForm
             {
                 keyCount = CurItemCount * value;
             }
-            text = $"[FFD800FF]{keyCount}[-] / {value}";
+            keyCountText = $"[FFD800FF]{keyCount}[-] / {value}";
             hasResource.gameObject.SetActive(true);
-            hasResource.text = text;
+            hasResource.text = keyCountText;
             // With no openable box, the confirm button becomes a guide button. When the key shop
             // item can be bought, a guide and shop pair replaces it.
             if (CurItemCount == 0)
@@ -793,10 +793,10 @@ public class MainItemPopupDlg : UIForm
                                 SendUseItemPacket(itemInfo.Kind, CurItemCount, MaxItemCount);
                             };
                             string title = NTextManager.Instance.GetText("UI_ABILITYINFO_CONFRIM_RESET_TITLE");
-                            string text = string.Format(NTextManager.Instance.GetText("UI_ABILITYINFO_CONFRIM_RESET"), new object[0]);
+                            string confirmText = string.Format(NTextManager.Instance.GetText("UI_ABILITYINFO_CONFRIM_RESET"), new object[0]);
                             string okText = NTextManager.Instance.GetText("UI_COMMON_CLEAR_SETTING");
                             MessageBoxDlg resetConfirmDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
-                            resetConfirmDlg.Set(title, text, okText, onOk);
+                            resetConfirmDlg.Set(title, confirmText, okText, onOk);
                         }
                     }
                     break;
@@ -879,42 +879,42 @@ public class MainItemPopupDlg : UIForm
                             buffKind = cityBuffKindByItemKind.Kind;
                             buffDesc = cityBuffKindByItemKind.Comment;
                         }
-                        List<WORK_INFO> list = null;
+                        List<WORK_INFO> buffWorks = null;
                         if (buffKind == 100)
                         {
-                            list = NrTSingleton<Territory>.Instance.GetBuffItemWorkByCommandType(GameDefine.eCOMMAND_TYPE.CITY_BUFF_UPGRADE_DEFENCE);
+                            buffWorks = NrTSingleton<Territory>.Instance.GetBuffItemWorkByCommandType(GameDefine.eCOMMAND_TYPE.CITY_BUFF_UPGRADE_DEFENCE);
                             List<WORK_INFO> buffItemWorkByCommandType = NrTSingleton<Territory>.Instance.GetBuffItemWorkByCommandType(GameDefine.eCOMMAND_TYPE.CITY_BUFF_TIMERUN);
                             if (buffItemWorkByCommandType.Count > 0)
                             {
-                                list.AddRange(buffItemWorkByCommandType);
+                                buffWorks.AddRange(buffItemWorkByCommandType);
                             }
                         }
                         else
                         {
-                            list = NrTSingleton<Territory>.Instance.GetBuffItemWorkByCommandType(GameDefine.eCOMMAND_TYPE.UPGRADE_LORD);
+                            buffWorks = NrTSingleton<Territory>.Instance.GetBuffItemWorkByCommandType(GameDefine.eCOMMAND_TYPE.UPGRADE_LORD);
                         }
                         int overlapKind = 0;
                         // For kind 100, any running work counts as an overlap. For other kinds,
                         // only work at the same buff position or with KIND 0 counts. The last
                         // match names the item being replaced.
-                        if (list.Count > 0)
+                        if (buffWorks.Count > 0)
                         {
-                            for (int i = 0; i < list.Count; i++)
+                            for (int i = 0; i < buffWorks.Count; i++)
                             {
                                 if (buffKind == 100)
                                 {
                                     hasOverlap = true;
-                                    overlapKind = list[i].KIND;
+                                    overlapKind = buffWorks[i].KIND;
                                 }
-                                else if (Datas.CityBuffInfo.GetHasCityBuffPosition(buffKind, list[i].KIND))
+                                else if (Datas.CityBuffInfo.GetHasCityBuffPosition(buffKind, buffWorks[i].KIND))
                                 {
                                     hasOverlap = true;
-                                    overlapKind = list[i].KIND;
+                                    overlapKind = buffWorks[i].KIND;
                                 }
-                                else if (list[i].KIND == 0)
+                                else if (buffWorks[i].KIND == 0)
                                 {
                                     hasOverlap = true;
-                                    overlapKind = list[i].KIND;
+                                    overlapKind = buffWorks[i].KIND;
                                 }
                             }
                         }
