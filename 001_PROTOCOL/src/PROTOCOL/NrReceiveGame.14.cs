@@ -262,8 +262,8 @@ namespace PROTOCOL
                                 // Each departing army in the reply becomes one ARMY entry. It
                                 // carries this user's carrier id plus the freight kind and current
                                 // lodging from the reply.
-                                Offset<ARMY> item = ARMY.CreateARMY(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.CARRIERID, 0, rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.GetDepatureArmyInfos(i).FreightKind, rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.GetDepatureArmyInfos(i).CurLodage, 0);
-                                carrierExpColl.Add(item);
+                                Offset<ARMY> armyOffset = ARMY.CreateARMY(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.CARRIERID, 0, rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.GetDepatureArmyInfos(i).FreightKind, rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.GetDepatureArmyInfos(i).CurLodage, 0);
+                                carrierExpColl.Add(armyOffset);
                             }
                             VectorOffset indexedOffset = GS_FIELD_COMMAND_OUTSTATION_REQ.CreateArmyFreightVector(NFlatBufferBuilder.FBB, carrierExpColl.ToArray());
                             List<Offset<PROTOCOL.FLATBUFFERS.VECTOR2>> paths = FieldMapManager.Get(targetFieldType).GetPaths4Protocol(pos_x, pos_y, cell_X, cell_Y, GameLogic.Field.Field.Occupancy.ALLIANCE);
