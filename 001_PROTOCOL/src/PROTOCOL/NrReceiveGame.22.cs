@@ -81,8 +81,8 @@ internal partial class NrReceiveGame
             GS_MAIL_GUILD_OBJECT_LIST_GET_NFY nfy = FLATBUFFERS.GS_MAIL_GUILD_OBJECT_LIST_GET_NFY.GetRootAsGS_MAIL_GUILD_OBJECT_LIST_GET_NFY(bytebuff, pool.NewPacket());
             for (int i = 0; i < nfy.GuildObjectLength; ++i)
             {
-                COMMON.MAIL_GUILD_OBJECT obj = new COMMON.MAIL_GUILD_OBJECT(nfy.GetGuildObject(i));
-                NrTSingleton<User>.Instance.mailBox.AckGuildObjectNew(obj);
+                COMMON.MAIL_GUILD_OBJECT guildObject = new COMMON.MAIL_GUILD_OBJECT(nfy.GetGuildObject(i));
+                NrTSingleton<User>.Instance.mailBox.AckGuildObjectNew(guildObject);
             }
         }
         finally
