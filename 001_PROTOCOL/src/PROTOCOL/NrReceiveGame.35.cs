@@ -436,11 +436,11 @@ internal partial class NrReceiveGame
                 // Entries with a ShipID of zero or less are dropped.
                 if (recv_Packet.GetShipSailPaintingInfo(i).ShipID > 0)
                 {
-                    SHIP_SAIL_PAINTING info = new SHIP_SAIL_PAINTING(recv_Packet.GetShipSailPaintingInfo(i).ShipID);
+                    SHIP_SAIL_PAINTING sailPainting = new SHIP_SAIL_PAINTING(recv_Packet.GetShipSailPaintingInfo(i).ShipID);
 
-                    info.Set(recv_Packet.GetShipSailPaintingInfo(i));
+                    sailPainting.Set(recv_Packet.GetShipSailPaintingInfo(i));
 
-                    list_ship_sail_painting_info.Add(info);
+                    list_ship_sail_painting_info.Add(sailPainting);
                 }
             }
 
@@ -861,16 +861,16 @@ internal partial class NrReceiveGame
                     }
                     else
                     {
-                        Carrier info = NrTSingleton<User>.Instance.GetCarrierInfo(recv_Packet.CarrierID);
+                        Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo(recv_Packet.CarrierID);
 
-                        if (info != null)
+                        if (carrier != null)
                         {
                             // The carrier count is the existing count plus CurLodage, and the
                             // maximum is taken from the packet entry.
-                            int count = info.GetFreightCount(army.FreightType, army.FreightKind);
+                            int count = carrier.GetFreightCount(army.FreightType, army.FreightKind);
                             count += army.CurLodage;
 
-                            info.SetCarrierFreightInfo(army.FreightType, army.FreightKind, count, army.MaxLodage, 0);
+                            carrier.SetCarrierFreightInfo(army.FreightType, army.FreightKind, count, army.MaxLodage, 0);
 
                             // The carrier detail dialog is only refreshed while the field stage is
                             // active.
