@@ -36,12 +36,12 @@ namespace PROTOCOL
                     // touched for it.
                     if (carrier == null) return;
 
-                    CARRIER_SAIL_PAINTING_INFO info = ack.SailColorInfo;
+                    CARRIER_SAIL_PAINTING_INFO sailPaintingInfo = ack.SailColorInfo;
 
                     // The stored paint info is replaced only when CPattern is zero or more.
-                    if (info != null && info.CPattern >= 0 && carrier != null)
+                    if (sailPaintingInfo != null && sailPaintingInfo.CPattern >= 0 && carrier != null)
                     {
-                        carrier.SetCarrierSailPaintingInfo(ref info);
+                        carrier.SetCarrierSailPaintingInfo(ref sailPaintingInfo);
                     }
 
                     TerritoryCarrierController carrieController =
@@ -54,7 +54,7 @@ namespace PROTOCOL
                     {
                         GameObject dyeControllerObject = carrieController._carrierGameObject;
                         CarrierDyeController dyeController = dyeControllerObject.GetComponent<CarrierDyeController>();
-                        dyeController.SetPattern(ref info);
+                        dyeController.SetPattern(ref sailPaintingInfo);
                     }
                     
                     // The current field object is repainted too, so the field view matches the
@@ -66,7 +66,7 @@ namespace PROTOCOL
                         {
                             CarrierDyeController dyeController =
                                 dyeControllerObject.GetComponent<CarrierDyeController>();
-                            dyeController.SetPattern(ref info);
+                            dyeController.SetPattern(ref sailPaintingInfo);
                         }
                     }
                     
@@ -594,9 +594,9 @@ namespace PROTOCOL
             CHAT_INFO_BASE chat = ack.ChatInfo;
             if (chat == null)
                 return;
-            CHAT_INFO info = new CHAT_INFO(chat);
-            NrTSingleton<CHAT.ChatRoomManager>.Instance.AddPersonalChat(info);
-            NrTSingleton<CHAT.ChatManager>.Instance.AckNewChat(DEFINE.GameDefine.eCHAT_CATEGORY.PERSONAL, chat.UserIDSender == NrTSingleton<User>.Instance.UID ? chat.UserIDReceiver : chat.UserIDSender, info);
+            CHAT_INFO chatInfo = new CHAT_INFO(chat);
+            NrTSingleton<CHAT.ChatRoomManager>.Instance.AddPersonalChat(chatInfo);
+            NrTSingleton<CHAT.ChatManager>.Instance.AckNewChat(DEFINE.GameDefine.eCHAT_CATEGORY.PERSONAL, chat.UserIDSender == NrTSingleton<User>.Instance.UID ? chat.UserIDReceiver : chat.UserIDSender, chatInfo);
         }
 
         /// <summary>
