@@ -288,7 +288,7 @@ namespace PROTOCOL
                 System.Collections.Generic.List<int> newEquipKinds = new System.Collections.Generic.List<int>();
                 System.Collections.Generic.List<int> newItemKinds = new System.Collections.Generic.List<int>();
                 System.Collections.Generic.List<int> newMaterialKinds = new System.Collections.Generic.List<int>();
-                bool flag = false;
+                bool hasPackage = false;
                 for (int i = 0; i < gS_NEWITEM_SET_NFY.ItemKindLength; i++)
                 {
                     int itemKind = gS_NEWITEM_SET_NFY.GetItemKind(i);
@@ -318,12 +318,12 @@ namespace PROTOCOL
                             // however many packages arrive.
                             if (ItemInfoDataExtensions.IsPackageItem(itemInfoData))
                             {
-                                flag = true;
+                                hasPackage = true;
                             }
                         }
                     }
                 }
-                if (flag)
+                if (hasPackage)
                 {
                     NrTSingleton<TutorialManager>.Instance.OnPackageEvent();
                 }
@@ -364,7 +364,7 @@ namespace PROTOCOL
                 System.Collections.Generic.List<int> newEquipKinds = new System.Collections.Generic.List<int>();
                 System.Collections.Generic.List<int> newItemKinds = new System.Collections.Generic.List<int>();
                 System.Collections.Generic.List<int> newMaterialKinds = new System.Collections.Generic.List<int>();
-                bool flag = false;
+                bool hasPackage = false;
                 for (int i = 0; i < gS_NEWITEM_LIST_NFY.ItemKindLength; i++)
                 {
                     int itemKind = gS_NEWITEM_LIST_NFY.GetItemKind(i);
@@ -387,12 +387,12 @@ namespace PROTOCOL
                             }
                             if (ItemInfoDataExtensions.IsPackageItem(itemInfoData))
                             {
-                                flag = true;
+                                hasPackage = true;
                             }
                         }
                     }
                 }
-                if (flag)
+                if (hasPackage)
                 {
                     NrTSingleton<TutorialManager>.Instance.OnPackageEvent();
                 }
@@ -656,32 +656,32 @@ namespace PROTOCOL
                 {
                     // The list stays null when the reply holds no entries, so RenewRankingList
                     // receives null rather than an empty list.
-                    System.Collections.Generic.List<RANKING.RankingInfo> list = null;
+                    System.Collections.Generic.List<RANKING.RankingInfo> rankingList = null;
                     if (gS_RANKING_LIST_GET_ACK.RankingInfoLength != 0)
                     {
-                        list = new System.Collections.Generic.List<RANKING.RankingInfo>();
+                        rankingList = new System.Collections.Generic.List<RANKING.RankingInfo>();
                         for (int i = 0; i < gS_RANKING_LIST_GET_ACK.RankingInfoLength; i++)
                         {
-                            PROTOCOL.FLATBUFFERS.RANKERINFO rankingInfo = gS_RANKING_LIST_GET_ACK.GetRankingInfo(i);
-                            RANKING.RankingInfo rankingInfo2 = new RANKING.RankingInfo();
-                            rankingInfo2.GuildID = rankingInfo.GuildID;
-                            rankingInfo2.GuildNickName = TKString.BytesString(rankingInfo.GetNickNameBytes());
-                            rankingInfo2.Name = TKString.BytesString(rankingInfo.GetNameBytes());
-                            rankingInfo2.UserID = rankingInfo.UserID;
-                            rankingInfo2.ImageID = rankingInfo.MainImage;
+                            PROTOCOL.FLATBUFFERS.RANKERINFO rankerInfo = gS_RANKING_LIST_GET_ACK.GetRankingInfo(i);
+                            RANKING.RankingInfo rankingInfo = new RANKING.RankingInfo();
+                            rankingInfo.GuildID = rankerInfo.GuildID;
+                            rankingInfo.GuildNickName = TKString.BytesString(rankerInfo.GetNickNameBytes());
+                            rankingInfo.Name = TKString.BytesString(rankerInfo.GetNameBytes());
+                            rankingInfo.UserID = rankerInfo.UserID;
+                            rankingInfo.ImageID = rankerInfo.MainImage;
                             // MyRank is stored at the packet level, so every entry carries the
                             // same value.
-                            rankingInfo2.MyRanking = gS_RANKING_LIST_GET_ACK.MyRank;
-                            rankingInfo2.Value = rankingInfo.Point;
+                            rankingInfo.MyRanking = gS_RANKING_LIST_GET_ACK.MyRank;
+                            rankingInfo.Value = rankerInfo.Point;
                             // MainImage maps to ImageID and SubImage maps to FlagSymbolID.
-                            rankingInfo2.FlagSymbolID = rankingInfo.SubImage;
-                            rankingInfo2.profilePath = TKString.BytesString(rankingInfo.GetProfilePathBytes());
-                            list.Add(rankingInfo2);
+                            rankingInfo.FlagSymbolID = rankerInfo.SubImage;
+                            rankingInfo.profilePath = TKString.BytesString(rankerInfo.GetProfilePathBytes());
+                            rankingList.Add(rankingInfo);
                         }
                     }
                     // My rank is updated even when the list is empty.
                     NrTSingleton<RANKING.RankManager>.Instance.UpdateMyRank(gS_RANKING_LIST_GET_ACK.RankingSetKind, gS_RANKING_LIST_GET_ACK.MyRank);
-                    NrTSingleton<RANKING.RankManager>.Instance.RenewRankingList(gS_RANKING_LIST_GET_ACK.RankingSetKind, list);
+                    NrTSingleton<RANKING.RankManager>.Instance.RenewRankingList(gS_RANKING_LIST_GET_ACK.RankingSetKind, rankingList);
                     RankDetailDlg rankDetailDlg = UIFormManager.Instance.FindUIForm<RankDetailDlg>("RankDetailDlg");
                     // Only a dialog that is not already present is opened and paged here. An
                     // existing one is left as it is.
