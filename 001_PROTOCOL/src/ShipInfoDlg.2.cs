@@ -62,11 +62,11 @@ public class ShipInfoDlg : UIForm
 			_gridShip.RemoveRange(0, _gridShip._dataManager._TotalDataCount);
 		}
 
-		List<object> list = new List<object>();
-		list.Clear();
+		List<object> shipItems = new List<object>();
+		shipItems.Clear();
 		if (NrTSingleton<Territory>.Instance.ShipDic.Count <= 0)
 			return;
-		int num = 0;
+		int shipCount = 0;
 		for (int i = 0; i < _fieldWorkInfo.ShipID.Count; i++)
 		{
 			SHIP_INFO shipInfo = NrTSingleton<Territory>.Instance.GetShipInfo(_fieldWorkInfo.ShipID[i]);
@@ -75,15 +75,15 @@ public class ShipInfoDlg : UIForm
 			Datas.ShipInfoData shipInfoData = Datas.ShipInfo.Find(shipInfo.ShipKind);
 			if (shipInfoData == null)
 				continue;
-			num++;
+			shipCount++;
 			GridItem_ShipInfo gridItem_ShipInfo = new GridItem_ShipInfo(shipInfoData);
-			list.Add(gridItem_ShipInfo);
+			shipItems.Add(gridItem_ShipInfo);
 		}
 
-		_gridShip.InsertRange(0, list);
+		_gridShip.InsertRange(0, shipItems);
 		_gridShip.CenterOnTarget(0);
-		int num2 = 0;
-		string arg = string.Format(NTextManager.Instance.GetText("MEASURE_SHIP_COUNT_FORMAT"), num);
-		_label_Num.text = $"해적선 : {arg}     총해적수 : {num2}";
+		int pirateCount = 0;
+		string shipCountText = string.Format(NTextManager.Instance.GetText("MEASURE_SHIP_COUNT_FORMAT"), shipCount);
+		_label_Num.text = $"해적선 : {shipCountText}     총해적수 : {pirateCount}";
 	}
 }
