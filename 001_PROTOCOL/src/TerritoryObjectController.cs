@@ -828,14 +828,14 @@ public class TerritoryObjectController : MonoBehaviour
 
     private IEnumerator CoSetFocusShipRepair()
     {
-        Ship info = NrTSingleton<User>.Instance.GetShipInfo(ObjectData.shipID);
+        Ship ship = NrTSingleton<User>.Instance.GetShipInfo(ObjectData.shipID);
         // Only a placed ship (position index 0 or more) that is not launching is focused. The
         // check is repeated after 0.5 s on the same ship info, so the tap is skipped if the ship
         // has since launched or left its slot.
-        if (info != null && info.m_posIndex >= 0 && !info.m_launching)
+        if (ship != null && ship.m_posIndex >= 0 && !ship.m_launching)
             Focus();
         yield return YieldInstructionCache.WaitForSeconds(0.5f);
-        if (info != null && info.m_posIndex >= 0 && !info.m_launching)
+        if (ship != null && ship.m_posIndex >= 0 && !ship.m_launching)
             OnClick();
     }
 }
