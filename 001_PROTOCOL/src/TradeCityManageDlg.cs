@@ -275,15 +275,15 @@ public class TradeCityManageDlg : UIForm
 		this.SetText(TradeCityManageDlg.Components.Label_GuildMemberNum, PublicUIMethod.ThousandSeparateString(pAck.GuildMemberNum));
 		DEFINE.GameDefine.eLanguage_TYPE eLanguage_TYPE = (DEFINE.GameDefine.eLanguage_TYPE)pAck.Guild.LanguageID;
 		this.SetText(TradeCityManageDlg.Components.Label_Language, eLanguage_TYPE.GetName());
-		Datas.GuildFlagData data = Datas.GuildFlag.Find((int)pAck.Guild.FlagInfo.FlagID);
-		Datas.GuildFlagSymbolData data2 = Datas.GuildFlagSymbol.Find((int)pAck.Guild.FlagInfo.SymbolID);
-		if (data != null)
+		Datas.GuildFlagData flagData = Datas.GuildFlag.Find((int)pAck.Guild.FlagInfo.FlagID);
+		Datas.GuildFlagSymbolData symbolData = Datas.GuildFlagSymbol.Find((int)pAck.Guild.FlagInfo.SymbolID);
+		if (flagData != null)
 		{
-			this.SetSprite(TradeCityManageDlg.Components.Sprite_GuildFlag, data.SprName);
+			this.SetSprite(TradeCityManageDlg.Components.Sprite_GuildFlag, flagData.SprName);
 		}
-		if (data2 != null)
+		if (symbolData != null)
 		{
-			this.SetSprite(TradeCityManageDlg.Components.Sprite_Guild_Symbol, data2.SprName);
+			this.SetSprite(TradeCityManageDlg.Components.Sprite_Guild_Symbol, symbolData.SprName);
 		}
 		// A negative tax is stored as 0. The label above shows the raw value.
 		this.curTaxRate = pAck.TradeCity.OccupationTax;
@@ -327,9 +327,9 @@ public class TradeCityManageDlg : UIForm
 		{
 			base.GetGameObject(TradeCityManageDlg.Components.Button_TexRate).gameObject.SetActive(true);
 		}
-		List<TRADING_HISTORY> list = new List<TRADING_HISTORY>();
-		List<int> list2 = new List<int>();
-		List<long> list3 = new List<long>();
+		List<TRADING_HISTORY> histories = new List<TRADING_HISTORY>();
+		List<int> tradingCounts = new List<int>();
+		List<long> tradingPrices = new List<long>();
 		// Only the first item's trading history is graphed.
 		if (pAck.ItemTradingHistoryLength > 0)
 		{
@@ -343,27 +343,27 @@ public class TradeCityManageDlg : UIForm
 					// the last-slot and line steps below are skipped.
 					return;
 				}
-				list.Add(tradingHistory);
-				list2.Add(tradingHistory.TradingCount);
-				list3.Add(tradingHistory.TradingPrice);
+				histories.Add(tradingHistory);
+				tradingCounts.Add(tradingHistory.TradingCount);
+				tradingPrices.Add(tradingHistory.TradingPrice);
 			}
 		}
-		list2.Sort((int a, int b) => b.CompareTo(a));
-		list3.Sort((long a, long b) => b.CompareTo(a));
+		tradingCounts.Sort((int a, int b) => b.CompareTo(a));
+		tradingPrices.Sort((long a, long b) => b.CompareTo(a));
 		// Slot j takes the entry with the j-th smallest Index.
-		list.Sort((TRADING_HISTORY a, TRADING_HISTORY b) => a.Index.CompareTo(b.Index));
+		histories.Sort((TRADING_HISTORY a, TRADING_HISTORY b) => a.Index.CompareTo(b.Index));
 		// At most 7 entries are drawn. Slots past the end of the list are not filled.
 		for (int j = 0; j < 7; j++)
 		{
-			if (list.Count > j)
+			if (histories.Count > j)
 			{
 				if (this.graphCountInfo[j] != null)
 				{
 					this.graphCountInfo[j].activeIndex = j;
 					this.graphCountInfo[j].setData = true;
-					this.graphCountInfo[j].curTradingCount = list[j].TradingCount;
-					this.graphCountInfo[j].curTradingPrice = list[j].TradingPrice;
-					this.graphCountInfo[j].curTaxRate = (int)list[j].Value;
+					this.graphCountInfo[j].curTradingCount = histories[j].TradingCount;
+					this.graphCountInfo[j].curTradingPrice = histories[j].TradingPrice;
+					this.graphCountInfo[j].curTaxRate = (int)histories[j].Value;
 					this.graphCountInfo[j].maxTradingCount = 10000;
 					this.graphCountInfo[j].maxTradingPrice = 100000000L;
 					int curTradingCount = this.graphCountInfo[j].curTradingCount;
@@ -406,11 +406,11 @@ public class TradeCityManageDlg : UIForm
 						this.graphCountInfo[j].tradeCountLabel.transform.localPosition = new UnityEngine.Vector3(this.graphCountInfo[j].tradeCountLabel.transform.localPosition.x, this.graphCountInfo[j].curCountGraphPosition.y + 385f, this.graphCountInfo[j].tradeCountLabel.transform.localPosition.z);
 					}
 					this.graphCountInfo[j].graphSlider.value = this.graphCountInfo[j].sliderCountValue;
-					UILineRenderer component = this.graphCountInfo[j].lineObject.GetComponent<UILineRenderer>();
-					if (component)
+					UILineRenderer lineRenderer = this.graphCountInfo[j].lineObject.GetComponent<UILineRenderer>();
+					if (lineRenderer)
 					{
-						component.SetStartPosition(this.graphCountInfo[j].taxLineStartPosition);
-						component.SetEndPosition(this.graphCountInfo[j].taxLineEndPosition);
+						lineRenderer.SetStartPosition(this.graphCountInfo[j].taxLineStartPosition);
+						lineRenderer.SetEndPosition(this.graphCountInfo[j].taxLineEndPosition);
 					}
 				}
 			}
@@ -427,13 +427,13 @@ public class TradeCityManageDlg : UIForm
 			}
 			lastGraphinfo.curTaxRate = this.curTaxRate;
 			lastGraphinfo.taxValue = (float)lastGraphinfo.curTaxRate / (float)lastGraphinfo.maxTaxRate;
-			UILineRenderer component2 = lastGraphinfo.lineObject.GetComponent<UILineRenderer>();
-			if (component2 && lastGraphinfo.activeIndex - 1 >= 0)
+			UILineRenderer lastLineRenderer = lastGraphinfo.lineObject.GetComponent<UILineRenderer>();
+			if (lastLineRenderer && lastGraphinfo.activeIndex - 1 >= 0)
 			{
 				this.graphCountInfo[lastGraphinfo.activeIndex].taxLineStartPosition = new UnityEngine.Vector3(this.graphCountInfo[lastGraphinfo.activeIndex - 1].taxLineEndPosition.x, this.graphCountInfo[lastGraphinfo.activeIndex - 1].taxLineEndPosition.y, this.graphCountInfo[lastGraphinfo.activeIndex - 1].taxLineEndPosition.z);
 				this.graphCountInfo[lastGraphinfo.activeIndex].taxLineEndPosition = new UnityEngine.Vector3(this.graphCountInfo[lastGraphinfo.activeIndex].graphSlider.transform.localPosition.x, this.graphStartPosition.y + this.maxGraphDistance * this.graphCountInfo[lastGraphinfo.activeIndex].taxValue, this.graphCountInfo[lastGraphinfo.activeIndex].graphSlider.transform.localPosition.z);
-				component2.SetStartPosition(lastGraphinfo.taxLineStartPosition);
-				component2.SetEndPosition(lastGraphinfo.taxLineEndPosition);
+				lastLineRenderer.SetStartPosition(lastGraphinfo.taxLineStartPosition);
+				lastLineRenderer.SetEndPosition(lastGraphinfo.taxLineEndPosition);
 			}
 		}
 		// Renderers are taken in hierarchy order. Index 0 is left untouched, and each later one is
@@ -483,11 +483,11 @@ public class TradeCityManageDlg : UIForm
 						this.graphCountInfo[i].taxLineEndPosition = new UnityEngine.Vector3(this.graphCountInfo[i].graphSlider.transform.localPosition.x, this.graphStartPosition.y + this.maxGraphDistance * this.graphCountInfo[i].taxValue, this.graphCountInfo[i].graphSlider.transform.localPosition.z);
 					}
 					this.graphCountInfo[i].graphSlider.value = this.graphCountInfo[i].sliderCountValue;
-					UILineRenderer component = this.graphCountInfo[i].lineObject.GetComponent<UILineRenderer>();
-					if (component)
+					UILineRenderer lineRenderer = this.graphCountInfo[i].lineObject.GetComponent<UILineRenderer>();
+					if (lineRenderer)
 					{
-						component.SetStartPosition(this.graphCountInfo[i].taxLineStartPosition);
-						component.SetEndPosition(this.graphCountInfo[i].taxLineEndPosition);
+						lineRenderer.SetStartPosition(this.graphCountInfo[i].taxLineStartPosition);
+						lineRenderer.SetEndPosition(this.graphCountInfo[i].taxLineEndPosition);
 					}
 				}
 			}
@@ -502,13 +502,13 @@ public class TradeCityManageDlg : UIForm
 			}
 			lastGraphinfo.curTaxRate = this.curTaxRate;
 			lastGraphinfo.taxValue = (float)lastGraphinfo.curTaxRate / (float)lastGraphinfo.maxTaxRate;
-			UILineRenderer component2 = lastGraphinfo.lineObject.GetComponent<UILineRenderer>();
-			if (component2 && lastGraphinfo.activeIndex - 1 >= 0)
+			UILineRenderer lastLineRenderer = lastGraphinfo.lineObject.GetComponent<UILineRenderer>();
+			if (lastLineRenderer && lastGraphinfo.activeIndex - 1 >= 0)
 			{
 				this.graphCountInfo[lastGraphinfo.activeIndex].taxLineStartPosition = new UnityEngine.Vector3(this.graphCountInfo[lastGraphinfo.activeIndex - 1].taxLineEndPosition.x, this.graphCountInfo[lastGraphinfo.activeIndex - 1].taxLineEndPosition.y, this.graphCountInfo[lastGraphinfo.activeIndex - 1].taxLineEndPosition.z);
 				this.graphCountInfo[lastGraphinfo.activeIndex].taxLineEndPosition = new UnityEngine.Vector3(this.graphCountInfo[lastGraphinfo.activeIndex].graphSlider.transform.localPosition.x, this.graphStartPosition.y + this.maxGraphDistance * this.graphCountInfo[lastGraphinfo.activeIndex].taxValue, this.graphCountInfo[lastGraphinfo.activeIndex].graphSlider.transform.localPosition.z);
-				component2.SetStartPosition(lastGraphinfo.taxLineStartPosition);
-				component2.SetEndPosition(lastGraphinfo.taxLineEndPosition);
+				lastLineRenderer.SetStartPosition(lastGraphinfo.taxLineStartPosition);
+				lastLineRenderer.SetEndPosition(lastGraphinfo.taxLineEndPosition);
 			}
 		}
 		UILineRenderer[] componentsInChildren = base.gameObject.GetComponentsInChildren<UILineRenderer>();
@@ -698,44 +698,44 @@ public class TradeCityManageDlg : UIForm
 				}
 				else
 				{
-					string str = string.Empty;
-					string text = string.Empty;
+					string guildName = string.Empty;
+					string occupationText = string.Empty;
 					if (cityLog.CharParam1Length > 0)
 					{
 						// An empty CharParam1 leaves the guild name blank in the text.
-						str = TKString.BytesString(cityLog.GetCharParam1Bytes());
+						guildName = TKString.BytesString(cityLog.GetCharParam1Bytes());
 					}
-					text = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_MANAGE_HISTORY_WIN_OCCUPATION_FORMAT"), str);
-					this.SetText(TradeCityManageDlg.Components.Label_Log_01, text);
+					occupationText = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_MANAGE_HISTORY_WIN_OCCUPATION_FORMAT"), guildName);
+					this.SetText(TradeCityManageDlg.Components.Label_Log_01, occupationText);
 					this.SetSprite(TradeCityManageDlg.Components.Sprite_Log_image_01, "Icon_guild_stationed");
 				}
 			}
 			else
 			{
 				string arg = string.Empty;
-				string text2 = string.Empty;
-				string text3 = string.Empty;
-				int num = cityLog.Param1;
-				int num2 = cityLog.Param2;
+				string taxText = string.Empty;
+				string itemName = string.Empty;
+				int param1 = cityLog.Param1;
+				int param2 = cityLog.Param2;
 				if (cityLog.CharParam1Length > 0)
 				{
 					arg = TKString.BytesString(cityLog.GetCharParam1Bytes());
 				}
 				// An unknown trade item leaves the item name blank instead of failing.
-				Datas.TradeitemInfoData data = Datas.TradeitemInfo.Find(cityLog.TradeItemKind);
-				if (data != null)
+				Datas.TradeitemInfoData tradeItemData = Datas.TradeitemInfo.Find(cityLog.TradeItemKind);
+				if (tradeItemData != null)
 				{
-					text3 = NTextManager.Instance.GetText(data.Name);
+					itemName = NTextManager.Instance.GetText(tradeItemData.Name);
 				}
 				// Format arguments in order: name, item name, Param1, Param2.
-				text2 = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_MANAGE_HISTORY_CHANGE_TAX_FORMAT"), new object[]
+				taxText = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_MANAGE_HISTORY_CHANGE_TAX_FORMAT"), new object[]
 				{
 					arg,
-					text3,
-					num,
-					num2
+					itemName,
+					param1,
+					param2
 				});
-				this.SetText(TradeCityManageDlg.Components.Label_Log_01, text2);
+				this.SetText(TradeCityManageDlg.Components.Label_Log_01, taxText);
 				this.SetSprite(TradeCityManageDlg.Components.Sprite_Log_image_01, "icon_Gold00");
 			}
 		}
