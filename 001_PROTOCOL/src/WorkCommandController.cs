@@ -113,10 +113,10 @@ public class WorkCommandController
                 // This subtraction assumes GetUTCDueDay(0) gives "now" in the same unit as
                 // COMPLETETIME. Example: complete 1000, now 700, free allowance 300: 300 is not
                 // above 300, so the free label is shown.
-                long num = this._workslot.Work.COMPLETETIME - PublicMethod.GetUTCDueDay(0L);
-                if (num > freeBuildTime)
+                long remainTime = this._workslot.Work.COMPLETETIME - PublicMethod.GetUTCDueDay(0L);
+                if (remainTime > freeBuildTime)
                 {
-                    this._labelTime.text = PublicMethod.TimeToString(num);
+                    this._labelTime.text = PublicMethod.TimeToString(remainTime);
                     if (this._sprWorker && !this._sprWorker.gameObject.activeInHierarchy)
                     {
                         this._sprWorker.gameObject.SetActive(true);
