@@ -723,9 +723,9 @@ public class BattleTestToFile : ButtonMonoBehaviour
         if (grade == 0)
         {
             combinations = new List<List<int>>();
-            for (int num = 0; num < 3; num++)
+            for (int startTier = 0; startTier < 3; startTier++)
             {
-                next = num;
+                next = startTier;
                 nn = next + 1;
                 nnn = nn + 1;
                 combinations.AddRange(new List<List<int>> {
