@@ -302,10 +302,10 @@ public class CraftMaterialGridItem : InfinityGridItem
     /// </summary>
     /// <param name="kinds"></param>
     void    SEND_SERVER_NEWITEM_DELETE_REQ(System.Collections.Generic.List<int> kinds) {
-        // The shared builder is passed to SendBytes through func1, which builds the request with
+        // The shared builder is passed to SendBytes through createRequest, which builds the request with
         // the given kinds as a vector.
         FlatBuffers.FlatBufferBuilder flatBufferBuilder = FlatBuffers.NFlatBufferBuilder.FBB;
-        System.Func<object> func1 = () =>
+        System.Func<object> createRequest = () =>
         {
             var Protocol = PROTOCOL.FLATBUFFERS.GS_NEWITEM_DELETE_REQ.CreateGS_NEWITEM_DELETE_REQ(flatBufferBuilder,
             PROTOCOL.FLATBUFFERS.GS_NEWITEM_DELETE_REQ.CreateItemKindVector(flatBufferBuilder, kinds.ToArray()));
@@ -313,7 +313,7 @@ public class CraftMaterialGridItem : InfinityGridItem
             return Protocol;
         };
 
-        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_NEWITEM_DELETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_NEWITEM_DELETE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_NEWITEM_DELETE_REQ, func1);
+        FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_NEWITEM_DELETE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_NEWITEM_DELETE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_NEWITEM_DELETE_REQ, createRequest);
     }//end fun
 
     private void    ReleaseEffect()
