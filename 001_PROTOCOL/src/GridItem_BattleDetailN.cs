@@ -918,35 +918,35 @@ public class GridItem_BattleDetailN : InfinityGridItem
 	/// </summary>
 	private void SetShipInfo(List<JsonBattle.JsonShip> ships)
 	{
-		Components components;
-		Components components2;
-		Components components3;
-		Components components4;
-		Components components5;
-		Components components6;
-		Components components7;
-		Components components8;
+		Components firstPortrait;
+		Components firstTier;
+		Components firstItemBox;
+		Components firstTierBack;
+		Components firstPortraitBw;
+		Components firstSinking;
+		Components firstDestroy;
+		Components firstSelect;
 		if (isShipFive)
 		{
-			components = Components.Sprite_Ship_Portrait_01_Five;
-			components2 = Components.Sprite_Ship_Tier_01_Five;
-			components3 = Components.Sprite_Ship_ItemBox_01_Five;
-			components4 = Components.Sprite_Ship_TierBack_01_Five;
-			components5 = Components.Sprite_Ship_Portrait_01_Bw_Five;
-			components6 = Components.Sinking_01_Five;
-			components7 = Components.Destroy_01_Five;
-			components8 = Components.Sprite_Select_01_Five;
+			firstPortrait = Components.Sprite_Ship_Portrait_01_Five;
+			firstTier = Components.Sprite_Ship_Tier_01_Five;
+			firstItemBox = Components.Sprite_Ship_ItemBox_01_Five;
+			firstTierBack = Components.Sprite_Ship_TierBack_01_Five;
+			firstPortraitBw = Components.Sprite_Ship_Portrait_01_Bw_Five;
+			firstSinking = Components.Sinking_01_Five;
+			firstDestroy = Components.Destroy_01_Five;
+			firstSelect = Components.Sprite_Select_01_Five;
 		}
 		else
 		{
-			components = Components.Sprite_Ship_Portrait_01_Ten;
-			components2 = Components.Sprite_Ship_Tier_01_Ten;
-			components3 = Components.Sprite_Ship_ItemBox_01_Ten;
-			components4 = Components.Sprite_Ship_TierBack_01_Ten;
-			components5 = Components.Sprite_Ship_Portrait_01_Bw_Ten;
-			components6 = Components.Sinking_01;
-			components7 = Components.Destroy_01;
-			components8 = Components.Sprite_Select_01_Ten;
+			firstPortrait = Components.Sprite_Ship_Portrait_01_Ten;
+			firstTier = Components.Sprite_Ship_Tier_01_Ten;
+			firstItemBox = Components.Sprite_Ship_ItemBox_01_Ten;
+			firstTierBack = Components.Sprite_Ship_TierBack_01_Ten;
+			firstPortraitBw = Components.Sprite_Ship_Portrait_01_Bw_Ten;
+			firstSinking = Components.Sinking_01;
+			firstDestroy = Components.Destroy_01;
+			firstSelect = Components.Sprite_Select_01_Ten;
 		}
 		// SetShipDetail writes the shared name, durability and upgrade widgets for every ship.
 		// Until a ship is selected, the last ship in the list is what the panel shows.
@@ -960,26 +960,26 @@ public class GridItem_BattleDetailN : InfinityGridItem
 				return;
 			}
 			int modelIndex = shipInfoData.ModelIndex;
-			SetSprite((Components)((int)components + i), PublicUIMethod.GetShipSpriteName(modelIndex));
-			SetSprite((Components)((int)components2 + i), PublicUIMethod.GetTierSpriteName(modelIndex));
-			GetGameObject((Components)((int)components + i)).SetActive(true);
-			GetGameObject((Components)((int)components2 + i)).SetActive(true);
-			GetGameObject((Components)((int)components3 + i)).SetActive(true);
-			GetGameObject((Components)((int)components4 + i)).SetActive(true);
-			GetGameObject((Components)((int)components5 + i)).SetActive(true);
+			SetSprite((Components)((int)firstPortrait + i), PublicUIMethod.GetShipSpriteName(modelIndex));
+			SetSprite((Components)((int)firstTier + i), PublicUIMethod.GetTierSpriteName(modelIndex));
+			GetGameObject((Components)((int)firstPortrait + i)).SetActive(true);
+			GetGameObject((Components)((int)firstTier + i)).SetActive(true);
+			GetGameObject((Components)((int)firstItemBox + i)).SetActive(true);
+			GetGameObject((Components)((int)firstTierBack + i)).SetActive(true);
+			GetGameObject((Components)((int)firstPortraitBw + i)).SetActive(true);
 			// Sinking and destroy markers are cleared here because SetShipDetail only ever turns
 			// them on.
-			GetGameObject((Components)((int)components6 + i)).SetActive(false);
-			GetGameObject((Components)((int)components7 + i)).SetActive(false);
-			GetGameObject((Components)((int)components8 + i)).SetActive(false);
+			GetGameObject((Components)((int)firstSinking + i)).SetActive(false);
+			GetGameObject((Components)((int)firstDestroy + i)).SetActive(false);
+			GetGameObject((Components)((int)firstSelect + i)).SetActive(false);
 			SetShipDetail(jsonShip, i);
 		}
 		for (int j = ships.Count; j < (isShipFive ? 5 : 10); j++)
 		{
-			GetGameObject((Components)((int)components2 + j)).SetActive(false);
-			GetGameObject((Components)((int)components6 + j)).SetActive(false);
-			GetGameObject((Components)((int)components7 + j)).SetActive(false);
-			GetGameObject((Components)((int)components8 + j)).SetActive(false);
+			GetGameObject((Components)((int)firstTier + j)).SetActive(false);
+			GetGameObject((Components)((int)firstSinking + j)).SetActive(false);
+			GetGameObject((Components)((int)firstDestroy + j)).SetActive(false);
+			GetGameObject((Components)((int)firstSelect + j)).SetActive(false);
 			EnableShip(j, false);
 		}
 	}
@@ -995,17 +995,17 @@ public class GridItem_BattleDetailN : InfinityGridItem
 			WDebug.FLogError("shipinfo is null");
 			return;
 		}
-		Components components;
-		Components components2;
+		Components sinkingMarker;
+		Components destroyMarker;
 		if (isShipFive)
 		{
-			components = (Components)(34 + index);
-			components2 = (Components)(39 + index);
+			sinkingMarker = (Components)(34 + index);
+			destroyMarker = (Components)(39 + index);
 		}
 		else
 		{
-			components = (Components)(85 + index);
-			components2 = (Components)(95 + index);
+			sinkingMarker = (Components)(85 + index);
+			destroyMarker = (Components)(95 + index);
 		}
 		SetText(Components.Label_Ship_name_01, NTextManager.Instance.GetText(shipInfoData.Name));
 		// A removed ship gets the sinking marker. A ship still present with zero durability gets
@@ -1022,11 +1022,11 @@ public class GridItem_BattleDetailN : InfinityGridItem
 			GetGameObject(Components.Label_Durability_Price_01).SetActive(false);
 			if (isRemoved)
 			{
-				GetGameObject(components).SetActive(true);
+				GetGameObject(sinkingMarker).SetActive(true);
 			}
 			else
 			{
-				GetGameObject(components2).SetActive(true);
+				GetGameObject(destroyMarker).SetActive(true);
 			}
 		}
 		ShowShipUpgradeInof(ship);
@@ -1132,16 +1132,16 @@ public class GridItem_BattleDetailN : InfinityGridItem
 	private void SelectShip(int index)
 	{
 		int slotCount = 0;
-		Components components;
+		Components firstSelect;
 		if (isShipFive)
 		{
 			slotCount = 5;
-			components = Components.Sprite_Select_01_Five;
+			firstSelect = Components.Sprite_Select_01_Five;
 		}
 		else
 		{
 			slotCount = 10;
-			components = Components.Sprite_Select_01_Ten;
+			firstSelect = Components.Sprite_Select_01_Ten;
 		}
 		if (_info.User.Ship.Count == 0)
 		{
@@ -1157,9 +1157,9 @@ public class GridItem_BattleDetailN : InfinityGridItem
 			// All highlights are cleared before one is set, so exactly one slot stays highlighted.
 			for (int j = 0; j < slotCount; j++)
 			{
-				SetActive((Components)((int)components + j), false);
+				SetActive((Components)((int)firstSelect + j), false);
 			}
-			SetActive((Components)((int)components + index), true);
+			SetActive((Components)((int)firstSelect + index), true);
 			JsonBattle.JsonShip jsonShip = _info.User.Ship[index];
 			// Click_ShipTap needs this value and does nothing until a ship has been selected once.
 			_selectShip = jsonShip;
@@ -1173,20 +1173,20 @@ public class GridItem_BattleDetailN : InfinityGridItem
 	/// </summary>
 	private void EnableShip(int index, bool enable)
 	{
-		Components components;
-		Components components2;
+		Components firstTierBack;
+		Components firstPortrait;
 		if (isShipFive)
 		{
-			components = Components.Sprite_Ship_TierBack_01_Five;
-			components2 = Components.Sprite_Ship_Portrait_01_Five;
+			firstTierBack = Components.Sprite_Ship_TierBack_01_Five;
+			firstPortrait = Components.Sprite_Ship_Portrait_01_Five;
 		}
 		else
 		{
-			components = Components.Sprite_Ship_TierBack_01_Ten;
-			components2 = Components.Sprite_Ship_Portrait_01_Ten;
+			firstTierBack = Components.Sprite_Ship_TierBack_01_Ten;
+			firstPortrait = Components.Sprite_Ship_Portrait_01_Ten;
 		}
-		GetGameObject((Components)((int)components + index)).SetActive(enable);
-		GetGameObject((Components)((int)components2 + index)).SetActive(enable);
+		GetGameObject((Components)((int)firstTierBack + index)).SetActive(enable);
+		GetGameObject((Components)((int)firstPortrait + index)).SetActive(enable);
 	}
 
 	private void SetMissileInfo(List<JsonBattle.JsonMissile> missiles)
