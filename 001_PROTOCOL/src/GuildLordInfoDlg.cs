@@ -458,8 +458,7 @@ public class GuildLordInfoDlg : UIForm
         // the viewer's guild id and the target's user id.
         System.Func<object> fun = () =>
         {
-            object obj = DataMessages.GS_GUILD_INVITE_REQ.CreateGS_GUILD_INVITE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, _UserID);
-            return obj;
+            return DataMessages.GS_GUILD_INVITE_REQ.CreateGS_GUILD_INVITE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, _UserID);
         };
         NFlatBufferBuilder.SendBytes<DataMessages.GS_GUILD_INVITE_REQ>((PROTOCOL.GAME.ID.ePACKET_ID)193, (PROTOCOL.GAME.ID.ePACKET_ID)461, fun, true);
 	}
