@@ -372,14 +372,14 @@ public class GuildMemberDlg : UIForm
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
         if (NrTSingleton<User>.Instance.GuildMemberRank < 3)
         {
-            MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-            uIForm.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_ADMIN"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+            MessageBoxDlg adminErrorBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+            adminErrorBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_ADMIN"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
             return;
         }
         if (NrTSingleton<User>.Instance.GuildMemberRank <= (int)this._memberrank)
         {
-            MessageBoxDlg uIForm2 = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-            uIForm2.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_SAME_RANK"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+            MessageBoxDlg sameRankBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+            sameRankBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_SAME_RANK"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
             return;
         }
         // tRank is the member's rank plus one. Above 5 it is refused. At exactly 5 the change
@@ -387,15 +387,15 @@ public class GuildMemberDlg : UIForm
         byte tRank = (byte)(this._memberrank + 1);
         if ((int)tRank > 5)
         {
-            MessageBoxDlg uIForm3 = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-            uIForm3.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_MAXIMUM"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+            MessageBoxDlg maxRankBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+            maxRankBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_MAXIMUM"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
             return;
         }
         if ((int)tRank == 5)
         {
-            MessageBoxDlg uIForm4 = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-            uIForm4.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_CHANGE_GUILDMASTER_CONFIRM_MESSAGE"), this._charname), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), new MessageBoxDlg.VoidDelegate(this.ChangeMaster), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), null, MessageBoxDlg.DlgTypeFlag.None, null);
-            uIForm4.Open();
+            MessageBoxDlg masterConfirmBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+            masterConfirmBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_CHANGE_GUILDMASTER_CONFIRM_MESSAGE"), this._charname), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), new MessageBoxDlg.VoidDelegate(this.ChangeMaster), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), null, MessageBoxDlg.DlgTypeFlag.None, null);
+            masterConfirmBox.Open();
             return;
         }
         // The request carries both the current rank and the target rank. The delegate is handed to
@@ -426,14 +426,14 @@ public class GuildMemberDlg : UIForm
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
         if (NrTSingleton<User>.Instance.GuildMemberRank < 3)
         {
-            MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-            uIForm.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_ADMIN"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+            MessageBoxDlg adminErrorBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+            adminErrorBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_ADMIN"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
             return;
         }
         if (NrTSingleton<User>.Instance.GuildMemberRank <= (int)this._memberrank)
         {
-            MessageBoxDlg uIForm2 = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-            uIForm2.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_SAME_RANK"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+            MessageBoxDlg sameRankBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+            sameRankBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_SAME_RANK"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
             return;
         }
         // At this point the viewer outranks the member, so _memberrank is at least 0. The check
@@ -441,8 +441,8 @@ public class GuildMemberDlg : UIForm
         byte tRank = (byte)(this._memberrank - 1);
         if ((int)tRank < 1)
         {
-            MessageBoxDlg uIForm3 = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-            uIForm3.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_MINIMUM"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+            MessageBoxDlg minRankBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+            minRankBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_MINIMUM"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
             return;
         }
         Func<object> action = delegate
