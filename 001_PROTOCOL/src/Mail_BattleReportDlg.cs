@@ -195,18 +195,18 @@ public class Mail_BattleReportDlg : UIForm
         base.Open();
         // The labels go back to the Y stored at binding because SetResourceInfo may have shifted
         // them by 15 on an earlier showing. Each showing starts from the bound layout.
-        Vector3 pos = GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition;
-        pos.y = _foodOrignY1;
-        GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition = pos;
-        Vector3 pos2 = GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition;
-        pos2.y = _ironOrignY2;
-        GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition = pos2;
-        Vector3 pos3 = GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition;
-        pos3.y = _oilOrignY3;
-        GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition = pos3;
-        Vector3 pos4 = GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition;
-        pos4.y = _silverOrignY4;
-        GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition = pos4;
+        Vector3 foodPos = GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition;
+        foodPos.y = _foodOrignY1;
+        GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition = foodPos;
+        Vector3 ironPos = GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition;
+        ironPos.y = _ironOrignY2;
+        GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition = ironPos;
+        Vector3 oilPos = GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition;
+        oilPos.y = _oilOrignY3;
+        GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition = oilPos;
+        Vector3 silverPos = GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition;
+        silverPos.y = _silverOrignY4;
+        GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition = silverPos;
     }
 
     public override void Init()
@@ -525,14 +525,14 @@ public class Mail_BattleReportDlg : UIForm
 
         long moSeonUnserial = 0;
 
-        MailTitle_Battle title1 = this._title as MailTitle_Battle;
+        MailTitle_Battle battleTitle = this._title as MailTitle_Battle;
 
-        if (title1 != null)
+        if (battleTitle != null)
         {
-            moSeonUnserial = title1.titleInfo.BattleID;
+            moSeonUnserial = battleTitle.titleInfo.BattleID;
         }
 
-        MailTitle_Recon title2 = this._title as MailTitle_Recon;
+        MailTitle_Recon reconTitle = this._title as MailTitle_Recon;
 
         bool isEntImageShow = false;
         int lordLevel = 0;
@@ -553,49 +553,49 @@ public class Mail_BattleReportDlg : UIForm
             case eMAIL_TYPE.Invest:
             case eMAIL_TYPE.DefInvest:
                 {
-                    if (title1 != null)
+                    if (battleTitle != null)
                     {
                         string body = string.Empty;
 
-                        switch ((eBATTLE_TYPE)title1.titleInfo.BattleType)
+                        switch ((eBATTLE_TYPE)battleTitle.titleInfo.BattleType)
                         {
                             // 거점전
                             case eBATTLE_TYPE.PlayerCarrier:
                             case eBATTLE_TYPE.AssaultCarrier:
                                 {
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_ATTACK_SUCCESS_CHAT" : "UI_MAIL_SHARE_ATTACK_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_ATTACK_SUCCESS_CHAT" : "UI_MAIL_SHARE_ATTACK_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
 
                                     // A name starting with '@' is appended as it is and also sends
                                     // the lord level. Any other name is merged with the guild name
                                     // and sends no level.
-                                    if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                    if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                     {
-                                        lordLevel = Convert.ToInt32(title1.titleInfo.LordLevel);
-                                        chatSB.Append(title1.titleInfo.LordName);
+                                        lordLevel = Convert.ToInt32(battleTitle.titleInfo.LordLevel);
+                                        chatSB.Append(battleTitle.titleInfo.LordName);
                                     }
                                     else
                                     {
-                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(title1.titleInfo.GuildName, title1.titleInfo.LordName));
+                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(battleTitle.titleInfo.GuildName, battleTitle.titleInfo.LordName));
                                     }
                                 }
                                 break;
                             case eBATTLE_TYPE.PlayerCarrierDef:
                             case eBATTLE_TYPE.AssaultCarrier2:
                                 {
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_DEFEND_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_DEFEND_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
 
-                                    if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                    if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                     {
-                                        lordLevel = Convert.ToInt32(title1.titleInfo.LordLevel);
-                                        chatSB.Append(title1.titleInfo.LordName);
+                                        lordLevel = Convert.ToInt32(battleTitle.titleInfo.LordLevel);
+                                        chatSB.Append(battleTitle.titleInfo.LordName);
                                     }
                                     else
                                     {
-                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(title1.titleInfo.GuildName, title1.titleInfo.LordName));
+                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(battleTitle.titleInfo.GuildName, battleTitle.titleInfo.LordName));
                                     }
                                 }
                                 break;
@@ -604,12 +604,12 @@ public class Mail_BattleReportDlg : UIForm
                                 {
                                     isEntImageShow = true;
 
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_OCCUPY_SUCCESS_CHAT" : "UI_MAIL_SHARE_OCCUPY_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_OCCUPY_SUCCESS_CHAT" : "UI_MAIL_SHARE_OCCUPY_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
                                     // A missing table row still appends a space, so the name field
                                     // after the body key is never empty.
-                                    TradecityInfoData tradecityTable = TradecityInfo.Find(title1.titleInfo.TradeCityKind);
+                                    TradecityInfoData tradecityTable = TradecityInfo.Find(battleTitle.titleInfo.TradeCityKind);
                                     if (tradecityTable != null)
                                     {
                                         chatSB.Append(tradecityTable.Name);
@@ -625,10 +625,10 @@ public class Mail_BattleReportDlg : UIForm
                                 {
                                     isEntImageShow = true;
 
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_DEFEND_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_DEFEND_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
-                                    TradecityInfoData tradecityTable = TradecityInfo.Find(title1.titleInfo.TradeCityKind);
+                                    TradecityInfoData tradecityTable = TradecityInfo.Find(battleTitle.titleInfo.TradeCityKind);
                                     if (tradecityTable != null)
                                     {
                                         chatSB.Append(tradecityTable.Name);
@@ -643,15 +643,15 @@ public class Mail_BattleReportDlg : UIForm
                             case eBATTLE_TYPE.GuildWarHQ:
                                 {
                                     isEntImageShow = true;
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_ATTACK_SUCCESS_CHAT" : "UI_MAIL_SHARE_ATTACK_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_ATTACK_SUCCESS_CHAT" : "UI_MAIL_SHARE_ATTACK_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
 
                                     // Here a name starting with '@' is appended as it is, but no
                                     // lord level is sent for this battle type.
-                                    if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                    if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                     {
-                                        chatSB.Append(title1.titleInfo.LordName);
+                                        chatSB.Append(battleTitle.titleInfo.LordName);
                                     }
                                     else
                                     {
@@ -666,13 +666,13 @@ public class Mail_BattleReportDlg : UIForm
                             case eBATTLE_TYPE.GuildWarHQDef:
                                 {
                                     isEntImageShow = true;
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_DEFEND_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_DEFEND_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
 
-                                    if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                    if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                     {
-                                        chatSB.Append(title1.titleInfo.LordName);
+                                        chatSB.Append(battleTitle.titleInfo.LordName);
                                     }
                                     else
                                     {
@@ -685,13 +685,13 @@ public class Mail_BattleReportDlg : UIForm
                                 {
                                     chatSB.AppendFormat("{0}&", "UI_MAIL_SHARE_SCOUT_SUCCESS_CHAT");
 
-                                    if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                    if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                     {
-                                        chatSB.Append(title1.titleInfo.LordName);
+                                        chatSB.Append(battleTitle.titleInfo.LordName);
                                     }
                                     else
                                     {
-                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(title1.titleInfo.GuildName, title1.titleInfo.LordName));
+                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(battleTitle.titleInfo.GuildName, battleTitle.titleInfo.LordName));
                                     }
                                 }
                                 break;
@@ -700,13 +700,13 @@ public class Mail_BattleReportDlg : UIForm
                                 {
                                     chatSB.AppendFormat("{0}&", "UI_MAIL_SHARE_SCOUT_SUCCESS_CHAT");
 
-                                    if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                    if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                     {
-                                        chatSB.Append(title1.titleInfo.LordName);
+                                        chatSB.Append(battleTitle.titleInfo.LordName);
                                     }
                                     else
                                     {
-                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(title1.titleInfo.GuildName, title1.titleInfo.LordName));
+                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(battleTitle.titleInfo.GuildName, battleTitle.titleInfo.LordName));
                                     }
                                 }
                                 break;
@@ -716,7 +716,7 @@ public class Mail_BattleReportDlg : UIForm
                                     chatSB.AppendFormat("{0}&", "UI_MAIL_SHARE_SCOUT_SUCCESS_CHAT");
                                     // The building name is resolved from TradeCityKind here, and
                                     // the guild name is merged in front of it.
-                                    chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(title1.titleInfo.GuildName, NTextManager.Instance.GetText(string.Format("BUILDING_GUILD_KIND_{0}_NAME", title1.titleInfo.TradeCityKind))));
+                                    chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(battleTitle.titleInfo.GuildName, NTextManager.Instance.GetText(string.Format("BUILDING_GUILD_KIND_{0}_NAME", battleTitle.titleInfo.TradeCityKind))));
                                 }
                                 break;
                             // 자원점령
@@ -726,24 +726,24 @@ public class Mail_BattleReportDlg : UIForm
                                     // For resource battles the level field carries the resource
                                     // level. The shared text gets a level even though no lord name
                                     // is sent.
-                                    lordLevel = Convert.ToInt32(title1.titleInfo.ResourceLevel);
+                                    lordLevel = Convert.ToInt32(battleTitle.titleInfo.ResourceLevel);
 
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_ATTACK_SUCCESS_CHAT" : "UI_MAIL_SHARE_ATTACK_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_ATTACK_SUCCESS_CHAT" : "UI_MAIL_SHARE_ATTACK_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
-                                    chatSB.AppendFormat("{0}", ((eRESOURCE_TYPE)title1.titleInfo.ResourceType).GetResourceTypeName());
+                                    chatSB.AppendFormat("{0}", ((eRESOURCE_TYPE)battleTitle.titleInfo.ResourceType).GetResourceTypeName());
                                 }
                                 break;
                             // 자원방어
                             case eBATTLE_TYPE.ResourceDefense:
                                 {
                                     isEntImageShow = false;
-                                    lordLevel = Convert.ToInt32(title1.titleInfo.ResourceLevel);
+                                    lordLevel = Convert.ToInt32(battleTitle.titleInfo.ResourceLevel);
 
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_DEFEND_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_DEFEND_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
-                                    chatSB.AppendFormat("{0}", ((eRESOURCE_TYPE)title1.titleInfo.ResourceType).GetResourceTypeName());
+                                    chatSB.AppendFormat("{0}", ((eRESOURCE_TYPE)battleTitle.titleInfo.ResourceType).GetResourceTypeName());
                                 }
                                 break;
                             // 수송
@@ -751,13 +751,13 @@ public class Mail_BattleReportDlg : UIForm
                                 {
                                     chatSB.AppendFormat("{0}&", "UI_MAIL_SHARE_SCOUT_SUCCESS_CHAT");
 
-                                    if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                    if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                     {
-                                        chatSB.Append(title1.titleInfo.LordName);
+                                        chatSB.Append(battleTitle.titleInfo.LordName);
                                     }
                                     else
                                     {
-                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(title1.titleInfo.GuildName, title1.titleInfo.LordName));
+                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(battleTitle.titleInfo.GuildName, battleTitle.titleInfo.LordName));
                                     }
                                 }
                                 break;
@@ -766,13 +766,13 @@ public class Mail_BattleReportDlg : UIForm
                                 {
                                     chatSB.AppendFormat("{0}&", "UI_MAIL_SHARE_SCOUT_SUCCESS_CHAT");
 
-                                    if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                    if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                     {
-                                        chatSB.Append(title1.titleInfo.LordName);
+                                        chatSB.Append(battleTitle.titleInfo.LordName);
                                     }
                                     else
                                     {
-                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(title1.titleInfo.GuildName, title1.titleInfo.LordName));
+                                        chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(battleTitle.titleInfo.GuildName, battleTitle.titleInfo.LordName));
                                     }
                                 }
                                 break;
@@ -786,11 +786,11 @@ public class Mail_BattleReportDlg : UIForm
                                 {
                                     isEntImageShow = true;
 
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_AIRSTRIKE_SUCCESS_CHAT" : "UI_MAIL_SHARE_AIRSTRIKE_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_AIRSTRIKE_SUCCESS_CHAT" : "UI_MAIL_SHARE_AIRSTRIKE_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
 
-                                    TradecityInfoData tradecityTable = TradecityInfo.Find(title1.titleInfo.TradeCityKind);
+                                    TradecityInfoData tradecityTable = TradecityInfo.Find(battleTitle.titleInfo.TradeCityKind);
                                     // If the trade city kind has no table row, the airstrike is
                                     // shared like a lord battle. The name or merged guild name is
                                     // used and the image flag is cleared.
@@ -802,14 +802,14 @@ public class Mail_BattleReportDlg : UIForm
                                     {
                                         isEntImageShow = false;
 
-                                        if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                        if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                         {
-                                            lordLevel = Convert.ToInt32(title1.titleInfo.LordLevel);
-                                            chatSB.Append(title1.titleInfo.LordName);
+                                            lordLevel = Convert.ToInt32(battleTitle.titleInfo.LordLevel);
+                                            chatSB.Append(battleTitle.titleInfo.LordName);
                                         }
                                         else
                                         {
-                                            chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(title1.titleInfo.GuildName, title1.titleInfo.LordName));
+                                            chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(battleTitle.titleInfo.GuildName, battleTitle.titleInfo.LordName));
                                         }
                                     }
                                 }
@@ -824,11 +824,11 @@ public class Mail_BattleReportDlg : UIForm
                                 {
                                     isEntImageShow = true;
 
-                                    body = title1.titleInfo.IsWin ? "UI_MAIL_SHARE_AIRSTRIKE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_AIRSTRIKE_DEFEND_FAIL_CHAT";
+                                    body = battleTitle.titleInfo.IsWin ? "UI_MAIL_SHARE_AIRSTRIKE_DEFEND_SUCCESS_CHAT" : "UI_MAIL_SHARE_AIRSTRIKE_DEFEND_FAIL_CHAT";
 
                                     chatSB.AppendFormat("{0}&", body);
 
-                                    TradecityInfoData tradecityTable = TradecityInfo.Find(title1.titleInfo.TradeCityKind);
+                                    TradecityInfoData tradecityTable = TradecityInfo.Find(battleTitle.titleInfo.TradeCityKind);
                                     if (tradecityTable != null)
                                     {
                                         chatSB.Append(tradecityTable.Name);
@@ -837,14 +837,14 @@ public class Mail_BattleReportDlg : UIForm
                                     {
                                         isEntImageShow = false;
 
-                                        if (title1.titleInfo.LordName.IndexOf('@') == 0)
+                                        if (battleTitle.titleInfo.LordName.IndexOf('@') == 0)
                                         {
-                                            lordLevel = Convert.ToInt32(title1.titleInfo.LordLevel);
-                                            chatSB.Append(title1.titleInfo.LordName);
+                                            lordLevel = Convert.ToInt32(battleTitle.titleInfo.LordLevel);
+                                            chatSB.Append(battleTitle.titleInfo.LordName);
                                         }
                                         else
                                         {
-                                            chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(title1.titleInfo.GuildName, title1.titleInfo.LordName));
+                                            chatSB.AppendFormat("{0}", PublicUIMethod.MergeGuildAndLordName(battleTitle.titleInfo.GuildName, battleTitle.titleInfo.LordName));
                                         }
                                     }
                                 }
@@ -1088,12 +1088,12 @@ public class Mail_BattleReportDlg : UIForm
         ourRemoveAircraftCount = removeAircrafCount.ToString();
         
         string lordName = Datas.AiNameInfo.Parse(leader.LordName);
-        string lordName2 = string.Format(NTextManager.Instance.GetText("UI_BATTLE_REPORT_USER_NAME_FORM"), PublicUIMethod.MergeGuildAndLordName(leader.GuildName, lordName));
+        string lordNameText = string.Format(NTextManager.Instance.GetText("UI_BATTLE_REPORT_USER_NAME_FORM"), PublicUIMethod.MergeGuildAndLordName(leader.GuildName, lordName));
 
         string lordLevel = PublicUIMethod.GetLevelString(leader.LordLevel);
 
         SetText(Components.Label_Lord_Level_01, lordLevel);
-        SetText(Components.Label_Lord_Name_01, lordName2);
+        SetText(Components.Label_Lord_Name_01, lordNameText);
         SetText(Components.Label_Coordinate_Battle_01, String.Format("{0}:{1}", leader.CellX, leader.CellY));
 
         // Stored for Click_Coordinate_01. Cell x and y become world x and z in MoveToTarget.
@@ -1208,12 +1208,12 @@ public class Mail_BattleReportDlg : UIForm
         enemyRemoveAircaftCount = NTextManager.Instance.GetText("UI_QUESTION_MARK");
 
         string lordName = Datas.AiNameInfo.Parse(leader.LordName);
-        string lordName2 = string.Format(NTextManager.Instance.GetText("UI_BATTLE_REPORT_USER_NAME_FORM"), PublicUIMethod.MergeGuildAndLordName(leader.GuildName, lordName));
+        string lordNameText = string.Format(NTextManager.Instance.GetText("UI_BATTLE_REPORT_USER_NAME_FORM"), PublicUIMethod.MergeGuildAndLordName(leader.GuildName, lordName));
 
         string lordLevel = PublicUIMethod.GetLevelString(leader.LordLevel);
 
         SetText(Components.Label_Lord_Level_02, lordLevel);
-        SetText(Components.Label_Lord_Name_02, lordName2);
+        SetText(Components.Label_Lord_Name_02, lordNameText);
         SetText(Components.Label_Coordinate_Battle_02, String.Format("{0}:{1}", leader.CellX, leader.CellY));
 
         _Pos2.x = leader.CellX;
@@ -1426,39 +1426,39 @@ public class Mail_BattleReportDlg : UIForm
             SetActive(Components.Label_Resources_Number_03_01, false);
             SetActive(Components.Label_Resources_Number_04_01, false);
 
-            Vector3 pos0 = GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition;
-            pos0.y = _foodOrignY1 - 15;
-            GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition = pos0;
+            Vector3 foodPos = GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition;
+            foodPos.y = _foodOrignY1 - 15;
+            GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition = foodPos;
 
-            Vector3 pos1 = GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition;
-            pos1.y = _ironOrignY2 - 15;
-            GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition = pos1;
+            Vector3 ironPos = GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition;
+            ironPos.y = _ironOrignY2 - 15;
+            GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition = ironPos;
 
-            Vector3 pos2 = GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition;
-            pos2.y = _oilOrignY3 - 15;
-            GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition = pos2;
+            Vector3 oilPos = GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition;
+            oilPos.y = _oilOrignY3 - 15;
+            GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition = oilPos;
 
-            Vector3 pos3 = GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition;
-            pos3.y = _silverOrignY4 - 15;
-            GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition = pos3;
+            Vector3 silverPos = GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition;
+            silverPos.y = _silverOrignY4 - 15;
+            GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition = silverPos;
         }
         else if (isAttacker)
         {
-            Vector3 pos0 = GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition;
-            pos0.y = _foodOrignY1;
-            GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition = pos0;
+            Vector3 foodPos = GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition;
+            foodPos.y = _foodOrignY1;
+            GetGameObject(Components.Label_Resources_Number_01_00).transform.localPosition = foodPos;
 
-            Vector3 pos1 = GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition;
-            pos1.y = _ironOrignY2;
-            GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition = pos1;
+            Vector3 ironPos = GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition;
+            ironPos.y = _ironOrignY2;
+            GetGameObject(Components.Label_Resources_Number_02_00).transform.localPosition = ironPos;
 
-            Vector3 pos2 = GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition;
-            pos2.y = _oilOrignY3;
-            GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition = pos2;
+            Vector3 oilPos = GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition;
+            oilPos.y = _oilOrignY3;
+            GetGameObject(Components.Label_Resources_Number_03_00).transform.localPosition = oilPos;
 
-            Vector3 pos3 = GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition;
-            pos3.y = _silverOrignY4;
-            GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition = pos3;
+            Vector3 silverPos = GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition;
+            silverPos.y = _silverOrignY4;
+            GetGameObject(Components.Label_Resources_Number_04_00).transform.localPosition = silverPos;
 
             SetActive(Components.Label_Resources_Number_01_01, true);
             SetActive(Components.Label_Resources_Number_02_01, true);
