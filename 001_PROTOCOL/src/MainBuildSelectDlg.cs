@@ -1537,18 +1537,18 @@ public class MainBuildSelectDlg : UIForm
 			return ;
 		if ( null != _listSelector[(int)0] )
 		{
-            var tmp1 = _listSelector[(int)0]; 
-            if(tmp1 == null)
+            var selector = _listSelector[(int)0]; 
+            if(selector == null)
             {
                 return;
             }
             
-            var tmp2 = tmp1 as MainBuildSelector_Castle;
-            if (tmp2 == null)
+            var castleSelector = selector as MainBuildSelector_Castle;
+            if (castleSelector == null)
             {
                 return;
             }
-            tmp2._castleDurabilityEffect = true;
+            castleSelector._castleDurabilityEffect = true;
 		}
 	}
 
