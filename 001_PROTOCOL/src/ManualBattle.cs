@@ -2043,14 +2043,14 @@ public class ManualBattle : MonoBehaviour
     ReplayScenePhase2Data.FocusViewInfo FindSinkActionTargetUid(ManualBattleTurnData curTurnData, List<ReplayScenePhase2Ship> realAttackerList, List<ReplayScenePhase2Ship> realDefenderList)
     {
         var sinkActionInfo = new ReplayScenePhase2Data.FocusViewInfo();
-        // b0 stays true only if no ship on either side has durability above 0 after this turn's
+        // allShipsDown stays true only if no ship on either side has durability above 0 after this turn's
         // computation.
-        bool b0 = true;     //배의 내구도가 0보다 큰지 체크함..
+        bool allShipsDown = true;     //배의 내구도가 0보다 큰지 체크함..
         for (int i = 0; i < realAttackerList.Count; ++i)
         {
             if (realAttackerList[i].GetCurTurnShip().durability > 0)
             {
-                b0 = false;
+                allShipsDown = false;
                 break;
             }
         }
@@ -2058,14 +2058,14 @@ public class ManualBattle : MonoBehaviour
         {
             if (realDefenderList[i].GetCurTurnShip().durability > 0)
             {
-                b0 = false;
+                allShipsDown = false;
                 break;
             }
         }
 
         // Outside a skill turn the focus info stays empty unless every listed ship is down.
         // enemyShipList is always passed empty, so only attacker-side hits feed the focus view.
-        if (curTurnData.m_TurnType != ManualBattleTurnData.eManualBattleTurnType.eTypeUserBehaviorSelectTurn && b0 == false)
+        if (curTurnData.m_TurnType != ManualBattleTurnData.eManualBattleTurnType.eTypeUserBehaviorSelectTurn && allShipsDown == false)
         {
             return sinkActionInfo;
         }
@@ -2102,7 +2102,7 @@ public class ManualBattle : MonoBehaviour
             ReplayManager_2Phase.GetSinkData(ref sinkActionInfo, ReplayScenePhase2Data.FocusViewInfo.eFocusViewType.eTypeSkill,
                 allyShipList, enemyShipList);
         }
-        else if (b0)
+        else if (allShipsDown)
         {
             ReplayManager_2Phase.GetSinkData(ref sinkActionInfo, ReplayScenePhase2Data.FocusViewInfo.eFocusViewType.eTypeLastTurn,
                 allyShipList, enemyShipList);
@@ -3308,12 +3308,12 @@ public class ManualBattle : MonoBehaviour
         List<ReplayScenePhase2Ship> realDefenderList, List<ReplayScenePhase2Ship> realAttackerList)
     {
         var sinkActionInfo = new ReplayScenePhase2Data.FocusViewInfo();
-        bool b0 = true;     //적 배의 내구도가 0보다 큰지 체크.. 어뢰의 경우는 다른 배가 맞아 죽더라도 내가 맞은 배에 대한 공격만 보여준다.
+        bool allEnemiesDown = true;     //적 배의 내구도가 0보다 큰지 체크.. 어뢰의 경우는 다른 배가 맞아 죽더라도 내가 맞은 배에 대한 공격만 보여준다.
         for (int i = 0; i < realDefenderList.Count; ++i)
         {
             if (realDefenderList[i].GetCurTurnShip().durability > 0)
             {
-                b0 = false;
+                allEnemiesDown = false;
                 break;
             }
         }
@@ -3348,7 +3348,7 @@ public class ManualBattle : MonoBehaviour
 
         // Here only defender durability counts: if every defender is down, the last-turn view is
         // built.
-        if(b0)
+        if(allEnemiesDown)
         {
             ReplayManager_2Phase.GetSinkData(ref sinkActionInfo, ReplayScenePhase2Data.FocusViewInfo.eFocusViewType.eTypeLastTurn,
                 allyShipList, enemyShipList);
