@@ -396,13 +396,13 @@ partial class NrReceiveGame
         FieldMapMono pFieldMap = FieldMapManager.Get(FIELD_TYPE);
         // The map supplies the list and it is refilled in place. It is cleared first so no point
         // from an earlier route remains.
-        List<Vector2> listVector3 = pFieldMap.GetCleanCachedPaths();
+        List<Vector2> paths = pFieldMap.GetCleanCachedPaths();
 
-        listVector3.Clear();
+        paths.Clear();
         for (int i = 0; i < ack.PathsLength; ++i)
         {
             VECTOR2 path = ack.GetPaths(i);
-            listVector3.Add(new Vector2(path.XPos, path.YPos));
+            paths.Add(new Vector2(path.XPos, path.YPos));
         }
 
         if (ack.CommandType == (int)DEFINE.GameDefine.eFIELD_COMMAND_TYPE.BATTLE &&
