@@ -43,10 +43,10 @@ namespace PROTOCOL
                         }
                         if (null != UIFormManager.Instance.FindUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2"))
                         {
-                            GuildResearchDetailDlg2 dlg3 = UIFormManager.Instance.GetUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2", "UI Root");
-                            if ((null != dlg3) && uIForm.Visible)
+                            GuildResearchDetailDlg2 researchDetailDlg = UIFormManager.Instance.GetUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2", "UI Root");
+                            if ((null != researchDetailDlg) && uIForm.Visible)
                             {
-                                dlg3.Refresh(dlg3._kind);
+                                researchDetailDlg.Refresh(researchDetailDlg._kind);
                             }
                         }
                     }
@@ -85,10 +85,10 @@ namespace PROTOCOL
                     }
                     if (null != UIFormManager.Instance.FindUIForm<GuildBuildSupportDlg2>("GuildBuildSupportDlg2"))
                     {
-                        GuildBuildSupportDlg2 dlg4 = UIFormManager.Instance.GetUIForm<GuildBuildSupportDlg2>("GuildBuildSupportDlg2", "UI Root");
-                        if ((null != dlg4) && dlg4.Visible)
+                        GuildBuildSupportDlg2 buildSupportDlg = UIFormManager.Instance.GetUIForm<GuildBuildSupportDlg2>("GuildBuildSupportDlg2", "UI Root");
+                        if ((null != buildSupportDlg) && buildSupportDlg.Visible)
                         {
-                            dlg4.Close();
+                            buildSupportDlg.Close();
                         }
                     }
                     bActionType = 1;
@@ -109,8 +109,8 @@ namespace PROTOCOL
                 // dropped without a message.
                 if (ert == eRESULT.ERROR_LOCATION_CANT_BUILD)
                 {
-                    PopUpAlarmDlg dlg5 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                    dlg5.Set(NTextManager.Instance.GetText("ERROR_LOCATION_CANT_BUILD"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                    PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                    alarmDlg.Set(NTextManager.Instance.GetText("ERROR_LOCATION_CANT_BUILD"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                 }
             }
         }
@@ -177,8 +177,8 @@ namespace PROTOCOL
                         {
                             break;
                         }
-                        UnityEngine.Transform transform2 = fleetCommand.shipsTransform[i].transform.FindChildRecursive("DM_FX");
-                        if (transform2 == null)
+                        UnityEngine.Transform shipFx = fleetCommand.shipsTransform[i].transform.FindChildRecursive("DM_FX");
+                        if (shipFx == null)
                         {
                             break;
                         }
@@ -194,12 +194,12 @@ namespace PROTOCOL
                     {
                         return;
                     }
-                    UnityEngine.Transform transform3 = fleetCommand.shipsTransform[targetIdx].transform.FindChildRecursive("DM_FX");
-                    if (transform3 == null)
+                    UnityEngine.Transform targetFx = fleetCommand.shipsTransform[targetIdx].transform.FindChildRecursive("DM_FX");
+                    if (targetFx == null)
                     {
                         return;
                     }
-                    FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_FIELD_MINE_HIT, transform3.gameObject, true, 1.5f, -1);
+                    FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_FIELD_MINE_HIT, targetFx.gameObject, true, 1.5f, -1);
                     FieldObject fieldObject = FieldMapManager.Get(GameLogic.Field.FieldType.PRIVATE_FIELD).fManager.GetFieldObject(rootAsGS_FIELD_MINE_LAUNCH_NFY.MineCellX, rootAsGS_FIELD_MINE_LAUNCH_NFY.MineCellY);
                     if (fieldObject != null)
                     {
@@ -279,7 +279,7 @@ namespace PROTOCOL
                     }
                     else if (rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.MoveType == 2)
                     {
-                        Func<object> func2 = delegate {
+                        Func<object> createCarrierMoveFunc = delegate {
                             int forwardDeployTicketKind = 0;
                             int forwardDeployTicketCount = 0;
                             // Ticket kind and count stay 0 when the forward deploy is free.
@@ -308,7 +308,7 @@ namespace PROTOCOL
                             VectorOffset pathsPosOffset = GS_FIELD_COMMAND_CARRIER_MOVE_REQ.CreatePathsVector(builder, source.ToArray());
                             return GS_FIELD_COMMAND_CARRIER_MOVE_REQ.CreateGS_FIELD_COMMAND_CARRIER_MOVE_REQ(builder, 13, (byte) move, pos_x, pos_y, rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.CellX, rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.CellY, NrTSingleton<User>.Instance.CARRIERID, forwardDeployTicketKind, forwardDeployTicketCount, Convert.ToByte(ForwardDeploy.IsFreeForwardDeploy()), pathsPosOffset);
                         };
-                        NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_CARRIER_MOVE_REQ>(ePACKET_ID.GS_FIELD_COMMAND_CARRIER_MOVE_REQ, ePACKET_ID.GS_FIELD_COMMAND_CARRIER_MOVE_ACK, func2, true);
+                        NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_CARRIER_MOVE_REQ>(ePACKET_ID.GS_FIELD_COMMAND_CARRIER_MOVE_REQ, ePACKET_ID.GS_FIELD_COMMAND_CARRIER_MOVE_ACK, createCarrierMoveFunc, true);
                     }
                     else if (rootAsGS_FIELD_MOVE_ABLE_CHECK_ACK.MoveType == 0)
                     {
@@ -341,20 +341,20 @@ namespace PROTOCOL
                                 // gold. Otherwise nothing is sent and no message is shown.
                                 if (fromItemTicketType.Value6 <= NrTSingleton<User>.Instance.Gold)
                                 {
-                                    Func<object> func3 = delegate {
+                                    Func<object> createGoldMoveFunc = delegate {
                                         return GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(NFlatBufferBuilder.FBB, cell_X, cell_Y, moveItemKind, NrTSingleton<User>.Instance.Gold, 0);
                                     };
-                                    NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, func3, true);
+                                    NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, createGoldMoveFunc, true);
                                 }
                             }
                             else
                             {
                                 // With a ticket held, its current count is sent alongside the
                                 // gold.
-                                Func<object> func4 = delegate {
+                                Func<object> createTicketMoveFunc = delegate {
                                     return GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(NFlatBufferBuilder.FBB, cell_X, cell_Y, moveItemKind, NrTSingleton<User>.Instance.Gold, moveInventoryItem.num);
                                 };
-                                NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, func4, true);
+                                NFlatBufferBuilder.SendBytes<GS_FIELD_MOVE_ISLE_REQ>(ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, createTicketMoveFunc, true);
                             }
                         }
                     }
@@ -402,10 +402,10 @@ namespace PROTOCOL
                             NrTSingleton<Inventory>.Instance.SetItemNum(rootAsGS_FIELD_MOVE_ASSAULT_ISLE_ACK.UseItemKind, NrTSingleton<Inventory>.Instance.GetItemKindNum(rootAsGS_FIELD_MOVE_ASSAULT_ISLE_ACK.UseItemKind) - 1);
                             if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                             {
-                                MainItemDlg dlg2 = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
-                                if ((dlg2 != null) && dlg2.Visible)
+                                MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
+                                if ((mainItemDlg != null) && mainItemDlg.Visible)
                                 {
-                                    dlg2.UpdateItemData(rootAsGS_FIELD_MOVE_ASSAULT_ISLE_ACK.UseItemKind);
+                                    mainItemDlg.UpdateItemData(rootAsGS_FIELD_MOVE_ASSAULT_ISLE_ACK.UseItemKind);
                                 }
                             }
                             // The UI refresh runs whenever an item was spent, even if MainItemDlg
@@ -455,16 +455,16 @@ namespace PROTOCOL
                         NrTSingleton<User>.Instance.Gold = (int) rootAsGS_FIELD_MOVE_ISLE_ACK.GoldCur;
                         if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                         {
-                            MainItemDlg dlg2 = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
-                            if ((dlg2 != null) && dlg2.Visible)
+                            MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
+                            if ((mainItemDlg != null) && mainItemDlg.Visible)
                             {
-                                dlg2.UpdateItemData(rootAsGS_FIELD_MOVE_ISLE_ACK.DeleteItemKind);
+                                mainItemDlg.UpdateItemData(rootAsGS_FIELD_MOVE_ISLE_ACK.DeleteItemKind);
                             }
                         }
-                        MainTopDlg dlg3 = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
-                        if (null != dlg3)
+                        MainTopDlg mainTopDlg = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
+                        if (null != mainTopDlg)
                         {
-                            dlg3.UpdateData();
+                            mainTopDlg.UpdateData();
                         }
                     }
                     // A durability of 0 or less leaves the stored castle value untouched. Only the
