@@ -281,9 +281,9 @@ internal partial class NrReceiveGame
                             if (data.SquadronID > 0)
                             {
                                 notCreated = NTextManager.Instance.GetText("ERROR_AIRCRAFT_PRODUCTION_FAIL_NOSLOT");
-                                Squadron squadron1 = new Squadron();
-                                squadron1.SetSquadronData(data);
-                                NrTSingleton<User>.Instance.UpdateBunkerSquadron(squadron1.m_lSquadronID, squadron1);
+                                Squadron bunkerSquadron = new Squadron();
+                                bunkerSquadron.SetSquadronData(data);
+                                NrTSingleton<User>.Instance.UpdateBunkerSquadron(bunkerSquadron.m_lSquadronID, bunkerSquadron);
                             }
                             break;
                         default:
