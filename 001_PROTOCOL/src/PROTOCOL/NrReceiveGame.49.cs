@@ -111,11 +111,11 @@ namespace PROTOCOL
                     }
                     if (null != UIFormManager.Instance.FindUIForm<GuildMenuDlg_new>("GuildMenuDlg_new"))
                     {
-                        GuildMenuDlg_new uiForm2 = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
-                        if (uiForm2 != null && uiForm2.Visible)
+                        GuildMenuDlg_new guildMenuDlg = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
+                        if (guildMenuDlg != null && guildMenuDlg.Visible)
                         {
-                            uiForm2.SetNewNoticeCount(NrTSingleton<GuildManager>.Instance.GetGuild());
-                            uiForm2.RefeshNotice();
+                            guildMenuDlg.SetNewNoticeCount(NrTSingleton<GuildManager>.Instance.GetGuild());
+                            guildMenuDlg.RefeshNotice();
                         }
                     }
                     // Any single-notice popup is closed after a delete.
@@ -123,9 +123,9 @@ namespace PROTOCOL
                     {
                         UIFormManager.Instance.CloseUIForm<Popup_GuildNotice>("Popup_GuildNotice");
                     }
-                    PopUpAlarmDlg uiForm3 = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-                    uiForm3.Set(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_NOTICE_MESSAGE_DELETE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
-                    uiForm3.Open();
+                    PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+                    popUpAlarmDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_NOTICE_MESSAGE_DELETE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                    popUpAlarmDlg.Open();
                 }
             }
             finally
@@ -150,19 +150,19 @@ namespace PROTOCOL
                     NrTSingleton<GuildManager>.Instance.GetGuild().AddNoticeBoard(gS_GUILD_NOTICE_BOARD_SET_ACK.GuildNotice, true);
                     if (null != UIFormManager.Instance.FindUIForm<GuildMenuDlg_new>("GuildMenuDlg_new"))
                     {
-                        GuildMenuDlg_new uiForm2 = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
-                        if (uiForm2 != null && uiForm2.Visible)
+                        GuildMenuDlg_new guildMenuDlg = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
+                        if (guildMenuDlg != null && guildMenuDlg.Visible)
                         {
-                            uiForm2.SetNewNoticeCount(NrTSingleton<GuildManager>.Instance.GetGuild());
-                            uiForm2.RefeshNotice();
+                            guildMenuDlg.SetNewNoticeCount(NrTSingleton<GuildManager>.Instance.GetGuild());
+                            guildMenuDlg.RefeshNotice();
                         }
                     }
                     if (null != UIFormManager.Instance.FindUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new"))
                     {
-                        GuildNoticeDlg_new uiForm3 = UIFormManager.Instance.GetUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new", "UI Root");
-                        if (uiForm3 != null && uiForm3.Visible)
+                        GuildNoticeDlg_new guildNoticeDlg = UIFormManager.Instance.GetUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new", "UI Root");
+                        if (guildNoticeDlg != null && guildNoticeDlg.Visible)
                         {
-                            uiForm3.SetGuildNoticeList();
+                            guildNoticeDlg.SetGuildNoticeList();
                         }
                     }
                 }
@@ -197,20 +197,20 @@ namespace PROTOCOL
                     // The log dialog is opened or filled only while the guild menu is visible.
                     if (uiForm != null && uiForm.Visible)
                     {
-                        GuildLogDlg uiForm2 = UIFormManager.Instance.GetUIForm<GuildLogDlg>("GuildLogDlg", "UI Root");
-                        if (uiForm2 != null)
+                        GuildLogDlg guildLogDlg = UIFormManager.Instance.GetUIForm<GuildLogDlg>("GuildLogDlg", "UI Root");
+                        if (guildLogDlg != null)
                         {
                             // A reply with no entries while earlier entries exist takes this
                             // branch. SetMax runs and the list is still refreshed below.
                             if (gS_GUILD_LOG_GET_ACK.LogListLength == 0)
                             {
-                                uiForm2.SetMax();
+                                guildLogDlg.SetMax();
                             }
-                            if (!uiForm2.Visible)
+                            if (!guildLogDlg.Visible)
                             {
-                                uiForm2.Open();
+                                guildLogDlg.Open();
                             }
-                            uiForm2.SetGuildNoticeList(gS_GUILD_LOG_GET_ACK.LogID, gS_GUILD_LOG_GET_ACK.LogListLength);
+                            guildLogDlg.SetGuildNoticeList(gS_GUILD_LOG_GET_ACK.LogID, gS_GUILD_LOG_GET_ACK.LogListLength);
                         }
                     }
                 }
@@ -243,9 +243,9 @@ namespace PROTOCOL
                             uiForm.SetInvitedUser(gS_GUILD_INVITE_ACK.TUserID);
                         }
                     }
-                    PopUpAlarmDlg uiForm2 = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+                    PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
                     // Any {0} placeholder in the text is filled with an empty string.
-                    uiForm2.Set(string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_MANAGEMENT_INVITE_SUCCESS"), string.Empty), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                    popUpAlarmDlg.Set(string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_MANAGEMENT_INVITE_SUCCESS"), string.Empty), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                 }
             }
             finally
@@ -405,8 +405,8 @@ namespace PROTOCOL
                 uiForm.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
                 if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                 {
-                    MainItemDlg uiForm2 = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
-                    uiForm2.UpdateNewItemCount();
+                    MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
+                    mainItemDlg.UpdateNewItemCount();
                 }
             }
             finally
@@ -459,8 +459,8 @@ namespace PROTOCOL
                 uiForm.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
                 if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                 {
-                    MainItemDlg uiForm2 = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
-                    uiForm2.UpdateNewItemCount();
+                    MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
+                    mainItemDlg.UpdateNewItemCount();
                 }
             }
             finally
@@ -531,12 +531,12 @@ namespace PROTOCOL
                     }
                     if (null != UIFormManager.Instance.FindUIForm<MainTopDlg>("MainTopDlg"))
                     {
-                        MainTopDlg uiForm2 = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
-                        if (uiForm2)
+                        MainTopDlg mainTopDlg = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
+                        if (mainTopDlg)
                         {
                             // RemainSkillPoint is read after SetSkillPoint, so the badge reflects
                             // the reset points.
-                            uiForm2.UpdateNewSkillCount(NrTSingleton<User>.Instance.LORD.RemainSkillPoint());
+                            mainTopDlg.UpdateNewSkillCount(NrTSingleton<User>.Instance.LORD.RemainSkillPoint());
                         }
                     }
                     PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
@@ -593,18 +593,18 @@ namespace PROTOCOL
                     NrTSingleton<User>.Instance._rsSkillTree.Clear();
                     if (null != UIFormManager.Instance.FindUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2"))
                     {
-                        RoyalSocietyDlg uiForm2 = UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
-                        if (null != uiForm2 && uiForm2.Visible)
+                        RoyalSocietyDlg royalSocietyDlg = UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
+                        if (null != royalSocietyDlg && royalSocietyDlg.Visible)
                         {
-                            uiForm2.Refresh();
+                            royalSocietyDlg.Refresh();
                         }
                     }
                     if (null != UIFormManager.Instance.FindUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2"))
                     {
-                        MainRoyalTreeDlg uiForm3 = UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root");
-                        if (null != uiForm3 && uiForm3.Visible)
+                        MainRoyalTreeDlg mainRoyalTreeDlg = UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root");
+                        if (null != mainRoyalTreeDlg && mainRoyalTreeDlg.Visible)
                         {
-                            uiForm3.Refresh();
+                            mainRoyalTreeDlg.Refresh();
                         }
                     }
                 }
