@@ -119,13 +119,13 @@ public class ReplaySkillHeadupDlg : UIForm
 		}
 	}
 
-	public void SetActiveSkillIcon(bool flag)
+	public void SetActiveSkillIcon(bool isActive)
 	{
 		// The whole marker is shown even when the skill icon is being hidden.
 		this.ShowHeadup();
 		if (this.m_SkillIconObject != null)
 		{
-			this.m_SkillIconObject.SetActive(flag);
+			this.m_SkillIconObject.SetActive(isActive);
 		}
 	}
 
