@@ -19,68 +19,68 @@ internal static class UIExtensions
 		if (ship == null) return;
 		if (labels.Length != 12) throw new System.Exception("Ship contetns count not match.");
 
-		ShipInfoData data = ShipInfo.Find(ship.ShipKind);
-		if (data == null) return;
+		ShipInfoData shipInfoData = ShipInfo.Find(ship.ShipKind);
+		if (shipInfoData == null) return;
 
-		int data1 = 0, data2 = 0;
+		int bonus = 0, curValue = 0;
 
 		// Class kind 1 is the default, and it stays for any UnitClass outside 1 to 3.
 		string txt = NTextManager.Instance.GetText("UI_SHIP_CLASS_KIND_1");
-		if (data.UnitClass == 1)
+		if (shipInfoData.UnitClass == 1)
 			txt = NTextManager.Instance.GetText("UI_SHIP_CLASS_KIND_1");
-		else if (data.UnitClass == 2)
+		else if (shipInfoData.UnitClass == 2)
 			txt = NTextManager.Instance.GetText("UI_SHIP_CLASS_KIND_2");
-		else if (data.UnitClass == 3)
+		else if (shipInfoData.UnitClass == 3)
 			txt = NTextManager.Instance.GetText("UI_SHIP_CLASS_KIND_3");
 
 		labels[0].text = txt;
 
 		// The bonus is the current value minus the base spec. For example, a current 120 against a
 		// spec of 100 shows "120[A5E945](+20)[-]".
-		data1 = (ship.GetCurMaxLodage() - data.SpecMaxloadge);
-		labels[1].text = string.Format("{0}", GetUpgradeString(ship.GetCurMaxLodage(), data1));
+		bonus = (ship.GetCurMaxLodage() - shipInfoData.SpecMaxloadge);
+		labels[1].text = string.Format("{0}", GetUpgradeString(ship.GetCurMaxLodage(), bonus));
 
-		data2 = ship.GetCurAccuracy();
-		data1 = (ship.GetCurAccuracy() - data.SpecAccuracy);
-		labels[2].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		curValue = ship.GetCurAccuracy();
+		bonus = (ship.GetCurAccuracy() - shipInfoData.SpecAccuracy);
+		labels[2].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
-		data2 = ship.GetMaxDurability();
-		data1 = (ship.GetMaxDurability() - data.SpecDurability);
+		curValue = ship.GetMaxDurability();
+		bonus = (ship.GetMaxDurability() - shipInfoData.SpecDurability);
 		// Shows current durability over max durability, and only the max part carries the bonus.
-		labels[3].text = string.Format("{0}/{1}", ship.ShipDuability, GetUpgradeString(data2, data1));
+		labels[3].text = string.Format("{0}/{1}", ship.ShipDuability, GetUpgradeString(curValue, bonus));
 
-		data2 = ship.GetCurGunPowerToAircraft();
-		data1 = (ship.GetCurGunPowerToAircraft() - data.SpecGunpowerToAircraft);
-		labels[4].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		curValue = ship.GetCurGunPowerToAircraft();
+		bonus = (ship.GetCurGunPowerToAircraft() - shipInfoData.SpecGunpowerToAircraft);
+		labels[4].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
-		data2 = ship.GetCurGunPowerToShip();
-		data1 = (ship.GetCurGunPowerToShip() - data.SpecGunpowerToShip);
-		labels[4].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		curValue = ship.GetCurGunPowerToShip();
+		bonus = (ship.GetCurGunPowerToShip() - shipInfoData.SpecGunpowerToShip);
+		labels[4].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
-		data2 = ship.GetCurGunPowerToTroop();
-		data1 = (ship.GetCurGunPowerToTroop() - data.SpecGunpowerToTroop);
-		labels[5].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		curValue = ship.GetCurGunPowerToTroop();
+		bonus = (ship.GetCurGunPowerToTroop() - shipInfoData.SpecGunpowerToTroop);
+		labels[5].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
-		data2 = ship.GetCurFireSpeed();
-		data1 = (ship.GetCurFireSpeed() - data.SpecFireSpeed);
-		labels[6].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		curValue = ship.GetCurFireSpeed();
+		bonus = (ship.GetCurFireSpeed() - shipInfoData.SpecFireSpeed);
+		labels[6].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
-		data2 = ship.GetCurArmor();
-		data1 = (ship.GetCurArmor() - data.SpecArmor);
-		labels[7].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		curValue = ship.GetCurArmor();
+		bonus = (ship.GetCurArmor() - shipInfoData.SpecArmor);
+		labels[7].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
 		// Speed is read with no buff kind applied.
-		data2 = ship.GetCurSpeed(GameDefine.eBUFF_STAT_KIND.None);
-		data1 = (ship.GetCurSpeed(GameDefine.eBUFF_STAT_KIND.None) - data.SpecSpeed);
-		labels[8].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		curValue = ship.GetCurSpeed(GameDefine.eBUFF_STAT_KIND.None);
+		bonus = (ship.GetCurSpeed(GameDefine.eBUFF_STAT_KIND.None) - shipInfoData.SpecSpeed);
+		labels[8].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
-		data2 = ship.GetCurTurn();
-		data1 = (ship.GetCurTurn() - data.SpecTurn);
-		labels[9].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		curValue = ship.GetCurTurn();
+		bonus = (ship.GetCurTurn() - shipInfoData.SpecTurn);
+		labels[9].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 		
-		data2 = ship.GetCurCapGunpowder();
-		data1 = (ship.GetCurCapGunpowder() - data.SpecGunpowder);
-		labels[10].text = string.Format("{0}", GetUpgradeString(data2, data1));
+		curValue = ship.GetCurCapGunpowder();
+		bonus = (ship.GetCurCapGunpowder() - shipInfoData.SpecGunpowder);
+		labels[10].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 	}
 
 	/// <summary>
@@ -89,102 +89,102 @@ internal static class UIExtensions
 	/// </summary>
 	public static List<Ship.ShipStatusDetailInfo> GetShipStatusDetail(this Ship ship, bool isShipYard = false)
 	{
-		List<Ship.ShipStatusDetailInfo> list = new List<Ship.ShipStatusDetailInfo>();
+		List<Ship.ShipStatusDetailInfo> statusRows = new List<Ship.ShipStatusDetailInfo>();
 		
 		ShipInfoData shipInfo = ShipInfo.Find( ship.ShipKind );
-		if ( shipInfo == null ) return list;
+		if ( shipInfo == null ) return statusRows;
 		
 		Ship.ShipStatusDetailInfo stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CLASS,
 		                                                               NTextManager.Instance.GetText( "UI_SHIP_DETAIL_CLASS" ),
 		                                                               PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CLASS, ship, shipInfo, isShipYard )
 		                                                               );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_AIRCRAFT,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GUNPOWER_AIRCRAFT" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_AIRCRAFT, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_TROOP,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GUNPOWER_TROOP" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_TROOP, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_SHIP,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GUNPOWER_SHIP" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_GUNPOWDER_TO_SHIP, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CRITICAL_ATTACK_RATE,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_CRITICAL_ATTACK_RATE" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CRITICAL_ATTACK_RATE, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_ARMOUR,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_ARMOUR" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_ARMOUR, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_DURABILITY,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_DURABILITY" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_DURABILITY, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_TURN,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_TURN" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_TURN, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_SHOT_SPEED,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_ACCURACY" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_SHOT_SPEED, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_TOTAL_GUNPOWDER,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GUNPOWDER" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_TOTAL_GUNPOWDER, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_SPEED,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_SPEED" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_SPEED, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CHARGE_GAUGE,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_GAUGE_RATE" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_CHARGE_GAUGE, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_REPAIR_PER_SECOND,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_AUTO_RECOVERY_RATE" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_REPAIR_PER_SECOND, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_MAX_LODAGE,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_MAXLOAD" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_MAX_LODAGE, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
 		stat = new Ship.ShipStatusDetailInfo( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_PICKING_SPEED,
 		                                     NTextManager.Instance.GetText( "UI_SHIP_DETAIL_PICKINGSPEED" ),
 		                                     PublicUIMethod.GetShipStatusValueString( GameDefine.eSHIP_STATUS_TYPE.eSHIP_STATUS_PICKING_SPEED, ship, shipInfo, isShipYard )
 		                                     );
-		list.Add(stat);
+		statusRows.Add(stat);
 		
-		return list;
+		return statusRows;
 	}
 
 	/// <summary>
@@ -305,8 +305,8 @@ internal static class UIExtensions
 		if (carrier == null) return;
 		if (labels.Length != 9) throw new System.Exception("Carrier contetns count not match.");
 
-		CarrierInfoData data = CarrierInfo.Find(carrier.m_iCarrierKind);
-		if (data == null) return;
+		CarrierInfoData carrierInfoData = CarrierInfo.Find(carrier.m_iCarrierKind);
+		if (carrierInfoData == null) return;
 
 		labels[0].text = string.Format("{0}/{1}", 0, carrier.curSquadronCapacity);
 		labels[1].text = string.Format("{0}/{1}", carrier.GetTotalFreightCount(), carrier.curSpecArmyCapacity);
