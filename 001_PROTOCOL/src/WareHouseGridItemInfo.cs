@@ -22,8 +22,7 @@ public class WareHouseGridItemInfo : InfinityGridItemInfo
 		this.TradeItemInfo = tradeItemInfo;
 		this.TradeCityOccupationGuildID = 0L;
 		TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(this.TradeItemInfo.CityKind);
-		bool flag = tradeCity != null;
-		if (flag)
+		if (tradeCity != null)
 		{
 			this.TradeCityOccupationGuildID = tradeCity.OccupationGuildID;
 		}
