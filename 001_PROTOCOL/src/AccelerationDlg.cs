@@ -1181,8 +1181,7 @@ public class AccelerationDlg : UIForm
             Datas.ItemInfoData bitem = Datas.ItemInfo.Find(b.kind);
             if (aitem == null || bitem == null)
                 return 0;
-            int ret = bitem.GetAccelSecond().CompareTo(aitem.GetAccelSecond());
-            return ret;
+            return bitem.GetAccelSecond().CompareTo(aitem.GetAccelSecond());
         });
         ///////////////////////////
 
@@ -1207,8 +1206,7 @@ public class AccelerationDlg : UIForm
         {
             Datas.ItemInfoData aitem = Datas.ItemInfo.Find(a.kind);
             Datas.ItemInfoData bitem = Datas.ItemInfo.Find(b.kind);            
-            int ret = bitem.GetAccelSecond().CompareTo(aitem.GetAccelSecond());
-            return ret;
+            return bitem.GetAccelSecond().CompareTo(aitem.GetAccelSecond());
         });
         ///////////////////////////
 
