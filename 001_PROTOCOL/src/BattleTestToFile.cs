@@ -1184,10 +1184,10 @@ public class BattleTestToFile : ButtonMonoBehaviour
 
                 public string GetUnitString()
                 {
-                    var info = string.Empty;
+                    var unitText = string.Empty;
                     // One line per unit kind in the form kind:rate%(max).
-                    Util.ForEach(units, p => info += string.Format("{0}:{1}%({2})\n", p.Key, p.Value.Rate, p.Value.max));
-                    return info;
+                    Util.ForEach(units, p => unitText += string.Format("{0}:{1}%({2})\n", p.Key, p.Value.Rate, p.Value.max));
+                    return unitText;
                 }
             }
 
