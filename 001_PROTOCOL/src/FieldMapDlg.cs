@@ -437,8 +437,7 @@ public class FieldMapDlg : UIForm
         // SendBytes uses.
         Func<object> func = () =>
         {
-            var pkt = PROTOCOL.FLATBUFFERS.GS_SERVERINFO_GET_REQ.CreateGS_SERVERINFO_GET_REQ(NFlatBufferBuilder.FBB);
-            return pkt;
+            return PROTOCOL.FLATBUFFERS.GS_SERVERINFO_GET_REQ.CreateGS_SERVERINFO_GET_REQ(NFlatBufferBuilder.FBB);
         };
         NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SERVERINFO_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SERVERINFO_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_SERVERINFO_GET_ACK, func);
     }
