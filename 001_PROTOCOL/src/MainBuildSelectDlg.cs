@@ -219,13 +219,13 @@ public class MainBuildSelectDlg : UIForm
 			// buttons occupy 0..4. Hidden or disabled buttons get no effect.
 			for (int i = 0; i < _mainBuildSelectDlg._listBtnSprite.Count; i++)
 			{
-				UISprite uisprite = _mainBuildSelectDlg._listBtnSprite[i];
+				UISprite btnSprite = _mainBuildSelectDlg._listBtnSprite[i];
 				for (int j = 0; j < spriteList.Count; j++)
 				{
-					if (spriteList[j] == uisprite.spriteName)
+					if (spriteList[j] == btnSprite.spriteName)
 					{
-						UIButton uibutton = _mainBuildSelectDlg.GetControl<UIButton>((Components)i);
-						if (uibutton != null && uibutton.isActiveAndEnabled)
+						UIButton button = _mainBuildSelectDlg.GetControl<UIButton>((Components)i);
+						if (button != null && button.isActiveAndEnabled)
 						{
 							_mainBuildSelectDlg.AttachButtonEffect((Components)i);
 						}
@@ -1609,15 +1609,13 @@ public class MainBuildSelectDlg : UIForm
 
     public UIButton firstButton()
     {
-        UIButton button = this.GetControl<UIButton>(Components.Button_01);
-        return button;
+        return this.GetControl<UIButton>(Components.Button_01);
     }
 
     public UIButton lastButton()
     {
         // The count maps straight to a Components index: with _curSelectDlgCount 2 this is
         // Button_02.
-        UIButton button = this.GetControl<UIButton>((Components)(_curSelectDlgCount - 1));
-        return button;
+        return this.GetControl<UIButton>((Components)(_curSelectDlgCount - 1));
     }
 }
