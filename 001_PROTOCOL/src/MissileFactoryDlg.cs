@@ -221,8 +221,7 @@ public partial class MissileFactoryDlg : UIForm
         _NeedGridItemPrefab.SetActive(false);
 
         _GridNeed.AddOnCenterCallback(OnCenterCallback);
-        List<object> list = new List<object>();
-        _GridNeed.Init(list, _NeedGridItemPrefab);
+        _GridNeed.Init(new List<object>(), _NeedGridItemPrefab);
         #endregion
 
         var _scrollView = GetControl<UIScrollViewEx>(Components.ScrollView);
@@ -1248,7 +1247,7 @@ public partial class MissileFactoryDlg : UIForm
     {
         _GridNeed.gameObject.SetActive(true);
 
-        List<object> list = new List<object>();
+        List<object> needResources = new List<object>();
 
         bool bIsBuild = _NrBuildingDataInfo.Value0 >= selectedInfo.unitElem.Kind;
 
@@ -1264,7 +1263,7 @@ public partial class MissileFactoryDlg : UIForm
             string strTexture = string.Empty;
             strTexture = "icon_building";
 
-            list.Add(new GridItem_NeedResourceInfo(strTexture, strName, bIsBuild, DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY, 1, false, DEFINE.GameDefine.eNEED_RESOURCE_TYPE.BUILDING_LEVEL, this));
+            needResources.Add(new GridItem_NeedResourceInfo(strTexture, strName, bIsBuild, DEFINE.GameDefine.KIND_BUILD_MISSILEFACTORY, 1, false, DEFINE.GameDefine.eNEED_RESOURCE_TYPE.BUILDING_LEVEL, this));
         }
 
         SetActive(Components.Label_Alarm, false);
@@ -1275,13 +1274,13 @@ public partial class MissileFactoryDlg : UIForm
         long needSilver = m_requiredResource.Silver;
 
         if (needFood > 0)
-            list.Add(new GridItem_NeedResourceInfo("item_Food_base", PublicUIMethod.HaveNeedCompareString(NrTSingleton<User>.Instance.Food, needFood), (NrTSingleton<User>.Instance.Food >= needFood), DEFINE.GameDefine.eRESOURCE_TYPE.FOOD, needFood, needIron, needOil, needSilver));
+            needResources.Add(new GridItem_NeedResourceInfo("item_Food_base", PublicUIMethod.HaveNeedCompareString(NrTSingleton<User>.Instance.Food, needFood), (NrTSingleton<User>.Instance.Food >= needFood), DEFINE.GameDefine.eRESOURCE_TYPE.FOOD, needFood, needIron, needOil, needSilver));
         if (needIron > 0)
-            list.Add(new GridItem_NeedResourceInfo("item_iron_base", PublicUIMethod.HaveNeedCompareString(NrTSingleton<User>.Instance.Iron, needIron), (NrTSingleton<User>.Instance.Iron >= needIron), DEFINE.GameDefine.eRESOURCE_TYPE.IRON, needFood, needIron, needOil, needSilver));
+            needResources.Add(new GridItem_NeedResourceInfo("item_iron_base", PublicUIMethod.HaveNeedCompareString(NrTSingleton<User>.Instance.Iron, needIron), (NrTSingleton<User>.Instance.Iron >= needIron), DEFINE.GameDefine.eRESOURCE_TYPE.IRON, needFood, needIron, needOil, needSilver));
         if (needOil > 0)
-            list.Add(new GridItem_NeedResourceInfo("item_Oil_base", PublicUIMethod.HaveNeedCompareString(NrTSingleton<User>.Instance.Oil, needOil), (NrTSingleton<User>.Instance.Oil >= needOil), DEFINE.GameDefine.eRESOURCE_TYPE.OIL, needFood, needIron, needOil, needSilver));
+            needResources.Add(new GridItem_NeedResourceInfo("item_Oil_base", PublicUIMethod.HaveNeedCompareString(NrTSingleton<User>.Instance.Oil, needOil), (NrTSingleton<User>.Instance.Oil >= needOil), DEFINE.GameDefine.eRESOURCE_TYPE.OIL, needFood, needIron, needOil, needSilver));
         if (needSilver > 0)
-            list.Add(new GridItem_NeedResourceInfo("item_silver_base", PublicUIMethod.HaveNeedCompareString(NrTSingleton<User>.Instance.Silver, needSilver), (NrTSingleton<User>.Instance.Silver >= needSilver), DEFINE.GameDefine.eRESOURCE_TYPE.SILVER, needFood, needIron, needOil, needSilver));
+            needResources.Add(new GridItem_NeedResourceInfo("item_silver_base", PublicUIMethod.HaveNeedCompareString(NrTSingleton<User>.Instance.Silver, needSilver), (NrTSingleton<User>.Instance.Silver >= needSilver), DEFINE.GameDefine.eRESOURCE_TYPE.SILVER, needFood, needIron, needOil, needSilver));
 
         Vector2 vec = Vector2.zero;
 
@@ -1298,7 +1297,7 @@ public partial class MissileFactoryDlg : UIForm
         if (bSliderChange == false)
         {
             _GridNeed.RemoveRange(0, _GridNeed._dataManager._TotalDataCount);
-            _GridNeed.InsertRange(0, list);
+            _GridNeed.InsertRange(0, needResources);
         }
         else
         {
