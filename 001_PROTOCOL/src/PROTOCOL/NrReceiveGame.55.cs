@@ -107,8 +107,7 @@ namespace PROTOCOL
 		/// </summary>
 		private static object CreateGuildWorkSupportListRequest()
 		{
-			object result = GS_GUILD_WORK_SUPPORT_LIST_REQ.CreateGS_GUILD_WORK_SUPPORT_LIST_REQ(NFlatBufferBuilder.FBB, 0);
-			return result;
+			return GS_GUILD_WORK_SUPPORT_LIST_REQ.CreateGS_GUILD_WORK_SUPPORT_LIST_REQ(NFlatBufferBuilder.FBB, 0);
 		}
 
 		/// <summary>
@@ -220,8 +219,7 @@ namespace PROTOCOL
 
 		private static object CreateWarehouseItemGetRequest()
 		{
-			object result = GS_WAREHOUSE_ITEM_GET_REQ.CreateGS_WAREHOUSE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, 0L);
-			return result;
+			return GS_WAREHOUSE_ITEM_GET_REQ.CreateGS_WAREHOUSE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, 0L);
 		}
 
 		/// <summary>
@@ -336,8 +334,7 @@ namespace PROTOCOL
 		{
 			VectorOffset masterNameVectorBlock = GS_GUILD_LIST_REQ.CreateMasterNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
 			VectorOffset guildNameVectorBlock = GS_GUILD_LIST_REQ.CreateGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
-			object result = GS_GUILD_LIST_REQ.CreateGS_GUILD_LIST_REQ(NFlatBufferBuilder.FBB, 1, masterNameVectorBlock, guildNameVectorBlock, 0, 0);
-			return result;
+			return GS_GUILD_LIST_REQ.CreateGS_GUILD_LIST_REQ(NFlatBufferBuilder.FBB, 1, masterNameVectorBlock, guildNameVectorBlock, 0, 0);
 		}
 
 		/// <summary>
@@ -346,8 +343,7 @@ namespace PROTOCOL
 		private static object CreateBookmarkListGetRequest()
 		{
 			GS_BOOKMARK_LIST_GET_REQ.StartGS_BOOKMARK_LIST_GET_REQ(NFlatBufferBuilder.FBB);
-			object result = GS_BOOKMARK_LIST_GET_REQ.EndGS_BOOKMARK_LIST_GET_REQ(NFlatBufferBuilder.FBB);
-			return result;
+			return GS_BOOKMARK_LIST_GET_REQ.EndGS_BOOKMARK_LIST_GET_REQ(NFlatBufferBuilder.FBB);
 		}
 
 		/// <summary>
@@ -378,8 +374,7 @@ namespace PROTOCOL
 		private static object CreateMailNewCountGetRequest()
 		{
 			GS_MAIL_NEW_COUNT_GET_REQ.StartGS_MAIL_NEW_COUNT_GET_REQ(NFlatBufferBuilder.FBB);
-			object result = GS_MAIL_NEW_COUNT_GET_REQ.EndGS_MAIL_NEW_COUNT_GET_REQ(NFlatBufferBuilder.FBB);
-			return result;
+			return GS_MAIL_NEW_COUNT_GET_REQ.EndGS_MAIL_NEW_COUNT_GET_REQ(NFlatBufferBuilder.FBB);
 		}
 
 		/// <summary>
@@ -393,8 +388,7 @@ namespace PROTOCOL
 			internal object CreateRequest()
 			{
 				// The request field is a short, so the enum is narrowed to short.
-				object result = GS_SCENE_POSITION_REQ.CreateGS_SCENE_POSITION_REQ(NFlatBufferBuilder.FBB, (short)this.currentType);
-				return result;
+				return GS_SCENE_POSITION_REQ.CreateGS_SCENE_POSITION_REQ(NFlatBufferBuilder.FBB, (short)this.currentType);
 			}
 		}
 
@@ -674,8 +668,7 @@ namespace PROTOCOL
 			internal object CreateRequest()
 			{
 				// Value1 is narrowed to int for the request.
-				object result = GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, (int)this.ack.Value1, this.ack.ShipGroupIDX, 0);
-				return result;
+				return GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, (int)this.ack.Value1, this.ack.ShipGroupIDX, 0);
 			}
 		}
 
