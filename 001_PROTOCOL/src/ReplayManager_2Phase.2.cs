@@ -38,15 +38,15 @@ public partial class ReplayManager_2Phase : MonoBehaviour
         {
             case GameDefine.eSHIP_SKILL_KIND.GUIDED_MISSILE :
                 {
-                    GameObject obj = ReplayObjectManager.Instance.GetPhase2Skill(eSkillKind, ship.m_isAttacker);
-                    if( obj != null )
+                    GameObject skillObject = ReplayObjectManager.Instance.GetPhase2Skill(eSkillKind, ship.m_isAttacker);
+                    if( skillObject != null )
                     {
-                        ReplayScenePhase2SkillGuidedAttack missile = obj.GetComponent<ReplayScenePhase2SkillGuidedAttack>();
+                        ReplayScenePhase2SkillGuidedAttack missile = skillObject.GetComponent<ReplayScenePhase2SkillGuidedAttack>();
                         if( missile != null && missileInfo != null )
                         {
 							missile.Init(ship.m_isAttacker, ReplayScenePhase2SkillInfo.eMissileType.eTypeMissile, ship, targetObject, cannonFireObject.gameObject, 
 								missileInfo);
-                            return obj;
+                            return skillObject;
                         }
                     }
                 }
@@ -61,14 +61,14 @@ public partial class ReplayManager_2Phase : MonoBehaviour
 
                     if( cannonFireObject != null && missileInfo != null )
                     {
-                        GameObject obj = ReplayObjectManager.Instance.GetPhase2Skill(eSkillKind, ship.m_isAttacker);
-                        if( obj != null )
+                        GameObject skillObject = ReplayObjectManager.Instance.GetPhase2Skill(eSkillKind, ship.m_isAttacker);
+                        if( skillObject != null )
                         {
-                            ReplayScenePhase2SkillMultipleLaunch missile = obj.GetComponent<ReplayScenePhase2SkillMultipleLaunch>();
+                            ReplayScenePhase2SkillMultipleLaunch missile = skillObject.GetComponent<ReplayScenePhase2SkillMultipleLaunch>();
                             if( missile != null && missileInfo != null )
                             {
                                 missile.Init(ship.m_isAttacker, ReplayScenePhase2SkillInfo.eMissileType.eTypeMissile, ship, targetObject, cannonFireObject.gameObject, missileInfo);
-                                return obj;
+                                return skillObject;
                             }
                         }
                     }
@@ -77,14 +77,14 @@ public partial class ReplayManager_2Phase : MonoBehaviour
 
             case GameDefine.eSHIP_SKILL_KIND.WIRED_TORPEDO :
                 {
-                    GameObject obj = ReplayObjectManager.Instance.GetPhase2Skill(eSkillKind, ship.m_isAttacker);
-                    if( obj != null )
+                    GameObject skillObject = ReplayObjectManager.Instance.GetPhase2Skill(eSkillKind, ship.m_isAttacker);
+                    if( skillObject != null )
                     {
-                        ReplayScenePhase2SkillWiredTorpedo missile = obj.GetComponent<ReplayScenePhase2SkillWiredTorpedo>();
+                        ReplayScenePhase2SkillWiredTorpedo missile = skillObject.GetComponent<ReplayScenePhase2SkillWiredTorpedo>();
                         if( missile != null && missileInfo != null )
                         {
                             missile.Init(ship.m_isAttacker, ReplayScenePhase2SkillInfo.eMissileType.eTypeMissile, ship, targetObject, cannonFireObject.gameObject, missileInfo);
-                            return obj;
+                            return skillObject;
                         }
                     }
                 }
@@ -711,9 +711,9 @@ public partial class ReplayManager_2Phase : MonoBehaviour
         SetActive_ShipHeadUp(true);
     }
 
-    public void SetEventSoundOutput(GameObject obj)
+    public void SetEventSoundOutput(GameObject target)
     {
-        AudioSource src = obj.GetComponentRecursive<AudioSource>();
+        AudioSource src = target.GetComponentRecursive<AudioSource>();
         if( src != null )
             AudioManager.Instance.SetMixerGroup(AudioManager.eType.EVENT, src, true);
     }
