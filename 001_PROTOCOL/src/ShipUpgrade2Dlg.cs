@@ -202,8 +202,7 @@ public class ShipUpgrade2Dlg : UIForm
 
         objItemPrefab.SetActive(false);
 
-        List<System.Object> data = new List<System.Object>();
-        _GridInfinity.Init(data, objItemPrefab, new Type[0]);
+        _GridInfinity.Init(new List<System.Object>(), objItemPrefab, new Type[0]);
 
         labelUpgradeScore = GetControl<UILabel>(Components.Label_UpgradeScoreValue);
         labelUpgradeScoreMin = GetControl<UILabel>(Components.Label_Red_Value);
