@@ -137,14 +137,14 @@ public class UIEventData : MonoBehaviour
 		Component[] componentsInChildren = prefab.transform.GetComponentsInChildren(typeof(Component), true);
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			UIToggle uitoggle = componentsInChildren[i] as UIToggle;
-			UISlider uislider = componentsInChildren[i] as UISlider;
-			UIButton uibutton = componentsInChildren[i] as UIButton;
-			if (!uitoggle)
+			UIToggle toggle = componentsInChildren[i] as UIToggle;
+			UISlider slider = componentsInChildren[i] as UISlider;
+			UIButton button = componentsInChildren[i] as UIButton;
+			if (!toggle)
 			{
-				if (!uislider)
+				if (!slider)
 				{
-					if (uibutton)
+					if (button)
 					{
 					}
 				}
@@ -166,75 +166,75 @@ public class UIEventData : MonoBehaviour
 		Component[] buttons = prefab.transform.GetComponentsInChildren(typeof(UIButton), true);
 		for (int i = 0; i < buttonMessages.Length; i++)
 		{
-			UIButtonMessage uibuttonMessage = buttonMessages[i] as UIButtonMessage;
+			UIButtonMessage buttonMessage = buttonMessages[i] as UIButtonMessage;
 			// Links without a target are dropped, because rebinding finds the target by name. A
 			// button message has no delegate, so a null entry keeps the lists aligned.
-			if (!(uibuttonMessage.target == null))
+			if (!(buttonMessage.target == null))
 			{
-				this.ControlList.Add(uibuttonMessage);
-				this.TargetList.Add(uibuttonMessage.target.name);
+				this.ControlList.Add(buttonMessage);
+				this.TargetList.Add(buttonMessage.target.name);
 				this.MethodList.Add(null);
 			}
 		}
 		for (int j = 0; j < toggles.Length; j++)
 		{
-			UIToggle uitoggle = toggles[j] as UIToggle;
+			UIToggle toggle = toggles[j] as UIToggle;
 			// Each delegate gets its own entry, so one control can appear several times.
-			for (int k = 0; k < uitoggle.onChange.Count; k++)
+			for (int k = 0; k < toggle.onChange.Count; k++)
 			{
-				if (!(uitoggle.onChange[k].target == null))
+				if (!(toggle.onChange[k].target == null))
 				{
-					this.ControlList.Add(uitoggle);
-					this.TargetList.Add(uitoggle.onChange[k].target.name);
-					this.MethodList.Add(uitoggle.onChange[k]);
+					this.ControlList.Add(toggle);
+					this.TargetList.Add(toggle.onChange[k].target.name);
+					this.MethodList.Add(toggle.onChange[k]);
 				}
 			}
 		}
 		for (int l = 0; l < inputs.Length; l++)
 		{
-			UIInput uiinput = inputs[l] as UIInput;
-			for (int m = 0; m < uiinput.onChange.Count; m++)
+			UIInput input = inputs[l] as UIInput;
+			for (int m = 0; m < input.onChange.Count; m++)
 			{
-				if (!(uiinput.onChange[m].target == null))
+				if (!(input.onChange[m].target == null))
 				{
-					this.ControlList.Add(uiinput);
-					this.TargetList.Add(uiinput.onChange[m].target.name);
-					this.MethodList.Add(uiinput.onChange[m]);
+					this.ControlList.Add(input);
+					this.TargetList.Add(input.onChange[m].target.name);
+					this.MethodList.Add(input.onChange[m]);
 				}
 			}
-			for (int n = 0; n < uiinput.onSubmit.Count; n++)
+			for (int n = 0; n < input.onSubmit.Count; n++)
 			{
-				if (!(uiinput.onSubmit[n].target == null))
+				if (!(input.onSubmit[n].target == null))
 				{
-					this.ControlList.Add(uiinput);
-					this.TargetList.Add(uiinput.onSubmit[n].target.name);
-					this.MethodList.Add(uiinput.onSubmit[n]);
+					this.ControlList.Add(input);
+					this.TargetList.Add(input.onSubmit[n].target.name);
+					this.MethodList.Add(input.onSubmit[n]);
 				}
 			}
 		}
 		for (int sliderIndex = 0; sliderIndex < sliders.Length; sliderIndex++)
 		{
-			UISlider uislider = sliders[sliderIndex] as UISlider;
-			for (int sliderDelegateIndex = 0; sliderDelegateIndex < uislider.onChange.Count; sliderDelegateIndex++)
+			UISlider slider = sliders[sliderIndex] as UISlider;
+			for (int sliderDelegateIndex = 0; sliderDelegateIndex < slider.onChange.Count; sliderDelegateIndex++)
 			{
-				if (!(uislider.onChange[sliderDelegateIndex].target == null))
+				if (!(slider.onChange[sliderDelegateIndex].target == null))
 				{
-					this.ControlList.Add(uislider);
-					this.TargetList.Add(uislider.onChange[sliderDelegateIndex].target.name);
-					this.MethodList.Add(uislider.onChange[sliderDelegateIndex]);
+					this.ControlList.Add(slider);
+					this.TargetList.Add(slider.onChange[sliderDelegateIndex].target.name);
+					this.MethodList.Add(slider.onChange[sliderDelegateIndex]);
 				}
 			}
 		}
 		for (int buttonIndex = 0; buttonIndex < buttons.Length; buttonIndex++)
 		{
-			UIButton uibutton = buttons[buttonIndex] as UIButton;
-			for (int buttonDelegateIndex = 0; buttonDelegateIndex < uibutton.onClick.Count; buttonDelegateIndex++)
+			UIButton button = buttons[buttonIndex] as UIButton;
+			for (int buttonDelegateIndex = 0; buttonDelegateIndex < button.onClick.Count; buttonDelegateIndex++)
 			{
-				if (!(uibutton.onClick[buttonDelegateIndex].target == null))
+				if (!(button.onClick[buttonDelegateIndex].target == null))
 				{
-					this.ControlList.Add(uibutton);
-					this.TargetList.Add(uibutton.onClick[buttonDelegateIndex].target.name);
-					this.MethodList.Add(uibutton.onClick[buttonDelegateIndex]);
+					this.ControlList.Add(button);
+					this.TargetList.Add(button.onClick[buttonDelegateIndex].target.name);
+					this.MethodList.Add(button.onClick[buttonDelegateIndex]);
 				}
 			}
 		}
