@@ -99,12 +99,12 @@ namespace PROTOCOL.COMMON
 		/// </summary>
 		public string GetMessage()
 		{
-			string str = string.Empty;
+			string displayText = string.Empty;
 
 			switch ((GameDefine.eCHAT_TYPE)ChatType)
 			{
 				case GameDefine.eCHAT_TYPE.NORMAL:
-					str = Message;
+					displayText = Message;
 					break;
 
 				case GameDefine.eCHAT_TYPE.EQUIP:
@@ -153,39 +153,39 @@ namespace PROTOCOL.COMMON
 
 						// Only the tier colour and item name reach the chat line, in the form
 						// "[color][name][-]".
-						str = string.Format("[{0}][{1}][-]", colorHex, NTextManager.Instance.GetText(infoData.Name));
+						displayText = string.Format("[{0}][{1}][-]", colorHex, NTextManager.Instance.GetText(infoData.Name));
 					}
 					break;
 				case GameDefine.eCHAT_TYPE.CHATROOM_JOIN:
 					{
 						// param 0 name
-						str = string.Format(NTextManager.Instance.GetText("UI_CHAT_MESSAGE_INVITE_MEMBER_FORMAT"),
+						displayText = string.Format(NTextManager.Instance.GetText("UI_CHAT_MESSAGE_INVITE_MEMBER_FORMAT"),
 							MergeGuildAndLordName(GuildNameSender, LordNameSender));
 					}
 					break;
 
 				case GameDefine.eCHAT_TYPE.CHATROOM_LEAVE:
 					{
-						str = string.Format(NTextManager.Instance.GetText("UI_CHAT_MESSAGE_LEAVE_MEMBER_FORMAT"),
+						displayText = string.Format(NTextManager.Instance.GetText("UI_CHAT_MESSAGE_LEAVE_MEMBER_FORMAT"),
 							MergeGuildAndLordName(GuildNameSender, LordNameSender));
 					}
 					break;
 
 				case GameDefine.eCHAT_TYPE.CHATROOM_KICKED:
 					{
-						str = string.Format(NTextManager.Instance.GetText("UI_CHAT_MESSAGE_KICK_MEMBER_FORMAT"),
+						displayText = string.Format(NTextManager.Instance.GetText("UI_CHAT_MESSAGE_KICK_MEMBER_FORMAT"),
 							MergeGuildAndLordName(GuildNameReceiver, LordNameReceiver));
 					}
 					break;
 				case GameDefine.eCHAT_TYPE.GUILD_JOIN:
 					{
-						str = string.Format(NTextManager.Instance.GetText("UI_GUILD_LOG_MEMBER_JOIN"),
+						displayText = string.Format(NTextManager.Instance.GetText("UI_GUILD_LOG_MEMBER_JOIN"),
 							MergeGuildAndLordName(string.Empty, LordNameSender));
 					}
 					break;
 				case GameDefine.eCHAT_TYPE.GUILD_LEAVE:
 					{
-						str = string.Format(NTextManager.Instance.GetText("UI_GUILD_LOG_MEMBER_LEAVE"),
+						displayText = string.Format(NTextManager.Instance.GetText("UI_GUILD_LOG_MEMBER_LEAVE"),
 							MergeGuildAndLordName(string.Empty, LordNameSender));
 					}
 					break;
@@ -209,8 +209,8 @@ namespace PROTOCOL.COMMON
 
 						Int32 posX = Int32.Parse(tokens[1]);
 						Int32 posY = Int32.Parse(tokens[2]);
-						str = string.Format(NTextManager.Instance.GetText("PUSH_MESSAGE_ALERT_ENEMY_RALLY_START"), LordNameSender);
-						str += string.Format(" {0}:{1}", posX, posY);
+						displayText = string.Format(NTextManager.Instance.GetText("PUSH_MESSAGE_ALERT_ENEMY_RALLY_START"), LordNameSender);
+						displayText += string.Format(" {0}:{1}", posX, posY);
 					}
 					break;
 				case GameDefine.eCHAT_TYPE.MAIL_SHARE:
@@ -247,7 +247,7 @@ namespace PROTOCOL.COMMON
 							objIndex = isStringID ? NTextManager.Instance.GetText(tokens[5]) : AiNameInfo.Parse(tokens[5]);
 						}
 
-						str = string.Format(NTextManager.Instance.GetText(tokens[4]), objIndex);
+						displayText = string.Format(NTextManager.Instance.GetText(tokens[4]), objIndex);
 					}
 					break;
 				
@@ -270,7 +270,7 @@ namespace PROTOCOL.COMMON
 						int posX = Int32.Parse(tokens[0]);
 						int posY = Int32.Parse(tokens[1]);
 
-						str = string.Format(NTextManager.Instance.GetText("UI_BOOKMARK_SHARE_COORDINATE_CHAT"),
+						displayText = string.Format(NTextManager.Instance.GetText("UI_BOOKMARK_SHARE_COORDINATE_CHAT"),
 							posX, posY);
 					}
 					break;
@@ -299,7 +299,7 @@ namespace PROTOCOL.COMMON
 						// same markup is repeated in every city case.
 						string cityName = string.Format("[url= 0:{0}][u][A5E945]{0}[/u][-][/url]", NTextManager.Instance.GetText(cityInfo.Name));
 
-						str = string.Format(
+						displayText = string.Format(
 							NTextManager.Instance.GetText("UI_TRADE_ANNOUNCE_CITY_WAR_TIME_REMAIN_FORMAT_01"), cityName, remainTime);
 					}
 					break;
@@ -316,7 +316,7 @@ namespace PROTOCOL.COMMON
 						}
 						string cityName = string.Format("[url= 0:{0}][u][A5E945]{0}[/u][-][/url]", NTextManager.Instance.GetText(cityInfo.Name));
 
-						str = string.Format(NTextManager.Instance.GetText("UI_TRADE_ANNOUNCE_CITY_WAR_START_FORMAT_01"),
+						displayText = string.Format(NTextManager.Instance.GetText("UI_TRADE_ANNOUNCE_CITY_WAR_START_FORMAT_01"),
 							cityName);
 					}
 					break;
@@ -338,7 +338,7 @@ namespace PROTOCOL.COMMON
 						}
 						string cityName = string.Format("[url= 0:{0}][u][A5E945]{0}[/u][-][/url]", NTextManager.Instance.GetText(cityInfo.Name));
 
-						str = string.Format(NTextManager.Instance.GetText("UI_TRADE_ANNOUNCE_CITY_WAR_END_FORMAT_01"),
+						displayText = string.Format(NTextManager.Instance.GetText("UI_TRADE_ANNOUNCE_CITY_WAR_END_FORMAT_01"),
 							cityName);
 					}
 					break;
@@ -364,7 +364,7 @@ namespace PROTOCOL.COMMON
 						string sender = string.Format("[FFD800FF]{0}[-]", LordNameSender);
 
 						string chatText = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_OCCUPY_RELAY_WIN_01"), receiver, sender, cityName);
-						str = string.Format("{0}", chatText);
+						displayText = string.Format("{0}", chatText);
 					}
 					break;
 
@@ -387,7 +387,7 @@ namespace PROTOCOL.COMMON
 
 						string board = string.Format("{0}{1}", receiver, sender);
 
-						str = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_OCCUPY_SAIL_BACK"), board, cityName);
+						displayText = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_OCCUPY_SAIL_BACK"), board, cityName);
 					}
 					break;
 
@@ -423,7 +423,7 @@ namespace PROTOCOL.COMMON
 							attackGuildLevel = string.Format("[FFD800FF]{0}[-]", tokens[1]);
 						}
 
-						str = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_OCCUPY_STRUGGLE"),
+						displayText = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_OCCUPY_STRUGGLE"),
 							receiver, sender, cityName, attackGuild, attackGuildLevel);
 					}
 					break;
@@ -457,7 +457,7 @@ namespace PROTOCOL.COMMON
 							}
 
 							string commonText = string.Format("[b][FFD800FF][{0}][-][/b]", NTextManager.Instance.GetText("FREEPACKAGE_KIND_3330001_NAME"));
-							str = commonText + string.Format(NTextManager.Instance.GetText("UI_CHAT_SYSTEM_BOAST_FREEPACKAGE_LUCKY"), guildName, LordNameSender, NTextManager.Instance.GetText(kind.Name), itemCnt);
+							displayText = commonText + string.Format(NTextManager.Instance.GetText("UI_CHAT_SYSTEM_BOAST_FREEPACKAGE_LUCKY"), guildName, LordNameSender, NTextManager.Instance.GetText(kind.Name), itemCnt);
 					}
 					break;
 
@@ -494,7 +494,7 @@ namespace PROTOCOL.COMMON
 						}
 
 						string commonText = string.Format("[b][FFD800FF][{0}][/b][-]", NTextManager.Instance.GetText("UI_WORKSHOP_DISASSEMBLE"));
-						str = commonText + string.Format(NTextManager.Instance.GetText("TEARDOWN_CRITICAL_SUCCESS_CHATING"), MergeGuildAndLordName(GuildNameSender, LordNameSender), NTextManager.Instance.GetText(kind.Name), itemCnt);
+						displayText = commonText + string.Format(NTextManager.Instance.GetText("TEARDOWN_CRITICAL_SUCCESS_CHATING"), MergeGuildAndLordName(GuildNameSender, LordNameSender), NTextManager.Instance.GetText(kind.Name), itemCnt);
 					}
 					break;
 				case GameDefine.eCHAT_TYPE.CITYOCCUPATION_DEFENCE_SUCCES:
@@ -534,7 +534,7 @@ namespace PROTOCOL.COMMON
 						string chatText = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_OCCUPY_DEFENCE_SUCCES"), 
 							receiver, lordName, senderGuildName, senderGuildLevel, cityName);
 
-						str = string.Format("{0}", chatText);
+						displayText = string.Format("{0}", chatText);
 					}
 					break;
 
@@ -568,7 +568,7 @@ namespace PROTOCOL.COMMON
 							targetLordName = string.Format("[FFD800FF]{0}[-]", tokens[4]);
 						}
 
-						str = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_AIRSTRIKE_OFFENSE_SUCCESS"), 
+						displayText = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_AIRSTRIKE_OFFENSE_SUCCESS"), 
 							sender, senderName, targetGuildName, targetLordName, cityName);
 
 					}
@@ -604,7 +604,7 @@ namespace PROTOCOL.COMMON
 
 						// Compared with the attack-success case, the attacker comes first and the
 						// sender second in the format arguments.
-						str = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_AIRSTRIKE_DEFENSE_SUCCESS"), 
+						displayText = string.Format(NTextManager.Instance.GetText("UI_TRADE_CITY_AIRSTRIKE_DEFENSE_SUCCESS"), 
 							attackerGuildName, attackerLordName, sender, senderName, cityName);
 					}
 					break;
@@ -627,7 +627,7 @@ namespace PROTOCOL.COMMON
 						
 						// Token 0 is the text key, token 1 its first argument, and token 2 the
 						// research ID used to look up the linked name.
-						str = string.Format(NTextManager.Instance.GetText(tokens[0]), tokens[1], researchName);
+						displayText = string.Format(NTextManager.Instance.GetText(tokens[0]), tokens[1], researchName);
 					}
 					break;
 
@@ -649,12 +649,12 @@ namespace PROTOCOL.COMMON
 							buildingName = string.Format("[url= 0][u][A5E945]{0}[/u][-][/url]", NTextManager.Instance.GetText(buildingInfo.Name));
 						}
 						
-						str = string.Format(NTextManager.Instance.GetText(tokens[0]), tokens[1], buildingName);
+						displayText = string.Format(NTextManager.Instance.GetText(tokens[0]), tokens[1], buildingName);
 					}
 					break;
 
 			}
-			return str;
+			return displayText;
 		}
 
         /// <summary>
