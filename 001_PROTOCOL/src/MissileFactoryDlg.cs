@@ -1232,7 +1232,7 @@ public partial class MissileFactoryDlg : UIForm
         }
     }
 
-    void OnChangeForge(int kind, int num)
+    void OnChangeForge(int kind, int count)
     {
         Calc_NeedResource();
         SetGrid_Need_Item();
