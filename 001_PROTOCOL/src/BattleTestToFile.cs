@@ -723,9 +723,9 @@ public class BattleTestToFile : ButtonMonoBehaviour
         if (grade == 0)
         {
             combinations = new List<List<int>>();
-            for (int num = 0; num < 3; num++)
+            for (int startTier = 0; startTier < 3; startTier++)
             {
-                next = num;
+                next = startTier;
                 nn = next + 1;
                 nnn = nn + 1;
                 combinations.AddRange(new List<List<int>> {
@@ -1184,10 +1184,10 @@ public class BattleTestToFile : ButtonMonoBehaviour
 
                 public string GetUnitString()
                 {
-                    var info = string.Empty;
+                    var unitText = string.Empty;
                     // One line per unit kind in the form kind:rate%(max).
-                    Util.ForEach(units, p => info += string.Format("{0}:{1}%({2})\n", p.Key, p.Value.Rate, p.Value.max));
-                    return info;
+                    Util.ForEach(units, p => unitText += string.Format("{0}:{1}%({2})\n", p.Key, p.Value.Rate, p.Value.max));
+                    return unitText;
                 }
             }
 

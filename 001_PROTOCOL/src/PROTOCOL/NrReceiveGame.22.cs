@@ -81,8 +81,8 @@ internal partial class NrReceiveGame
             GS_MAIL_GUILD_OBJECT_LIST_GET_NFY nfy = FLATBUFFERS.GS_MAIL_GUILD_OBJECT_LIST_GET_NFY.GetRootAsGS_MAIL_GUILD_OBJECT_LIST_GET_NFY(bytebuff, pool.NewPacket());
             for (int i = 0; i < nfy.GuildObjectLength; ++i)
             {
-                COMMON.MAIL_GUILD_OBJECT obj = new COMMON.MAIL_GUILD_OBJECT(nfy.GetGuildObject(i));
-                NrTSingleton<User>.Instance.mailBox.AckGuildObjectNew(obj);
+                COMMON.MAIL_GUILD_OBJECT guildObject = new COMMON.MAIL_GUILD_OBJECT(nfy.GetGuildObject(i));
+                NrTSingleton<User>.Instance.mailBox.AckGuildObjectNew(guildObject);
             }
         }
         finally
@@ -281,9 +281,9 @@ internal partial class NrReceiveGame
                             if (data.SquadronID > 0)
                             {
                                 notCreated = NTextManager.Instance.GetText("ERROR_AIRCRAFT_PRODUCTION_FAIL_NOSLOT");
-                                Squadron squadron1 = new Squadron();
-                                squadron1.SetSquadronData(data);
-                                NrTSingleton<User>.Instance.UpdateBunkerSquadron(squadron1.m_lSquadronID, squadron1);
+                                Squadron bunkerSquadron = new Squadron();
+                                bunkerSquadron.SetSquadronData(data);
+                                NrTSingleton<User>.Instance.UpdateBunkerSquadron(bunkerSquadron.m_lSquadronID, bunkerSquadron);
                             }
                             break;
                         default:

@@ -111,11 +111,11 @@ namespace PROTOCOL
                     }
                     if (null != UIFormManager.Instance.FindUIForm<GuildMenuDlg_new>("GuildMenuDlg_new"))
                     {
-                        GuildMenuDlg_new uiForm2 = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
-                        if (uiForm2 != null && uiForm2.Visible)
+                        GuildMenuDlg_new guildMenuDlg = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
+                        if (guildMenuDlg != null && guildMenuDlg.Visible)
                         {
-                            uiForm2.SetNewNoticeCount(NrTSingleton<GuildManager>.Instance.GetGuild());
-                            uiForm2.RefeshNotice();
+                            guildMenuDlg.SetNewNoticeCount(NrTSingleton<GuildManager>.Instance.GetGuild());
+                            guildMenuDlg.RefeshNotice();
                         }
                     }
                     // Any single-notice popup is closed after a delete.
@@ -123,9 +123,9 @@ namespace PROTOCOL
                     {
                         UIFormManager.Instance.CloseUIForm<Popup_GuildNotice>("Popup_GuildNotice");
                     }
-                    PopUpAlarmDlg uiForm3 = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-                    uiForm3.Set(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_NOTICE_MESSAGE_DELETE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
-                    uiForm3.Open();
+                    PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+                    popUpAlarmDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_NOTICE_MESSAGE_DELETE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                    popUpAlarmDlg.Open();
                 }
             }
             finally
@@ -150,19 +150,19 @@ namespace PROTOCOL
                     NrTSingleton<GuildManager>.Instance.GetGuild().AddNoticeBoard(gS_GUILD_NOTICE_BOARD_SET_ACK.GuildNotice, true);
                     if (null != UIFormManager.Instance.FindUIForm<GuildMenuDlg_new>("GuildMenuDlg_new"))
                     {
-                        GuildMenuDlg_new uiForm2 = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
-                        if (uiForm2 != null && uiForm2.Visible)
+                        GuildMenuDlg_new guildMenuDlg = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
+                        if (guildMenuDlg != null && guildMenuDlg.Visible)
                         {
-                            uiForm2.SetNewNoticeCount(NrTSingleton<GuildManager>.Instance.GetGuild());
-                            uiForm2.RefeshNotice();
+                            guildMenuDlg.SetNewNoticeCount(NrTSingleton<GuildManager>.Instance.GetGuild());
+                            guildMenuDlg.RefeshNotice();
                         }
                     }
                     if (null != UIFormManager.Instance.FindUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new"))
                     {
-                        GuildNoticeDlg_new uiForm3 = UIFormManager.Instance.GetUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new", "UI Root");
-                        if (uiForm3 != null && uiForm3.Visible)
+                        GuildNoticeDlg_new guildNoticeDlg = UIFormManager.Instance.GetUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new", "UI Root");
+                        if (guildNoticeDlg != null && guildNoticeDlg.Visible)
                         {
-                            uiForm3.SetGuildNoticeList();
+                            guildNoticeDlg.SetGuildNoticeList();
                         }
                     }
                 }
@@ -197,20 +197,20 @@ namespace PROTOCOL
                     // The log dialog is opened or filled only while the guild menu is visible.
                     if (uiForm != null && uiForm.Visible)
                     {
-                        GuildLogDlg uiForm2 = UIFormManager.Instance.GetUIForm<GuildLogDlg>("GuildLogDlg", "UI Root");
-                        if (uiForm2 != null)
+                        GuildLogDlg guildLogDlg = UIFormManager.Instance.GetUIForm<GuildLogDlg>("GuildLogDlg", "UI Root");
+                        if (guildLogDlg != null)
                         {
                             // A reply with no entries while earlier entries exist takes this
                             // branch. SetMax runs and the list is still refreshed below.
                             if (gS_GUILD_LOG_GET_ACK.LogListLength == 0)
                             {
-                                uiForm2.SetMax();
+                                guildLogDlg.SetMax();
                             }
-                            if (!uiForm2.Visible)
+                            if (!guildLogDlg.Visible)
                             {
-                                uiForm2.Open();
+                                guildLogDlg.Open();
                             }
-                            uiForm2.SetGuildNoticeList(gS_GUILD_LOG_GET_ACK.LogID, gS_GUILD_LOG_GET_ACK.LogListLength);
+                            guildLogDlg.SetGuildNoticeList(gS_GUILD_LOG_GET_ACK.LogID, gS_GUILD_LOG_GET_ACK.LogListLength);
                         }
                     }
                 }
@@ -243,9 +243,9 @@ namespace PROTOCOL
                             uiForm.SetInvitedUser(gS_GUILD_INVITE_ACK.TUserID);
                         }
                     }
-                    PopUpAlarmDlg uiForm2 = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+                    PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
                     // Any {0} placeholder in the text is filled with an empty string.
-                    uiForm2.Set(string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_MANAGEMENT_INVITE_SUCCESS"), string.Empty), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                    popUpAlarmDlg.Set(string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_MANAGEMENT_INVITE_SUCCESS"), string.Empty), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                 }
             }
             finally
@@ -288,7 +288,7 @@ namespace PROTOCOL
                 System.Collections.Generic.List<int> newEquipKinds = new System.Collections.Generic.List<int>();
                 System.Collections.Generic.List<int> newItemKinds = new System.Collections.Generic.List<int>();
                 System.Collections.Generic.List<int> newMaterialKinds = new System.Collections.Generic.List<int>();
-                bool flag = false;
+                bool hasPackage = false;
                 for (int i = 0; i < gS_NEWITEM_SET_NFY.ItemKindLength; i++)
                 {
                     int itemKind = gS_NEWITEM_SET_NFY.GetItemKind(i);
@@ -318,12 +318,12 @@ namespace PROTOCOL
                             // however many packages arrive.
                             if (ItemInfoDataExtensions.IsPackageItem(itemInfoData))
                             {
-                                flag = true;
+                                hasPackage = true;
                             }
                         }
                     }
                 }
-                if (flag)
+                if (hasPackage)
                 {
                     NrTSingleton<TutorialManager>.Instance.OnPackageEvent();
                 }
@@ -364,7 +364,7 @@ namespace PROTOCOL
                 System.Collections.Generic.List<int> newEquipKinds = new System.Collections.Generic.List<int>();
                 System.Collections.Generic.List<int> newItemKinds = new System.Collections.Generic.List<int>();
                 System.Collections.Generic.List<int> newMaterialKinds = new System.Collections.Generic.List<int>();
-                bool flag = false;
+                bool hasPackage = false;
                 for (int i = 0; i < gS_NEWITEM_LIST_NFY.ItemKindLength; i++)
                 {
                     int itemKind = gS_NEWITEM_LIST_NFY.GetItemKind(i);
@@ -387,12 +387,12 @@ namespace PROTOCOL
                             }
                             if (ItemInfoDataExtensions.IsPackageItem(itemInfoData))
                             {
-                                flag = true;
+                                hasPackage = true;
                             }
                         }
                     }
                 }
-                if (flag)
+                if (hasPackage)
                 {
                     NrTSingleton<TutorialManager>.Instance.OnPackageEvent();
                 }
@@ -405,8 +405,8 @@ namespace PROTOCOL
                 uiForm.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
                 if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                 {
-                    MainItemDlg uiForm2 = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
-                    uiForm2.UpdateNewItemCount();
+                    MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
+                    mainItemDlg.UpdateNewItemCount();
                 }
             }
             finally
@@ -459,8 +459,8 @@ namespace PROTOCOL
                 uiForm.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
                 if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                 {
-                    MainItemDlg uiForm2 = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
-                    uiForm2.UpdateNewItemCount();
+                    MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
+                    mainItemDlg.UpdateNewItemCount();
                 }
             }
             finally
@@ -531,12 +531,12 @@ namespace PROTOCOL
                     }
                     if (null != UIFormManager.Instance.FindUIForm<MainTopDlg>("MainTopDlg"))
                     {
-                        MainTopDlg uiForm2 = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
-                        if (uiForm2)
+                        MainTopDlg mainTopDlg = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
+                        if (mainTopDlg)
                         {
                             // RemainSkillPoint is read after SetSkillPoint, so the badge reflects
                             // the reset points.
-                            uiForm2.UpdateNewSkillCount(NrTSingleton<User>.Instance.LORD.RemainSkillPoint());
+                            mainTopDlg.UpdateNewSkillCount(NrTSingleton<User>.Instance.LORD.RemainSkillPoint());
                         }
                     }
                     PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
@@ -593,18 +593,18 @@ namespace PROTOCOL
                     NrTSingleton<User>.Instance._rsSkillTree.Clear();
                     if (null != UIFormManager.Instance.FindUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2"))
                     {
-                        RoyalSocietyDlg uiForm2 = UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
-                        if (null != uiForm2 && uiForm2.Visible)
+                        RoyalSocietyDlg royalSocietyDlg = UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
+                        if (null != royalSocietyDlg && royalSocietyDlg.Visible)
                         {
-                            uiForm2.Refresh();
+                            royalSocietyDlg.Refresh();
                         }
                     }
                     if (null != UIFormManager.Instance.FindUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2"))
                     {
-                        MainRoyalTreeDlg uiForm3 = UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root");
-                        if (null != uiForm3 && uiForm3.Visible)
+                        MainRoyalTreeDlg mainRoyalTreeDlg = UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root");
+                        if (null != mainRoyalTreeDlg && mainRoyalTreeDlg.Visible)
                         {
-                            uiForm3.Refresh();
+                            mainRoyalTreeDlg.Refresh();
                         }
                     }
                 }
@@ -656,32 +656,32 @@ namespace PROTOCOL
                 {
                     // The list stays null when the reply holds no entries, so RenewRankingList
                     // receives null rather than an empty list.
-                    System.Collections.Generic.List<RANKING.RankingInfo> list = null;
+                    System.Collections.Generic.List<RANKING.RankingInfo> rankingList = null;
                     if (gS_RANKING_LIST_GET_ACK.RankingInfoLength != 0)
                     {
-                        list = new System.Collections.Generic.List<RANKING.RankingInfo>();
+                        rankingList = new System.Collections.Generic.List<RANKING.RankingInfo>();
                         for (int i = 0; i < gS_RANKING_LIST_GET_ACK.RankingInfoLength; i++)
                         {
-                            PROTOCOL.FLATBUFFERS.RANKERINFO rankingInfo = gS_RANKING_LIST_GET_ACK.GetRankingInfo(i);
-                            RANKING.RankingInfo rankingInfo2 = new RANKING.RankingInfo();
-                            rankingInfo2.GuildID = rankingInfo.GuildID;
-                            rankingInfo2.GuildNickName = TKString.BytesString(rankingInfo.GetNickNameBytes());
-                            rankingInfo2.Name = TKString.BytesString(rankingInfo.GetNameBytes());
-                            rankingInfo2.UserID = rankingInfo.UserID;
-                            rankingInfo2.ImageID = rankingInfo.MainImage;
+                            PROTOCOL.FLATBUFFERS.RANKERINFO rankerInfo = gS_RANKING_LIST_GET_ACK.GetRankingInfo(i);
+                            RANKING.RankingInfo rankingInfo = new RANKING.RankingInfo();
+                            rankingInfo.GuildID = rankerInfo.GuildID;
+                            rankingInfo.GuildNickName = TKString.BytesString(rankerInfo.GetNickNameBytes());
+                            rankingInfo.Name = TKString.BytesString(rankerInfo.GetNameBytes());
+                            rankingInfo.UserID = rankerInfo.UserID;
+                            rankingInfo.ImageID = rankerInfo.MainImage;
                             // MyRank is stored at the packet level, so every entry carries the
                             // same value.
-                            rankingInfo2.MyRanking = gS_RANKING_LIST_GET_ACK.MyRank;
-                            rankingInfo2.Value = rankingInfo.Point;
+                            rankingInfo.MyRanking = gS_RANKING_LIST_GET_ACK.MyRank;
+                            rankingInfo.Value = rankerInfo.Point;
                             // MainImage maps to ImageID and SubImage maps to FlagSymbolID.
-                            rankingInfo2.FlagSymbolID = rankingInfo.SubImage;
-                            rankingInfo2.profilePath = TKString.BytesString(rankingInfo.GetProfilePathBytes());
-                            list.Add(rankingInfo2);
+                            rankingInfo.FlagSymbolID = rankerInfo.SubImage;
+                            rankingInfo.profilePath = TKString.BytesString(rankerInfo.GetProfilePathBytes());
+                            rankingList.Add(rankingInfo);
                         }
                     }
                     // My rank is updated even when the list is empty.
                     NrTSingleton<RANKING.RankManager>.Instance.UpdateMyRank(gS_RANKING_LIST_GET_ACK.RankingSetKind, gS_RANKING_LIST_GET_ACK.MyRank);
-                    NrTSingleton<RANKING.RankManager>.Instance.RenewRankingList(gS_RANKING_LIST_GET_ACK.RankingSetKind, list);
+                    NrTSingleton<RANKING.RankManager>.Instance.RenewRankingList(gS_RANKING_LIST_GET_ACK.RankingSetKind, rankingList);
                     RankDetailDlg rankDetailDlg = UIFormManager.Instance.FindUIForm<RankDetailDlg>("RankDetailDlg");
                     // Only a dialog that is not already present is opened and paged here. An
                     // existing one is left as it is.
