@@ -226,9 +226,9 @@ public class MainBottomDlg : UIForm
 		{
 			Sprite_Convert = sprite_Convert;
 			Button_Convert = button_Convert;
-			GameObject gameObject = button_Convert.gameObject;
+			GameObject convertButtonObject = button_Convert.gameObject;
 			FX_DM = Sprite_Convert.transform.Find("FX_DM");
-			Anim_Button_Convert = gameObject.GetComponent<Animator>();
+			Anim_Button_Convert = convertButtonObject.GetComponent<Animator>();
 			// The field is always null at this point. The effect is only created if FX_DM is
 			// already active in the hierarchy; otherwise it is left for a later CreateAttackAlram
 			// call.
@@ -411,8 +411,7 @@ public class MainBottomDlg : UIForm
 			{
 				_fieldCoordinateY = pvpMapSize;
 			}
-			string text = $"X: {_fieldCoordinateX} Y: {_fieldCoordinateY}";
-			Label_Coordinate.text = text;
+			Label_Coordinate.text = $"X: {_fieldCoordinateX} Y: {_fieldCoordinateY}";
 		}
 
 		internal void SetEnable(bool enable)
@@ -516,9 +515,9 @@ public class MainBottomDlg : UIForm
 			Sprite_TalkBox.Update();
 			// The collider's left edge matches the label's left edge and it reaches 70 px past the
 			// right edge, with 17 px above and below. A 200x40 label gives a 270x74 collider.
-			BoxCollider component = Button_TalkBox.GetComponent<BoxCollider>();
-			component.size = new Vector3(Label_Talk.width + 70, Label_Talk.height + 34, 0f);
-			component.center = new Vector3(Label_Talk.localCenter.x + 35f, Label_Talk.localCenter.y, 0f);
+			BoxCollider talkBoxCollider = Button_TalkBox.GetComponent<BoxCollider>();
+			talkBoxCollider.size = new Vector3(Label_Talk.width + 70, Label_Talk.height + 34, 0f);
+			talkBoxCollider.center = new Vector3(Label_Talk.localCenter.x + 35f, Label_Talk.localCenter.y, 0f);
 		}
 
 		public IEnumerator CoOnChangeReqQuest()
@@ -677,8 +676,8 @@ public class MainBottomDlg : UIForm
 			// The button shows only if enable is set, a chapter is running and the stage is
 			// territory. UpdateQuestButton still runs whenever enable is set, even if the button
 			// stays hidden.
-			bool flag = enable && epicChapter.RunningChapter() && GameMain.IsTerritoryStage;
-			NGUIExtentionMethods.SetActive(EpicQuestButton, flag);
+			bool isButtonShown = enable && epicChapter.RunningChapter() && GameMain.IsTerritoryStage;
+			NGUIExtentionMethods.SetActive(EpicQuestButton, isButtonShown);
 			if (enable)
 			{
 				UpdateQuestButton();
@@ -713,20 +712,20 @@ public class MainBottomDlg : UIForm
 				Sprite_Olivia.atlas = AtlasManager.Instance.Get(epicChapter.mData.BtnIconAtlas);
 				Sprite_Olivia.spriteName = epicChapter.mData.BtnIconSprite;
 			}
-			int num = 0;
-			int num2 = 0;
-			// num counts completed but unrewarded quests and num2 counts rewarded ones. Entries
+			int completedCount = 0;
+			int rewardedCount = 0;
+			// completedCount counts completed but unrewarded quests and rewardedCount counts rewarded ones. Entries
 			// from another chapter, or with no quest object, hide the button but still count in
-			// list.Count.
-			List<Datas.QuestEpicInfoData> list = Datas.QuestEpicInfo.FindQuestByChapter(epicChapter.ChapterKind);
-			for (int i = 0; i < list.Count; i++)
+			// chapterQuests.Count.
+			List<Datas.QuestEpicInfoData> chapterQuests = Datas.QuestEpicInfo.FindQuestByChapter(epicChapter.ChapterKind);
+			for (int i = 0; i < chapterQuests.Count; i++)
 			{
-				if (list[i].ChapterIndex != epicChapter.ChapterKind)
+				if (chapterQuests[i].ChapterIndex != epicChapter.ChapterKind)
 				{
 					NGUIExtentionMethods.SetActive(EpicQuestButton, false);
 					continue;
 				}
-				IQuest quest = epicQuestList.Get(list[i].Index);
+				IQuest quest = epicQuestList.Get(chapterQuests[i].Index);
 				if (quest == null)
 				{
 					NGUIExtentionMethods.SetActive(EpicQuestButton, false);
@@ -734,18 +733,18 @@ public class MainBottomDlg : UIForm
 				}
 				if (quest.CompleteType == QuestList.QuestCompleteType.COMPLETED)
 				{
-					num++;
+					completedCount++;
 				}
 				if (quest.CompleteType == QuestList.QuestCompleteType.REWARDED)
 				{
-					num2++;
+					rewardedCount++;
 				}
 			}
-			bool flag = PlayerPrefs.GetInt(K_KEY, 0) == 0;
+			bool isNewChapter = PlayerPrefs.GetInt(K_KEY, 0) == 0;
 			// An empty list also satisfies this branch and shows the complete label. Example: 5
 			// quests, all rewarded, shows the complete label; 2 rewarded and 1 completed shows
-			// "3/5" with the notice on, because num > 0.
-			if (num2 >= list.Count)
+			// "3/5" with the notice on, because completedCount > 0.
+			if (rewardedCount >= chapterQuests.Count)
 			{
 				EpicQuestLabel.text = $"[{NTextManager.Instance.GetText("UI_QUEST_PROGRESS_COMPLETE")}]";
 				Notice_Epic.SetActive(true);
@@ -753,9 +752,9 @@ public class MainBottomDlg : UIForm
 			}
 			else
 			{
-				EpicQuestLabel.text = $"{num + num2}/{list.Count}";
-				Notice_Epic.SetActive(flag || num > 0);
-				FX_UI_Button_Summon.SetActive(flag || num > 0);
+				EpicQuestLabel.text = $"{completedCount + rewardedCount}/{chapterQuests.Count}";
+				Notice_Epic.SetActive(isNewChapter || completedCount > 0);
+				FX_UI_Button_Summon.SetActive(isNewChapter || completedCount > 0);
 			}
 		}
 
@@ -763,28 +762,28 @@ public class MainBottomDlg : UIForm
 		{
 			_enabledUnlockTalk = dialogEnable;
 			int chapterKind = NrTSingleton<QuestManager>.Instance.EpicChapter.ChapterKind;
-			bool flag = false;
-			string text = string.Empty;
+			bool hasDialogIcon = false;
+			string dialogTextKey = string.Empty;
 			Datas.QuestEpicChapterInfoData questEpicChapterInfoData = Datas.QuestEpicChapterInfo.Find(chapterKind);
 			if (questEpicChapterInfoData != null)
 			{
-				text = questEpicChapterInfoData.Dialog;
+				dialogTextKey = questEpicChapterInfoData.Dialog;
 				// The icon is used only if both the atlas and sprite names are non-empty.
-				flag = (questEpicChapterInfoData.BlIconAtlas != string.Empty && questEpicChapterInfoData.BlIconSprite != string.Empty);
-				if (flag)
+				hasDialogIcon = (questEpicChapterInfoData.BlIconAtlas != string.Empty && questEpicChapterInfoData.BlIconSprite != string.Empty);
+				if (hasDialogIcon)
 				{
 					Sprite_DialogIcon.atlas = AtlasManager.Instance.Get(questEpicChapterInfoData.BlIconAtlas);
 					Sprite_DialogIcon.spriteName = questEpicChapterInfoData.BlIconSprite;
 				}
 			}
 			UnlockTalk.SetActive(dialogEnable);
-			NGUIExtentionMethods.SetActive(Sprite_DialogIcon, flag);
+			NGUIExtentionMethods.SetActive(Sprite_DialogIcon, hasDialogIcon);
 			// Exactly one of the two labels is visible: Label_UnlockTalk when there is an icon,
 			// Label_UnlockTalk_2 when there is not. Both get the same text.
-			Label_UnlockTalk.gameObject.SetActive(flag);
-			Label_UnlockTalk.text = NTextManager.Instance.GetText(text);
-			Label_UnlockTalk_2.gameObject.SetActive(!flag);
-			Label_UnlockTalk_2.text = NTextManager.Instance.GetText(text);
+			Label_UnlockTalk.gameObject.SetActive(hasDialogIcon);
+			Label_UnlockTalk.text = NTextManager.Instance.GetText(dialogTextKey);
+			Label_UnlockTalk_2.gameObject.SetActive(!hasDialogIcon);
+			Label_UnlockTalk_2.text = NTextManager.Instance.GetText(dialogTextKey);
 			// Each call restarts the 4-second timer, so the bubble lasts 4 s from the most recent
 			// show.
 			_elapsedTimeUnlockTalk = 0f;
@@ -1197,24 +1196,24 @@ public class MainBottomDlg : UIForm
 	/// </summary>
 	public void RefreshEnemyButton()
 	{
-		bool flag = false;
+		bool isUnderAttack = false;
 		NrTSingleton<User>.Instance.CheckWatchInfo();
 		int enemyWatchInfoCount = NrTSingleton<User>.Instance.GetEnemyWatchInfoCount();
 		if (enemyWatchInfoCount > 0)
 		{
-			flag = true;
+			isUnderAttack = true;
 		}
 		else
 		{
-			flag = false;
+			isUnderAttack = false;
 		}
-		if (flag)
+		if (isUnderAttack)
 		{
 			if (!_objStatusNum.activeInHierarchy)
 			{
 				_objStatusNum.SetActive(true);
 			}
-			if (flag)
+			if (isUnderAttack)
 			{
 				_lblStatusNum.text = enemyWatchInfoCount.ToString();
 			}
@@ -1223,7 +1222,7 @@ public class MainBottomDlg : UIForm
 		{
 			_objStatusNum.SetActive(false);
 		}
-		if (flag)
+		if (isUnderAttack)
 		{
 			// The status effect is created on the first attack or support need and kept until
 			// Close_End.
@@ -1246,14 +1245,14 @@ public class MainBottomDlg : UIForm
 			mBottomConvert.EnableAttackAlram(false);
 		}
 		mBottomConvert.SetConvertSprite(true);
-		bool flag2 = NrTSingleton<User>.Instance.HaveSupportWatchInfo();
-		if (flag2 && _objStatusEffect == null)
+		bool hasSupportWatch = NrTSingleton<User>.Instance.HaveSupportWatchInfo();
+		if (hasSupportWatch && _objStatusEffect == null)
 		{
 			SetStatusEffect();
 		}
-		if (_objSupportedEffect != null && flag2 != _objSupportedEffect.activeInHierarchy)
+		if (_objSupportedEffect != null && hasSupportWatch != _objSupportedEffect.activeInHierarchy)
 		{
-			_objSupportedEffect.SetActive(flag2);
+			_objSupportedEffect.SetActive(hasSupportWatch);
 		}
 	}
 
@@ -1286,7 +1285,7 @@ public class MainBottomDlg : UIForm
 	{
 		_curCategory = e.category;
 		List<CHAT_INFO> chats = NrTSingleton<ChatManager>.Instance.GetChats(e.category, e.uniqueKey);
-		int num = chats.Count - 1;
+		int chatIndex = chats.Count - 1;
 		if (lstChat != null)
 		{
 			if (chats.Count <= 0)
@@ -1304,8 +1303,8 @@ public class MainBottomDlg : UIForm
 				lstChat[0].SetActive(true);
 				for (int i = 0; i < lstChat.Count; i++)
 				{
-					lstChat[i].OnChangeCategory(e.category, chats[num], true);
-					num--;
+					lstChat[i].OnChangeCategory(e.category, chats[chatIndex], true);
+					chatIndex--;
 				}
 			}
 		}
@@ -1424,12 +1423,12 @@ public class MainBottomDlg : UIForm
 	/// </summary>
 	public void SetGuildFlag()
 	{
-		bool flag = false;
+		bool hasGuild = false;
 		if (NrTSingleton<User>.Instance.GUILDID != 0)
 		{
 			if (NrTSingleton<GuildManager>.Instance != null && NrTSingleton<GuildManager>.Instance.GetGuild() != null)
 			{
-				flag = true;
+				hasGuild = true;
 				if (null != guildFlagFx)
 				{
 					FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FieldMapEffect_RedDot_HUD, guildFlagFx);
@@ -1437,7 +1436,7 @@ public class MainBottomDlg : UIForm
 				}
 			}
 		}
-		if (!flag && null == guildFlagFx)
+		if (!hasGuild && null == guildFlagFx)
 		{
 			guildFlagFx = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FieldMapEffect_RedDot_HUD, GetGameObject(Components.Button_Guild), false);
 			if ((bool)guildFlagFx)
@@ -1524,7 +1523,7 @@ public class MainBottomDlg : UIForm
 
 	private void ChangeConvertButton(bool enableCoordinate, bool enableTerritorySummary, string convertIcon)
 	{
-		bool flag = true;
+		bool showSearchOnField = true;
 		mBottomConvert.Sprite_Convert.spriteName = convertIcon;
 		mBottomCoordinate.SetEnable(enableCoordinate);
 		mBottomQuest.MarigoldSetEnable(enableTerritorySummary);
@@ -1532,8 +1531,8 @@ public class MainBottomDlg : UIForm
 		mBottomBmPopupShop.SetTryEnable(enableTerritorySummary);
 		UpdateRallyAssemble();
 		mBottomReport.UpdateReportButton();
-		// flag is always true, so the search button is shown exactly on the field stage.
-		SetActive(Components.Button_Search, GameMain.IsFieldStage == flag);
+		// showSearchOnField is always true, so the search button is shown exactly on the field stage.
+		SetActive(Components.Button_Search, GameMain.IsFieldStage == showSearchOnField);
 	}
 
 	public void UpdateQuestCompleteCount()
@@ -1811,30 +1810,30 @@ public class MainBottomDlg : UIForm
 		{
 			return;
 		}
-		GameObject gameObject = GetGameObject(Components.Sprite_chatback);
-		if (gameObject == null)
+		GameObject chatBackObject = GetGameObject(Components.Sprite_chatback);
+		if (chatBackObject == null)
 		{
 			return;
 		}
-		GameObject child = NkUtil.GetChild(gameObject, "1line");
+		GameObject child = NkUtil.GetChild(chatBackObject, "1line");
 		if (child == null)
 		{
 			return;
 		}
 		child.SetActive(false);
-		Action<List<BottomChatLine>, GameObject, float> action = delegate(List<BottomChatLine> lst, GameObject go, float posY)
+		Action<List<BottomChatLine>, GameObject, float> addChatLine = delegate(List<BottomChatLine> chatLines, GameObject lineObject, float posY)
 		{
-			go.SetActive(true);
-			go.transform.localPosition = new Vector3(go.transform.localPosition.x, go.transform.localPosition.y + posY, go.transform.localPosition.z);
-			BottomChatLine item = new BottomChatLine(go, NkUtil.GetChild<UILabel>(go, "Label_User"), NkUtil.GetChild<UILabel>(go, "Label_UserLevel1"), NkUtil.GetChild<EmojiLabel>(go, "Label_Content_01_Emoji"), NkUtil.GetChild<UISprite>(go, "Sprite_ChatMarigold"), NkUtil.GetChild<UISprite>(go, "Sprite_LevelBack1"));
-			item.AddCategory("UI_CHAT_NOTEXT_ALL", new GameDefine.eCHAT_CATEGORY[] { GameDefine.eCHAT_CATEGORY.GLOBAL, GameDefine.eCHAT_CATEGORY.GUILD, GameDefine.eCHAT_CATEGORY.PERSONAL });
-			lst.Add(item);
+			lineObject.SetActive(true);
+			lineObject.transform.localPosition = new Vector3(lineObject.transform.localPosition.x, lineObject.transform.localPosition.y + posY, lineObject.transform.localPosition.z);
+			BottomChatLine chatLine = new BottomChatLine(lineObject, NkUtil.GetChild<UILabel>(lineObject, "Label_User"), NkUtil.GetChild<UILabel>(lineObject, "Label_UserLevel1"), NkUtil.GetChild<EmojiLabel>(lineObject, "Label_Content_01_Emoji"), NkUtil.GetChild<UISprite>(lineObject, "Sprite_ChatMarigold"), NkUtil.GetChild<UISprite>(lineObject, "Sprite_LevelBack1"));
+			chatLine.AddCategory("UI_CHAT_NOTEXT_ALL", new GameDefine.eCHAT_CATEGORY[] { GameDefine.eCHAT_CATEGORY.GLOBAL, GameDefine.eCHAT_CATEGORY.GUILD, GameDefine.eCHAT_CATEGORY.PERSONAL });
+			chatLines.Add(chatLine);
 		};
 		lstChat = new List<BottomChatLine>();
-		GameObject obj = NGUITools.AddChild(gameObject, child);
-		action(lstChat, obj, 0f);
-		GameObject obj2 = NGUITools.AddChild(gameObject, child);
-		action(lstChat, obj2, 22f);
+		GameObject firstLine = NGUITools.AddChild(chatBackObject, child);
+		addChatLine(lstChat, firstLine, 0f);
+		GameObject secondLine = NGUITools.AddChild(chatBackObject, child);
+		addChatLine(lstChat, secondLine, 22f);
 		child.SetActive(false);
 		OnChangeChatCategory(null, new CategoryChangeEventArg(NrTSingleton<ChatManager>.Instance.CurrentCategory.Category, NrTSingleton<ChatManager>.Instance.CurrentCategory.UniqueKey));
 		_fxChatNew.SetActive(false);
@@ -1968,7 +1967,7 @@ public class MainBottomDlg : UIForm
 			return;
 		}
 		List<CHAT_INFO> chats = NrTSingleton<ChatManager>.Instance.GetChats(e.category, e.uniqueKey);
-		int num = chats.Count - 1;
+		int chatIndex = chats.Count - 1;
 		if (lstChat != null)
 		{
 			if (chats.Count <= 0)
@@ -1986,8 +1985,8 @@ public class MainBottomDlg : UIForm
 				lstChat[0].SetActive(true);
 				for (int i = 0; i < lstChat.Count; i++)
 				{
-					lstChat[i].OnNewChat(e.category, chats[num], true);
-					num--;
+					lstChat[i].OnNewChat(e.category, chats[chatIndex], true);
+					chatIndex--;
 				}
 			}
 			// Turned off and back on to restart the new-chat effect.
@@ -2005,7 +2004,7 @@ public class MainBottomDlg : UIForm
 		if (_curCategory == e.category)
 		{
 			List<CHAT_INFO> chats = NrTSingleton<ChatManager>.Instance.GetChats(e.category, e.uniqueKey);
-			int num = chats.Count - 1;
+			int chatIndex = chats.Count - 1;
 			if (lstChat != null)
 			{
 				if (chats.Count <= 0)
@@ -2023,8 +2022,8 @@ public class MainBottomDlg : UIForm
 					lstChat[0].SetActive(true);
 					for (int i = 0; i < lstChat.Count; i++)
 					{
-						lstChat[i].Set(e.category, chats[num], true);
-						num--;
+						lstChat[i].Set(e.category, chats[chatIndex], true);
+						chatIndex--;
 					}
 				}
 			}
@@ -2256,44 +2255,44 @@ public class MainBottomDlg : UIForm
 		Quest recommandQuest = NrTSingleton<QuestManager>.Instance.RecommandQuest;
 		TutorialGuide tutorialGuide = NrTSingleton<TutorialManager>.Instance.Get(50000);
 		TutorialGuide currentGuide = NrTSingleton<TutorialManager>.Instance.CurrentGuide;
-		bool flag2 = false;
-		bool flag3 = false;
-		bool flag4 = false;
-		bool flag5 = false;
-		bool flag6 = false;
-		bool flag7 = false;
-		bool flag8 = false;
+		bool isGuideInput = false;
+		bool isFieldButtonEffect = false;
+		bool isTutorialRunning = false;
+		bool isTerritoryGuideRing = false;
+		bool isHeadupGuideRing = false;
+		bool isFieldObjectGuideRing = false;
+		bool isTutorialCameraMove = false;
 		GuideArrowDlg guideArrowDlg = UIFormManager.Instance.FindUIForm<GuideArrowDlg>("GuideArrowDlg");
 		if (guideArrowDlg != null)
 		{
-			flag2 = guideArrowDlg.isOnGuideInput;
+			isGuideInput = guideArrowDlg.isOnGuideInput;
 		}
 		if (tutorialGuide != null || (currentGuide != null && currentGuide.State == TutorialGuide.TutorialState.RUNNING))
 		{
-			flag4 = true;
+			isTutorialRunning = true;
 		}
 		if (NrTSingleton<QuestGuideManager>.Instance.IsActiveTerritoryGuideRing())
 		{
-			flag5 = true;
+			isTerritoryGuideRing = true;
 		}
 		if (NrTSingleton<QuestGuideManager>.Instance.IsActiveHeadupGuideRing())
 		{
-			flag6 = true;
+			isHeadupGuideRing = true;
 		}
 		if (NrTSingleton<QuestGuideManager>.Instance.IsActiveFieldObjectGuideRing())
 		{
-			flag7 = true;
+			isFieldObjectGuideRing = true;
 		}
 		MainFieldSelectDlg mainFieldSelectDlg = UIFormManager.Instance.FindUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 		if (mainFieldSelectDlg != null)
 		{
-			flag3 = mainFieldSelectDlg.IsActiveButtonEffect();
+			isFieldButtonEffect = mainFieldSelectDlg.IsActiveButtonEffect();
 		}
 		if (GameCameraController.Instance.ChangingSceneForTutorial)
 		{
-			flag8 = true;
+			isTutorialCameraMove = true;
 		}
-		if (recommandQuest != null && !flag4 && !flag2 && !flag5 && !flag6 && !flag3 && !flag7 && !flag8)
+		if (recommandQuest != null && !isTutorialRunning && !isGuideInput && !isTerritoryGuideRing && !isHeadupGuideRing && !isFieldButtonEffect && !isFieldObjectGuideRing && !isTutorialCameraMove)
 		{
 			Components components = Components.None;
 			if (GameMain.Instance.mainStage.Equals("FieldStage"))
@@ -2362,13 +2361,13 @@ public class MainBottomDlg : UIForm
 		if (_questEffectRing != null)
 		{
 			_questEffectRing.transform.SetLayersRecursively(attachObject.layer);
-			Vector3 zero = Vector3.zero;
-			BoxCollider component = attachObject.GetComponent<BoxCollider>();
-			if (component != null)
+			Vector3 ringPosition = Vector3.zero;
+			BoxCollider attachCollider = attachObject.GetComponent<BoxCollider>();
+			if (attachCollider != null)
 			{
-				zero = component.center;
+				ringPosition = attachCollider.center;
 			}
-			_questEffectRing.transform.localPosition = zero;
+			_questEffectRing.transform.localPosition = ringPosition;
 			_questEffectAttackObjectName = attachObject.name;
 		}
 	}
@@ -2513,17 +2512,17 @@ public class MainBottomDlg : UIForm
 		{
 			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click");
 			List<long> shipgroupidxs = new List<long>();
-			StatusDlg uIForm = UIFormManager.Instance.GetUIForm<StatusDlg>("StatusDlg", "UI Root");
+			StatusDlg statusDlg = UIFormManager.Instance.GetUIForm<StatusDlg>("StatusDlg", "UI Root");
 			// Opens the work tab only when there is no watch info.
-			uIForm._isWorkTab = !NrTSingleton<User>.Instance.HaveWatchInfo();
-			uIForm.Open();
-			uIForm.Show();
+			statusDlg._isWorkTab = !NrTSingleton<User>.Instance.HaveWatchInfo();
+			statusDlg.Open();
+			statusDlg.Show();
 			// Only work entries with a nonzero ship group are sent. An empty list is still sent.
-			foreach (KeyValuePair<long, FieldWorkInfo> item in NrTSingleton<Territory>.Instance.FieldWorkDic)
+			foreach (KeyValuePair<long, FieldWorkInfo> fieldWork in NrTSingleton<Territory>.Instance.FieldWorkDic)
 			{
-				if (item.Value.shipGroupIDX != 0)
+				if (fieldWork.Value.shipGroupIDX != 0)
 				{
-					shipgroupidxs.Add(item.Value.shipGroupIDX);
+					shipgroupidxs.Add(fieldWork.Value.shipGroupIDX);
 				}
 			}
 			FlatBufferBuilder fbb = NFlatBufferBuilder.FBB;
@@ -2608,8 +2607,8 @@ public class MainBottomDlg : UIForm
 			{
 				return;
 			}
-			bool flag = (firstRallyReport.userType == GameDefine.eWT_USER_TYPE.USER || firstRallyReport.userType == GameDefine.eWT_USER_TYPE.BARBARIAN) && firstRallyReport.IsRallyAttack();
-			if (!flag)
+			bool canOpenDetail = (firstRallyReport.userType == GameDefine.eWT_USER_TYPE.USER || firstRallyReport.userType == GameDefine.eWT_USER_TYPE.BARBARIAN) && firstRallyReport.IsRallyAttack();
+			if (!canOpenDetail)
 			{
 				return;
 			}
