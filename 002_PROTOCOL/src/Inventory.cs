@@ -518,14 +518,14 @@ public class Inventory : NrTSingleton< Inventory >
     /// </summary>
     public int GetItemKindNum( int kind )
     {
-        int num = 0;
+        int totalNum = 0;
         for( int i = 0 ; i < m_items.Count ; ++i )
         {
             if( m_items[ i ].kind == kind )
-                num += m_items[ i ].num;
+                totalNum += m_items[ i ].num;
         }
 
-        return num;
+        return totalNum;
     }
 
     public List< Item > GetItem( DEFINE.GameDefine.eITEM_TYPE itemType ,
