@@ -71,14 +71,14 @@ public class BaseGridDlg : UIForm
             {
                 continue;
             }
-            GridItem_Base component = rollingObject._obj.GetComponent<GridItem_Base>();
-            if (component == null || component.Info == null || component.Info.objectList == null)
+            GridItem_Base gridItem = rollingObject._obj.GetComponent<GridItem_Base>();
+            if (gridItem == null || gridItem.Info == null || gridItem.Info.objectList == null)
             {
                 continue;
             }
-            for (int j = 0; j < component.Info.objectList.Count; j++)
+            for (int j = 0; j < gridItem.Info.objectList.Count; j++)
             {
-                ExtWindowItem_Base extensionWindowItem = component.GetExtensionWindowItem(component.Info.objectList[j] as ExtWindowItem_BaseInfo);
+                ExtWindowItem_Base extensionWindowItem = gridItem.GetExtensionWindowItem(gridItem.Info.objectList[j] as ExtWindowItem_BaseInfo);
                 if (extensionWindowItem != null)
                 {
                     return extensionWindowItem;
@@ -93,20 +93,20 @@ public class BaseGridDlg : UIForm
     /// GetComponent&lt;GridItem_Base&gt; on the rolling objects. It is hidden because it only
     /// serves as a template, and the grid starts with no data.
     /// </summary>
-    protected void InitGrid(GameObject go) {
-        if (go == null) {
+    protected void InitGrid(GameObject gridObject) {
+        if (gridObject == null) {
             return;
         }
-        this.Grid = go.GetComponent<InfinityGrid>();
+        this.Grid = gridObject.GetComponent<InfinityGrid>();
         if ((UnityEngine.Object)this.Grid == (UnityEngine.Object)null) {
             return;
         }
-        GameObject item = this.Grid._serializeInfo.item;
-        if ((UnityEngine.Object)item.GetComponent<GridItem_Base>() == (UnityEngine.Object)null) {
-            item.AddComponent<GridItem_Base>();
+        GameObject templateItem = this.Grid._serializeInfo.item;
+        if ((UnityEngine.Object)templateItem.GetComponent<GridItem_Base>() == (UnityEngine.Object)null) {
+            templateItem.AddComponent<GridItem_Base>();
         }
-        item.SetActive(false);
-        this.Grid.Init(new List<object>(), item, new Type[0]);
+        templateItem.SetActive(false);
+        this.Grid.Init(new List<object>(), templateItem, new Type[0]);
     }
 
     /// <summary>
@@ -131,32 +131,32 @@ public class BaseGridDlg : UIForm
     /// skipped even when they are repairing.
     /// </summary>
     protected List<T> GetRepairingList<T>() where T : class {
-        List<T> list = new List<T>();
-        foreach (object current in this.GridItemList)
+        List<T> repairingList = new List<T>();
+        foreach (object gridEntry in this.GridItemList)
         {
-            GridItem_BaseInfo gridItem_BaseInfo = current as GridItem_BaseInfo;
+            GridItem_BaseInfo gridItem_BaseInfo = gridEntry as GridItem_BaseInfo;
             if (gridItem_BaseInfo == null || gridItem_BaseInfo.objectList == null)
             {
                 continue;
             }
-            foreach (object current2 in gridItem_BaseInfo.objectList)
+            foreach (object entry in gridItem_BaseInfo.objectList)
             {
-                ExtWindowItem_BaseInfo extWindowItem_BaseInfo = current2 as ExtWindowItem_BaseInfo;
+                ExtWindowItem_BaseInfo extWindowItem_BaseInfo = entry as ExtWindowItem_BaseInfo;
                 if (extWindowItem_BaseInfo == null)
                 {
                     continue;
                 }
                 if (extWindowItem_BaseInfo.IsRepairing)
                 {
-                    T item = current2 as T;
-                    if (item != null)
+                    T typedEntry = entry as T;
+                    if (typedEntry != null)
                     {
-                        list.Add(item);
+                        repairingList.Add(typedEntry);
                     }
                 }
             }
         }
-        return list;
+        return repairingList;
     }
 
     /// <summary>
@@ -164,32 +164,32 @@ public class BaseGridDlg : UIForm
     /// set to false, so this list starts empty after a fill.
     /// </summary>
     protected List<T> GetSelectList<T>() where T : class {
-        List<T> list = new List<T>();
-        foreach (object current in this.GridItemList)
+        List<T> selectedList = new List<T>();
+        foreach (object gridEntry in this.GridItemList)
         {
-            GridItem_BaseInfo gridItem_BaseInfo = current as GridItem_BaseInfo;
+            GridItem_BaseInfo gridItem_BaseInfo = gridEntry as GridItem_BaseInfo;
             if (gridItem_BaseInfo == null || gridItem_BaseInfo.objectList == null)
             {
                 continue;
             }
-            foreach (object current2 in gridItem_BaseInfo.objectList)
+            foreach (object entry in gridItem_BaseInfo.objectList)
             {
-                ExtWindowItem_BaseInfo extWindowItem_BaseInfo = current2 as ExtWindowItem_BaseInfo;
+                ExtWindowItem_BaseInfo extWindowItem_BaseInfo = entry as ExtWindowItem_BaseInfo;
                 if (extWindowItem_BaseInfo == null)
                 {
                     continue;
                 }
                 if (extWindowItem_BaseInfo.waitFieldCommand)
                 {
-                    T item = current2 as T;
-                    if (item != null)
+                    T typedEntry = entry as T;
+                    if (typedEntry != null)
                     {
-                        list.Add(item);
+                        selectedList.Add(typedEntry);
                     }
                 }
             }
         }
-        return list;
+        return selectedList;
     }
 
     protected ExtWindowItem_Base GetItem(ExtWindowItem_BaseInfo extInfo) {
@@ -200,12 +200,12 @@ public class BaseGridDlg : UIForm
             {
                 continue;
             }
-            GridItem_Base component = rollingObject._obj.GetComponent<GridItem_Base>();
-            if (!(component == null) && component.Info != null && component.Info.objectList != null)
+            GridItem_Base gridItem = rollingObject._obj.GetComponent<GridItem_Base>();
+            if (!(gridItem == null) && gridItem.Info != null && gridItem.Info.objectList != null)
             {
-                for (int j = 0; j < component.Info.objectList.Count; j++)
+                for (int j = 0; j < gridItem.Info.objectList.Count; j++)
                 {
-                    ExtWindowItem_Base extensionWindowItem = component.GetExtensionWindowItem(extInfo);
+                    ExtWindowItem_Base extensionWindowItem = gridItem.GetExtensionWindowItem(extInfo);
                     if (!(extensionWindowItem == null) && extensionWindowItem.Info != null && extensionWindowItem.Info.m_eGridType == extInfo.m_eGridType)
                     {
                         return extensionWindowItem;
@@ -220,10 +220,10 @@ public class BaseGridDlg : UIForm
     /// The army grid always holds exactly one entry, built from the callbacks alone.
     /// </summary>
     protected void SetArmyList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
-        List<object> list = new List<object>();
-        ExtWindowItem_BaseInfo item = new ExtWindowItem_BaseInfo_Army(stateType, forceType, checkAfterFunc, selectCallback, updateCallback);
-        list.Add(item);
-        this.SetGridList(GridItem_Base.GridType.eGridTypeArmy, list);
+        List<object> armyEntries = new List<object>();
+        ExtWindowItem_BaseInfo armyInfo = new ExtWindowItem_BaseInfo_Army(stateType, forceType, checkAfterFunc, selectCallback, updateCallback);
+        armyEntries.Add(armyInfo);
+        this.SetGridList(GridItem_Base.GridType.eGridTypeArmy, armyEntries);
     }
 
     /// <summary>
@@ -237,7 +237,7 @@ public class BaseGridDlg : UIForm
             case GridItem_Base.GridType.eGridTypeShip:
             case GridItem_Base.GridType.eGridTypeSquadron:
             case GridItem_Base.GridType.eGridTypeArmy:
-                bool result = false;
+                bool isReplaced = false;
                 for (int i = 0; i < this.GridItemList.Count; i++)
                 {
                     GridItem_BaseInfo gridItem_BaseInfo = this.GridItemList[i] as GridItem_BaseInfo;
@@ -246,15 +246,15 @@ public class BaseGridDlg : UIForm
                         continue;
                     }
                     gridItem_BaseInfo.objectList = objectList;
-                    result = true;
+                    isReplaced = true;
                     break;
                 }
-                if (result)
+                if (isReplaced)
                 {
                     return;
                 }
-                GridItem_BaseInfo item = new GridItem_BaseInfo(type, objectList);
-                this.GridItemList.Add(item);
+                GridItem_BaseInfo gridInfo = new GridItem_BaseInfo(type, objectList);
+                this.GridItemList.Add(gridInfo);
                 break;
         }
     }
@@ -263,21 +263,21 @@ public class BaseGridDlg : UIForm
     /// Drops null values, then delegates to the list overload.
     /// </summary>
     protected void SetShipList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Dictionary<long, Ship> allShipList, List<long> selectList, Func<Ship, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
-        List<Ship> list = new List<Ship>();
-        foreach (KeyValuePair<long, Ship> current in allShipList)
+        List<Ship> ships = new List<Ship>();
+        foreach (KeyValuePair<long, Ship> shipPair in allShipList)
         {
-            Ship value = current.Value;
-            if (value == null)
+            Ship ship = shipPair.Value;
+            if (ship == null)
             {
                 continue;
             }
-            list.Add(value);
+            ships.Add(ship);
         }
-        this.SetShipList(stateType, forceType, list, selectList, checkBeforeFunc, checkAfterFunc, selectCallback, updateCallback);
+        this.SetShipList(stateType, forceType, ships, selectList, checkBeforeFunc, checkAfterFunc, selectCallback, updateCallback);
     }
 
     protected void SetShipList(ExtWindowItem_Base.StateType stateType, ForceType forceType, List<Ship> allShipList, List<long> selectList, Func<Ship, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
-        List<Ship> list = new List<Ship>();
+        List<Ship> filteredShips = new List<Ship>();
         for (int i = 0; i < allShipList.Count; i++)
         {
             Ship ship = allShipList[i];
@@ -292,152 +292,152 @@ public class BaseGridDlg : UIForm
             {
                 continue;
             }
-            list.Add(allShipList[i]);
+            filteredShips.Add(allShipList[i]);
         }
         // When nothing passes the filters, the ship entry in GridItemList is left unchanged rather
         // than cleared.
-        if (list.Count <= 0)
+        if (filteredShips.Count <= 0)
         {
             return;
         }
         // Sorts in descending order by ShipKind, then total gun power, then GetCurMaxLodage, then
         // ShipUID. For example, with equal kinds, gun power 10+20+5=35 sorts after 15+15+10=40.
-        list.Sort((Ship current, Ship next) => {
-            int num = 0;
+        filteredShips.Sort((Ship current, Ship next) => {
+            int order = 0;
             if (current != null && next != null)
             {
-                num = next.ShipKind.CompareTo(current.ShipKind);
-                if (num != 0)
+                order = next.ShipKind.CompareTo(current.ShipKind);
+                if (order != 0)
                 {
-                    return num;
+                    return order;
                 }
-                int i = current.m_curGunPowerToAircraft + current.m_curGunPowerToShip + current.m_curGunPowerToTroop;
-                num = (next.m_curGunPowerToAircraft + next.m_curGunPowerToShip + next.m_curGunPowerToTroop).CompareTo(i);
-                if (num != 0)
+                int currentGunPower = current.m_curGunPowerToAircraft + current.m_curGunPowerToShip + current.m_curGunPowerToTroop;
+                order = (next.m_curGunPowerToAircraft + next.m_curGunPowerToShip + next.m_curGunPowerToTroop).CompareTo(currentGunPower);
+                if (order != 0)
                 {
-                    return num;
+                    return order;
                 }
-                num = next.GetCurMaxLodage().CompareTo(current.GetCurMaxLodage());
-                if (num != 0)
+                order = next.GetCurMaxLodage().CompareTo(current.GetCurMaxLodage());
+                if (order != 0)
                 {
-                    return num;
+                    return order;
                 }
             }
-            num = next.ShipUID.CompareTo(current.ShipUID);
-            if (num != 0)
+            order = next.ShipUID.CompareTo(current.ShipUID);
+            if (order != 0)
             {
-                return num;
+                return order;
             }
-            return num;
+            return order;
         });
-        List<object> list2 = new List<object>();
+        List<object> shipEntries = new List<object>();
         // Counts only ships that get an entry, so shipIndex has no gaps. With three ships where
         // the second has no ShipInfoData, the indices are 0 and 1.
-        int num2 = 0;
-        for (int j = 0; j < list.Count; j++)
+        int nextShipIndex = 0;
+        for (int j = 0; j < filteredShips.Count; j++)
         {
-            ShipInfoData shipInfoData = ShipInfo.Find(list[j].ShipKind);
+            ShipInfoData shipInfoData = ShipInfo.Find(filteredShips[j].ShipKind);
             if (shipInfoData == null)
             {
                 continue;
             }
-            Ship ship2 = list[j];
-            if (ship2 == null)
+            Ship sortedShip = filteredShips[j];
+            if (sortedShip == null)
             {
                 continue;
             }
-            ExtWindowItem_BaseInfo_Ship item = new ExtWindowItem_BaseInfo_Ship(stateType, forceType, shipInfoData, checkAfterFunc, selectCallback, updateCallback);
-            item.shipUID = list[j].ShipUID;
-            item.shipIndex = num2;
-            item.strName = NTextManager.Instance.GetText(shipInfoData.Name);
-            item.waitFieldCommand = false;
-            list2.Add(item);
-            num2++;
+            ExtWindowItem_BaseInfo_Ship shipEntry = new ExtWindowItem_BaseInfo_Ship(stateType, forceType, shipInfoData, checkAfterFunc, selectCallback, updateCallback);
+            shipEntry.shipUID = filteredShips[j].ShipUID;
+            shipEntry.shipIndex = nextShipIndex;
+            shipEntry.strName = NTextManager.Instance.GetText(shipInfoData.Name);
+            shipEntry.waitFieldCommand = false;
+            shipEntries.Add(shipEntry);
+            nextShipIndex++;
         }
-        this.SetGridList(GridItem_Base.GridType.eGridTypeShip, list2);
+        this.SetGridList(GridItem_Base.GridType.eGridTypeShip, shipEntries);
     }
 
     /// <summary>
     /// Drops null values, then delegates to the list overload.
     /// </summary>
     protected void SetSquadronList(ExtWindowItem_Base.StateType stateType, ForceType forceType, Dictionary<long, Squadron> allSquadronList, List<long> selectList, Func<Squadron, bool, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
-        List<Squadron> list = new List<Squadron>();
-        foreach (KeyValuePair<long, Squadron> current in allSquadronList)
+        List<Squadron> squadrons = new List<Squadron>();
+        foreach (KeyValuePair<long, Squadron> squadronPair in allSquadronList)
         {
-            Squadron value = current.Value;
-            if (value == null)
+            Squadron squadron = squadronPair.Value;
+            if (squadron == null)
             {
                 continue;
             }
-            list.Add(value);
+            squadrons.Add(squadron);
         }
-        this.SetSquadronList(stateType, forceType, list, selectList, checkBeforeFunc, checkAfterFunc, selectCallback, updateCallback);
+        this.SetSquadronList(stateType, forceType, squadrons, selectList, checkBeforeFunc, checkAfterFunc, selectCallback, updateCallback);
     }
 
     protected void SetSquadronList(ExtWindowItem_Base.StateType stateType, ForceType forceType, List<Squadron> allSquadronList, List<long> selectList, Func<Squadron, bool, bool, bool> checkBeforeFunc, Func<long, bool, bool> checkAfterFunc, Action<Action, long> selectCallback, Action updateCallback = null) {
-        List<Squadron> list = new List<Squadron>();
-        foreach (Squadron current in allSquadronList)
+        List<Squadron> filteredSquadrons = new List<Squadron>();
+        foreach (Squadron candidate in allSquadronList)
         {
             // The second argument is always true. The third is true only for carrier forces.
-            if (checkBeforeFunc != null && !checkBeforeFunc(current, true, forceType == ForceType.eForceTypeCarrier))
+            if (checkBeforeFunc != null && !checkBeforeFunc(candidate, true, forceType == ForceType.eForceTypeCarrier))
             {
                 continue;
             }
-            if (selectList != null && !selectList.Contains(current.m_lSquadronID))
+            if (selectList != null && !selectList.Contains(candidate.m_lSquadronID))
             {
                 continue;
             }
-            list.Add(current);
+            filteredSquadrons.Add(candidate);
         }
         // An empty result leaves the existing squadron entry untouched.
-        if (list.Count <= 0)
+        if (filteredSquadrons.Count <= 0)
         {
             return;
         }
         // Sorts in descending order by AircraftPriority, which is compared only when both
         // AircraftInfo lookups succeed. Ties fall to the sum of gun power against aircraft and
         // ships, then to m_lSquadronID.
-        list.Sort((Squadron current, Squadron next) => {
-            int num = 0;
+        filteredSquadrons.Sort((Squadron current, Squadron next) => {
+            int order = 0;
             if (current != null && next != null)
             {
-                AircraftInfoData aircraftInfoData = AircraftInfo.Find(current.m_iAircraftKind, current.m_sSquadronLevel);
-                AircraftInfoData aircraftInfoData2 = AircraftInfo.Find(next.m_iAircraftKind, next.m_sSquadronLevel);
-                if (aircraftInfoData != null && aircraftInfoData2 != null)
+                AircraftInfoData currentAircraftInfo = AircraftInfo.Find(current.m_iAircraftKind, current.m_sSquadronLevel);
+                AircraftInfoData nextAircraftInfo = AircraftInfo.Find(next.m_iAircraftKind, next.m_sSquadronLevel);
+                if (currentAircraftInfo != null && nextAircraftInfo != null)
                 {
-                    num = aircraftInfoData2.AircraftPriority.CompareTo(aircraftInfoData.AircraftPriority);
-                    if (num != 0)
+                    order = nextAircraftInfo.AircraftPriority.CompareTo(currentAircraftInfo.AircraftPriority);
+                    if (order != 0)
                     {
-                        return num;
+                        return order;
                     }
                 }
-                long i = current.GetGunPowerToAircraft() + current.GetGunPowerToShip();
-                num = (next.GetGunPowerToAircraft() + next.GetGunPowerToShip()).CompareTo(i);
-                if (num != 0)
+                long currentGunPower = current.GetGunPowerToAircraft() + current.GetGunPowerToShip();
+                order = (next.GetGunPowerToAircraft() + next.GetGunPowerToShip()).CompareTo(currentGunPower);
+                if (order != 0)
                 {
-                    return num;
+                    return order;
                 }
             }
-            num = next.m_lSquadronID.CompareTo(current.m_lSquadronID);
-            if (num != 0)
+            order = next.m_lSquadronID.CompareTo(current.m_lSquadronID);
+            if (order != 0)
             {
-                return num;
+                return order;
             }
-            return num;
+            return order;
         });
-        List<object> list2 = new List<object>();
-        for (int i = 0; i < list.Count; i++)
+        List<object> squadronEntries = new List<object>();
+        for (int i = 0; i < filteredSquadrons.Count; i++)
         {
-            Squadron squadron = list[i];
+            Squadron squadron = filteredSquadrons[i];
             if (squadron == null)
             {
                 continue;
             }
-            ExtWindowItem_BaseInfo_Squadron item = new ExtWindowItem_BaseInfo_Squadron(stateType, forceType, squadron, checkAfterFunc, selectCallback, updateCallback);
-            item.waitFieldCommand = false;
-            list2.Add(item);
+            ExtWindowItem_BaseInfo_Squadron squadronEntry = new ExtWindowItem_BaseInfo_Squadron(stateType, forceType, squadron, checkAfterFunc, selectCallback, updateCallback);
+            squadronEntry.waitFieldCommand = false;
+            squadronEntries.Add(squadronEntry);
         }
-        this.SetGridList(GridItem_Base.GridType.eGridTypeSquadron, list2);
+        this.SetGridList(GridItem_Base.GridType.eGridTypeSquadron, squadronEntries);
     }
 
     public override void Show() {
@@ -455,10 +455,10 @@ public class BaseGridDlg : UIForm
         }
         this.Grid.InsertRange(0, this.GridItemList);
         this.Grid.UpdateSnap(true);
-        GameObject gameObject = this.Grid.transform.parent.gameObject;
-        if (gameObject != null) {
-            gameObject.GetComponent<UIPanel>().Update();
-            gameObject.GetComponent<UIScrollView>().ResetPosition();
+        GameObject scrollPanelObject = this.Grid.transform.parent.gameObject;
+        if (scrollPanelObject != null) {
+            scrollPanelObject.GetComponent<UIPanel>().Update();
+            scrollPanelObject.GetComponent<UIScrollView>().ResetPosition();
         }
     }
 
@@ -485,18 +485,18 @@ public class BaseGridDlg : UIForm
             {
                 continue;
             }
-            GridItem_Base component = rollingObject._obj.GetComponent<GridItem_Base>();
-            if (component == null)
+            GridItem_Base gridItem = rollingObject._obj.GetComponent<GridItem_Base>();
+            if (gridItem == null)
             {
                 continue;
             }
-            if (component.Info == null)
+            if (gridItem.Info == null)
             {
                 continue;
             }
-            if (component.Info.m_eGridType == type)
+            if (gridItem.Info.m_eGridType == type)
             {
-                component.UpdateItem();
+                gridItem.UpdateItem();
             }
         }
     }
