@@ -103,16 +103,16 @@ public class CarrierUpgradeDlg : UIForm
 	{
 		// Each template gets its cell component and is hidden. Both grids start empty and both
 		// pages stay hidden until a page is chosen.
-		GameObject item = _GridDetail._serializeInfo.item;
-		item.AddComponent<GridItem_CarrierUpgrade>();
-		item.SetActive(false);
-		List<object> list = new List<object>();
-		_GridDetail.Init(list, item);
-		item = _customGrid._serializeInfo.item;
-		item.AddComponent<GridItem_NeedResource>();
-		item.SetActive(false);
-		list = new List<object>();
-		_customGrid.Init(list, item);
+		GameObject templateItem = _GridDetail._serializeInfo.item;
+		templateItem.AddComponent<GridItem_CarrierUpgrade>();
+		templateItem.SetActive(false);
+		List<object> initialData = new List<object>();
+		_GridDetail.Init(initialData, templateItem);
+		templateItem = _customGrid._serializeInfo.item;
+		templateItem.AddComponent<GridItem_NeedResource>();
+		templateItem.SetActive(false);
+		initialData = new List<object>();
+		_customGrid.Init(initialData, templateItem);
 		SetActive(Components.Scroll_Detail, false);
 		SetActive(Components.NeedResource, false);
 	}
@@ -248,9 +248,9 @@ public class CarrierUpgradeDlg : UIForm
 	{
 		SetNeedResources();
 		// The buffed time is what the label shows, via TimeToString.
-		long num = BuffCalculator.GetTimeWithSpeedBuff(NrTSingleton<User>.Instance.GetBuffStatManager(), 1050, NrNextCarrierInfo.UpgradeTime);
+		long upgradeSeconds = BuffCalculator.GetTimeWithSpeedBuff(NrTSingleton<User>.Instance.GetBuffStatManager(), 1050, NrNextCarrierInfo.UpgradeTime);
 		StringBuilder stringBuilder = new StringBuilder();
-		TimeSpan timeSpan = new TimeSpan(0, 0, (int)num);
+		TimeSpan timeSpan = new TimeSpan(0, 0, (int)upgradeSeconds);
 		if (timeSpan.Days > 0)
 		{
 			stringBuilder.Append(timeSpan.Days + NTextManager.Instance.GetText("MEASURE_DAY_COUNT"));
@@ -267,7 +267,7 @@ public class CarrierUpgradeDlg : UIForm
 		{
 			stringBuilder.Append(timeSpan.Seconds + NTextManager.Instance.GetText("MEASURE_SECOND_COUNT"));
 		}
-		GetControl<UILabel>(Components.Label_UpgradeTime).text = PublicMethod.TimeToString(num);
+		GetControl<UILabel>(Components.Label_UpgradeTime).text = PublicMethod.TimeToString(upgradeSeconds);
 	}
 
 	public void OnClick_OpenUpgradeResoure()
@@ -298,11 +298,11 @@ public class CarrierUpgradeDlg : UIForm
 			return;
 		}
 		Datas.NextLevelInfo NextCarrierLevelInfo = new Datas.NextLevelInfo(-1, -1);
-		int num = curCarrierInfo.GetNrCarrierData().Group;
+		int carrierGroup = curCarrierInfo.GetNrCarrierData().Group;
 		int level = curCarrierInfo.GetNrCarrierData().Level;
 		// The target is looked up from group and level, not from NrNextCarrierInfo. If it is
 		// empty, nothing is sent and the dialog stays open.
-		NextCarrierLevelInfo = Datas.CarrierInfo.GetNextUpgradeKind(num, level);
+		NextCarrierLevelInfo = Datas.CarrierInfo.GetNextUpgradeKind(carrierGroup, level);
 		if (!NextCarrierLevelInfo.IsEmpty())
 		{
 			// The body reads the user's current assets when SendBytes invokes it, and its last
@@ -342,9 +342,9 @@ public class CarrierUpgradeDlg : UIForm
 			return;
 		}
 		Datas.NextLevelInfo NextCarrierLevelInfo = new Datas.NextLevelInfo(-1, -1);
-		int num = curCarrierInfo.GetNrCarrierData().Group;
+		int carrierGroup = curCarrierInfo.GetNrCarrierData().Group;
 		int level = curCarrierInfo.GetNrCarrierData().Level;
-		NextCarrierLevelInfo = Datas.CarrierInfo.GetNextUpgradeKind(num, level);
+		NextCarrierLevelInfo = Datas.CarrierInfo.GetNextUpgradeKind(carrierGroup, level);
 		if (!NextCarrierLevelInfo.IsEmpty())
 		{
 			// Same request as the normal upgrade, but the last argument is true, asking for an
@@ -654,13 +654,13 @@ public class CarrierUpgradeDlg : UIForm
 		// The grid is emptied before insert, so returning to this page does not duplicate rows.
 		_GridDetail.Clear();
 		_GridDetail.RemoveRange(0, _GridDetail._dataManager._TotalDataCount);
-		List<object> list = new List<object>();
-		list.Clear();
+		List<object> detailList = new List<object>();
+		detailList.Clear();
 		// A new list is passed out on each call, so only the list from GetCarrierUpgradeInfo
 		// reaches the grid.
-		curCarrierInfo.GetCarrierBuffInfo(true, out list);
-		curCarrierInfo.GetCarrierUpgradeInfo(NrNextCarrierInfo, out list);
-		_GridDetail.InsertRange(0, list);
+		curCarrierInfo.GetCarrierBuffInfo(true, out detailList);
+		curCarrierInfo.GetCarrierUpgradeInfo(NrNextCarrierInfo, out detailList);
+		_GridDetail.InsertRange(0, detailList);
 		_ScrolDetail.ResetPosition();
 	}
 
@@ -681,108 +681,107 @@ public class CarrierUpgradeDlg : UIForm
 		}
 		// Exactly five requirement slots, matching resourcesKindCount. Kinds 1 to 4 are resources
 		// cast to eRESOURCE_TYPE; any other kind is an inventory item.
-		List<NeedItemInfo> list = new List<NeedItemInfo>();
-		list.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem1.Key, NrNextCarrierInfo.UpgradeItem1.Value));
-		list.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem2.Key, NrNextCarrierInfo.UpgradeItem2.Value));
-		list.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem3.Key, NrNextCarrierInfo.UpgradeItem3.Value));
-		list.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem4.Key, NrNextCarrierInfo.UpgradeItem4.Value));
-		list.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem5.Key, NrNextCarrierInfo.UpgradeItem5.Value));
+		List<NeedItemInfo> needItems = new List<NeedItemInfo>();
+		needItems.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem1.Key, NrNextCarrierInfo.UpgradeItem1.Value));
+		needItems.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem2.Key, NrNextCarrierInfo.UpgradeItem2.Value));
+		needItems.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem3.Key, NrNextCarrierInfo.UpgradeItem3.Value));
+		needItems.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem4.Key, NrNextCarrierInfo.UpgradeItem4.Value));
+		needItems.Add(new NeedItemInfo(NrNextCarrierInfo.UpgradeItem5.Key, NrNextCarrierInfo.UpgradeItem5.Value));
 		{
-			foreach (NeedItemInfo item in list)
+			foreach (NeedItemInfo needItem in needItems)
 			{
 				string iconName = string.Empty;
 				long needResource = 0L;
 				long curResource = 0L;
 				int resourceType = 0;
-				Action action2;
-				switch (item.itemKind)
+				Action addResourceRow;
+				switch (needItem.itemKind)
 				{
 				case 1:
 				{
 					curResource = NrTSingleton<User>.Instance.Food;
-					needResource = item.needCount;
-					resourceType = item.itemKind;
+					needResource = needItem.needCount;
+					resourceType = needItem.itemKind;
 					iconName = ((GameDefine.eRESOURCE_TYPE)resourceType).GetItemSpriteName();
-					Action action = delegate
+					Action addFoodRow = delegate
 					{
 						localstr.Clear();
-						localstr.Append(PublicUIMethod.HaveNeedCompareString(curResource, item.needCount));
+						localstr.Append(PublicUIMethod.HaveNeedCompareString(curResource, needItem.needCount));
 						ObjectList.Add(new GridItem_NeedResourceInfo(iconName, needResource, curResource, (GameDefine.eRESOURCE_TYPE)resourceType));
 					};
-					action();
+					addFoodRow();
 					break;
 				}
 				case 2:
 				{
 					curResource = NrTSingleton<User>.Instance.Iron;
-					needResource = item.needCount;
-					resourceType = item.itemKind;
+					needResource = needItem.needCount;
+					resourceType = needItem.itemKind;
 					iconName = ((GameDefine.eRESOURCE_TYPE)resourceType).GetItemSpriteName();
-					action2 = delegate
+					addResourceRow = delegate
 					{
 						localstr.Clear();
-						localstr.Append(PublicUIMethod.HaveNeedCompareString(curResource, item.needCount));
+						localstr.Append(PublicUIMethod.HaveNeedCompareString(curResource, needItem.needCount));
 						ObjectList.Add(new GridItem_NeedResourceInfo(iconName, needResource, curResource, (GameDefine.eRESOURCE_TYPE)resourceType));
 					};
-					action2();
+					addResourceRow();
 					break;
 				}
 				case 3:
 				{
 					curResource = NrTSingleton<User>.Instance.Oil;
-					needResource = item.needCount;
-					resourceType = item.itemKind;
+					needResource = needItem.needCount;
+					resourceType = needItem.itemKind;
 					iconName = ((GameDefine.eRESOURCE_TYPE)resourceType).GetItemSpriteName();
-					action2 = delegate
+					addResourceRow = delegate
 					{
 						localstr.Clear();
-						localstr.Append(PublicUIMethod.HaveNeedCompareString(curResource, item.needCount));
+						localstr.Append(PublicUIMethod.HaveNeedCompareString(curResource, needItem.needCount));
 						ObjectList.Add(new GridItem_NeedResourceInfo(iconName, needResource, curResource, (GameDefine.eRESOURCE_TYPE)resourceType));
 					};
-					action2();
+					addResourceRow();
 					break;
 				}
 				case 4:
 				{
 					curResource = NrTSingleton<User>.Instance.Silver;
-					needResource = item.needCount;
-					resourceType = item.itemKind;
+					needResource = needItem.needCount;
+					resourceType = needItem.itemKind;
 					iconName = ((GameDefine.eRESOURCE_TYPE)resourceType).GetItemSpriteName();
-					action2 = delegate
+					addResourceRow = delegate
 					{
 						localstr.Clear();
-						localstr.Append(PublicUIMethod.HaveNeedCompareString(curResource, item.needCount));
+						localstr.Append(PublicUIMethod.HaveNeedCompareString(curResource, needItem.needCount));
 						ObjectList.Add(new GridItem_NeedResourceInfo(iconName, needResource, curResource, (GameDefine.eRESOURCE_TYPE)resourceType));
 					};
-					action2();
+					addResourceRow();
 					break;
 				}
 				default:
 				{
-					long num = NrTSingleton<Inventory>.Instance.GetItemNum(item.itemKind);
-					bool isGreaterThanFactor = num >= item.needCount;
+					long ownedCount = NrTSingleton<Inventory>.Instance.GetItemNum(needItem.itemKind);
+					bool isGreaterThanFactor = ownedCount >= needItem.needCount;
 					// localstr is static and shared, so it is cleared before each use. For items,
 					// its text becomes the cell label.
 					localstr.Clear();
-					string value = $"{NTextManager.Instance.GetText("UI_HANGAR_TITLE_BLUEPRINT")} : {PublicUIMethod.HaveNeedCompareString(num, item.needCount)}";
-					localstr.Append(value);
-					Datas.ItemInfoData itemInfoData = Datas.ItemInfo.Find(item.itemKind);
+					localstr.Append($"{NTextManager.Instance.GetText("UI_HANGAR_TITLE_BLUEPRINT")} : {PublicUIMethod.HaveNeedCompareString(ownedCount, needItem.needCount)}");
+					Datas.ItemInfoData itemInfoData = Datas.ItemInfo.Find(needItem.itemKind);
 					// A slot whose kind has no ItemInfo row is left out of the grid, and therefore
 					// out of every check and of the gold price.
 					if (itemInfoData != null)
 					{
-						GridItem_NeedResourceInfo gridItem_NeedResourceInfo = new GridItem_NeedResourceInfo(itemInfoData.Icon, localstr.ToString(), isGreaterThanFactor, 1, item.itemKind, false, GameDefine.eNEED_RESOURCE_TYPE.ITEM, this);
-						gridItem_NeedResourceInfo._itemCount = item.needCount;
-						Item item2 = NrTSingleton<Inventory>.Instance.GetItem(item.itemKind);
+						GridItem_NeedResourceInfo gridItem_NeedResourceInfo = new GridItem_NeedResourceInfo(itemInfoData.Icon, localstr.ToString(), isGreaterThanFactor, 1, needItem.itemKind, false, GameDefine.eNEED_RESOURCE_TYPE.ITEM, this);
+						gridItem_NeedResourceInfo._itemCount = needItem.needCount;
+						Item ownedItem = NrTSingleton<Inventory>.Instance.GetItem(needItem.itemKind);
 						// An unowned item is shown as a zero-count Item, so the cell can still
 						// render its icon and count.
-						if (item2 == null)
+						if (ownedItem == null)
 						{
-							gridItem_NeedResourceInfo.SetNeedItem(new Item(item.itemKind, 0));
+							gridItem_NeedResourceInfo.SetNeedItem(new Item(needItem.itemKind, 0));
 						}
 						else
 						{
-							gridItem_NeedResourceInfo.SetNeedItem(item2);
+							gridItem_NeedResourceInfo.SetNeedItem(ownedItem);
 						}
 						ObjectList.Add(gridItem_NeedResourceInfo);
 					}
@@ -798,19 +797,19 @@ public class CarrierUpgradeDlg : UIForm
 		_ScrolNeedResource.ResetPosition();
 		// The grid must already hold the new entries here, because both checks read their
 		// requirements from the grid data rather than from NrNextCarrierInfo.
-		bool bGray = CheckNeedResource() != eRESULT.SUCCEED;
-		bool bGray2 = CheckNeedResource(isImm: true) != eRESULT.SUCCEED;
-		SetGray_Up(bGray);
-		SetGray_ImmeUp(bGray2);
+		bool isUpgradeGray = CheckNeedResource() != eRESULT.SUCCEED;
+		bool isImmGray = CheckNeedResource(isImm: true) != eRESULT.SUCCEED;
+		SetGray_Up(isUpgradeGray);
+		SetGray_ImmeUp(isImmGray);
 	}
 
 	private long CalcNeedGold()
 	{
-		long num = 0L;
-		long num2 = 0L;
-		long num3 = 0L;
-		long num4 = 0L;
-		long num5 = 0L;
+		long itemGold = 0L;
+		long needFood = 0L;
+		long needIron = 0L;
+		long needOil = 0L;
+		long needSilver = 0L;
 		for (int i = 0; i < _customGrid._dataManager._TotalDataCount; i++)
 		{
 			if (_customGrid._dataManager._TotalDataList[i] == null)
@@ -825,19 +824,19 @@ public class CarrierUpgradeDlg : UIForm
 				switch (gridItem_NeedResourceInfo._itemKind)
 				{
 				case 1:
-					num2 = gridItem_NeedResourceInfo._needFood;
+					needFood = gridItem_NeedResourceInfo._needFood;
 					break;
 				case 2:
-					num3 = gridItem_NeedResourceInfo._needIron;
+					needIron = gridItem_NeedResourceInfo._needIron;
 					break;
 				case 3:
-					num4 = gridItem_NeedResourceInfo._needOil;
+					needOil = gridItem_NeedResourceInfo._needOil;
 					break;
 				case 4:
-					num5 = gridItem_NeedResourceInfo._needSilver;
+					needSilver = gridItem_NeedResourceInfo._needSilver;
 					break;
 				default:
-					num += NrTSingleton<User>.Instance.CalcNeedKeyItemToGold(gridItem_NeedResourceInfo._itemKind, gridItem_NeedResourceInfo._itemCount);
+					itemGold += NrTSingleton<User>.Instance.CalcNeedKeyItemToGold(gridItem_NeedResourceInfo._itemKind, gridItem_NeedResourceInfo._itemCount);
 					break;
 				}
 			}
@@ -845,14 +844,14 @@ public class CarrierUpgradeDlg : UIForm
 		// Uses the same speed-buffed time as the timer label, so the shown time and the gold price
 		// agree.
 		long timeWithSpeedBuff = BuffCalculator.GetTimeWithSpeedBuff(NrTSingleton<User>.Instance.GetBuffStatManager(), 1050, NrNextCarrierInfo.UpgradeTime);
-		return num + NrTSingleton<User>.Instance.CalcNeedGoldFromMyAssets(num2, num3, num4, num5, timeWithSpeedBuff);
+		return itemGold + NrTSingleton<User>.Instance.CalcNeedGoldFromMyAssets(needFood, needIron, needOil, needSilver, timeWithSpeedBuff);
 	}
 
 	private long CheckImmGold()
 	{
-		long num = CalcNeedGold();
+		long needGold = CalcNeedGold();
 		// A price of zero or less shows the free text instead of a number.
-		if (num > 0)
+		if (needGold > 0)
 		{
 			_Label_ImmGold.text = CalcNeedGold().ToString("#,##0");
 		}
@@ -861,6 +860,6 @@ public class CarrierUpgradeDlg : UIForm
 			_Label_ImmGold.text = NTextManager.Instance.GetText("UI_COMMON_FREE");
 		}
 		_Label_Imm.text = NTextManager.Instance.GetText("UI_BUILDING_MENU_COMMON_FREE_COMPLETE");
-		return num;
+		return needGold;
 	}
 }
