@@ -85,14 +85,14 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 	/// </summary>
 	public void IsleHeadupUpdate(bool active)
 	{
-		Vector3 vector = Vector3.zero;
-		vector.x = NrTSingleton<User>.Instance.GetHomeBaseFieldPosX;
-		vector.z = NrTSingleton<User>.Instance.GetHomeBaseFieldPosY;
+		Vector3 homePos = Vector3.zero;
+		homePos.x = NrTSingleton<User>.Instance.GetHomeBaseFieldPosX;
+		homePos.z = NrTSingleton<User>.Instance.GetHomeBaseFieldPosY;
 		FieldType key = FieldType.JADE;
-		FieldObject fieldObject = FieldMapManager.Get(key).fManager.GetFieldObject((int)vector.x, (int)vector.z);
+		FieldObject fieldObject = FieldMapManager.Get(key).fManager.GetFieldObject((int)homePos.x, (int)homePos.z);
 		if (null != fieldObject)
 		{
-			fieldObject.UpdataIsleHeadupIcon(active, (short)vector.x, (short)vector.z);
+			fieldObject.UpdataIsleHeadupIcon(active, (short)homePos.x, (short)homePos.z);
 		}
 	}
 
@@ -131,7 +131,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		// The delegate is stored as the dialog's updater and is also called once here, so the
 		// count is right from the first frame. The label is hidden first and shown again only
 		// while the target's air strike limit is not full.
-		MainFieldSelectDlg.VoidDelegate obj = delegate
+		MainFieldSelectDlg.VoidDelegate updateAirStrikeLabel = delegate
 		{
 			_dlg.SetActive((MainFieldSelectDlg.Components)(39 + menuIndex), false);
 			if (_selectFieldObj != null)
@@ -148,17 +148,17 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 				_dlg.GetControl<UILabel>((MainFieldSelectDlg.Components)(39 + menuIndex)).text = string.Format(format, _selectFieldObj.GetPossibleAirStrikeCount(), Datas.ConstInfo.AirstrikeAttackLimitCount);
 			}
 		};
-		_dlg.UIUpdaterFunc = obj;
-		obj();
+		_dlg.UIUpdaterFunc = updateAirStrikeLabel;
+		updateAirStrikeLabel();
 	}
 
 	private void SetButtonEvents(FieldObject pFieldObject)
 	{
-		string[] array = null;
+		string[] menuTexts = null;
 		// Own isle: seven slots, and only slots two to five carry actions.
 		if (FieldObject.CurFieldObject.foBuild.uid == NrTSingleton<User>.Instance.UID)
 		{
-			array = new string[7]
+			menuTexts = new string[7]
 			{
 				string.Empty,
 				ValtaNix.NTextManager.Instance.GetText("UI_CARRIER_UNIT_REPAIR"),
@@ -183,8 +183,8 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		else if (NrTSingleton<User>.Instance.HasGuild())
 		{
 			// The target is a guild member when its uid appears in the guild member list.
-			bool flag = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(FieldObject.CurFieldObject.foBuild.uid) != null;
-			if (flag)
+			bool isGuildMember = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(FieldObject.CurFieldObject.foBuild.uid) != null;
+			if (isGuildMember)
 			{
 				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClickButtonFleetSupport);
 				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClickButtonDetailinfo);
@@ -207,7 +207,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 					returShipGroupIDX = fieldWorkInfo.shipGroupIDX;
 					returnUserID = fieldWorkInfo.value1;
 				}
-				array = new string[5]
+				menuTexts = new string[5]
 				{
 					pText,
 					ValtaNix.NTextManager.Instance.GetText("UI_REINFORCEMENT_BUTTON"),
@@ -218,21 +218,21 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 			}
 			else
 			{
-				bool flag2 = false;
+				bool isEmpireIsle = false;
 				// Substring(0, 1) throws on an empty title, so titles are assumed to be non-empty.
 				// A leading "@" switches to the menu set below, and the same test picks
 				// ATTACK_EMPIRE_ISLE for strikes and skips the own-shield prompt.
 				if (FieldObject.CurFieldObject.foBuild.title.Substring(0, 1).Equals("@"))
 				{
-					flag2 = true;
+					isEmpireIsle = true;
 				}
-				if (!flag2)
+				if (!isEmpireIsle)
 				{
 					// Below AirstrikeUnlockLevel there is no strike entry, so attack moves to
 					// Button_Menu2 and slot one stays empty.
 					if (NrTSingleton<Territory>.Instance.GetCastleLevel() < Datas.ConstInfo.AirstrikeUnlockLevel)
 					{
-						array = new string[5]
+						menuTexts = new string[5]
 						{
 							string.Empty,
 							ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
@@ -253,7 +253,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 					{
 						// With strike unlocked, Button_Menu1 becomes the direct attack and
 						// Button_Menu2 the strike.
-						array = new string[5]
+						menuTexts = new string[5]
 						{
 							ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
 							ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_STRIKE"),
@@ -276,24 +276,24 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					bool flag3 = false;
-					IQuest quest = NrTSingleton<QuestManager>.Instance.NormalQuestList.Get(QuestList.QuestCompleteType.REWARDED, EMPIRE_LEVEL7_KILL_QUEST_KIND);
-					if (quest != null)
+					bool killQuestUnrewarded = false;
+					IQuest rewardedKillQuest = NrTSingleton<QuestManager>.Instance.NormalQuestList.Get(QuestList.QuestCompleteType.REWARDED, EMPIRE_LEVEL7_KILL_QUEST_KIND);
+					if (rewardedKillQuest != null)
 					{
-						flag3 = false;
+						killQuestUnrewarded = false;
 					}
 					else
 					{
-						flag3 = true;
+						killQuestUnrewarded = true;
 					}
 					// The popup only opens when quest kind 11007 is not found among rewarded
 					// quests and the target is above level 99. The menu is still built after it.
-					if (flag3 && FieldObject.CurFieldObject.foBuild.level > EMPIRE_GANGUP_LEVEL)
+					if (killQuestUnrewarded && FieldObject.CurFieldObject.foBuild.level > EMPIRE_GANGUP_LEVEL)
 					{
-						Popup_assemble uIForm = UIFormManager.Instance.GetUIForm<Popup_assemble>("Popup_assemble", "UI Root");
-						if ((bool)uIForm)
+						Popup_assemble gangUpPopup = UIFormManager.Instance.GetUIForm<Popup_assemble>("Popup_assemble", "UI Root");
+						if ((bool)gangUpPopup)
 						{
-							uIForm.Open();
+							gangUpPopup.Open();
 						}
 					}
 					// Targets above EMPIRE_GANGUP_LEVEL offer no direct attack. Only rally, scout
@@ -302,7 +302,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 					{
 						if (NrTSingleton<Territory>.Instance.GetCastleLevel() < Datas.ConstInfo.AirstrikeUnlockLevel)
 						{
-							array = new string[4]
+							menuTexts = new string[4]
 							{
 								string.Empty,
 								string.Empty,
@@ -316,7 +316,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 						}
 						else
 						{
-							array = new string[4]
+							menuTexts = new string[4]
 							{
 								string.Empty,
 								ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_STRIKE"),
@@ -334,7 +334,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 					}
 					else if (NrTSingleton<Territory>.Instance.GetCastleLevel() < Datas.ConstInfo.AirstrikeUnlockLevel)
 					{
-						array = new string[4]
+						menuTexts = new string[4]
 						{
 							string.Empty,
 							ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
@@ -350,7 +350,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 					}
 					else
 					{
-						array = new string[4]
+						menuTexts = new string[4]
 						{
 							ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
 							ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_STRIKE"),
@@ -374,16 +374,16 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		{
 			// Without a guild there is no rally entry. OnClickButtonRallyAttack would reject it
 			// anyway at the HasGuild check.
-			bool flag4 = false;
+			bool isEmpireIsleTarget = false;
 			if (FieldObject.CurFieldObject.foBuild.title.Substring(0, 1).Equals("@"))
 			{
-				flag4 = true;
+				isEmpireIsleTarget = true;
 			}
-			if (!flag4)
+			if (!isEmpireIsleTarget)
 			{
 				if (NrTSingleton<Territory>.Instance.GetCastleLevel() < Datas.ConstInfo.AirstrikeUnlockLevel)
 				{
-					array = new string[5]
+					menuTexts = new string[5]
 					{
 						string.Empty,
 						ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
@@ -400,7 +400,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[5]
+					menuTexts = new string[5]
 					{
 						string.Empty,
 						ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
@@ -421,29 +421,29 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 			}
 			else
 			{
-				bool flag5 = false;
-				IQuest quest2 = NrTSingleton<QuestManager>.Instance.NormalQuestList.Get(QuestList.QuestCompleteType.REWARDED, EMPIRE_LEVEL7_KILL_QUEST_KIND);
-				if (quest2 != null)
+				bool empireQuestUnrewarded = false;
+				IQuest rewardedEmpireQuest = NrTSingleton<QuestManager>.Instance.NormalQuestList.Get(QuestList.QuestCompleteType.REWARDED, EMPIRE_LEVEL7_KILL_QUEST_KIND);
+				if (rewardedEmpireQuest != null)
 				{
-					flag5 = false;
+					empireQuestUnrewarded = false;
 				}
 				else
 				{
-					flag5 = true;
+					empireQuestUnrewarded = true;
 				}
-				if (flag5 && FieldObject.CurFieldObject.foBuild.level > EMPIRE_GANGUP_LEVEL)
+				if (empireQuestUnrewarded && FieldObject.CurFieldObject.foBuild.level > EMPIRE_GANGUP_LEVEL)
 				{
-					Popup_assemble uIForm2 = UIFormManager.Instance.OpenUIForm<Popup_assemble>("Popup_assemble", "UI Root", true);
-					if ((bool)uIForm2)
+					Popup_assemble empireGangUpPopup = UIFormManager.Instance.OpenUIForm<Popup_assemble>("Popup_assemble", "UI Root", true);
+					if ((bool)empireGangUpPopup)
 					{
-						uIForm2.Open();
+						empireGangUpPopup.Open();
 					}
 				}
 				if (FieldObject.CurFieldObject.foBuild.level > EMPIRE_GANGUP_LEVEL)
 				{
 					if (NrTSingleton<Territory>.Instance.GetCastleLevel() < Datas.ConstInfo.AirstrikeUnlockLevel)
 					{
-						array = new string[3]
+						menuTexts = new string[3]
 						{
 							string.Empty,
 							string.Empty,
@@ -454,7 +454,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 					}
 					else
 					{
-						array = new string[4]
+						menuTexts = new string[4]
 						{
 							string.Empty,
 							string.Empty,
@@ -470,7 +470,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 				}
 				else if (NrTSingleton<Territory>.Instance.GetCastleLevel() < Datas.ConstInfo.AirstrikeUnlockLevel)
 				{
-					array = new string[3]
+					menuTexts = new string[3]
 					{
 						string.Empty,
 						ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
@@ -483,7 +483,7 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[4]
+					menuTexts = new string[4]
 					{
 						string.Empty,
 						ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
@@ -501,12 +501,12 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 			}
 		}
 		// All buttons are switched off first so slots from the previous selection don't stay
-		// visible. They are then switched on with the labels in array. Empty entries line up with
+		// visible. They are then switched on with the labels in menuTexts. Empty entries line up with
 		// buttons that have no handler bound in that branch.
 		_dlg.SetButtonActive(false, -1, new string[0]);
-		if (array != null)
+		if (menuTexts != null)
 		{
-			_dlg.SetButtonActive(true, array.Length, array);
+			_dlg.SetButtonActive(true, menuTexts.Length, menuTexts);
 		}
 	}
 
@@ -522,8 +522,8 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 			MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
 			messageBoxDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_NOTICE"), ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MESSAGE_CONFIRM_RETURN_FLEET"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_YES"), delegate
 			{
-				Func<object> obj = () => PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ.CreateGS_FLEET_SUPPORT_WITHDRAW2_REQ(FlatBuffers.NFlatBufferBuilder.FBB, shipGroupIDX, (int)targetPos.x, (int)targetPos.z, userID);
-				FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ>(ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW2_REQ, ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW2_REQ, obj);
+				Func<object> withdrawBody = () => PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ.CreateGS_FLEET_SUPPORT_WITHDRAW2_REQ(FlatBuffers.NFlatBufferBuilder.FBB, shipGroupIDX, (int)targetPos.x, (int)targetPos.z, userID);
+				FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FLEET_SUPPORT_WITHDRAW2_REQ>(ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW2_REQ, ePACKET_ID.GS_FLEET_SUPPORT_WITHDRAW2_REQ, withdrawBody);
 				Close();
 			}, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_NO"), null, MessageBoxDlg.DlgTypeFlag.None);
 		}
@@ -589,8 +589,8 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
 		if (NrTSingleton<Territory>.Instance.IsAssaulting())
 		{
-			Func<object> obj = () => PROTOCOL.FLATBUFFERS.GS_FIELD_ASSAULT_RETREAT_REQ.CreateGS_FIELD_ASSAULT_RETREAT_REQ(FlatBuffers.NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
-			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_ASSAULT_RETREAT_REQ>(ePACKET_ID.GS_FIELD_ASSAULT_RETREAT_REQ, ePACKET_ID.GS_FIELD_ASSAULT_RETREAT_REQ, obj);
+			Func<object> retreatBody = () => PROTOCOL.FLATBUFFERS.GS_FIELD_ASSAULT_RETREAT_REQ.CreateGS_FIELD_ASSAULT_RETREAT_REQ(FlatBuffers.NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
+			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_ASSAULT_RETREAT_REQ>(ePACKET_ID.GS_FIELD_ASSAULT_RETREAT_REQ, ePACKET_ID.GS_FIELD_ASSAULT_RETREAT_REQ, retreatBody);
 		}
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 	}
@@ -602,13 +602,13 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		// case asks for lord info by the target's uid.
 		if (NrTSingleton<User>.Instance.MasterLevel > 0 && FieldObject.CurFieldObject.foBuild.IsEmpireNPC)
 		{
-			Func<object> obj = () => PROTOCOL.FLATBUFFERS.GS_AIINFO_REQ.CreateGS_AIINFO_REQ(FlatBuffers.NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
-			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_AIINFO_REQ>(ePACKET_ID.GS_AIINFO_REQ, ePACKET_ID.GS_AIINFO_REQ, obj);
+			Func<object> aiInfoBody = () => PROTOCOL.FLATBUFFERS.GS_AIINFO_REQ.CreateGS_AIINFO_REQ(FlatBuffers.NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
+			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_AIINFO_REQ>(ePACKET_ID.GS_AIINFO_REQ, ePACKET_ID.GS_AIINFO_REQ, aiInfoBody);
 		}
 		else
 		{
-			Func<object> obj2 = () => PROTOCOL.FLATBUFFERS.GS_LORD_GET_REQ.CreateGS_LORD_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.uid);
-			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LORD_GET_REQ>(ePACKET_ID.GS_LORD_GET_REQ, ePACKET_ID.GS_LORD_GET_REQ, obj2);
+			Func<object> lordInfoBody = () => PROTOCOL.FLATBUFFERS.GS_LORD_GET_REQ.CreateGS_LORD_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, FieldObject.CurFieldObject.foBuild.uid);
+			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_LORD_GET_REQ>(ePACKET_ID.GS_LORD_GET_REQ, ePACKET_ID.GS_LORD_GET_REQ, lordInfoBody);
 		}
 	}
 
@@ -636,8 +636,8 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 					{
 						// The target is read again from the picked object when the player
 						// confirms, not from _selectFieldObj.
-						FieldObject component = UIFormManager.Instance.GetPickedGameObject().GetComponent<FieldObject>();
-						uIForm.SetUI_ToUserIsle(component, data, side);
+						FieldObject pickedFieldObject = UIFormManager.Instance.GetPickedGameObject().GetComponent<FieldObject>();
+						uIForm.SetUI_ToUserIsle(pickedFieldObject, data, side);
 					}
 				}, new AttackOrganizationData(eATTACK_MODE.ATTACK_USER_ISLE));
 				UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
@@ -778,8 +778,8 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		}
 		// Squadrons from both departure sides are counted. If neither side has one, the strike is
 		// refused before any range or limit check.
-		int num = NrTSingleton<User>.Instance.GetOrganSquadronList(GameDefine.eDEPARTURE_SIDE.LEFT, organizationInfoData).Count + NrTSingleton<User>.Instance.GetOrganSquadronList(GameDefine.eDEPARTURE_SIDE.RIGHT, organizationInfoData).Count;
-		if (num <= 0)
+		int squadronCount = NrTSingleton<User>.Instance.GetOrganSquadronList(GameDefine.eDEPARTURE_SIDE.LEFT, organizationInfoData).Count + NrTSingleton<User>.Instance.GetOrganSquadronList(GameDefine.eDEPARTURE_SIDE.RIGHT, organizationInfoData).Count;
+		if (squadronCount <= 0)
 		{
 			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_MESSAGE_CANNOT_ATTACK_NO_AIRCRAFT"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
@@ -863,12 +863,12 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 	/// </summary>
 	private void CheckShieldAndExcuteFunc(Action func)
 	{
-		bool flag = false;
+		bool isEmpireIsle = false;
 		if (FieldObject.CurFieldObject.foBuild.title.Substring(0, 1).Equals("@"))
 		{
-			flag = true;
+			isEmpireIsle = true;
 		}
-		if (FieldObject.CurFieldObject.occupancy != Field.Occupancy.EMPIRE_ISLE && NrTSingleton<Territory>.Instance.IsleStateShield() && !flag)
+		if (FieldObject.CurFieldObject.occupancy != Field.Occupancy.EMPIRE_ISLE && NrTSingleton<Territory>.Instance.IsleStateShield() && !isEmpireIsle)
 		{
 			MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
 			messageBoxDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_NOTICE"), ValtaNix.NTextManager.Instance.GetText("UI_ITEM_PROTECT_CONFIRM_CLEAR_ALERT"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), delegate
