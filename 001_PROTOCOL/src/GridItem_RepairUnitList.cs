@@ -121,18 +121,18 @@ public class GridItem_RepairUnitInfo : InfinityGridItemInfo
 			// The ratio is clamped to 0..1. A zero remaining time with a positive needed time
 			// gives infinity, which clamps to 1. Reaching 1 marks the entry done and shows the
 			// check mark.
-			float num = (float)CompleteNeedTime / (float)CompleteRemainTime;
-			if (num > 1f)
+			float progress = (float)CompleteNeedTime / (float)CompleteRemainTime;
+			if (progress > 1f)
 			{
-				num = 1f;
+				progress = 1f;
 			}
-			else if (num <= 0f)
+			else if (progress <= 0f)
 			{
-				num = 0f;
+				progress = 0f;
 			}
-			_progTimeLeft.Set(num);
-			GetInfo.m_DoneCheck = ((!(num >= 1f)) ? false : true);
-			SetActive(GridItem_RepairUnitList.Components.Slot_Unit_Check, (!(num >= 1f)) ? false : true);
+			_progTimeLeft.Set(progress);
+			GetInfo.m_DoneCheck = ((!(progress >= 1f)) ? false : true);
+			SetActive(GridItem_RepairUnitList.Components.Slot_Unit_Check, (!(progress >= 1f)) ? false : true);
 		}
 
 		private void SetGridItemShip()
@@ -153,8 +153,8 @@ public class GridItem_RepairUnitInfo : InfinityGridItemInfo
 				SetSprite(GridItem_RepairUnitList.Components.Slot_Ship_Sprite_Kind, PublicUIMethod.GetShipTypeString(eSHIP_CLASS_TYPE), false);
 				SetText(GridItem_RepairUnitList.Components.Slot_Ship_Label_Tier, PublicUIMethod.GetTierString(ship.ShipKind).ToString());
 			}
-			long num = PublicMethod.leftUTCDueDay(gridItem_RepairUnitInfo_Ship.m_WorkInfo.COMPLETETIME);
-			SetText(GridItem_RepairUnitList.Components.Slot_Label_Gauge, $"{PublicMethod.TimeToString(num)}");
+			long remainSeconds = PublicMethod.leftUTCDueDay(gridItem_RepairUnitInfo_Ship.m_WorkInfo.COMPLETETIME);
+			SetText(GridItem_RepairUnitList.Components.Slot_Label_Gauge, $"{PublicMethod.TimeToString(remainSeconds)}");
 			SetActive(GridItem_RepairUnitList.Components.Slot_Bunker, ship.IsBunkerUnit ? true : false);
 		}
 
@@ -179,25 +179,25 @@ public class GridItem_RepairUnitInfo : InfinityGridItemInfo
 					SetSprite(GridItem_RepairUnitList.Components.Slot_Air_Sprite_Kind, Datas.CrowdControlUiInfo.Find(key).Icon, false);
 				}
 				SetText(GridItem_RepairUnitList.Components.Slot_Air_Label_Grade, PublicUIMethod.GetAircraftRankSpriteName(aircraftInfoData.Grade));
-				string text = string.Empty;
+				string levelText = string.Empty;
 				Color color = new Color(1f, 1f, 1f);
 				// Both branches build the same text; only the colour differs, gold at max level.
 				if (gridItem_RepairUnitInfo_Squadron.m_bMaxLevel)
 				{
-					text = $"{string.Format(ValtaNix.NTextManager.Instance.GetText("UI_AIRCRAFT_INFO_LEVEL"), squadron.m_sSquadronLevel)}";
+					levelText = $"{string.Format(ValtaNix.NTextManager.Instance.GetText("UI_AIRCRAFT_INFO_LEVEL"), squadron.m_sSquadronLevel)}";
 					color = new Color(1f, 0.84f, 0f);
 				}
 				else
 				{
-					text = $"{string.Format(ValtaNix.NTextManager.Instance.GetText("UI_AIRCRAFT_INFO_LEVEL"), squadron.m_sSquadronLevel)}";
+					levelText = $"{string.Format(ValtaNix.NTextManager.Instance.GetText("UI_AIRCRAFT_INFO_LEVEL"), squadron.m_sSquadronLevel)}";
 				}
-				SetText(GridItem_RepairUnitList.Components.Slot_Air_Label_Level, $"{text}");
+				SetText(GridItem_RepairUnitList.Components.Slot_Air_Label_Level, $"{levelText}");
 				SetTextColor(GridItem_RepairUnitList.Components.Slot_Air_Label_Level, color);
 				SetText(GridItem_RepairUnitList.Components.Slot_Air_Label_Grade, PublicUIMethod.GetSquadronGradeStringKey(aircraftInfoData.Grade));
 				SetTextColor(GridItem_RepairUnitList.Components.Slot_Air_Label_Grade, PublicUIMethod.GetColor(aircraftInfoData.GradeColor));
 			}
-			long num = PublicMethod.leftUTCDueDay(gridItem_RepairUnitInfo_Squadron.m_WorkInfo.COMPLETETIME);
-			SetText(GridItem_RepairUnitList.Components.Slot_Label_Gauge, $"{PublicMethod.TimeToString(num)}");
+			long remainSeconds = PublicMethod.leftUTCDueDay(gridItem_RepairUnitInfo_Squadron.m_WorkInfo.COMPLETETIME);
+			SetText(GridItem_RepairUnitList.Components.Slot_Label_Gauge, $"{PublicMethod.TimeToString(remainSeconds)}");
 			SetActive(GridItem_RepairUnitList.Components.Slot_Bunker, squadron.IsBunkerUnit ? true : false);
 		}
 
@@ -230,12 +230,12 @@ public class GridItem_RepairUnitInfo : InfinityGridItemInfo
 		{
 			if (GetInfo != null && GetInfo.m_WorkInfo != null && GetInfo.m_Type == GridItem_RepairUnitInfo.GridItem_Type.eTypeOpen)
 			{
-				long num = PublicMethod.leftUTCDueDay(GetInfo.m_WorkInfo.COMPLETETIME);
+				long remainSeconds = PublicMethod.leftUTCDueDay(GetInfo.m_WorkInfo.COMPLETETIME);
 				// Once time runs out, the parent is asked to refresh this work every frame until
 				// the entry stops being open or is replaced.
-				if (num > 0)
+				if (remainSeconds > 0)
 				{
-					SetText(GridItem_RepairUnitList.Components.Slot_Label_Gauge, $"{PublicMethod.TimeToString(num)}");
+					SetText(GridItem_RepairUnitList.Components.Slot_Label_Gauge, $"{PublicMethod.TimeToString(remainSeconds)}");
 				}
 				else
 				{
