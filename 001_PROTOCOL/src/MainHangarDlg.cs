@@ -63,8 +63,7 @@ public class MainHangarDlg : UIForm
 		_SquadronGridItemPrefab = _GridSquadron._serializeInfo.item;
 		_SquadronGridItemPrefab.AddComponent<GridItem_HangarSquadronList>();
 		_SquadronGridItemPrefab.SetActive(value: false);
-		List<object> list = new List<object>();
-		_GridSquadron.Init(list, _SquadronGridItemPrefab);
+		_GridSquadron.Init(new List<object>(), _SquadronGridItemPrefab);
 		_panel = GetControl<UIPanel>(Components.ScrollView_Panel);
 		_scrollView = GetControl<UIScrollView>(Components.ScrollView_Panel);
 		_panel.Update();
@@ -170,14 +169,14 @@ public class MainHangarDlg : UIForm
 	{
 		GridItem_HangarSquadronInfo gridItem_HangarSquadronInfo = null;
 		_GridSquadron.Clear();
-		List<object> list = new List<object>();
-		_GridSquadron.Init(list, _SquadronGridItemPrefab);
-		int num = NrTSingleton<User>.Instance.MaxSquadronSlotCountByHangarLv();
-		int num2 = 0;
-		List<Squadron> list2 = new List<Squadron>();
-		foreach (KeyValuePair<long, Squadron> item in NrTSingleton<User>.Instance.m_DicSquadron)
+		List<object> gridRows = new List<object>();
+		_GridSquadron.Init(gridRows, _SquadronGridItemPrefab);
+		int slotLimit = NrTSingleton<User>.Instance.MaxSquadronSlotCountByHangarLv();
+		int collectedCount = 0;
+		List<Squadron> listedSquadrons = new List<Squadron>();
+		foreach (KeyValuePair<long, Squadron> squadronPair in NrTSingleton<User>.Instance.m_DicSquadron)
 		{
-			Squadron squadron = new Squadron(item.Value);
+			Squadron squadron = new Squadron(squadronPair.Value);
 			// Only squadrons with a positive position and aircraft kind are listed. Collection
 			// stops once the slot limit is reached, before sorting, so which squadrons are kept
 			// follows the dictionary's enumeration order.
@@ -185,9 +184,9 @@ public class MainHangarDlg : UIForm
 			{
 				continue;
 			}
-			list2.Add(squadron);
-			num2++;
-			if (num2 >= num)
+			listedSquadrons.Add(squadron);
+			collectedCount++;
+			if (collectedCount >= slotLimit)
 			{
 				break;
 			}
@@ -196,7 +195,7 @@ public class MainHangarDlg : UIForm
 		// and ships, then higher squadron ID. Example: equal priority, powers 120 and 90, so the
 		// 120 squadron comes first; at equal power, ID 9 precedes ID 4. If either side has no
 		// aircraft data, priority is skipped and power decides.
-		list2.Sort(delegate(Squadron first, Squadron second)
+		listedSquadrons.Sort(delegate(Squadron first, Squadron second)
 		{
 			int result = 0;
 			if (first != null && second != null)
@@ -220,25 +219,25 @@ public class MainHangarDlg : UIForm
 			}
 			return second.m_lSquadronID.CompareTo(first.m_lSquadronID);
 		});
-		int num3 = 0;
+		int rowIndex = 0;
 		// Always six slots: sorted squadrons first, then empty slots up to the hangar-level limit,
 		// then locked ones. Example: limit 4 with 2 squadrons gives owned 0-1, empty 2-3, locked
 		// 4-5.
 		for (int i = 0; i < 6; i++)
 		{
 			gridItem_HangarSquadronInfo = new GridItem_HangarSquadronInfo();
-			if (i < list2.Count)
+			if (i < listedSquadrons.Count)
 			{
-				Squadron squadron2 = list2[i];
-				if (squadron2 == null)
+				Squadron sortedSquadron = listedSquadrons[i];
+				if (sortedSquadron == null)
 				{
-					// A skipped entry adds no item and does not advance num3, so the grid would
+					// A skipped entry adds no item and does not advance rowIndex, so the grid would
 					// then hold fewer than six rows.
 					continue;
 				}
-				if (squadron2.m_iAircraftKind > 0 && squadron2.m_sSquadronPosition > 0)
+				if (sortedSquadron.m_iAircraftKind > 0 && sortedSquadron.m_sSquadronPosition > 0)
 				{
-					Datas.AircraftInfoData aircraftInfoData = Datas.AircraftInfo.Find(squadron2.m_iAircraftKind, squadron2.m_sSquadronLevel);
+					Datas.AircraftInfoData aircraftInfoData = Datas.AircraftInfo.Find(sortedSquadron.m_iAircraftKind, sortedSquadron.m_sSquadronLevel);
 					if (aircraftInfoData == null)
 					{
 						gridItem_HangarSquadronInfo.SlotType = GridItem_HangarSquadronInfo.GridItem_SlotType.eType_SlotEmpty;
@@ -246,14 +245,14 @@ public class MainHangarDlg : UIForm
 					}
 					else
 					{
-						// num3 counts the rows added so far, so SlotIndex matches the row's
+						// rowIndex counts the rows added so far, so SlotIndex matches the row's
 						// position in the grid.
-						gridItem_HangarSquadronInfo.SlotIndex = num3;
+						gridItem_HangarSquadronInfo.SlotIndex = rowIndex;
 						gridItem_HangarSquadronInfo.SquadronData = aircraftInfoData;
-						gridItem_HangarSquadronInfo.HasSquadronInfo = squadron2;
+						gridItem_HangarSquadronInfo.HasSquadronInfo = sortedSquadron;
 						gridItem_HangarSquadronInfo.GradeColor = aircraftInfoData.GradeColor;
-						int sSquadronLevel = squadron2.m_sSquadronLevel;
-						int aircraftMaxLevel = Datas.AircraftInfo.GetAircraftMaxLevel(squadron2.m_iAircraftKind);
+						int sSquadronLevel = sortedSquadron.m_sSquadronLevel;
+						int aircraftMaxLevel = Datas.AircraftInfo.GetAircraftMaxLevel(sortedSquadron.m_iAircraftKind);
 						gridItem_HangarSquadronInfo.m_bMaxLevel = ((aircraftMaxLevel == sSquadronLevel) ? true : false);
 						gridItem_HangarSquadronInfo.SlotType = GridItem_HangarSquadronInfo.GridItem_SlotType.eType_SlotHave;
 					}
@@ -264,7 +263,7 @@ public class MainHangarDlg : UIForm
 					gridItem_HangarSquadronInfo.m_bMaxLevel = false;
 				}
 			}
-			else if (num > i)
+			else if (slotLimit > i)
 			{
 				gridItem_HangarSquadronInfo.SlotType = GridItem_HangarSquadronInfo.GridItem_SlotType.eType_SlotEmpty;
 				gridItem_HangarSquadronInfo.m_bMaxLevel = false;
@@ -278,10 +277,10 @@ public class MainHangarDlg : UIForm
 				int hangarNextOpenLevel = Datas.BuildingInfo.GetHangarNextOpenLevel(i + 1);
 				gridItem_HangarSquadronInfo.UnlockLevel = hangarNextOpenLevel;
 			}
-			list.Add(gridItem_HangarSquadronInfo);
-			num3++;
+			gridRows.Add(gridItem_HangarSquadronInfo);
+			rowIndex++;
 		}
-		_GridSquadron.InsertRange(0, list);
+		_GridSquadron.InsertRange(0, gridRows);
 		_GridSquadron.JumpOnTarget(0, true);
 		TutorialGuide currentGuide = NrTSingleton<TutorialManager>.Instance.CurrentGuide;
 		if (currentGuide != null && currentGuide.Kind == 73)
@@ -292,12 +291,12 @@ public class MainHangarDlg : UIForm
 		int validSquadronCount = NrTSingleton<User>.Instance.GetValidSquadronCount();
 		// The own label shows valid squadrons against the hangar slot limit. The bunker label
 		// shows bunker squadrons against open bunker slots.
-		string text = string.Format(ValtaNix.NTextManager.Instance.GetText("UI_HANGAR_LISTBOOK_OWN_COUNT"), validSquadronCount, num);
-		SetText(Components.Label_Own, text);
+		string countText = string.Format(ValtaNix.NTextManager.Instance.GetText("UI_HANGAR_LISTBOOK_OWN_COUNT"), validSquadronCount, slotLimit);
+		SetText(Components.Label_Own, countText);
 		validSquadronCount = NrTSingleton<User>.Instance.GetValidBunkerSquadronCount();
 		int underBunkerOpenSlotCount = NrTSingleton<Territory>.Instance.GetUnderBunkerOpenSlotCount();
-		text = string.Format(ValtaNix.NTextManager.Instance.GetText("UI_HANGAR_LISTBOOK_BUNKER_COUNT"), validSquadronCount, underBunkerOpenSlotCount);
-		SetText(Components.Label_Own_Bunker, text);
+		countText = string.Format(ValtaNix.NTextManager.Instance.GetText("UI_HANGAR_LISTBOOK_BUNKER_COUNT"), validSquadronCount, underBunkerOpenSlotCount);
+		SetText(Components.Label_Own_Bunker, countText);
 	}
 
 	/// <summary>
@@ -362,16 +361,16 @@ public class MainHangarDlg : UIForm
 	/// </summary>
 	public int FindSelectSqudronLevel(long SquadronID)
 	{
-		foreach (KeyValuePair<long, Squadron> item in NrTSingleton<User>.Instance.m_DicSquadron)
+		foreach (KeyValuePair<long, Squadron> squadronPair in NrTSingleton<User>.Instance.m_DicSquadron)
 		{
-			Squadron value = item.Value;
-			if (value == null || value.m_lSquadronID <= 0)
+			Squadron squadron = squadronPair.Value;
+			if (squadron == null || squadron.m_lSquadronID <= 0)
 			{
 				continue;
 			}
-			if (value.m_lSquadronID == SquadronID)
+			if (squadron.m_lSquadronID == SquadronID)
 			{
-				return value.m_sSquadronLevel;
+				return squadron.m_sSquadronLevel;
 			}
 		}
 		return 0;
@@ -416,9 +415,9 @@ public class MainHangarDlg : UIForm
 		_GridSquadron.JumpOnTarget(0, true);
 		// Scans from the end, so the last upgradeable row in the list wins. The jump to row 0
 		// above stays in effect when none qualifies.
-		for (int num = _GridSquadron._dataManager._TotalDataList.Count - 1; num >= 0; num--)
+		for (int rowIndex = _GridSquadron._dataManager._TotalDataList.Count - 1; rowIndex >= 0; rowIndex--)
 		{
-			GridItem_HangarSquadronInfo gridItem_HangarSquadronInfo = _GridSquadron._dataManager._TotalDataList[num] as GridItem_HangarSquadronInfo;
+			GridItem_HangarSquadronInfo gridItem_HangarSquadronInfo = _GridSquadron._dataManager._TotalDataList[rowIndex] as GridItem_HangarSquadronInfo;
 			if (gridItem_HangarSquadronInfo == null)
 			{
 				continue;
@@ -429,7 +428,7 @@ public class MainHangarDlg : UIForm
 			}
 			if (IsUpgradeSquadron(gridItem_HangarSquadronInfo.HasSquadronInfo))
 			{
-				_GridSquadron.JumpOnTarget(num, true);
+				_GridSquadron.JumpOnTarget(rowIndex, true);
 				break;
 			}
 		}
@@ -481,24 +480,24 @@ public class MainHangarDlg : UIForm
 		// data.
 		foreach (RollingObject rollingObject in _GridSquadron._rollingObjManager.RollingObjList)
 		{
-			GridItem_HangarSquadronList component = rollingObject._obj.GetComponent<GridItem_HangarSquadronList>();
-			if (!(component != null) || component.GetInfo == null || component.GetInfo.HasSquadronInfo == null || squadron.m_iAircraftKind != component.GetInfo.HasSquadronInfo.m_iAircraftKind)
+			GridItem_HangarSquadronList squadronRow = rollingObject._obj.GetComponent<GridItem_HangarSquadronList>();
+			if (!(squadronRow != null) || squadronRow.GetInfo == null || squadronRow.GetInfo.HasSquadronInfo == null || squadron.m_iAircraftKind != squadronRow.GetInfo.HasSquadronInfo.m_iAircraftKind)
 			{
 				continue;
 			}
-			if (component.GetInfo.HasSquadronInfo.m_lSquadronID == lSquadronID)
+			if (squadronRow.GetInfo.HasSquadronInfo.m_lSquadronID == lSquadronID)
 			{
-				Squadron squadron2 = NrTSingleton<User>.Instance.GetSquadron(lSquadronID);
-				if (squadron2 != null)
+				Squadron freshSquadron = NrTSingleton<User>.Instance.GetSquadron(lSquadronID);
+				if (freshSquadron != null)
 				{
-					component.GetInfo.HasSquadronInfo = squadron2;
-					component.GetInfo.SquadronData = Datas.AircraftInfo.Find(squadron2.m_iAircraftKind, squadron2.m_sSquadronLevel);
-					int sSquadronLevel = squadron2.m_sSquadronLevel;
-					int aircraftMaxLevel = Datas.AircraftInfo.GetAircraftMaxLevel(squadron2.m_iAircraftKind);
-					component.GetInfo.m_bMaxLevel = ((aircraftMaxLevel == sSquadronLevel) ? true : false);
+					squadronRow.GetInfo.HasSquadronInfo = freshSquadron;
+					squadronRow.GetInfo.SquadronData = Datas.AircraftInfo.Find(freshSquadron.m_iAircraftKind, freshSquadron.m_sSquadronLevel);
+					int sSquadronLevel = freshSquadron.m_sSquadronLevel;
+					int aircraftMaxLevel = Datas.AircraftInfo.GetAircraftMaxLevel(freshSquadron.m_iAircraftKind);
+					squadronRow.GetInfo.m_bMaxLevel = ((aircraftMaxLevel == sSquadronLevel) ? true : false);
 				}
 			}
-			component.UpdateItem();
+			squadronRow.UpdateItem();
 		}
 	}
 }
