@@ -336,14 +336,14 @@ public class LordTreeDlg : UIForm
             }
 
             // 전투 기술 포인트 부분
-            string text = NTextManager.Instance.GetText("LORD_ABILITY_NAME");
+            string abilityName = NTextManager.Instance.GetText("LORD_ABILITY_NAME");
             short lordSkillPoint;
             
             // Always shows the points for index 0, whatever the current category.
             lordSkillPoint = (short)User.Instance.LORD.GetSkillPoint(0);
             
             this.GetControl<UILabel>(LordTreeDlg.Components.Label_SkillPoint).text = 
-                string.Format("{0} : [ffec16]{1}[-]", text, lordSkillPoint);
+                string.Format("{0} : [ffec16]{1}[-]", abilityName, lordSkillPoint);
         }
     }
 
@@ -354,12 +354,12 @@ public class LordTreeDlg : UIForm
     public short UpdateNewSkillTotalCount()
     {
         Datas.LordInfoData lordInfoData = Datas.LordInfo.Find(User.Instance.LORD.GetLevel());
-        short num = 0;
+        short noPoints = 0;
         if (lordInfoData != null)
         {
             return (short)User.Instance.LORD.GetSkillPoint(0);
         }
-        return num;
+        return noPoints;
     }
 
     /// <summary>
@@ -405,11 +405,11 @@ public class LordTreeDlg : UIForm
             {
                 if (lordSkillButton.IsActivePrev)
                 {
-                    COM_Node component = lordSkillButton.Button.GetComponent<COM_Node>();
-                    LordSkillNode lordSkillNode = component._node as LordSkillNode;
+                    COM_Node comNode = lordSkillButton.Button.GetComponent<COM_Node>();
+                    LordSkillNode lordSkillNode = comNode._node as LordSkillNode;
                     if (lordSkillNode != null)
                     {
-                        bool flag = true;
+                        bool allConditionsMet = true;
                         ICondition[] condition = lordSkillNode.GetConditions();
                         if (condition != null)
                         {
@@ -417,12 +417,12 @@ public class LordTreeDlg : UIForm
                             {
                                 if (!condition[j].IsPossible())
                                 {
-                                    flag = false;
+                                    allConditionsMet = false;
                                     break;
                                 }
                             }
                         }
-                        if (flag)
+                        if (allConditionsMet)
                         {
                             if (lordSkillNode.STOCK._level < LordSkillInfo.GetMaxLevel(lordSkillNode.STOCK._kind))
                             {
@@ -454,12 +454,12 @@ public class LordTreeDlg : UIForm
             return null;
         }
 
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(_prefabButton);
-        gameObject.SetActive(true);
+        GameObject buttonObject = (GameObject)UnityEngine.Object.Instantiate(_prefabButton);
+        buttonObject.SetActive(true);
 
-        // The flag is false if any condition fails. The loop does not stop early, but the result
+        // isPossible is false if any condition fails. The loop does not stop early, but the result
         // is the same.
-        bool flag = true;
+        bool isPossible = true;
         ICondition[] condition = lordSkillNode.GetConditions();
         if (condition != null)
         {
@@ -467,43 +467,43 @@ public class LordTreeDlg : UIForm
             {
                 if (!condition[i].IsPossible())
                 {
-                    flag = false;
+                    isPossible = false;
                 }
             }
         }
 
-        SetTransformInfo(gameObject, uiInfo);
-        SetLabelInfo(gameObject, uiInfo, lordSkillNode, flag);
-        SetSpriteInfo(gameObject, uiInfo, lordSkillNode, flag);
+        SetTransformInfo(buttonObject, uiInfo);
+        SetLabelInfo(buttonObject, uiInfo, lordSkillNode, isPossible);
+        SetSpriteInfo(buttonObject, uiInfo, lordSkillNode, isPossible);
 
         // Attached so click and update code can get the skill node back from the button
         // GameObject.
-        Skill.Tree.COM_Node COM_Node = gameObject.AddComponent<Skill.Tree.COM_Node>();
+        Skill.Tree.COM_Node COM_Node = buttonObject.AddComponent<Skill.Tree.COM_Node>();
         COM_Node._node = lordSkillNode;
 
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(Click_TreeButton);
+        UIEventListener.Get(buttonObject).onClick = new UIEventListener.VoidDelegate(Click_TreeButton);
 
         // 기존에 부모에 자식형태로 관리하던 내용을 리스트로 관리하도록
-        LordSkillButton uiButton = new LordSkillButton(gameObject, flag);
+        LordSkillButton uiButton = new LordSkillButton(buttonObject, isPossible);
         // Buttons are tracked in this list rather than as children of _parent. DestroyButtons and
         // all updates walk only this list.
         _treeButtons.Add(uiButton);
 
         // 특수효과 연출
-        SetHookingEffect(uiButton, uiInfo, lordSkillNode, flag);
+        SetHookingEffect(uiButton, uiInfo, lordSkillNode, isPossible);
         // 영웅기술 기술그룹 연출
-        SetSkillGroup(gameObject, uiButton, uiInfo, lordSkillNode, flag);
+        SetSkillGroup(buttonObject, uiButton, uiInfo, lordSkillNode, isPossible);
 
         return uiButton;
     }
 
     private LordSkillLine DrawLine(GameObject treeButton, Datas.LordSkillUiInfoData uiInfo, int index, int relativeX, int relativeY)
     {
-        GameObject go = (GameObject)UnityEngine.Object.Instantiate(_prefabLine);
+        GameObject lineObject = (GameObject)UnityEngine.Object.Instantiate(_prefabLine);
 
-        UISprite Sprite_line = go.transform.FindChildRecursive("Sprite_Line").GetComponent<UISprite>();
-        UISprite Sprite_line_back = go.transform.FindChildRecursive("Sprite_Line_Back").GetComponent<UISprite>();
-        go.SetActive(true);
+        UISprite Sprite_line = lineObject.transform.FindChildRecursive("Sprite_Line").GetComponent<UISprite>();
+        UISprite Sprite_line_back = lineObject.transform.FindChildRecursive("Sprite_Line_Back").GetComponent<UISprite>();
+        lineObject.SetActive(true);
 
         // 활성화 여부
         Datas.LordSkillInfoData infoData = Datas.LordSkillInfo.Find(uiInfo.Kind, 0);
@@ -550,23 +550,23 @@ public class LordTreeDlg : UIForm
         // 라인 길이
         Vector3 vec = new Vector3(relativeX * _spacing.x, relativeY * -_spacing.y, 0);
         // 크기 설정
-        Vector3 scale = go.transform.localScale;
+        Vector3 scale = lineObject.transform.localScale;
         // The length scales with distance. Example: |(75, -230)| is about 241.9, so scale.x is
         // about 31.4.
         scale.x = vec.magnitude * 0.13f;
 
         // 트리버튼의 자식으로 설정 (중심을 맞추기 위해 버튼의 중심간 거리의 1/2에 위치하도록)
-        go.transform.parent = treeButton.transform;
-        go.transform.localScale = scale;
-        go.transform.localPosition = vec * 0.5f;
+        lineObject.transform.parent = treeButton.transform;
+        lineObject.transform.localScale = scale;
+        lineObject.transform.localPosition = vec * 0.5f;
 
         // 현재 버튼이 가리키고 있는 방향에 따른 라인돌림
         float angle = Vector3.Angle(Vector3.up, vec);
         if (vec.x > 0)
             angle = -angle;
-        go.transform.Rotate(0, 0, angle);
+        lineObject.transform.Rotate(0, 0, angle);
 
-        LordTreeDlg.LordSkillLine line = new LordTreeDlg.LordSkillLine(index, go);
+        LordTreeDlg.LordSkillLine line = new LordTreeDlg.LordSkillLine(index, lineObject);
         return line;
     }
 
