@@ -281,9 +281,9 @@ public class BattleReplayDlg02 : UIForm
             Init();
         }
 
-        public void SetActive(bool flag)
+        public void SetActive(bool active)
         {
-            go.SetActive(flag);
+            go.SetActive(active);
         }
 
         public void Init()
