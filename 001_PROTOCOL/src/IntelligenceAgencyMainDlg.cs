@@ -249,20 +249,20 @@ public class IntelligenceAgencyMainDlg : UIForm
 		// A set item not in the inventory counts as exp 0 at level 0.
 		long exp = 0;
 		int level = 0;
-		TreasureInventory.TreasureItem item = Inventory.Instance.TreasureInven.GetItem(tid);
-		if (item != null)
+		TreasureInventory.TreasureItem treasureItem = Inventory.Instance.TreasureInven.GetItem(tid);
+		if (treasureItem != null)
 		{
-			exp = item.Exp;
-			level = item.Level;
+			exp = treasureItem.Exp;
+			level = treasureItem.Level;
 		}
 
 		long needE = Datas.TreasureCollectionInfo.GetRequiredExp(tre, level);
 		// Example: exp 150 with needE 600 gives 0.25 and the label "150/600".
 		float val = (float)exp / (float)needE;
 
-		string str = string.Format("{0}/{1}", exp, needE);
+		string expText = string.Format("{0}/{1}", exp, needE);
 
-		SetText(Components.Label_SkillExperience, str);
+		SetText(Components.Label_SkillExperience, expText);
 		GetControl<UIProgressBar>(Components.Progressbar_SkillExperience).value = val;
 
 	}
@@ -432,16 +432,16 @@ public class IntelligenceAgencyMainDlg : UIForm
 #region skillcard
 	void SetSkillCard()
 	{
-		int num = Inventory.Instance.GetItemKindNum(Datas.ConstInfo.TreasureUseItemKind);
+		int cardCount = Inventory.Instance.GetItemKindNum(Datas.ConstInfo.TreasureUseItemKind);
 		// The requirement is fixed at 1 card. With none held, the 1 is wrapped in an NGUI colour
 		// tag.
-		string str = string.Format("{0} {1}/{2}",NTextManager.Instance.GetText( "TREASURE_SKILL_CARD_COUNT" ), 1, num);
-		if (1 > num)
+		string cardCountText = string.Format("{0} {1}/{2}",NTextManager.Instance.GetText( "TREASURE_SKILL_CARD_COUNT" ), 1, cardCount);
+		if (1 > cardCount)
 		{
-			str = string.Format("{0} [ff6a4c]{1}[-]/{2}",NTextManager.Instance.GetText( "TREASURE_SKILL_CARD_COUNT" ), 1, num);
+			cardCountText = string.Format("{0} [ff6a4c]{1}[-]/{2}",NTextManager.Instance.GetText( "TREASURE_SKILL_CARD_COUNT" ), 1, cardCount);
 		}
 
-		_skillCardCount.text = str;
+		_skillCardCount.text = cardCountText;
 	}
 
 #endregion //skillcard
