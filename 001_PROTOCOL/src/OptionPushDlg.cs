@@ -118,16 +118,15 @@ public class OptionPushDlg : UIForm
 
 	public void SetPushItemList()
 	{
-		List<object> list = new List<object>();
+		List<object> pushInfos = new List<object>();
 		for (int i = 0; i < this.PUSHOPTION_ORDER.Length; i++)
 		{
 			bool isRecvPushMessage = OptionManager.Instance.GetIsRecvPushMessage((int)this.PUSHOPTION_ORDER[i]);
 			// Each row keeps its position i, which the grid items report back via GetIndex.
-			PushMessageInfo pushMessageInfo = new PushMessageInfo(i, isRecvPushMessage, this.PUSHOPTION_ORDER[i]);
-			list.Add(pushMessageInfo);
+			pushInfos.Add(new PushMessageInfo(i, isRecvPushMessage, this.PUSHOPTION_ORDER[i]));
 		}
 		this._gridPushList.RemoveRange(0, this._gridPushList._dataManager._TotalDataCount);
-		this._gridPushList.InsertRange(0, list);
+		this._gridPushList.InsertRange(0, pushInfos);
 	}
 
 	public PushMessageInfo GetPushMessageInfo(int iIndex)
@@ -137,8 +136,7 @@ public class OptionPushDlg : UIForm
 		{
 			return null;
 		}
-		PushMessageInfo result = this._gridPushList._dataManager._TotalDataList[iIndex] as PushMessageInfo;
-		return result;
+		return this._gridPushList._dataManager._TotalDataList[iIndex] as PushMessageInfo;
 	}
 
 	/// <summary>
@@ -148,7 +146,7 @@ public class OptionPushDlg : UIForm
 	/// </summary>
 	public void CheckPushMessage()
 	{
-		bool flag = true;
+		bool allOn = true;
 		for (int i = 0; i < this._gridPushList._dataManager._TotalDataCount; i++)
 		{
 			if (this.PUSHOPTION_ORDER[i] != OptionManager.PUSHMESSAGE_TYPE.PUSH_ALL)
@@ -160,36 +158,36 @@ public class OptionPushDlg : UIForm
 					{
 						if (pushMessageInfo._bPush)
 						{
-							flag = false;
+							allOn = false;
 							break;
 						}
 					}
 					else if (!pushMessageInfo._bPush)
 					{
-						flag = false;
+						allOn = false;
 						break;
 					}
 				}
 			}
 		}
 		int index_PushOptionOrder = this.GetIndex_PushOptionOrder(OptionManager.PUSHMESSAGE_TYPE.PUSH_ALL);
-		PushMessageInfo pushMessageInfo2 = this._gridPushList._dataManager._TotalDataList[index_PushOptionOrder] as PushMessageInfo;
-		if (pushMessageInfo2 == null)
+		PushMessageInfo allRowInfo = this._gridPushList._dataManager._TotalDataList[index_PushOptionOrder] as PushMessageInfo;
+		if (allRowInfo == null)
 		{
 			return;
 		}
 		// Writes and refreshes only when the value actually changes. Only the visible item showing
 		// the "all" row is redrawn.
-		if (flag != pushMessageInfo2._bPush)
+		if (allOn != allRowInfo._bPush)
 		{
-			pushMessageInfo2._bPush = flag;
-			OptionManager.Instance.PushMessage_All = ((!flag) ? OptionManager.OptionToggle.OFF : OptionManager.OptionToggle.ON);
+			allRowInfo._bPush = allOn;
+			OptionManager.Instance.PushMessage_All = ((!allOn) ? OptionManager.OptionToggle.OFF : OptionManager.OptionToggle.ON);
 			for (int j = 0; j < this._gridPushList._rollingObjManager.RollingObjList.Count; j++)
 			{
-				GridItem_PushMessage component = this._gridPushList._rollingObjManager.RollingObjList[j]._obj.GetComponent<GridItem_PushMessage>();
-				if (!(null == component) && index_PushOptionOrder == component.GetIndex())
+				GridItem_PushMessage pushItem = this._gridPushList._rollingObjManager.RollingObjList[j]._obj.GetComponent<GridItem_PushMessage>();
+				if (!(null == pushItem) && index_PushOptionOrder == pushItem.GetIndex())
 				{
-					component.UpdateData(true, true);
+					pushItem.UpdateData(true, true);
 					break;
 				}
 			}
@@ -220,13 +218,13 @@ public class OptionPushDlg : UIForm
 		// pick up the new data when they are rebuilt.
 		for (int j = 0; j < this._gridPushList._rollingObjManager.RollingObjList.Count; j++)
 		{
-			GameObject gameObject = this._gridPushList._rollingObjManager.RollingObjList[j]._obj;
-			if (!(null == gameObject) && gameObject.activeInHierarchy)
+			GameObject rowObject = this._gridPushList._rollingObjManager.RollingObjList[j]._obj;
+			if (!(null == rowObject) && rowObject.activeInHierarchy)
 			{
-				GridItem_PushMessage component = gameObject.GetComponent<GridItem_PushMessage>();
-				if (!(null == component))
+				GridItem_PushMessage pushItem = rowObject.GetComponent<GridItem_PushMessage>();
+				if (!(null == pushItem))
 				{
-					component.UpdateData(true, true);
+					pushItem.UpdateData(true, true);
 				}
 			}
 		}
