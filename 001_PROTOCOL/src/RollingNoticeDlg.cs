@@ -110,17 +110,17 @@ public class RollingNoticeDlg : UIForm
 			return false;
 		}
 		// The ticker stays hidden until at least one notice has reached its start date.
-		bool flag = false;
+		bool hasStartedNotice = false;
 		long uTCDueDay = PublicMethod.GetUTCDueDay();
-		foreach (_NoticeInfo item in _RollingDatas)
+		foreach (_NoticeInfo noticeInfo in _RollingDatas)
 		{
-			if (item.start_date <= uTCDueDay)
+			if (noticeInfo.start_date <= uTCDueDay)
 			{
-				flag = true;
+				hasStartedNotice = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!hasStartedNotice)
 		{
 			NoticeIndex = -1;
 			_uiLabelNotice.text = string.Empty;
@@ -217,8 +217,8 @@ public class RollingNoticeDlg : UIForm
 			// when x < -1040, which is 1710 units or about 21 s.
 			_vTemp.x -= Time.deltaTime * 80f;
 			_uiLabelNotice.transform.localPosition = _vTemp;
-			int num = Screen.width / -2;
-			if ((float)_uiLabelNotice.transform.localPosition.x + (float)_uiLabelNotice.width < (float)num)
+			int leftEdgeX = Screen.width / -2;
+			if ((float)_uiLabelNotice.transform.localPosition.x + (float)_uiLabelNotice.width < (float)leftEdgeX)
 			{
 				SetNextNotice();
 			}
