@@ -76,11 +76,11 @@ public class ShipDecommissionPopupDlg : UIForm
 		SetText(Components.Label_Ship_Tier, PublicUIMethod.GetTierString(_shipKind).ToString());
 		SetText(Components.Label_Ship_Name, NTextManager.Instance.GetText(shipInfoData.Name));
 		int buffUid = NrTSingleton<User>.Instance.ShipDecommissionManager.GetBuffUid(_shipKind);
-		bool flag = decommissionInfo.m_Level >=
+		bool isMaxLevel = decommissionInfo.m_Level >=
 		            Datas.ShipDecommissionInfo.GetMaxLevel(_shipKind);
 		string buffTextKey = NrTSingleton<User>.Instance.ShipDecommissionManager.GetBuffTextKey(_shipKind);
 		string key = "UI_DECOMMISSION_BUFF_LEVEL";
-		if (flag)
+		if (isMaxLevel)
 		{
 			key = "UI_DECOMMISSION_BUFF_LEVEL_MAX";
 		}
@@ -88,12 +88,12 @@ public class ShipDecommissionPopupDlg : UIForm
 		SetText(Components.Label_Buff_Name,
 			string.Format("{0} {1}", string.Format(NTextManager.Instance.GetText(key), decommissionInfo.m_Level),
 				NTextManager.Instance.GetText(buffTextKey)));
-		SetActive(Components.Label_Buff_Level_Next, !flag);
-		SetActive(Components.Label_Buff_Level_Next_Number, !flag);
-		SetActive(Components.Sprite_Line_4, !flag);
+		SetActive(Components.Label_Buff_Level_Next, !isMaxLevel);
+		SetActive(Components.Label_Buff_Level_Next_Number, !isMaxLevel);
+		SetActive(Components.Sprite_Line_4, !isMaxLevel);
 		SetText(Components.Label_Buff_Level_Now_Number,
 			PublicUIMethod.GetBuffString(buffUid, decommissionInfo.m_Level, true));
-		if (!flag)
+		if (!isMaxLevel)
 		{
 			SetText(Components.Label_Buff_Level_Next_Number,
 				PublicUIMethod.GetBuffString(buffUid, decommissionInfo.m_Level + 1, true));
