@@ -76,28 +76,26 @@ public class ShipSkillPopupDlg : UIForm
 		{
 			return;
 		}
-		Datas.ShipSkillInfoData data = Datas.ShipSkillInfo.Find(shipInfoData.GetSpecActiveSkillIndex(0));
+		Datas.ShipSkillInfoData firstSkill = Datas.ShipSkillInfo.Find(shipInfoData.GetSpecActiveSkillIndex(0));
 		// A missing skill leaves that slot's labels unchanged rather than cleared.
-		if (data != null)
+		if (firstSkill != null)
 		{
-			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_Name01, ValtaNix.NTextManager.Instance.GetText(data.SkillName));
-			base.SetSprite(ShipSkillPopupDlg.Components.Sprite_ItemIcon01, "Atlas_Icon_Skill_new", data.Icon);
+			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_Name01, ValtaNix.NTextManager.Instance.GetText(firstSkill.SkillName));
+			base.SetSprite(ShipSkillPopupDlg.Components.Sprite_ItemIcon01, "Atlas_Icon_Skill_new", firstSkill.Icon);
 			// The cost is appended straight after the localized prefix, with no separator added
 			// here.
-			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_SP01, ValtaNix.NTextManager.Instance.GetText("UI_SHIP_SKILL_POINT") + data.SkillGaugeCost.ToString());
-			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_Info01, ValtaNix.NTextManager.Instance.GetText(data.Desc));
-			string skillMoreInfoString = this.GetSkillMoreInfoString(data);
-			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_MoreInfo01, skillMoreInfoString);
+			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_SP01, ValtaNix.NTextManager.Instance.GetText("UI_SHIP_SKILL_POINT") + firstSkill.SkillGaugeCost.ToString());
+			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_Info01, ValtaNix.NTextManager.Instance.GetText(firstSkill.Desc));
+			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_MoreInfo01, this.GetSkillMoreInfoString(firstSkill));
 		}
-		Datas.ShipSkillInfoData data2 = Datas.ShipSkillInfo.Find(shipInfoData.GetSpecActiveSkillIndex(1));
-		if (data2 != null)
+		Datas.ShipSkillInfoData secondSkill = Datas.ShipSkillInfo.Find(shipInfoData.GetSpecActiveSkillIndex(1));
+		if (secondSkill != null)
 		{
-			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_Name02, ValtaNix.NTextManager.Instance.GetText(data2.SkillName));
-			base.SetSprite(ShipSkillPopupDlg.Components.Sprite_ItemIcon02, "Atlas_Icon_Skill_new", data2.Icon);
-			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_SP02, ValtaNix.NTextManager.Instance.GetText("UI_SHIP_SKILL_POINT") + data2.SkillGaugeCost.ToString());
-			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_Info02, ValtaNix.NTextManager.Instance.GetText(data2.Desc));
-			string skillMoreInfoString2 = this.GetSkillMoreInfoString(data2);
-			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_MoreInfo02, skillMoreInfoString2);
+			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_Name02, ValtaNix.NTextManager.Instance.GetText(secondSkill.SkillName));
+			base.SetSprite(ShipSkillPopupDlg.Components.Sprite_ItemIcon02, "Atlas_Icon_Skill_new", secondSkill.Icon);
+			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_SP02, ValtaNix.NTextManager.Instance.GetText("UI_SHIP_SKILL_POINT") + secondSkill.SkillGaugeCost.ToString());
+			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_Info02, ValtaNix.NTextManager.Instance.GetText(secondSkill.Desc));
+			base.SetText(ShipSkillPopupDlg.Components.Label_Skill_MoreInfo02, this.GetSkillMoreInfoString(secondSkill));
 		}
 	}
 
@@ -123,24 +121,24 @@ public class ShipSkillPopupDlg : UIForm
 		case 302:
 		{
 			// The ability value is converted to int before the /100 scaling.
-			int num = Convert.ToInt32(skillInfo.GetSpecialAbility(0).GetValues(1));
-			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), skillInfo.GetMissileData(0).GetValues(0) / 100f, skillInfo.GetMissileData(0).GetValues(1) / 100f, (float)num / 100f);
+			int abilityValue = Convert.ToInt32(skillInfo.GetSpecialAbility(0).GetValues(1));
+			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), skillInfo.GetMissileData(0).GetValues(0) / 100f, skillInfo.GetMissileData(0).GetValues(1) / 100f, (float)abilityValue / 100f);
 			break;
 		}
 		case 103:
 		case 303:
 		{
-			int num2 = Convert.ToInt32(skillInfo.GetSpecialAbility(0).GetValues(1));
+			int specialValue = Convert.ToInt32(skillInfo.GetSpecialAbility(0).GetValues(1));
 			// Here the ability value and the passive buff are divided by 10, and ability value 2
 			// is passed unscaled.
-			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), (float)num2 / 10f, skillInfo.GetSpecialAbility(0).GetValues(2), skillInfo.GetPassiveBuff(0).Value / 10f);
+			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), (float)specialValue / 10f, skillInfo.GetSpecialAbility(0).GetValues(2), skillInfo.GetPassiveBuff(0).Value / 10f);
 			break;
 		}
 		case 202:
 		{
-			int num3 = Convert.ToInt32(skillInfo.GetSpecialAbility(0).GetValues(1));
+			int specialAbilityValue = Convert.ToInt32(skillInfo.GetSpecialAbility(0).GetValues(1));
 			// Same layout as 103/303, but the buff is divided by 100.
-			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), (float)num3 / 10f, skillInfo.GetSpecialAbility(0).GetValues(2), skillInfo.GetPassiveBuff(0).Value / 100f);
+			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), (float)specialAbilityValue / 10f, skillInfo.GetSpecialAbility(0).GetValues(2), skillInfo.GetPassiveBuff(0).Value / 100f);
 			break;
 		}
 		case 301:
