@@ -107,12 +107,12 @@ public class TreasureBookPageDlg : UIForm
 		// The parent dialog reopens without its open tween.
 		UIFormManager.Instance.GetUIForm<IntelligenceAgencyDlg>("IntelligenceAgencyDlg", "UI Root").IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
 		UIFormManager.Instance.OpenUIForm<IntelligenceAgencyDlg>("IntelligenceAgencyDlg", "UI Root", true);
-		AudioSource component = UICamera.mainCamera.gameObject.GetComponent<AudioSource>();
+		AudioSource cameraAudio = UICamera.mainCamera.gameObject.GetComponent<AudioSource>();
 		// Stops the looped reveal sound only if it is still the camera's clip. Any other clip
 		// keeps playing.
-		if (component != null && component.clip != null && component.clip.name == "ui_repositorium_tresureEvent")
+		if (cameraAudio != null && cameraAudio.clip != null && cameraAudio.clip.name == "ui_repositorium_tresureEvent")
 		{
-			component.Stop();
+			cameraAudio.Stop();
 		}
 	}
 
@@ -251,16 +251,16 @@ public class TreasureBookPageDlg : UIForm
 		{
 			return;
 		}
-		GridItem_TreasureBookPage component = centerObj.GetComponent<GridItem_TreasureBookPage>();
-		if (component == null)
+		GridItem_TreasureBookPage centerPage = centerObj.GetComponent<GridItem_TreasureBookPage>();
+		if (centerPage == null)
 		{
 			return;
 		}
-		if (component._info == null)
+		if (centerPage._info == null)
 		{
 			return;
 		}
-		Datas.TreasureCollectionInfoData treasureCollectionInfoData = Datas.TreasureCollectionInfo.FindBySetKind(component._info.setKind);
+		Datas.TreasureCollectionInfoData treasureCollectionInfoData = Datas.TreasureCollectionInfo.FindBySetKind(centerPage._info.setKind);
 		// Stores Sequence, not SetKind. The diamond index is Sequence - 1.
 		this._treasureSetKind = treasureCollectionInfoData.Sequence;
 		this._treasureSetName = NTextManager.Instance.GetText(treasureCollectionInfoData.SetName);
@@ -268,7 +268,7 @@ public class TreasureBookPageDlg : UIForm
 		this.TurnOnPageDiamond(this._treasureSetKind - 1);
 		if (!this._playingAni)
 		{
-			component.UpdateData();
+			centerPage.UpdateData();
 		}
 		base.GetControl<UIButton>(TreasureBookPageDlg.Components.Button_RightScroll).enabled = true;
 		base.GetControl<UIButton>(TreasureBookPageDlg.Components.Button_LeftScroll).enabled = true;
@@ -282,18 +282,18 @@ public class TreasureBookPageDlg : UIForm
 	private IEnumerator CenterToTarget(int setKind)
 	{
 		int index = 0;
-		object obj = null;
-		foreach (ScrollGrid.RollingObject current in this._gridTreasureBookPage._rollingObjManager.RollingObjList)
+		object targetObject = null;
+		foreach (ScrollGrid.RollingObject rollingObject in this._gridTreasureBookPage._rollingObjManager.RollingObjList)
 		{
-			if (current != null)
+			if (rollingObject != null)
 			{
-				if (!(current._obj == null))
+				if (!(rollingObject._obj == null))
 				{
-					GridItem_TreasureBookPage component = current._obj.GetComponent<GridItem_TreasureBookPage>();
-					if (component.SetKind == setKind)
+					GridItem_TreasureBookPage page = rollingObject._obj.GetComponent<GridItem_TreasureBookPage>();
+					if (page.SetKind == setKind)
 					{
-						index = current._idx;
-						obj = current._obj;
+						index = rollingObject._idx;
+						targetObject = rollingObject._obj;
 					}
 				}
 			}
@@ -332,24 +332,24 @@ public class TreasureBookPageDlg : UIForm
             return;
         }
 
-		TreasureInventory.Treasure item = null;
-		bool flag = false;
+		TreasureInventory.Treasure treasure = null;
+		bool hasSetTreasure = false;
 		List<TreasureInventory.Treasure> treasures = NrTSingleton<Inventory>.Instance.GetTreasures();
 		for (int i = 0; i < treasures.Count; i++)
 		{
-			item = treasures[i];
-			Datas.ItemInfoData itemInfoData = Datas.ItemInfo.Find(item.Kind);
+			treasure = treasures[i];
+			Datas.ItemInfoData itemInfoData = Datas.ItemInfo.Find(treasure.Kind);
 			if (itemInfoData == null)
 			{
 				continue;
 			}
 			if (itemInfoData.GetTreasureSetKind() == setKind)
 			{
-				flag = true;
+				hasSetTreasure = true;
 				break;
 			}
 		}
-		if (flag && !this._isLock)
+		if (hasSetTreasure && !this._isLock)
 		{
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TREASURE_USE_ALL_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TREASURE_USE_ALL_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TREASURE_USE_ALL_ACK, delegate
 			{
@@ -370,15 +370,15 @@ public class TreasureBookPageDlg : UIForm
 	{
 		this._playingAni = true;
 		this._currentPage = this._gridTreasureBookPage.CenterOnChild.centeredObject.GetComponent<GridItem_TreasureBookPage>();
-		Datas.TreasureCollectionInfoData info = Datas.TreasureCollectionInfo.GetFromSequence(this._treasureSetKind);
-		if (info == null)
+		Datas.TreasureCollectionInfoData collectionInfo = Datas.TreasureCollectionInfo.GetFromSequence(this._treasureSetKind);
+		if (collectionInfo == null)
 		{
 			this._newTreasureInfoList.Clear();
 			this._playingAni = false;
 			yield break;
 		}
 		// Runs only when the centred page is the set whose Sequence is stored.
-		if (this._currentPage._info.setKind != info.SetKind)
+		if (this._currentPage._info.setKind != collectionInfo.SetKind)
 		{
 			this._newTreasureInfoList.Clear();
 			this._playingAni = false;
@@ -392,7 +392,7 @@ public class TreasureBookPageDlg : UIForm
 		{
 			// GetPosition is 1-based. GetTreasure takes position - 1, while ActivateTreasure and
 			// UpdateTreasure take the position as is.
-			int position = info.GetPosition(this._newTreasureInfoList[i].kind);
+			int position = collectionInfo.GetPosition(this._newTreasureInfoList[i].kind);
 			GameObject treasure = this._currentPage.GetTreasure(position - 1);
 			// Treasures with no slot on this page get no reveal.
 			if (null == treasure)
@@ -460,8 +460,8 @@ public class TreasureBookPageDlg : UIForm
 	/// </summary>
 	private void UpdateGridItem()
 	{
-		List<object> list = new List<object>();
-		list.Clear();
+		List<object> pageInfos = new List<object>();
+		pageInfos.Clear();
 		for (int i = 0; i < Datas.TreasureCollectionInfo.Length; i++)
 		{
 			Datas.TreasureCollectionInfoData treasureCollectionInfoData = Datas.TreasureCollectionInfo.Get(i);
@@ -469,25 +469,25 @@ public class TreasureBookPageDlg : UIForm
 			{
 				continue;
 			}
-			list.Add(new GridItem_TreasureBookPageInfo(treasureCollectionInfoData.SetKind, treasureCollectionInfoData.SetName));
+			pageInfos.Add(new GridItem_TreasureBookPageInfo(treasureCollectionInfoData.SetKind, treasureCollectionInfoData.SetName));
 		}
-		list.Sort(delegate(object first, object second)
+		pageInfos.Sort(delegate(object first, object second)
 		{
-			GridItem_TreasureBookPageInfo gridItem_TreasureBookPageInfo = first as GridItem_TreasureBookPageInfo;
-			GridItem_TreasureBookPageInfo gridItem_TreasureBookPageInfo2 = second as GridItem_TreasureBookPageInfo;
-			if (gridItem_TreasureBookPageInfo == null || gridItem_TreasureBookPageInfo2 == null)
+			GridItem_TreasureBookPageInfo firstInfo = first as GridItem_TreasureBookPageInfo;
+			GridItem_TreasureBookPageInfo secondInfo = second as GridItem_TreasureBookPageInfo;
+			if (firstInfo == null || secondInfo == null)
 			{
 				return 0;
 			}
-			Datas.TreasureCollectionInfoData treasureCollectionInfoData2 = Datas.TreasureCollectionInfo.FindBySetKind(gridItem_TreasureBookPageInfo.setKind);
-			Datas.TreasureCollectionInfoData treasureCollectionInfoData3 = Datas.TreasureCollectionInfo.FindBySetKind(gridItem_TreasureBookPageInfo2.setKind);
-			if (treasureCollectionInfoData2 == null || treasureCollectionInfoData3 == null)
+			Datas.TreasureCollectionInfoData firstCollection = Datas.TreasureCollectionInfo.FindBySetKind(firstInfo.setKind);
+			Datas.TreasureCollectionInfoData secondCollection = Datas.TreasureCollectionInfo.FindBySetKind(secondInfo.setKind);
+			if (firstCollection == null || secondCollection == null)
 			{
 				return 0;
 			}
-			return treasureCollectionInfoData2.Sequence.CompareTo(treasureCollectionInfoData3.Sequence);
+			return firstCollection.Sequence.CompareTo(secondCollection.Sequence);
 		});
-		this._gridTreasureBookPage.InsertRange(0, list);
+		this._gridTreasureBookPage.InsertRange(0, pageInfos);
 	}
 
 	private void InitGrid()
@@ -506,22 +506,22 @@ public class TreasureBookPageDlg : UIForm
 	/// </summary>
 	private void InitPageDiamond()
 	{
-		GameObject gameObject = null;
+		GameObject diamond = null;
 		int length = Datas.TreasureCollectionInfo.Length;
-		GameObject gameObject2 = base.GetControl<UISprite>(TreasureBookPageDlg.Components.TreasureBookPage_on).gameObject;
-		int num = 35;
+		GameObject diamondTemplate = base.GetControl<UISprite>(TreasureBookPageDlg.Components.TreasureBookPage_on).gameObject;
+		int spacing = 35;
 		for (int i = 0; i < length; i++)
 		{
 			// Offset from the middle; (length - 1) / 2 centres both odd and even counts.
-			float num2 = (float)i - ((float)length - 1f) / 2f;
-			gameObject = UnityEngine.Object.Instantiate<GameObject>(gameObject2);
-			UISprite component = gameObject.GetComponent<UISprite>();
-			this._pageDiamondList.Add(component);
-			component.spriteName = "Treasure_Page_Off";
-			gameObject.transform.parent = this._pageDiamond;
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.localPosition = new Vector3(num2 * (float)num, 0f, 0f);
-			gameObject.SetActive(true);
+			float offset = (float)i - ((float)length - 1f) / 2f;
+			diamond = UnityEngine.Object.Instantiate<GameObject>(diamondTemplate);
+			UISprite diamondSprite = diamond.GetComponent<UISprite>();
+			this._pageDiamondList.Add(diamondSprite);
+			diamondSprite.spriteName = "Treasure_Page_Off";
+			diamond.transform.parent = this._pageDiamond;
+			diamond.transform.localScale = Vector3.one;
+			diamond.transform.localPosition = new Vector3(offset * (float)spacing, 0f, 0f);
+			diamond.SetActive(true);
 		}
 	}
 
