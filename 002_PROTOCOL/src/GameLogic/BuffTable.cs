@@ -100,7 +100,7 @@ namespace GameLogic
 				const bool WILL_BE_DELETED = true;
 				if ( uid <= 0 ) return false;
 
-				bool flag = false;
+				bool isDeleted = false;
 
 				// iterator invalidation after erasing, so iterates with temporary array
 				var it = m_buffs.GetEnumerator( );
@@ -113,7 +113,7 @@ namespace GameLogic
 						// The wrapper goes back to the manager before the entry is dropped.
 						m_wrapperManager.Release( inBuffs[uid] );
 						inBuffs.Remove( uid );
-						flag |= WILL_BE_DELETED;
+						isDeleted |= WILL_BE_DELETED;
 					}
 
 					// Kinds left empty are collected here and removed after the loop, because
@@ -123,7 +123,7 @@ namespace GameLogic
 
 				foreach ( var k in keys ) { m_buffs.Remove( k ); }
 
-				return flag;
+				return isDeleted;
 			}
 
 			public bool IsExistBuff( int uid )
@@ -145,8 +145,8 @@ namespace GameLogic
 				var it = m_buffs.GetEnumerator( );
 				while ( it.MoveNext( ) )
 				{
-					INBUFFS	current = it.Current.Value;
-					count += current.Count;
+					INBUFFS	kindBuffs = it.Current.Value;
+					count += kindBuffs.Count;
 				}
 
 				return count;
@@ -207,17 +207,17 @@ namespace GameLogic
 
 				foreach ( var buffWrapper in inBuffs )
 				{
-					BuffUnitWrapper current = buffWrapper.Value;
-					if ( !current.v.IsApplyBuffTarget( target ) ) continue;
+					BuffUnitWrapper wrapper = buffWrapper.Value;
+					if ( !wrapper.v.IsApplyBuffTarget( target ) ) continue;
 
-					int	buffSituation = current.v.pProperty.state;
+					int	buffSituation = wrapper.v.pProperty.state;
 					// Situation is a bit mask, and a buff counts only when every one of its state
 					// bits is set in situation. For example, state 0b0110 passes with situation
 					// 0b0111 but fails with 0b0011.
 					if ( ( situation & buffSituation ) != buffSituation ) continue;
 
-					result.value += current.v.value;
-					result.percentage += current.v.percentage;
+					result.value += wrapper.v.value;
+					result.percentage += wrapper.v.percentage;
 				}
 
 				// Returns true whenever the kind has entries, even if none of them matched the
