@@ -248,17 +248,17 @@ public class DailyPoint
 	/// </summary>
 	public int DailyRewardBoxCount()
 	{
-		int num = 0;
+		int claimableCount = 0;
 		for (int i = 0; i < Datas.QuestDailyAchievementInfo.Length; i++)
 		{
 			Datas.QuestDailyAchievementInfoData questDailyAchievementInfoData = Datas.QuestDailyAchievementInfo.Get(i);
 			DailyPoint.PointState pointState = this.GetPointState((byte)questDailyAchievementInfoData.Kind);
 			if (pointState == DailyPoint.PointState.COMPLEDTED)
 			{
-				num++;
+				claimableCount++;
 			}
 		}
-		return num;
+		return claimableCount;
 	}
 
 	public bool HasDailyRewardBox()
