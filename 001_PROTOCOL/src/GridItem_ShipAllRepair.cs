@@ -77,11 +77,11 @@ public class GridItem_ShipAllRepair : InfinityGridItem
             SetText(Components.Label_Need1, PublicUIMethod.GetUnitizedString(_info.needCannonItem.num));
             GetControl<UISprite>(Components.Sprite_ResourceIcon).atlas = AtlasManager.Instance.Get("Atlas_Common");
 
-            Datas.ItemInfoData data = Datas.ItemInfo.Find(_info.needCannonItem.kind);
+            Datas.ItemInfoData cannonItemInfo = Datas.ItemInfo.Find(_info.needCannonItem.kind);
 
             // The tier sprite name is Value7 padded to two digits, e.g. 3 becomes "03".
-            SetSprite(Components.Sprite_Tier, data.Value7.ToString("D2"), false);
-            SetSprite(Components.Sprite_ResourceIcon, data.Icon, false);
+            SetSprite(Components.Sprite_Tier, cannonItemInfo.Value7.ToString("D2"), false);
+            SetSprite(Components.Sprite_ResourceIcon, cannonItemInfo.Icon, false);
 
             // Owning exactly the required amount counts as enough, so the check mark shows.
             if (NrTSingleton<Inventory>.Instance.GetItemKindNum(_info.needCannonItem.kind) >= _info.needCannonItem.num)
