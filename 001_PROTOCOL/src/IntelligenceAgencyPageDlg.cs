@@ -160,10 +160,10 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 		_IAControl.Close_End();
 		UIFormManager.Instance.GetUIForm<IntelligenceAgencyDlg>("IntelligenceAgencyDlg", "UI Root").IsPlayTweenOpenClose = ePlayTween.SkipTween;
 		UIFormManager.Instance.OpenUIForm<IntelligenceAgencyDlg>("IntelligenceAgencyDlg", "UI Root", true);
-		AudioSource component = UICamera.mainCamera.gameObject.GetComponent<AudioSource>();
-		if (component != null && component.clip != null && component.clip.name == "ui_repositorium_tresureEvent")
+		AudioSource cameraAudio = UICamera.mainCamera.gameObject.GetComponent<AudioSource>();
+		if (cameraAudio != null && cameraAudio.clip != null && cameraAudio.clip.name == "ui_repositorium_tresureEvent")
 		{
-			component.Stop();
+			cameraAudio.Stop();
 		}
 	}
 
@@ -238,21 +238,20 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 		{
 			return;
 		}
-		GridItem_ReserchKind component = centerObject.GetComponent<GridItem_ReserchKind>();
-		if (component == null)
+		GridItem_ReserchKind centerItem = centerObject.GetComponent<GridItem_ReserchKind>();
+		if (centerItem == null)
 		{
 			return;
 		}
 		// Glow and scale are cleared on every item before the centered one is set, so the previous
 		// selection does not stay lit or enlarged.
 		SetGlow_AllGridItem(pState: false);
-		component.SetGlow(true);
+		centerItem.SetGlow(true);
 		_centerObject = centerObject;
-		_selectedInfo = component.GetInfo();
+		_selectedInfo = centerItem.GetInfo();
 		SetInitScaling();
 		OnDragFinished();
-		Datas.TreasureCollectionInfoData info = Datas.TreasureCollectionInfo.FindBySetKind(_selectedInfo.setKind);
-		SetBonus(info);
+		SetBonus(Datas.TreasureCollectionInfo.FindBySetKind(_selectedInfo.setKind));
 		_IAControl.TreasureSetKind = _selectedInfo.setKind;
 		_IAControl.SetCurLevel(_selectedInfo.skillLevel);
 		_IAControl.Open();
@@ -269,8 +268,7 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 		_listGridItem.Clear();
 		for (int i = 0; i < Datas.TreasureCollectionInfo.Length; i++)
 		{
-			GridItem_ReserchKindInfo item = new GridItem_ReserchKindInfo(Datas.TreasureCollectionInfo.Get(i));
-			_listGridItem.Add(item);
+			_listGridItem.Add(new GridItem_ReserchKindInfo(Datas.TreasureCollectionInfo.Get(i)));
 		}
 		_grid.InsertRange(0, _listGridItem);
 	}
@@ -348,8 +346,8 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 	{
 		// Replays the item's own TweenScale toward its configured target, over its configured
 		// duration.
-		TweenScale component = _centerObject.GetComponent<TweenScale>();
-		TweenScale.Begin(_centerObject, component.duration, component.to);
+		TweenScale centerTween = _centerObject.GetComponent<TweenScale>();
+		TweenScale.Begin(_centerObject, centerTween.duration, centerTween.to);
 	}
 
 	private void SetInitScaling()
@@ -360,8 +358,8 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 		{
 			if (_grid._rollingObjManager.RollingObjList[i] != null)
 			{
-				TweenScale component = _grid._rollingObjManager.RollingObjList[i]._obj.GetComponent<TweenScale>();
-				component.enabled = false;
+				TweenScale itemTween = _grid._rollingObjManager.RollingObjList[i]._obj.GetComponent<TweenScale>();
+				itemTween.enabled = false;
 				_grid._rollingObjManager.RollingObjList[i]._obj.transform.localScale = Vector3.one;
 			}
 		}
@@ -377,12 +375,12 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 		{
 			if (_grid._rollingObjManager.RollingObjList[i] != null)
 			{
-				GridItem_ReserchKind component = _grid._rollingObjManager.RollingObjList[i]._obj.GetComponent<GridItem_ReserchKind>();
-				if (component == null)
+				GridItem_ReserchKind reserchItem = _grid._rollingObjManager.RollingObjList[i]._obj.GetComponent<GridItem_ReserchKind>();
+				if (reserchItem == null)
 				{
 					return;
 				}
-				component.SetGlow(pState);
+				reserchItem.SetGlow(pState);
 			}
 		}
 	}
@@ -417,16 +415,16 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 			GetGameObject(Components.CoolTime).gameObject.SetActive(value: true);
 			if (skill.OnActive())
 			{
-				Datas.TreasureCollectionInfoData fromSkillKind2 = Datas.TreasureCollectionInfo.GetFromSkillKind(skill.Kind);
+				Datas.TreasureCollectionInfoData activeCollection = Datas.TreasureCollectionInfo.GetFromSkillKind(skill.Kind);
 				// Falls back to the remaining time itself when there is no data row, which gives a
 				// full bar.
-				long num2 = skill.ActiveTime();
-				if (fromSkillKind2 != null)
+				long activeDuration = skill.ActiveTime();
+				if (activeCollection != null)
 				{
-					num2 = fromSkillKind2.SkillDuration;
+					activeDuration = activeCollection.SkillDuration;
 				}
 				// Remaining active time over the full duration, so 30 left of 120 gives 0.25.
-				_slider.value = (float)skill.ActiveTime() / (float)num2;
+				_slider.value = (float)skill.ActiveTime() / (float)activeDuration;
 				_cooldowntimelebel.text = PublicMethod.TimeToString(skill.ActiveTime());
 				_cooldowntimelebel.color = new Color32(byte.MaxValue, 210, 76, byte.MaxValue);
 			}
