@@ -533,41 +533,41 @@ public class MainForge2Dlg : UIForm
 				break;
 		}
 		
-		Forge2GridItemInfo info = null;
+		Forge2GridItemInfo tierGridInfo = null;
 		int DataCount = 1;
 		for(int i=1;i<=maxTierNum;++i)
 		{
-			ItemInfoData item = ItemInfo.Find(startItemKind,i);
-			if(item == null)
+			ItemInfoData tierItemInfo = ItemInfo.Find(startItemKind,i);
+			if(tierItemInfo == null)
 			{
 				continue;
 			}
 			
-			info = new Forge2GridItemInfo(item);
+			tierGridInfo = new Forge2GridItemInfo(tierItemInfo);
 			// Tier is the position among the items actually found, not the loop index i. If a tier
 			// is absent from the table, later entries shift down by one.
-			info.Tier = DataCount;
-			info.Type = eForge;
+			tierGridInfo.Tier = DataCount;
+			tierGridInfo.Type = eForge;
 
-			Skill.Tree.INode node = NrTSingleton<User>.Instance._rsSkillTree.GetNode(item.ResearchCondition.Key);
+			Skill.Tree.INode node = NrTSingleton<User>.Instance._rsSkillTree.GetNode(tierItemInfo.ResearchCondition.Key);
 			// If the research node is absent but a research key above zero is required, the tier
 			// stays locked. A key of zero or below means only the building's tier cap applies.
 			if(node == null)
 			{
-				if (0 < item.ResearchCondition.Key)
+				if (0 < tierItemInfo.ResearchCondition.Key)
 				{
-					info.CanMake = false;
+					tierGridInfo.CanMake = false;
 				}
 				else
 				{
-					info.CanMake = info.Tier <= _NrBuildingDataInfo.Value0;
+					tierGridInfo.CanMake = tierGridInfo.Tier <= _NrBuildingDataInfo.Value0;
 
 					// Each makable tier overwrites SelectItemKind, so after the loop it holds the
 					// highest makable kind. This is skipped when a caller has requested a specific
 					// item through SetSelectItemKind.
-					if(info.CanMake && IsFocus == false)
+					if(tierGridInfo.CanMake && IsFocus == false)
 					{
-						SelectItemKind = item.Kind;
+						SelectItemKind = tierItemInfo.Kind;
 					}	
 				}
 			}
@@ -576,17 +576,17 @@ public class MainForge2Dlg : UIForm
 				// A tier is makable only if its table position is within the building's tier cap
 				// (Value0) and the research node has reached the required level. With Value0 = 3,
 				// tiers 1 to 3 qualify once their research is met.
-				info.CanMake = (info.Tier <= _NrBuildingDataInfo.Value0)&&!(node.STOCK._level<item.ResearchCondition.Value);
+				tierGridInfo.CanMake = (tierGridInfo.Tier <= _NrBuildingDataInfo.Value0)&&!(node.STOCK._level<tierItemInfo.ResearchCondition.Value);
 
-				if(info.CanMake && IsFocus == false)
+				if(tierGridInfo.CanMake && IsFocus == false)
 				{
-					SelectItemKind = item.Kind;
+					SelectItemKind = tierItemInfo.Kind;
 				}
 			}
 			
 			// The previous tier is clamped to 1, so tier 1 is compared with itself and CanPrevMake
 			// matches CanMake.
-			int prevTier = info.Tier - 1;
+			int prevTier = tierGridInfo.Tier - 1;
 			
 			if(prevTier < 1)
 			{
@@ -607,22 +607,22 @@ public class MainForge2Dlg : UIForm
 			{
 				if (0 < prevItemInfo.ResearchCondition.Key)
 				{
-					info.CanPrevMake = false;
+					tierGridInfo.CanPrevMake = false;
 				}
 				else
 				{
-					info.CanPrevMake = prevTier <= _NrBuildingDataInfo.Value0;	
+					tierGridInfo.CanPrevMake = prevTier <= _NrBuildingDataInfo.Value0;	
 				}
 			}
 			else
 			{
-				info.CanPrevMake = (prevTier <= _NrBuildingDataInfo.Value0)&&!(prevNode.STOCK._level<prevItemInfo.ResearchCondition.Value);
+				tierGridInfo.CanPrevMake = (prevTier <= _NrBuildingDataInfo.Value0)&&!(prevNode.STOCK._level<prevItemInfo.ResearchCondition.Value);
 			}
 			
-			listGridItem.Add(info);
+			listGridItem.Add(tierGridInfo);
 			// dictItemIndex maps an item kind to its zero-based grid index. Setting_ForItem and
 			// FocusToMakableItem use it to jump to that item.
-			dictItemIndex.Add(item.Kind, DataCount - 1);
+			dictItemIndex.Add(tierItemInfo.Kind, DataCount - 1);
 			DataCount ++;
 		}
 		
