@@ -356,8 +356,8 @@ namespace PROTOCOL
 					}
 					else if (rootAsGS_QUEST_REWARD_GET_ACK.Result != 1)
 					{
-						MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-						if (uIForm != null)
+						MessageBoxDlg messageBoxDlg = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+						if (messageBoxDlg != null)
 						{
 							PublicUIMethod.SetMessageBox(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), string.Format("{0}", (eRESULT)rootAsGS_QUEST_REWARD_GET_ACK.Result), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
 						}
@@ -369,17 +369,17 @@ namespace PROTOCOL
 				}
 				NrTSingleton<QuestManager>.Instance.AckQuestRewarded(rootAsGS_QUEST_REWARD_GET_ACK.QuestKind);
 				Datas.QuestInfoData questInfoData = Datas.QuestInfo.Find(rootAsGS_QUEST_REWARD_GET_ACK.QuestKind);
-				PopUpQuestRewardDlg uIForm2 = UIFormManager.Instance.GetUIForm<PopUpQuestRewardDlg>("PopUpQuestRewardDlg", "UI Root");
+				PopUpQuestRewardDlg rewardPopup = UIFormManager.Instance.GetUIForm<PopUpQuestRewardDlg>("PopUpQuestRewardDlg", "UI Root");
 				// Deltas for the popup come from the server's new totals minus the values still
 				// held locally, so each one must be read before the matching SetExp, SetItemNum or
 				// resource assignment below. For example, 1200 food held and a total of 1500 shows
 				// +300.
-				long num = rootAsGS_QUEST_REWARD_GET_ACK.ExpTotal - NrTSingleton<User>.Instance.LORD.GetExp();
+				long expGain = rootAsGS_QUEST_REWARD_GET_ACK.ExpTotal - NrTSingleton<User>.Instance.LORD.GetExp();
 				// Quests with ValidSwitch 2 never add popup entries. They get the tutorial at the
 				// end of this handler instead.
-				if (num > 0L && questInfoData != null && questInfoData.ValidSwitch != 2)
+				if (expGain > 0L && questInfoData != null && questInfoData.ValidSwitch != 2)
 				{
-					uIForm2.AddRewardList("RESOURCE_EXPERIENCE", num.ToString(), "icon_exp", true);
+					rewardPopup.AddRewardList("RESOURCE_EXPERIENCE", expGain.ToString(), "icon_exp", true);
 				}
 				NrTSingleton<User>.Instance.LORD.SetExp(rootAsGS_QUEST_REWARD_GET_ACK.ExpTotal);
 				StringBuilder stringBuilder = new StringBuilder();
@@ -396,30 +396,30 @@ namespace PROTOCOL
 						stringBuilder.Append(string.Format("{0}, ", NTextManager.Instance.GetText(itemInfoData.Name)));
 						if (questInfoData != null && questInfoData.ValidSwitch != 2)
 						{
-							uIForm2.AddRewardList(itemInfoData.Name, (rewards.ItemNum - itemNum).ToString(), itemInfoData.Icon, false);
+							rewardPopup.AddRewardList(itemInfoData.Name, (rewards.ItemNum - itemNum).ToString(), itemInfoData.Icon, false);
 						}
 					}
 				}
 				// Each slot must sit at the enum value of its resource. The loop reads the slots
 				// by casting eRESOURCE_TYPE, and it uses the same number as the item kind for the
 				// name and icon.
-				long[] array = new long[6];
-				array[1] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Food - NrTSingleton<User>.Instance.Food;
-				array[3] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Oil - NrTSingleton<User>.Instance.Oil;
-				array[2] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Iron - NrTSingleton<User>.Instance.Iron;
-				array[4] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Silver - NrTSingleton<User>.Instance.Silver;
-				array[5] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Gold - NrTSingleton<User>.Instance.Gold;
+				long[] resourceGains = new long[6];
+				resourceGains[1] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Food - NrTSingleton<User>.Instance.Food;
+				resourceGains[3] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Oil - NrTSingleton<User>.Instance.Oil;
+				resourceGains[2] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Iron - NrTSingleton<User>.Instance.Iron;
+				resourceGains[4] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Silver - NrTSingleton<User>.Instance.Silver;
+				resourceGains[5] = rootAsGS_QUEST_REWARD_GET_ACK.AsestTotal.Gold - NrTSingleton<User>.Instance.Gold;
 				for (DEFINE.GameDefine.eRESOURCE_TYPE eRESOURCE_TYPE = DEFINE.GameDefine.eRESOURCE_TYPE.FOOD; eRESOURCE_TYPE <= DEFINE.GameDefine.eRESOURCE_TYPE.GOLD; eRESOURCE_TYPE++)
 				{
 					// Only increases are listed. A zero or negative difference adds nothing to the
 					// text or the popup.
-					if (array[(int)eRESOURCE_TYPE] > 0L)
+					if (resourceGains[(int)eRESOURCE_TYPE] > 0L)
 					{
-						Datas.ItemInfoData itemInfoData2 = Datas.ItemInfo.Find((int)eRESOURCE_TYPE);
-						stringBuilder.Append(string.Format("{0} : +{1}, ", NTextManager.Instance.GetText(itemInfoData2.Name), array[(int)eRESOURCE_TYPE]));
+						Datas.ItemInfoData resourceInfo = Datas.ItemInfo.Find((int)eRESOURCE_TYPE);
+						stringBuilder.Append(string.Format("{0} : +{1}, ", NTextManager.Instance.GetText(resourceInfo.Name), resourceGains[(int)eRESOURCE_TYPE]));
 						if (questInfoData != null && questInfoData.ValidSwitch != 2)
 						{
-							uIForm2.AddRewardList(itemInfoData2.Name, array[(int)eRESOURCE_TYPE].ToString(), itemInfoData2.Icon, false);
+							rewardPopup.AddRewardList(resourceInfo.Name, resourceGains[(int)eRESOURCE_TYPE].ToString(), resourceInfo.Icon, false);
 						}
 					}
 				}
@@ -437,10 +437,10 @@ namespace PROTOCOL
 				}
 				if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
 				{
-					MainItemDlg uIForm3 = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
-					if (uIForm3 != null && uIForm3.Visible)
+					MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
+					if (mainItemDlg != null && mainItemDlg.Visible)
 					{
-						uIForm3.AckAddItem();
+						mainItemDlg.AckAddItem();
 					}
 				}
 				MainBottomDlg mainBottomDlg = UIFormManager.Instance.FindUIForm<MainBottomDlg>(string.Empty);
@@ -449,11 +449,11 @@ namespace PROTOCOL
 					mainBottomDlg.UpdateQuestCompleteCount();
 				}
 				AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_button_questreward", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-				MainTopDlg uIForm4 = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
-				if (uIForm4 != null)
+				MainTopDlg mainTopDlg = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
+				if (mainTopDlg != null)
 				{
-					uIForm4.UpdateLordExp();
-					uIForm4.UpdateData();
+					mainTopDlg.UpdateLordExp();
+					mainTopDlg.UpdateData();
 				}
 				if (questInfoData != null && questInfoData.ValidSwitch == 2)
 				{
@@ -518,7 +518,7 @@ namespace PROTOCOL
 					bool isReward = rootAsGS_RANKEVENT_POWER_GET_ACK.IsReward;
 					long myPoint = rootAsGS_RANKEVENT_POWER_GET_ACK.MyPoint;
 					int myRank = rootAsGS_RANKEVENT_POWER_GET_ACK.MyRank;
-					List<RANKING.RankingInfo> list = new List<RANKING.RankingInfo>();
+					List<RANKING.RankingInfo> rankers = new List<RANKING.RankingInfo>();
 					if (rootAsGS_RANKEVENT_POWER_GET_ACK.RankListLength > 0)
 					{
 						for (int i = 0; i < rootAsGS_RANKEVENT_POWER_GET_ACK.RankListLength; i++)
@@ -539,24 +539,24 @@ namespace PROTOCOL
 								rankingInfo.Value = rankList.Point;
 								rankingInfo.FlagSymbolID = rankList.SubImage;
 								rankingInfo.profilePath = TKString.BytesString(rankList.GetProfilePathBytes());
-								list.Add(rankingInfo);
+								rankers.Add(rankingInfo);
 							}
 						}
 						// The list is sorted by point, highest first, so points 500, 0 and 900 end
 						// up as 900 and 500.
-						list.Sort((RANKING.RankingInfo l, RANKING.RankingInfo r) => r.Value.CompareTo(l.Value));
+						rankers.Sort((RANKING.RankingInfo l, RANKING.RankingInfo r) => r.Value.CompareTo(l.Value));
 					}
-					EventPowerRanking eventPowerRankingProp2 = NrTSingleton<EVENT.EventManager>.Instance.EventPowerRankingProp;
-					if (eventPowerRankingProp2 != null)
+					EventPowerRanking powerRanking = NrTSingleton<EVENT.EventManager>.Instance.EventPowerRankingProp;
+					if (powerRanking != null)
 					{
-						eventPowerRankingProp2.Set(isReward, myPoint, myRank, list);
+						powerRanking.Set(isReward, myPoint, myRank, rankers);
 					}
 					// The rank page is only filled when RankDetailDlg already exists; the event
 					// ranking itself is updated either way.
-					RankDetailDlg uIForm = UIFormManager.Instance.FindUIForm<RankDetailDlg>("RankDetailDlg");
-					if (uIForm != null)
+					RankDetailDlg rankDetailDlg = UIFormManager.Instance.FindUIForm<RankDetailDlg>("RankDetailDlg");
+					if (rankDetailDlg != null)
 					{
-						uIForm.OpenExtraPage(list, rootAsGS_RANKEVENT_POWER_GET_ACK.MyRank, rootAsGS_RANKEVENT_POWER_GET_ACK.MyPoint);
+						rankDetailDlg.OpenExtraPage(rankers, rootAsGS_RANKEVENT_POWER_GET_ACK.MyRank, rootAsGS_RANKEVENT_POWER_GET_ACK.MyPoint);
 					}
 				}
 			}
