@@ -179,7 +179,7 @@ public class TerritoryCarrierController : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = false;
+		bool needsRepair = false;
 		if (this._ObjectData == null)
 		{
 			return;
@@ -192,13 +192,13 @@ public class TerritoryCarrierController : MonoBehaviour
 		// A carrier that needs repair shows no organize button.
 		if (carrierInfo.IsNeedCarrierRepair())
 		{
-			flag = true;
+			needsRepair = true;
 		}
 		if (this._ObjectData != null)
 		{
 			this.headupDlg.SetProgressBar(this._ObjectData.carrierID);
 		}
-		if (flag)
+		if (needsRepair)
 		{
 			this.headupDlg.HideOrganizeButton();
 		}
@@ -264,11 +264,11 @@ public class TerritoryCarrierController : MonoBehaviour
 	{
 		if (null != this._carrierGameObject)
 		{
-			Animator component = this._carrierGameObject.transform.FindChildRecursive("T_Ship_Root").GetComponent<Animator>();
-			if (component != null)
+			Animator shipAnimator = this._carrierGameObject.transform.FindChildRecursive("T_Ship_Root").GetComponent<Animator>();
+			if (shipAnimator != null)
 			{
-				component.enabled = true;
-				component.Play(aniName);
+				shipAnimator.enabled = true;
+				shipAnimator.Play(aniName);
 			}
 		}
 	}
@@ -404,14 +404,14 @@ public class TerritoryCarrierController : MonoBehaviour
 		{
 			TutorialGuide tutorialGuide = new TutorialGuide(87, 0, TutorialGuide.TutorialCondition.START_FORCE_TUTORIAL, TutorialGuide.TutorialCondition.NO_COMPLETE);
 			TutorialStep_MarigoldTalk tutorialStep_MarigoldTalk = new TutorialStep_MarigoldTalk(false, Tutorial_DialogueDlg.CharacterPostion.Left, "Manager/Texture_Manager_01.png", string.Empty, string.Empty, "UI_QUEST_NPC_NAME_MARYGOLD", 0f, false, true);
-			List<Datas.CarrierTipData> list = Datas.CarrierTip.FindLevel(NrTSingleton<Territory>.Instance.GetCastleLevel());
-			if (list.Count <= 0)
+			List<Datas.CarrierTipData> carrierTips = Datas.CarrierTip.FindLevel(NrTSingleton<Territory>.Instance.GetCastleLevel());
+			if (carrierTips.Count <= 0)
 			{
 				return;
 			}
 			// Random.Range with ints excludes the upper bound, so index is 0 to Count-1.
-			int index = UnityEngine.Random.Range(0, list.Count);
-			tutorialStep_MarigoldTalk.AddScript(list[index].Textkey);
+			int index = UnityEngine.Random.Range(0, carrierTips.Count);
+			tutorialStep_MarigoldTalk.AddScript(carrierTips[index].Textkey);
 			tutorialGuide.AddStep(tutorialStep_MarigoldTalk);
 			NrTSingleton<TutorialManager>.Instance.Add(tutorialGuide.Kind, tutorialGuide);
 			NrTSingleton<TutorialManager>.Instance.ForceStartTutorial(tutorialGuide.Kind);
@@ -714,10 +714,10 @@ public class TerritoryCarrierController : MonoBehaviour
 			{
 				return;
 			}
-			Vector3 vector = GameCameraController.Instance.GetCurrentCamera().WorldToViewportPoint(base.transform.position);
+			Vector3 viewportPos = GameCameraController.Instance.GetCurrentCamera().WorldToViewportPoint(base.transform.position);
 			// Outside the viewport margins (x from -0.4 to 2.4, y from -1.6 to 2.4), the first
 			// child is hidden. In that case the state machine and headup scale skip this frame.
-			if (-0.4f > vector.x || 2.4f < vector.x || -1.6f > vector.y || 2.4f < vector.y)
+			if (-0.4f > viewportPos.x || 2.4f < viewportPos.x || -1.6f > viewportPos.y || 2.4f < viewportPos.y)
 			{
 				if (0 < base.transform.childCount && null != base.transform.GetChild(0))
 				{
