@@ -68,8 +68,7 @@ public class VipActiveItemUseDlg : UIForm
 		_resourceGrid._serializeInfo.item.AddComponent<PurchaseVIPActiveGridItem>();
 		_resourceGrid._serializeInfo.item.SetActive(false);
 
-		List<object> list = new List<object>();
-		_resourceGrid.Init(list, _resourceGrid._serializeInfo.item, new System.Type[0] { });
+		_resourceGrid.Init(new List<object>(), _resourceGrid._serializeInfo.item, new System.Type[0] { });
 
 		// The gold box effect is acquired only while none is held. CloseProcess releases it under
 		// the same recycler kind.
@@ -104,10 +103,10 @@ public class VipActiveItemUseDlg : UIForm
 		long LevelUpExp = 0;
 		// The goal is the next level's required points. With no data for Level + 1 it stays 0.
 		// Example: 1500 points toward 3000 shows "1,500/3,000".
-		Datas.VipInfoData data = Datas.VipInfo.Find(PlayerVip.Level + 1);
-        if (data != null)
+		Datas.VipInfoData nextLevelInfo = Datas.VipInfo.Find(PlayerVip.Level + 1);
+        if (nextLevelInfo != null)
         {
-            LevelUpExp = data.RequirePoint;
+            LevelUpExp = nextLevelInfo.RequirePoint;
         }
 
 		strExpValue = string.Format("{0}/{1}", PublicUIMethod.ThousandSeparateString(PlayerVip.Point), PublicUIMethod.ThousandSeparateString(LevelUpExp));
@@ -170,19 +169,19 @@ public class VipActiveItemUseDlg : UIForm
 
 		List<Item> checkList = Inventory.Instance.GetAllItem();
 		for (int i = 0; i < findList.Count; i++) {
-			Item item = new Item();
-			item.kind = findList[i].Kind;
-			item.num = 0;
+			Item vipItem = new Item();
+			vipItem.kind = findList[i].Kind;
+			vipItem.num = 0;
 			foreach (Item inItem in checkList) {
-				Datas.ItemInfoData data = Datas.ItemInfo.Find(inItem.kind);
-				if (data == null) {
+				Datas.ItemInfoData inItemInfo = Datas.ItemInfo.Find(inItem.kind);
+				if (inItemInfo == null) {
 					continue;
 				}
-				if (data.Kind == findList[i].Kind) {
-					item.num = inItem.num;
+				if (inItemInfo.Kind == findList[i].Kind) {
+					vipItem.num = inItem.num;
 				}
 			}
-			orgList.Add(item);
+			orgList.Add(vipItem);
 		}
 
 		// Sorted by kind ascending, so row order does not depend on table or inventory order.
@@ -190,8 +189,8 @@ public class VipActiveItemUseDlg : UIForm
 
 		for (int i = 0; i < orgList.Count; i++)
 		{
-			PurchaseVIPActiveGridItemInfo info = new PurchaseVIPActiveGridItemInfo(orgList[i].kind, orgList[i].num);
-			gridData.Add((object)info);
+			PurchaseVIPActiveGridItemInfo rowInfo = new PurchaseVIPActiveGridItemInfo(orgList[i].kind, orgList[i].num);
+			gridData.Add((object)rowInfo);
 		}
 
 		_resourceGrid.InsertRange(0, gridData);
