@@ -37,12 +37,11 @@ public class WorkshopItemSelectDlg : UIForm
         _gridItemSelect = GetControl<InfinityGrid>(Components.Grid_ItemSelect);
         // The grid's template row gets the row component and is hidden, and the grid starts with
         // an empty data list.
-        GameObject go = _gridItemSelect._serializeInfo.item;
-        go.AddComponent<GridItem_ItemSelect>();
-        go.SetActive(false);
+        GameObject templateRow = _gridItemSelect._serializeInfo.item;
+        templateRow.AddComponent<GridItem_ItemSelect>();
+        templateRow.SetActive(false);
 
-        List<object> objects = new List<object>();
-        _gridItemSelect.Init(objects, go);
+        _gridItemSelect.Init(new List<object>(), templateRow);
     }
 
     public override void BindUIControls()
@@ -102,11 +101,11 @@ public class WorkshopItemSelectDlg : UIForm
                     sortedList_upper.Add(item);
             }
 
-            List<Datas.CraftEquipmentMaterialInfoData> list = Datas.CraftEquipmentMaterialInfo.GetAllByType(workshopDlg.EquipType);
+            List<Datas.CraftEquipmentMaterialInfoData> materialInfos = Datas.CraftEquipmentMaterialInfo.GetAllByType(workshopDlg.EquipType);
             Datas.ItemInfoData itemData = null;
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < materialInfos.Count; i++)
             {
-                itemData = Datas.ItemInfo.GetFromCraftMaterialKind(list[i].Kind);
+                itemData = Datas.ItemInfo.GetFromCraftMaterialKind(materialInfos[i].Kind);
                 if (itemData == null)
                     continue;
 
@@ -139,11 +138,11 @@ public class WorkshopItemSelectDlg : UIForm
                     sortedList_upper.Add(item);
             }
 
-            List<Datas.CraftEquipmentMaterialInfoData> list = Datas.CraftEquipmentMaterialInfo.GetAllByType(workshopDlg.EquipType);
+            List<Datas.CraftEquipmentMaterialInfoData> materialInfos = Datas.CraftEquipmentMaterialInfo.GetAllByType(workshopDlg.EquipType);
             Datas.ItemInfoData itemData = null;
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < materialInfos.Count; i++)
             {
-                itemData = Datas.ItemInfo.GetFromCraftMaterialKind(list[i].Kind);
+                itemData = Datas.ItemInfo.GetFromCraftMaterialKind(materialInfos[i].Kind);
                 if (itemData == null)
                     continue;
 
@@ -208,8 +207,7 @@ public class WorkshopItemSelectDlg : UIForm
 
         SetText(Components.Label_Ok, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"));
 
-        string text = string.Format(NTextManager.Instance.GetText("UI_POPUP_INDUSTRY_GUIDE_BUTTON_SLOT_STAT"), workshopDlg.SlotCount, workshopDlg.UnlockSlotCount());
-        SetText(Components.Label_Option, text);
+        SetText(Components.Label_Option, string.Format(NTextManager.Instance.GetText("UI_POPUP_INDUSTRY_GUIDE_BUTTON_SLOT_STAT"), workshopDlg.SlotCount, workshopDlg.UnlockSlotCount()));
     }
 
     public override void Close()
@@ -355,8 +353,7 @@ public class WorkshopItemSelectDlg : UIForm
         }
 
         // Both branches end by refreshing the filled/unlocked label and the visible rows.
-        string text = string.Format(NTextManager.Instance.GetText("UI_POPUP_INDUSTRY_GUIDE_BUTTON_SLOT_STAT"), _workshopDlg.SlotCount, _workshopDlg.UnlockSlotCount());
-        SetText(Components.Label_Option, text);
+        SetText(Components.Label_Option, string.Format(NTextManager.Instance.GetText("UI_POPUP_INDUSTRY_GUIDE_BUTTON_SLOT_STAT"), _workshopDlg.SlotCount, _workshopDlg.UnlockSlotCount()));
         UpdateGrid();
     }
 
