@@ -182,33 +182,33 @@ public class AssembleTimeShortened : UIForm
         SetText(Components.Label_Tittle, ValtaNix.NTextManager.Instance.GetText("ASSEMBLE_SPEEDUP"));
         SetText(Components.Label_detail, ValtaNix.NTextManager.Instance.GetText("ASSEMBLE_UI_POPUP"));
 
-        Datas.ItemInfoData itemInfoData = Datas.ItemInfo.Find(m_ciAssembleTimeShortenedItemKind1);
+        Datas.ItemInfoData firstItemInfo = Datas.ItemInfo.Find(m_ciAssembleTimeShortenedItemKind1);
 
-        if (itemInfoData != null)
+        if (firstItemInfo != null)
         {
-            SetSprite(Components.Sprite_Buff1, itemInfoData.IconAtlas, itemInfoData.Icon);
-            assembleTimeShortenedContents[0].BuffName.text = ValtaNix.NTextManager.Instance.GetText(itemInfoData.Name);
+            SetSprite(Components.Sprite_Buff1, firstItemInfo.IconAtlas, firstItemInfo.Icon);
+            assembleTimeShortenedContents[0].BuffName.text = ValtaNix.NTextManager.Instance.GetText(firstItemInfo.Name);
             assembleTimeShortenedContents[0].ItemNum.gameObject.SetActive(false);
             assembleTimeShortenedContents[0].UseButton.gameObject.SetActive(false);
             assembleTimeShortenedContents[0].BuyButton.gameObject.SetActive(true);
             // Shows Value6, the same field UseGold charges per item.
-            SetText(Components.Label_Gold_01, string.Format("{0}", itemInfoData.Value6));
-            assembleTimeShortenedContents[0].LabelDescription.text = ValtaNix.NTextManager.Instance.GetText(itemInfoData.Instruction);
-            PublicUIMethod.UpdateItemGrade(itemInfoData.Kind, _gradeSprite[0], _quantityLabel[0], _backSprite[0]);
+            SetText(Components.Label_Gold_01, string.Format("{0}", firstItemInfo.Value6));
+            assembleTimeShortenedContents[0].LabelDescription.text = ValtaNix.NTextManager.Instance.GetText(firstItemInfo.Instruction);
+            PublicUIMethod.UpdateItemGrade(firstItemInfo.Kind, _gradeSprite[0], _quantityLabel[0], _backSprite[0]);
         }
 
-        Datas.ItemInfoData itemInfoData2 = Datas.ItemInfo.Find(m_ciAssembleTimeShortenedItemKind2);
+        Datas.ItemInfoData secondItemInfo = Datas.ItemInfo.Find(m_ciAssembleTimeShortenedItemKind2);
 
-        if (itemInfoData2 != null)
+        if (secondItemInfo != null)
         {
-            SetSprite(Components.Sprite_Buff2, itemInfoData2.IconAtlas, itemInfoData2.Icon);
-            assembleTimeShortenedContents[1].BuffName.text = ValtaNix.NTextManager.Instance.GetText(itemInfoData2.Name);
+            SetSprite(Components.Sprite_Buff2, secondItemInfo.IconAtlas, secondItemInfo.Icon);
+            assembleTimeShortenedContents[1].BuffName.text = ValtaNix.NTextManager.Instance.GetText(secondItemInfo.Name);
             assembleTimeShortenedContents[1].ItemNum.gameObject.SetActive(false);
             assembleTimeShortenedContents[1].UseButton.gameObject.SetActive(false);
             assembleTimeShortenedContents[1].BuyButton.gameObject.SetActive(true);
-            SetText(Components.Label_Gold_02, string.Format("{0}", itemInfoData2.Value6));
-            assembleTimeShortenedContents[1].LabelDescription.text = ValtaNix.NTextManager.Instance.GetText(itemInfoData2.Instruction);
-            PublicUIMethod.UpdateItemGrade(itemInfoData2.Kind, _gradeSprite[1], _quantityLabel[1], _backSprite[1]);
+            SetText(Components.Label_Gold_02, string.Format("{0}", secondItemInfo.Value6));
+            assembleTimeShortenedContents[1].LabelDescription.text = ValtaNix.NTextManager.Instance.GetText(secondItemInfo.Instruction);
+            PublicUIMethod.UpdateItemGrade(secondItemInfo.Kind, _gradeSprite[1], _quantityLabel[1], _backSprite[1]);
         }
 
         // Only items with UseType 0xC and one of the two kinds change a slot. If several stacks
@@ -222,14 +222,14 @@ public class AssembleTimeShortened : UIForm
                 continue;
             }
 
-            Datas.ItemInfoData itemInfoData3 = Datas.ItemInfo.Find(items[i].kind);
+            Datas.ItemInfoData ownedItemInfo = Datas.ItemInfo.Find(items[i].kind);
 
-            if (object.Equals(itemInfoData3, null))
+            if (object.Equals(ownedItemInfo, null))
             {
                 continue;
             }
 
-            if (0xC != itemInfoData3.UseType)
+            if (0xC != ownedItemInfo.UseType)
             {
                 continue;
             }
