@@ -683,9 +683,9 @@ public class AttackOrganizationDlg : UIForm
                     }
                     break;
                 case DEFINE.GameDefine.eCOMMON_UNIT_TYPE.ARMY:
-                    List<KeyValuePair<int, int>> list = NrTSingleton<User>.Instance.GetOrganArmyList(mCurBeginPos);
+                    List<KeyValuePair<int, int>> armyList = NrTSingleton<User>.Instance.GetOrganArmyList(mCurBeginPos);
                     long armyTotalCount = 0;
-                    foreach (KeyValuePair<int, int> pair in list)
+                    foreach (KeyValuePair<int, int> pair in armyList)
                     {
                         armyTotalCount += pair.Value;
                     }
@@ -695,7 +695,7 @@ public class AttackOrganizationDlg : UIForm
                     for (int i = 0; i <= (dataInfo.GroundMax - 1) / 5; i++)
                     {
                         sbyte required = (mCurPhase == ePhase.PHASE_ONCE && mDataInfo.GroundForce == 1) ? (sbyte)1 : (sbyte)0;
-                        GridItem_Slot slot = AddFirstGrid<GridItem_Slot>(sAsset.Attack_Slot, new GridItem_ExArmyData(i, dataInfo.GroundMax, required, orgData.GetArmyList(mCurBeginPos), list.Count));
+                        GridItem_Slot slot = AddFirstGrid<GridItem_Slot>(sAsset.Attack_Slot, new GridItem_ExArmyData(i, dataInfo.GroundMax, required, orgData.GetArmyList(mCurBeginPos), armyList.Count));
                         slot.OnClickArmyEvent += OnClick_SlotEventArmy;
                         itemList.Add(slot);
                         mDetailSlotBarList.Add(slot);
@@ -802,9 +802,9 @@ public class AttackOrganizationDlg : UIForm
 			{
                 itemList.Add(AddSecondGrid(sAsset.Attack_Line, new GridItem_EmptyData(40f)));
 
-                List<KeyValuePair<int, int>> list = NrTSingleton<User>.Instance.GetOrganArmyList(mCurBeginPos);
+                List<KeyValuePair<int, int>> armyList = NrTSingleton<User>.Instance.GetOrganArmyList(mCurBeginPos);
                 long armyTotalCount = 0;
-                foreach (KeyValuePair<int, int> pair in list)
+                foreach (KeyValuePair<int, int> pair in armyList)
                 {
                     armyTotalCount += pair.Value;
                 }
@@ -814,7 +814,7 @@ public class AttackOrganizationDlg : UIForm
 
                 for (int i = 0; i <= (dataInfo.GroundMax - 1) / 5; i++)
                 {
-                    GridItem_Slot slot = AddSecondGrid<GridItem_Slot>(sAsset.Attack_Slot, new GridItem_ExArmyData(i,dataInfo.GroundMax,dataInfo.GroundForce,orgData.GetArmyList(mCurBeginPos),list.Count));
+                    GridItem_Slot slot = AddSecondGrid<GridItem_Slot>(sAsset.Attack_Slot, new GridItem_ExArmyData(i,dataInfo.GroundMax,dataInfo.GroundForce,orgData.GetArmyList(mCurBeginPos),armyList.Count));
                     slot.OnClickArmyEvent += OnClick_SlotEventArmy;
                     itemList.Add(slot);
                     mSummaryArmySlotList.Add(slot);
@@ -1539,8 +1539,8 @@ public class AttackOrganizationDlg : UIForm
             count = NrTSingleton<User>.Instance.GetOrganSquadronList(mCurBeginPos, mDataInfo, 0.0f, 0.0f).Count;
 			break;
 		case DEFINE.GameDefine.eCOMMON_UNIT_TYPE.ARMY:
-            List<KeyValuePair<int, int>> list = NrTSingleton<User>.Instance.GetOrganArmyList(mCurBeginPos);
-			foreach (KeyValuePair<int, int> pair in list)
+            List<KeyValuePair<int, int>> armyList = NrTSingleton<User>.Instance.GetOrganArmyList(mCurBeginPos);
+			foreach (KeyValuePair<int, int> pair in armyList)
 			{
 				count += pair.Value;
 			}
@@ -1624,7 +1624,7 @@ public class AttackOrganizationDlg : UIForm
         PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
 
         GridItem_DetailShipData data = gridItem.mData;
-		Ship value = data.Ship;
+		Ship ship = data.Ship;
 		bool selected = !data.Selected;
 		int uiSelectedCount = CurOrgData.ShipCount(mCurBeginPos);
 
@@ -1646,16 +1646,16 @@ public class AttackOrganizationDlg : UIForm
 
         if (selected)
 		{			
-			CurOrgData.AddShip(value, mCurBeginPos);
+			CurOrgData.AddShip(ship, mCurBeginPos);
 		}
 		else
 		{
 			if(0 > uiSelectedCount )
 				return;
 
-			if (FindShipSlot(value))
+			if (FindShipSlot(ship))
 			{
-				RemoveShip(FindShipSlot(value).mData as GridItem_ExShipData, value);
+				RemoveShip(FindShipSlot(ship).mData as GridItem_ExShipData, ship);
 			}
 		}
 
@@ -2261,36 +2261,36 @@ public class AttackOrganizationDlg : UIForm
 	{
 		// The copy is made under the grid's transform and activated explicitly, whatever the
 		// template's own active state.
-		GameObject obj = Instantiate(prefab, firstGrid.transform) as GameObject;
-		obj.SetActive(true);
-		JCGridItem jcItem = obj.GetComponent<JCGridItem>();
+		GameObject itemObject = Instantiate(prefab, firstGrid.transform) as GameObject;
+		itemObject.SetActive(true);
+		JCGridItem jcItem = itemObject.GetComponent<JCGridItem>();
 		jcItem.SetData(data);
 		return jcItem;
 	}
 
     protected T AddFirstGrid<T>(GameObject prefab, GridItemData data) where T : JCGridItem
     {
-        GameObject obj = Instantiate(prefab, firstGrid.transform) as GameObject;
-        obj.SetActive(true);
-        JCGridItem jcItem = obj.GetComponent<JCGridItem>();
+        GameObject itemObject = Instantiate(prefab, firstGrid.transform) as GameObject;
+        itemObject.SetActive(true);
+        JCGridItem jcItem = itemObject.GetComponent<JCGridItem>();
         jcItem.SetData(data);
         return jcItem as T;
     }
 
     protected T AddSecondGrid<T>(GameObject prefab, GridItemData data) where T : JCGridItem
     {
-        GameObject obj = Instantiate(prefab, secondGrid.transform) as GameObject;
-        obj.SetActive(true);
-        JCGridItem jcItem = obj.GetComponent<JCGridItem>();
+        GameObject itemObject = Instantiate(prefab, secondGrid.transform) as GameObject;
+        itemObject.SetActive(true);
+        JCGridItem jcItem = itemObject.GetComponent<JCGridItem>();
         jcItem.SetData(data);
         return jcItem as T;
     }
 
     protected JCGridItem AddSecondGrid(GameObject prefab, GridItemData data)
 	{
-		GameObject obj = Instantiate(prefab, secondGrid.transform) as GameObject;
-		obj.SetActive(true);
-		JCGridItem jcItem = obj.GetComponent<JCGridItem>();
+		GameObject itemObject = Instantiate(prefab, secondGrid.transform) as GameObject;
+		itemObject.SetActive(true);
+		JCGridItem jcItem = itemObject.GetComponent<JCGridItem>();
 		jcItem.SetData(data);
 		return jcItem;
 	}
