@@ -136,10 +136,10 @@ public class BuffDetailDlg : UIForm
 
 		ClearGrid();
 
-		List<object> list = new List<object>();
+		List<object> buffRows = new List<object>();
 
-		CityBuffInfoData data = CityBuffInfo.Find(CityBuffKind);
-		if (data == null)
+		CityBuffInfoData cityBuffInfo = CityBuffInfo.Find(CityBuffKind);
+		if (cityBuffInfo == null)
 			return;
 
 		string strItemName = string.Empty;
@@ -149,21 +149,21 @@ public class BuffDetailDlg : UIForm
 		if (itemData != null)
 			strItemName = itemData.Name;
 
-		for (int i = 0; i < data.PositionLength; ++i)
+		for (int i = 0; i < cityBuffInfo.PositionLength; ++i)
 		{
             // The one-hour shield position is listed only while the inventory holds at least one;
             // every other position is always listed.
-            if (data.GetPosition(i) == ONE_HOUR_SHIELD_KIND)
+            if (cityBuffInfo.GetPosition(i) == ONE_HOUR_SHIELD_KIND)
             {
-                int itemNumber = NrTSingleton<Inventory>.Instance.GetItemNum(data.GetPosition(i));
+                int itemNumber = NrTSingleton<Inventory>.Instance.GetItemNum(cityBuffInfo.GetPosition(i));
                 if (itemNumber <= 0)
                     continue;
             }
 
-			list.Add(new BuffDetaillistGridItemInfo(CityBuffKind, data.GetPosition(i), strItemName, IsUseItem));
+			buffRows.Add(new BuffDetaillistGridItemInfo(CityBuffKind, cityBuffInfo.GetPosition(i), strItemName, IsUseItem));
         }
 
-		Grid_Bufflist.InsertRange(0, list);
+		Grid_Bufflist.InsertRange(0, buffRows);
 	}
 
 	#endregion
