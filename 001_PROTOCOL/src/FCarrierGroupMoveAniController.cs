@@ -106,8 +106,8 @@ public class FCarrierGroupMoveAniController : MonoBehaviour
 			if (m_CloudObjectRecycle == null)
 			{
 				int kindValue = Recycler.KindId.GetKindValue(Recycler.RecycleType.GAMEOBJECT, 2235);
-				GameObject gameObject = RecycleManager.Instance.AcquireInstance(kindValue);
-				if (gameObject == null)
+				GameObject cloudObject = RecycleManager.Instance.AcquireInstance(kindValue);
+				if (cloudObject == null)
 				{
 					NDream.WDebug.FLogErrorFormat("Not found field Cloud FX_Field_CarrierDeployment kind{0}", kindValue);
 					RunCarrierAnimation(animationName);
@@ -115,10 +115,10 @@ public class FCarrierGroupMoveAniController : MonoBehaviour
 				}
 				else
 				{
-					m_CloudObjectRecycle = gameObject.GetComponent<RecycleProp>();
-					gameObject.transform.parent = m_FleetCommand.m_CloudTransfrom;
-					gameObject.transform.localPosition = Vector3.zero;
-					gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+					m_CloudObjectRecycle = cloudObject.GetComponent<RecycleProp>();
+					cloudObject.transform.parent = m_FleetCommand.m_CloudTransfrom;
+					cloudObject.transform.localPosition = Vector3.zero;
+					cloudObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
 				}
 			}
 			// The world position is set after parenting and overrides the zero local position.
