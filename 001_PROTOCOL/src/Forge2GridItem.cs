@@ -99,10 +99,10 @@ public class Forge2GridItem : InfinityGridItem
 			this.GetControl<UILabel>(Forge2GridItem.Components.Label_Name2).color = new Color32(byte.MaxValue, 209, 22, byte.MaxValue);
 			this.GetControl<UISprite>(Forge2GridItem.Components.Sprite_Level).gray = false;
 			// The tile's own root sprite is optional and is greyed along with its children.
-			UISprite component = base.GetComponent<UISprite>();
-			if (component != null)
+			UISprite litRootSprite = base.GetComponent<UISprite>();
+			if (litRootSprite != null)
 			{
-				component.gray = false;
+				litRootSprite.gray = false;
 			}
 		}
 		else
@@ -110,10 +110,10 @@ public class Forge2GridItem : InfinityGridItem
 			this.GetControl<UISprite>(Forge2GridItem.Components.Sprite_Item_part).gray = true;
 			this.GetControl<UILabel>(Forge2GridItem.Components.Label_Name2).color = UnityEngine.Color.grey;
 			this.GetControl<UISprite>(Forge2GridItem.Components.Sprite_Level).gray = true;
-			UISprite component2 = base.GetComponent<UISprite>();
-			if (component2 != null)
+			UISprite grayRootSprite = base.GetComponent<UISprite>();
+			if (grayRootSprite != null)
 			{
-				component2.gray = true;
+				grayRootSprite.gray = true;
 			}
 		}
 		// Tier 7 gives "07".
