@@ -459,9 +459,7 @@ public class GuildGiftDlg2 : UIForm
 			System.Func<object> body = delegate ()
 			{
 				// Open-all sends idx 0, while a single open sends the gift's Idx.
-				object obj = PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0);
-
-				return obj;
+				return PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0);
 			};
 
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, body);
@@ -476,9 +474,7 @@ public class GuildGiftDlg2 : UIForm
 
 			System.Func<object> body = delegate ()
 			{
-				object obj = PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, presentitem.Idx);
-
-				return obj;
+				return PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, presentitem.Idx);
 			};
 
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, body);
@@ -514,16 +510,16 @@ public class GuildGiftDlg2 : UIForm
 		_bNoExit = false;
 	}
 
-	private void AttachTweenPosition(GameObject obj)
+	private void AttachTweenPosition(GameObject boxObject)
 	{
 		// The box bobs 10 to 30 units up and back over 1 second. A random delay of 0.1 to 1.0
 		// seconds keeps the boxes out of step.
-		obj.AddComponent<TweenPosition>();
-		obj.GetComponent<TweenPosition>().from = obj.transform.localPosition;
-		obj.GetComponent<TweenPosition>().to = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y + Random.Range(10f, 30f), obj.transform.localPosition.z);
-		obj.GetComponent<TweenPosition>().delay = Random.Range(0.1f, 1.0f);
-		obj.GetComponent<TweenPosition>().duration = 1;
-		obj.GetComponent<TweenPosition>().style = UITweener.Style.PingPong;
+		boxObject.AddComponent<TweenPosition>();
+		boxObject.GetComponent<TweenPosition>().from = boxObject.transform.localPosition;
+		boxObject.GetComponent<TweenPosition>().to = new Vector3(boxObject.transform.localPosition.x, boxObject.transform.localPosition.y + Random.Range(10f, 30f), boxObject.transform.localPosition.z);
+		boxObject.GetComponent<TweenPosition>().delay = Random.Range(0.1f, 1.0f);
+		boxObject.GetComponent<TweenPosition>().duration = 1;
+		boxObject.GetComponent<TweenPosition>().style = UITweener.Style.PingPong;
 	}
 
 	/// <summary>
