@@ -177,11 +177,11 @@ namespace PROTOCOL
                     switch( (eRESULT)ACK.Result )
                     {
                         case eRESULT.R_FAIL_DROPBOX_CALLED:
-                            PopUpAlarmDlg reason1 = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>( UIFormManager.FORMS.PopUpAlarmDlg.ToString() );
-                            if( reason1 != null )
+                            PopUpAlarmDlg calledAlarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>( UIFormManager.FORMS.PopUpAlarmDlg.ToString() );
+                            if( calledAlarmDlg != null )
                             {
                                 WDebug.FLogError( "REASON : R_FAIL_DROPBOX_CALLED [" + ACK.Result + "]" );
-                                reason1.Set( NTextManager.Instance.GetText( "UI_DROPBOX_MESSAGE_CANNOT_CALLED_NOREADY" ), "Round_Alarm" , UICom_AlarmInfo.ALARM_TYPE.NONE , "Atlas_Common" );
+                                calledAlarmDlg.Set( NTextManager.Instance.GetText( "UI_DROPBOX_MESSAGE_CANNOT_CALLED_NOREADY" ), "Round_Alarm" , UICom_AlarmInfo.ALARM_TYPE.NONE , "Atlas_Common" );
                             }
                             break;
                         case eRESULT.R_FAIL_DROPBOX_EVENT_CREATE_ERROR:
@@ -194,11 +194,11 @@ namespace PROTOCOL
                             WDebug.FLogError( "REASON : R_FAIL_DROPBOX_TABLE_LINE_OVER [" + ACK.Result + "]" );
                             break;
                         case eRESULT.R_FAIL_DROPBOX_REWARD_OVER_COUNT:
-                            PopUpAlarmDlg reason2 = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>( UIFormManager.FORMS.PopUpAlarmDlg.ToString() );
-                            if( reason2 != null )
+                            PopUpAlarmDlg overCountAlarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>( UIFormManager.FORMS.PopUpAlarmDlg.ToString() );
+                            if( overCountAlarmDlg != null )
                             {
                                 WDebug.FLogError( "REASON : R_FAIL_DROPBOX_REWARD_OVER_COUNT [" + ACK.Result + "]" );
-                                reason2.Set( NTextManager.Instance.GetText( "UI_DROPBOX_MESSAGE_CANNOT_CALLED_NOREADY" ), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE , "Atlas_Common" ); 
+                                overCountAlarmDlg.Set( NTextManager.Instance.GetText( "UI_DROPBOX_MESSAGE_CANNOT_CALLED_NOREADY" ), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE , "Atlas_Common" ); 
                             }
                             break;
                         default:            //DB ERROR            
