@@ -714,8 +714,8 @@ public class RoyalSocietyDlg : UIForm
             // "75.0%".
             _slider_Gauge.value = (1.0f - (leftSec / totalSec));            // 연구 게이지 갱신
 
-            float progress4 = (_slider_Gauge.value * 100f);
-            SetText((Enum)Components.Label_Percent, string.Format("{0}%", progress4.ToString("F1")));
+            float percentValue = (_slider_Gauge.value * 100f);
+            SetText((Enum)Components.Label_Percent, string.Format("{0}%", percentValue.ToString("F1")));
         }
     }
 
