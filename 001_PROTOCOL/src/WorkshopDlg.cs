@@ -631,7 +631,7 @@ public class WorkshopDlg : UIForm
 		// The key item choice is copied into the shared set info before the confirm dialog opens.
 		this._workshopSetInfo._isUseKeyItem = IsUseKeyItem;
 		// Confirm Dialog
-		WorkshopConfirmDlg dlg2 = UIFormManager.Instance.OpenUIForm<WorkshopConfirmDlg>("WorkshopConfirmDlg", "UI Root", true);
+		WorkshopConfirmDlg confirmDlg = UIFormManager.Instance.OpenUIForm<WorkshopConfirmDlg>("WorkshopConfirmDlg", "UI Root", true);
 	}
 	
 	// Plus Button
