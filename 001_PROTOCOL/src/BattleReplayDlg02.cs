@@ -838,8 +838,7 @@ public class BattleReplayDlg02 : UIForm
             {
                 DicAircraftMaxDurability.Add(enumeratorMax.Current.Key, enumeratorMax.Current.Value);
             }
-            CalculateSquadron data = new CalculateSquadron(this.SquadronUID, this.Kind, this.Level, DicAircraftMaxDurability, DicAircraftDurability);
-            return data;
+            return new CalculateSquadron(this.SquadronUID, this.Kind, this.Level, DicAircraftMaxDurability, DicAircraftDurability);
         }
 
         public void SetState(eSTATE s) { state = s; }
