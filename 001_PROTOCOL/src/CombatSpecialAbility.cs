@@ -145,10 +145,10 @@ public class CombatSpecialAbility
             return false;
         }
         /// 특수능력이 버프라서 set 이벤트에 스킬 에니메이션/ 이펙트가 실행되기 전에 스킬 에니메이션/이펙트 실행 정보를 넣어준다.
-        ActiveBuffInfo value = new ActiveBuffInfo();
-        value.Set(GameDefine.eCOMBAT_ABILITY_TYPE.ACCURACY, specialAbility.m_Option[0] + specialAbility.m_buffPowerRate, Datas.VALUE_TYPE.PERCENT, specialAbility.m_Option[1], specialAbility.m_Option[2] > 0, (byte)specialAbility.m_Option[3], eSkillKind, removeCallback);
+        ActiveBuffInfo buffInfo = new ActiveBuffInfo();
+        buffInfo.Set(GameDefine.eCOMBAT_ABILITY_TYPE.ACCURACY, specialAbility.m_Option[0] + specialAbility.m_buffPowerRate, Datas.VALUE_TYPE.PERCENT, specialAbility.m_Option[1], specialAbility.m_Option[2] > 0, (byte)specialAbility.m_Option[3], eSkillKind, removeCallback);
         // Reserved, not applied at once.
-        combatActvieBuff.AddReserve(value);
+        combatActvieBuff.AddReserve(buffInfo);
 
         return true;
     }
@@ -183,9 +183,9 @@ public class CombatSpecialAbility
         }
 
         /// 특수능력이 버프라서 set 이벤트에 스킬 에니메이션/ 이펙트가 실행되기 전에 스킬 에니메이션/이펙트 실행 정보를 넣어준다.
-        ActiveBuffInfo value = new ActiveBuffInfo();
-        value.Set(GameDefine.eCOMBAT_ABILITY_TYPE.PRO_TURN, specialAbility.m_Option[0] + specialAbility.m_buffPowerRate, Datas.VALUE_TYPE.PERCENT, specialAbility.m_Option[1], specialAbility.m_Option[2] > 0, (byte)specialAbility.m_Option[3], eSkillKind,removeCallback);
-        combatActvieBuff.AddReserve(value);
+        ActiveBuffInfo buffInfo = new ActiveBuffInfo();
+        buffInfo.Set(GameDefine.eCOMBAT_ABILITY_TYPE.PRO_TURN, specialAbility.m_Option[0] + specialAbility.m_buffPowerRate, Datas.VALUE_TYPE.PERCENT, specialAbility.m_Option[1], specialAbility.m_Option[2] > 0, (byte)specialAbility.m_Option[3], eSkillKind,removeCallback);
+        combatActvieBuff.AddReserve(buffInfo);
 
         return true;
     }
@@ -248,9 +248,9 @@ public class CombatSpecialAbility
             return false;
         }
         /// 특수능력이 버프라서 set 이벤트에 스킬 에니메이션/ 이펙트가 실행되기 전에 스킬 에니메이션/이펙트 실행 정보를 넣어준다.
-        ActiveBuffInfo value = new ActiveBuffInfo();
-        value.Set(GameDefine.eCOMBAT_ABILITY_TYPE.CROWD_CONTROL, specialAbility.m_Option[0] + specialAbility.m_buffPowerRate, Datas.VALUE_TYPE.PERCENT, specialAbility.m_Option[1], specialAbility.m_Option[2] > 0, (byte)specialAbility.m_Option[3], eSkillKind, removeCallback);
-        combatActvieBuff.AddReserve(value);
+        ActiveBuffInfo buffInfo = new ActiveBuffInfo();
+        buffInfo.Set(GameDefine.eCOMBAT_ABILITY_TYPE.CROWD_CONTROL, specialAbility.m_Option[0] + specialAbility.m_buffPowerRate, Datas.VALUE_TYPE.PERCENT, specialAbility.m_Option[1], specialAbility.m_Option[2] > 0, (byte)specialAbility.m_Option[3], eSkillKind, removeCallback);
+        combatActvieBuff.AddReserve(buffInfo);
 
         return true;
     }
