@@ -66,10 +66,10 @@ public class GuildCannonDlg : UIForm
 		// 1421 is also sent in the demolition request and must name the same building kind. With
 		// no row for this level, nothing below runs, so the labels and the remove button keep
 		// their previous state.
-		Datas.GuildBuildingInfoData data = Datas.GuildBuildingInfo.Find(1421,_level);
-		if (null != data)
+		Datas.GuildBuildingInfoData cannonTowerInfo = Datas.GuildBuildingInfo.Find(1421,_level);
+		if (null != cannonTowerInfo)
 		{
-			SetText(Components.Label_Title, string.Format("{0}", NTextManager.Instance.GetText(data.Name)));
+			SetText(Components.Label_Title, string.Format("{0}", NTextManager.Instance.GetText(cannonTowerInfo.Name)));
 			SetText(Components.Label_Explanation, NTextManager.Instance.GetText("UI_GUILD_CANNON_TOWER_DESC"));
 
 			//GunPowerForShip
