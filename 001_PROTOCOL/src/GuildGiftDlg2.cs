@@ -124,11 +124,11 @@ public class GuildGiftDlg2 : UIForm
 		if (null != presentitem)
 		{
 			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "event_giftpopup_2", AudioManager.ePlayType.FORCE);
-			Datas.ItemInfoData data = Datas.ItemInfo.Find(presentitem.ItemKind);
-			if (null != data)
+			Datas.ItemInfoData presentItemInfo = Datas.ItemInfo.Find(presentitem.ItemKind);
+			if (null != presentItemInfo)
 			{
-				SetText(Components.Label_SelectTitle, NTextManager.Instance.GetText(data.Name));
-				SetSprite(Components.Sprite_SelectGift, data.IconAtlas, data.Icon);
+				SetText(Components.Label_SelectTitle, NTextManager.Instance.GetText(presentItemInfo.Name));
+				SetSprite(Components.Sprite_SelectGift, presentItemInfo.IconAtlas, presentItemInfo.Icon);
 			}
 			// Each selection takes the next depth, starting at 10000, so it draws above earlier
 			// boxes.
@@ -175,11 +175,11 @@ public class GuildGiftDlg2 : UIForm
 		if (null != presentitem)
 		{
 			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "event_giftpopup_3", AudioManager.ePlayType.FORCE);
-			Datas.ItemInfoData data = Datas.ItemInfo.Find(presentitem.ItemKind);
-			if (null != data)
+			Datas.ItemInfoData presentItemInfo = Datas.ItemInfo.Find(presentitem.ItemKind);
+			if (null != presentItemInfo)
 			{
 				// The atlas must contain a sprite named after the icon with "_Open" appended.
-				SetSprite(Components.Sprite_GiftOpen, data.IconAtlas, data.Icon+"_Open");
+				SetSprite(Components.Sprite_GiftOpen, presentItemInfo.IconAtlas, presentItemInfo.Icon+"_Open");
 			}
 
 			// The previous effect is released before a new one is acquired, so only one pooled
@@ -311,11 +311,11 @@ public class GuildGiftDlg2 : UIForm
 				GuildPresentItem presentitem = NrTSingleton<GuildPresent>.Instance.GetItem(giftidx);
 				if (null != presentitem)
 				{
-					Datas.ItemInfoData data = Datas.ItemInfo.Find(presentitem.ItemKind);
-					if (null != data)
+					Datas.ItemInfoData presentItemInfo = Datas.ItemInfo.Find(presentitem.ItemKind);
+					if (null != presentItemInfo)
 					{
-						NewGiftBox.GetComponent<UISprite>().atlas = AtlasManager.Instance.Get(data.IconAtlas);
-						NewGiftBox.GetComponent<UISprite>().spriteName = data.Icon;
+						NewGiftBox.GetComponent<UISprite>().atlas = AtlasManager.Instance.Get(presentItemInfo.IconAtlas);
+						NewGiftBox.GetComponent<UISprite>().spriteName = presentItemInfo.Icon;
 						NewGiftBox.GetComponent<UISprite>().depth = _defaultpresentdepth;
 						_defaultpresentdepth++;
 					}
@@ -414,11 +414,11 @@ public class GuildGiftDlg2 : UIForm
 				GuildPresentItem presentitem = NrTSingleton<GuildPresent>.Instance.GetItem(i);
 				if (null != presentitem)
 				{
-					Datas.ItemInfoData data = Datas.ItemInfo.Find(presentitem.ItemKind);
-					if (null != data)
+					Datas.ItemInfoData presentItemInfo = Datas.ItemInfo.Find(presentitem.ItemKind);
+					if (null != presentItemInfo)
 					{
-						_gameobj_Giftbox[i].GetComponent<UISprite>().atlas = AtlasManager.Instance.Get(data.IconAtlas);
-						_gameobj_Giftbox[i].GetComponent<UISprite>().spriteName = data.Icon;
+						_gameobj_Giftbox[i].GetComponent<UISprite>().atlas = AtlasManager.Instance.Get(presentItemInfo.IconAtlas);
+						_gameobj_Giftbox[i].GetComponent<UISprite>().spriteName = presentItemInfo.Icon;
 						AttachTweenPosition(_gameobj_Giftbox[i]);
 						FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.GIFT_BOX, _gameobj_Giftbox[i].GetComponent<UISprite>().gameObject, false);
 					}
