@@ -155,12 +155,11 @@ public class GuildRadarDlg : UIForm
                      // Sends the same id 1701 and cell with state NONE and all other values
                      // zeroed. _cellx and _celly are read when confirm is pressed, so a later
                      // SetCell changes them.
-                     object obj = GS_GUILD_BUILD_UPDATE_REQ.CreateGS_GUILD_BUILD_UPDATE_REQ(
+                     return GS_GUILD_BUILD_UPDATE_REQ.CreateGS_GUILD_BUILD_UPDATE_REQ(
                          NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID,
                                                                                   guildbuild.FieldObjectID, 1701,
                                                                                   _cellx, _celly, 0, 0, (SByte)DEFINE.GameDefine.eGUILDBUILDSTATE.NONE,
                                                                                   (short)0, 0L, 0L, 0L, 0L);
-                     return obj;
                  };
                  NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, func, false);
 
