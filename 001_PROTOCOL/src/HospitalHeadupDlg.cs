@@ -127,10 +127,10 @@ public class HospitalHeadupDlg : HeadupDlg
         }
 
         // 치료 완료 보상.
-        WORK_REWARD_STANDBY data = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType(23);
+        WORK_REWARD_STANDBY rewardStandby = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType(23);
         // A pending reward for command type 23 shows the ceremony icon whether or not any work is
         // running.
-        if (data != null)
+        if (rewardStandby != null)
         {
             if (!IsFlag(State.HOSPITAL_CEREMONY))
                 SetFlag(State.HOSPITAL_CEREMONY);
@@ -251,10 +251,10 @@ public class HospitalHeadupDlg : HeadupDlg
     {
         // Zero means no reward is pending. In that case no request is sent and no sound plays.
         long rewardIDX = 0;
-        WORK_REWARD_STANDBY data = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType(23);
-        if (data != null)
+        WORK_REWARD_STANDBY rewardStandby = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType(23);
+        if (rewardStandby != null)
         {
-            rewardIDX = data.IDX;
+            rewardIDX = rewardStandby.IDX;
         }
 
         if (rewardIDX == 0)
