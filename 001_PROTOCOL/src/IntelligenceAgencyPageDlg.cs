@@ -197,17 +197,17 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 	private void OnClick_Help()
 	{
 		PublicSoundMethod.PlayClickCommon();
-		IntelligenceAgencyHelpDlg uIForm = UIFormManager.Instance.GetUIForm<IntelligenceAgencyHelpDlg>("IntelligenceAgencyHelpDlg");
-		uIForm.Open();
+		IntelligenceAgencyHelpDlg helpDlg = UIFormManager.Instance.GetUIForm<IntelligenceAgencyHelpDlg>("IntelligenceAgencyHelpDlg");
+		helpDlg.Open();
 	}
 
 	private void OnClick_BonusDetail()
 	{
 		PublicSoundMethod.PlayClickCommon();
-		IntelligenceSkillInfoPopupDlg uIForm = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
-		if (uIForm != null)
+		IntelligenceSkillInfoPopupDlg skillInfoPopupDlg = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
+		if (skillInfoPopupDlg != null)
 		{
-			uIForm.OpenWith(_selectedInfo.skillKind);
+			skillInfoPopupDlg.OpenWith(_selectedInfo.skillKind);
 		}
 	}
 
