@@ -126,13 +126,13 @@ public class ItemDisassembleResultDlg : UIForm
     //-------------------------------------------------------------------
     public void SetResultItem(GS_EQUIPMENT_DISASSEMBLE_ACK ack)
     {
-        ItemInfoData info = null;
+        ItemInfoData rewardItemInfo = null;
 
         // Only the first reward entry is shown. If its item data is missing, the method returns
         // with the labels and _isCritical left as they were.
-        info = ItemInfo.Find(ack.GetRewardItemKind(0));
+        rewardItemInfo = ItemInfo.Find(ack.GetRewardItemKind(0));
 
-        if (info == null)
+        if (rewardItemInfo == null)
             return;
 
         // The equipment is only looked up as a gate. If the broken-down item is no longer in the
@@ -142,9 +142,9 @@ public class ItemDisassembleResultDlg : UIForm
         if (ei == null)
             return;
 
-        SetSprite( Components.Sprite_Icon_01, info.IconAtlas, info.Icon );
+        SetSprite( Components.Sprite_Icon_01, rewardItemInfo.IconAtlas, rewardItemInfo.Icon );
         // For example, a reward count of 3 gives "<item name> X 3".
-        GetControl<UILabel>(Components.Label_ItemName).text = NTextManager.Instance.GetText(info.Name) + " X " + ack.GetRewardItemCount(0).ToString();
+        GetControl<UILabel>(Components.Label_ItemName).text = NTextManager.Instance.GetText(rewardItemInfo.Name) + " X " + ack.GetRewardItemCount(0).ToString();
         
         _isCritical = ack.IsCritical;
 
