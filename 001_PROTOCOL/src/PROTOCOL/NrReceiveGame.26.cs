@@ -49,23 +49,23 @@ namespace PROTOCOL
 							}
 						}
 
-						_NoticeInfo info = new _NoticeInfo();
+						_NoticeInfo noticeInfo = new _NoticeInfo();
 						if (rolling_data.IsMessageTextKey == true)
 						{ 
 							// All params are joined into one string and passed as the single
 							// argument, so only {0} in the message template is filled. A template
 							// that refers to {1} or higher makes string.Format throw a
 							// FormatException.
-							info.content = string.Format(NTextManager.Instance.GetText(TKString.BytesString(rolling_data.GetMessageBytes())), strParam);
+							noticeInfo.content = string.Format(NTextManager.Instance.GetText(TKString.BytesString(rolling_data.GetMessageBytes())), strParam);
 						}
 						else
 						{
-							info.content = string.Format(TKString.BytesString(rolling_data.GetMessageBytes()), strParam);
+							noticeInfo.content = string.Format(TKString.BytesString(rolling_data.GetMessageBytes()), strParam);
 						}
-						info.start_date = rolling_data.StartTime;
-						info.end_date = rolling_data.EndTime;
+						noticeInfo.start_date = rolling_data.StartTime;
+						noticeInfo.end_date = rolling_data.EndTime;
 
-	                    RollingNoticeDlg.AddRollingNoticeDataServer(info);
+	                    RollingNoticeDlg.AddRollingNoticeDataServer(noticeInfo);
 					}
 				}
 			}
@@ -543,8 +543,8 @@ namespace PROTOCOL
 				// from the packet keep their earlier values.
 				for (int i = 0; i < recv.ShipDecommissionInfoLength; ++i)
 				{
-					PROTOCOL.FLATBUFFERS.SHIP_DECOMMISSION_INFO info = recv.GetShipDecommissionInfo(i);
-					User.Instance.ShipDecommissionManager.Set(info.ShipKind, info.Level, info.Point, info.DecommissionCount);
+					PROTOCOL.FLATBUFFERS.SHIP_DECOMMISSION_INFO decommissionInfo = recv.GetShipDecommissionInfo(i);
+					User.Instance.ShipDecommissionManager.Set(decommissionInfo.ShipKind, decommissionInfo.Level, decommissionInfo.Point, decommissionInfo.DecommissionCount);
 				}
 			}
 		}
