@@ -219,13 +219,13 @@ public class CarrierUpgradeDlg : UIForm
 		{
 			return false;
 		}
-		PopUpAlarmDlg uIForm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+		PopUpAlarmDlg alarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
 		if (Datas.CarrierInfo.IsUpgradeCarrierMaxLevel(curCarrierInfo.m_iCarrierLevel))
 		{
-			if ((UnityEngine.Object)uIForm != (UnityEngine.Object)null)
+			if ((UnityEngine.Object)alarmDlg != (UnityEngine.Object)null)
 			{
-				uIForm.Open();
-				uIForm.Set(NTextManager.Instance.GetText("ERROR_CARRIER_LEVEL_MAX"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+				alarmDlg.Open();
+				alarmDlg.Set(NTextManager.Instance.GetText("ERROR_CARRIER_LEVEL_MAX"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			}
 			return false;
 		}
@@ -234,10 +234,10 @@ public class CarrierUpgradeDlg : UIForm
 		NrNextCarrierInfo = Datas.CarrierInfo.Find(curCarrierInfo.m_iCarrierKind + 1);
 		if (NrNextCarrierInfo == null)
 		{
-			if ((UnityEngine.Object)uIForm != (UnityEngine.Object)null)
+			if ((UnityEngine.Object)alarmDlg != (UnityEngine.Object)null)
 			{
-				uIForm.Open();
-				uIForm.Set(NTextManager.Instance.GetText("ERROR_CARRIER_LEVEL_MAX"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+				alarmDlg.Open();
+				alarmDlg.Set(NTextManager.Instance.GetText("ERROR_CARRIER_LEVEL_MAX"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			}
 			return false;
 		}
@@ -449,41 +449,41 @@ public class CarrierUpgradeDlg : UIForm
 				{
 					continue;
 				}
-				GridItem_NeedResourceInfo gridItem_NeedResourceInfo2 = _customGrid._dataManager._TotalDataList[j] as GridItem_NeedResourceInfo;
-				if (gridItem_NeedResourceInfo2 == null)
+				GridItem_NeedResourceInfo needResourceInfo = _customGrid._dataManager._TotalDataList[j] as GridItem_NeedResourceInfo;
+				if (needResourceInfo == null)
 				{
 					continue;
 				}
-				switch (gridItem_NeedResourceInfo2._itemKind)
+				switch (needResourceInfo._itemKind)
 				{
 				case 1:
-					if (gridItem_NeedResourceInfo2._needFood > NrTSingleton<User>.Instance.Food)
+					if (needResourceInfo._needFood > NrTSingleton<User>.Instance.Food)
 					{
 						result = eRESULT.RESOURCE_INSUFFICIENT_OIL;
 					}
 					break;
 				case 2:
-					if (gridItem_NeedResourceInfo2._needIron > NrTSingleton<User>.Instance.Iron)
+					if (needResourceInfo._needIron > NrTSingleton<User>.Instance.Iron)
 					{
 						result = eRESULT.RESOURCE_INSUFFICIENT_IRON;
 					}
 					break;
 				case 3:
-					if (gridItem_NeedResourceInfo2._needOil > NrTSingleton<User>.Instance.Oil)
+					if (needResourceInfo._needOil > NrTSingleton<User>.Instance.Oil)
 					{
 						result = eRESULT.RESOURCE_INSUFFICIENT_RUBBLE;
 					}
 					break;
 				case 4:
-					if (gridItem_NeedResourceInfo2._needSilver > NrTSingleton<User>.Instance.Silver)
+					if (needResourceInfo._needSilver > NrTSingleton<User>.Instance.Silver)
 					{
 						result = eRESULT.RESOURCE_INSUFFICIENT_SILVER;
 					}
 					break;
 				default:
 				{
-					int itemNum2 = NrTSingleton<Inventory>.Instance.GetItemNum(gridItem_NeedResourceInfo2._itemKind);
-					if (gridItem_NeedResourceInfo2._itemCount > itemNum2)
+					int ownedItemNum = NrTSingleton<Inventory>.Instance.GetItemNum(needResourceInfo._itemKind);
+					if (needResourceInfo._itemCount > ownedItemNum)
 					{
 						result = eRESULT.NOT_ENOUGH_NEEDITEM_FOR_SQUADRON_LEVEL;
 					}
@@ -549,41 +549,41 @@ public class CarrierUpgradeDlg : UIForm
 				{
 					continue;
 				}
-				GridItem_NeedResourceInfo gridItem_NeedResourceInfo2 = _customGrid._dataManager._TotalDataList[j] as GridItem_NeedResourceInfo;
-				if (gridItem_NeedResourceInfo2 == null)
+				GridItem_NeedResourceInfo needResourceInfo = _customGrid._dataManager._TotalDataList[j] as GridItem_NeedResourceInfo;
+				if (needResourceInfo == null)
 				{
 					continue;
 				}
-				switch (gridItem_NeedResourceInfo2._itemKind)
+				switch (needResourceInfo._itemKind)
 				{
 				case 1:
-					if (gridItem_NeedResourceInfo2._needFood > NrTSingleton<User>.Instance.Food)
+					if (needResourceInfo._needFood > NrTSingleton<User>.Instance.Food)
 					{
 						return result = eRESULT.RESOURCE_INSUFFICIENT_OIL;
 					}
 					break;
 				case 2:
-					if (gridItem_NeedResourceInfo2._needIron > NrTSingleton<User>.Instance.Iron)
+					if (needResourceInfo._needIron > NrTSingleton<User>.Instance.Iron)
 					{
 						return result = eRESULT.RESOURCE_INSUFFICIENT_IRON;
 					}
 					break;
 				case 3:
-					if (gridItem_NeedResourceInfo2._needOil > NrTSingleton<User>.Instance.Oil)
+					if (needResourceInfo._needOil > NrTSingleton<User>.Instance.Oil)
 					{
 						return result = eRESULT.RESOURCE_INSUFFICIENT_RUBBLE;
 					}
 					break;
 				case 4:
-					if (gridItem_NeedResourceInfo2._needSilver > NrTSingleton<User>.Instance.Silver)
+					if (needResourceInfo._needSilver > NrTSingleton<User>.Instance.Silver)
 					{
 						return result = eRESULT.RESOURCE_INSUFFICIENT_SILVER;
 					}
 					break;
 				default:
 				{
-					int itemNum2 = NrTSingleton<Inventory>.Instance.GetItemNum(gridItem_NeedResourceInfo2._itemKind);
-					if (gridItem_NeedResourceInfo2._itemCount > itemNum2)
+					int ownedItemNum = NrTSingleton<Inventory>.Instance.GetItemNum(needResourceInfo._itemKind);
+					if (needResourceInfo._itemCount > ownedItemNum)
 					{
 						return result = eRESULT.NOT_ENOUGH_NEEDITEM_FOR_SQUADRON_LEVEL;
 					}
