@@ -164,15 +164,15 @@ public class DailyPoint
 		if (right)
 		{
 			this._firstpoint = first;
-			byte b = (byte)(Datas.QuestDailyAchievementInfo.GetLevel(first) + 1);
-			if (b != this._firstlevel && (int)(b + 4) <= Datas.QuestDailyAchievementInfo.GetMaxCount(NrTSingleton<Territory>.Instance.GetCastleLevel()))
+			byte newFirstLevel = (byte)(Datas.QuestDailyAchievementInfo.GetLevel(first) + 1);
+			if (newFirstLevel != this._firstlevel && (int)(newFirstLevel + 4) <= Datas.QuestDailyAchievementInfo.GetMaxCount(NrTSingleton<Territory>.Instance.GetCastleLevel()))
 			{
-				this._firstlevel = b;
-				this._lastlevel = (byte)(b + 4);
-				Datas.QuestDailyAchievementInfoData questDailyAchievementInfoData = Datas.QuestDailyAchievementInfo.Find((int)this._lastlevel);
-				if (questDailyAchievementInfoData != null)
+				this._firstlevel = newFirstLevel;
+				this._lastlevel = (byte)(newFirstLevel + 4);
+				Datas.QuestDailyAchievementInfoData lastLevelInfo = Datas.QuestDailyAchievementInfo.Find((int)this._lastlevel);
+				if (lastLevelInfo != null)
 				{
-					this._lastpoint = questDailyAchievementInfoData.Grade;
+					this._lastpoint = lastLevelInfo.Grade;
 				}
 				this.ChangeFirstPoint();
 			}
@@ -184,16 +184,16 @@ public class DailyPoint
 		else
 		{
 			this._lastpoint = last;
-			byte b2 = (byte)(Datas.QuestDailyAchievementInfo.GetLevel(last) - 1);
-			// Requiring b2 >= 4 keeps the derived first level from going below zero.
-			if (b2 != this._lastlevel && b2 - 4 >= 0)
+			byte newLastLevel = (byte)(Datas.QuestDailyAchievementInfo.GetLevel(last) - 1);
+			// Requiring newLastLevel >= 4 keeps the derived first level from going below zero.
+			if (newLastLevel != this._lastlevel && newLastLevel - 4 >= 0)
 			{
-				this._lastlevel = b2;
-				this._firstlevel = (byte)(b2 - 4);
-				Datas.QuestDailyAchievementInfoData questDailyAchievementInfoData2 = Datas.QuestDailyAchievementInfo.Find((int)this._firstlevel);
-				if (questDailyAchievementInfoData2 != null)
+				this._lastlevel = newLastLevel;
+				this._firstlevel = (byte)(newLastLevel - 4);
+				Datas.QuestDailyAchievementInfoData firstLevelInfo = Datas.QuestDailyAchievementInfo.Find((int)this._firstlevel);
+				if (firstLevelInfo != null)
 				{
-					this._firstpoint = questDailyAchievementInfoData2.Grade;
+					this._firstpoint = firstLevelInfo.Grade;
 				}
 				this.ChangeFirstPoint();
 			}
