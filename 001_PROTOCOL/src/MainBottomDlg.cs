@@ -2142,10 +2142,10 @@ public class MainBottomDlg : UIForm
 	{
 		if (GameMain.Instance.mainStage.Equals("TerritoryStage"))
 		{
-			MainBuildSelectDlg uIForm = UIFormManager.Instance.GetUIForm<MainBuildSelectDlg>("MainBuildSelectDlg", "UI Root");
-			if (uIForm.Visible)
+			MainBuildSelectDlg mainBuildSelectDlg = UIFormManager.Instance.GetUIForm<MainBuildSelectDlg>("MainBuildSelectDlg", "UI Root");
+			if (mainBuildSelectDlg.Visible)
 			{
-				uIForm.Close();
+				mainBuildSelectDlg.Close();
 			}
 		}
 	}
@@ -2542,8 +2542,8 @@ public class MainBottomDlg : UIForm
 			mainTopDlg.Show();
 		}
 		UIFormManager.Instance.Push_UI<MailListDlg>("MailListDlg");
-		MailListDlg uIForm = UIFormManager.Instance.GetUIForm<MailListDlg>("MailListDlg", "UI Root");
-		uIForm.Show();
+		MailListDlg mailListDlg = UIFormManager.Instance.GetUIForm<MailListDlg>("MailListDlg", "UI Root");
+		mailListDlg.Show();
 		GuideArrowDlg guideArrowDlg = UIFormManager.Instance.FindUIForm<GuideArrowDlg>("GuideArrowDlg");
 		if (guideArrowDlg != null)
 		{
@@ -2704,19 +2704,19 @@ public class MainBottomDlg : UIForm
 		// the matching dialog was obtained.
 		if (NrTSingleton<User>.Instance.mailBox.HasGuildCannonMail() || NrTSingleton<User>.Instance.mailBox.HasGuildObjectMail())
 		{
-			GuildCannonNoteDlg uIForm = UIFormManager.Instance.GetUIForm<GuildCannonNoteDlg>("GuildCannonNoteDlg", "UI Root");
-			if (uIForm != null)
+			GuildCannonNoteDlg guildCannonNoteDlg = UIFormManager.Instance.GetUIForm<GuildCannonNoteDlg>("GuildCannonNoteDlg", "UI Root");
+			if (guildCannonNoteDlg != null)
 			{
-				uIForm.Open();
+				guildCannonNoteDlg.Open();
 				mBottomReport.HideMail();
 			}
 		}
 		else if (NrTSingleton<User>.Instance.mailBox.HasPickingMails())
 		{
-			MailReport_ResourcesNoteDlg uIForm2 = UIFormManager.Instance.GetUIForm<MailReport_ResourcesNoteDlg>("MailReport_ResourcesNoteDlg", "UI Root");
-			if ((bool)uIForm2)
+			MailReport_ResourcesNoteDlg resourcesNoteDlg = UIFormManager.Instance.GetUIForm<MailReport_ResourcesNoteDlg>("MailReport_ResourcesNoteDlg", "UI Root");
+			if ((bool)resourcesNoteDlg)
 			{
-				uIForm2.Open();
+				resourcesNoteDlg.Open();
 				mBottomReport.HideMail();
 			}
 		}
@@ -2819,12 +2819,12 @@ public class MainBottomDlg : UIForm
 
 	private void OnClick_Coordinate()
 	{
-		CoordinateDlg uIForm = UIFormManager.Instance.GetUIForm<CoordinateDlg>("CoordinateDlg", "UI Root");
-		if (!(null == uIForm))
+		CoordinateDlg coordinateDlg = UIFormManager.Instance.GetUIForm<CoordinateDlg>("CoordinateDlg", "UI Root");
+		if (!(null == coordinateDlg))
 		{
 			// Uses the last clamped coordinates.
-			uIForm.SetData(mBottomCoordinate.FieldCoordinateX, mBottomCoordinate.FieldCoordinateY, string.Empty);
-			uIForm.Open();
+			coordinateDlg.SetData(mBottomCoordinate.FieldCoordinateX, mBottomCoordinate.FieldCoordinateY, string.Empty);
+			coordinateDlg.Open();
 		}
 	}
 
@@ -2834,10 +2834,10 @@ public class MainBottomDlg : UIForm
 		// requests the list. Once loaded, it opens the dialog and refreshes the bookmarks.
 		if (!NrTSingleton<User>.Instance.IsGetBookmarkInfos)
 		{
-			BookmarkDlg uIForm = UIFormManager.Instance.GetUIForm<BookmarkDlg>("BookmarkDlg", "UI Root");
-			if (null != uIForm)
+			BookmarkDlg bookmarkDlg = UIFormManager.Instance.GetUIForm<BookmarkDlg>("BookmarkDlg", "UI Root");
+			if (null != bookmarkDlg)
 			{
-				uIForm.SetCoord(mBottomCoordinate.FieldCoordinateX, mBottomCoordinate.FieldCoordinateY);
+				bookmarkDlg.SetCoord(mBottomCoordinate.FieldCoordinateX, mBottomCoordinate.FieldCoordinateY);
 			}
 			Func<object> func = () =>
 			{
@@ -2848,11 +2848,11 @@ public class MainBottomDlg : UIForm
 		}
 		else
 		{
-			BookmarkDlg uIForm2 = UIFormManager.Instance.OpenUIForm<BookmarkDlg>("BookmarkDlg", "UI Root", true);
-			if (null != uIForm2)
+			BookmarkDlg openedBookmarkDlg = UIFormManager.Instance.OpenUIForm<BookmarkDlg>("BookmarkDlg", "UI Root", true);
+			if (null != openedBookmarkDlg)
 			{
-				uIForm2.SetCoord(mBottomCoordinate.FieldCoordinateX, mBottomCoordinate.FieldCoordinateY);
-				uIForm2.RefreshBookmarks();
+				openedBookmarkDlg.SetCoord(mBottomCoordinate.FieldCoordinateX, mBottomCoordinate.FieldCoordinateY);
+				openedBookmarkDlg.RefreshBookmarks();
 			}
 		}
 	}
