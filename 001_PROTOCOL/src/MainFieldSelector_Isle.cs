@@ -532,16 +532,16 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 	public void OnClickButtonFleetSupport(GameObject pSender)
 	{
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
-		FleetSupportDlg uIForm = UIFormManager.Instance.GetUIForm<FleetSupportDlg>("FleetSupportDlg", "UI Root");
+		FleetSupportDlg fleetSupportDlg = UIFormManager.Instance.GetUIForm<FleetSupportDlg>("FleetSupportDlg", "UI Root");
 		// The selector closes even if FleetSupportDlg could not be found. The target is always on
 		// the JADE field.
-		if ((null != uIForm) && null != FieldObject.CurFieldObject)
+		if ((null != fleetSupportDlg) && null != FieldObject.CurFieldObject)
 		{
-			uIForm.TargetUID = FieldObject.CurFieldObject.foBuild.uid;
-			uIForm.TargetCellX = FieldObject.CurFieldObject.foBuild.x;
-			uIForm.TargetCellY = FieldObject.CurFieldObject.foBuild.y;
-			uIForm.TargetFieldType = FieldType.JADE;
-			uIForm.Open();
+			fleetSupportDlg.TargetUID = FieldObject.CurFieldObject.foBuild.uid;
+			fleetSupportDlg.TargetCellX = FieldObject.CurFieldObject.foBuild.x;
+			fleetSupportDlg.TargetCellY = FieldObject.CurFieldObject.foBuild.y;
+			fleetSupportDlg.TargetFieldType = FieldType.JADE;
+			fleetSupportDlg.Open();
 		}
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 	}
@@ -562,8 +562,8 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 	{
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_icon_F_territoryReturn", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
 		// The repair list opens only while CastleInfoDlg exists.
-		CastleInfoDlg uIForm = UIFormManager.Instance.GetUIForm<CastleInfoDlg>("CastleInfoDlg", "UI Root");
-		if ((bool)uIForm)
+		CastleInfoDlg castleInfoDlg = UIFormManager.Instance.GetUIForm<CastleInfoDlg>("CastleInfoDlg", "UI Root");
+		if ((bool)castleInfoDlg)
 		{
 			RepairDlg repairDlg = UIFormManager.Instance.OpenUIForm<RepairDlg>("RepairDlg", "UI Root", true);
 			if (repairDlg != null)
@@ -631,13 +631,13 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 			{
 				AttackOrganizationDlg.OpenUI(delegate(DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 				{
-					AttackOrganizationDlg_Isle uIForm = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Isle>("AttackOrganizationDlg", "UI Root", true);
-					if ((bool)uIForm)
+					AttackOrganizationDlg_Isle attackDlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Isle>("AttackOrganizationDlg", "UI Root", true);
+					if ((bool)attackDlg)
 					{
 						// The target is read again from the picked object when the player
 						// confirms, not from _selectFieldObj.
 						FieldObject pickedFieldObject = UIFormManager.Instance.GetPickedGameObject().GetComponent<FieldObject>();
-						uIForm.SetUI_ToUserIsle(pickedFieldObject, data, side);
+						attackDlg.SetUI_ToUserIsle(pickedFieldObject, data, side);
 					}
 				}, new AttackOrganizationData(eATTACK_MODE.ATTACK_USER_ISLE));
 				UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
@@ -676,12 +676,12 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 				IMailTitle reconMail = NrTSingleton<User>.Instance.mailBox.GetReconMail(FieldObject.CurFieldObject.foBuild.uid, 1800L, GameDefine.eMAIL_TYPE.NORMAL_SPYINFO_GET);
 				if (reconMail == null)
 				{
-					MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-					uIForm.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("UI_SHIP_ORGANIZATION_ALERT_SCOUT"), ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"), NextStep_Rally, ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_SCOUT"), delegate
+					MessageBoxDlg scoutWarningDlg = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+					scoutWarningDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("UI_SHIP_ORGANIZATION_ALERT_SCOUT"), ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"), NextStep_Rally, ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_SCOUT"), delegate
 					{
 						UIFormManager.Instance.OpenUIForm<FieldScoutDlg>("FieldScoutDlg_2", "UI Root", true);
 					}, MessageBoxDlg.DlgTypeFlag.NoButtonGray | MessageBoxDlg.DlgTypeFlag.YesButtonRed);
-					uIForm.Open();
+					scoutWarningDlg.Open();
 				}
 				else
 				{
@@ -728,12 +728,12 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 					IMailTitle reconMail = NrTSingleton<User>.Instance.mailBox.GetReconMail(FieldObject.CurFieldObject.foBuild.uid, 1800L, GameDefine.eMAIL_TYPE.NORMAL_SPYINFO_GET);
 					if (reconMail == null)
 					{
-						MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-						uIForm.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("UI_SHIP_ORGANIZATION_ALERT_SCOUT"), ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"), NextStep, ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_SCOUT"), delegate
+						MessageBoxDlg scoutWarningDlg = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+						scoutWarningDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("UI_SHIP_ORGANIZATION_ALERT_SCOUT"), ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"), NextStep, ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_SCOUT"), delegate
 						{
 							UIFormManager.Instance.OpenUIForm<FieldScoutDlg>("FieldScoutDlg_2", "UI Root", true);
 						}, MessageBoxDlg.DlgTypeFlag.NoButtonBlue | MessageBoxDlg.DlgTypeFlag.YesButtonRed);
-						uIForm.Open();
+						scoutWarningDlg.Open();
 					}
 					else
 					{
@@ -755,11 +755,11 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 	{
 		if (User.IsChina())
 		{
-			PKQuestionDlg uIForm = UIFormManager.Instance.GetUIForm<PKQuestionDlg>();
-			if (null != uIForm)
+			PKQuestionDlg pkQuestionDlg = UIFormManager.Instance.GetUIForm<PKQuestionDlg>();
+			if (null != pkQuestionDlg)
 			{
-				uIForm.Change_UI(GameDefine.ePKQUESTION_TYPE.TYPE_SALE);
-				uIForm.Open();
+				pkQuestionDlg.Change_UI(GameDefine.ePKQUESTION_TYPE.TYPE_SALE);
+				pkQuestionDlg.Open();
 			}
 		}
 	}
@@ -789,8 +789,8 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		// one of the three is enough.
 		if (!NrTSingleton<User>.Instance.CheckEmpireAirStrikeQuest() && !NrTSingleton<User>.Instance.CheckStrikeRange(FieldObject.CurFieldObject.transform.position) && !NrTSingleton<User>.Instance.CheckStrikeRangeFromCarrier(FieldObject.CurFieldObject.transform.position))
 		{
-			PopUpAlarmDlg popUpAlarmDlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-			popUpAlarmDlg2.Set(ValtaNix.NTextManager.Instance.GetText("UI_MESSAGE_OUT_OF_RANGE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg outOfRangeAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+			outOfRangeAlarmDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_MESSAGE_OUT_OF_RANGE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			return;
 		}
 		// The cooldown message refreshes its remaining time on every update and closes itself as
@@ -823,12 +823,12 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 				IMailTitle reconMail = NrTSingleton<User>.Instance.mailBox.GetReconMail(FieldObject.CurFieldObject.foBuild.uid, 1800L, GameDefine.eMAIL_TYPE.NORMAL_SPYINFO_GET);
 				if (reconMail == null)
 				{
-					MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-					uIForm.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("UI_SHIP_ORGANIZATION_ALERT_SCOUT"), ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_STRIKE"), NextStep, ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_SCOUT"), delegate
+					MessageBoxDlg scoutWarningDlg = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+					scoutWarningDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("UI_SHIP_ORGANIZATION_ALERT_SCOUT"), ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_STRIKE"), NextStep, ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_SCOUT"), delegate
 					{
 						UIFormManager.Instance.OpenUIForm<FieldScoutDlg>("FieldScoutDlg_2", "UI Root", true);
 					}, MessageBoxDlg.DlgTypeFlag.NoButtonGray | MessageBoxDlg.DlgTypeFlag.YesButtonRed);
-					uIForm.Open();
+					scoutWarningDlg.Open();
 				}
 				else
 				{
@@ -908,10 +908,10 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 			mOrganData = new AttackOrganizationData((!FieldObject.CurFieldObject.foBuild.IsEmpireNPC) ? eATTACK_MODE.ATTACK_STRIKE : eATTACK_MODE.ATTACK_STRIKE_EMPIRE_NPC);
 			AttackOrganizationDlg.OpenUI(delegate(DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 			{
-				AttackOrganizationDlg_Strike uIForm = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Strike>("AttackOrganizationDlg", "UI Root", true);
-				if (uIForm != null)
+				AttackOrganizationDlg_Strike strikeDlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Strike>("AttackOrganizationDlg", "UI Root", true);
+				if (strikeDlg != null)
 				{
-					uIForm.SetUI_Strike(data, side);
+					strikeDlg.SetUI_Strike(data, side);
 				}
 			}, mOrganData);
 		}
@@ -919,10 +919,10 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		{
 			AttackOrganizationDlg.OpenUI(delegate(DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 			{
-				AttackOrganizationDlg_Isle uIForm = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Isle>("AttackOrganizationDlg", "UI Root", true);
-				if (uIForm != null)
+				AttackOrganizationDlg_Isle attackDlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Isle>("AttackOrganizationDlg", "UI Root", true);
+				if (attackDlg != null)
 				{
-					uIForm.SetUI_ToEmpireIsle(data, side);
+					attackDlg.SetUI_ToEmpireIsle(data, side);
 				}
 			}, new AttackOrganizationData(eATTACK_MODE.ATTACK_EMPIRE_ISLE));
 		}
@@ -930,10 +930,10 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		{
 			AttackOrganizationDlg.OpenUI(delegate(DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 			{
-				AttackOrganizationDlg_Isle uIForm = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Isle>("AttackOrganizationDlg", "UI Root", true);
-				if (uIForm != null)
+				AttackOrganizationDlg_Isle attackDlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Isle>("AttackOrganizationDlg", "UI Root", true);
+				if (attackDlg != null)
 				{
-					uIForm.SetUI_ToUserIsle(targetFieldObj, data, side);
+					attackDlg.SetUI_ToUserIsle(targetFieldObj, data, side);
 				}
 			}, new AttackOrganizationData(eATTACK_MODE.ATTACK_USER_ISLE));
 		}
@@ -950,9 +950,9 @@ public class MainFieldSelector_Isle : MainFieldSelectDlg.MainFieldSelector
 		{
 			// Empire NPC rallies pass the target's level to the timing dialog. Player targets open
 			// it with no target info.
-			AssembleTimeDlg uIForm = UIFormManager.Instance.GetUIForm<AssembleTimeDlg>("AssembleTimeDlg", "UI Root");
-			uIForm.targetinfo = new AssembleTimeDlg.TargetInfo(true, FieldObject.CurFieldObject.foBuild.level);
-			uIForm.Open();
+			AssembleTimeDlg assembleTimeDlg = UIFormManager.Instance.GetUIForm<AssembleTimeDlg>("AssembleTimeDlg", "UI Root");
+			assembleTimeDlg.targetinfo = new AssembleTimeDlg.TargetInfo(true, FieldObject.CurFieldObject.foBuild.level);
+			assembleTimeDlg.Open();
 		}
 		else
 		{
