@@ -48,8 +48,8 @@ namespace PROTOCOL
                         // The popup is not opened here. It is built inside the callback handed to
                         // OnError, so the error handler decides when it appears.
                         ErrorNetworkHandler.DEFAULTPARAM.customFunc = () => {
-                            PopUpAlarmDlg dlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                            dlg2.Set(NTextManager.Instance.GetText("ERROR_CANT_MOVE_FLEET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                            PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                            alarmDlg.Set(NTextManager.Instance.GetText("ERROR_CANT_MOVE_FLEET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         };
                         // The overload taking DEFAULTPARAM is used so that the custom popup
                         // callback goes along with the code.
@@ -62,8 +62,8 @@ namespace PROTOCOL
                         // error's callback.
                         ErrorNetworkHandler.DEFAULTPARAM.Clear();
                         ErrorNetworkHandler.DEFAULTPARAM.customFunc = () => {
-                            PopUpAlarmDlg dlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                            dlg2.Set(NTextManager.Instance.GetText("ERROR_SAILING_FLEET_EXISTS_TO_TARGET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                            PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                            alarmDlg.Set(NTextManager.Instance.GetText("ERROR_SAILING_FLEET_EXISTS_TO_TARGET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         };
                         ErrorNetworkHandler.OnError(packet.Result, ErrorNetworkHandler.DEFAULTPARAM); 
                     }
@@ -74,8 +74,8 @@ namespace PROTOCOL
                         // not-enough-action result.
                         ErrorNetworkHandler.DEFAULTPARAM.Clear();
                         ErrorNetworkHandler.DEFAULTPARAM.customFunc = () => {
-                            PopUpAlarmDlg dlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                            dlg2.Set(NTextManager.Instance.GetText("ERROR_CARRIER_NOT_ENOUGH_DURABILITY"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                            PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                            alarmDlg.Set(NTextManager.Instance.GetText("ERROR_CARRIER_NOT_ENOUGH_DURABILITY"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         };
                         ErrorNetworkHandler.OnError(packet.Result, ErrorNetworkHandler.DEFAULTPARAM);
                     }
@@ -271,8 +271,8 @@ namespace PROTOCOL
                     {
                         ErrorNetworkHandler.DEFAULTPARAM.Clear();
                         ErrorNetworkHandler.DEFAULTPARAM.customFunc = () => {
-                            PopUpAlarmDlg dlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                            dlg2.Set(NTextManager.Instance.GetText("ERROR_CANT_MOVE_FLEET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                            PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                            alarmDlg.Set(NTextManager.Instance.GetText("ERROR_CANT_MOVE_FLEET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         };
                         ErrorNetworkHandler.OnError(packet.Result, ErrorNetworkHandler.DEFAULTPARAM); 
                     }
@@ -280,8 +280,8 @@ namespace PROTOCOL
                     {
                         ErrorNetworkHandler.DEFAULTPARAM.Clear();
                         ErrorNetworkHandler.DEFAULTPARAM.customFunc = () => {
-                            PopUpAlarmDlg dlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                            dlg2.Set(NTextManager.Instance.GetText("ERROR_SAILING_FLEET_EXISTS_TO_TARGET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                            PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                            alarmDlg.Set(NTextManager.Instance.GetText("ERROR_SAILING_FLEET_EXISTS_TO_TARGET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         };
                         ErrorNetworkHandler.OnError(packet.Result, ErrorNetworkHandler.DEFAULTPARAM); 
                     }
@@ -290,8 +290,8 @@ namespace PROTOCOL
                     {
                         ErrorNetworkHandler.DEFAULTPARAM.Clear();
                         ErrorNetworkHandler.DEFAULTPARAM.customFunc = () => {
-                            PopUpAlarmDlg dlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                            dlg2.Set(NTextManager.Instance.GetText("ERROR_CARRIER_NOT_ENOUGH_DURABILITY"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                            PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                            alarmDlg.Set(NTextManager.Instance.GetText("ERROR_CARRIER_NOT_ENOUGH_DURABILITY"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         };
                         ErrorNetworkHandler.OnError(packet.Result, ErrorNetworkHandler.DEFAULTPARAM);
                     }
