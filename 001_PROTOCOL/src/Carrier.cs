@@ -556,13 +556,13 @@ public class Carrier
 		float fAmount = 0f;
 		// The delegate reads fAmount when it is called. Only the durability row sets it, and later
 		// rows reuse whatever value it was left at.
-		Action<int, string, string> itemAdd = delegate(int num, string curInfo, string addInfo)
+		Action<int, string, string> itemAdd = delegate(int index, string curInfo, string addInfo)
 		{
 			GridItem_CarrierDetailInfo objGrid = new GridItem_CarrierDetailInfo();
-			objGrid.SetInfo(num, curInfo, addInfo, IsField, true, fAmount);
+			objGrid.SetInfo(index, curInfo, addInfo, IsField, true, fAmount);
 			objectListTemp.Add(objGrid);
 		};
-		int num2 = 0;
+		int rowIndex = 0;
 		string curInfo2 = string.Empty;
 		string addInfo2 = string.Empty;
 		double fCur2 = 0.0;
@@ -573,62 +573,62 @@ public class Carrier
 		fAdd2 = (IsField ? m_iCarrierMaxRepairDuability : fCur2 - nrOriginalInfo.SpecDurability);
 		curInfo2 = fCur2.ToString();
 		addInfo2 = ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		num2 = 3;
+		rowIndex = 3;
 		// Fill ratio, e.g. 600 durability against a 800 cap gives 0.75.
 		fAmount = (IsField ? ((float)m_iCarrierDuability.Value / (float)fAdd2) : 0f);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 4;
+		itemAdd(rowIndex, curInfo2, addInfo2);
+		rowIndex = 4;
 		// Repair cap as a percent of max, e.g. 800 / 1000 * 100 = 80.0.
-		double num3 = (float)m_iCarrierMaxRepairDuability / (float)curCarrierMaxDurability * 100f;
-		fCur2 = (IsField ? num3 : 100.0);
+		double repairPercent = (float)m_iCarrierMaxRepairDuability / (float)curCarrierMaxDurability * 100f;
+		fCur2 = (IsField ? repairPercent : 100.0);
 		fAdd2 = 0.0;
 		curInfo2 = fCur2.ToString("F1") + "%";
 		addInfo2 = ((!IsField && 0.0 < fAdd2) ? (fAdd2.ToString("F1") + "%") : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 5;
+		itemAdd(rowIndex, curInfo2, addInfo2);
+		rowIndex = 5;
 		fCur2 = curSquadronCapacity;
 		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecSquadronCapacity;
 		curInfo2 = fCur2.ToString();
 		// In the field, the second column shows the count on board instead of the gain.
 		addInfo2 = (IsField ? GetSquadronCountInCarrier().ToString() : ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty));
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 6;
+		itemAdd(rowIndex, curInfo2, addInfo2);
+		rowIndex = 6;
 		fCur2 = curSpecShipCapacity;
 		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecShipCapacity;
 		curInfo2 = fCur2.ToString();
 		addInfo2 = (IsField ? GetShipCountInCarrier().ToString() : ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty));
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 7;
+		itemAdd(rowIndex, curInfo2, addInfo2);
+		rowIndex = 7;
 		fCur2 = curSpecArmyCapacity;
 		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecArmyCapacity;
 		curInfo2 = fCur2.ToString();
 		addInfo2 = (IsField ? GetTotalFreightCount().ToString() : ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty));
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 8;
+		itemAdd(rowIndex, curInfo2, addInfo2);
+		rowIndex = 8;
 		fCur2 = curAirCraftRange;
 		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecAircraftRange;
 		curInfo2 = fCur2.ToString();
 		addInfo2 = ((!IsField && 0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 9;
+		itemAdd(rowIndex, curInfo2, addInfo2);
+		rowIndex = 9;
 		// The stored ratio is divided by 100 before display, e.g. 1550 becomes "15.5%".
 		fCur2 = (float)curCarrierInterceptionMissileRatio / 100f;
 		fAdd2 = fCur2 - (float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f;
 		curInfo2 = fCur2.ToString("F1") + "%";
 		addInfo2 = ((!IsField && 0.0 < fAdd2) ? (fAdd2.ToString("F1") + "%") : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 10;
+		itemAdd(rowIndex, curInfo2, addInfo2);
+		rowIndex = 10;
 		fCur2 = m_NrCarrierDataInfo.SpecArmour;
 		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecArmour;
 		curInfo2 = fCur2.ToString();
 		addInfo2 = ((!IsField && 0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 11;
+		itemAdd(rowIndex, curInfo2, addInfo2);
+		rowIndex = 11;
 		fCur2 = m_NrCarrierDataInfo.SpecSpeed;
 		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecSpeed;
 		curInfo2 = fCur2.ToString();
 		addInfo2 = ((!IsField && 0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
+		itemAdd(rowIndex, curInfo2, addInfo2);
 		objectList = objectListTemp;
 	}
 
@@ -641,13 +641,13 @@ public class Carrier
 			return;
 		}
 		float fAmount = 0f;
-		Action<int, string, string> itemAdd = delegate(int num, string curInfo, string addInfo)
+		Action<int, string, string> itemAdd = delegate(int index, string curInfo, string addInfo)
 		{
 			GridItem_CarrierDetailInfo objGrid = new GridItem_CarrierDetailInfo();
-			objGrid.SetInfo(num, curInfo, addInfo, false, true, fAmount);
+			objGrid.SetInfo(index, curInfo, addInfo, false, true, fAmount);
 			objectListTemp.Add(objGrid);
 		};
-		int num = 0;
+		int rowIndex = 0;
 		string curInfo = string.Empty;
 		string addInfo = string.Empty;
 		double lhs = 0.0;
@@ -660,63 +660,63 @@ public class Carrier
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		num = 3;
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 4;
+		rowIndex = 3;
+		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		rowIndex = 4;
 		// The repair capacity row is always 100% with no gain.
 		lhs = 100.0;
 		rhs = 0.0;
 		curInfo = lhs + "%";
 		addInfo = ((0.0 < rhs) ? (rhs + "%") : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 5;
+		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		rowIndex = 5;
 		lhs = curSquadronCapacity;
 		rhs = NrNextInfo.SpecSquadronCapacity;
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 6;
+		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		rowIndex = 6;
 		lhs = curSpecShipCapacity;
 		rhs = NrNextInfo.SpecShipCapacity;
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 7;
+		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		rowIndex = 7;
 		lhs = curSpecArmyCapacity;
 		rhs = NrNextInfo.SpecArmyCapacity;
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 8;
+		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		rowIndex = 8;
 		lhs = curAirCraftRange;
 		curInfo = lhs.ToString();
 		// Armour and speed further down take their current value from the data entry, not from a
 		// buffed field.
 		fAdd = (float)NrNextInfo.SpecAircraftRange - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 9;
+		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		rowIndex = 9;
 		lhs = (float)curCarrierInterceptionMissileRatio / 100f;
 		rhs = (float)NrNextInfo.CarrierInterceptionMissileRatio / 100f;
 		curInfo = lhs.ToString("F1") + "%";
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? (fAdd.ToString("F1") + "%") : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 10;
+		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		rowIndex = 10;
 		lhs = m_NrCarrierDataInfo.SpecArmour;
 		curInfo = lhs.ToString();
 		fAdd = (float)NrNextInfo.SpecArmour - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 11;
+		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		rowIndex = 11;
 		lhs = m_NrCarrierDataInfo.SpecSpeed;
 		curInfo = lhs.ToString();
 		fAdd = (float)NrNextInfo.SpecSpeed - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
 		objectList = objectListTemp;
 	}
 
@@ -782,17 +782,17 @@ public class Carrier
 	public void VaildBuffCount()
 	{
 		Datas.CarrierUiInfoData nrUiInfo = Datas.CarrierUiInfo.Find(m_iCarrierKind);
-		int num = m_NrCarrierDataInfo.BuffKindLength;
+		int buffKindCount = m_NrCarrierDataInfo.BuffKindLength;
 		string errorMsg = string.Empty;
-		if (num != nrUiInfo.BuffNameLength)
+		if (buffKindCount != nrUiInfo.BuffNameLength)
 		{
 			errorMsg = string.Format("client_carrier_ui_info 'BUFF_NAME'column count[{0}] :: common_carrier_info 'BUFF_KIND'column count[{1}]", nrUiInfo.BuffNameLength, m_NrCarrierDataInfo.BuffKindLength);
 		}
-		if (num != nrUiInfo.BuffDescLength)
+		if (buffKindCount != nrUiInfo.BuffDescLength)
 		{
 			errorMsg = string.Format("client_carrier_ui_info 'BUFF_DESC'column count[{0}] :: common_carrier_info 'BUFF_KIND'column count[{1}]", nrUiInfo.BuffDescLength, m_NrCarrierDataInfo.BuffKindLength);
 		}
-		if (num != nrUiInfo.IconLength)
+		if (buffKindCount != nrUiInfo.IconLength)
 		{
 			errorMsg = string.Format("client_carrier_ui_info 'ICON'column count[{0}] :: common_carrier_info 'BUFF_KIND'column count[{1}]", nrUiInfo.IconLength, m_NrCarrierDataInfo.BuffKindLength);
 		}
@@ -811,7 +811,7 @@ public class Carrier
 			return;
 		}
 		SelectCarrierInfo.VaildBuffCount();
-		int num = 0;
+		int rowIndex = 0;
 		string szStat = string.Empty;
 		string curInfo = string.Empty;
 		float buffValue = 0f;
@@ -834,7 +834,7 @@ public class Carrier
 					}
 					szStat = NTextManager.Instance.GetText(nrUiInfo.GetBuffName(j));
 					// The buff value is truncated to a whole number, e.g. 15.5 becomes 15.
-					GridItem_MainDetailCarrierInfo objGrid = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, (long)buffValue, nrUiInfo.GetIcon(j), curInfo);
+					GridItem_MainDetailCarrierInfo objGrid = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, (long)buffValue, nrUiInfo.GetIcon(j), curInfo);
 					objectListTemp.Add(objGrid);
 				}
 			}
@@ -845,55 +845,55 @@ public class Carrier
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_DURABILITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curCarrierMaxDurability : nrOriginalInfo.SpecDurability);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curCarrierMaxDurability - nrOriginalInfo.SpecDurability) : 0.0);
-		GridItem_MainDetailCarrierInfo objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		GridItem_MainDetailCarrierInfo objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
 		objGrid2.SetDataPos(!IsCarrier);
 		objectListTemp.Add(objGrid2);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_REPAIR_CAPACITY");
 		fCur = 100.0;
 		fAdd = 0.0;
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
+		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
 		objGrid2.SetDataPos(!IsCarrier);
 		objectListTemp.Add(objGrid2);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SQUADRON_CAPACITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curSquadronCapacity : nrOriginalInfo.SpecSquadronCapacity);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curSquadronCapacity - nrOriginalInfo.SpecSquadronCapacity) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
 		objGrid2.SetDataPos(!IsCarrier);
 		objectListTemp.Add(objGrid2);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_CAPACITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curSpecShipCapacity : nrOriginalInfo.SpecShipCapacity);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curSpecShipCapacity - nrOriginalInfo.SpecShipCapacity) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
 		objGrid2.SetDataPos(!IsCarrier);
 		objectListTemp.Add(objGrid2);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_ARMY_CAPACITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curSpecArmyCapacity : nrOriginalInfo.SpecArmyCapacity);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curSpecArmyCapacity - nrOriginalInfo.SpecArmyCapacity) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
 		objGrid2.SetDataPos(!IsCarrier);
 		objectListTemp.Add(objGrid2);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_AIRCRAFT_RANGE");
 		fCur = (IsCarrier ? SelectCarrierInfo.curAirCraftRange : nrOriginalInfo.SpecAircraftRange);
 		fAdd = (IsCarrier ? ((float)SelectCarrierInfo.curAirCraftRange - (float)nrOriginalInfo.SpecAircraftRange) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
 		objGrid2.SetDataPos(!IsCarrier);
 		objectListTemp.Add(objGrid2);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_RATIO_INTERCEPT_MISSILE");
 		fCur = (IsCarrier ? ((float)SelectCarrierInfo.curCarrierInterceptionMissileRatio / 100f) : ((float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f));
 		fAdd = (IsCarrier ? ((float)SelectCarrierInfo.curCarrierInterceptionMissileRatio / 100f - (float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
+		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
 		objGrid2.SetDataPos(!IsCarrier);
 		objectListTemp.Add(objGrid2);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_ARMOUR");
 		fCur = (IsCarrier ? nrInfo.SpecArmour : nrOriginalInfo.SpecArmour);
 		fAdd = (IsCarrier ? ((float)nrInfo.SpecArmour - (float)nrOriginalInfo.SpecArmour) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
 		objGrid2.SetDataPos(!IsCarrier);
 		objectListTemp.Add(objGrid2);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_SPEED");
 		fCur = (IsCarrier ? nrInfo.SpecSpeed : nrOriginalInfo.SpecSpeed);
 		fAdd = (IsCarrier ? ((float)nrInfo.SpecSpeed - (float)nrOriginalInfo.SpecSpeed) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
 		objGrid2.SetDataPos(!IsCarrier);
 		objectListTemp.Add(objGrid2);
 		objectList = objectListTemp;
