@@ -39,48 +39,44 @@ public class TradeCityRecommendGridItemItemInfo : InfinityGridItemInfo
 
 	public int GetSellPricePerUnit()
 	{
-		int num = 0;
-		bool flag = this.TradeCity == null;
+		int cityKind = 0;
+		bool noTradeCity = this.TradeCity == null;
 		int result;
-		if (flag)
+		if (noTradeCity)
 		{
 			result = 0;
 		}
 		else
 		{
-			bool flag2 = this.TradeCityDataInfo == null;
-			if (flag2)
+			if (this.TradeCityDataInfo == null)
 			{
 				this.TradeCityDataInfo = TradecityInfo.Find(this.TradeCity.CityKind);
 			}
-			num = this.TradeCity.CityKind;
+			cityKind = this.TradeCity.CityKind;
 			// The city tax is a buff-adjusted percent of the unit price.
-			int num2 = Mathf.RoundToInt(this.TradeItem.CurPricePerUnit * (float)(NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(5100, this.TradeCityDataInfo.Tax, default(BuffCondition), null) * 0.01f));
-			int num3 = 0;
-			TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(num);
-			bool flag3 = tradeCity != null;
-			if (flag3)
+			int cityTax = Mathf.RoundToInt(this.TradeItem.CurPricePerUnit * (float)(NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(5100, this.TradeCityDataInfo.Tax, default(BuffCondition), null) * 0.01f));
+			int occupationTax = 0;
+			TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(cityKind);
+			if (tradeCity != null)
 			{
 				// The occupation tax applies only when the city has an occupying guild, that is,
 				// when its id is above 0.
-				num3 = Mathf.RoundToInt((float)this.TradeItem.CurPricePerUnit * (float)tradeCity.GetOccupationTax(this.TradeItem.Tax) * 0.01f);
-				bool flag4 = tradeCity.OccupationGuildID <= 0L;
-				if (flag4)
+				occupationTax = Mathf.RoundToInt((float)this.TradeItem.CurPricePerUnit * (float)tradeCity.GetOccupationTax(this.TradeItem.Tax) * 0.01f);
+				if (tradeCity.OccupationGuildID <= 0L)
 				{
-					num3 = 0;
+					occupationTax = 0;
 				}
 			}
 			// Sell price = unit price minus both taxes, floored at 0. For example, 1000 with 100 +
 			// 50 in taxes gives 850.
-			long num4 = Mathf.RoundToInt((float)(this.TradeItem.CurPricePerUnit - (num3 + num2)));
-			bool flag5 = num4 <= 0L;
-			if (flag5)
+			long sellPrice = Mathf.RoundToInt((float)(this.TradeItem.CurPricePerUnit - (occupationTax + cityTax)));
+			if (sellPrice <= 0L)
 			{
 				result = 0;
 			}
 			else
 			{
-				result = (int)num4;
+				result = (int)sellPrice;
 			}
 		}
 		return result;
@@ -88,10 +84,9 @@ public class TradeCityRecommendGridItemItemInfo : InfinityGridItemInfo
 
 	public int CalcProfit()
 	{
-		long num = (long)this.GetBuyPricePerUnit();
-		long num2 = (long)this.GetSellPricePerUnit();
-		int num3 = Mathf.RoundToInt((float)(num2 - num) / (float)num * 100f);
-		return num3;
+		long buyPrice = (long)this.GetBuyPricePerUnit();
+		long sellPrice = (long)this.GetSellPricePerUnit();
+		return Mathf.RoundToInt((float)(sellPrice - buyPrice) / (float)buyPrice * 100f);
 	}
 
 	/// <summary>
@@ -100,30 +95,26 @@ public class TradeCityRecommendGridItemItemInfo : InfinityGridItemInfo
 	/// </summary>
 	public double CalcProfitDistance(QuotesTradeCity curCity)
 	{
-		float num = 1f;
-		bool flag = curCity != null;
-		if (flag)
+		float distance = 1f;
+		if (curCity != null)
 		{
-			bool flag2 = curCity.GetCityKind() == this.TradeCity.CityKind;
-			if (flag2)
+			if (curCity.GetCityKind() == this.TradeCity.CityKind)
 			{
 				return 0.0;
 			}
-			num = Vector2.Distance(new Vector2((float)curCity.GetPosition_X(), (float)curCity.GetPosition_Y()), this.cityPosition);
-			bool flag3 = num <= 0f;
-			if (flag3)
+			distance = Vector2.Distance(new Vector2((float)curCity.GetPosition_X(), (float)curCity.GetPosition_Y()), this.cityPosition);
+			if (distance <= 0f)
 			{
-				num = 1f;
+				distance = 1f;
 			}
 		}
 		else
 		{
-			num = Vector2.Distance(new Vector2((float)NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), (float)NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), this.cityPosition);
+			distance = Vector2.Distance(new Vector2((float)NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), (float)NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), this.cityPosition);
 		}
-		long num2 = (long)this.GetBuyPricePerUnit();
-		long num3 = (long)this.GetSellPricePerUnit();
-		int num4 = Mathf.RoundToInt((float)(num3 - num2) / (float)num2 * 100f);
-		double num5 = (double)((float)num4 / num);
-		return num5;
+		long buyPrice = (long)this.GetBuyPricePerUnit();
+		long sellPrice = (long)this.GetSellPricePerUnit();
+		int profitPercent = Mathf.RoundToInt((float)(sellPrice - buyPrice) / (float)buyPrice * 100f);
+		return (double)((float)profitPercent / distance);
 	}
 }
