@@ -187,18 +187,18 @@ public class GuildInfoDlg : UIForm
 		}
 		// IDs below 1 are raised to 1, so the table lookup and the zero-based flag index stay in
 		// range.
-		short num = guild.GetGuildFlagBG();
-		if (num < 1)
+		short flagID = guild.GetGuildFlagBG();
+		if (flagID < 1)
 		{
-			num = 1;
+			flagID = 1;
 		}
-		_guildFlagID = num;
-		short num2 = guild.GetGuildSymbol();
-		if (num2 < 1)
+		_guildFlagID = flagID;
+		short symbolID = guild.GetGuildSymbol();
+		if (symbolID < 1)
 		{
-			num2 = 1;
+			symbolID = 1;
 		}
-		_guildFlagSymbolID = num2;
+		_guildFlagSymbolID = symbolID;
 		Datas.GuildFlagData gfdata = Datas.GuildFlag.Find(_guildFlagID);
 		if (gfdata != null)
 		{
@@ -233,11 +233,10 @@ public class GuildInfoDlg : UIForm
 		}
 		string guildMessage = PublicUIMethod.GetGuildMessage(guild.GetGuildMessage(), guild.GetGuildNickName());
 		// A condition of zero shows the "no condition" text instead of a literal 0.
-		string text = ((guild.GetJoinCondition_Level() > 0) ? guild.GetJoinCondition_Level().ToString() : ValtaNix.NTextManager.Instance.GetText("UI_GUILD_JOIN_CONDITION_VALUE_0"));
-		string text2 = ((guild.GetJoinCondition_Point() > 0) ? PublicUIMethod.ThousandSeparateString(guild.GetJoinCondition_Point()) : ValtaNix.NTextManager.Instance.GetText("UI_GUILD_JOIN_CONDITION_VALUE_0"));
-		string text3 = $"({ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_UPGRADE_CONDITION")} : {ValtaNix.NTextManager.Instance.GetText("GUILD_CASTLE_LV_LIMITE")}:{text}, {ValtaNix.NTextManager.Instance.GetText("GUILD_BATTLEPOWER_LIMITE")}:{text2})";
-		string text4 = $"{guildMessage}\r\n[FFF400FF]{text3}[-]";
-		SetText(Components.Label_Explan, text4);
+		string levelCondition = ((guild.GetJoinCondition_Level() > 0) ? guild.GetJoinCondition_Level().ToString() : ValtaNix.NTextManager.Instance.GetText("UI_GUILD_JOIN_CONDITION_VALUE_0"));
+		string pointCondition = ((guild.GetJoinCondition_Point() > 0) ? PublicUIMethod.ThousandSeparateString(guild.GetJoinCondition_Point()) : ValtaNix.NTextManager.Instance.GetText("UI_GUILD_JOIN_CONDITION_VALUE_0"));
+		string conditionLine = $"({ValtaNix.NTextManager.Instance.GetText("UI_BUILDING_UPGRADE_CONDITION")} : {ValtaNix.NTextManager.Instance.GetText("GUILD_CASTLE_LV_LIMITE")}:{levelCondition}, {ValtaNix.NTextManager.Instance.GetText("GUILD_BATTLEPOWER_LIMITE")}:{pointCondition})";
+		SetText(Components.Label_Explan, $"{guildMessage}\r\n[FFF400FF]{conditionLine}[-]");
 		_curGuild = guild;
 		// The join button shows only while the player has no guild. With GUILDID at 0, the inner
 		// comparison hides it only for a guild whose own ID is also 0.
@@ -280,16 +279,16 @@ public class GuildInfoDlg : UIForm
 		}
 		SetText(Components.Label_JoinCondition_Content, stringBuilder.ToString());
 		// These are the defaults when the national flag ID has no table row.
-		string text5 = "National_Flag_1";
-		string text6 = "UI_GUILD_NATIONAL_FLAG_UN";
+		string nationalFlagIcon = "National_Flag_1";
+		string nationalFlagName = "UI_GUILD_NATIONAL_FLAG_UN";
 		Datas.GuildNationalFlagInfoData nationalFlagdata = Datas.GuildNationalFlagInfo.Find(nationalFlag);
 		if (nationalFlagdata != null)
 		{
-			text5 = nationalFlagdata.Icon;
-			text6 = nationalFlagdata.Name;
+			nationalFlagIcon = nationalFlagdata.Icon;
+			nationalFlagName = nationalFlagdata.Name;
 		}
-		SetSprite(Components.Sprite_National, text5);
-		SetText(Components.Label_National, ValtaNix.NTextManager.Instance.GetText(text6));
+		SetSprite(Components.Sprite_National, nationalFlagIcon);
+		SetText(Components.Label_National, ValtaNix.NTextManager.Instance.GetText(nationalFlagName));
 		ShowOccupyCity(guild);
 		// Rank 5 disables whispering the leader, but only on the own-guild view. Nothing in Set
 		// turns the button back on afterwards.
@@ -443,9 +442,9 @@ public class GuildInfoDlg : UIForm
 		{
 			return;
 		}
-		int num = 0;
-		int num2 = guild.GetOccupationCityNum();
-		for (int i = 0; i < num2; i++)
+		int shownCityCount = 0;
+		int occupationCityNum = guild.GetOccupationCityNum();
+		for (int i = 0; i < occupationCityNum; i++)
 		{
 			int occupationCityList = guild.GetOccupationCityList()[i];
 			// City IDs of zero or below are skipped and not counted.
@@ -454,15 +453,15 @@ public class GuildInfoDlg : UIForm
 				Datas.TradecityInfoData ddata = Datas.TradecityInfo.Find(occupationCityList);
 				SetActive(Components.City_Item_1 + i, true);
 				SetText(Components.Label_City_1 + i, ValtaNix.NTextManager.Instance.GetText(ddata.Name));
-				num++;
+				shownCityCount++;
 			}
 		}
-		if (0 < num)
+		if (0 < shownCityCount)
 		{
 			SetActive(Components.City, true);
 		}
 		// Hides the remaining slots up to the fifth.
-		for (int j = num; j < 5; j++)
+		for (int j = shownCityCount; j < 5; j++)
 		{
 			SetActive(Components.City_Item_1 + j, false);
 		}
@@ -490,10 +489,10 @@ public class GuildInfoDlg : UIForm
 		{
 			return;
 		}
-		int num = guild.GetOccupationCityKind(index);
-		if (num > 0 && FieldMapManager.Get(GameLogic.Field.FieldType.WORLD_MAP) != null && FieldMapManager.Get(GameLogic.Field.FieldType.WORLD_MAP).fMap != null)
+		int cityKind = guild.GetOccupationCityKind(index);
+		if (cityKind > 0 && FieldMapManager.Get(GameLogic.Field.FieldType.WORLD_MAP) != null && FieldMapManager.Get(GameLogic.Field.FieldType.WORLD_MAP).fMap != null)
 		{
-			UnityEngine.Vector2 tradePortPosition = FieldMapManager.Get(GameLogic.Field.FieldType.WORLD_MAP).fMap.GetTradePortPosition(num);
+			UnityEngine.Vector2 tradePortPosition = FieldMapManager.Get(GameLogic.Field.FieldType.WORLD_MAP).fMap.GetTradePortPosition(cityKind);
 			// The map's 2D position becomes the ground plane at height 0: (120, 45) becomes (120,
 			// 0, 45).
 			UnityEngine.Vector3 eTargetPos = new UnityEngine.Vector3(tradePortPosition.x, 0f, tradePortPosition.y);
