@@ -77,9 +77,9 @@ public class GridItem_RampartList : InfinityGridItem
 					GameLogic.Field.FieldType field_Type = NrTSingleton<User>.Instance.Field_Type;
 					N3DWorkInfoDlg n3DWorkInfoDlg = UIFormManager.Instance.OpenUIForm3DPosition<N3DWorkInfoDlg>("N3DWorkInfoDlg", FieldMapManager.Get(field_Type).gameObject, new Vector3(FieldPosition.current.x, 0f, FieldPosition.current.y), "UI Root");
 					n3DWorkInfoDlg.SetWorkInfo(nfo);
-					int num = PublicMethod.BuildingRegionHalfSize(1441);
-					bool flag = PublicMethod.BuildingOnlyInRegion(1441);
-					n3DWorkInfoDlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.RECYCLE_OBJECT_BUILDING, 1441), guildBuildingInfoData.Size.Key, num, flag);
+					int regionHalfSize = PublicMethod.BuildingRegionHalfSize(1441);
+					bool onlyInRegion = PublicMethod.BuildingOnlyInRegion(1441);
+					n3DWorkInfoDlg.SetBuildingInfo(Recycler.KindId.GetKindValue(Recycler.RecycleType.RECYCLE_OBJECT_BUILDING, 1441), guildBuildingInfoData.Size.Key, regionHalfSize, onlyInRegion);
 					FieldMapManager.ResetLastTrackingCameraPos();
 				}, FieldEventType.eFieldOnUpdate);
 			}
@@ -123,24 +123,24 @@ public class GridItem_RampartList : InfinityGridItem
 		if (buildInfoFromFieldObjectID.Level == 0)
 		{
 			Datas.GuildBuildingInfoData guildBuildingInfoData = Datas.GuildBuildingInfo.Find(buildInfoFromFieldObjectID.Kind, buildInfoFromFieldObjectID.Level);
-			float num = 0f;
-			int num2 = 0;
+			float buildProgress = 0f;
+			int placementCost = 0;
 			if (guildBuildingInfoData != null)
 			{
-				num = (float)buildInfoFromFieldObjectID.HP / (float)guildBuildingInfoData.Durability;
-				num2 = guildBuildingInfoData.RelocationPoint;
+				buildProgress = (float)buildInfoFromFieldObjectID.HP / (float)guildBuildingInfoData.Durability;
+				placementCost = guildBuildingInfoData.RelocationPoint;
 			}
-			if (num < 0f)
+			if (buildProgress < 0f)
 			{
-				num = 0f;
+				buildProgress = 0f;
 			}
-			else if (1f < num)
+			else if (1f < buildProgress)
 			{
-				num = 1f;
+				buildProgress = 1f;
 			}
-			SetText(GridItem_RampartList.Components.Label_Placement, string.Format(ValtaNix.NTextManager.Instance.GetText("MEASURE_COMMON_FORMAT"), num2));
+			SetText(GridItem_RampartList.Components.Label_Placement, string.Format(ValtaNix.NTextManager.Instance.GetText("MEASURE_COMMON_FORMAT"), placementCost));
 			SetText(GridItem_RampartList.Components.Label_Condition_List, string.Format(ValtaNix.NTextManager.Instance.GetText("UI_WORK_CONDITION_NOW_CONSTRUCT")));
-			SetText(GridItem_RampartList.Components.Label_Durability_List, string.Format("{0:N1}%", num * 100f));
+			SetText(GridItem_RampartList.Components.Label_Durability_List, string.Format("{0:N1}%", buildProgress * 100f));
 		}
 		else
 		{
@@ -161,8 +161,7 @@ public class GridItem_RampartList : InfinityGridItem
 			else
 			{
 				SetText(GridItem_RampartList.Components.Label_Condition_List, ValtaNix.NTextManager.Instance.GetText("UI_GUILDBUILDING_DESTROY"));
-				float num3 = (float)buildInfoFromFieldObjectID.HP / (float)guildBuildingInfoData2.Durability * 100f;
-				SetText(GridItem_RampartList.Components.Label_Durability_List, string.Format("{0:N1}%", num3));
+				SetText(GridItem_RampartList.Components.Label_Durability_List, string.Format("{0:N1}%", (float)buildInfoFromFieldObjectID.HP / (float)guildBuildingInfoData2.Durability * 100f));
 			}
 		}
 	}
