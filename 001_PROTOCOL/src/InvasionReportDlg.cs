@@ -92,11 +92,11 @@ public class InvasionReportDlg : UIForm
         this.gridInvasion = this.GetControl<InfinityGrid>(Components.Grid_SituationReport);
         // The template row gets the row component and is hidden. The grid starts empty and is
         // filled in CreateGrid.
-        GameObject item = this.gridInvasion._serializeInfo.item;
-        item.AddComponent<GridItem_InvasionReport>();
-        item.SetActive(false);
+        GameObject rowTemplate = this.gridInvasion._serializeInfo.item;
+        rowTemplate.AddComponent<GridItem_InvasionReport>();
+        rowTemplate.SetActive(false);
         List<object> datas = new List<object>();
-        this.gridInvasion.Init(datas, item, new System.Type[0]);
+        this.gridInvasion.Init(datas, rowTemplate, new System.Type[0]);
     }
     public override void Show()
 	{
@@ -113,8 +113,8 @@ public class InvasionReportDlg : UIForm
 
     private void CreateGrid()
     {
-        int num = 0;
-        int num2 = 0;
+        int homeCount = 0;
+        int supportCount = 0;
         // Reports that are expired (due day <= 0) or that pass CheckAlliancesType are skipped and
         // counted in neither tab.
         for (int i = 0; i < NrTSingleton<User>.Instance.battleReportInfoList.Count; i++)
@@ -124,7 +124,7 @@ public class InvasionReportDlg : UIForm
                 continue;
             if (battleReportInfo.CheckAlliancesType())
                 continue;
-            bool flag = false;
+            bool isSupport = false;
             // A report belongs to support when any field work with moveType 82 ends at the
             // report's end cell. The first match stops the search.
             var enumerator = NrTSingleton<Territory>.Instance.FieldWorkDic.GetEnumerator();
@@ -133,28 +133,27 @@ public class InvasionReportDlg : UIForm
                 FieldWorkInfo value = enumerator.Current.Value;
                 if (value.moveType == 82 && value.end_cell_X == battleReportInfo.endX && value.end_cell_Y == battleReportInfo.endY)
                 {
-                    num2++;
-                    flag = true;
+                    supportCount++;
+                    isSupport = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!isSupport)
             {
-                num++;
+                homeCount++;
             }
             // Both counts cover every report, but only the current tab's reports become rows. Home
             // keeps unmatched reports and support keeps matched ones.
-            if (this.isHomeTab == flag)
+            if (this.isHomeTab == isSupport)
                 continue;
-            GridItem_InvasionReportInfo item = new GridItem_InvasionReportInfo(battleReportInfo, this);
-            this.listInvasionGridItem.Add(item);
+            this.listInvasionGridItem.Add(new GridItem_InvasionReportInfo(battleReportInfo, this));
         }
         // Rows are only added here, so the list and grid must be cleared first, as UpdateGridItem
         // does.
         this.gridInvasion.InsertRange(0, this.listInvasionGridItem);
-        SetText(Components.Label_Number_1, num.ToString());
-        SetText(Components.Label_Number_2, num2.ToString());
-        if (num == 0)
+        SetText(Components.Label_Number_1, homeCount.ToString());
+        SetText(Components.Label_Number_2, supportCount.ToString());
+        if (homeCount == 0)
         {
             SetActive(Components.Invasion_Number_1, false);
         }
@@ -162,7 +161,7 @@ public class InvasionReportDlg : UIForm
         {
             SetActive(Components.Invasion_Number_1, true);
         }
-        if (num2 == 0)
+        if (supportCount == 0)
         {
             SetActive(Components.Invasion_Number_2, false);
         }
@@ -175,10 +174,10 @@ public class InvasionReportDlg : UIForm
         // With GUILDID 0 the support switch is refused and home stays.
         if (this.isHomeTab)
         {
-            if (num == 0 && num2 > 0)
+            if (homeCount == 0 && supportCount > 0)
                 this.OnClick_Support();
         }
-        else if (!this.isHomeTab && num > 0 && num2 == 0)
+        else if (!this.isHomeTab && homeCount > 0 && supportCount == 0)
             this.OnClick_Home();
     }
 
