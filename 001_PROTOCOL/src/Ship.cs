@@ -221,12 +221,12 @@
       ShipUpgradePassiveInfoData shipUpgradePassiveInfoData = shipUpgradePassiveInfoDatas.GetScoreType(battleKinds, craftKinds); // 정각 데이터
       if (shipUpgradePassiveInfoData != null)
       {
-        int num8 = shipUpgradePassiveInfoData.BuffUid; // 버프번호(UID)
-        BuffInfoData buffInfoData = BuffInfo.Find(num8);
+        int buffUid = shipUpgradePassiveInfoData.BuffUid; // 버프번호(UID)
+        BuffInfoData buffInfoData = BuffInfo.Find(buffUid);
         if (buffInfoData == null)
           return;
         BuffShipManager bufMgr = this.GetBuffShipManager();
-        bufMgr[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(num8, shipUpgradePassiveInfoData.BuffLevel);  // 버프리스트에 LEVEL 적용
+        bufMgr[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, shipUpgradePassiveInfoData.BuffLevel);  // 버프리스트에 LEVEL 적용
         this.passiveSkill.Kind = shipUpgradePassiveInfoData.Kind;   // 스킬 종류( 정각 종류 )
         this.passiveSkill.ShipKind = shipUpgradePassiveInfoData.ShipKind;
         this.passiveSkill.UpgradeType = shipUpgradePassiveInfoData.UpgradeType;
@@ -257,11 +257,11 @@
           {
             for (int i = 0; i < shipUpgradeInfoData.BuffUidLength; ++i)
             {
-              int num = shipUpgradeInfoData.GetBuffUid(i);
-              BuffInfoData buffInfoData = BuffInfo.Find(num);
+              int buffUid = shipUpgradeInfoData.GetBuffUid(i);
+              BuffInfoData buffInfoData = BuffInfo.Find(buffUid);
               if (buffInfoData == null) continue;
               BuffShipManager bufMgrShip = this.GetBuffShipManager();
-              bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(num, (int)shipUpgradeInfoData.Level);
+              bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, (int)shipUpgradeInfoData.Level);
             }
           }
         }
@@ -278,11 +278,11 @@
           if (shipUpgradeInfoData == null) return;
           for (int i = 0; i != shipUpgradeInfoData.BuffUidLength; i++)
           {
-            int num = shipUpgradeInfoData.GetBuffUid(i);
-            BuffInfoData buffInfoData = BuffInfo.Find(num);
+            int buffUid = shipUpgradeInfoData.GetBuffUid(i);
+            BuffInfoData buffInfoData = BuffInfo.Find(buffUid);
             if (buffInfoData == null) continue;
             BuffShipManager bufMgrShip = this.GetBuffShipManager();
-            bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(num, (int)shipUpgradeInfoData.Level);
+            bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, (int)shipUpgradeInfoData.Level);
           }
           group = shipUpgradeInfoData.Group;
           if (!groupedResults.ContainsKey(group))
@@ -308,9 +308,9 @@
 
         for (int i = 0; i != shipUpgradeInfoData.BuffUidLength; i++)
         {
-          int num = shipUpgradeInfoData.GetBuffUid(i);
+          int buffUid = shipUpgradeInfoData.GetBuffUid(i);
           BuffShipManager bufMgrShip = this.GetBuffShipManager();
-          bufMgrShip[2].DeleteBuff(num);
+          bufMgrShip[2].DeleteBuff(buffUid);
         }
       }
 
@@ -387,7 +387,7 @@
     
     private int GetTotalUpgradeValue(int kind, int level)
     {
-      int num1 = 0;
+      int totalValue = 0;
       ShipUpgradeInfoData shipUpgradeInfoData = null;
       for (int index = 1; index <= level; ++index)
       {
@@ -395,7 +395,7 @@
         if (shipUpgradeInfoData == null)
           continue;
       }
-      return num1;
+      return totalValue;
     }
 
     public int GetBaseStatData( DEFINE.GameDefine.eBUFF_STAT_KIND statKind )
