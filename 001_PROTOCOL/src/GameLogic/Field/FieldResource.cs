@@ -154,8 +154,7 @@ namespace GameLogic.Field
                 GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current2.UserId);
                 if (myGuildInfo == null)
                 {
-                    FieldFleetBuilder result2 = current2;
-                    return result2;
+                    return current2;
                 }
 			}
 
@@ -253,10 +252,10 @@ namespace GameLogic.Field
 		/// </summary>
 		public int GetVaildFleetCount()
 		{
-			int num = 0;
+			int fleetCount = 0;
 			if (this.fleetDict == null || this.fleetDict.Values.Count == 0)
 			{
-				return num;
+				return fleetCount;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
 			FieldFleetBuilder current;
@@ -266,7 +265,7 @@ namespace GameLogic.Field
 				current = _enum.Current.Value;
 				if (current.state == currentState)
 				{
-					num++;
+					fleetCount++;
 				}
 			}
 
@@ -279,10 +278,10 @@ namespace GameLogic.Field
 				current = _enum.Current.Value;
 				if (current.state == currentState)
 				{
-					num++;
+					fleetCount++;
 				}
 			}
-			return num;
+			return fleetCount;
 		}
 
 		public bool HasEnemyFleet()
@@ -362,7 +361,7 @@ namespace GameLogic.Field
 			{
 				return 0;
 			}
-			int num = 0;
+			int lordCount = 0;
 			var _enum = this.fleetDict.GetEnumerator();
 			FieldFleetBuilder current;
 			FleetState currentState = FleetState.COLLECT;
@@ -371,10 +370,10 @@ namespace GameLogic.Field
 				current = _enum.Current.Value;
 				if (current.state == currentState)
 				{
-					num++;
+					lordCount++;
 				}
 			}
-			return num;
+			return lordCount;
 		}
 		
 		/// <summary>
@@ -503,21 +502,21 @@ namespace GameLogic.Field
 		/// </summary>
 		public int GetAmount()
 		{
-			int num = this.GetRemainCount();
+			int amount = this.GetRemainCount();
 			if (this.fleetDict == null)
 			{
-				return num;
+				return amount;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				num -= (int)_enum.Current.Value.value[0];
-				if (0 >= num)
+				amount -= (int)_enum.Current.Value.value[0];
+				if (0 >= amount)
 				{
 					return 0;
 				}
 			}
-			return num;
+			return amount;
 		}
 	}
 }
