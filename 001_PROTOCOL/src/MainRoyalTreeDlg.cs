@@ -475,8 +475,7 @@ public class MainRoyalTreeDlg : UIForm
 				}
 				return result;
 			};
-			bool flag = hasResearchWork();
-			if (!flag)
+			if (!hasResearchWork())
 			{
 				if (component._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(component._node.STOCK._kind))
 				{
@@ -601,9 +600,9 @@ public class MainRoyalTreeDlg : UIForm
 		this._scroll.transform.localPosition = this._initPos;
 		this._scroll.GetComponent<UIPanel>().clipOffset = this._initOffset;
 		this._effect = null;
-		float num = 0f;
+		float parentOffsetX = 0f;
 		this._prefabButton.transform.localPosition = this._prefabButton.transform.localPosition;
-		List<int> list = new List<int>();
+		List<int> kindList = new List<int>();
 		for (int i = 0; i < Datas.RoyalsocietyUiInfo.Length; i++)
 		{
 			Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData = Datas.RoyalsocietyUiInfo.Get(i);
@@ -612,18 +611,18 @@ public class MainRoyalTreeDlg : UIForm
 				if (royalsocietyUiInfoData.Group == this.GroupKind)
 				{
 					int kind = royalsocietyUiInfoData.Kind;
-					if (!list.Contains(kind))
+					if (!kindList.Contains(kind))
 					{
-						this.AddKindToList(kind, ref list);
+						this.AddKindToList(kind, ref kindList);
 					}
 				}
 			}
 		}
 		// The list can hold parents from other groups through prerequisites. The group check below
 		// drops them, so only this group's nodes are built, in parent-first order.
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < kindList.Count; j++)
 		{
-			Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData2 = Datas.RoyalsocietyUiInfo.Find(list[j]);
+			Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData2 = Datas.RoyalsocietyUiInfo.Find(kindList[j]);
 			if (royalsocietyUiInfoData2 != null)
 			{
 				if (royalsocietyUiInfoData2.Group == this.GroupKind)
@@ -812,7 +811,7 @@ public class MainRoyalTreeDlg : UIForm
 		NrTSingleton<User>.Instance._rsSkillTree.RefreshTable();
 		Vector3 localPosition2 = this._parent.transform.localPosition;
 		localPosition2.x = 0f;
-		localPosition2.x -= num;
+		localPosition2.x -= parentOffsetX;
 		this._parent.transform.localPosition = localPosition2;
 	}
 
@@ -876,21 +875,21 @@ public class MainRoyalTreeDlg : UIForm
 	/// </summary>
 	private void DrawLine(RSNode node, int relativeX, int relativeY, bool isLearningParentSkill, int iIndex, bool update = false)
 	{
-		string text = string.Empty;
+		string prefabName = string.Empty;
 		if (this._prefabLine != null)
 		{
-			text = this._prefabLine.name;
+			prefabName = this._prefabLine.name;
 		}
 		// Lines are named "<prefab name>_<branch index>". The update pass finds an existing line
 		// by this exact name, so creation and lookup must build it the same way.
-		string text2 = string.Format("{0}_{1}", text, iIndex);
+		string lineName = string.Format("{0}_{1}", prefabName, iIndex);
 		GameObject gameObject = null;
 		if (!update)
 		{
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this._prefabLine);
 			// Instantiate gives the copy a "(Clone)" suffix. Renaming it is what lets a later
 			// update pass find it.
-			gameObject.name = text2;
+			gameObject.name = lineName;
 			gameObject.SetActive(true);
 		}
 		else
@@ -900,7 +899,7 @@ public class MainRoyalTreeDlg : UIForm
 				Transform child = node._go.transform.GetChild(i);
 				if (!(null == child))
 				{
-					if (child.name == text2)
+					if (child.name == lineName)
 					{
 						gameObject = child.gameObject;
 						break;
@@ -960,12 +959,12 @@ public class MainRoyalTreeDlg : UIForm
 		gameObject.transform.localPosition = vector * 0.5f;
 		// Vector3.Angle is unsigned (0 to 180), so lines heading right are negated to turn
 		// clockwise.
-		float num = Vector3.Angle(Vector3.up, vector);
+		float angle = Vector3.Angle(Vector3.up, vector);
 		if (vector.x > 0f)
 		{
-			num = -num;
+			angle = -angle;
 		}
-		gameObject.transform.Rotate(0f, 0f, num);
+		gameObject.transform.Rotate(0f, 0f, angle);
 		node._lines.Add(gameObject);
 	}
 
