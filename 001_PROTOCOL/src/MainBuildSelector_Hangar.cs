@@ -19,18 +19,18 @@ public class MainBuildSelector_Hangar : MainBuildSelectDlg.MainBuildSelector
 
 	public override int GetButtonCount()
 	{
-		// num adds the repair button. While repairing or not upgrading, num is added: repairing
+		// repairButtonCount adds the repair button. While repairing or not upgrading, repairButtonCount is added: repairing
 		// and upgrading with repair shown gives 4, and not repairing below level 24 with no repair
-		// button gives 3. While upgrading without repairing, the count is always 3 and num is
+		// button gives 3. While upgrading without repairing, the count is always 3 and repairButtonCount is
 		// ignored.
-		int num = (NrTSingleton<User>.Instance.ShowSquadronRepairButton() ? 1 : 0);
+		int repairButtonCount = (NrTSingleton<User>.Instance.ShowSquadronRepairButton() ? 1 : 0);
 		if (NrTSingleton<User>.Instance.IsTerrtorySquadronRepairing())
 		{
 			if (_isBuildingUpgrade())
 			{
-				return 3 + num;
+				return 3 + repairButtonCount;
 			}
-			return 2 + num;
+			return 2 + repairButtonCount;
 		}
 		if (_isBuildingUpgrade())
 		{
@@ -38,9 +38,9 @@ public class MainBuildSelector_Hangar : MainBuildSelectDlg.MainBuildSelector
 		}
 		if (IsBuildingLevelMax() && _canWork())
 		{
-			return 2 + num;
+			return 2 + repairButtonCount;
 		}
-		return 3 + num;
+		return 3 + repairButtonCount;
 	}
 
 	public override void BindUIEvents()
