@@ -104,13 +104,13 @@ public class SellFix_Popup : UIForm
 		BUILD_INFO buildInfo = NrTSingleton<Territory>.Instance.GetBuildInfo(7);
 		if (buildInfo != null && BuildingInfo.Find(7, (int)buildInfo.i32Level) != null)
 		{
-			int num = 30;
+			int refundPercent = 30;
 			// The cast to int truncates, so Value1 1550 still adds 15.
-			num = (int)(num + BuildingInfo.Find(7, (int)buildInfo.i32Level).Value1 / 10000f * 100f);
-			this._reFundFoodValue = (long)((float)buildFood * (float)num / 100f);
-			this._reFundIronValue = (long)((float)buildIron * (float)num / 100f);
-			this._reFundOilValue = (long)((float)buildOil * (float)num / 100f);
-			this._reFundSilverValue = (long)((float)buildSilver * (float)num / 100f);
+			refundPercent = (int)(refundPercent + BuildingInfo.Find(7, (int)buildInfo.i32Level).Value1 / 10000f * 100f);
+			this._reFundFoodValue = (long)((float)buildFood * (float)refundPercent / 100f);
+			this._reFundIronValue = (long)((float)buildIron * (float)refundPercent / 100f);
+			this._reFundOilValue = (long)((float)buildOil * (float)refundPercent / 100f);
+			this._reFundSilverValue = (long)((float)buildSilver * (float)refundPercent / 100f);
 		}
 		// Ships and troops share the same question text; missiles use their own.
 		this.question = string.Format(NTextManager.Instance.GetText("UI_ARMY_POPUP_MESSAGE_SELL"), name);
