@@ -174,11 +174,11 @@ public class BatchAccelerationDlg : UIForm
         // 데이터 비우기
         _repairUnitInfinityGrid = GetControl<ScrollGrid.InfinityGrid>(Components.Unit_InfinityGrid);
         // The template row gets its list component and is hidden before the grid clones it.
-        GameObject obj = _repairUnitInfinityGrid._serializeInfo.item;
-        obj.AddComponent<GridItem_RepairUnitList>();
-        obj.SetActive(false);
+        GameObject rowTemplate = _repairUnitInfinityGrid._serializeInfo.item;
+        rowTemplate.AddComponent<GridItem_RepairUnitList>();
+        rowTemplate.SetActive(false);
 
-        _repairUnitInfinityGrid.Init(new List<object>(), obj);
+        _repairUnitInfinityGrid.Init(new List<object>(), rowTemplate);
 
         UpdataRepairData();
     }
@@ -939,7 +939,7 @@ public class BatchAccelerationDlg : UIForm
                     NrTSingleton<User>.Instance.Gold
                     );
 
-                object obj = PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_ACC_REQ.CreateGS_UNIT_REPAIR_ACC_REQ(
+                return PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_ACC_REQ.CreateGS_UNIT_REPAIR_ACC_REQ(
                     fbb,
                     cCommandType,                    // 가속 패킷 서버 타입 체크
                     _selectedInfo.item.kind,
@@ -949,8 +949,6 @@ public class BatchAccelerationDlg : UIForm
                     voffsetRepairAccInfo,
                     (sbyte)_unitRepairType            // 건조, 수리, 건설
                 );
-
-                return obj;
             };
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_UNIT_REPAIR_ACC_REQ>(
