@@ -29,12 +29,12 @@ public class BattleWall : BattleObject
 
             if (m_isReplayRadar)
             {
-                GameObject obj = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.GFX_Buff_Skill_Destroyed_Slot_In , ReplayMapMono.Instance.fmParent.gameObject, true);
+                GameObject destroyedFx = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.GFX_Buff_Skill_Destroyed_Slot_In , ReplayMapMono.Instance.fmParent.gameObject, true);
                 
-                if (obj != null)
+                if (destroyedFx != null)
                 {
-                    obj.transform.position = this.gameObject.transform.position;
-                    obj.transform.localRotation = Quaternion.identity;
+                    destroyedFx.transform.position = this.gameObject.transform.position;
+                    destroyedFx.transform.localRotation = Quaternion.identity;
                 }
             }
         }
@@ -295,12 +295,12 @@ public class BattleWallDoor : BattleObject
 
         if (m_isReplayRadar == true)
         {
-            GameObject obj = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.GFX_Buff_Skill_Destroyed_Slot_In, ReplayMapMono.Instance.fmParent.gameObject, true);
+            GameObject destroyedFx = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.GFX_Buff_Skill_Destroyed_Slot_In, ReplayMapMono.Instance.fmParent.gameObject, true);
 
-            if (obj != null)
+            if (destroyedFx != null)
             {
-                obj.transform.position = this.gameObject.transform.position;
-                obj.transform.localRotation = Quaternion.identity;
+                destroyedFx.transform.position = this.gameObject.transform.position;
+                destroyedFx.transform.localRotation = Quaternion.identity;
             }
         }
         if (_N3DFReplayRampartDlg != null){
