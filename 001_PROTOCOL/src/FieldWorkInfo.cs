@@ -304,12 +304,12 @@ public class FieldWorkInfo
         {
             return string.Empty;
         }
-        float num = PublicMethod.leftUTCDueDay(this.compleateTime);
-        if (num <= 0f)
+        float remainSeconds = PublicMethod.leftUTCDueDay(this.compleateTime);
+        if (remainSeconds <= 0f)
         {
             return string.Empty;
         }
-        return PublicMethod.TimeToString((long)num);
+        return PublicMethod.TimeToString((long)remainSeconds);
     }
 
     /// <summary>
