@@ -167,15 +167,15 @@ public class FierceBattleDlg : UIForm
         }
 
 
-        FierceBattleItemInfo info1 = new FierceBattleItemInfo();
-        info1._name = itemInfoData.Name;
-        info1._image = itemInfoData.Icon;
-        info1._atlas = itemInfoData.IconAtlas;
-        info1._count = count;
-        info1._kind = itemInfoData.Kind;
+        FierceBattleItemInfo newItemInfo = new FierceBattleItemInfo();
+        newItemInfo._name = itemInfoData.Name;
+        newItemInfo._image = itemInfoData.Icon;
+        newItemInfo._atlas = itemInfoData.IconAtlas;
+        newItemInfo._count = count;
+        newItemInfo._kind = itemInfoData.Kind;
 
-        _listTemp.Add(info1);
-        _listGridItem.Add(info1);
+        _listTemp.Add(newItemInfo);
+        _listGridItem.Add(newItemInfo);
     }
 
     private IEnumerator UpdateRewardItem()
