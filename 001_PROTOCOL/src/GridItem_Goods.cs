@@ -139,12 +139,10 @@ public class GridItem_Goods : InfinityGridItem
                 currentDay ==
                 NrTSingleton<User>.Instance.MonthRewardShop.GetbyKind(_info.ShopKind).RemainDay;
 
-            var obj1 = GetGameObject(Components.Sprite_Today);
-            if (obj1 != null)
+            if (GetGameObject(Components.Sprite_Today) != null)
                 SetActive(Components.Sprite_Today, isTodaySprite);
 
-            var obj2 = GetGameObject(Components.Sprite_Check);
-            if (obj2 != null)
+            if (GetGameObject(Components.Sprite_Check) != null)
             {
                 var findday =
                     NrTSingleton<User>.Instance.MonthRewardShop.GetbyKind(_info.ShopKind).SaveMonthRewardDays.
@@ -157,12 +155,10 @@ public class GridItem_Goods : InfinityGridItem
         }
         else
         {
-            var obj1 = GetGameObject(Components.Sprite_Today);
-            if (obj1 != null)
+            if (GetGameObject(Components.Sprite_Today) != null)
                 SetActive(Components.Sprite_Today, false);
 
-            var obj2 = GetGameObject(Components.Sprite_Check);
-            if (obj2 != null)
+            if (GetGameObject(Components.Sprite_Check) != null)
                 SetActive(Components.Sprite_Check, false);
         }
     }
