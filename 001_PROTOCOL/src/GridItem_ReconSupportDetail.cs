@@ -66,7 +66,7 @@ public class ReconSupportDetailInfo : InfinityGridItemInfo
 				// dialog was returned.
 				WatchtowerDetail3Dlg watchtowerDetail3Dlg = UIFormManager.Instance.OpenUIForm<WatchtowerDetail3Dlg>("WatchtowerDetail3Dlg", "UI Root", true);
 				List<JsonBattle.JsonShip> reconUserShips = _info.reconUserShips;
-				List<Ship> list = new List<Ship>();
+				List<Ship> shipList = new List<Ship>();
 				for (int i = 0; i < reconUserShips.Count; i++)
 				{
 					// Only non-null ships with a positive UID become detail entries. Only UID,
@@ -77,24 +77,24 @@ public class ReconSupportDetailInfo : InfinityGridItemInfo
 						Ship ship = new Ship();
 						ship.SetShipInfo(jsonShip.UID, jsonShip.Kind, jsonShip.Durability, 0L, 0L, 0, 0);
 						ship.m_Soldiers = GetArmyCount();
-						list.Add(ship);
+						shipList.Add(ship);
 					}
 				}
 				if (watchtowerDetail3Dlg != null)
 				{
-					watchtowerDetail3Dlg.SetDetailInfo(list, null, null, 0L, false);
+					watchtowerDetail3Dlg.SetDetailInfo(shipList, null, null, 0L, false);
 				}
 			}
 		}
 
 		public int GetArmyCount()
 		{
-			int num = 0;
+			int armyCount = 0;
 			List<JsonBattle.JsonShip> reconUserShips = _info.reconUserShips;
 			if (reconUserShips == null || reconUserShips.Count <= 0)
 			{
-				return num;
+				return armyCount;
 			}
-			return num;
+			return armyCount;
 		}
 	}
