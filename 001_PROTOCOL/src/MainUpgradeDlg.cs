@@ -1280,11 +1280,11 @@ public class MainUpgradeDlg : UIForm
 			// localstr is a shared static buffer, so it has to be emptied before each row is
 			// built.
 			localstr.Length = 0;
-			var str = current.ToString("#,0");
+			var currentText = current.ToString("#,0");
 			if (bEnough)
-				localstr.Append(str);
+				localstr.Append(currentText);
 			else
-				localstr.Append(PublicUIMethod.GetNGUIColorString(str, PublicUIMethod.COLOR_STAT_NEGATIVE));
+				localstr.Append(PublicUIMethod.GetNGUIColorString(currentText, PublicUIMethod.COLOR_STAT_NEGATIVE));
 			localstr.Append('/').Append(need.ToString("#,0"));
 
 			buildingList.Add(new GridItem_NeedResourceInfo(
