@@ -22,25 +22,25 @@ internal partial class NrReceiveGame
 		using var PacketPool = new PacketPool<GS_TRADECITY_STATENOTICE_ALARM_ACK>();
 		var ACK = PROTOCOL.FLATBUFFERS.GS_TRADECITY_STATENOTICE_ALARM_ACK.GetRootAsGS_TRADECITY_STATENOTICE_ALARM_ACK(bytebuff, PacketPool.NewPacket());
 
-		string str1 = string.Empty;
-		string str2 = string.Empty;
-		string str3 = string.Empty;
-		string str4 = string.Empty;
-		string str5 = string.Empty;
+		string stParam1 = string.Empty;
+		string stParam2 = string.Empty;
+		string stParam3 = string.Empty;
+		string stParam4 = string.Empty;
+		string stParam5 = string.Empty;
 
 		// Empty parameters stay as string.Empty rather than being decoded.
 		if (ACK.StParam1Length > 0)
-			str1 = TKString.BytesString(ACK.GetStParam1Bytes());
+			stParam1 = TKString.BytesString(ACK.GetStParam1Bytes());
 		if (ACK.StParam2Length > 0)
-			str2 = TKString.BytesString(ACK.GetStParam2Bytes());
+			stParam2 = TKString.BytesString(ACK.GetStParam2Bytes());
 		if (ACK.StParam3Length > 0)
-			str3 = TKString.BytesString(ACK.GetStParam3Bytes());
+			stParam3 = TKString.BytesString(ACK.GetStParam3Bytes());
 		if (ACK.StParam4Length > 0)
-			str4 = TKString.BytesString(ACK.GetStParam4Bytes());
+			stParam4 = TKString.BytesString(ACK.GetStParam4Bytes());
 		if (ACK.StParam5Length > 0)
-			str5 = TKString.BytesString(ACK.GetStParam5Bytes());
+			stParam5 = TKString.BytesString(ACK.GetStParam5Bytes());
 
-		NrTSingleton<User>.Instance.SetTradeCityAlarmStateNoticeInfo((GameDefine.eTRADECITY_STATE_NOTICE)ACK.State, ACK.StartTime, str1, str2, str3, str4, str5);
+		NrTSingleton<User>.Instance.SetTradeCityAlarmStateNoticeInfo((GameDefine.eTRADECITY_STATE_NOTICE)ACK.State, ACK.StartTime, stParam1, stParam2, stParam3, stParam4, stParam5);
 
 		// An existing dialog is reused. Otherwise one is created.
 		var dlg = UIFormManager.Instance.FindUIForm<StateNoticeDlg>(string.Empty);
