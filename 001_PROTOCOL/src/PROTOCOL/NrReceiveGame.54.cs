@@ -186,20 +186,20 @@ namespace PROTOCOL
 		{
 			using PacketPool<GS_VETERAN_LIST_ACK> packetPool = new PacketPool<GS_VETERAN_LIST_ACK>();
 			GS_VETERAN_LIST_ACK rootAsGS_VETERAN_LIST_ACK = global::PROTOCOL.FLATBUFFERS.GS_VETERAN_LIST_ACK.GetRootAsGS_VETERAN_LIST_ACK(bytebuff, packetPool.NewPacket());
-			List<Vector2> list = new List<Vector2>();
+			List<Vector2> positions = new List<Vector2>();
 			for (int i = 0; i < rootAsGS_VETERAN_LIST_ACK.PositionLength; i++)
 			{
 				VECTOR2 position = rootAsGS_VETERAN_LIST_ACK.GetPosition(i);
 				// Server positions are copied into Unity vectors one entry at a time, in the order
 				// received.
-				list.Add(new Vector2(position.XPos, position.YPos));
+				positions.Add(new Vector2(position.XPos, position.YPos));
 			}
 			// The controller is searched for in the scene on each reply. If none is loaded, the
 			// parsed positions are discarded.
 			FieldMapContoller fieldMapContoller = UnityEngine.Object.FindObjectOfType<FieldMapContoller>();
 			if (fieldMapContoller != null)
 			{
-				fieldMapContoller.UpdateVeteranInfo(rootAsGS_VETERAN_LIST_ACK.Result, rootAsGS_VETERAN_LIST_ACK.NextDurationTime, list);
+				fieldMapContoller.UpdateVeteranInfo(rootAsGS_VETERAN_LIST_ACK.Result, rootAsGS_VETERAN_LIST_ACK.NextDurationTime, positions);
 			}
 		}
 
@@ -255,20 +255,17 @@ namespace PROTOCOL
 
 		private static object packAsk_GS_CAVE_UNIT_GET_REQ()
 		{
-			object obj = global::PROTOCOL.FLATBUFFERS.GS_CAVE_UNIT_GET_REQ.CreateGS_CAVE_UNIT_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID);
-			return obj;
+			return global::PROTOCOL.FLATBUFFERS.GS_CAVE_UNIT_GET_REQ.CreateGS_CAVE_UNIT_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID);
 		}
 
 		private static object packAsk_GS_TRADECITY_GET_REQ()
 		{
-			object obj = global::PROTOCOL.FLATBUFFERS.GS_TRADECITY_GET_REQ.CreateGS_TRADECITY_GET_REQ(NFlatBufferBuilder.FBB, 1);
-			return obj;
+			return global::PROTOCOL.FLATBUFFERS.GS_TRADECITY_GET_REQ.CreateGS_TRADECITY_GET_REQ(NFlatBufferBuilder.FBB, 1);
 		}
 
 		private static object packAsk_GS_GUILD_INFO_REQ()
 		{
-			object obj = global::PROTOCOL.FLATBUFFERS.GS_GUILD_INFO_REQ.CreateGS_GUILD_INFO_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, true, true);
-			return obj;
+			return global::PROTOCOL.FLATBUFFERS.GS_GUILD_INFO_REQ.CreateGS_GUILD_INFO_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, true, true);
 		}
 
 		private static void On_802_ERROR(string msg, Assets.Scripts.Network.WAS.WebRequestError errorcode)
@@ -302,8 +299,7 @@ namespace PROTOCOL
 
 		private static object packAsk_GS_WAREHOUSE_ITEM_GET_REQ()
 		{
-			object obj = global::PROTOCOL.FLATBUFFERS.GS_WAREHOUSE_ITEM_GET_REQ.CreateGS_WAREHOUSE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, 0L);
-			return obj;
+			return global::PROTOCOL.FLATBUFFERS.GS_WAREHOUSE_ITEM_GET_REQ.CreateGS_WAREHOUSE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, 0L);
 		}
 
 		private static void UIOpenError_PopUpAlarmDlg_3()
@@ -500,13 +496,13 @@ namespace PROTOCOL
 		{
 			using PacketPool<GS_SHOP_OPEN_TIME_NFY> packetPool = new PacketPool<GS_SHOP_OPEN_TIME_NFY>();
 			GS_SHOP_OPEN_TIME_NFY rootAsGS_SHOP_OPEN_TIME_NFY = global::PROTOCOL.FLATBUFFERS.GS_SHOP_OPEN_TIME_NFY.GetRootAsGS_SHOP_OPEN_TIME_NFY(bytebuff, packetPool.NewPacket());
-			string text = global::TKString.BytesString(rootAsGS_SHOP_OPEN_TIME_NFY.GetStartTimeBytes());
-			string text2 = global::TKString.BytesString(rootAsGS_SHOP_OPEN_TIME_NFY.GetEndTimeBytes());
+			string startTime = global::TKString.BytesString(rootAsGS_SHOP_OPEN_TIME_NFY.GetStartTimeBytes());
+			string endTime = global::TKString.BytesString(rootAsGS_SHOP_OPEN_TIME_NFY.GetEndTimeBytes());
 			// Only a time of day arrives, so it is pinned to 1970-01-01 and the date part carries
 			// no meaning; "08:30:00" becomes 1970-01-01 08:30:00. If parsing fails, TryParse
 			// writes DateTime.MinValue into the field.
-			DateTime.TryParse($"1970-01-01 {text}", out NrTSingleton<User>.Instance.ShopOpenStartTime);
-			DateTime.TryParse($"1970-01-01 {text2}", out NrTSingleton<User>.Instance.ShopOpenEndTime);
+			DateTime.TryParse($"1970-01-01 {startTime}", out NrTSingleton<User>.Instance.ShopOpenStartTime);
+			DateTime.TryParse($"1970-01-01 {endTime}", out NrTSingleton<User>.Instance.ShopOpenEndTime);
 			NrTSingleton<User>.Instance.ShopOpenCastleLevel = rootAsGS_SHOP_OPEN_TIME_NFY.CastleLevel;
 			// The flag is set even when either parse failed, so readers of it cannot assume both
 			// times are valid.
