@@ -52,13 +52,13 @@ public partial class ReplayBattleStage_Radar : CoState {
 		// 메인 화면 숨김
 		UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root").gameObject.SetActive(false);
 		UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root").gameObject.SetActive(false);
-		GameObject obj = UIFormManager.Instance.GetUIForm<MainWorkerDlg>("MainWorkerDlg", "UI Root").gameObject;
+		GameObject workerDlgObject = UIFormManager.Instance.GetUIForm<MainWorkerDlg>("MainWorkerDlg", "UI Root").gameObject;
 		// The worker dialog stays active and is only made invisible through alpha. OnClear sets
 		// alpha back to 1.
-		obj.GetComponent<UIPanel>().alpha = 0f;
+		workerDlgObject.GetComponent<UIPanel>().alpha = 0f;
 		// Without the argument, only active children are found, which is enough because only
 		// active effects need hiding.
-		Transform[] tmp = obj.GetComponentsInChildren<Transform>();
+		Transform[] tmp = workerDlgObject.GetComponentsInChildren<Transform>();
 		for(int i = 0; i < tmp.Length; ++i) {
 			if( tmp[i].name.Equals("FX_UI_Button_WorkerCash") || tmp[i].name.Equals("FX_UI_Button_Worker") ) {
 				tmp[i].gameObject.SetActive(false);
@@ -92,12 +92,12 @@ public partial class ReplayBattleStage_Radar : CoState {
 		// 메인 화면 다시 보임
 		UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root").gameObject.SetActive(true);
 		UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root").gameObject.SetActive(true);
-		GameObject obj = UIFormManager.Instance.GetUIForm<MainWorkerDlg>("MainWorkerDlg", "UI Root").gameObject;
-		obj.GetComponent<UIPanel>().alpha = 1f;
+		GameObject workerDlgObject = UIFormManager.Instance.GetUIForm<MainWorkerDlg>("MainWorkerDlg", "UI Root").gameObject;
+		workerDlgObject.GetComponent<UIPanel>().alpha = 1f;
 		// The argument true is required here. OnStart deactivated these effect objects, and
 		// without it GetComponentsInChildren would skip inactive objects and they would never be
 		// re-enabled.
-		Transform[] tmp = obj.GetComponentsInChildren<Transform>(true);
+		Transform[] tmp = workerDlgObject.GetComponentsInChildren<Transform>(true);
 		for(int i = 0; i < tmp.Length; ++i) {
 			if( tmp[i].name.Equals("FX_UI_Button_WorkerCash") || tmp[i].name.Equals("FX_UI_Button_Worker") ) {
 				tmp[i].gameObject.SetActive(true);
