@@ -14,11 +14,11 @@ public class ShipUpgradeDlg : UIForm
 	{
 		base.Init();
 		_GridInfinity = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Upgrade);
-		GameObject item = _GridInfinity._serializeInfo.item;
-		item.AddComponent<GridItem_ShipUpgrade>();
-		item.SetActive(false);
+		GameObject rowTemplate = _GridInfinity._serializeInfo.item;
+		rowTemplate.AddComponent<GridItem_ShipUpgrade>();
+		rowTemplate.SetActive(false);
 		List<object> ListData = new List<object>();
-		_GridInfinity.Init(ListData, item, new Type[0]);
+		_GridInfinity.Init(ListData, rowTemplate, new Type[0]);
 	}
 
 	public override void BindUIControls()
@@ -44,7 +44,7 @@ public class ShipUpgradeDlg : UIForm
 		List<object> listInfo = new List<object>();
 		ShipUpgradeInfoData shipUpgradeInfoData = null;
 		SHIP_UPGRADEINFO sHIP_UPGRADEINFO = null;
-		int num = 0;
+		int nextLevel = 0;
 		// Covers upgrade slots 1 through 9.
 		for (int i = 1; i < 10; i++)
 		{
@@ -57,15 +57,15 @@ public class ShipUpgradeDlg : UIForm
 			if (sHIP_UPGRADEINFO == null)
 			{
 				// A slot with no upgrade record has never been upgraded, so its next level is 1.
-				num = 1;
+				nextLevel = 1;
 			}
 			else
 			{
 				// A slot that already has an upgrade looks up the level after it, so level 3
 				// fetches level 4's data.
-				num = sHIP_UPGRADEINFO.UpgradeLevel + 1;
+				nextLevel = sHIP_UPGRADEINFO.UpgradeLevel + 1;
 			}
-			shipUpgradeInfoData = ShipUpgradeInfoExtensions.Get(i, num);
+			shipUpgradeInfoData = ShipUpgradeInfoExtensions.Get(i, nextLevel);
 			if (shipUpgradeInfoData == null)
 			{
 				// Without data for the next level, the slot gets no row in the list.
@@ -95,8 +95,8 @@ public class ShipUpgradeDlg : UIForm
 		// Returns every effect added through AddEffect to FXManager.
 		for (int i = 0; i < _listEffects.Count; i++)
 		{
-			RecycleManager.Stock item = _listEffects[i];
-			FXManager.Instance.ReleaseInstance((Recycler.KIND_OBJ)item._kind, item._go);
+			RecycleManager.Stock effect = _listEffects[i];
+			FXManager.Instance.ReleaseInstance((Recycler.KIND_OBJ)effect._kind, effect._go);
 		}
 		_listEffects.Clear();
 	}
@@ -110,11 +110,11 @@ public class ShipUpgradeDlg : UIForm
 
 	public void AddEffect(int i_kind, GameObject i_go)
 	{
-		RecycleManager.Stock item = default(RecycleManager.Stock);
-		item = new RecycleManager.Stock();
-		item._kind = i_kind;
-		item._go = i_go;
-		_listEffects.Add(item);
+		RecycleManager.Stock effect = default(RecycleManager.Stock);
+		effect = new RecycleManager.Stock();
+		effect._kind = i_kind;
+		effect._go = i_go;
+		_listEffects.Add(effect);
 	}
 
 	public void ReleaseEffect(int i_kind)
