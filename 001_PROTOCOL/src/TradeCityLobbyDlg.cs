@@ -1217,7 +1217,7 @@ public class TradeCityLobbyDlg : UIForm
             profitCityList.Sort((PROTOCOL.COMMON.TRADEITEM_PROFIT_INFO a, PROTOCOL.COMMON.TRADEITEM_PROFIT_INFO b) => b.profit.CompareTo(a.profit));
         }
 
-        TradeCityQuotes item1 = null;
+        TradeCityQuotes tradeQuote = null;
         List<TradeCityQuotes> itemList = new List<TradeCityQuotes>();
         // This walks every gathered profitable item from all cities. An entry is dropped when the
         // buy city, the target city, or the item's quote in either city is missing.
@@ -1234,7 +1234,7 @@ public class TradeCityLobbyDlg : UIForm
                 continue;
             }
 
-            item1 = new TradeCityQuotes();
+            tradeQuote = new TradeCityQuotes();
    
             PROTOCOL.COMMON.QUOTES_TRADECITY_INFO buyTradeCityInfo = new PROTOCOL.COMMON.QUOTES_TRADECITY_INFO();
             buyTradeCityInfo.CityKind = QuotesTradeCityInfo.GetCityKind();
@@ -1242,26 +1242,26 @@ public class TradeCityLobbyDlg : UIForm
             PROTOCOL.COMMON.QUOTES_TRADECITY_INFO sellTradeCityInfo = new PROTOCOL.COMMON.QUOTES_TRADECITY_INFO();
             sellTradeCityInfo.CityKind = QuotesTradeCityInfo1.GetCityKind();
 
-            item1.BuyTradeCityInfo = buyTradeCityInfo;
-            item1.SellTradeCityInfo = sellTradeCityInfo;
+            tradeQuote.BuyTradeCityInfo = buyTradeCityInfo;
+            tradeQuote.SellTradeCityInfo = sellTradeCityInfo;
 
-            item1.BuyTradeCityItemInfo = QuotesTradeCityInfo.GetQuotesTradeItem(profitIteminfoList[i].TradeItemKind);
-            if (item1.BuyTradeCityItemInfo == null)
+            tradeQuote.BuyTradeCityItemInfo = QuotesTradeCityInfo.GetQuotesTradeItem(profitIteminfoList[i].TradeItemKind);
+            if (tradeQuote.BuyTradeCityItemInfo == null)
             {
                 continue;
             }
-            item1.SellTradeCityItemInfo = QuotesTradeCityInfo1.GetQuotesTradeItem(profitIteminfoList[i].TradeItemKind);
-            if (item1.SellTradeCityItemInfo == null)
+            tradeQuote.SellTradeCityItemInfo = QuotesTradeCityInfo1.GetQuotesTradeItem(profitIteminfoList[i].TradeItemKind);
+            if (tradeQuote.SellTradeCityItemInfo == null)
             {
                 continue;
             }
-            item1.BuyTradeTax = QuotesTradeCityInfo.GetTradingTax();
-            item1.SellTradeTax = QuotesTradeCityInfo1.GetTradingTax();
-            item1.Profit = item1.CalcProfit(selectCityKind);
-            item1.buyCityPosition = new Vector2(QuotesTradeCityInfo.GetPosition_X(), QuotesTradeCityInfo.GetPosition_Y());
-            item1.sellCityPosition = new Vector2(QuotesTradeCityInfo1.GetPosition_X(), QuotesTradeCityInfo1.GetPosition_Y());
-            item1.profitDistance = item1.CalcProfitDistance(selectCityKind);
-            itemList.Add(item1);
+            tradeQuote.BuyTradeTax = QuotesTradeCityInfo.GetTradingTax();
+            tradeQuote.SellTradeTax = QuotesTradeCityInfo1.GetTradingTax();
+            tradeQuote.Profit = tradeQuote.CalcProfit(selectCityKind);
+            tradeQuote.buyCityPosition = new Vector2(QuotesTradeCityInfo.GetPosition_X(), QuotesTradeCityInfo.GetPosition_Y());
+            tradeQuote.sellCityPosition = new Vector2(QuotesTradeCityInfo1.GetPosition_X(), QuotesTradeCityInfo1.GetPosition_Y());
+            tradeQuote.profitDistance = tradeQuote.CalcProfitDistance(selectCityKind);
+            itemList.Add(tradeQuote);
         }
 
         // Sorting by profitDistance in descending order means GetTradeCityQuotesFromItemKind
