@@ -434,12 +434,12 @@ public class UIForm : MonoBehaviour
     {
         // If the child is missing, an error is logged and _control is left unchanged. ComponentIdx
         // must be below the number of T components found.
-        Transform obj = trans.GetChild(_name);
+        Transform child = trans.GetChild(_name);
 
         T[] control_list = null;
-        if (obj != null)
+        if (child != null)
         {
-            control_list = obj.gameObject.GetComponents<T>();
+            control_list = child.gameObject.GetComponents<T>();
         }
 
         if (control_list == null)
@@ -468,15 +468,14 @@ public class UIForm : MonoBehaviour
 
         // Returns null when the child or the component is missing, but only a missing child is
         // logged.
-        Transform obj = this.MyTransform.GetChild(name);
-        if (obj == null)
+        Transform child = this.MyTransform.GetChild(name);
+        if (child == null)
         {
             WDebug.FLogError("Not Find Child");
             return null;
         }
 
-        T control = obj.gameObject.GetComponent<T>();
-        return control;
+        return child.gameObject.GetComponent<T>();
     }
 
     /// <summary>
@@ -511,8 +510,7 @@ public class UIForm : MonoBehaviour
             if (this._usedTransArray.Count < size)
             {
                 this._usedTransArray.Capacity = size;
-                Transform[] list = new Transform[size - this._usedTransArray.Count];
-                this._usedTransArray.AddRange(list);
+                this._usedTransArray.AddRange(new Transform[size - this._usedTransArray.Count]);
             }
 
             RecursiveFind<T>(MyTransform);
@@ -604,10 +602,10 @@ public class UIForm : MonoBehaviour
         if (null == control)
             return;
 
-        GameObject obj = control.gameObject;
+        GameObject controlObject = control.gameObject;
         // Assignment replaces any onClick delegate already on the listener, unlike the
         // EventDelegate.Add path.
-        UIEventListener.Get(obj).onClick = pCallBack;
+        UIEventListener.Get(controlObject).onClick = pCallBack;
     }
 
     protected void RecursiveFind<T>(Transform pTrans)
@@ -736,14 +734,14 @@ public class UIForm : MonoBehaviour
         if ((this.UIObject) == null)
             return null;
 
-        Transform obj = this.MyTransform.GetChild(name);
-        if (obj == null)
+        Transform child = this.MyTransform.GetChild(name);
+        if (child == null)
         {
             WDebug.FLogError(string.Format("Not Find Child - {0}", name));
             return null;
         }
 
-        return obj.gameObject;
+        return child.gameObject;
     }
 
     #endregion
@@ -832,11 +830,11 @@ public class UIForm : MonoBehaviour
 
     protected UILabel SetTextColor(Enum pEnum, Enum pEnum2, Color color)
     {
-        GameObject obj = this.GetGameObject(pEnum);
-        if (obj == null)
+        GameObject parentObject = this.GetGameObject(pEnum);
+        if (parentObject == null)
             return null;
         // The member name of pEnum2 is used as the child object's name.
-        UILabel label = NkUtil.GetChild<UILabel>(obj, pEnum2.ToString());
+        UILabel label = NkUtil.GetChild<UILabel>(parentObject, pEnum2.ToString());
         if (label != null)
             label.color = color;
         return label;
