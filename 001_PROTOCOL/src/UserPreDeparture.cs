@@ -105,35 +105,35 @@ public class UserPreDeparture
 	/// </summary>
 	public PreDepartureInfo GetPreDepartureShipList()
 	{
-		List<PreDepartureInfo> list = null;
+		List<PreDepartureInfo> infoList = null;
 
 		switch (m_eCurDepartureInfoType)
 		{
 		case PreDepartureInfo.InfoType.eTypeMonster:
-			list = m_preDepartureInfoListMonster;
+			infoList = m_preDepartureInfoListMonster;
 			break;
 
 		case PreDepartureInfo.InfoType.eTypeEmpire:
-			list = m_preDepartureInfoListEmpire;
+			infoList = m_preDepartureInfoListEmpire;
 			break;
 
 		case PreDepartureInfo.InfoType.eTypeUser:
-			list = m_preDepartureInfoListUser;
+			infoList = m_preDepartureInfoListUser;
 			break;
 
 		case PreDepartureInfo.InfoType.eTypeTradeCity:
-			list = m_preDepartureInfoListTradeCity;
+			infoList = m_preDepartureInfoListTradeCity;
 			break;
 
 		default:
-			list = null;
+			infoList = null;
 			break;
 		}
 
-		if (list != null)
+		if (infoList != null)
 		{
 			// An entry with no ships, squadrons or army counts as absent.
-			PreDepartureInfo preDepartureInfo = list.Find(i => (i.m_eInfoType == m_eCurDepartureInfoType) && (i.GetUID() == m_lCurDepartureInfoUID)
+			PreDepartureInfo preDepartureInfo = infoList.Find(i => (i.m_eInfoType == m_eCurDepartureInfoType) && (i.GetUID() == m_lCurDepartureInfoUID)
 			&& ((i.GetShipCount() > 0) || i.GetSquadronCount() > 0 || i.GetArmyCount() > 0));
 
 			return preDepartureInfo;
@@ -257,24 +257,24 @@ public class UserPreDeparture
 	/// </summary>
 	private void SavePreDepartureInfo(List<long> lShipList, List<long> lSquadronIDs, Dictionary<int, int> lstArmy)
 	{
-		List<PreDepartureInfo> list;
+		List<PreDepartureInfo> infoList;
 
 		switch (m_eCurDepartureInfoType)
 		{
 		case PreDepartureInfo.InfoType.eTypeMonster:
-			list = m_preDepartureInfoListMonster;
+			infoList = m_preDepartureInfoListMonster;
 			break;
 
 		case PreDepartureInfo.InfoType.eTypeEmpire:
-			list = m_preDepartureInfoListEmpire;
+			infoList = m_preDepartureInfoListEmpire;
 			break;
 
 		case PreDepartureInfo.InfoType.eTypeUser:
-			list = m_preDepartureInfoListUser;
+			infoList = m_preDepartureInfoListUser;
 			break;
 
 		case PreDepartureInfo.InfoType.eTypeTradeCity:
-			list = m_preDepartureInfoListTradeCity;
+			infoList = m_preDepartureInfoListTradeCity;
 			break;
 
 		default:
@@ -282,27 +282,27 @@ public class UserPreDeparture
 		}
 
 		//데이터 찾아서 있으면 제거
-		PreDepartureInfo findPreDepartureInfo = list.Find(i => (i.m_eInfoType == m_eCurDepartureInfoType) && (i.GetUID() == m_lCurDepartureInfoUID)
+		PreDepartureInfo findPreDepartureInfo = infoList.Find(i => (i.m_eInfoType == m_eCurDepartureInfoType) && (i.GetUID() == m_lCurDepartureInfoUID)
 			&& ((i.GetShipCount() > 0) || i.GetSquadronCount() > 0 || i.GetArmyCount() > 0));
 		// The matching entry is removed so the new one goes to the end instead of becoming a
 		// duplicate.
 		if (findPreDepartureInfo != null)
-			list.Remove(findPreDepartureInfo);
+			infoList.Remove(findPreDepartureInfo);
 
 		//전개 데이터는 정해진 최대 개수 체크
-		if (list.Count >= ConstInfo.PreDepartureShipListCount)
+		if (infoList.Count >= ConstInfo.PreDepartureShipListCount)
 		{
 			// Trims the oldest entries so the list holds the maximum after the Add. Example: with
 			// a maximum of 5 and 7 stored, 3 are removed, leaving 4, and the Add makes 5.
-			int removeCount = list.Count - ConstInfo.PreDepartureShipListCount + 1;
-			list.RemoveRange(0, removeCount);
+			int removeCount = infoList.Count - ConstInfo.PreDepartureShipListCount + 1;
+			infoList.RemoveRange(0, removeCount);
 		}
 
 		PreDepartureInfo preDepartureInfo = new PreDepartureInfo();
 		// Copies the inputs so later edits by the caller don't alter the stored entry.
 		preDepartureInfo.SetInfo(m_eCurDepartureInfoType, m_lCurDepartureInfoUID, new List<long>(lShipList), new List<long>(lSquadronIDs), new Dictionary<int, int>(lstArmy));
 
-		list.Add(preDepartureInfo);
+		infoList.Add(preDepartureInfo);
 	}
 
 	/// <summary>
@@ -343,31 +343,31 @@ public class UserPreDeparture
 	}
 	public void RemovePreDepartureInfo(PreDepartureInfo.InfoType type, PreDepartureInfo info)
 	{
-		List<PreDepartureInfo> list = null;
+		List<PreDepartureInfo> infoList = null;
 
 		// eTypeTradeCity and any other type fall to default and remove nothing.
 		switch (type)
 		{
 		case PreDepartureInfo.InfoType.eTypeMonster:
-			list = m_preDepartureInfoListMonster;
+			infoList = m_preDepartureInfoListMonster;
 			break;
 
 		case PreDepartureInfo.InfoType.eTypeEmpire:
-			list = m_preDepartureInfoListEmpire;
+			infoList = m_preDepartureInfoListEmpire;
 			break;
 
 		case PreDepartureInfo.InfoType.eTypeUser:
-			list = m_preDepartureInfoListUser;
+			infoList = m_preDepartureInfoListUser;
 			break;
 
 		default:
-			list = null;
+			infoList = null;
 			break;
 		}
 
-		if (list != null)
+		if (infoList != null)
 		{
-			list.Remove(info);
+			infoList.Remove(info);
 		}
 	}
 
@@ -561,19 +561,19 @@ public class UserPreDeparture
 						uid = long.Parse(dataSpl[j]);
 						break;
 					case 1:
-						PreDepartureInfo info = new PreDepartureInfo();
-						info.LoadArmyData(dataSpl[j]);
-						dic.Add(ePreDepartureType.Territory, info);
+						PreDepartureInfo territoryInfo = new PreDepartureInfo();
+						territoryInfo.LoadArmyData(dataSpl[j]);
+						dic.Add(ePreDepartureType.Territory, territoryInfo);
 						break;
 					case 2:
-						PreDepartureInfo info2 = new PreDepartureInfo();
-						info2.LoadArmyData(dataSpl[j]);
-						dic.Add(ePreDepartureType.Carrier, info2);
+						PreDepartureInfo carrierInfo = new PreDepartureInfo();
+						carrierInfo.LoadArmyData(dataSpl[j]);
+						dic.Add(ePreDepartureType.Carrier, carrierInfo);
 						break;
 					case 3:
-						PreDepartureInfo info3 = new PreDepartureInfo();
-						info3.LoadArmyData(dataSpl[j]);
-						dic.Add(ePreDepartureType.Deploy, info3);
+						PreDepartureInfo deployInfo = new PreDepartureInfo();
+						deployInfo.LoadArmyData(dataSpl[j]);
+						dic.Add(ePreDepartureType.Deploy, deployInfo);
 						break;
 				}
 			}
