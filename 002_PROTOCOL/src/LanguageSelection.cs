@@ -26,14 +26,13 @@ public class LanguageSelection : MonoBehaviour
 
 	public void Refresh()
 	{
-		bool flag = this.mList != null && Localization.knownLanguages != null;
-		if (flag)
+		if (this.mList != null && Localization.knownLanguages != null)
 		{
 			// Cleared first so repeated refreshes do not duplicate entries.
 			this.mList.Clear();
 			int i = 0;
-			int num = Localization.knownLanguages.Length;
-			while (i < num)
+			int languageCount = Localization.knownLanguages.Length;
+			while (i < languageCount)
 			{
 				this.mList.items.Add(Localization.knownLanguages[i]);
 				i++;
