@@ -114,7 +114,7 @@ public class DynamicGrid
 
         Clear();
 
-        GameObject obj = null;
+        GameObject itemInstance = null;
         ItemInfo info = null;
 
         for (int i = 0; i < _itemCount; ++i)
@@ -122,8 +122,8 @@ public class DynamicGrid
             info = new ItemInfo();
             info._index = i;
 
-            obj = NGUITools.AddChild(_scrollViewObject, _itemObject);
-            info._script = obj.GetComponent<DynamicGridItem>();
+            itemInstance = NGUITools.AddChild(_scrollViewObject, _itemObject);
+            info._script = itemInstance.GetComponent<DynamicGridItem>();
             info._script.BindUIControls();
             info._script.BindUIEvents();
             _listItem.AddLast(info);
