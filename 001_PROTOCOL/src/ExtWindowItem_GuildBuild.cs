@@ -1120,11 +1120,11 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 		}
 
 		int totalAvailableCount = NrTSingleton<GuildManager>.Instance.GetGuild().GetBuildCountFromKind(KIND_RAMPART);
-		double value3 = Datas.ConstInfo.GuildBuildCountRampart;
+		double baseRampartCount = Datas.ConstInfo.GuildBuildCountRampart;
 		// The shown maximum is ConstInfo.GuildBuildCountRampart passed through GetTotal of the
 		// guild's buff stat manager with 7306, so it can differ from the constant. IsPossible
 		// below compares the guild's rampart count against this value.
-		int maxCount = (int)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7306, value3);
+		int maxCount = (int)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7306, baseRampartCount);
 
 		// Reads "placed / max", e.g. "3 / 5".
 		SetText(Components.Label_rampart_01_1, string.Format("{0} / {1}", fenseLocationCnt, maxCount));
@@ -1577,8 +1577,8 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 		// Nothing happens beyond the sound when no wall has a location.
 		if (NrTSingleton<GuildManager>.Instance.GetFense_LocationCnt() == 0) return;
 
-		double value3 = Datas.ConstInfo.GuildBuildCountRampart;
-		int max = (int)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7306, value3);
+		double baseRampartCount = Datas.ConstInfo.GuildBuildCountRampart;
+		int max = (int)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7306, baseRampartCount);
 
 		//위치가 있는 건설물 중 존재하는 친구 찾아서 위치 이동
 		for (int i = 0; i < max; i++)
