@@ -64,13 +64,13 @@ namespace GameLogic.Field
 
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
-					FieldFleetBuilder result = current;
-					if (result.state == FleetState.MOVING)
+					FieldFleetBuilder foundFleet = fleet;
+					if (foundFleet.state == FleetState.MOVING)
 					{
-						return result;
+						return foundFleet;
 					}
 				}
 			}
@@ -80,13 +80,13 @@ namespace GameLogic.Field
 			
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current2 = _enum.Current.Value;
-				if (current2.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
-					FieldFleetBuilder result2 = current2;
-					if (result2.state == FleetState.COLLECT)
+					FieldFleetBuilder foundFleet = fleet;
+					if (foundFleet.state == FleetState.COLLECT)
 					{
-						return result2;
+						return foundFleet;
 					}
 				}
 			}
@@ -96,13 +96,13 @@ namespace GameLogic.Field
 			
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current2 = _enum.Current.Value;
-				if (current2.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
-					FieldFleetBuilder result2 = current2;
-					if (result2.state == FleetState.GOTO)
+					FieldFleetBuilder foundFleet = fleet;
+					if (foundFleet.state == FleetState.GOTO)
 					{
-						return result2;
+						return foundFleet;
 					}
 				}
 			}
@@ -146,15 +146,15 @@ namespace GameLogic.Field
 			
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current2 = _enum.Current.Value;
-                if (current2.UserId == 0)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+                if (fleet.UserId == 0)
                 {
                     continue;
                 }
-                GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current2.UserId);
+                GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
                 if (myGuildInfo == null)
                 {
-                    return current2;
+                    return fleet;
                 }
 			}
 
