@@ -189,12 +189,12 @@ public class GridItem_ItemList : InfinityGridItem
 	protected override void UpdateExtWindowItem ()
 	{
 		base.UpdateExtWindowItem ();
-		List<object> list = new List<object>();
+		List<object> subItemInfos = new List<object>();
 
 		// The list is empty, so the extension window gets no sub-items. Its content comes from the
 		// labels that Update_ExtensionWindowData fills.
-		InitExtensionWindow<ExtWindowItem_PlunderEquip> (list.Count);
-		SetExtesionWindowItemInfo (list);
+		InitExtensionWindow<ExtWindowItem_PlunderEquip> (subItemInfos.Count);
+		SetExtesionWindowItemInfo (subItemInfos);
 
 		Update_ExtensionWindowData ();
 	}
@@ -385,8 +385,7 @@ public class GridItem_ItemList : InfinityGridItem
 			{
 				// The claim request carries only the equipment id. The give-up request also sends
 				// the user UID.
-				var obj = GS_PLUNDER_EQUIPMENTITEM_RECEIVE_SET_REQ.CreateGS_PLUNDER_EQUIPMENTITEM_RECEIVE_SET_REQ(NFlatBufferBuilder.FBB, _info._equipitem._id);
-				return obj; 
+				return GS_PLUNDER_EQUIPMENTITEM_RECEIVE_SET_REQ.CreateGS_PLUNDER_EQUIPMENTITEM_RECEIVE_SET_REQ(NFlatBufferBuilder.FBB, _info._equipitem._id); 
 			},
 		false); 
 	}
@@ -402,8 +401,7 @@ public class GridItem_ItemList : InfinityGridItem
 			PROTOCOL.GAME.ID.ePACKET_ID.GS_PLUNDER_EQUIPMENTITEM_GIVEUP_ACK,
 			delegate() 
 			{
-				var obj = GS_PLUNDER_EQUIPMENTITEM_GIVEUP_REQ.CreateGS_PLUNDER_EQUIPMENTITEM_GIVEUP_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID, _info._equipitem._id);
-				return obj; 
+				return GS_PLUNDER_EQUIPMENTITEM_GIVEUP_REQ.CreateGS_PLUNDER_EQUIPMENTITEM_GIVEUP_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID, _info._equipitem._id); 
 			},
 		false); 
 	}
