@@ -236,9 +236,9 @@ public class Guild
 	{
 		return m_iFlagID;
 	}
-	public void SetGuildFlag(short flag)
+	public void SetGuildFlag(short flagID)
 	{
-		m_iFlagID = flag;
+		m_iFlagID = flagID;
 	}
 	public void SetGuildSymbol(short symbol)
 	{
@@ -300,9 +300,9 @@ public class Guild
 	}
 
 	// 공지사항 제목
-	public void SetNoticeTitle(string str)
+	public void SetNoticeTitle(string title)
 	{
-		m_NoticeTitle = str;
+		m_NoticeTitle = title;
 	}
 	public string GetNoticeTitle()
 	{
@@ -310,9 +310,9 @@ public class Guild
 	}
 
 	// 공지사항
-	public void SetNoticeContent(string str)
+	public void SetNoticeContent(string content)
 	{
-		m_NoticeContent = str;
+		m_NoticeContent = content;
 	}
 	public string GetNoticeContent()
 	{
@@ -825,10 +825,10 @@ public class Guild
 		FieldMapMono mapMono = FieldMapManager.Get(GameLogic.Field.FieldType.MAIN);
 		if (mapMono != null && mapMono.fManager != null)
 		{
-			FieldObject item = mapMono.fManager.GetFieldObject(report.MyCellX, report.MyCellY);
-			if(null != item)
+			FieldObject fieldObject = mapMono.fManager.GetFieldObject(report.MyCellX, report.MyCellY);
+			if(null != fieldObject)
 			{
-				item._UpdateInfo();
+				fieldObject._UpdateInfo();
 			}
 		}
 	}
