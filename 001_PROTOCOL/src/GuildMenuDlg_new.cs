@@ -517,17 +517,17 @@ public class GuildMenuDlg_new : UIForm
 
         long noticeid = 0;
 
-        List<GuildNotice> list = NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildNoticeList();
+        List<GuildNotice> noticeList = NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildNoticeList();
 
-        if (list.Count == 0)
+        if (noticeList.Count == 0)
         {
             noticeid = 0;
         }
         else
         {
-            if (list[list.Count - 1] != null)
+            if (noticeList[noticeList.Count - 1] != null)
             {
-                noticeid = noticeid > 0 ? list[list.Count - 1].noticeID : 0;
+                noticeid = noticeid > 0 ? noticeList[noticeList.Count - 1].noticeID : 0;
             }
         }
 
