@@ -229,8 +229,8 @@ public class MainRoyalTreeDlg : UIForm
 					{
 						RSNode current = enumerator.Current;
 						current._go = enumerator.Current._go;
-						COM_Node component2 = current._go.GetComponent<COM_Node>();
-						component2._node = current;
+						COM_Node nodeComponent = current._go.GetComponent<COM_Node>();
+						nodeComponent._node = current;
 						RSStock rSStock = current.STOCK as RSStock;
 						WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(rSStock._workIDX);
 						bool isWorking = workInfo != null;
@@ -273,35 +273,35 @@ public class MainRoyalTreeDlg : UIForm
 							{
 								if (child.name == "Label_Tier")
 								{
-									UILabel component3 = child.gameObject.GetComponent<UILabel>();
+									UILabel tierLabel = child.gameObject.GetComponent<UILabel>();
 									// Tier 0 hides the tier label.
-									if (royalsocietyUiInfoData.Tier == 0 && component3 != null)
+									if (royalsocietyUiInfoData.Tier == 0 && tierLabel != null)
 									{
-										component3.gameObject.SetActive(false);
+										tierLabel.gameObject.SetActive(false);
 									}
-									else if (component3 != null)
+									else if (tierLabel != null)
 									{
-										component3.text = string.Format("{0}", PublicUIMethod.GetTierString(royalsocietyUiInfoData.Tier));
-										component3.gameObject.SetActive(true);
+										tierLabel.text = string.Format("{0}", PublicUIMethod.GetTierString(royalsocietyUiInfoData.Tier));
+										tierLabel.gameObject.SetActive(true);
 									}
 								}
 								else if (child.name == "Label_Reserch")
 								{
-									UILabel component4 = child.gameObject.GetComponent<UILabel>();
-									component4.text = string.Format("{0}", NTextManager.Instance.GetText(royalsocietyUiInfoData.Name));
+									UILabel researchLabel = child.gameObject.GetComponent<UILabel>();
+									researchLabel.text = string.Format("{0}", NTextManager.Instance.GetText(royalsocietyUiInfoData.Name));
 									if (!isPossible)
 									{
-										component4.color = this._notAlreadyResearchColor;
+										researchLabel.color = this._notAlreadyResearchColor;
 									}
 									else
 									{
-										component4.color = this._possibleResearchColor;
+										researchLabel.color = this._possibleResearchColor;
 									}
 								}
 								else if (child.name == "Sprite_Image")
 								{
-									UISprite component5 = child.gameObject.GetComponent<UISprite>();
-									component5.spriteName = royalsocietyUiInfoData.Icon;
+									UISprite iconSprite = child.gameObject.GetComponent<UISprite>();
+									iconSprite.spriteName = royalsocietyUiInfoData.Icon;
 									// Working or mastered nodes are drawn at full white. Unlearned
 									// nodes are tinted. Nodes blocked by a condition are tinted at
 									// low alpha.
@@ -309,33 +309,33 @@ public class MainRoyalTreeDlg : UIForm
 									{
 										if (isWorking || isMaster)
 										{
-											component5.color = this._masterResearchColor;
+											iconSprite.color = this._masterResearchColor;
 										}
 										else if (!isLearned)
 										{
-											component5.color = this._notAlreadyResearchColor;
+											iconSprite.color = this._notAlreadyResearchColor;
 										}
 										else
 										{
-											component5.color = this._possibleResearchColor;
+											iconSprite.color = this._possibleResearchColor;
 										}
 									}
 									else
 									{
-										component5.color = this._dispossibleResearchColor;
+										iconSprite.color = this._dispossibleResearchColor;
 									}
 								}
 								else if (child.name == "Label_Number")
 								{
-									UILabel component6 = child.gameObject.GetComponent<UILabel>();
-									component6.text = string.Format("{0}/{1}", rSStock._level, Datas.RoyalsocietyInfo.GetMaxLevel(rSStock._kind));
+									UILabel levelLabel = child.gameObject.GetComponent<UILabel>();
+									levelLabel.text = string.Format("{0}/{1}", rSStock._level, Datas.RoyalsocietyInfo.GetMaxLevel(rSStock._kind));
 									if (!isPossible)
 									{
-										component6.color = this._dispossibleNumberColor;
+										levelLabel.color = this._dispossibleNumberColor;
 									}
 									else
 									{
-										component6.color = this._possibleNumberColor;
+										levelLabel.color = this._possibleNumberColor;
 									}
 								}
 								else if (child.name == "Sprite_Level_R")
@@ -479,28 +479,28 @@ public class MainRoyalTreeDlg : UIForm
 			{
 				if (component._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(component._node.STOCK._kind))
 				{
-					MainRoyalDetailMasterDlg uIForm = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
-					uIForm.SetNode(component._node);
-					uIForm.Open();
+					MainRoyalDetailMasterDlg masterDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
+					masterDlg.SetNode(component._node);
+					masterDlg.Open();
 				}
 				else
 				{
-					MainRoyalDetailDlg uIForm2 = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
-					uIForm2.SetNode(component._node);
-					uIForm2.Open();
+					MainRoyalDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
+					detailDlg.SetNode(component._node);
+					detailDlg.Open();
 				}
 			}
 			else if (component._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(component._node.STOCK._kind))
 			{
-				MainRoyalDetailMasterDlg uIForm3 = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
-				uIForm3.SetNode(component._node);
-				uIForm3.Open();
+				MainRoyalDetailMasterDlg masterDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
+				masterDlg.SetNode(component._node);
+				masterDlg.Open();
 			}
 			else
 			{
-				MainRoyalDetailDlg uIForm4 = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
-				uIForm4.SetNode(component._node);
-				uIForm4.Open();
+				MainRoyalDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
+				detailDlg.SetNode(component._node);
+				detailDlg.Open();
 			}
 		}
 		else if (workInfo.COMMANDTYPE == 13)
@@ -531,9 +531,9 @@ public class MainRoyalTreeDlg : UIForm
 			if (containsWork(workInfo))
 			{
 				TerritoryBuildingController buildingController_ByKind = TerritoryController.Instance.GetBuildingController_ByKind(17);
-				MainRoyalDetailWorkDlg uIForm5 = UIFormManager.Instance.GetUIForm<MainRoyalDetailWorkDlg>("MainRoyalDetailWorkDlg", "UI Root");
-				uIForm5.SetNode(component._node, buildingController_ByKind.BuildingData.workInfo);
-				uIForm5.Open();
+				MainRoyalDetailWorkDlg workDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailWorkDlg>("MainRoyalDetailWorkDlg", "UI Root");
+				workDlg.SetNode(component._node, buildingController_ByKind.BuildingData.workInfo);
+				workDlg.Open();
 			}
 		}
 	}
@@ -681,65 +681,65 @@ public class MainRoyalTreeDlg : UIForm
 							{
 								if (child.name == "Label_Tier")
 								{
-									UILabel component = child.gameObject.GetComponent<UILabel>();
-									if (royalsocietyUiInfoData2.Tier == 0 && component != null)
+									UILabel tierLabel = child.gameObject.GetComponent<UILabel>();
+									if (royalsocietyUiInfoData2.Tier == 0 && tierLabel != null)
 									{
-										component.gameObject.SetActive(false);
+										tierLabel.gameObject.SetActive(false);
 									}
-									else if (component != null)
+									else if (tierLabel != null)
 									{
-										component.text = string.Format("{0}", PublicUIMethod.GetTierString(royalsocietyUiInfoData2.Tier));
-										component.gameObject.SetActive(true);
+										tierLabel.text = string.Format("{0}", PublicUIMethod.GetTierString(royalsocietyUiInfoData2.Tier));
+										tierLabel.gameObject.SetActive(true);
 									}
 								}
 								else if (child.name == "Label_Reserch")
 								{
-									UILabel component2 = child.gameObject.GetComponent<UILabel>();
-									component2.text = string.Format("{0}", NTextManager.Instance.GetText(royalsocietyUiInfoData2.Name));
+									UILabel researchLabel = child.gameObject.GetComponent<UILabel>();
+									researchLabel.text = string.Format("{0}", NTextManager.Instance.GetText(royalsocietyUiInfoData2.Name));
 									if (!isPossible)
 									{
-										component2.color = this._notAlreadyResearchColor;
+										researchLabel.color = this._notAlreadyResearchColor;
 									}
 									else
 									{
-										component2.color = this._possibleResearchColor;
+										researchLabel.color = this._possibleResearchColor;
 									}
 								}
 								else if (child.name == "Sprite_Image")
 								{
-									UISprite component3 = child.gameObject.GetComponent<UISprite>();
-									component3.spriteName = royalsocietyUiInfoData2.Icon;
+									UISprite iconSprite = child.gameObject.GetComponent<UISprite>();
+									iconSprite.spriteName = royalsocietyUiInfoData2.Icon;
 									if (isPossible)
 									{
 										if (isWorking || isMaster)
 										{
-											component3.color = this._masterResearchColor;
+											iconSprite.color = this._masterResearchColor;
 										}
 										else if (!isLearned)
 										{
-											component3.color = this._notAlreadyResearchColor;
+											iconSprite.color = this._notAlreadyResearchColor;
 										}
 										else
 										{
-											component3.color = this._possibleResearchColor;
+											iconSprite.color = this._possibleResearchColor;
 										}
 									}
 									else
 									{
-										component3.color = this._dispossibleResearchColor;
+										iconSprite.color = this._dispossibleResearchColor;
 									}
 								}
 								else if (child.name == "Label_Number")
 								{
-									UILabel component4 = child.gameObject.GetComponent<UILabel>();
-									component4.text = string.Format("{0}/{1}", rSStock._level, Datas.RoyalsocietyInfo.GetMaxLevel(rSStock._kind));
+									UILabel levelLabel = child.gameObject.GetComponent<UILabel>();
+									levelLabel.text = string.Format("{0}/{1}", rSStock._level, Datas.RoyalsocietyInfo.GetMaxLevel(rSStock._kind));
 									if (!isPossible)
 									{
-										component4.color = this._dispossibleNumberColor;
+										levelLabel.color = this._dispossibleNumberColor;
 									}
 									else
 									{
-										component4.color = this._possibleNumberColor;
+										levelLabel.color = this._possibleNumberColor;
 									}
 								}
 								else if (child.name == "Sprite_Level_R")
