@@ -1110,7 +1110,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 			Func<System.Object> func =
 				() =>
 				{
-					System.Object obj =
+					System.Object packet =
 						GS_COMMAND_SHIP_TYPE_REQ.CreateGS_COMMAND_SHIP_TYPE_REQ(NFlatBufferBuilder.FBB,
 						(sbyte)GameDefine.eWORK_TYPE.KIND_ADD,
 						shipKind,
@@ -1118,7 +1118,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 						(System.Int16)controller.BuildingData.posIndex,
 						(sbyte)0,
 						ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold));
-					return obj;
+					return packet;
 				};
 			NFlatBufferBuilder.SendBytes<GS_COMMAND_SHIP_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_ACK, func);
 			// Marks the dialog as producing right after sending. Later presses of the build button
@@ -1665,7 +1665,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 		}
 	}
 
-	private void OnChangeForge(int kind, int num)
+	private void OnChangeForge(int kind, int count)
 	{
 		if (this._selectedGridItemUnit != null)
 		{
@@ -1692,7 +1692,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 				{
 					// Convert.ToByte(true) is 1, which marks this request as the instant gold
 					// build. The resource build in BuildProcess sends 0 in the same position.
-					object obj =
+					object packet =
 						GS_COMMAND_SHIP_TYPE_REQ.CreateGS_COMMAND_SHIP_TYPE_REQ(NFlatBufferBuilder.FBB,
 						commandType,
 						shipKind,
@@ -1700,7 +1700,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 						(System.Int16)controller.BuildingData.posIndex,
                         (sbyte)Convert.ToByte(true),
 						ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold));
-					return obj;
+					return packet;
 				};
 			NFlatBufferBuilder.SendBytes<GS_COMMAND_SHIP_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_ACK, func);
 
