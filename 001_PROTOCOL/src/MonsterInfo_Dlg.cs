@@ -222,9 +222,9 @@ public class MonsterInfo_Dlg : UIForm
         }
 
         //Data Sorting
-        var monsterSorting = from num in ConvertMonster
-                             orderby num.Value.Kind
-                             select num;
+        var monsterSorting = from entry in ConvertMonster
+                             orderby entry.Value.Kind
+                             select entry;
 
         monsterList.Clear();
         foreach (var result in monsterSorting)
@@ -312,9 +312,9 @@ public class MonsterInfo_Dlg : UIForm
     {
         List<System.Object> monsteritemList = new List<System.Object>();
 
-        foreach ( KeyValuePair<int, MonsterList> list in monsterList)
+        foreach ( KeyValuePair<int, MonsterList> pair in monsterList)
         {                                          
-            monsteritemList.Add(new GridItem_AttackList_Info( list.Key, list.Value.Kind, Convert.ToBoolean(list.Value.IsBattle) )    );
+            monsteritemList.Add(new GridItem_AttackList_Info( pair.Key, pair.Value.Kind, Convert.ToBoolean(pair.Value.IsBattle) )    );
         }
 
         monsterGrid.InsertRange(0, monsteritemList);
