@@ -16,10 +16,10 @@ public class PurchaseResourceGridItemInfo : InfinityGridItemInfo
 		Update();
 	}
 
-	public PurchaseResourceGridItemInfo(int kind, int num)
+	public PurchaseResourceGridItemInfo(int kind, int itemCount)
 	{
 		itemKind = kind;
-		itemNum = num;
+		itemNum = itemCount;
 	}
 
 	public void Update()
