@@ -3,7 +3,7 @@
 /// </summary>
 public class PurchaseVIPPointGridItemInfo : PurchaseResourceGridItemInfo
 {
-	public PurchaseVIPPointGridItemInfo(int kind, int num) : base(kind, num) { }
+	public PurchaseVIPPointGridItemInfo(int kind, int itemCount) : base(kind, itemCount) { }
 }
 
 /// <summary>
