@@ -365,9 +365,9 @@ public partial class ReplayBattleStage_Radar : CoState {
 		}
 	}
 
-	private void UpdateClickAircraft(List<BattleManager.Result.Aircraft> list) {
-		for (int i = 0; i < list.Count; i++) {
-			BattleManager.Result.Aircraft aircraft = list [i];
+	private void UpdateClickAircraft(List<BattleManager.Result.Aircraft> aircraftResults) {
+		for (int i = 0; i < aircraftResults.Count; i++) {
+			BattleManager.Result.Aircraft aircraft = aircraftResults [i];
 			long lUID = aircraft.aircraft.GetUID ();
 			if (dicAircrafts.ContainsKey (lUID)) {
 				// Target lines are refreshed only during normal play; paused or stepping states
@@ -390,9 +390,9 @@ public partial class ReplayBattleStage_Radar : CoState {
 		}
 	}
 
-	private void UpdateClickShips(List<BattleManager.Result.Ship> list) {
-		for (int i = 0; i < list.Count; i++) {
-			BattleManager.Result.Ship ship = list [i];
+	private void UpdateClickShips(List<BattleManager.Result.Ship> shipResults) {
+		for (int i = 0; i < shipResults.Count; i++) {
+			BattleManager.Result.Ship ship = shipResults [i];
 			long lUID = ship.combatShip.GetUID ();
 			if (dicShips.ContainsKey (lUID)) {
 				if (Status == ReplayStatus.Play) {
