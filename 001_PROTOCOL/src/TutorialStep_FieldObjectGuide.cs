@@ -426,39 +426,39 @@ public class TutorialStep_FieldObjectGuide : TutorialStep
 		return FieldMapManager.Get(FieldType.LOCAL_MAP).fMap.IsValidCoord(new PathFind.Point(_cellX, _cellY));
 	}
 
-	void AttachGuideArrow(FieldObject obj)
+	void AttachGuideArrow(FieldObject fieldObject)
 	{
-		if (obj == null)
+		if (fieldObject == null)
 		{
 			return;
 		}
 
 		if (_spot)
 		{
-			NrTSingleton<TutorialManager>.Instance.SpotGuide(obj.gameObject, SpotGuide.FOLLOW_TYPE.TRACKING, true, null);
+			NrTSingleton<TutorialManager>.Instance.SpotGuide(fieldObject.gameObject, SpotGuide.FOLLOW_TYPE.TRACKING, true, null);
 		}
 
-		obj.AttachGuideRingEffect();
+		fieldObject.AttachGuideRingEffect();
 		// Lets the field object refer back to this step.
-		obj.QuestHelper = this;        
+		fieldObject.QuestHelper = this;        
 	}
 
-	void AttachGuideArrow(GameObject obj)
+	void AttachGuideArrow(GameObject target)
 	{
-		if (obj == null)
+		if (target == null)
 		{
 			return;
 		}
 
 		if (_spot)
 		{
-			NrTSingleton<TutorialManager>.Instance.SpotGuide(obj, SpotGuide.FOLLOW_TYPE.TRACKING, true, null);
+			NrTSingleton<TutorialManager>.Instance.SpotGuide(target, SpotGuide.FOLLOW_TYPE.TRACKING, true, null);
 		}
 
-		GameObject go = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_FIELD_GUIDE, obj, false, -1);
-		if (go)
+		GameObject guideEffect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_FIELD_GUIDE, target, false, -1);
+		if (guideEffect)
 		{
-			ParticleSystem ps = go.GetComponentInChildren<ParticleSystem>();
+			ParticleSystem ps = guideEffect.GetComponentInChildren<ParticleSystem>();
 			if (ps != null)
 			{
 				ParticleSystem.MainModule main = ps.main;
