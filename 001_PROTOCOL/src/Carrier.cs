@@ -500,8 +500,8 @@ public class Carrier
 		enumerator = instance._dicShipBunkerInfo.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			Ship ship2 = enumerator.Current.Value;
-			if (ship2 != null && ship2.IsDeploy)
+			Ship bunkerShip = enumerator.Current.Value;
+			if (bunkerShip != null && bunkerShip.IsDeploy)
 			{
 				totalCnt++;
 			}
@@ -528,8 +528,8 @@ public class Carrier
 		enumerator = instance.m_DicSquadronBunkerInfo.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			Squadron squadron2 = enumerator.Current.Value;
-			if (squadron2 != null && squadron2.IsDeploy)
+			Squadron bunkerSquadron = enumerator.Current.Value;
+			if (bunkerSquadron != null && bunkerSquadron.IsDeploy)
 			{
 				totalCnt++;
 			}
@@ -563,72 +563,72 @@ public class Carrier
 			objectListTemp.Add(objGrid);
 		};
 		int rowIndex = 0;
-		string curInfo2 = string.Empty;
-		string addInfo2 = string.Empty;
-		double fCur2 = 0.0;
-		double fAdd2 = 0.0;
+		string curText = string.Empty;
+		string addText = string.Empty;
+		double fCur = 0.0;
+		double fAdd = 0.0;
 		// In the field, the row shows current durability against the repair cap. Elsewhere it
 		// shows buffed max durability and the gain over the group base.
-		fCur2 = (IsField ? m_iCarrierDuability.Value : curCarrierMaxDurability);
-		fAdd2 = (IsField ? m_iCarrierMaxRepairDuability : fCur2 - nrOriginalInfo.SpecDurability);
-		curInfo2 = fCur2.ToString();
-		addInfo2 = ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
+		fCur = (IsField ? m_iCarrierDuability.Value : curCarrierMaxDurability);
+		fAdd = (IsField ? m_iCarrierMaxRepairDuability : fCur - nrOriginalInfo.SpecDurability);
+		curText = fCur.ToString();
+		addText = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
 		rowIndex = 3;
 		// Fill ratio, e.g. 600 durability against a 800 cap gives 0.75.
-		fAmount = (IsField ? ((float)m_iCarrierDuability.Value / (float)fAdd2) : 0f);
-		itemAdd(rowIndex, curInfo2, addInfo2);
+		fAmount = (IsField ? ((float)m_iCarrierDuability.Value / (float)fAdd) : 0f);
+		itemAdd(rowIndex, curText, addText);
 		rowIndex = 4;
 		// Repair cap as a percent of max, e.g. 800 / 1000 * 100 = 80.0.
 		double repairPercent = (float)m_iCarrierMaxRepairDuability / (float)curCarrierMaxDurability * 100f;
-		fCur2 = (IsField ? repairPercent : 100.0);
-		fAdd2 = 0.0;
-		curInfo2 = fCur2.ToString("F1") + "%";
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? (fAdd2.ToString("F1") + "%") : string.Empty);
-		itemAdd(rowIndex, curInfo2, addInfo2);
+		fCur = (IsField ? repairPercent : 100.0);
+		fAdd = 0.0;
+		curText = fCur.ToString("F1") + "%";
+		addText = ((!IsField && 0.0 < fAdd) ? (fAdd.ToString("F1") + "%") : string.Empty);
+		itemAdd(rowIndex, curText, addText);
 		rowIndex = 5;
-		fCur2 = curSquadronCapacity;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecSquadronCapacity;
-		curInfo2 = fCur2.ToString();
+		fCur = curSquadronCapacity;
+		fAdd = fCur - (double)nrOriginalInfo.SpecSquadronCapacity;
+		curText = fCur.ToString();
 		// In the field, the second column shows the count on board instead of the gain.
-		addInfo2 = (IsField ? GetSquadronCountInCarrier().ToString() : ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty));
-		itemAdd(rowIndex, curInfo2, addInfo2);
+		addText = (IsField ? GetSquadronCountInCarrier().ToString() : ((0.0 < fAdd) ? fAdd.ToString() : string.Empty));
+		itemAdd(rowIndex, curText, addText);
 		rowIndex = 6;
-		fCur2 = curSpecShipCapacity;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecShipCapacity;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = (IsField ? GetShipCountInCarrier().ToString() : ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty));
-		itemAdd(rowIndex, curInfo2, addInfo2);
+		fCur = curSpecShipCapacity;
+		fAdd = fCur - (double)nrOriginalInfo.SpecShipCapacity;
+		curText = fCur.ToString();
+		addText = (IsField ? GetShipCountInCarrier().ToString() : ((0.0 < fAdd) ? fAdd.ToString() : string.Empty));
+		itemAdd(rowIndex, curText, addText);
 		rowIndex = 7;
-		fCur2 = curSpecArmyCapacity;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecArmyCapacity;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = (IsField ? GetTotalFreightCount().ToString() : ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty));
-		itemAdd(rowIndex, curInfo2, addInfo2);
+		fCur = curSpecArmyCapacity;
+		fAdd = fCur - (double)nrOriginalInfo.SpecArmyCapacity;
+		curText = fCur.ToString();
+		addText = (IsField ? GetTotalFreightCount().ToString() : ((0.0 < fAdd) ? fAdd.ToString() : string.Empty));
+		itemAdd(rowIndex, curText, addText);
 		rowIndex = 8;
-		fCur2 = curAirCraftRange;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecAircraftRange;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		itemAdd(rowIndex, curInfo2, addInfo2);
+		fCur = curAirCraftRange;
+		fAdd = fCur - (double)nrOriginalInfo.SpecAircraftRange;
+		curText = fCur.ToString();
+		addText = ((!IsField && 0.0 < fAdd) ? fAdd.ToString() : string.Empty);
+		itemAdd(rowIndex, curText, addText);
 		rowIndex = 9;
 		// The stored ratio is divided by 100 before display, e.g. 1550 becomes "15.5%".
-		fCur2 = (float)curCarrierInterceptionMissileRatio / 100f;
-		fAdd2 = fCur2 - (float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f;
-		curInfo2 = fCur2.ToString("F1") + "%";
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? (fAdd2.ToString("F1") + "%") : string.Empty);
-		itemAdd(rowIndex, curInfo2, addInfo2);
+		fCur = (float)curCarrierInterceptionMissileRatio / 100f;
+		fAdd = fCur - (float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f;
+		curText = fCur.ToString("F1") + "%";
+		addText = ((!IsField && 0.0 < fAdd) ? (fAdd.ToString("F1") + "%") : string.Empty);
+		itemAdd(rowIndex, curText, addText);
 		rowIndex = 10;
-		fCur2 = m_NrCarrierDataInfo.SpecArmour;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecArmour;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		itemAdd(rowIndex, curInfo2, addInfo2);
+		fCur = m_NrCarrierDataInfo.SpecArmour;
+		fAdd = fCur - (double)nrOriginalInfo.SpecArmour;
+		curText = fCur.ToString();
+		addText = ((!IsField && 0.0 < fAdd) ? fAdd.ToString() : string.Empty);
+		itemAdd(rowIndex, curText, addText);
 		rowIndex = 11;
-		fCur2 = m_NrCarrierDataInfo.SpecSpeed;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecSpeed;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		itemAdd(rowIndex, curInfo2, addInfo2);
+		fCur = m_NrCarrierDataInfo.SpecSpeed;
+		fAdd = fCur - (double)nrOriginalInfo.SpecSpeed;
+		curText = fCur.ToString();
+		addText = ((!IsField && 0.0 < fAdd) ? fAdd.ToString() : string.Empty);
+		itemAdd(rowIndex, curText, addText);
 		objectList = objectListTemp;
 	}
 
@@ -845,57 +845,57 @@ public class Carrier
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_DURABILITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curCarrierMaxDurability : nrOriginalInfo.SpecDurability);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curCarrierMaxDurability - nrOriginalInfo.SpecDurability) : 0.0);
-		GridItem_MainDetailCarrierInfo objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		GridItem_MainDetailCarrierInfo statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_REPAIR_CAPACITY");
 		fCur = 100.0;
 		fAdd = 0.0;
-		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SQUADRON_CAPACITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curSquadronCapacity : nrOriginalInfo.SpecSquadronCapacity);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curSquadronCapacity - nrOriginalInfo.SpecSquadronCapacity) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_CAPACITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curSpecShipCapacity : nrOriginalInfo.SpecShipCapacity);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curSpecShipCapacity - nrOriginalInfo.SpecShipCapacity) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_ARMY_CAPACITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curSpecArmyCapacity : nrOriginalInfo.SpecArmyCapacity);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curSpecArmyCapacity - nrOriginalInfo.SpecArmyCapacity) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_AIRCRAFT_RANGE");
 		fCur = (IsCarrier ? SelectCarrierInfo.curAirCraftRange : nrOriginalInfo.SpecAircraftRange);
 		fAdd = (IsCarrier ? ((float)SelectCarrierInfo.curAirCraftRange - (float)nrOriginalInfo.SpecAircraftRange) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_RATIO_INTERCEPT_MISSILE");
 		fCur = (IsCarrier ? ((float)SelectCarrierInfo.curCarrierInterceptionMissileRatio / 100f) : ((float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f));
 		fAdd = (IsCarrier ? ((float)SelectCarrierInfo.curCarrierInterceptionMissileRatio / 100f - (float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_ARMOUR");
 		fCur = (IsCarrier ? nrInfo.SpecArmour : nrOriginalInfo.SpecArmour);
 		fAdd = (IsCarrier ? ((float)nrInfo.SpecArmour - (float)nrOriginalInfo.SpecArmour) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_SPEED");
 		fCur = (IsCarrier ? nrInfo.SpecSpeed : nrOriginalInfo.SpecSpeed);
 		fAdd = (IsCarrier ? ((float)nrInfo.SpecSpeed - (float)nrOriginalInfo.SpecSpeed) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		objectList = objectListTemp;
 	}
 }
