@@ -632,8 +632,8 @@ public class MainRoyalTreeDlg : UIForm
 					if (rSNode != null)
 					{
 						rSNode._go = UnityEngine.Object.Instantiate<GameObject>(this._prefabButton);
-						COM_Node cOM_Node = rSNode._go.AddComponent<COM_Node>();
-						cOM_Node._node = rSNode;
+						COM_Node nodeComponent = rSNode._go.AddComponent<COM_Node>();
+						nodeComponent._node = rSNode;
 						UIEventListener.Get(rSNode._go).onClick = new UIEventListener.VoidDelegate(this.Skill_Click);
 						rSNode._go.SetActive(true);
 						Vector3 localPosition = this._prefabButton.transform.localPosition;
