@@ -51,30 +51,30 @@ namespace PROTOCOL
 			// passes.
 			for (int i = 0; i < rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.ItemAddLength; i++)
 			{
-				ITEM itemAdd = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(i);
-				if (itemAdd != null)
+				ITEM addedItem = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(i);
+				if (addedItem != null)
 				{
-					NrTSingleton<Inventory>.Instance.AddItemNum(itemAdd.ItemKind, itemAdd.ItemNum);
+					NrTSingleton<Inventory>.Instance.AddItemNum(addedItem.ItemKind, addedItem.ItemNum);
 				}
 			}
 			StringBuilder stringBuilder = new StringBuilder();
-			ItemInfoData itemInfoData = null;
+			ItemInfoData firstItemInfo = null;
 			for (int j = 0; j < rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.ItemAddLength; j++)
 			{
-				ITEM itemAdd2 = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(j);
-				if (itemAdd2 == null)
+				ITEM addedItem = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(j);
+				if (addedItem == null)
 				{
 					continue;
 				}
-				ItemInfoData itemInfoData2 = ItemInfo.Find(itemAdd2.ItemKind);
-				if (itemInfoData2 != null)
+				ItemInfoData addedItemInfo = ItemInfo.Find(addedItem.ItemKind);
+				if (addedItemInfo != null)
 				{
-					string append = string.Format(NTextManager.Instance.GetText("UI_SHOP_BUY_CONFIRM_RESOURCE_NAME_FORMAT"), NTextManager.Instance.GetText(itemInfoData2.Name), itemAdd2.ItemNum);
+					string append = string.Format(NTextManager.Instance.GetText("UI_SHOP_BUY_CONFIRM_RESOURCE_NAME_FORMAT"), NTextManager.Instance.GetText(addedItemInfo.Name), addedItem.ItemNum);
 					// The first item also becomes the item that gates the popup below. The reward
 					// popup therefore opens only when entry 0 is present and found in ItemInfo.
 					if (j == 0)
 					{
-						itemInfoData = itemInfoData2;
+						firstItemInfo = addedItemInfo;
 						stringBuilder.Append(append);
 					}
 					else
@@ -85,7 +85,7 @@ namespace PROTOCOL
 			}
 			// The alarm and the reward list only appear when at least one item resolved and entry
 			// 0 was among them.
-			if (stringBuilder.Length > 0 && itemInfoData != null)
+			if (stringBuilder.Length > 0 && firstItemInfo != null)
 			{
 				global::PopUpAlarmDlg.SetPoupAlramDlg(NTextManager.Instance.GetText("UI_EVENTCENTER_REWARD_COMPLET"), null, global::UICom_AlarmInfo.ALARM_TYPE.NONE, null);
 				PopUpQuestRewardDlg popUpQuestRewardDlg = UIFormManager.Instance.FindUIForm<PopUpQuestRewardDlg>("PopUpQuestRewardDlg");
@@ -97,10 +97,10 @@ namespace PROTOCOL
 				{
 					for (int k = 0; k < rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.ItemAddLength; k++)
 					{
-						ITEM itemAdd3 = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(k);
-						if (itemAdd3 != null)
+						ITEM addedItem = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(k);
+						if (addedItem != null)
 						{
-							popUpQuestRewardDlg.AddRewardListByItemKind(itemAdd3.ItemKind, itemAdd3.ItemNum);
+							popUpQuestRewardDlg.AddRewardListByItemKind(addedItem.ItemKind, addedItem.ItemNum);
 						}
 					}
 				}
@@ -387,20 +387,20 @@ namespace PROTOCOL
 				// The copy is taken before equipment.Set overwrites the stored item, and its grade
 				// is reset to BeforeGrade. This gives SetEquipReforgeInfo a before/after pair, so
 				// moving this below the Set would make both sides show the new state.
-				EQUIPMENT_INFO eQUIPMENT_INFO = equipment.Clone();
-				eQUIPMENT_INFO._grade = (short)rootAsGS_EQUIPMENT_REFORGE_ACK.BeforeGrade;
+				EQUIPMENT_INFO beforeReforge = equipment.Clone();
+				beforeReforge._grade = (short)rootAsGS_EQUIPMENT_REFORGE_ACK.BeforeGrade;
 				equipment.Set(rootAsGS_EQUIPMENT_REFORGE_ACK.Equip);
 				NrTSingleton<Inventory>.Instance.SetEquipment(equipment);
-				EQUIPMENT_INFO equipment2 = NrTSingleton<Inventory>.Instance.GetEquipment(rootAsGS_EQUIPMENT_REFORGE_ACK.Equip.Id);
+				EQUIPMENT_INFO storedEquipment = NrTSingleton<Inventory>.Instance.GetEquipment(rootAsGS_EQUIPMENT_REFORGE_ACK.Equip.Id);
 				// The equipment is fetched again after SetEquipment so the state change acts on
 				// what the inventory now holds. If it is missing, the handler stops before the
 				// popup is touched.
-				if (equipment2 == null)
+				if (storedEquipment == null)
 				{
 					WDebug.FLogError($"GS_EQUIPMENT_STATE_UPDATE_ACK(equipInfo == null) : {rootAsGS_EQUIPMENT_REFORGE_ACK.Equip.Id}");
 					return;
 				}
-				NrTSingleton<Inventory>.Instance.SetEquipmentState(equipment2, Inventory.EQUIPMENT_STATE.NORMAL);
+				NrTSingleton<Inventory>.Instance.SetEquipmentState(storedEquipment, Inventory.EQUIPMENT_STATE.NORMAL);
 				NrTSingleton<EquipEnchantManager>.Instance.Add(rootAsGS_EQUIPMENT_REFORGE_ACK.Equip.Id, new EquipEnchantManager.EquipReforgeBuff(rootAsGS_EQUIPMENT_REFORGE_ACK.ReforgeBuff));
 				Popup_equip popup_equip = global::UIFormManager.Instance.FindUIForm<Popup_equip>("Popup_equip");
 				// The popup is only updated when it is already open and visible. Otherwise the
@@ -410,7 +410,7 @@ namespace PROTOCOL
 					popup_equip.SetStep(Popup_equip.Step.Step_2);
 					popup_equip.EnhanceController.SetIsReforgeEffect(true);
 					popup_equip.EnhanceController.Ack(rootAsGS_EQUIPMENT_REFORGE_ACK);
-					popup_equip.EnhanceController.SetEquipReforgeInfo(equipment, eQUIPMENT_INFO, rootAsGS_EQUIPMENT_REFORGE_ACK.MaxGrade, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumber, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumberMax);
+					popup_equip.EnhanceController.SetEquipReforgeInfo(equipment, beforeReforge, rootAsGS_EQUIPMENT_REFORGE_ACK.MaxGrade, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumber, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumberMax);
 				}
 			}
 			else if (rootAsGS_EQUIPMENT_REFORGE_ACK.Result > 0 && rootAsGS_EQUIPMENT_REFORGE_ACK.Result != 6037)
@@ -468,21 +468,21 @@ namespace PROTOCOL
 				}
 				else
 				{
-					WORK_INFO wORK_INFO = new WORK_INFO();
-					wORK_INFO.IDX = rootAsGS_GUILD_BUFF_WORK_NFY.WorkID;
-					wORK_INFO.COMMANDTYPE = (byte)rootAsGS_GUILD_BUFF_WORK_NFY.CommandType;
-					wORK_INFO.STARTTIME = rootAsGS_GUILD_BUFF_WORK_NFY.StartTime;
-					wORK_INFO.COMPLETETIME = rootAsGS_GUILD_BUFF_WORK_NFY.ExpireTime;
-					wORK_INFO.KIND = rootAsGS_GUILD_BUFF_WORK_NFY.BuffKind;
+					WORK_INFO buffWork = new WORK_INFO();
+					buffWork.IDX = rootAsGS_GUILD_BUFF_WORK_NFY.WorkID;
+					buffWork.COMMANDTYPE = (byte)rootAsGS_GUILD_BUFF_WORK_NFY.CommandType;
+					buffWork.STARTTIME = rootAsGS_GUILD_BUFF_WORK_NFY.StartTime;
+					buffWork.COMPLETETIME = rootAsGS_GUILD_BUFF_WORK_NFY.ExpireTime;
+					buffWork.KIND = rootAsGS_GUILD_BUFF_WORK_NFY.BuffKind;
 					// The new entry is registered as data and as an instant work, in that order,
 					// using the IDX set above.
-					NrTSingleton<Territory>.Instance.AddWorkData(wORK_INFO);
-					NrTSingleton<Territory>.Instance.AddWorkInstant(wORK_INFO.IDX);
+					NrTSingleton<Territory>.Instance.AddWorkData(buffWork);
+					NrTSingleton<Territory>.Instance.AddWorkInstant(buffWork.IDX);
 					// Only a newly created work entry of buff kind 23018 is handed to
 					// SetRadarsWork. An existing entry only has its completion time moved.
 					if (rootAsGS_GUILD_BUFF_WORK_NFY.BuffKind == 23018)
 					{
-						NrTSingleton<GuildManager>.Instance.SetRadarsWork(wORK_INFO);
+						NrTSingleton<GuildManager>.Instance.SetRadarsWork(buffWork);
 					}
 				}
 				// The active buff is added on both paths, before RefreshShipStat runs, so the
