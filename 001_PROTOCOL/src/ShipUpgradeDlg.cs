@@ -43,7 +43,7 @@ public class ShipUpgradeDlg : UIForm
 	{
 		List<object> listInfo = new List<object>();
 		ShipUpgradeInfoData shipUpgradeInfoData = null;
-		SHIP_UPGRADEINFO sHIP_UPGRADEINFO = null;
+		SHIP_UPGRADEINFO upgradeInfo = null;
 		int nextLevel = 0;
 		// Covers upgrade slots 1 through 9.
 		for (int i = 1; i < 10; i++)
@@ -53,8 +53,8 @@ public class ShipUpgradeDlg : UIForm
 			{
 				continue;
 			}
-			sHIP_UPGRADEINFO = shipInfo.GetShipUpgradeInfo(i);
-			if (sHIP_UPGRADEINFO == null)
+			upgradeInfo = shipInfo.GetShipUpgradeInfo(i);
+			if (upgradeInfo == null)
 			{
 				// A slot with no upgrade record has never been upgraded, so its next level is 1.
 				nextLevel = 1;
@@ -63,7 +63,7 @@ public class ShipUpgradeDlg : UIForm
 			{
 				// A slot that already has an upgrade looks up the level after it, so level 3
 				// fetches level 4's data.
-				nextLevel = sHIP_UPGRADEINFO.UpgradeLevel + 1;
+				nextLevel = upgradeInfo.UpgradeLevel + 1;
 			}
 			shipUpgradeInfoData = ShipUpgradeInfoExtensions.Get(i, nextLevel);
 			if (shipUpgradeInfoData == null)
