@@ -257,8 +257,8 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 		// time.
 		FIELD_GUILD_INFO guildbuild = NrTSingleton<GuildManager>.Instance.GetBuildInfoFromFieldObjectID(info.GuildBuildInfo.FieldObjectID);
 
-		MessageBoxDlg dlg2 = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
-		dlg2.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_GUILD_BUILDING_CONFIRM_DELETE_MESSAGE"),
+		MessageBoxDlg confirmDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
+		confirmDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_GUILD_BUILDING_CONFIRM_DELETE_MESSAGE"),
 			NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), () =>
 			{
 				Func<object> protocol = () =>
