@@ -144,16 +144,16 @@ public class GridItem_RampartList : InfinityGridItem
 		}
 		else
 		{
-			Datas.GuildBuildingInfoData guildBuildingInfoData2 = Datas.GuildBuildingInfo.Find(buildInfoFromFieldObjectID.Kind, buildInfoFromFieldObjectID.Level);
-			if (guildBuildingInfoData2 == null)
+			Datas.GuildBuildingInfoData builtBuildingData = Datas.GuildBuildingInfo.Find(buildInfoFromFieldObjectID.Kind, buildInfoFromFieldObjectID.Level);
+			if (builtBuildingData == null)
 			{
 				return;
 			}
-			int relocationPoint = guildBuildingInfoData2.RelocationPoint;
+			int relocationPoint = builtBuildingData.RelocationPoint;
 			SetText(GridItem_RampartList.Components.Label_Placement, string.Format(ValtaNix.NTextManager.Instance.GetText("MEASURE_COMMON_FORMAT"), relocationPoint));
 			// Only an exact match with durability counts as complete. Any other HP shows the
 			// destroyed text with an unclamped percentage.
-			if (buildInfoFromFieldObjectID.HP == guildBuildingInfoData2.Durability)
+			if (buildInfoFromFieldObjectID.HP == builtBuildingData.Durability)
 			{
 				SetText(GridItem_RampartList.Components.Label_Condition_List, ValtaNix.NTextManager.Instance.GetText("BUILDING_COMPLETE_CONSTRUCT"));
 				SetText(GridItem_RampartList.Components.Label_Durability_List, "100%");
@@ -161,7 +161,7 @@ public class GridItem_RampartList : InfinityGridItem
 			else
 			{
 				SetText(GridItem_RampartList.Components.Label_Condition_List, ValtaNix.NTextManager.Instance.GetText("UI_GUILDBUILDING_DESTROY"));
-				SetText(GridItem_RampartList.Components.Label_Durability_List, string.Format("{0:N1}%", (float)buildInfoFromFieldObjectID.HP / (float)guildBuildingInfoData2.Durability * 100f));
+				SetText(GridItem_RampartList.Components.Label_Durability_List, string.Format("{0:N1}%", (float)buildInfoFromFieldObjectID.HP / (float)builtBuildingData.Durability * 100f));
 			}
 		}
 	}
