@@ -450,9 +450,9 @@ public class GuildInfoDlg : UIForm
 			// City IDs of zero or below are skipped and not counted.
 			if (occupationCityList > 0)
 			{
-				Datas.TradecityInfoData ddata = Datas.TradecityInfo.Find(occupationCityList);
+				Datas.TradecityInfoData cityData = Datas.TradecityInfo.Find(occupationCityList);
 				SetActive(Components.City_Item_1 + i, true);
-				SetText(Components.Label_City_1 + i, ValtaNix.NTextManager.Instance.GetText(ddata.Name));
+				SetText(Components.Label_City_1 + i, ValtaNix.NTextManager.Instance.GetText(cityData.Name));
 				shownCityCount++;
 			}
 		}
@@ -470,11 +470,11 @@ public class GuildInfoDlg : UIForm
 		int occupationCityKind = guild.GetOccupationCityKind();
 		if (occupationCityKind != 0)
 		{
-			Datas.TradecityInfoData ddata2 = Datas.TradecityInfo.Find(occupationCityKind);
-			if (ddata2 != null)
+			Datas.TradecityInfoData occupiedCityData = Datas.TradecityInfo.Find(occupationCityKind);
+			if (occupiedCityData != null)
 			{
 				SetActive(Components.City, true);
-				SetText(Components.Label_City, ValtaNix.NTextManager.Instance.GetText(ddata2.Name));
+				SetText(Components.Label_City, ValtaNix.NTextManager.Instance.GetText(occupiedCityData.Name));
 			}
 		}
 	}
