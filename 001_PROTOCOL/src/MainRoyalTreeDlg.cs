@@ -622,13 +622,13 @@ public class MainRoyalTreeDlg : UIForm
 		// drops them, so only this group's nodes are built, in parent-first order.
 		for (int j = 0; j < kindList.Count; j++)
 		{
-			Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData2 = Datas.RoyalsocietyUiInfo.Find(kindList[j]);
-			if (royalsocietyUiInfoData2 != null)
+			Datas.RoyalsocietyUiInfoData nodeUiData = Datas.RoyalsocietyUiInfo.Find(kindList[j]);
+			if (nodeUiData != null)
 			{
-				if (royalsocietyUiInfoData2.Group == this.GroupKind)
+				if (nodeUiData.Group == this.GroupKind)
 				{
 					// When AddSkill returns null, no button or lines are made for that kind.
-					RSNode rSNode = NrTSingleton<User>.Instance._rsSkillTree.AddSkill(royalsocietyUiInfoData2.Kind, 0, false, false);
+					RSNode rSNode = NrTSingleton<User>.Instance._rsSkillTree.AddSkill(nodeUiData.Kind, 0, false, false);
 					if (rSNode != null)
 					{
 						rSNode._go = UnityEngine.Object.Instantiate<GameObject>(this._prefabButton);
@@ -640,8 +640,8 @@ public class MainRoyalTreeDlg : UIForm
 						rSNode._go.transform.parent = this._parent;
 						// Column 2 is centred at x 0, so PositionX 4 gives x 220. Rows go down 230
 						// units from the template's own y, so PositionY 3 gives 690 below it.
-						localPosition.x = (float)(royalsocietyUiInfoData2.PositionX - 2) * 110f;
-						localPosition.y += (float)royalsocietyUiInfoData2.PositionY * -230f;
+						localPosition.x = (float)(nodeUiData.PositionX - 2) * 110f;
+						localPosition.y += (float)nodeUiData.PositionY * -230f;
 						rSNode._go.transform.localPosition = localPosition;
 						rSNode._go.transform.localScale = Vector3.one;
 						this._nodes.Add(rSNode);
@@ -682,20 +682,20 @@ public class MainRoyalTreeDlg : UIForm
 								if (child.name == "Label_Tier")
 								{
 									UILabel tierLabel = child.gameObject.GetComponent<UILabel>();
-									if (royalsocietyUiInfoData2.Tier == 0 && tierLabel != null)
+									if (nodeUiData.Tier == 0 && tierLabel != null)
 									{
 										tierLabel.gameObject.SetActive(false);
 									}
 									else if (tierLabel != null)
 									{
-										tierLabel.text = string.Format("{0}", PublicUIMethod.GetTierString(royalsocietyUiInfoData2.Tier));
+										tierLabel.text = string.Format("{0}", PublicUIMethod.GetTierString(nodeUiData.Tier));
 										tierLabel.gameObject.SetActive(true);
 									}
 								}
 								else if (child.name == "Label_Reserch")
 								{
 									UILabel researchLabel = child.gameObject.GetComponent<UILabel>();
-									researchLabel.text = string.Format("{0}", NTextManager.Instance.GetText(royalsocietyUiInfoData2.Name));
+									researchLabel.text = string.Format("{0}", NTextManager.Instance.GetText(nodeUiData.Name));
 									if (!isPossible)
 									{
 										researchLabel.color = this._notAlreadyResearchColor;
@@ -708,7 +708,7 @@ public class MainRoyalTreeDlg : UIForm
 								else if (child.name == "Sprite_Image")
 								{
 									UISprite iconSprite = child.gameObject.GetComponent<UISprite>();
-									iconSprite.spriteName = royalsocietyUiInfoData2.Icon;
+									iconSprite.spriteName = nodeUiData.Icon;
 									if (isPossible)
 									{
 										if (isWorking || isMaster)
@@ -799,9 +799,9 @@ public class MainRoyalTreeDlg : UIForm
 								}
 							}
 						}
-						for (int m = 0; m < royalsocietyUiInfoData2.TreeBranchLength; m++)
+						for (int m = 0; m < nodeUiData.TreeBranchLength; m++)
 						{
-							this.DrawLine(rSNode, royalsocietyUiInfoData2.GetTreeBranch(m).Key - royalsocietyUiInfoData2.PositionX, royalsocietyUiInfoData2.GetTreeBranch(m).Value - royalsocietyUiInfoData2.PositionY, isParentLearned, m, false);
+							this.DrawLine(rSNode, nodeUiData.GetTreeBranch(m).Key - nodeUiData.PositionX, nodeUiData.GetTreeBranch(m).Value - nodeUiData.PositionY, isParentLearned, m, false);
 						}
 					}
 				}
@@ -809,10 +809,10 @@ public class MainRoyalTreeDlg : UIForm
 		}
 		// Called once after all nodes in the group have been added.
 		NrTSingleton<User>.Instance._rsSkillTree.RefreshTable();
-		Vector3 localPosition2 = this._parent.transform.localPosition;
-		localPosition2.x = 0f;
-		localPosition2.x -= parentOffsetX;
-		this._parent.transform.localPosition = localPosition2;
+		Vector3 parentPosition = this._parent.transform.localPosition;
+		parentPosition.x = 0f;
+		parentPosition.x -= parentOffsetX;
+		this._parent.transform.localPosition = parentPosition;
 	}
 
 	private void _Click_Exit(GameObject sender)
@@ -919,29 +919,29 @@ public class MainRoyalTreeDlg : UIForm
 		gameObject.transform.localRotation = this._prefabLine.transform.localRotation;
 		for (int j = 0; j < gameObject.transform.childCount; j++)
 		{
-			Transform child2 = gameObject.transform.GetChild(j);
-			if (!(null == child2))
+			Transform lineChild = gameObject.transform.GetChild(j);
+			if (!(null == lineChild))
 			{
-				if (child2.name == "Sprite_Line")
+				if (lineChild.name == "Sprite_Line")
 				{
 					if (isLearningParentSkill)
 					{
-						child2.gameObject.SetActive(true);
+						lineChild.gameObject.SetActive(true);
 					}
 					else
 					{
-						child2.gameObject.SetActive(false);
+						lineChild.gameObject.SetActive(false);
 					}
 				}
-				else if (child2.name == "Sprite_Line_Back")
+				else if (lineChild.name == "Sprite_Line_Back")
 				{
 					if (isLearningParentSkill)
 					{
-						child2.gameObject.SetActive(false);
+						lineChild.gameObject.SetActive(false);
 					}
 					else
 					{
-						child2.gameObject.SetActive(true);
+						lineChild.gameObject.SetActive(true);
 					}
 				}
 			}
