@@ -51,30 +51,30 @@ namespace PROTOCOL
 			// passes.
 			for (int i = 0; i < rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.ItemAddLength; i++)
 			{
-				ITEM itemAdd = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(i);
-				if (itemAdd != null)
+				ITEM addedItem = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(i);
+				if (addedItem != null)
 				{
-					NrTSingleton<Inventory>.Instance.AddItemNum(itemAdd.ItemKind, itemAdd.ItemNum);
+					NrTSingleton<Inventory>.Instance.AddItemNum(addedItem.ItemKind, addedItem.ItemNum);
 				}
 			}
 			StringBuilder stringBuilder = new StringBuilder();
-			ItemInfoData itemInfoData = null;
+			ItemInfoData firstItemInfo = null;
 			for (int j = 0; j < rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.ItemAddLength; j++)
 			{
-				ITEM itemAdd2 = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(j);
-				if (itemAdd2 == null)
+				ITEM addedItem = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(j);
+				if (addedItem == null)
 				{
 					continue;
 				}
-				ItemInfoData itemInfoData2 = ItemInfo.Find(itemAdd2.ItemKind);
-				if (itemInfoData2 != null)
+				ItemInfoData addedItemInfo = ItemInfo.Find(addedItem.ItemKind);
+				if (addedItemInfo != null)
 				{
-					string append = string.Format(NTextManager.Instance.GetText("UI_SHOP_BUY_CONFIRM_RESOURCE_NAME_FORMAT"), NTextManager.Instance.GetText(itemInfoData2.Name), itemAdd2.ItemNum);
+					string append = string.Format(NTextManager.Instance.GetText("UI_SHOP_BUY_CONFIRM_RESOURCE_NAME_FORMAT"), NTextManager.Instance.GetText(addedItemInfo.Name), addedItem.ItemNum);
 					// The first item also becomes the item that gates the popup below. The reward
 					// popup therefore opens only when entry 0 is present and found in ItemInfo.
 					if (j == 0)
 					{
-						itemInfoData = itemInfoData2;
+						firstItemInfo = addedItemInfo;
 						stringBuilder.Append(append);
 					}
 					else
@@ -85,7 +85,7 @@ namespace PROTOCOL
 			}
 			// The alarm and the reward list only appear when at least one item resolved and entry
 			// 0 was among them.
-			if (stringBuilder.Length > 0 && itemInfoData != null)
+			if (stringBuilder.Length > 0 && firstItemInfo != null)
 			{
 				global::PopUpAlarmDlg.SetPoupAlramDlg(NTextManager.Instance.GetText("UI_EVENTCENTER_REWARD_COMPLET"), null, global::UICom_AlarmInfo.ALARM_TYPE.NONE, null);
 				PopUpQuestRewardDlg popUpQuestRewardDlg = UIFormManager.Instance.FindUIForm<PopUpQuestRewardDlg>("PopUpQuestRewardDlg");
@@ -97,10 +97,10 @@ namespace PROTOCOL
 				{
 					for (int k = 0; k < rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.ItemAddLength; k++)
 					{
-						ITEM itemAdd3 = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(k);
-						if (itemAdd3 != null)
+						ITEM addedItem = rootAsGS_DAILY_EVENT_POINT_REWARD_SET_ACK.GetItemAdd(k);
+						if (addedItem != null)
 						{
-							popUpQuestRewardDlg.AddRewardListByItemKind(itemAdd3.ItemKind, itemAdd3.ItemNum);
+							popUpQuestRewardDlg.AddRewardListByItemKind(addedItem.ItemKind, addedItem.ItemNum);
 						}
 					}
 				}
@@ -186,20 +186,20 @@ namespace PROTOCOL
 		{
 			using PacketPool<GS_VETERAN_LIST_ACK> packetPool = new PacketPool<GS_VETERAN_LIST_ACK>();
 			GS_VETERAN_LIST_ACK rootAsGS_VETERAN_LIST_ACK = global::PROTOCOL.FLATBUFFERS.GS_VETERAN_LIST_ACK.GetRootAsGS_VETERAN_LIST_ACK(bytebuff, packetPool.NewPacket());
-			List<Vector2> list = new List<Vector2>();
+			List<Vector2> positions = new List<Vector2>();
 			for (int i = 0; i < rootAsGS_VETERAN_LIST_ACK.PositionLength; i++)
 			{
 				VECTOR2 position = rootAsGS_VETERAN_LIST_ACK.GetPosition(i);
 				// Server positions are copied into Unity vectors one entry at a time, in the order
 				// received.
-				list.Add(new Vector2(position.XPos, position.YPos));
+				positions.Add(new Vector2(position.XPos, position.YPos));
 			}
 			// The controller is searched for in the scene on each reply. If none is loaded, the
 			// parsed positions are discarded.
 			FieldMapContoller fieldMapContoller = UnityEngine.Object.FindObjectOfType<FieldMapContoller>();
 			if (fieldMapContoller != null)
 			{
-				fieldMapContoller.UpdateVeteranInfo(rootAsGS_VETERAN_LIST_ACK.Result, rootAsGS_VETERAN_LIST_ACK.NextDurationTime, list);
+				fieldMapContoller.UpdateVeteranInfo(rootAsGS_VETERAN_LIST_ACK.Result, rootAsGS_VETERAN_LIST_ACK.NextDurationTime, positions);
 			}
 		}
 
@@ -255,20 +255,17 @@ namespace PROTOCOL
 
 		private static object packAsk_GS_CAVE_UNIT_GET_REQ()
 		{
-			object obj = global::PROTOCOL.FLATBUFFERS.GS_CAVE_UNIT_GET_REQ.CreateGS_CAVE_UNIT_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID);
-			return obj;
+			return global::PROTOCOL.FLATBUFFERS.GS_CAVE_UNIT_GET_REQ.CreateGS_CAVE_UNIT_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID);
 		}
 
 		private static object packAsk_GS_TRADECITY_GET_REQ()
 		{
-			object obj = global::PROTOCOL.FLATBUFFERS.GS_TRADECITY_GET_REQ.CreateGS_TRADECITY_GET_REQ(NFlatBufferBuilder.FBB, 1);
-			return obj;
+			return global::PROTOCOL.FLATBUFFERS.GS_TRADECITY_GET_REQ.CreateGS_TRADECITY_GET_REQ(NFlatBufferBuilder.FBB, 1);
 		}
 
 		private static object packAsk_GS_GUILD_INFO_REQ()
 		{
-			object obj = global::PROTOCOL.FLATBUFFERS.GS_GUILD_INFO_REQ.CreateGS_GUILD_INFO_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, true, true);
-			return obj;
+			return global::PROTOCOL.FLATBUFFERS.GS_GUILD_INFO_REQ.CreateGS_GUILD_INFO_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, true, true);
 		}
 
 		private static void On_802_ERROR(string msg, Assets.Scripts.Network.WAS.WebRequestError errorcode)
@@ -302,8 +299,7 @@ namespace PROTOCOL
 
 		private static object packAsk_GS_WAREHOUSE_ITEM_GET_REQ()
 		{
-			object obj = global::PROTOCOL.FLATBUFFERS.GS_WAREHOUSE_ITEM_GET_REQ.CreateGS_WAREHOUSE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, 0L);
-			return obj;
+			return global::PROTOCOL.FLATBUFFERS.GS_WAREHOUSE_ITEM_GET_REQ.CreateGS_WAREHOUSE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, 0L);
 		}
 
 		private static void UIOpenError_PopUpAlarmDlg_3()
@@ -391,20 +387,20 @@ namespace PROTOCOL
 				// The copy is taken before equipment.Set overwrites the stored item, and its grade
 				// is reset to BeforeGrade. This gives SetEquipReforgeInfo a before/after pair, so
 				// moving this below the Set would make both sides show the new state.
-				EQUIPMENT_INFO eQUIPMENT_INFO = equipment.Clone();
-				eQUIPMENT_INFO._grade = (short)rootAsGS_EQUIPMENT_REFORGE_ACK.BeforeGrade;
+				EQUIPMENT_INFO beforeReforge = equipment.Clone();
+				beforeReforge._grade = (short)rootAsGS_EQUIPMENT_REFORGE_ACK.BeforeGrade;
 				equipment.Set(rootAsGS_EQUIPMENT_REFORGE_ACK.Equip);
 				NrTSingleton<Inventory>.Instance.SetEquipment(equipment);
-				EQUIPMENT_INFO equipment2 = NrTSingleton<Inventory>.Instance.GetEquipment(rootAsGS_EQUIPMENT_REFORGE_ACK.Equip.Id);
+				EQUIPMENT_INFO storedEquipment = NrTSingleton<Inventory>.Instance.GetEquipment(rootAsGS_EQUIPMENT_REFORGE_ACK.Equip.Id);
 				// The equipment is fetched again after SetEquipment so the state change acts on
 				// what the inventory now holds. If it is missing, the handler stops before the
 				// popup is touched.
-				if (equipment2 == null)
+				if (storedEquipment == null)
 				{
 					WDebug.FLogError($"GS_EQUIPMENT_STATE_UPDATE_ACK(equipInfo == null) : {rootAsGS_EQUIPMENT_REFORGE_ACK.Equip.Id}");
 					return;
 				}
-				NrTSingleton<Inventory>.Instance.SetEquipmentState(equipment2, Inventory.EQUIPMENT_STATE.NORMAL);
+				NrTSingleton<Inventory>.Instance.SetEquipmentState(storedEquipment, Inventory.EQUIPMENT_STATE.NORMAL);
 				NrTSingleton<EquipEnchantManager>.Instance.Add(rootAsGS_EQUIPMENT_REFORGE_ACK.Equip.Id, new EquipEnchantManager.EquipReforgeBuff(rootAsGS_EQUIPMENT_REFORGE_ACK.ReforgeBuff));
 				Popup_equip popup_equip = global::UIFormManager.Instance.FindUIForm<Popup_equip>("Popup_equip");
 				// The popup is only updated when it is already open and visible. Otherwise the
@@ -414,7 +410,7 @@ namespace PROTOCOL
 					popup_equip.SetStep(Popup_equip.Step.Step_2);
 					popup_equip.EnhanceController.SetIsReforgeEffect(true);
 					popup_equip.EnhanceController.Ack(rootAsGS_EQUIPMENT_REFORGE_ACK);
-					popup_equip.EnhanceController.SetEquipReforgeInfo(equipment, eQUIPMENT_INFO, rootAsGS_EQUIPMENT_REFORGE_ACK.MaxGrade, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumber, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumberMax);
+					popup_equip.EnhanceController.SetEquipReforgeInfo(equipment, beforeReforge, rootAsGS_EQUIPMENT_REFORGE_ACK.MaxGrade, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumber, rootAsGS_EQUIPMENT_REFORGE_ACK.StepNumberMax);
 				}
 			}
 			else if (rootAsGS_EQUIPMENT_REFORGE_ACK.Result > 0 && rootAsGS_EQUIPMENT_REFORGE_ACK.Result != 6037)
@@ -472,21 +468,21 @@ namespace PROTOCOL
 				}
 				else
 				{
-					WORK_INFO wORK_INFO = new WORK_INFO();
-					wORK_INFO.IDX = rootAsGS_GUILD_BUFF_WORK_NFY.WorkID;
-					wORK_INFO.COMMANDTYPE = (byte)rootAsGS_GUILD_BUFF_WORK_NFY.CommandType;
-					wORK_INFO.STARTTIME = rootAsGS_GUILD_BUFF_WORK_NFY.StartTime;
-					wORK_INFO.COMPLETETIME = rootAsGS_GUILD_BUFF_WORK_NFY.ExpireTime;
-					wORK_INFO.KIND = rootAsGS_GUILD_BUFF_WORK_NFY.BuffKind;
+					WORK_INFO buffWork = new WORK_INFO();
+					buffWork.IDX = rootAsGS_GUILD_BUFF_WORK_NFY.WorkID;
+					buffWork.COMMANDTYPE = (byte)rootAsGS_GUILD_BUFF_WORK_NFY.CommandType;
+					buffWork.STARTTIME = rootAsGS_GUILD_BUFF_WORK_NFY.StartTime;
+					buffWork.COMPLETETIME = rootAsGS_GUILD_BUFF_WORK_NFY.ExpireTime;
+					buffWork.KIND = rootAsGS_GUILD_BUFF_WORK_NFY.BuffKind;
 					// The new entry is registered as data and as an instant work, in that order,
 					// using the IDX set above.
-					NrTSingleton<Territory>.Instance.AddWorkData(wORK_INFO);
-					NrTSingleton<Territory>.Instance.AddWorkInstant(wORK_INFO.IDX);
+					NrTSingleton<Territory>.Instance.AddWorkData(buffWork);
+					NrTSingleton<Territory>.Instance.AddWorkInstant(buffWork.IDX);
 					// Only a newly created work entry of buff kind 23018 is handed to
 					// SetRadarsWork. An existing entry only has its completion time moved.
 					if (rootAsGS_GUILD_BUFF_WORK_NFY.BuffKind == 23018)
 					{
-						NrTSingleton<GuildManager>.Instance.SetRadarsWork(wORK_INFO);
+						NrTSingleton<GuildManager>.Instance.SetRadarsWork(buffWork);
 					}
 				}
 				// The active buff is added on both paths, before RefreshShipStat runs, so the
@@ -500,13 +496,13 @@ namespace PROTOCOL
 		{
 			using PacketPool<GS_SHOP_OPEN_TIME_NFY> packetPool = new PacketPool<GS_SHOP_OPEN_TIME_NFY>();
 			GS_SHOP_OPEN_TIME_NFY rootAsGS_SHOP_OPEN_TIME_NFY = global::PROTOCOL.FLATBUFFERS.GS_SHOP_OPEN_TIME_NFY.GetRootAsGS_SHOP_OPEN_TIME_NFY(bytebuff, packetPool.NewPacket());
-			string text = global::TKString.BytesString(rootAsGS_SHOP_OPEN_TIME_NFY.GetStartTimeBytes());
-			string text2 = global::TKString.BytesString(rootAsGS_SHOP_OPEN_TIME_NFY.GetEndTimeBytes());
+			string startTime = global::TKString.BytesString(rootAsGS_SHOP_OPEN_TIME_NFY.GetStartTimeBytes());
+			string endTime = global::TKString.BytesString(rootAsGS_SHOP_OPEN_TIME_NFY.GetEndTimeBytes());
 			// Only a time of day arrives, so it is pinned to 1970-01-01 and the date part carries
 			// no meaning; "08:30:00" becomes 1970-01-01 08:30:00. If parsing fails, TryParse
 			// writes DateTime.MinValue into the field.
-			DateTime.TryParse($"1970-01-01 {text}", out NrTSingleton<User>.Instance.ShopOpenStartTime);
-			DateTime.TryParse($"1970-01-01 {text2}", out NrTSingleton<User>.Instance.ShopOpenEndTime);
+			DateTime.TryParse($"1970-01-01 {startTime}", out NrTSingleton<User>.Instance.ShopOpenStartTime);
+			DateTime.TryParse($"1970-01-01 {endTime}", out NrTSingleton<User>.Instance.ShopOpenEndTime);
 			NrTSingleton<User>.Instance.ShopOpenCastleLevel = rootAsGS_SHOP_OPEN_TIME_NFY.CastleLevel;
 			// The flag is set even when either parse failed, so readers of it cannot assume both
 			// times are valid.
