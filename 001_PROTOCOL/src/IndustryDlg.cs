@@ -541,19 +541,19 @@ public class IndustryDlg : UIForm
 		{
 			return;
 		}
-		long num = PublicMethod.leftUTCDueDay(_workInfo.COMPLETETIME);
+		long secondsLeft = PublicMethod.leftUTCDueDay(_workInfo.COMPLETETIME);
 		// Reaching zero only hides the bar. uiState stays CRAFTING until SetCompletedState runs.
-		if (num <= 0)
+		if (secondsLeft <= 0)
 		{
 			SetActive(Components.ProgressBar_Timeleft, false);
 			_progressBar.value = 0f;
 		}
 		else
 		{
-			timeLeft.text = PublicMethod.TimeToString(num);
+			timeLeft.text = PublicMethod.TimeToString(secondsLeft);
 			// This is the elapsed fraction. For example, with totalSec 600 and 150 seconds left,
 			// the value is 1 - 150/600 = 0.75.
-			_progressBar.value = 1f - (float)num / (float)totalSec;
+			_progressBar.value = 1f - (float)secondsLeft / (float)totalSec;
 			SetText(Components.Label_GoldNumber, MainBuildSelectDlg.GetAccelerateGold(_workInfo.IDX).ToString());
 		}
 	}
@@ -609,13 +609,13 @@ public class IndustryDlg : UIForm
 
 	private void ClickSlot(short optionSlotNum)
 	{
-		int num = optionSlotNum - 1;
+		int slotIndex = optionSlotNum - 1;
 		// optionSlotNum is 1-based. If no workshop row matches, the click does nothing at all,
 		// which also suppresses the locked-slot message.
-		WorkshopInfoData workshopInfoData = WorkshopInfo.Find(optionSlotNum, materialSlots[num].materialGrade);
+		WorkshopInfoData workshopInfoData = WorkshopInfo.Find(optionSlotNum, materialSlots[slotIndex].materialGrade);
 		if (workshopInfoData != null && uiState == eUIState.MATERIAL_SETTING)
 		{
-			if (materialSlots[num].isLock)
+			if (materialSlots[slotIndex].isLock)
 			{
 				if (optionSlotNum == 6)
 				{
@@ -638,7 +638,7 @@ public class IndustryDlg : UIForm
 				int itemKind = 0;
 				if (materialSlots.Count > 0)
 				{
-					itemKind = materialSlots[num].itemKind;
+					itemKind = materialSlots[slotIndex].itemKind;
 				}
 				int grade = CraftEquipmentMaterialInfo.Grade(itemKind);
 				if (itemKind <= 0)
@@ -660,7 +660,7 @@ public class IndustryDlg : UIForm
 				}
 				else
 				{
-					RemoveMaterial(num);
+					RemoveMaterial(slotIndex);
 				}
 			}
 		}
@@ -672,31 +672,31 @@ public class IndustryDlg : UIForm
 	/// </summary>
 	private bool ProbabilityIsNotHundred(GS_EQUIP_RATIO_GET_ACK ack)
 	{
-		int num = 0;
+		int ratioSum = 0;
 		for (int i = 0; i < ack.RatiosLength; i++)
 		{
 			EQUIP_RATIO ratios = ack.GetRatios(i);
 			if (ratios != null)
 			{
-				num += ratios.Ratio;
+				ratioSum += ratios.Ratio;
 			}
 		}
-		return num != 10000;
+		return ratioSum != 10000;
 	}
 
-	private int SortMaterial(Item item1, Item item2)
+	private int SortMaterial(Item left, Item right)
 	{
-		ItemInfoData itemInfoData = ItemInfo.Find(item1.kind);
-		ItemInfoData itemInfoData2 = ItemInfo.Find(item2.kind);
+		ItemInfoData leftInfo = ItemInfo.Find(left.kind);
+		ItemInfoData rightInfo = ItemInfo.Find(right.kind);
 		// The primary key is Value1 mod 1000 in ascending order. For example, 2105 gives 105. Ties
-		// are broken by grade in descending order, so item2 is compared to item1.
-		int num = itemInfoData.Value1 % 1000;
-		int num2 = itemInfoData2.Value1 % 1000;
-		if (num != num2)
+		// are broken by grade in descending order, so right is compared to left.
+		int leftOrder = leftInfo.Value1 % 1000;
+		int rightOrder = rightInfo.Value1 % 1000;
+		if (leftOrder != rightOrder)
 		{
-			return num.CompareTo(num2);
+			return leftOrder.CompareTo(rightOrder);
 		}
-		return itemInfoData2.Grade.CompareTo(itemInfoData.Grade);
+		return rightInfo.Grade.CompareTo(leftInfo.Grade);
 	}
 
 	private void RemoveMaterial(int slotIndex)
@@ -778,13 +778,13 @@ public class IndustryDlg : UIForm
 			{
 				ItemInfoData itemInfoData = ItemInfo.Find(materialSlot.itemKind);
 				CraftEquipmentMaterialInfoData craftEquipmentMaterialInfoData = CraftEquipmentMaterialInfo.Find(itemInfoData.Value1);
-				double num = 0.0;
+				double minBuffValue = 0.0;
 				string unit = string.Empty;
-				craftEquipmentMaterialInfoData.GetMinBuffValueAndUnit((int)SlotCount, out num, out unit);
+				craftEquipmentMaterialInfoData.GetMinBuffValueAndUnit((int)SlotCount, out minBuffValue, out unit);
 				SetText((Components)(47 + i), string.Format(NTextManager.Instance.GetText(craftEquipmentMaterialInfoData.BuffDesc)));
 				// Only the minimum buff for the current slot count is known before crafting, so
 				// the upper bound is shown as "?".
-				SetText((Components)(53 + i), $"{num}{unit} ~ ?");
+				SetText((Components)(53 + i), $"{minBuffValue}{unit} ~ ?");
 			}
 		}
 	}
@@ -960,62 +960,62 @@ public class IndustryDlg : UIForm
 		// and Value[1] holds slots 4 and 5. For example, slot 2 uses shift 32, so the code masks
 		// with 0xFFFF << 32 and then shifts right by 32. A decoded value of zero or less counts as
 		// an empty slot.
-		short[] array = new short[6];
-		long num = 65535L;
-		int num2 = 0;
-		int num3 = 0;
-		for (num3 = 0; num3 < 6; num3++)
+		short[] materialKinds = new short[6];
+		long kindMask = 65535L;
+		int shift = 0;
+		int slot = 0;
+		for (slot = 0; slot < 6; slot++)
 		{
-			if (num3 < 4)
+			if (slot < 4)
 			{
-				num2 = num3 * 16;
-				array[num3] = (short)((_workInfo.Value[0] & (num << num2)) >> num2);
+				shift = slot * 16;
+				materialKinds[slot] = (short)((_workInfo.Value[0] & (kindMask << shift)) >> shift);
 			}
 			else
 			{
-				num2 = (num3 - 4) * 16;
-				array[num3] = (short)((_workInfo.Value[1] & (num << num2)) >> num2);
+				shift = (slot - 4) * 16;
+				materialKinds[slot] = (short)((_workInfo.Value[1] & (kindMask << shift)) >> shift);
 			}
 		}
 		// This is the full duration, used as the denominator in UIUpdate. It is fixed when the
 		// work starts, so the bar fills against the original length even after a speed-up changes
 		// COMPLETETIME.
 		totalSec = workInfo.COMPLETETIME - workInfo.STARTTIME;
-		int num4 = 0;
-		for (num3 = 0; num3 < 6; num3++)
+		int filledCount = 0;
+		for (slot = 0; slot < 6; slot++)
 		{
-			if (array[num3] > 0)
+			if (materialKinds[slot] > 0)
 			{
-				num4++;
+				filledCount++;
 			}
 		}
 		// The grade is taken from the first packed kind only. If that kind maps to no item, the
 		// method returns here, so the slots, buttons and option labels are left as they were,
 		// although the state is already CRAFTING.
-		ItemInfoData fromCraftMaterialKind = ItemInfo.GetFromCraftMaterialKind(array[0]);
+		ItemInfoData fromCraftMaterialKind = ItemInfo.GetFromCraftMaterialKind(materialKinds[0]);
 		if (fromCraftMaterialKind == null)
 		{
 			return;
 		}
-		_ = WorkshopInfo.Find((short)num4, fromCraftMaterialKind.Grade);
+		_ = WorkshopInfo.Find((short)filledCount, fromCraftMaterialKind.Grade);
 		eEquipType eEquipType = (eEquipType)_workInfo.KIND;
 		SetText(Components.Label_Equipexplane, string.Format(NTextManager.Instance.GetText("UI_INDUSTRY_NOTICE_PRODUCTION_PROCEEDING"), parts[eEquipType].Title));
-		num3 = 0;
-		while (num3 < 6)
+		slot = 0;
+		while (slot < 6)
 		{
-			if (array[num3] > 0)
+			if (materialKinds[slot] > 0)
 			{
-				CraftEquipmentMaterialInfoData craftEquipmentMaterialInfoData = CraftEquipmentMaterialInfo.Find(array[num3]);
-				BuffInfoData buffInfo = craftEquipmentMaterialInfoData.GetBuffInfo(num4);
+				CraftEquipmentMaterialInfoData craftEquipmentMaterialInfoData = CraftEquipmentMaterialInfo.Find(materialKinds[slot]);
+				BuffInfoData buffInfo = craftEquipmentMaterialInfoData.GetBuffInfo(filledCount);
 				if (buffInfo != null)
 				{
 					StatDefineData statDefineData = StatDefine.Find(buffInfo.GetStatKind(0));
 					double printedValue = statDefineData.GetPrintedValue(buffInfo.MakeQuantity(1), buffInfo.TargetType);
-					ItemInfoData fromCraftMaterialKind2 = ItemInfo.GetFromCraftMaterialKind(array[num3]);
-					materialSlots[num3].SetItem(fromCraftMaterialKind2.Kind, OptionCount, 0);
+					ItemInfoData fromCraftMaterialKind2 = ItemInfo.GetFromCraftMaterialKind(materialKinds[slot]);
+					materialSlots[slot].SetItem(fromCraftMaterialKind2.Kind, OptionCount, 0);
 				}
 			}
-			num3++;
+			slot++;
 		}
 		UpdateButtons();
 		UpdateMaterialOption();
@@ -1240,11 +1240,11 @@ public class IndustryDlg : UIForm
 		AccelerationDlg uIForm = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
 		if (PublicUIMethod.canAccelerate(workIDX) && uIForm.SetBuilding_PosIndex(workshopBuildingController.BuildingData.posIndex))
 		{
-			UIPanel component = ((Component)uIForm).GetComponent<UIPanel>();
+			UIPanel panel = ((Component)uIForm).GetComponent<UIPanel>();
 			// The speed-up dialog starts at render queue 4000 so that it draws above this screen's
 			// panels.
-			component.renderQueue = UIPanel.RenderQueue.StartAt;
-			component.startingRenderQueue = 4000;
+			panel.renderQueue = UIPanel.RenderQueue.StartAt;
+			panel.startingRenderQueue = 4000;
 			// This refreshes the speed-up button colours after the acceleration dialog closes.
 			uIForm._closeFunc += UpdateButtons;
 			uIForm.Open();
@@ -1300,22 +1300,22 @@ public class IndustryDlg : UIForm
 		}
 		// Both lists hold one entry per slot, with empty slots included as kind 0, so the
 		// positions line up with slot numbers.
-		List<int> list = new List<int>();
+		List<int> slotKinds = new List<int>();
 		for (int i = 0; i < materialSlots.Count; i++)
 		{
-			list.Add(materialSlots[i].itemKind);
+			slotKinds.Add(materialSlots[i].itemKind);
 		}
-		List<int> list2 = new List<int>();
+		List<int> slotCounts = new List<int>();
 		for (int j = 0; j < materialSlots.Count; j++)
 		{
-			list2.Add(materialSlots[j].itemCount);
+			slotCounts.Add(materialSlots[j].itemCount);
 		}
 		WorkshopConfirmDlg workshopConfirmDlg = UIFormManager.Instance.OpenUIForm<WorkshopConfirmDlg>("WorkshopConfirmDlg", "UI Root");
 		if (workshopConfirmDlg != null)
 		{
 			workshopConfirmDlg.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
 			workshopConfirmDlg.GetComponent<UIPanel>().startingRenderQueue = 4000;
-			workshopConfirmDlg.Refresh_Info(SlotCount, 1, (int)equipType, list, list2);
+			workshopConfirmDlg.Refresh_Info(SlotCount, 1, (int)equipType, slotKinds, slotCounts);
 		}
 	}
 
