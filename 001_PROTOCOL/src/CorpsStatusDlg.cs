@@ -98,78 +98,78 @@ public class CorpsStatusDlg : UIForm
 	/// </summary>
 	private void SetUI(bool scrollLock = true)
 	{
-		List<Carrier> list = new List<Carrier>();
+		List<Carrier> carriers = new List<Carrier>();
 		Dictionary<long, Carrier> carrierList = NrTSingleton<User>.Instance.GetCarrierList();
-		foreach (KeyValuePair<long, Carrier> item in carrierList)
+		foreach (KeyValuePair<long, Carrier> carrierPair in carrierList)
 		{
-			Carrier value = item.Value;
+			Carrier carrier = carrierPair.Value;
 			// Carriers with bit 1 set in m_iCarrierStatus are left out of the scroll list; other
 			// bits are ignored.
-			if ((value.m_iCarrierStatus & 1) != 1)
+			if ((carrier.m_iCarrierStatus & 1) != 1)
 			{
-				list.Add(value);
+				carriers.Add(carrier);
 			}
 		}
-		List<Ship> list2 = new List<Ship>();
-		foreach (Ship item2 in NrTSingleton<User>.Instance._ListShipInfo)
+		List<Ship> ships = new List<Ship>();
+		foreach (Ship ship in NrTSingleton<User>.Instance._ListShipInfo)
 		{
-			if (item2.IsOnTerritoryShip())
+			if (ship.IsOnTerritoryShip())
 			{
-				list2.Add(item2);
+				ships.Add(ship);
 			}
 		}
 		// Bunker ships are counted only while neither deployed nor sailing, and are sorted along
 		// with the territory ships.
-		foreach (KeyValuePair<long, Ship> item3 in NrTSingleton<User>.Instance._dicShipBunkerInfo)
+		foreach (KeyValuePair<long, Ship> bunkerShipPair in NrTSingleton<User>.Instance._dicShipBunkerInfo)
 		{
-			Ship value2 = item3.Value;
-			if (value2.IsBunkerUnit && !value2.IsDeploy && !value2.IsSailing)
+			Ship bunkerShip = bunkerShipPair.Value;
+			if (bunkerShip.IsBunkerUnit && !bunkerShip.IsDeploy && !bunkerShip.IsSailing)
 			{
-				list2.Add(value2);
+				ships.Add(bunkerShip);
 			}
 		}
-		list2.Sort(new Ship.ShipComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ATTACK_DIVISION));
-		List<Squadron> list3 = new List<Squadron>();
+		ships.Sort(new Ship.ShipComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ATTACK_DIVISION));
+		List<Squadron> squadrons = new List<Squadron>();
 		Dictionary<long, Squadron> m_DicSquadron = NrTSingleton<User>.Instance.m_DicSquadron;
-		foreach (KeyValuePair<long, Squadron> item4 in m_DicSquadron)
+		foreach (KeyValuePair<long, Squadron> squadronPair in m_DicSquadron)
 		{
-			if (item4.Value.IsOnTerritory())
+			if (squadronPair.Value.IsOnTerritory())
 			{
-				list3.Add(item4.Value);
+				squadrons.Add(squadronPair.Value);
 			}
 		}
 		// The sort runs before bunker squadrons are appended, so those stay after the sorted
 		// territory squadrons, in dictionary order. Ships, by contrast, are sorted together with
 		// their bunker entries.
-		list3.Sort(new Squadron.SquadronComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ALL));
+		squadrons.Sort(new Squadron.SquadronComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ALL));
 		Dictionary<long, Squadron> m_DicSquadronBunkerInfo = NrTSingleton<User>.Instance.m_DicSquadronBunkerInfo;
-		foreach (KeyValuePair<long, Squadron> item5 in m_DicSquadronBunkerInfo)
+		foreach (KeyValuePair<long, Squadron> bunkerSquadronPair in m_DicSquadronBunkerInfo)
 		{
-			Squadron value3 = item5.Value;
+			Squadron bunkerSquadron = bunkerSquadronPair.Value;
 			// Bunker squadrons with an aircraft kind of 0 or less are left out.
-			if (value3.m_iAircraftKind > 0 && value3.IsBunkerUnit && !value3.IsDeploy && !value3.IsSailing)
+			if (bunkerSquadron.m_iAircraftKind > 0 && bunkerSquadron.IsBunkerUnit && !bunkerSquadron.IsDeploy && !bunkerSquadron.IsSailing)
 			{
-				list3.Add(item5.Value);
+				squadrons.Add(bunkerSquadronPair.Value);
 			}
 		}
-		List<KeyValuePair<int, int>> list4 = new List<KeyValuePair<int, int>>();
+		List<KeyValuePair<int, int>> armyPairs = new List<KeyValuePair<int, int>>();
 		Dictionary<int, PROTOCOL.COMMON.UNIT_INFO> unitDic = NrTSingleton<Territory>.Instance.UnitDic;
-		foreach (KeyValuePair<int, PROTOCOL.COMMON.UNIT_INFO> item6 in unitDic)
+		foreach (KeyValuePair<int, PROTOCOL.COMMON.UNIT_INFO> unitPair in unitDic)
 		{
-			int key = item6.Key;
-			PROTOCOL.COMMON.UNIT_INFO value4 = item6.Value;
+			int key = unitPair.Key;
+			PROTOCOL.COMMON.UNIT_INFO unitInfo = unitPair.Value;
 			// Unit kinds with a zero count are dropped, so each pair is (key, count) for a kind
 			// actually present.
-			if (item6.Value.i32Cnt > 0)
+			if (unitPair.Value.i32Cnt > 0)
 			{
-				list4.Add(new KeyValuePair<int, int>(key, value4.i32Cnt));
+				armyPairs.Add(new KeyValuePair<int, int>(key, unitInfo.i32Cnt));
 			}
 		}
-		list4.Sort(new ArmyComparer());
+		armyPairs.Sort(new ArmyComparer());
 		List<PROTOCOL.COMMON.MISSILE_INFO> missileList = NrTSingleton<Territory>.Instance.GetMissileList();
 		missileList.Sort(new MissileComparer());
-		SetUI_Title(list2, list3, list4, missileList);
-		SetUI_ScrollView(list, list2, list3, list4, missileList, scrollLock);
+		SetUI_Title(ships, squadrons, armyPairs, missileList);
+		SetUI_ScrollView(carriers, ships, squadrons, armyPairs, missileList, scrollLock);
 	}
 
 	private void SetUI_Title(List<Ship> shipList, List<Squadron> squadronList, List<KeyValuePair<int, int>> army, List<PROTOCOL.COMMON.MISSILE_INFO> missileList)
@@ -183,44 +183,44 @@ public class CorpsStatusDlg : UIForm
 		SetText(Components.Label_Detail_Consume, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIER"));
 		// Stays 0 when the building or its data row is missing, leaving only the bunker slots as
 		// ship capacity.
-		int num = 0;
+		int shipCapacity = 0;
 		TerritoryBuildingController buildingController_ByKind = TerritoryController.Instance.GetBuildingController_ByKind(7);
 		if (null != buildingController_ByKind)
 		{
 			Datas.BuildingInfoData buildingInfoData = Datas.BuildingInfo.Find(buildingController_ByKind.BuildingData.kind, buildingController_ByKind.BuildingData.Level);
 			if (buildingInfoData != null)
 			{
-				num = (int)buildingInfoData.Value3;
+				shipCapacity = (int)buildingInfoData.Value3;
 			}
 		}
-		int value = NrTSingleton<User>.Instance.MaxSquadronSlotCountByHangarLv();
+		int aircraftCapacity = NrTSingleton<User>.Instance.MaxSquadronSlotCountByHangarLv();
 		int underBunkerOpenSlotCount = NrTSingleton<Territory>.Instance.GetUnderBunkerOpenSlotCount();
 		// Ship capacity is the building's Value3 plus the open bunker slots: Value3 10, 2 open
 		// slots and 7 ships shows "7 / 12". The same bunker slots are added to aircraft capacity.
-		SetText(Components.Label_Detail_Ship_Num, $"{shipList.Count} / {num + underBunkerOpenSlotCount}");
-		SetText(Components.Label_Detail_Aircraft_Num, $"{squadronList.Count} / {value + underBunkerOpenSlotCount}");
-		int num2 = 0;
-		foreach (KeyValuePair<int, int> item in army)
+		SetText(Components.Label_Detail_Ship_Num, $"{shipList.Count} / {shipCapacity + underBunkerOpenSlotCount}");
+		SetText(Components.Label_Detail_Aircraft_Num, $"{squadronList.Count} / {aircraftCapacity + underBunkerOpenSlotCount}");
+		int armyCount = 0;
+		foreach (KeyValuePair<int, int> armyPair in army)
 		{
-			num2 += item.Value;
+			armyCount += armyPair.Value;
 		}
 		// The army total also counts units in the hospital, on top of the stationed counts.
-		num2 += NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
-		int num3 = (int)PublicMethod.GetCurrentBuildingMaxAmount(25, 0);
+		armyCount += NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
+		int armyCapacity = (int)PublicMethod.GetCurrentBuildingMaxAmount(25, 0);
 		// The base capacity is passed through the buff manager so buffs raise the shown maximum.
-		num3 = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(8003, num3, default(GameLogic.BuffEx.BuffCondition));
-		SetText(Components.Label_Detail_Army_Num, $"{num2} / {num3}");
-		int num4 = 0;
-		foreach (PROTOCOL.COMMON.MISSILE_INFO item2 in missileList)
+		armyCapacity = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(8003, armyCapacity, default(GameLogic.BuffEx.BuffCondition));
+		SetText(Components.Label_Detail_Army_Num, $"{armyCount} / {armyCapacity}");
+		int missileCount = 0;
+		foreach (PROTOCOL.COMMON.MISSILE_INFO missile in missileList)
 		{
-			num4 += item2.i32Cnt;
+			missileCount += missile.i32Cnt;
 		}
-		int num5 = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
-		num5 = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(4208, num5, default(GameLogic.BuffEx.BuffCondition));
-		SetText(Components.Label_Detail_Missile_Num, $"{num4} / {num5}");
+		int missileCapacity = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
+		missileCapacity = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(4208, missileCapacity, default(GameLogic.BuffEx.BuffCondition));
+		SetText(Components.Label_Detail_Missile_Num, $"{missileCount} / {missileCapacity}");
 		SetText(Components.Label_Detail_Power_Num, $"{NrTSingleton<User>.Instance.LORD.GetBattlePower()}");
-		long num6 = NrTSingleton<Territory>.Instance.BuffedConsumeFoodPerHour();
-		PublicUIMethod.ThousandSeparateString(num6);
+		long foodPerHour = NrTSingleton<Territory>.Instance.BuffedConsumeFoodPerHour();
+		PublicUIMethod.ThousandSeparateString(foodPerHour);
 		// This counts every carrier GetCarrierList returns, including those filtered out of the
 		// scroll list by status bit 1.
 		SetText(Components.Label_Detail_Consume_Num, $"{NrTSingleton<User>.Instance.GetCarrierList().Count}");
@@ -257,8 +257,8 @@ public class CorpsStatusDlg : UIForm
 			// Rows hold five entries, so (Count - 1) / 5 is the last row index: 12 carriers gives
 			// 11 / 5 = 2, three rows. With no carriers, -1 / 5 truncates to 0, so one row is still
 			// built; the other sections skip their rows when empty.
-			int num = (carrierList.Count - 1) / 5;
-			for (int i = 0; i <= num; i++)
+			int lastCarrierRow = (carrierList.Count - 1) / 5;
+			for (int i = 0; i <= lastCarrierRow; i++)
 			{
 				JCGridItem jCGridItem = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotCarrierData(i, 0, carrierList));
 				GridItem_Slot gridItem_Slot = jCGridItem as GridItem_Slot;
@@ -278,8 +278,8 @@ public class CorpsStatusDlg : UIForm
 		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIP"), shipOpen, new EventDelegate(this, "OnClick_ShipOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{shipList.Count}"));
 		if (shipOpen && shipList.Count > 0)
 		{
-			int num2 = (shipList.Count - 1) / 5;
-			for (int j = 0; j <= num2; j++)
+			int lastShipRow = (shipList.Count - 1) / 5;
+			for (int j = 0; j <= lastShipRow; j++)
 			{
 				JCGridItem jCGridItem2 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotShipData(j, shipList.Count, 0, shipList));
 				GridItem_Slot gridItem_Slot2 = jCGridItem2 as GridItem_Slot;
@@ -302,8 +302,8 @@ public class CorpsStatusDlg : UIForm
 		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AIRCRAFT"), airOpen, new EventDelegate(this, "OnClick_AirOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{squadronList.Count}"));
 		if (airOpen && squadronList.Count > 0)
 		{
-			int num3 = (squadronList.Count - 1) / 5;
-			for (int k = 0; k <= num3; k++)
+			int lastAirRow = (squadronList.Count - 1) / 5;
+			for (int k = 0; k <= lastAirRow; k++)
 			{
 				JCGridItem jCGridItem3 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotAirData(k, 0, squadronList));
 				GridItem_Slot gridItem_Slot3 = jCGridItem3 as GridItem_Slot;
@@ -322,13 +322,13 @@ public class CorpsStatusDlg : UIForm
 		{
 			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate3, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
 		}
-		int num4 = NrTSingleton<Territory>.Instance.TerritoryUnitCount();
-		int num5 = NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
-		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.TwoValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY"), armyOpen, new EventDelegate(this, "OnClick_ArmyOpen"), ValtaNix.NTextManager.Instance.GetText("UI_CARRIER_CURRENT_ARMY"), $"{num4}", ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY_DAMAGED"), $"{num5}"));
+		int stationedUnitCount = NrTSingleton<Territory>.Instance.TerritoryUnitCount();
+		int injuredUnitCount = NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
+		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.TwoValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY"), armyOpen, new EventDelegate(this, "OnClick_ArmyOpen"), ValtaNix.NTextManager.Instance.GetText("UI_CARRIER_CURRENT_ARMY"), $"{stationedUnitCount}", ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY_DAMAGED"), $"{injuredUnitCount}"));
 		if (armyOpen && armyList.Count > 0)
 		{
-			int num6 = (armyList.Count - 1) / 5;
-			for (int l = 0; l <= num6; l++)
+			int lastArmyRow = (armyList.Count - 1) / 5;
+			for (int l = 0; l <= lastArmyRow; l++)
 			{
 				JCGridItem jCGridItem4 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotArmyData(l, armyList.Count, 0, armyList));
 				GridItem_Slot gridItem_Slot4 = jCGridItem4 as GridItem_Slot;
@@ -347,16 +347,16 @@ public class CorpsStatusDlg : UIForm
 		{
 			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate4, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
 		}
-		int num7 = 0;
+		int missileCount = 0;
 		for (int m = 0; m < missileList.Count; m++)
 		{
-			num7 += missileList[m].i32Cnt;
+			missileCount += missileList[m].i32Cnt;
 		}
-		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MISSILE"), missileOpen, new EventDelegate(this, "OnClick_MissileOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{num7}"));
+		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MISSILE"), missileOpen, new EventDelegate(this, "OnClick_MissileOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{missileCount}"));
 		if (missileOpen && missileList.Count > 0)
 		{
-			int num8 = (missileList.Count - 1) / 5;
-			for (int n = 0; n <= num8; n++)
+			int lastMissileRow = (missileList.Count - 1) / 5;
+			for (int n = 0; n <= lastMissileRow; n++)
 			{
 				JCGridItem jCGridItem5 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotMissileData(n, missileList.Count, 0, missileList));
 				GridItem_Slot gridItem_Slot5 = jCGridItem5 as GridItem_Slot;
@@ -463,18 +463,18 @@ public class CorpsStatusDlg : UIForm
 	/// </summary>
 	private JCGridItem CreateItem(List<JCGridItem> list, GameObject itemPrefab, GridItemData data)
 	{
-		GameObject item = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
-		JCGridItem component = item.GetComponent<JCGridItem>();
-		component.SetData(data);
-		list.Add(component);
-		return component;
+		GameObject itemObject = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
+		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
+		gridItem.SetData(data);
+		list.Add(gridItem);
+		return gridItem;
 	}
 
 	private void CreateItem(List<JCGridItem> list, GameObject itemPrefab)
 	{
-		GameObject item = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
-		JCGridItem component = item.GetComponent<JCGridItem>();
-		list.Add(component);
+		GameObject itemObject = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
+		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
+		list.Add(gridItem);
 	}
 
 	private void OnClick_MoveBtn(eUICorpsType type)
@@ -535,7 +535,7 @@ public class CorpsStatusDlg : UIForm
 		SetUI();
 	}
 
-	private void Territory_onUpdateUnitInfo(PROTOCOL.COMMON.UNIT_INFO obj)
+	private void Territory_onUpdateUnitInfo(PROTOCOL.COMMON.UNIT_INFO unitInfo)
 	{
 		// SetUI(false) resets the scroll view, so its position is saved and restored around the
 		// rebuild, and the anchors are refreshed to follow it.
@@ -545,7 +545,7 @@ public class CorpsStatusDlg : UIForm
 		firstPanel.UpdateAnchors();
 	}
 
-	private void Territory_onUpdateMissileInfo(PROTOCOL.COMMON.MISSILE_INFO obj)
+	private void Territory_onUpdateMissileInfo(PROTOCOL.COMMON.MISSILE_INFO missileInfo)
 	{
 		Vector3 position = scrollView.transform.position;
 		SetUI(false);
