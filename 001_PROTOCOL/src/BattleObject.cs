@@ -264,15 +264,15 @@ public class BattleObject : MonoBehaviour
 			}
 			else if (m_Dubins != null)
 			{
-				float num = Mathf.Clamp(m_delta / m_CurOrder.animtime, 0f, 1f);
+				float progress = Mathf.Clamp(m_delta / m_CurOrder.animtime, 0f, 1f);
 				Vector3 position = base.transform.position;
-				Vector3 position2 = m_Dubins.GetPosition(num);
-				base.transform.position = position2;
+				Vector3 nextPosition = m_Dubins.GetPosition(progress);
+				base.transform.position = nextPosition;
 				// Only re-aim when the object actually moved, so a near-zero step is never
 				// normalized into a heading.
-				if (Vector3.Distance(position2, position) > 1.4013e-41f)
+				if (Vector3.Distance(nextPosition, position) > 1.4013e-41f)
 				{
-					m_targetFor = (position2 - position).normalized;
+					m_targetFor = (nextPosition - position).normalized;
 				}
 			}
 			if (m_targetFor != Vector3.zero)
@@ -356,37 +356,37 @@ public class BattleObject : MonoBehaviour
 		{
 			return;
 		}
-		float num = 0f;
+		float offset = 0f;
 		if (m_lUID <= 0)
 		{
-			num = 0f;
+			offset = 0f;
 		}
-		Vector3 targetPos = new Vector3(num, 0f, -0.108f);
-		num = 0f;
+		Vector3 targetPos = new Vector3(offset, 0f, -0.108f);
+		offset = 0f;
 		if (m_lUID <= 0)
 		{
-			num = 0f;
+			offset = 0f;
 		}
-		Vector3 endPos = new Vector3(m_targetAttPos.x, m_targetAttPos.y, m_targetAttPos.z + num);
+		Vector3 endPos = new Vector3(m_targetAttPos.x, m_targetAttPos.y, m_targetAttPos.z + offset);
 		if (m_attackMiss)
 		{
-			float num2 = 0f;
+			float missOffset = 0f;
 			if (m_lUID == -1L || m_lUID == 0)
 			{
-				num2 = 0f;
-				endPos = new Vector3(m_targetAttPos.x, m_targetAttPos.y, m_targetAttPos.z - num2);
+				missOffset = 0f;
+				endPos = new Vector3(m_targetAttPos.x, m_targetAttPos.y, m_targetAttPos.z - missOffset);
 			}
 			else
 			{
-				num = 0f;
-				num2 = 0f;
+				offset = 0f;
+				missOffset = 0f;
 				if (m_isAttacker)
 				{
-					endPos = new Vector3(m_targetAttPos.x + num, m_targetAttPos.y, m_targetAttPos.z - num2);
+					endPos = new Vector3(m_targetAttPos.x + offset, m_targetAttPos.y, m_targetAttPos.z - missOffset);
 				}
 				else
 				{
-					endPos = new Vector3(m_targetAttPos.x + num, m_targetAttPos.y, m_targetAttPos.z + num2);
+					endPos = new Vector3(m_targetAttPos.x + offset, m_targetAttPos.y, m_targetAttPos.z + missOffset);
 				}
 			}
 		}
@@ -406,31 +406,31 @@ public class BattleObject : MonoBehaviour
 			kind_OBJ = ((!ReplayBattleStage_Radar.isRallyCombat) ? Recycler.KIND_OBJ.Battle_ReplayShotCannon2013 : Recycler.KIND_OBJ.Battle_ReplayShotTorpedo2016);
 			kindValue = Recycler.KindId.GetKindValue(Recycler.RecycleType.FX_MINIGAMEFX, (int)kind_OBJ);
 		}
-		GameObject gameObject = RecycleManager.Instance.AcquireInstance(kindValue);
-		if (gameObject != null)
+		GameObject shotObject = RecycleManager.Instance.AcquireInstance(kindValue);
+		if (shotObject != null)
 		{
-			gameObject.SetActive(value: true);
-			gameObject.transform.SetParent(FX_DM);
-			BattleShot component = gameObject.GetComponent<BattleShot>();
-			if (component == null)
+			shotObject.SetActive(value: true);
+			shotObject.transform.SetParent(FX_DM);
+			BattleShot shot = shotObject.GetComponent<BattleShot>();
+			if (shot == null)
 			{
-				component = gameObject.AddComponent<BattleShot>();
+				shot = shotObject.AddComponent<BattleShot>();
 			}
-			if (component != null)
+			if (shot != null)
 			{
 				// Targeting reads m_AttackData[0], so at least one attack entry must exist before
 				// a shot is fired.
-				component.ShotEnemy(m_isReplayRadar, kindValue, targetPos, endPos, m_Damage.m_AttackData[0].m_TargetUID, m_Damage.m_AttackData[0].m_eTargetType, m_lUID, m_eObjectType, m_CurOrder.movevtime == 0f, m_isAttacker ? BattleShot.SHOT_TRANSFORM_TYPE.SECOND : BattleShot.SHOT_TRANSFORM_TYPE.THIRD, ReplayBattleStage_Radar.isRallyCombat, m_attackMiss, isFirst);
+				shot.ShotEnemy(m_isReplayRadar, kindValue, targetPos, endPos, m_Damage.m_AttackData[0].m_TargetUID, m_Damage.m_AttackData[0].m_eTargetType, m_lUID, m_eObjectType, m_CurOrder.movevtime == 0f, m_isAttacker ? BattleShot.SHOT_TRANSFORM_TYPE.SECOND : BattleShot.SHOT_TRANSFORM_TYPE.THIRD, ReplayBattleStage_Radar.isRallyCombat, m_attackMiss, isFirst);
 			}
 			// During an ATTACK order, movevtime counts the shots fired. Only the first shot sees 0
 			// and passes true for that flag to ShotEnemy.
 			m_CurOrder.movevtime += 1f;
 		}
-		if (gameObject == null)
+		if (shotObject == null)
 		{
 			return;
 		}
-		MeshRenderer componentInChildren = gameObject.gameObject.GetComponentInChildren<MeshRenderer>();
+		MeshRenderer componentInChildren = shotObject.gameObject.GetComponentInChildren<MeshRenderer>();
 		if (componentInChildren != null)
 		{
 			if (m_isAttacker)
@@ -442,7 +442,7 @@ public class BattleObject : MonoBehaviour
 				componentInChildren.material.color = m_DefenderMissileColor;
 			}
 		}
-		ParticleSystem componentInChildren2 = gameObject.gameObject.GetComponentInChildren<ParticleSystem>();
+		ParticleSystem componentInChildren2 = shotObject.gameObject.GetComponentInChildren<ParticleSystem>();
 		if (componentInChildren2 != null)
 		{
 			ParticleSystem.MainModule main = componentInChildren2.main;
@@ -476,13 +476,13 @@ public class BattleObject : MonoBehaviour
 		{
 			// Capture the time left on the outgoing order before the swap resets both clocks; a
 			// HIT that follows a HIT reuses it below.
-			float num = m_CurOrder.animtime - m_fixeddelta;
+			float prevTimeLeft = m_CurOrder.animtime - m_fixeddelta;
 			m_PrevOrder.Copy(m_CurOrder);
 			m_CurOrder.Copy(m_ResOrder);
 			m_ResOrder.Clear();
 			m_fixeddelta = 0f;
 			m_delta = 0f;
-			bool flag = true;
+			bool crossFade = true;
 			switch (m_CurOrder.type)
 			{
 			case OrderType.IDLE:
@@ -502,7 +502,7 @@ public class BattleObject : MonoBehaviour
 				{
 					m_NMAgent.enabled = false;
 				}
-				flag = false;
+				crossFade = false;
 				DisableLines();
 				if (_N3DFReplayHPDlg != null)
 				{
@@ -596,7 +596,7 @@ public class BattleObject : MonoBehaviour
 				m_targetFor = (m_CurOrder.pos2 - m_CurOrder.pos).normalized;
 				break;
 			case OrderType.ATTACK:
-				flag = false;
+				crossFade = false;
 				m_targetAttPos = m_CurOrder.pos;
 				// Any non-zero hit type is treated as a miss.
 				m_attackMiss = ((m_Damage.m_AttackData[0].m_eTargetHitType != 0) ? true : false);
@@ -617,17 +617,17 @@ public class BattleObject : MonoBehaviour
 				}
 				break;
 			case OrderType.HIT:
-				flag = false;
+				crossFade = false;
 				if (ReplayMapMono.Instance.isInScreenPos(base.gameObject.transform.position))
 				{
 					AudioManager.Instance.PlaySFX(base.gameObject, "battle" + UnityEngine.Random.Range(13, 16).ToString("D2"), AudioManager.ePlayType.OVERLAP, 0f, 1f, bStop: true);
 					if (m_isReplayRadar)
 					{
-						GameObject gameObject = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_Radar_ParticleRingPlane_Green309, ReplayMapMono.Instance.fmParent.gameObject, true, 5f);
-						if (gameObject != null)
+						GameObject ringEffect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_Radar_ParticleRingPlane_Green309, ReplayMapMono.Instance.fmParent.gameObject, true, 5f);
+						if (ringEffect != null)
 						{
-							gameObject.transform.position = base.transform.position;
-							gameObject.transform.localRotation = Quaternion.identity;
+							ringEffect.transform.position = base.transform.position;
+							ringEffect.transform.localRotation = Quaternion.identity;
 						}
 					}
 				}
@@ -639,9 +639,9 @@ public class BattleObject : MonoBehaviour
 			}
 			if (m_PrevOrder.type == OrderType.HIT && m_CurOrder.type == OrderType.HIT)
 			{
-				m_CurOrder.animtime = Mathf.Max(0f, num);
+				m_CurOrder.animtime = Mathf.Max(0f, prevTimeLeft);
 			}
-			else if (!flag)
+			else if (!crossFade)
 			{
 				m_animator.Rebind();
 				m_animator.Play(m_CurOrder.aniname);
@@ -676,12 +676,12 @@ public class BattleObject : MonoBehaviour
 
 	public void InitLineRender(bool isAttacker)
 	{
-		GameObject gameObject = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_Field_PathLine2002, FXManager.Instance.gameObject);
+		GameObject pathLine = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_Field_PathLine2002, FXManager.Instance.gameObject);
 		if (m_lineRenderer == null)
 		{
-			m_lineRenderer = gameObject.GetComponent<BezierPathRenderer>();
-			gameObject.transform.position = Vector3.zero;
-			gameObject.SetActive(value: true);
+			m_lineRenderer = pathLine.GetComponent<BezierPathRenderer>();
+			pathLine.transform.position = Vector3.zero;
+			pathLine.SetActive(value: true);
 			m_lineRenderer.enabled = false;
 		}
 		if (m_lineRenderer != null)
@@ -697,9 +697,9 @@ public class BattleObject : MonoBehaviour
 			}
 			m_lineRenderer.SetLineSpeed(1f);
 		}
-		else if (gameObject != null)
+		else if (pathLine != null)
 		{
-			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_Field_PathLine2002, gameObject);
+			FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_Field_PathLine2002, pathLine);
 		}
 	}
 
@@ -943,18 +943,18 @@ public class BattleObject : MonoBehaviour
 	/// </summary>
 	public float ContAngle(Vector3 fwd, Vector3 targetDir)
 	{
-		float num = Vector3.Angle(fwd, targetDir);
+		float angle = Vector3.Angle(fwd, targetDir);
 		if (AngleDir(fwd, targetDir, Vector3.up) == -1)
 		{
-			num = 360f - num;
+			angle = 360f - angle;
 			// This folds a result just under 360 back to about 0.
-			if (num > 359.9999f)
+			if (angle > 359.9999f)
 			{
-				num -= 360f;
+				angle -= 360f;
 			}
-			return num;
+			return angle;
 		}
-		return num;
+		return angle;
 	}
 
 	/// <summary>
@@ -963,12 +963,12 @@ public class BattleObject : MonoBehaviour
 	public int AngleDir(Vector3 fwd, Vector3 targetDir, Vector3 up)
 	{
 		Vector3 v = Vector3.Cross(fwd, targetDir);
-		float num = Vector3.Dot(v, up);
-		if (num > 0.0)
+		float dot = Vector3.Dot(v, up);
+		if (dot > 0.0)
 		{
 			return 1;
 		}
-		if (num < 0.0)
+		if (dot < 0.0)
 		{
 			return -1;
 		}
@@ -983,10 +983,10 @@ public class BattleObject : MonoBehaviour
 		{
 			return;
 		}
-		BattleShot component = coll.gameObject.GetComponent<BattleShot>();
-		if (!(component == null))
+		BattleShot shot = coll.gameObject.GetComponent<BattleShot>();
+		if (!(shot == null))
 		{
-			BattleShotArriveAction(component.m_eTargetType, component.tarShipId);
+			BattleShotArriveAction(shot.m_eTargetType, shot.tarShipId);
 		}
 	}
 
@@ -1121,25 +1121,25 @@ public class BattleObject : MonoBehaviour
 		{
 			// This expects the effect prefab to have a child named "Smoke", and "Fire" for the
 			// fire effect.
-			ParticleSystem component = damageEffectSmoke.transform.FindChildRecursive("Smoke").GetComponent<ParticleSystem>();
-			if (component != null)
+			ParticleSystem smoke = damageEffectSmoke.transform.FindChildRecursive("Smoke").GetComponent<ParticleSystem>();
+			if (smoke != null)
 			{
-				ParticleSystem.MainModule main = component.main;
+				ParticleSystem.MainModule main = smoke.main;
 				main.loop = false;
 			}
 		}
 		if (damageEffectFire != null)
 		{
-			ParticleSystem component2 = damageEffectFire.transform.FindChildRecursive("Fire").GetComponent<ParticleSystem>();
-			if (component2 != null)
+			ParticleSystem fire = damageEffectFire.transform.FindChildRecursive("Fire").GetComponent<ParticleSystem>();
+			if (fire != null)
 			{
-				ParticleSystem.MainModule main2 = component2.main;
+				ParticleSystem.MainModule main2 = fire.main;
 				main2.loop = false;
 			}
-			ParticleSystem component3 = damageEffectFire.transform.FindChildRecursive("Smoke").GetComponent<ParticleSystem>();
-			if (component3 != null)
+			ParticleSystem fireSmoke = damageEffectFire.transform.FindChildRecursive("Smoke").GetComponent<ParticleSystem>();
+			if (fireSmoke != null)
 			{
-				ParticleSystem.MainModule main3 = component3.main;
+				ParticleSystem.MainModule main3 = fireSmoke.main;
 				main3.loop = false;
 			}
 		}
