@@ -34,31 +34,28 @@ public class UIScrollViewJC : UIScrollView
 
 	public void OnMomentumMove()
 	{
-		bool flag = this.movement == UIScrollView.Movement.Vertical;
-		if (flag)
+		if (this.movement == UIScrollView.Movement.Vertical)
 		{
 			// Content taller than the view is only pulled back inside. Shorter content is pinned
 			// to the top edge below.
-			bool flag2 = this.bounds.size.y > this.panel.GetViewSize().y;
-			if (flag2)
+			if (this.bounds.size.y > this.panel.GetViewSize().y)
 			{
 				RestrictWithinBounds(false, false, true, false);
 			}
 			else
 			{
 				SpringPanel springPanel = this.panel.GetComponent<SpringPanel>();
-				bool flag3 = (springPanel == null);
-				if (flag3)
+				if (springPanel == null)
 				{
 					springPanel = this.panel.gameObject.AddComponent<SpringPanel>();
 				}
-				Vector3 vector = this.CalculateMaxConstrainOffset(this.bounds.max);
-				Vector3 vector2 = base.transform.localPosition + vector;
-				vector2.x = Mathf.Round(vector2.x);
-				vector2.y = Mathf.Round(vector2.y);
+				Vector3 topOffset = this.CalculateMaxConstrainOffset(this.bounds.max);
+				Vector3 topTarget = base.transform.localPosition + topOffset;
+				topTarget.x = Mathf.Round(topTarget.x);
+				topTarget.y = Mathf.Round(topTarget.y);
 				// Only the y target is written; the spring's x target stays as it was. The value
 				// is rounded to whole units.
-				springPanel.target.y = vector2.y;
+				springPanel.target.y = topTarget.y;
 				springPanel.strength = this.springStrength;
 				springPanel.enabled = true;
 			}
@@ -66,29 +63,26 @@ public class UIScrollViewJC : UIScrollView
 		else
 		{
 			// Unrestricted and custom movement get no settling here.
-			bool isHorizontal = this.movement == UIScrollView.Movement.Horizontal;
-			if (isHorizontal)
+			if (this.movement == UIScrollView.Movement.Horizontal)
 			{
-				bool flag4 = this.bounds.size.x > this.panel.GetViewSize().x;
-				if (flag4)
+				if (this.bounds.size.x > this.panel.GetViewSize().x)
 				{
 					RestrictWithinBounds(false, true, false, false);
 				}
 				else
 				{
 					SpringPanel springPanel2 = this.panel.GetComponent<SpringPanel>();
-					bool flag5 = (springPanel2 == null);
-					if (flag5)
+					if (springPanel2 == null)
 					{
 						springPanel2 = this.panel.gameObject.AddComponent<SpringPanel>();
 					}
-					Vector3 vector3 = this.CalculateMinConstrainOffset(this.bounds.min);
-					Vector3 vector4 = base.transform.localPosition + vector3;
-					vector4.x = Mathf.Round(vector4.x);
-					vector4.y = Mathf.Round(vector4.y);
+					Vector3 leftOffset = this.CalculateMinConstrainOffset(this.bounds.min);
+					Vector3 leftTarget = base.transform.localPosition + leftOffset;
+					leftTarget.x = Mathf.Round(leftTarget.x);
+					leftTarget.y = Mathf.Round(leftTarget.y);
 					// Only the x target is written. It aligns the left edge of the content with
 					// the left edge of the clip.
-					springPanel2.target.x = vector4.x;
+					springPanel2.target.x = leftTarget.x;
 					springPanel2.strength = this.springStrength;
 					springPanel2.enabled = true;
 				}
@@ -103,20 +97,19 @@ public class UIScrollViewJC : UIScrollView
 	public virtual Vector3 CalculateMaxConstrainOffset(Vector2 max)
 	{
 		Vector4 finalClipRegion = this.panel.finalClipRegion;
-		float num = finalClipRegion.z * 0.5f;
-		float num2 = finalClipRegion.w * 0.5f;
-		Vector2 v = new Vector2(max.x, max.y);
-		Vector2 v2 = new Vector2(finalClipRegion.x + num, finalClipRegion.y + num2);
-		bool flag = this.panel.softBorderPadding && this.panel.clipping == UIDrawCall.Clipping.SoftClip;
-		if (flag)
+		float halfWidth = finalClipRegion.z * 0.5f;
+		float halfHeight = finalClipRegion.w * 0.5f;
+		Vector2 contentMax = new Vector2(max.x, max.y);
+		Vector2 clipMax = new Vector2(finalClipRegion.x + halfWidth, finalClipRegion.y + halfHeight);
+		if (this.panel.softBorderPadding && this.panel.clipping == UIDrawCall.Clipping.SoftClip)
 		{
-			v2.x -= this.panel.clipSoftness.x;
-			v2.y -= this.panel.clipSoftness.y;
+			clipMax.x -= this.panel.clipSoftness.x;
+			clipMax.y -= this.panel.clipSoftness.y;
 		}
-		Vector2 vector = Vector2.zero;
-		vector.x -= v.x - v2.x;
-		vector.y -= v.y - v2.y;
-		return vector;
+		Vector2 offset = Vector2.zero;
+		offset.x -= contentMax.x - clipMax.x;
+		offset.y -= contentMax.y - clipMax.y;
+		return offset;
 	}
 
 	/// <summary>
@@ -126,19 +119,18 @@ public class UIScrollViewJC : UIScrollView
 	public virtual Vector3 CalculateMinConstrainOffset(Vector2 min)
 	{
 		Vector4 finalClipRegion = this.panel.finalClipRegion;
-		float num = finalClipRegion.z * 0.5f;
-		float num2 = finalClipRegion.w * 0.5f;
-		Vector2 v = new Vector2(min.x, min.y);
-		Vector2 v2 = new Vector2(finalClipRegion.x - num, finalClipRegion.y - num2);
-		bool flag = this.panel.softBorderPadding && this.panel.clipping == UIDrawCall.Clipping.SoftClip;
-		if (flag)
+		float halfWidth = finalClipRegion.z * 0.5f;
+		float halfHeight = finalClipRegion.w * 0.5f;
+		Vector2 contentMin = new Vector2(min.x, min.y);
+		Vector2 clipMin = new Vector2(finalClipRegion.x - halfWidth, finalClipRegion.y - halfHeight);
+		if (this.panel.softBorderPadding && this.panel.clipping == UIDrawCall.Clipping.SoftClip)
 		{
-			v2.x += this.panel.clipSoftness.x;
-			v2.y += this.panel.clipSoftness.y;
+			clipMin.x += this.panel.clipSoftness.x;
+			clipMin.y += this.panel.clipSoftness.y;
 		}
-		Vector2 vector = Vector2.zero;
-		vector.x -= v.x - v2.x;
-		vector.y -= v.y - v2.y;
-		return vector;
+		Vector2 offset = Vector2.zero;
+		offset.x -= contentMin.x - clipMin.x;
+		offset.y -= contentMin.y - clipMin.y;
+		return offset;
 	}
 }
