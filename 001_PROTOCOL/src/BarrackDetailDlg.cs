@@ -290,8 +290,7 @@ public class BarrackDetailDlg: UIForm
 		if (lbl_num)
 		{
 			// 현재 상태
-			string num = string.Format(NTextManager.Instance.GetText("UI_ARMY_OWNED_COUNT"), PublicUIMethod.ThousandSeparateString(userNum));
-			lbl_num.text = num;
+			lbl_num.text = string.Format(NTextManager.Instance.GetText("UI_ARMY_OWNED_COUNT"), PublicUIMethod.ThousandSeparateString(userNum));
 		}
 
 		if (lbl_class)
@@ -486,15 +485,15 @@ public class BarrackDetailDlg: UIForm
 	}
 	private void OnSliderUseNum()
 	{
-		int num = 0;
-		if (sl_destroy && false == int.TryParse(ip_destroyNum.value, out num)) num = 0;
+		int sliderCount = 0;
+		if (sl_destroy && false == int.TryParse(ip_destroyNum.value, out sliderCount)) sliderCount = 0;
 		if (sl_destroy) sl_destroy.value = Mathf.Clamp(sl_destroy.value, 0f, 1f);
 
 		// The count comes from the slider position. The input text is rewritten to match it.
-		num = PublicUIMethod.SliderCountFrom0(sl_destroy.value, MaxItemCount);
-		if (num != CurItemCount)
+		sliderCount = PublicUIMethod.SliderCountFrom0(sl_destroy.value, MaxItemCount);
+		if (sliderCount != CurItemCount)
 		{
-			CurItemCount = num;
+			CurItemCount = sliderCount;
 			PublicSoundMethod.PlaySliderMoveing();
 			if (ip_destroyNum) ip_destroyNum.value = string.Format("{0}", CurItemCount);
 		}
@@ -512,15 +511,15 @@ public class BarrackDetailDlg: UIForm
 	}
 	private void OnSubmitUserNum()
 	{
-		int num = 0;
-		if (ip_destroyNum && false == int.TryParse(ip_destroyNum.value, out num)) num = 0;
+		int typedCount = 0;
+		if (ip_destroyNum && false == int.TryParse(ip_destroyNum.value, out typedCount)) typedCount = 0;
 
-		if (num != CurItemCount)
+		if (typedCount != CurItemCount)
 		{
 			// Typed values are clamped to 0 through the owned count. With 50 owned, typing 80
 			// stores and shows 50.
-			CurItemCount = Mathf.Clamp(num, 0, MaxItemCount);
-			if (sl_destroy) sl_destroy.value = Mathf.Clamp(((float)num) / ((float)MaxItemCount), 0f, 1f);
+			CurItemCount = Mathf.Clamp(typedCount, 0, MaxItemCount);
+			if (sl_destroy) sl_destroy.value = Mathf.Clamp(((float)typedCount) / ((float)MaxItemCount), 0f, 1f);
 			if (ip_destroyNum) ip_destroyNum.value = string.Format("{0}", CurItemCount);
 		}
 	}
