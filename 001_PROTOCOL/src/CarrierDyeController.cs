@@ -116,14 +116,14 @@ public class CarrierDyeController : MonoBehaviour
 			{
 				continue;
 			}
-			Renderer component = sailObjs[i].GetComponent<Renderer>();
-			if (component == null)
+			Renderer sailRenderer = sailObjs[i].GetComponent<Renderer>();
+			if (sailRenderer == null)
 			{
 				continue;
 			}
 			// Renderer.material gives this renderer its own instance, so the dye does not change
 			// the shared material asset.
-			Material material = component.material;
+			Material material = sailRenderer.material;
 			if (material == null)
 			{
 				continue;
@@ -154,8 +154,8 @@ public class CarrierDyeController : MonoBehaviour
 			{
 				continue;
 			}
-			Renderer component = sailObjs[i].GetComponent<Renderer>();
-			if (component == null)
+			Renderer sailRenderer = sailObjs[i].GetComponent<Renderer>();
+			if (sailRenderer == null)
 			{
 				continue;
 			}
@@ -163,7 +163,7 @@ public class CarrierDyeController : MonoBehaviour
 			{
 				// A new copy is made each time, so later dyeing never writes into the saved
 				// original.
-				component.material = new Material(m_originMaterialList[i]);
+				sailRenderer.material = new Material(m_originMaterialList[i]);
 			}
 		}
 	}
@@ -182,13 +182,13 @@ public class CarrierDyeController : MonoBehaviour
 				m_originMaterialList.Add(null);
 				continue;
 			}
-			Renderer component = sailObjs[i].GetComponent<Renderer>();
-			if (!(component == null))
+			Renderer sailRenderer = sailObjs[i].GetComponent<Renderer>();
+			if (!(sailRenderer == null))
 			{
 				// This is stored as a copy so that dye written to the live material leaves the
 				// saved original unchanged.
-				Material item = new Material(component.material);
-				m_originMaterialList.Add(item);
+				Material originCopy = new Material(sailRenderer.material);
+				m_originMaterialList.Add(originCopy);
 			}
 			else
 			{
@@ -204,22 +204,22 @@ public class CarrierDyeController : MonoBehaviour
 		{
 			SetOriginMaterial();
 		}
-		string text = "Assets/Bundles/Char/Carrier/Materials/Carrier_00_U_LOD0.mat";
+		string materialPath = "Assets/Bundles/Char/Carrier/Materials/Carrier_00_U_LOD0.mat";
 		// Origin materials are captured above, before this material replaces them, so InitMaterial
 		// can still restore the sails afterwards.
-		Material mat = Assets.Bundles.Load<Material>(text);
+		Material mat = Assets.Bundles.Load<Material>(materialPath);
 		for (int i = 0; i < sailObjs.Length; i++)
 		{
 			if (!(sailObjs[i] != null))
 			{
 				continue;
 			}
-			Renderer component = sailObjs[i].GetComponent<Renderer>();
-			if (!(component == null))
+			Renderer sailRenderer = sailObjs[i].GetComponent<Renderer>();
+			if (!(sailRenderer == null))
 			{
 				if (mat != null)
 				{
-					component.material = mat;
+					sailRenderer.material = mat;
 				}
 				continue;
 			}
@@ -251,25 +251,25 @@ public class CarrierDyeController : MonoBehaviour
 		if (lCarrierID == NrTSingleton<User>.Instance.CARRIERID)
 		{
 			int carrierOnAircraftCount = NrTSingleton<User>.Instance.GetCarrierOnAircraftCount(NrTSingleton<User>.Instance.CARRIERID);
-			int num = 0;
+			int aircraftLevel = 0;
 			if (carrierOnAircraftCount > 0)
 			{
 				Datas.CarrierInfoData carrierInfoData = Datas.CarrierInfo.Find(NrTSingleton<User>.Instance.GetCarrierInfoMySelf().m_iCarrierKind);
 				// Example: a SpecSquadronCapacity of 5 gives 20. Then 7 aircraft (0.35) is level
 				// 1, 14 (0.7) is level 2, and 18 (0.9) is level 3.
-				int num2 = carrierInfoData.SpecSquadronCapacity * 4;
-				float num3 = (float)carrierOnAircraftCount / (float)num2;
-				if (num3 < 0.4f)
+				int aircraftCapacity = carrierInfoData.SpecSquadronCapacity * 4;
+				float loadRatio = (float)carrierOnAircraftCount / (float)aircraftCapacity;
+				if (loadRatio < 0.4f)
 				{
-					num = 1;
+					aircraftLevel = 1;
 				}
-				else if ((double)num3 < 0.9)
+				else if ((double)loadRatio < 0.9)
 				{
-					num = 2;
+					aircraftLevel = 2;
 				}
 				else
 				{
-					num = 3;
+					aircraftLevel = 3;
 				}
 			}
 			// Everything is hidden first, so only the chosen level's objects stay visible.
@@ -280,14 +280,14 @@ public class CarrierDyeController : MonoBehaviour
 					m_FieldAircraftObjects[i].SetActive(false);
 				}
 			}
-			if (num >= m_FieldAircraftObjectTypes.Length)
+			if (aircraftLevel >= m_FieldAircraftObjectTypes.Length)
 			{
 				return;
 			}
-			List<GameObject> list = m_FieldAircraftObjectTypes[num];
-			for (int j = 0; j < list.Count; j++)
+			List<GameObject> levelObjects = m_FieldAircraftObjectTypes[aircraftLevel];
+			for (int j = 0; j < levelObjects.Count; j++)
 			{
-				list[j].SetActive(true);
+				levelObjects[j].SetActive(true);
 			}
 		}
 		else
