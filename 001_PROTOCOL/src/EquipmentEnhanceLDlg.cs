@@ -606,48 +606,48 @@ public class EquipmentEnhanceLDlg : UIForm
     void OnChange_Input()
     {
         // 입력시
-        int num = 0;
+        int typedCount = 0;
         try
         {
-            num = int.Parse(_quantityInput.value);
+            typedCount = int.Parse(_quantityInput.value);
         }
         catch (Exception)
         {
             // Text that cannot be parsed falls back to the current slider count. The text field
             // keeps the unparsed text in that case.
-            num = PublicUIMethod.SliderCountFrom1(_quantitySlider.value, GetDivNum());
+            typedCount = PublicUIMethod.SliderCountFrom1(_quantitySlider.value, GetDivNum());
         }
 
         // 0개 이하로 입력할 경우
-        if (num < 1)
+        if (typedCount < 1)
         {
             _quantityInput.value = "1";
-            num = 1;
+            typedCount = 1;
         }
         // 최대치를 넘어섰을 경우
-        else if (num > GetDivNum())
+        else if (typedCount > GetDivNum())
         {
             // 최대치로 입력
             _quantityInput.value = GetDivNum().ToString();
-            num = GetDivNum();
+            typedCount = GetDivNum();
         }
 
-        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(num, GetDivNum());
+        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(typedCount, GetDivNum());
     }
 
     void OnClick_Minus()
     {
-        int num = Math.Max(1, GetUseNum() - 1);
+        int newCount = Math.Max(1, GetUseNum() - 1);
         // A count of 1 puts the slider at its start position, 0.
-        if (num == 1) _quantitySlider.value = 0;
-        else _quantitySlider.value = PublicUIMethod.SliderValueFrom1(num, GetDivNum());
+        if (newCount == 1) _quantitySlider.value = 0;
+        else _quantitySlider.value = PublicUIMethod.SliderValueFrom1(newCount, GetDivNum());
     }
 
     void OnClick_Plus()
     {
         // 5 is the same ceiling GetDivNum applies.
-        int num = Math.Min(5, GetUseNum() + 1);
-        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(num, GetDivNum());
+        int newCount = Math.Min(5, GetUseNum() + 1);
+        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(newCount, GetDivNum());
     }
 
     /// <summary>
