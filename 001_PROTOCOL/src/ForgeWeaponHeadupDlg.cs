@@ -148,12 +148,12 @@ public class ForgeWeaponHeadupDlg : HeadupDlg
         // always goes through.
         if (currentGuide != null && currentGuide.Kind == 21 && currentGuide.State != TutorialGuide.TutorialState.RUNNING)
         {
-            bool flag = false;
+            bool isAtLaunchStep = false;
             if (currentGuide.currentStepIndex == 3)
             {
-                flag = true;
+                isAtLaunchStep = true;
             }
-            if (!flag)
+            if (!isAtLaunchStep)
             {
                 return;
             }
@@ -194,7 +194,7 @@ public class ForgeWeaponHeadupDlg : HeadupDlg
 
     public void UpdateState()
     {
-        string text = string.Empty;
+        string iconSpriteName = string.Empty;
         this.SetActive(HeadupDlg.Components.Label_Icon, false);
         this.SetActive(HeadupDlg.Components.Sprite_IconFree, false);
         this.SetActive(HeadupDlg.Components.Icon, false);
@@ -214,13 +214,13 @@ public class ForgeWeaponHeadupDlg : HeadupDlg
             {
                 base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
                 this.SetActive(HeadupDlg.Components.Icon, true);
-                text = "icon_AirFactory";
+                iconSpriteName = "icon_AirFactory";
                 base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_LaunchingCeremony_AirFactory));
             }
         }
         else if (this.IsFlag(ForgeWeaponHeadupDlg.State.FREE_COMPLETE))
         {
-            text = string.Empty;
+            iconSpriteName = string.Empty;
             base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_FreeComplete));
             base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
             this.SetActive(HeadupDlg.Components.Icon, true);
@@ -230,7 +230,7 @@ public class ForgeWeaponHeadupDlg : HeadupDlg
         {
             base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
             this.SetActive(HeadupDlg.Components.Icon, true);
-            text = "Pic_GuildSuport";
+            iconSpriteName = "Pic_GuildSuport";
             base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_GUILD_WORK_SUPPORT_REQUEST_REQ));
         }
         // The bottom bar follows the same rule: TIME_EXTEND wins over TIME_PRODUCTION.
@@ -259,14 +259,14 @@ public class ForgeWeaponHeadupDlg : HeadupDlg
                 base.InvokeRepeating("Update_ProductionProgressbar", 0f, 1f);
             }
         }
-        if (string.IsNullOrEmpty(text))
+        if (string.IsNullOrEmpty(iconSpriteName))
         {
             this.SetActive(HeadupDlg.Components.Sprite_Icon, false);
         }
         else
         {
             this.SetActive(HeadupDlg.Components.Sprite_Icon, true);
-            base.SetSprite(HeadupDlg.Components.Sprite_Icon, text);
+            base.SetSprite(HeadupDlg.Components.Sprite_Icon, iconSpriteName);
         }
     }
 
