@@ -118,16 +118,14 @@ public class GridItem_GuildSetting : InfinityGridItem
 
 		if (null != meg)
 		{
-			var text = 0.ToString();
-			meg.value = meg.defaultText = text;
+			meg.value = meg.defaultText = 0.ToString();
 			meg.onReturnKey = UIInput.OnReturnKey.Submit;
 			EventDelegate.Add(meg.onSubmit, OnSubmit_CastleLv);
 		}
 
 		if (null != title)
 		{
-			var text = 0.ToString();
-			title.value = title.defaultText = text;
+			title.value = title.defaultText = 0.ToString();
 			title.onReturnKey = UIInput.OnReturnKey.Submit;
 			EventDelegate.Add(title.onSubmit, OnSubmit_BattlePoint);
 		}
@@ -136,8 +134,7 @@ public class GridItem_GuildSetting : InfinityGridItem
 		
 		if (null != inputDeclareEdit)
 		{
-			var text = string.Empty;
-			inputDeclareEdit.value = inputDeclareEdit.defaultText = text;
+			inputDeclareEdit.value = inputDeclareEdit.defaultText = string.Empty;
 			inputDeclareEdit.onReturnKey = UIInput.OnReturnKey.NewLine;
 			// The message label follows onChange, so it tracks every keystroke; the name and tag
 			// labels update only on submit. NewLine lets Return add a line break instead of
@@ -150,16 +147,14 @@ public class GridItem_GuildSetting : InfinityGridItem
 		
 		if (null != input_GuildName)
 		{
-			var text = string.Empty;
-			input_GuildName.value = input_GuildName.defaultText = text;
+			input_GuildName.value = input_GuildName.defaultText = string.Empty;
 			input_GuildName.onReturnKey = UIInput.OnReturnKey.Submit;
 			EventDelegate.Add(input_GuildName.onSubmit, OnSubmit_GuildName);
 		}
 		
 		if (null != input_GuildNick)
 		{
-			var text = string.Empty;
-			input_GuildNick.value = input_GuildNick.defaultText = text;
+			input_GuildNick.value = input_GuildNick.defaultText = string.Empty;
 			input_GuildNick.onReturnKey = UIInput.OnReturnKey.Submit;
 			
 			EventDelegate.Add(input_GuildNick.onSubmit, OnSubmit_GuildNickName);
