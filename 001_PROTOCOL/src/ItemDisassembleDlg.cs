@@ -125,10 +125,10 @@ public class ItemDisassembleDlg : UIForm
 	{
 		base.BindUIControls();
 		base.BindControl<ItemDisassembleDlg.Components>();
-		GameObject gameObject = base.GetGameObject(ItemDisassembleDlg.Components.Sprite_DisassembleItem);
-		if (gameObject != null)
+		GameObject itemSpriteObject = base.GetGameObject(ItemDisassembleDlg.Components.Sprite_DisassembleItem);
+		if (itemSpriteObject != null)
 		{
-			this._tween = gameObject.GetComponent<TweenPosition>();
+			this._tween = itemSpriteObject.GetComponent<TweenPosition>();
 		}
 	}
 
@@ -165,22 +165,22 @@ public class ItemDisassembleDlg : UIForm
 			mainItemDlg.Hide();
 		}
 		base.Open();
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string slotName = string.Empty;
+		string plateName = string.Empty;
 		// Slots and chain plates are found by name, "Slot01".."Slot06" and
 		// "ItemDisassemblePlate01".., so index i matches BreakChainNN and the PlateNN animation
 		// states.
 		for (int i = 0; i < 6; i++)
 		{
-			text = "Slot" + (i + 1).ToString("d2");
-			Transform transform = base.transform.FindChildRecursive(text);
+			slotName = "Slot" + (i + 1).ToString("d2");
+			Transform transform = base.transform.FindChildRecursive(slotName);
 			if (!(transform == null))
 			{
 				this._comMaterialSlot[i] = transform.GetComponent<UICom_CraftSlot_Result>();
 				this._comMaterialSlot[i].SlotIndex = i;
 				this._comMaterialSlot[i].Select(false);
-				text2 = "ItemDisassemblePlate" + (i + 1).ToString("d2");
-				transform = base.transform.FindChildRecursive(text2);
+				plateName = "ItemDisassemblePlate" + (i + 1).ToString("d2");
+				transform = base.transform.FindChildRecursive(plateName);
 				if (!(transform == null))
 				{
 					this._chainAni[i] = transform.GetComponent<Animator>();
@@ -442,12 +442,12 @@ public class ItemDisassembleDlg : UIForm
 		if (this._equipmentInfo._state == 3)
 		{
 			int stepNum = 0;
-			int num = 0;
+			int materialCount = 0;
 			for (int i = 0; i < 6; i++)
 			{
 				if (this._equipmentInfo._optMaterialKind[i] > 0)
 				{
-					num++;
+					materialCount++;
 					if (this._equipmentInfo._optValue[i] == -1f)
 					{
 						stepNum++;
@@ -505,14 +505,14 @@ public class ItemDisassembleDlg : UIForm
 		base.GetControl<UISprite>(ItemDisassembleDlg.Components.Sprite_Plus).gameObject.SetActive(false);
 		base.GetControl<UISprite>(ItemDisassembleDlg.Components.Sprite_DisassembleItem).gameObject.SetActive(true);
 		PublicUIMethod.UpdateEquipAppearance(base.GetControl<UISprite>(ItemDisassembleDlg.Components.Sprite_DisassembleItem), null, this._equipmentInfo);
-		// num counts all slots holding a material. The same total is used as the buff index for
+		// materialCount counts all slots holding a material. The same total is used as the buff index for
 		// every slot, not a per-slot position.
-		int num = 0;
+		int materialCount = 0;
 		for (int i = 0; i < 6; i++)
 		{
 			if (this._equipmentInfo._optMaterialKind[i] > 0)
 			{
-				num++;
+				materialCount++;
 			}
 		}
 		var workshopInfoData = WorkshopInfo.Find(this._equipmentInfo);
@@ -521,29 +521,28 @@ public class ItemDisassembleDlg : UIForm
 			if (this._equipmentInfo._optMaterialKind[i] > 0 && this._equipmentInfo._optValue[i] != -1f)
 			{
 				Datas.CraftEquipmentMaterialInfoData craftEquipmentMaterialInfoData = Datas.CraftEquipmentMaterialInfo.Find(this._equipmentInfo._optMaterialKind[i]);
-				int num2 = 0;
+				int requiredCount = 0;
 				// For the kept material, show the larger of the table's required count and the
 				// stored count, e.g. 3 and 5 gives 5.
 				if (this._equipmentInfo._disassembleItemKind == craftEquipmentMaterialInfoData.Kind)
 				{
-					num2 = Math.Max(workshopInfoData.RequireMaterialCount, (int)this._equipmentInfo._disassembleItemCount);
+					requiredCount = Math.Max(workshopInfoData.RequireMaterialCount, (int)this._equipmentInfo._disassembleItemCount);
 				}
 				else
 				{
-					num2 = workshopInfoData.RequireMaterialCount;
+					requiredCount = workshopInfoData.RequireMaterialCount;
 				}
 				this._comMaterialSlot[i].gameObject.SetActive(true);
 				this.Chain_Active(i, true);
 				this.SetChainAni_Idle(i);
-				int index = num;
-				BuffInfoData buffInfo = craftEquipmentMaterialInfoData.GetBuffInfo(index);
+				BuffInfoData buffInfo = craftEquipmentMaterialInfoData.GetBuffInfo(materialCount);
 				// The slot is already active, but it gets its info and Crafted state only when a
 				// buff exists for this index.
 				if (buffInfo != null)
 				{
 					StatDefineData statDefineData = Datas.StatDefine.Find(buffInfo.GetStatKind(0));
 					double printedValue = statDefineData.GetPrintedValue(buffInfo.MakeQuantity(1, false), buffInfo.TargetType);
-					this._comMaterialSlot[i].SetSlotInfo(new UICom_CraftSlot_Result.ClickFunc(this.Select_MaterialSlot), num, craftEquipmentMaterialInfoData.Kind, buffInfo.IsPercentage() ? printedValue : 0.0, (!buffInfo.IsPercentage()) ? printedValue : 0.0, num2);
+					this._comMaterialSlot[i].SetSlotInfo(new UICom_CraftSlot_Result.ClickFunc(this.Select_MaterialSlot), materialCount, craftEquipmentMaterialInfoData.Kind, buffInfo.IsPercentage() ? printedValue : 0.0, (!buffInfo.IsPercentage()) ? printedValue : 0.0, requiredCount);
 					this._comMaterialSlot[i].SetState(UICom_CraftSlot_Result.State.Crafted);
 				}
 			}
@@ -758,25 +757,24 @@ public class ItemDisassembleDlg : UIForm
 			break;
 		case ItemDisassembleDlg.EState.ItemDisassembling:
 		{
-			int num = 0;
-			int num2 = 0;
+			int cutCount = 0;
+			int materialCount = 0;
 			for (int i = 0; i < 6; i++)
 			{
 				if (this._equipmentInfo._optMaterialKind[i] > 0)
 				{
-					num2++;
+					materialCount++;
 				}
 				if (this._equipmentInfo._optValue[i] == -1f)
 				{
-					num++;
+					cutCount++;
 				}
 			}
 			// Hammering turns left are material slots minus cut chains minus one, never below 1.
 			// With 5 materials and 2 cut this is 2; with 4 cut it is still 1. Cut chains are
 			// counted over all six slots.
-			int num3 = Math.Max(1, num2 - num - 1);
-			string arg = string.Format("[ff9800]{0}[-]", num3);
-			this.SetText(ItemDisassembleDlg.Components.Label_Alarm, string.Format(NTextManager.Instance.GetText("UI_WORKSHOP_DISASSEMBLE_HAMMERING_COUNT"), arg));
+			int turnsLeft = Math.Max(1, materialCount - cutCount - 1);
+			this.SetText(ItemDisassembleDlg.Components.Label_Alarm, string.Format(NTextManager.Instance.GetText("UI_WORKSHOP_DISASSEMBLE_HAMMERING_COUNT"), string.Format("[ff9800]{0}[-]", turnsLeft)));
 			break;
 		}
 		}
