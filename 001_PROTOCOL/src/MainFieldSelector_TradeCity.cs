@@ -85,7 +85,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			}
 			selectInfo = null;
 		}
-		string[] array = null;
+		string[] menuLabels = null;
 		TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(selectCityKind);
 		// With no cached data for this city, a fetch request is sent and the method returns before
 		// any button is bound, labelled or shown, so this call builds no menu.
@@ -103,27 +103,27 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		// never run in these states.
 		if (tradeCity.eOccupationState == DEFINE.GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_ING || tradeCity.eOccupationState == DEFINE.GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_SUCCESS)
 		{
-			bool flag = false;
-			bool flag2 = false;
-			TradeCityTroopInfo value2 = null;
-			if (tradeCity._DicTroopInfo.Count > 0 && tradeCity._DicTroopInfo.TryGetValue(NrTSingleton<User>.Instance.UID, out value2) && value2.Leader)
+			bool isRallyLeader = false;
+			bool isRivalGuild = false;
+			TradeCityTroopInfo myTroop = null;
+			if (tradeCity._DicTroopInfo.Count > 0 && tradeCity._DicTroopInfo.TryGetValue(NrTSingleton<User>.Instance.UID, out myTroop) && myTroop.Leader)
 			{
-				flag = true;
+				isRallyLeader = true;
 			}
-			// flag2 needs troops gathered at the city, a guild trying to occupy it, and the player
+			// isRivalGuild needs troops gathered at the city, a guild trying to occupy it, and the player
 			// in a different guild. A player with no guild (GUILDID 0) never gets it.
 			if (tradeCity._DicTroopInfo.Count > 0 && tradeCity.OccupationTryGuildID > 0 && NrTSingleton<User>.Instance.GUILDID > 0 && NrTSingleton<User>.Instance.GUILDID != tradeCity.OccupationTryGuildID)
 			{
-				flag2 = true;
+				isRivalGuild = true;
 			}
 			// Leadership is checked before the rival-guild test, so a rally leader gets the
-			// disband option even when flag2 is also true.
-			if (flag)
+			// disband option even when isRivalGuild is also true.
+			if (isRallyLeader)
 			{
 				// The label at index i belongs to Button_Menu(i+1): index 1 goes with Menu2, 2
 				// with Menu3, 4 with Menu5 and 5 with Menu6. Empty strings keep Menu1 and Menu4
 				// unlabelled. Keep the indices in step with the bindings below.
-				array = new string[6]
+				menuLabels = new string[6]
 				{
 					string.Empty,
 					NTextManager.Instance.GetText("UI_BATTLE_RALLY_DISBAND"),
@@ -141,9 +141,9 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, (UIEventListener.VoidDelegate)OnClick_TradeCity_Occupation_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu6).spriteName = "icon_CityWarSituation";
 			}
-			else if (flag2)
+			else if (isRivalGuild)
 			{
-				array = new string[6]
+				menuLabels = new string[6]
 				{
 					string.Empty,
 					NTextManager.Instance.GetText("UI_FIELD_MENU_STRIKE"),
@@ -197,7 +197,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			{
 				if (NrTSingleton<User>.Instance.GUILDID > 0)
 				{
-					array = new string[6]
+					menuLabels = new string[6]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK_RALLY"),
@@ -209,7 +209,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[6]
+					menuLabels = new string[6]
 					{
 						string.Empty,
 						string.Empty,
@@ -234,7 +234,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			// Every button is hidden first so slots from an earlier menu do not stay visible. Then
 			// only as many slots as the array holds are turned on.
 			_dlg.SetButtonActive(false);
-			_dlg.SetButtonActive(true, array.Length, array);
+			_dlg.SetButtonActive(true, menuLabels.Length, menuLabels);
 			return;
 		}
 		if (selectInfo == null)
@@ -244,7 +244,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			// condition.
 			if (tradeCity.OccupationFlag == 0 && tradeCity.OccupationGuildID == 0L)
 			{
-				array = new string[2]
+				menuLabels = new string[2]
 				{
 					string.Empty,
 					NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE")
@@ -252,7 +252,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			}
 			else
 			{
-				array = new string[5]
+				menuLabels = new string[5]
 				{
 					string.Empty,
 					NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE"),
@@ -283,7 +283,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			case 22:
 				if (tradeCity.OccupationFlag == 0 && tradeCity.OccupationGuildID == 0L)
 				{
-					array = new string[2]
+					menuLabels = new string[2]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE")
@@ -291,7 +291,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[5]
+					menuLabels = new string[5]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE"),
@@ -313,7 +313,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			case 78:
 				if (tradeCity.OccupationFlag == 0 && tradeCity.OccupationGuildID == 0L)
 				{
-					array = new string[3]
+					menuLabels = new string[3]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_ENTER"),
@@ -322,7 +322,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[5]
+					menuLabels = new string[5]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_ENTER"),
@@ -350,7 +350,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			case 54:
 				if (tradeCity.OccupationFlag == 0 && tradeCity.OccupationGuildID == 0L)
 				{
-					array = new string[2]
+					menuLabels = new string[2]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE")
@@ -358,7 +358,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[5]
+					menuLabels = new string[5]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE"),
@@ -379,9 +379,9 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		}
 		// array can still be null here (unlisted moveType), so activation is guarded.
 		_dlg.SetButtonActive(false);
-		if (array != null)
+		if (menuLabels != null)
 		{
-			_dlg.SetButtonActive(true, array.Length, array);
+			_dlg.SetButtonActive(true, menuLabels.Length, menuLabels);
 		}
 	}
 
@@ -728,8 +728,8 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		Datas.OrganizationInfoData organizationInfoData = Datas.OrganizationInfo.Find(Datas.eATTACK_MODE.etype_to_ann_strike);
 		// Squadrons from the normal and advantage sides are added together. The check fails only
 		// when both lists are empty.
-		int num = NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_NORMAL, organizationInfoData).Count + NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_ADVANTAGE, organizationInfoData).Count;
-		if (num <= 0)
+		int squadronCount = NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_NORMAL, organizationInfoData).Count + NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_ADVANTAGE, organizationInfoData).Count;
+		if (squadronCount <= 0)
 		{
 			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
 			popUpAlarmDlg.Set(NTextManager.Instance.GetText("UI_MESSAGE_CANNOT_ATTACK_NO_AIRCRAFT"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
