@@ -173,9 +173,9 @@ public class MainWorkerDlg : UIForm
 			// Seconds left until the build completes. With 240 s left and a free window of 300 s
 			// the free-complete request is sent. A completion time already past also gives a value
 			// within the window.
-			long num = workSlot.Work.COMPLETETIME - PublicMethod.GetUTCDueDay(0L);
+			long secondsLeft = workSlot.Work.COMPLETETIME - PublicMethod.GetUTCDueDay(0L);
 			// Outside the window a tap only moves the camera.
-			if (num <= freeBuildTime)
+			if (secondsLeft <= freeBuildTime)
 			{
 				// The touch effect is played on this slot's button only when a free completion is
 				// requested.
@@ -191,7 +191,7 @@ public class MainWorkerDlg : UIForm
 			{
 				return;
 			}
-			List<Item> list = new List<Item>();
+			List<Item> queueItems = new List<Item>();
 			List<Item> items = NrTSingleton<Inventory>.Instance.GetItems(DEFINE.GameDefine.eITEM_TYPE.SPECIAL_ITEM_CONSTRUCTION_QUEUE, false);
 			for (int i = 0; i < items.Count; i++)
 			{
@@ -203,14 +203,14 @@ public class MainWorkerDlg : UIForm
 					{
 						continue;
 					}
-					list.Add(items[i]);
+					queueItems.Add(items[i]);
 				}
 			}
-			if (list.Count > 0)
+			if (queueItems.Count > 0)
 			{
-				// Ascending by Value4, so list[0] has the smallest Value4, which is shown as a
+				// Ascending by Value4, so queueItems[0] has the smallest Value4, which is shown as a
 				// duration. Null items or kinds without info compare as equal.
-				list.Sort(delegate(Item a, Item b)
+				queueItems.Sort(delegate(Item a, Item b)
 				{
 					if (a == null || b == null)
 					{
@@ -220,7 +220,7 @@ public class MainWorkerDlg : UIForm
 					Datas.ItemInfoData itemInfoData3 = Datas.ItemInfo.Find(b.kind);
 					return (itemInfoData2 == null || itemInfoData3 == null) ? 0 : itemInfoData2.Value4.CompareTo(itemInfoData3.Value4);
 				});
-				Item item = list[0];
+				Item item = queueItems[0];
 				// Find cannot return null here, because the filter above kept only items whose
 				// info was found.
 				int value = Datas.ItemInfo.Find(item.kind).Value4;
