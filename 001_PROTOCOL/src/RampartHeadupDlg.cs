@@ -100,7 +100,7 @@ public class RampartHeadupDlg : HeadupDlg
 
 	public void UpdateState()
 	{
-		string text = string.Empty;
+		string iconSpriteName = string.Empty;
 		base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
 		this.SetActive(HeadupDlg.Components.Icon, false);
 		this.SetActive(HeadupDlg.Components.Label_Icon, false);
@@ -110,7 +110,7 @@ public class RampartHeadupDlg : HeadupDlg
 		if ((this._curState & RampartHeadupDlg.State.FREE) != 0)
 		{
 			this.SetActive(HeadupDlg.Components.Icon, true);
-			text = string.Empty;
+			iconSpriteName = string.Empty;
 			this.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_FreeComplete));
 			base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
 			this.SetActive(HeadupDlg.Components.Sprite_IconFree, true);
@@ -118,7 +118,7 @@ public class RampartHeadupDlg : HeadupDlg
 		else if ((this._curState & RampartHeadupDlg.State.GUILD_REQUEST) != 0)
 		{
 			this.SetActive(HeadupDlg.Components.Icon, true);
-			text = "Pic_GuildSuport";
+			iconSpriteName = "Pic_GuildSuport";
 			this.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_GUILD_WORK_SUPPORT_REQUEST_REQ));
 		}
 		if ((this._curState & RampartHeadupDlg.State.TIME) != 0)
@@ -138,14 +138,14 @@ public class RampartHeadupDlg : HeadupDlg
 		{
 			this.SetProgress(false, HeadupDlg.Components.BottomProgress);
 		}
-		if (string.IsNullOrEmpty(text))
+		if (string.IsNullOrEmpty(iconSpriteName))
 		{
 			this.SetActive(HeadupDlg.Components.Sprite_Icon, false);
 		}
 		else
 		{
 			this.SetActive(HeadupDlg.Components.Sprite_Icon, true);
-			this.SetSprite(HeadupDlg.Components.Sprite_Icon, text);
+			this.SetSprite(HeadupDlg.Components.Sprite_Icon, iconSpriteName);
 		}
 	}
 
@@ -166,8 +166,7 @@ public class RampartHeadupDlg : HeadupDlg
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "n3dicon_T_guildsupport", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
 		Func<object> func = delegate()
 		{
-			object num = GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, this._buildingData.workInfo.IDX);
-			return num;
+			return GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, this._buildingData.workInfo.IDX);
 		};
 		NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, func, true);
 		// The work is marked as supported locally as soon as the request is sent, without waiting
@@ -181,8 +180,7 @@ public class RampartHeadupDlg : HeadupDlg
 		long workIDXFromObjectID = NrTSingleton<Territory>.Instance.GetWorkIDXFromObjectID(this._buildingData.idx);
 		Func<object> func = delegate()
 		{
-			object num = GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, workIDXFromObjectID);
-			return num;
+			return GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, workIDXFromObjectID);
 		};
 		NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, func, true);
 	}
