@@ -17,15 +17,15 @@ public class UIAnimation : MonoBehaviour
         if (uiObject == null || string.IsNullOrEmpty(aniName))
             return false;
 
-        UIAnimationController.UIAnimationFlag flag;
-        if (System.Enum.TryParse(aniName, true, out flag) == false)
+        UIAnimationController.UIAnimationFlag animationFlag;
+        if (System.Enum.TryParse(aniName, true, out animationFlag) == false)
             return false;
 
         bool hasAnimation = false;
         UIAnimationController[] controllers = uiObject.GetComponentsInChildren<UIAnimationController>(true);
         for (int i = 0; i < controllers.Length; ++i)
         {
-            if (controllers[i].GetAnimationLength(flag) > 0f)
+            if (controllers[i].GetAnimationLength(animationFlag) > 0f)
             {
                 hasAnimation = true;
                 break;
@@ -35,12 +35,12 @@ public class UIAnimation : MonoBehaviour
         if (hasAnimation == false)
             return false;
 
-        if (flag == UIAnimationController.UIAnimationFlag.Open && uiObject.activeSelf == false)
+        if (animationFlag == UIAnimationController.UIAnimationFlag.Open && uiObject.activeSelf == false)
         {
             NGUITools.SetActive(uiObject, true);
             return true;
         }
 
-        return UIAnimationController.PlayUIAnimation(uiObject, flag);
+        return UIAnimationController.PlayUIAnimation(uiObject, animationFlag);
     }
 }
