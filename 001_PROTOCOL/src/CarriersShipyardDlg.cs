@@ -407,12 +407,12 @@ public class CarriersShipyardDlg : UIForm
         {
             if (needResourcesItem.Count <= i)
             {
-                GameObject obj = GameObject.Instantiate(go, gridNeed.transform);
-                obj.SetActive(true);
+                GameObject rowObject = GameObject.Instantiate(go, gridNeed.transform);
+                rowObject.SetActive(true);
                 // Clones are numbered from 1. Example: the third row of a template named "Item"
                 // becomes "Item_3".
-                obj.name = string.Format("{0}_{1}", go.name, (i + 1));
-                GridItem_NeedResource grid = obj.GetComponent<GridItem_NeedResource>();
+                rowObject.name = string.Format("{0}_{1}", go.name, (i + 1));
+                GridItem_NeedResource grid = rowObject.GetComponent<GridItem_NeedResource>();
                 needResourcesItem.Add(grid);
                 grid.SetData(gridItem[i]);
             }
@@ -456,9 +456,9 @@ public class CarriersShipyardDlg : UIForm
             for (int i = 0; i < Data.BuildItemLength; ++i)
             {
                 KeyValuePair<string, long> kvp = CheckItemInfo(Data.GetBuildItem(i).Key); // Key : Item Value : Count
-                string str = string.Empty;
-                str = string.Format("{0} : {1}", NTextManager.Instance.GetText("UI_HANGAR_TITLE_BLUEPRINT"),PublicUIMethod.HaveNeedCompareString(kvp.Value, Data.GetBuildItem(i).Value));
-                GridItem_NeedResourceInfo info = new GridItem_NeedResourceInfo("icon_hangar_upgradeitem_base", str, kvp.Value >= Data.GetBuildItem(i).Value
+                string blueprintText = string.Empty;
+                blueprintText = string.Format("{0} : {1}", NTextManager.Instance.GetText("UI_HANGAR_TITLE_BLUEPRINT"),PublicUIMethod.HaveNeedCompareString(kvp.Value, Data.GetBuildItem(i).Value));
+                GridItem_NeedResourceInfo info = new GridItem_NeedResourceInfo("icon_hangar_upgradeitem_base", blueprintText, kvp.Value >= Data.GetBuildItem(i).Value
                     , 0, 0, false, DEFINE.GameDefine.eNEED_RESOURCE_TYPE.BLUEPRINT,this);
                 Item userItem = NrTSingleton<Inventory>.Instance.GetItem(Data.GetBuildItem(i).Key);
                 if (userItem == null)
