@@ -1520,12 +1520,12 @@ public class ChatItem : DynamicGridItem
 
         pData.RefreshDisplayInfo(false, 0, 0);
 
-        string str;
+        string message;
 
         switch ((GameDefine.eCHAT_TYPE)chat.ChatType)
         {
             case GameDefine.eCHAT_TYPE.SYSTEM_GACHA_2TIER:
-                str = string.Format(NTextManager.Instance.GetText("UI_CHAT_SYSTEM_TWO_TIER_GRADE_ENCHANT"),
+                message = string.Format(NTextManager.Instance.GetText("UI_CHAT_SYSTEM_TWO_TIER_GRADE_ENCHANT"),
                                               PublicUIMethod.GetEquipmentGradeColorForText(pData._grade),
                                               pData.GetDisplayInfo().Name);
             break;
@@ -1538,7 +1538,7 @@ public class ChatItem : DynamicGridItem
                 if (sharedMessage.Length != 3)
                     return;
 
-                str = string.Format(NTextManager.Instance.GetText(sharedMessage[0]),
+                message = string.Format(NTextManager.Instance.GetText(sharedMessage[0]),
                     sharedMessage[1],
                     sharedMessage[2]);
             break;
@@ -1546,7 +1546,7 @@ public class ChatItem : DynamicGridItem
                 return;
         }
 
-        SetMessage(index, str);
+        SetMessage(index, message);
         SetName((Components)((int)Components.Label_LordName_01 + (int)index), chat);
         SetLevel((Components)((int)Components.Label_UserLevel1 + (int)index), chat.LordLevel);
         SetTime((Components)((int)Components.Label_Time_01 + (int)index), chat);
