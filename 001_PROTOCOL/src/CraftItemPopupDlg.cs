@@ -211,8 +211,7 @@ public class CraftItemPopupDlg : UIForm
 		Func<object> func = delegate
 		{
 			Offset<USE_ITEM> value = USE_ITEM.CreateUSE_ITEM(NFlatBufferBuilder.FBB, kind, count, curItemCount);
-			object result = GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(NFlatBufferBuilder.FBB, value, 0, 0L);
-			return result;
+			return GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(NFlatBufferBuilder.FBB, value, 0, 0L);
 		};
 		NFlatBufferBuilder.SendBytes<GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, func, false);
 	}
