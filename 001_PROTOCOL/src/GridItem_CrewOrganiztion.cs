@@ -177,13 +177,13 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 	{
 		PublicSoundMethod.PlaySliderMoveing(AudioManager.ePlayType.NONE);
 
-        GridItem_CrewOrganization_AllInfo info1 = info as GridItem_CrewOrganization_AllInfo;
-		if(info1 == null)
+        GridItem_CrewOrganization_AllInfo allInfo = info as GridItem_CrewOrganization_AllInfo;
+		if(allInfo == null)
 			return;
 
 		float maxValue = 0;
 
-		switch( (CrewOrganizationDlg.TYPE_FROM)info1.m_eFromType )
+		switch( (CrewOrganizationDlg.TYPE_FROM)allInfo.m_eFromType )
 		{
 		case CrewOrganizationDlg.TYPE_FROM.CITY:
 		case CrewOrganizationDlg.TYPE_FROM.FIELD:
@@ -200,7 +200,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
             CARRIER_FREIGHT_INFO freightInfo = new CARRIER_FREIGHT_INFO();
 			Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo(NrTSingleton<User>.Instance.CARRIERID);
 			// For a missing kind, TryGetValue sets freightInfo to null, so maxValue stays 0.
-			carrier.freightInfoDic.TryGetValue( info1.crewKind , out freightInfo );
+			carrier.freightInfoDic.TryGetValue( allInfo.crewKind , out freightInfo );
 			if( freightInfo != null)
 				maxValue = System.Math.Min( 1f , (float)freightInfo.curLodage / (float)maxOwnCrewNum ); 
 			break;
@@ -276,10 +276,10 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 
 	public void InputEvent()
 	{
-		int num = 0;
+		int typedCount = 0;
 		// Text that does not parse as an int gives 0.
-		int.TryParse( inputLabelNum.value , out num );
-		info.curFreightCrewCount = Mathf.Clamp(num, 0, maxOwnCrewNum);
+		int.TryParse( inputLabelNum.value , out typedCount );
+		info.curFreightCrewCount = Mathf.Clamp(typedCount, 0, maxOwnCrewNum);
 		sliderCrew.value = (float)(info.curFreightCrewCount) / (float)(maxOwnCrewNum);
 		bInput = true;
 	}
@@ -420,23 +420,23 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 	{
 		parentDlg = UIFormManager.Instance.GetUIForm<CrewOrganizationDlg>("CrewOrganizationDlg", "UI Root");
 
-	    GridItem_CrewOrganization_AllInfo info1 = info as GridItem_CrewOrganization_AllInfo;
-		if(info1 == null)
+	    GridItem_CrewOrganization_AllInfo allInfo = info as GridItem_CrewOrganization_AllInfo;
+		if(allInfo == null)
 			return;
 
 		UNIT_INFO unitInfo = new UNIT_INFO();
-		switch((CrewOrganizationDlg.TYPE_FROM)info1.m_eFromType)
+		switch((CrewOrganizationDlg.TYPE_FROM)allInfo.m_eFromType)
 		{
 		case CrewOrganizationDlg.TYPE_FROM.CITY:
 		case CrewOrganizationDlg.TYPE_FROM.FIELD:
 		case CrewOrganizationDlg.TYPE_FROM.DEPLOY:
 		case CrewOrganizationDlg.TYPE_FROM.CAVE:
-			unitInfo = NrTSingleton<Territory>.Instance.GetUnitData(info1.crewKind);
+			unitInfo = NrTSingleton<Territory>.Instance.GetUnitData(allInfo.crewKind);
 			break;
 		case CrewOrganizationDlg.TYPE_FROM.CARRIER:
             CARRIER_FREIGHT_INFO freightInfo = new CARRIER_FREIGHT_INFO();
 			Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo(NrTSingleton<User>.Instance.CARRIERID);
-			carrier.freightInfoDic.TryGetValue( info1.crewKind , out freightInfo );
+			carrier.freightInfoDic.TryGetValue( allInfo.crewKind , out freightInfo );
 			if( freightInfo != null)
 			{
 				unitInfo.i32UnitKind = freightInfo.freightKind;
@@ -455,33 +455,33 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 
 
 		// A SliderValue of 0 means no saved position, so the row starts from oriFreightCrewCount.
-		if(info1.SliderValue == 0f)
+		if(allInfo.SliderValue == 0f)
 		{
-			info1.curFreightCrewCount = info1.oriFreightCrewCount;
-			if(info1.oriFreightCrewCount > 0)
-				sliderCrew.value = (float)info1.oriFreightCrewCount / (float)maxOwnCrewNum;
+			allInfo.curFreightCrewCount = allInfo.oriFreightCrewCount;
+			if(allInfo.oriFreightCrewCount > 0)
+				sliderCrew.value = (float)allInfo.oriFreightCrewCount / (float)maxOwnCrewNum;
 			else
 			{
 				sliderCrew.value = 0f;
-				info1.oriFreightCrewCount = 0;
+				allInfo.oriFreightCrewCount = 0;
 			}
 		}
 		else
 		{
-			sliderCrew.value = info1.SliderValue;
+			sliderCrew.value = allInfo.SliderValue;
 		}
-		inputLabelNum.value = string.Format("{0}", info1.curFreightCrewCount);
+		inputLabelNum.value = string.Format("{0}", allInfo.curFreightCrewCount);
 
-		SetText( Components.Label_Tier , PublicUIMethod.GetTierString( info1.crewKind ) );
+		SetText( Components.Label_Tier , PublicUIMethod.GetTierString( allInfo.crewKind ) );
 		// Zero-padded sprite names, e.g. kind 7 gives "07" and "Tier_007".
-		SetSprite(Components.Sprite_Tier, string.Format("{0:D2}", info1.crewKind),false);
+		SetSprite(Components.Sprite_Tier, string.Format("{0:D2}", allInfo.crewKind),false);
 		
 		string crewIcon = "Unit_003";
-		crewIcon = string.Format("Tier_{0:D3}", info1.crewKind);
+		crewIcon = string.Format("Tier_{0:D3}", allInfo.crewKind);
 		SetSprite( Components.Sprite_Crew, crewIcon,false);
 
 		SetActive( Components.Sprite_Tier_SoldierType , true );
-		SetSprite( Components.Sprite_Tier_SoldierType , PublicUIMethod.GetSoldierTypeString( info1.crewType ) , false );
+		SetSprite( Components.Sprite_Tier_SoldierType , PublicUIMethod.GetSoldierTypeString( allInfo.crewType ) , false );
 	}
 
     public void SetCrewGridShipInfo(bool Init = false)
