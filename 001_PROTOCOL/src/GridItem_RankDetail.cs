@@ -58,17 +58,17 @@ public class GridItem_RankDetail : InfinityGridItem
 
 		string rank = _info.rank.ToString();
 		string name = PublicUIMethod.MergeGuildAndLordName(_info.guildNickName, _info.name);
-		string num = PublicUIMethod.ThousandSeparateString(_info.value);
+		string valueText = PublicUIMethod.ThousandSeparateString(_info.value);
 
 		if (NrTSingleton<RANKING.RankManager>.Instance.GetMyRank(_info.kind) == _info.rank)
 		{
 			rank = string.Format("[ffcd00]{0}[-]", rank);
 			name = string.Format("[ffcd00]{0}[-]", name);
-			num = string.Format("[ffcd00]{0}[-]", num);
+			valueText = string.Format("[ffcd00]{0}[-]", valueText);
 		}
 
 		SetText(Components.Label_Rank, rank);
 		SetText(Components.Label_UserName, name);
-		SetText(Components.Label_Num, num);
+		SetText(Components.Label_Num, valueText);
 	}
 }
