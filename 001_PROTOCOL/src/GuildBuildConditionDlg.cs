@@ -77,8 +77,8 @@ public class GuildBuildConditionDlg : UIForm
 		else
 		{
 			// Truncated to a whole percent: 7 of 20 → 35 → 0.35, and 2 of 3 → 66 → 0.66.
-			int num = (int)(((float)GuildManager.Instance.GetMemberCount() / (float)conditionInfo.ConditionPopulation) * 100);
-			GetControl<UISlider>(Components.Slider_Member).value = (float)num / 100.0f;
+			int percent = (int)(((float)GuildManager.Instance.GetMemberCount() / (float)conditionInfo.ConditionPopulation) * 100);
+			GetControl<UISlider>(Components.Slider_Member).value = (float)percent / 100.0f;
 		}
 		GetControl<UILabel>(Components.Label_MemberNum).text = string.Format("{0}/{1}", GuildManager.Instance.GetMemberCount(), conditionInfo.ConditionPopulation);
 
@@ -91,8 +91,8 @@ public class GuildBuildConditionDlg : UIForm
 		}
 		else
 		{
-			int num = (int)(((float)power / (float)conditionInfo.ConditionPower) * 100);
-			GetControl<UISlider>(Components.Slider_Power).value = (float)num / 100.0f;
+			int percent = (int)(((float)power / (float)conditionInfo.ConditionPower) * 100);
+			GetControl<UISlider>(Components.Slider_Power).value = (float)percent / 100.0f;
 		}
 		GetControl<UILabel>(Components.Label_PowerNum).text = string.Format("{0:#,###}/{1:#,###}", power, conditionInfo.ConditionPower);
 
