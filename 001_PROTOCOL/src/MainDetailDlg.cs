@@ -463,7 +463,7 @@ public class MainDetailDlg : UIForm
     // 빌딩 설명
     private void SetBuildingDesc(string buildingDesc_Key, BuildingInfoData info)
     {
-        string text = String.Empty;
+        string detailText = String.Empty;
         if (info.Kind == (int)KIND_BUILDING.MEALPLACE)
         {
             int meals = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal((Int16)GameDefine.eSTAT_KIND.MEALPLACE_EFFECT_VALUE_1, info.Value0);
@@ -471,7 +471,7 @@ public class MainDetailDlg : UIForm
             long totalFoodPerHour = NrTSingleton<Territory>.Instance.TotalConsumeFoodPerHour();
             // The second number is the buffed minus the total hourly consumption. For example, 900
             // buffed against 1000 total gives -100.
-            text = NTextManager.Instance.GetText(buildingDesc_Key) + "\n" +
+            detailText = NTextManager.Instance.GetText(buildingDesc_Key) + "\n" +
                     "[b][daa520]" + String.Format(NTextManager.Instance.GetText("UI_MEALPLACE_FOOD_CONSUMPTION")
                                 , changedFoodPerHour
                                 , changedFoodPerHour - totalFoodPerHour) + "\n" +
@@ -481,10 +481,10 @@ public class MainDetailDlg : UIForm
         }
         else
         {
-            text = NTextManager.Instance.GetText(buildingDesc_Key);
+            detailText = NTextManager.Instance.GetText(buildingDesc_Key);
         }
 
-        SetText(Components.Label_Detail, text);
+        SetText(Components.Label_Detail, detailText);
         return;
     }
 
@@ -543,12 +543,12 @@ public class MainDetailDlg : UIForm
         BuildingInfoData prevInfo = FindBuildingInfo(targetLevel);
 
         // 새로 넣기
-        List<BuildingDetailInfoData> list = BuildingDetailInfo.Find(curInfo.Kind);
-        if (list == null)
+        List<BuildingDetailInfoData> details = BuildingDetailInfo.Find(curInfo.Kind);
+        if (details == null)
             return;
 
         List<object> itemData = new List<object>();
-        foreach (BuildingDetailInfoData data in list)
+        foreach (BuildingDetailInfoData data in details)
         {
             if (data.InfoNumber == 0)
                 continue;
