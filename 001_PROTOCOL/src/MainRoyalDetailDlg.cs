@@ -253,15 +253,15 @@ public class MainRoyalDetailDlg : UIForm
 		}
 		
 		// Only MEASURE_PERCENT values get the percent suffix; all others print bare.
-		string text = string.Empty;
+		string percentSuffix = string.Empty;
 		if ( uiData.Measure == "MEASURE_PERCENT" )
 		{
-			text = PublicUIMethod.GetPercentString();
+			percentSuffix = PublicUIMethod.GetPercentString();
 		}
 		
 		// 적용되는 효과
-		SetText( Components.Label_Next_Level_01, string.Format(NTextManager.Instance.GetText("UI_ROYALSOCIETY_RESEARCH_CURRENT_LEVEL_FORMAT"), PublicUIMethod.ApplyPercentString(current, text)) );
-		SetText( Components.Label_Next_Level_02, string.Format(NTextManager.Instance.GetText("UI_ROYALSOCIETY_RESEARCH_NEXT_LEVEL_FORMAT"), PublicUIMethod.ApplyPercentString(next, text)) );
+		SetText( Components.Label_Next_Level_01, string.Format(NTextManager.Instance.GetText("UI_ROYALSOCIETY_RESEARCH_CURRENT_LEVEL_FORMAT"), PublicUIMethod.ApplyPercentString(current, percentSuffix)) );
+		SetText( Components.Label_Next_Level_02, string.Format(NTextManager.Instance.GetText("UI_ROYALSOCIETY_RESEARCH_NEXT_LEVEL_FORMAT"), PublicUIMethod.ApplyPercentString(next, percentSuffix)) );
 		
 		// 레벨표시
 		SetText( Components.Label_Number,string.Format("{0}/{1}", data.Level, RoyalsocietyInfo.GetMaxLevel(data.Kind)) );
