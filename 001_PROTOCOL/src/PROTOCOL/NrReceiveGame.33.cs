@@ -21,10 +21,10 @@ namespace PROTOCOL
 
                 // The stored work entry supplies the start time, target building and command type.
                 // It must be read before RemoveWorkData below discards it.
-                COMMON.WORK_INFO info2 = NrTSingleton<Territory>.Instance.GetWorkInfo(result.IDX);
+                COMMON.WORK_INFO storedWork = NrTSingleton<Territory>.Instance.GetWorkInfo(result.IDX);
 
                 /// WorkInfo 원본
-                if (info2 == null)
+                if (storedWork == null)
                 {
                     // Returning here leaves the method entirely, so buffs, story, tutorial and the
                     // StatusDlg refresh after the using block all stay unrun.
@@ -34,9 +34,9 @@ namespace PROTOCOL
                 info.IDX = result.IDX;
                 info.UID = NrTSingleton<User>.Instance.UID;
                 info.COMMANDTYPE = (byte)result.CommandType;
-                info.STARTTIME = info2.STARTTIME;
-                info.COMPLETETIME = info2.STARTTIME;
-                info.TARGET_IDX = info2.TARGET_IDX;
+                info.STARTTIME = storedWork.STARTTIME;
+                info.COMPLETETIME = storedWork.STARTTIME;
+                info.TARGET_IDX = storedWork.TARGET_IDX;
                 info.Value[0] = result.Value1;
                 info.Value[1] = result.Value2;
 
@@ -44,7 +44,7 @@ namespace PROTOCOL
 
                 // When no controller matches, this whole block is skipped, but buffs, story and
                 // tutorial below still run.
-                TerritoryBuildingController service = TerritoryController.Instance.GetBuildingController_ByIdx(info2.TARGET_IDX);
+                TerritoryBuildingController service = TerritoryController.Instance.GetBuildingController_ByIdx(storedWork.TARGET_IDX);
                 if (service != null)
                 {
                     service.DeleteFreeWorking();
@@ -112,7 +112,7 @@ namespace PROTOCOL
                         }
                     }
 
-                    PublicSoundMethod.PlayWorkCompleteSound((GameDefine.eCOMMAND_TYPE)info2.COMMANDTYPE, 0);
+                    PublicSoundMethod.PlayWorkCompleteSound((GameDefine.eCOMMAND_TYPE)storedWork.COMMANDTYPE, 0);
 
                     if (null != UIFormManager.Instance.FindUIForm<AccelerationDlg>("AccelerationDlg"))
                     {
@@ -125,7 +125,7 @@ namespace PROTOCOL
 
                     NrTSingleton<Territory>.Instance.WorkStateHideUI(result.IDX);
 
-                    NrTSingleton<Territory>.Instance.SetProductionStartTimeByIdx(info2.TARGET_IDX, result.ProductionStartTime);
+                    NrTSingleton<Territory>.Instance.SetProductionStartTimeByIdx(storedWork.TARGET_IDX, result.ProductionStartTime);
 
                     //작업 완료 된건 삭제
                     if (NrTSingleton<Territory>.Instance.RemoveWorkData(result.IDX) == false)
@@ -193,21 +193,21 @@ namespace PROTOCOL
 
                     service.ShowHeadupDlg(false);
 
-                    var data2 = BuildingInfo.Find(info2.KIND);
-                    if (data2 != null)
+                    var upgradedBuilding = BuildingInfo.Find(storedWork.KIND);
+                    if (upgradedBuilding != null)
                     {
-                        alarmDlg.Add(string.Format(NTextManager.Instance.GetText("UI_MESSAGE_COMPLETE_UPGRADE"), NTextManager.Instance.GetText(data2.Name)), "Round_Alarm", "Atlas_Common", false);
+                        alarmDlg.Add(string.Format(NTextManager.Instance.GetText("UI_MESSAGE_COMPLETE_UPGRADE"), NTextManager.Instance.GetText(upgradedBuilding.Name)), "Round_Alarm", "Atlas_Common", false);
 
                         var eric = NrTSingleton<Territory>.Instance.BuildingDic.GetEnumerator();
                         // Matches on the work target's index and stops at the first hit. If
                         // nothing matches, no level changes.
                         while (eric.MoveNext())
                         {
-                            if (eric.Current.Value.i64IDX == info2.TARGET_IDX)
+                            if (eric.Current.Value.i64IDX == storedWork.TARGET_IDX)
                             {
                                 // This entry takes its level from the stored work's first value,
                                 // not from the increment applied to build_info above.
-                                eric.Current.Value.i32Level = (int)info2.Value[0];
+                                eric.Current.Value.i32Level = (int)storedWork.Value[0];
                                 break;
                             }
                         }
