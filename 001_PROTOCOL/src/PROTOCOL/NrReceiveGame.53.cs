@@ -464,7 +464,7 @@ namespace PROTOCOL
 								// count still held locally. For example, 3 held and 5 received
 								// shows 2. This must run before the loop below overwrites the
 								// inventory, or the gain would read 0.
-								var num=item.ItemNum - NrTSingleton<Inventory>.Instance.GetItemNum(item.ItemKind);
+								var gainedCount=item.ItemNum - NrTSingleton<Inventory>.Instance.GetItemNum(item.ItemKind);
 								var data=Datas.ItemInfo.Find(item.ItemKind);
 								if(null!=data)
 								{
@@ -472,7 +472,7 @@ namespace PROTOCOL
 									if(dlg!=null)
 									{
 										dlg.Open();
-										dlg.Set(string.Format(NTextManager.Instance.GetText("COMBINE_SUCCESS_NOTIFY"),NTextManager.Instance.GetText(data.Name),num),data.Icon,UICom_AlarmInfo.ALARM_TYPE.NONE,data.IconAtlas,string.Empty);
+										dlg.Set(string.Format(NTextManager.Instance.GetText("COMBINE_SUCCESS_NOTIFY"),NTextManager.Instance.GetText(data.Name),gainedCount),data.Icon,UICom_AlarmInfo.ALARM_TYPE.NONE,data.IconAtlas,string.Empty);
 									}
 								}
 							}
