@@ -111,21 +111,21 @@ public class ShipyardHeadupDlg : HeadupDlg
 			// With no current job, the headup works from the command type 49 work list. Works
 			// whose ship has a CarrierID above zero offer no guild repair request.
 			this._commandType = (DEFINE.GameDefine.eCOMMAND_TYPE)49;
-			System.Collections.Generic.List<WORK_INFO> list = new System.Collections.Generic.List<WORK_INFO>();
-			list.Clear();
-			NrTSingleton<Territory>.Instance.GetWorkListbyCommandType(49, out list);
-			if (list != null)
+			System.Collections.Generic.List<WORK_INFO> repairWorks = new System.Collections.Generic.List<WORK_INFO>();
+			repairWorks.Clear();
+			NrTSingleton<Territory>.Instance.GetWorkListbyCommandType(49, out repairWorks);
+			if (repairWorks != null)
 			{
-				foreach (WORK_INFO current in list)
+				foreach (WORK_INFO repairWork in repairWorks)
 				{
-					if (current != null)
+					if (repairWork != null)
 					{
-						Ship shipInfo = NrTSingleton<User>.Instance.GetShipInfo(current.TARGET_IDX);
+						Ship shipInfo = NrTSingleton<User>.Instance.GetShipInfo(repairWork.TARGET_IDX);
 						if (shipInfo != null && shipInfo.CarrierID > 0L)
 						{
 							continue;
 						}
-						if (NrTSingleton<GuildManager>.Instance.IsPossibleWorkSupport(current, 0L))
+						if (NrTSingleton<GuildManager>.Instance.IsPossibleWorkSupport(repairWork, 0L))
 						{
 							this._curState |= ShipyardHeadupDlg.State.GUILD_REQUEST_REPAIR;
 						}
@@ -180,7 +180,7 @@ public class ShipyardHeadupDlg : HeadupDlg
 
 	public void UpdateState()
 	{
-		string text = string.Empty;
+		string iconSpriteName = string.Empty;
 		base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
 		base.SetActive(HeadupDlg.Components.Icon, false);
 		base.SetActive(HeadupDlg.Components.Label_Icon, false);
@@ -188,7 +188,7 @@ public class ShipyardHeadupDlg : HeadupDlg
 		if ((this._curState & ShipyardHeadupDlg.State.FREE) != ShipyardHeadupDlg.State.NONE)
 		{
 			base.SetActive(HeadupDlg.Components.Icon, true);
-			text = string.Empty;
+			iconSpriteName = string.Empty;
 			base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_FreeComplete));
 			base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
 			base.SetActive(HeadupDlg.Components.Sprite_IconFree, true);
@@ -196,26 +196,26 @@ public class ShipyardHeadupDlg : HeadupDlg
 		else if ((this._curState & ShipyardHeadupDlg.State.GUILD_REQUEST) != ShipyardHeadupDlg.State.NONE)
 		{
 			base.SetActive(HeadupDlg.Components.Icon, true);
-			text = "Pic_GuildSuport";
+			iconSpriteName = "Pic_GuildSuport";
 			base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_GUILD_WORK_SUPPORT_REQUEST_REQ));
 		}
 		else if ((this._curState & ShipyardHeadupDlg.State.GUILD_REQUEST_REPAIR) != ShipyardHeadupDlg.State.NONE)
 		{
 			base.SetActive(HeadupDlg.Components.Icon, true);
-			text = "Pic_GuildSuport";
+			iconSpriteName = "Pic_GuildSuport";
 			base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_GUILD_REPAIR_SUPPORT_REQUEST_REQ));
 		}
 		else if (this.IsFlag(ShipyardHeadupDlg.State.SHIP_CREATE_COMPLETE))
 		{
 			base.SetActive(HeadupDlg.Components.Icon, true);
-			text = "Pic_LaunchingCeremony";
+			iconSpriteName = "Pic_LaunchingCeremony";
 			base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_LaunchingCeremony));
 		}
 		else if (this.IsFlag(ShipyardHeadupDlg.State.SHIP_REPAIR))
 		{
 			base.SetSpriteIconBack("Cmn_Btn_Headup_Bg");
 			base.SetActive(HeadupDlg.Components.Icon, true);
-			text = "Pic_AllRepair";
+			iconSpriteName = "Pic_AllRepair";
 			base.BindEvent<UIButton>(HeadupDlg.Components.Button_Icon, new UIEventListener.VoidDelegate(this.OnClick_DockShipRepair));
 		}
 		if ((this._curState & ShipyardHeadupDlg.State.TIME) != ShipyardHeadupDlg.State.NONE)
@@ -242,14 +242,14 @@ public class ShipyardHeadupDlg : HeadupDlg
 		{
 			base.SetProgress(false, HeadupDlg.Components.BottomProgress);
 		}
-		if (string.IsNullOrEmpty(text))
+		if (string.IsNullOrEmpty(iconSpriteName))
 		{
 			base.SetActive(HeadupDlg.Components.Sprite_Icon, false);
 		}
 		else
 		{
 			base.SetActive(HeadupDlg.Components.Sprite_Icon, true);
-			base.SetSprite(HeadupDlg.Components.Sprite_Icon, text);
+			base.SetSprite(HeadupDlg.Components.Sprite_Icon, iconSpriteName);
 		}
 	}
 
@@ -285,12 +285,12 @@ public class ShipyardHeadupDlg : HeadupDlg
 	private void OnClick_GUILD_REPAIR_SUPPORT_REQUEST_REQ(GameObject pGO)
 	{
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "n3dicon_T_guildsupport", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-		System.Collections.Generic.List<WORK_INFO> list = new System.Collections.Generic.List<WORK_INFO>();
-		list.Clear();
-		NrTSingleton<Territory>.Instance.GetWorkListbyCommandType(49, out list);
-		if (list != null)
+		System.Collections.Generic.List<WORK_INFO> repairWorks = new System.Collections.Generic.List<WORK_INFO>();
+		repairWorks.Clear();
+		NrTSingleton<Territory>.Instance.GetWorkListbyCommandType(49, out repairWorks);
+		if (repairWorks != null)
 		{
-			using (System.Collections.Generic.List<WORK_INFO>.Enumerator enumerator = list.GetEnumerator())
+			using (System.Collections.Generic.List<WORK_INFO>.Enumerator enumerator = repairWorks.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
