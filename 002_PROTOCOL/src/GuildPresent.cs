@@ -56,14 +56,14 @@ public class GuildPresentItem
 		this.OpenItemCount3 = _info.OpenItemCount3;
 	}
 
-	public GuildPresentItem(long idx, long userid, long senduserid, int kind, int num, GUILDPRESENT_OPEN_STATE openstate, long receivetime, 
+	public GuildPresentItem(long idx, long userid, long senduserid, int kind, int itemCount, GUILDPRESENT_OPEN_STATE openstate, long receivetime, 
 							int openitemkind1, int openitemcount1, int openitemkind2, int openitemcount2, int openitemkind3, int openitemcount3)
 	{
 		this.Idx		= idx;
 		this.UserID		= userid;
 		this.SendUserID = senduserid;
 		this.ItemKind	= kind;
-		this.ItemCount	= num;
+		this.ItemCount	= itemCount;
 		this.OpenStatus = openstate;
 		this.ReceiveTime = receivetime;
 		this.OpenItemKind1 = openitemkind1;
@@ -130,10 +130,10 @@ public class GuildPresent : NrTSingleton<GuildPresent>
 	/// Always appends, even if the Idx is already present. The methods that search by Idx then act
 	/// only on the first match.
 	/// </summary>
-	public void SetItem(long idx, long userid, long senduserid, int kind, int num, GUILDPRESENT_OPEN_STATE openstate, long receivetime,
+	public void SetItem(long idx, long userid, long senduserid, int kind, int itemCount, GUILDPRESENT_OPEN_STATE openstate, long receivetime,
 						int openitemkind1, int openitemcount1, int openitemkind2, int openitemcount2, int openitemkind3, int openitemcount3)
 	{
-		GuildPresentItem info	= new GuildPresentItem(idx,userid,senduserid,kind,num,openstate,receivetime, openitemkind1, openitemcount1, openitemkind2, openitemcount2, openitemkind3, openitemcount3);
+		GuildPresentItem info	= new GuildPresentItem(idx,userid,senduserid,kind,itemCount,openstate,receivetime, openitemkind1, openitemcount1, openitemkind2, openitemcount2, openitemkind3, openitemcount3);
 		m_PresentItems.Add(info);
 	}
 
