@@ -9,8 +9,7 @@ public class UIButtonActivate : MonoBehaviour
 
 	private void OnClick()
 	{
-		bool flag = this.target != null;
-		if (flag)
+		if (this.target != null)
 		{
 			// Sets the target to state on every click rather than toggling it. A null target is
 			// ignored.
