@@ -177,17 +177,17 @@ namespace ValtaNix
             //Level 1
             else if (a.GetType().IsArray)
             {
-                ArrayList array = new ArrayList((ICollection)a);
-                ArrayList array1 = new ArrayList((ICollection)b);
+                ArrayList itemsA = new ArrayList((ICollection)a);
+                ArrayList itemsB = new ArrayList((ICollection)b);
 
-                if (array.Count != array1.Count)
+                if (itemsA.Count != itemsB.Count)
                 {
                     return false;
                 }
 
-                for (int i = 0; i < array.Count; ++i)
+                for (int i = 0; i < itemsA.Count; ++i)
                 {
-                    if (ValueEquals(array[i], array1[i], ref error_fieldInfo) == false)
+                    if (ValueEquals(itemsA[i], itemsB[i], ref error_fieldInfo) == false)
                     {
                         return false;
                     }
