@@ -580,8 +580,8 @@ public class CarriersShipyardDlg : UIForm
         SetActive(Components.Label_Having2, false);
         while (iter.MoveNext())
         {
-            Carrier carrier2 = iter.Current.Value;
-            Datas.CarrierInfoData dat = Datas.CarrierInfo.Find(carrier2.m_iCarrierKind); // 캐리어 정보.
+            Carrier ownedCarrier = iter.Current.Value;
+            Datas.CarrierInfoData dat = Datas.CarrierInfo.Find(ownedCarrier.m_iCarrierKind); // 캐리어 정보.
             if (dat.Group == this.selectedCarrierData.info.group)
             {
                 SetActive(Components.NeedCondition, false);
