@@ -246,13 +246,13 @@ public class CorpsStatusDlg : UIForm
 		if (NrTSingleton<Territory>.Instance.IsCarrierUnlock())
 		{
 			CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OnlyTitle, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIER"), false, null));
-			EventDelegate eventDelegate = new EventDelegate(this, "OnClick_MoveBtn");
-			EventDelegate.Parameter parameter = new EventDelegate.Parameter();
-			parameter.value = eUICorpsType.CARRIER;
+			EventDelegate carrierMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+			EventDelegate.Parameter carrierMoveParam = new EventDelegate.Parameter();
+			carrierMoveParam.value = eUICorpsType.CARRIER;
 			// NGUI's EventDelegate finds OnClick_MoveBtn by name and sizes parameters to its
 			// single argument, so index 0 carries the section type. Renaming the method breaks
 			// these buttons without a compile error.
-			eventDelegate.parameters[0] = parameter;
+			carrierMoveDelegate.parameters[0] = carrierMoveParam;
 			SAssetUnitTexture sAssetUnitTexture = SAssetUnitTexture.Load();
 			// Rows hold five entries, so (Count - 1) / 5 is the last row index: 12 carriers gives
 			// 11 / 5 = 2, three rows. With no carriers, -1 / 5 truncates to 0, so one row is still
@@ -260,17 +260,17 @@ public class CorpsStatusDlg : UIForm
 			int lastCarrierRow = (carrierList.Count - 1) / 5;
 			for (int i = 0; i <= lastCarrierRow; i++)
 			{
-				JCGridItem jCGridItem = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotCarrierData(i, 0, carrierList));
-				GridItem_Slot gridItem_Slot = jCGridItem as GridItem_Slot;
-				gridItem_Slot.OnClickCarrierEvent += OnClick_SlotEventCarrier;
+				JCGridItem carrierRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotCarrierData(i, 0, carrierList));
+				GridItem_Slot carrierSlot = carrierRow as GridItem_Slot;
+				carrierSlot.OnClickCarrierEvent += OnClick_SlotEventCarrier;
 			}
 			if (carrierList.Count > 0)
 			{
-				CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
+				CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(carrierMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
 			}
 			else
 			{
-				CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
+				CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(carrierMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
 			}
 		}
 		// The fold handlers are also bound by method-name strings and must match OnClick_ShipOpen
@@ -281,23 +281,23 @@ public class CorpsStatusDlg : UIForm
 			int lastShipRow = (shipList.Count - 1) / 5;
 			for (int j = 0; j <= lastShipRow; j++)
 			{
-				JCGridItem jCGridItem2 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotShipData(j, shipList.Count, 0, shipList));
-				GridItem_Slot gridItem_Slot2 = jCGridItem2 as GridItem_Slot;
-				gridItem_Slot2.OnClickShipEvent += OnClick_SlotEventShip;
+				JCGridItem shipRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotShipData(j, shipList.Count, 0, shipList));
+				GridItem_Slot shipSlot = shipRow as GridItem_Slot;
+				shipSlot.OnClickShipEvent += OnClick_SlotEventShip;
 			}
 		}
-		EventDelegate eventDelegate2 = new EventDelegate(this, "OnClick_MoveBtn");
-		EventDelegate.Parameter parameter2 = new EventDelegate.Parameter();
-		parameter2.value = eUICorpsType.SHIP;
-		eventDelegate2.parameters[0] = parameter2;
+		EventDelegate shipMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter shipMoveParam = new EventDelegate.Parameter();
+		shipMoveParam.value = eUICorpsType.SHIP;
+		shipMoveDelegate.parameters[0] = shipMoveParam;
 		// A move button is added even when the section is empty; only the prefab changes.
 		if (shipList.Count > 0)
 		{
-			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate2, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(shipMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
 		}
 		else
 		{
-			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate2, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(shipMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
 		}
 		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AIRCRAFT"), airOpen, new EventDelegate(this, "OnClick_AirOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{squadronList.Count}"));
 		if (airOpen && squadronList.Count > 0)
@@ -305,22 +305,22 @@ public class CorpsStatusDlg : UIForm
 			int lastAirRow = (squadronList.Count - 1) / 5;
 			for (int k = 0; k <= lastAirRow; k++)
 			{
-				JCGridItem jCGridItem3 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotAirData(k, 0, squadronList));
-				GridItem_Slot gridItem_Slot3 = jCGridItem3 as GridItem_Slot;
-				gridItem_Slot3.OnClickAirEvent += OnClick_SlotEventSquadron;
+				JCGridItem airRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotAirData(k, 0, squadronList));
+				GridItem_Slot airSlot = airRow as GridItem_Slot;
+				airSlot.OnClickAirEvent += OnClick_SlotEventSquadron;
 			}
 		}
-		EventDelegate eventDelegate3 = new EventDelegate(this, "OnClick_MoveBtn");
-		EventDelegate.Parameter parameter3 = new EventDelegate.Parameter();
-		parameter3.value = eUICorpsType.SQUADRON;
-		eventDelegate3.parameters[0] = parameter3;
+		EventDelegate airMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter airMoveParam = new EventDelegate.Parameter();
+		airMoveParam.value = eUICorpsType.SQUADRON;
+		airMoveDelegate.parameters[0] = airMoveParam;
 		if (squadronList.Count > 0)
 		{
-			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate3, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(airMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
 		}
 		else
 		{
-			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate3, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(airMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
 		}
 		int stationedUnitCount = NrTSingleton<Territory>.Instance.TerritoryUnitCount();
 		int injuredUnitCount = NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
@@ -330,22 +330,22 @@ public class CorpsStatusDlg : UIForm
 			int lastArmyRow = (armyList.Count - 1) / 5;
 			for (int l = 0; l <= lastArmyRow; l++)
 			{
-				JCGridItem jCGridItem4 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotArmyData(l, armyList.Count, 0, armyList));
-				GridItem_Slot gridItem_Slot4 = jCGridItem4 as GridItem_Slot;
-				gridItem_Slot4.OnClickArmyEvent += OnClick_SlotEventArmy;
+				JCGridItem armyRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotArmyData(l, armyList.Count, 0, armyList));
+				GridItem_Slot armySlot = armyRow as GridItem_Slot;
+				armySlot.OnClickArmyEvent += OnClick_SlotEventArmy;
 			}
 		}
-		EventDelegate eventDelegate4 = new EventDelegate(this, "OnClick_MoveBtn");
-		EventDelegate.Parameter parameter4 = new EventDelegate.Parameter();
-		parameter4.value = eUICorpsType.ARMY;
-		eventDelegate4.parameters[0] = parameter4;
+		EventDelegate armyMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter armyMoveParam = new EventDelegate.Parameter();
+		armyMoveParam.value = eUICorpsType.ARMY;
+		armyMoveDelegate.parameters[0] = armyMoveParam;
 		if (armyList.Count > 0)
 		{
-			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate4, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(armyMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
 		}
 		else
 		{
-			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate4, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(armyMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
 		}
 		int missileCount = 0;
 		for (int m = 0; m < missileList.Count; m++)
@@ -358,22 +358,22 @@ public class CorpsStatusDlg : UIForm
 			int lastMissileRow = (missileList.Count - 1) / 5;
 			for (int n = 0; n <= lastMissileRow; n++)
 			{
-				JCGridItem jCGridItem5 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotMissileData(n, missileList.Count, 0, missileList));
-				GridItem_Slot gridItem_Slot5 = jCGridItem5 as GridItem_Slot;
-				gridItem_Slot5.OnClickMissileEvent += OnClick_SlotEventMissile;
+				JCGridItem missileRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotMissileData(n, missileList.Count, 0, missileList));
+				GridItem_Slot missileSlot = missileRow as GridItem_Slot;
+				missileSlot.OnClickMissileEvent += OnClick_SlotEventMissile;
 			}
 		}
-		EventDelegate eventDelegate5 = new EventDelegate(this, "OnClick_MoveBtn");
-		EventDelegate.Parameter parameter5 = new EventDelegate.Parameter();
-		parameter5.value = eUICorpsType.MISSILE;
-		eventDelegate5.parameters[0] = parameter5;
+		EventDelegate missileMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter missileMoveParam = new EventDelegate.Parameter();
+		missileMoveParam.value = eUICorpsType.MISSILE;
+		missileMoveDelegate.parameters[0] = missileMoveParam;
 		if (missileList.Count > 0)
 		{
-			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate5, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(missileMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
 		}
 		else
 		{
-			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate5, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(missileMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
 		}
 		uiGrid.ResetPosition(list);
 		// Fold toggles call SetUI with the default true and keep the current scroll offset. Open
