@@ -385,12 +385,12 @@ public class IndustryDlg : UIForm
 			// Lock_1 is 81, Select_1 is 87 and Open_1 is 93, each run six long. The arguments
 			// follow the constructor order (icon, quantity, lock, select, open), not the enum
 			// order.
-			UISprite arg = GetControl<UISprite>((Components)(69 + i));
-			UILabel arg2 = GetControl<UILabel>((Components)(75 + i));
-			UISprite arg3 = GetControl<UISprite>((Components)(81 + i));
-			UISprite arg4 = GetControl<UISprite>((Components)(87 + i));
-			UISprite arg5 = GetControl<UISprite>((Components)(93 + i));
-			materialSlots.Add(new MaterialSlot(arg, arg2, arg3, arg4, arg5));
+			UISprite iconSprite = GetControl<UISprite>((Components)(69 + i));
+			UILabel quantityLabel = GetControl<UILabel>((Components)(75 + i));
+			UISprite lockSprite = GetControl<UISprite>((Components)(81 + i));
+			UISprite selectSprite = GetControl<UISprite>((Components)(87 + i));
+			UISprite openSprite = GetControl<UISprite>((Components)(93 + i));
+			materialSlots.Add(new MaterialSlot(iconSprite, quantityLabel, lockSprite, selectSprite, openSprite));
 		}
 		parts.Add(eEquipType.Head, new Parts("UI_INDUSTRY_PARTS_TITLE_01_HELMET", "UI_INDUSTRY_PARTS_DESC_01_HELMET", "equipment_icon_symbol_01_helmet"));
 		parts.Add(eEquipType.Body, new Parts("UI_INDUSTRY_PARTS_TITLE_02_CLOTHES", "UI_INDUSTRY_PARTS_DESC_02_CLOTHES", "equipment_icon_symbol_02_clothes"));
@@ -445,12 +445,12 @@ public class IndustryDlg : UIForm
 		for (int i = 0; i < 6; i++)
 		{
 			UIEventTrigger control = GetControl<UIEventTrigger>((Components)(125 + i));
-			EventDelegate eventDelegate = new EventDelegate(this, "BindButtonPress");
-			eventDelegate.parameters[0] = new EventDelegate.Parameter(i);
-			control.onPress.Add(eventDelegate);
-			EventDelegate eventDelegate2 = new EventDelegate(this, "BindButtonRelease");
-			eventDelegate2.parameters[0] = new EventDelegate.Parameter(i);
-			control.onRelease.Add(eventDelegate2);
+			EventDelegate pressDelegate = new EventDelegate(this, "BindButtonPress");
+			pressDelegate.parameters[0] = new EventDelegate.Parameter(i);
+			control.onPress.Add(pressDelegate);
+			EventDelegate releaseDelegate = new EventDelegate(this, "BindButtonRelease");
+			releaseDelegate.parameters[0] = new EventDelegate.Parameter(i);
+			control.onRelease.Add(releaseDelegate);
 		}
 	}
 
@@ -737,32 +737,32 @@ public class IndustryDlg : UIForm
 
 	private void RequestTierInfo()
 	{
-		int b = 0;
+		int highestGrade = 0;
 		for (int i = 0; i < materialSlots.Count; i++)
 		{
 			int itemKind = materialSlots[i].itemKind;
 			if (itemKind > 0)
 			{
 				ItemInfoData itemInfoData = ItemInfo.Find(itemKind);
-				if (itemInfoData != null && b < itemInfoData.Grade)
+				if (itemInfoData != null && highestGrade < itemInfoData.Grade)
 				{
-					b = itemInfoData.Grade;
+					highestGrade = itemInfoData.Grade;
 				}
 			}
 		}
 		// This builds a count of slots per grade. The array length is the highest grade in use and
 		// the index is grade minus one. For example, grades 1, 1 and 3 give [2, 0, 1]. With no
 		// filled slot the array is empty.
-		int[] materialGrades = new int[b];
+		int[] materialGrades = new int[highestGrade];
 		for (int j = 0; j < materialSlots.Count; j++)
 		{
-			int itemKind2 = materialSlots[j].itemKind;
-			if (itemKind2 > 0)
+			int slotItemKind = materialSlots[j].itemKind;
+			if (slotItemKind > 0)
 			{
-				ItemInfoData itemInfoData2 = ItemInfo.Find(itemKind2);
-				if (itemInfoData2 != null)
+				ItemInfoData slotItemInfo = ItemInfo.Find(slotItemKind);
+				if (slotItemInfo != null)
 				{
-					materialGrades[itemInfoData2.Grade - 1]++;
+					materialGrades[slotItemInfo.Grade - 1]++;
 				}
 			}
 		}
@@ -852,15 +852,15 @@ public class IndustryDlg : UIForm
 		}
 		for (int i = 0; i < ack.RatiosLength; i++)
 		{
-			EQUIP_RATIO ratios2 = ack.GetRatios(i);
-			if (ratios2 == null)
+			EQUIP_RATIO ratio = ack.GetRatios(i);
+			if (ratio == null)
 			{
 				SetText((Components)(60 + i), $"{0.00m}%");
 			}
 			else
 			{
 				// This converts hundredths to a percent: a ratio of 2550 displays as 25.50%.
-				SetText((Components)(60 + i), $"{(decimal)ratios2.Ratio * 0.01m}%");
+				SetText((Components)(60 + i), $"{(decimal)ratio.Ratio * 0.01m}%");
 			}
 		}
 		UpdateMaterialOption();
@@ -919,14 +919,14 @@ public class IndustryDlg : UIForm
 		{
 			if (materialSlots[i].itemKind > 0 && compareItemKind > 0)
 			{
-				ItemInfoData itemInfoData = ItemInfo.Find(materialSlots[i].itemKind);
-				ItemInfoData itemInfoData2 = ItemInfo.Find(compareItemKind);
-				if (itemInfoData != null && itemInfoData2 != null && CraftEquipmentMaterialInfo.IsSameBuffMaterial(itemInfoData.Value1, itemInfoData2.Value1))
+				ItemInfoData slotInfo = ItemInfo.Find(materialSlots[i].itemKind);
+				ItemInfoData compareInfo = ItemInfo.Find(compareItemKind);
+				if (slotInfo != null && compareInfo != null && CraftEquipmentMaterialInfo.IsSameBuffMaterial(slotInfo.Value1, compareInfo.Value1))
 				{
 					if (selectedItemKind > 0)
 					{
-						ItemInfoData itemInfoData3 = ItemInfo.Find(selectedItemKind);
-						if (CraftEquipmentMaterialInfo.IsSameBuffMaterial(itemInfoData2.Value1, itemInfoData3.Value1))
+						ItemInfoData selectedInfo = ItemInfo.Find(selectedItemKind);
+						if (CraftEquipmentMaterialInfo.IsSameBuffMaterial(compareInfo.Value1, selectedInfo.Value1))
 						{
 							return false;
 						}
