@@ -216,9 +216,9 @@ public class MainWorkerDlg : UIForm
 					{
 						return 0;
 					}
-					Datas.ItemInfoData itemInfoData2 = Datas.ItemInfo.Find(a.kind);
-					Datas.ItemInfoData itemInfoData3 = Datas.ItemInfo.Find(b.kind);
-					return (itemInfoData2 == null || itemInfoData3 == null) ? 0 : itemInfoData2.Value4.CompareTo(itemInfoData3.Value4);
+					Datas.ItemInfoData infoA = Datas.ItemInfo.Find(a.kind);
+					Datas.ItemInfoData infoB = Datas.ItemInfo.Find(b.kind);
+					return (infoA == null || infoB == null) ? 0 : infoA.Value4.CompareTo(infoB.Value4);
 				});
 				Item item = queueItems[0];
 				// Find cannot return null here, because the filter above kept only items whose
