@@ -137,10 +137,10 @@ namespace PROTOCOL
                     // Value2 is used as the worker slot index, both here and for MainWorkerDlg.
                     NrTSingleton<Territory>.Instance.RemoveWorkFromSlot((int)result.Value2);
 
-                    MainWorkerDlg dlg2 = UIFormManager.Instance.FindUIForm<MainWorkerDlg>("MainWorkerDlg");
-                    if (null != dlg2)
+                    MainWorkerDlg workerDlg = UIFormManager.Instance.FindUIForm<MainWorkerDlg>("MainWorkerDlg");
+                    if (null != workerDlg)
                     {
-                        dlg2.WorkComplete((int)result.Value2);
+                        workerDlg.WorkComplete((int)result.Value2);
                     }
 
 
