@@ -65,16 +65,16 @@ namespace SQLITE.QUERY
                                 {
                                     // A NULL column comes back as DBNull, which "as String" turns
                                     // into null instead of throwing.
-                                    object obj = dataReader.GetValue(++i);
-                                    if (obj != null)
+                                    object columnValue = dataReader.GetValue(++i);
+                                    if (columnValue != null)
                                     {
-                                        chatInfo.TransMessage = obj as String;
+                                        chatInfo.TransMessage = columnValue as String;
                                     }
 
-                                    obj = dataReader.GetValue(++i);
-                                    if (obj != null)
+                                    columnValue = dataReader.GetValue(++i);
+                                    if (columnValue != null)
                                     {
-                                        chatInfo.SourceLanguage = obj as String;
+                                        chatInfo.SourceLanguage = columnValue as String;
                                     }
 
                                 	// Columns 11 and 12 are not copied into CHAT_INFO. Column 12
