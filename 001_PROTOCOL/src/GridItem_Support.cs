@@ -107,10 +107,10 @@ public class GridItem_Support : InfinityGridItem
         Datas.GuildBuildingInfoData guildBuildingInfoData = Datas.GuildBuildingInfo.Find(info._supportobj_kind, info._supportobj_level);
         // Remaining amount is the building target minus what the guild has already given. For
         // example, a target of 5000 with 5000 given gives 0, and the click only plays a sound.
-        int num = guildBuildingInfoData.GetResource(0).First - (int)requreAsset.i64Food;
-        int num2 = guildBuildingInfoData.GetResource(1).First - (int)requreAsset.i64Iron;
-        int num3 = guildBuildingInfoData.GetResource(2).First - (int)requreAsset.i64Oil;
-        int num4 = guildBuildingInfoData.GetResource(3).First - (int)requreAsset.i64Silver;
+        int remainFood = guildBuildingInfoData.GetResource(0).First - (int)requreAsset.i64Food;
+        int remainIron = guildBuildingInfoData.GetResource(1).First - (int)requreAsset.i64Iron;
+        int remainOil = guildBuildingInfoData.GetResource(2).First - (int)requreAsset.i64Oil;
+        int remainSilver = guildBuildingInfoData.GetResource(3).First - (int)requreAsset.i64Silver;
         PROTOCOL.COMMON.ASSET SupportAsset = new PROTOCOL.COMMON.ASSET();
         PROTOCOL.COMMON.ASSET UserSubAsset = new PROTOCOL.COMMON.ASSET();
         if (_multiple == 0)
@@ -134,7 +134,7 @@ public class GridItem_Support : InfinityGridItem
                 SupportAsset.i64Food = guildBuildingInfoData.GetResource(0).Second * _multiple;
                 UserSubAsset.i64Food = guildBuildingInfoData.GetResource(0).Second;
             }
-            if (num == 0)
+            if (remainFood == 0)
             {
                 PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
                 return;
@@ -152,7 +152,7 @@ public class GridItem_Support : InfinityGridItem
                 SupportAsset.i64Iron = guildBuildingInfoData.GetResource(1).Second * _multiple;
                 UserSubAsset.i64Iron = guildBuildingInfoData.GetResource(1).Second;
             }
-            if (num2 == 0)
+            if (remainIron == 0)
             {
                 PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
                 return;
@@ -170,7 +170,7 @@ public class GridItem_Support : InfinityGridItem
                 SupportAsset.i64Oil = guildBuildingInfoData.GetResource(2).Second * _multiple;
                 UserSubAsset.i64Oil = guildBuildingInfoData.GetResource(2).Second;
             }
-            if (num3 == 0)
+            if (remainOil == 0)
             {
                 PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
                 return;
@@ -188,7 +188,7 @@ public class GridItem_Support : InfinityGridItem
                 SupportAsset.i64Silver = guildBuildingInfoData.GetResource(3).Second * _multiple;
                 UserSubAsset.i64Silver = guildBuildingInfoData.GetResource(3).Second;
             }
-            if (num4 == 0)
+            if (remainSilver == 0)
             {
                 PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
                 return;
@@ -365,19 +365,19 @@ public class GridItem_Support : InfinityGridItem
 			WDebug.FLogError("buildingtableInfo == null");
 			return;
 		}
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
+		int givenAmount = 0;
+		int targetAmount = 0;
+		int supportPrice = 0;
 		// Reset before branching so state from an earlier binding does not carry over.
 		_goldamount = 0;
 		string spriteName = string.Empty;
-		bool flag = false;
+		bool isShort = false;
 		_isgoldsupport = false;
 		_multiple = 1;
 		_isrewarditem = false;
 		SetActive(Components.Sprite_Item_01, true);
 		SetActive(Components.Label_X, false);
-		// Only resource type 1 fills the amounts. Any other type leaves num and num2 at 0, so the
+		// Only resource type 1 fills the amounts. Any other type leaves givenAmount and targetAmount at 0, so the
 		// row shows 0/0 and is treated as full.
 		if (info._resourcetype == 1)
 		{
@@ -417,27 +417,27 @@ public class GridItem_Support : InfinityGridItem
 					_isrewarditem = true;
 				}
 				// A gold price applies independently of the multiplier or reward. When it is set,
-				// num3 is the gold amount rather than the base resource amount.
+				// supportPrice is the gold amount rather than the base resource amount.
 				if (memberInfoFromPersonID.AssetSupportOption.i32Food_Gold_Require_Amount != 0)
 				{
 					SetActive(Components.Sprite_Item_01, true);
-					num3 = memberInfoFromPersonID.AssetSupportOption.i32Food_Gold_Require_Amount;
+					supportPrice = memberInfoFromPersonID.AssetSupportOption.i32Food_Gold_Require_Amount;
 					_isgoldsupport = true;
 					_goldamount = memberInfoFromPersonID.AssetSupportOption.i32Food_Gold_Require_Amount;
 				}
 				else
 				{
 					SetSprite(Components.Sprite_Item_01, "item_Food_base", false);
-					num3 = guildBuildingInfoData.GetResource(0).Second;
+					supportPrice = guildBuildingInfoData.GetResource(0).Second;
 				}
-				num = (int)requreAsset.i64Food;
-				num2 = guildBuildingInfoData.GetResource(0).First;
+				givenAmount = (int)requreAsset.i64Food;
+				targetAmount = guildBuildingInfoData.GetResource(0).First;
 				spriteName = "item_Food_base";
 				// In gold mode this compares the resource balance with the gold price. The gold
 				// check further down then overrides the result.
-				if (NrTSingleton<User>.Instance.Food < num3)
+				if (NrTSingleton<User>.Instance.Food < supportPrice)
 				{
-					flag = true;
+					isShort = true;
 				}
 			}
 			else if (info._resourcekind == 2)
@@ -469,21 +469,21 @@ public class GridItem_Support : InfinityGridItem
 				if (memberInfoFromPersonID.AssetSupportOption.i32Iron_Gold_Require_Amount != 0)
 				{
 					SetActive(Components.Sprite_Item_01, true);
-					num3 = memberInfoFromPersonID.AssetSupportOption.i32Iron_Gold_Require_Amount;
+					supportPrice = memberInfoFromPersonID.AssetSupportOption.i32Iron_Gold_Require_Amount;
 					_isgoldsupport = true;
 					_goldamount = memberInfoFromPersonID.AssetSupportOption.i32Iron_Gold_Require_Amount;
 				}
 				else
 				{
 					SetSprite(Components.Sprite_Item_01, "item_iron_base", false);
-					num3 = guildBuildingInfoData.GetResource(1).Second;
+					supportPrice = guildBuildingInfoData.GetResource(1).Second;
 				}
-				num = (int)requreAsset.i64Iron;
-				num2 = guildBuildingInfoData.GetResource(1).First;
+				givenAmount = (int)requreAsset.i64Iron;
+				targetAmount = guildBuildingInfoData.GetResource(1).First;
 				spriteName = "item_iron_base";
-				if (NrTSingleton<User>.Instance.Iron < num3)
+				if (NrTSingleton<User>.Instance.Iron < supportPrice)
 				{
-					flag = true;
+					isShort = true;
 				}
 			}
 			else if (info._resourcekind == 3)
@@ -515,21 +515,21 @@ public class GridItem_Support : InfinityGridItem
 				if (memberInfoFromPersonID.AssetSupportOption.i32Oil_Gold_Require_Amount != 0)
 				{
 					SetActive(Components.Sprite_Item_01, true);
-					num3 = memberInfoFromPersonID.AssetSupportOption.i32Oil_Gold_Require_Amount;
+					supportPrice = memberInfoFromPersonID.AssetSupportOption.i32Oil_Gold_Require_Amount;
 					_isgoldsupport = true;
 					_goldamount = memberInfoFromPersonID.AssetSupportOption.i32Oil_Gold_Require_Amount;
 				}
 				else
 				{
 					SetSprite(Components.Sprite_Item_01, "item_Oil_base", false);
-					num3 = guildBuildingInfoData.GetResource(2).Second;
+					supportPrice = guildBuildingInfoData.GetResource(2).Second;
 				}
-				num = (int)requreAsset.i64Oil;
-				num2 = guildBuildingInfoData.GetResource(2).First;
+				givenAmount = (int)requreAsset.i64Oil;
+				targetAmount = guildBuildingInfoData.GetResource(2).First;
 				spriteName = "item_Oil_base";
-				if (NrTSingleton<User>.Instance.Oil < num3)
+				if (NrTSingleton<User>.Instance.Oil < supportPrice)
 				{
-					flag = true;
+					isShort = true;
 				}
 			}
 			else if (info._resourcekind == 4)
@@ -561,21 +561,21 @@ public class GridItem_Support : InfinityGridItem
 				if (memberInfoFromPersonID.AssetSupportOption.i32Silver_Gold_Require_Amount != 0)
 				{
 					SetActive(Components.Sprite_Item_01, true);
-					num3 = memberInfoFromPersonID.AssetSupportOption.i32Silver_Gold_Require_Amount;
+					supportPrice = memberInfoFromPersonID.AssetSupportOption.i32Silver_Gold_Require_Amount;
 					_isgoldsupport = true;
 					_goldamount = memberInfoFromPersonID.AssetSupportOption.i32Silver_Gold_Require_Amount;
 				}
 				else
 				{
 					SetSprite(Components.Sprite_Item_01, "item_silver_base", false);
-					num3 = guildBuildingInfoData.GetResource(3).Second;
+					supportPrice = guildBuildingInfoData.GetResource(3).Second;
 				}
-				num = (int)requreAsset.i64Silver;
-				num2 = guildBuildingInfoData.GetResource(3).First;
+				givenAmount = (int)requreAsset.i64Silver;
+				targetAmount = guildBuildingInfoData.GetResource(3).First;
 				spriteName = "item_silver_base";
-				if (NrTSingleton<User>.Instance.Silver < num3)
+				if (NrTSingleton<User>.Instance.Silver < supportPrice)
 				{
-					flag = true;
+					isShort = true;
 				}
 			}
 		}
@@ -592,19 +592,19 @@ public class GridItem_Support : InfinityGridItem
 		}
 		// Clamp so the label never shows more than the target. For example, 5200/5000 becomes
 		// 5000/5000.
-		if (num > num2)
+		if (givenAmount > targetAmount)
 		{
-			num = num2;
+			givenAmount = targetAmount;
 		}
-		GetControl<UILabel>(Components.Label_Need).text = string.Format("{0:#,##0}/{1:#,##0}", num, num2);
+		GetControl<UILabel>(Components.Label_Need).text = string.Format("{0:#,##0}/{1:#,##0}", givenAmount, targetAmount);
 		GetControl<UISprite>(Components.Sprite_Resource).spriteName = spriteName;
-		// Because num is clamped to num2, a target of 0 always lands here, so the division below
-		// never sees num2 as 0.
-		if (num == num2)
+		// Because givenAmount is clamped to targetAmount, a target of 0 always lands here, so the division below
+		// never sees targetAmount as 0.
+		if (givenAmount == targetAmount)
 		{
 			GetControl<UISlider>(Components.Slider_Need).value = 1f;
 		}
-		else if (num == 0)
+		else if (givenAmount == 0)
 		{
 			GetControl<UISlider>(Components.Slider_Need).value = 0f;
 		}
@@ -612,11 +612,11 @@ public class GridItem_Support : InfinityGridItem
 		{
 			// The *100/100 cancels out, leaving a 0..1 fraction. For example, 1250/5000 gives
 			// 0.25.
-			GetControl<UISlider>(Components.Slider_Need).value = (float)num / (float)num2 * 100f / 100f;
+			GetControl<UISlider>(Components.Slider_Need).value = (float)givenAmount / (float)targetAmount * 100f / 100f;
 		}
 		// When full, hide the bonus visuals and disable the collider so clicks cannot reach
 		// Click_Support.
-		if (num == num2)
+		if (givenAmount == targetAmount)
 		{
 			SetActive(Components.Label_Number, false);
 			SetActive(Components.Sprite_Item_02, false);
@@ -635,12 +635,12 @@ public class GridItem_Support : InfinityGridItem
 			{
 				if (_goldamount > NrTSingleton<User>.Instance.Gold)
 				{
-					flag = true;
+					isShort = true;
 				}
 				else
 				{
 					OnGoldEffect();
-					flag = false;
+					isShort = false;
 				}
 			}
 			else
@@ -651,17 +651,17 @@ public class GridItem_Support : InfinityGridItem
 			// funds and explains the shortfall.
 			GetControl<UIButton>(Components.Button_Support).GetComponent<UISprite>().gray = false;
 			GetControl<UIButton>(Components.Button_Support).GetComponent<BoxCollider>().enabled = true;
-			if (flag)
+			if (isShort)
 			{
 				GetControl<UIButton>(Components.Button_Support).GetComponent<UISprite>().gray = true;
 				// The label shows the price either way: gold in gold mode, otherwise the base
 				// resource amount.
-				GetControl<UILabel>(Components.Label_Support).text = string.Format("{0:#,##0}", num3);
+				GetControl<UILabel>(Components.Label_Support).text = string.Format("{0:#,##0}", supportPrice);
 			}
 			else
 			{
 				GetControl<UIButton>(Components.Button_Support).GetComponent<UISprite>().gray = false;
-				GetControl<UILabel>(Components.Label_Support).text = string.Format("{0:#,##0}", num3);
+				GetControl<UILabel>(Components.Label_Support).text = string.Format("{0:#,##0}", supportPrice);
 			}
 		}
 	}
