@@ -201,20 +201,20 @@ public class GridItem_Watchlist : InfinityGridItem
 	/// </summary>
 	private void SetMyIsleProfile()
 	{
-		string text = string.Empty;
+		string spriteName = string.Empty;
 		SetActive(Components.Texture_Lord, false);
 		SetActive(Components.Sprite_Lord, false);
 		_lblMyLevel.text = string.Format("{0}{1}", PublicUIMethod.GetLevelString(), reportInfo.battleReportUI.mineParty.level);
 		_lblMyName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.mineParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.mineParty.guildNickName, reportInfo.battleReportUI.mineParty.name) : reportInfo.battleReportUI.mineParty.name);
 		if (PublicMethod.IsEmpireNPC(reportInfo.battleReportUI.mineParty.guildID))
 		{
-			text = "Monster_pic_00";
-			SetSprite(Components.Sprite_Lord, text);
+			spriteName = "Monster_pic_00";
+			SetSprite(Components.Sprite_Lord, spriteName);
 			SetActive(Components.Sprite_Lord, true);
 			// Empire NPC names go through AiNameInfo.Parse, and the "[nick]" prefix is rebuilt
 			// around the parsed name.
-			string text2 = AiNameInfo.Parse(reportInfo.battleReportUI.mineParty.name);
-			_lblMyName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.mineParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.mineParty.guildNickName, text2) : text2);
+			string npcName = AiNameInfo.Parse(reportInfo.battleReportUI.mineParty.name);
+			_lblMyName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.mineParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.mineParty.guildNickName, npcName) : npcName);
 		}
 		else
 		{
@@ -229,10 +229,10 @@ public class GridItem_Watchlist : InfinityGridItem
 				ResourceFleetInfoData resourceFleetInfoData = ResourceFleetInfo.Find(reportInfo.battleReportInfo.tableKind);
 				if (resourceFleetInfoData != null)
 				{
-					text = ((GameDefine.eRESOURCE_TYPE)resourceFleetInfoData.ResourceType).GetFieldSpriteName();
+					spriteName = ((GameDefine.eRESOURCE_TYPE)resourceFleetInfoData.ResourceType).GetFieldSpriteName();
 					_lblMyName.text = PublicUIMethod.GetText(resourceFleetInfoData.Name);
 					_lblMyLevel.text = string.Format("{0}{1}", PublicUIMethod.GetLevelString(), resourceFleetInfoData.Level);
-					SetSprite(Components.Sprite_Lord, text);
+					SetSprite(Components.Sprite_Lord, spriteName);
 					SetActive(Components.Sprite_Lord, true);
 				}
 				break;
@@ -243,11 +243,11 @@ public class GridItem_Watchlist : InfinityGridItem
 				TradecityInfoData tradecityInfoData = TradecityInfo.Find(reportInfo.battleReportInfo.tableKind);
 				if (tradecityInfoData != null)
 				{
-					text = "F_TradingIsland1";
+					spriteName = "F_TradingIsland1";
 					_lblMyName.text = PublicUIMethod.GetText(tradecityInfoData.Name);
 					// Trade cities and guild buildings show no level, so the label is cleared.
 					_lblMyLevel.text = string.Empty;
-					SetSprite(Components.Sprite_Lord, text);
+					SetSprite(Components.Sprite_Lord, spriteName);
 					SetActive(Components.Sprite_Lord, true);
 				}
 				break;
@@ -259,10 +259,10 @@ public class GridItem_Watchlist : InfinityGridItem
 				GuildBuildingInfoData guildBuildingInfoData = GuildBuildingInfo.Find(reportInfo.battleReportInfo.tableKind);
 				if (guildBuildingInfoData != null)
 				{
-					text = guildBuildingInfoData.Icon;
+					spriteName = guildBuildingInfoData.Icon;
 					_lblMyName.text = PublicUIMethod.GetText(guildBuildingInfoData.Name);
 					_lblMyLevel.text = string.Empty;
-					SetSprite(Components.Sprite_Lord, text);
+					SetSprite(Components.Sprite_Lord, spriteName);
 					SetActive(Components.Sprite_Lord, true);
 				}
 				break;
@@ -333,8 +333,8 @@ public class GridItem_Watchlist : InfinityGridItem
 			}
 		});
 		_lblOtherLevel.text = string.Format("{0}{1}", PublicUIMethod.GetLevelString(), reportInfo.battleReportUI.otherParty.level);
-		string text = AiNameInfo.Parse(reportInfo.battleReportUI.otherParty.name);
-		_lblOtherName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.otherParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.otherParty.guildNickName, text) : text);
+		string otherName = AiNameInfo.Parse(reportInfo.battleReportUI.otherParty.name);
+		_lblOtherName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.otherParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.otherParty.guildNickName, otherName) : otherName);
 	}
 
 	/// <summary>
@@ -343,18 +343,18 @@ public class GridItem_Watchlist : InfinityGridItem
 	/// </summary>
 	private void SetOtherIsleProfile()
 	{
-		string text = string.Empty;
+		string spriteName = string.Empty;
 		SetActive(Components.Texture_Enemy, false);
 		SetActive(Components.Sprite_Enemy, false);
 		_lblOtherLevel.text = string.Format("{0}{1}", PublicUIMethod.GetLevelString(), reportInfo.battleReportUI.otherParty.level);
 		_lblOtherName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.otherParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.otherParty.guildNickName, reportInfo.battleReportUI.otherParty.name) : reportInfo.battleReportUI.otherParty.name);
 		if (PublicMethod.IsEmpireNPC(reportInfo.battleReportUI.otherParty.guildID))
 		{
-			text = "Monster_pic_00";
-			SetSprite(Components.Sprite_Enemy, text);
+			spriteName = "Monster_pic_00";
+			SetSprite(Components.Sprite_Enemy, spriteName);
 			SetActive(Components.Sprite_Enemy, true);
-			string text2 = AiNameInfo.Parse(reportInfo.battleReportUI.otherParty.name);
-			_lblOtherName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.otherParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.otherParty.guildNickName, text2) : text2);
+			string npcName = AiNameInfo.Parse(reportInfo.battleReportUI.otherParty.name);
+			_lblOtherName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.otherParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.otherParty.guildNickName, npcName) : npcName);
 		}
 		else
 		{
@@ -367,10 +367,10 @@ public class GridItem_Watchlist : InfinityGridItem
 				ResourceFleetInfoData resourceFleetInfoData = ResourceFleetInfo.Find(reportInfo.battleReportInfo.tableKind);
 				if (resourceFleetInfoData != null)
 				{
-					text = ((GameDefine.eRESOURCE_TYPE)resourceFleetInfoData.ResourceType).GetFieldSpriteName();
+					spriteName = ((GameDefine.eRESOURCE_TYPE)resourceFleetInfoData.ResourceType).GetFieldSpriteName();
 					_lblOtherName.text = PublicUIMethod.GetText(resourceFleetInfoData.Name);
 					_lblOtherLevel.text = string.Format("{0}{1}", PublicUIMethod.GetLevelString(), resourceFleetInfoData.Level);
-					SetSprite(Components.Sprite_Enemy, text);
+					SetSprite(Components.Sprite_Enemy, spriteName);
 					SetActive(Components.Sprite_Enemy, true);
 				}
 				break;
@@ -381,10 +381,10 @@ public class GridItem_Watchlist : InfinityGridItem
 				TradecityInfoData tradecityInfoData = TradecityInfo.Find(reportInfo.battleReportInfo.tableKind);
 				if (tradecityInfoData != null)
 				{
-					text = "F_TradingIsland1";
+					spriteName = "F_TradingIsland1";
 					_lblOtherName.text = PublicUIMethod.GetText(tradecityInfoData.Name);
 					_lblOtherLevel.text = string.Empty;
-					SetSprite(Components.Sprite_Enemy, text);
+					SetSprite(Components.Sprite_Enemy, spriteName);
 					SetActive(Components.Sprite_Enemy, true);
 				}
 				break;
@@ -396,10 +396,10 @@ public class GridItem_Watchlist : InfinityGridItem
 				GuildBuildingInfoData guildBuildingInfoData = GuildBuildingInfo.Find(reportInfo.battleReportInfo.tableKind);
 				if (guildBuildingInfoData != null)
 				{
-					text = guildBuildingInfoData.Icon;
+					spriteName = guildBuildingInfoData.Icon;
 					_lblOtherName.text = PublicUIMethod.GetText(guildBuildingInfoData.Name);
 					_lblOtherLevel.text = string.Empty;
-					SetSprite(Components.Sprite_Enemy, text);
+					SetSprite(Components.Sprite_Enemy, spriteName);
 					SetActive(Components.Sprite_Enemy, true);
 				}
 				break;
@@ -471,18 +471,18 @@ public class GridItem_Watchlist : InfinityGridItem
 	/// </summary>
 	private void SetOtherLordProfile(long guildID, int imageid, string profilePath, int tableKind, FLEET_TYPE type)
 	{
-		string text = string.Empty;
+		string spriteName = string.Empty;
 		SetActive(Components.Texture_Enemy, false);
 		SetActive(Components.Sprite_Enemy, false);
 		_lblOtherLevel.text = string.Format("{0}{1}", PublicUIMethod.GetLevelString(), reportInfo.battleReportUI.otherParty.level);
 		_lblOtherName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.otherParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.otherParty.guildNickName, reportInfo.battleReportUI.otherParty.name) : reportInfo.battleReportUI.otherParty.name);
 		if (PublicMethod.IsEmpireNPC(guildID))
 		{
-			text = "Monster_pic_00";
-			SetSprite(Components.Sprite_Enemy, text);
+			spriteName = "Monster_pic_00";
+			SetSprite(Components.Sprite_Enemy, spriteName);
 			SetActive(Components.Sprite_Enemy, true);
-			string text2 = AiNameInfo.Parse(reportInfo.battleReportUI.otherParty.name);
-			_lblOtherName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.otherParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.otherParty.guildNickName, text2) : text2);
+			string npcName = AiNameInfo.Parse(reportInfo.battleReportUI.otherParty.name);
+			_lblOtherName.text = ((!string.IsNullOrEmpty(reportInfo.battleReportUI.otherParty.guildNickName)) ? string.Format("[{0}]{1}", reportInfo.battleReportUI.otherParty.guildNickName, npcName) : npcName);
 		}
 		else
 		{
@@ -495,10 +495,10 @@ public class GridItem_Watchlist : InfinityGridItem
 				ResourceFleetInfoData resourceFleetInfoData = ResourceFleetInfo.Find(tableKind);
 				if (resourceFleetInfoData != null)
 				{
-					text = ((GameDefine.eRESOURCE_TYPE)resourceFleetInfoData.ResourceType).GetFieldSpriteName();
+					spriteName = ((GameDefine.eRESOURCE_TYPE)resourceFleetInfoData.ResourceType).GetFieldSpriteName();
 					_lblOtherName.text = PublicUIMethod.GetText(resourceFleetInfoData.Name);
 					_lblOtherLevel.text = string.Format("{0}{1}", PublicUIMethod.GetLevelString(), resourceFleetInfoData.Level);
-					SetSprite(Components.Sprite_Enemy, text);
+					SetSprite(Components.Sprite_Enemy, spriteName);
 					SetActive(Components.Sprite_Enemy, true);
 				}
 				break;
@@ -509,10 +509,10 @@ public class GridItem_Watchlist : InfinityGridItem
 				TradecityInfoData tradecityInfoData = TradecityInfo.Find(tableKind);
 				if (tradecityInfoData != null)
 				{
-					text = "F_TradingIsland1";
+					spriteName = "F_TradingIsland1";
 					_lblOtherName.text = PublicUIMethod.GetText(tradecityInfoData.Name);
 					_lblOtherLevel.text = string.Empty;
-					SetSprite(Components.Sprite_Enemy, text);
+					SetSprite(Components.Sprite_Enemy, spriteName);
 					SetActive(Components.Sprite_Enemy, true);
 				}
 				break;
@@ -524,10 +524,10 @@ public class GridItem_Watchlist : InfinityGridItem
 				GuildBuildingInfoData guildBuildingInfoData = GuildBuildingInfo.Find(tableKind);
 				if (guildBuildingInfoData != null)
 				{
-					text = guildBuildingInfoData.Icon;
+					spriteName = guildBuildingInfoData.Icon;
 					_lblOtherName.text = PublicUIMethod.GetText(guildBuildingInfoData.Name);
 					_lblOtherLevel.text = string.Empty;
-					SetSprite(Components.Sprite_Enemy, text);
+					SetSprite(Components.Sprite_Enemy, spriteName);
 					SetActive(Components.Sprite_Enemy, true);
 				}
 				break;
@@ -773,22 +773,22 @@ public class GridItem_Watchlist : InfinityGridItem
 	{
 		if (reportInfo != null)
 		{
-			string text = "00:00:00";
+			string timeText = "00:00:00";
 			if (reportInfo.battleReportUI.remainTime > 0)
 			{
 				reportInfo.battleReportUI.remainTime = PublicMethod.leftUTCDueDay(reportInfo.battleReportInfo.completeTime);
-				text = PublicMethod.leftGameTimeToUTCString(reportInfo.battleReportInfo.completeTime);
+				timeText = PublicMethod.leftGameTimeToUTCString(reportInfo.battleReportInfo.completeTime);
 			}
 			((UIProgressBar)_sliderTime).value = 1f - (float)reportInfo.battleReportUI.remainTime / (float)reportInfo.battleReportUI.totalSec;
 			// A movement in RALLY_READY is labelled as rallying; every other state is labelled as
 			// sailing.
 			if (reportInfo.battleReportInfo.fleetActivityType == FLEET_ACTIVITY_TYPE.RALLY_READY)
 			{
-				_lblLastTime.text = $"{ValtaNix.NTextManager.Instance.GetText("UI_WATCHTOWER_NOW_RALLYING")} : {text}";
+				_lblLastTime.text = $"{ValtaNix.NTextManager.Instance.GetText("UI_WATCHTOWER_NOW_RALLYING")} : {timeText}";
 			}
 			else
 			{
-				_lblLastTime.text = $"{ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL")} : {text}";
+				_lblLastTime.text = $"{ValtaNix.NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL")} : {timeText}";
 			}
 		}
 	}
@@ -849,14 +849,14 @@ public class GridItem_Watchlist : InfinityGridItem
 	/// </summary>
 	private void SetFxArrow()
 	{
-		bool flag = false;
+		bool isOutgoing = false;
 		if (reportInfo.battleReportUI.goType == BattleReportUI.GoType.MinePartyStart)
 		{
-			flag = true;
+			isOutgoing = true;
 		}
-		SetActive(Components.FX_UI_BattleArrow_toR, flag);
-		SetActive(Components.FX_UI_BattleArrow_toL, !flag);
-		if (flag)
+		SetActive(Components.FX_UI_BattleArrow_toR, isOutgoing);
+		SetActive(Components.FX_UI_BattleArrow_toL, !isOutgoing);
+		if (isOutgoing)
 		{
 			_sliderBar.color = CommonUiColorInfo.Find(COLOR_INDEX.Yellow);
 		}
