@@ -119,34 +119,34 @@ public class OptionMainDlg : UIForm
 		{
 			// Packs AutoTranslationList two entries per row. With 5 entries the rows are 0:(0,1),
 			// 1:(2,3), 2:(4,-1).
-			List<object> list = new List<object>();
-			int num = 0;
+			List<object> rowList = new List<object>();
+			int rowIndex = 0;
 			for (int i = 0; i < NrTSingleton<Language>.Instance.AutoTranslationList.Count; i++)
 			{
-				int num2 = i % 2;
-				if (num2 == 0)
+				int slotIndex = i % 2;
+				if (slotIndex == 0)
 				{
 					if (i != 0)
 					{
-						num++;
+						rowIndex++;
 					}
 					TranslationLanguageInfo translationLanguageInfo = new TranslationLanguageInfo();
-					translationLanguageInfo._iIndex = num;
-					list.Add(translationLanguageInfo);
+					translationLanguageInfo._iIndex = rowIndex;
+					rowList.Add(translationLanguageInfo);
 					// Both slots start at -1, so an odd count leaves the last row's second slot at
 					// -1.
 					translationLanguageInfo._iLanguageCode[0] = (translationLanguageInfo._iLanguageCode[1] = -1);
 				}
-				TranslationLanguageInfo translationLanguageInfo2 = list[num] as TranslationLanguageInfo;
+				TranslationLanguageInfo translationLanguageInfo2 = rowList[rowIndex] as TranslationLanguageInfo;
 				if (translationLanguageInfo2 != null)
 				{
 					// Stores the index into AutoTranslationList, not the entry's value.
-					translationLanguageInfo2._iLanguageCode[num2] = i;
-					translationLanguageInfo2._bTranslation[num2] = NrTSingleton<Language>.Instance.AutoTranslationList[i];
+					translationLanguageInfo2._iLanguageCode[slotIndex] = i;
+					translationLanguageInfo2._bTranslation[slotIndex] = NrTSingleton<Language>.Instance.AutoTranslationList[i];
 				}
 			}
 			optionLanguageDlg.SetBaseLanguageItem();
-			optionLanguageDlg.SetTranslationItem(list);
+			optionLanguageDlg.SetTranslationItem(rowList);
 		}
 	}
 
@@ -171,50 +171,50 @@ public class OptionMainDlg : UIForm
 	{
 		// Clears existing rows first, so repeated calls do not duplicate buttons.
 		_gridList.RemoveRange(0, _gridList._dataManager._TotalDataCount);
-		List<object> list = new List<object>();
-		int num = 1;
-		int num2 = 10;
-		int num3 = 0;
-		int num4 = 0;
-		// Button types 1 to 9, four per row. Types that are skipped raise num4, which pulls the
+		List<object> rowList = new List<object>();
+		int firstType = 1;
+		int endType = 10;
+		int rowIndex = 0;
+		int skippedCount = 0;
+		// Button types 1 to 9, four per row. Types that are skipped raise skippedCount, which pulls the
 		// following types back so rows stay packed.
-		for (int i = num; i < num2; i++)
+		for (int i = firstType; i < endType; i++)
 		{
 			OptionMainInfo.OptionButtonType optionButtonType = (OptionMainInfo.OptionButtonType)i;
 			// Slot index within the row. With type 5 skipped, type 6 gets (6-1-1)%4 = 0 and opens
 			// row 1, giving rows 1-4 and 6-9.
-			int num5 = (i - num - num4) % 4;
+			int slotIndex = (i - firstType - skippedCount) % 4;
 			if (VersionChecker.IsMajorVersionOver || VersionChecker.IsAppVersionOver)
 			{
 				if (i == 5)
 				{
-					num4++;
+					skippedCount++;
 					continue;
 				}
 			}
 			if (User.IsChina() && i == 2)
 			{
-				num4++;
+				skippedCount++;
 				continue;
 			}
-			if (num5 == 0)
+			if (slotIndex == 0)
 			{
-				if (list.Count != 0)
+				if (rowList.Count != 0)
 				{
-					num3++;
+					rowIndex++;
 				}
 				OptionMainInfo optionMainInfo = new OptionMainInfo();
-				optionMainInfo._iIndex = num3;
-				list.Add(optionMainInfo);
+				optionMainInfo._iIndex = rowIndex;
+				rowList.Add(optionMainInfo);
 			}
-			OptionMainInfo optionMainInfo2 = list[num3] as OptionMainInfo;
+			OptionMainInfo optionMainInfo2 = rowList[rowIndex] as OptionMainInfo;
 			if (optionMainInfo2 != null)
 			{
 				// Slots left unassigned in the last row keep their default value.
-				optionMainInfo2._eOptionType[num5] = optionButtonType;
+				optionMainInfo2._eOptionType[slotIndex] = optionButtonType;
 			}
 		}
-		_gridList.InsertRange(0, list);
+		_gridList.InsertRange(0, rowList);
 	}
 
 	public void SetLordInfo()
