@@ -494,53 +494,52 @@ public class Popup_equipEnhance : UIControl
 
     private void OnChange_Input()
     {
-        int num = 0;
+        int useNum = 0;
         try
         {
-            num = int.Parse(_quantityInput.value);
+            useNum = int.Parse(_quantityInput.value);
         }
         catch (Exception)
         {
             // int.Parse throws on empty, non-numeric or overflowing text. In that case the
             // slider's current step is kept.
-            num = PublicUIMethod.SliderCountFrom1(_quantitySlider.value, GetDivNum());
+            useNum = PublicUIMethod.SliderCountFrom1(_quantitySlider.value, GetDivNum());
         }
 
         // The step is clamped to 1..GetDivNum(). With 3 steps, typing 9 sets the field and slider
         // to 3.
-        if (num < 1)
+        if (useNum < 1)
         {
             _quantityInput.value = "1";
-            num = 1;
+            useNum = 1;
         }
-        else if (num > GetDivNum())
+        else if (useNum > GetDivNum())
         {
             _quantityInput.value = GetDivNum().ToString();
-            num = GetDivNum();
+            useNum = GetDivNum();
         }
 
-        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(num, GetDivNum());
+        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(useNum, GetDivNum());
     }
 
     private void OnClick_Minus()
     {
-        int num = Math.Max(1, GetUseNum() - 1);
+        int useNum = Math.Max(1, GetUseNum() - 1);
         // Step 1 always maps to the start of the slider.
-        if (num == 1)
+        if (useNum == 1)
         {
             _quantitySlider.value = 0f;
         }
         else
         {
-            _quantitySlider.value = PublicUIMethod.SliderValueFrom1(num, GetDivNum());
+            _quantitySlider.value = PublicUIMethod.SliderValueFrom1(useNum, GetDivNum());
         }
     }
 
     private void OnClick_Plus()
     {
         // 5 matches the upper cap that GetDivNum applies.
-        int num = Math.Min(5, GetUseNum() + 1);
-        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(num, GetDivNum());
+        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(Math.Min(5, GetUseNum() + 1), GetDivNum());
     }
 
     /// <summary>
