@@ -352,21 +352,21 @@ public static class PublicUIMethod
     /// Example: 12.34 with the default "0.#" gives "+12.3". A null or empty format falls back to
     /// "0.#".
     /// </summary>
-    public static string GetPrintedStatString(string format, double num, bool useBBCode)
+    public static string GetPrintedStatString(string format, double value, bool useBBCode)
     {
         if (string.IsNullOrEmpty(format))
             format = "0.#";
 
         localstr.Length = 0;
-        localstr.Append(num.ToString(format));
+        localstr.Append(value.ToString(format));
 
         Color textColor = COLOR_STAT_NEUTRAL;
         // Because of the float cast, anything with a magnitude up to float.Epsilon counts as zero.
-        if (Mathf.Abs((float)num) <= float.Epsilon)
+        if (Mathf.Abs((float)value) <= float.Epsilon)
         {
             textColor = COLOR_STAT_NEUTRAL;
         }
-        else if (num > double.Epsilon)
+        else if (value > double.Epsilon)
         {
             textColor = COLOR_STAT_POSITIVE;
             localstr.Insert(0, '+');
@@ -566,8 +566,7 @@ public static class PublicUIMethod
     }
     public static string GetAircraftTypeString(int type)
     {
-        string result = string.Empty;
-        return result;
+        return string.Empty;
     }
     /// <summary>
     /// Unknown types return the text "null", not a null reference. Types 7 and 8 have names only;
