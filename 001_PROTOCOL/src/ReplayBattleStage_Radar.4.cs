@@ -658,30 +658,30 @@ public partial class ReplayBattleStage_Radar : CoState
 			{
 				continue;
 			}
-			int num2 = i % 2;
+			int sideIndex = i % 2;
 			if (this.dicAircrafts.ContainsKey(combatAircraft.GetUID()))
 			{
-				GameObject gameObject = this.dicAircrafts[combatAircraft.GetUID()];
-				if (gameObject)
+				GameObject aircraftObject = this.dicAircrafts[combatAircraft.GetUID()];
+				if (aircraftObject)
 				{
-					gameObject.SetActive(true);
+					aircraftObject.SetActive(true);
 					if (isAttacker)
 					{
-						gameObject.transform.position = Center[iPositionLine] + ((num2 == 0) ? (Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (-Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
-						gameObject.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+						aircraftObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (-Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
+						aircraftObject.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
 					}
 					else
 					{
-						gameObject.transform.position = Center[iPositionLine] + ((num2 == 0) ? (-Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
-						gameObject.transform.localRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
+						aircraftObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (-Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
+						aircraftObject.transform.localRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
 					}
-					BattleAircraft component = gameObject.GetComponent<BattleAircraft>();
-					if (component)
+					BattleAircraft battleAircraft = aircraftObject.GetComponent<BattleAircraft>();
+					if (battleAircraft)
 					{
-						component.setLinePos(iPositionLine, i + 1);
-						component._N3DFReplayHPDlg.gameObject.SetActive(true);
-						component.Picking(false);
-						component.LookAtCamera(camera);
+						battleAircraft.setLinePos(iPositionLine, i + 1);
+						battleAircraft._N3DFReplayHPDlg.gameObject.SetActive(true);
+						battleAircraft.Picking(false);
+						battleAircraft.LookAtCamera(camera);
 					}
 				}
 			}
@@ -806,37 +806,37 @@ public partial class ReplayBattleStage_Radar : CoState
 			{
 				continue;
 			}
-			int num2 = i % 2;
+			int sideIndex = i % 2;
 			if (this.dicShips.ContainsKey(combatShip.GetUID()))
 			{
-				GameObject gameObject = this.dicShips[combatShip.GetUID()];
-				if (gameObject)
+				GameObject shipObject = this.dicShips[combatShip.GetUID()];
+				if (shipObject)
 				{
-					gameObject.SetActive(true);
+					shipObject.SetActive(true);
 					if (isAttacker)
 					{
 						// Even indices go toward OffsetR and odd ones toward OffsetL. When the
 						// count is even, Num is 0.5, which adds half an offset to the even side
 						// and subtracts half an offset on the odd side. With a count of 3, Num is
 						// 0 and the rows use whole offsets only.
-						gameObject.transform.position = Center[iPositionLine] + ((num2 == 0) ? (Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (-Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
-						gameObject.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+						shipObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (-Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
+						shipObject.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
 					}
 					else
 					{
 						// The defender mirrors the attacker: the sign of Num is flipped and the
 						// object is turned 180 degrees about Y to face the other side.
-						gameObject.transform.position = Center[iPositionLine] + ((num2 == 0) ? (-Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
-						gameObject.transform.localRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
+						shipObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (-Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
+						shipObject.transform.localRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
 					}
-					BattleShip component = gameObject.GetComponent<BattleShip>();
-					if (component)
+					BattleShip battleShip = shipObject.GetComponent<BattleShip>();
+					if (battleShip)
 					{
 						// The slot number passed here is 1-based, i + 1.
-						component.setLinePos(iPositionLine, i + 1);
-						component._N3DFReplayHPDlg.gameObject.SetActive(true);
-						component.Picking(false);
-						component.LookAtCamera(camera);
+						battleShip.setLinePos(iPositionLine, i + 1);
+						battleShip._N3DFReplayHPDlg.gameObject.SetActive(true);
+						battleShip.Picking(false);
+						battleShip.LookAtCamera(camera);
 					}
 				}
 			}
