@@ -58,8 +58,7 @@ public class TradeCityGridTaxItem : InfinityGridItem
 		// The field is cached so that BindEvents and InputEvent can reach it. InputEvent looks it
 		// up again if it is still null.
 		this.inputLabelNum = this.GetControl<UIInput>(TradeCityGridTaxItem.Components.Label_UseNum);
-		bool flag = this.inputLabelNum != null;
-		if (flag)
+		if (this.inputLabelNum != null)
 		{
 			// The field keeps its idle text color while it is being edited.
 			this.inputLabelNum.activeTextColor = this.inputLabelNum.defaultColor;
@@ -81,40 +80,34 @@ public class TradeCityGridTaxItem : InfinityGridItem
 
 	public void InputEvent()
 	{
-		bool flag = this.inputLabelNum == null;
-		if (flag)
+		if (this.inputLabelNum == null)
 		{
 			this.inputLabelNum = this.GetControl<UIInput>(TradeCityGridTaxItem.Components.Label_UseNum);
 		}
-		bool flag2 = this.inputLabelNum == null;
-		if (!flag2)
+		if (!(this.inputLabelNum == null))
 		{
-			bool flag3 = this.info == null;
-			if (!flag3)
+			if (!(this.info == null))
 			{
-				bool flag4 = this.info.TradeItemInfo == null;
-				if (!flag4)
+				if (!(this.info.TradeItemInfo == null))
 				{
-					int num = 0;
-					// When parsing fails (empty or non-numeric text), num ends up 0, so the tax
+					int typedTax = 0;
+					// When parsing fails (empty or non-numeric text), typedTax ends up 0, so the tax
 					// becomes 0.
-					int.TryParse(this.inputLabelNum.value, out num);
+					int.TryParse(this.inputLabelNum.value, out typedTax);
 					// The value is clamped to 0..maxTax. For example, with maxTax 30 a typed 45
 					// becomes 30 and a typed -5 becomes 0.
-					bool flag5 = num > this.info.maxTax;
-					if (flag5)
+					if (typedTax > this.info.maxTax)
 					{
-						num = this.info.maxTax;
+						typedTax = this.info.maxTax;
 					}
-					bool flag6 = num < 0;
-					if (flag6)
+					if (typedTax < 0)
 					{
-						num = 0;
+						typedTax = 0;
 					}
 					// Writing the clamped value back replaces whatever out-of-range text was
 					// typed.
-					this.inputLabelNum.value = num.ToString();
-					this.info.TradeItemInfo.Tax = num;
+					this.inputLabelNum.value = typedTax.ToString();
+					this.info.TradeItemInfo.Tax = typedTax;
 					UIProgressBar slider = this.GetControl<UISlider>(TradeCityGridTaxItem.Components.Slider_Quantity);
 					// The slider shows the tax as a fraction of maxTax. For example, 15 of 30
 					// gives 0.5.
@@ -127,27 +120,23 @@ public class TradeCityGridTaxItem : InfinityGridItem
 	public override void SetGridData(object[] obj)
 	{
 		// Rows whose item-name label was never bound are left untouched.
-		bool flag = this.GetControl<UILabel>(TradeCityGridTaxItem.Components.Label_Itemname) == null;
-		if (!flag)
+		if (!(this.GetControl<UILabel>(TradeCityGridTaxItem.Components.Label_Itemname) == null))
 		{
 			base.SetGridData(obj);
 			// The row info arrives in obj[1]. If it is not a TradeCityGridTaxItemInfo, info is
 			// null and no labels are set.
 			this.info = (obj[1] as TradeCityGridTaxItemInfo);
-			bool flag2 = this.info == null;
-			if (!flag2)
+			if (!(this.info == null))
 			{
-				int num = this.info.maxFreight;
-				int num2 = NrTSingleton<User>.Instance.GetWareHouseMaxAmount() - (NrTSingleton<User>.Instance.GetWareHouseCurAmount() + this.info.curShipGroupFreight);
-				bool flag3 = num2 < num && num2 > 0;
-				if (flag3)
+				int freightLimit = this.info.maxFreight;
+				int wareHouseSpace = NrTSingleton<User>.Instance.GetWareHouseMaxAmount() - (NrTSingleton<User>.Instance.GetWareHouseCurAmount() + this.info.curShipGroupFreight);
+				if (wareHouseSpace < freightLimit && wareHouseSpace > 0)
 				{
-					num = num2;
+					freightLimit = wareHouseSpace;
 				}
-				bool flag4 = num2 <= 0;
-				if (flag4)
+				if (wareHouseSpace <= 0)
 				{
-					num = this.info.maxFreight;
+					freightLimit = this.info.maxFreight;
 				}
 				this.SetText(TradeCityGridTaxItem.Components.Label_Itemname, NTextManager.Instance.GetText(this.info.TradeItemDataInfo.Name));
 				this.GetGameObject(TradeCityGridTaxItem.Components.Label_ItemNum).gameObject.SetActive(true);
@@ -184,16 +173,13 @@ public class TradeCityGridTaxItem : InfinityGridItem
 
 	private void OnPlus()
 	{
-		bool flag = this.info == null;
-		if (!flag)
+		if (!(this.info == null))
 		{
 			// curTax never goes above maxTax. The slider is then set to curTax / maxTax.
-			bool flag2 = this.info.curTax > this.info.maxTax;
-			if (!flag2)
+			if (!(this.info.curTax > this.info.maxTax))
 			{
 				this.info.curTax++;
-				bool flag3 = this.info.curTax > this.info.maxTax;
-				if (flag3)
+				if (this.info.curTax > this.info.maxTax)
 				{
 					this.info.curTax = this.info.maxTax;
 				}
@@ -206,16 +192,13 @@ public class TradeCityGridTaxItem : InfinityGridItem
 
 	private void OnMinus()
 	{
-		bool flag = this.info == null;
-		if (!flag)
+		if (!(this.info == null))
 		{
 			// curTax never drops below 0. The slider is then set to curTax / maxTax.
-			bool flag2 = this.info.curTax < 0;
-			if (!flag2)
+			if (!(this.info.curTax < 0))
 			{
 				this.info.curTax--;
-				bool flag3 = this.info.curTax < 0;
-				if (flag3)
+				if (this.info.curTax < 0)
 				{
 					this.info.curTax = 0;
 				}
@@ -239,8 +222,7 @@ public class TradeCityGridTaxItem : InfinityGridItem
 	private void OnVolume()
 	{
 		TradeCityTaxDlg tradeCityTaxDlg = UIFormManager.Instance.FindUIForm<TradeCityTaxDlg>("TradeCityTaxDlg");
-		bool flag = tradeCityTaxDlg != null;
-		if (flag)
+		if (tradeCityTaxDlg != null)
 		{
 			TradeCityHistoryPopupDlg tradeCityHistoryPopupDlg = UIFormManager.Instance.OpenUIForm<TradeCityHistoryPopupDlg>("TradeCityHistoryPopupDlg", "UI Root", true);
 			tradeCityHistoryPopupDlg.SetHistoryData(this.info.TradeCityKind, this.info.TradeItemInfo.ItemKind, tradeCityTaxDlg.GetHistoryList(this.info.TradeItemInfo.ItemKind));
@@ -266,8 +248,7 @@ public class TradeCityGridTaxItem : InfinityGridItem
 	private void UpdateTradeItemInfoList(GameObject pSender)
 	{
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-		bool flag = !this.bShowExtensionWindow;
-		if (flag)
+		if (!this.bShowExtensionWindow)
 		{
 			this.bShowExtensionWindow = true;
 		}
@@ -277,8 +258,7 @@ public class TradeCityGridTaxItem : InfinityGridItem
 		}
 		// The extension window is refilled only when it has just been opened.
 		this.SetExtensionWindow(this.bShowExtensionWindow, 0);
-		bool flag2 = !this.bShowExtensionWindow;
-		if (!flag2)
+		if (this.bShowExtensionWindow)
 		{
 			this.UpdateExtWindowItem();
 		}
@@ -289,8 +269,7 @@ public class TradeCityGridTaxItem : InfinityGridItem
 	/// </summary>
 	private int CalcProfit(long buyPrice, long sellPrice)
 	{
-		int num = Mathf.RoundToInt((float)(sellPrice - buyPrice) / (float)buyPrice * 100f);
-		return num;
+		return Mathf.RoundToInt((float)(sellPrice - buyPrice) / (float)buyPrice * 100f);
 	}
 
 	private void MoveTradeCity(ExtWindowItem_TradeCityRecommandInfo info)
