@@ -298,11 +298,9 @@ public class TradeCityInfoDlg : UIForm
 
         // Shows the current and required count per slot with thousands separators, e.g. "1,200 /
         // 5,000", which puts the slider at 0.24.
-        string str1 = string.Format("{0} / {1}", PublicUIMethod.ThousandSeparateString(tradeCityInfo.MissileCountSlot1), PublicUIMethod.ThousandSeparateString(data.Missile01Count));
-        SetText(TradeCityInfoDlg.Components.Label_ProgressMissile1, str1);
+        SetText(TradeCityInfoDlg.Components.Label_ProgressMissile1, string.Format("{0} / {1}", PublicUIMethod.ThousandSeparateString(tradeCityInfo.MissileCountSlot1), PublicUIMethod.ThousandSeparateString(data.Missile01Count)));
 
-        string str2 = string.Format("{0} / {1}", PublicUIMethod.ThousandSeparateString(tradeCityInfo.MissileCountSlot2), PublicUIMethod.ThousandSeparateString(data.Missile02Count));
-        SetText(TradeCityInfoDlg.Components.Label_ProgressMissile2, str2);
+        SetText(TradeCityInfoDlg.Components.Label_ProgressMissile2, string.Format("{0} / {1}", PublicUIMethod.ThousandSeparateString(tradeCityInfo.MissileCountSlot2), PublicUIMethod.ThousandSeparateString(data.Missile02Count)));
 
         // Slider ratios are not clamped.
         _slderMissileCount1.value = (float)tradeCityInfo.MissileCountSlot1 / (float)data.Missile01Count;
