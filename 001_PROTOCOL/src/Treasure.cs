@@ -28,17 +28,17 @@ public class Treasure
 		this._itemKind = itemKind;
 		this._setKind = setKind;
 		this._setPosition = setPosition;
-		int num = this._setKind - 1;
+		int setIndex = this._setKind - 1;
 		int length = Datas.TreasureCollectionInfo.Length;
 		// Ids are laid out in blocks per control type, 5 slots per set: name from 1, level 31, exp
 		// 61, button 91, sprite 122. A 30-id block fits 6 sets. For example, setKind 2 at position
 		// 3 gives button id 91 + 5 + 2 = 98. setPosition must be 1..5.
-		this._button = page.GetPageControl<UIButton>((GridItem_TreasureBookPage.Components)(91 + num * 5 + this._setPosition - 1));
-		this._name = page.GetPageControl<UILabel>((GridItem_TreasureBookPage.Components)(1 + num * 5 + this._setPosition - 1));
-		this._level = page.GetPageControl<UILabel>((GridItem_TreasureBookPage.Components)(31 + num * 5 + this._setPosition - 1));
-		this._exp = page.GetPageControl<UIProgressBar>((GridItem_TreasureBookPage.Components)(61 + num * 5 + this._setPosition - 1));
-		this._sprite = page.GetPageControl<UISprite>((GridItem_TreasureBookPage.Components)(122 + num * 5 + this._setPosition - 1));
-		page.PageBindEvent<UIButton>((GridItem_TreasureBookPage.Components)(91 + num * 5 + this._setPosition - 1), new EventDelegate.Callback(this.Button_Click));
+		this._button = page.GetPageControl<UIButton>((GridItem_TreasureBookPage.Components)(91 + setIndex * 5 + this._setPosition - 1));
+		this._name = page.GetPageControl<UILabel>((GridItem_TreasureBookPage.Components)(1 + setIndex * 5 + this._setPosition - 1));
+		this._level = page.GetPageControl<UILabel>((GridItem_TreasureBookPage.Components)(31 + setIndex * 5 + this._setPosition - 1));
+		this._exp = page.GetPageControl<UIProgressBar>((GridItem_TreasureBookPage.Components)(61 + setIndex * 5 + this._setPosition - 1));
+		this._sprite = page.GetPageControl<UISprite>((GridItem_TreasureBookPage.Components)(122 + setIndex * 5 + this._setPosition - 1));
+		page.PageBindEvent<UIButton>((GridItem_TreasureBookPage.Components)(91 + setIndex * 5 + this._setPosition - 1), new EventDelegate.Callback(this.Button_Click));
 	}
 
 	/// <summary>
