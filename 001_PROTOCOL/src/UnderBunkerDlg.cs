@@ -1161,7 +1161,7 @@ public class UnderBunkerDlg : UIForm
     {
         if (TerritoryUnit != null)
         {   
-            var enumerator1 = _TerInfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
+            var territoryEnumerator = _TerInfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
 
             #region [ 1) TerritoryUnit을 Bunker로 옮기는 작업 ]
             // In this branch the territory grid slot that held the outgoing unit, matched by the
@@ -1169,12 +1169,12 @@ public class UnderBunkerDlg : UIForm
             // redrawn, not only the swapped one.
             if (BunkerUnit != null)     // Bunker 인원이 비어 있지 않는 상태에서 Unit을 옮길 경우에는 슬롯 위치는 그대로이고 Ship 정보만 변경된다.
             {
-                while (enumerator1.MoveNext())
+                while (territoryEnumerator.MoveNext())
                 {
-                    if (enumerator1.Current == null || enumerator1.Current._idx == -1 || enumerator1.Current._obj == null)
+                    if (territoryEnumerator.Current == null || territoryEnumerator.Current._idx == -1 || territoryEnumerator.Current._obj == null)
                         continue;
                     
-                    GridItem_TerritoryUnit item = enumerator1.Current._obj.GetComponent<GridItem_TerritoryUnit>();
+                    GridItem_TerritoryUnit item = territoryEnumerator.Current._obj.GetComponent<GridItem_TerritoryUnit>();
                     if (item == null)
                         continue;
 
@@ -1199,12 +1199,12 @@ public class UnderBunkerDlg : UIForm
             }
             else                        // Bunker 유닛이 비어 있는 상태에서 유닛을 옮길 경우는 비어 있는 슬롯 한 지점에만 배치된다.
             {
-                while (enumerator1.MoveNext())
+                while (territoryEnumerator.MoveNext())
                 {
-                    if (enumerator1.Current == null || enumerator1.Current._idx == -1 || enumerator1.Current._obj == null)
+                    if (territoryEnumerator.Current == null || territoryEnumerator.Current._idx == -1 || territoryEnumerator.Current._obj == null)
                         continue;
 
-                    GridItem_TerritoryUnit item = enumerator1.Current._obj.GetComponent<GridItem_TerritoryUnit>();
+                    GridItem_TerritoryUnit item = territoryEnumerator.Current._obj.GetComponent<GridItem_TerritoryUnit>();
                     if (item == null)
                         continue;
 
@@ -1227,16 +1227,16 @@ public class UnderBunkerDlg : UIForm
 
         #region - 2 BunkerUnit 을 Territory로 옮기는 작업
 
-        var enumerator2 = _Bunker_InfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
+        var bunkerEnumerator = _Bunker_InfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
         if ( BunkerUnit != null )   // 채워진 슬롯은  넣고자 하는 유닛을 찾아서 한 클릭 지점에 넣어준다.
         {
             
-            while (enumerator2.MoveNext())
+            while (bunkerEnumerator.MoveNext())
             {
-                if (enumerator2.Current == null || enumerator2.Current._idx == -1 || enumerator2.Current._obj == null)
+                if (bunkerEnumerator.Current == null || bunkerEnumerator.Current._idx == -1 || bunkerEnumerator.Current._obj == null)
                     continue;
 
-                GridItem_BunkerUnit item = enumerator2.Current._obj.GetComponent<GridItem_BunkerUnit>();
+                GridItem_BunkerUnit item = bunkerEnumerator.Current._obj.GetComponent<GridItem_BunkerUnit>();
                 if (item == null)
                     continue;
 
@@ -1333,19 +1333,19 @@ public class UnderBunkerDlg : UIForm
     {
         if (TerritorySquadron != null)
         {
-            var enumerator1 = _TerInfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
+            var territoryEnumerator = _TerInfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
 
             #region [ 1) TerritoryUnit을 Bunker로 옮기는 작업 ]
             // A bunker squadron with an aircraft kind of 0 or less counts as no unit here, the
             // same as a null one.
             if (BunkerSquadron != null && BunkerSquadron.m_iAircraftKind > 0)     // Bunker 인원이 비어 있지 않는 상태에서 Unit을 옮길 경우에는 슬롯 위치는 그대로이고 Ship 정보만 변경된다.
             {
-                while (enumerator1.MoveNext())
+                while (territoryEnumerator.MoveNext())
                 {
-                    if (enumerator1.Current == null || enumerator1.Current._idx == -1 || enumerator1.Current._obj == null)
+                    if (territoryEnumerator.Current == null || territoryEnumerator.Current._idx == -1 || territoryEnumerator.Current._obj == null)
                         continue;
 
-                    GridItem_TerritoryUnit item = enumerator1.Current._obj.GetComponent<GridItem_TerritoryUnit>();
+                    GridItem_TerritoryUnit item = territoryEnumerator.Current._obj.GetComponent<GridItem_TerritoryUnit>();
                     if (item == null)
                         continue;
 
@@ -1368,12 +1368,12 @@ public class UnderBunkerDlg : UIForm
             }
             else                        // Bunker 유닛이 비어 있는 상태에서 유닛을 옮길 경우는 비어 있는 슬롯 한 지점에만 배치된다.
             {
-                while (enumerator1.MoveNext())
+                while (territoryEnumerator.MoveNext())
                 {
-                    if (enumerator1.Current == null || enumerator1.Current._idx == -1 || enumerator1.Current._obj == null)
+                    if (territoryEnumerator.Current == null || territoryEnumerator.Current._idx == -1 || territoryEnumerator.Current._obj == null)
                         continue;
 
-                    GridItem_TerritoryUnit item = enumerator1.Current._obj.GetComponent<GridItem_TerritoryUnit>();
+                    GridItem_TerritoryUnit item = territoryEnumerator.Current._obj.GetComponent<GridItem_TerritoryUnit>();
                     if (item == null)
                         continue;
 
@@ -1396,15 +1396,15 @@ public class UnderBunkerDlg : UIForm
 
         #region - 2 BunkerUnit 을 Territory로 옮기는 작업
 
-        var enumerator2 = _Bunker_InfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
+        var bunkerEnumerator = _Bunker_InfinityGrid._rollingObjManager.RollingObjList.GetEnumerator();
         if (BunkerSquadron != null && BunkerSquadron.m_iAircraftKind > 0)   // 채워진 슬롯은  넣고자 하는 유닛을 찾아서 한 클릭 지점에 넣어준다.
         {
-            while (enumerator2.MoveNext())
+            while (bunkerEnumerator.MoveNext())
             {
-                if (enumerator2.Current == null || enumerator2.Current._idx == -1 || enumerator2.Current._obj == null)
+                if (bunkerEnumerator.Current == null || bunkerEnumerator.Current._idx == -1 || bunkerEnumerator.Current._obj == null)
                     continue;
 
-                GridItem_BunkerUnit item = enumerator2.Current._obj.GetComponent<GridItem_BunkerUnit>();
+                GridItem_BunkerUnit item = bunkerEnumerator.Current._obj.GetComponent<GridItem_BunkerUnit>();
                 if (item == null)
                     continue;
 
@@ -1501,13 +1501,13 @@ public class UnderBunkerDlg : UIForm
         List<System.Object> EmptyList = new List<System.Object>();
 
         // 전 슬롯 읽어서 정렬
-        var enumerator2 = _Bunker_lstGridItem.GetEnumerator();
-        while (enumerator2.MoveNext())
+        var bunkerEnumerator = _Bunker_lstGridItem.GetEnumerator();
+        while (bunkerEnumerator.MoveNext())
         {
-            if (enumerator2.Current == null)
+            if (bunkerEnumerator.Current == null)
                 continue;
 
-            GridItem_BunkerUnitInfo_Ship info = enumerator2.Current as GridItem_BunkerUnitInfo_Ship;
+            GridItem_BunkerUnitInfo_Ship info = bunkerEnumerator.Current as GridItem_BunkerUnitInfo_Ship;
             if (info != null)
             {
                 // Only slots that have no ship and are not open go to EmptyList, so empty and
@@ -1677,13 +1677,13 @@ public class UnderBunkerDlg : UIForm
         List<System.Object> EmptyList = new List<System.Object>();
         
         // 전 슬롯 읽어서 정렬
-        var enumerator2 = _Bunker_lstGridItem.GetEnumerator();
-        while (enumerator2.MoveNext())
+        var bunkerEnumerator = _Bunker_lstGridItem.GetEnumerator();
+        while (bunkerEnumerator.MoveNext())
         {
-            if (enumerator2.Current == null)
+            if (bunkerEnumerator.Current == null)
                 continue;
 
-            GridItem_BunkerUnitInfo_Squadron info = enumerator2.Current as GridItem_BunkerUnitInfo_Squadron;
+            GridItem_BunkerUnitInfo_Squadron info = bunkerEnumerator.Current as GridItem_BunkerUnitInfo_Squadron;
             if (info != null)
             {
                 if (info.m_Squadron == null && info.m_Type != GridItem_BunkerUnitInfo.GridItem_Type.eTypeOpen)
