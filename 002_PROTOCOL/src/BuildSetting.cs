@@ -31,15 +31,15 @@ public class BS_Build : IBSItem
 
     public override string ToString()
     {
-        string str = string.Empty;
-        str = str + "buildTarget : " + NBuildSettings.Instance.buildTarget;
-        str = str + "\n";
-        str = str + "binaryName : " + NBuildSettings.Instance.binaryName;
-        str = str + "\n";
-        str = str + "OutPath : " + NBuildSettings.Instance.OutPath;
-        str = str + "\n";
-        str = str + "DebugBuild : " + NBuildSettings.Instance.DebugBuild;
-        return (str + "\n");
+        string summary = string.Empty;
+        summary = summary + "buildTarget : " + NBuildSettings.Instance.buildTarget;
+        summary = summary + "\n";
+        summary = summary + "binaryName : " + NBuildSettings.Instance.binaryName;
+        summary = summary + "\n";
+        summary = summary + "OutPath : " + NBuildSettings.Instance.OutPath;
+        summary = summary + "\n";
+        summary = summary + "DebugBuild : " + NBuildSettings.Instance.DebugBuild;
+        return (summary + "\n");
     }
 }
 
@@ -72,13 +72,13 @@ public class BS_ExcludeAtDataPath : IBSItem
 
     public override string ToString()
     {
-        string str = string.Empty;
-        foreach (string str2 in this.excludeAtDataPath)
+        string summary = string.Empty;
+        foreach (string path in this.excludeAtDataPath)
         {
-            str = str + "excludeAtDataPath : " + str2;
-            str = str + "\n";
+            summary = summary + "excludeAtDataPath : " + path;
+            summary = summary + "\n";
         }
-        return str;
+        return summary;
     }
 }
 
@@ -153,11 +153,11 @@ public class BS_NPatch : IBSItem
 
     public override string ToString()
     {
-        string str = string.Empty;
-        str = str + "Type : " + this.type;
-        str = str + "\n";
-        str = str + "RootPath : " + this.rootPath;
-        return (str + "\n");
+        string summary = string.Empty;
+        summary = summary + "Type : " + this.type;
+        summary = summary + "\n";
+        summary = summary + "RootPath : " + this.rootPath;
+        return (summary + "\n");
     }
 }
 
@@ -201,27 +201,27 @@ public class BS_PlayerSettings : IBSItem
 
     public override string ToString()
     {
-        string str = string.Empty;
-        str = str + "productName : " + this.productName;
-        str = str + "\n";
-        str = str + "companyName : " + this.companyName;
-        str = str + "\n";
-        str = str + "_UIOrientation : " + this._UIOrientation;
-        str = str + "\n";
-        str = str + "defineSymbols : " + this.defineSymbols;
-        str = str + "\n";
-        str = str + "bundleIdentifier : " + this.bundleIdentifier;
-        str = str + "\n";
-        str = str + "bundleVersion : " + this.bundleVersion;
-        str = str + "\n";
-        str = str + "android.keystoreName : " + this.android.keystoreName;
-        str = str + "\n";
-        str = str + "android.keystorePass : " + this.android.keystorePass;
-        str = str + "\n";
-        str = str + "android.keyaliasName : " + this.android.keyaliasName;
-        str = str + "\n";
-        str = str + "android.keyaliasPass : " + this.android.keyaliasPass;
-        return (str + "\n");
+        string summary = string.Empty;
+        summary = summary + "productName : " + this.productName;
+        summary = summary + "\n";
+        summary = summary + "companyName : " + this.companyName;
+        summary = summary + "\n";
+        summary = summary + "_UIOrientation : " + this._UIOrientation;
+        summary = summary + "\n";
+        summary = summary + "defineSymbols : " + this.defineSymbols;
+        summary = summary + "\n";
+        summary = summary + "bundleIdentifier : " + this.bundleIdentifier;
+        summary = summary + "\n";
+        summary = summary + "bundleVersion : " + this.bundleVersion;
+        summary = summary + "\n";
+        summary = summary + "android.keystoreName : " + this.android.keystoreName;
+        summary = summary + "\n";
+        summary = summary + "android.keystorePass : " + this.android.keystorePass;
+        summary = summary + "\n";
+        summary = summary + "android.keyaliasName : " + this.android.keyaliasName;
+        summary = summary + "\n";
+        summary = summary + "android.keyaliasPass : " + this.android.keyaliasPass;
+        return (summary + "\n");
     }
 
     public class Android
@@ -297,31 +297,31 @@ public class BS_ProjectCOF : IBSItem
 
     public override string ToString()
     {
-        string str = string.Empty;
-        str = str + "ServerName : " + this.ServerName;
-        str = str + "\n";
-        str = str + "ServerIP : " + this.ServerIP;
-        str = str + "\n";
-        str = str + "ServerPort : " + this.ServerPort;
-        str = str + "\n";
-        str = str + "AuthServerIP : " + this.AuthServerIP;
-        str = str + "\n";
-        str = str + "AuthServerPort : " + this.AuthServerPort;
-        str = str + "\n";
-        str = str + "External : " + this.External;
-        str = str + "\n";
-        str = str + "ServerIP : " + this.ServerIP;
-        str = str + "\n";
-        str = str + "Version : " + this.Version;
-        str = str + "\n";
-        str = str + "AppVersion : " + this.AppVersion;
-        str = str + "\n";
-        str = str + "StorageServerIP : " + this.StorageServerIP;
-        str = str + "\n";
-        str = str + "StorageServerPort : " + this.StorageServerPort;
-        str = str + "\n";
-        str = str + "WasUrl : " + this.WasUrl;
-        return (str + "\n");
+        string summary = string.Empty;
+        summary = summary + "ServerName : " + this.ServerName;
+        summary = summary + "\n";
+        summary = summary + "ServerIP : " + this.ServerIP;
+        summary = summary + "\n";
+        summary = summary + "ServerPort : " + this.ServerPort;
+        summary = summary + "\n";
+        summary = summary + "AuthServerIP : " + this.AuthServerIP;
+        summary = summary + "\n";
+        summary = summary + "AuthServerPort : " + this.AuthServerPort;
+        summary = summary + "\n";
+        summary = summary + "External : " + this.External;
+        summary = summary + "\n";
+        summary = summary + "ServerIP : " + this.ServerIP;
+        summary = summary + "\n";
+        summary = summary + "Version : " + this.Version;
+        summary = summary + "\n";
+        summary = summary + "AppVersion : " + this.AppVersion;
+        summary = summary + "\n";
+        summary = summary + "StorageServerIP : " + this.StorageServerIP;
+        summary = summary + "\n";
+        summary = summary + "StorageServerPort : " + this.StorageServerPort;
+        summary = summary + "\n";
+        summary = summary + "WasUrl : " + this.WasUrl;
+        return (summary + "\n");
     }
 }
 
@@ -487,14 +487,14 @@ public class NBuildSettings
         if (asset != null)
         {
             string text = asset.text;
-            bool flag = false;
+            bool loaded = false;
             NDataReader reader = new NDataReader();
             if (reader.LoadFrom(text))
             {
-                flag = this.LoadContext(ref reader);
+                loaded = this.LoadContext(ref reader);
             }
-            this.isLoadAtResources = flag;
-            return flag;
+            this.isLoadAtResources = loaded;
+            return loaded;
         }
         return false;
     }
@@ -526,16 +526,16 @@ public class NBuildSettings
             }
             File.Copy(buildsetFileName, this.EmbededPath, true);
         }
-        bool flag = false;
+        bool isLoaded = false;
         NDataReader reader = new NDataReader();
         if (reader.Load(buildsetFileName))
         {
             // Reset first, so the items actually reparse; otherwise LoadContext would stop at the
             // first item already loaded.
             this.ChangeItemUnload();
-            flag = this.LoadContext(ref reader);
+            isLoaded = this.LoadContext(ref reader);
         }
-        if (flag)
+        if (isLoaded)
         {
             Debug.Log("Success BuildSettings! - " + buildsetFileName);
         }
@@ -543,7 +543,7 @@ public class NBuildSettings
         {
             Debug.LogError("Failed BuildSettings! - " + buildsetFileName);
         }
-        return flag;
+        return isLoaded;
     }
 
     /// <summary>
@@ -558,8 +558,7 @@ public class NBuildSettings
             {
                 return true;
             }
-            bool flag = item.Load(ndr);
-            if (!flag)
+            if (!item.Load(ndr))
             {
                 return false;
             }
