@@ -225,46 +225,46 @@ public class ChallengeDoorDlg : UIForm
 
 	private void InitPage()
 	{
-		GameObject gameObject = GetGameObject(Components.Sprite_On);
-		if (gameObject == null)
+		GameObject beadTemplate = GetGameObject(Components.Sprite_On);
+		if (beadTemplate == null)
 		{
 			return;
 		}
-		GameObject gameObject2 = GetGameObject(Components.Sprite_Black);
-		if (gameObject2 == null)
+		GameObject backTemplate = GetGameObject(Components.Sprite_Black);
+		if (backTemplate == null)
 		{
 			return;
 		}
 		// Copies inherit the template's active state, so copied beads start hidden and copied
 		// backs start shown.
-		gameObject.SetActive(false);
-		gameObject2.SetActive(true);
+		beadTemplate.SetActive(false);
+		backTemplate.SetActive(true);
 		for (int i = 0; i < LegendEmperorInfo.MaxPeriod(); i++)
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(gameObject);
+			GameObject bead = UnityEngine.Object.Instantiate(beadTemplate);
 			// Assigning transform.parent keeps world scale, so local scale is reset to one
 			// afterwards.
-			gameObject3.transform.parent = gameObject.transform.parent;
-			gameObject3.transform.localScale = Vector3.one;
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(gameObject2);
-			gameObject4.transform.parent = gameObject.transform.parent;
-			gameObject4.transform.localScale = Vector3.one;
+			bead.transform.parent = beadTemplate.transform.parent;
+			bead.transform.localScale = Vector3.one;
+			GameObject back = UnityEngine.Object.Instantiate(backTemplate);
+			back.transform.parent = beadTemplate.transform.parent;
+			back.transform.localScale = Vector3.one;
 			// Periods are 1-based to match _currentPeriod.
-			_beads.Add(new PageBead(gameObject3, gameObject4, i + 1));
+			_beads.Add(new PageBead(bead, back, i + 1));
 		}
-		UpdateBeadPosition(gameObject.transform.localPosition, 30f);
+		UpdateBeadPosition(beadTemplate.transform.localPosition, 30f);
 	}
 
 	private void UpdateBeadPosition(Vector3 original, float padding)
 	{
 		if (_beads.Count != 0)
 		{
-			// Centres the row on the template. With 5 beads and padding 30, num is 2 and the
+			// Centres the row on the template. With 5 beads and padding 30, centerIndex is 2 and the
 			// offsets are -60, -30, 0, 30, 60; with 4 beads they are -45, -15, 15, 45.
-			float num = (_beads.Count - 1) / 2f;
+			float centerIndex = (_beads.Count - 1) / 2f;
 			for (int i = 0; i < _beads.Count; i++)
 			{
-				float x = original.x + (i - num) * padding;
+				float x = original.x + (i - centerIndex) * padding;
 				_beads[i].UpdatePosition(new Vector3(x, original.y, original.z));
 			}
 		}
