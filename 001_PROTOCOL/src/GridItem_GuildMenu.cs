@@ -221,12 +221,12 @@ public class GridItem_GuildMenu : InfinityGridItem
         // The count is read once the accumulated time passes 0.2, then the timer restarts from 0.
         if(updateRallyTime > 0.2f)
         {
-            int num = NrTSingleton<GuildManager>.Instance.GetGuild().GetAttackRallyCount();
+            int rallyCount = NrTSingleton<GuildManager>.Instance.GetGuild().GetAttackRallyCount();
             // The badge is shown only for a positive count and hidden otherwise.
-            if (num > 0)
+            if (rallyCount > 0)
             {
                 _objRallyNum.SetActive(true);
-                _lblRallyNum.text = num.ToString();
+                _lblRallyNum.text = rallyCount.ToString();
             }
             else
             {
