@@ -533,7 +533,7 @@ public class GridItem_GuildResearchDetail : InfinityGridItem
                 var userAsset = PROTOCOL.FLATBUFFERS.ASSET.CreateASSET(FlatBuffers.NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil,
                                                                                                                                                              NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold);
 
-                var data = PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ.CreateGS_GUILD_REQUIRE_ASSET_UPDATE_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
+                return PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ.CreateGS_GUILD_REQUIRE_ASSET_UPDATE_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
                                                 (byte)SERVICE.ASSET_TYPE.ASSET_TYPE_SUPPORT,
                                                 _info._kind,
                                                 0,
@@ -541,7 +541,6 @@ public class GridItem_GuildResearchDetail : InfinityGridItem
                                                 supportAsset,
                                                 userSubAsset,
                                                 userAsset);
-                return data;
 			};
 
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ>(ePACKET_ID.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ, ePACKET_ID.GS_GUILD_REQUIRE_ASSET_UPDATE_REQ, func, false);
