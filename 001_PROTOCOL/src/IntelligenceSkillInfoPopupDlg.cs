@@ -101,18 +101,18 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 		SetText(Components.Label_Title, ValtaNix.NTextManager.Instance.GetText("UI_DAILY_EVENT_EXPLAIN"));
 		SetActive(Components.Label_Lv, false);
 		SetActive(Components.Label_Skilleffect, false);
-		List<object> list = new List<object>();
+		List<object> rowList = new List<object>();
 		// A blank line closes a group: numbering restarts at 1 and the last row draws a separator.
 		// "a\nb\n\nc" gives rows 1, 2 (with line), 1.
-		int num = 1;
+		int lineNumber = 1;
 		for (int i = 0; i < texts.Length; i++)
 		{
 			if (string.IsNullOrEmpty(texts[i]))
 			{
-				num = 1;
-				if (0 < list.Count)
+				lineNumber = 1;
+				if (0 < rowList.Count)
 				{
-					GridItem_SkillDetailInfo gridItem_SkillDetailInfo = list[list.Count - 1] as GridItem_SkillDetailInfo;
+					GridItem_SkillDetailInfo gridItem_SkillDetailInfo = rowList[rowList.Count - 1] as GridItem_SkillDetailInfo;
 					if (gridItem_SkillDetailInfo != null)
 					{
 						gridItem_SkillDetailInfo._drawLine = true;
@@ -120,12 +120,12 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 				}
 				continue;
 			}
-			List<string> list2 = new List<string>();
-			list2.Add(texts[i]);
-			list.Add(new GridItem_SkillDetailInfo(num, list2, null, 0, GridItem_SkillDetailInfo.DetailType.DailyEventDetail));
-			num++;
+			List<string> lineTexts = new List<string>();
+			lineTexts.Add(texts[i]);
+			rowList.Add(new GridItem_SkillDetailInfo(lineNumber, lineTexts, null, 0, GridItem_SkillDetailInfo.DetailType.DailyEventDetail));
+			lineNumber++;
 		}
-		_gridSkillDetail.InsertRange(0, list);
+		_gridSkillDetail.InsertRange(0, rowList);
 		_gridSkillDetail.JumpOnTarget(0);
 	}
 
