@@ -107,16 +107,16 @@ public class LetterWriteDlg : UIForm
 		}
 		// The guild display text has the form "[nickname]name", so a guild nickname of "AB" and a
 		// name of "Knights" show as "[AB]Knights".
-		string text = string.Format("[{0}]{1}", NrTSingleton<GuildManager>.Instance.GetGuildNickName(), NrTSingleton<GuildManager>.Instance.GetGuildName());
+		string guildDisplayName = string.Format("[{0}]{1}", NrTSingleton<GuildManager>.Instance.GetGuildNickName(), NrTSingleton<GuildManager>.Instance.GetGuildName());
 		this._listReceiverInfo.Clear();
 		// A guild entry carries UID 0. The _toGuildMember flag is what marks the letter for the
 		// whole guild.
-		this._listReceiverInfo.Add(new LetterReceiverInfo(0L, text, true));
+		this._listReceiverInfo.Add(new LetterReceiverInfo(0L, guildDisplayName, true));
 		if (null == this._inputReceiver)
 		{
 			return;
 		}
-		this._inputReceiver.value = text;
+		this._inputReceiver.value = guildDisplayName;
 	}
 
 	public void SetReceiver(LetterReceiverInfo info)
@@ -180,7 +180,7 @@ public class LetterWriteDlg : UIForm
 		// the end of it, after the loop has run.
 		Func<object> fnOffset = delegate
 		{
-			List<long> list = new List<long>();
+			List<long> receiverUIDs = new List<long>();
 			string receiverName = string.Empty;
 			for (int i = 0; i < this._listReceiverInfo.Count; i++)
 			{
@@ -197,7 +197,7 @@ public class LetterWriteDlg : UIForm
 					{
 						receiverName = this._listReceiverInfo[i]._receiverName;
 					}
-					list.Add(this._listReceiverInfo[i]._receiverUID);
+					receiverUIDs.Add(this._listReceiverInfo[i]._receiverUID);
 				}
 			}
 			StringBuilder stringBuilder = new StringBuilder();
@@ -218,7 +218,7 @@ public class LetterWriteDlg : UIForm
 			}
 			// FlatBuffers needs every vector finished before the table that refers to it is
 			// started. These vectors must therefore come before the Create call below.
-			VectorOffset newTitleVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverUIDVector(fBB, list.ToArray());
+			VectorOffset newTitleVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverUIDVector(fBB, receiverUIDs.ToArray());
 			VectorOffset titleVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateTitleVector(fBB, TKString.StringBytes(title));
 			VectorOffset contentsVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateContentsVector(fBB, TKString.StringBytes(contents));
 			VectorOffset receiverNameVector = PROTOCOL.FLATBUFFERS.GS_MAIL_PERSONAL_SEND_REQ.CreateReceiverNameVector(fBB, TKString.StringBytes(receiverName));
