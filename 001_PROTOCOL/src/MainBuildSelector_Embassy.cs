@@ -13,18 +13,18 @@ public class MainBuildSelector_Embassy : MainBuildSelectDlg.MainBuildSelector
 	/// </summary>
 	public override int GetButtonCount()
 	{
-		int num = 2;
+		int buttonCount = 2;
 		if (!_canWork())
 		{
-			return num;
+			return buttonCount;
 		}
 		Territory instance = NrTSingleton<Territory>.Instance;
 		if (instance.GetBuildLevelFromKind(10) >= 24)
 		{
-			return num;
+			return buttonCount;
 		}
 		AttachBuildUpgrade(10, MainBuildSelectDlg.Components.Button_02);
-		return ++num;
+		return ++buttonCount;
 	}
 
 	public override void BindUIEvents()
