@@ -195,9 +195,9 @@ public class MultipleGatherDlg : UIForm
         {                        
             // Ratio divided by 100 and rounded up, e.g. 1250 gives 13, then inserted into the
             // bonus name text.
-            double text1 = Math.Ceiling(_selectfieldResource.GetBonusRatio() / 100.0);
+            double bonusPercent = Math.Ceiling(_selectfieldResource.GetBonusRatio() / 100.0);
             string bonusText = string.Format(
-                NTextManager.Instance.GetText(ResourcesItem.BonusName), text1);
+                NTextManager.Instance.GetText(ResourcesItem.BonusName), bonusPercent);
             // NGUI colour tags wrap only the level prefix and number; the whole line is then
             // coloured for bonus or normal.
             SetText(Components.Label_Title, PublicUIMethod.GetNGUIColorString(string.Format("[FFD24C]{0}{1}[-] {2}", PublicUIMethod.GetLevelString(), ResourcesItem.Level, bonusText), PublicUIMethod.COLOR_FIELD_RESOURCE_BONUS));
@@ -396,8 +396,7 @@ public class MultipleGatherDlg : UIForm
                     // calls this delegate.
                     Func<object> func = delegate ()
                     {
-                        object obj = GS_FIELD_RESOURCE_REMAIN_COUNT_REQ.CreateGS_FIELD_RESOURCE_REMAIN_COUNT_REQ(NFlatBufferBuilder.FBB, _selectFieldObj.foBuild.x, _selectFieldObj.foBuild.y);
-                        return obj;
+                        return GS_FIELD_RESOURCE_REMAIN_COUNT_REQ.CreateGS_FIELD_RESOURCE_REMAIN_COUNT_REQ(NFlatBufferBuilder.FBB, _selectFieldObj.foBuild.x, _selectFieldObj.foBuild.y);
                     };
 
                     NFlatBufferBuilder.SendBytes<GS_FIELD_RESOURCE_REMAIN_COUNT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_RESOURCE_REMAIN_COUNT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_RESOURCE_REMAIN_COUNT_ACK, func, false);
@@ -440,8 +439,7 @@ public class MultipleGatherDlg : UIForm
 
         Func<object> func = delegate ()
         {
-            var info = GS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ.CreateGS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ(NFlatBufferBuilder.FBB, shipGroupID);
-            return info;
+            return GS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ.CreateGS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ(NFlatBufferBuilder.FBB, shipGroupID);
         };
         NFlatBufferBuilder.SendBytes<GS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_WITHDRAW_RESOURCE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_COMMAND_WITHDRAW_RESOURCE_ACK, func, false);
 
