@@ -805,7 +805,7 @@ public class OptionManager
             int width = ScreenResolutionStorage.deviceResolution.width * 1;
             int height = ScreenResolutionStorage.deviceResolution.height * 1;
             Resolution targetScreenResolution = new Resolution();
-            float num = ScreenResolutionStorage.OptimizeLowestResolution(out targetScreenResolution);
+            float resolutionFactor = ScreenResolutionStorage.OptimizeLowestResolution(out targetScreenResolution);
             // Both sides are scaled to 62.5% and truncated toward zero. For example, 1280×720
             // becomes 800×450.
             targetScreenResolution.width = (int)((float)targetScreenResolution.width * 0.625f);
@@ -813,7 +813,7 @@ public class OptionManager
             
             // The reduced size is applied only when the returned factor is below 1. Otherwise the
             // screen keeps its current resolution.
-            if (num >= 1f) 
+            if (resolutionFactor >= 1f) 
             {
             }
             else
