@@ -573,8 +573,8 @@ namespace PROTOCOL
                         for (int i = 0; i < items.Count; i++)
                         {
                             // Kinds with no ItemInfo entry get no row in the reward popup.
-                            var item2 = Datas.ItemInfo.Find(items[i].kind);
-                            if (item2 != null)
+                            var itemInfoData = Datas.ItemInfo.Find(items[i].kind);
+                            if (itemInfoData != null)
                             {
                                 header += string.Format("QuestKind : <color=cyan>{0}</color> \n", items[i].kind);
                                 pop_dlg.AddRewardListByItemKind(items[i].kind, items[i].num);
