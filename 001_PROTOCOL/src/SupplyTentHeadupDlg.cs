@@ -164,8 +164,7 @@ public class SupplyTentHeadupDlg : HeadupDlg
 
         object OnCreate()
         {
-            object data = GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
-            return data;
+            return GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
         }
 
         NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(
@@ -189,8 +188,7 @@ public class SupplyTentHeadupDlg : HeadupDlg
 
         object OnCreate()
         {
-            object data = GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, workID);
-            return data;
+            return GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, workID);
         }
 
         NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(
