@@ -62,9 +62,9 @@ public class TerritoryUnit_DropBoxAirPlane : TerritoryUnit
     // arrival.
     if (this.timeSpan <= checkTime)
       return;
-    float num = this.airPlaneSpeed * Time.deltaTime;
+    float step = this.airPlaneSpeed * Time.deltaTime;
     // MoveTowards never overshoots, so the exact equality check below is reached.
-    this.transform.localPosition = Vector3.MoveTowards(this.transform.localPosition, this.airPlaneDesPos, num);
+    this.transform.localPosition = Vector3.MoveTowards(this.transform.localPosition, this.airPlaneDesPos, step);
     if (!(this.transform.localPosition == this.airPlaneDesPos))
       return;
     this.isMoveAirPlane = false;
@@ -77,10 +77,10 @@ public class TerritoryUnit_DropBoxAirPlane : TerritoryUnit
     ((Component) this).gameObject.SetActive(true);
     this.isMoveAirPlane = true;
     this.transform.localPosition = this.airPlaneStartPos;
-    Vector3 vector3 = this.airPlaneDesPos - this.airPlaneStartPos;
-    vector3.Normalize();
+    Vector3 travelDirection = this.airPlaneDesPos - this.airPlaneStartPos;
+    travelDirection.Normalize();
     // The plane faces its direction of travel.
-    Quaternion quaternion = Quaternion.LookRotation(vector3);
+    Quaternion quaternion = Quaternion.LookRotation(travelDirection);
     this.transform.rotation = quaternion;
     AudioSource component = ((Component) this).gameObject.GetComponent<AudioSource>();
     if (!((Object) component != (Object) null))
