@@ -41,7 +41,7 @@ public class UIFlowLayout : MonoBehaviour
 
     public void Update()
     {
-        bool flag = false;
+        bool isChanged = false;
         if (this.childs != null)
         {
             UIFlowLayout.Data[] array = this.childs;
@@ -54,13 +54,13 @@ public class UIFlowLayout : MonoBehaviour
                     // not trigger a relayout.
                     if (data.obj.activeSelf != data.active)
                     {
-                        flag = true;
+                        isChanged = true;
                         data.active = data.obj.activeSelf;
                     }
                 }
             }
         }
-        if (flag)
+        if (isChanged)
         {
             this.SetChildsPosition();
         }
