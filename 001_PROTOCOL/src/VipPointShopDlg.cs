@@ -150,7 +150,7 @@ public class VipPointShopDlg : UIForm
 		List<object> dic = new List<object>();
 		dic.Clear();
 
-		List<Item> item = new List<Item>();
+		List<Item> donateItems = new List<Item>();
 		List<Datas.ItemInfoData> itemList = new List<Datas.ItemInfoData>();
 		itemList = Datas.ItemInfo.GetItemList(DEFINE.GameDefine.eITEM_TYPE.CONSUME, DEFINE.GameDefine.eITEM_USE_TYPE.DONBATE, DEFINE.GameDefine.eRESOURCE_TYPE.RCT_MILITARY_KNOWLEDGE);
 		
@@ -179,18 +179,18 @@ public class VipPointShopDlg : UIForm
 				}
 			}
 
-			item.Add(temp);
+			donateItems.Add(temp);
 		}
 
 		// Rows are ordered by kind ascending, independent of table or inventory order.
-		item.Sort(delegate (Item x, Item y)
+		donateItems.Sort(delegate (Item x, Item y)
 		{
 			return x.kind.CompareTo(y.kind);
 		});
 
-		for (int i = 0; i < item.Count; i++)
+		for (int i = 0; i < donateItems.Count; i++)
 		{
-			PurchaseVIPPointGridItemInfo messageInfo = new PurchaseVIPPointGridItemInfo(item[i].kind, item[i].num);
+			PurchaseVIPPointGridItemInfo messageInfo = new PurchaseVIPPointGridItemInfo(donateItems[i].kind, donateItems[i].num);
 			dic.Add(messageInfo);
 		}
 
