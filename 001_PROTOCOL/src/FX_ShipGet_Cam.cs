@@ -53,9 +53,9 @@ public class FX_ShipGet_Cam : MonoBehaviour {
         FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.N_FX_ARRIVE__FX_MARKET_ARRIVE_PLANE02, move2Eff);
     }
 
-    public void setMoveEff(GameObject obj1, GameObject obj2) {
-        moveEff = obj1;
-        move2Eff = obj2;
+    public void setMoveEff(GameObject moveEffect, GameObject move2Effect) {
+        moveEff = moveEffect;
+        move2Eff = move2Effect;
 
         // Invoke looks the method up by name, so renaming playStartSound silently stops the sound.
         Invoke("playStartSound", 0.5f);
