@@ -1092,8 +1092,7 @@ public class GuildManager : NrTSingleton<GuildManager>
 	{
 		// The end time uses the same leavedTime + GuildLeaveLimitTime * 60 as CheckGuildLimitTime;
 		// both must change together.
-		string text = string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_JOIN_LIMIT_TIME"), PublicMethod.leftUTCString(leavedTime + ConstInfo.GuildLeaveLimitTime * 60));
-		return text;
+		return string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_JOIN_LIMIT_TIME"), PublicMethod.leftUTCString(leavedTime + ConstInfo.GuildLeaveLimitTime * 60));
 	}
 
 	public void GuildBuffSkillEffect(long userID)
