@@ -425,17 +425,17 @@ public class MonthlyBonusDlg : UIForm
         int day = count - NrTSingleton<User>.Instance.MonthRewardShop.GetbyKind(SelectShopItem.ShopKind).RemainDay + 1;
 
 
-        MonthRewardShopItem list = NrTSingleton<User>.Instance.MonthRewardShop.GetbyKind(SelectShopItem.ShopKind);
+        MonthRewardShopItem shopItem = NrTSingleton<User>.Instance.MonthRewardShop.GetbyKind(SelectShopItem.ShopKind);
         // The label shows RemainDay - 1, so RemainDay 30 shows 29. It shows 0 if the kind is not
         // found.
         int Remainday = 0;
-        if (list != null)
+        if (shopItem != null)
             Remainday = NrTSingleton<User>.Instance.MonthRewardShop.GetbyKind(SelectShopItem.ShopKind).RemainDay - 1;
 
 
-        string str = string.Format(NTextManager.Instance.GetText("UI_MONTHLYBONUCE_RECEIPT_LOG_LEFTTIME"), Remainday);
+        string expireText = string.Format(NTextManager.Instance.GetText("UI_MONTHLYBONUCE_RECEIPT_LOG_LEFTTIME"), Remainday);
 
-        SetText(Components.Label_Expire, str);
+        SetText(Components.Label_Expire, expireText);
         SetText(Components.Label_Description, NTextManager.Instance.GetText("UI_MONTHLYBONUCE_TIP"));
     }
 
@@ -470,13 +470,13 @@ public class MonthlyBonusDlg : UIForm
         {
             left_time_decrease = string.Format("[FFFFFFFF]{0}[-]", left_time_decrease);
         }
-        string str = "";
+        string leftTimeText = "";
         string left_time;
         long rt = PublicMethod.leftUTCDueDay(CurrentRemainTime);
         if (rt <= 0)
         {
             left_time = string.Format(NTextManager.Instance.GetText("UI_MONTHLYBONUCE_RECEIPT_LOG_LEFTTIME"), left_time_decrease, ("00:00:00"));
-            str = left_time;
+            leftTimeText = left_time;
             if (IsSend == false)
             {
                 NrTSingleton<User>.Instance.MonthRewardShop.SendGS_SHOP_MONTHREWARD_LIST_GET_REQ();
