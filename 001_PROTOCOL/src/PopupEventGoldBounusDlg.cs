@@ -228,11 +228,11 @@ public class PopupEventGoldBounusDlg : UIForm
 			SetActive(Components.SingleEvent, false);
 			SetActive(Components.DoubleEvent, true);
 			
-			EventPaybackInfoData info1 = EventPaybackInfo.Get(0);	
-			doubleList[0].Set(info1.EventTargetValue <= value, info1.EventTitle, string.Empty, info1.EventDesc);
+			EventPaybackInfoData firstEvent = EventPaybackInfo.Get(0);	
+			doubleList[0].Set(firstEvent.EventTargetValue <= value, firstEvent.EventTitle, string.Empty, firstEvent.EventDesc);
 
-			EventPaybackInfoData info2 = EventPaybackInfo.Get(1);	
-			doubleList[1].Set(info2.EventTargetValue <= value, info2.EventTitle, string.Empty, info2.EventDesc);
+			EventPaybackInfoData secondEvent = EventPaybackInfo.Get(1);	
+			doubleList[1].Set(secondEvent.EventTargetValue <= value, secondEvent.EventTitle, string.Empty, secondEvent.EventDesc);
 		}
 		else
 		{
