@@ -67,13 +67,11 @@ public class ServerTradeRecommendDlg : UIForm
 		this.infinity_Stock._serializeInfo.item.name = "WareHouseGridItem_Stock";
 		this.infinity_Stock._serializeInfo.item.AddComponent<WareHouseGridItem_Stock>();
 		this.infinity_Stock._serializeInfo.item.SetActive(false);
-		List<object> list = new List<object>();
-		this.infinity_Stock.Init(list, this.infinity_Stock._serializeInfo.item, new Type[0]);
+		this.infinity_Stock.Init(new List<object>(), this.infinity_Stock._serializeInfo.item, new Type[0]);
 		this.infinity_Quotation._serializeInfo.item.name = "WareHouseGridItem_Quotation";
 		this.infinity_Quotation._serializeInfo.item.AddComponent<WareHouseGridItem_Quotation>();
 		this.infinity_Quotation._serializeInfo.item.SetActive(false);
-		List<object> list2 = new List<object>();
-		this.infinity_Quotation.Init(list2, this.infinity_Quotation._serializeInfo.item, new Type[0]);
+		this.infinity_Quotation.Init(new List<object>(), this.infinity_Quotation._serializeInfo.item, new Type[0]);
 	}
 
 	public override void Open()
@@ -146,58 +144,58 @@ public class ServerTradeRecommendDlg : UIForm
 			this.GetGameObject(Components.Label_Alarm).gameObject.SetActive(true);
 			return;
 		}
-		Dictionary<int, QuotesTradeCity>.Enumerator enumerator = NrTSingleton<User>.Instance._dicServerQuotesTradeCityInfo.GetEnumerator();
-		List<TRADEITEM_PROFIT_INFO> list2 = new List<TRADEITEM_PROFIT_INFO>();
-		while (enumerator.MoveNext())
+		Dictionary<int, QuotesTradeCity>.Enumerator cityEnumerator = NrTSingleton<User>.Instance._dicServerQuotesTradeCityInfo.GetEnumerator();
+		List<TRADEITEM_PROFIT_INFO> profitList = new List<TRADEITEM_PROFIT_INFO>();
+		while (cityEnumerator.MoveNext())
 		{
-			QuotesTradeCity value = enumerator.Current.Value;
-			if (value == null)
+			QuotesTradeCity quoteCity = cityEnumerator.Current.Value;
+			if (quoteCity == null)
 			{
 				continue;
 			}
-			if (value.GetCityKind() <= 0)
+			if (quoteCity.GetCityKind() <= 0)
 			{
 				continue;
 			}
-			Dictionary<int, QUOTES_TRADEITEM_INFO>.Enumerator enumerator2 = value.m_dicTradeItemInfo.GetEnumerator();
-			while (enumerator2.MoveNext())
+			Dictionary<int, QUOTES_TRADEITEM_INFO>.Enumerator itemEnumerator = quoteCity.m_dicTradeItemInfo.GetEnumerator();
+			while (itemEnumerator.MoveNext())
 			{
 				int cityKind = 0;
 				float profit = 0f;
-				QUOTES_TRADEITEM_INFO value2 = enumerator2.Current.Value;
-				if (value2 == null)
+				QUOTES_TRADEITEM_INFO tradeItem = itemEnumerator.Current.Value;
+				if (tradeItem == null)
 				{
 					continue;
 				}
 				// Asks for the best selling city for this item. A profit of 0 or NaN means there
 				// is no route, so the item is skipped.
-				NrTSingleton<User>.Instance.GetServerTradeItemHighestProfitCityKind(value2, out cityKind, out profit);
+				NrTSingleton<User>.Instance.GetServerTradeItemHighestProfitCityKind(tradeItem, out cityKind, out profit);
 				if (profit == 0f || float.IsNaN(profit))
 				{
 					continue;
 				}
 				// Each entry means buying the item in this city and selling it in cityKind from
 				// the lookup.
-				list2.Add(new TRADEITEM_PROFIT_INFO
+				profitList.Add(new TRADEITEM_PROFIT_INFO
 				{
-					cityKind = value.GetCityKind(),
+					cityKind = quoteCity.GetCityKind(),
 					profit = profit,
-					TradeItemKind = value2.TradeItemKind,
-					TradeItemCount = (int)value2.CurRemainAmount,
-					BuyPrice = value2.CurPricePerUnit,
+					TradeItemKind = tradeItem.TradeItemKind,
+					TradeItemCount = (int)tradeItem.CurRemainAmount,
+					BuyPrice = tradeItem.CurPricePerUnit,
 					toCityKind = cityKind,
-					Tax = value2.Tax
+					Tax = tradeItem.Tax
 				});
 			}
-			if (list2.Count > 0)
+			if (profitList.Count > 0)
 			{
-				list2.Sort((TRADEITEM_PROFIT_INFO a, TRADEITEM_PROFIT_INFO b) => b.profit.CompareTo(a.profit));
+				profitList.Sort((TRADEITEM_PROFIT_INFO a, TRADEITEM_PROFIT_INFO b) => b.profit.CompareTo(a.profit));
 			}
 		}
 		// When no item has a route, a no-info message replaces the list.
-		if (list2.Count > 0)
+		if (profitList.Count > 0)
 		{
-			list2.Sort((TRADEITEM_PROFIT_INFO a, TRADEITEM_PROFIT_INFO b) => b.profit.CompareTo(a.profit));
+			profitList.Sort((TRADEITEM_PROFIT_INFO a, TRADEITEM_PROFIT_INFO b) => b.profit.CompareTo(a.profit));
 		}
 		else
 		{
@@ -206,16 +204,16 @@ public class ServerTradeRecommendDlg : UIForm
 			return;
 		}
 		WareHouseGridItem_QuotationInfo wareHouseGridItem_QuotationInfo = null;
-		List<WareHouseGridItem_QuotationInfo> list3 = new List<WareHouseGridItem_QuotationInfo>();
-		for (int i = 0; i < list2.Count; i++)
+		List<WareHouseGridItem_QuotationInfo> quotationList = new List<WareHouseGridItem_QuotationInfo>();
+		for (int i = 0; i < profitList.Count; i++)
 		{
 			// A route is dropped if either city, or the item in either city, cannot be looked up.
-			QuotesTradeCity serverQuotesTradingCityInfo = NrTSingleton<User>.Instance.GetServerQuotesTradingCityInfo(list2[i].cityKind);
+			QuotesTradeCity serverQuotesTradingCityInfo = NrTSingleton<User>.Instance.GetServerQuotesTradingCityInfo(profitList[i].cityKind);
 			if (serverQuotesTradingCityInfo == null)
 			{
 				continue;
 			}
-			QuotesTradeCity serverQuotesTradingCityInfo2 = NrTSingleton<User>.Instance.GetServerQuotesTradingCityInfo(list2[i].toCityKind);
+			QuotesTradeCity serverQuotesTradingCityInfo2 = NrTSingleton<User>.Instance.GetServerQuotesTradingCityInfo(profitList[i].toCityKind);
 			if (serverQuotesTradingCityInfo2 == null)
 			{
 				continue;
@@ -226,31 +224,31 @@ public class ServerTradeRecommendDlg : UIForm
 			buyTradeCityInfo.CityKind = serverQuotesTradingCityInfo.GetCityKind();
 			QUOTES_TRADECITY_INFO sellTradeCityInfo = new QUOTES_TRADECITY_INFO();
 			sellTradeCityInfo.CityKind = serverQuotesTradingCityInfo2.GetCityKind();
-			wareHouseGridItem_QuotationInfo.Profit = list2[i].profit;
+			wareHouseGridItem_QuotationInfo.Profit = profitList[i].profit;
 			wareHouseGridItem_QuotationInfo.BuyTradeCityInfo = buyTradeCityInfo;
 			wareHouseGridItem_QuotationInfo.SellTradeCityInfo = sellTradeCityInfo;
-			wareHouseGridItem_QuotationInfo.BuyTradeCityItemInfo = serverQuotesTradingCityInfo.GetQuotesTradeItem(list2[i].TradeItemKind);
+			wareHouseGridItem_QuotationInfo.BuyTradeCityItemInfo = serverQuotesTradingCityInfo.GetQuotesTradeItem(profitList[i].TradeItemKind);
 			if (wareHouseGridItem_QuotationInfo.BuyTradeCityItemInfo == null)
 			{
 				continue;
 			}
-			wareHouseGridItem_QuotationInfo.SellTradeCityItemInfo = serverQuotesTradingCityInfo2.GetQuotesTradeItem(list2[i].TradeItemKind);
+			wareHouseGridItem_QuotationInfo.SellTradeCityItemInfo = serverQuotesTradingCityInfo2.GetQuotesTradeItem(profitList[i].TradeItemKind);
 			if (wareHouseGridItem_QuotationInfo.SellTradeCityItemInfo == null)
 			{
 				continue;
 			}
 			wareHouseGridItem_QuotationInfo.buyCityPosition = new Vector2((float)serverQuotesTradingCityInfo.GetPosition_X(), (float)serverQuotesTradingCityInfo.GetPosition_Y());
 			wareHouseGridItem_QuotationInfo.sellCityPosition = new Vector2((float)serverQuotesTradingCityInfo2.GetPosition_X(), (float)serverQuotesTradingCityInfo2.GetPosition_Y());
-			list3.Add(wareHouseGridItem_QuotationInfo);
+			quotationList.Add(wareHouseGridItem_QuotationInfo);
 		}
 		// The final row order is by CalcProfit, highest first, which may differ from the profit
 		// order used above.
-		list3.Sort((WareHouseGridItem_QuotationInfo a, WareHouseGridItem_QuotationInfo b) => b.CalcProfit().CompareTo(a.CalcProfit()));
-		for (int j = 0; j < list3.Count; j++)
+		quotationList.Sort((WareHouseGridItem_QuotationInfo a, WareHouseGridItem_QuotationInfo b) => b.CalcProfit().CompareTo(a.CalcProfit()));
+		for (int j = 0; j < quotationList.Count; j++)
 		{
-			if (list3[j] != null)
+			if (quotationList[j] != null)
 			{
-				this.listGridItemQuotation.Add(list3[j]);
+				this.listGridItemQuotation.Add(quotationList[j]);
 			}
 		}
 		this.infinity_Quotation.InsertRange(0, this.listGridItemQuotation);
