@@ -288,33 +288,33 @@ public class EventDetailDailyDlg : UIForm
 	/// </summary>
 	private DailyEventItemInfo Copy(byte index)
 	{
-		GameObject obj = Instantiate (_originalObj) as GameObject;
-		if (obj == null)
+		GameObject clone = Instantiate (_originalObj) as GameObject;
+		if (clone == null)
 			return null;
-		obj.transform.parent = _originalObj.transform.parent;
-		obj.transform.localPosition = new Vector3(0,0,0);
-		obj.transform.localScale = new Vector3(1f,1f,1f);
+		clone.transform.parent = _originalObj.transform.parent;
+		clone.transform.localPosition = new Vector3(0,0,0);
+		clone.transform.localScale = new Vector3(1f,1f,1f);
 		UIButton button = null;
 		UISprite sprite = null;
 		UILabel label=null;
 		GameObject obj_ef = null;
 
-		button = obj.GetComponent<UIButton>();
-		Transform rt = obj.transform.Find ("Sprite_Item_01");
-		if (rt != null) {
-			sprite = rt.GetComponent<UISprite> ();
+		button = clone.GetComponent<UIButton>();
+		Transform spriteTrans = clone.transform.Find ("Sprite_Item_01");
+		if (spriteTrans != null) {
+			sprite = spriteTrans.GetComponent<UISprite> ();
 		}
-		Transform rt1 = obj.transform.Find ("Label_Reward_01");
-		if (rt1 != null) {
-			label = rt1.GetComponent<UILabel>();
+		Transform labelTrans = clone.transform.Find ("Label_Reward_01");
+		if (labelTrans != null) {
+			label = labelTrans.GetComponent<UILabel>();
 		}
-		Transform rt2 = obj.transform.Find ("FX_UI_Event_Point_01");
-		if(rt2 != null)
+		Transform effectTrans = clone.transform.Find ("FX_UI_Event_Point_01");
+		if(effectTrans != null)
 		{
-			obj_ef = rt2.gameObject;
+			obj_ef = effectTrans.gameObject;
 		}
-		obj.SetActive (true);
-		return new DailyEventItemInfo(index, obj, button, sprite, label, obj_ef);
+		clone.SetActive (true);
+		return new DailyEventItemInfo(index, clone, button, sprite, label, obj_ef);
 	}
 
 	private void CopyPoint(byte count)
