@@ -588,16 +588,16 @@ public class FieldObject : MonoBehaviour
 
 		Vector3 curPos = GameCameraController.Instance.CamGroundPosition;
 
-		float distance = pos.x - curPos.x;
-		float distance2 = pos.y - curPos.y;
-		float distance3 = pos.z - curPos.z;
+		float dx = pos.x - curPos.x;
+		float dy = pos.y - curPos.y;
+		float dz = pos.z - curPos.z;
 
-		float distance4 = (distance * distance) + (distance2 * distance2) + (distance3 * distance3);
+		float sqrDistance = (dx * dx) + (dy * dy) + (dz * dz);
 
 		// Squared distances are compared to avoid a square root. With BLOCK_CELL_SIZE 10 the
 		// radius is 23, so the threshold is 529. Beyond it the map instance is deleted outright;
 		// inside it only the model is held or released by the frustum test.
-		if (distance4 >= (fMapMono.fMap.BLOCK_CELL_SIZE * 2.3f) * (fMapMono.fMap.BLOCK_CELL_SIZE * 2.3f))
+		if (sqrDistance >= (fMapMono.fMap.BLOCK_CELL_SIZE * 2.3f) * (fMapMono.fMap.BLOCK_CELL_SIZE * 2.3f))
 		{
 			x = (int)pos.x;
 			y = (int)pos.z;
