@@ -405,13 +405,13 @@ public class GridItem_Support : InfinityGridItem
 					SetActive(Components.Sprite_Item_Back, true);
 					SetActive(Components.Label_Number, false);
 					SetActive(Components.Sprite_Item_02, true);
-					Datas.ItemInfoData itemInfoData = Datas.ItemInfo.Find(memberInfoFromPersonID.AssetSupportOption.i32Food_RewardItemKind);
-					if (itemInfoData != null)
+					Datas.ItemInfoData rewardItemInfo = Datas.ItemInfo.Find(memberInfoFromPersonID.AssetSupportOption.i32Food_RewardItemKind);
+					if (rewardItemInfo != null)
 					{
-						UIAtlas uIAtlas = AtlasManager.Instance.Get(itemInfoData.IconAtlas);
-						if (uIAtlas != null)
+						UIAtlas iconAtlas = AtlasManager.Instance.Get(rewardItemInfo.IconAtlas);
+						if (iconAtlas != null)
 						{
-							SetSprite(Components.Sprite_Item_02, uIAtlas, itemInfoData.Icon, false);
+							SetSprite(Components.Sprite_Item_02, iconAtlas, rewardItemInfo.Icon, false);
 						}
 					}
 					_isrewarditem = true;
@@ -455,13 +455,13 @@ public class GridItem_Support : InfinityGridItem
 					SetActive(Components.Sprite_Item_Back, true);
 					SetActive(Components.Label_Number, false);
 					SetActive(Components.Sprite_Item_02, true);
-					Datas.ItemInfoData itemInfoData2 = Datas.ItemInfo.Find(memberInfoFromPersonID.AssetSupportOption.i32Iron_RewardItemKind);
-					if (itemInfoData2 != null)
+					Datas.ItemInfoData rewardItemInfo = Datas.ItemInfo.Find(memberInfoFromPersonID.AssetSupportOption.i32Iron_RewardItemKind);
+					if (rewardItemInfo != null)
 					{
-						UIAtlas uIAtlas2 = AtlasManager.Instance.Get(itemInfoData2.IconAtlas);
-						if (uIAtlas2 != null)
+						UIAtlas iconAtlas = AtlasManager.Instance.Get(rewardItemInfo.IconAtlas);
+						if (iconAtlas != null)
 						{
-							SetSprite(Components.Sprite_Item_02, uIAtlas2, itemInfoData2.Icon, false);
+							SetSprite(Components.Sprite_Item_02, iconAtlas, rewardItemInfo.Icon, false);
 						}
 					}
 					_isrewarditem = true;
@@ -501,13 +501,13 @@ public class GridItem_Support : InfinityGridItem
 					SetActive(Components.Sprite_Item_Back, true);
 					SetActive(Components.Label_Number, false);
 					SetActive(Components.Sprite_Item_02, true);
-					Datas.ItemInfoData itemInfoData3 = Datas.ItemInfo.Find(memberInfoFromPersonID.AssetSupportOption.i32Oil_RewardItemKind);
-					if (itemInfoData3 != null)
+					Datas.ItemInfoData rewardItemInfo = Datas.ItemInfo.Find(memberInfoFromPersonID.AssetSupportOption.i32Oil_RewardItemKind);
+					if (rewardItemInfo != null)
 					{
-						UIAtlas uIAtlas3 = AtlasManager.Instance.Get(itemInfoData3.IconAtlas);
-						if (uIAtlas3 != null)
+						UIAtlas iconAtlas = AtlasManager.Instance.Get(rewardItemInfo.IconAtlas);
+						if (iconAtlas != null)
 						{
-							SetSprite(Components.Sprite_Item_02, uIAtlas3, itemInfoData3.Icon, false);
+							SetSprite(Components.Sprite_Item_02, iconAtlas, rewardItemInfo.Icon, false);
 						}
 					}
 					_isrewarditem = true;
@@ -547,13 +547,13 @@ public class GridItem_Support : InfinityGridItem
 					SetActive(Components.Sprite_Item_Back, true);
 					SetActive(Components.Label_Number, false);
 					SetActive(Components.Sprite_Item_02, true);
-					Datas.ItemInfoData itemInfoData4 = Datas.ItemInfo.Find(memberInfoFromPersonID.AssetSupportOption.i32Silver_RewardItemKind);
-					if (itemInfoData4 != null)
+					Datas.ItemInfoData rewardItemInfo = Datas.ItemInfo.Find(memberInfoFromPersonID.AssetSupportOption.i32Silver_RewardItemKind);
+					if (rewardItemInfo != null)
 					{
-						UIAtlas uIAtlas4 = AtlasManager.Instance.Get(itemInfoData4.IconAtlas);
-						if (uIAtlas4 != null)
+						UIAtlas iconAtlas = AtlasManager.Instance.Get(rewardItemInfo.IconAtlas);
+						if (iconAtlas != null)
 						{
-							SetSprite(Components.Sprite_Item_02, uIAtlas4, itemInfoData4.Icon, false);
+							SetSprite(Components.Sprite_Item_02, iconAtlas, rewardItemInfo.Icon, false);
 						}
 					}
 					_isrewarditem = true;
