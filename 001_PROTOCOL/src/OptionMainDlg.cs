@@ -137,12 +137,12 @@ public class OptionMainDlg : UIForm
 					// -1.
 					translationLanguageInfo._iLanguageCode[0] = (translationLanguageInfo._iLanguageCode[1] = -1);
 				}
-				TranslationLanguageInfo translationLanguageInfo2 = rowList[rowIndex] as TranslationLanguageInfo;
-				if (translationLanguageInfo2 != null)
+				TranslationLanguageInfo rowInfo = rowList[rowIndex] as TranslationLanguageInfo;
+				if (rowInfo != null)
 				{
 					// Stores the index into AutoTranslationList, not the entry's value.
-					translationLanguageInfo2._iLanguageCode[slotIndex] = i;
-					translationLanguageInfo2._bTranslation[slotIndex] = NrTSingleton<Language>.Instance.AutoTranslationList[i];
+					rowInfo._iLanguageCode[slotIndex] = i;
+					rowInfo._bTranslation[slotIndex] = NrTSingleton<Language>.Instance.AutoTranslationList[i];
 				}
 			}
 			optionLanguageDlg.SetBaseLanguageItem();
@@ -207,11 +207,11 @@ public class OptionMainDlg : UIForm
 				optionMainInfo._iIndex = rowIndex;
 				rowList.Add(optionMainInfo);
 			}
-			OptionMainInfo optionMainInfo2 = rowList[rowIndex] as OptionMainInfo;
-			if (optionMainInfo2 != null)
+			OptionMainInfo rowInfo = rowList[rowIndex] as OptionMainInfo;
+			if (rowInfo != null)
 			{
 				// Slots left unassigned in the last row keep their default value.
-				optionMainInfo2._eOptionType[slotIndex] = optionButtonType;
+				rowInfo._eOptionType[slotIndex] = optionButtonType;
 			}
 		}
 		_gridList.InsertRange(0, rowList);
