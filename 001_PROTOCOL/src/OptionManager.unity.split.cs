@@ -553,29 +553,29 @@ public class OptionManager
     /// </summary>
     public void LoadSystemSettingFromPlayerPrefs()
     {
-        int @int = PlayerPrefs.GetInt(this.OPTION_SOUND_BGM, 1);
-        float @float = PlayerPrefs.GetFloat(this.OPTION_SOUND_VALUE_BGM, 1f);
-        int int2 = PlayerPrefs.GetInt(this.OPTION_SOUND_SFX, 1);
-        float float2 = PlayerPrefs.GetFloat(this.OPTION_SOUND_VALUE_SFX, 1f);
-        int int3 = PlayerPrefs.GetInt(this.OPTION_SOUND_AMB, 1);
-        float float3 = PlayerPrefs.GetFloat(this.OPTION_SOUND_VALUE_AMB, 1f);
-        int @int4 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_QUALITY);
-        int int5 = PlayerPrefs.GetInt(this.OPTION_UI_TYPE);
-        int int6 = PlayerPrefs.GetInt(this.OPTION_UI_FIXED, 2);
-        int int7 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_OCEAN, 1);
-        int int8 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_SHADOW, 1);
-        int int9 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_PARTICLE, 1);
-        int int10 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_POSTPROCESS, 2);
-        int int11 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_SLEEP, 2);
-        int int12 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_OBJECT_QUALITY, 2);
-        int int13 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_SHADER_QUALITY, 2);
-        int int14 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_SHADOW_ENABLE, 2);
-        int int15 = PlayerPrefs.GetInt(this.OPTION_INFO_LORD, 1);
-        int int16 = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_COLORBLIND, 2);
-        int int17 = PlayerPrefs.GetInt(this.OPTION_VIDEO_REC_UI, 2);
+        int bgmPref = PlayerPrefs.GetInt(this.OPTION_SOUND_BGM, 1);
+        float bgmVolumePref = PlayerPrefs.GetFloat(this.OPTION_SOUND_VALUE_BGM, 1f);
+        int sfxPref = PlayerPrefs.GetInt(this.OPTION_SOUND_SFX, 1);
+        float sfxVolumePref = PlayerPrefs.GetFloat(this.OPTION_SOUND_VALUE_SFX, 1f);
+        int ambPref = PlayerPrefs.GetInt(this.OPTION_SOUND_AMB, 1);
+        float ambVolumePref = PlayerPrefs.GetFloat(this.OPTION_SOUND_VALUE_AMB, 1f);
+        int graphicQualityPref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_QUALITY);
+        int uiTypePref = PlayerPrefs.GetInt(this.OPTION_UI_TYPE);
+        int fixedUIPref = PlayerPrefs.GetInt(this.OPTION_UI_FIXED, 2);
+        int oceanPref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_OCEAN, 1);
+        int shadowPref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_SHADOW, 1);
+        int particlePref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_PARTICLE, 1);
+        int postProcessPref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_POSTPROCESS, 2);
+        int sleepPref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_SLEEP, 2);
+        int objectQualityPref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_OBJECT_QUALITY, 2);
+        int shaderQualityPref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_SHADER_QUALITY, 2);
+        int shadowEnablePref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_SHADOW_ENABLE, 2);
+        int infoLordPref = PlayerPrefs.GetInt(this.OPTION_INFO_LORD, 1);
+        int colorBlindPref = PlayerPrefs.GetInt(this.OPTION_GRAPHIC_COLORBLIND, 2);
+        int videoRecUIPref = PlayerPrefs.GetInt(this.OPTION_VIDEO_REC_UI, 2);
         // The default case and case 1 both give On, so a missing or unexpected value keeps BGM on.
         // Only 2 turns it off. SFX and AMB below follow the same rule.
-        switch (@int)
+        switch (bgmPref)
         {
         default:
             this._eOptionSoundBgm = OptionManager.OptionToggle.On;
@@ -587,8 +587,8 @@ public class OptionManager
             this._eOptionSoundBgm = OptionManager.OptionToggle.Off;
             break;
         }
-        this._eOptionSoundValueBgm = @float;
-        switch (int2)
+        this._eOptionSoundValueBgm = bgmVolumePref;
+        switch (sfxPref)
         {
         default:
             this._eOptionSoundSfx = OptionManager.OptionToggle.On;
@@ -600,8 +600,8 @@ public class OptionManager
             this._eOptionSoundSfx = OptionManager.OptionToggle.Off;
             break;
         }
-        this._eOptionSoundValueSfx = float2;
-        switch (int3)
+        this._eOptionSoundValueSfx = sfxVolumePref;
+        switch (ambPref)
         {
         default:
             this._eOptionSoundAmb = OptionManager.OptionToggle.On;
@@ -613,10 +613,10 @@ public class OptionManager
             this._eOptionSoundAmb = OptionManager.OptionToggle.Off;
             break;
         }
-        this._eOptionSoundValueAmb = float3;
+        this._eOptionSoundValueAmb = ambVolumePref;
         // Fixed UI works the other way round: only 1 turns it on, and anything else, including the
         // fallback 2, leaves it off.
-        switch (int6)
+        switch (fixedUIPref)
         {
         default:
             this._eOptionFixedUI = OptionManager.OptionToggle.Off;
@@ -630,7 +630,7 @@ public class OptionManager
         }
         // Ocean, shadow, particle and post-process are On for any value except 2. Post-process
         // falls back to 2, so it starts Off.
-        if (int7 == 2)
+        if (oceanPref == 2)
         {
             this._eOptionOcean = OptionManager.OptionToggle.Off;
         }
@@ -638,7 +638,7 @@ public class OptionManager
         {
             this._eOptionOcean = OptionManager.OptionToggle.On;
         }
-        if (int8 == 2)
+        if (shadowPref == 2)
         {
             this._eOptionShadow = OptionManager.OptionToggle.Off;
         }
@@ -646,7 +646,7 @@ public class OptionManager
         {
             this._eOptionShadow = OptionManager.OptionToggle.On;
         }
-        if (int9 == 2)
+        if (particlePref == 2)
         {
             this._eOptionEffect = OptionManager.OptionToggle.Off;
         }
@@ -654,7 +654,7 @@ public class OptionManager
         {
             this._eOptionEffect = OptionManager.OptionToggle.On;
         }
-        if (int10 == 2)
+        if (postProcessPref == 2)
         {
             this._eOptionPostProcess = OptionManager.OptionToggle.Off;
         }
@@ -663,7 +663,7 @@ public class OptionManager
             this._eOptionPostProcess = OptionManager.OptionToggle.On;
         }
         // Sleep and the toggles after it are Off for any value except exactly 1.
-        if (int11 == 1)
+        if (sleepPref == 1)
         {
             this._eOptionSleep = OptionManager.OptionToggle.On;
         }
@@ -673,7 +673,7 @@ public class OptionManager
         }
         // These three go through their properties so that PrefabPathConverter is updated along
         // with the fields.
-        if (int12 == 1)
+        if (objectQualityPref == 1)
         {
             this.OptionObjectQuality = OptionManager.OptionToggle.On;
         }
@@ -681,7 +681,7 @@ public class OptionManager
         {
             this.OptionObjectQuality = OptionManager.OptionToggle.Off;
         }
-        if (int13 == 1)
+        if (shaderQualityPref == 1)
         {
             this.OptionShaderQuality = OptionManager.OptionToggle.On;
         }
@@ -689,7 +689,7 @@ public class OptionManager
         {
             this.OptionShaderQuality = OptionManager.OptionToggle.Off;
         }
-        if (int14 == 1)
+        if (shadowEnablePref == 1)
         {
             this.OptionShadowQuality = OptionManager.OptionToggle.On;
         }
@@ -697,7 +697,7 @@ public class OptionManager
         {
             this.OptionShadowQuality = OptionManager.OptionToggle.Off;
         }
-        if (int15 == 1)
+        if (infoLordPref == 1)
         {
             this._eOptionLord = OptionManager.OptionToggle.On;
         }
@@ -705,7 +705,7 @@ public class OptionManager
         {
             this._eOptionLord = OptionManager.OptionToggle.Off;
         }
-        if (int16 == 1)
+        if (colorBlindPref == 1)
         {
             this._eOptionColorBlind = OptionManager.OptionToggle.On;
         }
@@ -713,7 +713,7 @@ public class OptionManager
         {
             this._eOptionColorBlind = OptionManager.OptionToggle.Off;
         }
-        if (int17 == 1)
+        if (videoRecUIPref == 1)
         {
             this._eOptionVideoRecUI = OptionManager.OptionToggle.On;
         }
