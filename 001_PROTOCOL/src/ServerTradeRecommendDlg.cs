@@ -208,37 +208,37 @@ public class ServerTradeRecommendDlg : UIForm
 		for (int i = 0; i < profitList.Count; i++)
 		{
 			// A route is dropped if either city, or the item in either city, cannot be looked up.
-			QuotesTradeCity serverQuotesTradingCityInfo = NrTSingleton<User>.Instance.GetServerQuotesTradingCityInfo(profitList[i].cityKind);
-			if (serverQuotesTradingCityInfo == null)
+			QuotesTradeCity buyCity = NrTSingleton<User>.Instance.GetServerQuotesTradingCityInfo(profitList[i].cityKind);
+			if (buyCity == null)
 			{
 				continue;
 			}
-			QuotesTradeCity serverQuotesTradingCityInfo2 = NrTSingleton<User>.Instance.GetServerQuotesTradingCityInfo(profitList[i].toCityKind);
-			if (serverQuotesTradingCityInfo2 == null)
+			QuotesTradeCity sellCity = NrTSingleton<User>.Instance.GetServerQuotesTradingCityInfo(profitList[i].toCityKind);
+			if (sellCity == null)
 			{
 				continue;
 			}
 			wareHouseGridItem_QuotationInfo = new WareHouseGridItem_QuotationInfo(this.DlgName());
 			// Only CityKind is filled in on these city info objects.
 			QUOTES_TRADECITY_INFO buyTradeCityInfo = new QUOTES_TRADECITY_INFO();
-			buyTradeCityInfo.CityKind = serverQuotesTradingCityInfo.GetCityKind();
+			buyTradeCityInfo.CityKind = buyCity.GetCityKind();
 			QUOTES_TRADECITY_INFO sellTradeCityInfo = new QUOTES_TRADECITY_INFO();
-			sellTradeCityInfo.CityKind = serverQuotesTradingCityInfo2.GetCityKind();
+			sellTradeCityInfo.CityKind = sellCity.GetCityKind();
 			wareHouseGridItem_QuotationInfo.Profit = profitList[i].profit;
 			wareHouseGridItem_QuotationInfo.BuyTradeCityInfo = buyTradeCityInfo;
 			wareHouseGridItem_QuotationInfo.SellTradeCityInfo = sellTradeCityInfo;
-			wareHouseGridItem_QuotationInfo.BuyTradeCityItemInfo = serverQuotesTradingCityInfo.GetQuotesTradeItem(profitList[i].TradeItemKind);
+			wareHouseGridItem_QuotationInfo.BuyTradeCityItemInfo = buyCity.GetQuotesTradeItem(profitList[i].TradeItemKind);
 			if (wareHouseGridItem_QuotationInfo.BuyTradeCityItemInfo == null)
 			{
 				continue;
 			}
-			wareHouseGridItem_QuotationInfo.SellTradeCityItemInfo = serverQuotesTradingCityInfo2.GetQuotesTradeItem(profitList[i].TradeItemKind);
+			wareHouseGridItem_QuotationInfo.SellTradeCityItemInfo = sellCity.GetQuotesTradeItem(profitList[i].TradeItemKind);
 			if (wareHouseGridItem_QuotationInfo.SellTradeCityItemInfo == null)
 			{
 				continue;
 			}
-			wareHouseGridItem_QuotationInfo.buyCityPosition = new Vector2((float)serverQuotesTradingCityInfo.GetPosition_X(), (float)serverQuotesTradingCityInfo.GetPosition_Y());
-			wareHouseGridItem_QuotationInfo.sellCityPosition = new Vector2((float)serverQuotesTradingCityInfo2.GetPosition_X(), (float)serverQuotesTradingCityInfo2.GetPosition_Y());
+			wareHouseGridItem_QuotationInfo.buyCityPosition = new Vector2((float)buyCity.GetPosition_X(), (float)buyCity.GetPosition_Y());
+			wareHouseGridItem_QuotationInfo.sellCityPosition = new Vector2((float)sellCity.GetPosition_X(), (float)sellCity.GetPosition_Y());
 			quotationList.Add(wareHouseGridItem_QuotationInfo);
 		}
 		// The final row order is by CalcProfit, highest first, which may differ from the profit
