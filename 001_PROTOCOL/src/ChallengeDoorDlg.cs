@@ -309,13 +309,13 @@ public class ChallengeDoorDlg : UIForm
 		Dictionary<int, LegendEmperorInfoData> legendsFromPeriod = LegendEmperorInfo.GetLegendsFromPeriod(_currentPeriod);
 		if (legendsFromPeriod != null && legendsFromPeriod.Count != 0)
 		{
-			List<object> list = new List<object>();
+			List<object> rowList = new List<object>();
 			Dictionary<int, LegendEmperorInfoData>.Enumerator enumerator = legendsFromPeriod.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
-				list.Add(new GridItem_ChallengeDoorInfo(_currentPeriod, enumerator.Current.Value.Kind));
+				rowList.Add(new GridItem_ChallengeDoorInfo(_currentPeriod, enumerator.Current.Value.Kind));
 			}
-			_grid.InsertRange(0, list);
+			_grid.InsertRange(0, rowList);
 			_grid.JumpOnTarget(0, true);
 		}
 	}
