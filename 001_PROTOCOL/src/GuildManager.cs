@@ -782,8 +782,8 @@ public class GuildManager : NrTSingleton<GuildManager>
 	private bool CheckEmptySpace(string name)
 	{
 		// Only plain spaces are removed, so at least 4 non-space characters are required.
-		string str = name.Replace(" ", string.Empty);
-		if (str.Length >= 4)
+		string trimmedName = name.Replace(" ", string.Empty);
+		if (trimmedName.Length >= 4)
 			return true;
 
 		return false;
@@ -872,9 +872,9 @@ public class GuildManager : NrTSingleton<GuildManager>
 			if (m_Guild.GetGuildBuildList()[i].Kind == 1701)
 			{
 				// Buildings with no field object at their cell are skipped.
-				FieldObject obj = FieldMapManager.Get(default(FieldType)).fManager.GetFieldObject(m_Guild.GetGuildBuildList()[i].Cell_X, m_Guild.GetGuildBuildList()[i].Cell_Y);
+				FieldObject fieldObject = FieldMapManager.Get(default(FieldType)).fManager.GetFieldObject(m_Guild.GetGuildBuildList()[i].Cell_X, m_Guild.GetGuildBuildList()[i].Cell_Y);
 
-				if (obj != null)
+				if (fieldObject != null)
 				{
 					TimeInfo timeInfo = new TimeInfo();
 					timeInfo.timeType = TimeInfo.TimeType.BATTLE;
@@ -883,11 +883,11 @@ public class GuildManager : NrTSingleton<GuildManager>
 					// STARTTIME 1000 and COMPLETETIME 1600 give 600.
 					timeInfo.progressTotalSecond = (work.COMPLETETIME - work.STARTTIME);
 
-					obj.SetTimeInfo(timeInfo);
+					fieldObject.SetTimeInfo(timeInfo);
 
 					// The radar is shown only when the field object has a real scene object.
-					if(obj.GetRealObject() != null)
-						obj.GetRealObject().GetComponentInChildren<RadarController>().SetVisible(true, timeInfo.progressTotalSecond);
+					if(fieldObject.GetRealObject() != null)
+						fieldObject.GetRealObject().GetComponentInChildren<RadarController>().SetVisible(true, timeInfo.progressTotalSecond);
 				}
 			}
 		}
