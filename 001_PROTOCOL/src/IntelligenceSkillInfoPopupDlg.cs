@@ -75,14 +75,14 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 	public static void Open_For_DailyEventExplain(string text)
 	{
 		// Splits on '\n' only, so with "\r\n" line ends each line keeps its '\r'.
-		string[] array = text.Split(new char[1] { '\n' });
-		if (Datas.ConstInfo.DailyEventExplainLangth < array.Length)
+		string[] lines = text.Split(new char[1] { '\n' });
+		if (Datas.ConstInfo.DailyEventExplainLangth < lines.Length)
 		{
 			IntelligenceSkillInfoPopupDlg uIForm = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
 			if (null != uIForm)
 			{
 				uIForm.Open();
-				uIForm.SetText_For_DailyEventExplain(array);
+				uIForm.SetText_For_DailyEventExplain(lines);
 			}
 		}
 		else
@@ -91,7 +91,7 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 			if (null != uIForm2)
 			{
 				uIForm2.Open();
-				uIForm2.SetText_For_DailyEventExplain(array);
+				uIForm2.SetText_For_DailyEventExplain(lines);
 			}
 		}
 	}
@@ -149,13 +149,13 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 		// The current level goes into every row so each can be compared against it. An unknown
 		// skill counts as 0.
 		short skillLevel = ((activeSkill == null) ? ((short)0) : activeSkill.Level);
-		List<object> list = new List<object>();
+		List<object> rowList = new List<object>();
 		// Always lists levels 1 through 8, whatever the current level is.
 		for (int i = 1; i <= 8; i++)
 		{
-			list.Add(new GridItem_SkillDetailInfo(i, TreasureCollectionInfoExtention.SkillComment(info, i), TreasureCollectionInfoExtention.SkillValueWithMeasure(info, i), skillLevel, GridItem_SkillDetailInfo.DetailType.SkillDetail));
+			rowList.Add(new GridItem_SkillDetailInfo(i, TreasureCollectionInfoExtention.SkillComment(info, i), TreasureCollectionInfoExtention.SkillValueWithMeasure(info, i), skillLevel, GridItem_SkillDetailInfo.DetailType.SkillDetail));
 		}
-		_gridSkillDetail.InsertRange(0, list);
+		_gridSkillDetail.InsertRange(0, rowList);
 		_gridSkillDetail.JumpOnTarget(0);
 	}
 
