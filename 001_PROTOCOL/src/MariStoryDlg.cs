@@ -90,10 +90,10 @@ public class MariStoryDlg : UIForm
     {
         // The replay box is parented under this dialog, so it goes away with it. Scale is reset to
         // one after parenting.
-        GameObject obj = PublicMethod.CreateObject("Assets/Bundles/UI/Prefabs/ReplayTalkBoxMariDlg_End.prefab", transform);
-        if (obj != null)
+        GameObject talkBox = PublicMethod.CreateObject("Assets/Bundles/UI/Prefabs/ReplayTalkBoxMariDlg_End.prefab", transform);
+        if (talkBox != null)
         {
-            obj.transform.localScale = Vector3.one;
+            talkBox.transform.localScale = Vector3.one;
         }
     }
 
