@@ -75,14 +75,14 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 	public static void Open_For_DailyEventExplain(string text)
 	{
 		// Splits on '\n' only, so with "\r\n" line ends each line keeps its '\r'.
-		string[] array = text.Split(new char[1] { '\n' });
-		if (Datas.ConstInfo.DailyEventExplainLangth < array.Length)
+		string[] lines = text.Split(new char[1] { '\n' });
+		if (Datas.ConstInfo.DailyEventExplainLangth < lines.Length)
 		{
 			IntelligenceSkillInfoPopupDlg uIForm = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
 			if (null != uIForm)
 			{
 				uIForm.Open();
-				uIForm.SetText_For_DailyEventExplain(array);
+				uIForm.SetText_For_DailyEventExplain(lines);
 			}
 		}
 		else
@@ -91,7 +91,7 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 			if (null != uIForm2)
 			{
 				uIForm2.Open();
-				uIForm2.SetText_For_DailyEventExplain(array);
+				uIForm2.SetText_For_DailyEventExplain(lines);
 			}
 		}
 	}
@@ -101,18 +101,18 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 		SetText(Components.Label_Title, ValtaNix.NTextManager.Instance.GetText("UI_DAILY_EVENT_EXPLAIN"));
 		SetActive(Components.Label_Lv, false);
 		SetActive(Components.Label_Skilleffect, false);
-		List<object> list = new List<object>();
+		List<object> rowList = new List<object>();
 		// A blank line closes a group: numbering restarts at 1 and the last row draws a separator.
 		// "a\nb\n\nc" gives rows 1, 2 (with line), 1.
-		int num = 1;
+		int lineNumber = 1;
 		for (int i = 0; i < texts.Length; i++)
 		{
 			if (string.IsNullOrEmpty(texts[i]))
 			{
-				num = 1;
-				if (0 < list.Count)
+				lineNumber = 1;
+				if (0 < rowList.Count)
 				{
-					GridItem_SkillDetailInfo gridItem_SkillDetailInfo = list[list.Count - 1] as GridItem_SkillDetailInfo;
+					GridItem_SkillDetailInfo gridItem_SkillDetailInfo = rowList[rowList.Count - 1] as GridItem_SkillDetailInfo;
 					if (gridItem_SkillDetailInfo != null)
 					{
 						gridItem_SkillDetailInfo._drawLine = true;
@@ -120,12 +120,12 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 				}
 				continue;
 			}
-			List<string> list2 = new List<string>();
-			list2.Add(texts[i]);
-			list.Add(new GridItem_SkillDetailInfo(num, list2, null, 0, GridItem_SkillDetailInfo.DetailType.DailyEventDetail));
-			num++;
+			List<string> lineTexts = new List<string>();
+			lineTexts.Add(texts[i]);
+			rowList.Add(new GridItem_SkillDetailInfo(lineNumber, lineTexts, null, 0, GridItem_SkillDetailInfo.DetailType.DailyEventDetail));
+			lineNumber++;
 		}
-		_gridSkillDetail.InsertRange(0, list);
+		_gridSkillDetail.InsertRange(0, rowList);
 		_gridSkillDetail.JumpOnTarget(0);
 	}
 
@@ -149,13 +149,13 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 		// The current level goes into every row so each can be compared against it. An unknown
 		// skill counts as 0.
 		short skillLevel = ((activeSkill == null) ? ((short)0) : activeSkill.Level);
-		List<object> list = new List<object>();
+		List<object> rowList = new List<object>();
 		// Always lists levels 1 through 8, whatever the current level is.
 		for (int i = 1; i <= 8; i++)
 		{
-			list.Add(new GridItem_SkillDetailInfo(i, TreasureCollectionInfoExtention.SkillComment(info, i), TreasureCollectionInfoExtention.SkillValueWithMeasure(info, i), skillLevel, GridItem_SkillDetailInfo.DetailType.SkillDetail));
+			rowList.Add(new GridItem_SkillDetailInfo(i, TreasureCollectionInfoExtention.SkillComment(info, i), TreasureCollectionInfoExtention.SkillValueWithMeasure(info, i), skillLevel, GridItem_SkillDetailInfo.DetailType.SkillDetail));
 		}
-		_gridSkillDetail.InsertRange(0, list);
+		_gridSkillDetail.InsertRange(0, rowList);
 		_gridSkillDetail.JumpOnTarget(0);
 	}
 
