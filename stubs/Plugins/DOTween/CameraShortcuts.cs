@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public static class CameraShortcutExtensions
+    public static partial class ShortcutExtensions
     {
         public static Tweener DOFieldOfView(this Camera target, float endValue, float duration)
         {

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public static class ShortcutExtensions
+    public static partial class ShortcutExtensions
     {
         internal static Tweener Make(object target, float duration, Action onStart, Action<float> apply, Func<float> distance)
         {
