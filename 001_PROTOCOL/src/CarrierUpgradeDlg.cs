@@ -764,7 +764,8 @@ public class CarrierUpgradeDlg : UIForm
 					// localstr is static and shared, so it is cleared before each use. For items,
 					// its text becomes the cell label.
 					localstr.Clear();
-					localstr.Append($"{NTextManager.Instance.GetText("UI_HANGAR_TITLE_BLUEPRINT")} : {PublicUIMethod.HaveNeedCompareString(ownedCount, needItem.needCount)}");
+					string blueprintLine = $"{NTextManager.Instance.GetText("UI_HANGAR_TITLE_BLUEPRINT")} : {PublicUIMethod.HaveNeedCompareString(ownedCount, needItem.needCount)}";
+					localstr.Append(blueprintLine);
 					Datas.ItemInfoData itemInfoData = Datas.ItemInfo.Find(needItem.itemKind);
 					// A slot whose kind has no ItemInfo row is left out of the grid, and therefore
 					// out of every check and of the gold price.
