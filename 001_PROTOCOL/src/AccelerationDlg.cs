@@ -731,9 +731,9 @@ public class AccelerationDlg : UIForm
 			Remain = Math.Max(Remain, 1);
 			double Ceiling = 0;
 			int LastIndex_speacil = 0;
-			if (specialAccels.Count - 1 >= 0) LastIndex_speacil = (int)specialAccels.Count - 1;
+			if (specialAccels.Count - 1 >= 0) LastIndex_speacil = specialAccels.Count - 1;
 			int LastIndex_common = 0;
-			if (commonAccels.Count - 1 >= 0) LastIndex_common = (int)commonAccels.Count - 1;
+			if (commonAccels.Count - 1 >= 0) LastIndex_common = commonAccels.Count - 1;
 
 			Item tempSpecialAccel = null;
 			if (specialAccels.Count > 0)
@@ -977,7 +977,7 @@ public class AccelerationDlg : UIForm
 			else
 			{
 				NrTSingleton<Res_UnitListTableManager>.Instance.Refresh(
-					1, 
+					1,
 					(int)Datas.ConstInfo.RESEARCH_SHIP_REDUCETIME,
 					(int)Datas.ConstInfo.BUILD_SPEED_VELODAMAGE,
 					(int)Datas.ConstInfo.DECIDETIME_SPEED_NEEDGOLD);

@@ -80,7 +80,7 @@ public class ActiveSkillManager : NrTSingleton<ActiveSkillManager>
         }
         else
         {
-            skill.Update(skillBase.Kind, (short)skillBase.Level, skillBase.StartTime, skillBase.ExpireTime, skillBase.CooldownTime, skillBase.Count, skillBase.CountExp);
+            skill.Update(skillBase.Kind, skillBase.Level, skillBase.StartTime, skillBase.ExpireTime, skillBase.CooldownTime, skillBase.Count, skillBase.CountExp);
         }
     }
     /// <summary>

@@ -117,7 +117,7 @@ public class AircraftAniController : MonoBehaviour
 		if (targetFO == null)
 			return;
 
-		GameObject fx = FXManager.Instance.AcquireInstance(KIND_CANNON_HIT, (GameObject)null, true, -1);
+		GameObject fx = FXManager.Instance.AcquireInstance(KIND_CANNON_HIT, null, true, -1);
 		fx.transform.position = targetFO.transform.position;
 		fx.transform.localScale = targetFO.localScale;
 

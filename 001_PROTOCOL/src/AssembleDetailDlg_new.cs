@@ -108,10 +108,10 @@ public class AssembleDetailDlg_new : UIForm
         _reqRallyID = 0;
 
         listGridItem.Clear();
-        _grid.RemoveRange((int) 0, (int) _grid._dataManager._TotalDataCount);
+        _grid.RemoveRange(0, _grid._dataManager._TotalDataCount);
 
         listGridBattleReport.Clear();
-        _gridBattle.RemoveRange((int) 0, (int) _gridBattle._dataManager._TotalDataCount);
+        _gridBattle.RemoveRange(0, _gridBattle._dataManager._TotalDataCount);
     }
 
     public override void Close()
@@ -171,7 +171,7 @@ public class AssembleDetailDlg_new : UIForm
             listGridItem.Clear();
             // Cleared before refilling so a repeated ack for the same rally does not duplicate
             // rows.
-            _grid.RemoveRange((int)0, (int)_grid._dataManager._TotalDataCount);
+            _grid.RemoveRange(0, _grid._dataManager._TotalDataCount);
 
             _rallyInfo = new RallyInfo();
             _rallyInfo.RallyID    = ack.RallyID;    //길드 결집 ID
@@ -261,7 +261,7 @@ public class AssembleDetailDlg_new : UIForm
                             ship.ShipGroupID, 
                             ship.CarrierID, 
                             ship.ShipPositionIndex,
-                            (short)ship.ShipStatus);
+                            ship.ShipStatus);
                                                             
                         itemInfo.Ships.Add(ship.ShipID, itemShipInfo);
                     }
@@ -356,7 +356,7 @@ public class AssembleDetailDlg_new : UIForm
         if ( _reqRallyID <= 0 ) return;
 
         listGridBattleReport.Clear();
-        _gridBattle.RemoveRange((int) 0, (int) _gridBattle._dataManager._TotalDataCount);
+        _gridBattle.RemoveRange(0, _gridBattle._dataManager._TotalDataCount);
 
         GuildBattleReport guildRally = NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildBattleReportByRallyID(_reqRallyID);
 
@@ -558,7 +558,7 @@ public class AssembleDetailDlg_new : UIForm
         {
             Func<object> sendFunc = () =>
             {
-                var req = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(NFlatBufferBuilder.FBB, (short)0, NrTSingleton<User>.Instance.GUILDID);
+                var req = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(NFlatBufferBuilder.FBB, 0, NrTSingleton<User>.Instance.GUILDID);
                 return req;
             };
 

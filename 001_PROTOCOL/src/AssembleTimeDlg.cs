@@ -70,12 +70,12 @@ public class AssembleTimeDlg : UIForm
     public override void BindUIEvents()
     {
         base.BindUIEvents();
-        this.BindEvent<UIButton>((Enum)Components.Button_5M, new EventDelegate.Callback(OnClick_Button_5M));
-        this.BindEvent<UIButton>((Enum)Components.Button_10M, new EventDelegate.Callback(OnClick_Button_10M));
-        this.BindEvent<UIButton>((Enum)Components.Button_15M, new EventDelegate.Callback(OnClick_Button_15M));
-        this.BindEvent<UIButton>((Enum)Components.Button_30M, new EventDelegate.Callback(OnClick_Button_30M));
-        this.BindEvent<UIButton>((Enum)Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));
-        this.BindEvent<UIButton>((Enum)Components.Button_X, new EventDelegate.Callback(OnClick_Close));
+        this.BindEvent<UIButton>(Components.Button_5M, new EventDelegate.Callback(OnClick_Button_5M));
+        this.BindEvent<UIButton>(Components.Button_10M, new EventDelegate.Callback(OnClick_Button_10M));
+        this.BindEvent<UIButton>(Components.Button_15M, new EventDelegate.Callback(OnClick_Button_15M));
+        this.BindEvent<UIButton>(Components.Button_30M, new EventDelegate.Callback(OnClick_Button_30M));
+        this.BindEvent<UIButton>(Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));
+        this.BindEvent<UIButton>(Components.Button_X, new EventDelegate.Callback(OnClick_Close));
     }
 
     public override void Init()

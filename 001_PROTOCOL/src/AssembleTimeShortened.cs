@@ -109,14 +109,14 @@ public class AssembleTimeShortened : UIForm
     public override void BindUIEvents()
     {
         base.BindUIEvents();
-        this.BindEvent<UIButton>((Enum)Components.Button_X, new EventDelegate.Callback(OnClick_Return));
-        this.BindEvent<UIButton>((Enum)Components.Button_Window1, new EventDelegate.Callback(ClickWindow1));
-        this.BindEvent<UIButton>((Enum)Components.Button_Window2, new EventDelegate.Callback(ClickWindow2));
-        this.BindEvent<UIButton>((Enum)Components.Button_Use1, new EventDelegate.Callback(ClickUse1));
-        this.BindEvent<UIButton>((Enum)Components.Button_Use2, new EventDelegate.Callback(ClickUse2));
-        this.BindEvent<UIButton>((Enum)Components.Button_Buy1, new EventDelegate.Callback(ClickBuy1));
-        this.BindEvent<UIButton>((Enum)Components.Button_Buy2, new EventDelegate.Callback(ClickBuy2));
-        this.BindEvent<UIButton>((Enum)Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));
+        this.BindEvent<UIButton>(Components.Button_X, new EventDelegate.Callback(OnClick_Return));
+        this.BindEvent<UIButton>(Components.Button_Window1, new EventDelegate.Callback(ClickWindow1));
+        this.BindEvent<UIButton>(Components.Button_Window2, new EventDelegate.Callback(ClickWindow2));
+        this.BindEvent<UIButton>(Components.Button_Use1, new EventDelegate.Callback(ClickUse1));
+        this.BindEvent<UIButton>(Components.Button_Use2, new EventDelegate.Callback(ClickUse2));
+        this.BindEvent<UIButton>(Components.Button_Buy1, new EventDelegate.Callback(ClickBuy1));
+        this.BindEvent<UIButton>(Components.Button_Buy2, new EventDelegate.Callback(ClickBuy2));
+        this.BindEvent<UIButton>(Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));
     }
 
     public override void UIUpdate()

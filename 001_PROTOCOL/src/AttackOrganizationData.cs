@@ -32,8 +32,8 @@ public class AttackOrganizationData
         if (FieldObject.CurFieldObject != null)
         {
             GameLogic.Field.FieldObjBuilder foBuild = FieldObject.CurFieldObject.foBuild;
-            x = (short)foBuild.x;
-            y = (short)foBuild.y;
+            x = foBuild.x;
+            y = foBuild.y;
         }
         else
         {

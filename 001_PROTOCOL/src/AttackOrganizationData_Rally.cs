@@ -34,8 +34,8 @@ public class AttackOrganizationData_Rally : AttackOrganizationData
             FieldObjBuilder foBuild = fieldObject.foBuild;
             Field.Occupancy occupancy = foBuild.cell.occupancy;
 
-            this.x = (short)fieldObject.foBuild.x;
-            this.y = (short)fieldObject.foBuild.y;
+            this.x = fieldObject.foBuild.x;
+            this.y = fieldObject.foBuild.y;
 
             switch (occupancy)
             {
@@ -80,8 +80,8 @@ public class AttackOrganizationData_Rally : AttackOrganizationData
         : base(Datas.eATTACK_MODE.NONE)
     {
         this._rallyInfo = rallyInfo;
-        this.x = (short)rallyInfo.LeaderX;
-        this.y = (short)rallyInfo.LeaderY;
+        this.x = rallyInfo.LeaderX;
+        this.y = rallyInfo.LeaderY;
 
         switch (rallyInfo.eTarget)
         {

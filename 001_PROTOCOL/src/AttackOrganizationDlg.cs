@@ -190,7 +190,7 @@ public class AttackOrganizationDlg : UIForm
                 startY,
                 endX,
                 endY,
-                (long)iCityKind,
+                iCityKind,
                 0,0,0,
                 Paths, false,
                 (int)mDataInfo.Type,
@@ -769,7 +769,7 @@ public class AttackOrganizationDlg : UIForm
                         disable = !NrTSingleton<User>.Instance.CheckStrikeRangeFromCarrier(new Vector3((float)mTargetX,0f,(float)mTargetY),organParam.rallyDistance);
                     }else
                     {
-                        disable = !NrTSingleton<User>.Instance.CheckStrikeRange(new Vector3((float)mTargetX, 0f, (float)mTargetY), organParam.rallyDistance);
+                        disable = !NrTSingleton<User>.Instance.CheckStrikeRange(new Vector3(mTargetX, 0f, mTargetY), organParam.rallyDistance);
                     }
                 }
                 for (int i = 0; i <= (AirMax() - 1) / 5; i++)
@@ -3051,7 +3051,7 @@ public class AttackOrganizationDlg : UIForm
         {
             SetActive(Components.Repair_Select, true);
             byte checkBoxFlag = NrTSingleton<User>.Instance.IsAutoRepair();
-            if (checkBoxFlag == (byte)1)
+            if (checkBoxFlag == 1)
             {
                 SetActive(Components.Sprite_RepairSelect_Check, true);
             }
@@ -3068,8 +3068,8 @@ public class AttackOrganizationDlg : UIForm
 
         byte checkBoxFlag = NrTSingleton<User>.Instance.IsAutoRepair();
         // Toggles between 0 and 1. The stored value is sent with every departure request.
-        checkBoxFlag = checkBoxFlag == (byte)0 ? (byte)1 : (byte)0;
-        if (checkBoxFlag == (byte)1)
+        checkBoxFlag = checkBoxFlag == 0 ? (byte)1 : (byte)0;
+        if (checkBoxFlag == 1)
         {
             SetActive(Components.Sprite_RepairSelect_Check, true);
         }

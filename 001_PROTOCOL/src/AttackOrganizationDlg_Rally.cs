@@ -187,7 +187,7 @@ public class AttackOrganizationDlg_Rally : AttackOrganizationDlg
 
         // Straight-line cell distance from the leader to the enemy, times 6. Example: leader
         // (10,10) and enemy (13,14) are 5 cells apart, giving 30.
-        paramData.rallyDistance = Vector3Int.Distance(new Vector3Int((int)mOriginX, 0, (int)mOriginY), new Vector3Int((int)mEnemyX, 0, (int)mEnemyY)) * 6f;
+        paramData.rallyDistance = Vector3Int.Distance(new Vector3Int(mOriginX, 0, mOriginY), new Vector3Int(mEnemyX, 0, mEnemyY)) * 6f;
         mRallyCompleteTime = rallyInfo.CompleteTime;
 
         SetUI(paramData, side, true);

@@ -519,7 +519,7 @@ public class BarrackDetailDlg: UIForm
 			// Typed values are clamped to 0 through the owned count. With 50 owned, typing 80
 			// stores and shows 50.
 			CurItemCount = Mathf.Clamp(typedCount, 0, MaxItemCount);
-			if (sl_destroy) sl_destroy.value = Mathf.Clamp(((float)typedCount) / ((float)MaxItemCount), 0f, 1f);
+			if (sl_destroy) sl_destroy.value = Mathf.Clamp(typedCount / ((float)MaxItemCount), 0f, 1f);
 			if (ip_destroyNum) ip_destroyNum.value = string.Format("{0}", CurItemCount);
 		}
 	}

@@ -32,7 +32,7 @@ public class BarrackGridItemInfo : InfinityGridItemInfo
         // building check.
         if (skillTree != null)
         {
-            CanHire = buildingNowInfo.Value0 >= (int)info.Kind && (skillTree.STOCK._level >= Achievelevel);
+            CanHire = buildingNowInfo.Value0 >= info.Kind && (skillTree.STOCK._level >= Achievelevel);
         }
         else if (sheetNumber > 0)
         {
@@ -40,11 +40,11 @@ public class BarrackGridItemInfo : InfinityGridItemInfo
         }
         else
         {
-            CanHire = buildingNowInfo.Value0 >= (int)info.Kind;
+            CanHire = buildingNowInfo.Value0 >= info.Kind;
         }
 
         // 이전 티어 사용 가능 체크
-        int canHireTierKind = (int)info.Kind - 1;
+        int canHireTierKind = info.Kind - 1;
         // The previous tier is Kind - 1, clamped to 1, so tier 1 checks itself. For example, Kind
         // 4 checks 3 and Kind 1 checks 1.
         if (canHireTierKind <= 0)

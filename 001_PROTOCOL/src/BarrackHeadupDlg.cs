@@ -354,7 +354,7 @@ public class BarrackHeadupDlg : HeadupDlg
 
         _label_slider.text = PublicMethod.TimeToString(remainSec);
         // For example, totalSec 600 and remainSec 150 give 1 - 0.25 = 0.75 filled.
-        _slider.value = 1.0f - ((float)remainSec / (float)totalSec);
+        _slider.value = 1.0f - (remainSec / (float)totalSec);
 
         CalcFreeWorkingTime();
         // Switches to the free-complete icon once per work. The flag check stops UpdateState from
@@ -387,7 +387,7 @@ public class BarrackHeadupDlg : HeadupDlg
         }
 
         _label_slider.text = PublicMethod.TimeToString(remainSec);
-        _slider.value = 1.0f - ((float)remainSec / (float)totalSec);
+        _slider.value = 1.0f - (remainSec / (float)totalSec);
     }
 
     void CalcFreeWorkingTime()

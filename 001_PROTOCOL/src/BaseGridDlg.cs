@@ -102,7 +102,7 @@ public class BaseGridDlg : UIForm
             return;
         }
         GameObject templateItem = this.Grid._serializeInfo.item;
-        if ((UnityEngine.Object)templateItem.GetComponent<GridItem_Base>() == (UnityEngine.Object)null) {
+        if (templateItem.GetComponent<GridItem_Base>() == null) {
             templateItem.AddComponent<GridItem_Base>();
         }
         templateItem.SetActive(false);

@@ -1033,7 +1033,7 @@ public class BatchAccelerationDlg : UIForm
             // exactValue is clamped to at least 1, so a job shorter than one unit still allows one
             // unit. Example: 1000 s left and a 300 s item give 3.33. Ceiling gives 4 units,
             // covering 1200 s; floor gives 3 units, covering 900 s.
-            double exactValue = (double)totalCompleteTime / (double)item.GetAccelSecond();
+            double exactValue = totalCompleteTime / (double)item.GetAccelSecond();
             exactValue = System.Math.Max(exactValue, 1);
             double calCeilingValue = System.Math.Abs(item.Value1) * System.Math.Ceiling(exactValue);
 

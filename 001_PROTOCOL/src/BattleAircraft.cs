@@ -32,7 +32,7 @@ public class BattleAircraft : BattleObject
 
         InitLineRender(m_isAttacker);
 
-        Datas.AircraftInfoData aircraft_info = Datas.AircraftInfo.Find(m_lKind, (short)1);
+        Datas.AircraftInfoData aircraft_info = Datas.AircraftInfo.Find(m_lKind, 1);
         if (aircraft_info != null)
         {
             m_fTurnRadius = 0.28f;

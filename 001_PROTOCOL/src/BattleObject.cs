@@ -395,7 +395,7 @@ public class BattleObject : MonoBehaviour
 			endPos = new Vector3(m_targetAttPos.x, m_targetAttPos.y, m_targetAttPos.z + 0.5f);
 		}
 		int kindValue = 0;
-		Recycler.KIND_OBJ kind_OBJ = (Recycler.KIND_OBJ)0;
+		Recycler.KIND_OBJ kind_OBJ = 0;
 		if (m_isReplayRadar)
 		{
 			kind_OBJ = Recycler.KIND_OBJ.Battle_ReplayRadarShot308;

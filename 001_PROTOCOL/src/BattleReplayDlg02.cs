@@ -573,7 +573,7 @@ public class BattleReplayDlg02 : UIForm
                     lstLabelHP[i].text = strHP;
                 }
             }
-            float hpValue = Mathf.Max(0, (float)iCurDurability / (float)iMaxDurability);
+            float hpValue = Mathf.Max(0, iCurDurability / (float)iMaxDurability);
             for (int i = 0; i < lstProgressBarHP.Count; i++)
             {
                 if (lstProgressBarHP[i] != null)
@@ -1672,7 +1672,7 @@ public class BattleReplayDlg02 : UIForm
 
                         // Looked up by the enemy's lord level. Without a match, Monster_pic_01 is
                         // used.
-                        var monsterInfo = MonsterInfo.Find((int)enemy.m_lordlevel);
+                        var monsterInfo = MonsterInfo.Find(enemy.m_lordlevel);
                         if (monsterInfo != null)
                         {
                             SetSprite(comp, string.Format("Monster_pic_{0:d2}", monsterInfo.RecyclerKind));
@@ -1742,20 +1742,20 @@ public class BattleReplayDlg02 : UIForm
             };
 
         // Attacker TOP
-        wrapImageDetector(ally.m_uid, ally.m_lordname, ally.m_guildname, (int)ally.m_lordImageID);
+        wrapImageDetector(ally.m_uid, ally.m_lordname, ally.m_guildname, ally.m_lordImageID);
         // wrapName and wrapImageID hold the ally values set by the detector call just above.
         wrapName2Label(Components.Label_AttackerTop_Name, wrapName);
-        wrapLevel2Label(Components.Label_AttackerTop_Level, (int)ally.m_lordlevel);
+        wrapLevel2Label(Components.Label_AttackerTop_Level, ally.m_lordlevel);
         wrapImage2Sprite(Components.Sprite_AttackerTop_Img, Components.Texture_Portrait, wrapImageID, true);
-        wrapGuildFlag2Sprite(Components.Sprite_AttackerTop_GuildMark, Components.Sprite_AttackerTop_Guild_Symbol, (int)(ally.m_guildFlagID));
+        wrapGuildFlag2Sprite(Components.Sprite_AttackerTop_GuildMark, Components.Sprite_AttackerTop_Guild_Symbol, ally.m_guildFlagID);
 
         // Defender TOP
-        wrapImageDetector(enemy.m_uid, enemy.m_lordname, enemy.m_guildname, (int)enemy.m_lordImageID);
+        wrapImageDetector(enemy.m_uid, enemy.m_lordname, enemy.m_guildname, enemy.m_lordImageID);
         // These now hold the enemy values set by the detector call just above.
         wrapName2Label(Components.Label_DefenderTop_Name, wrapName);
-        wrapLevel2Label(Components.Label_DefenderTop_Level, (int)enemy.m_lordlevel);
+        wrapLevel2Label(Components.Label_DefenderTop_Level, enemy.m_lordlevel);
         wrapImage2Sprite(Components.Sprite_DefenderTop_Img, Components.Texture_Portrait01, wrapImageID, false);
-        wrapGuildFlag2Sprite(Components.Sprite_DefenderTop_GuildMark, Components.Sprite_DefenderTop_Guild_Symbol, (int)(enemy.m_guildFlagID));
+        wrapGuildFlag2Sprite(Components.Sprite_DefenderTop_GuildMark, Components.Sprite_DefenderTop_Guild_Symbol, enemy.m_guildFlagID);
     }
 
     public void SetShowTimer(bool bShowTimer)
@@ -1955,7 +1955,7 @@ public class BattleReplayDlg02 : UIForm
         System.Action<Components, int, int, int> wrapUnitGage =
             delegate (Components spriteComp, int cur, int max, int width)
         {
-            float fRatio = (float)cur / (float)max;
+            float fRatio = cur / (float)max;
 
             UISprite uiSprite_SpriteComp = GetControl<UISprite>(spriteComp);
             if (uiSprite_SpriteComp != null)
@@ -1977,7 +1977,7 @@ public class BattleReplayDlg02 : UIForm
             float fRatio = 0;
             if (max > 0)
             {
-                fRatio = (float)cur / (float)max;
+                fRatio = cur / (float)max;
             }
             else
             {
@@ -3542,7 +3542,7 @@ public class BattleReplayDlg02 : UIForm
         UIProgressBar uiProgressBar_EnemyShip_Leaf_01_Gauge = GetControl<UIProgressBar>(Components.EnemyShip_Leaf_01_Gauge);
         if(uiProgressBar_EnemyShip_Leaf_01_Gauge != null)
         {
-            uiProgressBar_EnemyShip_Leaf_01_Gauge.value = (float)m_CurTargetShip.m_iCurDurability / (float)m_CurTargetShip.GetCombatShip().GetMaxDurability();
+            uiProgressBar_EnemyShip_Leaf_01_Gauge.value = m_CurTargetShip.m_iCurDurability / (float)m_CurTargetShip.GetCombatShip().GetMaxDurability();
         }
         
         SetText(Components.Label_EnemyShipName, PublicUIMethod.GetShipTypeString_Common((int)m_CurTargetShip.GetCombatShip().m_eShipClass));

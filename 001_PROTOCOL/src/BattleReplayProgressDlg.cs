@@ -323,7 +323,7 @@ public class BattleReplayProgressDlg : UIForm
             SetTopInfoLabel(Components.Label_AttackerTop_Name, wrapName);
             SetTopInfoLevel(Components.Label_AttackerTop_Level, (int)this._attacker.m_lordlevel);
             SetTopInfoLordImage(Components.Sprite_AttackerTop_Img, wrapType, wrapImageID);
-            SetTopInfoGuildMark(Components.Sprite_AttackerTop_GuildMark, Components.Sprite_AttackerTop_Guild_Symbol, (int)_attacker.m_guildFlagID);
+            SetTopInfoGuildMark(Components.Sprite_AttackerTop_GuildMark, Components.Sprite_AttackerTop_Guild_Symbol, _attacker.m_guildFlagID);
         }
 
         {
@@ -331,7 +331,7 @@ public class BattleReplayProgressDlg : UIForm
             SetTopInfoLabel(Components.Label_DefenderTop_Name, wrapName);
             SetTopInfoLevel(Components.Label_DefenderTop_Level, (int)this._defender.m_lordlevel);
             SetTopInfoLordImage(Components.Sprite_DefenderTop_Img, wrapType, wrapImageID);
-            SetTopInfoGuildMark(Components.Sprite_DefenderTop_GuildMark, Components.Sprite_DefenderTop_Guild_Symbol, (int)_defender.m_guildFlagID);
+            SetTopInfoGuildMark(Components.Sprite_DefenderTop_GuildMark, Components.Sprite_DefenderTop_Guild_Symbol, _defender.m_guildFlagID);
         }
     }
 
@@ -580,7 +580,7 @@ public class BattleReplayProgressDlg : UIForm
             info.kind = shipInfoData.ModelIndex;
             info.curSliderCnt = combatShip.GetCurDurability();
             info.maxSliderCnt = combatShip.GetMaxDurability();
-            info.sliderRatio = info.maxSliderCnt <= 0 ? 0.0f : (float)info.curSliderCnt / (float)info.maxSliderCnt;
+            info.sliderRatio = info.maxSliderCnt <= 0 ? 0.0f : info.curSliderCnt / (float)info.maxSliderCnt;
 
             // Entries are grouped by the owning lord's UID, and a new list is created the first
             // time a UID appears.
@@ -624,7 +624,7 @@ public class BattleReplayProgressDlg : UIForm
             info.kind = aircraftInfoData.Grade;
             info.curSliderCnt = combatSquadron.GetCurDurability();
             info.maxSliderCnt = combatSquadron.GetMaxDurability();
-            info.sliderRatio = info.maxSliderCnt <= 0 ? 0.0f : (float)info.curSliderCnt / (float)info.maxSliderCnt;
+            info.sliderRatio = info.maxSliderCnt <= 0 ? 0.0f : info.curSliderCnt / (float)info.maxSliderCnt;
 
             if (battleInfoList.ContainsKey(combatSquadron.LordUid))
             {
@@ -777,7 +777,7 @@ public class BattleReplayProgressDlg : UIForm
         info.maxSliderCnt = combatSquadron.GetMaxDurability();
         // A zero or negative maximum gives an empty gauge instead of dividing by zero. 30 of 120
         // gives 0.25.
-        info.sliderRatio = info.maxSliderCnt <= 0 ? 0.0f : (float)info.curSliderCnt / (float)info.maxSliderCnt;
+        info.sliderRatio = info.maxSliderCnt <= 0 ? 0.0f : info.curSliderCnt / (float)info.maxSliderCnt;
         info.curCnt = combatSquadron.GetCurUnitCount();
         info.maxCnt = 4;	// 기체 숫자는 항상 4다.
         return info;
@@ -826,7 +826,7 @@ public class BattleReplayProgressDlg : UIForm
         info.kind = shipInfoData.ModelIndex;
         info.curSliderCnt = combatShip.GetCurDurability();
         info.maxSliderCnt = combatShip.GetMaxDurability();
-        info.sliderRatio = info.maxSliderCnt <= 0 ? 0.0f : (float)info.curSliderCnt / (float)info.maxSliderCnt;	// ex 체력을 쓰자.
+        info.sliderRatio = info.maxSliderCnt <= 0 ? 0.0f : info.curSliderCnt / (float)info.maxSliderCnt;	// ex 체력을 쓰자.
 
         info.m_iCapPowder = combatShip.GetCurCapGunpowder();
 

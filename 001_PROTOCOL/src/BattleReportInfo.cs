@@ -45,8 +45,8 @@ public class BattleReportLordInfo
         guildNickName = (lordInfo.GuildNickNameLength > 0 ? TKString.BytesString(lordInfo.GetGuildNickNameBytes()) : string.Empty);
         guildFullName = (lordInfo.GuildNameLength > 0 ? TKString.BytesString(lordInfo.GetGuildNameBytes()) : string.Empty);
         guildID = lordInfo.GuildID;
-        lordImage = (int)lordInfo.LordImage;
-        level = (int)lordInfo.CastleLevel;
+        lordImage = lordInfo.LordImage;
+        level = lordInfo.CastleLevel;
     }
 }
 

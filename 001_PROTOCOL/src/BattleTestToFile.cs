@@ -1039,7 +1039,7 @@ public class BattleTestToFile : ButtonMonoBehaviour
                 /// <summary>
                 /// Rounded survival percentage. For example, after 7 and before 20 give 35.
                 /// </summary>
-                public int Rate => (int)Mathf.RoundToInt((float)after / (float)before * 100);
+                public int Rate => Mathf.RoundToInt(after / (float)before * 100);
             }
 
             public Aircraft attackerAircraft;
@@ -1057,7 +1057,7 @@ public class BattleTestToFile : ButtonMonoBehaviour
             /// <summary>
             /// A fraction from 0 to 1, not a percentage.
             /// </summary>
-            public float AttackerWinRate => (float)attackerWinCount / (float)battleCount;
+            public float AttackerWinRate => attackerWinCount / (float)battleCount;
 
             /// <summary>
             /// Ship and ShipWithAircraft both report the ship counter. Only Aircraft reports
@@ -1148,7 +1148,7 @@ public class BattleTestToFile : ButtonMonoBehaviour
                 /// <summary>
                 /// Percentage of units left, relative to the accumulated before count.
                 /// </summary>
-                public int Rate => (int)Mathf.RoundToInt((float)after / (float)before * 100);
+                public int Rate => Mathf.RoundToInt(after / (float)before * 100);
 
                 public void Add(Unit unit)
                 {
@@ -1204,11 +1204,11 @@ public class BattleTestToFile : ButtonMonoBehaviour
             /// For example, 100 battles with 40 reaching phase 3 and 10 attacker wins give a
             /// Phase3Rate of 40, an AttackerWinRate of 25 and a DefenderWinRate of 75.
             /// </summary>
-            public int Phase3Rate => (int)Mathf.RoundToInt((float)phase3Count / (float)battleCount * 100);
+            public int Phase3Rate => Mathf.RoundToInt(phase3Count / (float)battleCount * 100);
 
-            public int AttackerWinRate => (int)Mathf.RoundToInt((float)attackerWinCount / (float)phase3Count * 100);
+            public int AttackerWinRate => Mathf.RoundToInt(attackerWinCount / (float)phase3Count * 100);
 
-            public int DefenderWinRate => (int)Mathf.RoundToInt((float)(phase3Count - attackerWinCount) / (float)phase3Count * 100);
+            public int DefenderWinRate => Mathf.RoundToInt((phase3Count - attackerWinCount) / (float)phase3Count * 100);
         }
 
         public string attackerName;

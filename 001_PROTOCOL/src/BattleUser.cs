@@ -313,7 +313,7 @@ public class BattleUser : CombatUnitOwner
         for (int i = 0; i < flatUser.UnitsLength; ++i)
         {
             // Units whose kind has no ArmyInfo entry are dropped before anything else is read.
-            Datas.ArmyInfoData armyInfo = Datas.ArmyInfo.Find((int)flatUser.GetUnits(i).Kind);
+            Datas.ArmyInfoData armyInfo = Datas.ArmyInfo.Find(flatUser.GetUnits(i).Kind);
             if (armyInfo == null)
                 continue;
 
@@ -322,7 +322,7 @@ public class BattleUser : CombatUnitOwner
                 continue;
 
             // Current and max counts both start at the origin count.
-            this.m_ListUnits.Add(new CombatUnit(  (int)flatUnit.Kind
+            this.m_ListUnits.Add(new CombatUnit(flatUnit.Kind
                                                 , flatUnit.OriginCount
                                                 , flatUnit.OriginCount
                                                 , flatUnit.CurAttack
@@ -338,11 +338,11 @@ public class BattleUser : CombatUnitOwner
                 continue;
 
 
-            Datas.MissileInfoData missileInfo = Datas.MissileInfo.Find((int)flatMissile.Kind);
+            Datas.MissileInfoData missileInfo = Datas.MissileInfo.Find(flatMissile.Kind);
             if (missileInfo == null)
                 continue;
 
-            CombatMissile combatMissile = new CombatMissile( (int)flatMissile.Kind
+            CombatMissile combatMissile = new CombatMissile(flatMissile.Kind
                                                                 , (DEFINE.GameDefine.eMISSILE_TARGET_TYPE)flatMissile.TargetType
                                                                 , flatMissile.OriginCount
                                                                 , flatMissile.OriginCount
@@ -367,7 +367,7 @@ public class BattleUser : CombatUnitOwner
                 if (flatUnit.Kind <= 0 || flatUnit.OriginCount <= 0)
                     continue;
 
-                m_Carrier.m_ListUnits.Add(new CombatUnit((int)flatUnit.Kind
+                m_Carrier.m_ListUnits.Add(new CombatUnit(flatUnit.Kind
                                                 , flatUnit.OriginCount
                                                 , flatUnit.OriginCount
                                                 , flatUnit.CurAttack
@@ -740,7 +740,7 @@ public class BattleUser : CombatUnitOwner
             {
                 // Matching is by reference and stops at the first hit.
                 for (int i = 0; i < vec.Count; i++)
-                    if ((object)vec[i] == (object)pRemoveObject)
+                    if (vec[i] == pRemoveObject)
                     {
                         vec.RemoveAt(i);
                         break;
@@ -753,7 +753,7 @@ public class BattleUser : CombatUnitOwner
 
             for (int i = 0; i < aircraftList.Count; i++)
             {
-                if ((object)aircraftList[i] == (object)pTargetObject)
+                if (aircraftList[i] == pTargetObject)
                 {
                     aircraftList.RemoveAt(i);
                     break;
@@ -1132,15 +1132,15 @@ public class BattleUser : CombatUnitOwner
                 {
                     foreach (CombatUnit data in this.m_ArmoredList)
                     {
-                        Attack += (int)(((double)data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
+                        Attack += (int)((data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
                     }
                     foreach (CombatUnit data in this.m_TankList)
                     {
-                        Attack += (int)(((double)data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
+                        Attack += (int)((data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
                     }
                     foreach (CombatUnit data in this.m_ArtilleryList)
                     {
-                        Attack += (int)(((double)data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
+                        Attack += (int)((data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
                     }
                 }
                 break;
@@ -1149,7 +1149,7 @@ public class BattleUser : CombatUnitOwner
                 {
                     foreach (CombatUnit data in this.m_ArmoredList)
                     {
-                        Attack += (int)(((double)data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
+                        Attack += (int)((data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
                     }
                 }
                 break;
@@ -1158,7 +1158,7 @@ public class BattleUser : CombatUnitOwner
                 {
                     foreach (CombatUnit data in this.m_TankList)
                     {
-                        Attack += (int)(((double)data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
+                        Attack += (int)((data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
                     }
                 }
                 break;
@@ -1167,7 +1167,7 @@ public class BattleUser : CombatUnitOwner
                 {
                     foreach (CombatUnit data in this.m_ArtilleryList)
                     {
-                        Attack += (int)(((double)data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
+                        Attack += (int)((data.GetCurUnitAttack() / (double)BaseSpeed) * data.GetCurUnitAttackSpeed());
                     }
                 }
                 break;
@@ -1537,12 +1537,12 @@ public class BattleUser : CombatUnitOwner
 
             if (attackAmount >= data.GetMissileCount())
             {
-                Attack += (int)(((double)data.GetCurMissileAttack() / (double)BaseSpeed) * data.GetCurMissileAttackSpeed());
+                Attack += (int)((data.GetCurMissileAttack() / (double)BaseSpeed) * data.GetCurMissileAttackSpeed());
                 attackAmount -= data.GetMissileCount();
             }
             else
             {
-                Attack += (int)(((double)(data.m_curAttack * attackAmount) / (double)BaseSpeed) * data.GetCurMissileAttackSpeed());
+                Attack += (int)((data.m_curAttack * attackAmount / (double)BaseSpeed) * data.GetCurMissileAttackSpeed());
                 attackAmount = 0;
                 break;
             }
@@ -1889,7 +1889,7 @@ public class BattleUser : CombatUnitOwner
                                                                 , squad.GetSquadronUID()
                                                                 , aircraft.GetKind()
                                                                 , aircraft.GetLevel()
-                                                                , (int)squad.GetAliveAircraftCount()
+                                                                , squad.GetAliveAircraftCount()
                                                                 , squad.GetCurrentHpRate());
         }
 
@@ -1948,7 +1948,7 @@ public class BattleUser : CombatUnitOwner
                                                                 , squad.GetSquadronUID()
                                                                 , aircraft.GetKind()
                                                                 , aircraft.GetLevel()
-                                                                , (int)squad.GetAliveAircraftCount()
+                                                                , squad.GetAliveAircraftCount()
                                                                 , squad.GetCurrentHpRate());
         }
 
@@ -2011,7 +2011,7 @@ public class BattleUser : CombatUnitOwner
         // This is the average StrikeSuccessRatio over live squadrons, scaled so 10000 becomes 1.0.
         // Example: 8000 and 6000 give 0.7. With no live squadron the division is 0f / 0f, which
         // yields NaN.
-        return ((float)iTotalSuccessRatio / (float)count) * 0.0001f;
+        return (iTotalSuccessRatio / (float)count) * 0.0001f;
     }
 
     //==================================================

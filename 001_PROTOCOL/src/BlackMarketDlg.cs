@@ -981,8 +981,8 @@ public class BlackMarketDlg : UIForm
         DateTime currentavaliableTime = (DateTime.UtcNow + new TimeSpan(PublicMethod._serverTimeValue));
         long DueDay = PublicMethod.GetDueDay_UTC(0);
 
-        DateTime npcComingTime = currentavaliableTime.AddSeconds((double)(blackMarket.NpcCommingTime - DueDay));
-        DateTime npcGoingTime = npcComingTime.AddHours((double)ConstInfo.BlackmarketNpcStayTime);
+        DateTime npcComingTime = currentavaliableTime.AddSeconds(blackMarket.NpcCommingTime - DueDay);
+        DateTime npcGoingTime = npcComingTime.AddHours(ConstInfo.BlackmarketNpcStayTime);
 
         TimeSpan timeSpan = (npcGoingTime - currentavaliableTime);
         return timeSpan;
@@ -1177,7 +1177,7 @@ public class BlackMarketDlg : UIForm
         SetActive(Components.Item_List_05, true);
         SetActive(Components.NPC, true);
         SetActive(Components.NoNPC, false);
-        ((UITexture)GetControl<UITexture>(Components.Texture_NPCImg)).mainTexture = npcAsset.NPCList[index - 1];
+        GetControl<UITexture>(Components.Texture_NPCImg).mainTexture = npcAsset.NPCList[index - 1];
         yield return YieldInstructionCache.WaitForSeconds(0.35f);
         yield return StartCoroutine(NpcDialog(NPC_DIALOG.Greating));
     }

@@ -280,7 +280,7 @@ public class BuffAssistant : NrTSingleton<BuffAssistant>
 		{
 			// Time goes through BuffCalculator instead of the sign flip above, and the result is
 			// cut to whole seconds.
-			res.timeSec = (long)BuffCalculator.GetTimeWithSpeedBuff(NrTSingleton<User>.Instance.GetBuffStatManager(), kindSpeed, res.timeSec);
+			res.timeSec = BuffCalculator.GetTimeWithSpeedBuff(NrTSingleton<User>.Instance.GetBuffStatManager(), kindSpeed, res.timeSec);
 		}
 	}
 

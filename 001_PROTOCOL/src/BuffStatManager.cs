@@ -121,7 +121,7 @@ public class BuffStatManager
             {
                 var table = pair.Value;
                 BuffRef.STATKINDS kinds = new BuffRef.STATKINDS(100);
-                ((IStatBuff)table).GetKinds(ref kinds);
+                table.GetKinds(ref kinds);
 
                 foreach(int kind in kinds)
                 {
@@ -345,7 +345,7 @@ public class BuffStatManager
     {
         foreach (var table in buffTables.Values)
         {
-            if (((IStatBuff)table).Contains(kind))
+            if (table.Contains(kind))
                 return true;
         }
         if (Parent != null)

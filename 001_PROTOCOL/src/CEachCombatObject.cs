@@ -172,7 +172,7 @@ public class CEachCombatObject : ICombatable
             return 0.0f;
         }
 
-        return (float)m_curDurability / (float)m_maxDurability;
+        return m_curDurability / (float)m_maxDurability;
     }
 
     public virtual double GetPowerRate(CEachCombatObject defenceObject = null)
@@ -231,7 +231,7 @@ public class CEachCombatObject : ICombatable
 
     public int GetBuffedTurn()
     {
-        var buffedVal = BuffRef.GetTotalDirectly((double)m_baseTurn, (double)m_curTurnRate, 0d);
+        var buffedVal = BuffRef.GetTotalDirectly(m_baseTurn, m_curTurnRate, 0d);
 
         // The buffed total is truncated toward zero when cast to int.
         return (int)buffedVal;
@@ -239,7 +239,7 @@ public class CEachCombatObject : ICombatable
 
     public int GetBuffedAccuracy()
     {
-        var buffedVal = BuffRef.GetTotalDirectly((double)m_baseAccuracy, (double)m_curAccuracyRate, 0d);
+        var buffedVal = BuffRef.GetTotalDirectly(m_baseAccuracy, m_curAccuracyRate, 0d);
 
         return (int)buffedVal;
     }

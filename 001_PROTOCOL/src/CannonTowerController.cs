@@ -77,7 +77,7 @@ public class CannonTowerController : MonoBehaviour
 
 		if (target != null)
 		{
-			GameObject hit = FXManager.Instance.AcquireInstance(KIND_HIT, (GameObject)null, true, 2f, -1);
+			GameObject hit = FXManager.Instance.AcquireInstance(KIND_HIT, null, true, 2f, -1);
 			if (hit != null)
 				hit.transform.position = target.position;
 		}

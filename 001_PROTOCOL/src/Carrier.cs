@@ -242,7 +242,7 @@ public class Carrier
 
 	internal void SetCarrierSailPaintingInfo(ref PROTOCOL.FLATBUFFERS.CARRIER_SAIL_PAINTING_INFO data)
 	{
-		SetCarrierSailPaintingInfo(data.CarrierID, (uint)data.CType, (uint)data.CPattern, data.CMask);
+		SetCarrierSailPaintingInfo(data.CarrierID, data.CType, data.CPattern, data.CMask);
 	}
 
 	public void SetCarrierSailPaintingInfo(long carrierid, uint type, uint pattern, ushort mask)
@@ -575,11 +575,11 @@ public class Carrier
 		addText = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
 		rowIndex = 3;
 		// Fill ratio, e.g. 600 durability against a 800 cap gives 0.75.
-		fAmount = (IsField ? ((float)m_iCarrierDuability.Value / (float)fAdd) : 0f);
+		fAmount = (IsField ? (m_iCarrierDuability.Value / (float)fAdd) : 0f);
 		itemAdd(rowIndex, curText, addText);
 		rowIndex = 4;
 		// Repair cap as a percent of max, e.g. 800 / 1000 * 100 = 80.0.
-		double repairPercent = (float)m_iCarrierMaxRepairDuability / (float)curCarrierMaxDurability * 100f;
+		double repairPercent = m_iCarrierMaxRepairDuability / (float)curCarrierMaxDurability * 100f;
 		fCur = (IsField ? repairPercent : 100.0);
 		fAdd = 0.0;
 		curText = fCur.ToString("F1") + "%";
@@ -587,32 +587,32 @@ public class Carrier
 		itemAdd(rowIndex, curText, addText);
 		rowIndex = 5;
 		fCur = curSquadronCapacity;
-		fAdd = fCur - (double)nrOriginalInfo.SpecSquadronCapacity;
+		fAdd = fCur - nrOriginalInfo.SpecSquadronCapacity;
 		curText = fCur.ToString();
 		// In the field, the second column shows the count on board instead of the gain.
 		addText = (IsField ? GetSquadronCountInCarrier().ToString() : ((0.0 < fAdd) ? fAdd.ToString() : string.Empty));
 		itemAdd(rowIndex, curText, addText);
 		rowIndex = 6;
 		fCur = curSpecShipCapacity;
-		fAdd = fCur - (double)nrOriginalInfo.SpecShipCapacity;
+		fAdd = fCur - nrOriginalInfo.SpecShipCapacity;
 		curText = fCur.ToString();
 		addText = (IsField ? GetShipCountInCarrier().ToString() : ((0.0 < fAdd) ? fAdd.ToString() : string.Empty));
 		itemAdd(rowIndex, curText, addText);
 		rowIndex = 7;
 		fCur = curSpecArmyCapacity;
-		fAdd = fCur - (double)nrOriginalInfo.SpecArmyCapacity;
+		fAdd = fCur - nrOriginalInfo.SpecArmyCapacity;
 		curText = fCur.ToString();
 		addText = (IsField ? GetTotalFreightCount().ToString() : ((0.0 < fAdd) ? fAdd.ToString() : string.Empty));
 		itemAdd(rowIndex, curText, addText);
 		rowIndex = 8;
 		fCur = curAirCraftRange;
-		fAdd = fCur - (double)nrOriginalInfo.SpecAircraftRange;
+		fAdd = fCur - nrOriginalInfo.SpecAircraftRange;
 		curText = fCur.ToString();
 		addText = ((!IsField && 0.0 < fAdd) ? fAdd.ToString() : string.Empty);
 		itemAdd(rowIndex, curText, addText);
 		rowIndex = 9;
 		// The stored ratio is divided by 100 before display, e.g. 1550 becomes "15.5%".
-		fCur = (float)curCarrierInterceptionMissileRatio / 100f;
+		fCur = curCarrierInterceptionMissileRatio / 100f;
 		fAdd = fCur - (float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f;
 		curText = fCur.ToString("F1") + "%";
 		addText = ((!IsField && 0.0 < fAdd) ? (fAdd.ToString("F1") + "%") : string.Empty);
@@ -661,62 +661,62 @@ public class Carrier
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
 		rowIndex = 3;
-		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		rowIndex = 4;
 		// The repair capacity row is always 100% with no gain.
 		lhs = 100.0;
 		rhs = 0.0;
 		curInfo = lhs + "%";
 		addInfo = ((0.0 < rhs) ? (rhs + "%") : string.Empty);
-		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		rowIndex = 5;
 		lhs = curSquadronCapacity;
 		rhs = NrNextInfo.SpecSquadronCapacity;
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		rowIndex = 6;
 		lhs = curSpecShipCapacity;
 		rhs = NrNextInfo.SpecShipCapacity;
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		rowIndex = 7;
 		lhs = curSpecArmyCapacity;
 		rhs = NrNextInfo.SpecArmyCapacity;
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		rowIndex = 8;
 		lhs = curAirCraftRange;
 		curInfo = lhs.ToString();
 		// Armour and speed further down take their current value from the data entry, not from a
 		// buffed field.
-		fAdd = (float)NrNextInfo.SpecAircraftRange - lhs;
+		fAdd = NrNextInfo.SpecAircraftRange - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		rowIndex = 9;
-		lhs = (float)curCarrierInterceptionMissileRatio / 100f;
-		rhs = (float)NrNextInfo.CarrierInterceptionMissileRatio / 100f;
+		lhs = curCarrierInterceptionMissileRatio / 100f;
+		rhs = NrNextInfo.CarrierInterceptionMissileRatio / 100f;
 		curInfo = lhs.ToString("F1") + "%";
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? (fAdd.ToString("F1") + "%") : string.Empty);
-		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		rowIndex = 10;
 		lhs = m_NrCarrierDataInfo.SpecArmour;
 		curInfo = lhs.ToString();
 		fAdd = (float)NrNextInfo.SpecArmour - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		rowIndex = 11;
 		lhs = m_NrCarrierDataInfo.SpecSpeed;
 		curInfo = lhs.ToString();
 		fAdd = (float)NrNextInfo.SpecSpeed - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(rowIndex, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		objectList = objectListTemp;
 	}
 
@@ -874,7 +874,7 @@ public class Carrier
 		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_AIRCRAFT_RANGE");
 		fCur = (IsCarrier ? SelectCarrierInfo.curAirCraftRange : nrOriginalInfo.SpecAircraftRange);
-		fAdd = (IsCarrier ? ((float)SelectCarrierInfo.curAirCraftRange - (float)nrOriginalInfo.SpecAircraftRange) : 0.0);
+		fAdd = (IsCarrier ? (SelectCarrierInfo.curAirCraftRange - (float)nrOriginalInfo.SpecAircraftRange) : 0.0);
 		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
 		statRow.SetDataPos(!IsCarrier);
 		objectListTemp.Add(statRow);

@@ -92,7 +92,7 @@ public class CarrierChangeDlg : UIForm
         if (recyclerKind <= 400 || recyclerKind >= 407)
             recyclerKind = 401;
 
-        recyclerKind = (int)Recycler.KindId.GetKindValue(Recycler.RecycleType.Carrier, recyclerKind);
+        recyclerKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.Carrier, recyclerKind);
 
         carrierModel = RecycleManager.Instance.AcquireInstance(recyclerKind);
         

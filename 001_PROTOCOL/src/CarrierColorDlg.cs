@@ -324,7 +324,7 @@ public class CarrierColorDlg : UIForm
         {
             // Builds NormalPresetCount + 1 entries with indices 0..count, so each list index
             // equals the pattern value. With 5 presets the grid holds 6 items.
-            for (int i = 0; i < ((int)mSAssetCarrierDye.NormalPresetCount + 1); ++i)
+            for (int i = 0; i < (mSAssetCarrierDye.NormalPresetCount + 1); ++i)
             {
                 objList.Add(new SailGridItemInfo(1, curSailPaintingInfo.carrierType, 0, (ushort)i));
             }
@@ -355,7 +355,7 @@ public class CarrierColorDlg : UIForm
 
         if (dyeController != null)
         {
-            for (int i = 0; i < ((int)mSAssetCarrierDye.CustomPatternCount + 1); ++i)
+            for (int i = 0; i < (mSAssetCarrierDye.CustomPatternCount + 1); ++i)
             {
                 objList.Add(new SailGridItemInfo(1, curSailPaintingInfo.carrierType, 0, (ushort)i));
             }
@@ -367,14 +367,14 @@ public class CarrierColorDlg : UIForm
                 _GridColor1.JumpOnTarget(0);
 
             objList.Clear();
-            for (int i = 0; i < ((int)mSAssetCarrierDye.CustomMaskCount + 1); ++i)
+            for (int i = 0; i < (mSAssetCarrierDye.CustomMaskCount + 1); ++i)
             {
                 objList.Add(new SailGridItemInfo(1, curSailPaintingInfo.carrierType, 1, (ushort)i));
             }
             _GridColor2.InsertRange(0, objList);
 
             if (InitSailPaintingInfo.carrierType == curSailPaintingInfo.carrierType)
-                _GridColor2.JumpOnTarget((int)InitSailPaintingInfo.carrierMask);
+                _GridColor2.JumpOnTarget(InitSailPaintingInfo.carrierMask);
             else
                 _GridColor2.JumpOnTarget(0);
         }
@@ -413,7 +413,7 @@ public class CarrierColorDlg : UIForm
         // The model pool kind is 400 plus the carrier group. Results outside 401..406 fall back to
         // 401: group 3 gives 403, while group 0 gives 400 and group 7 gives 407, and both of those
         // become 401.
-        RecyclerKind = 400 + (int)info.Group;
+        RecyclerKind = 400 + info.Group;
 
         if (RecyclerKind <= 400 || RecyclerKind >= 407)
             RecyclerKind = 401;

@@ -46,7 +46,7 @@ public class CarrierDyeController : MonoBehaviour
 
 	public void SetPattern(ref PROTOCOL.COMMON.CARRIER_SAIL_PAINTING data)
 	{
-		if ((object)data == null)
+		if (data == null)
 		{
 			return;
 		}
@@ -55,11 +55,11 @@ public class CarrierDyeController : MonoBehaviour
 
 	public void SetPattern(ref CARRIER_SAIL_PAINTING_INFO data)
 	{
-		if ((object)data == null)
+		if (data == null)
 		{
 			return;
 		}
-		SetPattern((uint)data.CType, (uint)data.CPattern, data.CMask);
+		SetPattern(data.CType, data.CPattern, data.CMask);
 	}
 
 	private void SetPattern(uint carrierType, uint carrierPattern, ushort carrierMask)
@@ -258,7 +258,7 @@ public class CarrierDyeController : MonoBehaviour
 				// Example: a SpecSquadronCapacity of 5 gives 20. Then 7 aircraft (0.35) is level
 				// 1, 14 (0.7) is level 2, and 18 (0.9) is level 3.
 				int aircraftCapacity = carrierInfoData.SpecSquadronCapacity * 4;
-				float loadRatio = (float)carrierOnAircraftCount / (float)aircraftCapacity;
+				float loadRatio = carrierOnAircraftCount / (float)aircraftCapacity;
 				if (loadRatio < 0.4f)
 				{
 					aircraftLevel = 1;

@@ -369,12 +369,12 @@ public class CarrierHeadupDlg : HeadupDlg
         if (IsFlag(State.TIME_REPAIR))
         {
             _label_gauge.text = PublicMethod.TimeToString(remainSec);
-            _gauge.fillAmount = 1.0f - ((float)remainSec / (float)totalSec);
+            _gauge.fillAmount = 1.0f - (remainSec / (float)totalSec);
         }
         else
         {
             _label_slider.text = PublicMethod.TimeToString(remainSec);
-            _slider.value = 1.0f - ((float)remainSec / (float)totalSec);
+            _slider.value = 1.0f - (remainSec / (float)totalSec);
         }
     }
 

@@ -346,7 +346,7 @@ public class CarrierHospitalDlg : UIForm
 
 		// The constant is scaled by 1/10000; for example 2500 gives a rate of 0.25, so a unit with
 		// BuildFood 400 needs 100 food per cure.
-		double rate = (double)Datas.ConstInfo.HospitalResourceRatePerCure * 0.0001;
+		double rate = Datas.ConstInfo.HospitalResourceRatePerCure * 0.0001;
 		for (int i = 0; i < origHospitalUnit.Count; i++)
 		{
 			if (origHospitalUnit[i] == null)
@@ -361,10 +361,10 @@ public class CarrierHospitalDlg : UIForm
 			if (info == null)
 				continue;
 
-			var BuildFood = (double)info.BuildFood * rate;
-			var BuildIron = (double)info.BuildIron * rate;
-			var BuildOil = (double)info.BuildOil * rate;
-			var BuildSilver = (double)info.BuildSilver * rate;
+			var BuildFood = info.BuildFood * rate;
+			var BuildIron = info.BuildIron * rate;
+			var BuildOil = info.BuildOil * rate;
+			var BuildSilver = info.BuildSilver * rate;
 
 			int loop = 1;
 			// Tries counts 1, 2, 3 and so on. Each kind is tested on its own against the player's
@@ -378,7 +378,7 @@ public class CarrierHospitalDlg : UIForm
 				tempData.silver = BuildSilver * loop;
 				NrTSingleton<User>.Instance.CalcHospitalCureByTradeCityOccupation(ref tempData);
 
-				if (!CheckMyResource((long)tempData.Food, (long)tempData.Iron, (long)tempData.Oil, (long)tempData.Silver))
+				if (!CheckMyResource(tempData.Food, tempData.Iron, tempData.Oil, tempData.Silver))
 				{
 					// Steps back to the last count that passed, which is 0 when even a single unit
 					// is unaffordable.
@@ -519,7 +519,7 @@ public class CarrierHospitalDlg : UIForm
 
 		// Here the rate is applied once to the sums; CalcAll_CureUnitResource applies it per unit.
 		// Both give the same product.
-		double rate = (double)Datas.ConstInfo.HospitalResourceRatePerCure * 0.0001;
+		double rate = Datas.ConstInfo.HospitalResourceRatePerCure * 0.0001;
 		m_requiredResource.food *= rate;
 		m_requiredResource.iron *= rate;
 		m_requiredResource.oil *= rate;

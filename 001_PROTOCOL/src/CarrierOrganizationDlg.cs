@@ -337,11 +337,11 @@ public class CarrierOrganizationDlg : UIForm
 		{
 			if (ui[i] == null) continue;
 
-			Datas.ArmyInfoData armyData = Datas.ArmyInfo.Find( (int)ui[i].i32UnitKind );
+			Datas.ArmyInfoData armyData = Datas.ArmyInfo.Find(ui[i].i32UnitKind);
 			if( armyData == null )
 				continue;
 
-			int remainCount = curCarrierInfo.GetFreightCount( 0, (int)ui[i].i32UnitKind );
+			int remainCount = curCarrierInfo.GetFreightCount( 0, ui[i].i32UnitKind);
 			// A unit is listed if the territory still has some of it or some are already aboard.
 			// Units with no army data were skipped above.
 			if( ui[i].i32Cnt <= 0 && remainCount <= 0 )

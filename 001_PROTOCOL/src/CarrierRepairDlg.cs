@@ -253,7 +253,7 @@ public class CarrierRepairDlg : UIForm
         if (bAllRepair)
         {
             SetActive(Components.Label_CarrierEndurance, true);
-            float iRepairDurability = (float)curCarrierInfo.m_iCarrierMaxRepairDuability;
+            float iRepairDurability = curCarrierInfo.m_iCarrierMaxRepairDuability;
             float iSpecDurability = curCarrierData.SpecDurability;
             // For example, a repair maximum of 800 against a SpecDurability of 1000 gives 80.
             float fpercent = (iRepairDurability / iSpecDurability) * 100.0f;
@@ -294,7 +294,7 @@ public class CarrierRepairDlg : UIForm
         // Cost ratio = fee rate × missing fraction. For example, 0.25 × (1 - 600/1000) = 0.1, so a
         // BuildFood of 5000 becomes 500 before buffs. Full repair multiplies this by
         // ExtraRepairCostRate.
-        double fRatio = (fAbrasionCostRate * (1.0 - ((double)curCarrierInfo.m_iCarrierDuability.Value / (double)iMaxDurability)) * (bAllRepair ? curCarrierData.ExtraRepairCostRate : 1.0));
+        double fRatio = (fAbrasionCostRate * (1.0 - (curCarrierInfo.m_iCarrierDuability.Value / (double)iMaxDurability)) * (bAllRepair ? curCarrierData.ExtraRepairCostRate : 1.0));
         // The constructor order is food, oil, iron, silver, which is not the order of the need
         // fields.
         BuffAssistant.RequireToProduce curBuildCost = new BuffAssistant.RequireToProduce(

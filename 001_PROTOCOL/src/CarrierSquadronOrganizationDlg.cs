@@ -172,7 +172,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
         PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
         loadable = true;
 
-        GridItem_CarrierSquadronOrganiztion[] gridList = ((Component)_GridAircraft).gameObject.GetComponentsInChildren<GridItem_CarrierSquadronOrganiztion>();
+        GridItem_CarrierSquadronOrganiztion[] gridList = _GridAircraft.gameObject.GetComponentsInChildren<GridItem_CarrierSquadronOrganiztion>();
         for (int i = 0; i < gridList.Length; i++ )
         {
             if (gridList[i] == null)

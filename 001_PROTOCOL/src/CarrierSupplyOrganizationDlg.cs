@@ -198,7 +198,7 @@ public class CarrierSupplyOrganizationDlg : UIForm
 		var maxCount = ArmyMaxCount();
 		// Integer division, so capacity 100 gives 33 per entry. The remainder pass below hands out
 		// the units this drops.
-		var maxCountByType = (int)(maxCount / 3);
+		var maxCountByType = maxCount / 3;
 		var maxFocusTier = 0;
 
 		var ownArmyList = NrTSingleton<User>.Instance.GetOrganArmyWithHospitalList(mCurBeginPos);

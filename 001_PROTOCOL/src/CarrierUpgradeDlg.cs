@@ -222,7 +222,7 @@ public class CarrierUpgradeDlg : UIForm
 		PopUpAlarmDlg alarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
 		if (Datas.CarrierInfo.IsUpgradeCarrierMaxLevel(curCarrierInfo.m_iCarrierLevel))
 		{
-			if ((UnityEngine.Object)alarmDlg != (UnityEngine.Object)null)
+			if (alarmDlg != null)
 			{
 				alarmDlg.Open();
 				alarmDlg.Set(NTextManager.Instance.GetText("ERROR_CARRIER_LEVEL_MAX"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
@@ -234,7 +234,7 @@ public class CarrierUpgradeDlg : UIForm
 		NrNextCarrierInfo = Datas.CarrierInfo.Find(curCarrierInfo.m_iCarrierKind + 1);
 		if (NrNextCarrierInfo == null)
 		{
-			if ((UnityEngine.Object)alarmDlg != (UnityEngine.Object)null)
+			if (alarmDlg != null)
 			{
 				alarmDlg.Open();
 				alarmDlg.Set(NTextManager.Instance.GetText("ERROR_CARRIER_LEVEL_MAX"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
@@ -285,7 +285,7 @@ public class CarrierUpgradeDlg : UIForm
 			if (!errorStr.Equals(string.Empty))
 			{
 				PopUpAlarmDlg popUp = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-				if ((UnityEngine.Object)popUp != (UnityEngine.Object)null)
+				if (popUp != null)
 				{
 					popUp.Set(errorStr, "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 				}
@@ -329,7 +329,7 @@ public class CarrierUpgradeDlg : UIForm
 			if (!errorStr.Equals(string.Empty))
 			{
 				PopUpAlarmDlg popUp = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-				if ((UnityEngine.Object)popUp != (UnityEngine.Object)null)
+				if (popUp != null)
 				{
 					popUp.Set(errorStr, "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 				}

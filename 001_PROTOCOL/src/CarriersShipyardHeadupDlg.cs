@@ -284,7 +284,7 @@ public class CarriersShipyardHeadupDlg : HeadupDlg
 		_label_slider.text = PublicMethod.TimeToString(remainSec);
 		// The fill grows from 0 to 1 as time passes. For example, totalSec 600 with remainSec 150
 		// gives 0.75.
-		_slider.value = 1f - ( (float)remainSec / (float)totalSec );
+		_slider.value = 1f - (remainSec / (float)totalSec );
 
 		// Free finish is offered only for CREATE work, once the time left is within the free time
 		// read in SetControl. For example, with a free time of 300 s, 299 s left turns it on.

@@ -334,7 +334,7 @@ public class CastleDurabilityDlg : UIForm
             btnExtingus.SetActive(true);
 
             // 수리 슬라이더
-            sliderDurability.value = (float)_CurDurability / (float)_MaxDurability;
+            sliderDurability.value = _CurDurability / (float)_MaxDurability;
             GetControl<UILabel>(Components.Label_Num).text = PublicUIMethod.HaveNeedCompareString(_CurDurability, _MaxDurability);
 
             // 설명( 화제 피해 )
@@ -356,7 +356,7 @@ public class CastleDurabilityDlg : UIForm
                 GetControl<UILabel>(Components.Label_Detail).text = NTextManager.Instance.GetText("UI_CASTLE_ENDURANCE_FIRE_REPAIR_MESSAGE");
 
                 // 수리 슬라이더
-                sliderDurability.value = (float)_CurDurability / (float)_MaxDurability;
+                sliderDurability.value = _CurDurability / (float)_MaxDurability;
                 GetControl<UILabel>(Components.Label_Num).text = PublicUIMethod.HaveNeedCompareString(_CurDurability, _MaxDurability);
             }
         }

@@ -243,7 +243,7 @@ public class CastleHeadupDlg : HeadupDlg
 		
 		_label_slider.text = PublicMethod.TimeToString(remainSec);
 		// For example, totalSec 600 with remainSec 150 gives a fill of 0.75.
-		_slider.value = 1f - ( (float)remainSec / (float)totalSec );
+		_slider.value = 1f - (remainSec / (float)totalSec );
 		// Read on every tick, so a change in the user's free build time moves the threshold at
 		// once.
 		CalcFreeWorkingTime();

@@ -69,8 +69,8 @@ public class ChallengeGate
 	public long RemainTimeToFreeCharge()
 	{
 		long elapsed = 0L;
-		elapsed = ((FreeChargeCount >= Datas.ConstInfo.ChallengeAutoChance) ? ((long)((int)(PublicMethod.GetDueDay_UTC() / 86400) + 1) * 86400L - LastFreeChargeTime) : (PublicMethod.GetDueDay_UTC() - LastFreeChargeTime));
-		long untilNextDay = (long)((int)(PublicMethod.GetDueDay_UTC() / 86400) + 1) * 86400L - PublicMethod.GetDueDay_UTC();
+		elapsed = ((FreeChargeCount >= Datas.ConstInfo.ChallengeAutoChance) ? (((int)(PublicMethod.GetDueDay_UTC() / 86400) + 1) * 86400L - LastFreeChargeTime) : (PublicMethod.GetDueDay_UTC() - LastFreeChargeTime));
+		long untilNextDay = ((int)(PublicMethod.GetDueDay_UTC() / 86400) + 1) * 86400L - PublicMethod.GetDueDay_UTC();
 		long remain = Datas.ConstInfo.ChallengeCooltime - elapsed;
 		// When the play limit is reached, the wait is always until the day rolls over.
 		if (PlayedCount >= Datas.ConstInfo.ChallengeLimitChance || remain > untilNextDay)

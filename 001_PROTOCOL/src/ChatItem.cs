@@ -891,7 +891,7 @@ public class ChatItem : DynamicGridItem
 
             // A non-zero seventh field means field 5 is a text key. Zero means field 5 is an AI
             // name read by AiNameInfo.Parse.
-            bool byUser = int.Parse(param_split[6]) == (int)0 ? false : true;
+            bool byUser = int.Parse(param_split[6]) == 0 ? false : true;
 
             string name = string.Empty;
             // An optional eighth field is a level shown before the name: the level text, the
@@ -1456,7 +1456,7 @@ public class ChatItem : DynamicGridItem
             GetGameObject(Components.Sprite_LevelBox1).SetActive(true);
             GetGameObject(Components.Sprite_Marigold).SetActive(false);
 
-            GetControl<UILabel>(Components.Label_LordName_01).color = new Color32((byte)173, (byte)184, (byte)204, 255);
+            GetControl<UILabel>(Components.Label_LordName_01).color = new Color32(173, 184, 204, 255);
         }
     }
 
@@ -1479,7 +1479,7 @@ public class ChatItem : DynamicGridItem
         else
         {
             UserProfile.ProfileImageManager other_manager = new UserProfile.ProfileImageManager();
-            UserProfile.ProfileImage other_image = new UserProfile.ProfileImage(chat.LordProfilePath, (int)chat.LordImage, null);
+            UserProfile.ProfileImage other_image = new UserProfile.ProfileImage(chat.LordProfilePath, chat.LordImage, null);
             other_manager.GetOtherProfileImage(other_image, (img) =>
             {
                 if (img.imageID != 0)
@@ -1721,7 +1721,7 @@ public class ChatItem : DynamicGridItem
             buf_buff.AppendLine(PublicUIMethod.GetBuffString(buffValue, unitValueType));
         }
 
-        CraftEquipmentAppearanceInfoData appearanceInfo = Datas.CraftEquipmentAppearanceInfo.Find((int)appearance);
+        CraftEquipmentAppearanceInfoData appearanceInfo = Datas.CraftEquipmentAppearanceInfo.Find(appearance);
         // Returns before the icon, name and tier widgets are set, so they keep whatever they
         // showed before.
         if (appearanceInfo == null)

@@ -143,7 +143,7 @@ public class CombatCarrier : CEachCombatObject, CombatUnitOwner
     {
         // Current count over the count at sort time, e.g. 30 of 120 gives 0.25. With no units
         // sorted this is 0f/0f, which gives NaN and does not throw.
-        return (float)GetUnitCount() / (float)GetTotalUnitCount();
+        return GetUnitCount() / (float)GetTotalUnitCount();
     }
     /// <summary>
     /// NONE sums all three classes; any class value not listed returns 0.

@@ -103,7 +103,7 @@ public class CombatMissile : CEachCombatObject
             return 0.0f;
         }
 
-        return (float)m_i32Count / (float)m_MaxCount;
+        return m_i32Count / (float)m_MaxCount;
     }
 
 }

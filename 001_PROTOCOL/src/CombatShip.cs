@@ -174,7 +174,7 @@ public class CombatShip : CEachCombatObject, System.ICloneable
         int ccdAbility = m_crowdControlDefence.CalculateAbility (GameDefine.eCOMBAT_ABILITY_TYPE.ACCURACY_RATE_TO, buffedAbility);
         // Keeps accuracy at least 1, so a hit stays possible and the accuracy plus a non-negative
         // turn value is never 0.
-        int accuracy = (int) GameLogic.BuffEx.BuffRef.GetTotalDirectly ((double) m_baseAccuracy, ccdAbility + accuracyRateBonus);
+        int accuracy = (int) GameLogic.BuffEx.BuffRef.GetTotalDirectly (m_baseAccuracy, ccdAbility + accuracyRateBonus);
         return accuracy>0 ? accuracy : 1;
     }
 
@@ -185,7 +185,7 @@ public class CombatShip : CEachCombatObject, System.ICloneable
     {
         int buffedAbility = m_activeBuff.CalculateActiveBuff (GameDefine.eCOMBAT_ABILITY_TYPE.TURN_TO, m_curTurnToShipClass.GetAbility (targetShipClass));
         int ccdAbility = m_crowdControlDefence.CalculateAbility (GameDefine.eCOMBAT_ABILITY_TYPE.TURN_TO, buffedAbility);                    
-        int turn = (int) GameLogic.BuffEx.BuffRef.GetTotalDirectly ((double) m_baseTurn, ccdAbility);
+        int turn = (int) GameLogic.BuffEx.BuffRef.GetTotalDirectly (m_baseTurn, ccdAbility);
         return turn;
     }
     /// <summary>
@@ -601,7 +601,7 @@ public class CombatShip : CEachCombatObject, System.ICloneable
                 // CriticalPowerRate in place of PowerRate, where 10000 means 100%.
                 if (rand <= CriticalRate)
                 {
-                    gunPowerShip *= (float)CriticalPowerRate * 0.0001f;
+                    gunPowerShip *= CriticalPowerRate * 0.0001f;
                     data.m_isCriticalDamaged = true;
                 }
                 else
@@ -905,7 +905,7 @@ public class CombatShip : CEachCombatObject, System.ICloneable
                 // The gauge gain scales with the pending damage as a share of max durability,
                 // before the damage reduction is applied. It is capped at 1 and cut to four
                 // decimals. For example, 333 of 1000 gives 0.333.
-                float fGagueFactor = (float)m_Damage.m_decHPObject / (float)GetMaxDurability();
+                float fGagueFactor = m_Damage.m_decHPObject / (float)GetMaxDurability();
                 if (fGagueFactor > 1.0f)
                     fGagueFactor = 1.0f;
                 else
@@ -1056,7 +1056,7 @@ public class CombatShip : CEachCombatObject, System.ICloneable
             if (cost7List.Count > 0)
             {
                 int randIndex = localWellRand.Range(0, cost7List.Count - 1);
-                skillTemp = cost7List[(int)randIndex];
+                skillTemp = cost7List[randIndex];
                 cost7List.Clear();
             }
             return skillTemp;

@@ -748,7 +748,7 @@ public class CombatSkill
         {
             return 0f;
         }
-        return (float)(m_owner.GetCurSkillGauge()) / (float)(m_cost);
+        return m_owner.GetCurSkillGauge() / (float)(m_cost);
     }
 
     /// Action <ActiveBuffInfo>를 임의로 넣으면 안될것 같아서 부모인 함수에서 이를 처리할 수 있도록 콜백을 해주었다.

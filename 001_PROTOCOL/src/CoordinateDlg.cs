@@ -217,7 +217,7 @@ public class CoordinateDlg : UIForm
 			{
 				FlatBufferBuilder fbb = NFlatBufferBuilder.FBB;
 				PROTOCOL.FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ.StartGS_BOOKMARK_LIST_GET_REQ(fbb);
-				return (object)PROTOCOL.FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ.EndGS_BOOKMARK_LIST_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB);
+				return PROTOCOL.FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ.EndGS_BOOKMARK_LIST_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB);
 			};
 
 			NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ>(
@@ -345,7 +345,7 @@ public class CoordinateDlg : UIForm
 			VectorOffset messageoffset = PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ.CreateMessageVector(fbb, TKString.StringBytes(string.Empty));
 			VectorOffset paramoffset = PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ.CreateParamVector(fbb, TKString.StringBytes(shareCoordBuilder.ToString()));
 
-			return (object)PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(
+			return PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_SEND_REQ.CreateGS_CHAT_GUILD_SEND_REQ(
 				  fbb
 				, (byte)DEFINE.GameDefine.eCHAT_TYPE.COORD_SHARE
 				, messageoffset

@@ -392,7 +392,7 @@ public class CorpsStatusDlg : UIForm
 		}
 		GridItem_SlotShipData gridItem_SlotShipData = data as GridItem_SlotShipData;
 		ShipyardDetailDlg shipyardDetailDlg = UIFormManager.Instance.OpenUIForm<ShipyardDetailDlg>("Popup_Hangar_2");
-		if ((UnityEngine.Object)shipyardDetailDlg != (UnityEngine.Object)null)
+		if (shipyardDetailDlg != null)
 		{
 			// Set before InitPopUp, which fills the pop-up for this ship.
 			shipyardDetailDlg.IsFromBunker = false;

@@ -129,7 +129,7 @@ public class CorpsStatusDlg_ : UIForm
 		string unitText = string.Format("{0}/{1}", PublicUIMethod.ThousandSeparateString((long)unitCount), PublicUIMethod.ThousandSeparateString((long)maxUnitCount));
 		base.SetText(CorpsStatusDlg_.Components.Label_TotalUnitNum, unitText);
 		// The buffed value is truncated to int before being widened, so any fraction is dropped.
-		long foodPerHour = (long)((int)NrTSingleton<Territory>.Instance.BuffedConsumeFoodPerHour());
+		long foodPerHour = (int)NrTSingleton<Territory>.Instance.BuffedConsumeFoodPerHour();
 		string foodText = string.Format("{0}/h", PublicUIMethod.ThousandSeparateString(foodPerHour));
 		base.SetText(CorpsStatusDlg_.Components.Label_FoodConsumptionNum, foodText);
 		base.GetGameObject(CorpsStatusDlg_.Components.Label_Injury).SetActive(true);
@@ -190,13 +190,13 @@ public class CorpsStatusDlg_ : UIForm
 						{
 							// Food for one entry is units times per-unit consumption, multiplied
 							// as int. For example, 100 units at 3 gives 300.
-							foodConsumption += (long)(freightInfo.curLodage * armyInfoData.ConsumeFood);
+							foodConsumption += freightInfo.curLodage * armyInfoData.ConsumeFood;
 						}
 					}
 				}
 			}
 		}
-		double consumption = (double)foodConsumption;
+		double consumption = foodConsumption;
 		int buildLevelFromKind = NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(BuildingKind.SQUARE);
 		BuildingInfoData buildingInfoData = BuildingInfo.Find(BuildingKind.SQUARE, buildLevelFromKind);
 		double reduction = 0.0;

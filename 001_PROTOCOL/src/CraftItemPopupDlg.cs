@@ -166,7 +166,7 @@ public class CraftItemPopupDlg : UIForm
 		else if (this.itemInfo.Value1 == 20 && this.itemInfo.Type == 4)
 		{
 			this.AvailableCount = this.MaxItemCount;
-			PublicUIMethod.SliderLimitedCount(1L, (long)NrTSingleton<User>.Instance.ChallengeGateInfo.CharableCount(), ref this.AvailableCount, 1);
+			PublicUIMethod.SliderLimitedCount(1L, NrTSingleton<User>.Instance.ChallengeGateInfo.CharableCount(), ref this.AvailableCount, 1);
 			this.CurItemCount = ((this.AvailableCount >= this.CurItemCount) ? this.CurItemCount : this.AvailableCount);
 			base.SetActive(CraftItemPopupDlg.Components.Label_HaveResource_2, true);
 			base.SetText(CraftItemPopupDlg.Components.Label_HaveResource_2, PublicUIMethod.ToChallengeGateFormat(this.CurItemCount));

@@ -137,7 +137,7 @@ public class DailyPoint
 		DailyReward reward = this.GetReward(level);
 		if (reward == null || reward.PastDay())
 		{
-			Datas.QuestDailyAchievementInfoData questDailyAchievementInfoData = Datas.QuestDailyAchievementInfo.Find((int)level);
+			Datas.QuestDailyAchievementInfoData questDailyAchievementInfoData = Datas.QuestDailyAchievementInfo.Find(level);
 			if (questDailyAchievementInfoData == null)
 			{
 				return DailyPoint.PointState.NOT_COMPLETED;
@@ -165,7 +165,7 @@ public class DailyPoint
 		{
 			this._firstpoint = first;
 			byte newFirstLevel = (byte)(Datas.QuestDailyAchievementInfo.GetLevel(first) + 1);
-			if (newFirstLevel != this._firstlevel && (int)(newFirstLevel + 4) <= Datas.QuestDailyAchievementInfo.GetMaxCount(NrTSingleton<Territory>.Instance.GetCastleLevel()))
+			if (newFirstLevel != this._firstlevel && newFirstLevel + 4 <= Datas.QuestDailyAchievementInfo.GetMaxCount(NrTSingleton<Territory>.Instance.GetCastleLevel()))
 			{
 				this._firstlevel = newFirstLevel;
 				this._lastlevel = (byte)(newFirstLevel + 4);

@@ -266,7 +266,7 @@ public class DailyPointSlider : UICom_Parent
 
         // The target is the current share of the max. For example, 30 of 120 points gives 0.25,
         // and the bar animates there from its current value over 0.5 s.
-        _sliderRoutine = StartCoroutine(ChangeProgressSmoth(0.5f, _progressbar.value, (float)NrTSingleton<User>.Instance.DPoint.CurrentPoint / (float)maxpoint, s, e));
+        _sliderRoutine = StartCoroutine(ChangeProgressSmoth(0.5f, _progressbar.value, NrTSingleton<User>.Instance.DPoint.CurrentPoint / (float)maxpoint, s, e));
     }
 
     /// <summary>

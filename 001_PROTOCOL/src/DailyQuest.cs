@@ -104,7 +104,7 @@ public class DailyQuest : IQuest
 		Func<object> createBytes = delegate
 		{
 			// Asks for the next unclaimed level, capped at MaxLevel.
-			return GS_QUEST_DAILY_REWARD_GET_REQ.CreateGS_QUEST_DAILY_REWARD_GET_REQ(fbb, this.Kind, (byte)Mathf.Min((int)(this.RewardLevel + 1), this.MaxLevel));
+			return GS_QUEST_DAILY_REWARD_GET_REQ.CreateGS_QUEST_DAILY_REWARD_GET_REQ(fbb, this.Kind, (byte)Mathf.Min(this.RewardLevel + 1, this.MaxLevel));
 		};
 		NFlatBufferBuilder.SendBytes<GS_QUEST_DAILY_REWARD_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_DAILY_REWARD_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_QUEST_DAILY_REWARD_GET_REQ, createBytes, false);
 	}
@@ -121,7 +121,7 @@ public class DailyQuest : IQuest
 
 	public override void Rewarded(byte reardLevel = 0)
 	{
-		this.RewardLevel = (short)reardLevel;
+		this.RewardLevel = reardLevel;
 		this.CheckCompletion();
 	}
 
@@ -144,7 +144,7 @@ public class DailyQuest : IQuest
 	/// </summary>
 	public Datas.IntPairList CurrentReward()
 	{
-		int index = Mathf.Min((int)(this.RewardLevel + 1), this.Info.RewardHonorLength);
+		int index = Mathf.Min(this.RewardLevel + 1, this.Info.RewardHonorLength);
 		return this.Info.GetRewardHonor(index - 1);
 	}
 
@@ -152,7 +152,7 @@ public class DailyQuest : IQuest
 	{
 		if (this.CompleteType == QuestList.QuestCompleteType.PROCESSING)
 		{
-			return (long)this.Info.GetTargetValue(this.MaxLevel - 1);
+			return this.Info.GetTargetValue(this.MaxLevel - 1);
 		}
 		if (this.CompleteType == QuestList.QuestCompleteType.COMPLETED)
 		{
@@ -165,13 +165,13 @@ public class DailyQuest : IQuest
 	{
 		if (this.CompleteType == QuestList.QuestCompleteType.COMPLETED)
 		{
-			return Mathf.Min((int)(this.RewardLevel + 1), this.MaxLevel);
+			return Mathf.Min(this.RewardLevel + 1, this.MaxLevel);
 		}
 		if (this.CompleteType == QuestList.QuestCompleteType.PROCESSING)
 		{
 			return this.MaxLevel;
 		}
-		return Mathf.Min(this.MaxLevel, (int)(this.CurrentRewardLevel + 1));
+		return Mathf.Min(this.MaxLevel, this.CurrentRewardLevel + 1);
 	}
 
 	/// <summary>
@@ -182,7 +182,7 @@ public class DailyQuest : IQuest
 	{
 		for (int i = 0; i < this.Info.TargetValueLength; i++)
 		{
-			if (this.CurrentValue >= (long)this.Info.GetTargetValue(i))
+			if (this.CurrentValue >= this.Info.GetTargetValue(i))
 			{
 				this.CurrentRewardLevel = (short)(i + 1);
 			}

@@ -226,7 +226,7 @@ public class DepotHeadupDlg : HeadupDlg
 		
 		_label_slider.text = PublicMethod.TimeToString(remainSec);
 		// For example, totalSec 600 with remainSec 150 gives a fill of 0.75.
-		_slider.value = 1f - ( (float)remainSec / (float)totalSec );
+		_slider.value = 1f - (remainSec / (float)totalSec );
 
 		// Any command type qualifies. The threshold is the free time read in SetControl, so with
 		// 300 s, 299 s left turns it on once.

@@ -164,7 +164,7 @@ public class DisassemblePopupDlg : UIForm
             if (selectShipInfo.ShipDataInfo != null)
             {
                 //내구도 비율
-                double DuRatio = (double)selectShipInfo.GetCurDuability() / (double)selectShipInfo.GetMaxDurability();
+                double DuRatio = selectShipInfo.GetCurDuability() / (double)selectShipInfo.GetMaxDurability();
                 //비율 계수
                 DuRatio *= DurabilityScale;
 
@@ -179,7 +179,7 @@ public class DisassemblePopupDlg : UIForm
                 long ShipBuildGold = PublicMethod.exchange_resource_to_gold(ShipBuildFood, ShipBuildIron, ShipBuildOil, ShipBuildSilver, ShipBuildTime);
 
                 //자원 * 내구도 비율 * 계수 / 상수
-                double DuValue = ((double)ShipBuildGold * DuRatio) / Datas.ConstInfo.DecommissionValue;
+                double DuValue = (ShipBuildGold * DuRatio) / Datas.ConstInfo.DecommissionValue;
                 // Example: build cost 20000 gold, durability 600/1000, ratio 5000,
                 // DecommissionValue 100. That gives 20000 * 0.6 * 0.5 / 100 = 60.
                 _duabilityBonus = (int)System.Math.Floor(DuValue);
@@ -317,7 +317,7 @@ public class DisassemblePopupDlg : UIForm
         if (sliderValue != null)
         {
             // Clamped to 0..1 so the bar never over- or under-fills.
-            float percentage = (float)point / (float)maxpoint;
+            float percentage = point / (float)maxpoint;
             if (percentage < 0)
                 percentage = 0f;
             if (percentage > 1)
@@ -330,7 +330,7 @@ public class DisassemblePopupDlg : UIForm
         {
             // The second bar previews progress after this scrap. Example: 40 points plus 30
             // gained, out of 100, gives 0.7.
-            float percentage = (float)(point + _exchangeCoreCount) / (float)maxpoint;
+            float percentage = (point + _exchangeCoreCount) / (float)maxpoint;
             if (percentage < 0)
                 percentage = 0f;
             if (percentage > 1)

@@ -291,7 +291,7 @@ public class DockHeadupDlg : HeadupDlg
         _label_slider.text = PublicMethod.TimeToString(remainSec);
         // The slider shows the elapsed fraction. For example, totalSec 600 and remainSec 150 give
         // 1 - 150/600 = 0.75.
-        _slider.value = 1f - ((float)remainSec / (float)totalSec);
+        _slider.value = 1f - (remainSec / (float)totalSec);
 
         // Free time is re-read on every tick, so a change to it applies within a second.
         CalcFreeWorkingTime();

@@ -261,7 +261,7 @@ public class EmbassyHeadupDlg : HeadupDlg
 		}
 		
 		_label_slider.text = PublicMethod.TimeToString(remainSec);
-		_slider.value = 1f - ((float)remainSec / (float)totalSec);
+		_slider.value = 1f - (remainSec / (float)totalSec);
 		
 		// Switches to the free-complete icon once the remaining time is within the free window.
 		// Checking FREE limits the redraw to one.

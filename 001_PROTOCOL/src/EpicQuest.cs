@@ -96,7 +96,7 @@ public class EpicQuest : IQuest
 	/// </summary>
 	public override void Update(int conditionKind, int conditionVlaue, long totalValue, short rewardLevel, bool hasRewarded)
 	{
-		this.rewardLevel = (int)rewardLevel;
+		this.rewardLevel = rewardLevel;
 		if (conditionVlaue == 0 || conditionVlaue == this.DataInfo.ConditionValue)
 		{
 			this.currentValue = totalValue;

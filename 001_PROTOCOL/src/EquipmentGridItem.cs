@@ -527,7 +527,7 @@ public class EquipmentGridItem : InfinityGridItem
 			Datas.CraftEquipmentAppearanceInfoData craftAppearance = null;
 			// When no appearance data is found for _image, the icon, tier label and backgrounds
 			// keep whatever the previous UpdateData left.
-			craftAppearance = Datas.CraftEquipmentAppearanceInfo.Find((int)_info._equipments[i]._image);
+			craftAppearance = Datas.CraftEquipmentAppearanceInfo.Find(_info._equipments[i]._image);
 
 			if (craftAppearance != null)
 			{
@@ -622,7 +622,7 @@ public class EquipmentGridItem : InfinityGridItem
 		}
 		else
 		{
-			_effect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.ItemMaterialization, GetGameObject(((Components)Components.Button_Item_Equipment_0 + index)), new EventDelegate.Callback(OnReleaseEffect), parent: null, order: 1, minQueue: -1);
+			_effect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.ItemMaterialization, GetGameObject((Components.Button_Item_Equipment_0 + index)), new EventDelegate.Callback(OnReleaseEffect), parent: null, order: 1, minQueue: -1);
 
 			_effect.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
 		}
@@ -887,31 +887,31 @@ public class EquipmentGridItem : InfinityGridItem
 			i_gapComponentIndex = Components.Sprite_SelectFrame_Equipmen_0Ex2 - Components.Sprite_SelectFrame_Equipmen_0Ex1;
 		}
 
-		SetActive((Components)(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_0Ex1), false);
-		SetActive((Components)(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_1Ex1), false);
-		SetActive((Components)(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_2Ex1), false);
-		SetActive((Components)(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_3Ex1), false);
+		SetActive(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_0Ex1, false);
+		SetActive(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_1Ex1, false);
+		SetActive(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_2Ex1, false);
+		SetActive(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_3Ex1, false);
 
 		switch (_itemIndex)
 		{
-		case 0: SetActive((Components)(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_0Ex1), true); break;
-		case 1: SetActive((Components)(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_1Ex1), true); break;
-		case 2: SetActive((Components)(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_2Ex1), true); break;
-		case 3: SetActive((Components)(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_3Ex1), true); break;
+		case 0: SetActive(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_0Ex1, true); break;
+		case 1: SetActive(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_1Ex1, true); break;
+		case 2: SetActive(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_2Ex1, true); break;
+		case 3: SetActive(i_gapComponentIndex + Components.Sprite_SelectFrame_Equipmen_3Ex1, true); break;
 		}
 
 		UpdateGrade(_info._equipments[_itemIndex]._grade);
 
-		Datas.CraftEquipmentAppearanceInfoData appearance = Datas.CraftEquipmentAppearanceInfo.Find((int)_info._equipments[_itemIndex]._image);
+		Datas.CraftEquipmentAppearanceInfoData appearance = Datas.CraftEquipmentAppearanceInfo.Find(_info._equipments[_itemIndex]._image);
 
 		if (appearance != null)
 		{
-			SetText((Components)(i_gapComponentIndex + Components.Label_ItemTitleEx1), PublicUIMethod.AddPrefixToEquipmentByMaterialKind(_info._equipments[_itemIndex].GetMaterialKind(), NTextManager.Instance.GetText(appearance.Name)));
+			SetText(i_gapComponentIndex + Components.Label_ItemTitleEx1, PublicUIMethod.AddPrefixToEquipmentByMaterialKind(_info._equipments[_itemIndex].GetMaterialKind(), NTextManager.Instance.GetText(appearance.Name)));
 		}
 		else
 		{
 			// Without appearance data, the title falls back to "Equipment_" plus the item id.
-			SetText((Components)(i_gapComponentIndex + Components.Label_ItemTitleEx1), PublicUIMethod.AddPrefixToEquipmentByMaterialKind(_info._equipments[_itemIndex].GetMaterialKind(), string.Format("Equipment_{0}", _info._equipments[_itemIndex]._id)));
+			SetText(i_gapComponentIndex + Components.Label_ItemTitleEx1, PublicUIMethod.AddPrefixToEquipmentByMaterialKind(_info._equipments[_itemIndex].GetMaterialKind(), string.Format("Equipment_{0}", _info._equipments[_itemIndex]._id)));
 		}
 
 		PROTOCOL.COMMON.EQUIPMENT_INFO info = _info._equipments[_itemIndex];
@@ -921,12 +921,12 @@ public class EquipmentGridItem : InfinityGridItem
 
 		if (info._state == 1)
 		{
-			SetText((Components)(i_gapComponentIndex + Components.Label_UseEx1), NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_REMOVE"));
+			SetText(i_gapComponentIndex + Components.Label_UseEx1, NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_REMOVE"));
 			// 사용중인 장비
 		}
 		else
 		{
-			SetText((Components)(i_gapComponentIndex + Components.Label_UseEx1), NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_EQUIP"));
+			SetText(i_gapComponentIndex + Components.Label_UseEx1, NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_EQUIP"));
 		}
 
 		UpdateBuffInfo(info, Components.Label_MOption_Explanation_1Ex1 + i_gapComponentIndex, Components.Label_MOption_Explanation_2Ex1 + i_gapComponentIndex);
@@ -953,15 +953,15 @@ public class EquipmentGridItem : InfinityGridItem
 
 		if (find == null || find._id == info._id)
 		{
-			SetActive((Components)(i_gapComponentIndex + Components.Label_MnowEx1), false);
-			SetActive((Components)(i_gapComponentIndex + Components.Label_Mnow_Explanation_1Ex1), false);
-			SetActive((Components)(i_gapComponentIndex + Components.Label_Mnow_Explanation_2Ex1), false);
+			SetActive(i_gapComponentIndex + Components.Label_MnowEx1, false);
+			SetActive(i_gapComponentIndex + Components.Label_Mnow_Explanation_1Ex1, false);
+			SetActive(i_gapComponentIndex + Components.Label_Mnow_Explanation_2Ex1, false);
 			return;
 		}
 
-		SetActive((Components)(i_gapComponentIndex + Components.Label_MnowEx1), true);
-		SetActive((Components)(i_gapComponentIndex + Components.Label_Mnow_Explanation_1Ex1), true);
-		SetActive((Components)(i_gapComponentIndex + Components.Label_Mnow_Explanation_2Ex1), true);
+		SetActive(i_gapComponentIndex + Components.Label_MnowEx1, true);
+		SetActive(i_gapComponentIndex + Components.Label_Mnow_Explanation_1Ex1, true);
+		SetActive(i_gapComponentIndex + Components.Label_Mnow_Explanation_2Ex1, true);
 
 		UpdateBuffInfo(find, Components.Label_Mnow_Explanation_1Ex1 + i_gapComponentIndex, Components.Label_Mnow_Explanation_2Ex1 + i_gapComponentIndex);
 	}

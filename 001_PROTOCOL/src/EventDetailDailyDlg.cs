@@ -623,7 +623,7 @@ public class EventDetailDailyDlg : UIForm
 	public int GetDaliyRank()
 	{
 		// The current weekday number is used as the daily rank category.
-		return NrTSingleton<RankManager>.Instance.GetMyEventRank((int)_currentWeekDay);
+		return NrTSingleton<RankManager>.Instance.GetMyEventRank(_currentWeekDay);
 	}
 
 	/// <summary>
@@ -662,7 +662,7 @@ public class EventDetailDailyDlg : UIForm
 
 		if (dailyEventData == null)
 			return 0f;
-		if (point >= (float)dailyEventData.pointGrade[maxPointCount - 1])
+		if (point >= dailyEventData.pointGrade[maxPointCount - 1])
 			return point;
 
 		float calcPoint = 0f;

@@ -271,7 +271,7 @@ public class EventDetailHeatDlg : UIForm
 			var bb = GS_HELLEVENT_SETTING_GET_REQ.CreateGS_HELLEVENT_SETTING_GET_REQ
 				(NFlatBufferBuilder.FBB
 				, NrTSingleton<User>.Instance.UID
-				, (int)tempKind);
+				, tempKind);
 
 			return bb;
 		};
@@ -604,7 +604,7 @@ public class EventDetailHeatDlg : UIForm
 		var tweenScale = sprite.gameObject.GetComponent<TweenScale>();
 
 		// The lock sprite is hidden for every state.
-		SetActive((Components)(Components.Sprite_Lock_01 + index), false);
+		SetActive(Components.Sprite_Lock_01 + index, false);
 
 		switch (state)
 		{

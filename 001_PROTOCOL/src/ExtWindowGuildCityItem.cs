@@ -20,7 +20,7 @@ public class ExtWindowItem_GuildCityItemInfo : ExtensionWindowItemInfo
     {
         long lPrice = 0;
         if (TradeItemInfo == null)
-            return (int)0;
+            return 0;
         int nCityKind = 0;
         TradecityInfoData pCityData = TradecityInfo.Find(TradeItemInfo.CityKind);
         nCityKind = pCityData.Kind;
@@ -31,7 +31,7 @@ public class ExtWindowItem_GuildCityItemInfo : ExtensionWindowItemInfo
         TradeCity pTradeCity = NrTSingleton<User>.Instance.GetTradeCity(nCityKind);
         if (pTradeCity != null)
         {
-            nTaxOccupation = Mathf.RoundToInt((float)((float)lPrice * (float)pTradeCity.GetOccupationTax(TradeItemInfo.Tax) * 0.01f));
+            nTaxOccupation = Mathf.RoundToInt((float)(lPrice * (float)pTradeCity.GetOccupationTax(TradeItemInfo.Tax) * 0.01f));
             // The occupation tax applies only while a guild holds the city. A guild ID of zero or
             // less means nobody does, so the computed value is dropped.
             if (pTradeCity.OccupationGuildID <= 0)
@@ -40,7 +40,7 @@ public class ExtWindowItem_GuildCityItemInfo : ExtensionWindowItemInfo
             }
         }
 
-        long lTemp = Mathf.RoundToInt((float)(lPrice + nTaxOccupation + nTaxBuff));
+        long lTemp = Mathf.RoundToInt(lPrice + nTaxOccupation + nTaxBuff);
         lPrice = lTemp;
         if (lPrice <= 0)
         {
@@ -75,14 +75,14 @@ public class ExtWindowItem_GuildCityItemInfo : ExtensionWindowItemInfo
         TradeCity pTradeCity = NrTSingleton<User>.Instance.GetTradeCity(nCityKind);
         if (pTradeCity != null)
         {
-            nTaxOccupation = Mathf.RoundToInt((float)((float)lPrice * (float)pTradeCity.GetOccupationTax(TradeItemInfo.Tax) * 0.01f));
+            nTaxOccupation = Mathf.RoundToInt((float)(lPrice * (float)pTradeCity.GetOccupationTax(TradeItemInfo.Tax) * 0.01f));
             if (pTradeCity.OccupationGuildID <= 0)
             {
                 nTaxOccupation = 0;
             }
         }
 
-        long lTemp = Mathf.RoundToInt((float)(lPrice - (nTaxOccupation + nTaxBuff)));
+        long lTemp = Mathf.RoundToInt(lPrice - (nTaxOccupation + nTaxBuff));
         lPrice = lTemp;
         if (lPrice <= 0)
         {

@@ -165,7 +165,7 @@ public class ExtWindowItem_HellEventRewardItemList : ExtensionWindowItem
                         }
                     }
 
-                    SetText((Components)(Components.Label_Reward1Num + i), info.items[i].ItemNum.ThousandSeparateString());
+                    SetText(Components.Label_Reward1Num + i, info.items[i].ItemNum.ThousandSeparateString());
                 }
             }
 

@@ -179,7 +179,7 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 
 		//임시로 마크 붙여줌
 
-		for (int i = 0; i < (int)(Components.Label_Mark_03_2 - Components.Label_Mark_03_0 + 1); ++i)
+		for (int i = 0; i < Components.Label_Mark_03_2 - Components.Label_Mark_03_0 + 1; ++i)
 		{
 			// Fills Label_Mark_03_0 through Label_Mark_03_2. The bound is last minus first plus
 			// one, which is 3 while the three members stay contiguous.
@@ -479,7 +479,7 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 
 		// The condition dialog gets the slot index, kind and level of this row.
 		GuildBuildConditionDlg dlg = UIFormManager.Instance.GetUIForm<GuildBuildConditionDlg>("GuildBuildConditionDlg");
-		dlg.Set(info.Index, (int)info.GuildBuildInfo.Kind, info.GuildBuildInfo.Level);
+		dlg.Set(info.Index, info.GuildBuildInfo.Kind, info.GuildBuildInfo.Level);
 		dlg.Open();
 	}
 
@@ -843,12 +843,12 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 				int nowAmount = foodAmount + oilAmount + ironAmount + silverAmount;
 				// Percent is nowAmount over baitAst. For example, 100 of 400 gives 25.0, so the
 				// slider sits at 0.25 and reads "25.0%".
-				sliderAmount = (float)nowAmount / (float)baitAst * 100.0f;
+				sliderAmount = nowAmount / (float)baitAst * 100.0f;
 			}
 			else
 			{
 				//건설완료일 떄는 내구도 기준으로
-				sliderAmount = (int)((float)info.GuildBuildInfo.Durability / (float)gbid.Durability * 100f);
+				sliderAmount = (int)(info.GuildBuildInfo.Durability / (float)gbid.Durability * 100f);
 			}
 
 			// For a built building the percent is truncated to an int first. Durability 999 of

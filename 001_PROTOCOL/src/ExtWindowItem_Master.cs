@@ -117,7 +117,7 @@ public class ExtWindowItem_Master : ExtensionWindowItem
 
 		if (pSlider != null)
 		{
-			pSlider.value = ((float)currentexp / (float)maxexp);
+			pSlider.value = (currentexp / (float)maxexp);
 		}
 
 		// 텍스트 최신화

@@ -55,14 +55,14 @@ public class ExtWindowItem_TradeCityRecommandInfo : ExtensionWindowItemInfo
 
         // GetTotal with stat 5100 applies buffs to the table's base tax; the result is used as a
         // percent.
-        int judgeML = Mathf.RoundToInt((float)TradeItem.CurPricePerUnit * (float)(NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(5100, TradeCityDataInfo.Tax, new GameLogic.BuffEx.BuffCondition()) * 0.01f));
+        int judgeML = Mathf.RoundToInt(TradeItem.CurPricePerUnit * (float)(NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(5100, TradeCityDataInfo.Tax, new GameLogic.BuffEx.BuffCondition()) * 0.01f));
 
         int occupationTax = 0;
         TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(taxPercent);
 
         if (tradeCity != null)
         {
-            occupationTax = Mathf.RoundToInt((float)TradeItem.CurPricePerUnit * (float)tradeCity.GetOccupationTax(TradeItem.Tax) * 0.01f);
+            occupationTax = Mathf.RoundToInt(TradeItem.CurPricePerUnit * (float)tradeCity.GetOccupationTax(TradeItem.Tax) * 0.01f);
 
             // Occupation tax is charged only while a guild holds the city.
             if (tradeCity.OccupationGuildID <= 0)

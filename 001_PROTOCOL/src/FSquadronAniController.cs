@@ -91,7 +91,7 @@ public class FSquadronAniController : MonoBehaviour
 
 	private void missile_hit_target()
 	{
-		GameObject fx = FXManager.Instance.AcquireInstance(KIND_MISSILE_HIT, (GameObject)null, true, 2f, -1);
+		GameObject fx = FXManager.Instance.AcquireInstance(KIND_MISSILE_HIT, null, true, 2f, -1);
 		if (fx != null)
 			fx.transform.position = targetPos;
 	}

@@ -301,7 +301,7 @@ public class FieldCarrierDetailDlg : UIForm
         SetText(Components.Label_Repair, NTextManager.Instance.GetText("UI_REPAIR_CARRIER"));
         SetText(Components.Label_Supply, NTextManager.Instance.GetText("UI_CARRIER_ARMY_REINFORCEMENT"));
 
-        ((UIWidget)GetControl<UITexture>(Components.Texture_Unit)).material = PublicUIMethod.GetCarrierMaterialPath(findInfo);
+        GetControl<UITexture>(Components.Texture_Unit).material = PublicUIMethod.GetCarrierMaterialPath(findInfo);
                 
         ClearGrid(TabType.CARRIER);
         SetDetailFieldCarrier();

@@ -126,7 +126,7 @@ public class FieldFixture : MonoBehaviour
         m_fieldType = fieldType;
         m_tccol = tccol;
 
-        transform.position = new Vector3((float)m_cInfo.x, 0.0f, (float)m_cInfo.y);
+        transform.position = new Vector3(m_cInfo.x, 0.0f, m_cInfo.y);
 
         m_FFPort = GetComponentInChildren<FieldFixturePort>();
         if (m_FFPort != null)
@@ -168,12 +168,12 @@ public class FieldFixture : MonoBehaviour
 			}
         }
 
-        transform.position = new Vector3((float)m_cInfo.x, 0.0f, (float)m_cInfo.y);
+        transform.position = new Vector3(m_cInfo.x, 0.0f, m_cInfo.y);
 
 		// Editor mode only marks occupancy. No footprint is registered and no cull loop starts.
 		if (editor)
 		{
-        	fmapMono.fMap.SetOccupancy((int)m_cInfo.x, (int)m_cInfo.y, Field.Occupancy.Fixture, m_cInfo.size, false);
+        	fmapMono.fMap.SetOccupancy(m_cInfo.x, m_cInfo.y, Field.Occupancy.Fixture, m_cInfo.size, false);
 		}
 		else
 		{

@@ -102,7 +102,7 @@ public static class FieldMapManager
 
 	public static Field.Occupancy GetOccupancyStateFormCommandType(byte CommandType)
 	{
-		Field.Occupancy state = (Field.Occupancy)0;
+		Field.Occupancy state = 0;
 
 		switch (CommandType)
 		{

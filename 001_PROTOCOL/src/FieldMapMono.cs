@@ -538,7 +538,7 @@ public class FieldMapMono : MonoBehaviour
 
         PathFind.Point pos2int = new PathFind.Point(pos);
 
-        return fMap.IsEmptyWater((int)pos2int.x, (int)pos2int.y, 1);
+        return fMap.IsEmptyWater(pos2int.x, pos2int.y, 1);
     }
 
     /// <summary>
@@ -553,7 +553,7 @@ public class FieldMapMono : MonoBehaviour
 
         PathFind.Point pos2int = new PathFind.Point(pos);
 
-        return fMap.IsMovableZone((int)pos2int.x, (int)pos2int.y, size);
+        return fMap.IsMovableZone(pos2int.x, pos2int.y, size);
     }
 
     /// <summary>
@@ -577,7 +577,7 @@ public class FieldMapMono : MonoBehaviour
         PathFind.Point pos2int = new PathFind.Point(pos);
 
         // 지형체크(선착장에서 이 함수를 호출하는 경우가 있음)
-        if(!fMap.IsMovableZone((int)pos2int.x, (int)pos2int.y, size))
+        if(!fMap.IsMovableZone(pos2int.x, pos2int.y, size))
         {
             return false;
         }
@@ -696,8 +696,8 @@ public class FieldMapMono : MonoBehaviour
 
         // These two frame counters spread work out. Fixtures are checked every 5th frame and
         // server requests are considered every 7th.
-        int cntUpdateDelay = (int)Time.frameCount % 5;
-        int cntUpdateFrame = (int)Time.frameCount % 7;
+        int cntUpdateDelay = Time.frameCount % 5;
+        int cntUpdateFrame = Time.frameCount % 7;
 
         if (cntUpdateDelay == 1)
         {
@@ -1713,7 +1713,7 @@ public class FieldMapMono : MonoBehaviour
 
             if (curFieldObject != null)
             {
-                NrTSingleton<Territory>.Instance.SetForwardDeployPos((int)cInfo.x, (int)cInfo.y);
+                NrTSingleton<Territory>.Instance.SetForwardDeployPos(cInfo.x, cInfo.y);
                 curFieldObject._AcquireFromPoolRealGo();              
             }
         }

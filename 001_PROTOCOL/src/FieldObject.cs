@@ -355,7 +355,7 @@ public class FieldObject : MonoBehaviour
 			// zero. Example: 995/1000 gives 99.5, not cracked; 994/1000 gives 99.4, cracked.
 			if (foBuild.maxDurability > 0)
 			{
-				per = (float)foBuild.durability / (float)foBuild.maxDurability * 100.0f;
+				per = foBuild.durability / (float)foBuild.maxDurability * 100.0f;
 			}
 
 			if (per < 99.5f)
@@ -1776,7 +1776,7 @@ public class FieldObject : MonoBehaviour
 		MeshRenderer mr = statusFlagMat.GetComponent<MeshRenderer>();
 		Material mat = mr.materials[0];
 
-		switch ((int)selectFlagIndex)
+		switch (selectFlagIndex)
 		{
 			case 0:
 				mat.SetColor("_Color", new Color32(0, 149, 255, 255)); // Mine
@@ -2309,7 +2309,7 @@ public class FieldObject : MonoBehaviour
 				{
 					long ResType = foBuild.resSupport.Value1;
 
-					resDlg.SetPopupTypeSend((short)foBuild.x, (short)foBuild.y, (short)ResType);
+					resDlg.SetPopupTypeSend(foBuild.x, foBuild.y, (short)ResType);
 				}
 			};
 		}

@@ -59,11 +59,11 @@ public class FieldScoutDlg : UIForm
     {
         base.BindUIControls();
         BindControl<Components>();
-        BindEvent<UIButton>((Enum)Components.Button_Exit, new EventDelegate.Callback(OnClick_Close));
+        BindEvent<UIButton>(Components.Button_Exit, new EventDelegate.Callback(OnClick_Close));
 
-        BindEvent<UIButton>((Enum)Components.Button_Scout, new EventDelegate.Callback(OnClick_Scout));
-        BindEvent<UIButton>((Enum)Components.Button_RecentlyScout, new EventDelegate.Callback(OnClick_RecentlyScout));
-        BindEvent<UIButton>((Enum)Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));
+        BindEvent<UIButton>(Components.Button_Scout, new EventDelegate.Callback(OnClick_Scout));
+        BindEvent<UIButton>(Components.Button_RecentlyScout, new EventDelegate.Callback(OnClick_RecentlyScout));
+        BindEvent<UIButton>(Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));
      
     }
 

@@ -35,7 +35,7 @@ public class FieldWorkDetailDlg : UIForm
     {
         base.Init();
         
-        _Label_DetailInfo = GetControl <UILabel>((Enum)Components.Label_Detail);
+        _Label_DetailInfo = GetControl <UILabel>(Components.Label_Detail);
 
         GetControl<UIButton>(Components.Button_Close);
 
@@ -44,7 +44,7 @@ public class FieldWorkDetailDlg : UIForm
         // array slots.
         for ( Components j = Components.Label_Contetns1; j <= Components.Label_Contetns4; j++ )
         {
-            _Label_Contetns[i] = GetControl<UILabel>((Enum)j);
+            _Label_Contetns[i] = GetControl<UILabel>(j);
             i++;
         }
     }
@@ -56,8 +56,8 @@ public class FieldWorkDetailDlg : UIForm
 
     public override void BindUIEvents()
     {
-        BindEvent<UIButton>((Enum)Components.Button_Close, new EventDelegate.Callback(Close));
-        BindEvent<UIButton>((Enum)Components.Button_Return, new EventDelegate.Callback(Close));
+        BindEvent<UIButton>(Components.Button_Close, new EventDelegate.Callback(Close));
+        BindEvent<UIButton>(Components.Button_Return, new EventDelegate.Callback(Close));
     }
     public override void Close()
     {

@@ -427,8 +427,8 @@ public class FieldWorkInfo
         {
             while (enumerator.MoveNext())
             {
-                PROTOCOL.COMMON.ARMY_FREIGHT_INFO armyItem = this.GetArmyItem((int)enumerator.Current.freightKind);
-                if ((object)armyItem != null)
+                PROTOCOL.COMMON.ARMY_FREIGHT_INFO armyItem = this.GetArmyItem(enumerator.Current.freightKind);
+                if (armyItem != null)
                 {
                     armyItem.Update(enumerator.Current.ShipGroupID, enumerator.Current.freightKind, enumerator.Current.curLodage);
                 }

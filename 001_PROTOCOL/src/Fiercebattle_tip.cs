@@ -29,7 +29,7 @@ public class Fiercebattle_tip : UIForm
     public override void BindUIEvents()
     {
         base.BindUIEvents();
-        BindEvent<UIButton>((Enum)Components.Button_Close, new EventDelegate.Callback(Click_Close));
+        BindEvent<UIButton>(Components.Button_Close, new EventDelegate.Callback(Click_Close));
     }
 
     public override void Init()

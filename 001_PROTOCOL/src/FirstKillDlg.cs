@@ -217,7 +217,7 @@ public class FirstKillDlg : UIForm
     {
         float missionLevel = _questDataInfo.ConditionValue;
         missionLevel = missionLevel / 3;
-        int monsterRank = (int)Mathf.CeilToInt(missionLevel);
+        int monsterRank = Mathf.CeilToInt(missionLevel);
         if (monsterRank >= 10) monsterRank = 10;
         string monSterRankText = ValtaNix.NTextManager.Instance.GetText("NPC_FLEETS_RANK"+ monsterRank);
         // The label reads "Lv.{level} " followed by the localized first name. For example, level 7

@@ -1250,7 +1250,7 @@ public class FleetCommand : MonoBehaviour {
         if ((ffBuild.fleetIId + Time.frameCount) % 13 == 0 && GameCameraController.Instance != null && !myCommand) {
             if (!UMath3d.LineSphereIntersection(vStartPos, vEndPos, GameCameraController.Instance.sphereCollider.bounds.center, GameCameraController.Instance.sphereCollider.radius)) {
                 fmapMono.DeleteFleetCommandInstance(ffBuild.fleetIId);
-                fmapMono.DeleteFieldResourceData((int)ffBuild.xTarget, (int)ffBuild.yTarget, ffBuild.fleetIId);
+                fmapMono.DeleteFieldResourceData(ffBuild.xTarget, ffBuild.yTarget, ffBuild.fleetIId);
                 // The instance is gone, so nothing else runs this frame.
                 return;
             }
@@ -1348,7 +1348,7 @@ public class FleetCommand : MonoBehaviour {
     /// </summary>
     Vector3 _get_pos_adjust_tradecity(int x, int y, float sizefo, FieldMapMono fmapMono) {
         Vector3 retPos;
-        int tradeID = fmapMono.fMap.GetTradePortID(new Vector3((float)x, 0f, (float)y));
+        int tradeID = fmapMono.fMap.GetTradePortID(new Vector3(x, 0f, y));
         if (tradeID >= 0) {
             Vector2 city = fmapMono.fMap.GetTradePortPosition(tradeID);
             retPos = new Vector3(city.x, 0f, city.y);
@@ -1714,7 +1714,7 @@ public class FleetCommand : MonoBehaviour {
                 baseAircraftKind++;
                 // The recycle kind is FIELDAIRCRAFT plus lvKind clamped to 1..18. Example: lvKind
                 // 3 gives base + 3, lvKind 0 gives base + 1, lvKind 25 gives base + 18.
-                fleetKindKind = baseAircraftKind + Mathf.Clamp((int)aircraftsInfos[kind].lvKind, 1, 18) - 1;
+                fleetKindKind = baseAircraftKind + Mathf.Clamp(aircraftsInfos[kind].lvKind, 1, 18) - 1;
                 fleetKindKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.FIELDFLEET, fleetKindKind);
 
                 if (squadronAniController.m_AircraftObjectRecycle[slotIdx] != null && squadronAniController.m_AircraftObjectRecycle[slotIdx].kind > 0) {
@@ -2598,7 +2598,7 @@ public class FleetCommand : MonoBehaviour {
         }
 
         Vector3 offSet = curTargetPos - start;
-        float lengthShips = ((float)(keepingShips.Count / 2) * 0.5f);
+        float lengthShips = (keepingShips.Count / 2 * 0.5f);
         for (int i = 0; i < keepingShips.Count; i++) {
 
             if (shipsTransform[i] == null || shipsTransform[i].childCount == 0) {
@@ -2649,7 +2649,7 @@ public class FleetCommand : MonoBehaviour {
         Vector3 offSet = curTargetPos - start;
         if (aircraftGroupTranform != null && squadronAniController != null) {
             // Same distance rule as for ships, without the side wait.
-            float lengthAircrafts = ((float)(keepingAircrafts.Count / 2) * 0.5f);
+            float lengthAircrafts = (keepingAircrafts.Count / 2 * 0.5f);
             for (int i = 0; i < keepingAircrafts.Count; i++) {
                 if (i >= squadronAniController.m_AircraftTransform.Length) {
                     continue;
@@ -2687,7 +2687,7 @@ public class FleetCommand : MonoBehaviour {
 
         Vector3 offSet = curTargetPos - start;
         if (reconnoiterTransform != null && reconnoiterAniController != null) {
-            float lengthAircrafts = ((float)(keepingAircrafts.Count / 2) * 0.5f);
+            float lengthAircrafts = (keepingAircrafts.Count / 2 * 0.5f);
             if (reconnoiterAniController.m_AircraftTransform[0] == null || reconnoiterAniController.m_AircraftObjectRecycle[0] == null || reconnoiterAniController.m_AircraftObjectRecycle[0].kind <= 0) {
                 yield break;
             }

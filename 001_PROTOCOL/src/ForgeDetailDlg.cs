@@ -142,10 +142,10 @@ public class ForgeDetailDlg : UIForm
             // Weapons have 10 tiers and cannons 12; list position i-1 holds tier i.
             for (int i = 1; i <= 10; ++i)
             {
-                Datas.ItemInfoData inven = Datas.ItemInfo.Find((int)basekind, i);
+                Datas.ItemInfoData inven = Datas.ItemInfo.Find(basekind, i);
                 int kind = inven.Kind;
 
-                m_itemKindList.Add((int)kind);
+                m_itemKindList.Add(kind);
             }
         }
         else if (currentForgeType == ForgeType.Cannon)
@@ -154,10 +154,10 @@ public class ForgeDetailDlg : UIForm
 
             for (int i = 1; i <= 12; ++i)
             {
-                Datas.ItemInfoData inven = Datas.ItemInfo.Find((int)basekind, i);
+                Datas.ItemInfoData inven = Datas.ItemInfo.Find(basekind, i);
                 int kind = inven.Kind;
 
-                m_itemKindList.Add((int)kind);
+                m_itemKindList.Add(kind);
             }
         }
     }
@@ -385,7 +385,7 @@ public class ForgeDetailDlg : UIForm
 
             if (sl_destroy != null)
             {
-                sl_destroy.value = Mathf.Clamp(((float)iCount) / ((float)MaxItemCount), 0.0f, 1.0f);
+                sl_destroy.value = Mathf.Clamp(iCount / ((float)MaxItemCount), 0.0f, 1.0f);
             }
 
             if (ip_destroyNum != null)

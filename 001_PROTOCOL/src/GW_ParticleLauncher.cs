@@ -35,7 +35,7 @@ public class GW_ParticleLauncher : MonoBehaviour {
 	/// </summary>
 	void EmitAtLocation (ParticleCollisionEvent particleCollisionEvent ) 
 	{
-		GameObject tempHole = (GameObject)Instantiate(obj_bulletHole);
+		GameObject tempHole = Instantiate(obj_bulletHole);
 
 		Vector3 temBullHoleSize = obj_bulletHole.transform.localScale;
 

@@ -319,7 +319,7 @@ public class GambleHeadupDlg : HeadupDlg
 		{
 			_label_slider.text = PublicMethod.TimeToString(remainSec);
 			// Fraction done. Example: 150 of 600 seconds left gives 0.75.
-			_slider.value = 1f - (float)remainSec / (float)totalSec;
+			_slider.value = 1f - remainSec / (float)totalSec;
 			// The FREE check makes this switch happen once, not on every tick.
 			if (remainSec <= _freeWorkTime && (_curState & State.FREE) == 0)
 			{

@@ -1471,7 +1471,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
 
             // Dividing by the touch count averages the finger motion so a two-finger pan does not
             // move twice as far.
-            delta /= (float)Input.touchCount;
+            delta /= Input.touchCount;
         }
 
         // A drag handler that returns true takes the drag. The camera then does not move and
@@ -1717,7 +1717,7 @@ public class GameCameraController : MonoBehaviour, HangarManager.ICameraOwner
         _camComponents[(int)CamComponentType.Cinemachine].SetRootGameObject(_cinemachineCamRoot);
         _camComponents[(int)CamComponentType.Cinemachine].InitCamera(_cinemachineCams);
 
-        for (int i = 0; (int)i < (int)CamComponentType.Count; ++i)
+        for (int i = 0; i < (int)CamComponentType.Count; ++i)
             _camComponents[i].eType = (CamComponentType)i;
     }
 

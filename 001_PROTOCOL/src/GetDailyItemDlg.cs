@@ -432,7 +432,7 @@ public class GetDailyItemDlg : UIForm
 							if (data == null)
 								continue;
 								
-							dailyItem._type = (GameDefine.eDAILY_ITEM_TYPE)GameDefine.eDAILY_ITEM_TYPE.SPECIAL_ITEM;
+							dailyItem._type = GameDefine.eDAILY_ITEM_TYPE.SPECIAL_ITEM;
 							dailyItem._kind = dlyImIcon.Items[i].Kind;
 							dailyItem._name = data.Name;
 							dailyItem._image = data.Icon;
@@ -467,7 +467,7 @@ public class GetDailyItemDlg : UIForm
 				if (data == null)
 					continue;	
 					
-				addItem._type = (GameDefine.eDAILY_ITEM_TYPE)GameDefine.eDAILY_ITEM_TYPE.SPECIAL_ITEM;
+				addItem._type = GameDefine.eDAILY_ITEM_TYPE.SPECIAL_ITEM;
 				addItem._kind = dlyImIcon.ExItems[i].Kind;
 				addItem._name = data.Name;
 				addItem._image = data.Icon;
@@ -576,7 +576,7 @@ public class GetDailyItemDlg : UIForm
 								if (data == null)
 									continue;
 								
-								dailyItem._type = (GameDefine.eDAILY_ITEM_TYPE)GameDefine.eDAILY_ITEM_TYPE.SPECIAL_ITEM;
+								dailyItem._type = GameDefine.eDAILY_ITEM_TYPE.SPECIAL_ITEM;
 								dailyItem._kind = dlyImIcon.Items[i].Kind;
 								dailyItem._name = data.Name;
 								dailyItem._image = data.Icon;
@@ -660,7 +660,7 @@ public class GetDailyItemDlg : UIForm
 				if (data == null)
 					continue;
 
-				dailyItem._type = (GameDefine.eDAILY_ITEM_TYPE)GameDefine.eDAILY_ITEM_TYPE.SPECIAL_ITEM;
+				dailyItem._type = GameDefine.eDAILY_ITEM_TYPE.SPECIAL_ITEM;
 				dailyItem._kind = dlyImIcon.AnotherItems[i].Kind;
 				dailyItem._name = data.Name;
 				dailyItem._image = data.Icon;

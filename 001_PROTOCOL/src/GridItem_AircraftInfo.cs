@@ -54,20 +54,20 @@ public class GridItem_AircraftInfo
 		shipCode = shipDataInfo.Code;
 		strName = shipDataInfo.Name;
 		// Costs and build time are widened to Int64. Most combat stats are cast to int.
-		foodCost = (Int64)shipDataInfo.BuildFood;
-		oilCost = (Int64)shipDataInfo.BuildOil;
-		ironCost = (Int64)shipDataInfo.BuildIron;
-        silverCost = (Int64)shipDataInfo.BuildSilver;
-		makeTime = (Int64)shipDataInfo.BuildTime;
+		foodCost = shipDataInfo.BuildFood;
+		oilCost = shipDataInfo.BuildOil;
+		ironCost = shipDataInfo.BuildIron;
+        silverCost = shipDataInfo.BuildSilver;
+		makeTime = shipDataInfo.BuildTime;
 		specGunPowerToAircraft = shipDataInfo.SpecGunpowerToAircraft;
-		specGunPowerToShip = (int)shipDataInfo.SpecGunpowerToShip;
-		specGunPowerToArmy = (int)shipDataInfo.SpecGunpowerToArmy;
-		spedFireSpeed = (int)shipDataInfo.SpecFireSpeed;
-		specArmor = (int)shipDataInfo.SpecArmor;
-		durability = (int)shipDataInfo.SpecDurability;
-		specSpeed = (int)shipDataInfo.SpecSpeed;
+		specGunPowerToShip = shipDataInfo.SpecGunpowerToShip;
+		specGunPowerToArmy = shipDataInfo.SpecGunpowerToArmy;
+		spedFireSpeed = shipDataInfo.SpecFireSpeed;
+		specArmor = shipDataInfo.SpecArmor;
+		durability = shipDataInfo.SpecDurability;
+		specSpeed = shipDataInfo.SpecSpeed;
 		specTurn = shipDataInfo.SpecTurn;
-		specCritical = (int)shipDataInfo.CriticalRatio;
+		specCritical = shipDataInfo.CriticalRatio;
 		explain = shipDataInfo.Instruction;
 	}
 }

@@ -186,7 +186,7 @@ public class GridItem_AirportApron : InfinityGridItem
             {
                 // The rate is scaled by 0.0001, so 10000 fills the bar and 5000 gives 0.5. The
                 // gauge turns red at 0.1 or below, which is a rate of 1000 or less.
-                durability.value = ((float)Info.m_Squadron.m_iHPRate * 0.0001f);
+                durability.value = (Info.m_Squadron.m_iHPRate * 0.0001f);
                 if (durability.value > 0.1f)
                 {
                     SetSpriteColor(Components.Able_Info_Air_Gauge + isSelected, Datas.CommonUiColorInfo.Find(Datas.COLOR_INDEX.GUAGE_BLUE), false);

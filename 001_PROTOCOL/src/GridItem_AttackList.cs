@@ -58,13 +58,13 @@ public class GridItem_AttackList : InfinityGridItem
         if(_info == null)
             return;
         
-        MonsterInfoData mondata = MonsterInfo.Find((int)_info.Kind);
+        MonsterInfoData mondata = MonsterInfo.Find(_info.Kind);
         if (mondata != null)
         {
             SetText(Components.Label_Contetns01, string.Format("Lv.{0} {1}", mondata.Level, NTextManager.Instance.GetText(mondata.Name)));
         }
 
-        MonsterFleetInfoData flData = MonsterFleetInfo.Find((int)_info.Kind);
+        MonsterFleetInfoData flData = MonsterFleetInfo.Find(_info.Kind);
         if (flData != null)
         {
             // Counts only positive ship kind slots. For example, kinds 3, 0, 5 give 2.
@@ -115,7 +115,7 @@ public class GridItem_AttackList : InfinityGridItem
     {
         PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
 
-        MonsterInfoData mondata = MonsterInfo.Find((int)_info.Kind);
+        MonsterInfoData mondata = MonsterInfo.Find(_info.Kind);
         if (mondata != null)
         {
             SetText(Components.Label_Contetns01, string.Format("Lv.{0} {1}", mondata.Level, NTextManager.Instance.GetText(mondata.Name)));

@@ -1558,7 +1558,7 @@ public class GridItem_BattleDetailN : InfinityGridItem
 			}
 			// Percentage buffs are divided by 100 before formatting, e.g. a quantity of 250
 			// becomes 2.5. Other buffs use the plain format with a "+" prefix.
-			double quantity = BuffInfoDataExtensions.MakeQuantity(buffInfoData, (int)shipUpgradeInfoData.Level);
+			double quantity = BuffInfoDataExtensions.MakeQuantity(buffInfoData, shipUpgradeInfoData.Level);
 			if (BuffInfoDataExtensions.IsPercentage(buffInfoData))
 			{
 				format = NTextManager.Instance.GetText("SHIP_UPGRADE_FORMAT_PERCENT");

@@ -682,7 +682,7 @@ public class GridItem_BattleDetailN2 : InfinityGridItem
 			for ( int j = 0; j < ship.Upgrades.Count; ++j ) {
                 Datas.ShipUpgradeInfoData upgradeInfo = Datas.ShipUpgradeInfo.Find( ship.Upgrades[ j ].Kind );
 
-				string valueString = string.Format( "{0}", getUpgradeStat( (int)(ship.Kind - 1), ship.Upgrades[ j ].Kind, ship.Upgrades[ j ].Level ) );
+				string valueString = string.Format( "{0}", getUpgradeStat(ship.Kind - 1, ship.Upgrades[ j ].Kind, ship.Upgrades[ j ].Level ) );
 				SetText( Components.Label_Percent_01 + j * 2, valueString );
 
 				if ( upgradeInfo != null ) {
@@ -716,7 +716,7 @@ public class GridItem_BattleDetailN2 : InfinityGridItem
 				continue;
 			}
 
-			double Quantity = buffInfo.MakeQuantity( ( int )upgradeData.Level, false );
+			double Quantity = buffInfo.MakeQuantity(upgradeData.Level, false );
 
 			// Percentage buffs are scaled down by 100 before formatting, so a quantity of 250
 			// prints as 2.5.
@@ -788,7 +788,7 @@ public class GridItem_BattleDetailN2 : InfinityGridItem
 
 				// Float division, so a zero MaxDurability yields NaN or infinity rather than an
 				// exception. 300 of 1200 gives 0.25.
-				GetControl<UIProgressBar>( Components.Ship_Leaf_01_Gauge + i ).value = ( float )ship.Durability / ( float )ship.MaxDurability;
+				GetControl<UIProgressBar>( Components.Ship_Leaf_01_Gauge + i ).value = ship.Durability / ( float )ship.MaxDurability;
 
 				// A ship counts as lost if the report removed it or its durability is 1 or less.
 				// Durability 1 on a kept ship still shows the fully-destroyed text below, and only
@@ -880,7 +880,7 @@ public class GridItem_BattleDetailN2 : InfinityGridItem
 				}
 
 				SetActive( Components.Label_Air_Level_01 + i, true );
-				SetText( Components.Label_Air_Level_01 + i, PublicUIMethod.GetLevelString( ( int )aircraft.Level ) );
+				SetText( Components.Label_Air_Level_01 + i, PublicUIMethod.GetLevelString(aircraft.Level) );
 
 				if ( _info.IsRecon == false ) {
 					int existCount = 0;
@@ -908,7 +908,7 @@ public class GridItem_BattleDetailN2 : InfinityGridItem
 					// In recon, the level is revealed only when diffLevel is 1 or less. The second
 					// column then holds the first aircraft's durability instead of a loss count.
 					if ( _info.diffLevel <= 1 ) {
-						string qt = string.Format( NTextManager.Instance.GetText( "UI_AIRCRAFT_INFO_LEVEL" ), PublicUIMethod.ThousandSeparateString( ( int )squadron.Aircrafts[ 0 ].Level ) );
+						string qt = string.Format( NTextManager.Instance.GetText( "UI_AIRCRAFT_INFO_LEVEL" ), PublicUIMethod.ThousandSeparateString(squadron.Aircrafts[0].Level) );
 						SetText( Components.AirCraft_Leaf_01_Medical_History + i, qt );
 					} else {
 						SetText( Components.AirCraft_Leaf_01_Medical_History + i, " ?" );

@@ -97,7 +97,7 @@ public class GridItem_BuffActivePopupDlg : InfinityGridItem
             this.SetText(Components.Label_PlunderNum, PublicMethod.TimeToString(remainTime));
             // The bar shows the remaining fraction of the full span. For example, 1800 left of a
             // 3600 span gives 0.5.
-            this.GetControl<UIProgressBar>(Components.Progress_Plunder).value = (float)remainTime / (float)(_info.completeTime - _info.startTime);
+            this.GetControl<UIProgressBar>(Components.Progress_Plunder).value = remainTime / (float)(_info.completeTime - _info.startTime);
         }
     }
 

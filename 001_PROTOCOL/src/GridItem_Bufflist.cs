@@ -133,7 +133,7 @@ public class GridItem_Bufflist : InfinityGridItem
             return;
         }
 
-        float LeftTime = (float)(info.CompleteTime - PublicMethod.GetUTCDueDay(0));
+        float LeftTime = info.CompleteTime - PublicMethod.GetUTCDueDay(0);
 
         if (LeftTime > 0)
         {

@@ -159,7 +159,7 @@ public class GridItem_BuildingDetail : InfinityGridItem
 				GetControl <UILabel> (Components.Label_IconName).color = tempColor;
 
 				// The buff total is scaled by 0.01 and multiplied by the stat's DeclineType.
-				SetValuePercent( statTempValue * 0.01 * (double)(statDefineInfo.DeclineType), _info.BuildingDetailInfo.Mark);
+				SetValuePercent( statTempValue * 0.01 * statDefineInfo.DeclineType, _info.BuildingDetailInfo.Mark);
 			}
 		}
 	}
@@ -533,7 +533,7 @@ public class GridItem_BuildingDetail : InfinityGridItem
 
                         // The buff total scaled by DeclineType and Value0 are both in hundredths.
                         // They are added, then truncated to a whole number.
-                        SetValuePercent((long)(tempValue * 0.01 * (double)(statDefineInfo.DeclineType) + targetClassValue * 0.01), _info.BuildingDetailInfo.Mark);
+                        SetValuePercent((long)(tempValue * 0.01 * statDefineInfo.DeclineType + targetClassValue * 0.01), _info.BuildingDetailInfo.Mark);
                     }
                     else    // 그 외
                     {

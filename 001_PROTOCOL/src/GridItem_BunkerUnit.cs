@@ -239,8 +239,8 @@ public class GridItem_BunkerUnit : InfinityGridItem
         SetSprite(Components.Sprite_KindShip, PublicUIMethod.GetShipTypeString(type));
         SetText(Components.Label_TierShip, PublicUIMethod.GetTierString(ship.ShipKind).ToString());
 
-        float curDurability = (float)ship.ShipDuability;
-        float maxDurablity = (float)ship.m_maxDurability;
+        float curDurability = ship.ShipDuability;
+        float maxDurablity = ship.m_maxDurability;
         // The ratio is clamped to the range 0 to 1 before it reaches the gauge. For example, 30 /
         // 200 gives 0.15 and a green bar, 15 / 200 gives 0.075 and a red bar, and 250 / 200 is
         // capped at 1.
@@ -357,8 +357,8 @@ public class GridItem_BunkerUnit : InfinityGridItem
         }
 
         // Squadron durability uses the same clamp and the same 0.1 colour threshold as ships.
-        float curDurability = (float)squadron.GetCurDurablilty();
-        float maxDurablity = (float)squadron.GetMaxDurability();
+        float curDurability = squadron.GetCurDurablilty();
+        float maxDurablity = squadron.GetMaxDurability();
         float r = curDurability / maxDurablity;
         if (r > 1.0f)
         {

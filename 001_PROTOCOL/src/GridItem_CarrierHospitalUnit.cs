@@ -175,7 +175,7 @@ public class GridItem_CarrierHospitalUnit : InfinityGridItem
 			curUnitCount = 0;
 
 		// Fraction of owned crew, e.g. 3 of 12 gives 0.25.
-		sliderCrew.value = (float)curUnitCount / (float)maxOwnCrewNum;
+		sliderCrew.value = curUnitCount / (float)maxOwnCrewNum;
 	}
 
 	void OnClickPlus()
@@ -187,7 +187,7 @@ public class GridItem_CarrierHospitalUnit : InfinityGridItem
 		if(maxOwnCrewNum < curUnitCount)
 			curUnitCount = maxOwnCrewNum;
 
-		sliderCrew.value = (float)curUnitCount / (float)maxOwnCrewNum;
+		sliderCrew.value = curUnitCount / (float)maxOwnCrewNum;
 	}
 
 	/// <summary>
@@ -299,7 +299,7 @@ public class GridItem_CarrierHospitalUnit : InfinityGridItem
 			}
 
 			// For example, 25 crew at 0.4 gives 10.
-			curUnitCount = (int)((float)maxOwnCrewNum * sliderCrew.value);
+			curUnitCount = (int)(maxOwnCrewNum * sliderCrew.value);
 			info.actionCount = curUnitCount;
 
 			SetText(Components.Label_UseNum, string.Format("{0}", curUnitCount));
@@ -320,7 +320,7 @@ public class GridItem_CarrierHospitalUnit : InfinityGridItem
 
 		if (!bButton) 
 		{
-			curUnitCount = (int)((float)maxOwnCrewNum * sliderCrew.value);
+			curUnitCount = (int)(maxOwnCrewNum * sliderCrew.value);
 		}
 
 		inputCrew.value = curUnitCount.ToString();

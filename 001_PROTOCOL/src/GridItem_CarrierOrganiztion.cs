@@ -132,7 +132,7 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 
 		// Share of capacity that owned units can fill, capped at 1, e.g. 30 owned against a max of
 		// 40 gives 0.75.
-		float fMax = Mathf.Min(1f, (float)NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)maxOwnCrewNum);	// 최대치
+		float fMax = Mathf.Min(1f, NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)maxOwnCrewNum);	// 최대치
 
 		TutorialGuide currentGuide = NrTSingleton<TutorialManager>.Instance.CurrentGuide;
 
@@ -165,7 +165,7 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 	// 최대치 도달 검사
 	public bool AlreadyMax()
 	{
-		float fMax = Mathf.Min(1f, (float)NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)maxOwnCrewNum);	// 최대치
+		float fMax = Mathf.Min(1f, NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)maxOwnCrewNum);	// 최대치
 		return sliderCrew.value >= fMax;
 	}
 	
@@ -211,7 +211,7 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 		int.TryParse(inputLabelNum.value, out value);
 
         info.curFreightCrewCount = Mathf.Clamp(value, 0, maxOwnCrewNum);
-        sliderCrew.value = (float)info.curFreightCrewCount / (float)maxOwnCrewNum;
+        sliderCrew.value = info.curFreightCrewCount / (float)maxOwnCrewNum;
 
 		bInput = true;
 	}
@@ -265,7 +265,7 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 			if(bLimitSlider)
 			{
 				inputLabelNum.value = string.Format("{0}", info.curFreightCrewCount);
-				sliderCrew.value = (float)info.curFreightCrewCount / (float)maxOwnCrewNum;
+				sliderCrew.value = info.curFreightCrewCount / (float)maxOwnCrewNum;
 
                 info.SliderValue = sliderCrew.value;
 			}
@@ -292,7 +292,7 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 
 				inputLabelNum.value = string.Format("{0}", info.curFreightCrewCount);
 
-				sliderCrew.value = Mathf.Clamp((float)info.curFreightCrewCount / (float)maxOwnCrewNum, 0f, 1f);
+				sliderCrew.value = Mathf.Clamp(info.curFreightCrewCount / (float)maxOwnCrewNum, 0f, 1f);
 			}
 			else
 			{
@@ -314,7 +314,7 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 
                         inputLabelNum.value = string.Format("{0}", info.curFreightCrewCount);
 
-                        sliderCrew.value = Mathf.Clamp((float)info.curFreightCrewCount / (float)maxOwnCrewNum, 0f, 1f);
+                        sliderCrew.value = Mathf.Clamp(info.curFreightCrewCount / (float)maxOwnCrewNum, 0f, 1f);
 					}
 				}
 			}
@@ -341,7 +341,7 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 
 				inputLabelNum.value = string.Format("{0}", info.curFreightCrewCount);
 
-				sliderCrew.value = Mathf.Clamp((float)info.curFreightCrewCount / (float)maxOwnCrewNum, 0f, 1f);
+				sliderCrew.value = Mathf.Clamp(info.curFreightCrewCount / (float)maxOwnCrewNum, 0f, 1f);
 			}
 			else
 			{
@@ -361,7 +361,7 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 
 						inputLabelNum.value = string.Format("{0}", info.curFreightCrewCount);
 
-						sliderCrew.value = Mathf.Clamp((float)info.curFreightCrewCount / (float)maxOwnCrewNum, 0f, 1f);
+						sliderCrew.value = Mathf.Clamp(info.curFreightCrewCount / (float)maxOwnCrewNum, 0f, 1f);
 
 					}
 				}
@@ -402,7 +402,7 @@ public class GridItem_CarrierOrganiztion : InfinityGridItem
 			if(info.oriFreightCrewCount > 0)
 			{
 				// For example, 10 aboard of a max of 30 gives about 0.333.
-				sliderCrew.value = (float)(info.oriFreightCrewCount) / (float)(maxOwnCrewNum);
+				sliderCrew.value = info.oriFreightCrewCount / (float)(maxOwnCrewNum);
 			}
 			else
 			{

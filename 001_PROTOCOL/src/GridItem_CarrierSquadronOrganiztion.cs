@@ -77,7 +77,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
 			this.BindEvent<UIButton>(Components.Sprite_Plus, new EventDelegate.Callback(OnClick_Plus));
 
 			// 슬라이더 스크립트에 이벤트를 동적으로 넣는다.
-			UIProgressBar sliderProgressBar = (UIProgressBar)sliderAircraft;
+			UIProgressBar sliderProgressBar = sliderAircraft;
 			sliderProgressBar.onDragFinished += OndragFinished;
 
 			// 동적으로 이벤트를 넣는 방식이다.		
@@ -102,14 +102,14 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
 
         // Share of the slider the user's owned aircraft can fill, capped at 1. With 2 owned and a
         // max of 4 this is 0.5.
-        float maxOwnValue = System.Math.Min(1, (float)NrTSingleton<User>.Instance.GetAllAircraftCount(0, info.m_iAircraftKind) / (float)maxOwnAircraftNum);
+        float maxOwnValue = System.Math.Min(1, NrTSingleton<User>.Instance.GetAllAircraftCount(0, info.m_iAircraftKind) / (float)maxOwnAircraftNum);
         //튜토리얼중 항공기 선택중이라면, 기체수가 제한되어 있다면
         TutorialGuide guide = NrTSingleton<TutorialManager>.Instance.CurrentGuide;
         if( guide != null)
         {
             // While guide kind 22 is active, reaching that share clears the unit organization
             // tutorial step and locks the slider there.
-            if(guide.Kind == 22 && ((UIProgressBar)sliderAircraft).value >= maxOwnValue)
+            if(guide.Kind == 22 && sliderAircraft.value >= maxOwnValue)
             {
                 NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.UNIT_ORGANIZATION);
                 bLockSlider = true;
@@ -118,7 +118,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
 
         if(bLockSlider)
         {
-            ((UIProgressBar)sliderAircraft).value = maxOwnValue;
+            sliderAircraft.value = maxOwnValue;
         }
 
         // A drag derives the count from the slider. A button or typed value has already set the
@@ -134,14 +134,14 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
         // Reset so the next drag is read from the slider again.
         bInput = false;
 
-        info.m_fSliderValue = ((UIProgressBar)sliderAircraft).value;
+        info.m_fSliderValue = sliderAircraft.value;
 	}
 
     public bool AlreadyMax()
     {
-        float maxOwnValue = System.Math.Min(1, (float)NrTSingleton<User>.Instance.GetAllAircraftCount(0, info.m_iAircraftKind) / (float)maxOwnAircraftNum);
+        float maxOwnValue = System.Math.Min(1, NrTSingleton<User>.Instance.GetAllAircraftCount(0, info.m_iAircraftKind) / (float)maxOwnAircraftNum);
 
-        return (((UIProgressBar)sliderAircraft).value >= maxOwnValue);
+        return (sliderAircraft.value >= maxOwnValue);
     }
 
     void OnClick_Minus()
@@ -151,7 +151,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
 
         bInput = true;
         info.m_iCurFreightAircraftCount--;
-        ((UIProgressBar)sliderAircraft).value = PublicUIMethod.SliderValueFrom0(info.m_iCurFreightAircraftCount, maxOwnAircraftNum);
+        sliderAircraft.value = PublicUIMethod.SliderValueFrom0(info.m_iCurFreightAircraftCount, maxOwnAircraftNum);
     }
 
     void OnClick_Plus()
@@ -164,7 +164,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
             {
                 bInput = true;
                 info.m_iCurFreightAircraftCount++;
-                ((UIProgressBar)sliderAircraft).value = PublicUIMethod.SliderValueFrom0(info.m_iCurFreightAircraftCount, maxOwnAircraftNum);
+                sliderAircraft.value = PublicUIMethod.SliderValueFrom0(info.m_iCurFreightAircraftCount, maxOwnAircraftNum);
             }
             else
             {
@@ -180,7 +180,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
         int.TryParse(inputLabelNum.value, out _value);
 
         info.m_iCurFreightAircraftCount = Mathf.Clamp(_value, 0, maxOwnAircraftNum);
-        ((UIProgressBar)sliderAircraft).value = (float)info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum;
+        sliderAircraft.value = info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum;
         bInput = true;
     }
 
@@ -232,8 +232,8 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
             if (bLimitSlider)
             {
                 inputLabelNum.value = string.Format("{0}", info.m_iCurFreightAircraftCount);
-                ((UIProgressBar)sliderAircraft).value = (float)info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum;
-                info.m_fSliderValue = ((UIProgressBar)sliderAircraft).value;
+                sliderAircraft.value = info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum;
+                info.m_fSliderValue = sliderAircraft.value;
             }
         }
     }
@@ -241,10 +241,10 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
     //해당 그리드의 수송 함대 이벤트 정보 계산
     public void Calc_Lodage()
     {
-        ((UIProgressBar)sliderAircraft).value = Mathf.Clamp(((UIProgressBar)sliderAircraft).value, 0, 1f);
+        sliderAircraft.value = Mathf.Clamp(sliderAircraft.value, 0, 1f);
         // Rounding up means any nonzero slider position loads at least one aircraft: 0.3 of a max
         // of 4 gives 2.
-        info.m_iCurFreightAircraftCount = Mathf.CeilToInt(((UIProgressBar)sliderAircraft).value * maxOwnAircraftNum);
+        info.m_iCurFreightAircraftCount = Mathf.CeilToInt(sliderAircraft.value * maxOwnAircraftNum);
 
         if (parentDlg)
         {
@@ -259,7 +259,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
                 SetText(Components.Label_UseNum, string.Format("{0}", info.m_iCurFreightAircraftCount));
 
                 inputLabelNum.value = string.Format("{0}", info.m_iCurFreightAircraftCount);
-                ((UIProgressBar)sliderAircraft).value = Mathf.Clamp((float)info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum, 0, 1f);
+                sliderAircraft.value = Mathf.Clamp(info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum, 0, 1f);
             }
             else
             {
@@ -284,7 +284,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
                         PublicSoundMethod.PlaySliderMoveing(AudioManager.ePlayType.NONE);
 
                         inputLabelNum.value = string.Format("{0}", info.m_iCurFreightAircraftCount);
-                        ((UIProgressBar)sliderAircraft).value = Mathf.Clamp((float)info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum, 0, 1f);
+                        sliderAircraft.value = Mathf.Clamp(info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum, 0, 1f);
                     }
                 }
             }
@@ -297,7 +297,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
     /// </summary>
     void Calc_Loadage_ByInput()
     {
-        ((UIProgressBar)sliderAircraft).value = Mathf.Clamp(((UIProgressBar)sliderAircraft).value, 0, 1f);
+        sliderAircraft.value = Mathf.Clamp(sliderAircraft.value, 0, 1f);
 
         if (parentDlg)
         {
@@ -308,7 +308,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
                 bLimitSlider = false;
                 PublicSoundMethod.PlaySliderMoveing(AudioManager.ePlayType.NONE);
                 inputLabelNum.value = string.Format("{0}", info.m_iCurFreightAircraftCount);
-                ((UIProgressBar)sliderAircraft).value = Mathf.Clamp((float)info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum, 0, 1f);
+                sliderAircraft.value = Mathf.Clamp(info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum, 0, 1f);
             }
             else
             {
@@ -330,7 +330,7 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
                         PublicSoundMethod.PlaySliderMoveing(AudioManager.ePlayType.NONE);
 
                         inputLabelNum.value = string.Format("{0}", info.m_iCurFreightAircraftCount);
-                        ((UIProgressBar)sliderAircraft).value = Mathf.Clamp((float)info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum, 0, 1f);
+                        sliderAircraft.value = Mathf.Clamp(info.m_iCurFreightAircraftCount / (float)maxOwnAircraftNum, 0, 1f);
                     }
                 }
             }
@@ -371,17 +371,17 @@ public class GridItem_CarrierSquadronOrganiztion : InfinityGridItem
 
             if( info.m_iOriFreightAircraftCount > 0 )
             {
-                ((UIProgressBar)sliderAircraft).value = (float)info.m_iOriFreightAircraftCount / (float)maxOwnAircraftNum;
+                sliderAircraft.value = info.m_iOriFreightAircraftCount / (float)maxOwnAircraftNum;
             }
             else
             {
-                ((UIProgressBar)sliderAircraft).value = 0;
+                sliderAircraft.value = 0;
                 info.m_iOriFreightAircraftCount = 0;
             }
         }
         else
         {
-            ((UIProgressBar)sliderAircraft).value = info.m_fSliderValue;
+            sliderAircraft.value = info.m_fSliderValue;
         }
         inputLabelNum.value = string.Format("{0}", info.m_iCurFreightAircraftCount);
 

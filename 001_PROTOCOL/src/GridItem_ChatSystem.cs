@@ -449,9 +449,9 @@ public class GridItem_ChatSystem : InfinityGridItem
 
         // The name, time and portrait controls for this layout are found by offset from their _01
         // entries.
-        SetName( (Components)(Components.Label_LordName_01 + (int)index), chat );
-        SetTime( (Components)(Components.Label_Time_01 + (int)index), chat );
-        SetSprite( (Components)(Components.Sprite_Icon_Lord_01 + (int)index), UserProfile.Common.GetSmallImageName2(chat.LordImage), false );
+        SetName(Components.Label_LordName_01 + (int)index, chat );
+        SetTime(Components.Label_Time_01 + (int)index, chat );
+        SetSprite(Components.Sprite_Icon_Lord_01 + (int)index, UserProfile.Common.GetSmallImageName2(chat.LordImage), false );
     }
 
     /// <summary>
@@ -570,13 +570,13 @@ public class GridItem_ChatSystem : InfinityGridItem
         {
             UIAtlas atlas = AtlasManager.Instance.Get(appearanceInfo.IconAtlas);
             if (atlas != null)
-                SetSprite((Components)(Components.Sprite_Item_01 + index), atlas, appearanceInfo.Icon, false);
+                SetSprite(Components.Sprite_Item_01 + index, atlas, appearanceInfo.Icon, false);
         }
 
-        SetText((Components)(Components.Label_Item_Name_01 + index), appearanceInfo != null ? NTextManager.Instance.GetText(appearanceInfo.Name) : string.Empty);
-        GetControl<UILabel>((Components)(Components.Label_Item_Name_01 + index)).color = PublicUIMethod.GetEquipmentGradeColor(grade);
-        SetText((Components)(Components.Label_Item_Data_01 + index), desc.ToString());
-        SetText((Components)(Components.Label_Item_Price_01 + index), data.ToString());
+        SetText(Components.Label_Item_Name_01 + index, appearanceInfo != null ? NTextManager.Instance.GetText(appearanceInfo.Name) : string.Empty);
+        GetControl<UILabel>(Components.Label_Item_Name_01 + index).color = PublicUIMethod.GetEquipmentGradeColor(grade);
+        SetText(Components.Label_Item_Data_01 + index, desc.ToString());
+        SetText(Components.Label_Item_Price_01 + index, data.ToString());
     }
 
     /// <summary>
@@ -585,7 +585,7 @@ public class GridItem_ChatSystem : InfinityGridItem
     /// </summary>
     void SetMessage( ChatTypeIndex index, string message )
     {
-        UILabel label = GetControl<UILabel>((Components)(Components.Label_Content_01 + (int)index));
+        UILabel label = GetControl<UILabel>(Components.Label_Content_01 + (int)index);
         label.text = ParseCoordinate(message);
 
         BoxCollider boxCollider = label.GetComponent<BoxCollider>();
@@ -600,8 +600,8 @@ public class GridItem_ChatSystem : InfinityGridItem
     /// </summary>
     void AdjustMessageBox( ChatTypeIndex index )
     {
-        UILabel label = GetControl<UILabel>((Components)(Components.Label_Content_01 + (int)index));
-        UISprite messageBox = GetControl<UISprite>((Components)(Components.Sprite_Talkbox_01 + (int)index));
+        UILabel label = GetControl<UILabel>(Components.Label_Content_01 + (int)index);
+        UISprite messageBox = GetControl<UISprite>(Components.Sprite_Talkbox_01 + (int)index);
         int messageMaxWidth = 516;
 
         // Measures the text unwrapped before deciding whether to wrap it.
@@ -645,7 +645,7 @@ public class GridItem_ChatSystem : InfinityGridItem
 
     void SetName(Components comp, PROTOCOL.COMMON.CHAT_INFO chat)
     {
-		SetText( comp, PublicUIMethod.GetLevelString((int)chat.LordLevel) + " " + PublicUIMethod.MergeGuildAndLordName(chat.GuildNameSender, Datas.AiNameInfo.Parse(chat.LordNameSender)) );
+		SetText( comp, PublicUIMethod.GetLevelString(chat.LordLevel) + " " + PublicUIMethod.MergeGuildAndLordName(chat.GuildNameSender, Datas.AiNameInfo.Parse(chat.LordNameSender)) );
     }
 
     void SetTime(Components comp, PROTOCOL.COMMON.CHAT_INFO chat)

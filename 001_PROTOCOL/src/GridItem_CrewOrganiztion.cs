@@ -188,12 +188,12 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 		case CrewOrganizationDlg.TYPE_FROM.CITY:
 		case CrewOrganizationDlg.TYPE_FROM.FIELD:
 		case CrewOrganizationDlg.TYPE_FROM.CAVE:
-			maxValue = System.Math.Min( 1f , (float)NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)maxOwnCrewNum );
+			maxValue = System.Math.Min( 1f , NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)maxOwnCrewNum );
 			break;
 		case CrewOrganizationDlg.TYPE_FROM.DEPLOY:
 			Carrier car = NrTSingleton<User>.Instance.GetCarrierInfo(NrTSingleton<User>.Instance.CARRIERID);
 			if( car != null )
-				maxValue = System.Math.Min( 1f , (float)NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)car.GetCurCapUnits() );	
+				maxValue = System.Math.Min( 1f , NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)car.GetCurCapUnits() );	
 			break;
 
 		case CrewOrganizationDlg.TYPE_FROM.CARRIER:
@@ -202,7 +202,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 			// For a missing kind, TryGetValue sets freightInfo to null, so maxValue stays 0.
 			carrier.freightInfoDic.TryGetValue( allInfo.crewKind , out freightInfo );
 			if( freightInfo != null)
-				maxValue = System.Math.Min( 1f , (float)freightInfo.curLodage / (float)maxOwnCrewNum ); 
+				maxValue = System.Math.Min( 1f , freightInfo.curLodage / (float)maxOwnCrewNum ); 
 			break;
 		}
 
@@ -239,7 +239,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 	/// </summary>
 	public bool AlreadyMax()
 	{
-		float maxValue = System.Math.Min( 1f , (float)NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)maxOwnCrewNum );
+		float maxValue = System.Math.Min( 1f , NrTSingleton<Territory>.Instance.GetUnitCount(info.crewKind) / (float)maxOwnCrewNum );
 
 		return sliderCrew.value >= maxValue;
 	}
@@ -280,7 +280,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 		// Text that does not parse as an int gives 0.
 		int.TryParse( inputLabelNum.value , out typedCount );
 		info.curFreightCrewCount = Mathf.Clamp(typedCount, 0, maxOwnCrewNum);
-		sliderCrew.value = (float)(info.curFreightCrewCount) / (float)(maxOwnCrewNum);
+		sliderCrew.value = info.curFreightCrewCount / (float)(maxOwnCrewNum);
 		bInput = true;
 	}
 
@@ -329,7 +329,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 			if( bLimitSlider )
 			{
 				inputLabelNum.value = string.Format("{0}",info.curFreightCrewCount);
-				sliderCrew.value = (float)info.curFreightCrewCount / (float)maxOwnCrewNum;
+				sliderCrew.value = info.curFreightCrewCount / (float)maxOwnCrewNum;
 				info.SliderValue = sliderCrew.value;
 			}
 		}
@@ -353,7 +353,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 				bLimitSlider = false;
 				PublicSoundMethod.PlaySliderMoveing(AudioManager.ePlayType.NONE);
 				inputLabelNum.value = string.Format("{0}",info.curFreightCrewCount);
-				sliderCrew.value = Mathf.Clamp01((float)info.curFreightCrewCount / (float)maxOwnCrewNum);
+				sliderCrew.value = Mathf.Clamp01(info.curFreightCrewCount / (float)maxOwnCrewNum);
 			}
 			else 
 			{
@@ -370,7 +370,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 							info.curFreightCrewCount = maxOwnCrewNum;
 						PublicSoundMethod.PlaySliderMoveing(AudioManager.ePlayType.NONE);
 						inputLabelNum.value = string.Format("{0}",info.curFreightCrewCount);
-						sliderCrew.value = Mathf.Clamp01((float)info.curFreightCrewCount / (float)maxOwnCrewNum);
+						sliderCrew.value = Mathf.Clamp01(info.curFreightCrewCount / (float)maxOwnCrewNum);
 					}
 				}
 			}
@@ -394,7 +394,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 				bLimitSlider = false;
 				PublicSoundMethod.PlaySliderMoveing(AudioManager.ePlayType.NONE);
 				inputLabelNum.value = string.Format("{0}",info.curFreightCrewCount);
-				sliderCrew.value = Mathf.Clamp01((float)info.curFreightCrewCount / (float)maxOwnCrewNum);
+				sliderCrew.value = Mathf.Clamp01(info.curFreightCrewCount / (float)maxOwnCrewNum);
 			}
 			else 
 			{
@@ -409,7 +409,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 							info.curFreightCrewCount = maxOwnCrewNum;
 						PublicSoundMethod.PlaySliderMoveing(AudioManager.ePlayType.NONE);
 						inputLabelNum.value = string.Format("{0}",info.curFreightCrewCount);
-						sliderCrew.value = Mathf.Clamp01((float)info.curFreightCrewCount / (float)maxOwnCrewNum);
+						sliderCrew.value = Mathf.Clamp01(info.curFreightCrewCount / (float)maxOwnCrewNum);
 					}
 				}
 			}
@@ -459,7 +459,7 @@ public class GridItem_CrewOrganiztion : InfinityGridItem
 		{
 			allInfo.curFreightCrewCount = allInfo.oriFreightCrewCount;
 			if(allInfo.oriFreightCrewCount > 0)
-				sliderCrew.value = (float)allInfo.oriFreightCrewCount / (float)maxOwnCrewNum;
+				sliderCrew.value = allInfo.oriFreightCrewCount / (float)maxOwnCrewNum;
 			else
 			{
 				sliderCrew.value = 0f;

@@ -219,7 +219,7 @@ public class GridItem_DetailAir : JCGridItem
         Selected_Info_Label_Durability_Number.text = string.Format("{0} / {1}", durable, durableMax);
         // Fill fraction, e.g. 30 of 200 gives 0.15, which is above 0.1 and shows HP_OK. 20 of 200
         // gives exactly 0.1, which is not above the threshold and shows HP_WARNING.
-        Selected_Info_Durability_Gauge.value = ((float)durable / (float)durableMax);
+        Selected_Info_Durability_Gauge.value = (durable / (float)durableMax);
 
         if(Selected_Info_Durability_Gauge.value > 0.1f)
         {
@@ -258,7 +258,7 @@ public class GridItem_DetailAir : JCGridItem
         }
 
         Able_Info_Label_Durability_Number.text = string.Format("{0} / {1}", durable, durableMax);
-        Able_Info_Durability_Gauge.value = ((float)durable / (float)durableMax);
+        Able_Info_Durability_Gauge.value = (durable / (float)durableMax);
 
         if (Able_Info_Durability_Gauge.value > 0.1f)
         {

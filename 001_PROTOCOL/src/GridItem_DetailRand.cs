@@ -192,7 +192,7 @@ public class GridItem_DetailRand : JCGridItem
         mData.value = armyValue;
 
         // Gauge fraction, e.g. 50 of max 200 gives 0.25.
-        Unit_Gauge.value = (float)armyValue / (float)mData.maxValue;
+        Unit_Gauge.value = armyValue / (float)mData.maxValue;
         Selected_Info_Label_Number_Write.text = string.Format("{0}", armyValue);
         Able_Info_Label_Number_Write.text = string.Format("{0}", armyValue);
 

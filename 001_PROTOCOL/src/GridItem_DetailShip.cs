@@ -129,7 +129,7 @@ public class GridItem_DetailShip : JCGridItem
             Selected_Info_Label_Durability_Number.text = $"{curDurawillity}/{durawillity}";
             // Both operands are cast to float first; integer division would give 0 for any ship
             // below full durability. Example: 45/300 = 0.15.
-            Selected_Info_Durability_Gauge.value =  (float) curDurawillity / (float) durawillity;
+            Selected_Info_Durability_Gauge.value = curDurawillity / (float) durawillity;
             Selected_Itembox_Unit.spriteName = unitFile;
             Selected_Itembox_Sprite_Bunker.SetActive(ship.IsBunkerUnit);
             Selected_Itembox_Label_Tier.text = tierString;
@@ -149,7 +149,7 @@ public class GridItem_DetailShip : JCGridItem
             Able_Info_Label_Name.text = shipName;
             Able_Info_Label_FleetDapacity_Number.text = $"{fleetCapacity}";
             Able_Info_Label_Durability_Number.text = $"{curDurawillity}/{durawillity}";
-            Able_Info_Durability_Gauge.value =  (float) curDurawillity / (float) durawillity;            
+            Able_Info_Durability_Gauge.value = curDurawillity / (float) durawillity;            
             Able_Itembox_Unit.spriteName = unitFile;
             Able_Itembox_Sprite_Bunker.SetActive(ship.IsBunkerUnit);
             Able_Itembox_Label_Tier.text = tierString;            

@@ -289,7 +289,7 @@ public class GridItem_FieldCarrierUnitDetail : InfinityGridItem
 		{
 			// The gauge uses the raw durability, clamped to 0 to 1. For example, 45 / 300 gives
 			// 0.15, above 0.1, so it takes COLOR_0009.
-			float fillAmount = (float)ship.ShipDuability / (float)ship.m_maxDurability;
+			float fillAmount = ship.ShipDuability / (float)ship.m_maxDurability;
 			if (fillAmount > 1f)
 			{
 				fillAmount = 1f;
@@ -349,7 +349,7 @@ public class GridItem_FieldCarrierUnitDetail : InfinityGridItem
 		SetSprite(Components.Able_Itembox_Air, SpriteKey, false);
 
 		int kind = Datas.CrowdControlInfo.Find(squadron.m_CrowdIndex).Kind;
-		SpriteKey = CrowdControlUiInfo.Find((int)kind).Icon;
+		SpriteKey = CrowdControlUiInfo.Find(kind).Icon;
 		SetSprite(Components.Able_Itembox_Air_Type, SpriteKey, false);
 		SetActive(Components.Able_Itembox_Sprite_Bunker, squadron.IsBunkerUnit);
 		SetText(Components.Able_Info_Label_Air_Name, ValtaNix.NTextManager.Instance.GetText(squadron.GetName()));
@@ -378,7 +378,7 @@ public class GridItem_FieldCarrierUnitDetail : InfinityGridItem
 		UIProgressBar kProgerssBar = GetControl<UIProgressBar>(Components.Able_Info_Air_Durability_Gauge);
 		if (null != kProgerssBar)
 		{
-			float fillAmount = (float)curDur / (float)maxDur;
+			float fillAmount = curDur / (float)maxDur;
 			if (fillAmount > 1f)
 			{
 				fillAmount = 1f;

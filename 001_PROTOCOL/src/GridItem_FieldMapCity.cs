@@ -49,7 +49,7 @@ public class GridItem_FieldMapCity : InfinityGridItem
 			Datas.GuildFlagData flag = Datas.GuildFlag.Find(_info.guildFlag);
 			if (flag != null)
 				SetSprite(Components.Sprite_GuildFlag, flag.SprName);
-			Datas.GuildFlagSymbolData symbol = Datas.GuildFlagSymbol.Find((int)_info.guildFlagSymbol);
+			Datas.GuildFlagSymbolData symbol = Datas.GuildFlagSymbol.Find(_info.guildFlagSymbol);
 			if (symbol != null)
 				SetSprite(Components.Sprite_GuildSymbol, symbol.SprName);
 		}

@@ -299,10 +299,10 @@ public class GridItem_FortBuff : InfinityGridItem
 
 		// The slider shows the elapsed fraction of start..expire. Example: start 1000, expire
 		// 1600, 150 s left gives 1 - 150/600 = 0.75.
-		float sec = (float)(expire - start);
+		float sec = expire - start;
 
 		_lastTime.text = PublicMethod.leftGameTimeToUTCString(expire);
-		_sliderTime.value = 1f - (float)((float)due / sec);
+		_sliderTime.value = 1f - (float)(due / sec);
 
 		if (time.TotalSeconds <= 0)
 		{

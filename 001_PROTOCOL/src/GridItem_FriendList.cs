@@ -122,7 +122,7 @@ public class GridItem_FriendList : InfinityGridItem
         SetText(Components.Label_ONEID, _info.platformFriendInfo.LordName);
 
         ///성주레벨
-        SetText(Components.Label_CastleNum, PublicUIMethod.GetLevelString((int)_info.platformFriendInfo.LordLevel));
+        SetText(Components.Label_CastleNum, PublicUIMethod.GetLevelString(_info.platformFriendInfo.LordLevel));
 
         //마지막 접속시간
         if (_info.platformFriendInfo.LastConnectTime > 0)

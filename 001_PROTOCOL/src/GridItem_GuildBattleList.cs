@@ -587,7 +587,7 @@ public class GridItem_GuildBattleList : InfinityGridItem
         {
             long leftSeconds = PublicMethod.leftUTCDueDay(_info.BattleReport.CompleteTime);
             TimeSpan ts = TimeSpan.FromSeconds(leftSeconds);
-            float totalTime = (float)(_info.BattleReport.CompleteTime - _info.BattleReport.StartTime);
+            float totalTime = _info.BattleReport.CompleteTime - _info.BattleReport.StartTime;
             // Shown whenever no time is left, including zero and negative values.
             string timeString = "00:00:00";
             
@@ -599,7 +599,7 @@ public class GridItem_GuildBattleList : InfinityGridItem
             // The bar fills as time runs out. With StartTime 1000, CompleteTime 1300 and 60 left,
             // total is 300 and the value is 1 - 60/300 = 0.8. It is 0 at the start and 1 at
             // completion.
-            _sliderTime.value = 1 - ((float)(leftSeconds) / totalTime);
+            _sliderTime.value = 1 - (leftSeconds / totalTime);
             if (bNeedTimeSlider == false)
             {
                 _sliderTime.value = 1.0f;

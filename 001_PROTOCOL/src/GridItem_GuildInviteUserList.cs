@@ -133,7 +133,7 @@ public class GridItem_GuildInviteUserList : InfinityGridItem
 
 		UserProfile.ProfileImageManager mgr = new UserProfile.ProfileImageManager();
 		// The same request object feeds both profile lookups below.
-		UserProfile.ProfileImage image = new UserProfile.ProfileImage(info._profilePath, (int)info._imgID, null);
+		UserProfile.ProfileImage image = new UserProfile.ProfileImage(info._profilePath, info._imgID, null);
 
 		mgr.GetOtherProfileImage(image,
 		                         delegate(UserProfile.ProfileImage profile)

@@ -244,7 +244,7 @@ public class GridItem_GuildMenu : InfinityGridItem
         System.Func<object> func = (() =>
                 GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(
                 FlatBuffers.NFlatBufferBuilder.FBB,
-                (short)0,
+                0,
                 NrTSingleton<User>.Instance.GUILDID));
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_BATTLE_REPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BATTLE_REPORT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BATTLE_REPORT_ACK, func, false);
@@ -255,7 +255,7 @@ public class GridItem_GuildMenu : InfinityGridItem
         System.Func<object> func = (() =>
                             GS_GUILD_WORK_SUPPORT_LIST_REQ.CreateGS_GUILD_WORK_SUPPORT_LIST_REQ(
                             FlatBuffers.NFlatBufferBuilder.FBB,
-                            (sbyte)0));
+                            0));
 
             FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_LIST_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_ACK, func, false);
         NrTSingleton<User>.Instance.isActiveUI_GS_GUILD_WORK_SUPPORT_LIST_REQ = true;

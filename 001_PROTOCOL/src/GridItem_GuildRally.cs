@@ -569,7 +569,7 @@ public class GridItem_GuildRally : InfinityGridItem
             }
 
             // A negative leftTime pushes this value above 1.
-            _sliderTime.value = 1.0f - ((float)leftTime / totalTime);
+            _sliderTime.value = 1.0f - (leftTime / totalTime);
 
             if (!bNeedTimeSlider)
             {

@@ -845,7 +845,7 @@ public class GridItem_GuildResearchDetail : InfinityGridItem
 			// Both endpoints are handled before this division, so a zero maxValue never reaches
 			// it. With maxValue 0, currValue is clamped to 0 and the first branch shows a full
 			// bar. The * 100f / 100 cancels out: 2500 of 10000 gives 0.25.
-			GetControl<UISlider>(Components.Slider_Need).value = (float)currValue / (float)maxValue * 100f / 100;
+			GetControl<UISlider>(Components.Slider_Need).value = currValue / (float)maxValue * 100f / 100;
 		}
 
 		// 최대 달성시

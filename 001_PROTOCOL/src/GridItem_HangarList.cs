@@ -478,7 +478,7 @@ public class GridItem_HangarList : InfinityGridItem
 
 		// Worked example: if SquadronHpMaxRate were 10000, an m_iHPRate of 7500 gives 0.75. The
 		// value is not clamped, so a rate at or above the max lights the full animation.
-		pct = (float)Info.m_Squadron[iIndex].m_iHPRate / ( float )Datas.ConstInfo.SquadronHpMaxRate;
+		pct = Info.m_Squadron[iIndex].m_iHPRate / ( float )Datas.ConstInfo.SquadronHpMaxRate;
 
 		if(pct >= 1.0f)
 		{
@@ -566,7 +566,7 @@ public class GridItem_HangarList : InfinityGridItem
 			// Worked example: 12 of 30 parts gives 0.4. 45 of 30 is clamped to 1.0 while the label
 			// still reads "45 / 30". A required count of zero yields infinity under float
 			// division, which the clamp also turns into 1.0.
-			pct = (float)iBuildItemCount / (float)kAircraftData.BuildItemCount;
+			pct = iBuildItemCount / (float)kAircraftData.BuildItemCount;
             if (pct > 1.0f)
             {
                 pct = 1.0f;
@@ -710,7 +710,7 @@ public class GridItem_HangarList : InfinityGridItem
         else
         {
             // Same ratio and clamp as in SetGridItemNoHaveAircraft.
-            pct = (float)iBuildItemCount / kAircraftData.BuildItemCount;
+            pct = iBuildItemCount / kAircraftData.BuildItemCount;
             if (pct > 1.0f)
             {
                 pct = 1.0f;

@@ -161,7 +161,7 @@ public class GridItem_HangarSquadronList : InfinityGridItem
             {
                 // The ratio is clamped to 1. For example, 15 held of 10 needed gives 1.5 and shows
                 // a full bar, while the label still reads "15 / 10".
-                gaugeValue = (float)nHaveCount / (float)finalItemCount;
+                gaugeValue = nHaveCount / (float)finalItemCount;
 
                 if(gaugeValue > 1.0f)
                 {

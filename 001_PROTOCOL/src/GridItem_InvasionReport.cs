@@ -306,7 +306,7 @@ public class GridItem_InvasionReport : InfinityGridItem
 			// It fills toward 1 as the deadline nears.
 			float totalTime = info.battleReportInfo.completeTime - info.battleReportInfo.startTime;
 
-			sliderTimeLeft.value = 1 - (float)cooltime / totalTime;
+			sliderTimeLeft.value = 1 - cooltime / totalTime;
 
 			Debug.Log("play Corutine");
 

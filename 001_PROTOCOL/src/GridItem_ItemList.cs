@@ -162,7 +162,7 @@ public class GridItem_ItemList : InfinityGridItem
 
 		// 아이템 이미지 세팅
 		UISprite spriteBase = null;
-		Datas.CraftEquipmentAppearanceInfoData PlunderEquipData = Datas.CraftEquipmentAppearanceInfo.Find((int)_info._equipitem._image);
+		Datas.CraftEquipmentAppearanceInfoData PlunderEquipData = Datas.CraftEquipmentAppearanceInfo.Find(_info._equipitem._image);
 		if(PlunderEquipData != null)
 		{
 			UIAtlas atlas = AtlasManager.Instance.Get(PlunderEquipData.IconAtlas);
@@ -202,7 +202,7 @@ public class GridItem_ItemList : InfinityGridItem
 	void Update_ExtensionWindowData() {
 		_tierBarometer.UpdateTier (_info._equipitem._grade);
 
-		Datas.CraftEquipmentAppearanceInfoData equipmentData = Datas.CraftEquipmentAppearanceInfo.Find ((int)_info._equipitem._image);
+		Datas.CraftEquipmentAppearanceInfoData equipmentData = Datas.CraftEquipmentAppearanceInfo.Find (_info._equipitem._image);
 		if (equipmentData != null) {
 			SetText (Components.Label_ItemTitleEx1, PublicUIMethod.AddPrefixToEquipmentByMaterialKind (_info._equipitem.GetMaterialKind (), ValtaNix.NTextManager.Instance.GetText(equipmentData.Name)));
 		}
@@ -246,7 +246,7 @@ public class GridItem_ItemList : InfinityGridItem
             // 버프 수치 종류
             Datas.StatDefineData sateDefine = Datas.StatDefine.Find(buffInfo.GetStatKind(0));
             // 버프의 소수점 처리된 수치
-            double value = buffInfo.MakeQuantity((int)i_info._grade, false);
+            double value = buffInfo.MakeQuantity(i_info._grade, false);
             double value_option = 0f;
             string szBuffUnitText = string.Empty;
 
@@ -367,7 +367,7 @@ public class GridItem_ItemList : InfinityGridItem
 		else {
 			// Fraction of time elapsed. Example: start 1000, complete 1600, now 1300 gives
 			// timeLeft 300 and value 1 - 300/600 = 0.5.
-			_sliderTimeLeft.value = 1.0f - (float)((float)timeLeft / (float)(_info._completetime - _info._starttime));
+			_sliderTimeLeft.value = 1.0f - (float)(timeLeft / (float)(_info._completetime - _info._starttime));
 		}
     }
 

@@ -101,7 +101,7 @@ public class GridItem_LordSkillStatusList : InfinityGridItem
 			// percentage.
 			if(info.BuffStatKind != -1)
 			{
-				Datas.StatDefineData statDefline = Datas.StatDefine.Find((int)info.BuffStatKind);
+				Datas.StatDefineData statDefline = Datas.StatDefine.Find(info.BuffStatKind);
 				double shopBonus, adminBonus;
 
 				BuffCondition condition = BuffCondition.Default;
@@ -110,11 +110,11 @@ public class GridItem_LordSkillStatusList : InfinityGridItem
 				// 여기서 부터는 상황에 맞게 확인해야 한다. (상황을 세분화)
 				if(info.TargetType == 1) //디버프 타입
 				{
-					NrTSingleton<User>.Instance.GetBuffStatManager().GetTotalDebuffValue((int)info.BuffStatKind,	out shopBonus, out adminBonus, condition);
+					NrTSingleton<User>.Instance.GetBuffStatManager().GetTotalDebuffValue(info.BuffStatKind,	out shopBonus, out adminBonus, condition);
 				}
 				else //나머지 타입
 				{
-					NrTSingleton<User>.Instance.GetBuffStatManager().GetTotalBuffValue((int)info.BuffStatKind,	out shopBonus, out adminBonus, condition);
+					NrTSingleton<User>.Instance.GetBuffStatManager().GetTotalBuffValue(info.BuffStatKind,	out shopBonus, out adminBonus, condition);
 				}
 
 				value = statDefline.GetPrintedValue(adminBonus, info.TargetType);
@@ -122,8 +122,8 @@ public class GridItem_LordSkillStatusList : InfinityGridItem
 				// goes in as 1.5; the admin bonus goes in unscaled.
 				BPValue = statDefline.GetPrintedValue(shopBonus * 0.01, info.TargetType);
 
-				isPercent = Datas.BuffInfo.IsPercent((int)info.BuffStatKind);
-				isBPValue = Datas.BuffInfo.IsBPValue((int)info.BuffStatKind);
+				isPercent = Datas.BuffInfo.IsPercent(info.BuffStatKind);
+				isBPValue = Datas.BuffInfo.IsBPValue(info.BuffStatKind);
 			}
 
 			// A kind of 0 restarts the alternating row shading from this row.

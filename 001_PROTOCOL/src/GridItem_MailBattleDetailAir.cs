@@ -239,7 +239,7 @@ public class GridItem_MailBattleDetailAir : GridItem_MailBattleDetailBase
 					slot.Sprite_Portraits_Kind.enabled = false;
 				}
 
-				slot.Label_Portraits_Level.text = PublicUIMethod.GetLevelString((int)aircraftData.Level);
+				slot.Label_Portraits_Level.text = PublicUIMethod.GetLevelString(aircraftData.Level);
 
 				if (!mData.IsRecon)
 				{
@@ -281,7 +281,7 @@ public class GridItem_MailBattleDetailAir : GridItem_MailBattleDetailBase
 						// it behind "?".
 						if(mData.diffLevel <= 1)
 						{
-							slot.Label_Medical_History.text = PublicUIMethod.ThousandSeparateString((int)squadron.Aircrafts[0].Level);
+							slot.Label_Medical_History.text = PublicUIMethod.ThousandSeparateString(squadron.Aircrafts[0].Level);
 						}
 						else
 						{

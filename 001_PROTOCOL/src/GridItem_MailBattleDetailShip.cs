@@ -112,7 +112,7 @@ public class GridItem_MailBattleDetailShip : GridItem_MailBattleDetailBase
 				slotItem.Ship_Leaf_Tier.text = PublicUIMethod.GetTierString(modelIndex);
 				slotItem.Ship_Leaf_Type.spriteName = PublicUIMethod.GetShipUnitClassString(shipInfoData.UnitClass);
 				// Fraction of durability left, for example 30 of 120 fills the gauge to 0.25.
-				slotItem.Ship_Leaf_Gauge.value = (float)jsonShip.Durability / (float)jsonShip.MaxDurability;
+				slotItem.Ship_Leaf_Gauge.value = jsonShip.Durability / (float)jsonShip.MaxDurability;
 				bool isRemoved = this.mData.IsRemoveShip(jsonShip.UID);
 				// The wreck overlay appears when the result lists the ship as removed or its
 				// durability is 1 or less.

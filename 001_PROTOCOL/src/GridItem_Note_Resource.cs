@@ -81,13 +81,13 @@ public class GridItem_Note_Resource : InfinityGridItem
             var info = Datas.ResourceFleetInfo.Find(_info.ResourceNdtKind);
             // The ratio is divided by 100 and rounded up. 1550 shows as 16, and any ratio from 1
             // to 99 shows as 1.
-            string bonusText = string.Format(NTextManager.Instance.GetText(info.BonusName), Math.Ceiling((double)_info.ResourcehasBonusRatio / 100d));
+            string bonusText = string.Format(NTextManager.Instance.GetText(info.BonusName), Math.Ceiling(_info.ResourcehasBonusRatio / 100d));
             SetText(Components.Label_Title_00, PublicUIMethod.GetNGUIColorString(string.Format("{0}{1} {2}", PublicUIMethod.GetLevelString(), _info.ResourceIsleLevel, bonusText), PublicUIMethod.COLOR_FIELD_RESOURCE_BONUS));
 
         }
         else
         {
-            SetText(Components.Label_Title_00, string.Format("{0} {1}", PublicUIMethod.GetLevelString((int)_info.ResourceIsleLevel), _info.ResourceIsleType.GetResourceIsleName()));
+            SetText(Components.Label_Title_00, string.Format("{0} {1}", PublicUIMethod.GetLevelString(_info.ResourceIsleLevel), _info.ResourceIsleType.GetResourceIsleName()));
         }
     }
 

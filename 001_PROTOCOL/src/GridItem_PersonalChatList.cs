@@ -101,7 +101,7 @@ public class GridItem_PersonalChatList : InfinityGridItem
 		SetActive(Components.Sprite_lord_01, true);
 		UserProfile.ProfileImageManager ProfileManager = new UserProfile.ProfileImageManager();
 
-		UserProfile.ProfileImage TempProfile = new UserProfile.ProfileImage(info.lastChat.LordProfilePath, (int)info.lastChat.LordImage, null);
+		UserProfile.ProfileImage TempProfile = new UserProfile.ProfileImage(info.lastChat.LordProfilePath, info.lastChat.LordImage, null);
 		// An imageID of 0 means the default image and always uses the sprite. A nonzero ID uses
 		// the texture when one arrived and falls back to the sprite otherwise.
 		ProfileManager.GetOtherProfileImage(TempProfile, (UserProfile.ProfileImage img)=>

@@ -127,7 +127,7 @@ public class GridItem_RampartList : InfinityGridItem
 			int placementCost = 0;
 			if (guildBuildingInfoData != null)
 			{
-				buildProgress = (float)buildInfoFromFieldObjectID.HP / (float)guildBuildingInfoData.Durability;
+				buildProgress = buildInfoFromFieldObjectID.HP / (float)guildBuildingInfoData.Durability;
 				placementCost = guildBuildingInfoData.RelocationPoint;
 			}
 			if (buildProgress < 0f)
@@ -161,7 +161,7 @@ public class GridItem_RampartList : InfinityGridItem
 			else
 			{
 				SetText(GridItem_RampartList.Components.Label_Condition_List, ValtaNix.NTextManager.Instance.GetText("UI_GUILDBUILDING_DESTROY"));
-				SetText(GridItem_RampartList.Components.Label_Durability_List, string.Format("{0:N1}%", (float)buildInfoFromFieldObjectID.HP / (float)builtBuildingData.Durability * 100f));
+				SetText(GridItem_RampartList.Components.Label_Durability_List, string.Format("{0:N1}%", buildInfoFromFieldObjectID.HP / (float)builtBuildingData.Durability * 100f));
 			}
 		}
 	}

@@ -121,7 +121,7 @@ public class GridItem_RepairUnitInfo : InfinityGridItemInfo
 			// The ratio is clamped to 0..1. A zero remaining time with a positive needed time
 			// gives infinity, which clamps to 1. Reaching 1 marks the entry done and shows the
 			// check mark.
-			float progress = (float)CompleteNeedTime / (float)CompleteRemainTime;
+			float progress = CompleteNeedTime / (float)CompleteRemainTime;
 			if (progress > 1f)
 			{
 				progress = 1f;

@@ -227,9 +227,9 @@ public class GridItem_RoyalDetail : InfinityGridItem
                         }
                         else
                         {
-                            ((MainRoyalDetailDlg)UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root")).IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
-                            ((MainRoyalTreeDlg)UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root")).IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
-                            ((RoyalSocietyDlg)UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root")).IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
+                            UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root").IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
+                            UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root").IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
+                            UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root").IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
 
                             // Just above, tweens were set to SkipTween so these three research
                             // dialogs close instantly before the upgrade dialog opens.

@@ -131,7 +131,7 @@ public class GridItem_Royalsociety : InfinityGridItem
             return;
         }
 
-        RoyalSocietyDlg dlg = (RoyalSocietyDlg)UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
+        RoyalSocietyDlg dlg = UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
 
         // Only a glowing button reacts. _isGlow changes only in SetGlow, and only when the glow
         // object exists.
@@ -158,7 +158,7 @@ public class GridItem_Royalsociety : InfinityGridItem
 
     private void _OpenTreeDlg(Datas.RoyalsocietyGroup i_kind, string i_title)
     {
-        MainRoyalTreeDlg dlg = (MainRoyalTreeDlg)UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root");
+        MainRoyalTreeDlg dlg = UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root");
         // The tree is generated only when the dialog is not already visible, so repeated clicks do
         // not rebuild it.
         if (!dlg.Visible)

@@ -516,7 +516,7 @@ public class GridItem_ShipCaveOrganization : InfinityGridItem
                 (ePACKET_ID.GS_SHIP_CAVE_TAKEOUT_REQ, ePACKET_ID.GS_SHIP_CAVE_TAKEOUT_REQ, () =>
                 {
                     object CreateGS_SHIP_CAVE_TAKEOUT_REQ = PROTOCOL.FLATBUFFERS.GS_SHIP_CAVE_TAKEOUT_REQ.CreateGS_SHIP_CAVE_TAKEOUT_REQ(FlatBuffers.NFlatBufferBuilder.FBB
-                    , info.shipUID, (int)ConstInfo.CaveShipPositionindex);
+                    , info.shipUID, ConstInfo.CaveShipPositionindex);
                     return CreateGS_SHIP_CAVE_TAKEOUT_REQ;
                 });
         }

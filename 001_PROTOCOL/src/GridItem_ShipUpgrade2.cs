@@ -275,7 +275,7 @@ public class GridItem_ShipUpgrade2 : InfinityGridItem
 		}
 
 		_labelRemainTime.text = PublicMethod.TimeToString(curRemainTime);
-		_slider.value = 1f - ((float)curRemainTime / (float)totalTime);
+		_slider.value = 1f - (curRemainTime / (float)totalTime);
 	}
 
 	#region get/set

@@ -515,7 +515,7 @@ public class GridItem_ShipUpgradeInCarrier : InfinityGridItem
 		if (null != myInfo) myLevel = myInfo.UpgradeLevel;
 		int currentTier = kData.GetTier() - 1;
 
-		ShipUpgradeInfoData infoUpgrade = ShipUpgradeInfoExtensions.Get(_info.shipUpgradeData[_itemIndex].Kind, (int)_info.shipUpgradeData[_itemIndex].Level);
+		ShipUpgradeInfoData infoUpgrade = ShipUpgradeInfoExtensions.Get(_info.shipUpgradeData[_itemIndex].Kind, _info.shipUpgradeData[_itemIndex].Level);
 		if (null == infoUpgrade)
 		{
 			return;
@@ -536,7 +536,7 @@ public class GridItem_ShipUpgradeInCarrier : InfinityGridItem
 				{
 					continue;
 				}
-				double result = kBuffInfo.MakeQuantity((int)_info.shipUpgradeData[_itemIndex].Level);
+				double result = kBuffInfo.MakeQuantity(_info.shipUpgradeData[_itemIndex].Level);
 				if (kBuffInfo.IsPercentage())
 				{
 					strDataFormat = NTextManager.Instance.GetText("SHIP_UPGRADE_FORMAT_PERCENT");
@@ -685,7 +685,7 @@ public class GridItem_ShipUpgradeInCarrier : InfinityGridItem
 				{
 					continue;
 				}
-				double result = kBuffInfo.MakeQuantity((int)infoUpgradeNext.Level);
+				double result = kBuffInfo.MakeQuantity(infoUpgradeNext.Level);
 				if (kBuffInfo.IsPercentage())
 				{
 					strDataFormat = NTextManager.Instance.GetText("SHIP_UPGRADE_FORMAT_PERCENT");

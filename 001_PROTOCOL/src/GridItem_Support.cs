@@ -612,7 +612,7 @@ public class GridItem_Support : InfinityGridItem
 		{
 			// The *100/100 cancels out, leaving a 0..1 fraction. For example, 1250/5000 gives
 			// 0.25.
-			GetControl<UISlider>(Components.Slider_Need).value = (float)givenAmount / (float)targetAmount * 100f / 100f;
+			GetControl<UISlider>(Components.Slider_Need).value = givenAmount / (float)targetAmount * 100f / 100f;
 		}
 		// When full, hide the bonus visuals and disable the collider so clicks cannot reach
 		// Click_Support.

@@ -252,7 +252,7 @@ public class GridItem_TerritoryUnit : InfinityGridItem
         // Both values are cast to float to keep the fraction: 7 of 10 gives 0.7, where integer
         // division would give 0. The result is then clamped into the progress bar's 0 to 1 range,
         // so 150 of 100 shows as 1.
-        float value2 = (float)ship.ShipDuability / (float)ship.m_maxDurability;
+        float value2 = ship.ShipDuability / (float)ship.m_maxDurability;
         if (value2 > 1f)
         {
             value2 = 1f;
@@ -375,7 +375,7 @@ public class GridItem_TerritoryUnit : InfinityGridItem
 
         // The gauge is still set when the AircraftInfo lookup fails, using the squadron's own
         // durability.
-        float value2 = (float)squadron.GetCurDurablilty() / (float)squadron.GetMaxDurability();
+        float value2 = squadron.GetCurDurablilty() / (float)squadron.GetMaxDurability();
         if (value2 > 1f)
         {
             value2 = 1f;

@@ -72,7 +72,7 @@ public class TradeCityFreightGridItem : InfinityGridItem
 		BindEvent<UISlider>(Components.Slider_Quantity, OnSliderChange);
 
 		// onDragFinished lives on UIProgressBar, so the slider is cast to reach it.
-		UIProgressBar temp = (UIProgressBar)sliderFreightTrade;
+		UIProgressBar temp = sliderFreightTrade;
 		temp.onDragFinished += OndragFinished;
 
 		BindEvent<UIButton> (Components.Button_Minus, OnClick_Minus);       //-버튼 

@@ -270,7 +270,7 @@ public class GridItem_TreasureBookPage : InfinityGridItem
                 continue;
             }
 
-            if (itemInfo.Type != (int)ITEM_TYPE.TYPE_TREASURE)
+            if (itemInfo.Type != ITEM_TYPE.TYPE_TREASURE)
             {
                 continue;
             }

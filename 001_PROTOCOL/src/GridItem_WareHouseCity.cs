@@ -209,7 +209,7 @@ public class GridItem_WareHouseCity : InfinityGridItem
         {
             return;
         }
-        iTargetCityKind = (int)_cityGridItemInfo.TradeCityKind;
+        iTargetCityKind = _cityGridItemInfo.TradeCityKind;
 
         // 거래 커밋 중 항해 시도
         if (false == PublicMethod.Check_MyFieldWork_GotoOccupancy_TradeCity(iTargetCityKind))
@@ -247,12 +247,12 @@ public class GridItem_WareHouseCity : InfinityGridItem
         // Reset so that the next row click opens the panel for the city now shown.
         bShowExtensionWindow = false;
 
-        var dicTradecityinfo = Datas.TradecityInfo.Find((int)_cityGridItemInfo.TradeCityKind);
+        var dicTradecityinfo = Datas.TradecityInfo.Find(_cityGridItemInfo.TradeCityKind);
 
         // Rows with server quotes append the numeric city kind, e.g. "Name(12)".
         if (_cityGridItemInfo.serverQuetes)
         {
-            SetText(Components.Label_Cityname, string.Format("{0}({1})", NTextManager.Instance.GetText(dicTradecityinfo.Name), (int)_cityGridItemInfo.TradeCityKind));
+            SetText(Components.Label_Cityname, string.Format("{0}({1})", NTextManager.Instance.GetText(dicTradecityinfo.Name), _cityGridItemInfo.TradeCityKind));
         }
         else
         {
@@ -275,7 +275,7 @@ public class GridItem_WareHouseCity : InfinityGridItem
         }
 
         // Measured from the player's position in the current field type, in whole units.
-        _Distance = CalcDistance(new Vector2((float)NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), (float)NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), _cityGridItemInfo.cityPosition);
+        _Distance = CalcDistance(new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), _cityGridItemInfo.cityPosition);
 
         SetText(Components.Label_Distance, string.Format("{0}{1}", _Distance, PublicUIMethod.GetKilometerString()));
 

@@ -1448,10 +1448,10 @@ public class Guild
 		for (int i = 0; i < m_GuildBuildList.Count; i++)
 		{
 			// Level 0 mines and mines with no table row add nothing.
-			if (m_GuildBuildList[i].Kind != (int)BuildingKind.GUILD_RESOURCE_MINE || m_GuildBuildList[i].Level == 0)
+			if (m_GuildBuildList[i].Kind != BuildingKind.GUILD_RESOURCE_MINE || m_GuildBuildList[i].Level == 0)
 				continue;
 
-			GuildBuildingInfoData buildInfo = Datas.GuildBuildingInfo.Find((int)BuildingKind.GUILD_RESOURCE_MINE, m_GuildBuildList[i].Level);
+			GuildBuildingInfoData buildInfo = Datas.GuildBuildingInfo.Find(BuildingKind.GUILD_RESOURCE_MINE, m_GuildBuildList[i].Level);
 			if (null == buildInfo)
 				continue;
 
@@ -1481,10 +1481,10 @@ public class Guild
 		{
 			// Adds up the buffed daily amount of every depot above level 0. Two such depots at 500
 			// each give 1000.
-			if (m_GuildBuildList[i].Kind != (int)BuildingKind.GUILD_RESOURCE_DEPOT || m_GuildBuildList[i].Level == 0)
+			if (m_GuildBuildList[i].Kind != BuildingKind.GUILD_RESOURCE_DEPOT || m_GuildBuildList[i].Level == 0)
 				continue;
 
-			GuildBuildingInfoData bInfo = Datas.GuildBuildingInfo.Find((int)BuildingKind.GUILD_RESOURCE_DEPOT, m_GuildBuildList[i].Level);
+			GuildBuildingInfoData bInfo = Datas.GuildBuildingInfo.Find(BuildingKind.GUILD_RESOURCE_DEPOT, m_GuildBuildList[i].Level);
 			if (null == bInfo)
 				continue;
 
@@ -1508,10 +1508,10 @@ public class Guild
 		BuffStatManager buffStatManager = NrTSingleton<User>.Instance.GetBuffStatManager();
 		for (int i = 0; i < m_GuildBuildList.Count; i++)
 		{
-			if (m_GuildBuildList[i].Kind != (int)BuildingKind.GUILD_RESOURCE_DEPOT || m_GuildBuildList[i].Level == 0)
+			if (m_GuildBuildList[i].Kind != BuildingKind.GUILD_RESOURCE_DEPOT || m_GuildBuildList[i].Level == 0)
 				continue;
 
-			GuildBuildingInfoData bInfo = Datas.GuildBuildingInfo.Find((int)BuildingKind.GUILD_RESOURCE_DEPOT, m_GuildBuildList[i].Level);
+			GuildBuildingInfoData bInfo = Datas.GuildBuildingInfo.Find(BuildingKind.GUILD_RESOURCE_DEPOT, m_GuildBuildList[i].Level);
 			if (null == bInfo)
 				continue;
 
@@ -1582,7 +1582,7 @@ public class Guild
 		
 		for(i = 0 ; i < m_GuildBuildList.Count ; ++i)
 		{
-			if((int)BuildingKind.GUILD_FORTRESS == m_GuildBuildList[i].Kind) // 길드성
+			if(BuildingKind.GUILD_FORTRESS == m_GuildBuildList[i].Kind) // 길드성
 			{
 				return m_GuildBuildList[i];						
 			}			
@@ -1677,7 +1677,7 @@ public class Guild
 	{
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_RESOURCE_MINE 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_RESOURCE_MINE
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.NO_LOCATION)
 			{
 				return m_GuildBuildList[i];
@@ -1690,7 +1690,7 @@ public class Guild
 	{
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_MOAT 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_MOAT
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.NO_LOCATION)
 			{
 				return m_GuildBuildList[i];
@@ -1704,7 +1704,7 @@ public class Guild
 		int itreraiveIndex = 0;
 		for (int i = 0; i < m_GuildBuildList.Count; ++i)
 		{
-			if (m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_RESOURCE_MINE 
+			if (m_GuildBuildList[i].Kind == BuildingKind.GUILD_RESOURCE_MINE
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.NO_LOCATION)
 			{
 				if (itreraiveIndex == index)
@@ -1722,7 +1722,7 @@ public class Guild
 		int itreraiveIndex = 0;
 		for (int i = 0; i < m_GuildBuildList.Count; ++i )
 		{
-			if (m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_MOAT 
+			if (m_GuildBuildList[i].Kind == BuildingKind.GUILD_MOAT
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.NO_LOCATION)
 			{
 				if (itreraiveIndex == index)
@@ -1739,7 +1739,7 @@ public class Guild
 	{
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_RESOURCE_MINE 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_RESOURCE_MINE
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.COMPLETE)
 			{
 				return m_GuildBuildList[i];
@@ -1753,7 +1753,7 @@ public class Guild
 	{
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_MOAT 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_MOAT
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.COMPLETE)
 			{
 				return m_GuildBuildList[i];
@@ -1766,9 +1766,9 @@ public class Guild
 	{
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_MOAT)
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_MOAT)
 			{
-				GuildBuildingInfoData M_data = Datas.GuildBuildingInfo.Find( (int)BuildingKind.GUILD_MOAT, m_GuildBuildList[i].Level);
+				GuildBuildingInfoData M_data = Datas.GuildBuildingInfo.Find(BuildingKind.GUILD_MOAT, m_GuildBuildList[i].Level);
 				// A moat counts as damaged while it is in WAIT status and its HP is below the
 				// table durability for its level.
 				if(m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.WAIT && m_GuildBuildList[i].HP < M_data.Durability)
@@ -1785,7 +1785,7 @@ public class Guild
 		int cnt = 0;
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_RESOURCE_MINE 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_RESOURCE_MINE
 				&& m_GuildBuildList[i].Status != (int)FIELD_OBJECT_GUILD_STATUS.NO_LOCATION)
 			{
 				++cnt;
@@ -1799,7 +1799,7 @@ public class Guild
 		int cnt = 0;
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_MOAT 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_MOAT
 				&& m_GuildBuildList[i].Status != (int)FIELD_OBJECT_GUILD_STATUS.NO_LOCATION)
 			{
 				++cnt;
@@ -1814,7 +1814,7 @@ public class Guild
 		int cnt = 0;
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_RESOURCE_MINE 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_RESOURCE_MINE
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.COMPLETE)	//건설중
 			{
 				++cnt;
@@ -1828,7 +1828,7 @@ public class Guild
 		int cnt = 0;
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_MOAT 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_MOAT
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.COMPLETE)	//건설중
 			{
 				++cnt;
@@ -1844,9 +1844,9 @@ public class Guild
 		for (int i = 0; i < m_GuildBuildList.Count; i++)
 		{
 			// 길드요새, 부표, 해자
-			if ((m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_FORTRESS
+			if ((m_GuildBuildList[i].Kind == BuildingKind.GUILD_FORTRESS
 				|| m_GuildBuildList[i].Kind == 1431
-				|| m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_MOAT)
+				|| m_GuildBuildList[i].Kind == BuildingKind.GUILD_MOAT)
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.WAIT)
 			{
 				// Durability is read from the row for this building's own kind and level.
@@ -1865,9 +1865,9 @@ public class Guild
 		int cnt=0;
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_MOAT)
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_MOAT)
 			{
-				GuildBuildingInfoData M_data = Datas.GuildBuildingInfo.Find( (int)BuildingKind.GUILD_MOAT, m_GuildBuildList[i].Level);
+				GuildBuildingInfoData M_data = Datas.GuildBuildingInfo.Find(BuildingKind.GUILD_MOAT, m_GuildBuildList[i].Level);
 				if(m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.WAIT && m_GuildBuildList[i].HP < M_data.Durability)
 				{
 					++cnt;
@@ -1882,7 +1882,7 @@ public class Guild
 		int cnt = 0;
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_RESOURCE_MINE 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_RESOURCE_MINE
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.NO_LOCATION)
 			{
 				++cnt;
@@ -1896,7 +1896,7 @@ public class Guild
 		int cnt = 0;
 		for(int i=0; i<m_GuildBuildList.Count; ++i)
 		{
-			if(m_GuildBuildList[i].Kind == (int)BuildingKind.GUILD_MOAT 
+			if(m_GuildBuildList[i].Kind == BuildingKind.GUILD_MOAT
 				&& m_GuildBuildList[i].Status == (int)FIELD_OBJECT_GUILD_STATUS.NO_LOCATION)
 			{
 				++cnt;
@@ -2925,7 +2925,7 @@ public class Guild
 		if (0 == guildTotalContribute || 0 == memberContribute)
 			return 0.0;
 
-		contributeRate = (double)memberContribute / (double)guildTotalContribute;
+		contributeRate = memberContribute / (double)guildTotalContribute;
 
 		return contributeRate;
 	}

@@ -45,7 +45,7 @@ public class GuildActiveSkillBuffTableContainer
 	{
 		// Removal uses the level-1 row's BuffUid, so it only deletes an added buff whose level
 		// maps to that same uid.
-		Datas.GuildResearchInfoData buffElem = Datas.GuildResearchInfo.Find(buffkind, (int)1);
+		Datas.GuildResearchInfoData buffElem = Datas.GuildResearchInfo.Find(buffkind, 1);
 
 		if (null == buffElem)
 		{

@@ -77,8 +77,8 @@ public class GuildBuildConditionDlg : UIForm
 		else
 		{
 			// Truncated to a whole percent: 7 of 20 → 35 → 0.35, and 2 of 3 → 66 → 0.66.
-			int percent = (int)(((float)GuildManager.Instance.GetMemberCount() / (float)conditionInfo.ConditionPopulation) * 100);
-			GetControl<UISlider>(Components.Slider_Member).value = (float)percent / 100.0f;
+			int percent = (int)((GuildManager.Instance.GetMemberCount() / (float)conditionInfo.ConditionPopulation) * 100);
+			GetControl<UISlider>(Components.Slider_Member).value = percent / 100.0f;
 		}
 		GetControl<UILabel>(Components.Label_MemberNum).text = string.Format("{0}/{1}", GuildManager.Instance.GetMemberCount(), conditionInfo.ConditionPopulation);
 
@@ -91,14 +91,14 @@ public class GuildBuildConditionDlg : UIForm
 		}
 		else
 		{
-			int percent = (int)(((float)power / (float)conditionInfo.ConditionPower) * 100);
-			GetControl<UISlider>(Components.Slider_Power).value = (float)percent / 100.0f;
+			int percent = (int)((power / (float)conditionInfo.ConditionPower) * 100);
+			GetControl<UISlider>(Components.Slider_Power).value = percent / 100.0f;
 		}
 		GetControl<UILabel>(Components.Label_PowerNum).text = string.Format("{0:#,###}/{1:#,###}", power, conditionInfo.ConditionPower);
 
 		// 길드 건물 연구소 조건
 
-		var conditionBuilding = Datas.GuildBuildingInfo.Find((int)conditionInfo.ConditionBuilding.Key, 1);
+		var conditionBuilding = Datas.GuildBuildingInfo.Find(conditionInfo.ConditionBuilding.Key, 1);
 
 		if (null != conditionBuilding)
 		{

@@ -36,14 +36,14 @@ public class GuildBuildQuestionDlg : UIForm
 		/// Each value is a Components index that SetScrollPos casts back. GuildMine and GuildRadar
 		/// both map to Build_8, so they land on the same entry.
 		/// </summary>
-		GuildBuild					= (int)Components.Build_2,
-		GuildFortress				= (int)Components.Build_3,
-		GuildResource				= (int)Components.Build_4,
-		GuildCannon					= (int)Components.Build_5,
-		GuildBuoy					= (int)Components.Build_6,
-		GuildFence					= (int)Components.Build_7,
-		GuildMine					= (int)Components.Build_8,
-		GuildRadar					= (int)Components.Build_8,
+		GuildBuild					= Components.Build_2,
+		GuildFortress				= Components.Build_3,
+		GuildResource				= Components.Build_4,
+		GuildCannon					= Components.Build_5,
+		GuildBuoy					= Components.Build_6,
+		GuildFence					= Components.Build_7,
+		GuildMine					= Components.Build_8,
+		GuildRadar					= Components.Build_8,
 	}
 
 	public override void BindUIControls()

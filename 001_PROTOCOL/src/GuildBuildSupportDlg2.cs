@@ -125,7 +125,7 @@ public class GuildBuildSupportDlg2 : UIForm
 
 			Func<object> func = delegate()
 			{
-				object obj = (object)(GS_GUILD_SUPPORT_REQUEST_TIME_REQ.CreateGS_GUILD_SUPPORT_REQUEST_TIME_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, 0, _supportobj_kind, _fieldobjectid));
+				object obj = GS_GUILD_SUPPORT_REQUEST_TIME_REQ.CreateGS_GUILD_SUPPORT_REQUEST_TIME_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, 0, _supportobj_kind, _fieldobjectid);
 				return obj;
 			};
 
@@ -239,7 +239,7 @@ public class GuildBuildSupportDlg2 : UIForm
 
 		Func<object> func1 = delegate()
 		{
-			object obj = (object)(GS_GUILD_SUPPORT_REQUEST_REQ.CreateGS_GUILD_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, 0, _supportobj_kind, _fieldobjectid));
+			object obj = GS_GUILD_SUPPORT_REQUEST_REQ.CreateGS_GUILD_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, 0, _supportobj_kind, _fieldobjectid);
 			return obj;
 		};
 

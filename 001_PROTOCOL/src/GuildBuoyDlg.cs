@@ -256,7 +256,7 @@ public class GuildBuoyDlg : UIForm
 		{
 			Func<object> func = delegate()
 			{
-				return (object)(GS_GUILD_BUILD_UPDATE_REQ.CreateGS_GUILD_BUILD_UPDATE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, fieldGuild.FieldObjectID, 1431, _cellx, _celly, 0, 0, (sbyte)DEFINE.eGUILD_BUILD_UPDATE.BUILD_DROP, 0, 0, 0, 0, 0));
+				return GS_GUILD_BUILD_UPDATE_REQ.CreateGS_GUILD_BUILD_UPDATE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, fieldGuild.FieldObjectID, 1431, _cellx, _celly, 0, 0, (sbyte)DEFINE.eGUILD_BUILD_UPDATE.BUILD_DROP, 0, 0, 0, 0, 0);
 			};
 
 			NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_UPDATE_REQ>(ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, ePACKET_ID.GS_GUILD_BUILD_UPDATE_ACK, func, false);

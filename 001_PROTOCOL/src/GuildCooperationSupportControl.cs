@@ -169,7 +169,7 @@ public class GuildCooperationSupportControl : UIControl
         {
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_ACK, () =>
             {
-                return PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ.CreateGS_GUILD_WORK_SUPPORT_REQ(NFlatBufferBuilder.FBB, (sbyte)1, 0L);
+                return PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQ.CreateGS_GUILD_WORK_SUPPORT_REQ(NFlatBufferBuilder.FBB, 1, 0L);
             }
             , true);
         }

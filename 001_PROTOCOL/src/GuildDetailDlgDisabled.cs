@@ -77,10 +77,10 @@ public class GuildDetailDlgDisabled : UIForm
 
 				// The node's current level must be a key of the level table, or the node is
 				// rejected.
-				if(false == researchInfo.ContainsKey((int)pNode.STOCK._level))
+				if(false == researchInfo.ContainsKey(pNode.STOCK._level))
 					return false;
 
-				Datas.GuildResearchInfoData elem = researchInfo[(int)pNode.STOCK._level];
+				Datas.GuildResearchInfoData elem = researchInfo[pNode.STOCK._level];
 				Datas.GuildResearchUiInfoData uiInfo = Datas.GuildResearchUiInfo.Find(pNode.STOCK._kind);
 				if(null == uiInfo || null == elem)
 					return false;
@@ -92,7 +92,7 @@ public class GuildDetailDlgDisabled : UIForm
 				_buffElem = Datas.BuffInfo.Find(elem.BuffUid);
 				// At the highest level there is no next entry, so the next-effect value shown
 				// stays 0.
-				Datas.GuildResearchInfoData nextElem = researchInfo.ContainsKey(pNode.STOCK._level + 1) ? researchInfo[(int)pNode.STOCK._level + 1] : null;
+				Datas.GuildResearchInfoData nextElem = researchInfo.ContainsKey(pNode.STOCK._level + 1) ? researchInfo[pNode.STOCK._level + 1] : null;
 				_nextbuffElem = null == nextElem ? null : Datas.BuffInfo.Find(nextElem.BuffUid);
 				_isLevel = elem.Level;
 				_isKind = elem.Kind;
@@ -108,10 +108,10 @@ public class GuildDetailDlgDisabled : UIForm
 				if(null == researchInfo)
 					return false;
 				
-				if(false == researchInfo.ContainsKey((int)pNode.STOCK._level))
+				if(false == researchInfo.ContainsKey(pNode.STOCK._level))
 					return false;
 
-				Datas.GuildResearchInfoData elem = researchInfo[(int)pNode.STOCK._level];
+				Datas.GuildResearchInfoData elem = researchInfo[pNode.STOCK._level];
 				Datas.GuildSkillUiInfoData uiInfo = Datas.GuildSkillUiInfo.Find(pNode.STOCK._kind);
 				if(null == uiInfo || null == elem)
 					return false;
@@ -121,7 +121,7 @@ public class GuildDetailDlgDisabled : UIForm
 				_icon = uiInfo.Icon;
 				_measure = uiInfo.Measure;
 				_buffElem = Datas.BuffInfo.Find(elem.BuffUid);
-				Datas.GuildResearchInfoData nextElem = researchInfo.ContainsKey(pNode.STOCK._level + 1) ? researchInfo[(int)pNode.STOCK._level + 1] : null;
+				Datas.GuildResearchInfoData nextElem = researchInfo.ContainsKey(pNode.STOCK._level + 1) ? researchInfo[pNode.STOCK._level + 1] : null;
 				_nextbuffElem = null == nextElem ? null : Datas.BuffInfo.Find(nextElem.BuffUid);
 				_isLevel = elem.Level;
 				_isKind = elem.Kind;
@@ -149,7 +149,7 @@ public class GuildDetailDlgDisabled : UIForm
 		float buffValue = 0.0f;
 		if(null != _buffElem)
 		{
-			GameLogic.BuffEx.BuffUnit buffUnit = _buffElem.MakeBuffUnit((int)_isLevel);
+			GameLogic.BuffEx.BuffUnit buffUnit = _buffElem.MakeBuffUnit(_isLevel);
 			Datas.StatDefineData data = Datas.StatDefine.Find(buffUnit.kind);
 			// Percentage buffs are scaled by 0.01 before formatting, so 25 becomes 0.25.
 			buffValue = (float)data.GetPrintedValue(_buffElem.IsPercentage() ? buffUnit.percentage * 0.01 : buffUnit.value, buffUnit.pProperty.buffTarget);
@@ -268,7 +268,7 @@ public class GuildDetailDlgDisabled : UIForm
 		System.Func<object> pFunc = () =>
 			{
 				// The request carries this dialog's kind and a state value of 1.
-				object pObject = PROTOCOL.FLATBUFFERS.GS_GUILD_SKILL_STATE_SET_REQ.CreateGS_GUILD_SKILL_STATE_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _isKind, (byte)1);
+				object pObject = PROTOCOL.FLATBUFFERS.GS_GUILD_SKILL_STATE_SET_REQ.CreateGS_GUILD_SKILL_STATE_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _isKind, 1);
 				return pObject;
 			};
 

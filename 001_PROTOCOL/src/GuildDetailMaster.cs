@@ -68,10 +68,10 @@ public class GuildDetailMaster : UIForm
 				if(null == researchInfo)
 					return false;
 
-				if(false == researchInfo.ContainsKey((int)pNode.STOCK._level))
+				if(false == researchInfo.ContainsKey(pNode.STOCK._level))
 					return false;
 
-				Datas.GuildResearchInfoData elem = researchInfo[(int)pNode.STOCK._level];
+				Datas.GuildResearchInfoData elem = researchInfo[pNode.STOCK._level];
 				Datas.GuildResearchUiInfoData uiInfo = Datas.GuildResearchUiInfo.Find(pNode.STOCK._kind);
 				if(null == uiInfo || null == elem)
 					return false;
@@ -94,10 +94,10 @@ public class GuildDetailMaster : UIForm
 				if(null == researchInfo)
 					return false;
 				
-				if(false == researchInfo.ContainsKey((int)pNode.STOCK._level))
+				if(false == researchInfo.ContainsKey(pNode.STOCK._level))
 					return false;
 				
-				Datas.GuildResearchInfoData elem = researchInfo[(int)pNode.STOCK._level];
+				Datas.GuildResearchInfoData elem = researchInfo[pNode.STOCK._level];
 				Datas.GuildSkillUiInfoData uiInfo = Datas.GuildSkillUiInfo.Find(pNode.STOCK._kind);
 				if(null == uiInfo || null == elem)
 					return false;
@@ -132,7 +132,7 @@ public class GuildDetailMaster : UIForm
 		float buffValue = 0.0f;
 		if(null != _buffElem)
 		{
-			GameLogic.BuffEx.BuffUnit buffUnit = _buffElem.MakeBuffUnit((int)_isLevel);
+			GameLogic.BuffEx.BuffUnit buffUnit = _buffElem.MakeBuffUnit(_isLevel);
 			Datas.StatDefineData data = Datas.StatDefine.Find(buffUnit.kind);
 			buffValue = (float)data.GetPrintedValue(_buffElem.IsPercentage() ? buffUnit.percentage * 0.01 : buffUnit.value, buffUnit.pProperty.buffTarget);
 		}

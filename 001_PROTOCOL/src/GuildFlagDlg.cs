@@ -376,7 +376,7 @@ public class GuildFlagDlg : UIForm
         // The new flag and symbol are sent as 1-based IDs. The name, nickname, message and
         // language are sent again with their current values.
         FlatBuffers.Offset<PROTOCOL.FLATBUFFERS.GUILDFLAG> flag = PROTOCOL.FLATBUFFERS.GUILDFLAG.CreateGUILDFLAG(FlatBuffers.NFlatBufferBuilder.FBB, selectedInfo.FlagID, selectedSymbolInfo._Kind);
-        return PROTOCOL.FLATBUFFERS.GS_GUILD_UPDATE_REQ.CreateGS_GUILD_UPDATE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0, 0, (sbyte)1, guildName, guildNickName, guildMsg, 0, guildJoinCondMsg, (short)NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildLanguageID(), flag);
+        return PROTOCOL.FLATBUFFERS.GS_GUILD_UPDATE_REQ.CreateGS_GUILD_UPDATE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0, 0, 1, guildName, guildNickName, guildMsg, 0, guildJoinCondMsg, (short)NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildLanguageID(), flag);
     }
 
     void AddItem()

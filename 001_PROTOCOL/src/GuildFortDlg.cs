@@ -121,7 +121,7 @@ public class GuildFortDlg : UIForm
       }
       else
       {
-        GetControl<UISlider>(Components.Slider_Endure).value = (float)_durability / (float)b.Durability;
+        GetControl<UISlider>(Components.Slider_Endure).value = _durability / (float)b.Durability;
       }
 
       // Computer-run fortresses always show as full. _durability is overwritten with the table
@@ -129,7 +129,7 @@ public class GuildFortDlg : UIForm
       if (_ownertype == GameDefine.eGUILDTYPE.GUILD_EMPIRE)
       {
         GetControl<UISlider>(Components.Slider_Endure).value = 1.0f;
-        GetControl<UISlider>(Components.Slider_Endure).value = (float)b.Durability / (float)b.Durability;
+        GetControl<UISlider>(Components.Slider_Endure).value = b.Durability / (float)b.Durability;
         _durability = b.Durability;
       }
 
@@ -157,7 +157,7 @@ public class GuildFortDlg : UIForm
       SetActive(Components.Button_Remove, false);
 
       // If a flag or symbol row is missing, the sprite from the last open stays in place.
-      GuildFlagData c = GuildFlag.Find((int)_flagindex);
+      GuildFlagData c = GuildFlag.Find(_flagindex);
       if (c != null)
       {
         SetSprite(Components.Sprite_Enemy_Flag, c.SprName);
@@ -165,7 +165,7 @@ public class GuildFortDlg : UIForm
 
       SetActive(Components.Sprite_Enemy_Symbol, true);
 
-      GuildFlagSymbolData d = GuildFlagSymbol.Find((int)_flagsymbolindex);
+      GuildFlagSymbolData d = GuildFlagSymbol.Find(_flagsymbolindex);
       if (d != null)
       {
         SetSprite(Components.Sprite_Enemy_Symbol, d.SprName);
@@ -293,7 +293,7 @@ public class GuildFortDlg : UIForm
                     0,
                     0,
                     (sbyte)PROTOCOL.COMMON.GUILD_BUILD_UPDATE_TYPE.DRAGBACK,
-                    (short)0,
+                    0,
                     0,
                     0,
                     0,

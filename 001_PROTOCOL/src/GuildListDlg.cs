@@ -46,18 +46,18 @@ public class GuildListDlg : UIForm
 
 		this.BindControl<Components>();
 
-        _grid = GetControl<ScrollGrid.InfinityGrid>(( System.Enum )Components.Grid_GuildList);
+        _grid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_GuildList);
 
-        _panel = GetControl<UIPanel>((System.Enum)Components.ScrollView_GuildList);
+        _panel = GetControl<UIPanel>(Components.ScrollView_GuildList);
 	} 
 
 	public override void BindUIEvents()
 	{
 		base.BindUIEvents();
 
-        BindEvent<UIButton>((System.Enum)Components.Button_Return, Click_Exit);
-        BindEvent<UIButton>((System.Enum)Components.Button_Search, Click_Search);
-        BindEvent<UIButton>((System.Enum)Components.Button_GuildMake, Click_GuildMake);
+        BindEvent<UIButton>(Components.Button_Return, Click_Exit);
+        BindEvent<UIButton>(Components.Button_Search, Click_Search);
+        BindEvent<UIButton>(Components.Button_GuildMake, Click_GuildMake);
 	}
 	#endregion
 	
@@ -75,11 +75,11 @@ public class GuildListDlg : UIForm
 		 _grid.Init(ObjectList, _grid._serializeInfo.item);
          _grid.SetLimitOverCallback(FrontOverCallback, RearOverCallback);
 
-         GetControl<UILabel>((Enum)Components.Label_Input).text = string.Empty;
+         GetControl<UILabel>(Components.Label_Input).text = string.Empty;
 
          // The found-guild button shows only while the player has no guild (GUILDID 0). This check
          // is repeated after each list update.
-         GetControl<UIButton>((Enum)Components.Button_GuildMake).gameObject.SetActive(NrTSingleton<User>.Instance.GUILDID == 0);
+         GetControl<UIButton>(Components.Button_GuildMake).gameObject.SetActive(NrTSingleton<User>.Instance.GUILDID == 0);
 	 }
 	
 	 public override void Open()
@@ -186,12 +186,12 @@ public class GuildListDlg : UIForm
          this._panel.Update();
          this._grid.GetUIScrollViewEx().ResetPosition();
 
-         GetControl<UIButton>((Enum)Components.Button_GuildMake).gameObject.SetActive(NrTSingleton<User>.Instance.GUILDID == 0);
+         GetControl<UIButton>(Components.Button_GuildMake).gameObject.SetActive(NrTSingleton<User>.Instance.GUILDID == 0);
      }
 
      public void SetGuildDetailInfo(List<object> i_list)
      {
-         GetControl<UIButton>((Enum)Components.Button_GuildMake).gameObject.SetActive(NrTSingleton<User>.Instance.GUILDID == 0);
+         GetControl<UIButton>(Components.Button_GuildMake).gameObject.SetActive(NrTSingleton<User>.Instance.GUILDID == 0);
 
          if (i_list.Count == 0)
          {
@@ -235,8 +235,8 @@ public class GuildListDlg : UIForm
                                                               _curPage,
                                                               MasterNameOffsetArr,
                                                               GuildNameOffsetArr,
-                                                              (sbyte)0,
-                                                              (sbyte)0);
+                                                              0,
+                                                              0);
          };
          NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GS_GUILD_LIST_REQ, ePACKET_ID.GS_GUILD_LIST_REQ, func);
      }
@@ -251,7 +251,7 @@ public class GuildListDlg : UIForm
      private void Click_Search()
      {
          AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0.0f, 0.0f, 1.0f);
-         string searchguildname = GetControl<UILabel>((Enum)Components.Label_Input).text;
+         string searchguildname = GetControl<UILabel>(Components.Label_Input).text;
 
          System.Func<object> func = () =>
          {
@@ -262,12 +262,12 @@ public class GuildListDlg : UIForm
 
 
              // A search always asks for page 1.
-             return GS_GUILD_LIST_REQ.CreateGS_GUILD_LIST_REQ(NFlatBufferBuilder.FBB, 
-                                                             (short)1, 
+             return GS_GUILD_LIST_REQ.CreateGS_GUILD_LIST_REQ(NFlatBufferBuilder.FBB,
+                                                             1, 
                                                              MasterNameOffsetArr, 
-                                                             GuildNameOffsetArr, 
-                                                             (sbyte)0, 
-                                                             (sbyte)0);
+                                                             GuildNameOffsetArr,
+                                                             0,
+                                                             0);
          };
          NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GS_GUILD_LIST_REQ, ePACKET_ID.GS_GUILD_LIST_REQ, func);
      }

@@ -77,16 +77,16 @@ public class GuildLog
 		if (IsMoveType())
 		{
 			// 좌표값 세팅
-			posX = (int)param1;
+			posX = param1;
 			// posX/posY are set only for move types and menuKind only for menu types. Otherwise
 			// they stay 0.
-			posY = (int)param2;
+			posY = param2;
 		}
 		// 원정단 타입이면 연구 or 버프 값 세팅
 		else if (IsMoveMenuType())
 		{
 			// 연구 or 버프 값 세팅
-			menuKind = (int)param1;
+			menuKind = param1;
 		}
 	}
 
@@ -203,7 +203,7 @@ public class GuildLog
 			case DEFINE.GuildDefine.eGUILD_LOG_TYPE.eGUILD_LOG_BUFF_START:
 				// BUFF_START formats charParam1 plus the skill name, but BUFF_COMPLETE passes only
 				// the name, so the two texts take different argument counts.
-				Datas.GuildActiveskillInfoData actInfoStart = Datas.GuildActiveskillInfo.Find((int)param1);
+				Datas.GuildActiveskillInfoData actInfoStart = Datas.GuildActiveskillInfo.Find(param1);
 				if (null != actInfoStart)
 				{
 					logText = string.Format(eLogType.GetLogTypeText(), charParam1, ValtaNix.NTextManager.Instance.GetText(actInfoStart.Name));
@@ -215,7 +215,7 @@ public class GuildLog
 				break;
 			case DEFINE.GuildDefine.eGUILD_LOG_TYPE.eGUILD_LOG_BUFF_COMPLETE:
 				// param1로 버프 종류 값
-				Datas.GuildActiveskillInfoData actInfoComplete = Datas.GuildActiveskillInfo.Find((int)param1);
+				Datas.GuildActiveskillInfoData actInfoComplete = Datas.GuildActiveskillInfo.Find(param1);
 				if (null != actInfoComplete)
 				{
 					logText = string.Format(eLogType.GetLogTypeText(), ValtaNix.NTextManager.Instance.GetText(actInfoComplete.Name));
@@ -227,7 +227,7 @@ public class GuildLog
 				break;
 			case DEFINE.GuildDefine.eGUILD_LOG_TYPE.eGUILD_LOG_BUILD_START:
 				// 원정단 시설 정보 접근해서 건물 이름 불러오기
-				Datas.GuildBuildingInfoData gudStart = Datas.GuildBuildingInfo.Find((int)param3);
+				Datas.GuildBuildingInfoData gudStart = Datas.GuildBuildingInfo.Find(param3);
 				if (null != gudStart)
 				{
 					string textStart = eLogType.GetLogTypeText();
@@ -239,7 +239,7 @@ public class GuildLog
 				}
 				break;
 			case DEFINE.GuildDefine.eGUILD_LOG_TYPE.eGUILD_LOG_BUILD_COMPLETE:
-				Datas.GuildBuildingInfoData gudComlete = Datas.GuildBuildingInfo.Find((int)param3);
+				Datas.GuildBuildingInfoData gudComlete = Datas.GuildBuildingInfo.Find(param3);
 				if (null != gudComlete)
 				{
 					logText = string.Format(eLogType.GetLogTypeText(), string.Format("({0}:{1})", param1, param2), ValtaNix.NTextManager.Instance.GetText(gudComlete.Name));

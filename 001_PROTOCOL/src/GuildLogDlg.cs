@@ -41,13 +41,13 @@ public class GuildLogDlg : UIForm
 
 		this.BindControl<Components>();
 
-        _grid = GetControl<ScrollGrid.InfinityGrid>((Enum)Components.Grid_GuildLogExtension);
+        _grid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_GuildLogExtension);
 	} 
 
 	public override void BindUIEvents()
 	{
 		base.BindUIEvents();
-        BindEvent<UIButton>((Enum)Components.Button_GuildLog, Click_Close);
+        BindEvent<UIButton>(Components.Button_GuildLog, Click_Close);
 	}
 	#endregion
 	
@@ -156,7 +156,7 @@ public class GuildLogDlg : UIForm
              // The last entry's logID is the pivot the server continues from.
              return GS_GUILD_LOG_GET_REQ.CreateGS_GUILD_LOG_GET_REQ(NFlatBufferBuilder.FBB, 
                                                                     NrTSingleton<User>.Instance.GUILDID,
-                                                                    lastLog.logID, (sbyte)0);
+                                                                    lastLog.logID, 0);
          };
          NFlatBufferBuilder.SendBytes<GS_GUILD_LOG_GET_REQ>(ePACKET_ID.GS_GUILD_LOG_GET_REQ, ePACKET_ID.GS_GUILD_LOG_GET_REQ, func, true);
      }

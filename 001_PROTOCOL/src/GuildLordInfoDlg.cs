@@ -586,7 +586,7 @@ public class GuildLordInfoDlg : UIForm
 				value -= baseLevel.RequireExp;
 			}
 
-			_sldExp.value = (float)value / (float)maxValue;
+			_sldExp.value = value / (float)maxValue;
 			_lblExpRate.text = string.Format("{0}/{1}", PublicUIMethod.ThousandSeparateString(value), PublicUIMethod.ThousandSeparateString(maxValue));
 		}
 

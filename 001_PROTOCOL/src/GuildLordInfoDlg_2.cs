@@ -665,7 +665,7 @@ public class GuildLordInfoDlg_2: UIForm
 				lordExp = lordExp - prevLordInfo.RequireExp;
 			}
 
-			_sldExp.value = (float)lordExp / (float)lordNeedExp;
+			_sldExp.value = lordExp / (float)lordNeedExp;
 			_lblExpRate.text = string.Format("{0}/{1}", PublicUIMethod.ThousandSeparateString(lordExp), PublicUIMethod.ThousandSeparateString(lordNeedExp));
 		}
 

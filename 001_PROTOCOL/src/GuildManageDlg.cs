@@ -77,7 +77,7 @@ public class GuildManageDlg : UIForm
 		ControlSetting();
 		// Falls back to the "Flag_Guild" sprite when the background index has no GuildFlag entry.
 		short sBGIndex = GuildManager.Instance.GetGuild().GetGuildFlagBG();
-		Datas.GuildFlagData guildFlagData = Datas.GuildFlag.Find((int)sBGIndex);
+		Datas.GuildFlagData guildFlagData = Datas.GuildFlag.Find(sBGIndex);
         if (guildFlagData != null)
         {
             SetSprite(GuildManageDlg.Components.Sprite_GuildMark, guildFlagData.SprName);
@@ -88,7 +88,7 @@ public class GuildManageDlg : UIForm
         }
 
 		// With no symbol entry found, the symbol sprite keeps whatever it showed before.
-		Datas.GuildFlagSymbolData guildFlagSymbolData = Datas.GuildFlagSymbol.Find((int)GuildManager.Instance.GetGuild().GetGuildSymbol());
+		Datas.GuildFlagSymbolData guildFlagSymbolData = Datas.GuildFlagSymbol.Find(GuildManager.Instance.GetGuild().GetGuildSymbol());
 		if (guildFlagSymbolData != null)
 		{
 			SetSprite(GuildManageDlg.Components.Sprite_Guild_Symbol, guildFlagSymbolData.SprName);

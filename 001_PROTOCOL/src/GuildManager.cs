@@ -446,7 +446,7 @@ public class GuildManager : NrTSingleton<GuildManager>
 			// freeWorkTime. Work that would finish within the free time cannot be supported.
 			if ( workInfo.COMMANDTYPE == (int)eWORK_COMMAND.BUILD || workInfo.COMMANDTYPE == (int)eWORK_COMMAND.UPGRADE)
 			{
-				if ((PublicMethod.leftUTCDueDay(workInfo.COMPLETETIME) <= (long)freeWorkTime))
+				if ((PublicMethod.leftUTCDueDay(workInfo.COMPLETETIME) <= freeWorkTime))
 					return false;
 				else
 					return true;
@@ -462,7 +462,7 @@ public class GuildManager : NrTSingleton<GuildManager>
 			else if (workInfo.COMMANDTYPE == (int)eWORK_COMMAND.TRAP_GUILD_BUILD || workInfo.COMMANDTYPE == (int)eWORK_COMMAND.TRAP_GUILD_UPGRADE)
 			{
 				// Trap build and upgrade follow the same remaining-time rule as BUILD and UPGRADE.
-				if ((PublicMethod.leftUTCDueDay(workInfo.COMPLETETIME) <= (long)freeWorkTime))
+				if ((PublicMethod.leftUTCDueDay(workInfo.COMPLETETIME) <= freeWorkTime))
 					return false;
 				else
 					return true;

@@ -463,11 +463,11 @@ public class GuildMarketDlg : UIForm {
 
         // Flag background and symbol are looked up separately. A missing row leaves that sprite
         // unchanged.
-        Datas.GuildFlagData guildFlagData = Datas.GuildFlag.Find((int)guildFlagBG);
+        Datas.GuildFlagData guildFlagData = Datas.GuildFlag.Find(guildFlagBG);
         if (guildFlagData != null)
             SetSprite(Components.GuildFlag, guildFlagData.SprName);
 
-        Datas.GuildFlagSymbolData guildPatternData = Datas.GuildFlagSymbol.Find((int)guildSymbol);
+        Datas.GuildFlagSymbolData guildPatternData = Datas.GuildFlagSymbol.Find(guildSymbol);
         if (guildPatternData != null)
             SetSprite(Components.GuildPattern, guildPatternData.SprName);
 

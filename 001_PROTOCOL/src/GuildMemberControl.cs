@@ -145,7 +145,7 @@ public class GuildMemberControl : UIControl
             if (null == item)
                 continue;
 
-            if (listOpendGrid.Contains((int)info._memberrank))
+            if (listOpendGrid.Contains(info._memberrank))
             {
                 item.Click_Arrow_GuildMember();
             }
@@ -170,7 +170,7 @@ public class GuildMemberControl : UIControl
                     continue;
 
                 if (info.IsExtension)
-                    listOpendGrid.Add((int)info._memberrank);
+                    listOpendGrid.Add(info._memberrank);
 
             }
         }
@@ -218,7 +218,7 @@ public class GuildMemberControl : UIControl
         {
             List<GuildMember> list = new List<GuildMember>();
 
-            if (0 == (int)i)
+            if (0 == i)
             {
                 GuildApplicant info = null;
                 for (int j = 0; j < guild.GetApplicantCount(); ++j)
@@ -249,8 +249,8 @@ public class GuildMemberControl : UIControl
                                                                       list,
                                                                       (byte)i,
                                             guild.GetGuildNickName(),
-                                                      guild.GetRankTag((int)i - 1));
-                    if (listOpendGrid.Contains((int)i))
+                                                      guild.GetRankTag(i - 1));
+                    if (listOpendGrid.Contains(i))
                     {
                         _gridItemGuildMemberInfo.IsExtension = true;
                     }
@@ -264,7 +264,7 @@ public class GuildMemberControl : UIControl
                 {
                     info = guild.GetMemberInfoFromIndex(j);
                     // Keeps only members whose rank equals the rank being built.
-                    if (null == info || 0 == info.GetPersonID() || (int)info.GetRank() != (int)i)
+                    if (null == info || 0 == info.GetPersonID() || (int)info.GetRank() != i)
                         continue;
 
                     // The master is taken into the header instead of the list. The stored entry is
@@ -402,8 +402,8 @@ public class GuildMemberControl : UIControl
                                                                              list,
                                                                              (byte)i,
                                                                              guild.GetGuildNickName(),
-                                                                             guild.GetRankTag((int)i - 1));
-                    if (listOpendGrid.Contains((int)i))
+                                                                             guild.GetRankTag(i - 1));
+                    if (listOpendGrid.Contains(i))
                     {
                         _gridItemGuildMemberInfo.IsExtension = true;
                     }

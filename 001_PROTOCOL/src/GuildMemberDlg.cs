@@ -294,12 +294,12 @@ public class GuildMemberDlg : UIForm
         this._loginDate = guildMemberData.GetLoginDate();
         this._cellX = guildMemberData.CellX;
         this._cellY = guildMemberData.CellY;
-        this._imgNo = (int)guildMemberData.GetFaceCharKind();
+        this._imgNo = guildMemberData.GetFaceCharKind();
         this._profilePath = guildMemberData.m_profilePath;
         this.SetSprite(GuildMemberDlg.Components.Sprite_Rank_01, guildMemberData.GetRank().GetSpriteName());
         // A rank 0 badge is drawn in grayColor and every other rank in white. The other two
         // overloads repeat this rule.
-        if ((int)guildMemberData.GetRank() == 0)
+        if (guildMemberData.GetRank() == 0)
         {
             this.SetSpriteColor(GuildMemberDlg.Components.Sprite_Rank_01, true);
         }
@@ -321,9 +321,9 @@ public class GuildMemberDlg : UIForm
         this._level = (short)InIsleLevel;
         this._uid = InUID;
         this._loginDate = InLoginTime;
-        this._cellX = (int)InCellX;
-        this._cellY = (int)InCellY;
-        this._imgNo = (int)InLordImagIdx;
+        this._cellX = InCellX;
+        this._cellY = InCellY;
+        this._imgNo = InLordImagIdx;
         this._profilePath = profilePath;
         this.SetSprite(GuildMemberDlg.Components.Sprite_Rank_01, ExtensionMethods.GetSpriteName((GuildDefine.eGUILD_MEMBER_RANK)InMemberRank));
         if (InMemberRank == 0)
@@ -385,13 +385,13 @@ public class GuildMemberDlg : UIForm
         // tRank is the member's rank plus one. Above 5 it is refused. At exactly 5 the change
         // hands over leadership, so it waits for the confirmation box and ChangeMaster sends it.
         byte tRank = (byte)(this._memberrank + 1);
-        if ((int)tRank > 5)
+        if (tRank > 5)
         {
             MessageBoxDlg maxRankBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
             maxRankBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_MAXIMUM"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
             return;
         }
-        if ((int)tRank == 5)
+        if (tRank == 5)
         {
             MessageBoxDlg masterConfirmBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
             masterConfirmBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_CHANGE_GUILDMASTER_CONFIRM_MESSAGE"), this._charname), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), new MessageBoxDlg.VoidDelegate(this.ChangeMaster), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), null, MessageBoxDlg.DlgTypeFlag.None, null);
@@ -439,7 +439,7 @@ public class GuildMemberDlg : UIForm
         // At this point the viewer outranks the member, so _memberrank is at least 0. The check
         // below refuses any result under 1.
         byte tRank = (byte)(this._memberrank - 1);
-        if ((int)tRank < 1)
+        if (tRank < 1)
         {
             MessageBoxDlg minRankBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
             minRankBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_MEMBER_RANK_BY_MINIMUM"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
@@ -663,7 +663,7 @@ public class GuildMemberDlg : UIForm
                 {
                     // The request names the member, the requester and the requester's current
                     // rank, with 5 as the rank to assign.
-                    return GS_GUILD_MEMBER_MASTER_CHANGE_REQ.CreateGS_GUILD_MEMBER_MASTER_CHANGE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildID(), this._uid, NrTSingleton<User>.Instance.UID, NrTSingleton<User>.Instance.GuildMemberRank, (byte)5);
+                    return GS_GUILD_MEMBER_MASTER_CHANGE_REQ.CreateGS_GUILD_MEMBER_MASTER_CHANGE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildID(), this._uid, NrTSingleton<User>.Instance.UID, NrTSingleton<User>.Instance.GuildMemberRank, 5);
                 };
                 NFlatBufferBuilder.SendBytes<GS_GUILD_MEMBER_MASTER_CHANGE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_MASTER_CHANGE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_MEMBER_MASTER_CHANGE_ACK, action, true);
             }

@@ -159,7 +159,7 @@ public class GuildMenuDlg_new : UIForm
     public override void Open()
     {
         // When opened over a previous form, the open tween is skipped.
-        if (true == UIFormManager.IsPrevUIFormOpen((UIForm)this))
+        if (true == UIFormManager.IsPrevUIFormOpen(this))
         {
             IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
         }
@@ -270,7 +270,7 @@ public class GuildMenuDlg_new : UIForm
     public override void Close()
     {
         // As in Open, the close tween is skipped when a previous form is open.
-        if (true == UIFormManager.IsPrevUIFormOpen((UIForm)this))
+        if (true == UIFormManager.IsPrevUIFormOpen(this))
         {
             IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
         }
@@ -463,7 +463,7 @@ public class GuildMenuDlg_new : UIForm
                 return PROTOCOL.FLATBUFFERS.GS_GUILD_LOG_GET_REQ.CreateGS_GUILD_LOG_GET_REQ(FlatBuffers.NFlatBufferBuilder.FBB
                                                                                     , NrTSingleton<User>.Instance.GUILDID
                                                                                     , 0
-                                                                                    , (sbyte)0);
+                                                                                    , 0);
             }
             FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_LOG_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_LOG_GET_REQ
                                                                                    , PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_LOG_GET_ACK

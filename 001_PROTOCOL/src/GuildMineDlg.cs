@@ -66,9 +66,9 @@ public class GuildMineDlg : UIForm
             SetText(Components.Label_Item1, ValtaNix.NTextManager.Instance.GetText("UI_SHIP_GUNPOWER_TO_SHIP"));
             // The values are divided by 100 and joined as a range. For example, 1250 and 300 give
             // "12.5-3%". Float ToString follows the current culture, so the decimal mark may vary.
-            string downStr = ((float)_gunpowership * 0.01f).ToString();
+            string downStr = (_gunpowership * 0.01f).ToString();
             downStr += "-";
-            downStr += ((float)_gunpowertroop * 0.01f).ToString();
+            downStr += (_gunpowertroop * 0.01f).ToString();
             downStr += "%";
             SetText(Components.Label_Item1Num, downStr);
             SetText(Components.Label_Item3, ValtaNix.NTextManager.Instance.GetText("STAT_GUILD_MINE_TOWER_RELOAD_TIME"));
@@ -144,7 +144,7 @@ public class GuildMineDlg : UIForm
                 Func<object> func = () =>
                 {
                     object msg = PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ.CreateGS_GUILD_BUILD_UPDATE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID
-                        , guildbuild.FieldObjectID, 1601, (Int16)_cellx, (Int16)_celly, 0, 0, (sbyte)DEFINE.eGUILD_BUILD_UPDATE.BUILD_DROP, 0, 0, 0, 0, 0);
+                        , guildbuild.FieldObjectID, 1601, _cellx, _celly, 0, 0, (sbyte)DEFINE.eGUILD_BUILD_UPDATE.BUILD_DROP, 0, 0, 0, 0, 0);
                     return msg;
                 };
                 FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, func, false);

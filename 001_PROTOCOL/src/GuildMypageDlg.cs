@@ -111,7 +111,7 @@ public class GuildMyPageDlg : UIForm
         if (Datas.ConstInfo.ContentActiveComradeship == 0)
             SetActive(Components.Sprite_Comradeship, false);
         else if (guildMember != null)
-            SetText(Components.Label_Comradeship, string.Format("{0:n0}", Mathf.FloorToInt((float)(guildMember.GetComradeship() / Datas.ConstInfo.ComradeshipPointRate))));
+            SetText(Components.Label_Comradeship, string.Format("{0:n0}", Mathf.FloorToInt(guildMember.GetComradeship() / Datas.ConstInfo.ComradeshipPointRate)));
 
         // Only a positive last payout shows an amount and a receive time, with a four-digit year
         // and two-digit month, day, hour and minute. Otherwise the amount is 0 and the time is

@@ -68,15 +68,15 @@ public class GuildNoticeWriteDlg : UIForm
     public override void BindUIEvents()
     {
         base.BindUIEvents();
-        BindEvent<UIButton>((Enum)Components.Button_Regist, new EventDelegate.Callback(Click_Regist));
-        BindEvent<UIButton>((Enum)Components.Button_Exit, new EventDelegate.Callback(OnClick_Return));
-        BindEvent<UIButton>((Enum)Components.Button_No, new EventDelegate.Callback(OnClick_Return));
-        BindEvent<UIButton>((Enum)Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));        
-        BindEvent<UIButton>((Enum)Components.Sprite_Bar_Inert, new EventDelegate.Callback(this.OnClick_Group));
+        BindEvent<UIButton>(Components.Button_Regist, new EventDelegate.Callback(Click_Regist));
+        BindEvent<UIButton>(Components.Button_Exit, new EventDelegate.Callback(OnClick_Return));
+        BindEvent<UIButton>(Components.Button_No, new EventDelegate.Callback(OnClick_Return));
+        BindEvent<UIButton>(Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));        
+        BindEvent<UIButton>(Components.Sprite_Bar_Inert, new EventDelegate.Callback(this.OnClick_Group));
 
         // Only the content field is checked per keystroke. The title has no length or line limit
         // here.
-        GetControl<UIInput>((Enum)Components.Input_GuildNoticeContent).onValidate = InputCallback;
+        GetControl<UIInput>(Components.Input_GuildNoticeContent).onValidate = InputCallback;
     }
 
     public override void Init()
@@ -88,8 +88,8 @@ public class GuildNoticeWriteDlg : UIForm
     {
         base.Open();
 
-        m_orgTitle = GetControl<UILabel>((Enum)Components.Label_GuildNoticeInput).text;
-        m_orgText = GetControl<UILabel>((Enum)Components.Label_GuildNoticeContentInput).text;
+        m_orgTitle = GetControl<UILabel>(Components.Label_GuildNoticeInput).text;
+        m_orgText = GetControl<UILabel>(Components.Label_GuildNoticeContentInput).text;
 
         SetText(Components.Label_Title, NTextManager.Instance.GetText("UI_MAIL_SEND_FORM_GUILD"));
         Refresh();
@@ -158,8 +158,8 @@ public class GuildNoticeWriteDlg : UIForm
 
     private void Click_Regist()   // 확인 버튼 누름.
     {
-        string noticeTitle = GetControl<UIInput>((Enum)Components.Input_GuildNoticeTitle).value;
-        string noticeContents = GetControl<UIInput>((Enum)Components.Input_GuildNoticeContent).value;
+        string noticeTitle = GetControl<UIInput>(Components.Input_GuildNoticeTitle).value;
+        string noticeContents = GetControl<UIInput>(Components.Input_GuildNoticeContent).value;
 
         // 공지사항 입력창, 공지사항 본문 입력창이 하나라도 비어있으면 메시지박스 출력후 리턴
         if (string.IsNullOrEmpty(noticeTitle) || string.IsNullOrEmpty(noticeContents))
@@ -175,7 +175,7 @@ public class GuildNoticeWriteDlg : UIForm
 
         // The final value is checked again before anything is sent. A silent length failure leaves
         // the dialog open with no message.
-        if (!Check_ContentLimit(GetControl<UIInput>((Enum)Components.Input_GuildNoticeContent).value))         // 한번 더 체크
+        if (!Check_ContentLimit(GetControl<UIInput>(Components.Input_GuildNoticeContent).value))         // 한번 더 체크
         {
             return;
         }
@@ -233,11 +233,11 @@ public class GuildNoticeWriteDlg : UIForm
     /// </summary>
     private void Click_Exit()
     {
-        GetControl<UILabel>((Enum)Components.Label_GuildNoticeInput).text = m_orgTitle;
-        GetControl<UILabel>((Enum)Components.Label_GuildNoticeInput).color = new Color(0.608f, 0.608f, 0.608f, 1);
+        GetControl<UILabel>(Components.Label_GuildNoticeInput).text = m_orgTitle;
+        GetControl<UILabel>(Components.Label_GuildNoticeInput).color = new Color(0.608f, 0.608f, 0.608f, 1);
 
-        GetControl<UILabel>((Enum)Components.Label_GuildNoticeContentInput).text = m_orgText;
-        GetControl<UILabel>((Enum)Components.Label_GuildNoticeContentInput).color = new Color(0.608f, 0.608f, 0.608f, 1);
+        GetControl<UILabel>(Components.Label_GuildNoticeContentInput).text = m_orgText;
+        GetControl<UILabel>(Components.Label_GuildNoticeContentInput).color = new Color(0.608f, 0.608f, 0.608f, 1);
 
         Close();
     }

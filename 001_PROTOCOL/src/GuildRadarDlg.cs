@@ -55,9 +55,9 @@ public class GuildRadarDlg : UIForm
     {
         base.BindUIEvents();// Event Delegate Setting
 
-        BindEvent<UIButton>((Enum)Components.Button_X, new EventDelegate.Callback(Click_x));
-        BindEvent<UIButton>((Enum)Components.Button_Remove, new EventDelegate.Callback(Click_Remove));
-        BindEvent<UIButton>((Enum)Components.Back_Collider, new EventDelegate.Callback(Click_Back));
+        BindEvent<UIButton>(Components.Button_X, new EventDelegate.Callback(Click_x));
+        BindEvent<UIButton>(Components.Button_Remove, new EventDelegate.Callback(Click_Remove));
+        BindEvent<UIButton>(Components.Back_Collider, new EventDelegate.Callback(Click_Back));
     }
     public override void Init()
     {
@@ -73,11 +73,11 @@ public class GuildRadarDlg : UIForm
         // keep whatever they showed before.
         if (tempData != null)
         {
-            SetText((Enum)Components.Label_Title, string.Format("{0}", NTextManager.Instance.GetText(tempData.Name)));
-            SetText((Enum)Components.Label_Explanation, NTextManager.Instance.GetText("UI_GUILD_RADAR_TOWER_DESC"));
-            SetText((Enum)Components.Label_Item1, NTextManager.Instance.GetText("STAT_GUILD_RADAR_RELOAD_TIME"));
-            SetText((Enum)Components.Label_Item1Num, PublicMethod.ConvertTimeDigitString(_reloadTime, true));
-            SetText((Enum)Components.Label_Remove, string.Format(NTextManager.Instance.GetText("UI_GUILD_FIELD_WITHDRAW")));
+            SetText(Components.Label_Title, string.Format("{0}", NTextManager.Instance.GetText(tempData.Name)));
+            SetText(Components.Label_Explanation, NTextManager.Instance.GetText("UI_GUILD_RADAR_TOWER_DESC"));
+            SetText(Components.Label_Item1, NTextManager.Instance.GetText("STAT_GUILD_RADAR_RELOAD_TIME"));
+            SetText(Components.Label_Item1Num, PublicMethod.ConvertTimeDigitString(_reloadTime, true));
+            SetText(Components.Label_Remove, string.Format(NTextManager.Instance.GetText("UI_GUILD_FIELD_WITHDRAW")));
             SetActive(Components.Label_Item2, false);
             SetActive(Components.Label_Item2Num, false);
             SetActive(Components.Label_Item3, false);
@@ -87,12 +87,12 @@ public class GuildRadarDlg : UIForm
             // hidden, and the grey flag is what Click_Remove checks.
             if (_ownertype != DEFINE.GameDefine.eGUILDTYPE.SELF)
             {
-                GetControl<UISprite>((Enum)Components.Button_Remove).gray = true;
+                GetControl<UISprite>(Components.Button_Remove).gray = true;
                 SetActive(Components.Button_Remove, false);
             }
             else
             {
-                GetControl<UISprite>((Enum)Components.Button_Remove).gray = false;
+                GetControl<UISprite>(Components.Button_Remove).gray = false;
                 SetActive(Components.Button_Remove, true);
             }
         }
@@ -133,7 +133,7 @@ public class GuildRadarDlg : UIForm
     void Click_Remove()
     {
         // Guard for a button greyed by Open when the tower is not owned by SELF.
-        if (GetControl<UISprite>((Enum)Components.Button_Remove).gray) return;
+        if (GetControl<UISprite>(Components.Button_Remove).gray) return;
 
         // The building is looked up by cell at click time. If it is missing, the error is logged
         // and the dialog stays open.
@@ -159,7 +159,7 @@ public class GuildRadarDlg : UIForm
                          NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID,
                                                                                   guildbuild.FieldObjectID, 1701,
                                                                                   _cellx, _celly, 0, 0, (SByte)DEFINE.GameDefine.eGUILDBUILDSTATE.NONE,
-                                                                                  (short)0, 0L, 0L, 0L, 0L);
+                                                                                  0, 0L, 0L, 0L, 0L);
                  };
                  NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, func, false);
 

@@ -51,14 +51,14 @@ public class GuildRecommendDlg : UIForm
         BindControl<Components>();// Controller Setting
 
         // GetControl
-        _grid = GetControl<ScrollGrid.InfinityGrid>((Enum)Components.Grid_UserList);
+        _grid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_UserList);
     }
 
     public override void BindUIEvents()
     {
         base.BindUIEvents();// Event Delegate Setting
 
-        BindEvent<UIButton>((Enum)Components.Button_Return, new EventDelegate.Callback(OnClick_Return));
+        BindEvent<UIButton>(Components.Button_Return, new EventDelegate.Callback(OnClick_Return));
     }
 
     public override void Open()
@@ -66,7 +66,7 @@ public class GuildRecommendDlg : UIForm
         base.Open();
         eADDITEM_RESULT addItemResult = AddItem();
         // Set even when AddItem stopped early.
-        GetControl<UILabel>((Enum)Components.Label_Description).text = NTextManager.Instance.GetText("UI_GUILD_RECOMMAND_PEOPLE_DESC");
+        GetControl<UILabel>(Components.Label_Description).text = NTextManager.Instance.GetText("UI_GUILD_RECOMMAND_PEOPLE_DESC");
     }
 
     public override void Close()

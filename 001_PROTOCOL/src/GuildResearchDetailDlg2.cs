@@ -656,7 +656,7 @@ public class GuildResearchDetailDlg2 : UIForm
                 // research/skill type and 0 the last request time.
                 object request = PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_TIME_REQ.CreateGS_GUILD_SUPPORT_REQUEST_TIME_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
                     NrTSingleton<User>.Instance.GUILDID,
-                    (sbyte)1,               // 연구, 스킬 타입
+                    1,               // 연구, 스킬 타입
                     _kind,                  // 해당 종류 id
                     0);                     // 최근 시간
                 return request;
@@ -714,7 +714,7 @@ public class GuildResearchDetailDlg2 : UIForm
         {
             object request = PROTOCOL.FLATBUFFERS.GS_GUILD_SUPPORT_REQUEST_REQ.CreateGS_GUILD_SUPPORT_REQUEST_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
                 NrTSingleton<User>.Instance.GUILDID,
-                (sbyte)1,
+                1,
                 _kind,
                 0);
 

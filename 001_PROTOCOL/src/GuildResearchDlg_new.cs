@@ -35,9 +35,9 @@ internal class GuildResearchDlg_new : UIForm
     /// Property_On + i, so each On, Off and sub pair must stay adjacent in Components and in
     /// KindTab order.
     /// </summary>
-    GameObject[] _TabOn = new GameObject[(int)(Components.Specialskill_On - Components.Property_On + 1)];
-    GameObject[] _TabOff = new GameObject[(int)(Components.Specialskill_Off - Components.Property_Off + 1)];
-    GameObject[] _tabSub = new GameObject[(int)(Components.Tab_sub_Specialskill - Components.Tab_sub_property + 1)];
+    GameObject[] _TabOn = new GameObject[(Components.Specialskill_On - Components.Property_On + 1)];
+    GameObject[] _TabOff = new GameObject[(Components.Specialskill_Off - Components.Property_Off + 1)];
+    GameObject[] _tabSub = new GameObject[(Components.Tab_sub_Specialskill - Components.Tab_sub_property + 1)];
 
     GuildResearchPropertyControl PropertyContol;
     GuildResearchSkillControl SkillControl;

@@ -420,7 +420,7 @@ public class GuildResearchTreeDlg : UIForm
 
         // Positions from the table are cast to whole units before the node is placed under
         // _parent.
-        _uiTreeNode.SetNodeTransform(_parent, button, (int)uiInfo.PositionX, (int)uiInfo.PositionY);
+        _uiTreeNode.SetNodeTransform(_parent, button, uiInfo.PositionX, uiInfo.PositionY);
         _uiTreeNode.SetLabelInfo(button, level, maxLevel, ValtaNix.NTextManager.Instance.GetText(uiInfo.Name), valid);
         _uiTreeNode.SetSpriteInfo(button, uiInfo.Icon, level, maxLevel, valid);
 

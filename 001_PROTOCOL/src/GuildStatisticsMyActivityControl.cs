@@ -119,7 +119,7 @@ public class GuildStatisticsMyActivityControl : UIControl
         {
             // Shown points are comradeship divided by ComradeshipPointRate, rounded down: 1250
             // with a rate of 100 shows 12.
-            SetText(Components.Label_Comradeship, string.Format("{0:n0}", Mathf.FloorToInt((float)((myMember != null ? myMember.GetComradeship() : 0) / Datas.ConstInfo.ComradeshipPointRate))));
+            SetText(Components.Label_Comradeship, string.Format("{0:n0}", Mathf.FloorToInt((myMember != null ? myMember.GetComradeship() : 0) / Datas.ConstInfo.ComradeshipPointRate)));
         }
 
         // Only a positive last payout shows the amount and its receive time as yyyy-MM-dd HH:mm;

@@ -112,7 +112,7 @@ public class GuildStorageDetailDlg : UIForm
 			return;
 		}
 
-		PROTOCOL.COMMON.FIELD_GUILD_INFO guildbuild = NrTSingleton<GuildManager>.Instance.GetLocationBuildInfoFromCell((short)_cell_x, (short)_cell_y);
+		PROTOCOL.COMMON.FIELD_GUILD_INFO guildbuild = NrTSingleton<GuildManager>.Instance.GetLocationBuildInfoFromCell(_cell_x, _cell_y);
 		if (null == guildbuild)
 		{
 			NDream.WDebug.FLogError("Storage Click_Remove null == guildbuild");
@@ -144,7 +144,7 @@ public class GuildStorageDetailDlg : UIForm
 																																(Int64)0,
 																																(Int64)0
 																															);
-																	return (object)task;
+																	return task;
 																};
 							FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_BUILD_UPDATE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, (PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ), fbb_returner);
 						}, // 확인
@@ -187,12 +187,12 @@ public class GuildStorageDetailDlg : UIForm
 			else
 			{
 				SetText(Components.Label_Oneday,			ValtaNix.NTextManager.Instance.GetText("UI_GUILD_FIELD_STOCK"));
-				SetText(Components.Label_Capacity,			string.Format("{0}%", ((int)((((float)_curamount / (float)_maxamount)) * 100f))));	
+				SetText(Components.Label_Capacity,			string.Format("{0}%", ((int)(((_curamount / (float)_maxamount)) * 100f))));	
 			}
 
 			// The percentage is truncated, not rounded. For example, 999 of 1000 gives 99, so the
 			// slider shows 0.99.
-			int						val = (int)(((float)_curamount / (float)_maxamount) * 100f);
+			int						val = (int)((_curamount / (float)_maxamount) * 100f);
 
 			// Equal amounts show as full. This includes 0 of 0, which would otherwise divide by
 			// zero.

@@ -144,11 +144,11 @@ public class GuildStorageDlg : UIForm
                 {
                     temp = _possibleamount_send - (_send_iron + (_send_oil * 6) + (_send_silver * 24));
                     inputFood.value = PublicUIMethod.ThousandSeparateString(temp);
-                    sliderFood.value = (float)temp / (float)_possibleamount_send;
+                    sliderFood.value = temp / (float)_possibleamount_send;
                 }
                 _send_food = temp;
                 inputFood.value = PublicUIMethod.ThousandSeparateString(temp);
-                sliderFood.value = (float)temp / (float)_possibleamount_send;
+                sliderFood.value = temp / (float)_possibleamount_send;
                 // A zero budget makes the ratio above meaningless, so the slider is disabled
                 // instead of being left draggable.
                 if(_possibleamount_send == 0)
@@ -218,12 +218,12 @@ public class GuildStorageDlg : UIForm
                 {
                     temp = _possibleamount_send - (_send_food + (_send_oil * 6) + (_send_silver * 24));
                     inputIron.value = PublicUIMethod.ThousandSeparateString(temp);
-                    sliderIron.value = (float)temp / (float)_possibleamount_send;
+                    sliderIron.value = temp / (float)_possibleamount_send;
                 }
 
                 _send_iron = temp;
                 inputIron.value = PublicUIMethod.ThousandSeparateString(temp);
-                sliderIron.value = (float)temp / (float)_possibleamount_send;
+                sliderIron.value = temp / (float)_possibleamount_send;
                 if (_possibleamount_send == 0)
                 {
                     sliderIron.enabled = false;
@@ -319,7 +319,7 @@ public class GuildStorageDlg : UIForm
         }
         else
         {
-			sliderFood.value = (float)_send_food / (float)_possibleamount_send;
+			sliderFood.value = _send_food / (float)_possibleamount_send;
         }
 	}
 	
@@ -331,7 +331,7 @@ public class GuildStorageDlg : UIForm
         }
         else
 		{
-			sliderIron.value = (float)_send_iron / (float)_possibleamount_send;
+			sliderIron.value = _send_iron / (float)_possibleamount_send;
 		}
 	}
 	
@@ -345,7 +345,7 @@ public class GuildStorageDlg : UIForm
 		{
 			// The oil slider's full range is the budget divided by 6 in units, matching the scale
 			// used in Calc_Oil.
-			sliderOil.value = (float)_send_oil / (float)(_possibleamount_send / 6);
+			sliderOil.value = _send_oil / (float)(_possibleamount_send / 6);
 		}
 	}
 	
@@ -359,7 +359,7 @@ public class GuildStorageDlg : UIForm
 		{
 			// The silver slider's full range is the budget divided by 24 in units, matching
 			// Calc_Silver.
-			sliderSilver.value = (float)_send_silver / (float)(_possibleamount_send / 24);
+			sliderSilver.value = _send_silver / (float)(_possibleamount_send / 24);
 		}
 	}
 
@@ -377,8 +377,8 @@ public class GuildStorageDlg : UIForm
 
         if( value > NrTSingleton<User>.Instance.Food )
         {
-            value = (long)NrTSingleton<User>.Instance.Food;
-            sliderFood.value = (float)value / (float)_possibleamount_send;
+            value = NrTSingleton<User>.Instance.Food;
+            sliderFood.value = value / (float)_possibleamount_send;
         }
 
         temp_send -= (value + _send_iron + (_send_oil * 6) + (_send_silver * 24));
@@ -387,7 +387,7 @@ public class GuildStorageDlg : UIForm
         if (temp_send < 0 && _send_food != value)
         {
             value = _possibleamount_send - (_send_iron + (_send_oil * 6) + ( _send_silver * 24));
-            sliderFood.value = (float)value / (float)_possibleamount_send;
+            sliderFood.value = value / (float)_possibleamount_send;
         }
         _send_food = value;
 	}
@@ -401,8 +401,8 @@ public class GuildStorageDlg : UIForm
 
         if (value > NrTSingleton<User>.Instance.Iron)
         {
-            value = (long)NrTSingleton<User>.Instance.Iron;
-            sliderIron.value = (float)value / (float)_possibleamount_send;
+            value = NrTSingleton<User>.Instance.Iron;
+            sliderIron.value = value / (float)_possibleamount_send;
         }
 
         temp_send -= (_send_food + value + (_send_oil * 6) + (_send_silver * 24));
@@ -410,7 +410,7 @@ public class GuildStorageDlg : UIForm
         if (temp_send < 0 && _send_iron != value)
         {
             value = _possibleamount_send - (_send_food + (_send_oil * 6) + (_send_silver * 24));
-			sliderIron.value = (float)value / (float)_possibleamount_send;
+			sliderIron.value = value / (float)_possibleamount_send;
         }
         _send_iron = value;
     }
@@ -426,7 +426,7 @@ public class GuildStorageDlg : UIForm
 
         if( value > NrTSingleton<User>.Instance.Oil )
         {
-            value = (long)NrTSingleton<User>.Instance.Oil;
+            value = NrTSingleton<User>.Instance.Oil;
             sliderOil.value = (value * 6f) / _possibleamount_send;
         }
 
@@ -452,7 +452,7 @@ public class GuildStorageDlg : UIForm
 
         if( value > NrTSingleton<User>.Instance.Silver )
         {
-            value = (long)NrTSingleton<User>.Instance.Silver;
+            value = NrTSingleton<User>.Instance.Silver;
             sliderSilver.value = (value * 24f) / _possibleamount_send;
         }
 
@@ -685,7 +685,7 @@ public class GuildStorageDlg : UIForm
                 List<Offset<VECTOR2>> paths = FieldMapManager.Get(fieldType).GetPaths4Protocol(NrTSingleton<User>.Instance.Field_Pos_X(fieldType), NrTSingleton<User>.Instance.Field_Pos_Y(fieldType), _build_cellx, _build_celly, Field.Occupancy.Movable);
                 VectorOffset pathVector = GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ.CreatePathsVector(NFlatBufferBuilder.FBB, paths.ToArray());
                 // The body reads the _send_* fields at the moment this builder runs.
-                object body = GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ.CreateGS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ(NFlatBufferBuilder.FBB, (byte)8, (byte)PROTOCOL.COMMON.eARMY_MOVE_TYPE.eAMT_DEPOTASSET, shipVector, squadronVector, armyVector, NrTSingleton<User>.Instance.Field_Pos_X(fieldType), NrTSingleton<User>.Instance.Field_Pos_Y(fieldType), _build_cellx, _build_celly, _send_food, _send_iron, _send_oil, _send_silver, pathVector, false);
+                object body = GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ.CreateGS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ(NFlatBufferBuilder.FBB, 8, (byte)PROTOCOL.COMMON.eARMY_MOVE_TYPE.eAMT_DEPOTASSET, shipVector, squadronVector, armyVector, NrTSingleton<User>.Instance.Field_Pos_X(fieldType), NrTSingleton<User>.Instance.Field_Pos_Y(fieldType), _build_cellx, _build_celly, _send_food, _send_iron, _send_oil, _send_silver, pathVector, false);
                 return body;
             }, false);
         }

@@ -163,7 +163,7 @@ public class GuildSupportDlg : UIForm
         {
             NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_ACK, () =>
             {
-                object Body_Temp = GS_GUILD_WORK_SUPPORT_REQ.CreateGS_GUILD_WORK_SUPPORT_REQ(NFlatBufferBuilder.FBB, (sbyte)eMSG_TYPE.SUPPORT_ALL, (long)0);
+                object Body_Temp = GS_GUILD_WORK_SUPPORT_REQ.CreateGS_GUILD_WORK_SUPPORT_REQ(NFlatBufferBuilder.FBB, (sbyte)eMSG_TYPE.SUPPORT_ALL, 0);
                 return Body_Temp;
             }, true);
         }

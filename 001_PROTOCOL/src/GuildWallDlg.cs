@@ -115,7 +115,7 @@ public class GuildWallDlg : UIForm
                         _cell_x, _cell_y, 
                         0, 0,
                         (sbyte)eBUILD_STATE.GUILD_CHECK_ON,
-                        (short)0, 0,
+                        0, 0,
                         0, 0, 0);
 
                     return GS_GUILD_BUILD_UPDATE_REQ_Object;
@@ -169,10 +169,10 @@ public class GuildWallDlg : UIForm
             }
             else
             {
-                GetControl<UISlider>(Components.Slider_Endure).value = ((float)_durability / (float)guildBuildingInfoData.Durability);
+                GetControl<UISlider>(Components.Slider_Endure).value = (_durability / (float)guildBuildingInfoData.Durability);
             }
             SetText(Components.Label_Endure2, string.Format(NTextManager.Instance.GetText("UI_GUILD_FORT_ENDURANCE_FORMAT"),
-                PublicUIMethod.GetUnitizedString((long)_durability), PublicUIMethod.GetUnitizedString((long)guildBuildingInfoData.Durability)));
+                PublicUIMethod.GetUnitizedString(_durability), PublicUIMethod.GetUnitizedString(guildBuildingInfoData.Durability)));
 
             // Only the player's own guild sees the remove button. The gray flag set here is also
             // the guard in Click_Remove.

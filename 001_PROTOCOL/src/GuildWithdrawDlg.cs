@@ -494,8 +494,8 @@ public class GuildWithdrawDlg : UIForm
 
                 var GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ_Object = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ.CreateGS_FIELD_COMMAND_GUILD_DEPOT_RESOURCE_REQ(
                     FlatBuffers.NFlatBufferBuilder.FBB,
-                    (byte)8,
-                    (byte)18,
+                    8,
+                    18,
                     ShipIDX,
                     SquadronIDX,
                     ArmyFreight,

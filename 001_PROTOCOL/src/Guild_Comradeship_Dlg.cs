@@ -299,7 +299,7 @@ public class Guild_Comradeship_Dlg : UIForm
 				guildMember.GetPersonID(),
 				(short)guildMember.GetFaceCharKind(),
 				guildMember.m_profilePath,
-                (DEFINE.GuildDefine.eGUILD_MEMBER_RANK)guildMember.GetRank(),
+                guildMember.GetRank(),
                 guildMember.GetContribution(),
                 guild.GetMemberContributeRate(guildMember.GetPersonID())));
         }
@@ -338,7 +338,7 @@ public class Guild_Comradeship_Dlg : UIForm
 					0,
                     guildMember.GetPersonID(),
                     (short)guildMember.GetFaceCharKind(),
-                    (DEFINE.GuildDefine.eGUILD_MEMBER_RANK)guildMember.GetRank(),
+                    guildMember.GetRank(),
 					guildMember.GetComradeship(),
 					guildMember.m_profilePath));
 			}

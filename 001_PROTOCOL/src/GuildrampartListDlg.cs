@@ -43,14 +43,14 @@ public class GuildrampartListDlg : UIForm
     {
         base.BindUIControls();
         BindControl<Components>();
-        _grid = GetControl<ScrollGrid.InfinityGrid>((Enum)Components.Grid_Detail_List);
-        GetControl<UILabel>((Enum)Components.Label_Title).text = NTextManager.Instance.GetText("UI_GUILD_TERRITORY_RETURN_RAMPART_LIST");
+        _grid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Detail_List);
+        GetControl<UILabel>(Components.Label_Title).text = NTextManager.Instance.GetText("UI_GUILD_TERRITORY_RETURN_RAMPART_LIST");
     }
 
     public override void BindUIEvents()
     {
         base.BindUIEvents();
-        BindEvent<UIButton>((Enum)Components.Button_X, new EventDelegate.Callback(Click_X));
+        BindEvent<UIButton>(Components.Button_X, new EventDelegate.Callback(Click_X));
     }
     public override void Open()
     {

@@ -135,7 +135,7 @@ public class HangarViewer : MonoBehaviour {
 		var request = Assets.Bundles.LoadAsync<GameObject>(GetPath());
 		yield return request;
 		 
-		var obj = (GameObject)Instantiate(request.asset as GameObject);
+		var obj = Instantiate(request.asset as GameObject);
 		obj.transform.localPosition = Vector3.zero;
 
         if (objectType == ObjectType.Carrier)

@@ -239,7 +239,7 @@ public class Hangar_Dlg : UIForm
 
             // Every kind's submap must hold key 1. The indexer throws for a missing key; the null
             // check only skips a stored null.
-            AircraftInfoData newData = subMap[(short)1];
+            AircraftInfoData newData = subMap[1];
 
             if (newData == null)
                 continue;

@@ -414,10 +414,10 @@ public class HospitalDlg : UIForm
             if (null == infoData)
                 continue;
 
-            double unitFood = (double)infoData.BuildFood * ratio;
-            double unitOil = (double)infoData.BuildOil * ratio;
-            double unitIron = (double)infoData.BuildIron * ratio;
-            double unitSilver = (double)infoData.BuildSilver * ratio;
+            double unitFood = infoData.BuildFood * ratio;
+            double unitOil = infoData.BuildOil * ratio;
+            double unitIron = infoData.BuildIron * ratio;
+            double unitSilver = infoData.BuildSilver * ratio;
 
             // iCure counts up until the cost of that many units of this kind alone exceeds current
             // holdings. When the check fails, the decrement leaves the last affordable count,

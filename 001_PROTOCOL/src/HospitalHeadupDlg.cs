@@ -441,7 +441,7 @@ public class HospitalHeadupDlg : HeadupDlg
 
         // Fill grows as time passes. For example, totalSec 600 and remainSec 150 give 1 - 0.25 =
         // 0.75.
-        _slider.value = 1f - ((float)remainSec / (float)totalSec);
+        _slider.value = 1f - (remainSec / (float)totalSec);
 
         CalcFreeWorkingTime();
 
@@ -484,7 +484,7 @@ public class HospitalHeadupDlg : HeadupDlg
 
         _label_slider.text = PublicMethod.TimeToString(remainSec);
 
-        _slider.value = 1f - ((float)remainSec / (float)totalSec);
+        _slider.value = 1f - (remainSec / (float)totalSec);
     }
 
     // 원톤으로 최대 건설 가능한 시간 계산.

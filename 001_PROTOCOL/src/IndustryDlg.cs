@@ -406,11 +406,11 @@ public class IndustryDlg : UIForm
 			// follows the current culture).
 			SetText((Components)(60 + j), $"{0.00m}%");
 		}
-		GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Food);
-		GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Iron);
-		GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Oil);
-		GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Silver);
-		GetControl<UILabel>(Components.Label_Cash).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Gold);
+		GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Food);
+		GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Iron);
+		GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Oil);
+		GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Silver);
+		GetControl<UILabel>(Components.Label_Cash).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Gold);
 		SetActive(Components.TierInfo, false);
 		SetActive(Components.NeedSilver, false);
 		timeLeft = GetControl<UILabel>(Components.Label_TimeLeft);
@@ -553,7 +553,7 @@ public class IndustryDlg : UIForm
 			timeLeft.text = PublicMethod.TimeToString(secondsLeft);
 			// This is the elapsed fraction. For example, with totalSec 600 and 150 seconds left,
 			// the value is 1 - 150/600 = 0.75.
-			_progressBar.value = 1f - (float)secondsLeft / (float)totalSec;
+			_progressBar.value = 1f - secondsLeft / (float)totalSec;
 			SetText(Components.Label_GoldNumber, MainBuildSelectDlg.GetAccelerateGold(_workInfo.IDX).ToString());
 		}
 	}
@@ -564,7 +564,7 @@ public class IndustryDlg : UIForm
 		// equipType is assigned last.
 		if (equipType != targetType)
 		{
-			AudioManager.Instance.PlayUI(((Component)UICamera.mainCamera).gameObject, "ship_snap", AudioManager.ePlayType.FORCE);
+			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ship_snap", AudioManager.ePlayType.FORCE);
 			SetActive(Components.Tab_1_on, targetType == eEquipType.Head);
 			SetActive(Components.Tab_2_on, targetType == eEquipType.Body);
 			SetActive(Components.Tab_3_on, targetType == eEquipType.Pistol);
@@ -780,7 +780,7 @@ public class IndustryDlg : UIForm
 				CraftEquipmentMaterialInfoData craftEquipmentMaterialInfoData = CraftEquipmentMaterialInfo.Find(itemInfoData.Value1);
 				double minBuffValue = 0.0;
 				string unit = string.Empty;
-				craftEquipmentMaterialInfoData.GetMinBuffValueAndUnit((int)SlotCount, out minBuffValue, out unit);
+				craftEquipmentMaterialInfoData.GetMinBuffValueAndUnit(SlotCount, out minBuffValue, out unit);
 				SetText((Components)(47 + i), string.Format(NTextManager.Instance.GetText(craftEquipmentMaterialInfoData.BuffDesc)));
 				// Only the minimum buff for the current slot count is known before crafting, so
 				// the upper bound is shown as "?".
@@ -860,7 +860,7 @@ public class IndustryDlg : UIForm
 			else
 			{
 				// This converts hundredths to a percent: a ratio of 2550 displays as 25.50%.
-				SetText((Components)(60 + i), $"{(decimal)ratio.Ratio * 0.01m}%");
+				SetText((Components)(60 + i), $"{ratio.Ratio * 0.01m}%");
 			}
 		}
 		UpdateMaterialOption();
@@ -1093,7 +1093,7 @@ public class IndustryDlg : UIForm
 		UpdateButtons();
 		_equipmentInfo = equipmentInfo;
 		SetActive(Components.NeedSilver, false);
-		CraftEquipmentAppearanceInfoData craftEquipmentAppearanceInfoData = CraftEquipmentAppearanceInfo.Find((int)equipmentInfo._image);
+		CraftEquipmentAppearanceInfoData craftEquipmentAppearanceInfoData = CraftEquipmentAppearanceInfo.Find(equipmentInfo._image);
 		SetActive(Components.Sprite_Defaulticon, false);
 		SetActive(Components.Sprite_Itemicon, true);
 		SetSprite(Components.Sprite_Itemicon, craftEquipmentAppearanceInfoData.Icon);
@@ -1122,19 +1122,19 @@ public class IndustryDlg : UIForm
 		switch (resourceType)
 		{
 		case GameDefine.eRESOURCE_TYPE.FOOD:
-			GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Food);
+			GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Food);
 			break;
 		case GameDefine.eRESOURCE_TYPE.IRON:
-			GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Iron);
+			GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Iron);
 			break;
 		case GameDefine.eRESOURCE_TYPE.OIL:
-			GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Oil);
+			GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Oil);
 			break;
 		case GameDefine.eRESOURCE_TYPE.SILVER:
-			GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Silver);
+			GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Silver);
 			break;
 		case GameDefine.eRESOURCE_TYPE.GOLD:
-			GetControl<UILabel>(Components.Label_Cash).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Gold);
+			GetControl<UILabel>(Components.Label_Cash).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Gold);
 			break;
 		}
 	}
@@ -1240,7 +1240,7 @@ public class IndustryDlg : UIForm
 		AccelerationDlg uIForm = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
 		if (PublicUIMethod.canAccelerate(workIDX) && uIForm.SetBuilding_PosIndex(workshopBuildingController.BuildingData.posIndex))
 		{
-			UIPanel panel = ((Component)uIForm).GetComponent<UIPanel>();
+			UIPanel panel = uIForm.GetComponent<UIPanel>();
 			// The speed-up dialog starts at render queue 4000 so that it draws above this screen's
 			// panels.
 			panel.renderQueue = UIPanel.RenderQueue.StartAt;

@@ -684,7 +684,7 @@ public class IndustryDlg_new : UIForm
         timeLeft.text = PublicMethod.TimeToString(leftDay);
         // The bar shows the elapsed fraction. For example, with totalSec 3600 and 900 left, the
         // value is 1 - 900/3600 = 0.75.
-        progressBar.value = 1.0f - (float)leftDay / (float)totalSec;
+        progressBar.value = 1.0f - leftDay / (float)totalSec;
         // The gold cost is refreshed every frame because the cost to finish drops as time passes.
         this.SetText(Components.Label_GoldNumber, MainBuildSelectDlg.GetAccelerateGold(_workInfo.IDX, 0).ToString());
     }
@@ -1617,7 +1617,7 @@ public class IndustryDlg_new : UIForm
             }
 			if (PublicUIMethod.canGoldAccelerate(WorkID))
 			{
-				MessageBoxDlg dlg =  (MessageBoxDlg)UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", UIRootName, true);
+				MessageBoxDlg dlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", UIRootName, true);
 				dlg.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
 				dlg.GetComponent<UIPanel>().startingRenderQueue = 4000;
                 dlg.SetIconButtonPopup(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_SPEEDUP_BY_GOLD_CONFIRM_MESSAGE"), NTextManager.Instance.GetText("UI_COMMON_WORK_SPEED_UP"), false, (int)needGold, delegate() 

@@ -196,7 +196,7 @@ public class IntelligenceAgencyMainDlg : UIForm
 			{
 				// Float division, so a SkillDuration of 0 gives Infinity or NaN rather than
 				// throwing. Example: ActiveTime 30 with SkillDuration 120 gives 0.25.
-				float val = (float)skill.ActiveTime() / (float)tre.SkillDuration;
+				float val = skill.ActiveTime() / (float)tre.SkillDuration;
 				GetControl<UIProgressBar>(Components.Progressbar_Time).value = val;
 				_explainTime.text = NTextManager.Instance.GetText( "TREASURE_SKILL_UI_SKILLTIME" );
 				_progressbarTime.text = PublicMethod.TimeToString(skill.ActiveTime());
@@ -206,7 +206,7 @@ public class IntelligenceAgencyMainDlg : UIForm
 		case ActiveSkill.ACTIVE_SKILL_STATE.ONCOOLDOWN:
 			{
 				// Remaining cooldown as a fraction of SkillCooltime: 45 of 180 gives 0.25.
-				float val = (float)skill.RemainCooldown() / (float)tre.SkillCooltime;
+				float val = skill.RemainCooldown() / (float)tre.SkillCooltime;
 				GetControl<UIProgressBar>(Components.Progressbar_Time).value = val;
 				_explainTime.text = NTextManager.Instance.GetText( "TREASURE_SKILL_UI_COOLTIME" );
 				_progressbarTime.text = PublicMethod.TimeToString(skill.RemainCooldown());
@@ -258,7 +258,7 @@ public class IntelligenceAgencyMainDlg : UIForm
 
 		long needE = Datas.TreasureCollectionInfo.GetRequiredExp(tre, level);
 		// Example: exp 150 with needE 600 gives 0.25 and the label "150/600".
-		float val = (float)exp / (float)needE;
+		float val = exp / (float)needE;
 
 		string expText = string.Format("{0}/{1}", exp, needE);
 
@@ -529,7 +529,7 @@ public class IntelligenceAgencyMainDlg : UIForm
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ACTIVE_SKILL_USE_REQ,
 			PROTOCOL.GAME.ID.ePACKET_ID.GS_ACTIVE_SKILL_USE_REQ,
 			() => PROTOCOL.FLATBUFFERS.GS_ACTIVE_SKILL_USE_REQ.CreateGS_ACTIVE_SKILL_USE_REQ(
-				FlatBuffers.NFlatBufferBuilder.FBB, (int)kind));
+				FlatBuffers.NFlatBufferBuilder.FBB, kind));
 	}
 #endregion //useskill
 
@@ -639,7 +639,7 @@ public class IntelligenceAgencyMainDlg : UIForm
 		if (skill.Level > 0)
 		{
 			Datas.TreasureCollectionInfoData tre = Datas.TreasureCollectionInfo.GetFromSkillKind(skill.Kind);
-			GetControl<UILabel>( Components.Label_Explain ).text = tre.FullSkillComment((int)skill.Level);
+			GetControl<UILabel>( Components.Label_Explain ).text = tre.FullSkillComment(skill.Level);
 
 			GetControl<UISprite>( Components.Sprite_Illust ).color = Color.white;// 255,255,255
 			SetActive( Components.FX_display_Flare, true );

@@ -424,7 +424,7 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 					activeDuration = activeCollection.SkillDuration;
 				}
 				// Remaining active time over the full duration, so 30 left of 120 gives 0.25.
-				_slider.value = (float)skill.ActiveTime() / (float)activeDuration;
+				_slider.value = skill.ActiveTime() / (float)activeDuration;
 				_cooldowntimelebel.text = PublicMethod.TimeToString(skill.ActiveTime());
 				_cooldowntimelebel.color = new Color32(byte.MaxValue, 210, 76, byte.MaxValue);
 			}
@@ -432,7 +432,7 @@ public class IntelligenceAgencyPageDlg : global::UIForm
 			{
 				// Remaining cooldown over the total cooldown, so 45 of 180 gives 0.25. The bar
 				// drains toward 0.
-				_slider.value = (float)skill.RemainCooldown() / (float)skill.CooldownTime;
+				_slider.value = skill.RemainCooldown() / (float)skill.CooldownTime;
 				_cooldowntimelebel.text = PublicMethod.TimeToString(skill.RemainCooldown());
 				_cooldowntimelebel.color = Color.white;
 			}

@@ -102,7 +102,7 @@ public class IntelligenceSkillPopupDlg : UIForm
 		Datas.TreasureCollectionInfoData skilldata = Datas.TreasureCollectionInfo.GetFromSkillKind(skillkind);
 
 		SetText(Components.Label_Title, NTextManager.Instance.GetText(skilldata.SkillName));
-		SetText(Components.Label_Info, skilldata.FullSkillComment((int)_skilllevel));
+		SetText(Components.Label_Info, skilldata.FullSkillComment(_skilllevel));
 
 		SetSprite(Components.Sprite_SkillIcon, skilldata.SkillIcon);
 
@@ -165,7 +165,7 @@ public class IntelligenceSkillPopupDlg : UIForm
 		{
 			// Example: 300 s left of a 1200 s cooldown gives 0.25, so the slider drains toward 0
 			// as the cooldown ends.
-			_slider.value = (float)(skill.RemainCooldown()) / (float)skill.CooldownTime;
+			_slider.value = skill.RemainCooldown() / (float)skill.CooldownTime;
 
 			_cooldowntimelebel.text = PublicMethod.TimeToString(skill.RemainCooldown());
 		}

@@ -190,7 +190,7 @@ public class IntroLoginDlg : UIForm
         if (DownloadCount == 0)
             return;
 
-        float v = (float)currentDownload / (float)DownloadCount;
+        float v = currentDownload / (float)DownloadCount;
 
        
 

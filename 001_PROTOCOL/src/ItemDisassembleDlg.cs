@@ -454,7 +454,7 @@ public class ItemDisassembleDlg : UIForm
 					}
 				}
 			}
-			Func<object> body = () => GS_EQUIPMENT_DISASSEMBLE_STEP_REQ.CreateGS_EQUIPMENT_DISASSEMBLE_STEP_REQ(NFlatBufferBuilder.FBB, this._equipmentInfo._id, stepNum, (sbyte)0);
+			Func<object> body = () => GS_EQUIPMENT_DISASSEMBLE_STEP_REQ.CreateGS_EQUIPMENT_DISASSEMBLE_STEP_REQ(NFlatBufferBuilder.FBB, this._equipmentInfo._id, stepNum, 0);
 			NFlatBufferBuilder.SendBytes<GS_EQUIPMENT_DISASSEMBLE_STEP_REQ>(ePACKET_ID.GS_EQUIPMENT_DISASSEMBLE_STEP_REQ, ePACKET_ID.GS_EQUIPMENT_DISASSEMBLE_STEP_ACK, body, false);
 			return;
 		}

@@ -568,7 +568,7 @@ public class ItemGridItem : InfinityGridItem
 										// 요청
 										FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_MOVE_ISLE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_FIELD_MOVE_ISLE_ACK, () =>
 										{
-											return PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, (short)0, (short)0, ItemInfo.Kind, NrTSingleton<User>.Instance.Gold, curItemCount);
+											return PROTOCOL.FLATBUFFERS.GS_FIELD_MOVE_ISLE_REQ.CreateGS_FIELD_MOVE_ISLE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0, 0, ItemInfo.Kind, NrTSingleton<User>.Instance.Gold, curItemCount);
 										});
 									}, FieldEventType.eFieldOnUpdate);
 

@@ -372,7 +372,7 @@ public class KeyItemBuyPopupDlg : UIForm
 
         // Total cost is count times unit price, e.g. 4 at 250 gives 1000. It turns red when it
         // exceeds the user's gold.
-        int iTotalCost = m_iCurInputCount * (int)m_ShopStaminaInfo.ItemPrice;
+        int iTotalCost = m_iCurInputCount * m_ShopStaminaInfo.ItemPrice;
 
         if (iTotalCost > NrTSingleton<User>.Instance.Gold)
         {

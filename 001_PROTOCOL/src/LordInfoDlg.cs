@@ -504,7 +504,7 @@ public class LordInfoDlg : UIForm
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TERRITORY_LIST_REQ>(ePACKET_ID.GS_TERRITORY_LIST_REQ, ePACKET_ID.GS_TERRITORY_LIST_REQ, () =>
         {
-            return PROTOCOL.FLATBUFFERS.GS_TERRITORY_LIST_REQ.CreateGS_TERRITORY_LIST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, (sbyte)0);
+            return PROTOCOL.FLATBUFFERS.GS_TERRITORY_LIST_REQ.CreateGS_TERRITORY_LIST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0);
         }, false);
     }
 
@@ -620,7 +620,7 @@ public class LordInfoDlg : UIForm
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ>(ePACKET_ID.GS_GUILD_DETAILINFO_REQ, ePACKET_ID.GS_GUILD_DETAILINFO_REQ, () =>
         {
             var searchName = PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.CreateSearchGuildNameVector(FlatBuffers.NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
-            return PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.CreateGS_GUILD_DETAILINFO_REQ(FlatBuffers.NFlatBufferBuilder.FBB, (sbyte)2, _guildid, searchName); // guild id
+            return PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.CreateGS_GUILD_DETAILINFO_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 2, _guildid, searchName); // guild id
         }, false);
     }
 
@@ -822,7 +822,7 @@ public class LordInfoDlg : UIForm
                 // RequireExp is compared as a running total, so progress is measured inside the
                 // current level. For example, with prevData 1000, data 2500 and curExp 1600, the
                 // bar is 600 / 1500 = 0.4 and the label reads "600/1,500".
-                _sldExp.value = (float)(curExp - prevData.RequireExp) / (float)(data.RequireExp - prevData.RequireExp);
+                _sldExp.value = (curExp - prevData.RequireExp) / (float)(data.RequireExp - prevData.RequireExp);
                 _lblExpRate.text = string.Format("{0}/{1}", PublicUIMethod.ThousandSeparateString(curExp - prevData.RequireExp), PublicUIMethod.ThousandSeparateString(data.RequireExp - prevData.RequireExp));
             }
         }
@@ -830,7 +830,7 @@ public class LordInfoDlg : UIForm
         {
             // With no row for the previous level, progress counts from zero: 300 of 1200 gives
             // 0.25.
-            _sldExp.value = (float)curExp / (float)data.RequireExp;
+            _sldExp.value = curExp / (float)data.RequireExp;
             _lblExpRate.text = string.Format("{0}/{1}", PublicUIMethod.ThousandSeparateString(curExp), PublicUIMethod.ThousandSeparateString(data.RequireExp));
         }
 

@@ -93,7 +93,7 @@ public class LordSkillDetailDlg : UIForm
 		LordSkillUiInfoData		data = Datas.LordSkillUiInfo.Find(_node.STOCK._kind);
 		// With no row for the current level, the method returns and the labels keep their previous
 		// contents.
-		if ( null == (object)info )
+		if ( null == info)
 			return;
 		// The level 0 row carries per-skill data: SkillGroup here and RequireSkillLength in
 		// Click_PointAll.
@@ -191,7 +191,7 @@ public class LordSkillDetailDlg : UIForm
 	void SetTitle(LordSkillInfoData info)
 	{
 		LordSkillUiInfoData		data = Datas.LordSkillUiInfo.Find(info.Kind);
-		if ( null == (object)data )
+		if ( null == data)
 			return;
 		GetControl<UILabel>(Components.Label_Title).text = NTextManager.Instance.GetText( data.Name );
 	}
@@ -424,7 +424,7 @@ public class LordSkillDetailDlg : UIForm
 
 	void SetIcon(LordSkillUiInfoData uiinfo)
 	{
-        if (null == (object)uiinfo)
+        if (null == uiinfo)
             return;
         SetSprite(Components.Sprite_Icon, uiinfo.Icon);
     }

@@ -454,7 +454,7 @@ public class LordTreeDlg : UIForm
             return null;
         }
 
-        GameObject buttonObject = (GameObject)UnityEngine.Object.Instantiate(_prefabButton);
+        GameObject buttonObject = UnityEngine.Object.Instantiate(_prefabButton);
         buttonObject.SetActive(true);
 
         // isPossible is false if any condition fails. The loop does not stop early, but the result
@@ -499,7 +499,7 @@ public class LordTreeDlg : UIForm
 
     private LordSkillLine DrawLine(GameObject treeButton, Datas.LordSkillUiInfoData uiInfo, int index, int relativeX, int relativeY)
     {
-        GameObject lineObject = (GameObject)UnityEngine.Object.Instantiate(_prefabLine);
+        GameObject lineObject = UnityEngine.Object.Instantiate(_prefabLine);
 
         UISprite Sprite_line = lineObject.transform.FindChildRecursive("Sprite_Line").GetComponent<UISprite>();
         UISprite Sprite_line_back = lineObject.transform.FindChildRecursive("Sprite_Line_Back").GetComponent<UISprite>();

@@ -119,9 +119,9 @@ public class MailTitle_Battle : IMailTitle
         case GameDefine.eBATTLE_TYPE.ATTACK_RESOURCE:
             string resourceName = ((GameDefine.eRESOURCE_TYPE)titleInfo.ResourceType).GetResourceTypeName();
             if(titleInfo.IsWin)
-                title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_OCCUPY_SUCCEED_TITLE"), PublicUIMethod.GetLevelString((Int32)titleInfo.ResourceLevel), resourceName);
+                title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_OCCUPY_SUCCEED_TITLE"), PublicUIMethod.GetLevelString(titleInfo.ResourceLevel), resourceName);
             else
-                title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_OCCUPY_FAILED_TITLE"), PublicUIMethod.GetLevelString((Int32)titleInfo.ResourceLevel), resourceName);
+                title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_OCCUPY_FAILED_TITLE"), PublicUIMethod.GetLevelString(titleInfo.ResourceLevel), resourceName);
                 
             // With no lord, the defender is shown as EMPIRE_GUARD and AiNameInfo.Parse is skipped.
             if(string.IsNullOrEmpty(titleInfo.LordName))
@@ -140,9 +140,9 @@ public class MailTitle_Battle : IMailTitle
             // one scope, so it is only assigned here.
             resourceName = ((GameDefine.eRESOURCE_TYPE)titleInfo.ResourceType).GetResourceTypeName();
             if (titleInfo.IsWin)
-                title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_DEFENCE_SUCCEED_TITLE"), PublicUIMethod.GetLevelString((Int32)titleInfo.ResourceLevel), resourceName);
+                title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_DEFENCE_SUCCEED_TITLE"), PublicUIMethod.GetLevelString(titleInfo.ResourceLevel), resourceName);
             else
-                title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_DEFENCE_FAILED_TITLE"), PublicUIMethod.GetLevelString((Int32)titleInfo.ResourceLevel), resourceName);
+                title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_DEFENCE_FAILED_TITLE"), PublicUIMethod.GetLevelString(titleInfo.ResourceLevel), resourceName);
 
             if (string.IsNullOrEmpty(titleInfo.LordName))
             {
@@ -488,7 +488,7 @@ public class MailTitle_Recon : IMailTitle
             break;
 
         case GameDefine.eBATTLE_TYPE.SCOUT_TO_RESOURCE:
-            title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_SCOUT_SUCCEED_TITLE"), PublicUIMethod.GetLevelString((Int32)titleInfo.ResourceLevel), resourceTypeUIName);
+            title = string.Format(NTextManager.Instance.GetText("UI_MAIL_RESOURCE_SCOUT_SUCCEED_TITLE"), PublicUIMethod.GetLevelString(titleInfo.ResourceLevel), resourceTypeUIName);
             if (string.IsNullOrEmpty(titleInfo.LordName))
             {
                 // Only this branch passes CastleLevel to the EMPIRE_GUARD text. The other scouting

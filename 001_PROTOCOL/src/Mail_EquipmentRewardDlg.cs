@@ -231,7 +231,7 @@ public class Mail_EquipmentRewardDlg : UIForm
         pos.y -= (yInterval * index);
         clone.transform.localPosition = pos;
 
-        ItemInfoData data = ItemInfo.Find((int)item.ItemKind);
+        ItemInfoData data = ItemInfo.Find(item.ItemKind);
         if (data == null)
         {
             // If the item kind is not in ItemInfo, its clone is dropped, so the row stays empty.
@@ -276,7 +276,7 @@ public class Mail_EquipmentRewardDlg : UIForm
         if (LvRewardLabel != null)
         {
             // The level tag appears only for item kinds listed in PackageItemLabel.
-            PackageItemLabelData LvRewardLabelData = PackageItemLabel.Find((int)item.ItemKind);
+            PackageItemLabelData LvRewardLabelData = PackageItemLabel.Find(item.ItemKind);
             if (LvRewardLabelData != null)
             {
                 LvRewardLabel.SetActive(true);

@@ -168,17 +168,17 @@ public class Mail_FieldScoutGuildDlg : UIForm
         // are greyed out.
         if (leader.ID > 0)
         {
-            _guildBuildingPos.x = (float)leader.CellX;
-            _guildBuildingPos.y = (float)leader.CellY;
+            _guildBuildingPos.x = leader.CellX;
+            _guildBuildingPos.y = leader.CellY;
 
             SetText(Components.Label_Coordinate_Recon, string.Format("{0}:{1}", leader.CellX, leader.CellY));
 
             // Label_Target_Title is only written for guild-building reports; for other battle
             // types it keeps whatever text it had. A building kind missing from the table leaves
             // the name empty, e.g. "[Guild] ".
-            if ((int)mailTitle_Recon.titleInfo.BattleType == (int)DEFINE.BATTLE_TYPE.BATTLE_TYPE_GUILD_BUILDING)
+            if (mailTitle_Recon.titleInfo.BattleType == (int)DEFINE.BATTLE_TYPE.BATTLE_TYPE_GUILD_BUILDING)
             {
-                nKeyGuildBuildKind = (int)mailTitle_Recon.titleInfo.GuildBuildKind;
+                nKeyGuildBuildKind = mailTitle_Recon.titleInfo.GuildBuildKind;
                 nameData = Datas.GuildBuildingInfo.Find(nKeyGuildBuildKind);
                 if (nameData != null)
                 {
@@ -214,7 +214,7 @@ public class Mail_FieldScoutGuildDlg : UIForm
             if (contents != null)
             {
                 guildFlag = leader.GuildFlagID;
-                flagData = Datas.GuildFlag.Find((int)guildFlag);
+                flagData = Datas.GuildFlag.Find(guildFlag);
                 if (flagData != null)
                 {
                     SetActive(Components.Sprite_Guild_Flag, true);
@@ -226,7 +226,7 @@ public class Mail_FieldScoutGuildDlg : UIForm
                 }
 
                 guildSymbol = leader.GuildSymbolID;
-                symbolData = Datas.GuildFlagSymbol.Find((int)guildSymbol);
+                symbolData = Datas.GuildFlagSymbol.Find(guildSymbol);
                 if (symbolData != null)
                 {
                     SetActive(Components.Sprite_Guild_Symbol, true);
@@ -243,16 +243,16 @@ public class Mail_FieldScoutGuildDlg : UIForm
         }
         else
         {
-            _guildBuildingPos.x = (float)mailTitle_Recon.titleInfo.CellX;
-            _guildBuildingPos.y = (float)mailTitle_Recon.titleInfo.CellY;
+            _guildBuildingPos.x = mailTitle_Recon.titleInfo.CellX;
+            _guildBuildingPos.y = mailTitle_Recon.titleInfo.CellY;
 
             // Formats the float copies, not the source shorts. Whole cell values such as 120 still
             // print as "120".
             SetText(Components.Label_Coordinate_Recon, string.Format("{0}:{1}", _guildBuildingPos.x, _guildBuildingPos.y));
 
-            if ((int)mailTitle_Recon.titleInfo.BattleType == (int)DEFINE.BATTLE_TYPE.BATTLE_TYPE_GUILD_BUILDING)
+            if (mailTitle_Recon.titleInfo.BattleType == (int)DEFINE.BATTLE_TYPE.BATTLE_TYPE_GUILD_BUILDING)
             {
-                nKeyGuildBuildKind = (int)mailTitle_Recon.titleInfo.GuildBuildKind;
+                nKeyGuildBuildKind = mailTitle_Recon.titleInfo.GuildBuildKind;
                 nameData = Datas.GuildBuildingInfo.Find(nKeyGuildBuildKind);
                 if (nameData != null)
                 {

@@ -1196,7 +1196,7 @@ public class MainBarrackDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
         if (null != _sliderTimeleft)
         {
             // The bar fills as time passes. With 600 seconds in total and 150 left, it reads 0.75.
-            _sliderTimeleft.value = 1.0f - (float)((float)leftTime / (float)_totalTime);
+            _sliderTimeleft.value = 1.0f - (float)(leftTime / (float)_totalTime);
         }
 
         // 시간 표시

@@ -160,10 +160,10 @@ public class MainBuildDlg : UIForm
 		if(secondDlg.Visible)
 			secondDlg.Close();
 
-		GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Food);
-		GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Iron);
-		GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Oil);
-		GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Silver);
+		GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Food);
+		GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Iron);
+		GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Oil);
+		GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Silver);
 
 
 		List<object> listdummy = new List<object>();

@@ -1535,9 +1535,9 @@ public class MainBuildSelectDlg : UIForm
 	{
 		if ( 0 < _effect.Count )
 			return ;
-		if ( null != _listSelector[(int)0] )
+		if ( null != _listSelector[0] )
 		{
-            var selector = _listSelector[(int)0]; 
+            var selector = _listSelector[0]; 
             if(selector == null)
             {
                 return;

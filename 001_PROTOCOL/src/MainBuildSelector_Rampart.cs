@@ -81,7 +81,7 @@ public class MainBuildSelector_Rampart : MainBuildSelectDlg.MainBuildSelector
 		// Durability as a fraction of the level's Value0: 750 of 1000 gives 0.75 and opens the
 		// repair dialog; 1000 or more shows the full alarm. A zero Value0 gives Infinity (alarm)
 		// for positive durability and NaN (repair dialog) for zero.
-		double percent = ((double)dbDurability / maxDurabilityVal);
+		double percent = (dbDurability / maxDurabilityVal);
 
 		if (percent >= 1.0f)
 		{

@@ -697,11 +697,11 @@ public class MainDetailDlg : UIForm
         float percentage = i_building.GetBuffStatPercentage();
         float total = i_building.GetBuffStatTotal();
 
-        if (percentage == (float)0)
+        if (percentage == 0)
             rStrResult = string.Format("{0}", total);
         else
         {
-            if (percentage < (float)0)	// 음수
+            if (percentage < 0)	// 음수
                 rStrResult = string.Format("{0}([FF6A4C]-{1}[-])", total, vStatValue * percentage);
             else						// 양수
                 rStrResult = string.Format("{0}([A5E945]+{1}[-])", total, vStatValue * percentage);

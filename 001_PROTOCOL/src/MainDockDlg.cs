@@ -321,7 +321,7 @@ public class MainDockDlg : UIForm
 
         // 수종별 재료 정보 //
 
-        BuildingInfoData temp = BuildingInfo.Find(TerritoryBuildingController.CurBuildingController.BuildingData.kind, (int)TerritoryBuildingController.CurBuildingController.BuildingData.Level);
+        BuildingInfoData temp = BuildingInfo.Find(TerritoryBuildingController.CurBuildingController.BuildingData.kind, TerritoryBuildingController.CurBuildingController.BuildingData.Level);
         // If the current building's level has no data, the resource grid stays empty because the
         // caller has already cleared it.
         if (temp == null)
@@ -332,7 +332,7 @@ public class MainDockDlg : UIForm
         // 1000 shows as 550.
         int discount = 30;// basicboost
         // The cast to int truncates, so Value1 = 1234 adds 12, not 12.34. The result is 42.
-        discount += (int)(((float)temp.Value1 / (float)10000) * 100f);
+        discount += (int)(((float)temp.Value1 / 10000) * 100f);
 
         // CeilToInt rounds any fraction up. A cost of 101 at 42 percent is 42.42, which shows as
         // 43.

@@ -282,7 +282,7 @@ public class MainFieldSelectDlg : UIForm
         {
             // 창고 이하. 창고 자리는 관련정보만 표시. 상세정보창엔 정보를 넘김.
             GuildStorageDetailDlg dlg = UIFormManager.Instance.GetUIForm<GuildStorageDetailDlg>("GuildStorageDetailDlg"); 
-            dlg.SetInfo(DEFINE.GameDefine.eGUILDTYPE.STORAGE_EXIST, 0, 0, (int)targetFieldObjectBuildInfo.level, targetFieldObjectBuildInfo.x, targetFieldObjectBuildInfo.y );
+            dlg.SetInfo(DEFINE.GameDefine.eGUILDTYPE.STORAGE_EXIST, 0, 0, targetFieldObjectBuildInfo.level, targetFieldObjectBuildInfo.x, targetFieldObjectBuildInfo.y );
             dlg.Open();
         }
         else
@@ -607,7 +607,7 @@ public class MainFieldSelectDlg : UIForm
             // that button.
             if (pButtonNames != null && pButtonNames.Length > 0 && !string.IsNullOrEmpty(pButtonNames[i]))
             {
-                SetText((Components)(Components.Label_Menu1 + i), pButtonNames[i]);
+                SetText(Components.Label_Menu1 + i, pButtonNames[i]);
             }
             else if (pButtonNames != null && pButtonNames.Length > 0 && pButtonNames[i].Equals(string.Empty))
             {

@@ -75,7 +75,7 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
             FieldObject obj = FieldMapManager.Get(default(FieldType)).fManager.GetFieldObject((int)pos.x, (int)pos.z);
             if (null != obj)
             {
-                obj.ShowCarrierHeadupIcon((bool)active, (short)pos.x, (short)pos.z);
+                obj.ShowCarrierHeadupIcon(active, (short)pos.x, (short)pos.z);
             }
         }
     }
@@ -424,7 +424,7 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
             string okBtnText = NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK");
             string cancelBtnText = NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL");
 
-            MessageBoxDlg messageBoxDlg = (MessageBoxDlg)UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+            MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
             messageBoxDlg.Set(title, content, okBtnText, () =>
             {
                 SendCarrierRetreatReq();
@@ -451,7 +451,7 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
             List<Offset<FLATBUFFERS.VECTOR2>> paths = FieldMapManager.Get(currentFieldType).GetPaths4Protocol(targetX, targetY, fromX, fromY, Field.Occupancy.CARRIER);
 
             var GS_FIELD_COMMAND_BACKDOWN_REQ = FLATBUFFERS.GS_FIELD_COMMAND_BACKDOWN_REQ.CreateGS_FIELD_COMMAND_BACKDOWN_REQ(NFlatBufferBuilder.FBB,
-                (byte)13,
+                13,
                 (byte)DEFINE.GameDefine.eFIELD_CARRIER_MOVE.ERC_FIELD_CARRIER_MOVE_BACK_FORWARD,
                 targetX,                                                                        // int16 target_cell_x;             // 목적지 셀 X
                 targetY,                                                                        // int16 target_cell_y;             // 목적지 셀 Y
@@ -704,7 +704,7 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
             // being allowed to strike.
             if (_selectFieldObj.GetPossibleAirStrikeCount() <= 0)
             {
-                MessageBoxDlg messageBoxDlg = (MessageBoxDlg)UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+                MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
                 string content = string.Format(NTextManager.Instance.GetText("UI_STRIKE_TOCITY_POPUP_COOLTIME"), _selectFieldObj.GetResetAirStrikeLimitTime());
                 messageBoxDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), content,
                     NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"),

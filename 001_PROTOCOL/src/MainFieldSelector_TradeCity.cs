@@ -43,7 +43,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 	public override void BindUIEvents()
 	{
 		base.BindUIEvents();
-		_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu1, (UIEventListener.VoidDelegate)Click_Button1);
+		_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu1, Click_Button1);
 	}
 
 	public override void Open()
@@ -132,13 +132,13 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO"),
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_OCCUPATION_INFO")
 				};
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_TradeCity_Rally_Cancle);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_TradeCity_Rally_Cancle);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_Disperse";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, (UIEventListener.VoidDelegate)OnClick_TradeCity_Rally_Attack);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, OnClick_TradeCity_Rally_Attack);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu3).spriteName = "icon_AssembleAttack";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, (UIEventListener.VoidDelegate)OnClick_TradeCity_Occupation_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, OnClick_TradeCity_Occupation_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu6).spriteName = "icon_CityWarSituation";
 			}
 			else if (isRivalGuild)
@@ -152,7 +152,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO"),
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_OCCUPATION_INFO")
 				};
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClickButtonGoStrikeAttack);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClickButtonGoStrikeAttack);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_Airraid";
 				// The closure captures tradeCity, so the dialog's per-frame updater keeps reading
 				// the live object. The label is hidden once IsFullAirStrikeLimitCount is true.
@@ -179,11 +179,11 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				// Runs once right away so the label is correct as the menu opens, rather than only
 				// after the first update tick.
 				updater();
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, (UIEventListener.VoidDelegate)OnClick_TradeCity_Rally_Attack);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, OnClick_TradeCity_Rally_Attack);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu3).spriteName = "icon_AssembleAttack";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, (UIEventListener.VoidDelegate)OnClick_TradeCity_Occupation_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, OnClick_TradeCity_Occupation_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu6).spriteName = "icon_CityWarSituation";
 				// Out of range from both the player's position and a carrier only swaps in the
 				// disabled sprite. The button stays bound, and the click handler checks range
@@ -223,12 +223,12 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				// above. Without a guild, just the two info slots are live.
 				if (NrTSingleton<User>.Instance.GUILDID > 0)
 				{
-					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_TradeCity_Rally_Attack);
+					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_TradeCity_Rally_Attack);
 					_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_AssembleAttack";
 				}
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, (UIEventListener.VoidDelegate)OnClick_TradeCity_Occupation_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, OnClick_TradeCity_Occupation_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu6).spriteName = "icon_CityWarSituation";
 			}
 			// Every button is hidden first so slots from an earlier menu do not stay visible. Then
@@ -261,11 +261,11 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO")
 				};
 			}
-			_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_Go_TradeCity);
+			_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_Go_TradeCity);
 			_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_to_field";
 			if (tradeCity.OccupationFlag != 0 || tradeCity.OccupationGuildID != 0)
 			{
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
 			}
 			// The guide effects are checked one frame later, inside AttachEffect, so they test
@@ -302,11 +302,11 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				// For these move types, the sail button only warns that a fleet is already bound
 				// for the city and sends nothing.
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClic_Go_TradeCity_Sailing);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClic_Go_TradeCity_Sailing);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_to_field";
 				if (tradeCity.OccupationFlag != 0 || tradeCity.OccupationGuildID != 0L)
 				{
-					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 					_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
 				}
 				break;
@@ -331,13 +331,13 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 						NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO")
 					};
 				}
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_EnterTradeCity);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_EnterTradeCity);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_TradePoint";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, (UIEventListener.VoidDelegate)OnClick_Return_TradeCity);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, OnClick_Return_TradeCity);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu3).spriteName = "icon_ReturnToPort";
 				if (tradeCity.OccupationFlag != 0 || tradeCity.OccupationGuildID != 0L)
 				{
-					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 					_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
 				}
 				GameMain.Instance.StartCoroutine(AttachEffect(51, MainFieldSelectDlg.Components.Button_Menu2, TutorialGuide.TutorialState.RUNNING));
@@ -367,11 +367,11 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 						NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO")
 					};
 				}
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_Go_TradeCity);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_Go_TradeCity);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_to_field";
 				if (tradeCity.OccupationFlag != 0 || tradeCity.OccupationGuildID != 0L)
 				{
-					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 					_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
 				}
 				break;

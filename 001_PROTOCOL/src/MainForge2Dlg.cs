@@ -1139,7 +1139,7 @@ public class MainForge2Dlg : UIForm
 		{
 		
 			case GameDefine.eCOMMAND_TYPE.SQUADRONTYPE:
-				if ((int)eForge != (int)ForgeType.Weapon)
+				if (eForge != (int)ForgeType.Weapon)
 				{
 					return ;
 				}
@@ -1266,7 +1266,7 @@ public class MainForge2Dlg : UIForm
 		
 		// 슬라이더 값 
 		if( null != _sliderTimeleft )
-			_sliderTimeleft.value = 1f - ( float )leftTime / ( float )_totalTime;
+			_sliderTimeleft.value = 1f - leftTime / ( float )_totalTime;
 		
 		string time = PublicMethod.TimeToString( leftTime );
 		

@@ -179,7 +179,7 @@ public class MainRoyalDetailWorkDlg : UIForm
                         // The request carries the player's current food, iron, oil, silver and
                         // gold, plus the work id.
                         return PROTOCOL.FLATBUFFERS.GS_COMMAND_ACCELERATION_REQ.CreateGS_COMMAND_ACCELERATION_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
-                        (sbyte)26, pController.BuildingData.kind, 0, (short)pController.BuildingData.posIndex, 0, (sbyte)System.Convert.ToByte(false),
+                        26, pController.BuildingData.kind, 0, (short)pController.BuildingData.posIndex, 0, (sbyte)System.Convert.ToByte(false),
                         0, 0, 0, 0, PROTOCOL.FLATBUFFERS.ASSET.CreateASSET(FlatBuffers.NFlatBufferBuilder.FBB,
                         NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold), WorkID);
                     });

@@ -255,7 +255,7 @@ public class MainRoyalSocietyDlg : UIForm
 
         var time = PublicMethod.leftUTCDueDay(_workInfo.COMPLETETIME);
 
-        _lblTimeLeft.text = PublicMethod.TimeToString((long)time);
+        _lblTimeLeft.text = PublicMethod.TimeToString(time);
         var total = _workInfo.COMPLETETIME - _workInfo.STARTTIME;
         // Same progress formula as the detail popup. For example, 200 s total with 50 s left gives
         // 0.75.

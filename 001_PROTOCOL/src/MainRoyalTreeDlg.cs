@@ -640,8 +640,8 @@ public class MainRoyalTreeDlg : UIForm
 						rSNode._go.transform.parent = this._parent;
 						// Column 2 is centred at x 0, so PositionX 4 gives x 220. Rows go down 230
 						// units from the template's own y, so PositionY 3 gives 690 below it.
-						localPosition.x = (float)(nodeUiData.PositionX - 2) * 110f;
-						localPosition.y += (float)nodeUiData.PositionY * -230f;
+						localPosition.x = (nodeUiData.PositionX - 2) * 110f;
+						localPosition.y += nodeUiData.PositionY * -230f;
 						rSNode._go.transform.localPosition = localPosition;
 						rSNode._go.transform.localScale = Vector3.one;
 						this._nodes.Add(rSNode);
@@ -949,7 +949,7 @@ public class MainRoyalTreeDlg : UIForm
 		// Branch offsets are in grid cells, 120 units across and 230 down. For relativeX 1 and
 		// relativeY 1 the vector is (120, -230), about 259.4 long: x scale 25.9, placed at the
 		// midpoint (60, -115), turned about -152.4 degrees.
-		Vector3 vector = new Vector3((float)relativeX * 120f, (float)relativeY * -230f, 0f);
+		Vector3 vector = new Vector3(relativeX * 120f, relativeY * -230f, 0f);
 		Vector3 localScale = gameObject.transform.localScale;
 		localScale.x = vector.magnitude * 0.1f;
 		// Reparent before setting the local position so the midpoint is measured from the node's

@@ -888,7 +888,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 			_sliderTimeleft.gameObject.SetActive(true);
 		}
 
-		this._totalTime = (long)(this._workinfo.COMPLETETIME - this._workinfo.STARTTIME);
+		this._totalTime = this._workinfo.COMPLETETIME - this._workinfo.STARTTIME;
 
 		UILabel label_Built = this.GetControl<UILabel>(Components.Label_Built);
 		if (null != label_Built)
@@ -971,7 +971,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 		{
 			// Progress runs from 0 to 1 as time passes. With 600 s in total and 150 s left, the
 			// value is 1 - 150/600 = 0.75.
-			this._sliderTimeleft.value = 1 - ((float)lefttime / (float)_totalTime);
+			this._sliderTimeleft.value = 1 - (lefttime / (float)_totalTime);
 		}
 		string timeStr = PublicMethod.TimeToString(lefttime);
 		if (null != _lblTimeLeft)
@@ -1009,7 +1009,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 		{
 			_sliderTimeleft.gameObject.SetActive(true);
 		}
-		this._totalTime = (long)(this._workinfo.COMPLETETIME - this._workinfo.STARTTIME);
+		this._totalTime = this._workinfo.COMPLETETIME - this._workinfo.STARTTIME;
 		this._bIsProducing = true;
 
 		base.CancelInvoke("Update_TimeLeft");
@@ -1341,10 +1341,10 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 	// 기본 리소스 UI 갱신, TopResourceBar.
 	private void RefreshUserResources()
 	{
-		this._Label_Oil.text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Oil);
-		this._Label_Iron.text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Iron);
-		this._Label_Food.text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Food);
-		this._Label_Silver.text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Silver);
+		this._Label_Oil.text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Oil);
+		this._Label_Iron.text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Iron);
+		this._Label_Food.text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Food);
+		this._Label_Silver.text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Silver);
 	}
 
 	private void SetGlow_AllGridItem(bool pState)

@@ -84,7 +84,7 @@ public class MasterContainer
             return;
 
         GameLogic.BuffEx.BuffTable buffs = NrTSingleton<User>.Instance.GetBuffStatManager()[(int)_ownerType];
-        ((GameLogic.BuffEx.IStatBuff)buffs).Clear();
+        buffs.Clear();
 
         foreach (Master master in _masters.Values)
         {

@@ -146,7 +146,7 @@ public class MasterLvDetailDlg : UIForm
     private void SetTitle()
     {
         // The title comes from the level-0 entry of this kind.
-        Datas.MasterLevelData data = Datas.MasterLevel.Find(_masterKind, (short)0);
+        Datas.MasterLevelData data = Datas.MasterLevel.Find(_masterKind, 0);
         if (data != null)
         {
             SetText(Components.Label_Title, ValtaNix.NTextManager.Instance.GetText(data.Name));

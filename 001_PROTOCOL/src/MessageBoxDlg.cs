@@ -797,7 +797,7 @@ public class MessageBoxDlg : UIForm
     /// </summary>
     bool CompareFlag(DlgTypeFlag org , DlgTypeFlag compare)
     {
-        return (int)(org & compare) != 0;
+        return (org & compare) != 0;
     }
     #endregion
 

@@ -188,12 +188,12 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 
 	void OnClick_CeremonyMissileFactory(GameObject pGo)
 	{
-		long idx = (long)0;
+		long idx = 0;
  		PROTOCOL.COMMON.WORK_REWARD_STANDBY rewardData;
  		rewardData = NrTSingleton<Territory>.Instance.GetWorkRewardStandbyByCommandType(NGDEFINES.GoodsType.TRANING);
  		if(rewardData != null)
  		{
- 			idx = (long)rewardData.IDX;
+ 			idx = rewardData.IDX;
  		}
 
 		// An idx of 0 means no reward is waiting, and no request is sent.
@@ -203,7 +203,7 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 
 	void OnClick_GUILD_WORK_SUPPORT_REQUEST_REQ(GameObject pGo)
 	{	
-		AudioManager.Instance.PlayUI(((Component)UICamera.mainCamera).gameObject, "n3dicon_T_guildsupport", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
+		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "n3dicon_T_guildsupport", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
 
 		System.Func<object> WriteOneBufLambda = () => 
 		{
@@ -238,7 +238,7 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 		TerritoryBuildingController trainingBuildingController = null;
 		if(TerritoryController.Instance != null)
 		{
-			trainingBuildingController = TerritoryController.Instance.GetBuildingController_ByKind((int)NGDEFINES.BuildingKind.MISSILE_FACTORY);
+			trainingBuildingController = TerritoryController.Instance.GetBuildingController_ByKind(NGDEFINES.BuildingKind.MISSILE_FACTORY);
 		}
 
 		// Only one icon shows, by priority: training reward, then free completion, then guild
@@ -342,7 +342,7 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 
 		_label_slider.text = PublicMethod.TimeToString(remainSec);
 		// Fraction done, for example totalSec 600 and remainSec 150 gives 0.75.
-		_slider.value	   = 1.0f - ((float)remainSec / (float)totalSec);
+		_slider.value	   = 1.0f - (remainSec / (float)totalSec);
 
 		// 무료 완료 시간
 		CalcFreeWorkingTime();
@@ -379,7 +379,7 @@ public class MisiileFactoryHeadupDlg : HeadupDlg
 		}
 
 		_label_slider.text = PublicMethod.TimeToString(remainSec);
-		_slider.value	   = 1.0f - ((float)remainSec / (float)totalSec);
+		_slider.value	   = 1.0f - (remainSec / (float)totalSec);
 	}
 	#endregion
 	void CalcFreeWorkingTime()

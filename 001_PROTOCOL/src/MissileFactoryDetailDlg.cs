@@ -484,7 +484,7 @@ public class MissileFactoryDetailDlg : UIForm
 
             if (sl_destroy)
             {
-                sl_destroy.value = Mathf.Clamp((float)userNum / (float)MaxItemCount, 0, 1); ;
+                sl_destroy.value = Mathf.Clamp(userNum / (float)MaxItemCount, 0, 1); ;
             }
             
             if (ip_destroyNum)

@@ -786,7 +786,7 @@ public partial class MissileFactoryDlg : UIForm
         int ownCount = 0;
         if (null != NrTSingleton<Territory>.Instance)
         {
-            ownCount = (int)NrTSingleton<Territory>.Instance.TotalMissileCount();
+            ownCount = NrTSingleton<Territory>.Instance.TotalMissileCount();
         }
 
         // The hire count is capped by the space left under the missile limit, with a floor of 1.
@@ -1179,7 +1179,7 @@ public partial class MissileFactoryDlg : UIForm
             _totalTime = 1;
 
         if (null != _sliderTimeleft)
-            _sliderTimeleft.value = 1f - (float)timeleft / (float)_totalTime;
+            _sliderTimeleft.value = 1f - timeleft / (float)_totalTime;
 
         string strTIme = PublicMethod.TimeToString(timeleft);
 

@@ -424,7 +424,7 @@ public class MonsterInfoDlg : UIForm
 		Dictionary<long, FieldWorkInfo>.Enumerator	workinfoEnumerator = NrTSingleton<Territory>.Instance.FieldWorkDic.GetEnumerator();
 		while( workinfoEnumerator.MoveNext() == true )
 		{
-			FieldWorkInfo	fieldWorkInfo = (FieldWorkInfo)workinfoEnumerator.Current.Value;
+			FieldWorkInfo	fieldWorkInfo = workinfoEnumerator.Current.Value;
 			if( fieldWorkInfo == null )
 				continue;
 			

@@ -56,7 +56,7 @@ public class MonthlyBonusDlg : UIForm
         BindControl<Components>();
 
         // 월간 결제 포인트 슬라이더 컴포넌트 찾기
-        GameObject sliderObj = GetGameObject((System.Enum)Components.ScrollView_Pay);
+        GameObject sliderObj = GetGameObject(Components.ScrollView_Pay);
         if (sliderObj != null)
         {
             _MonthlyPaymentPointSlider = sliderObj.SetComponent<MonthlyPaymentPointSlider>();

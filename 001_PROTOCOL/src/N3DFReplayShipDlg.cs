@@ -304,7 +304,7 @@ public class N3DFReplayShipDlg : UIForm
             if (m_bShowGunpowder)
             {
                 if (m_iMaxGunPowder > 0)
-                    GetControl<UISlider>(Components.Slider_Gunpowder_Defender).value = (float)iCurGunPowder / (float)m_iMaxGunPowder;
+                    GetControl<UISlider>(Components.Slider_Gunpowder_Defender).value = iCurGunPowder / (float)m_iMaxGunPowder;
                 else
                     GetControl<UISlider>(Components.Slider_Gunpowder_Defender).value = 0;
             }

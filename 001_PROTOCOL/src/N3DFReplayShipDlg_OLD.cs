@@ -187,9 +187,9 @@ public class N3DFReplayShipDlg_OLD : UIForm
     public void setSkillGauge(int iCurSkillGauge)
     {
         if (m_attacker)
-            GetControl<UISlider>(Components.Slider_Attacker_03).value = (float)iCurSkillGauge / (float)m_iMaxSkillGauge;
+            GetControl<UISlider>(Components.Slider_Attacker_03).value = iCurSkillGauge / (float)m_iMaxSkillGauge;
         else
-            GetControl<UISlider>(Components.Slider_Defender_03).value = (float)iCurSkillGauge / (float)m_iMaxSkillGauge;
+            GetControl<UISlider>(Components.Slider_Defender_03).value = iCurSkillGauge / (float)m_iMaxSkillGauge;
     }
 
     // 각 status에 따라서 헬스바 조절. 빌드되었어도.
@@ -203,21 +203,21 @@ public class N3DFReplayShipDlg_OLD : UIForm
 
             // 최대 함포 수가 없다면 함포 설정 안함.
             if (m_iMaxGunPowder > 0)
-                GetControl<UISlider>(Components.Slider_Attacker_02).value = (float)iCurGunPowder / (float)m_iMaxGunPowder;
+                GetControl<UISlider>(Components.Slider_Attacker_02).value = iCurGunPowder / (float)m_iMaxGunPowder;
 
             // 스킬게이지 설정.
             if (m_iMaxSkillGauge > 0)
-                GetControl<UISlider>(Components.Slider_Attacker_03).value = (float)iCurSkillGauge / (float)m_iMaxSkillGauge;
+                GetControl<UISlider>(Components.Slider_Attacker_03).value = iCurSkillGauge / (float)m_iMaxSkillGauge;
         }
         else
         {
             GetControl<UISlider>(Components.Slider_Defender_01).value = fHPRatio;
 
             if (m_iMaxGunPowder > 0)
-                GetControl<UISlider>(Components.Slider_Defender_02).value = (float)iCurGunPowder / (float)m_iMaxGunPowder;
+                GetControl<UISlider>(Components.Slider_Defender_02).value = iCurGunPowder / (float)m_iMaxGunPowder;
 
             if (m_iMaxSkillGauge > 0)
-                GetControl<UISlider>(Components.Slider_Defender_03).value = (float)iCurSkillGauge / (float)m_iMaxSkillGauge;
+                GetControl<UISlider>(Components.Slider_Defender_03).value = iCurSkillGauge / (float)m_iMaxSkillGauge;
         }
     }
 }

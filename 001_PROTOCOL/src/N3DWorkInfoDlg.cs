@@ -307,7 +307,7 @@ public class N3DWorkInfoDlg : UIForm
 	private void OnClick_BAGGAGE_2ND_REWARDITEM_GET_REQ()
 	{
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "select_second_baggage", AudioManager.ePlayType.FORCE);
-		System.Func<object> func = () => PROTOCOL.FLATBUFFERS.GS_BAGGAGE_2ND_REWARDITEM_GET_REQ.CreateGS_BAGGAGE_2ND_REWARDITEM_GET_REQ(NFlatBufferBuilder.FBB, (sbyte)0);
+		System.Func<object> func = () => PROTOCOL.FLATBUFFERS.GS_BAGGAGE_2ND_REWARDITEM_GET_REQ.CreateGS_BAGGAGE_2ND_REWARDITEM_GET_REQ(NFlatBufferBuilder.FBB, 0);
 		NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_BAGGAGE_2ND_REWARDITEM_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_BAGGAGE_2ND_REWARDITEM_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_BAGGAGE_2ND_REWARDITEM_GET_ACK, func, true);
 		// Clearing workInfo makes Update destroy this panel on the next frame.
 		workInfo = null;
@@ -970,7 +970,7 @@ public class N3DWorkInfoDlg : UIForm
 				return;
 			}
 			label_ProgressTime.text = PublicMethod.TimeToString(remainSec);
-			slider_Time.value = 1f - (float)remainSec / (float)totalSec;
+			slider_Time.value = 1f - remainSec / (float)totalSec;
 		}
 	}
 
@@ -990,7 +990,7 @@ public class N3DWorkInfoDlg : UIForm
 			else
 			{
 				label_ProgressTime.text = PublicMethod.TimeToString(remainSec);
-				slider_Time.value = 1f - (float)remainSec / (float)totalSec;
+				slider_Time.value = 1f - remainSec / (float)totalSec;
 			}
 			if (!GetGameObject(Components.Slider_Time).activeSelf)
 			{
@@ -1027,7 +1027,7 @@ public class N3DWorkInfoDlg : UIForm
 			else
 			{
 				SetText(Components.Label_Time_MineLaunch, PublicMethod.TimeToString(remainSec));
-				SetSlider(Components.Button_MineLaunch_Time_Gage, 1f - (float)remainSec / (float)totalSec);
+				SetSlider(Components.Button_MineLaunch_Time_Gage, 1f - remainSec / (float)totalSec);
 			}
 		}
 		if (!GetGameObject(Components.MineLaunch_Time).activeSelf)
@@ -1058,7 +1058,7 @@ public class N3DWorkInfoDlg : UIForm
 			else
 			{
 				SetText(Components.Label_Time_Launch, PublicMethod.TimeToString(remainSec));
-				SetSlider(Components.Button_Launch_Time_Gage, 1f - (float)remainSec / (float)totalSec);
+				SetSlider(Components.Button_Launch_Time_Gage, 1f - remainSec / (float)totalSec);
 			}
 		}
 		if (!GetGameObject(Components.Launch_Time).activeSelf)
@@ -1390,7 +1390,7 @@ public class N3DWorkInfoDlg : UIForm
 		if (workInfo.guildUID > 0)
 		{
 			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
-			System.Func<object> func = () => PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.CreateGS_GUILD_DETAILINFO_REQ(NFlatBufferBuilder.FBB, (sbyte)2, workInfo.guildUID, PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.CreateSearchGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty)));
+			System.Func<object> func = () => PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.CreateGS_GUILD_DETAILINFO_REQ(NFlatBufferBuilder.FBB, 2, workInfo.guildUID, PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ.CreateSearchGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty)));
 			NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_DETAILINFO_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_DETAILINFO_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_DETAILINFO_ACK, func, false);
 		}
 	}

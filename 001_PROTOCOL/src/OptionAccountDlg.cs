@@ -140,7 +140,7 @@ public class OptionAccountDlg : UIForm
 		int value = (int)AccountMenuInfo.Type.AccountInterlock;
 		// index = i - value, so it runs from 1 to END - value - 1. For example, value 2 and END 6
 		// give types 1, 2 and 3.
-		for (int i = (int)value + 1, count = (int)AccountMenuInfo.Type.END; i < count; i++)
+		for (int i = value + 1, count = (int)AccountMenuInfo.Type.END; i < count; i++)
 		{
 			int index = i - value;
 			AccountMenuInfo.Type menu = (AccountMenuInfo.Type)index;
@@ -214,7 +214,7 @@ public class OptionAccountDlg : UIForm
 		// All state labels are hidden first; SetPlatform_Position re-enables only the slots in
 		// use.
 		for(int i =0; i < 3; i++) {
-			SetActive( (Components)(Components.Label_Account_State1 + i), false );
+			SetActive(Components.Label_Account_State1 + i, false );
 		}		
 		
 		bool bGuest = false;
@@ -285,9 +285,9 @@ public class OptionAccountDlg : UIForm
 		}
 
 		for (int i = 0; i < 3; ++i)
-			SetActive((Components)(Components.Label_Account_State1 + i), false);
+			SetActive(Components.Label_Account_State1 + i, false);
 		for (int i = 0; i < iCnt; ++i)
-			SetActive((Components)(Components.Label_Account_State1 + i), true);
+			SetActive(Components.Label_Account_State1 + i, true);
 
 		float fPosX = 0f;
 
@@ -300,11 +300,11 @@ public class OptionAccountDlg : UIForm
 		}
 
 		for (int i = 0; i < iCnt; ++i) {
-			GameObject _go = GetGameObject((Components)(Components.Label_Account_State1 + i));
+			GameObject _go = GetGameObject(Components.Label_Account_State1 + i);
 			if (null != _go) {
 				Vector3 _vec = _go.transform.localPosition;
 
-				_vec.x = fPosX + 2f * iGap * (float)i;
+				_vec.x = fPosX + 2f * iGap * i;
 				_go.transform.localPosition = _vec;
 			}
 		}

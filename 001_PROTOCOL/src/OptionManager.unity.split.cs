@@ -798,7 +798,7 @@ public class OptionManager
         this.Apply_CullingSetting();
         // Sleep runs at 20 fps, otherwise 30. The physics step follows the frame rate: 1/20 = 0.05
         // s, or 1/30 ≈ 0.0333 s.
-        Time.fixedDeltaTime = 1f / (float)(Application.targetFrameRate = ((this._eOptionSleep == OptionManager.OptionToggle.On) ? 20 : 30));
+        Time.fixedDeltaTime = 1f / (Application.targetFrameRate = ((this._eOptionSleep == OptionManager.OptionToggle.On) ? 20 : 30));
 
         if (this._eOptionSleep == OptionManager.OptionToggle.On)
         {
@@ -808,8 +808,8 @@ public class OptionManager
             float resolutionFactor = ScreenResolutionStorage.OptimizeLowestResolution(out targetScreenResolution);
             // Both sides are scaled to 62.5% and truncated toward zero. For example, 1280×720
             // becomes 800×450.
-            targetScreenResolution.width = (int)((float)targetScreenResolution.width * 0.625f);
-            targetScreenResolution.height = (int)((float)targetScreenResolution.height * 0.625f);
+            targetScreenResolution.width = (int)(targetScreenResolution.width * 0.625f);
+            targetScreenResolution.height = (int)(targetScreenResolution.height * 0.625f);
             
             // The reduced size is applied only when the returned factor is below 1. Otherwise the
             // screen keeps its current resolution.

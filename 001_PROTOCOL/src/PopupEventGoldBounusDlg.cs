@@ -283,7 +283,7 @@ public class PopupEventGoldBounusDlg : UIForm
 											ePACKET_ID.GS_EVENT_PAYBACK_GET_ACK,
 											() =>
 											{
-												return GS_EVENT_PAYBACK_GET_REQ.CreateGS_EVENT_PAYBACK_GET_REQ(NFlatBufferBuilder.FBB, (long)paybackEvent.runningEvent.Kind);
+												return GS_EVENT_PAYBACK_GET_REQ.CreateGS_EVENT_PAYBACK_GET_REQ(NFlatBufferBuilder.FBB, paybackEvent.runningEvent.Kind);
 											});
 			
 		}

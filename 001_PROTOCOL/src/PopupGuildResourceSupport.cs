@@ -207,7 +207,7 @@ public class PopupGuildResourceSupport : UIForm
         mTotalSupplyResource = (float)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7321, buildingInfoData.Value5);
 
         // 자원량 기본수수료
-        mGuildSupplyCommission = (float)Datas.ConstInfo.GuildSupplyCommission;
+        mGuildSupplyCommission = Datas.ConstInfo.GuildSupplyCommission;
 
         // 테크트리 버프효과 - 연맹 강화 버프 : 자원지원 수수료 감소
         mGuildSupplyCommission = (int)(System.Math.Floor(NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7320, mGuildSupplyCommission)));

@@ -574,7 +574,7 @@ public class Popup_UpgradeAircraft : UIForm
 		infoStattList.Add(infoStat);
 
 		// 6. 내구력
-		curValue = (int)m_Squadron.GetCurDurablilty();
+		curValue = m_Squadron.GetCurDurablilty();
 		afterValue = targetAircraftData.SpecDurability;
         upgradeValue = afterAircraftData.SpecDurability- afterValue;
 		stateTxt = ValtaNix.NTextManager.Instance.GetText("UI_AIRCRAFT_DURABILITY");
@@ -592,7 +592,7 @@ public class Popup_UpgradeAircraft : UIForm
 		infoStattList.Add(infoStat);
 		
 		// 8. 공격거리	
-		curValue = (int)m_Squadron.GetBuffedDistanceLimit();
+		curValue = m_Squadron.GetBuffedDistanceLimit();
 		afterValue = targetAircraftData.DistanceLimit;
         upgradeValue = afterAircraftData.DistanceLimit - afterValue;
 		stateTxt = ValtaNix.NTextManager.Instance.GetText("UI_AIRCRAFT_DISTANCE");

@@ -274,7 +274,7 @@ public class Popup_equip : UIForm
         for (int i = 0; i < iCountMax; ++i)
         {
             // The offset from Tier_01 gives each FX entry; i = 7 is Tier_08.
-            SetActive((Components)(Components.FX_UI_Step1_Tier_01 + i), false);
+            SetActive(Components.FX_UI_Step1_Tier_01 + i, false);
         }
 
         // Clearing this flag stops Update_Animation from polling the animator.
@@ -305,7 +305,7 @@ public class Popup_equip : UIForm
 
         // The controller's integer parameter "State" receives the grade before the animator is
         // enabled.
-        animStep1.SetInteger("State", (int)selectItem._grade);
+        animStep1.SetInteger("State", selectItem._grade);
         animStep1.enabled = true;
         LaunchOpenAnimation = true;
     }
@@ -589,19 +589,19 @@ public class Popup_equip : UIForm
                 , GetControl<UILabel>(Components.Label_ItemName_1)
                 , select);
 
-            SetText((Components)Components.Label_equip_tier_1, PublicUIMethod.GetEquipTierName(select._grade));
-            SetTextColor(Components.Label_equip_tier_1, Datas.TierColorInfo.GetTextColor((int)select._grade));
+            SetText(Components.Label_equip_tier_1, PublicUIMethod.GetEquipTierName(select._grade));
+            SetTextColor(Components.Label_equip_tier_1, Datas.TierColorInfo.GetTextColor(select._grade));
 
-            gradeSprite_1.color = Datas.TierColorInfo.GetColor((int)select._grade);
-            gradeSpriteBack_1.color = Datas.TierColorInfo.GetColor((int)select._grade);
+            gradeSprite_1.color = Datas.TierColorInfo.GetColor(select._grade);
+            gradeSpriteBack_1.color = Datas.TierColorInfo.GetColor(select._grade);
 
             if (select._state == 1)
             {
-                SetText((Components)Components.Label_Button_Use_1, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_REMOVE"));
+                SetText(Components.Label_Button_Use_1, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_REMOVE"));
             }
             else
             {
-                SetText((Components)Components.Label_Button_Use_1, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_EQUIP"));
+                SetText(Components.Label_Button_Use_1, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_EQUIPMENT_EQUIP"));
             }
 
             UpdateBuffInfo(select, Components.Label_ContentsName11, Components.Label_ContentsNum11);
@@ -631,16 +631,16 @@ public class Popup_equip : UIForm
             , GetControl<UILabel>(Components.Label_ItemName_3)
             , selectItem);
 
-        SetText((Components)Components.Label_equip_tier_3, PublicUIMethod.GetEquipTierName(selectItem._grade));
-        SetTextColor((Components)Components.Label_equip_tier_3, Datas.TierColorInfo.GetTextColor((int)selectItem._grade));
+        SetText(Components.Label_equip_tier_3, PublicUIMethod.GetEquipTierName(selectItem._grade));
+        SetTextColor(Components.Label_equip_tier_3, Datas.TierColorInfo.GetTextColor(selectItem._grade));
 
-        gradeSprite_3.color = Datas.TierColorInfo.GetColor((int)selectItem._grade);
-        gradeSpriteBack_3.color = Datas.TierColorInfo.GetColor((int)selectItem._grade);
+        gradeSprite_3.color = Datas.TierColorInfo.GetColor(selectItem._grade);
+        gradeSpriteBack_3.color = Datas.TierColorInfo.GetColor(selectItem._grade);
 
         UpdateBuffInfo(selectItem, Components.Label_ContentsName31, Components.Label_ContentsNum31);
 
-        SetText((Components)Components.Label_Button_02, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"));
-        SetText((Components)Components.Label_Button_03, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"));
+        SetText(Components.Label_Button_02, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"));
+        SetText(Components.Label_Button_03, ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"));
     }
 
     private void UpdateBuffInfo(PROTOCOL.COMMON.EQUIPMENT_INFO i_info, Components i_component0, Components i_component1)
@@ -676,7 +676,7 @@ public class Popup_equip : UIForm
             Datas.BuffInfoData buff = craftInfo.GetBuffInfo(optionNum);
             Datas.StatDefineData stat = Datas.StatDefine.Find(buff.GetStatKind(0));
 
-            double fMakeMax = buff.MakeQuantity((int)i_info._grade, false);
+            double fMakeMax = buff.MakeQuantity(i_info._grade, false);
 
             double fValue = 0.0f;
             string strUnit = string.Empty;
@@ -707,8 +707,8 @@ public class Popup_equip : UIForm
             _sbValue.AppendLine(PublicUIMethod.GetBuffString(fValue, strUnit));
         }
 
-        SetText((Components)i_component0, _sbDesc.ToString());
-        SetText((Components)i_component1, _sbValue.ToString());
+        SetText(i_component0, _sbDesc.ToString());
+        SetText(i_component1, _sbValue.ToString());
 
         UILabel control_label0 = GetControl<UILabel>(i_component0);
         UILabel control_label1 = GetControl<UILabel>(i_component1);

@@ -273,7 +273,7 @@ public class Popup_equipEnhance : UIControl
         _equipDisplay.Set(equip, false, 0, 0);
 
         SetText(Components.Label_equip_tier_2, PublicUIMethod.GetEquipTierName(equip._grade));
-        SetTextColor(Components.Label_equip_tier_2, TierColorInfo.GetTextColor((int)equip._grade));
+        SetTextColor(Components.Label_equip_tier_2, TierColorInfo.GetTextColor(equip._grade));
     }
 
     private void SetEnchantEquip(EQUIPMENT_INFO equip, List<EquipRatio> ratios)
@@ -432,7 +432,7 @@ public class Popup_equipEnhance : UIControl
                 }
             }
             // The time label is written even when the buff lookup fails.
-            SetText(Components.Label_Amount, PublicMethod.TimeToString((long)remaintime));
+            SetText(Components.Label_Amount, PublicMethod.TimeToString(remaintime));
         }
     }
 

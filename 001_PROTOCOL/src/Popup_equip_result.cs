@@ -272,7 +272,7 @@ public class Popup_equip_result : UIForm
             Datas.CraftEquipmentMaterialInfoData materialData = Datas.CraftEquipmentMaterialInfo.Find(materialKind);
             // The buff chosen depends on the total number of filled options, not on this slot's
             // position.
-            Datas.BuffInfoData buffInfo = materialData.GetBuffInfo((int)optionCount);
+            Datas.BuffInfoData buffInfo = materialData.GetBuffInfo(optionCount);
             Datas.StatDefineData statDefineData = Datas.StatDefine.Find(buffInfo.GetStatKind(0));
             double calcedBaseValue = buffInfo.MakeQuantity(i_info._grade, false);
             double value = 0;

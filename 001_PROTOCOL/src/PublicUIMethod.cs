@@ -832,7 +832,7 @@ public static class PublicUIMethod
     /// </summary>
     public static long GetRelativeTime(long time)
     {
-        return (long)(Math.Abs(PublicMethod.GetDueDay() - time));
+        return Math.Abs(PublicMethod.GetDueDay() - time);
     }
 
     /// <summary>
@@ -975,7 +975,7 @@ public static class PublicUIMethod
             return;
 
         Datas.ItemInfoData materialInfo = Datas.ItemInfo.GetFromCraftMaterialKind(equipinfo.GetMaterialKind());
-        UpdateEquipAppearance(icon, name, equipinfo._id, (int)equipinfo._image, materialInfo == null ? 1 : materialInfo.Grade);
+        UpdateEquipAppearance(icon, name, equipinfo._id, equipinfo._image, materialInfo == null ? 1 : materialInfo.Grade);
     }
 
     public static void UpdateEquipAppearance(UISprite icon, UILabel name, long equipID, int imageID, int materialGrade)
@@ -1269,7 +1269,7 @@ public static class PublicUIMethod
     {
         if (maxCount > 1)
         {
-            float value = (float)count / (float)maxCount - 0.5f / maxCount;
+            float value = count / (float)maxCount - 0.5f / maxCount;
             if (count < 1)
             {
                 value = 0f;
@@ -1318,7 +1318,7 @@ public static class PublicUIMethod
     {
         if (maxCount > 0)
         {
-            return (float)count / (float)maxCount;
+            return count / (float)maxCount;
         }
         return 0f;
     }

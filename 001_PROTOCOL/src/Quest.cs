@@ -172,7 +172,7 @@ public class Quest : IQuest
 					if (Info2 != null) {
 						// The aircraft table is keyed by short, and the name is taken from the
 						// entry at key 1. A set without that key throws KeyNotFoundException.
-						result = string.Format("[{0}]", NTextManager.Instance.GetText(Info2[(short)1].Name));
+						result = string.Format("[{0}]", NTextManager.Instance.GetText(Info2[1].Name));
 					}
 					break;
                 case GameDefine.eEVENTCONDITION_TYPE.CONDITION_CASTLE:

@@ -142,7 +142,7 @@ public class QuotesTradeCity
 		{
 			// Ratio of this city's price to the buy price, with no tax deducted; 1.0 is
 			// break-even, e.g. 150 / 100 = 1.5.
-			return (float)store.CurPricePerUnit / (float)tradeItemBuyPrice;
+			return store.CurPricePerUnit / (float)tradeItemBuyPrice;
 		}     
 
 		return 0;
@@ -164,7 +164,7 @@ public class QuotesTradeCity
             {
                 // City occupation tax plus the item's own tax, as a percent. Example: 3 + 2 on
                 // price 1000 gives 50.
-                taxOccupation = (int)Mathf.Round((float)store.CurPricePerUnit * (float)city.GetOccupationTax(store.Tax) * 1e-2f);
+                taxOccupation = (int)Mathf.Round(store.CurPricePerUnit * (float)city.GetOccupationTax(store.Tax) * 1e-2f);
                 // Charged only while a guild holds the city; a guild ID of zero or less means
                 // none.
                 if (city.OccupationGuildID <= 0)
@@ -183,7 +183,7 @@ public class QuotesTradeCity
                 return 0;
             }
 
-            return (float)diff / (float)tradeItemBuyPrice;
+            return diff / (float)tradeItemBuyPrice;
         }
 
         return 0;
@@ -202,7 +202,7 @@ public class QuotesTradeCity
 		PROTOCOL.COMMON.QUOTES_TRADEITEM_INFO store = null;
 		if (m_dicTradeItemInfo.TryGetValue(wareHouseTradeItem.TradeItemKind, out store) == true)
 		{
-			return (float)store.CurPricePerUnit / (float)wareHouseTradeItem.BuyPrice;
+			return store.CurPricePerUnit / (float)wareHouseTradeItem.BuyPrice;
 		}
 
 		return 0;
@@ -221,7 +221,7 @@ public class QuotesTradeCity
 		PROTOCOL.COMMON.QUOTES_TRADEITEM_INFO store = null;
 		if (m_dicTradeItemInfo.TryGetValue(quotesTradeItem.TradeItemKind, out store) == true)
 		{
-			return (float)store.CurPricePerUnit / (float)quotesTradeItem.CurPricePerUnit;
+			return store.CurPricePerUnit / (float)quotesTradeItem.CurPricePerUnit;
 		}
 
 		return 0;

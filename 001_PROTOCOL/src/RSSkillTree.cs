@@ -204,16 +204,16 @@ public class RSSkillTree
 
         // 자원(식량, 철, 석유, 은)
         if (0 < i_info.RequireFood)
-            newNode.AddCondition(new Skill.Tree.Condition.Resource.Food_More((double)i_info.RequireFood));
+            newNode.AddCondition(new Skill.Tree.Condition.Resource.Food_More(i_info.RequireFood));
 
         if (0 < i_info.RequireIron)
-            newNode.AddCondition(new Skill.Tree.Condition.Resource.Iron_More((double)i_info.RequireIron));
+            newNode.AddCondition(new Skill.Tree.Condition.Resource.Iron_More(i_info.RequireIron));
 
         if (0 < i_info.RequireOil)
-            newNode.AddCondition(new Skill.Tree.Condition.Resource.Oil_More((double)i_info.RequireOil));
+            newNode.AddCondition(new Skill.Tree.Condition.Resource.Oil_More(i_info.RequireOil));
 
         if (0 < i_info.RequireSilver)
-            newNode.AddCondition(new Skill.Tree.Condition.Resource.Silver_More((double)i_info.RequireSilver));
+            newNode.AddCondition(new Skill.Tree.Condition.Resource.Silver_More(i_info.RequireSilver));
 
         // 아이템
         List<Skill.Tree.ReqItem> items = i_info.GetRequireItemReqItem();
@@ -340,22 +340,22 @@ public class RSSkillTree
             if (noExist[i] == Skill.Tree.ICondition.Condition.eRESOURCE_FOOD_MORE)
             {
                 if (0 < i_info.RequireFood)
-                    i_target.AddCondition(new Skill.Tree.Condition.Resource.Food_More((double)i_info.RequireFood));
+                    i_target.AddCondition(new Skill.Tree.Condition.Resource.Food_More(i_info.RequireFood));
             }
             else if (noExist[i] == Skill.Tree.ICondition.Condition.eRESOURCE_OIL_MORE)
             {
                 if (0 < i_info.RequireOil)
-                    i_target.AddCondition(new Skill.Tree.Condition.Resource.Oil_More((double)i_info.RequireOil));
+                    i_target.AddCondition(new Skill.Tree.Condition.Resource.Oil_More(i_info.RequireOil));
             }
             else if (noExist[i] == Skill.Tree.ICondition.Condition.eRESOURCE_IRON_MORE)
             {
                 if (0 < i_info.RequireIron)
-                    i_target.AddCondition(new Skill.Tree.Condition.Resource.Iron_More((double)i_info.RequireIron));
+                    i_target.AddCondition(new Skill.Tree.Condition.Resource.Iron_More(i_info.RequireIron));
             }
             else if (noExist[i] == Skill.Tree.ICondition.Condition.eRESOURCE_SILVER_MORE)
             {
                 if (0 < i_info.RequireSilver)
-                    i_target.AddCondition(new Skill.Tree.Condition.Resource.Silver_More((double)i_info.RequireSilver));
+                    i_target.AddCondition(new Skill.Tree.Condition.Resource.Silver_More(i_info.RequireSilver));
             }
         }
     }

@@ -287,18 +287,18 @@ internal class RankDetailDlg : UIForm
 			// A null entry hides every widget of slot idx; (Components)idx is Sprite_Portrait of
 			// that slot.
 			SetActive((Components)idx, false);
-			SetActive((Components)(Components.Texture_Portrait1 + idx), false);
-			SetActive((Components)(Components.Sprite_Guild_Falg1 + idx), false);
+			SetActive(Components.Texture_Portrait1 + idx, false);
+			SetActive(Components.Sprite_Guild_Falg1 + idx, false);
 			SetActive((Components)((int)(Components.Sprite_Guild_Symbol1) + idx), false);
-			SetActive((Components)(Components.Sprite_SituationIcon1 + idx), false);
-			SetActive((Components)(Components.Sprite_Portrait1 + idx), false);
-			SetActive((Components)(Components.Label_Lv1 + idx), false);
-			SetActive((Components)(Components.Label_UserName1 + idx), false);
-			SetActive((Components)(Components.Label_MyNum1 + idx), false);
+			SetActive(Components.Sprite_SituationIcon1 + idx, false);
+			SetActive(Components.Sprite_Portrait1 + idx, false);
+			SetActive(Components.Label_Lv1 + idx, false);
+			SetActive(Components.Label_UserName1 + idx, false);
+			SetActive(Components.Label_MyNum1 + idx, false);
 			return;
 		}
 
-		GetControl<UISprite>((Components)(Components.Sprite_SituationIcon1 + idx)).enabled = true;
+		GetControl<UISprite>(Components.Sprite_SituationIcon1 + idx).enabled = true;
 
 		switch (_Kind)
 		{
@@ -306,19 +306,19 @@ internal class RankDetailDlg : UIForm
 			case RANKING.RANK_TYPE.RANK_LORD_BATTLEPOWER:
 			case RANKING.RANK_TYPE.RANK_LORD_BATTLEPOWER_EQUIPMENT:
 			{
-				SetActive((Components)(Components.Sprite_SituationIcon1 + idx), true);
-				SetSprite((Components)(Components.Sprite_SituationIcon1 + idx), string.Format("battlepower_icon"));
+				SetActive(Components.Sprite_SituationIcon1 + idx, true);
+				SetSprite(Components.Sprite_SituationIcon1 + idx, string.Format("battlepower_icon"));
 				// The level label is turned off with enabled, not SetActive. The own-row branch
 				// below checks enabled before writing the level.
-				GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).enabled = false;
+				GetControl<UILabel>(Components.Label_Lv1 + idx).enabled = false;
 				break;
 			}
 
 			case RANKING.RANK_TYPE.RANK_GUILD_OCCUPATIONPOINT:
 			{
-				SetActive((Components)(Components.Sprite_SituationIcon1 + idx), true);
-				SetSprite((Components)(Components.Sprite_SituationIcon1 + idx), string.Format("icon_Occupy"));
-				GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).enabled = false;
+				SetActive(Components.Sprite_SituationIcon1 + idx, true);
+				SetSprite(Components.Sprite_SituationIcon1 + idx, string.Format("icon_Occupy"));
+				GetControl<UILabel>(Components.Label_Lv1 + idx).enabled = false;
 				break;
 			}
 
@@ -327,27 +327,27 @@ internal class RankDetailDlg : UIForm
 			case RANKING.RANK_TYPE.RANK_LORD_UNITKILL :
 			case RANKING.RANK_TYPE.RANK_LORD_UNITKILL_EMPIRE :
 			{
-				SetActive((Components)(Components.Sprite_SituationIcon1 + idx), true);
-				SetSprite((Components)(Components.Sprite_SituationIcon1 + idx), string.Format("icon_Death"));
-				GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).enabled = false;
+				SetActive(Components.Sprite_SituationIcon1 + idx, true);
+				SetSprite(Components.Sprite_SituationIcon1 + idx, string.Format("icon_Death"));
+				GetControl<UILabel>(Components.Label_Lv1 + idx).enabled = false;
 				break;
 			}
 
 			case RANKING.RANK_TYPE.RANK_LORD_TRADEPRICE :
 			{
-				SetActive((Components)(Components.Sprite_SituationIcon1 + idx), true);
-				SetSprite((Components)(Components.Sprite_SituationIcon1 + idx), string.Format("icon_TradePoint"));
-				GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).enabled = false;
+				SetActive(Components.Sprite_SituationIcon1 + idx, true);
+				SetSprite(Components.Sprite_SituationIcon1 + idx, string.Format("icon_TradePoint"));
+				GetControl<UILabel>(Components.Label_Lv1 + idx).enabled = false;
 				break;
 			}
 
 			// Kinds without an icon show the level label and disable the icon sprite instead.
 			default:
 			{
-				SetActive((Components)(Components.Label_Lv1 + idx), true);
-				GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).enabled = true;
-				GetControl<UISprite>((Components)(Components.Sprite_SituationIcon1 + idx)).enabled = false;
-				GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).text = PublicUIMethod.GetLevelString();
+				SetActive(Components.Label_Lv1 + idx, true);
+				GetControl<UILabel>(Components.Label_Lv1 + idx).enabled = true;
+				GetControl<UISprite>(Components.Sprite_SituationIcon1 + idx).enabled = false;
+				GetControl<UILabel>(Components.Label_Lv1 + idx).text = PublicUIMethod.GetLevelString();
 				break;
 			}
 		}
@@ -360,28 +360,28 @@ internal class RankDetailDlg : UIForm
 			// For example, ImageID 7 gives "guildflag07".
 			string imageName = string.Concat("guildflag",rankinfo.ImageID.ToString("d2"));
 			GetControl<UISprite>((Components)idx).enabled = false;
-			SetActive((Components)(Components.Sprite_Guild_Falg1 + idx), true);
-			GetControl<ArtUiMasking>((Components)(Components.Sprite_Guild_Falg1 + idx)).enabled = true;
-			GetControl<ArtUiMasking>((Components)(Components.Sprite_Guild_Falg1 + idx)).spriteName = imageName;
-			Datas.GuildFlagSymbolData data = Datas.GuildFlagSymbol.Find((int)rankinfo.FlagSymbolID);
+			SetActive(Components.Sprite_Guild_Falg1 + idx, true);
+			GetControl<ArtUiMasking>(Components.Sprite_Guild_Falg1 + idx).enabled = true;
+			GetControl<ArtUiMasking>(Components.Sprite_Guild_Falg1 + idx).spriteName = imageName;
+			Datas.GuildFlagSymbolData data = Datas.GuildFlagSymbol.Find(rankinfo.FlagSymbolID);
 			if (data != null)
 			{
-				SetActive((Components)(Components.Sprite_Guild_Symbol1 + idx), true);
-				SetSprite((Components)(Components.Sprite_Guild_Symbol1 + idx), data.SprName);
+				SetActive(Components.Sprite_Guild_Symbol1 + idx, true);
+				SetSprite(Components.Sprite_Guild_Symbol1 + idx, data.SprName);
 			}
 			else
 			{
 				// An unknown FlagSymbolID hides the symbol rather than leaving the previous
 				// guild's symbol.
-				SetActive((Components)(Components.Sprite_Guild_Symbol1 + idx), false);
+				SetActive(Components.Sprite_Guild_Symbol1 + idx, false);
 			}
 		}
 		else
 		{
-			GetControl<ArtUiMasking>((Components)(Components.Sprite_Guild_Falg1 + idx)).enabled = false;
+			GetControl<ArtUiMasking>(Components.Sprite_Guild_Falg1 + idx).enabled = false;
 			GetControl<UISprite>((Components)idx).enabled = true;
 			SetProfileImage(rankinfo.profilePath, rankinfo.ImageID, idx);
-			SetActive((Components)(Components.Sprite_Guild_Symbol1 + idx), false);
+			SetActive(Components.Sprite_Guild_Symbol1 + idx, false);
 		}
 
 		string Num = PublicUIMethod.ThousandSeparateString(rankinfo.Value);
@@ -390,24 +390,24 @@ internal class RankDetailDlg : UIForm
 		if (NrTSingleton<RANKING.RankManager>.Instance.GetMyRank((int)_Kind) == idx + 1)
 		{
 
-			SetActive((Components)(Components.Label_UserName1 + idx), true);
-			SetActive((Components)(Components.Label_MyNum1 + idx), true);
-			GetControl<UISprite>((Components)(Components.Sprite_SituationIcon1 + idx)).color = new Color(1f, 0.8f, 0f);
-			GetControl<UILabel>((Components)(Components.Label_UserName1 + idx)).text = string.Format("[ffcd00]{0}[-]", PublicUIMethod.MergeGuildAndLordName(rankinfo.GuildNickName, rankinfo.Name));
-			GetControl<UILabel>((Components)(Components.Label_MyNum1 + idx)).text = string.Format("[ffcd00]{0}[-]", Num);
+			SetActive(Components.Label_UserName1 + idx, true);
+			SetActive(Components.Label_MyNum1 + idx, true);
+			GetControl<UISprite>(Components.Sprite_SituationIcon1 + idx).color = new Color(1f, 0.8f, 0f);
+			GetControl<UILabel>(Components.Label_UserName1 + idx).text = string.Format("[ffcd00]{0}[-]", PublicUIMethod.MergeGuildAndLordName(rankinfo.GuildNickName, rankinfo.Name));
+			GetControl<UILabel>(Components.Label_MyNum1 + idx).text = string.Format("[ffcd00]{0}[-]", Num);
 
-			if (GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).enabled)
-				GetControl<UILabel>((Components)(Components.Label_Lv1 + idx)).text =
+			if (GetControl<UILabel>(Components.Label_Lv1 + idx).enabled)
+				GetControl<UILabel>(Components.Label_Lv1 + idx).text =
 					string.Format("[ffcd00]{0}[-]", PublicUIMethod.GetLevelString());
 		}
 		else
 		{
 			// The tint is reset to white because slots are reused across kinds and refreshes.
-			GetControl<UISprite>((Components)(Components.Sprite_SituationIcon1 + idx)).color = new Color(1f, 1f, 1f);
-			SetActive((Components)(Components.Label_UserName1 + idx), true);
-			SetActive((Components)(Components.Label_MyNum1 + idx), true);
-			GetControl<UILabel>((Components)(Components.Label_UserName1 + idx)).text = PublicUIMethod.MergeGuildAndLordName(rankinfo.GuildNickName, rankinfo.Name);
-			GetControl<UILabel>((Components)(Components.Label_MyNum1 + idx)).text = string.Format("{0}", Num);
+			GetControl<UISprite>(Components.Sprite_SituationIcon1 + idx).color = new Color(1f, 1f, 1f);
+			SetActive(Components.Label_UserName1 + idx, true);
+			SetActive(Components.Label_MyNum1 + idx, true);
+			GetControl<UILabel>(Components.Label_UserName1 + idx).text = PublicUIMethod.MergeGuildAndLordName(rankinfo.GuildNickName, rankinfo.Name);
+			GetControl<UILabel>(Components.Label_MyNum1 + idx).text = string.Format("{0}", Num);
 		}
 	}
 #endregion
@@ -435,7 +435,7 @@ internal class RankDetailDlg : UIForm
 	public void SetProfileImage(string profilePath, int lordID, int index)
 	{
 		// Both portrait widgets are hidden first, so an ID of -1 leaves the slot with no portrait.
-		SetActive((Components)(Components.Texture_Portrait1 + index), false);
+		SetActive(Components.Texture_Portrait1 + index, false);
 		SetActive((Components)index, false);
 
 		if(lordID  == -1)
@@ -461,8 +461,8 @@ internal class RankDetailDlg : UIForm
 			}	
 			else
 			{
-				SetActive((Components)(Components.Texture_Portrait1 + index), true);
-				GetControl<UITexture>((Components)(Components.Texture_Portrait1 + index)).mainTexture = profile.profileTexutre;
+				SetActive(Components.Texture_Portrait1 + index, true);
+				GetControl<UITexture>(Components.Texture_Portrait1 + index).mainTexture = profile.profileTexutre;
 			}
 		});
 

@@ -696,9 +696,9 @@ public class RepairDlg : BaseGridDlg
 
 		long needResource = count;
 
-		double percent = (double)ship.ShipDuability / (double)(ship.m_maxDurability);
+		double percent = ship.ShipDuability / (double)(ship.m_maxDurability);
 
-		long constRate = (long)(Datas.ConstInfo.RepairingFeesRate);
+		long constRate = Datas.ConstInfo.RepairingFeesRate;
 		if(fee > 0)
 			constRate = fee;
 

@@ -508,7 +508,7 @@ public class ReplayBattle
                     int curHealth = pUnit.m_curHealth;
                     int curAttackSpeed = pUnit.GetCurUnitAttackSpeed();
 
-                    checkSum[0] += (int)pUnit.GetUnitKind() * k + (int)pUnit.GetUnitCount() +
+                    checkSum[0] += pUnit.GetUnitKind() * k + pUnit.GetUnitCount() +
                         curAttack * 2 + curDefense * 3 + curHealth * 4 + curAttackSpeed * 5;
                 }
             }
@@ -575,7 +575,7 @@ public class ReplayBattle
                     int curHealth = pUnit.m_curHealth;
                     int curAttackSpeed = pUnit.GetCurUnitAttackSpeed();
 
-                    checkSum[0] += (int)pUnit.GetUnitKind() * k + (int)pUnit.GetUnitCount() +
+                    checkSum[0] += pUnit.GetUnitKind() * k + pUnit.GetUnitCount() +
                         curAttack * 2 + curDefense * 3 + curHealth * 4 + curAttackSpeed * 5;
                 }
             }

@@ -667,12 +667,12 @@ public partial class ReplayBattleStage_Radar : CoState
 					aircraftObject.SetActive(true);
 					if (isAttacker)
 					{
-						aircraftObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (-Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
+						aircraftObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * this.getLeftRight(i)) : (-Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * this.getLeftRight(i)));
 						aircraftObject.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
 					}
 					else
 					{
-						aircraftObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (-Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
+						aircraftObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (-Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * this.getLeftRight(i)) : (Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * this.getLeftRight(i)));
 						aircraftObject.transform.localRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
 					}
 					BattleAircraft battleAircraft = aircraftObject.GetComponent<BattleAircraft>();
@@ -819,14 +819,14 @@ public partial class ReplayBattleStage_Radar : CoState
 						// count is even, Num is 0.5, which adds half an offset to the even side
 						// and subtracts half an offset on the odd side. With a count of 3, Num is
 						// 0 and the rows use whole offsets only.
-						shipObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (-Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
+						shipObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * this.getLeftRight(i)) : (-Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * this.getLeftRight(i)));
 						shipObject.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
 					}
 					else
 					{
 						// The defender mirrors the attacker: the sign of Num is flipped and the
 						// object is turned 180 degrees about Y to face the other side.
-						shipObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (-Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * (float)this.getLeftRight(i)) : (Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * (float)this.getLeftRight(i)));
+						shipObject.transform.position = Center[iPositionLine] + ((sideIndex == 0) ? (-Num * OffsetR[iPositionLine] + OffsetR[iPositionLine] * this.getLeftRight(i)) : (Num * OffsetL[iPositionLine] + OffsetL[iPositionLine] * this.getLeftRight(i)));
 						shipObject.transform.localRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
 					}
 					BattleShip battleShip = shipObject.GetComponent<BattleShip>();

@@ -62,13 +62,13 @@ public partial class ReplayBattleStage_Radar : CoState
 			// list must not be empty.
 			if (ship.damage.m_AttackData[0].m_TargetUID == -1)
 			{
-				int		index = (int)Random.Range(0f, (float)(defUnitsList.Count - 1));
+				int		index = (int)Random.Range(0f, defUnitsList.Count - 1);
 				if (defUnitsList[index] != null)
 					target = defUnitsList[index].GetComponent<BattleUnit>();
 			}
 			else if (ship.damage.m_AttackData[0].m_TargetUID == -2)
 			{
-				int		index = (int)Random.Range(0f, (float)(atkUnitsList.Count - 1));
+				int		index = (int)Random.Range(0f, atkUnitsList.Count - 1);
 				if (atkUnitsList[index] != null)
 					target = atkUnitsList[index].GetComponent<BattleUnit>();
 
@@ -369,7 +369,7 @@ public partial class ReplayBattleStage_Radar : CoState
 		int iRandCount = (int)Random.Range(5.0f, 8.0f);
 		for (int i = 0; i < iRandCount; ++i)
 		{
-			int iIndex = (int)Random.Range(0f, (float)(listTargetObject.Count - 1));
+			int iIndex = (int)Random.Range(0f, listTargetObject.Count - 1);
 			BattleObject objTarget = listTargetObject[iIndex].GetComponent<BattleObject>();
 			if (objTarget != null)
 				objTarget.Hit(0.5f);
@@ -774,7 +774,7 @@ public partial class ReplayBattleStage_Radar : CoState
 					List<GameObject> unitlist = new List<GameObject>();
 					for (int j = 0; j < unitCount; j++)
 					{
-						GameObject o = (GameObject)MonoBehaviour.Instantiate(objUnitPrefab);
+						GameObject o = MonoBehaviour.Instantiate(objUnitPrefab);
 						if (o != null)
 						{
 							o.SetActive(true);

@@ -606,7 +606,7 @@ public partial class ReplayBattleStage_Radar : CoState
                         //함정 모델 설정
                         var prefabModel = Resources.Load<GameObject>(ShipInfoDataExtensions.GetShipModelPath(shipKIND));
                         // Each call adds a new model under the plate.
-                        var goShip = (GameObject)GameObject.Instantiate(prefabModel);
+                        var goShip = GameObject.Instantiate(prefabModel);
                         goShip.transform.SetParent(objShip.transform);
                         goShip.transform.localPosition = Vector3.zero;
                         goShip.transform.localRotation = Quaternion.Euler(0, 0, 0);
@@ -664,7 +664,7 @@ public partial class ReplayBattleStage_Radar : CoState
 
                         //함정 모델 설정
                         var prefabModel = Resources.Load<GameObject>(ShipInfoDataExtensions.GetShipModelPath(shipKIND));
-                        var goShip = (GameObject)GameObject.Instantiate(prefabModel);
+                        var goShip = GameObject.Instantiate(prefabModel);
                         goShip.transform.SetParent(objShip.transform);
                         goShip.transform.localPosition = Vector3.zero;
                         goShip.transform.localRotation = Quaternion.Euler(0, 0, 0);

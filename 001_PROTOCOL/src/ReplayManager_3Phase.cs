@@ -286,8 +286,8 @@ public class ReplayManager_3Phase : MonoBehaviour
         defender = IsPlayerAttacker ? enemy : ally;
 
         // Army totals at Init are the denominators for GetResultClass.
-        allyTotalCountBase = ally.GetTotalUnitCount((DEFINE.GameDefine.eUNIT_CLASS_TYPE)DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY);
-        enemyTotalCountBase = enemy.GetTotalUnitCount((DEFINE.GameDefine.eUNIT_CLASS_TYPE)DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY);
+        allyTotalCountBase = ally.GetTotalUnitCount(DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY);
+        enemyTotalCountBase = enemy.GetTotalUnitCount(DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY);
 
         InitUI();
 
@@ -596,7 +596,7 @@ public class ReplayManager_3Phase : MonoBehaviour
             if (allyTotalCountBase == 0)
                 return ResultClass.Admirable;
 
-            float score = ((float)allyUser.GetUnitCount((DEFINE.GameDefine.eUNIT_CLASS_TYPE)DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY) / allyTotalCountBase);
+            float score = ((float)allyUser.GetUnitCount(DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY) / allyTotalCountBase);
             if (score > 0.9)
             {
                 return ResultClass.Admirable;
@@ -615,7 +615,7 @@ public class ReplayManager_3Phase : MonoBehaviour
             if (enemyTotalCountBase == 0)
                 return ResultClass.Excuted;
 
-            float score = ((float)enemyUser.GetUnitCount((DEFINE.GameDefine.eUNIT_CLASS_TYPE)DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY) / enemyTotalCountBase);
+            float score = ((float)enemyUser.GetUnitCount(DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY) / enemyTotalCountBase);
             if (score > 0.8)
             {
                 return ResultClass.Excuted;

@@ -198,7 +198,7 @@ public class ReplayScenePhase2Data : MonoBehaviour
 				Vector3 position = plateParent.GetChild(0).GetChild(i).transform.position;
 				centerPosition += position;
 			}
-			centerPosition /= (float)plateParent.childCount;
+			centerPosition /= plateParent.childCount;
 			for (int j = 0; j < _rallyParent.Count; j++)
 			{
 				GameObject rallyDummy = UnityEngine.Object.Instantiate<GameObject>(_rallyDumPar, _rallyParent[0].position, _rallyParent[0].rotation);

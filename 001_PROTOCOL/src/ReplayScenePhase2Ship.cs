@@ -380,7 +380,7 @@ public class ReplayScenePhase2Ship : ReplayScenePhase2Object
 					
 			if(m_HPDlg != null)
 			{
-				m_HPDlg.setSliderValue((float)m_iCurDurability / (float)m_CurTurnShip.combatShip.GetMaxDurability(),
+				m_HPDlg.setSliderValue(m_iCurDurability / (float)m_CurTurnShip.combatShip.GetMaxDurability(),
 									   m_iCurCapGunpowder,
 									   m_iCurSkillGauge,							
 									   GetCombatShip().GetCurPreemptiveGauge());
@@ -635,7 +635,7 @@ public class ReplayScenePhase2Ship : ReplayScenePhase2Object
 		m_iCurSkillGauge = m_CurTurnShip.skillGauge;
 		if(m_HPDlg != null)
 		{
-			m_HPDlg.setSliderValue((float)m_iCurDurability / (float)m_CurTurnShip.combatShip.GetMaxDurability(),
+			m_HPDlg.setSliderValue(m_iCurDurability / (float)m_CurTurnShip.combatShip.GetMaxDurability(),
 								   m_iCurCapGunpowder,
 								   m_iCurSkillGauge,
 								   GetCombatShip().GetCurPreemptiveGauge());
@@ -1435,7 +1435,7 @@ public class ReplayScenePhase2Ship : ReplayScenePhase2Object
 									  m_CurCamera,
 									  gameObject);
 			
-			m_HPDlg.setSliderValue((float)m_iCurDurability / (float)GetCombatShip().GetMaxDurability(),
+			m_HPDlg.setSliderValue(m_iCurDurability / (float)GetCombatShip().GetMaxDurability(),
 								   m_iCurCapGunpowder,
 								   m_iCurSkillGauge,
 								   GetCombatShip().GetCurPreemptiveGauge());

@@ -361,7 +361,7 @@ public class ResourceFieldHeadupDlg : HeadupDlg
 
         _label_slider.text = PublicMethod.TimeToString(remainSec);
         // The float casts avoid integer division. With remainSec 150 of 600 the slider shows 0.75.
-        _slider.value = 1.0f - (float)remainSec / (float)totalSec;
+        _slider.value = 1.0f - remainSec / (float)totalSec;
 
 
         // FREE is added once the remaining time falls within the free build time, never for

@@ -148,7 +148,7 @@ public class RollingNoticeDlg : UIForm
 		{
 			_uiLabelNotice.text = _RollingDatas[NoticeIndex].content;
 			// Starts 30 units beyond the right half-width. For example, width 1280 gives x = 670.
-			_uiLabelNotice.transform.localPosition = new Vector3((float)Screen.width / 2f + 30f, 0f);
+			_uiLabelNotice.transform.localPosition = new Vector3(Screen.width / 2f + 30f, 0f);
 		}
 		return true;
 	}
@@ -218,7 +218,7 @@ public class RollingNoticeDlg : UIForm
 			_vTemp.x -= Time.deltaTime * 80f;
 			_uiLabelNotice.transform.localPosition = _vTemp;
 			int leftEdgeX = Screen.width / -2;
-			if ((float)_uiLabelNotice.transform.localPosition.x + (float)_uiLabelNotice.width < (float)leftEdgeX)
+			if (_uiLabelNotice.transform.localPosition.x + _uiLabelNotice.width < leftEdgeX)
 			{
 				SetNextNotice();
 			}

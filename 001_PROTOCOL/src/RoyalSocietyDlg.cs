@@ -100,16 +100,16 @@ public class RoyalSocietyDlg : UIForm
         base.BindUIControls();
         BindControl<Components>();
 
-        _grid = GetControl<ScrollGrid.InfinityGrid>((Enum)Components.Grid_ReserchKind);
+        _grid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_ReserchKind);
     }
 
     public override void Init()
     {
         base.Init();
-        _slider_Gauge = GetControl<UISlider>((Enum)Components.Slider_Gauge);
-        _slider_SkillExperience = GetControl<UISlider>((Enum)Components.Slider_SkillExperience);
-        _MeshScreenOriginal = GetControl<MeshRenderer>((Enum)Components.Screen_Original);
-        animator            = GetControl<Animator>((Enum)Components.FX_UI_Screen_Change_01);
+        _slider_Gauge = GetControl<UISlider>(Components.Slider_Gauge);
+        _slider_SkillExperience = GetControl<UISlider>(Components.Slider_SkillExperience);
+        _MeshScreenOriginal = GetControl<MeshRenderer>(Components.Screen_Original);
+        animator            = GetControl<Animator>(Components.FX_UI_Screen_Change_01);
 
         // The template item is renamed, given its component and hidden before the grid clones it,
         // so only the clones are shown.
@@ -138,7 +138,7 @@ public class RoyalSocietyDlg : UIForm
     public override void BindUIEvents()
     {
         base.BindUIEvents();
-        BindEvent<UIButton>((Enum)Components.Button_Return, OnClick_Exit);
+        BindEvent<UIButton>(Components.Button_Return, OnClick_Exit);
     }
 
     public override void Open()
@@ -369,7 +369,7 @@ public class RoyalSocietyDlg : UIForm
             frac = num_learnedNodes / (float)totalElemCount;
         }
 
-        SetText((Enum)Components.Label_AchievementRate, frac.ToString("0.#%"));
+        SetText(Components.Label_AchievementRate, frac.ToString("0.#%"));
         _slider_SkillExperience.value = frac;
     }
     
@@ -388,7 +388,7 @@ public class RoyalSocietyDlg : UIForm
             Skill.Tree.RSStock stock = workNode.STOCK as Skill.Tree.RSStock;
             if ( null != stock )
             {
-                RoyalsocietyInfoData tableData_info = RoyalsocietyInfo.Find((int)stock._kind, (short)(stock._level));
+                RoyalsocietyInfoData tableData_info = RoyalsocietyInfo.Find(stock._kind, (short)(stock._level));
                 if ( null != tableData_info )
                 {
                     PROTOCOL.COMMON.WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(stock._workIDX);
@@ -397,7 +397,7 @@ public class RoyalSocietyDlg : UIForm
                         // _workInfo and tableData_uiInfo are set together, so the active branch
                         // below can read tableData_uiInfo whenever _workInfo is set.
                         _workInfo = workInfo;
-                        tableData_uiInfo = RoyalsocietyUiInfo.Find((int)tableData_info.Kind);
+                        tableData_uiInfo = RoyalsocietyUiInfo.Find(tableData_info.Kind);
                     }
                 }
             }
@@ -405,14 +405,14 @@ public class RoyalSocietyDlg : UIForm
 
         if (null != _workInfo)
         {
-            SetActive((Enum)Components.Sprite_SkillIcon01, true);
-            SetSprite((Enum)Components.Sprite_SkillIcon01, tableData_uiInfo.Icon);
-            SetText((Enum)Components.Label_ResearchName, NTextManager.Instance.GetText(tableData_uiInfo.Name));
+            SetActive(Components.Sprite_SkillIcon01, true);
+            SetSprite(Components.Sprite_SkillIcon01, tableData_uiInfo.Icon);
+            SetText(Components.Label_ResearchName, NTextManager.Instance.GetText(tableData_uiInfo.Name));
         }
         else
         {
-            SetActive((Enum)Components.Sprite_SkillIcon01, false);
-            SetText((Enum)Components.Label_ResearchName, NTextManager.Instance.GetText("UI_ROYALSOCIETY_RESEARCH_NULL"));
+            SetActive(Components.Sprite_SkillIcon01, false);
+            SetText(Components.Label_ResearchName, NTextManager.Instance.GetText("UI_ROYALSOCIETY_RESEARCH_NULL"));
         }
 
         return null != _workInfo;
@@ -648,9 +648,9 @@ public class RoyalSocietyDlg : UIForm
                 break;
         }
 
-        SetText((Enum)Components.Label_Catagory, _current.INFO._name);
+        SetText(Components.Label_Catagory, _current.INFO._name);
         // A locked category shows its unlock condition instead of its description.
-        SetText((Enum)Components.Label_Detail, isLock ? conditionDesc : _current.INFO._desc);   // 해금 조건
+        SetText(Components.Label_Detail, isLock ? conditionDesc : _current.INFO._desc);   // 해금 조건
 
         RefreshLearnedInfo();
 
@@ -699,15 +699,15 @@ public class RoyalSocietyDlg : UIForm
         if ( null == _workInfo )
         {
             // With no research in progress, the gauge, percent and time all show zero.
-            SetText((Enum)Components.Label_Percent, string.Format("{0}%", 0));
-            SetText((Enum)Components.Label_TimeLeft, "00:00:00");     // 연구 없음 -> 남은 시간 0
+            SetText(Components.Label_Percent, string.Format("{0}%", 0));
+            SetText(Components.Label_TimeLeft, "00:00:00");     // 연구 없음 -> 남은 시간 0
 
             _slider_Gauge.value = 0.0f;
         }
         else
         {
             float leftSec = PublicMethod.leftUTCDueDay(_workInfo.COMPLETETIME);
-            SetText((Enum)Components.Label_TimeLeft, PublicMethod.TimeToString((long)leftSec));
+            SetText(Components.Label_TimeLeft, PublicMethod.TimeToString((long)leftSec));
             
             float totalSec = (_workInfo.COMPLETETIME - _workInfo.STARTTIME);
             // For example, start 0, end 3600 and 900 seconds left give a gauge of 0.75, shown as
@@ -715,7 +715,7 @@ public class RoyalSocietyDlg : UIForm
             _slider_Gauge.value = (1.0f - (leftSec / totalSec));            // 연구 게이지 갱신
 
             float percentValue = (_slider_Gauge.value * 100f);
-            SetText((Enum)Components.Label_Percent, string.Format("{0}%", percentValue.ToString("F1")));
+            SetText(Components.Label_Percent, string.Format("{0}%", percentValue.ToString("F1")));
         }
     }
 

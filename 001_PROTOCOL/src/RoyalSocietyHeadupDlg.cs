@@ -307,7 +307,7 @@ public class RoyalSocietyHeadupDlg : HeadupDlg
 		_label_slider.text = PublicMethod.TimeToString(remainSec);
 
 		// Progress fraction. For example, total 600 and remaining 150 gives 1 - 0.25 = 0.75.
-		_slider.value = 1f - (float)remainSec / (float)totalSec;
+		_slider.value = 1f - remainSec / (float)totalSec;
 
 		if (_commandType != GameDefine.eCOMMAND_TYPE.TERRITORY_RECYCLING)
 		{

@@ -36,7 +36,7 @@ public class RuntimePermissionDlg : UIForm
         base.BindUIControls();
         BindControl<Components>();
 
-        _grid = GetControl<ScrollGrid.InfinityGrid>((Enum)Components.Grid_Page);
+        _grid = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Page);
     }
 
     public override void Init()
@@ -55,7 +55,7 @@ public class RuntimePermissionDlg : UIForm
     public override void BindUIEvents()
     {
         base.BindUIEvents();
-        BindEvent<UIButton>((Enum)Components.Button_Close, OnClick_Exit);
+        BindEvent<UIButton>(Components.Button_Close, OnClick_Exit);
     }
 
     public void SetCloseCallback(Action cb)
@@ -71,7 +71,7 @@ public class RuntimePermissionDlg : UIForm
     
     public void InitGridItem()
     {
-        SetActive((Enum)Components.Visible, true);
+        SetActive(Components.Visible, true);
         GridItem_PageInfo page0 = new GridItem_PageInfo();
         page0.index = 0;
         GridItem_PageInfo page1 = new GridItem_PageInfo();
@@ -92,21 +92,21 @@ public class RuntimePermissionDlg : UIForm
     {
         // Every indicator is first set to off, then the one for the current page is lit; the third
         // pair stays hidden.
-        SetActive((Enum)Components.Sprite_On1, false);
-        SetActive((Enum)Components.Sprite_Off1, true);
-        SetActive((Enum)Components.Sprite_On2, false);
-        SetActive((Enum)Components.Sprite_Off2, true);
-        SetActive((Enum)Components.Sprite_On3, false);
-        SetActive((Enum)Components.Sprite_Off3, false);
+        SetActive(Components.Sprite_On1, false);
+        SetActive(Components.Sprite_Off1, true);
+        SetActive(Components.Sprite_On2, false);
+        SetActive(Components.Sprite_Off2, true);
+        SetActive(Components.Sprite_On3, false);
+        SetActive(Components.Sprite_Off3, false);
         if (index == 0)
         {
-            SetActive((Enum)Components.Sprite_On1, true);
-            SetActive((Enum)Components.Sprite_Off1, false);            
+            SetActive(Components.Sprite_On1, true);
+            SetActive(Components.Sprite_Off1, false);            
         }
         else if (index == 1)
         {
-            SetActive((Enum)Components.Sprite_On2, true);
-            SetActive((Enum)Components.Sprite_Off2, false);
+            SetActive(Components.Sprite_On2, true);
+            SetActive(Components.Sprite_Off2, false);
         }
     }
 
@@ -123,7 +123,7 @@ public class RuntimePermissionDlg : UIForm
             SetPage(gridInfo.index);
             // The close button appears only from the second page on, so the player must page
             // forward before closing.
-            SetActive((Enum)Components.Button_Close, (gridInfo.index >= 1));
+            SetActive(Components.Button_Close, (gridInfo.index >= 1));
         }
     }
 

@@ -45,13 +45,13 @@ public class ScreenResolutionStorage : ScriptableObject
 
 	public static Resolution deviceResolution { get { return m_deviceResolution; } }
 	public static float deviceDPI { get { return m_deviceDPI; } }
-	public static float deviceAspect { get { return m_deviceResolution.width > 0 ? (float)m_deviceResolution.height / (float)m_deviceResolution.width : 0f; } }
-	public static float inverseDeviceAspect { get { return m_deviceResolution.height > 0 ? (float)m_deviceResolution.width / (float)m_deviceResolution.height : 0f; } }
+	public static float deviceAspect { get { return m_deviceResolution.width > 0 ? m_deviceResolution.height / (float)m_deviceResolution.width : 0f; } }
+	public static float inverseDeviceAspect { get { return m_deviceResolution.height > 0 ? m_deviceResolution.width / (float)m_deviceResolution.height : 0f; } }
 	public static bool lowDensityDevice { get { return m_lowDensityDevice; } }
 
 	public static Resolution factoryResolution { get { return m_factoryResolution; } }
-	public static float factoryAspect { get { return m_factoryResolution.width > 0 ? (float)m_factoryResolution.height / (float)m_factoryResolution.width : 0f; } }
-	public static float inverseFactoryAspect { get { return m_factoryResolution.height > 0 ? (float)m_factoryResolution.width / (float)m_factoryResolution.height : 0f; } }
+	public static float factoryAspect { get { return m_factoryResolution.width > 0 ? m_factoryResolution.height / (float)m_factoryResolution.width : 0f; } }
+	public static float inverseFactoryAspect { get { return m_factoryResolution.height > 0 ? m_factoryResolution.width / (float)m_factoryResolution.height : 0f; } }
 
 	public static float defaultDPI { get { return m_defaultDPI; } }
 
@@ -72,7 +72,7 @@ public class ScreenResolutionStorage : ScriptableObject
 		if (invAspect <= 0f)
 			return false;
 
-		float srcAspect = (float)width / (float)height;
+		float srcAspect = width / (float)height;
 		float residual = srcAspect - invAspect;
 		// The tolerance absorbs rounding of pixel sizes, e.g. 1280x720 gives 1.7778 against 16/9.
 		return -0.008f <= residual && residual < 0.008f;
@@ -260,7 +260,7 @@ public class ScreenResolutionStorage : ScriptableObject
 		// The factory width sets a floor on the downscale, e.g. factory width 1280 on a 2560x1440
 		// device gives 720 and a floor of 0.5.
 		int resizeLen = NormalizeAxisLength((int)(m_factoryResolution.width * aspect));
-		float scale = (float)resizeLen / (float)m_deviceResolution.height;
+		float scale = resizeLen / (float)m_deviceResolution.height;
 		if (scale < 1f)
 			downscale = Mathf.Max(downscale, scale);
 

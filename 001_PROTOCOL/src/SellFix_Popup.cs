@@ -95,22 +95,22 @@ public class SellFix_Popup : UIForm
 		string name = string.Empty;
 		ShipInfoData shipInfoData = ShipInfo.Find(shipKind);
 		name = NTextManager.Instance.GetText(shipInfoData.Name);
-		long buildFood = (long)shipInfoData.BuildFood;
-		long buildIron = (long)shipInfoData.BuildIron;
-		long buildOil = (long)shipInfoData.BuildOil;
-		long buildSilver = (long)shipInfoData.BuildSilver;
+		long buildFood = shipInfoData.BuildFood;
+		long buildIron = shipInfoData.BuildIron;
+		long buildOil = shipInfoData.BuildOil;
+		long buildSilver = shipInfoData.BuildSilver;
 		// Ship refund percent is a base 30 plus building 7's Value1 in hundredths of a percent.
 		// Example: Value1 1500 gives 30 + 15 = 45%, so BuildFood 1000 refunds 450.
 		BUILD_INFO buildInfo = NrTSingleton<Territory>.Instance.GetBuildInfo(7);
-		if (buildInfo != null && BuildingInfo.Find(7, (int)buildInfo.i32Level) != null)
+		if (buildInfo != null && BuildingInfo.Find(7, buildInfo.i32Level) != null)
 		{
 			int refundPercent = 30;
 			// The cast to int truncates, so Value1 1550 still adds 15.
-			refundPercent = (int)(refundPercent + BuildingInfo.Find(7, (int)buildInfo.i32Level).Value1 / 10000f * 100f);
-			this._reFundFoodValue = (long)((float)buildFood * (float)refundPercent / 100f);
-			this._reFundIronValue = (long)((float)buildIron * (float)refundPercent / 100f);
-			this._reFundOilValue = (long)((float)buildOil * (float)refundPercent / 100f);
-			this._reFundSilverValue = (long)((float)buildSilver * (float)refundPercent / 100f);
+			refundPercent = (int)(refundPercent + BuildingInfo.Find(7, buildInfo.i32Level).Value1 / 10000f * 100f);
+			this._reFundFoodValue = (long)(buildFood * (float)refundPercent / 100f);
+			this._reFundIronValue = (long)(buildIron * (float)refundPercent / 100f);
+			this._reFundOilValue = (long)(buildOil * (float)refundPercent / 100f);
+			this._reFundSilverValue = (long)(buildSilver * (float)refundPercent / 100f);
 		}
 		// Ships and troops share the same question text; missiles use their own.
 		this.question = string.Format(NTextManager.Instance.GetText("UI_ARMY_POPUP_MESSAGE_SELL"), name);
@@ -137,16 +137,16 @@ public class SellFix_Popup : UIForm
 		long buildSilver = armyInfoData.BuildSilver;
 		// Troop refund uses building 6's Value3 as a ratio over 10000 of the total cost.
 		BUILD_INFO buildInfo = NrTSingleton<Territory>.Instance.GetBuildInfo(6);
-		if (buildInfo != null && BuildingInfo.Find(6, (int)buildInfo.i32Level) != null)
+		if (buildInfo != null && BuildingInfo.Find(6, buildInfo.i32Level) != null)
 		{
-			float value = BuildingInfo.Find(6, (int)buildInfo.i32Level).Value3;
+			float value = BuildingInfo.Find(6, buildInfo.i32Level).Value3;
 			// Example: 5 units costing 200 food with Value3 5000 refund 5 × 200 × 5000 / 10000 =
 			// 500. The product goes through float, so very large totals are rounded, then
 			// truncated toward zero.
-			this._reFundFoodValue = (long)((float)(this._curItemCount * buildFood) * value / 10000f);
-			this._reFundIronValue = (long)((float)(this._curItemCount * buildIron) * value / 10000f);
-			this._reFundOilValue = (long)((float)(this._curItemCount * buildOil) * value / 10000f);
-			this._reFundSilverValue = (long)((float)(this._curItemCount * buildSilver) * value / 10000f);
+			this._reFundFoodValue = (long)(this._curItemCount * buildFood * value / 10000f);
+			this._reFundIronValue = (long)(this._curItemCount * buildIron * value / 10000f);
+			this._reFundOilValue = (long)(this._curItemCount * buildOil * value / 10000f);
+			this._reFundSilverValue = (long)(this._curItemCount * buildSilver * value / 10000f);
 		}
 		this.question = string.Format(NTextManager.Instance.GetText("UI_ARMY_POPUP_MESSAGE_SELL"), name);
 		this.SetContent(this.question, this._reFundFoodValue, this._reFundIronValue, this._reFundOilValue, this._reFundSilverValue);
@@ -160,15 +160,15 @@ public class SellFix_Popup : UIForm
 		string name = string.Empty;
 		MissileInfoData missileInfoData = MissileInfo.Find(missileKind);
 		name = NTextManager.Instance.GetText(missileInfoData.Name);
-		long buildFood = (long)missileInfoData.BuildFood;
-		long buildIron = (long)missileInfoData.BuildIron;
-		long buildOil = (long)missileInfoData.BuildOil;
-		long buildSilver = (long)missileInfoData.BuildSilver;
+		long buildFood = missileInfoData.BuildFood;
+		long buildIron = missileInfoData.BuildIron;
+		long buildOil = missileInfoData.BuildOil;
+		long buildSilver = missileInfoData.BuildSilver;
 		// Missiles follow the troop formula, but with building 24.
 		BUILD_INFO buildInfo = NrTSingleton<Territory>.Instance.GetBuildInfo(24);
-		if (buildInfo != null && BuildingInfo.Find(24, (int)buildInfo.i32Level) != null)
+		if (buildInfo != null && BuildingInfo.Find(24, buildInfo.i32Level) != null)
 		{
-			float value = BuildingInfo.Find(24, (int)buildInfo.i32Level).Value3;
+			float value = BuildingInfo.Find(24, buildInfo.i32Level).Value3;
 			this._reFundFoodValue = (long)((float)((long)this._curItemCount * buildFood) * value / 10000f);
 			this._reFundIronValue = (long)((float)((long)this._curItemCount * buildIron) * value / 10000f);
 			this._reFundOilValue = (long)((float)((long)this._curItemCount * buildOil) * value / 10000f);

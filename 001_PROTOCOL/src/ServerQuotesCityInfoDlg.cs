@@ -122,7 +122,7 @@ public class ServerQuotesCityInfoDlg : UIForm
 			}
 			cityItemInfo = new WareHouseCityGridItemInfo();
 			cityItemInfo.TradeCityKind = quotesTradeCity.GetCityKind();
-			cityItemInfo.TradeTax = (float)quotesTradeCity.GetTradingTax();
+			cityItemInfo.TradeTax = quotesTradeCity.GetTradingTax();
 			cityItemInfo.serverQuetes = true;
 			int slotIndex = 0;
 			Dictionary<int, QUOTES_TRADEITEM_INFO>.Enumerator tradeItemEnumerator = quotesTradeCity.m_dicTradeItemInfo.GetEnumerator();
@@ -149,7 +149,7 @@ public class ServerQuotesCityInfoDlg : UIForm
 				cityItemInfo.TradeItemInfo[slotIndex].Tax = value.Tax;
 				// A city with no usable items still gets a row, but cityPosition stays at its
 				// default.
-				cityItemInfo.cityPosition = new Vector2((float)quotesTradeCity.GetPosition_X(), (float)quotesTradeCity.GetPosition_Y());
+				cityItemInfo.cityPosition = new Vector2(quotesTradeCity.GetPosition_X(), quotesTradeCity.GetPosition_Y());
 				slotIndex++;
 			}
 			this.listGridItem.Add(cityItemInfo);

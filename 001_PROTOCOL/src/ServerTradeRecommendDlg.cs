@@ -237,8 +237,8 @@ public class ServerTradeRecommendDlg : UIForm
 			{
 				continue;
 			}
-			wareHouseGridItem_QuotationInfo.buyCityPosition = new Vector2((float)buyCity.GetPosition_X(), (float)buyCity.GetPosition_Y());
-			wareHouseGridItem_QuotationInfo.sellCityPosition = new Vector2((float)sellCity.GetPosition_X(), (float)sellCity.GetPosition_Y());
+			wareHouseGridItem_QuotationInfo.buyCityPosition = new Vector2(buyCity.GetPosition_X(), buyCity.GetPosition_Y());
+			wareHouseGridItem_QuotationInfo.sellCityPosition = new Vector2(sellCity.GetPosition_X(), sellCity.GetPosition_Y());
 			quotationList.Add(wareHouseGridItem_QuotationInfo);
 		}
 		// The final row order is by CalcProfit, highest first, which may differ from the profit

@@ -18,8 +18,8 @@ public struct ShareMailInfo
     /// </summary>
     public void Clear()
     {
-        _shareUserID = (long)0;
-        _shareMailID = _shareMailBattleID = (long)0;
+        _shareUserID = 0;
+        _shareMailID = _shareMailBattleID = 0;
         _shareMailCategory = GameDefine.eMAIL_CATEGORY.MSGBOX;
         _shareMailType = GameDefine.eMAIL_TYPE.ARTIFACT_GAMBLE;
         _shared = false;

@@ -170,8 +170,8 @@
     {
       // Kinds up to 12 are their own tier, and larger kinds use the last two digits. Kind 7 gives
       // 7, and kind 305 gives 5.
-      if ((int)ShipKind <= 12) return (int)ShipKind;
-      return (int)ShipKind % 100;
+      if (ShipKind <= 12) return ShipKind;
+      return ShipKind % 100;
     }
 
     public bool IsShipUpgrading()
@@ -261,7 +261,7 @@
               BuffInfoData buffInfoData = BuffInfo.Find(buffUid);
               if (buffInfoData == null) continue;
               BuffShipManager bufMgrShip = this.GetBuffShipManager();
-              bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, (int)shipUpgradeInfoData.Level);
+              bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, shipUpgradeInfoData.Level);
             }
           }
         }
@@ -282,7 +282,7 @@
             BuffInfoData buffInfoData = BuffInfo.Find(buffUid);
             if (buffInfoData == null) continue;
             BuffShipManager bufMgrShip = this.GetBuffShipManager();
-            bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, (int)shipUpgradeInfoData.Level);
+            bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, shipUpgradeInfoData.Level);
           }
           group = shipUpgradeInfoData.Group;
           if (!groupedResults.ContainsKey(group))
@@ -798,7 +798,7 @@
     {
       if (m_maxDurability <= 0) return 0f;
 
-      return 1 - ((float)ShipDuability / (float)m_maxDurability);
+      return 1 - (ShipDuability / (float)m_maxDurability);
     }
     public float PercentDurability()
     {
@@ -807,9 +807,9 @@
       // This is the lost percentage. At 300 of 1200 it is 75.0. Anything that reaches 100 or more,
       // including zero or negative durability, shows as 99.9. Otherwise it is floored to one
       // decimal, so 33.36 becomes 33.3.
-      double result = 100-( (float)ShipDuability / (float)m_maxDurability ) * 100;
+      double result = 100-(ShipDuability / (float)m_maxDurability ) * 100;
 
-      if( (float)100 <= result )
+      if(100 <= result )
         return 99.9f;
 
       result = System.Math.Floor(result *= 10);
@@ -1099,7 +1099,7 @@
       // SendBytes invokes it.
       System.Func<object> f = () =>
       {
-        return (object)PROTOCOL.FLATBUFFERS.GS_SHIP_SELL_REQ.CreateGS_SHIP_SELL_REQ(
+        return PROTOCOL.FLATBUFFERS.GS_SHIP_SELL_REQ.CreateGS_SHIP_SELL_REQ(
            FlatBuffers.NFlatBufferBuilder.FBB,
            lShipID,
            iShipKind,

@@ -220,7 +220,7 @@ public class ShipAllRepairDlg : UIForm
 		// Repair cost is build cost × (1 − durability/max) × rate/10000. For example, durability
 		// 300/1000 and rate 5000 give 0.7 × 0.5 = 0.35, so BuildFood 2000 becomes 700 before
 		// buffs.
-		double damagePercent = (double)ship.ShipDuability / (double)ship.m_maxDurability;
+		double damagePercent = ship.ShipDuability / (double)ship.m_maxDurability;
 
 		long rate = Datas.ConstInfo.RepairingFeesRate;
 
@@ -232,7 +232,7 @@ public class ShipAllRepairDlg : UIForm
 		
 		damagePercent = 1.0f - damagePercent;
 
-		double recoveryPercent = (double)rate * 0.0001;
+		double recoveryPercent = rate * 0.0001;
 		
 		damagePercent = damagePercent * recoveryPercent;
 		

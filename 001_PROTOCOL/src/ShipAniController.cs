@@ -128,7 +128,7 @@ public class ShipAniController : MonoBehaviour
 		if (targetFO == null)
 			return;
 
-		GameObject fx = FXManager.Instance.AcquireInstance(KIND_CANNON_HIT, (GameObject)null, true, -1);
+		GameObject fx = FXManager.Instance.AcquireInstance(KIND_CANNON_HIT, null, true, -1);
 		if (fx != null)
 		{
 			fx.transform.position = targetFO.position;

@@ -466,7 +466,7 @@ public class ShipColorDlg : UIForm
         gridSecond.InsertRange(0, tTempList);
 
         if (initSailPaintingInfo.mShipType == curSailPaintingInfo.mShipType)
-            gridSecond.JumpOnTarget((int)initSailPaintingInfo.mShipColor, true);
+            gridSecond.JumpOnTarget(initSailPaintingInfo.mShipColor, true);
         else
             gridSecond.JumpOnTarget(0, true);
 
@@ -769,7 +769,7 @@ public class ShipColorDlg : UIForm
     void UpdateUI()
     {
         gridFirst.JumpOnTarget((int)curSailPaintingInfo.mShipPattern, true);
-        gridSecond.JumpOnTarget((int)curSailPaintingInfo.mShipColor, true);
+        gridSecond.JumpOnTarget(curSailPaintingInfo.mShipColor, true);
         scaleSlider.value = curSailPaintingInfo.ShipScaleFloat;
     }
 

@@ -75,7 +75,7 @@ public class ShipDyeController : MonoBehaviour
     
     public void SetShipPattern(ref SHIP_SAIL_PAINTING_INFO info)
     {
-        SetShipPattern((uint)info.SType, (uint)info.SPatternIndex, (ushort)info.SColorIndex, (uint)info.SScale);
+        SetShipPattern(info.SType, info.SPatternIndex, info.SColorIndex, info.SScale);
     }
     public void SetShipPattern(ref SHIP_SAIL_PAINTING copyShip)
     {
@@ -91,7 +91,7 @@ public class ShipDyeController : MonoBehaviour
     }
     internal void SetShipPattern(ref CombatShipSailPainting data)
     {
-        SetShipPattern(data.ShipType, data.ShipPattern, (ushort)data.ShipColor, data.ShipScale);
+        SetShipPattern(data.ShipType, data.ShipPattern, data.ShipColor, data.ShipScale);
     }
 
     /// <summary>
@@ -299,7 +299,7 @@ public class ShipDyeController : MonoBehaviour
     {
         if (scale == 0u)
             scale = 100u;
-        SetScale(type, (float)scale / 100f);
+        SetScale(type, scale / 100f);
     }
     /// <summary>
     /// The range is 1 to 2, so 0.5 becomes 1.0 and 2.5 becomes 2.0. mScale stores the clamped value

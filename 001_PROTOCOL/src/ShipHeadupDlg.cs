@@ -446,6 +446,6 @@ public class ShipHeadupDlg : HeadupDlg
 
 		_label_gauge.text = PublicMethod.TimeToString( remainSec );
 		// Fill example: total 3600 and remaining 900 gives 0.75.
-		_gauge.fillAmount = 1 - ( float )remainSec / ( float )totalSec;
+		_gauge.fillAmount = 1 - remainSec / ( float )totalSec;
 	}
 }

@@ -319,7 +319,7 @@ public class ShipRepairDlg : UIForm
 
 		// Both operands are cast to double so the ratio isn't truncated by integer division.
 		// Example: 30/100 durability gives 0.3, so 1 - 0.3 = 0.7 of the ship is missing.
-		double fDamageRate = (double)curShipInfo.ShipDuability / (double)curShipInfo.m_maxDurability;
+		double fDamageRate = curShipInfo.ShipDuability / (double)curShipInfo.m_maxDurability;
 		long lBuildRepairingFeesRate = Datas.ConstInfo.RepairingFeesRate;
 		// The ship's own fee rate replaces the global ConstInfo rate only when it is positive;
 		// zero or a negative value falls back to the global one.
@@ -331,7 +331,7 @@ public class ShipRepairDlg : UIForm
 		fDamageRate = 1.0 - fDamageRate;
 		// The rate is in 1/10000 units, so 10000 is 100%. Example: a rate of 5000 gives 0.5; with
 		// 0.7 missing the multiplier is 0.35, so BuildFood 1000 becomes 350 before buffs.
-		double fRepairingFeesRate = (double)lBuildRepairingFeesRate * 0.0001;
+		double fRepairingFeesRate = lBuildRepairingFeesRate * 0.0001;
 
 		fDamageRate *= fRepairingFeesRate;
 		

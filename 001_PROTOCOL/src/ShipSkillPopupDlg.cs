@@ -122,7 +122,7 @@ public class ShipSkillPopupDlg : UIForm
 		{
 			// The ability value is converted to int before the /100 scaling.
 			int abilityValue = Convert.ToInt32(skillInfo.GetSpecialAbility(0).GetValues(1));
-			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), skillInfo.GetMissileData(0).GetValues(0) / 100f, skillInfo.GetMissileData(0).GetValues(1) / 100f, (float)abilityValue / 100f);
+			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), skillInfo.GetMissileData(0).GetValues(0) / 100f, skillInfo.GetMissileData(0).GetValues(1) / 100f, abilityValue / 100f);
 			break;
 		}
 		case 103:
@@ -131,14 +131,14 @@ public class ShipSkillPopupDlg : UIForm
 			int specialValue = Convert.ToInt32(skillInfo.GetSpecialAbility(0).GetValues(1));
 			// Here the ability value and the passive buff are divided by 10, and ability value 2
 			// is passed unscaled.
-			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), (float)specialValue / 10f, skillInfo.GetSpecialAbility(0).GetValues(2), skillInfo.GetPassiveBuff(0).Value / 10f);
+			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), specialValue / 10f, skillInfo.GetSpecialAbility(0).GetValues(2), skillInfo.GetPassiveBuff(0).Value / 10f);
 			break;
 		}
 		case 202:
 		{
 			int specialAbilityValue = Convert.ToInt32(skillInfo.GetSpecialAbility(0).GetValues(1));
 			// Same layout as 103/303, but the buff is divided by 100.
-			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), (float)specialAbilityValue / 10f, skillInfo.GetSpecialAbility(0).GetValues(2), skillInfo.GetPassiveBuff(0).Value / 100f);
+			result = string.Format(ValtaNix.NTextManager.Instance.GetText(skillInfo.DescShort), specialAbilityValue / 10f, skillInfo.GetSpecialAbility(0).GetValues(2), skillInfo.GetPassiveBuff(0).Value / 100f);
 			break;
 		}
 		case 301:

@@ -871,7 +871,7 @@ public class ShipUpgrade2Dlg : UIForm
 
                 // The group comes from the data stored in the slot, not from the ship's kind
                 // layout.
-                listShipUpgradeInfoData = ShipUpgradeInfoExtensions.GetGroup((int)oGridItem_ShipUpgradeInfo2.shipUpgradeData[j].Group);
+                listShipUpgradeInfoData = ShipUpgradeInfoExtensions.GetGroup(oGridItem_ShipUpgradeInfo2.shipUpgradeData[j].Group);
                 shipUpgradeInfo = shipInfo.GetShipUpgradeInfo_FromKindGroup(oGridItem_ShipUpgradeInfo2.shipUpgradeData[j].Group);
 
                 if (shipUpgradeInfo == null)

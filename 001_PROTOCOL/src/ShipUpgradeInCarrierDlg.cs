@@ -807,7 +807,7 @@ public class ShipUpgradeInCarrierDlg : UIForm
 
         _lblRemainTime.text = PublicMethod.TimeToString(elapsedProgTime);
 
-        float percent = 1 - (float)((float)elapsedProgTime / (float)curProgTime);
+        float percent = 1 - (float)(elapsedProgTime / (float)curProgTime);
         _slider.value = percent;
     }
 
@@ -894,7 +894,7 @@ public class ShipUpgradeInCarrierDlg : UIForm
 
         ShipInfoData shipInfoData = ShipInfo.Find(SelectShip.ShipKind);
 
-        iUpgradePoint = (int)User.Instance.GetBuffStatManager().GetTotal((int)shipInfoData.UnitClass.GetUpgradePointStatKind(), (double)shipInfoData.SpecEnchantPoint);
+        iUpgradePoint = (int)User.Instance.GetBuffStatManager().GetTotal((int)shipInfoData.UnitClass.GetUpgradePointStatKind(), shipInfoData.SpecEnchantPoint);
 
         return iUpgradePoint;
     }

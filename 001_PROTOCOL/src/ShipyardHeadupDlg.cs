@@ -70,7 +70,7 @@ public class ShipyardHeadupDlg : HeadupDlg
 			return;
 		}
 		this._curState = ShipyardHeadupDlg.State.NONE;
-		this._commandType = (DEFINE.GameDefine.eCOMMAND_TYPE)0;
+		this._commandType = 0;
 		this._buildingData = this.territoryBuildingController.BuildingData;
 		if (this._buildingData.workInfo != null)
 		{
@@ -92,7 +92,7 @@ public class ShipyardHeadupDlg : HeadupDlg
 				}
 				else
 				{
-					this._commandType = (DEFINE.GameDefine.eCOMMAND_TYPE)0;
+					this._commandType = 0;
 					if (this.IsFlag(ShipyardHeadupDlg.State.TIME))
 					{
 						this._curState = ShipyardHeadupDlg.State.NONE;
@@ -175,7 +175,7 @@ public class ShipyardHeadupDlg : HeadupDlg
 		base.Close();
 		// Clears the command type so a later tick or reopen does not keep using the old job's
 		// type.
-		this._commandType = (DEFINE.GameDefine.eCOMMAND_TYPE)0;
+		this._commandType = 0;
 	}
 
 	public void UpdateState()

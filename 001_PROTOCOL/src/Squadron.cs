@@ -445,7 +445,7 @@ public class Squadron
 			// Cost scales with the lost HP fraction, so a squadron at full HP costs nothing here
 			// before buffs. Example: fee rate 500 with half HP lost gives 0.25 of each build
 			// resource.
-			double iFactor = (double)aircraftdata.RepairingFeesRate * 0.001 * ratioDurability;
+			double iFactor = aircraftdata.RepairingFeesRate * 0.001 * ratioDurability;
 
 			BuffAssistant.RequireToProduce consumption = new BuffAssistant.RequireToProduce(
 														(double)aircraftdata.BuildFood * iFactor,
@@ -568,7 +568,7 @@ public class Squadron
 
 		double rate_turn = GetBuffSquadronManager().GetRateTurn(new GameLogic.BuffEx.BuffCondition(), null);
 		// Unlike the other stats, turn is truncated by the int cast rather than rounded up.
-		iRet = (int)GameLogic.BuffEx.BuffRef.GetTotalDirectly((double)pinfo.SpecTurn, rate_turn);
+		iRet = (int)GameLogic.BuffEx.BuffRef.GetTotalDirectly(pinfo.SpecTurn, rate_turn);
 
 		return iRet;
 	}
@@ -631,7 +631,7 @@ public class Squadron
 		if (GetMaxDurability() <= 0)
 			return 0;
 
-		float temp = (100 - (((float)GetCurDurablilty() / (float)GetMaxDurability()) * 100));
+		float temp = (100 - ((GetCurDurablilty() / (float)GetMaxDurability()) * 100));
 
 		// Capped at 99.9 so the display never reads 100. Otherwise floored to one decimal: 12.37
 		// becomes 12.3.

@@ -75,7 +75,7 @@ public class SquadronHeadupDlg : HeadupDlg
         _label_slider.text = PublicMethod.TimeToString(remainSec);
 
         // 슬라이더
-        _slider.value = 1f - (float)remainSec / (float)totalSec;
+        _slider.value = 1f - remainSec / (float)totalSec;
 
         // Repair jobs never offer free completion. The IsFlag check makes the switch happen once
         // instead of redrawing every tick. With _freeWorkTime 300, FREE appears when 300 seconds

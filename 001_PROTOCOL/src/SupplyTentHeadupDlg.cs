@@ -235,7 +235,7 @@ public class SupplyTentHeadupDlg : HeadupDlg
         _label_slider.text = PublicMethod.TimeToString(remainSec);
 
         // 슬라이더
-        _slider.value = 1f - (float)remainSec / (float)totalSec;
+        _slider.value = 1f - remainSec / (float)totalSec;
 
         // With _freeWorkTime 300, FREE appears when 300 seconds or fewer remain. The flag check
         // makes the switch happen only once.

@@ -23,7 +23,7 @@ public partial class Territory
 	{
 		int itemCurCnt = (itemKind != 0) ? NrTSingleton<Inventory>.Instance.GetItemNum(itemKind) : 0;
 		NFlatBufferBuilder.SendBytes<GS_COMMAND_BUILD_REQ>(ePACKET_ID.GS_COMMAND_BUILD_REQ, ePACKET_ID.GS_COMMAND_BUILD_ACK,
-			() => GS_COMMAND_BUILD_REQ.CreateGS_COMMAND_BUILD_REQ(NFlatBufferBuilder.FBB, kind, 1, 1, (short)posIndex, 0L, (sbyte)0, itemKind, itemCurCnt));
+			() => GS_COMMAND_BUILD_REQ.CreateGS_COMMAND_BUILD_REQ(NFlatBufferBuilder.FBB, kind, 1, 1, (short)posIndex, 0L, 0, itemKind, itemCurCnt));
 	}
 
 	/// <summary>
@@ -64,7 +64,7 @@ public partial class Territory
 		int level = (controller != null && controller.BuildingData != null) ? controller.BuildingData.Level : 0;
 		int itemCurCnt = (itemKind != 0) ? NrTSingleton<Inventory>.Instance.GetItemNum(itemKind) : 0;
 		NFlatBufferBuilder.SendBytes<GS_COMMAND_REMOVE_REQ>(ePACKET_ID.GS_COMMAND_REMOVE_REQ, ePACKET_ID.GS_COMMAND_REMOVE_ACK,
-			() => GS_COMMAND_REMOVE_REQ.CreateGS_COMMAND_REMOVE_REQ(NFlatBufferBuilder.FBB, kind, level, 1, (short)posIndex, 0L, (sbyte)0, itemKind, itemCurCnt));
+			() => GS_COMMAND_REMOVE_REQ.CreateGS_COMMAND_REMOVE_REQ(NFlatBufferBuilder.FBB, kind, level, 1, (short)posIndex, 0L, 0, itemKind, itemCurCnt));
 	}
 
 	/// <summary>

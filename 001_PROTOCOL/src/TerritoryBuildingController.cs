@@ -722,7 +722,7 @@ public class TerritoryBuildingController : MonoBehaviour
 				ShipSilhouetteController ShipSilhouetteController = meshRender[mI].GetComponentInParent<ShipSilhouetteController>();
 				if(null == ShipSilhouetteController)
 				{
-					focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(baseColor[mI], _focusColor, (float)(i) / (float)(frameCount - 1)));
+					focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(baseColor[mI], _focusColor, i / (float)(frameCount - 1)));
 					meshRender[mI].SetPropertyBlock(focusMaterialPropertyBolck);
 				}
 			}
@@ -739,7 +739,7 @@ public class TerritoryBuildingController : MonoBehaviour
 				ShipSilhouetteController ShipSilhouetteController = meshRender[mI].GetComponentInParent<ShipSilhouetteController>();
 				if ( null == ShipSilhouetteController )
 				{
-					focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_focusColor, baseColor[mI], (float)(i) / (float)(frameCount - 1)));
+					focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_focusColor, baseColor[mI], i / (float)(frameCount - 1)));
 					meshRender[mI].SetPropertyBlock(focusMaterialPropertyBolck);
 				}
 			}
@@ -1610,7 +1610,7 @@ public class TerritoryBuildingController : MonoBehaviour
 		}
 
 		int MaxDur = (int)data.Value0;
-		int CurDur = (int)_buildingData.Durability;
+		int CurDur = _buildingData.Durability;
 
 		if (MaxDur > CurDur)
 		{
@@ -2123,7 +2123,7 @@ public class TerritoryBuildingController : MonoBehaviour
 	{
 		if (null != _buildingData)
 		{
-			return IsResourceBuilding( (int)_buildingData.kind );
+			return IsResourceBuilding(_buildingData.kind);
 		}
 		return false;
 	}
@@ -2166,7 +2166,7 @@ public class TerritoryBuildingController : MonoBehaviour
 			}
 
 			_N3DBuildingName = UIFormManager.Instance.InstantiateUIForm3D<N3DBuildingNameDlg>("N3DBuildingNameDlg", _goBuilding, "UI Root");
-			_N3DBuildingName.SetInitBuildingName((int)BuildingData.kind, desc, this);
+			_N3DBuildingName.SetInitBuildingName(BuildingData.kind, desc, this);
 		}
 	}
 
@@ -2515,7 +2515,7 @@ public class TerritoryBuildingController : MonoBehaviour
 		{
 			return;
 		}
-		if( false == Territory.IsResourceBuilding((int)_buildingData.kind))
+		if( false == Territory.IsResourceBuilding(_buildingData.kind))
 			return;
 
 		float val = NrTSingleton<Territory>.Instance.GetProducedResourcePercent(_buildingData);
@@ -2599,8 +2599,8 @@ public class TerritoryBuildingController : MonoBehaviour
 		}
 
 		_levelFlagDlg = UIFormManager.Instance.InstantiateUIForm3D<N3DLevelFlag>("N3DLevelFlag", _goBuilding, null, "DM_LV", "UI Root", false);
-		_levelFlagDlg.BuildingKind = (int)_buildingData.kind;
-		_levelFlagDlg.BuildingPosIdx = (int)_buildingData.posIndex;
+		_levelFlagDlg.BuildingKind = _buildingData.kind;
+		_levelFlagDlg.BuildingPosIdx = _buildingData.posIndex;
 	}
 
 	// 다음 레벨 정보가 더 있는지 여부를 Query
@@ -2922,7 +2922,7 @@ public class TerritoryBuildingController : MonoBehaviour
 
 	private void CreateHeadupDlg<T>() where T : HeadupDlg, new()
 	{
-		headupDlg = (T)UIFormManager.Instance.InstantiateUIForm3D<T>("HeadupDlg", _goBuilding, "UI Root");
+		headupDlg = UIFormManager.Instance.InstantiateUIForm3D<T>("HeadupDlg", _goBuilding, "UI Root");
 		if (null != headupDlg)
 		{
 			headupDlg.territoryBuildingController = this;

@@ -1074,9 +1074,9 @@ public class TerritoryController : MonoBehaviour {
 
 		// The building and its buff are added together, and only for a new posIndex, so a reload
 		// does not add the same building's buff twice.
-		if (!NrTSingleton<Territory>.Instance.BuildingDic.ContainsKey((int)buildInfo.i16PosIndex))
+		if (!NrTSingleton<Territory>.Instance.BuildingDic.ContainsKey(buildInfo.i16PosIndex))
 		{
-			NrTSingleton<Territory>.Instance.BuildingDic.Add((int)buildInfo.i16PosIndex, buildInfo);
+			NrTSingleton<Territory>.Instance.BuildingDic.Add(buildInfo.i16PosIndex, buildInfo);
 			NrTSingleton<Territory>.Instance.AddBuildingBuff(territoryBuilding.kind, territoryBuilding.Level);
 		}
 

@@ -373,7 +373,7 @@ public class TerritoryObjectController : MonoBehaviour
         float durationTotal = 0.15f;
         int frameCount = 5;
 
-        float durationFrame = durationTotal / (float)frameCount;
+        float durationFrame = durationTotal / frameCount;
 
         //Bright =========== base color 에서 focus 색으로 바뀜
         for (int iter = 0; iter < frameCount; ++iter)
@@ -382,7 +382,7 @@ public class TerritoryObjectController : MonoBehaviour
 
             for (int imesh = 0; imesh < meshRender.Length; ++imesh)
             {
-                focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_baseColor, _focusColor, (float)iter / (float)(frameCount - 1)));
+                focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_baseColor, _focusColor, iter / (float)(frameCount - 1)));
                 // A property block tints each renderer without making material copies. The last
                 // step leaves every renderer on the base colour.
                 meshRender[imesh].SetPropertyBlock(focusMaterialPropertyBolck);
@@ -398,7 +398,7 @@ public class TerritoryObjectController : MonoBehaviour
 
             for (int imesh = 0; imesh < meshRender.Length; ++imesh)
             {
-                focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_focusColor, _baseColor, (float)iter / (float)(frameCount - 1)));
+                focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_focusColor, _baseColor, iter / (float)(frameCount - 1)));
                 meshRender[imesh].SetPropertyBlock(focusMaterialPropertyBolck);
             }
         }

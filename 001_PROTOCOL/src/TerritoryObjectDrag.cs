@@ -10,8 +10,8 @@ public class TerritoryObjectDrag : MonoBehaviour
     {
         // A box of 80% of the screen around its centre. On 1920x1080 that is 1536x864, leaving a
         // 192 px margin left and right.
-        _dragBounds.size = new Vector3((float)Screen.width * 0.8f, (float)Screen.height * 0.8f, 0f);
-        _dragBounds.center = new Vector3((float)Screen.width * 0.5f, (float)Screen.height * 0.5f, 0f);
+        _dragBounds.size = new Vector3(Screen.width * 0.8f, Screen.height * 0.8f, 0f);
+        _dragBounds.center = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
     }
 
     private void OnEnable()
@@ -31,7 +31,7 @@ public class TerritoryObjectDrag : MonoBehaviour
         if (!(target == null))
         {
             float maxDistance = 0f;
-            Vector2 halfWidthPoint = new Vector2((float)Screen.width * 0.5f, 0f);
+            Vector2 halfWidthPoint = new Vector2(Screen.width * 0.5f, 0f);
             // The speed scale is half the screen width, so a target 960 px from centre on a
             // 1920-wide screen moves at 300 per second.
             maxDistance = Vector2.Distance(Vector2.zero, halfWidthPoint);

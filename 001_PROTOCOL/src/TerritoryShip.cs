@@ -24,7 +24,7 @@ public class TerritoryShip : TerritoryObject
     public void SetTerritoryShip(PROTOCOL.COMMON.SHIP_INFO shipInfo)
     {
         this.shipID = shipInfo.shipUID;
-        this.shipKind = (int)shipInfo.ShipKind;
+        this.shipKind = shipInfo.ShipKind;
         this.durability = shipInfo.ShipDuarbility;
         this.carrierID = shipInfo.CarrierID;
         this.shipStatus = shipInfo.Status;

@@ -284,7 +284,7 @@ public class TerritorySquadronController : MonoBehaviour
             yield return YieldInstructionCache.WaitForSeconds(durationFrame);
             for (int m = 0; m < meshRender.Length; m++)
             {
-                this.focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(this._baseColor, this._focusColor, (float)i / (float)(frameCount - 1)));
+                this.focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(this._baseColor, this._focusColor, i / (float)(frameCount - 1)));
                 meshRender[m].SetPropertyBlock(this.focusMaterialPropertyBolck);
             }
         }
@@ -293,7 +293,7 @@ public class TerritorySquadronController : MonoBehaviour
             yield return YieldInstructionCache.WaitForSeconds(durationFrame);
             for (int n = 0; n < meshRender.Length; n++)
             {
-                this.focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(this._focusColor, this._baseColor, (float)j / (float)(frameCount - 1)));
+                this.focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(this._focusColor, this._baseColor, j / (float)(frameCount - 1)));
                 meshRender[n].SetPropertyBlock(this.focusMaterialPropertyBolck);
             }
         }

@@ -109,7 +109,7 @@ public abstract class TerritoryUnit : MonoBehaviour
   {
     // This is an exact type match, so a subclass of TerritoryStage counts as another scene and
     // hides the children.
-    if (((object) state).GetType() == typeof (TerritoryStage))
+    if (state.GetType() == typeof (TerritoryStage))
     {
       foreach (Transform child in this.transform.GetChildren())
         child.gameObject.SetActive(true);
@@ -153,16 +153,16 @@ public abstract class TerritoryUnit : MonoBehaviour
     // Bails out when there is no headup anchor, or when a "HeadupDlg" already sits under it, so
     // repeated calls never add a second one.
     Transform child1 = this.transform.FindChildRecursive("DM_Headup");
-    if ((UnityEngine.Object) child1 == (UnityEngine.Object) null)
+    if (child1 == null)
       return;
     Transform child2 = child1.FindChildRecursive("HeadupDlg");
-    if (!((UnityEngine.Object) child2 == (UnityEngine.Object) null))
+    if (!(child2 == null))
       return;
     HeadupDlg dlg = this.CreateHeadupDlg(unitKind, child1.gameObject);
-    if (!((UnityEngine.Object) dlg != (UnityEngine.Object) null))
+    if (!(dlg != null))
       return;
     CameraFacing cameraFacing = dlg.gameObject.SetComponent<CameraFacing>();
-    if (!((UnityEngine.Object) cameraFacing != (UnityEngine.Object) null))
+    if (!(cameraFacing != null))
       return;
     // Billboards toward the C4 camera, and reverseFace flips it to show the front.
     cameraFacing.referenceCamera = GameCameraController.Instance.GetCamera(GameCameraController.CameraLayerType.C4);
@@ -174,7 +174,7 @@ public abstract class TerritoryUnit : MonoBehaviour
     if ((UnityEngine.Object) this.n3dWorkDlg == (UnityEngine.Object) null)
       return;
     UnityEngine.Object.DestroyImmediate((UnityEngine.Object) this.n3dWorkDlg.gameObject);
-    this.n3dWorkDlg = (N3DWorkInfoDlg) null;
+    this.n3dWorkDlg = null;
   }
 
   public void SetHeadupIcon(N3DWorkInfo info)
@@ -192,7 +192,7 @@ public abstract class TerritoryUnit : MonoBehaviour
     if ((UnityEngine.Object) this.castleInfoDlg != (UnityEngine.Object) null)
       return this.castleInfoDlg;
     Transform transform = this.transform.FindChildRecursive("DM_Headup");
-    if ((UnityEngine.Object) transform == (UnityEngine.Object) null)
+    if (transform == null)
       transform = this.transform;
     this.castleInfoDlg = UIFormManager.Instance.InstantiateUIForm3D<CastleInfoDlg>("CastleInfoDlg", transform.gameObject, "UI Root");
     if ((UnityEngine.Object) this.castleInfoDlg != (UnityEngine.Object) null)
@@ -220,20 +220,20 @@ public abstract class TerritoryUnit : MonoBehaviour
         this.castleInfoDlg.ShowNameTween(false);
       }
       CameraFacing cameraFacing = this.castleInfoDlg.gameObject.SetComponent<CameraFacing>();
-      if ((UnityEngine.Object) cameraFacing != (UnityEngine.Object) null)
+      if (cameraFacing != null)
       {
         cameraFacing.referenceCamera = GameCameraController.Instance.GetCamera(GameCameraController.CameraLayerType.C4);
         cameraFacing.reverseFace = true;
       }
       return this.castleInfoDlg;
     }
-    return (CastleInfoDlg) null;
+    return null;
   }
 
   public void CreateNameDlg(string nameKey)
   {
     Transform transform = this.transform.FindChildRecursive("DM_Headup");
-    if ((UnityEngine.Object) transform == (UnityEngine.Object) null)
+    if (transform == null)
       transform = this.transform;
     if (!((UnityEngine.Object) this.n3dNameDlg == (UnityEngine.Object) null))
       return;
@@ -248,7 +248,7 @@ public abstract class TerritoryUnit : MonoBehaviour
     // DestroyImmediate removes the panel this frame, and nulling the field lets
     // CreateCastleInfoDlg build a fresh one.
     UnityEngine.Object.DestroyImmediate((UnityEngine.Object) this.castleInfoDlg.gameObject);
-    this.castleInfoDlg = (CastleInfoDlg) null;
+    this.castleInfoDlg = null;
   }
 
   public void UpdateCastleInfo(Transform root, Vector3 offset)
@@ -265,9 +265,9 @@ public abstract class TerritoryUnit : MonoBehaviour
     if ((UnityEngine.Object) this.lordToolTipDlg != (UnityEngine.Object) null)
       return this.lordToolTipDlg;
     Transform transform = this.transform.FindChildRecursive("DM_Headup");
-    if ((UnityEngine.Object) transform == (UnityEngine.Object) null)
+    if (transform == null)
       transform = this.transform;
-    return (LordToolTipDlg) null;
+    return null;
   }
 
   public void DestoryTooltip()
@@ -275,7 +275,7 @@ public abstract class TerritoryUnit : MonoBehaviour
     if ((UnityEngine.Object) this.lordToolTipDlg == (UnityEngine.Object) null)
       return;
     UnityEngine.Object.DestroyImmediate((UnityEngine.Object) this.lordToolTipDlg.gameObject);
-    this.lordToolTipDlg = (LordToolTipDlg) null;
+    this.lordToolTipDlg = null;
   }
 
   public bool IsVisibleTooltip()
@@ -322,7 +322,7 @@ public abstract class TerritoryUnit : MonoBehaviour
     foreach (TerritoryUnit territoryUnit in UnityEngine.Object.FindObjectsOfType<TerritoryUnit>())
     {
       // Only units at the scene root are released. Nested ones are skipped.
-      if ((UnityEngine.Object) territoryUnit.transform.parent == (UnityEngine.Object) null)
+      if (territoryUnit.transform.parent == null)
         territoryUnit.DestroyUnit();
     }
   }
@@ -331,7 +331,7 @@ public abstract class TerritoryUnit : MonoBehaviour
   {
     foreach (TerritoryUnit territoryUnit in UnityEngine.Object.FindObjectsOfType<TerritoryUnit>())
     {
-      if ((UnityEngine.Object) territoryUnit != (UnityEngine.Object) null)
+      if (territoryUnit != null)
         territoryUnit.VisibleModel(value);
     }
   }
@@ -348,9 +348,9 @@ public abstract class TerritoryUnit : MonoBehaviour
     this.Kind = unitKind;
     // Together these checks leave only the DropBox kind with a headup dialog.
     if (unitKind <= (int) TerritoryLogic.TerritoryObjectKind.City || unitKind > (int) TerritoryLogic.TerritoryObjectKind.DropBox)
-      return (HeadupDlg) null;
+      return null;
     if (unitKind != (int) TerritoryLogic.TerritoryObjectKind.DropBox)
-      return (HeadupDlg) null;
+      return null;
     this.Headupdlg = UIFormManager.Instance.InstantiateUIForm3D<DropBoxHeadupDlg>("HeadupDlg", parent, "UI Root");
     this.Headupdlg.SetUnitData(this);
     this.Headupdlg.SetControl();

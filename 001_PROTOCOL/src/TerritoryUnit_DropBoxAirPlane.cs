@@ -24,8 +24,8 @@ public class TerritoryUnit_DropBoxAirPlane : TerritoryUnit
   private void Awake()
   {
     // Config stores coordinates as integers scaled by 10000, so 25000 becomes 2.5.
-    this.airPlaneStartPos = new Vector3((float) Datas.ConstInfo.DropboxPlaneStart.First * 0.0001f, (float) Datas.ConstInfo.DropboxPlaneStart.Second * 0.0001f, (float) Datas.ConstInfo.DropboxPlaneStart.Third * 0.0001f);
-    this.airPlaneDesPos = new Vector3((float) Datas.ConstInfo.DropboxPlaneEnd.First * 0.0001f, (float) Datas.ConstInfo.DropboxPlaneEnd.Second * 0.0001f, (float) Datas.ConstInfo.DropboxPlaneEnd.Third * 0.0001f);
+    this.airPlaneStartPos = new Vector3(Datas.ConstInfo.DropboxPlaneStart.First * 0.0001f, Datas.ConstInfo.DropboxPlaneStart.Second * 0.0001f, Datas.ConstInfo.DropboxPlaneStart.Third * 0.0001f);
+    this.airPlaneDesPos = new Vector3(Datas.ConstInfo.DropboxPlaneEnd.First * 0.0001f, Datas.ConstInfo.DropboxPlaneEnd.Second * 0.0001f, Datas.ConstInfo.DropboxPlaneEnd.Third * 0.0001f);
     this.airPlaneSpeed = Datas.ConstInfo.DropboxPlaneSpeed;
   }
 
@@ -82,8 +82,8 @@ public class TerritoryUnit_DropBoxAirPlane : TerritoryUnit
     // The plane faces its direction of travel.
     Quaternion quaternion = Quaternion.LookRotation(travelDirection);
     this.transform.rotation = quaternion;
-    AudioSource component = ((Component) this).gameObject.GetComponent<AudioSource>();
-    if (!((Object) component != (Object) null))
+    AudioSource component = this.gameObject.GetComponent<AudioSource>();
+    if (!(component != null))
       return;
     // The sound follows the current SFX option, which is read again on each flight.
     if (!AudioManager.Instance.GetPlaySFXOption())

@@ -118,7 +118,7 @@ public partial class TerritoryUnit_GuildMember : TerritoryUnit
 				// The integer Range excludes its maximum, so the next wander check comes 1 to 4
 				// seconds later.
 				var randomTime = UnityEngine.Random.Range(1, 5);
-				nextMoveCheckTime = Time.time + (int)randomTime;
+				nextMoveCheckTime = Time.time + randomTime;
 			}
 		}
 	}

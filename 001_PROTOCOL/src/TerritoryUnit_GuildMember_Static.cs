@@ -73,7 +73,7 @@ public partial class TerritoryUnit_GuildMember : TerritoryUnit
 
 		// The face character kind is an offset from _01. Results at or below _01, or at or beyond
 		// MAX_QTY, give null, so a face kind of 0 spawns nothing.
-		Recycler.KIND_OBJ recyclerKind = (Recycler.KIND_OBJ)(Recycler.KIND_OBJ._01 + member.GetFaceCharKind());
+		Recycler.KIND_OBJ recyclerKind = Recycler.KIND_OBJ._01 + member.GetFaceCharKind();
 		if (Recycler.KIND_OBJ._01 >= recyclerKind) return null;
 		if (Recycler.KIND_OBJ.MAX_QTY <= recyclerKind) return null;
 		

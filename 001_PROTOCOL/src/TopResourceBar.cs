@@ -181,7 +181,7 @@ public class TopResourceBar : MonoBehaviour
 				currentStaus = RESOURCE_STATE.MAX;
 
 			// The fill is the share of storage used, e.g. 30000 of 120000 gives 0.25.
-			float sliderValue = (float)totalValue / (float)maxValue;
+			float sliderValue = totalValue / (float)maxValue;
             UISlider sliderResource = _sliderResource[(int)resourceType];
             if (sliderResource != null)
             {
@@ -295,7 +295,7 @@ public class TopResourceBar : MonoBehaviour
 				{
 					string unitString = string.Empty;
 					string suffixString = string.Empty;
-					PublicUIMethod.GetUnitizedString((long)totalValue, out unitString, out suffixString);
+					PublicUIMethod.GetUnitizedString(totalValue, out unitString, out suffixString);
 					
 					_labels[( int )resourceType].text = string.Format("{0}[4a9ea0]{1}[-]",unitString,suffixString);
 				}
@@ -345,7 +345,7 @@ public class TopResourceBar : MonoBehaviour
 						ani.Play("MainTopResources_Plus");
 					}
 					// Gains get an explicit plus sign; losses are formatted as they come.
-					unitDamage.text = string.Format("+{0}", PublicUIMethod.GetUnitizedString((long)changedValue));
+					unitDamage.text = string.Format("+{0}", PublicUIMethod.GetUnitizedString(changedValue));
 					unitDamage.color = Color.green;
 				}
 				else if (changedValue < 0)
@@ -367,7 +367,7 @@ public class TopResourceBar : MonoBehaviour
 						ani.Play("MainTopResources_Minus");
 					}
 
-					unitDamage.text = string.Format("{0}", PublicUIMethod.GetUnitizedString((long)changedValue));
+					unitDamage.text = string.Format("{0}", PublicUIMethod.GetUnitizedString(changedValue));
 					unitDamage.color = Color.red;
 				}
 			}

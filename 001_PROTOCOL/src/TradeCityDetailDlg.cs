@@ -571,7 +571,7 @@ public class TradeCityDetailDlg : UIForm
                             SetText(Components.Label_titlebar_Enemy, NTextManager.Instance.GetText("UI_OCCUPY_OTHER_GUILD"));
                             SetText(Components.Label_EnemyExplane, NTextManager.Instance.GetText("UI_OCCUPY_OTHER_GUILD_DESC"));
 
-                            GuildFlagData GUField = GuildFlag.Find((int)tradeCity.OccupationTryGuildFlag);
+                            GuildFlagData GUField = GuildFlag.Find(tradeCity.OccupationTryGuildFlag);
                             if (GUField != null)
                             {
                                 SetSprite(Components.Sprite_EnemyGuildFlag, GUField.SprName);
@@ -581,7 +581,7 @@ public class TradeCityDetailDlg : UIForm
                                 SetSprite(Components.Sprite_EnemyGuildFlag, "guildflag00");
                             }
 
-                            GuildFlagSymbolData GUFieldSymbol = GuildFlagSymbol.Find((int)tradeCity.OccupationTryGuildFlagSymbol);
+                            GuildFlagSymbolData GUFieldSymbol = GuildFlagSymbol.Find(tradeCity.OccupationTryGuildFlagSymbol);
 
                             if (GUFieldSymbol != null)
                             {
@@ -736,7 +736,7 @@ public class TradeCityDetailDlg : UIForm
                 if (value >= 0)
                 {
                     victoryLabel.text = PublicMethod.TimeToString(value);
-                    victorySlider.value = 1.0f - ((float)value / Max);
+                    victorySlider.value = 1.0f - (value / Max);
                 }
                 else
                 {
@@ -749,7 +749,7 @@ public class TradeCityDetailDlg : UIForm
                 if (value >= 0)
                 {
                     peaceLabel.text = PublicMethod.TimeToString(value);
-                    peaceSlider.value = 1.0f - ((float)value / Max);
+                    peaceSlider.value = 1.0f - (value / Max);
                 }
                 else
                 {
@@ -773,12 +773,12 @@ public class TradeCityDetailDlg : UIForm
                 if (victorySlider.gameObject.activeInHierarchy == true)
                 {
                     victoryLabel.text = PublicMethod.leftGameTimeToUTCString(tradeCityDefaultTime);
-                    victorySlider.value = 1.0f - ((float)value / Max);
+                    victorySlider.value = 1.0f - (value / Max);
                 }
                 else
                 {
                     peaceLabel.text = PublicMethod.leftGameTimeToUTCString(tradeCityDefaultTime);
-                    peaceSlider.value = 1.0f - ((float)value / Max);
+                    peaceSlider.value = 1.0f - (value / Max);
                 }
             }
         }
@@ -877,7 +877,7 @@ public class TradeCityDetailDlg : UIForm
             SetText(Components.Label_EnemyGuildName, string.Format("[{0}]{1}"
                    , tradeCity.OccupationGuildNickName, tradeCity.OccupationGuildName));
 
-            GuildFlagData GUField = GuildFlag.Find((int)tradeCity.OccupationGuildFlag);
+            GuildFlagData GUField = GuildFlag.Find(tradeCity.OccupationGuildFlag);
 
             if (GUField != null)
             {
@@ -888,7 +888,7 @@ public class TradeCityDetailDlg : UIForm
                 SetSprite(Components.Sprite_EnemyGuildFlag, "guildflag00");
             }
 
-            GuildFlagSymbolData GUFieldSymbol = GuildFlagSymbol.Find((int)tradeCity.OccupationGuildFlagSymbol);
+            GuildFlagSymbolData GUFieldSymbol = GuildFlagSymbol.Find(tradeCity.OccupationGuildFlagSymbol);
 
             if (GUFieldSymbol != null)
             {
@@ -1227,7 +1227,7 @@ public class TradeCityDetailDlg : UIForm
 
         while (occupation_it.MoveNext())
         {
-            PROTOCOL.COMMON.TRADECITY_OCCUPATION_TIME_INFO OccupationInfo = (PROTOCOL.COMMON.TRADECITY_OCCUPATION_TIME_INFO)occupation_it.Current.Value;
+            PROTOCOL.COMMON.TRADECITY_OCCUPATION_TIME_INFO OccupationInfo = occupation_it.Current.Value;
 
             if (OccupationInfo == null)
             {
@@ -1516,14 +1516,14 @@ public class TradeCityDetailDlg : UIForm
         {
             SetActive(Components.Contents_Now, true);
             
-            GuildFlagSymbolData GUFieldSymbol = GuildFlagSymbol.Find((int)FirstOccupationTimeInfo.m_sGuildSymbol);
+            GuildFlagSymbolData GUFieldSymbol = GuildFlagSymbol.Find(FirstOccupationTimeInfo.m_sGuildSymbol);
 
             if (m_OccupationTryGuildSymbol != null && GUFieldSymbol != null)
             {
                 m_OccupationTryGuildSymbol.spriteName = GUFieldSymbol.SprName;
             }
 
-            GuildFlagData GUField = GuildFlag.Find((int)FirstOccupationTimeInfo.m_sGuildFlag);
+            GuildFlagData GUField = GuildFlag.Find(FirstOccupationTimeInfo.m_sGuildFlag);
 
             if (m_OccupationTryGuildFlag != null && GUField != null)
             {
@@ -1558,7 +1558,7 @@ public class TradeCityDetailDlg : UIForm
             {
                 // Fraction of the hold time still remaining. For example, 450 s left of a
                 // 30-minute hold gives 450 / 1800 = 0.25.
-                m_OccupationTryGuildTimeProgress.value = (float)remainValue / (float)(ConstInfo.TradecityCaptureKeepMinute * 60);
+                m_OccupationTryGuildTimeProgress.value = remainValue / (float)(ConstInfo.TradecityCaptureKeepMinute * 60);
             }
         }
     }

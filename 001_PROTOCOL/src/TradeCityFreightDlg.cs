@@ -202,7 +202,7 @@ public class TradeCityFreightDlg : UIForm
 
 			// Volume times selected count. For example, volume 4 with 3 picked plus volume 2 with
 			// 5 picked gives 22.
-			total = total + (((float)info.volume) * info.selectItemCount);
+			total = total + (info.volume * info.selectItemCount);
 		}
 
 		// The fraction is dropped, so 22.9 is stored as 22.

@@ -34,7 +34,7 @@ public class TradeCityGridTaxItemInfo : InfinityGridItemInfo
 		curTax = pTradeItemInfo.Tax;
 		maxTax = 20;
 		// Tax shown as a fraction of a fixed maximum of 20. Example: tax 5 gives 0.25.
-		SliderValue			= (float)curTax / (float)maxTax;
+		SliderValue			= curTax / (float)maxTax;
 
 		TradeCityDataInfo	= Datas.TradecityInfo.Find( TradeCityKind );
 		TradeItemDataInfo	= Datas.TradeitemInfo.Find( TradeItemInfo.ItemKind );
@@ -193,7 +193,7 @@ public class TradeCityGridItem : InfinityGridItem
 
 			info.ItemCount = sliderValue;
 
-			GetControl<UISlider>( Components.Slider_Quantity ).value = (float)info.ItemCount / (float)maxFreightCount;
+			GetControl<UISlider>( Components.Slider_Quantity ).value = info.ItemCount / (float)maxFreightCount;
 		}
 		else if( info.TabType == TradeCityLobbyDlg.TabType.TabType_Sell)
 		{
@@ -207,7 +207,7 @@ public class TradeCityGridItem : InfinityGridItem
 
 			// NGUI clamps slider values to 0..1, so a typed count above the maximum pins the
 			// slider at full.
-			GetControl<UISlider>( Components.Slider_Quantity ).value = (float)sliderValue / (float)info.ShipGroupTradeInfo.TradeItemCount;
+			GetControl<UISlider>( Components.Slider_Quantity ).value = sliderValue / (float)info.ShipGroupTradeInfo.TradeItemCount;
 		}
 	}
 
@@ -318,7 +318,7 @@ public class TradeCityGridItem : InfinityGridItem
 			// maximum again.
 			if( info.ItemCount == info.ShipGroupTradeInfo.TradeItemCount )
 			{
-				info.SliderValue = (float)info.ItemCount / (float)info.ShipGroupTradeInfo.TradeItemCount;
+				info.SliderValue = info.ItemCount / (float)info.ShipGroupTradeInfo.TradeItemCount;
 				GetControl<UISlider>( Components.Slider_Quantity ).value = info.SliderValue;
 			}
 			else
@@ -400,7 +400,7 @@ public class TradeCityGridItem : InfinityGridItem
 				info.ItemCount = maxFreightCount;
 			}
 
-			info.SliderValue = (float)info.ItemCount / (float)maxFreightCount;
+			info.SliderValue = info.ItemCount / (float)maxFreightCount;
 
 			GetControl<UISlider>( Components.Slider_Quantity ).value = info.SliderValue;
 		}
@@ -418,7 +418,7 @@ public class TradeCityGridItem : InfinityGridItem
 				info.ItemCount = info.ShipGroupTradeInfo.TradeItemCount;
 			}
 
-			info.SliderValue = (float)info.ItemCount / (float)info.ShipGroupTradeInfo.TradeItemCount;
+			info.SliderValue = info.ItemCount / (float)info.ShipGroupTradeInfo.TradeItemCount;
 
 			GetControl<UISlider>( Components.Slider_Quantity ).value = info.SliderValue;
 		}
@@ -447,7 +447,7 @@ public class TradeCityGridItem : InfinityGridItem
 				info.ItemCount = 0;
 			}
 			
-			info.SliderValue = (float)info.ItemCount / (float)maxFreightCount;
+			info.SliderValue = info.ItemCount / (float)maxFreightCount;
 
 			GetControl<UISlider>( Components.Slider_Quantity ).value = info.SliderValue;
 		}
@@ -465,7 +465,7 @@ public class TradeCityGridItem : InfinityGridItem
 				info.ItemCount = 0;
 			}
 			
-			info.SliderValue = (float)info.ItemCount / (float)info.ShipGroupTradeInfo.TradeItemCount;
+			info.SliderValue = info.ItemCount / (float)info.ShipGroupTradeInfo.TradeItemCount;
 			
 			GetControl<UISlider>( Components.Slider_Quantity ).value = info.SliderValue;
 		}
@@ -555,7 +555,7 @@ public class TradeCityGridItem : InfinityGridItem
 		{
 			info.SellTradeItem_AllSelect();
 
-			info.SliderValue = (float)info.ItemCount / (float)info.ShipGroupTradeInfo.TradeItemCount;
+			info.SliderValue = info.ItemCount / (float)info.ShipGroupTradeInfo.TradeItemCount;
 			
 			GetControl<UISlider>( Components.Slider_Quantity ).value = info.SliderValue;
 		}
@@ -592,7 +592,7 @@ public class TradeCityGridItem : InfinityGridItem
 	private int CalcProfit( long buyPrice , long sellPrice)
 	{
 		// Profit as a rounded percentage of the buy price. Example: buy 200, sell 250 gives 25.
-		int profit	=	Mathf.RoundToInt(((float)(sellPrice - buyPrice) / (float)buyPrice * 100f));
+		int profit	=	Mathf.RoundToInt(((sellPrice - buyPrice) / (float)buyPrice * 100f));
 
 		return profit;
 	}

@@ -269,7 +269,7 @@ public class TradeCityGridTaxItem : InfinityGridItem
 	/// </summary>
 	private int CalcProfit(long buyPrice, long sellPrice)
 	{
-		return Mathf.RoundToInt((float)(sellPrice - buyPrice) / (float)buyPrice * 100f);
+		return Mathf.RoundToInt((sellPrice - buyPrice) / (float)buyPrice * 100f);
 	}
 
 	private void MoveTradeCity(ExtWindowItem_TradeCityRecommandInfo info)

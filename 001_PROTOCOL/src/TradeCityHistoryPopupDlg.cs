@@ -221,17 +221,17 @@ public class TradeCityHistoryPopupDlg : UIForm
 			{
 				// Example: with maxGraphDistance 200, a count of 5000 out of 10000 gives 0.5 and
 				// sits 100 above the start line.
-				graphCountInfo[i].sliderCountValue = (float)graphCountInfo[i].curTradingCount / (float)graphCountInfo[i].maxTradingCount;
+				graphCountInfo[i].sliderCountValue = graphCountInfo[i].curTradingCount / (float)graphCountInfo[i].maxTradingCount;
 				if(graphCountInfo[i].sliderCountValue > 1.0f)
 					graphCountInfo[i].sliderCountValue = 1.0f;
 				
-				graphCountInfo[i].sliderPriceValue = (float)graphCountInfo[i].curTradingPrice / (float)graphCountInfo[i].maxTradingPrice;
+				graphCountInfo[i].sliderPriceValue = graphCountInfo[i].curTradingPrice / (float)graphCountInfo[i].maxTradingPrice;
 				if(graphCountInfo[i].sliderPriceValue > 1.0f)
 					graphCountInfo[i].sliderPriceValue = 1.0f;
 				
 				// The tax ratio is not clamped, so a rate above maxTaxRate draws past the end
 				// line.
-				graphCountInfo[i].taxValue = (float)graphCountInfo[i].curTaxRate / (float)graphCountInfo[i].maxTaxRate;
+				graphCountInfo[i].taxValue = graphCountInfo[i].curTaxRate / (float)graphCountInfo[i].maxTaxRate;
 				
 				graphCountInfo[i].curCountGraphPosition = new Vector3(graphCountInfo[i].graphSlider.transform.position.x, graphStartPosition.y + (maxGraphDistance*graphCountInfo[i].sliderCountValue), graphCountInfo[i].graphSlider.transform.position.z);
 				graphCountInfo[i].curPriceGraphPosition = new Vector3(graphCountInfo[i].graphSlider.transform.position.x, graphStartPosition.y + (maxGraphDistance*graphCountInfo[i].sliderPriceValue), graphCountInfo[i].graphSlider.transform.position.z);
@@ -282,7 +282,7 @@ public class TradeCityHistoryPopupDlg : UIForm
 			
 			graphInfo.curTaxRate = curTaxRate;
 			
-			graphInfo.taxValue = (float)graphInfo.curTaxRate / (float)graphInfo.maxTaxRate;
+			graphInfo.taxValue = graphInfo.curTaxRate / (float)graphInfo.maxTaxRate;
 			
 			UILineRenderer lineRend = graphInfo.lineObject.GetComponent<UILineRenderer>();
 

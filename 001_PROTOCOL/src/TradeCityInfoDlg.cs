@@ -303,8 +303,8 @@ public class TradeCityInfoDlg : UIForm
         SetText(TradeCityInfoDlg.Components.Label_ProgressMissile2, string.Format("{0} / {1}", PublicUIMethod.ThousandSeparateString(tradeCityInfo.MissileCountSlot2), PublicUIMethod.ThousandSeparateString(data.Missile02Count)));
 
         // Slider ratios are not clamped.
-        _slderMissileCount1.value = (float)tradeCityInfo.MissileCountSlot1 / (float)data.Missile01Count;
-        _slderMissileCount2.value = (float)tradeCityInfo.MissileCountSlot2 / (float)data.Missile02Count;
+        _slderMissileCount1.value = tradeCityInfo.MissileCountSlot1 / (float)data.Missile01Count;
+        _slderMissileCount2.value = tradeCityInfo.MissileCountSlot2 / (float)data.Missile02Count;
 	}
 
 	public override void OnLanguageChange()

@@ -217,13 +217,13 @@ public class TradeCityLobbyDlg : UIForm
         {
             // The log request is sent before the tradeCity and cityInfo checks, so the history is
             // asked for even when Open returns early.
-            var packet = PROTOCOL.FLATBUFFERS.GS_TRADECITY_LOG_REQ.CreateGS_TRADECITY_LOG_REQ(NFlatBufferBuilder.FBB, (int)selectCityKind);
+            var packet = PROTOCOL.FLATBUFFERS.GS_TRADECITY_LOG_REQ.CreateGS_TRADECITY_LOG_REQ(NFlatBufferBuilder.FBB, selectCityKind);
             return packet;
         };
 
         NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TRADECITY_LOG_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TRADECITY_LOG_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TRADECITY_LOG_ACK, genFunc);
 
-        tradeCity = NrTSingleton<User>.Instance.GetTradeCity((int)selectCityKind);
+        tradeCity = NrTSingleton<User>.Instance.GetTradeCity(selectCityKind);
         if (tradeCity == null)
         {
             return;
@@ -628,7 +628,7 @@ public class TradeCityLobbyDlg : UIForm
     #region Send
     public void Callback_Trade_Buy_Tab(PROTOCOL.FLATBUFFERS.GS_TRADE_ITEM_GET_ACK data)
     {
-        SetTradeCityInfo((int)data.CityKind, (int)data.CurShipGroupFreight, (int)data.ShipGroupFreight, data.ShipGroupID);
+        SetTradeCityInfo(data.CityKind, data.CurShipGroupFreight, data.ShipGroupFreight, data.ShipGroupID);
         ChangeTabTypeProcess(TradeCityLobbyDlg.TabType.TabType_Buy);
     }
   
@@ -648,7 +648,7 @@ public class TradeCityLobbyDlg : UIForm
 
         System.Func<object> genFunc = () =>
         {
-            var packet = PROTOCOL.FLATBUFFERS.GS_TRADE_ITEM_GET_REQ.CreateGS_TRADE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, (int)selectCityKind, (long)selectInfo.shipGroupIDX);
+            var packet = PROTOCOL.FLATBUFFERS.GS_TRADE_ITEM_GET_REQ.CreateGS_TRADE_ITEM_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX);
 
             return packet;
         };
@@ -663,7 +663,7 @@ public class TradeCityLobbyDlg : UIForm
 
     public void Callback_Trade_Sell_Tab(PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_ACK ack)
     {
-        SetTradeCityInfo((int)ack.CityKind, (int)ack.CurShipGroupFreight, (int)ack.ShipGroupFreight, ack.ShipGroupID);
+        SetTradeCityInfo(ack.CityKind, ack.CurShipGroupFreight, ack.ShipGroupFreight, ack.ShipGroupID);
         ChangeTabTypeProcess(TradeCityLobbyDlg.TabType.TabType_Sell);
     }
 
@@ -684,7 +684,7 @@ public class TradeCityLobbyDlg : UIForm
         {
             // The same request is sent with a different last argument per caller: 0 from
             // RequestShipTradeinfo, 1 from the sell tab, and 2 from departure.
-            var packet = PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, (int)selectCityKind, (long)selectInfo.shipGroupIDX , 1);
+            var packet = PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX, 1);
 
             return packet;
         };
@@ -726,7 +726,7 @@ public class TradeCityLobbyDlg : UIForm
 
         System.Func<object> genFunc = () =>
         {
-            var packet = PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, (int)selectCityKind, (long)selectInfo.shipGroupIDX, 2);
+            var packet = PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX, 2);
 
             return packet;
         };
@@ -766,7 +766,7 @@ public class TradeCityLobbyDlg : UIForm
 
         System.Func<object> genFunc = () =>
         {
-            var packet = PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, (int)selectCityKind, (long)selectInfo.shipGroupIDX, 0);
+            var packet = PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB, selectCityKind, selectInfo.shipGroupIDX, 0);
 
             return packet;
         };
@@ -781,7 +781,7 @@ public class TradeCityLobbyDlg : UIForm
         {
             byte byChatType = 0;
 
-            var packet = PROTOCOL.FLATBUFFERS.GS_CHAT_GM_COMMAND_REQ.CreateGS_CHAT_GM_COMMAND_REQ(NFlatBufferBuilder.FBB, (byte)byChatType, PROTOCOL.FLATBUFFERS.GS_CHAT_GM_COMMAND_REQ.CreateChatStringVector(NFlatBufferBuilder.FBB, TKString.StringBytes(strMessage)));
+            var packet = PROTOCOL.FLATBUFFERS.GS_CHAT_GM_COMMAND_REQ.CreateGS_CHAT_GM_COMMAND_REQ(NFlatBufferBuilder.FBB, byChatType, PROTOCOL.FLATBUFFERS.GS_CHAT_GM_COMMAND_REQ.CreateChatStringVector(NFlatBufferBuilder.FBB, TKString.StringBytes(strMessage)));
             return packet;
         };
 
@@ -793,7 +793,7 @@ public class TradeCityLobbyDlg : UIForm
     {
         // The result is percent gain, rounded. For example, buying at 200 and selling at 250 gives
         // 25. buyPrice must be non-zero, because the division is done in float.
-        int profit = Mathf.RoundToInt(((float)(sellPrice - buyPrice) / (float)buyPrice) * 100.0f);      // 이익(%)
+        int profit = Mathf.RoundToInt(((sellPrice - buyPrice) / (float)buyPrice) * 100.0f);      // 이익(%)
         return profit;
     }
 
@@ -1317,7 +1317,7 @@ public class TradeCityLobbyDlg : UIForm
             GetGameObject(Components.Occupy).gameObject.SetActive(true);
             SetText(Components.Label_EnemyGuildName, string.Format("[{0}]{1}", tradeCity.OccupationGuildNickName, tradeCity.OccupationGuildName));
 
-            Datas.GuildFlagData data = Datas.GuildFlag.Find((int)tradeCity.OccupationGuildFlag);
+            Datas.GuildFlagData data = Datas.GuildFlag.Find(tradeCity.OccupationGuildFlag);
             if (data != null)
             {
                 SetSprite(Components.Sprite_EnemyGuildFlag, data.SprName);
@@ -1327,7 +1327,7 @@ public class TradeCityLobbyDlg : UIForm
                 SetSprite(Components.Sprite_EnemyGuildFlag, "guildflag00");
             }
 
-            Datas.GuildFlagSymbolData symbolData = Datas.GuildFlagSymbol.Find((int)tradeCity.OccupationGuildFlagSymbol);
+            Datas.GuildFlagSymbolData symbolData = Datas.GuildFlagSymbol.Find(tradeCity.OccupationGuildFlagSymbol);
             if (symbolData != null)
             {
                 SetSprite(Components.Sprite_Guild_Symbol, symbolData.SprName);
@@ -1650,7 +1650,7 @@ public class TradeCityLobbyDlg : UIForm
 
                 TradeItemKindList.Add(info.TradeItemInfo.ItemKind);
                 TradeItemCountList.Add(info.ItemCount);
-                TradeItemPriceList.Add((long)info.GetBuyPricePerUnit(true));
+                TradeItemPriceList.Add(info.GetBuyPricePerUnit(true));
             }
 
             AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_button_usegold", AudioManager.ePlayType.FORCE);
@@ -1694,7 +1694,7 @@ public class TradeCityLobbyDlg : UIForm
                 TradeIDList.Add(info.tradeID);
                 TradeItemKindList.Add(info.ShipGroupTradeInfo.TradeItemKind);
                 TradeItemCountList.Add(info.ItemCount);
-                TradeItemPriceList.Add((long)info.GetSellPricePerUnit());
+                TradeItemPriceList.Add(info.GetSellPricePerUnit());
                 tradeItemNum++;
             }
 
@@ -2046,7 +2046,7 @@ public class TradeCityLobbyDlg : UIForm
                 // profit of 3 on goods bought for 1000 is 0.3 percent, which Math.Round turns into
                 // 0; the block below then forces it to 1 or -1 so that a small gain or loss never
                 // shows as zero.
-                profitPer = (int)System.Math.Round((double)totalPrifit / (double)boughtSilver * 100);
+                profitPer = (int)System.Math.Round(totalPrifit / (double)boughtSilver * 100);
                 if (profitPer == 0)
                 {
                     if (totalPrifit > 0)

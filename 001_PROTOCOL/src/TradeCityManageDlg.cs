@@ -275,8 +275,8 @@ public class TradeCityManageDlg : UIForm
 		this.SetText(TradeCityManageDlg.Components.Label_GuildMemberNum, PublicUIMethod.ThousandSeparateString(pAck.GuildMemberNum));
 		DEFINE.GameDefine.eLanguage_TYPE eLanguage_TYPE = (DEFINE.GameDefine.eLanguage_TYPE)pAck.Guild.LanguageID;
 		this.SetText(TradeCityManageDlg.Components.Label_Language, eLanguage_TYPE.GetName());
-		Datas.GuildFlagData flagData = Datas.GuildFlag.Find((int)pAck.Guild.FlagInfo.FlagID);
-		Datas.GuildFlagSymbolData symbolData = Datas.GuildFlagSymbol.Find((int)pAck.Guild.FlagInfo.SymbolID);
+		Datas.GuildFlagData flagData = Datas.GuildFlag.Find(pAck.Guild.FlagInfo.FlagID);
+		Datas.GuildFlagSymbolData symbolData = Datas.GuildFlagSymbol.Find(pAck.Guild.FlagInfo.SymbolID);
 		if (flagData != null)
 		{
 			this.SetSprite(TradeCityManageDlg.Components.Sprite_GuildFlag, flagData.SprName);
@@ -373,7 +373,7 @@ public class TradeCityManageDlg : UIForm
 					}
 					// The count is clamped to 10000 and the ratio is lowered by 0.1. For example,
 					// 5000 gives 0.4, and 0 gives -0.1.
-					this.graphCountInfo[j].sliderCountValue = (float)curTradingCount / (float)this.graphCountInfo[j].maxTradingCount - 0.1f;
+					this.graphCountInfo[j].sliderCountValue = curTradingCount / (float)this.graphCountInfo[j].maxTradingCount - 0.1f;
 					this.graphCountInfo[j].sliderPriceValue = (float)this.graphCountInfo[j].curTradingPrice / (float)this.graphCountInfo[j].maxTradingPrice;
 					this.graphCountInfo[j].taxValue = (float)this.graphCountInfo[j].curTaxRate / (float)this.graphCountInfo[j].maxTaxRate;
 					// Height is start.y + span * ratio. For example, with a span of 200 and a
@@ -426,7 +426,7 @@ public class TradeCityManageDlg : UIForm
 				this.curTaxRate = 0;
 			}
 			lastGraphinfo.curTaxRate = this.curTaxRate;
-			lastGraphinfo.taxValue = (float)lastGraphinfo.curTaxRate / (float)lastGraphinfo.maxTaxRate;
+			lastGraphinfo.taxValue = lastGraphinfo.curTaxRate / (float)lastGraphinfo.maxTaxRate;
 			UILineRenderer lastLineRenderer = lastGraphinfo.lineObject.GetComponent<UILineRenderer>();
 			if (lastLineRenderer && lastGraphinfo.activeIndex - 1 >= 0)
 			{
@@ -501,7 +501,7 @@ public class TradeCityManageDlg : UIForm
 				this.curTaxRate = 0;
 			}
 			lastGraphinfo.curTaxRate = this.curTaxRate;
-			lastGraphinfo.taxValue = (float)lastGraphinfo.curTaxRate / (float)lastGraphinfo.maxTaxRate;
+			lastGraphinfo.taxValue = lastGraphinfo.curTaxRate / (float)lastGraphinfo.maxTaxRate;
 			UILineRenderer lastLineRenderer = lastGraphinfo.lineObject.GetComponent<UILineRenderer>();
 			if (lastLineRenderer && lastGraphinfo.activeIndex - 1 >= 0)
 			{

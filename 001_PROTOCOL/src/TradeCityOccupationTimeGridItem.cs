@@ -154,7 +154,7 @@ public class GridItem_TradeCityOccupationTime : InfinityGridItem
 			m_LabelGuildName.gameObject.SetActive(true);
 
 			{
-				Datas.GuildFlagSymbolData pGuildFlagSymbol = Datas.GuildFlagSymbol.Find((int)itemInfo.m_sGuildSymbol);
+				Datas.GuildFlagSymbolData pGuildFlagSymbol = Datas.GuildFlagSymbol.Find(itemInfo.m_sGuildSymbol);
 				if (pGuildFlagSymbol != null)
 				{
 					m_SpriteGuildSymbol.spriteName = pGuildFlagSymbol.SprName;
@@ -162,7 +162,7 @@ public class GridItem_TradeCityOccupationTime : InfinityGridItem
 			}
 
 			{
-				Datas.GuildFlagData pGuildFlag = Datas.GuildFlag.Find((int)itemInfo.m_sGuildFlag);
+				Datas.GuildFlagData pGuildFlag = Datas.GuildFlag.Find(itemInfo.m_sGuildFlag);
 				if (pGuildFlag != null)
 				{
 					m_SpriteGuildFlag.spriteName = pGuildFlag.SprName;
@@ -196,7 +196,7 @@ public class GridItem_TradeCityOccupationTime : InfinityGridItem
 			m_ProgressdOccupy.gameObject.SetActive(true);
 			// The bar shows the remaining share, so it empties as occupation goes on. For example,
 			// 2700 / 3600 = 0.75.
-			m_ProgressdOccupy.value = (float)itemInfo.m_lCurOccupationRemainTime / (float)(Datas.ConstInfo.TradecityCaptureKeepMinute*60);
+			m_ProgressdOccupy.value = itemInfo.m_lCurOccupationRemainTime / (float)(Datas.ConstInfo.TradecityCaptureKeepMinute*60);
 
 			// Only ranks 1 to 5 get an Icon_ListRankN sprite; any other rank hides the icon.
 			if (itemInfo.m_iMyRank >= 1 && itemInfo.m_iMyRank <= 5)
@@ -252,7 +252,7 @@ public class GridItem_TradeCityOccupationTime : InfinityGridItem
 						info.pPrentDlg.SetUpdateOccupationTime(info.m_lOccupationGuildID, (int)info.m_iOccupationProgressTime);
 
 						m_LabelOccupyTime.text = PublicMethod.TimeToString(info.m_lCurOccupationRemainTime);
-						m_ProgressdOccupy.value = (float)info.m_lCurOccupationRemainTime / (float)(Datas.ConstInfo.TradecityCaptureKeepMinute * 60);
+						m_ProgressdOccupy.value = info.m_lCurOccupationRemainTime / (float)(Datas.ConstInfo.TradecityCaptureKeepMinute * 60);
 
 						//랭킹 확인
 						CheckRankUp();

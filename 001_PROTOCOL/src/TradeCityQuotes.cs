@@ -36,7 +36,7 @@ public class TradeCityQuotes
 		if(buyCity != null)
 		{
 			// Occupation tax applies only while a guild holds the city.
-			occupationTax = UnityEngine.Mathf.RoundToInt((float)BuyTradeCityItemInfo.CurPricePerUnit * (float)buyCity.GetOccupationTax(BuyTradeCityItemInfo.Tax) * 0.01f);
+			occupationTax = UnityEngine.Mathf.RoundToInt(BuyTradeCityItemInfo.CurPricePerUnit * (float)buyCity.GetOccupationTax(BuyTradeCityItemInfo.Tax) * 0.01f);
 			if(buyCity.OccupationGuildID <= 0)
 				occupationTax = 0;
 		}
@@ -74,20 +74,20 @@ public class TradeCityQuotes
 		if(curPricePerUnit <= 0)
 			return 0;
 		
-		int bonusRate = UnityEngine.Mathf.RoundToInt((float)curPricePerUnit * (float)(NrTSingleton<global::User>.Instance.GetBuffStatManager().GetTotal(5100, tradeCityData.Tax)*0.01f));
+		int bonusRate = UnityEngine.Mathf.RoundToInt(curPricePerUnit * (float)(NrTSingleton<global::User>.Instance.GetBuffStatManager().GetTotal(5100, tradeCityData.Tax)*0.01f));
 		int occupationTax = 0;
 
 		TradeCity sellCity = NrTSingleton<global::User>.Instance.GetTradeCity(cityKind);
 		
 		if(sellCity != null)
 		{
-			occupationTax = UnityEngine.Mathf.RoundToInt((float)curPricePerUnit * (float)sellCity.GetOccupationTax(tax) * 0.01f);
+			occupationTax = UnityEngine.Mathf.RoundToInt(curPricePerUnit * (float)sellCity.GetOccupationTax(tax) * 0.01f);
 			if(sellCity.OccupationGuildID <= 0)
 				occupationTax = 0;
 		}	
 		
 		// Selling subtracts the same occupation tax and bonus that buying adds.
-		long resultDataPricePerUnit = UnityEngine.Mathf.RoundToInt((float)(curPricePerUnit - (occupationTax + bonusRate)));
+		long resultDataPricePerUnit = UnityEngine.Mathf.RoundToInt(curPricePerUnit - (occupationTax + bonusRate));
 		
 		curPricePerUnit = resultDataPricePerUnit;
 		
@@ -108,7 +108,7 @@ public class TradeCityQuotes
 		long sellCityPrice = GetSellPricePerUnit(false);
 		
 		// Percent margin. Example: buy at 1000 and sell at 1200 gives 20.
-		int ratioCal = UnityEngine.Mathf.RoundToInt((float)(sellCityPrice - dataPricePerUnit) / (float)dataPricePerUnit * 100);
+		int ratioCal = UnityEngine.Mathf.RoundToInt((sellCityPrice - dataPricePerUnit) / (float)dataPricePerUnit * 100);
 		
 		return (ratioCal);
 	}
@@ -127,7 +127,7 @@ public class TradeCityQuotes
 		// 판매비용 가져오기
 		long sellCityPrice = GetSellPricePerUnit(false);
 		
-		int ratioCal = UnityEngine.Mathf.RoundToInt((float)(sellCityPrice - dataPricePerUnit) / (float)dataPricePerUnit * 100);
+		int ratioCal = UnityEngine.Mathf.RoundToInt((sellCityPrice - dataPricePerUnit) / (float)dataPricePerUnit * 100);
 
 		// ratioCal is an int and distanceResult a float, so this is float division. Example: 20%
 		// over distance 40 gives 0.5 * 6 = 3.0.

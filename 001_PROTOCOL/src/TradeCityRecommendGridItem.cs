@@ -145,12 +145,12 @@ public class TradeCityRecommendGridItem : InfinityGridItem
 						QuotesTradeCity quotesTradingCityInfo = NrTSingleton<User>.Instance.GetQuotesTradingCityInfo(fromTradeCityKind);
 						if (quotesTradingCityInfo != null)
 						{
-							fromPosition = new Vector2((float)quotesTradingCityInfo.GetPosition_X(), (float)quotesTradingCityInfo.GetPosition_Y());
+							fromPosition = new Vector2(quotesTradingCityInfo.GetPosition_X(), quotesTradingCityInfo.GetPosition_Y());
 						}
 					}
 					else
 					{
-						fromPosition = new Vector2((float)NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), (float)NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type));
+						fromPosition = new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type));
 					}
 					this.SetText(TradeCityRecommendGridItem.Components.Label_SellDistance_BestStock, string.Format("{0}{1}", this.CalcDistance(fromPosition, this._GridItemInfo.cityPosition), PublicUIMethod.GetKilometerString()));
 					UIButton sailButton = this.GetControl<UIButton>(TradeCityRecommendGridItem.Components.Btn_Sailling_Sell);

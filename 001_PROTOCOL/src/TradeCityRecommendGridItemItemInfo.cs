@@ -69,7 +69,7 @@ public class TradeCityRecommendGridItemItemInfo : InfinityGridItemInfo
 			}
 			// Sell price = unit price minus both taxes, floored at 0. For example, 1000 with 100 +
 			// 50 in taxes gives 850.
-			long sellPrice = Mathf.RoundToInt((float)(this.TradeItem.CurPricePerUnit - (occupationTax + cityTax)));
+			long sellPrice = Mathf.RoundToInt(this.TradeItem.CurPricePerUnit - (occupationTax + cityTax));
 			if (sellPrice <= 0L)
 			{
 				result = 0;
@@ -84,9 +84,9 @@ public class TradeCityRecommendGridItemItemInfo : InfinityGridItemInfo
 
 	public int CalcProfit()
 	{
-		long buyPrice = (long)this.GetBuyPricePerUnit();
-		long sellPrice = (long)this.GetSellPricePerUnit();
-		return Mathf.RoundToInt((float)(sellPrice - buyPrice) / (float)buyPrice * 100f);
+		long buyPrice = this.GetBuyPricePerUnit();
+		long sellPrice = this.GetSellPricePerUnit();
+		return Mathf.RoundToInt((sellPrice - buyPrice) / (float)buyPrice * 100f);
 	}
 
 	/// <summary>
@@ -102,7 +102,7 @@ public class TradeCityRecommendGridItemItemInfo : InfinityGridItemInfo
 			{
 				return 0.0;
 			}
-			distance = Vector2.Distance(new Vector2((float)curCity.GetPosition_X(), (float)curCity.GetPosition_Y()), this.cityPosition);
+			distance = Vector2.Distance(new Vector2(curCity.GetPosition_X(), curCity.GetPosition_Y()), this.cityPosition);
 			if (distance <= 0f)
 			{
 				distance = 1f;
@@ -110,11 +110,11 @@ public class TradeCityRecommendGridItemItemInfo : InfinityGridItemInfo
 		}
 		else
 		{
-			distance = Vector2.Distance(new Vector2((float)NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), (float)NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), this.cityPosition);
+			distance = Vector2.Distance(new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), this.cityPosition);
 		}
-		long buyPrice = (long)this.GetBuyPricePerUnit();
-		long sellPrice = (long)this.GetSellPricePerUnit();
-		int profitPercent = Mathf.RoundToInt((float)(sellPrice - buyPrice) / (float)buyPrice * 100f);
-		return (double)((float)profitPercent / distance);
+		long buyPrice = this.GetBuyPricePerUnit();
+		long sellPrice = this.GetSellPricePerUnit();
+		int profitPercent = Mathf.RoundToInt((sellPrice - buyPrice) / (float)buyPrice * 100f);
+		return (double)(profitPercent / distance);
 	}
 }

@@ -513,14 +513,14 @@ public class TreasureBookPageDlg : UIForm
 		for (int i = 0; i < length; i++)
 		{
 			// Offset from the middle; (length - 1) / 2 centres both odd and even counts.
-			float offset = (float)i - ((float)length - 1f) / 2f;
+			float offset = i - (length - 1f) / 2f;
 			diamond = UnityEngine.Object.Instantiate<GameObject>(diamondTemplate);
 			UISprite diamondSprite = diamond.GetComponent<UISprite>();
 			this._pageDiamondList.Add(diamondSprite);
 			diamondSprite.spriteName = "Treasure_Page_Off";
 			diamond.transform.parent = this._pageDiamond;
 			diamond.transform.localScale = Vector3.one;
-			diamond.transform.localPosition = new Vector3(offset * (float)spacing, 0f, 0f);
+			diamond.transform.localPosition = new Vector3(offset * spacing, 0f, 0f);
 			diamond.SetActive(true);
 		}
 	}

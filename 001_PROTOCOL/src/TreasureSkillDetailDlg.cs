@@ -161,7 +161,7 @@ public class TreasureSkillDetailDlg : UIForm
         else
         {
             // Example: 30 remaining of 120 gives 0.25, so the bar drains as the cooldown runs out.
-            float t = (float)skill.RemainCooldown() / (float)skill.CooldownTime;
+            float t = skill.RemainCooldown() / (float)skill.CooldownTime;
             _slider.value = t;
 
             _cooldowntimelebel.text = PublicMethod.TimeToString(skill.RemainCooldown());

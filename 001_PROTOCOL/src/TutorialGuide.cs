@@ -541,7 +541,7 @@ public class TutorialGuide
     private void Send_Server_Clear()
     {
         // Reports this Kind with value 1.
-        System.Func<object> builder = () => PROTOCOL.FLATBUFFERS.GS_TUTORIAL_UPDATE_REQ.CreateGS_TUTORIAL_UPDATE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, this.Kind, (byte)1);
+        System.Func<object> builder = () => PROTOCOL.FLATBUFFERS.GS_TUTORIAL_UPDATE_REQ.CreateGS_TUTORIAL_UPDATE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, this.Kind, 1);
         FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_TUTORIAL_UPDATE_REQ>((ePACKET_ID)333, ePACKET_ID.GS_TUTORIAL_UPDATE_REQ, builder, false);
     }
         #endregion

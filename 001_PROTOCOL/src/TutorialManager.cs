@@ -2196,7 +2196,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 	private void OnCompleteQuest(int questkind)
 	{
 		// Quests without a follow-up leave 0, which OnNewTutorial ignores.
-		GameDefine.eTUTORIAL_TYPE nextTutoKind = (GameDefine.eTUTORIAL_TYPE) 0;
+		GameDefine.eTUTORIAL_TYPE nextTutoKind = 0;
 		switch (questkind)
 		{
 			case 1001:
@@ -2233,7 +2233,7 @@ public class TutorialManager : NrTSingleton<TutorialManager> {
 
 	private int GetTutoKindFromQuestKind(int questkind)
 	{
-		GameDefine.eTUTORIAL_TYPE result = (GameDefine.eTUTORIAL_TYPE) 0;
+		GameDefine.eTUTORIAL_TYPE result = 0;
 		switch (questkind)
 		{
 			case 1001: 

@@ -365,7 +365,7 @@ public class TutorialStep_FieldObjectGuide : TutorialStep
 		if (GameMain.Instance.mainStage.Equals("FieldStage"))
 		{
 			_dummyObject = new GameObject("dummy");
-			Vector3 position = new Vector3((float)_cellX, 0.5f, (float)_cellY);
+			Vector3 position = new Vector3(_cellX, 0.5f, _cellY);
 			_dummyObject.transform.position = position;
 			_dummyObject.layer = 12;
 			BoxCollider	collider = _dummyObject.AddComponent<BoxCollider>();
@@ -399,7 +399,7 @@ public class TutorialStep_FieldObjectGuide : TutorialStep
 
 			_camMoving = true;
 
-			GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Field, new Vector3((float)_cellX, 0, (float)_cellY),
+			GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Field, new Vector3(_cellX, 0, _cellY),
 			  0.3f, true, OnStopCam, true, true);
 
 			// Only the OnStopCam callback, or Release, ends this wait.

@@ -184,7 +184,7 @@ public class TutorialStep_FindMonster : TutorialStep
 
 			_camMoving = true;
 			
-			GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Field, new Vector3((float)_cellX, 0, (float)_cellY),
+			GameCameraController.Instance.SetTargetPos(GameCameraController.CamComponentType.Field, new Vector3(_cellX, 0, _cellY),
 				0.3f, true, OnStopCam, true, true);
 
 			

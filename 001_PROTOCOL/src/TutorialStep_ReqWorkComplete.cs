@@ -58,8 +58,8 @@ public class TutorialStep_ReqWorkComplete : TutorialStep
         if (work != null)
         {            
             // The payload is the work IDX plus the tutorial kind of the parent.
-            FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TUTORIAL_WORK_COMPLETE_REQ>((ePACKET_ID)ePACKET_ID.GS_TUTORIAL_WORK_COMPLETE_REQ,
-                        (ePACKET_ID)ePACKET_ID.GS_TUTORIAL_WORK_COMPLETE_ACK,
+            FlatBuffers.NFlatBufferBuilder.SendBytes<GS_TUTORIAL_WORK_COMPLETE_REQ>(ePACKET_ID.GS_TUTORIAL_WORK_COMPLETE_REQ,
+                        ePACKET_ID.GS_TUTORIAL_WORK_COMPLETE_ACK,
                         () => GS_TUTORIAL_WORK_COMPLETE_REQ.
                                 CreateGS_TUTORIAL_WORK_COMPLETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, work.IDX, Parent.Kind
                                 ), false

@@ -562,8 +562,8 @@ public class UIBlockGrid : UIWidgetContainer
 
         // Fits along each axis, e.g. width 430 with blockWidth 100 gives 4. The count across
         // columns is clamped to m_columnCount.
-        var horizCount = Mathf.RoundToInt((float)regionRect.z / m_blockWidth);
-        var vertiCount = Mathf.RoundToInt((float)regionRect.w / m_blockHeight);
+        var horizCount = Mathf.RoundToInt(regionRect.z / m_blockWidth);
+        var vertiCount = Mathf.RoundToInt(regionRect.w / m_blockHeight);
         switch (m_direction) {
             case eDirection.Down:
             case eDirection.Up:

@@ -930,7 +930,7 @@ public class UIForm : MonoBehaviour
             sprite.spriteName = spriteName;
         }
 
-        ItemToolTip t = new ItemToolTip(itemKind, (UIWidget)sprite, vec2);
+        ItemToolTip t = new ItemToolTip(itemKind, sprite, vec2);
 
         UIEventListener.Get(sprite.gameObject).onTooltip = t.OnTooltip;
 

@@ -2411,14 +2411,14 @@ public class UIFormManager : MonoBehaviour
                 if( true == uiRoot.fitHeight )
                 {
                     fMultipleVal = (float)uiRoot.manualHeight / Screen.height;
-                    vResolve.x = (float)Screen.width * fMultipleVal;
-                    vResolve.y = (float)uiRoot.manualHeight;
+                    vResolve.x = Screen.width * fMultipleVal;
+                    vResolve.y = uiRoot.manualHeight;
                 }
                 else
                 {
                     fMultipleVal = (float)uiRoot.manualWidth / Screen.width;
-                    vResolve.x = (float)uiRoot.manualWidth;
-                    vResolve.y = (float)Screen.height * fMultipleVal;
+                    vResolve.x = uiRoot.manualWidth;
+                    vResolve.y = Screen.height * fMultipleVal;
                 }
             }
 

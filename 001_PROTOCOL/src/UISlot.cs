@@ -68,7 +68,7 @@ public class ShipSlotItem : SlotItem
         listShipType.spriteName = PublicUIMethod.GetShipTypeIconName_Common(shipInfo.GetClass());
         // The ratio is a float division, so a max durability of 0 gives NaN or infinity rather
         // than an exception. For example, 45 of 300 gives 0.15.
-        listShipGauge.value = ((float)shipInfo.GetCurDuability() / (float)shipInfo.GetMaxDurability());
+        listShipGauge.value = (shipInfo.GetCurDuability() / (float)shipInfo.GetMaxDurability());
         // The comparison is strict, so exactly 10% shows red: 30 of 300 gives 0.1 and turns red.
         // NaN also falls through to red.
         if (0.1f < listShipGauge.value)
@@ -223,7 +223,7 @@ public class AirSlotItem : SlotItem
             this.airType.SetActive(false);
         }
 
-        airGauge.value = ((float)squadron.GetCurDurablilty() / (float)squadron.GetMaxDurability());
+        airGauge.value = (squadron.GetCurDurablilty() / (float)squadron.GetMaxDurability());
         if (0.1f < airGauge.value)
         {
             SpriteGauge.color = Datas.CommonUiColorInfo.Find(Datas.COLOR_INDEX.GREEN_ORA);
@@ -448,7 +448,7 @@ public class CarrierSlotItem : SlotItem
         // Same three-digit padding: group 12 gives "Carrier_012".
         Carrier_Unit.spriteName = "Carrier_" + carrierinfo.Group.ToString("d3");
 
-        Carrier_Gauge.value = ((float)carrier.m_iCarrierDuability.Value / (float)carrier.curCarrierMaxDurability);
+        Carrier_Gauge.value = (carrier.m_iCarrierDuability.Value / (float)carrier.curCarrierMaxDurability);
 
         if (0.1f < Carrier_Gauge.value)
         {

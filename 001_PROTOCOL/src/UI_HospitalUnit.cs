@@ -173,7 +173,7 @@ using UnityEngine;
 			curUnitCount--;
 			if (curUnitCount < 0)
 				curUnitCount = 0;
-			sliderCrew.value = (float)curUnitCount / (float)maxOwnCrewNum;
+			sliderCrew.value = curUnitCount / (float)maxOwnCrewNum;
 		}
 
 		void OnClickPlus()
@@ -182,7 +182,7 @@ using UnityEngine;
 				return;
 			bButton = true;
 			curUnitCount++;
-			sliderCrew.value = (float)curUnitCount / (float)maxOwnCrewNum;
+			sliderCrew.value = curUnitCount / (float)maxOwnCrewNum;
 		}
 
 		void OnClickAcceleration()

@@ -1735,12 +1735,12 @@ public class UnderBunkerDlg : UIForm
             // Rows are counted from 1. With 14 items and maxPerLine 4 there are ceil(14/4) = 4
             // rows, and index 12 sits in row 12/4+1 = 4, so it is on the bottom row and this
             // returns true. Index 11 gives row 3 and returns false.
-            iTotalRow = (int)Mathf.Ceil((float)_Bunker_InfinityGrid._dataManager._TotalDataCount / (float)_Bunker_InfinityGrid._serializeInfo.maxPerLine);
+            iTotalRow = (int)Mathf.Ceil(_Bunker_InfinityGrid._dataManager._TotalDataCount / (float)_Bunker_InfinityGrid._serializeInfo.maxPerLine);
             totalData = selectItemidx / _Bunker_InfinityGrid._serializeInfo.maxPerLine + 1;
         }
         else
         {
-            iTotalRow = (int)Mathf.Ceil((float)_TerInfinityGrid._dataManager._TotalDataCount / (float)_TerInfinityGrid._serializeInfo.maxPerLine);
+            iTotalRow = (int)Mathf.Ceil(_TerInfinityGrid._dataManager._TotalDataCount / (float)_TerInfinityGrid._serializeInfo.maxPerLine);
             totalData = selectItemidx / _TerInfinityGrid._serializeInfo.maxPerLine + 1;
         }
 

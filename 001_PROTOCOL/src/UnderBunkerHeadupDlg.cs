@@ -199,8 +199,8 @@ public class UnderBunkerHeadupDlg : HeadupDlg
 		TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind(63);
 		if (null != controller)
 		{
-			int kind = (int)controller.BuildingData.kind;
-			int level = (int)controller.BuildingData.Level;
+			int kind = controller.BuildingData.kind;
+			int level = controller.BuildingData.Level;
 			BuildingInfoData buildData = BuildingInfo.Find(kind, level);
 			if (null != buildData)
 			{

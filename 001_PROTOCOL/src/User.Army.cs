@@ -652,7 +652,7 @@ public partial class User : NrTSingleton<User>
 		Datas.DailybonusInfoData info = Datas.DailybonusInfo.Find(m_i32NumberOfWeeks + 1);
 		if(null != info)
 		{
-			Datas.DailybonusInfo.DailyInfo Reward_Day = info.GetDailyInfo((int)m_i32NumberOfDays);
+			Datas.DailybonusInfo.DailyInfo Reward_Day = info.GetDailyInfo(m_i32NumberOfDays);
 			if(null != Reward_Day)
 			{
 				if(Reward_Day.Time > 0)

@@ -180,13 +180,13 @@ public partial class User : NrTSingleton<User>
 					continue;
 
 				byte val = info.IsAutoRepair;
-				if (autoRepairDatas.ContainsKey((long)info.UserID) == false)
+				if (autoRepairDatas.ContainsKey(info.UserID) == false)
 				{
-					autoRepairDatas.Add((long)info.UserID, val);
+					autoRepairDatas.Add(info.UserID, val);
 				}
 				else
 				{
-					autoRepairDatas[(long)info.UserID] = val;
+					autoRepairDatas[info.UserID] = val;
 				}
 			}
 		}

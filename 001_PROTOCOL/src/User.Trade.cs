@@ -379,7 +379,7 @@ public partial class User : NrTSingleton<User>
 		
 		// The result is rounded to a whole percent. It is negative when the price is below the
 		// base.
-		int Profit =  (int)System.Math.Round(( (float)nGetTradeItemBuyPrice / fPurchasePrice - 1 ) * 100 ); 
+		int Profit =  (int)System.Math.Round((nGetTradeItemBuyPrice / fPurchasePrice - 1 ) * 100 ); 
 		
 		return Profit;
     }
@@ -394,7 +394,7 @@ public partial class User : NrTSingleton<User>
 		float fPurchasePrice = tradeItem.Cost - tradeItem.Cost* (tradeCity.Tax ) *0.01f;
 		int nGetTradeItemSellPrice =  GetTradeItemSellPrice(tradeCityKind, curPricePerUnit , tradeItemTax);
 		
-		int Profit = (int)System.Math.Round( ((float)nGetTradeItemSellPrice / fPurchasePrice - 1 ) * 100 ); 
+		int Profit = (int)System.Math.Round( (nGetTradeItemSellPrice / fPurchasePrice - 1 ) * 100 ); 
 		
 		return Profit;
     }
@@ -428,7 +428,7 @@ public partial class User : NrTSingleton<User>
 					nTradeItemTaxPer = 0;
 				}
 				// Occupation tax is charged only when a guild holds the city.
-				nOccupationTaxPer = Mathf.RoundToInt( (float)CurPricePerUnit * (float)myCity.GetOccupationTax(nTradeItemTaxPer) * 0.01f );
+				nOccupationTaxPer = Mathf.RoundToInt(CurPricePerUnit * (float)myCity.GetOccupationTax(nTradeItemTaxPer) * 0.01f );
 			}
 		}
 
@@ -453,7 +453,7 @@ public partial class User : NrTSingleton<User>
 		{
 			// Selling has no guild exemption, and the trade-profit buff is not applied. The
 			// occupation tax is worked out first and then zeroed when no guild holds the city.
-			nOccupationTaxPer = Mathf.RoundToInt( (float)CurPricePerUnit * ((float)myCity.GetOccupationTax(nTradeItemTaxPer) * 0.01f )  );	// 점령 세금
+			nOccupationTaxPer = Mathf.RoundToInt(CurPricePerUnit * (myCity.GetOccupationTax(nTradeItemTaxPer) * 0.01f )  );	// 점령 세금
 			if( myCity.OccupationGuildID <= 0 )
 				nOccupationTaxPer = 0;
 		}
@@ -692,7 +692,7 @@ public partial class User : NrTSingleton<User>
 			
 			eleList.Add(eleInfo);
 			
-			float distance = Vector2.Distance( curPos, new Vector2( (float)city.GetPosition_X() , (float)city.GetPosition_Y() ) );
+			float distance = Vector2.Distance( curPos, new Vector2(city.GetPosition_X(), city.GetPosition_Y()) );
 			
 			// A city at the current position scores 0, so any city with a positive score ranks
 			// above it. profitDis and eleList always grow together, so an index in one matches the
@@ -793,7 +793,7 @@ public partial class User : NrTSingleton<User>
 			
 			eleList.Add(eleInfo);
 			
-			float distance = Vector2.Distance( curPos, new Vector2( (float)city.GetPosition_X() , (float)city.GetPosition_Y() ) );
+			float distance = Vector2.Distance( curPos, new Vector2(city.GetPosition_X(), city.GetPosition_Y()) );
 
 		}
 

@@ -46,23 +46,23 @@ public class VIPDlg2 : UIForm
 	{
 		base.BindUIControls();
 		BindControl<Components>();
-		GridItem_InfoList = this.GetControl<InfinityGrid>((Enum)Components.Grid_Info);
-		_sliderVipPoint = this.GetControl<UISlider>((Enum)Components.VIPPointGauge);
-		_dotIndicator = this.GetControl<UIPageGrid>((Enum)Components.DotIndicator);
-		scrollPanel = this.GetControl<UIPanel>((Enum)Components.Scroll_Info);
-		scrollView = this.GetControl<UIScrollView>((Enum)Components.Scroll_Info);
+		GridItem_InfoList = this.GetControl<InfinityGrid>(Components.Grid_Info);
+		_sliderVipPoint = this.GetControl<UISlider>(Components.VIPPointGauge);
+		_dotIndicator = this.GetControl<UIPageGrid>(Components.DotIndicator);
+		scrollPanel = this.GetControl<UIPanel>(Components.Scroll_Info);
+		scrollView = this.GetControl<UIScrollView>(Components.Scroll_Info);
 	}
 
 	public override void BindUIEvents()
 	{
 		base.BindUIEvents();
-		BindEvent<UIButton>((Enum)Components.Button_Return, new EventDelegate.Callback(OnClick_Button_Return));
-		BindEvent<UIButton>((Enum)Components.Button_Store, new EventDelegate.Callback(OnClick_Button_Store));
-		BindEvent<UIButton>((Enum)Components.Button_DetailLevel, new EventDelegate.Callback(OnClick_Button_DetailLevel));
-		BindEvent<UIButton>((Enum)Components.Button_LeftScroll, new EventDelegate.Callback(OnClick_ButtonLeftScroll));
-		BindEvent<UIButton>((Enum)Components.Button_RightScroll, new EventDelegate.Callback(OnClick_ButtonRightScroll));
-		BindEvent<UIButton>((Enum)Components.Button_VIPShop, new EventDelegate.Callback(OnClick_ButtonVIPShop));
-		BindEvent<UIButton>((Enum)Components.Button_Plus, new EventDelegate.Callback(OnClick_ButtonVIPPointShop));
+		BindEvent<UIButton>(Components.Button_Return, new EventDelegate.Callback(OnClick_Button_Return));
+		BindEvent<UIButton>(Components.Button_Store, new EventDelegate.Callback(OnClick_Button_Store));
+		BindEvent<UIButton>(Components.Button_DetailLevel, new EventDelegate.Callback(OnClick_Button_DetailLevel));
+		BindEvent<UIButton>(Components.Button_LeftScroll, new EventDelegate.Callback(OnClick_ButtonLeftScroll));
+		BindEvent<UIButton>(Components.Button_RightScroll, new EventDelegate.Callback(OnClick_ButtonRightScroll));
+		BindEvent<UIButton>(Components.Button_VIPShop, new EventDelegate.Callback(OnClick_ButtonVIPShop));
+		BindEvent<UIButton>(Components.Button_Plus, new EventDelegate.Callback(OnClick_ButtonVIPPointShop));
 	}
 
 	private void OnClick_ButtonVIPShop()
@@ -220,7 +220,7 @@ public class VIPDlg2 : UIForm
 
 		// Fill is the raw ratio of points to the next tier's requirement, e.g. 1500 of 3000 gives
 		// 0.5.
-		_sliderVipPoint.value = ((float)NrTSingleton<User>.Instance.vipInfo.Point / (float)nextData.RequirePoint);
+		_sliderVipPoint.value = (NrTSingleton<User>.Instance.vipInfo.Point / (float)nextData.RequirePoint);
 		var exp = string.Format("{0}/{1}", PublicUIMethod.ThousandSeparateString(NrTSingleton<User>.Instance.vipInfo.Point), PublicUIMethod.ThousandSeparateString(nextData.RequirePoint));
 		SetText(Components.Label_ExpRate, exp);
 	}

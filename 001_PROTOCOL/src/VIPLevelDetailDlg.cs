@@ -19,14 +19,14 @@ public class VIPLevelDetailDlg : UIForm
 	{
 		base.BindUIControls();
 		BindControl<Components>();
-		GridItem_InfoList = this.GetControl<InfinityGrid>((Enum)Components.Grid_Info);
+		GridItem_InfoList = this.GetControl<InfinityGrid>(Components.Grid_Info);
 	}
 
 	public override void BindUIEvents()
 	{
 		base.BindUIEvents();
-		BindEvent<UIButton>((Enum)Components.Button_X, new EventDelegate.Callback(OnClick_Button_Return));
-		BindEvent<UIButton>((Enum)Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));
+		BindEvent<UIButton>(Components.Button_X, new EventDelegate.Callback(OnClick_Button_Return));
+		BindEvent<UIButton>(Components.Back_Collider, new EventDelegate.Callback(OnClick_EmptySpace));
 	}
 
 	public override void Init()

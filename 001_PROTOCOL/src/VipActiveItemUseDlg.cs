@@ -190,7 +190,7 @@ public class VipActiveItemUseDlg : UIForm
 		for (int i = 0; i < orgList.Count; i++)
 		{
 			PurchaseVIPActiveGridItemInfo rowInfo = new PurchaseVIPActiveGridItemInfo(orgList[i].kind, orgList[i].num);
-			gridData.Add((object)rowInfo);
+			gridData.Add(rowInfo);
 		}
 
 		_resourceGrid.InsertRange(0, gridData);

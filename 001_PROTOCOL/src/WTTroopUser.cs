@@ -61,7 +61,7 @@ public class WTTroopUser
             if (Ships.TryGetValue(ship.ShipID, out s) == false)
             {
                 s = new Ship();
-                s.SetShipInfo(ship.ShipID, ship.ShipKind, ship.ShipDuarbility, ship.ShipGroupID, ship.CarrierID, ship.ShipPositionIndex, (short)ship.ShipStatus);
+                s.SetShipInfo(ship.ShipID, ship.ShipKind, ship.ShipDuarbility, ship.ShipGroupID, ship.CarrierID, ship.ShipPositionIndex, ship.ShipStatus);
                 Ships.Add(ship.ShipID, s);
             }
 

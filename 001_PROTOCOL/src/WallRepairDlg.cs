@@ -125,13 +125,13 @@ public class WallRepairDlg : UIForm
 		List<object> needList = new List<object>();
 		TerritoryBuilding BuildingData = TerritoryBuildingController.CurBuildingController.BuildingData;
 
-		Datas.BuildingInfoData build = Datas.BuildingInfo.Find(BuildingData.kind, (int)BuildingData.Level);
+		Datas.BuildingInfoData build = Datas.BuildingInfo.Find(BuildingData.kind, BuildingData.Level);
 		_maxDurability = build.Value0;
 		_curDurability = BuildingData.Durability;
 
 		// Costs come from the current level's row, but never below level 2. A level-1 wall is
 		// priced from level 2's row.
-		int buildolv = (int)Math.Max(BuildingData.Level, 2);
+		int buildolv = Math.Max(BuildingData.Level, 2);
 		Datas.BuildingInfoData buildingOriginDBData = Datas.BuildingInfo.Find(BuildingData.kind, buildolv);
 
 		// Cost scales with missing durability. With 600 of 1000 left, the base factor is 0.4

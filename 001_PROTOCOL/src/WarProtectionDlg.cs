@@ -141,7 +141,7 @@ public class WarProtectionDlg : UIForm
                     NFlatBufferBuilder.FBB,
                     NrTSingleton<User>.Instance.UID,
                     lastLog.logID,
-                    (sbyte)0);
+                    0);
                 return packet;
             },
             true);

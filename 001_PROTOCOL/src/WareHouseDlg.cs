@@ -142,7 +142,7 @@ public class WareHouseDlg : UIForm
                 SetText(Components.Label_CityCoordinate, string.Format("{0},{1}", Mathf.RoundToInt(tradePortPosition.x), Mathf.RoundToInt(tradePortPosition.y)));
                 // Map distance is scaled by 6 and shown as km, rounded and grouped. For example,
                 // 250.4 map units apart gives 1502.4, shown as "1,502".
-                float distanceKm = Vector2.Distance(new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), tradePortPosition) * (float)6;
+                float distanceKm = Vector2.Distance(new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type)), tradePortPosition) * 6;
                 SetText(Components.Label_Distance, string.Format("{0:#,##0} {1}", Mathf.RoundToInt(distanceKm), NTextManager.Instance.GetText("UI_COMMON_KM")));
                 Vector2 start_Position = new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type));
                 RequestSailTimeInfo requestSailTimeInfo = new RequestSailTimeInfo(0L, start_Position, RequestSailTimeInfo.ePATH_KEY_TYPE.ePATH_KEY_TYPE_CITY_KIND);
@@ -206,7 +206,7 @@ public class WareHouseDlg : UIForm
         for (int i = 0; i < NrTSingleton<User>.Instance.ListWareHouseTradeItem.Count; i++)
         {
             Datas.TradeitemInfoData tradeitemInfoData = Datas.TradeitemInfo.Find(NrTSingleton<User>.Instance.ListWareHouseTradeItem[i].TradeItemKind);
-            totalVolume += (float)NrTSingleton<User>.Instance.ListWareHouseTradeItem[i].TradeItemCount * tradeitemInfoData.Volume;
+            totalVolume += NrTSingleton<User>.Instance.ListWareHouseTradeItem[i].TradeItemCount * tradeitemInfoData.Volume;
             // The total is floored at zero after every item, not only at the end. Adding +5, then
             // -8, then +3 ends at 3, not 0.
             if (totalVolume <= 0f)

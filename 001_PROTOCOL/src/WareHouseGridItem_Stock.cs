@@ -96,7 +96,7 @@ public class WareHouseGridItem_Stock : InfinityGridItem
 		Vector2 zero = Vector2.zero;
 		// The player's position is read for the current field type, so the distance is measured on
 		// the field the player is on now.
-		zero = new Vector2((float)NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), (float)NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type));
+		zero = new Vector2(NrTSingleton<User>.Instance.Field_Pos_X(NrTSingleton<User>.Instance.Field_Type), NrTSingleton<User>.Instance.Field_Pos_Y(NrTSingleton<User>.Instance.Field_Type));
 		SetText(Components.Label_SellDistance_BestStock, $"{CalcDistance(zero, _GridItemInfo.cityPosition)}{PublicUIMethod.GetKilometerString()}");
 	}
 

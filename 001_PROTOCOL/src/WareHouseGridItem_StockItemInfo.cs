@@ -64,14 +64,14 @@ public class WareHouseGridItem_StockItemInfo : InfinityGridItemInfo
 	    TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(CityKind);
 	    if (tradeCity != null)
 	    {
-		    Occupation = Mathf.RoundToInt((float)TradeItem.CurPricePerUnit * (float)tradeCity.GetOccupationTax(TradeItem.Tax) * 0.01f);
+		    Occupation = Mathf.RoundToInt(TradeItem.CurPricePerUnit * (float)tradeCity.GetOccupationTax(TradeItem.Tax) * 0.01f);
 		    // Occupation tax applies only while a guild holds the city.
 		    if (tradeCity.OccupationGuildID <= 0)
 			    Occupation = 0;
 	    }
 
 	    // 세율 적용 후 금액.
-	    long TaxPrice = (long)Mathf.RoundToInt((float)(TradeItem.CurPricePerUnit - (Occupation + ItemTax)));
+	    long TaxPrice = Mathf.RoundToInt(TradeItem.CurPricePerUnit - (Occupation + ItemTax));
 
 		long Sell = TaxPrice;
 	    // The price after both taxes is returned. For example, 1000 − (100 + 50) = 850; zero or
@@ -92,7 +92,7 @@ public class WareHouseGridItem_StockItemInfo : InfinityGridItemInfo
 	    long Buy = GetBuyPricePerUnit();
 	    long Sell = GetSellPricePerUnit();
 
-	    int Profit = (int)Mathf.RoundToInt((Sell - Buy) / (float)Buy * 100);
+	    int Profit = Mathf.RoundToInt((Sell - Buy) / (float)Buy * 100);
 	    return Profit;
     }
 
@@ -119,7 +119,7 @@ public class WareHouseGridItem_StockItemInfo : InfinityGridItemInfo
 		long Buy = GetBuyPricePerUnit();
 		long Sell = GetSellPricePerUnit();
 
-		int Profit = (int)Mathf.RoundToInt((Sell - Buy) / (float)Buy * 100);
+		int Profit = Mathf.RoundToInt((Sell - Buy) / (float)Buy * 100);
 
 
         // Profit percent per map unit, without the ×6 used on quotation rows. For example, 25%

@@ -359,7 +359,7 @@ public class WareHouseRecommendDlg : UIForm
 				stockInfo.Profit = profitList[j].profit;
 				stockInfo.BuyPrice = profitList[j].BuyPrice;
 				stockInfo.TradeItemCount = profitList[j].TradeItemCount;
-				stockInfo.cityPosition = new Vector2((float)quotesTradingCityInfo.GetPosition_X(), (float)quotesTradingCityInfo.GetPosition_Y());
+				stockInfo.cityPosition = new Vector2(quotesTradingCityInfo.GetPosition_X(), quotesTradingCityInfo.GetPosition_Y());
 				stockInfoList.Add(stockInfo);
 			}
 		}
@@ -440,7 +440,7 @@ public class WareHouseRecommendDlg : UIForm
 				stockInfo.Profit = profitList[j].profit;
 				stockInfo.BuyPrice = profitList[j].BuyPrice;
 				stockInfo.TradeItemCount = profitList[j].TradeItemCount;
-				stockInfo.cityPosition = new Vector2((float)quotesTradingCityInfo.GetPosition_X(), (float)quotesTradingCityInfo.GetPosition_Y());
+				stockInfo.cityPosition = new Vector2(quotesTradingCityInfo.GetPosition_X(), quotesTradingCityInfo.GetPosition_Y());
 				stockInfoList.Add(stockInfo);
 			}
 		}
@@ -561,8 +561,8 @@ public class WareHouseRecommendDlg : UIForm
 						quotationInfo.SellTradeCityItemInfo = sellCity.GetQuotesTradeItem(bestProfitList[i].TradeItemKind);
 						if (quotationInfo.SellTradeCityItemInfo != null)
 						{
-							quotationInfo.buyCityPosition = new Vector2((float)buyCity.GetPosition_X(), (float)buyCity.GetPosition_Y());
-							quotationInfo.sellCityPosition = new Vector2((float)sellCity.GetPosition_X(), (float)sellCity.GetPosition_Y());
+							quotationInfo.buyCityPosition = new Vector2(buyCity.GetPosition_X(), buyCity.GetPosition_Y());
+							quotationInfo.sellCityPosition = new Vector2(sellCity.GetPosition_X(), sellCity.GetPosition_Y());
 							quotationInfoList.Add(quotationInfo);
 						}
 					}

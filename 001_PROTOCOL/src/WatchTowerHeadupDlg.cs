@@ -242,7 +242,7 @@ public class WatchTowerHeadupDlg : HeadupDlg
 
         this._label_slider.text = PublicMethod.TimeToString(remainSec);
         // Example: totalSec 600 and remainSec 150 give a fill of 0.75.
-        this._slider.value = 1f - (float)remainSec / (float)totalSec;
+        this._slider.value = 1f - remainSec / (float)totalSec;
 
         //해당 시간이 이하일 경우 무료 조각을 사용할수 있는지 체크한다.
         if (remainSec <= _freeWorkTime && (_curState & State.FREE) == 0)

@@ -248,7 +248,7 @@ public class WereHouseHeadupDlg : HeadupDlg
         this._label_slider.text = PublicMethod.TimeToString(remainSec);
         // The fill rises from 0 to 1. Example: totalSec 600 and remainSec 150 give 1 - 0.25 =
         // 0.75.
-        this._slider.value = 1f - (float)remainSec / (float)totalSec;
+        this._slider.value = 1f - remainSec / (float)totalSec;
 
         //해당 시간이 이하일 경우 무료 조각을 사용할수 있는지 체크한다.
         if (remainSec <= _freeWorkTime && (_curState & State.FREE) == 0)

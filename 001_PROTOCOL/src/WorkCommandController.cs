@@ -261,7 +261,7 @@ public class WorkCommandController
         {
             FXManager.Instance.ReleaseInstance(this._shineEffectKind, this._workerButtonShineEffect);
             this._workerButtonShineEffect = null;
-            this._shineEffectKind = (Recycler.KIND_OBJ)0;
+            this._shineEffectKind = 0;
         }
     }
 
@@ -273,7 +273,7 @@ public class WorkCommandController
             this._workerButtonsleepEffect = null;
             // Resetting to 0 ensures that kind comparisons in the update methods no longer match
             // the released effect.
-            this._sleepEffectKind = (Recycler.KIND_OBJ)0;
+            this._sleepEffectKind = 0;
         }
     }
 

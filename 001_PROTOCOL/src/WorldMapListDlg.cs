@@ -76,7 +76,7 @@ public class WorldMapListDlg : UIForm
             // The day count is joined to the day unit text before it goes into the "ago" format.
             // For example, 12 becomes 12 followed by the unit text.
             item_data._createday = string.Format(NTextManager.Instance.GetText("MEASURE_TIME_AGO_FORMAT"), info.m_iCreateTime + NTextManager.Instance.GetText("MEASURE_DAY_COUNT"));
-            Datas.GuildNationalFlagInfoData nationalFlag = Datas.GuildNationalFlagInfo.Find((int)info.m_iNationalFlag);
+            Datas.GuildNationalFlagInfoData nationalFlag = Datas.GuildNationalFlagInfo.Find(info.m_iNationalFlag);
             if (nationalFlag != null)
             {
                 item_data._national = nationalFlag.Icon;

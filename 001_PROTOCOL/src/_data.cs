@@ -169,7 +169,7 @@ public class GridItem_Resourcelist : InfinityGridItem
                 // using the gift's Idx.
                 System.Func<object> createSerialFcn = delegate
                 {
-                    object res_obj = (object)PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _info.Idx);
+                    object res_obj = PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _info.Idx);
                     return res_obj;
                 };
                 FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(

@@ -31,7 +31,7 @@ public class ImageEffect_Blur : MonoBehaviour
 		// only copies the downsampled image.
 		for (int i = 0; i < blurIterations; i++)
 		{
-			material.SetVector("_Parameter1", new Vector4(blurSize + (float)i, blend));
+			material.SetVector("_Parameter1", new Vector4(blurSize + i, blend));
 			RenderTexture temporary2 = RenderTexture.GetTemporary(width, height);
 			Graphics.Blit(temporary, temporary2, material, 0);
 			RenderTexture.ReleaseTemporary(temporary);

@@ -1243,7 +1243,7 @@ public class Inventory : NrTSingleton< Inventory >
                     continue;
                 }
 
-                if( ( int )craftEquipmentMaterial.EquipmentSlot != equipType )
+                if(craftEquipmentMaterial.EquipmentSlot != equipType )
                 {
                     continue;
                 }
@@ -1281,7 +1281,7 @@ public class Inventory : NrTSingleton< Inventory >
                     continue;
                 }
 
-                if( ( int )craftEquipmentMaterial.EquipmentSlot != equipType )
+                if(craftEquipmentMaterial.EquipmentSlot != equipType )
                 {
                     continue;
                 }

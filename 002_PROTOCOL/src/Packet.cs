@@ -45,8 +45,8 @@ public class TKMarshal
         char[] copy_Src = _Src.Trim().ToCharArray();
 
         int copysize = 0;
-        if (_Des.Length < copy_Src.Length) copysize = (int)_Des.Length;
-        if (_Des.Length >= copy_Src.Length) copysize = (int)copy_Src.Length;
+        if (_Des.Length < copy_Src.Length) copysize = _Des.Length;
+        if (_Des.Length >= copy_Src.Length) copysize = copy_Src.Length;
 
         for (int i = 0; i < copysize; i++)
         {

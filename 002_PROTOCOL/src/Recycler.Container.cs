@@ -48,7 +48,7 @@ namespace Recycler
 
         private GameObject Create()
         {
-            GameObject go = (GameObject)Object.Instantiate(prefab, ParkingRoot);
+            GameObject go = Object.Instantiate(prefab, ParkingRoot);
             go.name = prefab.name;
             RecycleProp prop = go.GetComponent<RecycleProp>();
             if (prop != null && prop.CastleInfoDlg != null && RecycleManager.SetCastleInfo != null)

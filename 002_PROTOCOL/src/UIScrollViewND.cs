@@ -36,8 +36,8 @@ public class UIScrollViewND : UIScrollView
 					bounds = this.bounds;
 				}
 				// A zero clip size falls back to the full screen size, not half of it.
-				float halfClipWidth = (finalClipRegion.z == 0f) ? ((float)Screen.width) : (finalClipRegion.z * 0.5f);
-				float halfClipHeight = (finalClipRegion.w == 0f) ? ((float)Screen.height) : (finalClipRegion.w * 0.5f);
+				float halfClipWidth = (finalClipRegion.z == 0f) ? Screen.width : (finalClipRegion.z * 0.5f);
+				float halfClipHeight = (finalClipRegion.w == 0f) ? Screen.height : (finalClipRegion.w * 0.5f);
 				if (this.canMoveHorizontally)
 				{
 					result = true;
@@ -198,7 +198,7 @@ public class UIScrollViewND : UIScrollView
 							// Resistance distance is the content size capped at 40% of the screen.
 							// For example, a screen width of 1000 and content 300 wide gives 300;
 							// content 600 wide gives 400.
-							resistDistance = ((this.mBounds.size.x < (float)Screen.width * 0.4f) ? this.mBounds.size.x : ((float)Screen.width * 0.4f));
+							resistDistance = ((this.mBounds.size.x < Screen.width * 0.4f) ? this.mBounds.size.x : (Screen.width * 0.4f));
 						}
 						else
 						{
@@ -206,14 +206,14 @@ public class UIScrollViewND : UIScrollView
 							{
 								dragDelta.x = 0f;
 								dragDelta.z = 0f;
-								resistDistance = ((this.mBounds.size.y < (float)Screen.height * 0.4f) ? this.mBounds.size.y : ((float)Screen.height * 0.4f));
+								resistDistance = ((this.mBounds.size.y < Screen.height * 0.4f) ? this.mBounds.size.y : (Screen.height * 0.4f));
 							}
 							else
 							{
 								if (this.movement == UIScrollView.Movement.Unrestricted)
 								{
 									dragDelta.z = 0f;
-									resistDistance = ((this.mBounds.size.x < (float)Screen.width * 0.4f) ? this.mBounds.size.x : ((float)Screen.width * 0.4f)) + ((this.mBounds.size.y < (float)Screen.height * 0.4f) ? this.mBounds.size.y : ((float)Screen.height * 0.4f));
+									resistDistance = ((this.mBounds.size.x < Screen.width * 0.4f) ? this.mBounds.size.x : (Screen.width * 0.4f)) + ((this.mBounds.size.y < Screen.height * 0.4f) ? this.mBounds.size.y : (Screen.height * 0.4f));
 								}
 								else
 								{

@@ -23,7 +23,7 @@ namespace CHAT
 			// created.
 			System.Func<object> f = delegate ()
 			{
-				return PROTOCOL.FLATBUFFERS.GS_CHAT_NATION_GET_REQ.CreateGS_CHAT_NATION_GET_REQ( FlatBuffers.NFlatBufferBuilder.FBB, chatcontainer.currentChatID, (int)chatcontainer.loadChatCnt );
+				return PROTOCOL.FLATBUFFERS.GS_CHAT_NATION_GET_REQ.CreateGS_CHAT_NATION_GET_REQ( FlatBuffers.NFlatBufferBuilder.FBB, chatcontainer.currentChatID, chatcontainer.loadChatCnt);
 			};
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_NATION_GET_REQ>( ePACKET_ID.GS_CHAT_NATION_GET_REQ, ePACKET_ID.GS_CHAT_NATION_GET_ACK, f );
 		}		

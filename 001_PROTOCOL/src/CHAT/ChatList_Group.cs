@@ -38,7 +38,7 @@ namespace CHAT
 				// The container fields are read when the delegate runs, not when it is created.
 				System.Func<object> f = delegate ()
 				{
-					return PROTOCOL.FLATBUFFERS.GS_CHAT_GROUP_GET_REQ.CreateGS_CHAT_GROUP_GET_REQ( FlatBuffers.NFlatBufferBuilder.FBB, chatroomID, _dicChatList[ chatroomID ].currentChatID, (int)_dicChatList[ chatroomID ].loadChatCnt, chatroom.firstChatID );
+					return PROTOCOL.FLATBUFFERS.GS_CHAT_GROUP_GET_REQ.CreateGS_CHAT_GROUP_GET_REQ( FlatBuffers.NFlatBufferBuilder.FBB, chatroomID, _dicChatList[ chatroomID ].currentChatID, _dicChatList[chatroomID].loadChatCnt, chatroom.firstChatID );
 				};
 				FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_GROUP_GET_REQ>( ePACKET_ID.GS_CHAT_GROUP_GET_REQ, ePACKET_ID.GS_CHAT_GROUP_GET_ACK, f );
 			}

@@ -27,7 +27,7 @@ namespace CHAT
 				// The container fields are read when the delegate runs, not when it is created.
 				System.Func<object> f = delegate ()
 				{
-					return PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_GET_REQ.CreateGS_CHAT_GUILD_GET_REQ( FlatBuffers.NFlatBufferBuilder.FBB, chatcontainer.currentChatID, (int)chatcontainer.loadChatCnt );
+					return PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_GET_REQ.CreateGS_CHAT_GUILD_GET_REQ( FlatBuffers.NFlatBufferBuilder.FBB, chatcontainer.currentChatID, chatcontainer.loadChatCnt);
 				};
 				FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_GUILD_GET_REQ>( ePACKET_ID.GS_CHAT_GUILD_GET_REQ, ePACKET_ID.GS_CHAT_GUILD_GET_ACK, f );
 			}

@@ -37,7 +37,7 @@ namespace CHAT
 			// The container fields are read when the delegate runs, not when it is created.
 			System.Func<object> f = delegate ()
 			{
-				return PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_GET_REQ.CreateGS_CHAT_PERSONAL_GET_REQ( FlatBuffers.NFlatBufferBuilder.FBB, userID_Receive, _dicChatList[ key ].currentChatID, (int)_dicChatList[ key ].loadChatCnt );
+				return PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_GET_REQ.CreateGS_CHAT_PERSONAL_GET_REQ( FlatBuffers.NFlatBufferBuilder.FBB, userID_Receive, _dicChatList[ key ].currentChatID, _dicChatList[key].loadChatCnt);
 			};
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_CHAT_PERSONAL_GET_REQ>( ePACKET_ID.GS_CHAT_PERSONAL_GET_REQ, ePACKET_ID.GS_CHAT_PERSONAL_GET_REQ, f );
 		}

@@ -37,7 +37,7 @@ namespace Character
 		/// <summary>
 		/// Returns 0 when _maxExp is not positive, for example when the level has no table row.
 		/// </summary>
-		public float expRate => (_maxExp > 0) ? ((float)GetCurrentExp() / (float)_maxExp) : 0f;
+		public float expRate => (_maxExp > 0) ? (GetCurrentExp() / (float)_maxExp) : 0f;
 
 		public float staminaRate
 		{
@@ -49,7 +49,7 @@ namespace Character
 					return 0f;
 				}
 				int stamina = GetStamina();
-				return (float)stamina / (float)maxStamina;
+				return stamina / (float)maxStamina;
 			}
 		}
 
@@ -63,7 +63,7 @@ namespace Character
 					return 0f;
 				}
 				int sack = GetSack();
-				return (float)sack / (float)maxSack;
+				return sack / (float)maxSack;
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace Character
 		/// </summary>
 		public override bool IncLevel()
 		{
-			SetLevel((short)(_level = (short)(_level + 1)));
+			SetLevel(_level = (short)(_level + 1));
 			return true;
 		}
 
@@ -163,7 +163,7 @@ namespace Character
 			// unchanged.
 			if (_stamina < GetMaxStamina())
 			{
-				stamina = (long)((float)_stamina + (float)PublicMethod.REVISE_CLOSE_STORAGE((double)elapsed / (double)regenPeriod));
+				stamina = (long)(_stamina + (float)PublicMethod.REVISE_CLOSE_STORAGE((double)elapsed / regenPeriod));
 				stamina = UnityEngine.Mathf.Min(GetMaxStamina(), (int)stamina);
 			}
 			return (int)stamina;

@@ -484,7 +484,7 @@ namespace PROTOCOL
                                 // length can therefore be shorter than the number of packed IDs,
                                 // and its indexes need not match _shipIDXArr. Example: durability
                                 // 300 of max 400 gives 0.75.
-                                float fPercent = (float)_ship.ShipDuability / (float)_ship.GetMaxDurability();
+                                float fPercent = _ship.ShipDuability / (float)_ship.GetMaxDurability();
 
                                 fPercents.Add(fPercent);
                             }

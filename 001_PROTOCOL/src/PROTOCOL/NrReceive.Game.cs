@@ -51,7 +51,7 @@ namespace PROTOCOL {
                 // The target index is also used as the ship id for the ship and controller
                 // lookups.
                 info.SHIP_ID = ack.TARGETIDX;
-                info.COUNT = (int)ack.Cnt;
+                info.COUNT = ack.Cnt;
                 info.KIND = ack.Kind;
 
                 // Slot 0 holds the level here, not Value1 as in the squadron handler; Value1 goes
@@ -85,9 +85,9 @@ namespace PROTOCOL {
                     // Only kinds below 1000 are passed to LogToast; the count is set for every
                     // kind.
                     if (ack.DeleteItemKind < 1000) {
-                        NrTSingleton<Inventory>.Instance.LogToast((int)ack.DeleteItemKind, (int)ack.CurItemCnt, "GS_COMMAND_SHIP_UPGRADE_ACK");
+                        NrTSingleton<Inventory>.Instance.LogToast(ack.DeleteItemKind, ack.CurItemCnt, "GS_COMMAND_SHIP_UPGRADE_ACK");
                     }
-                    NrTSingleton<Inventory>.Instance.SetItem((int)ack.DeleteItemKind, (int)ack.CurItemCnt);
+                    NrTSingleton<Inventory>.Instance.SetItem(ack.DeleteItemKind, ack.CurItemCnt);
                 }
 
                 NrTSingleton<Territory>.Instance.WorkStateShowUI();
@@ -217,7 +217,7 @@ namespace PROTOCOL {
                     info.STARTTIME = ack.StartTime;
                     info.COMPLETETIME = ack.CompleteTime;
                     info.TARGET_IDX = ack.TARGETIDX;
-                    info.COUNT = (int)ack.Cnt;
+                    info.COUNT = ack.Cnt;
                     info.KIND = ack.Kind;
 
                     info.Value[(int)eWORK_INFO.WORK_INFO_0] = ack.Value1;
@@ -228,9 +228,9 @@ namespace PROTOCOL {
 
                     if (ack.DeleteItemKind != (ushort)eITEM_KIND.EMPTY) {
                         if (ack.DeleteItemKind < 1000) {
-                            NrTSingleton<Inventory>.Instance.LogToast((int)ack.DeleteItemKind, (int)ack.CurItemCnt, "GS_COMMAND_SQUADRON_TYPE_ACK");
+                            NrTSingleton<Inventory>.Instance.LogToast(ack.DeleteItemKind, ack.CurItemCnt, "GS_COMMAND_SQUADRON_TYPE_ACK");
                         }
-                        NrTSingleton<Inventory>.Instance.SetItem((int)ack.DeleteItemKind, (int)ack.CurItemCnt);
+                        NrTSingleton<Inventory>.Instance.SetItem(ack.DeleteItemKind, ack.CurItemCnt);
                     }
 
                     NrTSingleton<Territory>.Instance.WorkStateShowUI();
@@ -353,7 +353,7 @@ namespace PROTOCOL {
 
                 NrTSingleton<Inventory>.Instance.SetEquipment(equipment_info);
 
-                CraftEquipmentAppearanceInfoData data = CraftEquipmentAppearanceInfo.Find((int)equipment_info._image);
+                CraftEquipmentAppearanceInfoData data = CraftEquipmentAppearanceInfo.Find(equipment_info._image);
 
                 // The completion pop-up appears only when appearance data exists for the image id;
                 // the data is not otherwise used.
@@ -513,7 +513,7 @@ namespace PROTOCOL {
 
                 if (ack.Result == 0) {
                     var pointKind = (long)ack.Kind;
-                    var pointPNT = (long)ack.Point;
+                    var pointPNT = ack.Point;
 
                     PopupEventGoldBounusDlg dlg = UIFormManager.Instance.FindUIForm<PopupEventGoldBounusDlg>("PopupEventGoldBounusDlg");
                     // Shown before the point update, and only when the dialog already exists and

@@ -244,7 +244,7 @@ namespace PROTOCOL
 						// notice.
 						case GameDefine.eCOMMAND_TYPE.MONSTER_TRAIN_EXP_GUIDE_REWARD :	//용병교육_가이드
 						{
-							NrTSingleton<User>.Instance.SupportedMasters.UpdateMaster( 
+							NrTSingleton<User>.Instance.SupportedMasters.UpdateMaster(
 								(int)work.KIND, (short)work.Value[0], 0, 0, long.MaxValue );
 							break;
 						}
@@ -318,8 +318,8 @@ namespace PROTOCOL
 								break;
 							}
 
-							double q = tbl.MakeQuantity((int)buff.BuffLevel);
-							NrTSingleton<User>.Instance.gmBuffTable.AddBuff(kind, (int)buff.BuffLevel);
+							double q = tbl.MakeQuantity(buff.BuffLevel);
+							NrTSingleton<User>.Instance.gmBuffTable.AddBuff(kind, buff.BuffLevel);
 						}break;
 
 						case GameDefine.eBUFF_OWNER_TYPE.GUILD:

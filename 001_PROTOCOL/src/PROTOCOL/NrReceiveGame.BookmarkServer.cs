@@ -60,7 +60,7 @@ namespace PROTOCOL
 					// This walks FOOD through GOLD by enum value, so those members must stay
 					// contiguous. The resource type value is also used as the item kind to look up
 					// the display name.
-					for(GameDefine.eRESOURCE_TYPE resourceType = (GameDefine.eRESOURCE_TYPE)GameDefine.eRESOURCE_TYPE.FOOD; resourceType <= (GameDefine.eRESOURCE_TYPE)GameDefine.eRESOURCE_TYPE.GOLD; resourceType++)
+					for(GameDefine.eRESOURCE_TYPE resourceType = GameDefine.eRESOURCE_TYPE.FOOD; resourceType <= GameDefine.eRESOURCE_TYPE.GOLD; resourceType++)
 					{
 						// Unchanged resources are left out, so the popup lists only what moved.
 						if(arrPlus[(int)resourceType] != 0)

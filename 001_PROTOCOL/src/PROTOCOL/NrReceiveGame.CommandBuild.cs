@@ -96,8 +96,8 @@ namespace PROTOCOL
 						( ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_MAX_USER_COUNT ||
 							ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_MAX_COMMAND_COUNT ||
 							ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_LISTEN_BUILD ||
-							ack.Result == (int)ERROR_CODE.ERR_EMPTY_USER_SQUAD_INFO || 
-							ack.Result == (int)ERROR_CODE.ERR_MAX_SQUAD_UPGRADE || 
+							ack.Result == ERROR_CODE.ERR_EMPTY_USER_SQUAD_INFO || 
+							ack.Result == ERROR_CODE.ERR_MAX_SQUAD_UPGRADE || 
 							( (int)PROTOCOL.ERROR_CODE.ERR_PRECEDE_BUILDING_LEVEL <= ack.Result &&
 								ack.Result <= (int)PROTOCOL.ERROR_CODE.ERR_USE_CARRIER ) ||
 							ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_EVENT_PERIOD
@@ -223,8 +223,8 @@ namespace PROTOCOL
 							ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_MAX_COMMAND_COUNT ||
 							ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_LISTEN_BUILD ||
 							ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_WAIT_RECV_RESOURCE ||
-							ack.Result == (int)ERROR_CODE.ERR_EMPTY_USER_SQUAD_INFO || 
-							ack.Result == (int)ERROR_CODE.ERR_MAX_SQUAD_UPGRADE ||
+							ack.Result == ERROR_CODE.ERR_EMPTY_USER_SQUAD_INFO || 
+							ack.Result == ERROR_CODE.ERR_MAX_SQUAD_UPGRADE ||
 							( (int)PROTOCOL.ERROR_CODE.ERR_PRECEDE_BUILDING_LEVEL <= ack.Result &&
 								ack.Result <= (int)PROTOCOL.ERROR_CODE.ERR_USE_CARRIER ) ||
 							ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_EVENT_PERIOD 
@@ -253,12 +253,12 @@ namespace PROTOCOL
 				}
 
 				/////건물 로딩
-				TerritoryController.Instance.CreateBuilding( ack.TARGETIDX, (int)ack.Kind, (int)ack.PosIndex );
+				TerritoryController.Instance.CreateBuilding( ack.TARGETIDX, ack.Kind, ack.PosIndex);
 				// BuildingDic is keyed by position index. The server's building idx is written
 				// only when an entry exists at that position.
-				if ( NrTSingleton<Territory>.Instance.BuildingDic.ContainsKey( (int)ack.PosIndex ) )
+				if ( NrTSingleton<Territory>.Instance.BuildingDic.ContainsKey(ack.PosIndex) )
 				{
-					NrTSingleton<Territory>.Instance.BuildingDic[(int)ack.PosIndex].i64IDX = ack.TARGETIDX;
+					NrTSingleton<Territory>.Instance.BuildingDic[ack.PosIndex].i64IDX = ack.TARGETIDX;
 				}
 
 				// The lookup by TARGETIDX has to come after CreateBuilding so it can find the
@@ -330,10 +330,10 @@ namespace PROTOCOL
 						NrTSingleton<Territory>.Instance.WorkStateShowUI();
 
 						/////건물 로딩
-						TerritoryController.Instance.CreateBuilding( result.TARGETIDX, (int)result.BuildKind, (int)result.PosIdx );
-						if ( NrTSingleton<Territory>.Instance.BuildingDic.ContainsKey( (int)result.PosIdx ) )
+						TerritoryController.Instance.CreateBuilding( result.TARGETIDX, result.BuildKind, result.PosIdx);
+						if ( NrTSingleton<Territory>.Instance.BuildingDic.ContainsKey(result.PosIdx) )
 						{
-							NrTSingleton<Territory>.Instance.BuildingDic[(int)result.PosIdx].i64IDX = result.TARGETIDX;
+							NrTSingleton<Territory>.Instance.BuildingDic[result.PosIdx].i64IDX = result.TARGETIDX;
 						}
 
 						TerritoryBuildingController buildingController = TerritoryController.Instance.GetBuildingController_ByIdx( result.TARGETIDX );
@@ -357,8 +357,8 @@ namespace PROTOCOL
 							nfy.Result == (int)PROTOCOL.ERROR_CODE.ERR_MAX_COMMAND_COUNT ||
 							nfy.Result == (int)PROTOCOL.ERROR_CODE.ERR_LISTEN_BUILD ||
 							nfy.Result == (int)PROTOCOL.ERROR_CODE.ERR_WAIT_RECV_RESOURCE ||
-							nfy.Result == (int)ERROR_CODE.ERR_EMPTY_USER_SQUAD_INFO || 
-							nfy.Result == (int)ERROR_CODE.ERR_MAX_SQUAD_UPGRADE ||
+							nfy.Result == ERROR_CODE.ERR_EMPTY_USER_SQUAD_INFO || 
+							nfy.Result == ERROR_CODE.ERR_MAX_SQUAD_UPGRADE ||
 							( (int)PROTOCOL.ERROR_CODE.ERR_PRECEDE_BUILDING_LEVEL <= nfy.Result &&
 								nfy.Result <= (int)PROTOCOL.ERROR_CODE.ERR_USE_CARRIER ) ||
 							nfy.Result == (int)PROTOCOL.ERROR_CODE.ERR_EVENT_PERIOD 
@@ -457,7 +457,7 @@ namespace PROTOCOL
 					return;
 
 				////건물
-				if ( ack.CommandType == (byte)GameDefine.COMMAND_TYPE.COMMAND_CANCEL )
+				if ( ack.CommandType == GameDefine.COMMAND_TYPE.COMMAND_CANCEL)
 				{
 					TerritoryBuildingController buildingController = TerritoryController.Instance.GetBuildingController_ByIdx( ack.BIDX );
 
@@ -470,7 +470,7 @@ namespace PROTOCOL
 					buildingController.DeleteFreeWorking();
                     NrTSingleton<Territory>.Instance.RemoveWorkFromSlot((int)workinfo.Value[1]);
 				}
-				else if ( ack.CommandType == (byte)GameDefine.COMMAND_TYPE.COMMAND_CARRIER_RESET )
+				else if ( ack.CommandType == GameDefine.COMMAND_TYPE.COMMAND_CARRIER_RESET)
 				{
 					// Carrier resets look up the ship by BIDX instead of a building.
 					TerritoryObjectController shipController = TerritoryController.Instance.GetShipController( ack.BIDX );
@@ -538,7 +538,7 @@ namespace PROTOCOL
 				rcvdWorkInfo.COMPLETETIME = ack.CompleteTime;
 				rcvdWorkInfo.TARGET_IDX = ack.TARGETIDX;
 				// Only the two squad-change commands record the target as the ship id.
-				if ( ack.CommandType == (byte)GameDefine.COMMAND_TYPE.COMMAND_CARRIER_WITH_YARD_CHANGE_SQUAD || ack.CommandType == (byte)GameDefine.COMMAND_TYPE.COMMAND_CARRIER_WITH_PARK_CHANGE_SQUAD )
+				if ( ack.CommandType == GameDefine.COMMAND_TYPE.COMMAND_CARRIER_WITH_YARD_CHANGE_SQUAD || ack.CommandType == GameDefine.COMMAND_TYPE.COMMAND_CARRIER_WITH_PARK_CHANGE_SQUAD)
 					rcvdWorkInfo.SHIP_ID = ack.TARGETIDX;
 
 				rcvdWorkInfo.COUNT = ack.Cnt;
@@ -575,8 +575,8 @@ namespace PROTOCOL
 						ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_MAX_COMMAND_COUNT ||
 						ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_LISTEN_BUILD ||
 						ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_WAIT_RECV_RESOURCE ||
-						ack.Result == (int)ERROR_CODE.ERR_EMPTY_USER_SQUAD_INFO || 
-						ack.Result == (int)ERROR_CODE.ERR_MAX_SQUAD_UPGRADE ||
+						ack.Result == ERROR_CODE.ERR_EMPTY_USER_SQUAD_INFO || 
+						ack.Result == ERROR_CODE.ERR_MAX_SQUAD_UPGRADE ||
 						( (int)PROTOCOL.ERROR_CODE.ERR_PRECEDE_BUILDING_LEVEL <= ack.Result &&
 							ack.Result <= (int)PROTOCOL.ERROR_CODE.ERR_USE_CARRIER ) ||
 						ack.Result == (int)PROTOCOL.ERROR_CODE.ERR_EVENT_PERIOD 

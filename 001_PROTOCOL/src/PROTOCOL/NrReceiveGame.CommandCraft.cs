@@ -658,8 +658,8 @@ internal partial class NrReceiveGame
 		}
 		// KIND is overwritten with the hospital building kind after registration, so the building
 		// controller receives the hospital kind rather than ack.Kind.
-		work_info.KIND = (int)BuildingKind.BUILDING_HOSPITAL;
-		TerritoryBuildingController buildingController = TerritoryController.Instance.GetBuildingController_ByKind((int)BuildingKind.BUILDING_HOSPITAL);
+		work_info.KIND = BuildingKind.BUILDING_HOSPITAL;
+		TerritoryBuildingController buildingController = TerritoryController.Instance.GetBuildingController_ByKind(BuildingKind.BUILDING_HOSPITAL);
 		if (buildingController != null)
 		{
 			// The working state is set only while CompleteTime is still in the future. Otherwise

@@ -57,8 +57,8 @@ namespace PROTOCOL
                     work_info.IDX = ack.WORKIDX;
                     work_info.UID = User.Instance.UID;
                     work_info.COMMANDTYPE = (byte)ack.CommandType;
-                    work_info.STARTTIME = (long)ack.StartTime;
-                    work_info.COMPLETETIME = (long)ack.CompleteTime;
+                    work_info.STARTTIME = ack.StartTime;
+                    work_info.COMPLETETIME = ack.CompleteTime;
                     work_info.TARGET_IDX = (uint)ack.TARGETIDX;
                     work_info.COUNT = ack.Cnt;	//작업 종류별 수치(자원 채집작업에서는 자원종류를, 건물작업에서는 재료소모 0/1, 연구에서는 연구 1/2 <0 채집 1 연구 2 개발>)
                     work_info.KIND = ack.Kind;
@@ -272,8 +272,8 @@ namespace PROTOCOL
                     work_info.IDX = ack.WORKIDX;
                     work_info.UID = User.Instance.UID;
                     work_info.COMMANDTYPE = (byte)ack.CommandType;
-                    work_info.STARTTIME = (long)ack.StartTime;
-                    work_info.COMPLETETIME = (long)ack.CompleteTime;
+                    work_info.STARTTIME = ack.StartTime;
+                    work_info.COMPLETETIME = ack.CompleteTime;
                     work_info.TARGET_IDX = (uint)ack.TARGETIDX;
                     work_info.COUNT = ack.Cnt;	//작업 종류별 수치(자원 채집작업에서는 자원종류를, 건물작업에서는 재료소모 0/1, 연구에서는 연구 1/2 <0 채집 1 연구 2 개발>)
                     work_info.KIND = ack.Kind;
@@ -417,8 +417,8 @@ namespace PROTOCOL
                     work_info.IDX = ack.WORKIDX;
                     work_info.UID = User.Instance.UID;
                     work_info.COMMANDTYPE = (byte)ack.CommandType;
-                    work_info.STARTTIME = (long)ack.StartTime;
-                    work_info.COMPLETETIME = (long)ack.CompleteTime;
+                    work_info.STARTTIME = ack.StartTime;
+                    work_info.COMPLETETIME = ack.CompleteTime;
                     work_info.TARGET_IDX = (uint)ack.TARGETIDX;
                     work_info.COUNT = ack.Cnt;	//작업 종류별 수치(자원 채집작업에서는 자원종류를, 건물작업에서는 재료소모 0/1, 연구에서는 연구 1/2 <0 채집 1 연구 2 개발>)
                     work_info.KIND = ack.Kind;
@@ -598,8 +598,8 @@ namespace PROTOCOL
                 // The packet's command type is not read here. A removal entry is always stored as
                 // REMOVE, and the tutorial check below uses the same constant.
                 work_info.COMMANDTYPE = (byte)GameDefine.eCOMMAND_TYPE.REMOVE;
-                work_info.STARTTIME = (long)ack.StartTime;
-                work_info.COMPLETETIME = (long)ack.CompleteTime;
+                work_info.STARTTIME = ack.StartTime;
+                work_info.COMPLETETIME = ack.CompleteTime;
                 work_info.TARGET_IDX = (uint)ack.TARGETIDX;
                 work_info.COUNT = ack.Cnt;	//작업 종류별 수치(자원 채집작업에서는 자원종류를, 건물작업에서는 재료소모 0/1, 연구에서는 연구 1/2 <0 채집 1 연구 2 개발>)
                 work_info.KIND = ack.Kind;
@@ -679,7 +679,7 @@ namespace PROTOCOL
                 TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByIdx((int)ack.TARGETIDX);
                 if (controller != null)
                 {
-                    Datas.BuildingInfoData data = Datas.BuildingInfo.Find((int)controller.BuildingData.kind, (int)controller.BuildingData.Level);
+                    Datas.BuildingInfoData data = Datas.BuildingInfo.Find(controller.BuildingData.kind, controller.BuildingData.Level);
                     if (data != null)
                     {
                         controller.SetRemove(work_info);
@@ -732,8 +732,8 @@ namespace PROTOCOL
                     work_info.IDX = ack.WORKIDX;
                     work_info.UID = User.Instance.UID;
                     work_info.COMMANDTYPE = (byte)ack.CommandType;
-                    work_info.STARTTIME = (long)ack.StartTime;
-                    work_info.COMPLETETIME = (long)ack.CompleteTime;
+                    work_info.STARTTIME = ack.StartTime;
+                    work_info.COMPLETETIME = ack.CompleteTime;
                     work_info.TARGET_IDX = (uint)ack.TARGETIDX;
                     work_info.COUNT = ack.Cnt;	//작업 종류별 수치(자원 채집작업에서는 자원종류를, 건물작업에서는 재료소모 0/1, 연구에서는 연구 1/2 <0 채집 1 연구 2 개발>)
                     work_info.KIND = ack.Kind;

@@ -188,7 +188,7 @@ partial class NrReceiveGame
         if (ack.CommandType == (int)GameDefine.eCOMMAND_TYPE.RECOVERY &&
             ack.Value1 == 0)
         {
-			ShipRecoveryDlg.OnRecovery((int)ack.Result, ack.WORKIDX);
+			ShipRecoveryDlg.OnRecovery(ack.Result, ack.WORKIDX);
             return;
         }
 
@@ -463,7 +463,7 @@ partial class NrReceiveGame
 		
         if (ack.Result == 0)     // 정상적 작업 진행 중일 경우
         {
-            ShipRecoveryDlg.OnRecovery((int)ack.Result, ack.WORKIDX);
+            ShipRecoveryDlg.OnRecovery(ack.Result, ack.WORKIDX);
 
             // 작업 리스트에서 데이터 삭제
             NrTSingleton<Territory>.Instance.RemoveWorkData(ack.WORKIDX);

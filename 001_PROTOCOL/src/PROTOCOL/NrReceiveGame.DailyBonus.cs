@@ -263,10 +263,10 @@ namespace PROTOCOL
 					long rewardTime = 0L;
 					// The week count is zero-based and the table key is one-based. Example:
 					// m_i32NumberOfWeeks 0 looks up entry 1.
-					DailybonusInfoData dailybonusInfoData = DailybonusInfo.Find((int)(NrTSingleton<User>.Instance.m_i32NumberOfWeeks + 1));
+					DailybonusInfoData dailybonusInfoData = DailybonusInfo.Find(NrTSingleton<User>.Instance.m_i32NumberOfWeeks + 1);
 					if (dailybonusInfoData != null)
 					{
-						DailybonusInfo.DailyInfo dailyInfo = dailybonusInfoData.GetDailyInfo((int)NrTSingleton<User>.Instance.m_i32NumberOfDays);
+						DailybonusInfo.DailyInfo dailyInfo = dailybonusInfoData.GetDailyInfo(NrTSingleton<User>.Instance.m_i32NumberOfDays);
 						if (dailyInfo != null)
 						{
 							if (dailyInfo.Time > 0L)

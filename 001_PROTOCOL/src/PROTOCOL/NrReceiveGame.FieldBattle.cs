@@ -56,7 +56,7 @@ internal partial class NrReceiveGame
                     NrTSingleton<User>.Instance.UpdateShipInfo(value.ShipID, value.ShipDuarbility, (byte)value.ShipStatus);
                 }
 
-                float hp = (float)shipInfo.ShipDuability / (float)shipInfo.GetMaxDurability();
+                float hp = shipInfo.ShipDuability / (float)shipInfo.GetMaxDurability();
                 FleetCommand.ShipsInfo ships;
                 ships = new FleetCommand.ShipsInfo();
                 ships.lvKind = value.ShipKind;
@@ -407,7 +407,7 @@ internal partial class NrReceiveGame
                 TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind((int)DEFINE.GameDefine.eSTRUCTURE_KIND.STRUCTURE_KIND_SHIPYARD);
                 // The cast routes the comparison through UnityEngine.Object's equality operator,
                 // which also treats a destroyed component as null.
-                if ((UnityEngine.Object)controller != (UnityEngine.Object)null)
+                if (controller != null)
                 {
                     controller.ShowHeadupDlg(false);
                 }
@@ -439,13 +439,13 @@ internal partial class NrReceiveGame
             if (0 < root.SquadronLength)
             {
                 TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind((int)DEFINE.GameDefine.eSTRUCTURE_KIND.STRUCTURE_KIND_AIRCRAFT_REPAIR);
-                if ((UnityEngine.Object)controller != (UnityEngine.Object)null)
+                if (controller != null)
                 {
                     controller.SetSquadronRepairN3DIcon();
                 }
             }
 
-            for (int idx = 0; idx < (int)root.UnitLength; ++idx)
+            for (int idx = 0; idx < root.UnitLength; ++idx)
             {
                 PROTOCOL.FLATBUFFERS.UNIT value = root.GetUnit(idx);
                 // The vehicle animation is stopped before each unit's count and vehicle are
@@ -802,7 +802,7 @@ internal partial class NrReceiveGame
             PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_ACK root = PROTOCOL.FLATBUFFERS.GS_FIELD_COMMAND_ACK.GetRootAsGS_FIELD_COMMAND_ACK(bytebuff, loadP.NewPacket());
             // root is read from a packet taken from loadP, and loadP is disposed as soon as this
             // call returns. The overload must not hold on to root.
-            GS_FIELD_COMMAND_ACK(root.Result, (int)root.CommandType, root);
+            GS_FIELD_COMMAND_ACK(root.Result, root.CommandType, root);
         }
         finally
         {

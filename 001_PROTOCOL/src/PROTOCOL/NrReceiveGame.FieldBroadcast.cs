@@ -275,7 +275,7 @@ namespace PROTOCOL
                     NrTSingleton<Territory>.Instance.RemoveServerFieldWork(packet.ShipGroupIDX);
                     NrTSingleton<Territory>.Instance.FieldWorkStateShowUI(true);
                     FieldMapManager.Get(type).DeleteFleetCommandInstance(packet.ShipGroupIDX);
-                    FieldMapManager.Get(type).fManager.DelFieldResourceData((int)packet.EndCellX, (int)packet.EndCellY, packet.ShipGroupIDX);
+                    FieldMapManager.Get(type).fManager.DelFieldResourceData(packet.EndCellX, packet.EndCellY, packet.ShipGroupIDX);
                 }
             }
         }
@@ -467,7 +467,7 @@ namespace PROTOCOL
                             if (null != funit)
                             {
                                 // Durability ratio in 0..1. For example, 300 of 1200 gives 0.25.
-                                percent = (float)funit.ShipDuability / (float)funit.GetMaxDurability();
+                                percent = funit.ShipDuability / (float)funit.GetMaxDurability();
                                 percents.Add(percent);
                             }
 

@@ -173,7 +173,7 @@ partial class NrReceiveGame
             {
                 // Integrity is a fraction of max durability, e.g. 300 / 1200 = 0.25. Float
                 // division by a zero max yields Infinity or NaN rather than throwing.
-                integrity = (float)pShipInfo.ShipDuability / (float)pShipInfo.GetMaxDurability();
+                integrity = pShipInfo.ShipDuability / (float)pShipInfo.GetMaxDurability();
                 RepairFlag.Add(integrity);
             }           
         }
@@ -347,7 +347,7 @@ partial class NrReceiveGame
                 int nTradePortID = 0;
                 // Casting to UnityEngine.Object uses Unity's overloaded null test, which also
                 // treats destroyed objects as null. Without a map, nTradePortID stays 0.
-                if ((UnityEngine.Object)null != (UnityEngine.Object)FieldMapManager.Get(User.Instance.Field_Type))
+                if (null != FieldMapManager.Get(User.Instance.Field_Type))
                     nTradePortID = FieldMapManager.Get(User.Instance.Field_Type).fMap.GetTradePortID(new Vector3(ack.StartX, 0.0f, ack.StartY));
 
                 // The trade dialogs are closed only when the lobby is showing the port the fleet
@@ -541,7 +541,7 @@ partial class NrReceiveGame
 
             return true;
         }
-        else if ( Result == ( int)ErrorDefine.NPC_ENOUGH_TICKET)
+        else if ( Result == ErrorDefine.NPC_ENOUGH_TICKET)
         {
             // For this error CommandType is used as a level key. If no ticket or item data is
             // found, no alert appears, but the result is still true.
@@ -559,14 +559,14 @@ partial class NrReceiveGame
             
             return true;
         }
-        else if(Result == (int)ErrorDefine.RICH_ISLAND_ENTER_ENOUGHTICKET)
+        else if(Result == ErrorDefine.RICH_ISLAND_ENTER_ENOUGHTICKET)
         {
             PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>(PopUpAlarmDlg.NAME, "UI Root", true);
             alarmDlg.Set(NTextManager.Instance.GetText("RESOURCE_RICH_ISLAND_NENOUGHTICKET"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
             return true;
 
         }
-        else if(Result == (int)ErrorDefine.RAID_ENTER_ENOUGHTICKET)
+        else if(Result == ErrorDefine.RAID_ENTER_ENOUGHTICKET)
         {
             // Here CommandType is used as an item kind. A missing item means no alert, but the
             // method still returns true.
@@ -639,7 +639,7 @@ partial class NrReceiveGame
             alarmDlg.Set(NTextManager.Instance.GetText("ERROR_ORGANIZATION_MISMATCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
             return true;
         }
-        else if ( (Result >= (int)ErrorDefine.CARRIER_CAPACITY_LIMIT_FOOD && Result <= (int)ErrorDefine.CARRIER_CAPACITY_LIMIT_HAVEN))
+        else if ( (Result >= ErrorDefine.CARRIER_CAPACITY_LIMIT_FOOD && Result <= ErrorDefine.CARRIER_CAPACITY_LIMIT_HAVEN))
         {
 
             MessageBoxDlg.Open_ResourceCapacityLimit();

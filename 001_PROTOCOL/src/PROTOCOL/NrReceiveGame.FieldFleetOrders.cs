@@ -129,7 +129,7 @@ namespace PROTOCOL
                Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo((int)packet.CarrierID);
                if (carrier != null)
                {
-                   carrier.SetCarrierStatus((int)packet.CarrierStatus);
+                   carrier.SetCarrierStatus(packet.CarrierStatus);
                    NrTSingleton<User>.Instance.AddCarrierInfo(carrier);
                }
 
@@ -208,7 +208,7 @@ namespace PROTOCOL
                 Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo((int)packet.CarrierID);
                 if (carrier != null)
                 {
-                    carrier.SetCarrierStatus((int)packet.CarrierStatus);
+                    carrier.SetCarrierStatus(packet.CarrierStatus);
                     NrTSingleton<User>.Instance.AddCarrierInfo(carrier);
                 }
 
@@ -245,7 +245,7 @@ namespace PROTOCOL
                 
                 // A notification carries its own command type in Data rather than a fixed value
                 // chosen by the handler.
-                GS_FIELD_COMMAND_ACK( packet.Result, (int)packet.Data.CommandType, packet.Data );
+                GS_FIELD_COMMAND_ACK( packet.Result, packet.Data.CommandType, packet.Data );
 
             }
             finally
@@ -329,10 +329,10 @@ namespace PROTOCOL
                     }
                 }
 
-                Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo((int)packet.CarrierID);
+                Carrier carrier = NrTSingleton<User>.Instance.GetCarrierInfo(packet.CarrierID);
                 if (carrier != null)
                 {
-                    carrier.SetCarrierStatus((int)packet.CarrierStatus);
+                    carrier.SetCarrierStatus(packet.CarrierStatus);
                     NrTSingleton<User>.Instance.AddCarrierInfo(carrier);
                     // Forward deploying is marked only when the carrier is known locally.
                     NrTSingleton<Territory>.Instance.SetForwardDeploying(true);

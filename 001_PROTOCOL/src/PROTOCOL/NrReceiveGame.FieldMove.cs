@@ -27,7 +27,7 @@ namespace PROTOCOL
                     Guild guild = NrTSingleton<GuildManager>.Instance.GetGuild();
                     if (guild != null)
                     {
-                        guild.SetSkill((int) ack.Kind, (short) ack.Level, 3);
+                        guild.SetSkill(ack.Kind, ack.Level, 3);
                         NrTSingleton<User>.Instance.RefreshShipStat();
                     }
                     // bActionType is 2 after research and 1 after a building change when it
@@ -53,7 +53,7 @@ namespace PROTOCOL
                 }
                 else
                 {
-                    Datas.GuildBuildingInfoData data = Datas.GuildBuildingInfo.Find((int) ack.Kind, 1);
+                    Datas.GuildBuildingInfoData data = Datas.GuildBuildingInfo.Find(ack.Kind, 1);
                     // Status 0 builds a new record from the reply and adds it. Any other status
                     // updates the record already stored for that cell in place.
                     if (ack.Status == 0)
@@ -92,7 +92,7 @@ namespace PROTOCOL
                         }
                     }
                     bActionType = 1;
-                    Datas.GuildBuildingInfoData infoData = Datas.GuildBuildingInfo.Find((int) ack.Kind, 1);
+                    Datas.GuildBuildingInfoData infoData = Datas.GuildBuildingInfo.Find(ack.Kind, 1);
                     // A building reported at level 0 gets no completion popup.
                     if (ack.Level != 0)
                     {
@@ -100,7 +100,7 @@ namespace PROTOCOL
                     }
                 }
                 // Runs only after either branch has updated the local guild state.
-                NrTSingleton<GuildManager>.Instance.ReSetRequireAsset(NrTSingleton<User>.Instance.GUILDID, bActionType, (int) ack.Kind, ack.FieldObjectID);
+                NrTSingleton<GuildManager>.Instance.ReSetRequireAsset(NrTSingleton<User>.Instance.GUILDID, bActionType, ack.Kind, ack.FieldObjectID);
             }
             else
             {
@@ -452,7 +452,7 @@ namespace PROTOCOL
                             NrTSingleton<Inventory>.Instance.AddItemNum(rootAsGS_FIELD_MOVE_ISLE_ACK.DeleteItemKind, -rootAsGS_FIELD_MOVE_ISLE_ACK.DeleteItemCount);
                         }
                         // Gold is replaced with the server's GoldCur value, not reduced locally.
-                        NrTSingleton<User>.Instance.Gold = (int) rootAsGS_FIELD_MOVE_ISLE_ACK.GoldCur;
+                        NrTSingleton<User>.Instance.Gold = rootAsGS_FIELD_MOVE_ISLE_ACK.GoldCur;
                         if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                         {
                             MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");

@@ -217,7 +217,7 @@ internal partial class NrReceiveGame
 			MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
 			if (null != mainItemDlg && mainItemDlg.Visible)
 			{
-				mainItemDlg.UpdateItemData((int)ACK.ItemKind);
+				mainItemDlg.UpdateItemData(ACK.ItemKind);
 			}
 		}
 
@@ -368,7 +368,7 @@ internal partial class NrReceiveGame
 			if (controller != null)
 				controller.ShowHeadupDlg(false);
             // GoldCur is narrowed to int here.
-            NrTSingleton<User>.Instance.Gold = (int)ack.GoldCur;
+            NrTSingleton<User>.Instance.Gold = ack.GoldCur;
 			if (null != UIFormManager.Instance.FindUIForm<GamblingDiceDlg_2>("GamblingDiceDlg_2"))
 			{
 				GamblingDiceDlg_2 dlg = UIFormManager.Instance.GetUIForm<GamblingDiceDlg_2>("GamblingDiceDlg_2", "UI Root");

@@ -64,12 +64,12 @@ public static void GS_GM_USERITEM_SEND_NFY(FlatBuffers.ByteBuffer bytebuff)
             Datas.ItemInfoData objItemInfo = Datas.ItemInfo.Find(objFlatMessage.ItemKind);
             if(objItemInfo != null)
             {
-                if(objItemInfo.Type == (int)ITEM_TYPE.ITEM_TYPE_MATERIAL)
+                if(objItemInfo.Type == ITEM_TYPE.ITEM_TYPE_MATERIAL)
                 {
                     kMaterialKindList.Add(objFlatMessage.ItemKind);
                 }//제작 레시피
-                else if (objItemInfo.Type == (int)ITEM_TYPE.ITEM_TYPE_REPSE ||
-                        objItemInfo.Type == (int) ITEM_TYPE.ITEM_TYPE_REPSE_SOUL)
+                else if (objItemInfo.Type == ITEM_TYPE.ITEM_TYPE_REPSE ||
+                        objItemInfo.Type == ITEM_TYPE.ITEM_TYPE_REPSE_SOUL)
                 {
 
                 }
@@ -222,7 +222,7 @@ public static void GS_GUILD_ASSET_BONUS_OPTION_NFY(FlatBuffers.ByteBuffer bytebu
 				FieldObject fo = FieldMapManager.Get(fieldType).fManager.GetFieldObject(objFlatMessage.CellX, objFlatMessage.CellY);
 				if (fo != null)
 				{
-					FieldMapManager.Get(fieldType).DelRegionObjectIntance(fo.foBuild.uid, (int)fo.foBuild.x, (int)fo.foBuild.y);
+					FieldMapManager.Get(fieldType).DelRegionObjectIntance(fo.foBuild.uid, fo.foBuild.x, fo.foBuild.y);
 				}
 				FieldMapManager.Get(fieldType).DeleteFieldObjectInstance(objFlatMessage.CellX, objFlatMessage.CellY);
 				GuildManager.Instance.RemoveBuild(objFlatMessage.CellX, objFlatMessage.CellY);
@@ -369,7 +369,7 @@ public static void GS_GUILD_ASSET_BONUS_OPTION_NFY(FlatBuffers.ByteBuffer bytebu
 								// "UI_GUILD_AUTOCHAT_CONSTRUCTION_START&Lord&3&2&12345". Only the
 								// user who started the build sends it, so the guild receives one
 								// message per building.
-								str.AppendFormat("{0}&{1}&{2}&{3}&{4}", "UI_GUILD_AUTOCHAT_CONSTRUCTION_START", User.Instance.LORD.GetName(), (int)objFlatMessage.BuildKind, objFlatMessage.Level, objFlatMessage.FieldObjectID);
+								str.AppendFormat("{0}&{1}&{2}&{3}&{4}", "UI_GUILD_AUTOCHAT_CONSTRUCTION_START", User.Instance.LORD.GetName(), objFlatMessage.BuildKind, objFlatMessage.Level, objFlatMessage.FieldObjectID);
 								CHAT.ChatManager.Instance.SendChatToGuild(string.Empty, str.ToString(), (int)DEFINE.GameDefine.eCHAT_TYPE.GUILD_BUILDING_BUILD_SUPPORT_REQUEST);
 							}
 						}
@@ -391,7 +391,7 @@ public static void GS_GUILD_ASSET_BONUS_OPTION_NFY(FlatBuffers.ByteBuffer bytebu
 					{
 						// For statuses other than complete, an entry for this object ID is
 						// updated when one exists; it is fetched again here.
-						FIELD_GUILD_INFO FieldInfo = GuildManager.Instance.GetBuildInfoFromFieldObjectID((long)objFlatMessage.FieldObjectID);
+						FIELD_GUILD_INFO FieldInfo = GuildManager.Instance.GetBuildInfoFromFieldObjectID(objFlatMessage.FieldObjectID);
 						if (FieldInfo != null)
 						{
 							FieldInfo.Level = objFlatMessage.Level;

@@ -138,7 +138,7 @@ namespace PROTOCOL
 							VectorOffset guildMasterNameOffset = GS_GUILD_LIST_REQ.CreateMasterNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
 							VectorOffset guildNameOffset = GS_GUILD_LIST_REQ.CreateGuildNameVector(NFlatBufferBuilder.FBB, TKString.StringBytes(string.Empty));
 
-							object req = GS_GUILD_LIST_REQ.CreateGS_GUILD_LIST_REQ(NFlatBufferBuilder.FBB, 1, guildMasterNameOffset, guildNameOffset, (sbyte)0, (sbyte)0);
+							object req = GS_GUILD_LIST_REQ.CreateGS_GUILD_LIST_REQ(NFlatBufferBuilder.FBB, 1, guildMasterNameOffset, guildNameOffset, 0, 0);
 							return req;
 						};
 						NFlatBufferBuilder.SendBytes<GS_GUILD_LIST_REQ>(ePACKET_ID.GS_GUILD_LIST_REQ, ePACKET_ID.GS_GUILD_LIST_REQ, guildListReq, false);

@@ -611,7 +611,7 @@ namespace PROTOCOL
                         int beforeVehicleCount = 0;
                         PROTOCOL.COMMON.UNIT_INFO unit_info = Territory.Instance.GetUnitData(ackZ.Kind);
                         if (unit_info != null)
-                            beforeVehicleCount = (int)unit_info.i32Cnt;
+                            beforeVehicleCount = unit_info.i32Cnt;
 
                         int beforeVehicleTier = Territory.Instance.GetVehicleTier(armyInfo.ArmyClass);
 
@@ -627,12 +627,12 @@ namespace PROTOCOL
                         TerritoryVehicleController territoryVehicleController = TerritoryController.Instance.GetVehicleController(tier);
                         if (territoryVehicleController)
                         {
-                            VehicleLauncherController.Instance.LaunchStart(territoryVehicleController.recyclerObject, beforeVehicleTier, tier, (int)ackZ.Kind);
+                            VehicleLauncherController.Instance.LaunchStart(territoryVehicleController.recyclerObject, beforeVehicleTier, tier, ackZ.Kind);
 
                         }
 
                         unit_info = Territory.Instance.GetUnitData(ackZ.Kind);
-                        beforeVehicleCount = ((int)unit_info.i32Cnt - beforeVehicleCount);
+                        beforeVehicleCount = (unit_info.i32Cnt - beforeVehicleCount);
                     }
 
 

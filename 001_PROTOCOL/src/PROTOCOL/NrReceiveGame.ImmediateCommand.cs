@@ -539,10 +539,10 @@ namespace PROTOCOL
 					Datas.ItemInfoData item = Datas.ItemInfo.Find(packet.ItemKind);
 					if (item != null)
 					{
-						if (item.Type == (int)DEFINE.GameDefine.ITEM_TYPE.MATERIAL)
+						if (item.Type == DEFINE.GameDefine.ITEM_TYPE.MATERIAL)
 							listMaterial.Add(packet.ItemKind);
-						else if (item.Type != (int)DEFINE.GameDefine.ITEM_TYPE.SUPPORTREPAIR &&
-							item.Type != (int)DEFINE.GameDefine.ITEM_TYPE.BUFF)
+						else if (item.Type != DEFINE.GameDefine.ITEM_TYPE.SUPPORTREPAIR &&
+							item.Type != DEFINE.GameDefine.ITEM_TYPE.BUFF)
 							listItem.Add(packet.ItemKind);
 					}
 				}

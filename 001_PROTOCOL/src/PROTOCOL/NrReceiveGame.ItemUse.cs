@@ -34,7 +34,7 @@ namespace PROTOCOL
                 }
 
                 // The deleted count is negated to subtract it.
-                NrTSingleton<Inventory>.Instance.AddItemNum(ack.DeleteItem.ItemKind, -(int)ack.DeleteItem.ItemNum);
+                NrTSingleton<Inventory>.Instance.AddItemNum(ack.DeleteItem.ItemKind, -ack.DeleteItem.ItemNum);
                 if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                 {
                     var dlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg");
@@ -123,7 +123,7 @@ namespace PROTOCOL
                             case ARRANGE.BUNKER:
                             {
                                 Ship newShip = new Ship();
-                                newShip.SetShipInfo(ship.ShipID, ship.ShipKind, ship.ShipDuarbility, 0, 0, (int)ConstInfo.CaveShipPositionindex);
+                                newShip.SetShipInfo(ship.ShipID, ship.ShipKind, ship.ShipDuarbility, 0, 0, ConstInfo.CaveShipPositionindex);
                                 
                                 NrTSingleton<User>.Instance.AddBunkerShipInfo(newShip);
                                 
@@ -245,7 +245,7 @@ namespace PROTOCOL
                     
                     // The used count is removed from the inventory before any type-specific
                     // handling, so later refreshes see the reduced count.
-                    NrTSingleton<Inventory>.Instance.AddItemNum(ack.UseItem.ItemKind, -(int)ack.UseItem.ItemNum);
+                    NrTSingleton<Inventory>.Instance.AddItemNum(ack.UseItem.ItemKind, -ack.UseItem.ItemNum);
 
                     if (info != null)
                     {
@@ -502,7 +502,7 @@ namespace PROTOCOL
                                         }
                                         if (info.Kind == ConstInfo.TreasureUseItemKind)     // 보물열기 사용 안내(스태미너 회복)는 팝업 띄우지 않음
                                             break;
-                                        strMessage = string.Format(NTextManager.Instance.GetText("UI_ITEM_USE_SUCCESS_MESSAGE"), NTextManager.Instance.GetText(info.Name), (int)ack.UseItem.ItemNum);
+                                        strMessage = string.Format(NTextManager.Instance.GetText("UI_ITEM_USE_SUCCESS_MESSAGE"), NTextManager.Instance.GetText(info.Name), ack.UseItem.ItemNum);
                                     }
                                     break;
                             }
@@ -542,24 +542,24 @@ namespace PROTOCOL
 						if(addFood > 0)
 						{
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.FOOD);
-							dlg.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString((long)addFood)), 
+							dlg.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addFood)), 
 								"icon_resource_bread", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						} else if(addIron > 0) {
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.IRON);
-							dlg.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString((long)addIron)), 
+							dlg.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addIron)), 
 								"icon_resource_iron", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}else if(addOil > 0){
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.OIL);
-							dlg.Set (string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString((long)addOil)), 
+							dlg.Set (string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addOil)), 
 								"icon_resource_wood", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}else if(addSilver > 0){
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.SILVER);
-							dlg.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString((long)addSilver)), 
+							dlg.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addSilver)), 
 								"icon_resource_silver", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						} else if (addGold > 0)
 						{
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.GOLD);
-							dlg.Set(string.Format(NTextManager.Instance.GetText("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"), NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString((long)addGold)),
+							dlg.Set(string.Format(NTextManager.Instance.GetText("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"), NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addGold)),
 								"item_Gold_base", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}
 					}
@@ -579,7 +579,7 @@ namespace PROTOCOL
                         {
                             if (dlg.Visible)
                             {
-                                dlg.UpdateItemData((object)ack.UseItem != null ? ack.UseItem.ItemKind : 0);
+                                dlg.UpdateItemData(ack.UseItem != null ? ack.UseItem.ItemKind : 0);
                             }
                         }
                     }

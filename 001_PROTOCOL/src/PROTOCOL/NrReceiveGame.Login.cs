@@ -326,7 +326,7 @@ namespace PROTOCOL
                 // 일반 플레이어 이용 불가
                 if (ack.BlockMode == 1 || ack.BlockMode > 4)
                 {
-                    int nBlockMode = (int)ack.BlockMode;
+                    int nBlockMode = ack.BlockMode;
                     long nUnBlockDate = ack.UnblockDate;
 
                     Datas.RestrictionData nRestrictionData = Datas.Restriction.Find(nBlockMode);
@@ -380,7 +380,7 @@ namespace PROTOCOL
                     // 로거 - Auth End 이벤트 전송
                     DradevoTracker.TrackerEventFunnelAuthEnd();
 
-                    NrTSingleton<LoginStageWorker>.Instance.SetRecentConnectGameServerID((int)ack.ServerID);
+                    NrTSingleton<LoginStageWorker>.Instance.SetRecentConnectGameServerID(ack.ServerID);
                     NrTSingleton<User>.Instance.Initialize();
                     // User is reset first and then filled from this ack. The relogin data below
                     // reads UID, so it has to come after this call.
@@ -492,11 +492,11 @@ namespace PROTOCOL
                 // shows Result itself.
                 if (ack.Result == (int)DEFINE.GameDefine.eErrNetwork.COMMON_BLOCK_USER)
                 {
-                    errResult = (int)ack.Reson;
+                    errResult = ack.Reson;
                 }
                 else
                 {
-                    errResult = (int)ack.Result;
+                    errResult = ack.Result;
                 }
                 ImportantMessageBoxDlg.Builder ImportantDlg = new ImportantMessageBoxDlg.Builder();
                 ImportantDlg

@@ -432,7 +432,7 @@ namespace PROTOCOL
             // A failure goes to the shared network error handler. Success changes nothing here.
             if (0 != ack.Result)
             {
-                ErrorNetworkHandler.OnError((int)ack.Result);
+                ErrorNetworkHandler.OnError(ack.Result);
                 return;
             }
         }
@@ -628,7 +628,7 @@ namespace PROTOCOL
                 // on success. Failed resets leave gold as it is.
                 Action act = () =>
                 {
-                    NrTSingleton<User>.Instance.Gold = (int)ack.CurUserGold;
+                    NrTSingleton<User>.Instance.Gold = ack.CurUserGold;
                     PublicUIMethod.UpdateResources();
                 };
 
@@ -685,7 +685,7 @@ namespace PROTOCOL
                 else
                 {
 					PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
-                    ErrorNetworkHandler.OnError((int)ack.Result);
+                    ErrorNetworkHandler.OnError(ack.Result);
                 }
             }
 		}

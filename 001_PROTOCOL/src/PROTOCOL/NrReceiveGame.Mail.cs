@@ -223,7 +223,7 @@ internal partial class NrReceiveGame
                             Ship bunkerShip = new Ship();
                             // Bunker ships are placed at the fixed cave position index from the
                             // constant table, not at the position sent in the data.
-                            bunkerShip.SetShipInfo(data.ShipID, data.ShipKind, data.ShipDuarbility, 0, 0, (int)Datas.ConstInfo.CaveShipPositionindex);
+                            bunkerShip.SetShipInfo(data.ShipID, data.ShipKind, data.ShipDuarbility, 0, 0, Datas.ConstInfo.CaveShipPositionindex);
                             NrTSingleton<User>.Instance.AddBunkerShipInfo(bunkerShip);
                             TerritoryBuildingController bunkerBuilding_ = TerritoryController.Instance.GetBuildingController_ByKind((int)GameDefine.eTER_KIND.BUNKER);
                             if (bunkerBuilding_ != null)

@@ -32,7 +32,7 @@ namespace PROTOCOL
 
                 // Any nonzero Result returns before resources, inventory, mail titles or the list
                 // are touched. The failure popup is then the only visible effect.
-                if (pacekt.Result != (byte)0)
+                if (pacekt.Result != 0)
                 {
                     resultText = "ERROR_ITEM_OBTAIN_FAIL";
                     PopUpAlarmDlg.SetPoupAlramDlg(ValtaNix.NTextManager.Instance.GetText(resultText));

@@ -327,14 +327,14 @@ namespace PROTOCOL
                 // Only item kinds below 1000 are passed to LogToast.
                 if (packet.ItemKind < 1000)            
                 {
-                    NrTSingleton<Inventory>.Instance.LogToast((int)packet.ItemKind, (int)packet.ItemCountCur, "GS_FORGE_DELETE_ACK");
+                    NrTSingleton<Inventory>.Instance.LogToast(packet.ItemKind, packet.ItemCountCur, "GS_FORGE_DELETE_ACK");
                 }
                 // SetItem receives ItemCountCur, the current count from the server, not a
                 // difference.
-                NrTSingleton<Inventory>.Instance.SetItem((int)packet.ItemKind, (int)packet.ItemCountCur);
+                NrTSingleton<Inventory>.Instance.SetItem(packet.ItemKind, packet.ItemCountCur);
 
                 string strName = string.Empty;
-                ItemInfoData iData = ItemInfo.Find((int)packet.ItemKind);
+                ItemInfoData iData = ItemInfo.Find(packet.ItemKind);
                 int type = 0;
                 if(iData != null)
                 {
@@ -490,7 +490,7 @@ namespace PROTOCOL
         {
 
             PROTOCOL.FLATBUFFERS.GS_GM_ITEM_DELETE_ACK packet = PROTOCOL.FLATBUFFERS.GS_GM_ITEM_DELETE_ACK.GetRootAsGS_GM_ITEM_DELETE_ACK(bytebuff);
-            int itemKind = (int)packet.ItemKind;
+            int itemKind = packet.ItemKind;
 
 
             // Kind 0 calls ItemClear(1000, 100000) instead of clearing a single kind. Any other
@@ -501,7 +501,7 @@ namespace PROTOCOL
             }
             else
             {
-                NrTSingleton<Inventory>.Instance.SetItemNum((int)itemKind, 0);
+                NrTSingleton<Inventory>.Instance.SetItemNum(itemKind, 0);
             }
 
         }

@@ -67,7 +67,7 @@ namespace PROTOCOL
 				string missileName = string.Empty;
 
 				// If the kind has no table entry, the name stays empty.
-				Datas.MissileInfoData missileInfoData = Datas.MissileInfo.Find((int)packet.MissileKind);
+				Datas.MissileInfoData missileInfoData = Datas.MissileInfo.Find(packet.MissileKind);
 				if (missileInfoData != null)
 					missileName = missileInfoData.Name;
 
@@ -273,7 +273,7 @@ namespace PROTOCOL
                 FLATBUFFERS.GS_MT_ITEM_WITHDRAW_NFY packet = FLATBUFFERS.GS_MT_ITEM_WITHDRAW_NFY.GetRootAsGS_MT_ITEM_WITHDRAW_NFY(bytebuff, packetPool.NewPacket());
 
                 //아이템 갯수 변경 NFY
-                Inventory.Instance.SetItemNum(packet.ItemKind, (int)packet.ItemCount);
+                Inventory.Instance.SetItemNum(packet.ItemKind, packet.ItemCount);
 
                 // Existence is checked with FindUIForm first, and the item list is refreshed only
                 // when the dialog is also visible.
@@ -616,7 +616,7 @@ namespace PROTOCOL
                 {
                     FLATBUFFERS.QUEST_INTEGRATION_DATA data = questCondition.GetNormalQuests(i);
 
-                    Datas.QuestInfoData questInfoData = Datas.QuestInfo.Find((int)data.QuestKind);
+                    Datas.QuestInfoData questInfoData = Datas.QuestInfo.Find(data.QuestKind);
 
                     // Kinds missing from the quest table are skipped entirely.
                     if (questInfoData == null)

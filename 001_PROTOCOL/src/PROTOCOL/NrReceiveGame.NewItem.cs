@@ -519,7 +519,7 @@ namespace PROTOCOL
                     // taken from the reply.
                     for (byte b = 0; b < 1; b += 1)
                     {
-                        NrTSingleton<User>.Instance.LORD.SetSkillPoint(b, gS_GM_LORDSKILL_INIT_ACK.GetSkillPoint((int)b));
+                        NrTSingleton<User>.Instance.LORD.SetSkillPoint(b, gS_GM_LORDSKILL_INIT_ACK.GetSkillPoint(b));
                     }
                     if (null != UIFormManager.Instance.FindUIForm<LordTreeDlg>("LordTreeDlg"))
                     {

@@ -25,7 +25,7 @@ namespace PROTOCOL
 					QUEST_CHALLENGE quests = rootAsGS_QUEST_CHALLENGE_LIST_GET_ACK.GetQuests(i);
 					// The two zeros are passed for every challenge quest; only the total value and
 					// reward level come from the reply.
-					NrTSingleton<QuestManager>.Instance.UpdateChallengeQuest(quests.QuestKind, 0, 0, (long)quests.TotalValue, quests.RewardLevel);
+					NrTSingleton<QuestManager>.Instance.UpdateChallengeQuest(quests.QuestKind, 0, 0, quests.TotalValue, quests.RewardLevel);
 				}
 			}
 		}
@@ -49,7 +49,7 @@ namespace PROTOCOL
 				for (int i = 0; i < rootAsGS_QUEST_DAILY_LIST_GET_ACK.QuestsLength; i++)
 				{
 					QUEST_DAILY quests = rootAsGS_QUEST_DAILY_LIST_GET_ACK.GetQuests(i);
-					NrTSingleton<QuestManager>.Instance.UpdateDailyQuest(quests.QuestKind, 0, 0, (long)quests.TotalValue, quests.RewardLevel, true);
+					NrTSingleton<QuestManager>.Instance.UpdateDailyQuest(quests.QuestKind, 0, 0, quests.TotalValue, quests.RewardLevel, true);
 				}
 				// The daily point total is applied before the reward levels are added.
 				NrTSingleton<User>.Instance.DPoint.UpdateDailytPoint(rootAsGS_QUEST_DAILY_LIST_GET_ACK.DailyPoint);

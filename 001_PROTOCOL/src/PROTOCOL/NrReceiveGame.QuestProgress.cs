@@ -629,7 +629,7 @@ namespace PROTOCOL
                     // written back at the end of its pass, so a repeated kind is compared against
                     // the count its earlier entry set. Example: held 3, two entries of kind 7 with
                     // totals 8 then 10 give 5 and 2, so excludes[7] becomes 7.
-                    int diff = (int)(item.ItemNum - old);
+                    int diff = item.ItemNum - old;
                     if (diff > 0)
                     {
                         int value = 0;

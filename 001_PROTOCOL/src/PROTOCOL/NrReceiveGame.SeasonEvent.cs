@@ -230,7 +230,7 @@ namespace PROTOCOL
 			using PacketPool<GS_SHIP_NAME_CHANGE_ACK> packetPool = new PacketPool<GS_SHIP_NAME_CHANGE_ACK>();
 			GS_SHIP_NAME_CHANGE_ACK rootAsGS_SHIP_NAME_CHANGE_ACK = global::PROTOCOL.FLATBUFFERS.GS_SHIP_NAME_CHANGE_ACK.GetRootAsGS_SHIP_NAME_CHANGE_ACK(bytebuff, packetPool.NewPacket());
 			// GoldCur is narrowed to int when stored.
-			NrTSingleton<User>.Instance.Gold = (int)rootAsGS_SHIP_NAME_CHANGE_ACK.GoldCur;
+			NrTSingleton<User>.Instance.Gold = rootAsGS_SHIP_NAME_CHANGE_ACK.GoldCur;
 			// Item counts are only overwritten when the reply names a real kind above zero. A
 			// missing or zero-kind item leaves the inventory unchanged.
 			if (rootAsGS_SHIP_NAME_CHANGE_ACK.ItemCur != null && rootAsGS_SHIP_NAME_CHANGE_ACK.ItemCur.ItemKind > 0)

@@ -567,7 +567,7 @@ namespace PROTOCOL
 					{
 						// Durability is only lowered to the new max, never raised. For example,
 						// 120 with a max of 100 becomes 100, while 80 stays 80.
-						ownership_ship.m_maxDurability = (int)recv.GetMaxDurability(i);
+						ownership_ship.m_maxDurability = recv.GetMaxDurability(i);
 						if (ownership_ship.ShipDuability > ownership_ship.m_maxDurability)
 						{
 							ownership_ship.ShipDuability = ownership_ship.m_maxDurability;
@@ -582,7 +582,7 @@ namespace PROTOCOL
 						Ship bunker_ship = User.Instance.GetBunkerShipInfo(recv.GetShipID(i));
 						if(null != bunker_ship)
 						{
-							bunker_ship.m_maxDurability = (int)recv.GetMaxDurability(i);
+							bunker_ship.m_maxDurability = recv.GetMaxDurability(i);
 							if (bunker_ship.ShipDuability > bunker_ship.m_maxDurability)
 							{
 								bunker_ship.ShipDuability = bunker_ship.m_maxDurability;

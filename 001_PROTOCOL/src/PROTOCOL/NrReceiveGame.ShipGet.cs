@@ -101,7 +101,7 @@ namespace PROTOCOL
 
 
         Ship newShip = new Ship();
-        newShip.SetShipInfo(info.ShipID, info.ShipKind, info.ShipDuarbility, info.ShipGroupID, info.CarrierID, info.ShipPositionIndex, (short)info.ShipStatus);
+        newShip.SetShipInfo(info.ShipID, info.ShipKind, info.ShipDuarbility, info.ShipGroupID, info.CarrierID, info.ShipPositionIndex, info.ShipStatus);
 
         // The first paint entry that is valid and has a matching ShipID wins. Entries with a
         // negative pattern or color index are ignored.
@@ -143,7 +143,7 @@ namespace PROTOCOL
           continue;
 
         Ship newShip = new Ship();
-        newShip.SetShipInfo(info.ShipID, info.ShipKind, info.ShipDuarbility, info.ShipGroupID, info.CarrierID, info.ShipPositionIndex, (short)info.ShipStatus);
+        newShip.SetShipInfo(info.ShipID, info.ShipKind, info.ShipDuarbility, info.ShipGroupID, info.CarrierID, info.ShipPositionIndex, info.ShipStatus);
 
         for (int k = 0; k < ack.BunkerShipSailPaintingInfoLength; k++)
         {

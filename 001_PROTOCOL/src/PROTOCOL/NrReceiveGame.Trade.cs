@@ -365,7 +365,7 @@ namespace PROTOCOL
             {
                 var answer = FLATBUFFERS.GS_TRADECITY_GET_ACK.GetRootAsGS_TRADECITY_GET_ACK(byteBuffer, packetPool.NewPacket());
 
-                ((GameLogic.BuffEx.IStatBuff)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager()[35]).Clear();
+                NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager()[35].Clear();
 
                 for (var i = 0; i < answer.TradeCityLength; ++i)
                 {

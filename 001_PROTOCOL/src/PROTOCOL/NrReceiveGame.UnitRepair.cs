@@ -182,7 +182,7 @@ namespace PROTOCOL
                     if ((Packet.Result >= 8 && Packet.Result <= 12) || (14 == Packet.Result || 18 == Packet.Result || 19 == Packet.Result ||
                         6068 == Packet.Result || 6070 == Packet.Result || (Packet.Result >= 6111 && Packet.Result <= 6114) || 6059 == Packet.Result || 6060 == Packet.Result))
                     {
-                        ErrorNetworkHandler.OnError((int)Packet.Result);
+                        ErrorNetworkHandler.OnError(Packet.Result);
                     }
                     else if (6063 == Packet.Result)
                     {
@@ -243,7 +243,7 @@ namespace PROTOCOL
                     }
                     else if ((Packet.Result >= 8 && Packet.Result <= 12) || (6068 == Packet.Result || 6070 == Packet.Result))
                     {
-                        ErrorNetworkHandler.OnError((int)Packet.Result);
+                        ErrorNetworkHandler.OnError(Packet.Result);
                     }
                     else
                     {
@@ -254,7 +254,7 @@ namespace PROTOCOL
                             MessageBoxDlg.OpenMessageBox(NTextManager.Instance.GetText("ERROR_FAIL"), NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_RESOURCE"),
                                 NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"));
                         }
-                        ErrorNetworkHandler.OnError((int)Packet.Result);
+                        ErrorNetworkHandler.OnError(Packet.Result);
                     }
                     return;
                 }
@@ -272,7 +272,7 @@ namespace PROTOCOL
                 // The last entry that sets repairType decides both the success popup text and the
                 // command type handed to RepairDlg after the loop. A mixed packet of ships and
                 // squadrons reports only the type of the last entry it processed.
-                DEFINE.GameDefine.eREPAIR_UNIT_TYPE repairType = (DEFINE.GameDefine.eREPAIR_UNIT_TYPE)0;
+                DEFINE.GameDefine.eREPAIR_UNIT_TYPE repairType = 0;
                 for (int i = 0; i < Packet.UnitRepairLength; ++i)
                 {
                     PROTOCOL.FLATBUFFERS.UNIT_REPAIR_INFO ackUnit = Packet.GetUnitRepair(i);

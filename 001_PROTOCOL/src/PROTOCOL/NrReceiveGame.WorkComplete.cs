@@ -197,7 +197,7 @@ namespace PROTOCOL
                     buildingController.DeleteFreeWorking();
 
                     // When the shipyard's work finishes, its following head-up UI is shown again.
-                    if (buildingController.BuildingData.kind == (int)BuildingKind.SHIPYARD)
+                    if (buildingController.BuildingData.kind == BuildingKind.SHIPYARD)
                     {
                         //공사 완료 될 때 팔로잉 UI 보여주기
                         buildingController.ShowHeadupDlg(false);
@@ -395,12 +395,12 @@ namespace PROTOCOL
                                 else
                                     buildingController.DeleteShipLaunchingCeremony();
                             }
-                            else if (buildingController.BuildingData.kind == (int)BuildingKind.IMPR_DOCKYARD)
+                            else if (buildingController.BuildingData.kind == BuildingKind.IMPR_DOCKYARD)
                             {
                                 buildingController.SetSquadronRepairN3DIcon();
                                 NrTSingleton<User>.Instance.Send_GS_SQUADRON_GET_REQ(0);
                             }
-                            else if (buildingController.BuildingData.kind == (int)BuildingKind.RAID_DOCKYARD)
+                            else if (buildingController.BuildingData.kind == BuildingKind.RAID_DOCKYARD)
                             {
                                 NrTSingleton<User>.Instance.Send_GS_SQUADRON_GET_REQ(Datas.ConstInfo.CaveShipPositionindex);
                             }
@@ -527,7 +527,7 @@ namespace PROTOCOL
 
                     case GameDefine.eCOMMAND_TYPE.MISSILE:
                         {
-                            TerritoryBuildingController Temp_RampartTc = TerritoryController.Instance.GetBuildingController_ByKind((int)BuildingKind.RAMPART);
+                            TerritoryBuildingController Temp_RampartTc = TerritoryController.Instance.GetBuildingController_ByKind(BuildingKind.RAMPART);
                             if (recvData.Kind > 0)
                             {
                                 ItemInfoData ItemInfo =
@@ -644,7 +644,7 @@ namespace PROTOCOL
                             ship.ShipDuability += (int)recvData.Value1;
                         
                         TerritoryBuildingController Shipyardcontroller 
-                            = TerritoryController.Instance.GetBuildingController_ByKind((int)BuildingKind.SHIPYARD);
+                            = TerritoryController.Instance.GetBuildingController_ByKind(BuildingKind.SHIPYARD);
                         // With no shipyard in the scene this returns at once. That skips the
                         // building dialog update, the story script and the tutorial step for this
                         // ship upgrade.
@@ -827,7 +827,7 @@ namespace PROTOCOL
 
                 if (recvData.CommandType == (byte)GameDefine.eCOMMAND_TYPE.UPGRADE)
                 {
-                    int TownHall_Level = NrTSingleton<Territory>.Instance.GetBuildLevelFromKind((int)BuildingKind.CENTER);
+                    int TownHall_Level = NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(BuildingKind.CENTER);
                     // The story script is checked against the castle level after the upgrade.
                     NrTSingleton<StoryScriptManager>.Instance.OpenNewScript(TownHall_Level, false);
                 }

@@ -222,8 +222,8 @@ namespace PROTOCOL
 
                 // Buffs are added only for build and upgrade commands, using the packet's kind and
                 // the level carried in Value1.
-                if ((result.CommandType == (int)GameDefine.COMMAND_TYPE.BUILD) ||
-                    (result.CommandType == (int)GameDefine.COMMAND_TYPE.UPGRADE))
+                if ((result.CommandType == GameDefine.COMMAND_TYPE.BUILD) ||
+                    (result.CommandType == GameDefine.COMMAND_TYPE.UPGRADE))
                 {
                     int nlevel = (int)result.Value1;
                     int nkind = result.Kind;
@@ -231,7 +231,7 @@ namespace PROTOCOL
                     NrTSingleton<Territory>.Instance.AddBuildingBuff(nkind, nlevel);
                 }
 
-                if (result.CommandType == (int)GameDefine.COMMAND_TYPE.UPGRADE)
+                if (result.CommandType == GameDefine.COMMAND_TYPE.UPGRADE)
                 {
                     // Story scripts are keyed to the castle level, read after all the level
                     // updates above.

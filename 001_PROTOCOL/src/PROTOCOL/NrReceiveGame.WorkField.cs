@@ -226,7 +226,7 @@ internal partial class NrReceiveGame
             {
                 // The upgrade info is stored before the buffs are rebuilt from it. Num is narrowed
                 // to int.
-                ship.SetShipUpgradeInfo(out_WorkInfo.TARGET_IDX, recv_Packet.SkillKind, (int)recv_Packet.Num);
+                ship.SetShipUpgradeInfo(out_WorkInfo.TARGET_IDX, recv_Packet.SkillKind, recv_Packet.Num);
 
                 PopUpAlarmDlg.Set(NTextManager.Instance.GetText("UI_MESSAGE_COMPLETE_SHIPUPGRADE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 
@@ -339,7 +339,7 @@ internal partial class NrReceiveGame
 
             // The cast makes the check use Unity's null comparison, which also treats a destroyed
             // dialog as null.
-            if ((UnityEngine.Object)shipaccelerationDlg != null)
+            if (shipaccelerationDlg != null)
             {
                 // The pending flag is cleared before the result check, so the dialog is unlocked
                 // on failure as well as success.
@@ -460,7 +460,7 @@ internal partial class NrReceiveGame
                 {
                     // The rate is current durability over maximum, for example 300 / 400 = 0.75.
                     // With a maximum of 0 the float division yields Infinity, or NaN for 0 / 0.
-                    rate = (float)ship.ShipDuability / (float)ship.GetMaxDurability();
+                    rate = ship.ShipDuability / (float)ship.GetMaxDurability();
 
                     list_ship_duability_rate.Add(rate);
                 }

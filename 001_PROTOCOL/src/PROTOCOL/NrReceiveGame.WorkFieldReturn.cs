@@ -37,7 +37,7 @@ namespace PROTOCOL
                 //연구
                 if (rev.CommandType == 21)
                 {
-                    g.SetSkill((int)rev.Kind, (short)rev.Level, (byte)rev.Status);
+                    g.SetSkill(rev.Kind, rev.Level, (byte)rev.Status);
 
                     // Ship stats are recomputed right after SetSkill so they read the new skill
                     // level.
@@ -46,9 +46,9 @@ namespace PROTOCOL
                     // Kinds of 20000 and above are looked up in the research table and lower kinds
                     // in the skill table. If the lookup fails, no popup appears, but the level set
                     // above still stands.
-                    if (20000 <= (int)rev.Kind)
+                    if (20000 <= rev.Kind)
                     {
-                        var resInfo = Datas.GuildResearchUiInfo.Find((int)rev.Kind);
+                        var resInfo = Datas.GuildResearchUiInfo.Find(rev.Kind);
 
                         if (resInfo != null)
                         {
@@ -62,7 +62,7 @@ namespace PROTOCOL
                     }
                     else
                     {
-                        var skillInfo = Datas.GuildSkillUiInfo.Find((int)rev.Kind);
+                        var skillInfo = Datas.GuildSkillUiInfo.Find(rev.Kind);
 
                         if (skillInfo != null)
                         {
@@ -77,7 +77,7 @@ namespace PROTOCOL
                     {
                         // The five resource fields of this kind's entry are zeroed before the
                         // dialog refreshes below. Keep that order if Refresh reads them.
-                        var research = NrTSingleton<GuildManager>.Instance.GetRequreAsset(NrTSingleton<User>.Instance.GUILDID, 2, (int)rev.Kind, 0);
+                        var research = NrTSingleton<GuildManager>.Instance.GetRequreAsset(NrTSingleton<User>.Instance.GUILDID, 2, rev.Kind, 0);
                         research.i64Food = 0;
                         research.i64Oil = 0;
                         research.i64Iron = 0;
@@ -103,7 +103,7 @@ namespace PROTOCOL
                     // closed without a visibility check.
                     if (null != UIFormManager.Instance.FindUIForm<GuildResearchDlg_new>("GuildResearchDlg_new"))
                     {
-                        var research = NrTSingleton<GuildManager>.Instance.GetRequreAsset(NrTSingleton<User>.Instance.GUILDID, 2, (int)rev.Kind, 0);
+                        var research = NrTSingleton<GuildManager>.Instance.GetRequreAsset(NrTSingleton<User>.Instance.GUILDID, 2, rev.Kind, 0);
                         research.i64Food = 0;
                         research.i64Oil = 0;
                         research.i64Iron = 0;
@@ -151,7 +151,7 @@ namespace PROTOCOL
                     // The object carries no user serial. Its uid holds the guild ID instead.
                     fieldObj.userSN = 0;
 
-                    var building = Datas.GuildBuildingInfo.Find((int)rev.Kind, (int)rev.Level);
+                    var building = Datas.GuildBuildingInfo.Find(rev.Kind, rev.Level);
                     // If no building info exists for this kind and level, the title stays unset,
                     // but the object is still placed.
                     if (building != null)
@@ -160,19 +160,19 @@ namespace PROTOCOL
                         fieldObj.titleTextKey = building.Name;
                     }
 
-                    fieldObj.level = (short)rev.Level;
-                    fieldObj.ndtKind = (int)rev.Kind;
+                    fieldObj.level = rev.Level;
+                    fieldObj.ndtKind = rev.Kind;
                     // ndtKind keeps the raw kind from the packet. realKind is the value mapped
                     // through the guild recycle table.
-                    fieldObj.realKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.Guild, (int)rev.Kind);
+                    fieldObj.realKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.Guild, rev.Kind);
                     fieldObj.fieldType = t;
-                    fieldObj.uid = (long)rev.GuildID;
+                    fieldObj.uid = rev.GuildID;
 
                     // 신규건설일경우
                     if (rev.Level == 0)
                     {
                         FIELD_GUILD_INFO guildBuildInfo = new FIELD_GUILD_INFO();
-                        guildBuildInfo.Kind = (int)rev.Kind;
+                        guildBuildInfo.Kind = rev.Kind;
                         guildBuildInfo.Level = rev.Level;
                         guildBuildInfo.Cell_X = rev.CellX;
                         guildBuildInfo.Cell_Y = rev.CellY;
@@ -188,7 +188,7 @@ namespace PROTOCOL
                         FIELD_GUILD_INFO guildBuildInfo = g.GetLocationBuildInfoFromCell(rev.CellX, rev.CellY);
                         if (guildBuildInfo != null)
                         {
-                            guildBuildInfo.Kind = (int)rev.Kind;
+                            guildBuildInfo.Kind = rev.Kind;
                             guildBuildInfo.Level = rev.Level;
                             guildBuildInfo.Cell_X = rev.CellX;
                             guildBuildInfo.Cell_Y = rev.CellY;
@@ -290,8 +290,8 @@ namespace PROTOCOL
                     if (rev.GetShipSailPaintingInfo(i).ShipID > 0)
                     {
 
-                        SHIP_SAIL_PAINTING itsSailPainting = new SHIP_SAIL_PAINTING((long)0);
-                        itsSailPainting.Set(rev.GetShipSailPaintingInfo((int)i));
+                        SHIP_SAIL_PAINTING itsSailPainting = new SHIP_SAIL_PAINTING(0);
+                        itsSailPainting.Set(rev.GetShipSailPaintingInfo(i));
                         itsSailPaintings.Add(itsSailPainting);
                     }
                 }
@@ -311,7 +311,7 @@ namespace PROTOCOL
                     if (itsShip != null)
                     {
                         //[page : 서버=>클라이언트]함대 데이타가 갱신되는 시점이 다른 곳은 잘못된 값이 출력됨. (Battle 진입전 잘못된 hp 계산시시작)
-                        itsShipHpRate = (float)itsShip.ShipDuability / (float)itsShip.GetMaxDurability();
+                        itsShipHpRate = itsShip.ShipDuability / (float)itsShip.GetMaxDurability();
                         ship_durability_rate.Add(itsShipHpRate);
                     }
                 }
@@ -436,7 +436,7 @@ namespace PROTOCOL
 
                     // storyID is always passed as 0 from this packet.
                     NrTSingleton<Territory>.Instance.AddFieldWork(work_info.ShipGroupIDX, ships, squadrons, work_info.CommandType, work_info.MoveType, 0,
-                        work_info.StartCellX, work_info.StartCellY, work_info.EndCellX, work_info.EndCellY, work_info.StartTime, work_info.CompleteTime, work_info.Value1, work_info.Value2, work_info.Value3, work_info.Value4, (long)work_info.UID, work_info.AutoRepair, itsArmyFreights);
+                        work_info.StartCellX, work_info.StartCellY, work_info.EndCellX, work_info.EndCellY, work_info.StartTime, work_info.CompleteTime, work_info.Value1, work_info.Value2, work_info.Value3, work_info.Value4, work_info.UID, work_info.AutoRepair, itsArmyFreights);
 
                     // Move type 78 sends one trade request per matching work. work_info is
                     // declared inside the loop, so each closure captures its own iteration's
@@ -449,7 +449,7 @@ namespace PROTOCOL
                                     FlatBuffers.Offset<PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ> req = PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ.CreateGS_SHIPGROUP_TRADE_GET_REQ(NFlatBufferBuilder.FBB,
                                         (int)work_info.Value1,
                                         work_info.ShipGroupIDX,
-                                        (sbyte)0);
+                                        0);
                                     return req;
                                 };
                         NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_SHIPGROUP_TRADE_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_ACK, PROTOCOL.GAME.ID.ePACKET_ID.GS_SHIPGROUP_TRADE_GET_REQ, sendMessage);

@@ -432,7 +432,7 @@ namespace PROTOCOL
                         // 발진 메세지
                         if (squadron.m_iAircraftKind > 0 && squadron.m_sSquadronLevel > 0)
                         {
-                            aircraftInfoData = Datas.AircraftInfo.Find((int)squadron.m_iAircraftKind, (short)squadron.m_sSquadronLevel);
+                            aircraftInfoData = Datas.AircraftInfo.Find(squadron.m_iAircraftKind, squadron.m_sSquadronLevel);
                             if (aircraftInfoData != null)
                             {
                                 PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
@@ -468,7 +468,7 @@ namespace PROTOCOL
                         // 징계 기체 창고 - 이동 완료 후 팝업 노출
                         if (bunkerSquadron.m_iAircraftKind > 0 && bunkerSquadron.m_sSquadronLevel > 0)
                         {
-                            Datas.AircraftInfoData bunkerAircraftInfoData = Datas.AircraftInfo.Find((int)bunkerSquadron.m_iAircraftKind, (short)bunkerSquadron.m_sSquadronLevel);
+                            Datas.AircraftInfoData bunkerAircraftInfoData = Datas.AircraftInfo.Find(bunkerSquadron.m_iAircraftKind, bunkerSquadron.m_sSquadronLevel);
                             if (bunkerAircraftInfoData != null)
                             {
                                 MessageBoxDlg msgBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
@@ -520,7 +520,7 @@ namespace PROTOCOL
                             {
                                 if (resultSquadron.m_iAircraftKind > 0 && resultSquadron.m_sSquadronLevel > 0)
                                 {
-                                    aircraftInfoData = Datas.AircraftInfo.Find((int)resultSquadron.m_iAircraftKind, (short)resultSquadron.m_sSquadronLevel);
+                                    aircraftInfoData = Datas.AircraftInfo.Find(resultSquadron.m_iAircraftKind, resultSquadron.m_sSquadronLevel);
                                     if (aircraftInfoData != null)
                                     {
                                         PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
@@ -588,8 +588,8 @@ namespace PROTOCOL
                     Ship shipInfo = NrTSingleton<User>.Instance.GetShipInfo(responseDefine.ShipID);
                     if (shipInfo != null)
                     {
-                        shipInfo.m_upgradePoint = (int)responseDefine.ShipUpgradePoint;
-                        shipInfo.m_posIndex = (int)responseDefine.ShipPositionIndex;
+                        shipInfo.m_upgradePoint = responseDefine.ShipUpgradePoint;
+                        shipInfo.m_posIndex = responseDefine.ShipPositionIndex;
                     }
 
                     TerritoryBuildingController ctrl = TerritoryController.Instance.GetBuildingController_ByKind((int)GameDefine.eBUILDING_TYPE.SHIPYARD);

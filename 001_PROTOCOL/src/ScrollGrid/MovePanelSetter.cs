@@ -101,7 +101,7 @@ namespace ScrollGrid
 			var viewSize = customGrid.GetComponentInParent<UIPanel>().GetViewSize();
 
             var limitedPosition = new Vector3(target.x, target.y, target.z);
-            var lineNumbers = Mathf.Ceil((float)customGrid._dataManager._TotalDataCount / (float)customGrid._serializeInfo.maxPerLine);
+            var lineNumbers = Mathf.Ceil(customGrid._dataManager._TotalDataCount / (float)customGrid._serializeInfo.maxPerLine);
 
             if (arrangement == Arrangement.Vertical)
             {
@@ -209,7 +209,7 @@ namespace ScrollGrid
 		{
 			var result = Vector3.zero;
 			var targetLocalPosition = customGrid._standardObjManager.GetStartPosition();
-			int indexByLine = (int)Mathf.Ceil((float)(dataIdx / customGrid._serializeInfo.maxPerLine));
+			int indexByLine = (int)Mathf.Ceil(dataIdx / customGrid._serializeInfo.maxPerLine);
 
 			if (customGrid._serializeInfo.arrangement == Arrangement.Vertical)
 			{

@@ -17,6 +17,6 @@ public static class Define
 
     public enum OBJ
     {
-        OTHER_UI_GOLD_BOX_FX = (int)Recycler.KIND_OBJ.FX_UI_GoldBox,
+        OTHER_UI_GOLD_BOX_FX = Recycler.KIND_OBJ.FX_UI_GoldBox,
     }
 }

@@ -4945,8 +4945,8 @@ namespace DEFINE
         public enum eWORK_TYPE
         {
             KIND_ADD = 0,
-            WORK_MONSTER_ATTACK = (int)eFIELD_COMMAND_TYPE.BATTLE_MONSTER,
-            CARRIER_REPAIR = (int)eCOMMAND_TYPE.CARRIER_REPAIR_TYPE,
+            WORK_MONSTER_ATTACK = eFIELD_COMMAND_TYPE.BATTLE_MONSTER,
+            CARRIER_REPAIR = eCOMMAND_TYPE.CARRIER_REPAIR_TYPE,
         }
 
         public enum ePARTS_CATEGORY
@@ -5046,7 +5046,7 @@ namespace DEFINE
             SHIP_FACTORY_3 = 100,
             STARPORT = KIND_BUILD_AIRFACTORY,
             // The research's command type, sent in its request and kept in its work.
-            IB_RS = (int)eCOMMAND_TYPE.ROYALSOCIETY_SKILL_TYPE,
+            IB_RS = eCOMMAND_TYPE.ROYALSOCIETY_SKILL_TYPE,
         }
 
         public enum eUNLINK_STATUS
@@ -5282,8 +5282,8 @@ namespace DEFINE
         /// </summary>
         public enum COMMAND_TYPE_BUILDING
         {
-            BUILD = (int)eCOMMAND_TYPE.BUILD_TYPE,
-            UPGRADE = (int)eCOMMAND_TYPE.EXTEND_TYPE,
+            BUILD = eCOMMAND_TYPE.BUILD_TYPE,
+            UPGRADE = eCOMMAND_TYPE.EXTEND_TYPE,
         }
 
         public enum eFOREST_STATE

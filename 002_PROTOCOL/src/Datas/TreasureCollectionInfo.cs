@@ -126,7 +126,7 @@ namespace Datas
         {
             // Ratio from 0 upward, not a 0 to 100 percent; with exp 50 and threshold 200 it gives
             // 0.25. A zero threshold gives Infinity or NaN.
-            return (float)GetAcquiredExp(data, level, exp) / (float)GetRequiredExp(data, level);
+            return GetAcquiredExp(data, level, exp) / (float)GetRequiredExp(data, level);
         }
         /// <summary>
         /// First row whose Sequence matches. Length loads the table, so no explicit load check is

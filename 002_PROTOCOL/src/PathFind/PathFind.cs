@@ -752,7 +752,7 @@ namespace PathFind {
 				}
 
 			} else {
-				if(fMAP.IsJumpTunnel((int)cDP.pnt.x, (int)cDP.pnt.y)) {
+				if(fMAP.IsJumpTunnel(cDP.pnt.x, cDP.pnt.y)) {
 					// { Cartinal-Forward = 7 }
 					// { Cartinal-Forward = 1 }
 					if(!implies(enterable(cDP, 7), enterable(cDP, 6))) {
@@ -1380,26 +1380,26 @@ namespace PathFind {
 				switch(cDP.dir) {
 				case DirPoint.DIR.N:
 					judge_X = find_jp_bs_yblock(true, cPnt, ref dist);
-					bound.SetAscendingOrder((short)cPnt.y, (short)(cPnt.y+dist));
+					bound.SetAscendingOrder(cPnt.y, (short)(cPnt.y+dist));
 					judge_Y = ePNT.x == cPnt.x && bound.InBound(ePNT.y);
 					cPnt.y = bound.e;
 					break;
 				case DirPoint.DIR.S :
 					judge_X = find_jp_bs_yblock(false, cPnt, ref dist);
-					bound.SetAscendingOrder((short)(cPnt.y-dist), (short)cPnt.y);
+					bound.SetAscendingOrder((short)(cPnt.y-dist), cPnt.y);
 					judge_Y = ePNT.x == cPnt.x && bound.InBound(ePNT.y);
 					cPnt.y = bound.s;
 					break;
 				case DirPoint.DIR.E :
 					judge_X = find_jp_bs_xblock(true, cPnt, ref dist);
-					bound.SetAscendingOrder((short)cPnt.x, (short)(cPnt.x+dist));
+					bound.SetAscendingOrder(cPnt.x, (short)(cPnt.x+dist));
 					judge_Y = ePNT.y == cPnt.y && bound.InBound(ePNT.x);
 					cPnt.x = bound.e;
 
 					break;
 				case DirPoint.DIR.W :
 					judge_X = find_jp_bs_xblock(false, cPnt, ref dist);
-					bound.SetAscendingOrder((short)(cPnt.x-dist), (short)cPnt.x);
+					bound.SetAscendingOrder((short)(cPnt.x-dist), cPnt.x);
 					judge_Y = ePNT.y == cPnt.y && bound.InBound(ePNT.x);
 					cPnt.x = bound.s;
 					break;
@@ -1413,7 +1413,7 @@ namespace PathFind {
 				// so the ray ends here.
 				if(dist <= 0 || !is_in_bounds(cPnt)) return null;
 
-				if(fMAP.IsJumpTunnel((int)cPnt.x, (int)cPnt.y)) return cPnt;
+				if(fMAP.IsJumpTunnel(cPnt.x, cPnt.y)) return cPnt;
 					
 				// The depth budget is spent by cells covered, so one 63-cell jump uses 63 of
 				// limitDepth.

@@ -126,7 +126,7 @@ namespace ValtaNix
             foreach (NDataReader.Row row in reader)
             {
                 ConstValue constValue = null;
-                if (m_dics_constValues.TryGetValue((string)row[0], out constValue))
+                if (m_dics_constValues.TryGetValue(row[0], out constValue))
                 {
                     // C# Reflection 을 이용해 변수에 새로운 값 셋팅
                     if (typeof(int).IsAssignableFrom(constValue.FiledInfo.FieldType))

@@ -12,7 +12,7 @@ namespace ValtaNix
         /// <summary>
         /// 전체 파일 사이즈 
         /// </summary>
-        private long m_lTotalFileSize = (long)0;
+        private long m_lTotalFileSize = 0;
         protected List<FileInfo> m_kFileInfo = new List<FileInfo>();
         public long TotalFileSize
         { 

@@ -34,7 +34,7 @@ namespace ValtaNix
             {
                 foreach (KeyValuePair<TKey, TData> item in m_table)
                 {
-                    yield return (TData)item.Value;
+                    yield return item.Value;
                 }
             }
         }

@@ -19,7 +19,7 @@ namespace  ValtaNix
 
         public override int Count
         {
-            get { return (m_table == null) ? 0 : (int)m_table.Count; }
+            get { return (m_table == null) ? 0 : m_table.Count; }
         }
 
         /// <summary>

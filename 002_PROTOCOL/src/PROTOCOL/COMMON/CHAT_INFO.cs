@@ -619,7 +619,7 @@ namespace PROTOCOL.COMMON
 						}
 
 						string researchName = string.Empty;
-						Datas.GuildResearchUiInfoData researchInfo = (Datas.GuildResearchUiInfoData)Datas.GuildResearchUiInfo.Find(System.Convert.ToInt32(tokens[2]));
+						Datas.GuildResearchUiInfoData researchInfo = Datas.GuildResearchUiInfo.Find(System.Convert.ToInt32(tokens[2]));
 						if(null != researchInfo)
 						{
 							researchName = string.Format("[url= 0][u][A5E945]{0}[/u][-][/url]", NTextManager.Instance.GetText(researchInfo.Name));
@@ -643,7 +643,7 @@ namespace PROTOCOL.COMMON
 						string buildingName = string.Empty;
 						// The building lookup uses two keys from tokens 2 and 3; a fifth token is
 						// required even though token 4 is not read.
-						Datas.GuildBuildingInfoData buildingInfo = (Datas.GuildBuildingInfoData)Datas.GuildBuildingInfo.Find(System.Convert.ToInt32(tokens[2]), System.Convert.ToInt32(tokens[3]));
+						Datas.GuildBuildingInfoData buildingInfo = Datas.GuildBuildingInfo.Find(System.Convert.ToInt32(tokens[2]), System.Convert.ToInt32(tokens[3]));
 						if(null != buildingInfo)
 						{
 							buildingName = string.Format("[url= 0][u][A5E945]{0}[/u][-][/url]", NTextManager.Instance.GetText(buildingInfo.Name));

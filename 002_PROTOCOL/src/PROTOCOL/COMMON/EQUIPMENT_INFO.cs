@@ -232,10 +232,10 @@ namespace PROTOCOL.COMMON
         public void Clear()
         {
             this._id = 0;
-            this._state = (byte)0;
-            this._type = (byte)0;
-            this._grade = (byte)0;
-            this._image = (short)0;
+            this._state = 0;
+            this._type = 0;
+            this._grade = 0;
+            this._image = 0;
             for (int i = 0; i < 6; i++)
             {
                 this._optMaterialKind[i] = 0;

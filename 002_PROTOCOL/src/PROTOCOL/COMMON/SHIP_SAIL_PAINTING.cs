@@ -35,7 +35,7 @@ namespace PROTOCOL.COMMON
         {
             get 
             {
-                float shipScale = ( ( float )mShipScale - ( float )40.0 ) / ( float )160.0;
+                float shipScale = (mShipScale - ( float )40.0 ) / ( float )160.0;
                 shipScale = ( float )1.0 - shipScale;
 
                 return shipScale;
@@ -49,7 +49,7 @@ namespace PROTOCOL.COMMON
         {
             get
             {
-                return ( float )( ( float )mShipScale / ( float )100.0 );
+                return ( float )(mShipScale / ( float )100.0 );
             }
         }
 

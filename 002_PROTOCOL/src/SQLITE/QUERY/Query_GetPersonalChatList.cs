@@ -54,7 +54,7 @@ namespace SQLITE.QUERY
                                 // so the order must match the table's column order.
                                 int i = 0;
                                 chatInfo.ChatID = dataReader.GetInt64(i);
-                                chatInfo.ServerID = (int)dataReader.GetInt32(++i);
+                                chatInfo.ServerID = dataReader.GetInt32(++i);
                                 chatInfo.GuildID = dataReader.GetInt64(++i);
                                 chatInfo.UserIDSender = dataReader.GetInt64(++i);
                                 chatInfo.userIDReceiver = dataReader.GetInt64(++i);

@@ -58,7 +58,7 @@ namespace ValtaNix.AuthServer
                 get
                 {
                     TimeSpan span = DateTime.Now - this._last;
-                    return (10000000.0 / ((double)span.Ticks));
+                    return (10000000.0 / span.Ticks);
                 }
             }
         }
@@ -466,7 +466,7 @@ namespace ValtaNix.AuthServer
 
                 if(nRet > 0)
                 {
-                    _parent.Sock.Send(dataBuffer, (int)nRet, SocketFlags.None);
+                    _parent.Sock.Send(dataBuffer, nRet, SocketFlags.None);
                 }
 
                 _parent.WriteLog(Connector.LOGTYPE.SS, string.Format("{0}", (ushort)command));

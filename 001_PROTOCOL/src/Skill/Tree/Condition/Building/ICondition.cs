@@ -324,7 +324,7 @@ namespace Skill.Tree.Condition
                 // Without operations, every compare entry must be met by the parent at the same
                 // index, and the check stops at the first failure. An empty list passes. There
                 // must be at least as many parents as entries.
-                for( int i = 0; i < (int)_listCompare.Count; ++i )
+                for( int i = 0; i < _listCompare.Count; ++i )
                 {
                     value = _listCompare[i].Value <= parents[i].STOCK._level;
 
