@@ -388,31 +388,30 @@ public class Shipacceleration : UIForm
 
 	void SetAccelButtonEnable(bool enable)
 	{
-		// Despite the variable names, this covers both Use and both Buy buttons.
-		UIButton buttonBuy1 = this.GetControl<UIButton>(Components.Button_Use1);
-		UIButton buttonBuy2 = this.GetControl<UIButton>(Components.Button_Use2);
+		UIButton buttonUse1 = this.GetControl<UIButton>(Components.Button_Use1);
+		UIButton buttonUse2 = this.GetControl<UIButton>(Components.Button_Use2);
 
-		UIButton buttonUse1 = this.GetControl<UIButton>(Components.Button_Buy1);
-		UIButton buttonUse2 = this.GetControl<UIButton>(Components.Button_Buy2);
+		UIButton buttonBuy1 = this.GetControl<UIButton>(Components.Button_Buy1);
+		UIButton buttonBuy2 = this.GetControl<UIButton>(Components.Button_Buy2);
 
-		UISprite sprBuy1 = this.GetControl<UISprite>(Components.Button_Use1);
-		UISprite sprBuy2 = this.GetControl<UISprite>(Components.Button_Use2);
+		UISprite sprUse1 = this.GetControl<UISprite>(Components.Button_Use1);
+		UISprite sprUse2 = this.GetControl<UISprite>(Components.Button_Use2);
 
-		UISprite sprUse1 = this.GetControl<UISprite>(Components.Button_Buy1);
-		UISprite sprUse2 = this.GetControl<UISprite>(Components.Button_Buy2);
-
-		buttonBuy1.isEnabled = enable;
-		buttonBuy2.isEnabled = enable;
+		UISprite sprBuy1 = this.GetControl<UISprite>(Components.Button_Buy1);
+		UISprite sprBuy2 = this.GetControl<UISprite>(Components.Button_Buy2);
 
 		buttonUse1.isEnabled = enable;
 		buttonUse2.isEnabled = enable;
 
+		buttonBuy1.isEnabled = enable;
+		buttonBuy2.isEnabled = enable;
+
 		// Gray is only cleared here. Disabling does not gray the sprites.
 		if (enable) {
-			sprBuy1.gray = false;
-			sprBuy2.gray = false;
 			sprUse1.gray = false;
 			sprUse2.gray = false;
+			sprBuy1.gray = false;
+			sprBuy2.gray = false;
 		}
 	}
 
