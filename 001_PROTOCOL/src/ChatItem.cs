@@ -537,12 +537,11 @@ public class ChatItem : DynamicGridItem
         string authToken = "Bearer" + " " + admin.GetAccessToken().access_token;
         string uri = "https://api.microsofttranslator.com/v2/Http.svc/Detect?text=" + WWW.EscapeURL(text);
 
-        // Despite the name, these are sent as request headers carrying the bearer token, and both
-        // calls reuse them.
-        var responseHeaders = new Dictionary<string, string>();
-        responseHeaders.Add("Authorization", authToken);
+        // The bearer token goes in the request headers, and both calls reuse them.
+        var requestHeaders = new Dictionary<string, string>();
+        requestHeaders.Add("Authorization", authToken);
 
-        using (WWW www = new WWW(uri, null, responseHeaders))
+        using (WWW www = new WWW(uri, null, requestHeaders))
         {
             yield return www;
             if (string.IsNullOrEmpty(www.error))
@@ -557,7 +556,7 @@ public class ChatItem : DynamicGridItem
                 {
                     uri = "https://api.microsofttranslator.com/v2/Http.svc/Translate?text=" + WWW.EscapeURL(text) + "&from=" + _sourceLanguage + "&to=" + targetLanguage;
 
-                    using (WWW wwwinner = new WWW(uri, null, responseHeaders))
+                    using (WWW wwwinner = new WWW(uri, null, requestHeaders))
                     {
                         yield return wwwinner;
                         if (string.IsNullOrEmpty(wwwinner.error))
@@ -633,10 +632,10 @@ public class ChatItem : DynamicGridItem
         string authToken = "Bearer" + " " + admin.GetAccessToken().access_token;
         string uri = "https://api.microsofttranslator.com/v2/Http.svc/Detect?text=" + WWW.EscapeURL(sourceText);
 
-        var responseHeaders = new Dictionary<string, string>();
-        responseHeaders.Add("Authorization", authToken);
+        var requestHeaders = new Dictionary<string, string>();
+        requestHeaders.Add("Authorization", authToken);
 
-        using (WWW www = new WWW(uri, null, responseHeaders))
+        using (WWW www = new WWW(uri, null, requestHeaders))
         {
             yield return www;
             if (string.IsNullOrEmpty(www.error))
@@ -668,10 +667,10 @@ public class ChatItem : DynamicGridItem
         string uri = "https://api.microsofttranslator.com/v2/Http.svc/Translate?text=" + WWW.EscapeURL(sourceText) + "&from=" + _sourceLanguage + "&to=" + targetLanguage;
 
         string authToken = "Bearer" + " " + admin.GetAccessToken().access_token;
-        var responseHeaders = new Dictionary<string, string>();
-        responseHeaders.Add("Authorization", authToken);
+        var requestHeaders = new Dictionary<string, string>();
+        requestHeaders.Add("Authorization", authToken);
 
-        using (WWW www = new WWW(uri, null, responseHeaders))
+        using (WWW www = new WWW(uri, null, requestHeaders))
         {
             yield return www;
             DataContractSerializer dcs = new DataContractSerializer(Type.GetType("System.String"));

@@ -422,10 +422,9 @@ internal partial class NrReceiveGame
 		{
 			var ack = PROTOCOL.FLATBUFFERS.GS_LIGHTHOUSE_INFO_GET_ACK.GetRootAsGS_LIGHTHOUSE_INFO_GET_ACK(bytebuff, bufferPool.NewPacket());
 
-			// Despite its name, this is the change in box count (new minus stored), not the
-			// earlier count. It must be taken before the stored count is replaced on the next
-			// line.
-			int BeforeBoxCount = ack.RewardBoxCount - NrTSingleton<User>.Instance.lightHouse_RewardBoxCount;
+			// The change in box count (new minus stored). It must be taken before the stored
+			// count is replaced on the next line.
+			int boxCountChange = ack.RewardBoxCount - NrTSingleton<User>.Instance.lightHouse_RewardBoxCount;
 
 			NrTSingleton<User>.Instance.lightHouse_RewardBoxCount = ack.RewardBoxCount;
 			NrTSingleton<User>.Instance.lightHouse_RewardTime = ack.RewardTimeNext;
@@ -436,7 +435,7 @@ internal partial class NrReceiveGame
 				// rebuilt from the new total. For example, 5 stored and 3 received gives -2, then
 				// a rebuild with 3. A zero or positive change passes the full total to CreateBox.
 				// The stored counts are updated even outside TerritoryStage.
-				if ( BeforeBoxCount >= 0)//보유총량이 늘어날수만 있는 데이터이기 때문에 0보다 크면 전체 생성으로 처리
+				if ( boxCountChange >= 0)//보유총량이 늘어날수만 있는 데이터이기 때문에 0보다 크면 전체 생성으로 처리
 				{
 					TerritoryUnit_LightHouseBox.CreateBox(ack.RewardBoxCount, false);
 				}

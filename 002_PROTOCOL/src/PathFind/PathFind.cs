@@ -225,7 +225,7 @@ namespace PathFind {
 		bool is_near_end(Point pnt) {
 			// True within one cell including diagonals, since squared distance 2 is a diagonal
 			// step.
-			if( (pnt - ePNT).sqrtMagnitude <= 2) return true;
+			if( (pnt - ePNT).sqrMagnitude <= 2) return true;
 			return false;
 		}
 
@@ -866,7 +866,7 @@ namespace PathFind {
 					Point diff = pos - spnt;
 					// Without diagonals, a diagonal line step with both side cells blocked is
 					// treated as a wall.
-					if(!allowDIAGONAL && diff.sqrtMagnitude > 1 && !is_passable(spnt.x + diff.x, spnt.y) && !is_passable(spnt.x, spnt.y + diff.y)) {
+					if(!allowDIAGONAL && diff.sqrMagnitude > 1 && !is_passable(spnt.x + diff.x, spnt.y) && !is_passable(spnt.x, spnt.y + diff.y)) {
 						return true;
 					}
 					spnt = pos;
@@ -887,7 +887,7 @@ namespace PathFind {
 					if(!fCell.isWater) return true;
 					
 					Point diff = pos - spnt;
-					if(!allowDIAGONAL && diff.sqrtMagnitude > 1 && !is_passable(spnt.x + diff.x, spnt.y) && !is_passable(spnt.x, spnt.y + diff.y)) {
+					if(!allowDIAGONAL && diff.sqrMagnitude > 1 && !is_passable(spnt.x + diff.x, spnt.y) && !is_passable(spnt.x, spnt.y + diff.y)) {
 						return true;
 					}
 					spnt = pos;

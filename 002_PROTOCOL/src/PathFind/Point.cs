@@ -53,8 +53,8 @@ namespace PathFind
             return (y == 0 && other.y == 0 && x != 0 && other.x != 0) || (x == 0 && other.x == 0 && y != 0 && other.y != 0);
         }
 
-        /// <summary>The squared length (no root is taken, despite the name).</summary>
-        public int sqrtMagnitude
+        /// <summary>The squared length (no root is taken).</summary>
+        public int sqrMagnitude
         {
             get { return x * x + y * y; }
         }
