@@ -233,20 +233,20 @@ public class ActiveSkillManager : NrTSingleton<ActiveSkillManager>
 
     private ActiveSkill CreateAndAddSkill(int kind, short level, long starttime, long expiretime, long cooldowntime, int count, long countexp)
     {
-        ActiveSkill obj = this.CreateSkill(kind, level, starttime, expiretime, cooldowntime, count, countexp);
+        ActiveSkill skill = this.CreateSkill(kind, level, starttime, expiretime, cooldowntime, count, countexp);
 
         // Dictionary.Add throws on a duplicate kind. SkillUpdate calls this only after Get
         // returned null.
-        _skills.Add(kind, obj);
+        _skills.Add(kind, skill);
 
-        return obj;
+        return skill;
     }
     private ActiveSkill CreateSkill(int kind, short level, long starttime, long expiretime, long cooldowntime, int count, long countexp)
     {
 
-        ActiveSkill obj = new ActiveSkill(kind, level, starttime, expiretime, cooldowntime, count, countexp);
+        ActiveSkill skill = new ActiveSkill(kind, level, starttime, expiretime, cooldowntime, count, countexp);
         
 
-        return obj;
+        return skill;
     }
 }
