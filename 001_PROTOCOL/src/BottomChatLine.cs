@@ -18,9 +18,9 @@ public class BottomChatLine
 
 	private List<ChatLineUnit> _lines = new List<ChatLineUnit>();
 
-	public BottomChatLine(GameObject go, UILabel name, UILabel level, EmojiLabel message, UISprite systemicon, UISprite levelicon)
+	public BottomChatLine(GameObject lineObject, UILabel name, UILabel level, EmojiLabel message, UISprite systemicon, UISprite levelicon)
 	{
-		_go = go;
+		_go = lineObject;
 		_username = name;
 		_castlelevel = level;
 		_message = message;
@@ -99,13 +99,13 @@ public class BottomChatLine
 		}
 	}
 
-	public void UpdateEmptyText(DEFINE.GameDefine.eCHAT_CATEGORY category, string text)
+	public void UpdateEmptyText(DEFINE.GameDefine.eCHAT_CATEGORY category, string emptyMessage)
 	{
 		ChatLineUnit unit = GetChatUnit(category);
 
 		if (unit != null)
 		{
-			unit.UpdateEmptyText(text);
+			unit.UpdateEmptyText(emptyMessage);
 		}
 	}
 
@@ -134,9 +134,9 @@ public class BottomChatLine
 	/// </summary>
 	public void Set(DEFINE.GameDefine.eCHAT_CATEGORY category, PROTOCOL.COMMON.CHAT_INFO chat, bool show = true)
 	{
-		ChatLineUnit current = GetCurrentUnit();
+		ChatLineUnit shownUnit = GetCurrentUnit();
 
-		if (current == null)
+		if (shownUnit == null)
 		{
 			SetActive(false);
 			return;
@@ -144,11 +144,11 @@ public class BottomChatLine
 
 		SetActive(true);
 
-		if (chat == null || current.Valid(category) == false)
+		if (chat == null || shownUnit.Valid(category) == false)
 		{
 			if (show)
 			{
-				SetMessage(ValtaNix.NTextManager.Instance.GetText(current.EmptyMessage));
+				SetMessage(ValtaNix.NTextManager.Instance.GetText(shownUnit.EmptyMessage));
 			}
 			else
 			{
@@ -360,8 +360,8 @@ public class ChatLineUnit
 		return DEFINE.GameDefine.eCHAT_CATEGORY.GLOBAL;
 	}
 
-	public void UpdateEmptyText(string text)
+	public void UpdateEmptyText(string emptyMessage)
 	{
-		EmptyMessage = text;
+		EmptyMessage = emptyMessage;
 	}
 }
