@@ -129,12 +129,12 @@ public class ChatgroupInformationDlg : UIForm
         ChatRoom room = NrTSingleton<ChatRoomManager>.Instance.FindChatRoom(_groupMode.UniqueKey);
         if (room != null)
         {
-            List<object> list = new List<object>();
+            List<object> memberItems = new List<object>();
             foreach (var item in room.ChatRoomMembers)
             {
-                list.Add(new GridItem_ChatGroupMemberInfo(item.UserID, item.LordName, item.GuildName));
+                memberItems.Add(new GridItem_ChatGroupMemberInfo(item.UserID, item.LordName, item.GuildName));
             }
-            _grid.InsertRange(0, list);
+            _grid.InsertRange(0, memberItems);
         }
     }
 
