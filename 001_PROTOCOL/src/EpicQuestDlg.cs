@@ -143,10 +143,10 @@ public class EpicQuestDlg : UIForm
 
         // The grid's first child is the row template. It gets the row component, is hidden, and is
         // then cloned once per quest.
-        GameObject go = Grid_QuestList.GetChild(0).gameObject;
-        go.AddComponent<GridItem_EpicQuest>();
-        go.SetActive(false);
-        SetScrollView<GridItem_EpicQuest>(questKinds, go);
+        GameObject rowTemplate = Grid_QuestList.GetChild(0).gameObject;
+        rowTemplate.AddComponent<GridItem_EpicQuest>();
+        rowTemplate.SetActive(false);
+        SetScrollView<GridItem_EpicQuest>(questKinds, rowTemplate);
 
 
         Datas.QuestEpicChapterInfoData chapterInfo = Datas.QuestEpicChapterInfo.Find(epicChapter.ChapterKind);
@@ -272,7 +272,7 @@ public class EpicQuestDlg : UIForm
 
 
 
-    public void SetScrollView<T>(List<Datas.QuestEpicInfoData> questKinds, GameObject go) where T : MonoBehaviour
+    public void SetScrollView<T>(List<Datas.QuestEpicInfoData> questKinds, GameObject rowTemplate) where T : MonoBehaviour
     {
         for (int i = 0; i < questKinds.Count; i++)//여러개 담는 처리
         {
@@ -285,9 +285,9 @@ public class EpicQuestDlg : UIForm
                 Debug.LogError("No EpicQuest Kind " + questKinds[i]);
                 continue;
             }
-            GameObject gridItemObject = GameObject.Instantiate(go, Grid_QuestList.transform) as GameObject;
+            GameObject gridItemObject = GameObject.Instantiate(rowTemplate, Grid_QuestList.transform) as GameObject;
             gridItemObject.SetActive(true);
-            gridItemObject.name = string.Format("{0}_{1}", go.name, i + 1);
+            gridItemObject.name = string.Format("{0}_{1}", rowTemplate.name, i + 1);
 
             GridItem_EpicQuest gridItem = gridItemObject.GetComponent<GridItem_EpicQuest>();
             gridItem.SetGridItem(this, epicQuest);
