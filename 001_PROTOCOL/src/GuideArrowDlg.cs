@@ -150,11 +150,11 @@ public class GuideArrowDlg : UIForm
 
     private void SetRenderQueue()
     {
-        GameObject go = GetGameObject(Components.Ring);
+        GameObject ringObject = GetGameObject(Components.Ring);
 
-        if (go != null)
+        if (ringObject != null)
         {
-            SetRenderQueue queue = go.SetComponent<SetRenderQueue>();
+            SetRenderQueue queue = ringObject.SetComponent<SetRenderQueue>();
             // The ring's render queue is set automatically rather than fixed.
             queue.isAutomatic = true;
         }
