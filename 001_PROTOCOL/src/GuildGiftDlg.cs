@@ -49,8 +49,8 @@ public class GuildGiftDlg : UIForm
     _grid._serializeInfo.item.AddComponent<GridItem_Resourcelist>();
     _grid._serializeInfo.item.SetActive(false);
 
-    List<object> list = new List<object>();
-    _grid.Init(list, _grid._serializeInfo.item);
+    List<object> emptyRows = new List<object>();
+    _grid.Init(emptyRows, _grid._serializeInfo.item);
   }
 
   /// <summary>
@@ -158,8 +158,8 @@ public class GuildGiftDlg : UIForm
   }
   void AddItems()
   {
-    var list = new List<object>();
-    list.Clear();
+    var giftItems = new List<object>();
+    giftItems.Clear();
 
     GuildPresentItem gridItem = null;
 
@@ -169,10 +169,10 @@ public class GuildGiftDlg : UIForm
       // Each entry is copied, so grid rows never share objects with GuildPresent.
       gridItem = new GuildPresentItem(item);
 
-      list.Add(gridItem);
+      giftItems.Add(gridItem);
     }
 
-    _grid.InsertRange(0, list);
+    _grid.InsertRange(0, giftItems);
   }
   void Click_All()
   {
