@@ -400,35 +400,35 @@ public static class ExtensionMethods
     }
 	public static string GetName(this GameDefine.eLanguage_TYPE type)
 	{
-		string text = string.Empty;
+		string languageName = string.Empty;
 		switch(type)
 		{
 			// en maps to the LANGUAGE_ALL key, while en_Us is the one that maps to English.
-			case GameDefine.eLanguage_TYPE.en:		text =	NTextManager.Instance.GetText("LANGUAGE_ALL");	break;
-			case GameDefine.eLanguage_TYPE.zh:		text =	NTextManager.Instance.GetText("LANGUAGE_CHINESE_CHI_ZH");	break;
-			case GameDefine.eLanguage_TYPE.en_Us:	text =	NTextManager.Instance.GetText("LANGUAGE_ENGLISH_ENG_EN");	break;
-			case GameDefine.eLanguage_TYPE.es_Es:	text =	NTextManager.Instance.GetText("LANGUAGE_SPANISH_SPA_ES");	break;
-			case GameDefine.eLanguage_TYPE.fr_Fr:	text =	NTextManager.Instance.GetText("LANGUAGE_FRENCH_FRE_FR");	break;
-			case GameDefine.eLanguage_TYPE.ja:		text =	NTextManager.Instance.GetText("LANGUAGE_JAPANESE_JPN_JA");	break;
-			case GameDefine.eLanguage_TYPE.am:		text =	NTextManager.Instance.GetText("LANGUAGE_DUTCH_DUT_NL");	break;
-			case GameDefine.eLanguage_TYPE.de_De:	text =	NTextManager.Instance.GetText("LANGUAGE_GERMAN_GER_DE");	break;
-			case GameDefine.eLanguage_TYPE.it_IT:	text =	NTextManager.Instance.GetText("LANGUAGE_ITALIAN_ITA_IT");	break;
-			case GameDefine.eLanguage_TYPE.zhh:		text =	NTextManager.Instance.GetText("LANGUAGE_TAIWAN");	break;
-			case GameDefine.eLanguage_TYPE.ko:		text =	NTextManager.Instance.GetText("LANGUAGE_KOREAN_KOR_KO");	break;
-			case GameDefine.eLanguage_TYPE.pt_BR:	text =	NTextManager.Instance.GetText("LANGUAGE_PORTUGUESE_POR_PT");	break;
-			case GameDefine.eLanguage_TYPE.da_DK:	text =	NTextManager.Instance.GetText("LANGUAGE_DANISH_DAN_DA");	break;
-			case GameDefine.eLanguage_TYPE.fi_FI:	text =	NTextManager.Instance.GetText("LANGUAGE_FINNISH_FIN_FI");	break;
-			case GameDefine.eLanguage_TYPE.no_NO:	text =	NTextManager.Instance.GetText("LANGUAGE_NORWEGIAN_NOR_NO");	break;
-			case GameDefine.eLanguage_TYPE.sv_SE:	text =	NTextManager.Instance.GetText("LANGUAGE_SWEDISH_SWE_SV");	break;
-			case GameDefine.eLanguage_TYPE.ru_RU:	text =	NTextManager.Instance.GetText("LANGUAGE_RUSSIAN_RUS_RU");	break;
-			case GameDefine.eLanguage_TYPE.pl_Pl:	text =	NTextManager.Instance.GetText("LANGUAGE_POLISH_POL_PL");	break;
-			case GameDefine.eLanguage_TYPE.tr_TR:	text =	NTextManager.Instance.GetText("LANGUAGE_TURKISH_TUR_TR");	break;
-			case GameDefine.eLanguage_TYPE.uk_UA:	text =	NTextManager.Instance.GetText("LANGUAGE_UKRAINIAN_UKR_UK");	break;
-			case GameDefine.eLanguage_TYPE.hr_HR:	text =	NTextManager.Instance.GetText("LANGUAGE_CROATIAN_SCR_HR");	break;
+			case GameDefine.eLanguage_TYPE.en:		languageName =	NTextManager.Instance.GetText("LANGUAGE_ALL");	break;
+			case GameDefine.eLanguage_TYPE.zh:		languageName =	NTextManager.Instance.GetText("LANGUAGE_CHINESE_CHI_ZH");	break;
+			case GameDefine.eLanguage_TYPE.en_Us:	languageName =	NTextManager.Instance.GetText("LANGUAGE_ENGLISH_ENG_EN");	break;
+			case GameDefine.eLanguage_TYPE.es_Es:	languageName =	NTextManager.Instance.GetText("LANGUAGE_SPANISH_SPA_ES");	break;
+			case GameDefine.eLanguage_TYPE.fr_Fr:	languageName =	NTextManager.Instance.GetText("LANGUAGE_FRENCH_FRE_FR");	break;
+			case GameDefine.eLanguage_TYPE.ja:		languageName =	NTextManager.Instance.GetText("LANGUAGE_JAPANESE_JPN_JA");	break;
+			case GameDefine.eLanguage_TYPE.am:		languageName =	NTextManager.Instance.GetText("LANGUAGE_DUTCH_DUT_NL");	break;
+			case GameDefine.eLanguage_TYPE.de_De:	languageName =	NTextManager.Instance.GetText("LANGUAGE_GERMAN_GER_DE");	break;
+			case GameDefine.eLanguage_TYPE.it_IT:	languageName =	NTextManager.Instance.GetText("LANGUAGE_ITALIAN_ITA_IT");	break;
+			case GameDefine.eLanguage_TYPE.zhh:		languageName =	NTextManager.Instance.GetText("LANGUAGE_TAIWAN");	break;
+			case GameDefine.eLanguage_TYPE.ko:		languageName =	NTextManager.Instance.GetText("LANGUAGE_KOREAN_KOR_KO");	break;
+			case GameDefine.eLanguage_TYPE.pt_BR:	languageName =	NTextManager.Instance.GetText("LANGUAGE_PORTUGUESE_POR_PT");	break;
+			case GameDefine.eLanguage_TYPE.da_DK:	languageName =	NTextManager.Instance.GetText("LANGUAGE_DANISH_DAN_DA");	break;
+			case GameDefine.eLanguage_TYPE.fi_FI:	languageName =	NTextManager.Instance.GetText("LANGUAGE_FINNISH_FIN_FI");	break;
+			case GameDefine.eLanguage_TYPE.no_NO:	languageName =	NTextManager.Instance.GetText("LANGUAGE_NORWEGIAN_NOR_NO");	break;
+			case GameDefine.eLanguage_TYPE.sv_SE:	languageName =	NTextManager.Instance.GetText("LANGUAGE_SWEDISH_SWE_SV");	break;
+			case GameDefine.eLanguage_TYPE.ru_RU:	languageName =	NTextManager.Instance.GetText("LANGUAGE_RUSSIAN_RUS_RU");	break;
+			case GameDefine.eLanguage_TYPE.pl_Pl:	languageName =	NTextManager.Instance.GetText("LANGUAGE_POLISH_POL_PL");	break;
+			case GameDefine.eLanguage_TYPE.tr_TR:	languageName =	NTextManager.Instance.GetText("LANGUAGE_TURKISH_TUR_TR");	break;
+			case GameDefine.eLanguage_TYPE.uk_UA:	languageName =	NTextManager.Instance.GetText("LANGUAGE_UKRAINIAN_UKR_UK");	break;
+			case GameDefine.eLanguage_TYPE.hr_HR:	languageName =	NTextManager.Instance.GetText("LANGUAGE_CROATIAN_SCR_HR");	break;
 		}
 
 		// Languages not listed return empty without calling the text manager.
-		return text;
+		return languageName;
 	}
 
 	/// <summary>
@@ -593,36 +593,36 @@ public static class ExtensionMethods
 	/// </summary>
 	public static string GetLackMessage(this GameDefine.eRESOURCE_TYPE type)
 	{
-		var text = string.Empty;
+		var lackMessage = string.Empty;
 
 		switch (type)
 		{
 			case GameDefine.eRESOURCE_TYPE.FOOD:
-				text = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_FOOD");
+				lackMessage = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_FOOD");
 				break;
 			case GameDefine.eRESOURCE_TYPE.IRON:
-				text = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_IRON");
+				lackMessage = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_IRON");
 				break;
 			case GameDefine.eRESOURCE_TYPE.OIL:
-				text = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_OIL");
+				lackMessage = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_OIL");
 				break;
 			case GameDefine.eRESOURCE_TYPE.SILVER:
-				text = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_SILVER");
+				lackMessage = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_SILVER");
 				break;
 			// GOLD reports with the CASH key, not a GOLD key. ACT and EXPERIENCE have no message
 			// and return empty.
 			case GameDefine.eRESOURCE_TYPE.GOLD:
-				text = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_CASH");
+				lackMessage = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_CASH");
 				break;
 			case GameDefine.eRESOURCE_TYPE.HONOR:
-				text = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_HONOR");
+				lackMessage = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_HONOR");
 				break;
 			case GameDefine.eRESOURCE_TYPE.BP:
-				text = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_BP");
+				lackMessage = NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_BP");
 				break;
 		}
 
-		return text;
+		return lackMessage;
 	}
 
 	/// <summary>
@@ -661,44 +661,44 @@ public static class ExtensionMethods
 	/// </summary>
 	public static string GetResourceIsleName(this GameDefine.eRESOURCE_ISLE_TYPE type)
 	{
-		var text = string.Empty;
+		var textKey = string.Empty;
 		switch (type)
 		{
 			case GameDefine.eRESOURCE_ISLE_TYPE.FOOD_FIELD:
-				text = "FIELD_RESOURCE_FARM";
+				textKey = "FIELD_RESOURCE_FARM";
 				break;
 			case GameDefine.eRESOURCE_ISLE_TYPE.OIL_FIELD:
-				text = "FIELD_RESOURCE_SAWMILL";
+				textKey = "FIELD_RESOURCE_SAWMILL";
 				break;
 			case GameDefine.eRESOURCE_ISLE_TYPE.IRON_FIELD:
-				text = "FIELD_RESOURCE_IRONMINE";
+				textKey = "FIELD_RESOURCE_IRONMINE";
 				break;
 			case GameDefine.eRESOURCE_ISLE_TYPE.SILVER_FIELD:
-				text = "FIELD_RESOURCE_SILVERMINE";
+				textKey = "FIELD_RESOURCE_SILVERMINE";
 				break;
 			case GameDefine.eRESOURCE_ISLE_TYPE.GOLD_FIELD:
-				text = "FIELD_RESOURCE_GOLDMINE";
+				textKey = "FIELD_RESOURCE_GOLDMINE";
 				break;
 			// The MY_ variants reuse the same keys as the plain field types, so a player's own
 			// field and any other field show the same name.
 			case GameDefine.eRESOURCE_ISLE_TYPE.MY_FOOD_FIELD:
-				text = "FIELD_RESOURCE_FARM";
+				textKey = "FIELD_RESOURCE_FARM";
 				break;
 			case GameDefine.eRESOURCE_ISLE_TYPE.MY_OIL_FIELD:
-				text = "FIELD_RESOURCE_SAWMILL";
+				textKey = "FIELD_RESOURCE_SAWMILL";
 				break;
 			case GameDefine.eRESOURCE_ISLE_TYPE.MY_IRON_FIELD:
-				text = "FIELD_RESOURCE_IRONMINE";
+				textKey = "FIELD_RESOURCE_IRONMINE";
 				break;
 			case GameDefine.eRESOURCE_ISLE_TYPE.MY_SILVER_FIELD:
-				text = "FIELD_RESOURCE_SILVERMINE";
+				textKey = "FIELD_RESOURCE_SILVERMINE";
 				break;
 			case GameDefine.eRESOURCE_ISLE_TYPE.MY_GOLD_FIELD:
-				text = "FIELD_RESOURCE_GOLDMINE";
+				textKey = "FIELD_RESOURCE_GOLDMINE";
 				break;
 		}
 
-		return NTextManager.Instance.GetText(text);
+		return NTextManager.Instance.GetText(textKey);
 	}
 	/// <summary>
 	/// Exactly these five mail types count as battle mail; every other type returns false.
