@@ -461,13 +461,13 @@ public class GamblingDiceDlg_2 : UIForm
 		return true;
 	}
 
-	void SetCardLocalPosition(GameObject obj, float interval)
+	void SetCardLocalPosition(GameObject card, float interval)
 	{
-		Vector3 pos = obj.transform.localPosition;
+		Vector3 pos = card.transform.localPosition;
 
 		pos.y = _cardStartPos + interval;
 
-		obj.transform.localPosition = pos;
+		card.transform.localPosition = pos;
 	}
 
 	void RollBackPlayCount(int slotIdx, int cardDeckIndex, short baseGoldPlayCount)
@@ -1361,7 +1361,7 @@ public class GamblingDiceDlg_2 : UIForm
 
 	public void ResourceChange(long foodChanged, long ironChanged, long oilChanged, long silverChanged, long goldChanged)
 	{
-		GameObject gameObject = null;
+		GameObject resourceObject = null;
 		GameObject buttonGameObject = null;
 		long changedValue = 0;
 
@@ -1370,31 +1370,31 @@ public class GamblingDiceDlg_2 : UIForm
 			switch (i)
 			{
 			case 0:
-				gameObject = GetGameObject(Components.Resource_Food).gameObject;
+				resourceObject = GetGameObject(Components.Resource_Food).gameObject;
 				buttonGameObject = GetGameObject(Components.Button_ResourceFood).gameObject;
 				changedValue = foodChanged;
 				break;
 
 			case 1:
-				gameObject = GetGameObject(Components.Resource_Iron).gameObject;
+				resourceObject = GetGameObject(Components.Resource_Iron).gameObject;
 				buttonGameObject = GetGameObject(Components.Button_ResourceIron).gameObject;
 				changedValue = ironChanged;
 				break;
 
 			case 2:
-				gameObject = GetGameObject(Components.Resource_Oil).gameObject;
+				resourceObject = GetGameObject(Components.Resource_Oil).gameObject;
 				buttonGameObject = GetGameObject(Components.Button_ResourceOil).gameObject;
 				changedValue = oilChanged;
 				break;
 
 			case 3:
-				gameObject = GetGameObject(Components.Resource_Silver).gameObject;
+				resourceObject = GetGameObject(Components.Resource_Silver).gameObject;
 				buttonGameObject = GetGameObject(Components.Button_ResourceSilver).gameObject;
 				changedValue = silverChanged;
 				break;
 
 			case 4:
-				gameObject = GetGameObject(Components.Resource_Gold).gameObject;
+				resourceObject = GetGameObject(Components.Resource_Gold).gameObject;
 				buttonGameObject = GetGameObject(Components.Button_Gold).gameObject;
 				changedValue = goldChanged;
 				break;
@@ -1404,15 +1404,15 @@ public class GamblingDiceDlg_2 : UIForm
 			{
 				ItweenScaleOutIn(buttonGameObject, 1.5f, 0.2f);
 
-				if (gameObject)
+				if (resourceObject)
 				{
 					// Turning the object off and on, then Rebind, restarts the popup animation
 					// from its first frame.
-					Animator ani = gameObject.GetComponent<Animator>();
-					gameObject.SetActive(false);
-					gameObject.SetActive(true);
+					Animator ani = resourceObject.GetComponent<Animator>();
+					resourceObject.SetActive(false);
+					resourceObject.SetActive(true);
 
-					UILabel damagelabel = gameObject.transform.FindChildRecursive("Label_UnitDamage").GetComponent<UILabel>();
+					UILabel damagelabel = resourceObject.transform.FindChildRecursive("Label_UnitDamage").GetComponent<UILabel>();
 					if (changedValue > 0)
 					{
 						if (ani != null)
