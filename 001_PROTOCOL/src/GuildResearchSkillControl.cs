@@ -479,8 +479,8 @@ public class GuildResearchSkillControl : UIControl
 
         if (node == null) return null;
 
-        GameObject go = GameObject.Instantiate(_prefabButton) as GameObject;
-        go.SetActive(true);
+        GameObject buttonObject = GameObject.Instantiate(_prefabButton) as GameObject;
+        buttonObject.SetActive(true);
 
         bool isActive = true;
         Skill.Tree.ICondition[] conditions = node.GetConditions();
@@ -499,20 +499,20 @@ public class GuildResearchSkillControl : UIControl
         int level = node.STOCK._level;
         int maxLevel = Datas.GuildResearchInfo.GetMaxLevel(node.STOCK._kind);
 
-        _uiTreeNode.SetNodeTransform(_parent, go, uiInfo.PositionX, uiInfo.PositionY);
-        _uiTreeNode.SetLabelInfo(go, level, maxLevel, NTextManager.Instance.GetText(uiInfo.Name), isActive);
-        _uiTreeNode.SetSpriteInfo(go, uiInfo.Icon, level, maxLevel, isActive);
+        _uiTreeNode.SetNodeTransform(_parent, buttonObject, uiInfo.PositionX, uiInfo.PositionY);
+        _uiTreeNode.SetLabelInfo(buttonObject, level, maxLevel, NTextManager.Instance.GetText(uiInfo.Name), isActive);
+        _uiTreeNode.SetSpriteInfo(buttonObject, uiInfo.Icon, level, maxLevel, isActive);
 
         // The button carries its node so the click handler and UpdateData can get from the
         // GameObject back to the skill.
-        go.AddComponent<Skill.Tree.COM_Node>()._node = node;
+        buttonObject.AddComponent<Skill.Tree.COM_Node>()._node = node;
 
-        UIEventListener.Get(go).onClick = Click_TreeButton;
+        UIEventListener.Get(buttonObject).onClick = Click_TreeButton;
 
-        UITreeNodeButton button = new UITreeNodeButton(go, isActive);
+        UITreeNodeButton button = new UITreeNodeButton(buttonObject, isActive);
         _treeButtons.Add(button);
 
-        node._go = go;
+        node._go = buttonObject;
 
         GUILD_SKILL_INFO GETskill = NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(node.STOCK._kind);
         if (GETskill != null && GETskill._state == 1)
@@ -526,11 +526,11 @@ public class GuildResearchSkillControl : UIControl
 
 
 
-        return go;
+        return buttonObject;
     }
-    void Click_TreeButton(GameObject go)
+    void Click_TreeButton(GameObject clickedButton)
     {
-        Skill.Tree.COM_Node node = go.GetComponent<Skill.Tree.COM_Node>();
+        Skill.Tree.COM_Node node = clickedButton.GetComponent<Skill.Tree.COM_Node>();
 
         if (node == null)
         {
