@@ -118,18 +118,18 @@ public class IntelligenceAgencyDlg : UIForm
         // treasures share is stored once.
         Dictionary<int, bool> mapHas = new Dictionary<int, bool>();
         
-        List<TreasureInventory.Treasure> list = NrTSingleton<Inventory>.Instance.TreasureInven.GetTreasures();
+        List<TreasureInventory.Treasure> treasures = NrTSingleton<Inventory>.Instance.TreasureInven.GetTreasures();
         // With no treasure list the grid stays empty, because Clear already ran.
-        if (list == null)
+        if (treasures == null)
             return;
 
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < treasures.Count; i++)
         {
             // Entries with a count of zero do not count as owned.
-            if (list[i].Count == 0)
+            if (treasures[i].Count == 0)
                 continue;
 
-            int Kind = list[i].Kind;
+            int Kind = treasures[i].Kind;
             // Integer division keeps the leading digits. For example, 100123 gives 1 and is kept,
             // and 200123 gives 2 and is skipped.
             int Code = Kind / 100000;
