@@ -97,7 +97,7 @@ public class LetterBookmarkDlg : UIForm
             return;
         }
 
-        List<object> list = new List<object>();
+        List<object> bookmarkItems = new List<object>();
 
         for (int i = 0; i < NrTSingleton<User>.Instance.BookmarkInfos.Count; i++)
         {
@@ -106,10 +106,10 @@ public class LetterBookmarkDlg : UIForm
             if (null == info)
                 continue;
 
-            list.Add(new GridItem_LetterBookmarkInfo(info._ID, info._Name, info._iPosX, info._iPosY, info._eBookmarkType, false));
+            bookmarkItems.Add(new GridItem_LetterBookmarkInfo(info._ID, info._Name, info._iPosX, info._iPosY, info._eBookmarkType, false));
         }
 
-        _gridBookmarkInfo.InsertRange(0, list);
+        _gridBookmarkInfo.InsertRange(0, bookmarkItems);
     }
 
     private void Click_Close()
