@@ -366,9 +366,9 @@ public class MailMainDlg : UIForm
             // rebuilt instead of appended to.
             if (_mailGrid._dataManager._TotalDataCount > 0)
             {
-                var obj = _mailGrid._dataManager._TotalDataList[0] as GridItem_Mail_New_Info;
-                if (obj != null && obj.Title != null)
-                    lastID = obj.Title.mailID;
+                var newestRow = _mailGrid._dataManager._TotalDataList[0] as GridItem_Mail_New_Info;
+                if (newestRow != null && newestRow.Title != null)
+                    lastID = newestRow.Title.mailID;
 
                 if (NrTSingleton<User>.Instance.mailBox.GetNewestID(category) > lastID)
                 {
@@ -381,25 +381,25 @@ public class MailMainDlg : UIForm
             // titles are fetched and appended.
             if (_mailGrid._dataManager._TotalDataCount > 0)
             {
-                var obj = _mailGrid._dataManager._TotalDataList[_mailGrid._dataManager._TotalDataList.Count - 1];
-                if (obj != null)
+                var oldestRow = _mailGrid._dataManager._TotalDataList[_mailGrid._dataManager._TotalDataList.Count - 1];
+                if (oldestRow != null)
                 {
-                    var gridMail = obj as GridItem_Mail_New_Info;
+                    var gridMail = oldestRow as GridItem_Mail_New_Info;
                     if (gridMail != null && gridMail.Title != null)
                         firstID = gridMail.Title.mailID;
                 }
             }
 
-            List<IMailTitle> list;
+            List<IMailTitle> olderTitles;
             // firstID stays 0 only when the grid is empty. In that case the received titles are
             // appended directly.
             if (firstID == 0)
             {
                 AddGridItem(titles);
             }
-            else if (NrTSingleton<User>.Instance.mailBox.GetRecentMail(category, firstID, out list))
+            else if (NrTSingleton<User>.Instance.mailBox.GetRecentMail(category, firstID, out olderTitles))
             {
-                AddGridItem(list);
+                AddGridItem(olderTitles);
             }
 
             // Rows that were just appended must also pick up an active select-all.
@@ -419,14 +419,14 @@ public class MailMainDlg : UIForm
             if (null == info)
             {
                 PublicUIMethod.ShowLoadingSpin(true);
-                HttpRequest.Instance.RequestMailPackageInfo(shopContents.CashPackKind.ToString(), (string str, Assets.Scripts.Network.WAS.WebRequestError error) =>
+                HttpRequest.Instance.RequestMailPackageInfo(shopContents.CashPackKind.ToString(), (string responseText, Assets.Scripts.Network.WAS.WebRequestError error) =>
                     {
                         PublicUIMethod.ShowLoadingSpin(false);
                     },
-                (string str) =>
+                (string responseText) =>
                     {
                         PublicUIMethod.ShowLoadingSpin(false);
-                        var mailPackageInfo = Assets.Scripts.Network.WAS.MiniJsonHelper.Deserialize<Assets.Scripts.Network.WAS.MailPackageInfoResponse>(str);
+                        var mailPackageInfo = Assets.Scripts.Network.WAS.MiniJsonHelper.Deserialize<Assets.Scripts.Network.WAS.MailPackageInfoResponse>(responseText);
                         NrTSingleton<User>.Instance.mailBox.AddMailPackageInfo(shopContents.CashPackKind, mailPackageInfo);
                         shopContents.mailPackageInfo = mailPackageInfo;
 
@@ -926,23 +926,23 @@ public class MailMainDlg : UIForm
     {
         for (int i = 0; i < 4; i++)
         {
-            var text = this.GetControl<UILabel>(Components.Label_New_00 + i);
-            var color = text.color;
+            var tabLabel = this.GetControl<UILabel>(Components.Label_New_00 + i);
+            var color = tabLabel.color;
             color.r = 155;
             color.g = 155;
             color.b = 155;
-            text.color = color;
+            tabLabel.color = color;
         }
     }
 
     void WhiteText(int index)
     {
-        var text = this.GetControl<UILabel>(Components.Label_New_00 + index);
-        var color = text.color;
+        var tabLabel = this.GetControl<UILabel>(Components.Label_New_00 + index);
+        var color = tabLabel.color;
         color.r = 232;
         color.g = 232;
         color.b = 232;
-        text.color = color;
+        tabLabel.color = color;
     }
 
     void SetNewMailCount(int count)
@@ -1115,7 +1115,7 @@ public class MailMainDlg : UIForm
 
     public GameObject GetFindMailListObject(TutorialStep.TutorialStep_Type replayType)
     {
-        GameObject obj = null;
+        GameObject mailListObject = null;
         for (int i = 0; i < _mailGrid._rollingObjManager.RollingObjList.Count; i++)
         {
             if (_mailGrid._rollingObjManager.RollingObjList[i]._idx == -1)
@@ -1135,11 +1135,11 @@ public class MailMainDlg : UIForm
 
             if (tutorialMailID == cell._title.mailID)
             {
-                obj = cell.GetMailListGameObj();
+                mailListObject = cell.GetMailListGameObj();
                 break;
             }
         }
-        return obj;
+        return mailListObject;
     }
 
     public GameObject GetFindReplayObject(TutorialStep.TutorialStep_Type replayType)
