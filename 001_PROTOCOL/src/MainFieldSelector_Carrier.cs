@@ -72,10 +72,10 @@ public class MainFieldSelector_Carrier : MainFieldSelectDlg.MainFieldSelector
             pos.x = NrTSingleton<Territory>.Instance.GetForwardDeployFieldPosX();
             pos.z = NrTSingleton<Territory>.Instance.GetForwardDeployFieldPosY();
 
-            FieldObject obj = FieldMapManager.Get(default(FieldType)).fManager.GetFieldObject((int)pos.x, (int)pos.z);
-            if (null != obj)
+            FieldObject forwardDeployField = FieldMapManager.Get(default(FieldType)).fManager.GetFieldObject((int)pos.x, (int)pos.z);
+            if (null != forwardDeployField)
             {
-                obj.ShowCarrierHeadupIcon(active, (short)pos.x, (short)pos.z);
+                forwardDeployField.ShowCarrierHeadupIcon(active, (short)pos.x, (short)pos.z);
             }
         }
     }
