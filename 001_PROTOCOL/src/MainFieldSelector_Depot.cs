@@ -35,14 +35,14 @@ public class MainFieldSelector_Depot : MainFieldSelectDlg.MainFieldSelector
 
 	private void SetButtonEvents(FieldObject pFieldObject)
 	{
-		string[] array = null;
+		string[] menuLabels = null;
 		// A depot of the player's guild at level 0 falls through to the detail-only menu, the same
 		// as a foreign depot.
 		if (_selectFieldObj.foBuild.uid == NrTSingleton<User>.Instance.GUILDID && _selectFieldObj.foBuild.level != 0)
 		{
 			// Slot i labels Button_Menu(i+1), matching the bindings below; slots left as empty
 			// strings get no handler here.
-			array = new string[]
+			menuLabels = new string[]
 			{
 				string.Empty,
 				NTextManager.Instance.GetText("UI_FIELD_MENU_GUILD_RETRIEVE_RESOURCE"),
@@ -59,7 +59,7 @@ public class MainFieldSelector_Depot : MainFieldSelectDlg.MainFieldSelector
 		}
 		else
 		{
-			array = new string[]
+			menuLabels = new string[]
 			{
 				string.Empty,
 				string.Empty,
@@ -73,9 +73,9 @@ public class MainFieldSelector_Depot : MainFieldSelectDlg.MainFieldSelector
 		// All buttons are switched off first, then only as many as the label array holds are
 		// switched back on, so entries from an earlier selection do not stay visible.
 		_dlg.SetButtonActive(false, -1, new string[0]);
-		if (array != null)
+		if (menuLabels != null)
 		{
-			_dlg.SetButtonActive(true, array.Length, array);
+			_dlg.SetButtonActive(true, menuLabels.Length, menuLabels);
 		}
 	}
 
@@ -100,9 +100,9 @@ public class MainFieldSelector_Depot : MainFieldSelectDlg.MainFieldSelector
 		// an all-zero stock shows the no-resource alert and leaves this menu open.
 		if (depotAsset.i64Food != 0L || depotAsset.i64Oil != 0L || depotAsset.i64Iron != 0L || depotAsset.i64Silver != 0L)
 		{
-			GuildWithdrawDlg uIForm = UIFormManager.Instance.GetUIForm<GuildWithdrawDlg>("GuildWithdrawDlg", "UI Root");
-			uIForm.SetDepotCell(FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
-			uIForm.Open();
+			GuildWithdrawDlg withdrawDlg = UIFormManager.Instance.GetUIForm<GuildWithdrawDlg>("GuildWithdrawDlg", "UI Root");
+			withdrawDlg.SetDepotCell(FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
+			withdrawDlg.Open();
 			this.Close();
 		}
 		else
@@ -125,9 +125,9 @@ public class MainFieldSelector_Depot : MainFieldSelectDlg.MainFieldSelector
 			popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_BUILDING_DESTROY"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			return;
 		}
-		GuildStorageDlg uIForm = UIFormManager.Instance.GetUIForm<GuildStorageDlg>("GuildStorageDlg", "UI Root");
-		uIForm.SetDepotCell(FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
-		uIForm.Open();
+		GuildStorageDlg storageDlg = UIFormManager.Instance.GetUIForm<GuildStorageDlg>("GuildStorageDlg", "UI Root");
+		storageDlg.SetDepotCell(FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
+		storageDlg.Open();
 		this.Close();
 	}
 
