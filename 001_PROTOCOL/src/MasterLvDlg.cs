@@ -140,15 +140,15 @@ public class MasterLvDlg : UIForm
         if (categories == null || categories.Count == 0)
             return;
 
-        List<object> list = new List<object>();
+        List<object> masterItems = new List<object>();
 
         var e = categories.GetEnumerator();
         while (e.MoveNext())
         {
-            list.Add(new GridItem_MasterInfo(e.Current.Key));
+            masterItems.Add(new GridItem_MasterInfo(e.Current.Key));
         }
 
-        _masterGrid.InsertRange(0, list);
+        _masterGrid.InsertRange(0, masterItems);
         _masterGrid.CenterOnTarget(0);
     }
 
