@@ -364,13 +364,13 @@ public static void GS_GUILD_ASSET_BONUS_OPTION_NFY(FlatBuffers.ByteBuffer bytebu
 							GuildManager.Instance.AddBuildInfo(fieldInfo);
 							if (objFlatMessage.UserID == User.Instance.UID)
 							{
-								StringBuilder str = new StringBuilder();
+								StringBuilder autoChatMessage = new StringBuilder();
 								// Format is key&name&kind&level&id, e.g.
 								// "UI_GUILD_AUTOCHAT_CONSTRUCTION_START&Lord&3&2&12345". Only the
 								// user who started the build sends it, so the guild receives one
 								// message per building.
-								str.AppendFormat("{0}&{1}&{2}&{3}&{4}", "UI_GUILD_AUTOCHAT_CONSTRUCTION_START", User.Instance.LORD.GetName(), objFlatMessage.BuildKind, objFlatMessage.Level, objFlatMessage.FieldObjectID);
-								CHAT.ChatManager.Instance.SendChatToGuild(string.Empty, str.ToString(), (int)DEFINE.GameDefine.eCHAT_TYPE.GUILD_BUILDING_BUILD_SUPPORT_REQUEST);
+								autoChatMessage.AppendFormat("{0}&{1}&{2}&{3}&{4}", "UI_GUILD_AUTOCHAT_CONSTRUCTION_START", User.Instance.LORD.GetName(), objFlatMessage.BuildKind, objFlatMessage.Level, objFlatMessage.FieldObjectID);
+								CHAT.ChatManager.Instance.SendChatToGuild(string.Empty, autoChatMessage.ToString(), (int)DEFINE.GameDefine.eCHAT_TYPE.GUILD_BUILDING_BUILD_SUPPORT_REQUEST);
 							}
 						}
 						else
