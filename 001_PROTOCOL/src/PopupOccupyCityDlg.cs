@@ -123,13 +123,13 @@ public class PopupOccupyCityDlg : UIForm
     // ########## [내부 유틸리티 함수] ##########
     //
 
-    T CheckComponents<T>(GameObject go) where T : Component
+    T CheckComponents<T>(GameObject ownerObject) where T : Component
     {
-        T component = go.GetComponent<T>();
-        if (component == null)
+        T attachedComponent = ownerObject.GetComponent<T>();
+        if (attachedComponent == null)
         {
-            component = go.AddComponent<T>();
+            attachedComponent = ownerObject.AddComponent<T>();
         }
-        return component;
+        return attachedComponent;
     }
 }
