@@ -80,8 +80,8 @@ namespace PROTOCOL
 					}
 					else if (rootAsGS_QUEST_DAILY_REWARD_GET_ACK.Result != 1 && rootAsGS_QUEST_DAILY_REWARD_GET_ACK.Result != 6031)
 					{
-						MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-						if (uIForm != null)
+						MessageBoxDlg messageBoxDlg = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+						if (messageBoxDlg != null)
 						{
 							PublicUIMethod.SetMessageBox(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), string.Format("{0}", (eRESULT)rootAsGS_QUEST_DAILY_REWARD_GET_ACK.Result), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
 						}
@@ -106,10 +106,10 @@ namespace PROTOCOL
 				NrTSingleton<User>.Instance.Iron = rootAsGS_QUEST_DAILY_REWARD_GET_ACK.AssetTotal.Iron;
 				NrTSingleton<User>.Instance.Silver = rootAsGS_QUEST_DAILY_REWARD_GET_ACK.AssetTotal.Silver;
 				NrTSingleton<User>.Instance.Gold = (int)rootAsGS_QUEST_DAILY_REWARD_GET_ACK.AssetTotal.Gold;
-				MainTopDlg uIForm2 = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
-				if (uIForm2.Visible)
+				MainTopDlg mainTopDlg = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
+				if (mainTopDlg.Visible)
 				{
-					uIForm2.UpdateData();
+					mainTopDlg.UpdateData();
 				}
 				for (int i = 0; i < rootAsGS_QUEST_DAILY_REWARD_GET_ACK.ItemTotalLength; i++)
 				{
@@ -135,10 +135,10 @@ namespace PROTOCOL
 						// menu that already exists.
 						if (!(null == UIFormManager.Instance.FindUIForm<GuildMenuDlg_new>("GuildMenuDlg_new")))
 						{
-							GuildMenuDlg_new uIForm3 = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
-							if (uIForm3 != null && uIForm3.Visible)
+							GuildMenuDlg_new guildMenuDlg = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
+							if (guildMenuDlg != null && guildMenuDlg.Visible)
 							{
-								uIForm3.UpdateGuildMenuHonors();
+								guildMenuDlg.UpdateGuildMenuHonors();
 							}
 						}
 					}
@@ -150,10 +150,10 @@ namespace PROTOCOL
 				AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_button_questreward", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
 				if (null != UIFormManager.Instance.FindUIForm<QuestsDlg>("QuestsDlg"))
 				{
-					QuestsDlg uIForm4 = UIFormManager.Instance.GetUIForm<QuestsDlg>("QuestsDlg", "UI Root");
-					if (uIForm4.Visible)
+					QuestsDlg questsDlg = UIFormManager.Instance.GetUIForm<QuestsDlg>("QuestsDlg", "UI Root");
+					if (questsDlg.Visible)
 					{
-						uIForm4.AckDailyQuestRewarded(rootAsGS_QUEST_DAILY_REWARD_GET_ACK.QuestKind);
+						questsDlg.AckDailyQuestRewarded(rootAsGS_QUEST_DAILY_REWARD_GET_ACK.QuestKind);
 					}
 				}
 			}
@@ -185,8 +185,8 @@ namespace PROTOCOL
 					}
 					else if (rootAsGS_QUEST_EPIC_REWARD_ACK.Result != 1)
 					{
-						MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-						if (uIForm != null)
+						MessageBoxDlg messageBoxDlg = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+						if (messageBoxDlg != null)
 						{
 							PublicUIMethod.SetMessageBox(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), string.Format("{0}", (eRESULT)rootAsGS_QUEST_EPIC_REWARD_ACK.Result), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
 						}
@@ -210,30 +210,30 @@ namespace PROTOCOL
 				NrTSingleton<User>.Instance.Iron = rootAsGS_QUEST_EPIC_REWARD_ACK.AsestTotal.Iron;
 				NrTSingleton<User>.Instance.Silver = rootAsGS_QUEST_EPIC_REWARD_ACK.AsestTotal.Silver;
 				NrTSingleton<User>.Instance.Gold = (int)rootAsGS_QUEST_EPIC_REWARD_ACK.AsestTotal.Gold;
-				EpicQuestDlg uIForm2 = UIFormManager.Instance.GetUIForm<EpicQuestDlg>("EpicQuestDlg", "UI Root");
-				if (uIForm2.Visible)
+				EpicQuestDlg epicQuestDlg = UIFormManager.Instance.GetUIForm<EpicQuestDlg>("EpicQuestDlg", "UI Root");
+				if (epicQuestDlg.Visible)
 				{
-					uIForm2.EpicQuestReward(rootAsGS_QUEST_EPIC_REWARD_ACK.QuestKind);
+					epicQuestDlg.EpicQuestReward(rootAsGS_QUEST_EPIC_REWARD_ACK.QuestKind);
 				}
 				if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
 				{
-					MainItemDlg uIForm3 = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
-					if (uIForm3 != null && uIForm3.Visible)
+					MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
+					if (mainItemDlg != null && mainItemDlg.Visible)
 					{
-						uIForm3.AckAddItem();
+						mainItemDlg.AckAddItem();
 					}
 				}
 				AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_button_questreward", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-				MainTopDlg uIForm4 = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
-				if (uIForm4 != null)
+				MainTopDlg mainTopDlg = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
+				if (mainTopDlg != null)
 				{
-					uIForm4.UpdateLordExp();
-					uIForm4.UpdateData();
+					mainTopDlg.UpdateLordExp();
+					mainTopDlg.UpdateData();
 				}
-				MainBottomDlg uIForm5 = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
-				if (uIForm5 != null)
+				MainBottomDlg mainBottomDlg = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
+				if (mainBottomDlg != null)
 				{
-					uIForm5.UpdateEpicQuest();
+					mainBottomDlg.UpdateEpicQuest();
 				}
 			}
 		}
@@ -251,8 +251,8 @@ namespace PROTOCOL
 				}
 				else if (rootAsGS_QUEST_EPIC_REWARD_CHAPTER_ACK.Result != 1)
 				{
-					MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-					if (uIForm != null)
+					MessageBoxDlg messageBoxDlg = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+					if (messageBoxDlg != null)
 					{
 						PublicUIMethod.SetMessageBox(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), string.Format("{0}", (eRESULT)rootAsGS_QUEST_EPIC_REWARD_CHAPTER_ACK.Result), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
 					}
@@ -274,30 +274,30 @@ namespace PROTOCOL
 				NrTSingleton<User>.Instance.Iron = rootAsGS_QUEST_EPIC_REWARD_CHAPTER_ACK.AsestTotal.Iron;
 				NrTSingleton<User>.Instance.Silver = rootAsGS_QUEST_EPIC_REWARD_CHAPTER_ACK.AsestTotal.Silver;
 				NrTSingleton<User>.Instance.Gold = (int)rootAsGS_QUEST_EPIC_REWARD_CHAPTER_ACK.AsestTotal.Gold;
-				EpicQuestDlg uIForm2 = UIFormManager.Instance.GetUIForm<EpicQuestDlg>("EpicQuestDlg", "UI Root");
-				if (uIForm2.Visible)
+				EpicQuestDlg epicQuestDlg = UIFormManager.Instance.GetUIForm<EpicQuestDlg>("EpicQuestDlg", "UI Root");
+				if (epicQuestDlg.Visible)
 				{
-					uIForm2.EpicChapterReward(rootAsGS_QUEST_EPIC_REWARD_CHAPTER_ACK.ChapterKind);
+					epicQuestDlg.EpicChapterReward(rootAsGS_QUEST_EPIC_REWARD_CHAPTER_ACK.ChapterKind);
 				}
-				MainBottomDlg uIForm3 = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
-				if (uIForm3)
+				MainBottomDlg mainBottomDlg = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
+				if (mainBottomDlg)
 				{
-					uIForm3.OnChangeQuestValue();
+					mainBottomDlg.OnChangeQuestValue();
 				}
 				if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
 				{
-					MainItemDlg uIForm4 = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
-					if (uIForm4 != null && uIForm4.Visible)
+					MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
+					if (mainItemDlg != null && mainItemDlg.Visible)
 					{
-						uIForm4.AckAddItem();
+						mainItemDlg.AckAddItem();
 					}
 				}
 				AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_button_questreward", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-				MainTopDlg uIForm5 = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
-				if (uIForm5 != null)
+				MainTopDlg mainTopDlg = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
+				if (mainTopDlg != null)
 				{
-					uIForm5.UpdateLordExp();
-					uIForm5.UpdateData();
+					mainTopDlg.UpdateLordExp();
+					mainTopDlg.UpdateData();
 				}
 			}
 		}
@@ -485,10 +485,10 @@ namespace PROTOCOL
 				// visible; otherwise the reply is dropped.
 				if (null != UIFormManager.Instance.FindUIForm<AssembleDetailDlg_new>("AssembleDetailDlg_new"))
 				{
-					AssembleDetailDlg_new uIForm = UIFormManager.Instance.GetUIForm<AssembleDetailDlg_new>("AssembleDetailDlg_new", "UI Root");
-					if (uIForm && uIForm.Visible)
+					AssembleDetailDlg_new assembleDetailDlg = UIFormManager.Instance.GetUIForm<AssembleDetailDlg_new>("AssembleDetailDlg_new", "UI Root");
+					if (assembleDetailDlg && assembleDetailDlg.Visible)
 					{
-						uIForm.SetAssembleDetailData(rootAsGS_RALLY_TROOP_GET_ACK);
+						assembleDetailDlg.SetAssembleDetailData(rootAsGS_RALLY_TROOP_GET_ACK);
 					}
 				}
 			}
