@@ -699,10 +699,10 @@ public partial class ReplayBattleStage_Radar : CoState
 		// as it is.
 		if (this.dicAircrafts.ContainsKey(uid) && this.Status == ReplayBattleStage_Radar.ReplayStatus.Play)
 		{
-			BattleAircraft component = this.dicAircrafts[uid].GetComponent<BattleAircraft>();
-			if (component != null)
+			BattleAircraft aircraftObject = this.dicAircrafts[uid].GetComponent<BattleAircraft>();
+			if (aircraftObject != null)
 			{
-				component.m_Damage.Copy(aircraft.damage);
+				aircraftObject.m_Damage.Copy(aircraft.damage);
 				BattleObject battleObject = null;
 				// Only the first attack entry is used. Its target is looked up among aircraft or
 				// ships according to its type, and an unknown or missing target leaves
@@ -719,15 +719,15 @@ public partial class ReplayBattleStage_Radar : CoState
 				}
 				if (battleObject != null)
 				{
-					yieldtime = Mathf.Max(yieldtime, component.Attack(GetDelay(1.0f), battleObject.transform.position));					
+					yieldtime = Mathf.Max(yieldtime, aircraftObject.Attack(GetDelay(1.0f), battleObject.transform.position));					
 				}
-				if (component.CheckIndicate(battleObject))
+				if (aircraftObject.CheckIndicate(battleObject))
 				{
-					component.GenerateTargetLine(component.m_Damage.m_AttackData[0].m_TargetUID, component.gameObject.transform.position, battleObject.gameObject.transform.position);
+					aircraftObject.GenerateTargetLine(aircraftObject.m_Damage.m_AttackData[0].m_TargetUID, aircraftObject.gameObject.transform.position, battleObject.gameObject.transform.position);
 				}
 				else
 				{
-					component.DisableLines();
+					aircraftObject.DisableLines();
 				}
 			}
 		}
@@ -741,13 +741,13 @@ public partial class ReplayBattleStage_Radar : CoState
 		long uid = aircraft.aircraft.GetUID();
 		if (this.dicAircrafts.ContainsKey(uid))
 		{
-			BattleAircraft component = this.dicAircrafts[uid].GetComponent<BattleAircraft>();
-			if (component)
+			BattleAircraft aircraftObject = this.dicAircrafts[uid].GetComponent<BattleAircraft>();
+			if (aircraftObject)
 			{
 				float delay = GetDelay(1.5f);
 				if (aircraft.durability <= 0)
 				{
-					component.DieDestory(delay);
+					aircraftObject.DieDestory(delay);
 					return true;
 				}
 			}
@@ -763,13 +763,13 @@ public partial class ReplayBattleStage_Radar : CoState
 		{
 			if (enumerator.Current.Value != null)
 			{
-				BattleAircraft component = enumerator.Current.Value.GetComponent<BattleAircraft>();
-				if (component != null)
+				BattleAircraft aircraftObject = enumerator.Current.Value.GetComponent<BattleAircraft>();
+				if (aircraftObject != null)
 				{
-					component.Picking(false);
-					if (component._N3DFReplayHPDlg != null)
+					aircraftObject.Picking(false);
+					if (aircraftObject._N3DFReplayHPDlg != null)
 					{
-						component._N3DFReplayHPDlg.setSliderValue(component.m_combatObject.RatioDurability(), 0, 0, 0);
+						aircraftObject._N3DFReplayHPDlg.setSliderValue(aircraftObject.m_combatObject.RatioDurability(), 0, 0, 0);
 					}
 				}
 			}
