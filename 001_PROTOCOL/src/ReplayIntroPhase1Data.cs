@@ -26,33 +26,33 @@ public class ReplayIntroPhase1Data : MonoBehaviour {
             if (player1 != null) {
                 // Objects 1 to 4 go to anchors 1 to 4 in order. A missing object leaves its anchor
                 // empty.
-                GameObject obj1 = ReplayManager.Instance.objectManager.GetObject(1);
-                if (obj1 != null) {
-                    obj1
+                GameObject player1Object = ReplayManager.Instance.objectManager.GetObject(1);
+                if (player1Object != null) {
+                    player1Object
                     .Do(p => p.transform.SetParent(player1, false))
                     .Do(p => p.SetActive(true));
                 }
             }
             if (player2 != null) {
-                GameObject obj2 = ReplayManager.Instance.objectManager.GetObject(2);
-                if (obj2 != null) {
-                    obj2
+                GameObject player2Object = ReplayManager.Instance.objectManager.GetObject(2);
+                if (player2Object != null) {
+                    player2Object
                     .Do(p => p.transform.SetParent(player2, false))
                     .Do(p => p.SetActive(true));
                 }
             }
             if (player3 != null) {
-                GameObject obj3 = ReplayManager.Instance.objectManager.GetObject(3);
-                if (obj3 != null) {
-                    obj3
+                GameObject player3Object = ReplayManager.Instance.objectManager.GetObject(3);
+                if (player3Object != null) {
+                    player3Object
                     .Do(p => p.transform.SetParent(player3, false))
                     .Do(p => p.SetActive(true));
                 }
             }
             if (player4 != null) {
-                GameObject obj4 = ReplayManager.Instance.objectManager.GetObject(4);
-                if (obj4 != null) {
-                    obj4
+                GameObject player4Object = ReplayManager.Instance.objectManager.GetObject(4);
+                if (player4Object != null) {
+                    player4Object
                     .Do(p => p.transform.SetParent(player4, false))
                     .Do(p => p.SetActive(true));
                 }
