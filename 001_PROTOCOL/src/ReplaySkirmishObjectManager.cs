@@ -164,10 +164,10 @@ public class ReplaySkirmishObjectManager
 		// Leaving Ready makes AddRequest ignore any later tier.
 		loadingState = LoadingState.Loading;
 
-		foreach (var list in requests)
+		foreach (var typeTiers in requests)
 		{
-			ObjectType type = list.Key;
-			foreach (var tier in list.Value)
+			ObjectType type = typeTiers.Key;
+			foreach (var tier in typeTiers.Value)
 			{
 				int index = tier - 1;
 				// Out-of-range tiers are skipped silently.
@@ -192,10 +192,10 @@ public class ReplaySkirmishObjectManager
 	{
 		loadingState = LoadingState.Loading;
 
-		foreach (var list in requests)
+		foreach (var typeTiers in requests)
 		{
-			ObjectType type = list.Key;
-			foreach (var tier in list.Value)
+			ObjectType type = typeTiers.Key;
+			foreach (var tier in typeTiers.Value)
 			{
 				int index = tier - 1;
 				if (objects[type].IsInRange(index))
@@ -211,9 +211,9 @@ public class ReplaySkirmishObjectManager
 
 	private void LoadResource(PathPair pair)
 	{
-		GameObject obj = Bundles.Load<GameObject>(pair.path);
+		GameObject prefab = Bundles.Load<GameObject>(pair.path);
 
-		pair.obj = obj;
+		pair.obj = prefab;
 	}
 
 	private IEnumerator LoadResourceAsync(PathPair pair)
@@ -223,9 +223,9 @@ public class ReplaySkirmishObjectManager
 		yield return request.operation;
 
 		// If the asset is not a GameObject, this yields null.
-		GameObject obj = request.asset as GameObject;
+		GameObject prefab = request.asset as GameObject;
 
-		pair.obj = obj;
+		pair.obj = prefab;
 	}
 
 	public void AddRequestAircraft(int tier)
