@@ -119,12 +119,12 @@ public class ReplayManager_3Phase : MonoBehaviour
             return (x.objectType == y.objectType && x.kind == y.kind);
         }
 
-        public int GetHashCode(CombatObjectData obj)
+        public int GetHashCode(CombatObjectData objectData)
         {
             // Kinds of 1000 or more can collide with the next type's hashes. Equals still decides,
             // so this only slows lookups. Every hash computation is logged.
-            int hash = obj.objectType.GetHashCode() * 1000 + obj.kind.GetHashCode();
-            Debug.LogFormat("{0} - hash of {1}{2}", hash, obj.objectType, obj.kind);
+            int hash = objectData.objectType.GetHashCode() * 1000 + objectData.kind.GetHashCode();
+            Debug.LogFormat("{0} - hash of {1}{2}", hash, objectData.objectType, objectData.kind);
             return hash;
         }
     }
@@ -372,11 +372,11 @@ public class ReplayManager_3Phase : MonoBehaviour
         if (count == 0)
             return new List<CombatObjectData>();
 
-        var list = units.Select(p => new UnitEntry<int, int, ICombatable>(p.GetUnitKind(), p.GetUnitClass(), p)).ToList();
-        list.Sort((p, q) => p.kind.CompareTo(q.kind));
-        list.Reverse();
+        var workingList = units.Select(p => new UnitEntry<int, int, ICombatable>(p.GetUnitKind(), p.GetUnitClass(), p)).ToList();
+        workingList.Sort((p, q) => p.kind.CompareTo(q.kind));
+        workingList.Reverse();
 
-        var reservedList = list.ToList();
+        var reservedList = workingList.ToList();
         var dataList = new List<CombatObjectData>();
 
 
@@ -389,24 +389,24 @@ public class ReplayManager_3Phase : MonoBehaviour
 
         // Only these classes are ever taken, so other units are left out; otherwise the working
         // list never empties once the last of them is taken, and the loop never ends.
-        list.RemoveAll(p => !tierOrder.Any(t => p.unitClass == (int)t));
-        reservedList = list.ToList();
-        if (list.Count == 0)
+        workingList.RemoveAll(p => !tierOrder.Any(t => p.unitClass == (int)t));
+        reservedList = workingList.ToList();
+        if (workingList.Count == 0)
             return dataList;
 
         int index = 0;
         while (dataList.Count < 3)
         {
-            if (list.Count == 0)
-                list = reservedList.ToList();
+            if (workingList.Count == 0)
+                workingList = reservedList.ToList();
 
             var order = tierOrder[index];
-            var squad = list.FirstOrDefault(p => p.unitClass == (int)order);
+            var squad = workingList.FirstOrDefault(p => p.unitClass == (int)order);
             if (squad != null)
             {
                 var data = CreateCombatObjectData(CombatObject.Army, squad.kind, squad.combatable);
                 dataList.Add(data);
-                list.Remove(squad);
+                workingList.Remove(squad);
             }
 
             index++;
@@ -1013,11 +1013,11 @@ public class ReplayManager_3Phase : MonoBehaviour
     /// <summary>
     /// Hidden and parented under this manager until the replay activates it.
     /// </summary>
-    public void EnqueueSceneObject(GameObject obj)
+    public void EnqueueSceneObject(GameObject cutsceneObject)
     {
-        obj.SetActive(false);
-        obj.transform.SetParent(this.transform);
-        CurrentCutsceneData.sceneObject = obj;
+        cutsceneObject.SetActive(false);
+        cutsceneObject.transform.SetParent(this.transform);
+        CurrentCutsceneData.sceneObject = cutsceneObject;
     }
 
     internal IEnumerator StartReplay()
@@ -1170,13 +1170,13 @@ public class ReplayManager_3Phase : MonoBehaviour
     /// </summary>
     public static SkirmishObject InitiateSkirmishObjects(Transform root, SkirmishData skirmishData, ReplaySkirmishObjectManager skirmishObjectManager)
     {
-        Action<List<GameObject>, GameObject> collect = (list, obj) =>
+        Action<List<GameObject>, GameObject> collect = (targetList, spawned) =>
         {
-            if (obj == null)
+            if (spawned == null)
                 return;
 
-            obj.transform.SetParent(root, false);
-            list.Add(obj);
+            spawned.transform.SetParent(root, false);
+            targetList.Add(spawned);
         };
 
         var objects = new SkirmishObject();
