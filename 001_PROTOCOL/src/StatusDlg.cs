@@ -490,12 +490,12 @@ public class StatusDlg : UIForm {
 
         SetActive(Components.Button_Return, false);
 
-        GameObject obj = GetGameObject(Components.ScrollView_WorkMenuList);
+        GameObject workMenuScrollView = GetGameObject(Components.ScrollView_WorkMenuList);
 
-        Vector3 localPos = obj.transform.localPosition;
+        Vector3 localPos = workMenuScrollView.transform.localPosition;
         localPos.x = 40f;
 
-        obj.transform.localPosition = localPos;
+        workMenuScrollView.transform.localPosition = localPos;
     }
 
 }
