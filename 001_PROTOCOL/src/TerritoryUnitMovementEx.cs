@@ -36,13 +36,13 @@ public class TerritoryUnitMovementEx : TerritoryUnitMovement
 
 	public void Play(Transform[] waypoints, bool fromBegin, float delay)
 	{
-		List<Vector3> list = new List<Vector3>();
+		List<Vector3> positions = new List<Vector3>();
 		for (int i = 0; waypoints != null && i < waypoints.Length; i++)
 		{
 			if (waypoints[i] != null)
-				list.Add(waypoints[i].position);
+				positions.Add(waypoints[i].position);
 		}
-		wayPoints = list.ToArray();
+		wayPoints = positions.ToArray();
 		SetPathType(enableCurveRotation ? DG.Tweening.PathType.CatmullRom : DG.Tweening.PathType.Linear);
 		SetPoints(wayPoints);
 		loopsDone = 0;
