@@ -56,11 +56,11 @@ public class GridItem_TransferPointList : InfinityGridItem
         var leftTimeDays = (long)dueTime.TotalHours / 24L;
         var leftTimeHours = (long)dueTime.TotalHours % 24L;
 
-        var str = NTextManager.Instance.GetText("UI_OPTION_PAYBACKPOINT_EXTINCTION");
-        SetText(Components.Label_Day, string.Format(str, leftTimeDays, leftTimeHours));
+        var labelFormat = NTextManager.Instance.GetText("UI_OPTION_PAYBACKPOINT_EXTINCTION");
+        SetText(Components.Label_Day, string.Format(labelFormat, leftTimeDays, leftTimeHours));
 
-        str = NTextManager.Instance.GetText("UI_OPTION_PAYBACKPOINT_POINT");
-        SetText(Components.Label_PointNum, string.Format(str, PublicUIMethod.ThousandSeparateString(_info._point)));
+        labelFormat = NTextManager.Instance.GetText("UI_OPTION_PAYBACKPOINT_POINT");
+        SetText(Components.Label_PointNum, string.Format(labelFormat, PublicUIMethod.ThousandSeparateString(_info._point)));
 
         // The constructor never sets _bShowBg, so it stays false unless the caller sets it.
         SetActive(Components.Sprite_DarkLine, _info._bShowBg);
