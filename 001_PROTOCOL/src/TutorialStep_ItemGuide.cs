@@ -40,7 +40,7 @@ public class TutorialStep_ItemGuide : TutorialStep
             // only ends when cleared from outside.
             if (NrTSingleton<QuestManager>.Instance.RecommandQuest != null)
             {
-                GameObject go = null;
+                GameObject useButton = null;
                 switch (_guidetype)
                 {
                     case GUIDE_TYPE.ITEM:
@@ -56,11 +56,11 @@ public class TutorialStep_ItemGuide : TutorialStep
                             // A positive _itemkind overrides the quest. For example, _itemkind 0
                             // with ConditionValue 12 gives kind 12.
                             int kind = (_itemkind > 0) ? _itemkind : NrTSingleton<QuestManager>.Instance.RecommandQuest.Info.ConditionValue;
-                            go = dlg.FindUseButtonByKind(kind);
-                            if (go != null)
+                            useButton = dlg.FindUseButtonByKind(kind);
+                            if (useButton != null)
                             {
-                                AttachGuideArrowToObject(go.gameObject);
-                                NrTSingleton<TutorialManager>.Instance.SpotGuide(go.gameObject, SpotGuide.FOLLOW_TYPE.TRACKING);
+                                AttachGuideArrowToObject(useButton.gameObject);
+                                NrTSingleton<TutorialManager>.Instance.SpotGuide(useButton.gameObject, SpotGuide.FOLLOW_TYPE.TRACKING);
                             }
                             else
                             {
@@ -111,11 +111,11 @@ public class TutorialStep_ItemGuide : TutorialStep
 
         // Uses the same kind rule as OnStep.
         int kind = (_itemkind > 0) ? _itemkind : NrTSingleton<QuestManager>.Instance.RecommandQuest.Info.ConditionValue;
-        var go = dlg.FindControlByKind(kind);
-        if (go != null)
+        var itemControl = dlg.FindControlByKind(kind);
+        if (itemControl != null)
         {
-            AttachGuideArrowToObject(go.gameObject);
-            NrTSingleton<TutorialManager>.Instance.SpotGuide(go.gameObject, SpotGuide.FOLLOW_TYPE.TRACKING);
+            AttachGuideArrowToObject(itemControl.gameObject);
+            NrTSingleton<TutorialManager>.Instance.SpotGuide(itemControl.gameObject, SpotGuide.FOLLOW_TYPE.TRACKING);
         }
         else
         {
@@ -149,9 +149,9 @@ public class TutorialStep_ItemGuide : TutorialStep
         DetachGuideArrow();
     }
     
-    void AttachGuideArrowToObject(GameObject go)
+    void AttachGuideArrowToObject(GameObject target)
     {
-        NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(go);
+        NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(target);
     }
 
     void DetachGuideArrow()
