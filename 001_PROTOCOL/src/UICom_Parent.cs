@@ -193,9 +193,9 @@ public class UICom_Parent : MonoBehaviour
     protected T GetControl<T>(System.Enum pEnum) where T : Component
     {
         // Null if the name was not bound or the object lacks a component of type T.
-        Transform transform = GetTransform(pEnum);
-        if (transform == null)
+        Transform controlTransform = GetTransform(pEnum);
+        if (controlTransform == null)
         { return null; }
-        return transform.GetComponent<T>();
+        return controlTransform.GetComponent<T>();
     }
 }
