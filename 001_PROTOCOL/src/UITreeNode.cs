@@ -23,9 +23,9 @@ public class UITreeNode : MonoBehaviour
 	Color32 _possibleNumberColor = new Color32 (255, 222, 69, 255);
 	Color32 _dispossibleNumberColor = new Color32 (148,148,148,255);
 	
-    public void SetNodeTransform(Transform parent, GameObject go, float posX, float posY)
+    public void SetNodeTransform(Transform parent, GameObject button, float posX, float posY)
     {
-        go.transform.parent = parent;
+        button.transform.parent = parent;
 
         Vector3 localPos = Vector3.zero;
         // Column _centerIndex sits at x = 0. For example, posX 6 gives (6 - 4) * 75 = 150.
@@ -33,9 +33,9 @@ public class UITreeNode : MonoBehaviour
         // Rows grow downward. For example, posY 2 gives -460.
         localPos.y = posY * -_spacing.y;
 
-        go.transform.localPosition = localPos;
+        button.transform.localPosition = localPos;
 
-        go.transform.localScale = Vector3.one;
+        button.transform.localScale = Vector3.one;
 
     }
 	
@@ -110,14 +110,14 @@ public class UITreeNode : MonoBehaviour
 	
 	public UnityEngine.GameObject DrawLine(UINode node, GameObject _prefabLine, GameObject treeButton, int relativeX, int relativeY, bool isLearningParentSkill)
 	{
-		GameObject go = GameObject.Instantiate (_prefabLine) as GameObject;
-		go.SetActive (true);
+		GameObject lineObject = GameObject.Instantiate (_prefabLine) as GameObject;
+		lineObject.SetActive (true);
 
 		// With a null node, both line sprites keep their prefab state.
 		if (node != null) {
 			//트리 연결선 그리기
-			for (int i = 0; i < go.transform.childCount; i++) {
-				Transform child = go.transform.GetChild (i);
+			for (int i = 0; i < lineObject.transform.childCount; i++) {
+				Transform child = lineObject.transform.GetChild (i);
 				if (null == child)
 					continue;
 
@@ -149,16 +149,16 @@ public class UITreeNode : MonoBehaviour
 		// Offset in grid units to the target node. For example, (1, 1) gives (75, -230).
 		Vector3 pos = new Vector3 (relativeX * _spacing.x, relativeY * -_spacing.y, 0);
 
-		Vector3 scale = go.transform.localScale;
+		Vector3 scale = lineObject.transform.localScale;
 		// Length scales with distance: |(75, -230)| ≈ 241.9, times 0.13 ≈ 31.4. The prefab's y and
 		// z scale are kept.
 		scale.x = pos.magnitude * 0.13f;
 
 		// Parent before setting scale and position, so both are local to the button.
-		go.transform.parent = treeButton.transform;
-		go.transform.localScale = scale;
+		lineObject.transform.parent = treeButton.transform;
+		lineObject.transform.localScale = scale;
 		// Centred halfway along the offset so the line spans from the button to the target.
-		go.transform.localPosition = pos * 0.5f;
+		lineObject.transform.localPosition = pos * 0.5f;
 
 		// Vector3.Angle is unsigned (0 to 180). It is negated for rightward offsets because a
 		// positive z rotation turns counter-clockwise.
@@ -167,8 +167,8 @@ public class UITreeNode : MonoBehaviour
 		if (pos.x > 0) {
 			angle = -angle;
 		}
-		go.transform.Rotate (0, 0, angle);
+		lineObject.transform.Rotate (0, 0, angle);
 		
-		return go;
+		return lineObject;
 	}
 }
