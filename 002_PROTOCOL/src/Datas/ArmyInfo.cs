@@ -78,18 +78,18 @@ namespace Datas
         /// </summary>
         public static int[]FindArmyClasses()
         {
-            var list = new System.Collections.Generic.List<int>();
+            var armyClasses = new System.Collections.Generic.List<int>();
 
             for (int i = 0; i < Length; ++i)
             {
                 ArmyInfoData q = Get(i);
-                if (!list.Contains(q.ArmyClass))
+                if (!armyClasses.Contains(q.ArmyClass))
                 {
-                    list.Add(q.ArmyClass);
+                    armyClasses.Add(q.ArmyClass);
                 }
             }
 
-            return list.ToArray();
+            return armyClasses.ToArray();
         }
 
         public static int Length
