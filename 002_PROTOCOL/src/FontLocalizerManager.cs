@@ -34,9 +34,9 @@ public class FontLocalizerManager : MonoBehaviour
             if (_instance == null
                 && Application.isPlaying)
             {
-                GameObject go = new GameObject("@FontLocalizeManager");
-                DontDestroyOnLoad(go);
-                _instance = go.AddComponent<FontLocalizerManager>();
+                GameObject managerObject = new GameObject("@FontLocalizeManager");
+                DontDestroyOnLoad(managerObject);
+                _instance = managerObject.AddComponent<FontLocalizerManager>();
             }
             return _instance;
         }
