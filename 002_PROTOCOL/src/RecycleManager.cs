@@ -51,31 +51,31 @@ public class RecycleManager : MonoBehaviour
 	/// </summary>
 	public GameObject AcquireInstance(int kind)
 	{
-		GameObject go = null;
+		GameObject pooledObject = null;
 		if(_roDict.ContainsKey(kind))
 		{
-			go = _roDict[kind].AcqureInstance();
+			pooledObject = _roDict[kind].AcqureInstance();
 		}
 		else if(_kiDict.ContainsKey(kind))
 		{
 			var pholder = prefabHolder[_kiDict[kind]];
 			if(load_recycle_prefab(ref pholder))
 			{
-				go = _roDict[kind].AcqureInstance();
+				pooledObject = _roDict[kind].AcqureInstance();
 			}
 		}
 
-		return go;
+		return pooledObject;
 	}
 
 	/// <summary>
 	/// An unregistered kind is only logged to MemoryLeak.txt; the object itself is left as it is.
 	/// </summary>
-	public void ReleaseInstance(int kind, GameObject go)
+	public void ReleaseInstance(int kind, GameObject pooledObject)
 	{
 		if(_roDict.ContainsKey(kind))
 		{
-			_roDict[kind].ReleaseInstance(go);
+			_roDict[kind].ReleaseInstance(pooledObject);
 		}
 		else
 		{
@@ -88,7 +88,7 @@ public class RecycleManager : MonoBehaviour
 	/// The object's current parent becomes the pool root. Negative kinds are never pooled, and the
 	/// first registration of a kind wins.
 	/// </summary>
-	public void RegistRecycleObject(int kind, int clone, GameObject go)
+	public void RegistRecycleObject(int kind, int clone, GameObject prefab)
 	{
 		if(kind < 0)
 			return;
@@ -96,7 +96,7 @@ public class RecycleManager : MonoBehaviour
 		if(_roDict.ContainsKey(kind))
 			return;
 
-		_roDict.Add(kind, new Recycler.Container(go.transform.parent, go, 0));
+		_roDict.Add(kind, new Recycler.Container(prefab.transform.parent, prefab, 0));
 	}
 
 	void regist_recycle_object(ref PrefabHolder pholder, GameObject prefab)
@@ -244,30 +244,30 @@ public class RecycleManager : MonoBehaviour
 		}
 
 		// A finished load may still yield no GameObject; only a real prefab is registered.
-		GameObject go = rr.asset as GameObject;
-		if(go == null)
+		GameObject prefab = rr.asset as GameObject;
+		if(prefab == null)
 		{
 			NDebug.LogWarning("Fail! preloading prefab {0}", path);
 		}
 		else
 		{
-			regist_recycle_object(ref pholder, go);
+			regist_recycle_object(ref pholder, prefab);
 		}
 	}
 
 	bool load_recycle_prefab(ref PrefabHolder pholder)
 	{
 		string path = pholder.FullPath;
-		GameObject go = null;
-		go = Assets.Bundles.Load<GameObject>(path);
+		GameObject prefab = null;
+		prefab = Assets.Bundles.Load<GameObject>(path);
 
-		if(go == null)
+		if(prefab == null)
 		{
 			NDebug.LogWarning("Fail! preloading prefab {0}", path);
 			return false;
 		}
 
-		regist_recycle_object(ref pholder, go);
+		regist_recycle_object(ref pholder, prefab);
 		return true;
 	}
 
