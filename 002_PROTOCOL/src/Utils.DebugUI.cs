@@ -18,17 +18,17 @@ public class DebugUI : MonoBehaviour {
 	public static void LogFormat ( string format, params object[] args ) {		
 		Log( System.String.Format( format, args ) );
 	}
-	public static void Log(string str) {
+	public static void Log(string message) {
 		// On first use with no instance, it is created from the "DebugUI" prefab in Resources.
 		if ( instance == null ) {
-			GameObject go = Instantiate( Resources.Load<GameObject>( "DebugUI" ) );
-			instance = go.GetComponent<DebugUI>();
+			GameObject debugUiObject = Instantiate( Resources.Load<GameObject>( "DebugUI" ) );
+			instance = debugUiObject.GetComponent<DebugUI>();
 		}
 
-		Text text = instance.text;
+		Text logText = instance.text;
 
         {
-            string[] lines = text.text.Split(new string[] { System.Environment.NewLine }, System.StringSplitOptions.None);
+            string[] lines = logText.text.Split(new string[] { System.Environment.NewLine }, System.StringSplitOptions.None);
 
             string newText = string.Empty;
 
@@ -45,13 +45,13 @@ public class DebugUI : MonoBehaviour {
             }
             else
             {
-                newText = text.text;
+                newText = logText.text;
             }
 
 
-            newText += string.Format("[{0:HH:mm:ss.fff}] {1}{2}", System.DateTime.Now, str, System.Environment.NewLine);
+            newText += string.Format("[{0:HH:mm:ss.fff}] {1}{2}", System.DateTime.Now, message, System.Environment.NewLine);
 
-            text.text = newText;
+            logText.text = newText;
         }
         
     }
