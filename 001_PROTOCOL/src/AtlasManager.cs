@@ -19,9 +19,9 @@ public class AtlasManager : MonoBehaviour
             // manager.
             if (null == _instance)
             {
-                GameObject go = new GameObject("@AtlasManager");
-                DontDestroyOnLoad(go);
-                _instance = go.AddComponent<AtlasManager>();
+                GameObject holder = new GameObject("@AtlasManager");
+                DontDestroyOnLoad(holder);
+                _instance = holder.AddComponent<AtlasManager>();
             }
 
             return _instance;
@@ -56,8 +56,8 @@ public class AtlasManager : MonoBehaviour
         if (null == atlas)
         {
             string name = string.Format("{0}{1}.prefab", path, atlasName);
-            GameObject obj = Assets.Bundles.Load<GameObject>(name);
-            if (null != obj) atlas = obj.GetComponent<UIAtlas>();
+            GameObject atlasPrefab = Assets.Bundles.Load<GameObject>(name);
+            if (null != atlasPrefab) atlas = atlasPrefab.GetComponent<UIAtlas>();
 
             // Failed loads are not cached, so the next Get retries the bundle.
             if (null != atlas)
