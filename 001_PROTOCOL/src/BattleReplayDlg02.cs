@@ -229,11 +229,11 @@ public class BattleReplayDlg02 : UIForm
         /// Activates the passed object before reading its children. Init at the end records its y
         /// and shows the normal subtree.
         /// </summary>
-        public SideInfo(eTEAM team, DEFINE.GameDefine.ReplayStep step, GameObject obj)
+        public SideInfo(eTEAM team, DEFINE.GameDefine.ReplayStep step, GameObject rowObject)
         {
             m_CurStep = step;
 
-            go = obj;
+            go = rowObject;
             go.SetActive(true);
 
             string sub = (team == eTEAM.ALLY) ? "Left" : "Right";
@@ -1011,10 +1011,10 @@ public class BattleReplayDlg02 : UIForm
         // everything after keep their state.
         for (Components i = Components.Handfight; i < Components.ReplayUI; i++)
         {
-            GameObject go = GetGameObject(i);
-            if (go)
+            GameObject control = GetGameObject(i);
+            if (control)
             {
-                go.SetActive(false);
+                control.SetActive(false);
             }
         }
 
@@ -1984,20 +1984,20 @@ public class BattleReplayDlg02 : UIForm
                 fRatio = 0.5f;
             }
 
-            GameObject go = GetGameObject(comp);
-            if (go != null)
+            GameObject markerObject = GetGameObject(comp);
+            if (markerObject != null)
             {
-                TweenPosition tweenPosition = go.GetComponent<TweenPosition>();
+                TweenPosition tweenPosition = markerObject.GetComponent<TweenPosition>();
                 if (tweenPosition == null)
                 {
-                    go.AddComponent<TweenPosition>();
+                    markerObject.AddComponent<TweenPosition>();
                 }
 
-                Vector3 vector_LocalPosition = go.transform.localPosition;
+                Vector3 vector_LocalPosition = markerObject.transform.localPosition;
 
                 // x = width * (share - 0.5). Example: ally 300 and enemy 100 across a width of 400
                 // gives x = 400 * (0.75 - 0.5) = 100.
-                TweenPosition.Begin(go, 0.5f, new Vector3(width*(fRatio-0.5f), vector_LocalPosition.y, vector_LocalPosition.z));
+                TweenPosition.Begin(markerObject, 0.5f, new Vector3(width*(fRatio-0.5f), vector_LocalPosition.y, vector_LocalPosition.z));
             }
         };
 
@@ -2350,8 +2350,8 @@ public class BattleReplayDlg02 : UIForm
             {
                 // New rows are copies of the phase template under the same parent, so they inherit
                 // its layout. The template itself stays hidden.
-                GameObject go = NGUITools.AddChild(_dicSideOriginal[team].go.transform.parent.gameObject, _dicSideOriginal[team].go);
-                SideInfo info = new SideInfo(team, Step, go);
+                GameObject rowObject = NGUITools.AddChild(_dicSideOriginal[team].go.transform.parent.gameObject, _dicSideOriginal[team].go);
+                SideInfo info = new SideInfo(team, Step, rowObject);
                 _dicSide[team].Add(info);
             }
 
@@ -3358,7 +3358,7 @@ public class BattleReplayDlg02 : UIForm
     /// <summary>
     /// Press selects the attack and shows its info. Release starts the 3 s hide timer.
     /// </summary>
-    public void OnPress_NormalAttack(GameObject go, bool state)
+    public void OnPress_NormalAttack(GameObject button, bool state)
     {
         if (state == true)
         {
@@ -3366,7 +3366,7 @@ public class BattleReplayDlg02 : UIForm
         }
         else
         {
-            onHover_HideSkillInfo(go, false);
+            onHover_HideSkillInfo(button, false);
         }        
     }
 
@@ -3376,7 +3376,7 @@ public class BattleReplayDlg02 : UIForm
         onHover_HideSkillInfo(null, false);
     }
 
-    public void OnPress_SkillAttack1(GameObject go, bool state)
+    public void OnPress_SkillAttack1(GameObject button, bool state)
     {
         if(state == true)
         {
@@ -3384,11 +3384,11 @@ public class BattleReplayDlg02 : UIForm
         }
         else
         {
-            onHover_HideSkillInfo(go, false);
+            onHover_HideSkillInfo(button, false);
         }
     }
 
-    public void OnPress_SkillAttack2(GameObject go, bool state)
+    public void OnPress_SkillAttack2(GameObject button, bool state)
     {
         if (state == true)
         {
@@ -3396,7 +3396,7 @@ public class BattleReplayDlg02 : UIForm
         }
         else
         {
-            onHover_HideSkillInfo(go, false);
+            onHover_HideSkillInfo(button, false);
         }
     }
 
@@ -3897,7 +3897,7 @@ public class BattleReplayDlg02 : UIForm
         m_HideSkillInfoCoroutine = null;
     }
 
-    void onHover_HideSkillInfo(GameObject go, bool bHover)
+    void onHover_HideSkillInfo(GameObject button, bool bHover)
     {
         if(m_isShowSkillInfo == false)
         {
