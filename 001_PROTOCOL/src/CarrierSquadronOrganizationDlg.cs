@@ -56,8 +56,8 @@ public class CarrierSquadronOrganizationDlg : UIForm
             gridItem.AddComponent<GridItem_CarrierSquadronOrganiztion>();
         gridItem.SetActive(false);
 
-        List<object> list = new List<object>();
-        _GridAircraft.Init(list, gridItem);
+        List<object> aircraftItems = new List<object>();
+        _GridAircraft.Init(aircraftItems, gridItem);
 
         m_iMaxHPRate = Datas.ConstInfo.SquadronHpMaxRate;
     }
