@@ -253,9 +253,9 @@ public class DCamComponent : MonoBehaviour
         _controllStock._forceRatio = i_value;
     }
 
-    public void SetRootGameObject(GameObject go)
+    public void SetRootGameObject(GameObject rootObject)
     {
-        _cam = go;
+        _cam = rootObject;
     }
 
     public virtual void InitCamera(Camera[] camera)
