@@ -71,16 +71,16 @@ public class EventListDlg : UIForm
     // Rows and _listEventInfo are emptied first because Sort_EventGrid appends to _listEventInfo.
     this._gridEvent.RemoveRange(0, this._gridEvent._dataManager._TotalDataCount);
     this._listEventInfo.Clear();
-    List<GridItem_EventListInfo> list = new List<GridItem_EventListInfo>();
+    List<GridItem_EventListInfo> nowList = new List<GridItem_EventListInfo>();
     List<GridItem_EventListInfo> soonList = new List<GridItem_EventListInfo>();
-    this.Put_EventGrid(ref list, ref soonList);
+    this.Put_EventGrid(ref nowList, ref soonList);
     // With nothing to list, the dialog closes instead of showing an empty grid.
-    if (soonList.Count == 0 && list.Count == 0)
+    if (soonList.Count == 0 && nowList.Count == 0)
     {
       this.Close();
       return;
     }
-    this.Sort_EventGrid(ref list, ref soonList);
+    this.Sort_EventGrid(ref nowList, ref soonList);
     this.Update_EventGrid();
   }
 
