@@ -1263,14 +1263,14 @@ public class FieldObject : MonoBehaviour
 			if (dummy != null)
 			{
 				// 폭음
-				GameObject go = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_FIELD_INSTANTBURNING, null, true);
-				if (go != null)
+				GameObject burnFx = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_FIELD_INSTANTBURNING, null, true);
+				if (burnFx != null)
 				{
-					go.transform.position = dummy.position;
-					go.transform.localScale = dummy.localScale;
+					burnFx.transform.position = dummy.position;
+					burnFx.transform.localScale = dummy.localScale;
 				}
 
-				AudioManager.Instance.Play3DSound(go, "battle_explosion_rampart", false, 1, 16, 1f, 0f);
+				AudioManager.Instance.Play3DSound(burnFx, "battle_explosion_rampart", false, 1, 16, 1f, 0f);
 			}
 		}
 
@@ -2086,9 +2086,9 @@ public class FieldObject : MonoBehaviour
 			dmHeadup = myTransform.FindChildRecursive("DM_FX");
 		}
 
-		GameObject go = (dmHeadup != null) ? dmHeadup.gameObject : gameObject;
+		GameObject ringAnchor = (dmHeadup != null) ? dmHeadup.gameObject : gameObject;
 
-		fxGuideRing.AttachGuideRingEffect(go);
+		fxGuideRing.AttachGuideRingEffect(ringAnchor);
 
 		// 리스트에 등록한다.
 		NrTSingleton<TutorialManager>.Instance._tutorialGuideFieldObject.Add(this);
