@@ -52,8 +52,8 @@ public class GuildGiftDlg3 : UIForm
 		_grid._serializeInfo.item.SetActive(false);
 
 
-		List<System.Object> list = new List<System.Object>();
-		_grid.Init(list, _grid._serializeInfo.item, new Type[] { });
+		List<System.Object> packageItems = new List<System.Object>();
+		_grid.Init(packageItems, _grid._serializeInfo.item, new Type[] { });
 	}
 
 	public void ReFresh()
@@ -191,9 +191,9 @@ public class GuildGiftDlg3 : UIForm
 
 				System.Func<object> body = delegate ()
 				{
-					object obj = PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, presentitem.Idx);
+					object request = PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, presentitem.Idx);
 
-					return obj;
+					return request;
 				};
 
 				FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, body);
