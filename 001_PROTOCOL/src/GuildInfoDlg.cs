@@ -361,9 +361,9 @@ public class GuildInfoDlg : UIForm
 		{
 			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
 			UIFormManager.Instance.CloseUIForm<GuildMemberListDlg_new>("GuildMemberListDlg_new");
-			GuildMemberListDlg_new uIForm = UIFormManager.Instance.GetUIForm<GuildMemberListDlg_new>("GuildMemberListDlg_new");
-			uIForm.SetMyGuild(bMyGuild: true);
-			uIForm.Open();
+			GuildMemberListDlg_new memberListDlg = UIFormManager.Instance.GetUIForm<GuildMemberListDlg_new>("GuildMemberListDlg_new");
+			memberListDlg.SetMyGuild(bMyGuild: true);
+			memberListDlg.Open();
 		}
 		else
 		{
@@ -376,9 +376,9 @@ public class GuildInfoDlg : UIForm
 	{
 		if (_curGuild.GetGuildID() == NrTSingleton<User>.Instance.GUILDID)
 		{
-			MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg");
-			uIForm.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_ALREADY_JOINED"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"));
-			uIForm.Open();
+			MessageBoxDlg messageBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg");
+			messageBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_ALREADY_JOINED"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"));
+			messageBox.Open();
 			return;
 		}
 		// The time-limit check runs before the level and point check. On failure, the popup shows
