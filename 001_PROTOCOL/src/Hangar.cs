@@ -48,11 +48,11 @@ public class HangarManager : MonoBehaviour {
     public static HangarManager Instance {
         get {
             if (instance == null) {
-                var obj = new GameObject("@HangarManager");
-                instance = obj.AddComponent<HangarManager>();
-                instance.hangarViewer = obj.AddComponent<HangarViewer>();
+                var holder = new GameObject("@HangarManager");
+                instance = holder.AddComponent<HangarManager>();
+                instance.hangarViewer = holder.AddComponent<HangarViewer>();
 
-                DontDestroyOnLoad(obj);
+                DontDestroyOnLoad(holder);
             }
 
             return instance;
