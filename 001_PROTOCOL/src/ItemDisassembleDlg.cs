@@ -173,17 +173,17 @@ public class ItemDisassembleDlg : UIForm
 		for (int i = 0; i < 6; i++)
 		{
 			slotName = "Slot" + (i + 1).ToString("d2");
-			Transform transform = base.transform.FindChildRecursive(slotName);
-			if (!(transform == null))
+			Transform child = base.transform.FindChildRecursive(slotName);
+			if (!(child == null))
 			{
-				this._comMaterialSlot[i] = transform.GetComponent<UICom_CraftSlot_Result>();
+				this._comMaterialSlot[i] = child.GetComponent<UICom_CraftSlot_Result>();
 				this._comMaterialSlot[i].SlotIndex = i;
 				this._comMaterialSlot[i].Select(false);
 				plateName = "ItemDisassemblePlate" + (i + 1).ToString("d2");
-				transform = base.transform.FindChildRecursive(plateName);
-				if (!(transform == null))
+				child = base.transform.FindChildRecursive(plateName);
+				if (!(child == null))
 				{
-					this._chainAni[i] = transform.GetComponent<Animator>();
+					this._chainAni[i] = child.GetComponent<Animator>();
 				}
 			}
 		}
