@@ -98,17 +98,17 @@ public class LoginDlg : UIForm
         string strName = "Assets/Bundles/UI/Prefabs/GameLogo_Eng.prefab";
 		string path = string.Format("Assets/Bundles/UI/Prefabs/GameLogo_{0}.prefab", NrTSingleton<Language>.Instance.GetLanguage().ToUpper()); 
 
-		GameObject obj = null;
-		obj = Assets.Bundles.Load<GameObject>(path);
-		if (obj == null)
+		GameObject logoPrefab = null;
+		logoPrefab = Assets.Bundles.Load<GameObject>(path);
+		if (logoPrefab == null)
 		{
             path = strName;
-            obj = Assets.Bundles.Load<GameObject>(path);
+            logoPrefab = Assets.Bundles.Load<GameObject>(path);
         }
 
-		if (obj != null)
+		if (logoPrefab != null)
 		{
-            objestBI = Object.Instantiate(obj) as GameObject;
+            objestBI = Object.Instantiate(logoPrefab) as GameObject;
             objestBI.name = System.IO.Path.GetFileName(path);
             if (!objestBI.activeSelf)
                 objestBI.SetActive(true);
@@ -361,12 +361,12 @@ public class LoginDlg : UIForm
 	UILabel _lblPer;
 	int iPer = 0;
 
-    public void SetLoading(float fPercent, string text, bool bForce = false)
+    public void SetLoading(float fPercent, string message, bool bForce = false)
     {
         fTotalTime = (fPercent - fTargetPercent) * 300.0f * Mathf.Clamp01(1.0f - fPercent + 0.1f);
 
         fTargetPercent = fPercent;
-        LoadingText = text;
+        LoadingText = message;
         fStartTime = Time.time;
         UIUpdate();
     }
@@ -384,12 +384,12 @@ public class LoginDlg : UIForm
     private float fStartTime;
     private float fTotalTime;
 
-    public static void SetDownloading(float fPercent, string text, bool bForce = false)
+    public static void SetDownloading(float fPercent, string message, bool bForce = false)
     {
         LoginDlg dlg = UIFormManager.Instance.GetUIForm<LoginDlg>();
         if (dlg != null)
         {
-            dlg.SetLoading(fPercent, text, bForce);
+            dlg.SetLoading(fPercent, message, bForce);
         }
     }
     public static void InitLoadingSlider()
