@@ -163,14 +163,14 @@ public class MailboxDlg : UIForm
                 continue;
             if (_mailGrid._rollingObjManager.RollingObjList[i] == null)
                 continue;
-            GridItem_Mail_New component = _mailGrid._rollingObjManager.RollingObjList[i]._obj.GetComponent<GridItem_Mail_New>();
-            if (component == null)
+            GridItem_Mail_New mailRow = _mailGrid._rollingObjManager.RollingObjList[i]._obj.GetComponent<GridItem_Mail_New>();
+            if (mailRow == null)
 				continue;
-            if (component._title == null)
+            if (mailRow._title == null)
 				continue;
-            if (tutorialMailID == component._title.mailID)
+            if (tutorialMailID == mailRow._title.mailID)
             {
-                finded = component.GetMailListGameObj();
+                finded = mailRow.GetMailListGameObj();
                 break;
             }
 
@@ -351,10 +351,10 @@ public class MailboxDlg : UIForm
 				}
 			}
 
-			GridItem_Mail_New component = item._obj.GetComponent<GridItem_Mail_New>();
-			if (component != null && component.MailID() == contents.MailID)
+			GridItem_Mail_New mailRow = item._obj.GetComponent<GridItem_Mail_New>();
+			if (mailRow != null && mailRow.MailID() == contents.MailID)
 			{
-				component.UpdateExtentionWindow(contents);
+				mailRow.UpdateExtentionWindow(contents);
 				break;
 			}
 		}
@@ -378,8 +378,8 @@ public class MailboxDlg : UIForm
                 }
             }
 
-            GridItem_Mail_New component = item._obj.GetComponent<GridItem_Mail_New>();
-            if (component != null && component.MailID() == mailID)
+            GridItem_Mail_New mailRow = item._obj.GetComponent<GridItem_Mail_New>();
+            if (mailRow != null && mailRow.MailID() == mailID)
             {
                 // The bounds check comes before the row's _idx is used to index the data list. A
                 // matching row whose info has IsExtension false makes the whole grid rebuild.
@@ -418,8 +418,8 @@ public class MailboxDlg : UIForm
                 }
             }
 
-            GridItem_Mail_New component = item._obj.GetComponent<GridItem_Mail_New>();
-            if (component != null && component.MailID() == mailID)
+            GridItem_Mail_New mailRow = item._obj.GetComponent<GridItem_Mail_New>();
+            if (mailRow != null && mailRow.MailID() == mailID)
             {
                 // Same rule as the overload above: a row that is not extended makes the whole grid
                 // rebuild instead of only refreshing the counts.
@@ -456,26 +456,26 @@ public class MailboxDlg : UIForm
 			if (item == null || item._idx == -1 || item._obj == null)
 				continue;
 
-			GridItem_Mail_New component = item._obj.GetComponent<GridItem_Mail_New>();
-			if (component == null)
+			GridItem_Mail_New mailRow = item._obj.GetComponent<GridItem_Mail_New>();
+			if (mailRow == null)
 				continue;
 
-			if (component.MailID() == mailID)
+			if (mailRow.MailID() == mailID)
 			{
 				// Old row state is cleared before the new title and contents are attached.
-				component.OnClear();
-				component._title = title;
-				component._contents = contents;
+				mailRow.OnClear();
+				mailRow._title = title;
+				mailRow._contents = contents;
 
 				// With checkDelete, a row marked DeleteMailAfterAppending keeps its new data but
 				// is not redrawn.
-				if (checkDelete && component.DeleteMailAfterAppending)
+				if (checkDelete && mailRow.DeleteMailAfterAppending)
 				{
 					break;
 				}
 
-				component.RefreshTitle();
-				component.UpdateExtentionWindow(contents);
+				mailRow.RefreshTitle();
+				mailRow.UpdateExtentionWindow(contents);
 
 				break;
 			}
@@ -501,8 +501,8 @@ public class MailboxDlg : UIForm
 				continue;
 			}
 
-			GridItem_Mail_New component = _mailGrid._rollingObjManager.RollingObjList[i]._obj.GetComponent<GridItem_Mail_New>();
-			if (null == component)
+			GridItem_Mail_New mailRow = _mailGrid._rollingObjManager.RollingObjList[i]._obj.GetComponent<GridItem_Mail_New>();
+			if (null == mailRow)
 			{
 				continue;
 			}
@@ -579,16 +579,16 @@ public class MailboxDlg : UIForm
 				HttpRequest.Instance.RequestMailPackageInfo(
 					shopContents.CashPackKind.ToString(),
 					// 오류 처리
-					(string str, WebRequestError error) =>
+					(string responseText, WebRequestError error) =>
 					{
 						// Error.
 						PublicUIMethod.ShowLoadingSpin(false);
 					},
 					// 완료 처리
-					(string str) =>
+					(string responseText) =>
 					{
 						PublicUIMethod.ShowLoadingSpin(false);
-						MailPackageInfoResponse newInfo = MiniJsonHelper.Deserialize<MailPackageInfoResponse>(str);
+						MailPackageInfoResponse newInfo = MiniJsonHelper.Deserialize<MailPackageInfoResponse>(responseText);
 						// 추가
 						NrTSingleton<User>.Instance.mailBox.AddMailPackageInfo(shopContents.CashPackKind, newInfo);
 						shopContents.mailPackageInfo = newInfo;
@@ -651,10 +651,10 @@ public class MailboxDlg : UIForm
 
 		foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
 		{
-			GridItem_Mail_New component = item._obj.GetComponent<GridItem_Mail_New>();
-			if (component != null && component.MailID() == mailID)
+			GridItem_Mail_New mailRow = item._obj.GetComponent<GridItem_Mail_New>();
+			if (mailRow != null && mailRow.MailID() == mailID)
 			{
-				component.SetKeep(keep);
+				mailRow.SetKeep(keep);
 			}
 		}
 	}
@@ -796,17 +796,17 @@ public class MailboxDlg : UIForm
 			if (item == null || item._idx == -1 || item._obj == null )
 				continue;
 			
-			GridItem_Mail_New component = item._obj.GetComponent<GridItem_Mail_New>();
-			if (component == null)
+			GridItem_Mail_New mailRow = item._obj.GetComponent<GridItem_Mail_New>();
+			if (mailRow == null)
 			{
 				continue;
 			}
 
 			// Only checkable titles are ticked on screen. The mailbox-side selection comes from
 			// SelectAll on the current category.
-			if ( true == component._title.CheckableItem() )
+			if ( true == mailRow._title.CheckableItem() )
 			{
-				component.SelectMail(bSelect);
+				mailRow.SelectMail(bSelect);
 			}
 		}
 	}
@@ -822,15 +822,15 @@ public class MailboxDlg : UIForm
 			if (item == null || item._idx == -1 || item._obj == null)
 				continue;
 
-			GridItem_Mail_New component = item._obj.GetComponent<GridItem_Mail_New>();
-			if (component == null)
+			GridItem_Mail_New mailRow = item._obj.GetComponent<GridItem_Mail_New>();
+			if (mailRow == null)
 			{
 				continue;
 			}
 
-			if (component._title is MailTitle_Shop)
+			if (mailRow._title is MailTitle_Shop)
 			{
-				component.SelectMail(false);
+				mailRow.SelectMail(false);
 			}
 		}
 	}
@@ -896,9 +896,9 @@ public class MailboxDlg : UIForm
 
 		foreach (RollingObject item in _mailGrid._rollingObjManager.RollingObjList)
 		{
-			GridItem_Mail_New component = item._obj.GetComponent<GridItem_Mail_New>();
+			GridItem_Mail_New mailRow = item._obj.GetComponent<GridItem_Mail_New>();
 
-			if (component != null && component.MailID() == mailid)
+			if (mailRow != null && mailRow.MailID() == mailid)
 			{
 				break;
 			}
@@ -1020,18 +1020,18 @@ public class MailboxDlg : UIForm
 					continue;
 				}
 
-				GridItem_Mail_New component = _mailGrid._rollingObjManager.RollingObjList[i]._obj.GetComponent<GridItem_Mail_New>();
-				if (null == component)
+				GridItem_Mail_New mailRow = _mailGrid._rollingObjManager.RollingObjList[i]._obj.GetComponent<GridItem_Mail_New>();
+				if (null == mailRow)
 				{
 					continue;
 				}
 
-				if (null != component._title && false == component._title.CheckableItem())
+				if (null != mailRow._title && false == mailRow._title.CheckableItem())
 				{
 					continue;
 				}
 
-				component.SelectMail(true);
+				mailRow.SelectMail(true);
 			}
 		}
 	}
@@ -1247,8 +1247,8 @@ public class MailboxDlg : UIForm
 			if (item == null || item._idx == -1 || item._obj == null )
 				continue;
 			
-			GridItem_Mail_New component = item._obj.GetComponent<GridItem_Mail_New>();
-			if (component == null)
+			GridItem_Mail_New mailRow = item._obj.GetComponent<GridItem_Mail_New>();
+			if (mailRow == null)
 			{
 				continue;
 			}
