@@ -35,12 +35,12 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 
 	private void SetButtonEvents(FieldObject pFieldObject)
 	{
-		string[] array = null;
+		string[] buttonTexts = null;
 		if (_selectFieldObj.foBuild.uid == NrTSingleton<User>.Instance.GUILDID)
 		{
 			if (_selectFieldObj.foBuild.level == 0)
 			{
-				array = new string[]
+				buttonTexts = new string[]
 				{
 					string.Empty,
 					string.Empty,
@@ -53,7 +53,7 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 			}
 			else
 			{
-				array = new string[]
+				buttonTexts = new string[]
 				{
 					string.Empty,
 					NTextManager.Instance.GetText("UI_FIELD_MENU_CITY_SUPPORT_FLEET"),
@@ -69,7 +69,7 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 		}
 		else if (_selectFieldObj.foBuild.uid <= 999L)
 		{
-			array = new string[]
+			buttonTexts = new string[]
 			{
 				string.Empty,
 				string.Empty,
@@ -82,7 +82,7 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 		}
 		else if (_selectFieldObj.foBuild.level == 0)
 		{
-			array = new string[]
+			buttonTexts = new string[]
 			{
 				string.Empty,
 				NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
@@ -99,7 +99,7 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 		}
 		else
 		{
-			array = new string[]
+			buttonTexts = new string[]
 			{
 				string.Empty,
 				NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
@@ -118,26 +118,26 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 		}
 		// Buttons are reset before the new label set is applied.
 		_dlg.SetButtonActive(false, -1, new string[0]);
-		if (array != null)
+		if (buttonTexts != null)
 		{
-			_dlg.SetButtonActive(true, array.Length, array);
+			_dlg.SetButtonActive(true, buttonTexts.Length, buttonTexts);
 		}
 	}
 
 	public void OnClickButtonFleetSupport(GameObject pSender)
 	{
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
-		FleetSupportDlg uIForm = UIFormManager.Instance.GetUIForm<FleetSupportDlg>("FleetSupportDlg", "UI Root");
+		FleetSupportDlg supportDlg = UIFormManager.Instance.GetUIForm<FleetSupportDlg>("FleetSupportDlg", "UI Root");
 		// If the form or the current field object is missing, no support dialog opens, but the
 		// menu still closes.
-		if (null != uIForm && null != FieldObject.CurFieldObject)
+		if (null != supportDlg && null != FieldObject.CurFieldObject)
 		{
-			uIForm.TargetUID = FieldObject.CurFieldObject.foBuild.uid;
-			uIForm.TargetCellX = FieldObject.CurFieldObject.foBuild.x;
-			uIForm.TargetCellY = FieldObject.CurFieldObject.foBuild.y;
-			uIForm.TargetFieldType = GameField.FieldType.NATION;
-			uIForm.isNotShowArmy = true;
-			uIForm.Open();
+			supportDlg.TargetUID = FieldObject.CurFieldObject.foBuild.uid;
+			supportDlg.TargetCellX = FieldObject.CurFieldObject.foBuild.x;
+			supportDlg.TargetCellY = FieldObject.CurFieldObject.foBuild.y;
+			supportDlg.TargetFieldType = GameField.FieldType.NATION;
+			supportDlg.isNotShowArmy = true;
+			supportDlg.Open();
 		}
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 	}
@@ -149,15 +149,15 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 	public void OnClickGuildBuff(GameObject pSender)
 	{
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
-		GuildFortBuffDlg uIForm = UIFormManager.Instance.GetUIForm<GuildFortBuffDlg>("GuildFortBuffDlg", "UI Root");
-		if (null != uIForm)
+		GuildFortBuffDlg buffDlg = UIFormManager.Instance.GetUIForm<GuildFortBuffDlg>("GuildFortBuffDlg", "UI Root");
+		if (null != buffDlg)
 		{
 			GameField.FieldType fieldType = FieldObject.CurFieldObject.foBuild.fieldType;
 			FieldObject fieldObject = FieldMapManager.Get(fieldType).fManager.GetFieldObject(FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
 			if (null != fieldObject)
 			{
-				uIForm.SetGuildFortLevel(FieldObject.CurFieldObject.foBuild.level, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
-				uIForm.Open();
+				buffDlg.SetGuildFortLevel(FieldObject.CurFieldObject.foBuild.level, FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y);
+				buffDlg.Open();
 			}
 		}
 	}
@@ -213,9 +213,9 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 		// with whatever target info it already has.
 		if (FieldObject.CurFieldObject.foBuild.IsEmpireNPC)
 		{
-			AssembleTimeDlg uIForm = UIFormManager.Instance.GetUIForm<AssembleTimeDlg>("AssembleTimeDlg", "UI Root");
-			uIForm.targetinfo = new AssembleTimeDlg.TargetInfo(true, FieldObject.CurFieldObject.foBuild.level);
-			uIForm.Open();
+			AssembleTimeDlg assembleTimeDlg = UIFormManager.Instance.GetUIForm<AssembleTimeDlg>("AssembleTimeDlg", "UI Root");
+			assembleTimeDlg.targetinfo = new AssembleTimeDlg.TargetInfo(true, FieldObject.CurFieldObject.foBuild.level);
+			assembleTimeDlg.Open();
 		}
 		else
 		{
@@ -255,12 +255,12 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 				IMailTitle reconMail = NrTSingleton<User>.Instance.mailBox.GetReconMail(FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y, 1800L, GameDefine.eMAIL_TYPE.AUTO_RECON_CITY);
 				if (reconMail == null)
 				{
-					MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-					uIForm.Set(NTextManager.Instance.GetText("UI_COMMON_WARNING"), NTextManager.Instance.GetText("UI_SHIP_ORGANIZATION_ALERT_SCOUT"), NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"), new MessageBoxDlg.VoidDelegate(this.NextStep_Rally), NTextManager.Instance.GetText("UI_FIELD_MENU_SCOUT"), delegate
+					MessageBoxDlg messageBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+					messageBox.Set(NTextManager.Instance.GetText("UI_COMMON_WARNING"), NTextManager.Instance.GetText("UI_SHIP_ORGANIZATION_ALERT_SCOUT"), NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"), new MessageBoxDlg.VoidDelegate(this.NextStep_Rally), NTextManager.Instance.GetText("UI_FIELD_MENU_SCOUT"), delegate
 					{
 						UIFormManager.Instance.OpenUIForm<FieldScoutDlg>("FieldScoutDlg_2", "UI Root", true);
 					}, MessageBoxDlg.DlgTypeFlag.NoButtonGray | MessageBoxDlg.DlgTypeFlag.YesButtonRed, null);
-					uIForm.Open();
+					messageBox.Open();
 				}
 				else
 				{
@@ -300,8 +300,8 @@ public class MainFieldSelector_Fotress : MainFieldSelectDlg.MainFieldSelector
 	{
 		if (FieldObject.CurFieldObject.occupancy != GameField.Field.Occupancy.PEACEGROUND && NrTSingleton<Territory>.Instance.IsleStateShield())
 		{
-			MessageBoxDlg uIForm = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
-			uIForm.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_ITEM_PROTECT_CONFIRM_CLEAR_ALERT"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), delegate
+			MessageBoxDlg messageBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+			messageBox.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_ITEM_PROTECT_CONFIRM_CLEAR_ALERT"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), delegate
 			{
 				fucn();
 			}, NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), null, MessageBoxDlg.DlgTypeFlag.NoButtonBlue, null);
