@@ -36,14 +36,14 @@ public class MainFleetDlg : UIForm
 
 	private List<GameObject> GetChildren(Components root)
 	{
-		List<GameObject> list = new List<GameObject>();
+		List<GameObject> children = new List<GameObject>();
 		Transform trans = GetTransform(root);
 		if (trans != null)
 		{
 			for (int i = 0; i < trans.childCount; ++i)
-				list.Add(trans.GetChild(i).gameObject);
+				children.Add(trans.GetChild(i).gameObject);
 		}
-		return list;
+		return children;
 	}
 
 	public override void Open()
