@@ -125,16 +125,16 @@ public class MasterSupportDlg : UIForm
         // The grid is cleared first so that reopening does not add rows twice.
         _grid.Clear();
 
-        var list = new System.Collections.Generic.List<object>();
+        var supportRows = new System.Collections.Generic.List<object>();
         foreach (var master in NrTSingleton<User>.Instance.MasterContainer.Masters)
         {
             var curLv = NrTSingleton<User>.Instance.TargetMasters.GetMasterLevel(master.Kind);
             var supportedLv = NrTSingleton<User>.Instance.TargetSupportedMasters.GetMasterLevel(master.Kind);
             if (master.CanGive(curLv, supportedLv))
-                list.Add(new GridItem_MasterSupportInfo(master.Kind));
+                supportRows.Add(new GridItem_MasterSupportInfo(master.Kind));
         }
 
-        _grid.InsertRange(0, list);
+        _grid.InsertRange(0, supportRows);
         // Scroll back to the first row after a refill.
         _grid.JumpOnTarget(0, true, true);
     }
@@ -144,15 +144,15 @@ public class MasterSupportDlg : UIForm
     {
         // This must use the same test as UpdateGrid, so the request covers exactly the rows shown.
         // The method never returns null.
-        var list = new System.Collections.Generic.List<int>();
+        var supportKinds = new System.Collections.Generic.List<int>();
         foreach (var master in NrTSingleton<User>.Instance.MasterContainer.Masters)
         {
             var curLv = NrTSingleton<User>.Instance.TargetMasters.GetMasterLevel(master.Kind);
             var supportedLv = NrTSingleton<User>.Instance.TargetSupportedMasters.GetMasterLevel(master.Kind);
             if (master.CanGive(curLv, supportedLv))
-                list.Add(master.Kind);
+                supportKinds.Add(master.Kind);
         }
 
-        return list;
+        return supportKinds;
     }
 }
