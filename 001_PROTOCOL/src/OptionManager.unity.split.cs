@@ -874,10 +874,10 @@ public class OptionManager
                     // ImageEffect_Bloom component. It follows the post-process toggle.
                     if (camComponentType == GameCameraController.CamComponentType.Territory || camComponentType == GameCameraController.CamComponentType.Field)
                     {
-                        ImageEffect_Bloom component = camera.gameObject.GetComponent<ImageEffect_Bloom>();
-                        if (null != component)
+                        ImageEffect_Bloom bloom = camera.gameObject.GetComponent<ImageEffect_Bloom>();
+                        if (null != bloom)
                         {
-                            component.enabled = ((this._eOptionPostProcess == OptionManager.OptionToggle.On) ? true : false);
+                            bloom.enabled = ((this._eOptionPostProcess == OptionManager.OptionToggle.On) ? true : false);
                         }
                     }
                 }
