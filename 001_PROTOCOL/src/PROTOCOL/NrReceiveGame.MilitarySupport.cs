@@ -122,16 +122,16 @@ namespace PROTOCOL
                 {
                     case (int)FLATBUFFERS.eGS_ERROR_CODE.GS_NO_ERROR:
                         {
-                            List<TradeInfo> list = new List<TradeInfo>(ack.SupportListLength);
+                            List<TradeInfo> receivedSupports = new List<TradeInfo>(ack.SupportListLength);
                             for (int i = 0; i < ack.SupportListLength; ++i)
                             {
                                 var info = ack.GetSupportList(i);
                                 var receive = new TradeInfo(info);
 
-                                list.Add(receive);
+                                receivedSupports.Add(receive);
                             }
 
-                            list.Sort(delegate (TradeInfo first, TradeInfo second)
+                            receivedSupports.Sort(delegate (TradeInfo first, TradeInfo second)
                             {
                                 if (first.RecvTime < second.RecvTime)
                                     return -1;
