@@ -544,9 +544,9 @@ public static class PublicMethod
         GameObject prefab = Assets.Bundles.Load<GameObject>(prefabPath);
         if (prefab == null)
             return null;
-        GameObject obj = UnityEngine.Object.Instantiate(prefab, parent);
-        obj.name = prefab.name;
-        return obj;
+        GameObject copy = UnityEngine.Object.Instantiate(prefab, parent);
+        copy.name = prefab.name;
+        return copy;
     }
 
     /// <summary>
@@ -563,11 +563,11 @@ public static class PublicMethod
     /// <summary>
     /// Shows or hides the head-up title over an object.
     /// </summary>
-    public static void VisibleHeadUpIcon(GameObject obj, bool visible)
+    public static void VisibleHeadUpIcon(GameObject target, bool visible)
     {
-        if (obj == null)
+        if (target == null)
             return;
-        Transform headup = obj.transform.FindChildRecursive("DM_Headup");
+        Transform headup = target.transform.FindChildRecursive("DM_Headup");
         if (headup != null)
             headup.gameObject.SetActive(visible);
     }
