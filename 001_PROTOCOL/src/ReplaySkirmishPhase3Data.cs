@@ -63,33 +63,33 @@ public class ReplaySkirmishPhase3Data : ObjectCollector
             g.SetActive(true);
         }
 
-        public void Inactive(List<Transform> list, int index)
+        public void Inactive(List<Transform> targets, int index)
         {
-            if (list == null || !list.IsInRange(index))
+            if (targets == null || !targets.IsInRange(index))
                 return;
 
-            list[index].gameObject.SetActive(false);
+            targets[index].gameObject.SetActive(false);
         }
 
-        public void Inactive(List<GameObject> list)
+        public void Inactive(List<GameObject> targets)
         {
-            if (list == null)
+            if (targets == null)
                 return;
 
-            list.ForEach(p => p.SetActive(false));
+            targets.ForEach(p => p.SetActive(false));
         }
 
         /// <summary>
         /// Shows the first count entries and hides the rest; the default count shows them all.
         /// </summary>
-        public void Active(List<GameObject> list, int count = int.MaxValue)
+        public void Active(List<GameObject> targets, int count = int.MaxValue)
         {
-            if (list == null)
+            if (targets == null)
                 return;
 
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < targets.Count; i++)
             {
-                list[i].SetActive(i < count);
+                targets[i].SetActive(i < count);
             }
         }
 
@@ -202,72 +202,72 @@ public class ReplaySkirmishPhase3Data : ObjectCollector
             {
                 var name = child.name;
                 // Children with no "Object" descendant are skipped and get no slot.
-                var obj = child.FindChildRecursive("Object");
+                var slotObject = child.FindChildRecursive("Object");
 
-                if (obj == null)
+                if (slotObject == null)
                     continue;
 
                 if (name.StartsWith("AC_Plate_A_"))
                 {
-                    aircrafts.Add(obj.Do(p => p.gameObject.SetActive(false)));
+                    aircrafts.Add(slotObject.Do(p => p.gameObject.SetActive(false)));
                 }
                 else if (name.StartsWith("AC_Plate_B_"))
                 {
-                    aircraftExplosions.Add(obj.Do(p => p.gameObject.SetActive(false)));
+                    aircraftExplosions.Add(slotObject.Do(p => p.gameObject.SetActive(false)));
                 }
                 else if (name.StartsWith("Vehicle_Plate_C_"))
                 {
-                    attackerArmyCenter.Add(obj.Do(p => p.gameObject.SetActive(false)));
+                    attackerArmyCenter.Add(slotObject.Do(p => p.gameObject.SetActive(false)));
                 }
                 else if (name.StartsWith("Vehicle_Plate_"))
                 {
-                    attackerArmy.Add(obj.Do(p => p.gameObject.SetActive(false)));
+                    attackerArmy.Add(slotObject.Do(p => p.gameObject.SetActive(false)));
                 }
                 else if (name.StartsWith("Vehicle_R_Plate_C_"))
                 {
-                    defenderArmyCenter.Add(obj.Do(p => p.gameObject.SetActive(false)));
+                    defenderArmyCenter.Add(slotObject.Do(p => p.gameObject.SetActive(false)));
                 }
                 else if (name.StartsWith("Vehicle_R_Plate_"))
                 {
-                    defenderArmy.Add(obj.Do(p => p.gameObject.SetActive(false)));
+                    defenderArmy.Add(slotObject.Do(p => p.gameObject.SetActive(false)));
                 }
                 else if (name.StartsWith("Ship_Plate_"))
                 {
-                    ships.Add(obj.Do(p => p.gameObject.SetActive(false)));
+                    ships.Add(slotObject.Do(p => p.gameObject.SetActive(false)));
                 }
                 else if (name.StartsWith("Lcac_Plate_"))
                 {
                     // Transform slots are hidden as they are collected. GameObject entries keep
                     // their current active state until SetData or Inactive runs.
-                    landingCrafts.Add(obj.gameObject);
+                    landingCrafts.Add(slotObject.gameObject);
                 }
                 else if (name.StartsWith("Turret_Plate_"))
                 {
-                    turrets.Add(obj.gameObject);
+                    turrets.Add(slotObject.gameObject);
                 }
                 else if (name.StartsWith("FX_Turret_A_"))
                 {
-                    turretAirExplosions.Add(obj.gameObject);
+                    turretAirExplosions.Add(slotObject.gameObject);
                 }
                 else if (name.StartsWith("FX_Turret_G_"))
                 {
-                    turretGroundExplosions.Add(obj.gameObject);
+                    turretGroundExplosions.Add(slotObject.gameObject);
                 }
                 else if (name.StartsWith("Missile_Plate_A_"))
                 {
-                    turretAirMissiles.Add(obj.gameObject);
+                    turretAirMissiles.Add(slotObject.gameObject);
                 }
                 else if (name.StartsWith("Missile_Plate_G_"))
                 {
-                    turretGroundMissiles.Add(obj.gameObject);
+                    turretGroundMissiles.Add(slotObject.gameObject);
                 }
                 else if (name.StartsWith("Missile_Plate_S_"))
                 {
-                    shipMissiles.Add(obj.gameObject);
+                    shipMissiles.Add(slotObject.gameObject);
                 }
                 else if (name.StartsWith("FX_Bomb_"))
                 {
-                    bombExplosions.Add(obj.gameObject);
+                    bombExplosions.Add(slotObject.gameObject);
                 }
             }
         }
