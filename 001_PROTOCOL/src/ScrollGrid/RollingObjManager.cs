@@ -414,11 +414,11 @@ namespace ScrollGrid
                 if(ExcludeObj == null)
                     continue;
 
-                GameObject obj = ExcludeObj._obj;
-                if(obj == null)
+                GameObject itemObject = ExcludeObj._obj;
+                if(itemObject == null)
                     continue;
 
-                if(obj.activeSelf == false)
+                if(itemObject.activeSelf == false)
                     continue;
 
                 float fWidth = scrollInfo.cellWidth;
@@ -437,8 +437,8 @@ namespace ScrollGrid
                     {
                         // 첫 아이템을 기준으로 다음 생성 오브젝트 위치를 계산합니다.
                         vNextPosition = (scrollInfo.arrangement == Arrangement.Horizontal)
-                            ? new Vector3(vNextPosition.x + fWidth, -fHeight * (ExcludeObj._idx % scrollInfo.maxPerLine), obj.transform.localPosition.z)
-                            : new Vector3(fWidth * (ExcludeObj._idx % scrollInfo.maxPerLine), vNextPosition.y - fHeight, obj.transform.localPosition.z);
+                            ? new Vector3(vNextPosition.x + fWidth, -fHeight * (ExcludeObj._idx % scrollInfo.maxPerLine), itemObject.transform.localPosition.z)
+                            : new Vector3(fWidth * (ExcludeObj._idx % scrollInfo.maxPerLine), vNextPosition.y - fHeight, itemObject.transform.localPosition.z);
 
                         // Half a cell along the scroll axis. From the second item on it is taken
                         // off before placing and added back after, so neighbouring centres sit
@@ -459,8 +459,8 @@ namespace ScrollGrid
                     else if (bIsChangeBility)
                     {
                         vNextPosition = (scrollInfo.arrangement == Arrangement.Horizontal)
-                            ? new Vector3(vNextPosition.x + fWidth, -fHeight * (ExcludeObj._idx % scrollInfo.maxPerLine), obj.transform.localPosition.z)
-                            : new Vector3(fWidth * (ExcludeObj._idx % scrollInfo.maxPerLine), vNextPosition.y - fHeight, obj.transform.localPosition.z);
+                            ? new Vector3(vNextPosition.x + fWidth, -fHeight * (ExcludeObj._idx % scrollInfo.maxPerLine), itemObject.transform.localPosition.z)
+                            : new Vector3(fWidth * (ExcludeObj._idx % scrollInfo.maxPerLine), vNextPosition.y - fHeight, itemObject.transform.localPosition.z);
                     }
                     else
                     {
@@ -470,8 +470,8 @@ namespace ScrollGrid
                         // Example: vertical, maxPerLine 2, cells 200x100, _idx 5: x = 200 and y =
                         // start.y - 200.
                         vNextPosition = (scrollInfo.arrangement == Arrangement.Horizontal)
-                            ? new Vector3(vStartPosoition.x + (fWidth * (ExcludeObj._idx / scrollInfo.maxPerLine)), -fHeight * (ExcludeObj._idx % scrollInfo.maxPerLine), obj.transform.localPosition.z)
-                            : new Vector3(fWidth * (ExcludeObj._idx % scrollInfo.maxPerLine), vStartPosoition.y - (fHeight * (ExcludeObj._idx / scrollInfo.maxPerLine)), obj.transform.localPosition.z);
+                            ? new Vector3(vStartPosoition.x + (fWidth * (ExcludeObj._idx / scrollInfo.maxPerLine)), -fHeight * (ExcludeObj._idx % scrollInfo.maxPerLine), itemObject.transform.localPosition.z)
+                            : new Vector3(fWidth * (ExcludeObj._idx % scrollInfo.maxPerLine), vStartPosoition.y - (fHeight * (ExcludeObj._idx / scrollInfo.maxPerLine)), itemObject.transform.localPosition.z);
                     }
                 }
                 else // 확장창 On
@@ -496,9 +496,9 @@ namespace ScrollGrid
 
                 // 위치 재조정
                 if(bInstant == false && scrollInfo.animatedSort)
-                    SpringPosition.Begin(obj, vNextPosition, scrollInfo.animStrength);
+                    SpringPosition.Begin(itemObject, vNextPosition, scrollInfo.animStrength);
                 else
-                    obj.transform.localPosition = vNextPosition;
+                    itemObject.transform.localPosition = vNextPosition;
 
                 // 전체 데이터 안에 해당 위치인지 체크, 충분히 통과 했으면 다음 걸 가져옵니다.
                 dataInfo = null;
@@ -627,16 +627,16 @@ namespace ScrollGrid
         {
             for(int i = 0; i < _rollingObjList.Count; i++)
             {
-                GameObject obj = _rollingObjList[i]._obj;
-                if(obj == null)
+                GameObject itemObject = _rollingObjList[i]._obj;
+                if(itemObject == null)
                     continue;
 
                 // A non-GameObject argument casts to null and matches nothing. The object keeps
                 // its _idx and place in the list.
-                if(obj != (data as GameObject))
+                if(itemObject != (data as GameObject))
                     continue;
 
-                InfinityGridItem gridItem = obj.GetComponent<InfinityGridItem>();
+                InfinityGridItem gridItem = itemObject.GetComponent<InfinityGridItem>();
                 if(gridItem == null)
                     continue;
 
@@ -656,11 +656,11 @@ namespace ScrollGrid
                 {
                     if(_rollingObjList[j]._idx == i)
                     {
-                        GameObject obj = _rollingObjList[j]._obj;
-                        if(obj == null)
+                        GameObject itemObject = _rollingObjList[j]._obj;
+                        if(itemObject == null)
                             continue;
 
-                        InfinityGridItem gridItem = obj.GetComponent<InfinityGridItem>();
+                        InfinityGridItem gridItem = itemObject.GetComponent<InfinityGridItem>();
                         if(gridItem == null)
                             continue;
 
@@ -915,11 +915,11 @@ namespace ScrollGrid
                 if(ExcludeObj == null)
                     continue;
 
-                GameObject obj = ExcludeObj._obj;
-                if(obj == null)
+                GameObject itemObject = ExcludeObj._obj;
+                if(itemObject == null)
                     continue;
 
-                if(obj.activeSelf == false)
+                if(itemObject.activeSelf == false)
                     continue;
                 
                 ExcludeObj._obj.transform.localScale = Vector3.one;
