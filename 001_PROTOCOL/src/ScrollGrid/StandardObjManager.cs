@@ -73,13 +73,13 @@ namespace ScrollGrid
 				return null;
 			}
 
-            GameObject go = NGUITools.AddChild(this._owner.gameObject, false);
-            this.StartObjPositionSettingByDataCount(go);
-            go.name = this._startObjName;
-            UIWidget widget = go.AddComponent<UIWidget>();
+            GameObject startObj = NGUITools.AddChild(this._owner.gameObject, false);
+            this.StartObjPositionSettingByDataCount(startObj);
+            startObj.name = this._startObjName;
+            UIWidget widget = startObj.AddComponent<UIWidget>();
             widget.SetDimensions((int)this._owner._serializeInfo.cellWidth, (int)this._owner._serializeInfo.cellHeight);
 
-            return go;
+            return startObj;
         }
 
         private void StartObjPositionSettingByDataCount(GameObject standardStartObj)
@@ -110,13 +110,13 @@ namespace ScrollGrid
 				return null;
 			}
 
-            GameObject go = NGUITools.AddChild(this._owner.gameObject, false);
-            this.LastObjPositionSettingByDataCount(go);
-            go.name = this._lastObjName;
-            UIWidget widget = go.AddComponent<UIWidget>();
+            GameObject lastObj = NGUITools.AddChild(this._owner.gameObject, false);
+            this.LastObjPositionSettingByDataCount(lastObj);
+            lastObj.name = this._lastObjName;
+            UIWidget widget = lastObj.AddComponent<UIWidget>();
             widget.SetDimensions((int)this._owner._serializeInfo.cellWidth, (int)this._owner._serializeInfo.cellHeight);
 
-            return go;
+            return lastObj;
         }
 
         private void LastObjPositionSettingByDataCount(GameObject standardLastObj)
