@@ -166,9 +166,9 @@ public class TerritoryCarrierController : MonoBehaviour
 			this._N3DBuildingName.ShowNameTweenForced(1f);
 		}
 		this.HeadupRoot = base.gameObject.transform.FindChildRecursive("DM_Headup");
-		Transform transform = base.gameObject.transform.FindChildRecursive("DM_FX_Move");
+		Transform moveDummy = base.gameObject.transform.FindChildRecursive("DM_FX_Move");
 		// Moves the shared wave effect under this carrier's DM_FX_Move dummy.
-		TerritoryCarrierController.WaveEffect.transform.SetParent(transform, Vector3.zero, default(Quaternion));
+		TerritoryCarrierController.WaveEffect.transform.SetParent(moveDummy, Vector3.zero, default(Quaternion));
 		TerritoryCarrierController.WaveEffect.SetActive(true);
 	}
 
@@ -223,10 +223,10 @@ public class TerritoryCarrierController : MonoBehaviour
 			{
 				componentInChildren._zoomValue = 100f;
 				componentInChildren.Set();
-				Tutorial_DialogueDlg uIForm = UIFormManager.Instance.GetUIForm<Tutorial_DialogueDlg>("Tutorial_Dialogue", "UI Root");
-				if (uIForm)
+				Tutorial_DialogueDlg dialogueDlg = UIFormManager.Instance.GetUIForm<Tutorial_DialogueDlg>("Tutorial_Dialogue", "UI Root");
+				if (dialogueDlg)
 				{
-					uIForm._closeFunc = new UIForm.CloseFunc(componentInChildren.Reset);
+					dialogueDlg._closeFunc = new UIForm.CloseFunc(componentInChildren.Reset);
 				}
 			}
 		}
@@ -580,10 +580,10 @@ public class TerritoryCarrierController : MonoBehaviour
 	{
 		if (this.headupDlg != null)
 		{
-			Transform transform = this.headupDlg.transform.FindChildRecursive("FX_UI_UpgradeIcon");
-			if (transform != null)
+			Transform upgradeIcon = this.headupDlg.transform.FindChildRecursive("FX_UI_UpgradeIcon");
+			if (upgradeIcon != null)
 			{
-				transform.gameObject.SetActive(active);
+				upgradeIcon.gameObject.SetActive(active);
 			}
 		}
 	}
