@@ -1402,8 +1402,8 @@ public class TerritoryController : MonoBehaviour {
 	/// </summary>
 	public TerritoryBuildingController GetBuildingController_ByPosition(Vector3 position)
 	{
-        Dictionary<int, TerritoryBuildingController> list = Instance.getAllBuliding();
-		foreach (TerritoryBuildingController controller in list.Values)
+        Dictionary<int, TerritoryBuildingController> buildings = Instance.getAllBuliding();
+		foreach (TerritoryBuildingController controller in buildings.Values)
 		{
 			if (controller != null)
 			{
@@ -1634,17 +1634,17 @@ public class TerritoryController : MonoBehaviour {
 		return true;
 	}
 
-	public void CreateTerritoryForest(Dictionary<int, TerritoryForest> list)
+	public void CreateTerritoryForest(Dictionary<int, TerritoryForest> forests)
 	{
-		foreach (TerritoryForest forest in list.Values)
+		foreach (TerritoryForest forest in forests.Values)
 		{
 			CreateTerritoryForest(forest);
 		}
 	}
 
-	public IEnumerator CreateTerritoryForest_co(Dictionary<int, TerritoryForest> list)
+	public IEnumerator CreateTerritoryForest_co(Dictionary<int, TerritoryForest> forests)
 	{
-		foreach (TerritoryForest forest in list.Values)
+		foreach (TerritoryForest forest in forests.Values)
 		{
 			CreateTerritoryForest(forest);
             yield return null;
@@ -1755,9 +1755,9 @@ public class TerritoryController : MonoBehaviour {
 		return buildingObject;
 
 	}
-	public void HideBuilding_ForBuildUI(int kind , GameObject go)
+	public void HideBuilding_ForBuildUI(int kind , GameObject buildingObject)
 	{
-		TerritoryBuildingController controller = go.GetComponent<TerritoryBuildingController>();
+		TerritoryBuildingController controller = buildingObject.GetComponent<TerritoryBuildingController>();
 		controller.ReleaseToPool();
 	}
 
