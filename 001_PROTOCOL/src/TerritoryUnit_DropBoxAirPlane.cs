@@ -82,13 +82,13 @@ public class TerritoryUnit_DropBoxAirPlane : TerritoryUnit
     // The plane faces its direction of travel.
     Quaternion quaternion = Quaternion.LookRotation(travelDirection);
     this.transform.rotation = quaternion;
-    AudioSource component = this.gameObject.GetComponent<AudioSource>();
-    if (!(component != null))
+    AudioSource engineSound = this.gameObject.GetComponent<AudioSource>();
+    if (!(engineSound != null))
       return;
     // The sound follows the current SFX option, which is read again on each flight.
     if (!AudioManager.Instance.GetPlaySFXOption())
-      component.enabled = false;
+      engineSound.enabled = false;
     else
-      component.enabled = true;
+      engineSound.enabled = true;
   }
 }
