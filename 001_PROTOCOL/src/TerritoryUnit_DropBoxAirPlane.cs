@@ -82,13 +82,13 @@ public class TerritoryUnit_DropBoxAirPlane : TerritoryUnit
     // The plane faces its direction of travel.
     Quaternion quaternion = Quaternion.LookRotation(travelDirection);
     this.transform.rotation = quaternion;
-    AudioSource engineSound = this.gameObject.GetComponent<AudioSource>();
-    if (!(engineSound != null))
+    AudioSource planeAudio = this.gameObject.GetComponent<AudioSource>();
+    if (!(planeAudio != null))
       return;
     // The sound follows the current SFX option, which is read again on each flight.
     if (!AudioManager.Instance.GetPlaySFXOption())
-      engineSound.enabled = false;
+      planeAudio.enabled = false;
     else
-      engineSound.enabled = true;
+      planeAudio.enabled = true;
   }
 }

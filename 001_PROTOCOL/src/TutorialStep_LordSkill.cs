@@ -56,11 +56,11 @@ public class TutorialStep_LordSkill : TutorialStep
         // If the dialog is not found, nothing is guided and the step waits for an outside clear.
         if (dlg != null)
         {
-            GameObject go = dlg.GetFirstButton(_category);
-            if (go != null)
+            GameObject firstButton = dlg.GetFirstButton(_category);
+            if (firstButton != null)
             {
-                AttachGuideArrowToObject(go);
-                NrTSingleton<TutorialManager>.Instance.SpotGuide(go, SpotGuide.FOLLOW_TYPE.TRACKING);
+                AttachGuideArrowToObject(firstButton);
+                NrTSingleton<TutorialManager>.Instance.SpotGuide(firstButton, SpotGuide.FOLLOW_TYPE.TRACKING);
             }
             else
             {
@@ -70,9 +70,9 @@ public class TutorialStep_LordSkill : TutorialStep
         }
     }
 
-    void AttachGuideArrowToObject(GameObject go)
+    void AttachGuideArrowToObject(GameObject target)
     {
-        NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(go);
+        NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(target);
     }
 
     void DetachGuideArrow()
