@@ -89,39 +89,39 @@ public class UIEventData : MonoBehaviour
 		this.uievent = GameObject.Find("UIEvent").transform;
 		for (int i = 0; i < this.ControlList.Count; i++)
 		{
-			Component component = this.ControlList[i];
+			Component uiControl = this.ControlList[i];
 			// Transform.Find with a bare name searches direct children only, so a control nested
 			// deeper is skipped.
-			Transform transform = UIObject.Find(component.gameObject.name);
-			if (!(transform == null) && !(this.uievent.Find(this.TargetList[i]) == null))
+			Transform controlChild = UIObject.Find(uiControl.gameObject.name);
+			if (!(controlChild == null) && !(this.uievent.Find(this.TargetList[i]) == null))
 			{
-				if (component is UIButtonMessage)
+				if (uiControl is UIButtonMessage)
 				{
-					transform.GetComponent<UIButtonMessage>().target = this.uievent.Find(this.TargetList[i]).gameObject;
+					controlChild.GetComponent<UIButtonMessage>().target = this.uievent.Find(this.TargetList[i]).gameObject;
 				}
-				else if (component is UIToggle)
+				else if (uiControl is UIToggle)
 				{
 					// GetComponent<MonoBehaviour> takes the first script on the target object, and
 					// that script becomes the delegate's target.
 					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
 					// A control's first entry replaces the list's contents and its later entries are
 					// appended to them.
-					this.SetOrAdd(transform.GetComponent<UIToggle>().onChange, i);
+					this.SetOrAdd(controlChild.GetComponent<UIToggle>().onChange, i);
 				}
-				else if (component is UIInput)
+				else if (uiControl is UIInput)
 				{
 					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-					EventDelegate.Set(transform.GetComponent<UIInput>().onSubmit, this.MethodList[i]);
+					EventDelegate.Set(controlChild.GetComponent<UIInput>().onSubmit, this.MethodList[i]);
 				}
-				else if (component is UISlider)
+				else if (uiControl is UISlider)
 				{
 					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-					this.SetOrAdd(transform.GetComponent<UISlider>().onChange, i);
+					this.SetOrAdd(controlChild.GetComponent<UISlider>().onChange, i);
 				}
-				else if (component is UIButton)
+				else if (uiControl is UIButton)
 				{
 					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-					this.SetOrAdd(transform.GetComponent<UIButton>().onClick, i);
+					this.SetOrAdd(controlChild.GetComponent<UIButton>().onClick, i);
 				}
 			}
 		}
@@ -344,15 +344,15 @@ public class UIEventData : MonoBehaviour
 		return true;
 	}
 
-	private void SetOrAdd(List<EventDelegate> list, int i)
+	private void SetOrAdd(List<EventDelegate> handlers, int i)
 	{
 		if (this.ControlList.IndexOf(this.ControlList[i]) == i)
 		{
-			EventDelegate.Set(list, this.MethodList[i]);
+			EventDelegate.Set(handlers, this.MethodList[i]);
 		}
 		else
 		{
-			EventDelegate.Add(list, this.MethodList[i]);
+			EventDelegate.Add(handlers, this.MethodList[i]);
 		}
 	}
 }
