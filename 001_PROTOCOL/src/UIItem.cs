@@ -42,11 +42,11 @@ public class UIItem : UIForm
     /// </summary>
     protected new GameObject SetActive(Enum pEnum, bool is_visible)
     {
-        GameObject obj = this.GetGameObject(pEnum);
-        if (obj != null)
-            obj.SetActive(is_visible);
+        GameObject control = this.GetGameObject(pEnum);
+        if (control != null)
+            control.SetActive(is_visible);
 
-        return obj;
+        return control;
     }
 
     /// <summary>
