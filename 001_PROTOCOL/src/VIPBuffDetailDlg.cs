@@ -83,9 +83,9 @@ public class VIPBuffDetailDlg : UIForm
 		GridItem_InfoList._serializeInfo.item.AddComponent<GridItem_VipDetailnfoList>();
 		GridItem_InfoList._serializeInfo.item.SetActive(false);
 		
-		List<object> list = new List<object>();
+		List<object> infoRows = new List<object>();
 		
-		GridItem_InfoList.Init(list, GridItem_InfoList._serializeInfo.item, new System.Type[0]{});
+		GridItem_InfoList.Init(infoRows, GridItem_InfoList._serializeInfo.item, new System.Type[0]{});
 	}
 
 	void ClearGrid()
