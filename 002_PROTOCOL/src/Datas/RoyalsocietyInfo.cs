@@ -93,8 +93,8 @@ namespace Datas
                 Load();
             }
 
-            List<RoyalsocietyInfoData> list = dics[kind];
-            RoyalsocietyInfoData dat = list[list.Count - 1];
+            List<RoyalsocietyInfoData> kindRows = dics[kind];
+            RoyalsocietyInfoData dat = kindRows[kindRows.Count - 1];
 
             return dat.Level;
         }
