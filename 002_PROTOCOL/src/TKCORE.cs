@@ -92,11 +92,11 @@ namespace TKCORE
             }
         }
 
-        private static void WriteArray(ByteBlock block, Type elementType, Array array, int count)
+        private static void WriteArray(ByteBlock block, Type elementType, Array elements, int count)
         {
             for (int i = 0; i < count; ++i)
             {
-                object element = (array != null && i < array.Length) ? array.GetValue(i) : Activator.CreateInstance(elementType);
+                object element = (elements != null && i < elements.Length) ? elements.GetValue(i) : Activator.CreateInstance(elementType);
                 WriteValue(block, elementType, element);
             }
         }
@@ -121,25 +121,25 @@ namespace TKCORE
     public static class PacketDeSerialize
     {
         /// <summary>
-        /// Fills obj from buffer at index; returns the index after the last byte read.
+        /// Fills target from buffer at index; returns the index after the last byte read.
         /// </summary>
-        public static int DeSerialize(object obj, byte[] buffer, int index)
+        public static int DeSerialize(object target, byte[] buffer, int index)
         {
-            foreach (FieldInfo field in PacketFields.Of(obj.GetType()))
+            foreach (FieldInfo field in PacketFields.Of(target.GetType()))
             {
                 if (field.FieldType == typeof(string))
                 {
                     char[] chars = (char[])ReadArray(typeof(char), PacketFields.SizeConst(field), buffer, ref index);
                     int end = Array.IndexOf(chars, '\0');
-                    field.SetValue(obj, new string(chars, 0, (end < 0) ? chars.Length : end));
+                    field.SetValue(target, new string(chars, 0, (end < 0) ? chars.Length : end));
                 }
                 else if (field.FieldType.IsArray)
                 {
-                    field.SetValue(obj, ReadArray(field.FieldType.GetElementType(), PacketFields.SizeConst(field), buffer, ref index));
+                    field.SetValue(target, ReadArray(field.FieldType.GetElementType(), PacketFields.SizeConst(field), buffer, ref index));
                 }
                 else
                 {
-                    field.SetValue(obj, DeSerializeType(field.FieldType, buffer, ref index));
+                    field.SetValue(target, DeSerializeType(field.FieldType, buffer, ref index));
                 }
             }
             return index;
@@ -154,17 +154,17 @@ namespace TKCORE
             if (number != null)
                 return number;
 
-            object obj = Activator.CreateInstance(type);
-            index = DeSerialize(obj, buffer, index);
-            return obj;
+            object instance = Activator.CreateInstance(type);
+            index = DeSerialize(instance, buffer, index);
+            return instance;
         }
 
         private static Array ReadArray(Type elementType, int count, byte[] buffer, ref int index)
         {
-            Array array = Array.CreateInstance(elementType, count);
+            Array elements = Array.CreateInstance(elementType, count);
             for (int i = 0; i < count; ++i)
-                array.SetValue(DeSerializeType(elementType, buffer, ref index), i);
-            return array;
+                elements.SetValue(DeSerializeType(elementType, buffer, ref index), i);
+            return elements;
         }
     }
 }
