@@ -194,7 +194,7 @@ namespace fastJSON
             }
 
             // A type with no constructor taking nothing is made without running one.
-            object obj = type.IsValueType || type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+            object result = type.IsValueType || type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                 ? Activator.CreateInstance(type, true)
                 : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             Dictionary<string, myPropInfo> props = Reflection.GetProperties(type);
@@ -202,9 +202,9 @@ namespace fastJSON
             {
                 myPropInfo info;
                 if (props.TryGetValue(e.Key.ToLowerInvariant(), out info) && info.CanWrite)
-                    obj = info.setter(obj, ConvertTo(e.Value, info.pt));
+                    result = info.setter(result, ConvertTo(e.Value, info.pt));
             }
-            return obj;
+            return result;
         }
     }
 
