@@ -44,9 +44,9 @@ public class AudioManager : MonoBehaviour
         {
             if (_instance == null)
             {
-                GameObject go = new GameObject("@AudioManager");
-                Object.DontDestroyOnLoad(go);
-                _instance = go.AddComponent<AudioManager>();
+                GameObject managerObject = new GameObject("@AudioManager");
+                Object.DontDestroyOnLoad(managerObject);
+                _instance = managerObject.AddComponent<AudioManager>();
             }
             return _instance;
         }
@@ -94,10 +94,10 @@ public class AudioManager : MonoBehaviour
     }
 
     // The source on the object that plays the named clip, or a free one made for it.
-    AudioSource GetSource(GameObject go, string name, bool create)
+    AudioSource GetSource(GameObject emitter, string name, bool create)
     {
         AudioSource free = null;
-        foreach (AudioSource src in go.GetComponents<AudioSource>())
+        foreach (AudioSource src in emitter.GetComponents<AudioSource>())
         {
             if (src.clip != null && sourceKeys.TryGetValue(src, out string key) && key == name)
                 return src;
@@ -106,23 +106,23 @@ public class AudioManager : MonoBehaviour
         }
         if (!create)
             return null;
-        return free != null ? free : go.AddComponent<AudioSource>();
+        return free != null ? free : emitter.AddComponent<AudioSource>();
     }
 
-    void PlayOn(GameObject go, string name, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
+    void PlayOn(GameObject emitter, string name, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
     {
-        if (go == null || string.IsNullOrEmpty(name))
+        if (emitter == null || string.IsNullOrEmpty(name))
             return;
-        PlayClipOn(go, GetClip(name), name, type, delay, volume, loop, spatialBlend, group);
+        PlayClipOn(emitter, GetClip(name), name, type, delay, volume, loop, spatialBlend, group);
     }
 
     // The source playing it is found again by key: the name the sound was asked by.
-    void PlayClipOn(GameObject go, AudioClip clip, string key, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
+    void PlayClipOn(GameObject emitter, AudioClip clip, string key, ePlayType type, float delay, float volume, bool loop, float spatialBlend, eType group)
     {
-        if (go == null || clip == null)
+        if (emitter == null || clip == null)
             return;
 
-        AudioSource src = GetSource(go, key, true);
+        AudioSource src = GetSource(emitter, key, true);
         if (src.isPlaying)
         {
             if (type == ePlayType.NONE)
@@ -146,22 +146,22 @@ public class AudioManager : MonoBehaviour
             src.Play();
     }
 
-    public void PlayUI(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float fadeTime = 0f, float volume = 1f)
+    public void PlayUI(GameObject emitter, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float fadeTime = 0f, float volume = 1f)
     {
         if (!playSFX)
             return;
-        PlayOn(go, name, type, delay, volume, false, 0f, eType.UI);
+        PlayOn(emitter, name, type, delay, volume, false, 0f, eType.UI);
     }
 
     /// <summary>
     /// With bStop, the same sound already playing on the object starts again instead of
     /// overlapping.
     /// </summary>
-    public void PlaySFX(GameObject go, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool bStop = false)
+    public void PlaySFX(GameObject emitter, string name, ePlayType type = ePlayType.NONE, float delay = 0f, float volume = 1f, bool bStop = false)
     {
         if (!playSFX)
             return;
-        PlayOn(go, name, bStop ? ePlayType.FORCE : type, delay, volume, false, 1f, eType.SFX);
+        PlayOn(emitter, name, bStop ? ePlayType.FORCE : type, delay, volume, false, 1f, eType.SFX);
     }
 
     /// <summary>
@@ -175,12 +175,12 @@ public class AudioManager : MonoBehaviour
         PlayOn(gameObject, name, bStop ? ePlayType.FORCE : type, delay, volume, false, 1f, eType.SFX);
     }
 
-    public void Play3DSound(GameObject go, string name, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
+    public void Play3DSound(GameObject emitter, string name, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
     {
         if (!playSFX)
             return;
-        PlayOn(go, name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
-        AudioSource src = GetSource(go, name, false);
+        PlayOn(emitter, name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
+        AudioSource src = GetSource(emitter, name, false);
         if (src != null)
         {
             src.minDistance = minDistance;
@@ -191,12 +191,12 @@ public class AudioManager : MonoBehaviour
     /// <summary>
     /// Plays a clip the object holds itself, as a sound in space.
     /// </summary>
-    public void Play3DSound(GameObject go, AudioClip clip, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
+    public void Play3DSound(GameObject emitter, AudioClip clip, bool loop = false, float minDistance = 1f, float maxDistance = 250f, float volume = 1f, float delay = 0f)
     {
         if (!playSFX || clip == null)
             return;
-        PlayClipOn(go, clip, clip.name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
-        AudioSource src = GetSource(go, clip.name, false);
+        PlayClipOn(emitter, clip, clip.name, loop ? ePlayType.NONE : ePlayType.OVERLAP, delay, volume, loop, 1f, eType.SFX);
+        AudioSource src = GetSource(emitter, clip.name, false);
         if (src != null)
         {
             src.minDistance = minDistance;
@@ -204,11 +204,11 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-    public void StopLoop3DSound(GameObject go, string name)
+    public void StopLoop3DSound(GameObject emitter, string name)
     {
-        if (go == null)
+        if (emitter == null)
             return;
-        AudioSource src = GetSource(go, name, false);
+        AudioSource src = GetSource(emitter, name, false);
         if (src != null)
         {
             src.Stop();
@@ -390,20 +390,20 @@ public class AudioManager : MonoBehaviour
             pair.Value.volume = ambVolumes[pair.Key] * volumeAMB;
     }
 
-    public void addCastleBurnObj(GameObject go)
+    public void addCastleBurnObj(GameObject castle)
     {
-        if (go != null && !castleBurnObjs.Contains(go))
-            castleBurnObjs.Add(go);
+        if (castle != null && !castleBurnObjs.Contains(castle))
+            castleBurnObjs.Add(castle);
     }
 
-    public void removeCastleBurnObj(GameObject go)
+    public void removeCastleBurnObj(GameObject castle)
     {
-        castleBurnObjs.Remove(go);
+        castleBurnObjs.Remove(castle);
     }
 
-    public GameObject GetCasltBurnObj(GameObject go)
+    public GameObject GetCasltBurnObj(GameObject castle)
     {
-        return castleBurnObjs.Contains(go) ? go : null;
+        return castleBurnObjs.Contains(castle) ? castle : null;
     }
 
     /// <summary>
@@ -411,10 +411,10 @@ public class AudioManager : MonoBehaviour
     /// </summary>
     public void UpdateCaslteBurn()
     {
-        castleBurnObjs.RemoveAll(go => go == null);
-        foreach (GameObject go in castleBurnObjs)
+        castleBurnObjs.RemoveAll(castle => castle == null);
+        foreach (GameObject castle in castleBurnObjs)
         {
-            AudioSource src = GetSource(go, "select_F_Castle_burn", false);
+            AudioSource src = GetSource(castle, "select_F_Castle_burn", false);
             if (src == null)
                 continue;
             if (!playSFX)
@@ -430,10 +430,10 @@ public class AudioManager : MonoBehaviour
     public void Clear()
     {
         Stop_AMB_BGM();
-        foreach (GameObject go in castleBurnObjs)
+        foreach (GameObject castle in castleBurnObjs)
         {
-            if (go != null)
-                StopLoop3DSound(go, "select_F_Castle_burn");
+            if (castle != null)
+                StopLoop3DSound(castle, "select_F_Castle_burn");
         }
         castleBurnObjs.Clear();
         sourceKeys.Clear();
