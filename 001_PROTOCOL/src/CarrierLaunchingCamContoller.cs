@@ -62,10 +62,10 @@ public class CarrierLaunchingCamContoller : MonoBehaviour
 	public void StartAction()
 	{
 		base.gameObject.SetActive(true);
-		Transform transform = base.gameObject.transform.FindChildRecursive("CarrierPlate");
-		if (null != transform)
+		Transform carrierPlate = base.gameObject.transform.FindChildRecursive("CarrierPlate");
+		if (null != carrierPlate)
 		{
-			transform.gameObject.SetActive(false);
+			carrierPlate.gameObject.SetActive(false);
 		}
 		base.StartCoroutine(this.StartLauncherEffect());
 	}
@@ -76,11 +76,11 @@ public class CarrierLaunchingCamContoller : MonoBehaviour
 	private IEnumerator StartLauncherEffect()
 	{
 		yield return new WaitForSeconds(1.2f);
-		Animator component = base.gameObject.transform.FindChildRecursive("T_Carrier_Event_Set").GetComponent<Animator>();
-		if (component != null)
+		Animator rigAnimator = base.gameObject.transform.FindChildRecursive("T_Carrier_Event_Set").GetComponent<Animator>();
+		if (rigAnimator != null)
 		{
-			component.enabled = true;
-			component.Play("T_Carrier_Camera_Fest_2");
+			rigAnimator.enabled = true;
+			rigAnimator.Play("T_Carrier_Camera_Fest_2");
 		}
 		this._camera = GameCameraController.Instance.StartCarrierLaunchingView();
 		// Local transform is zeroed before SetParent with worldPositionStays false, so the camera
