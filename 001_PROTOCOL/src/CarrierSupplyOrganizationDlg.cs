@@ -941,36 +941,36 @@ public class CarrierSupplyOrganizationDlg : UIForm
 
 	protected JCGridItem AddFirstGrid(GameObject prefab, GridItemData data)
 	{
-		GameObject obj = GameObject.Instantiate(prefab, firstGrid.transform) as GameObject;
-		obj.SetActive(true);
-		JCGridItem gridItem = obj.GetComponent<JCGridItem>();
+		GameObject itemObject = GameObject.Instantiate(prefab, firstGrid.transform) as GameObject;
+		itemObject.SetActive(true);
+		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
 		gridItem.SetData(data);
 		return gridItem;
 	}
 
 	protected T AddFirstGrid<T>(GameObject prefab, GridItemData data) where T : JCGridItem
 	{
-		GameObject obj = GameObject.Instantiate(prefab, firstGrid.transform) as GameObject;
-		obj.SetActive(true);
-		JCGridItem gridItem = obj.GetComponent<JCGridItem>();
+		GameObject itemObject = GameObject.Instantiate(prefab, firstGrid.transform) as GameObject;
+		itemObject.SetActive(true);
+		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
 		gridItem.SetData(data);
 		// An explicit cast, so it throws if the prefab's JCGridItem is not a T.
 		return (T)gridItem;
 	}
 	protected T AddSecondGrid<T>(GameObject prefab, GridItemData data) where T : JCGridItem
 	{
-		GameObject obj = GameObject.Instantiate(prefab, secondGrid.transform) as GameObject;
-		obj.SetActive(true);
-		JCGridItem gridItem = obj.GetComponent<JCGridItem>();
+		GameObject itemObject = GameObject.Instantiate(prefab, secondGrid.transform) as GameObject;
+		itemObject.SetActive(true);
+		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
 		gridItem.SetData(data);
 		return (T)gridItem;
 	}
 
 	protected JCGridItem AddSecondGrid(GameObject prefab, GridItemData data)
 	{
-		GameObject obj = GameObject.Instantiate(prefab, secondGrid.transform) as GameObject;
-		obj.SetActive(true);
-		JCGridItem gridItem = obj.GetComponent<JCGridItem>();
+		GameObject itemObject = GameObject.Instantiate(prefab, secondGrid.transform) as GameObject;
+		itemObject.SetActive(true);
+		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
 		gridItem.SetData(data);
 		return gridItem;
 	}
