@@ -50,8 +50,8 @@ public class CastleInfoDlg : UIForm
     {
         get
         {
-            GameObject go = GetGameObject(Components.Tooltip);
-            return go != null ? go.transform : null;
+            GameObject tooltipObject = GetGameObject(Components.Tooltip);
+            return tooltipObject != null ? tooltipObject.transform : null;
         }
     }
 
@@ -97,12 +97,12 @@ public class CastleInfoDlg : UIForm
     /// <summary>
     /// Binds a banner on a pooled object the first time the recycler hands it out.
     /// </summary>
-    public static void SetDlg(GameObject obj)
+    public static void SetDlg(GameObject pooledObject)
     {
-        if (obj == null || obj.GetComponent<CastleInfoDlg>() != null)
+        if (pooledObject == null || pooledObject.GetComponent<CastleInfoDlg>() != null)
             return;
 
-        CastleInfoDlg dlg = obj.AddComponent<CastleInfoDlg>();
+        CastleInfoDlg dlg = pooledObject.AddComponent<CastleInfoDlg>();
         dlg.Owner = UIFormManager.Instance;
         dlg.BindUIControls();
         dlg.BindUIEvents();
