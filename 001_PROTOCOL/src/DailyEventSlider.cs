@@ -127,21 +127,21 @@ public class DailyEventSlider : UICom_Parent
 
     private DailyEventItemInfo Copy(byte index)
     {
-        GameObject obj = GameObject.Instantiate(_originalObj);
-        if (obj == null)
+        GameObject itemObject = GameObject.Instantiate(_originalObj);
+        if (itemObject == null)
             return null;
 
-        obj.transform.parent = _originalObj.transform.parent;
-        obj.transform.localPosition = _originalObj.transform.localPosition;
-        obj.transform.localScale = new Vector3(1f, 1f, 1f);
+        itemObject.transform.parent = _originalObj.transform.parent;
+        itemObject.transform.localPosition = _originalObj.transform.localPosition;
+        itemObject.transform.localScale = new Vector3(1f, 1f, 1f);
 
-        UIButton button = obj.GetComponent<UIButton>();
-        Transform rt = obj.transform.Find("Sprite_Item_01");
-        Transform rt1 = obj.transform.Find("Label_Reward_01");
-        Transform rt2 = obj.transform.Find("FX_UI_Event_Point_01");
+        UIButton button = itemObject.GetComponent<UIButton>();
+        Transform rt = itemObject.transform.Find("Sprite_Item_01");
+        Transform rt1 = itemObject.transform.Find("Label_Reward_01");
+        Transform rt2 = itemObject.transform.Find("FX_UI_Event_Point_01");
 
-        obj.SetActive(true);
-        return new DailyEventItemInfo(index, obj, button,
+        itemObject.SetActive(true);
+        return new DailyEventItemInfo(index, itemObject, button,
             rt != null ? rt.GetComponent<UISprite>() : null,
             rt1 != null ? rt1.GetComponent<UILabel>() : null,
             rt2 != null ? rt2.gameObject : null);
