@@ -8,12 +8,12 @@ public class FakeShadow_Mesh : MonoBehaviour
 	{
 		// Each frame this writes the pivot's world height into this renderer's own material
 		// instance.
-		Renderer component = GetComponent<Renderer>();
-		if (null == component)
+		Renderer shadowRenderer = GetComponent<Renderer>();
+		if (null == shadowRenderer)
 		{
 			return;
 		}
-		Material material = component.material;
+		Material material = shadowRenderer.material;
 		if (!(null == material))
 		{
 			// Without an assigned pivot, the object's own transform is used.
