@@ -100,13 +100,13 @@ public class FirstKillListDlg : UIForm
 		_panel.Update();
 
 		_gridFirstKillList = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_KillList);
-		System.Collections.Generic.List<object> list = new System.Collections.Generic.List<object>();
+		System.Collections.Generic.List<object> rows = new System.Collections.Generic.List<object>();
 
 		_gridFirstKillList._serializeInfo.item.name = "GridItem_FirstKillList";
 		_gridFirstKillList._serializeInfo.item.AddComponent<GridItem_FirstKillList>();
 		// The template stays inactive; it only serves as the item passed to the grid's Init.
 		_gridFirstKillList._serializeInfo.item.SetActive(false);
-		_gridFirstKillList.Init(list, _gridFirstKillList._serializeInfo.item);
+		_gridFirstKillList.Init(rows, _gridFirstKillList._serializeInfo.item);
 	}
 
 	public override void BindUIControls()
@@ -272,8 +272,8 @@ public class FirstKillListDlg : UIForm
 		// Every row is removed first, or switching tabs would append onto the previous list.
 		_gridFirstKillList.RemoveRange(0, _gridFirstKillList._dataManager._TotalDataCount);
 
-		System.Collections.Generic.List<object> list = new System.Collections.Generic.List<object>();
-		list.Clear();
+		System.Collections.Generic.List<object> rows = new System.Collections.Generic.List<object>();
+		rows.Clear();
 
 		int questKindBegin = 0;
 		int questKindEnd = 0;
@@ -318,10 +318,10 @@ public class FirstKillListDlg : UIForm
 
 			// index counts only the rows that pass the filters, so grid positions stay 0-based and
 			// gapless even when kinds are skipped.
-			list.Add(new GridItem_FirstKillListInfo(eTab, index++, data.Kind, bFinishQuest));
+			rows.Add(new GridItem_FirstKillListInfo(eTab, index++, data.Kind, bFinishQuest));
 		}
 
-		_gridFirstKillList.InsertRange(0, list);
+		_gridFirstKillList.InsertRange(0, rows);
 		// Runs after InsertRange so the rows exist; targetIndex is the stored recent index, taken
 		// directly as a grid position.
 		_gridFirstKillList.JumpOnTarget(targetIndex, true, true);
