@@ -273,7 +273,7 @@ public class GridItem_CarrierDetail : InfinityGridItem
 
 		// Tooltip entries for carrier detail rows come from the help tooltip table, in spec order
 		// starting at durability.
-		var list = Datas.HelpTooltipInfo.FindTooltip("CarrierDetailDlg", "CarrierDetailDlg", 2);
+		var tooltips = Datas.HelpTooltipInfo.FindTooltip("CarrierDetailDlg", "CarrierDetailDlg", 2);
 
         //tooltip
         int tipIndex = info.Index;
@@ -281,15 +281,15 @@ public class GridItem_CarrierDetail : InfinityGridItem
         {
             tipIndex -= 3;
 
-			if (list.Count > tipIndex)
+			if (tooltips.Count > tipIndex)
 			{
-				tipsubTitle  = list[tipIndex].Title;
-				tipDecsTitle = list[tipIndex].Desc;
+				tipsubTitle  = tooltips[tipIndex].Title;
+				tipDecsTitle = tooltips[tipIndex].Desc;
 			}
         }
 
 		// A row whose index lies past the end of the tooltip list gets no tooltip at all.
-		if (list.Count > tipIndex)
+		if (tooltips.Count > tipIndex)
 		{
 			SetTooltip(GetControl<UILabel>(Components.Label_KindInfo01), tipsubTitle, tipDecsTitle, eHelpPivot.LEFT);
 		}
