@@ -66,8 +66,8 @@ public class GuildInvitationDlg : UIForm
 		// nothing.
 		if (i_list.Count == 0)
 		{
-			PopUpAlarmDlg uIForm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
-			uIForm.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_SEARCH_NO_RESULT"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
+			alarmDlg.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_SEARCH_NO_RESULT"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 		}
 		int totalDataCount = _grid._dataManager._TotalDataCount;
 		_curPage = i_curPage;
@@ -80,10 +80,10 @@ public class GuildInvitationDlg : UIForm
 		// Marks only rows held by the rolling object pool.
 		foreach (ScrollGrid.RollingObject rollingObj in _grid._rollingObjManager.RollingObjList)
 		{
-			GridItem_GuildInviteUserList component = rollingObj._obj.GetComponent<GridItem_GuildInviteUserList>();
-			if (!(component == null) && component._gridUserinfo != null && component._gridUserinfo._uid == TUserID)
+			GridItem_GuildInviteUserList userRow = rollingObj._obj.GetComponent<GridItem_GuildInviteUserList>();
+			if (!(userRow == null) && userRow._gridUserinfo != null && userRow._gridUserinfo._uid == TUserID)
 			{
-				component.SetInvited();
+				userRow.SetInvited();
 			}
 		}
 	}
