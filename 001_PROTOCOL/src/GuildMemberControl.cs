@@ -216,7 +216,7 @@ public class GuildMemberControl : UIControl
         // holds applicants, not members.
         for (short i = 5; null != guild && 0 <= i; --i)
         {
-            List<GuildMember> list = new List<GuildMember>();
+            List<GuildMember> rankMembers = new List<GuildMember>();
 
             if (0 == i)
             {
@@ -240,13 +240,13 @@ public class GuildMemberControl : UIControl
                                                           info.m_ProfilePath, 0, 0, 0, 0);
 
 
-                    list.Add(tmpInfo);
+                    rankMembers.Add(tmpInfo);
                 }
                 // Empty groups get no row, for applicants and for ranks alike.
-                if (0 < list.Count)
+                if (0 < rankMembers.Count)
                 {
                     _gridItemGuildMemberInfo = new GridItem_GuildMemberInfo(guild.GetGuildID(),
-                                                                      list,
+                                                                      rankMembers,
                                                                       (byte)i,
                                             guild.GetGuildNickName(),
                                                       guild.GetRankTag(i - 1));
@@ -336,17 +336,17 @@ public class GuildMemberControl : UIControl
                     }
                     else
                     {
-                        list.Add(info);
+                        rankMembers.Add(info);
                     }
                 }
 
-                if (0 < list.Count)
+                if (0 < rankMembers.Count)
                 {
                     // Order: the player's own entry first, then online before offline, then higher
                     // battle power first. If two entries share the player's UID, the one carrying
                     // the lord's name goes after the other. List.Sort is not stable, so full ties
                     // have no fixed order.
-                    list.Sort((left, right) =>
+                    rankMembers.Sort((left, right) =>
                     {
                         if (NrTSingleton<User>.Instance.UID == left.m_lPersonID
                               && NrTSingleton<User>.Instance.UID == right.m_lPersonID)
@@ -399,7 +399,7 @@ public class GuildMemberControl : UIControl
                     // Rank tags are indexed from 0, so rank i uses tag i - 1. For example, rank 5
                     // uses tag 4, matching the five tags sent in Send_GS_GUILD_SET_TAG_REQ.
                     _gridItemGuildMemberInfo = new GridItem_GuildMemberInfo(guild.GetGuildID(),
-                                                                             list,
+                                                                             rankMembers,
                                                                              (byte)i,
                                                                              guild.GetGuildNickName(),
                                                                              guild.GetRankTag(i - 1));
