@@ -135,20 +135,20 @@ public class HangarViewer : MonoBehaviour {
 		var request = Assets.Bundles.LoadAsync<GameObject>(GetPath());
 		yield return request;
 		 
-		var obj = Instantiate(request.asset as GameObject);
-		obj.transform.localPosition = Vector3.zero;
+		var model = Instantiate(request.asset as GameObject);
+		model.transform.localPosition = Vector3.zero;
 
         if (objectType == ObjectType.Carrier)
         {
-            obj.transform.localScale = Vector3.one;
+            model.transform.localScale = Vector3.one;
         }
 
 		// worldPositionStays false keeps the zero local position under objectRoot.
-		obj.transform.SetParent (objectRoot, false);
+		model.transform.SetParent (objectRoot, false);
 
-        obj.SetActive(true);
+        model.SetActive(true);
 
-        var animators = obj.GetComponentsRecursive<Animator>();
+        var animators = model.GetComponentsRecursive<Animator>();
 
         // Animators are disabled so the model stays in its static pose.
         animators.ForEach(p => p.enabled = false);
