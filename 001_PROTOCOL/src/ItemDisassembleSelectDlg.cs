@@ -33,14 +33,14 @@ public class ItemDisassembleSelectDlg : UIForm
         // The template row gets the row component and is then hidden. The grid starts with an
         // empty list and is filled later.
         _gridItemSelect = GetControl<InfinityGrid>(Components.Grid_ItemSelect);
-        GameObject go = _gridItemSelect._serializeInfo.item;
-        go.AddComponent<GridItem_DisassembleItemSelect>();
-        go.SetActive(false);
+        GameObject templateRow = _gridItemSelect._serializeInfo.item;
+        templateRow.AddComponent<GridItem_DisassembleItemSelect>();
+        templateRow.SetActive(false);
 
 
         List<object> test = new List<object>();
     
-        _gridItemSelect.Init(test, go, new Type[0]);
+        _gridItemSelect.Init(test, templateRow, new Type[0]);
     }
 
     //-------------------------------------------------------------------
