@@ -309,14 +309,14 @@ public class Mail_BattleDetailDlg : UIForm
         // Items are parented to the grid and get their component added at runtime, so the prefab
         // needs no GridItem script. Only callers passing enable = true create visible items; here
         // that is the title and the main button.
-        GameObject go = GameObject.Instantiate(prefab, uiGrid.transform);
-        T grid = go.AddComponent<T>();
+        GameObject itemObject = GameObject.Instantiate(prefab, uiGrid.transform);
+        T grid = itemObject.AddComponent<T>();
         grid.gameObject.SetActive(enable);
         grid.SetData(data);
         // A negative index keeps the item last among its siblings.
         if (index >= 0)
         {
-            go.transform.SetSiblingIndex(index);
+            itemObject.transform.SetSiblingIndex(index);
         }
         return grid;
     }
