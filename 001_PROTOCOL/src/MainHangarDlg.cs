@@ -402,11 +402,11 @@ public class MainHangarDlg : UIForm
 
 	private void MoveToBunker()
 	{
-		UnderBunkerDlg uIForm = UIFormManager.Instance.GetUIForm<UnderBunkerDlg>("UnderBunkerDlg");
-		if (uIForm != null)
+		UnderBunkerDlg bunkerDlg = UIFormManager.Instance.GetUIForm<UnderBunkerDlg>("UnderBunkerDlg");
+		if (bunkerDlg != null)
 		{
-			uIForm.Open();
-			uIForm.SetTabButton(UnderBunkerDlg.eTab_TYPE.eTAB_SQUADRON);
+			bunkerDlg.Open();
+			bunkerDlg.SetTabButton(UnderBunkerDlg.eTab_TYPE.eTAB_SQUADRON);
 		}
 	}
 
