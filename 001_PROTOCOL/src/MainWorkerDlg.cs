@@ -225,14 +225,14 @@ public class MainWorkerDlg : UIForm
 				// info was found.
 				int value = Datas.ItemInfo.Find(item.kind).Value4;
 				string buildChargeText = GetBuildChargeText(value);
-				string text = string.Format(NTextManager.Instance.GetText("BUILD_CHARGE_WORKER"), buildChargeText);
-				MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-				uIForm.Set(NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_TITLE"), text, NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_BUTTON_HIRE"), delegate
+				string chargeMessage = string.Format(NTextManager.Instance.GetText("BUILD_CHARGE_WORKER"), buildChargeText);
+				MessageBoxDlg chargeBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+				chargeBox.Set(NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_TITLE"), chargeMessage, NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_BUTTON_HIRE"), delegate
 				{
 					Func<object> bodyFun2 = () => PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, PROTOCOL.FLATBUFFERS.USE_ITEM.CreateUSE_ITEM(FlatBuffers.NFlatBufferBuilder.FBB, item.kind, 1, item.num), 0, 0L);
 					FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, bodyFun2, false);
 				});
-				uIForm.Open();
+				chargeBox.Open();
 			}
 			else
 			{
@@ -241,13 +241,13 @@ public class MainWorkerDlg : UIForm
 				int constructionQueueTime = Datas.ConstInfo.ConstructionQueueTime;
 				int constructionQueueGold = Datas.ConstInfo.ConstructionQueueGold;
 				string buildChargeText2 = GetBuildChargeText(constructionQueueTime);
-				string text2 = string.Format(NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_CONFIRM_HIRE_BUY"), buildChargeText2);
-				MessageBoxDlg uIForm2 = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-				uIForm2.SetPurchase(NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_TITLE"), text2, constructionQueueGold, DEFINE.GameDefine.eRESOURCE_TYPE.POINT_GC, NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_BUTTON_HIRE_BUY"), delegate
+				string purchaseMessage = string.Format(NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_CONFIRM_HIRE_BUY"), buildChargeText2);
+				MessageBoxDlg purchaseBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+				purchaseBox.SetPurchase(NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_TITLE"), purchaseMessage, constructionQueueGold, DEFINE.GameDefine.eRESOURCE_TYPE.POINT_GC, NTextManager.Instance.GetText("UI_MYCITY_CONSTRUCT_QUEUE_BUTTON_HIRE_BUY"), delegate
 				{
 					NrTSingleton<Territory>.Instance.HireWorkSlot(constructionQueueTime, constructionQueueGold);
 				});
-				uIForm2.Open();
+				purchaseBox.Open();
 			}
 		}
 	}
@@ -404,16 +404,16 @@ public class MainWorkerDlg : UIForm
 
 	public static MainWorkerDlg GetMainWorkerDlg()
 	{
-		MainWorkerDlg uIForm = UIFormManager.Instance.FindUIForm<MainWorkerDlg>("MainWorkerDlg");
-		if (null == uIForm)
+		MainWorkerDlg workerDlg = UIFormManager.Instance.FindUIForm<MainWorkerDlg>("MainWorkerDlg");
+		if (null == workerDlg)
 		{
-			uIForm = UIFormManager.Instance.OpenUIForm<MainWorkerDlg>("MainWorkerDlg", "UI Root", true);
+			workerDlg = UIFormManager.Instance.OpenUIForm<MainWorkerDlg>("MainWorkerDlg", "UI Root", true);
 		}
-		else if (uIForm.IsWorkControllerNull())
+		else if (workerDlg.IsWorkControllerNull())
 		{
-			uIForm.Open();
+			workerDlg.Open();
 		}
-		return uIForm;
+		return workerDlg;
 	}
 
 	public void Worker1ButtonClick()
@@ -440,18 +440,18 @@ public class MainWorkerDlg : UIForm
 	public void StolenButtonClick()
 	{
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click");
-		EquipmentLootDlg uIForm = UIFormManager.Instance.GetUIForm<EquipmentLootDlg>("EquipmentLootDlg", "UI Root");
-		if (uIForm != null)
+		EquipmentLootDlg lootDlg = UIFormManager.Instance.GetUIForm<EquipmentLootDlg>("EquipmentLootDlg", "UI Root");
+		if (lootDlg != null)
 		{
-			uIForm.InitList();
+			lootDlg.InitList();
 			foreach (PROTOCOL.COMMON.PLUNDER_EQUIP_INFO value in NrTSingleton<Territory>.Instance.WorkPlunderEquipDic.Values)
 			{
 				if (NrTSingleton<User>.Instance.UID == value.VALUE1)
 				{
-					uIForm.AddItem(value);
+					lootDlg.AddItem(value);
 				}
 			}
-			uIForm.Open();
+			lootDlg.Open();
 		}
 	}
 
@@ -460,26 +460,26 @@ public class MainWorkerDlg : UIForm
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click");
 	}
 
-	private void ShowAndHide(GameObject obj, float duration)
+	private void ShowAndHide(GameObject fadeObject, float duration)
 	{
-		if (null == obj)
+		if (null == fadeObject)
 		{
 			return;
 		}
-		TweenAlpha component = obj.GetComponent<TweenAlpha>();
-		if (null != component)
+		TweenAlpha alphaTween = fadeObject.GetComponent<TweenAlpha>();
+		if (null != alphaTween)
 		{
 			// Resets alpha to full so a repeat show does not start from the faded-out value.
-			component.value = 1f;
+			alphaTween.value = 1f;
 		}
-		obj.SetActive(value: true);
-		StartCoroutine(CoTweenAlpha(obj, 1f, duration));
+		fadeObject.SetActive(value: true);
+		StartCoroutine(CoTweenAlpha(fadeObject, 1f, duration));
 	}
 
-	private IEnumerator CoTweenAlpha(GameObject obj, float waitingTime, float duration)
+	private IEnumerator CoTweenAlpha(GameObject fadeObject, float waitingTime, float duration)
 	{
 		yield return YieldInstructionCache.WaitForSeconds(waitingTime);
-		TweenAlpha alpha = TweenAlpha.Begin(obj, duration, 0f, 0f);
+		TweenAlpha alpha = TweenAlpha.Begin(fadeObject, duration, 0f, 0f);
 		EventDelegate.Callback onFinished = delegate
 		{
 			_button2Lock = false;
