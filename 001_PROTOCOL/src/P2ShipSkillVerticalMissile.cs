@@ -167,8 +167,8 @@ public class P2ShipSkillVerticalMissile : MonoBehaviour
 
         if (hitEffect != null)
         {
-            GameObject go = UnityEngine.GameObject.Instantiate(hitEffect, myTransform.position, myTransform.rotation) as GameObject;
-            go.SetActive(true);
+            GameObject hitObject = UnityEngine.GameObject.Instantiate(hitEffect, myTransform.position, myTransform.rotation) as GameObject;
+            hitObject.SetActive(true);
         }
 
         MissileEndAction();
