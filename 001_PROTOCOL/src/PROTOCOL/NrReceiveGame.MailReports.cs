@@ -275,7 +275,7 @@ namespace PROTOCOL
                 if (0 == pacekt.ContentsLength)
                     return;
 
-                var list = new List<COMMON.MAIL_HUNTING_INFO>();
+                var huntingMails = new List<COMMON.MAIL_HUNTING_INFO>();
                 for (int i = 0; i < pacekt.ContentsLength; ++i)
                 {
                     FLATBUFFERS.MAILCONTENTS_HUNTING mailFlatInfo = pacekt.GetContents(i);
@@ -304,12 +304,12 @@ namespace PROTOCOL
                     mailInfo.ShipDurability = mailFlatInfo.ShipDurability;
                     mailInfo.AccumulateDamage = mailFlatInfo.AccumulateDamage;
 
-                    list.Add(mailInfo);
+                    huntingMails.Add(mailInfo);
                 }
 
                 // The whole list goes to the mail box at once. The report indicator is then
                 // rechecked only while the bottom dialog is visible.
-                NrTSingleton<User>.Instance.mailBox.AckHuntingList(list);
+                NrTSingleton<User>.Instance.mailBox.AckHuntingList(huntingMails);
 
                 MainBottomDlg dlg = UIFormManager.Instance.FindUIForm<MainBottomDlg>("MainBottomDlg");
                 if (null != dlg && dlg.Visible == true)
@@ -396,7 +396,7 @@ namespace PROTOCOL
                 if (0 == pacekt.ContentsLength)
                     return;
 
-                var list = new List<COMMON.MAIL_PICKING_INFO>();
+                var pickingMails = new List<COMMON.MAIL_PICKING_INFO>();
                 for (int i = 0; i < pacekt.ContentsLength; ++i)
                 {
                     FLATBUFFERS.MAILCONTENTS_PICKING mailFlatInfo = pacekt.GetContents(i);
@@ -415,11 +415,11 @@ namespace PROTOCOL
 
                     PublicMethod.ParseAppedings(mailFlatInfo.GetAppendingsBytes().BytesString(), mailInfo.Appendings);
 
-                    list.Add(mailInfo);
+                    pickingMails.Add(mailInfo);
 
                 }
 
-                NrTSingleton<User>.Instance.mailBox.AckPickingList(list);
+                NrTSingleton<User>.Instance.mailBox.AckPickingList(pickingMails);
 
                 MainBottomDlg dlg = UIFormManager.Instance.FindUIForm<MainBottomDlg>("MainBottomDlg");
                 if (null != dlg && dlg.Visible == true)
