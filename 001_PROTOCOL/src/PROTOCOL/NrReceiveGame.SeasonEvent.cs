@@ -246,10 +246,10 @@ namespace PROTOCOL
 			// The new name is applied locally before the message is shown, so the popup and ship
 			// data agree.
 			NrTSingleton<User>.Instance.ChangeShipName(rootAsGS_SHIP_NAME_CHANGE_ACK.ShipID, empty);
-			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			dictionary.Add("game", "gw");
+			Dictionary<string, string> eventValues = new Dictionary<string, string>();
+			eventValues.Add("game", "gw");
 			// An AppsFlyer event is sent on every rename reply that reaches this point.
-			AppsFlyer.trackRichEvent("Username_Registration", dictionary);
+			AppsFlyer.trackRichEvent("Username_Registration", eventValues);
 			PublicUIMethod.SetPopUpAlarmMsg(string.Format(NTextManager.Instance.GetText("UI_SHIP_CHANGE_NAME_MESSAGE_COMPLETE"), empty));
 		}
 
