@@ -67,15 +67,15 @@ namespace PROTOCOL
                 PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_LIST_GET_ACK gS_GUILD_NOTICE_BOARD_LIST_GET_ACK = PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_LIST_GET_ACK.GetRootAsGS_GUILD_NOTICE_BOARD_LIST_GET_ACK(byteBuffer, packetPool.NewPacket());
                 // The list is stored before the dialog reads it in SetGuildNoticeList.
                 NrTSingleton<GuildManager>.Instance.GetGuild().AddGuildNoticeBoardList(gS_GUILD_NOTICE_BOARD_LIST_GET_ACK);
-                GuildNoticeDlg_new uiForm = UIFormManager.Instance.GetUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new", "UI Root");
-                if (uiForm != null)
+                GuildNoticeDlg_new noticeDlg = UIFormManager.Instance.GetUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new", "UI Root");
+                if (noticeDlg != null)
                 {
                     // A list reply opens the board if it is hidden, then fills it.
-                    if (!uiForm.Visible)
+                    if (!noticeDlg.Visible)
                     {
-                        uiForm.Open();
+                        noticeDlg.Open();
                     }
-                    uiForm.SetGuildNoticeList();
+                    noticeDlg.SetGuildNoticeList();
                 }
             }
             finally
@@ -103,10 +103,10 @@ namespace PROTOCOL
                     NrTSingleton<GuildManager>.Instance.GetGuild().DeleteNoticeBoard(gS_GUILD_NOTICE_BOARD_DEL_ACK.NoticeID);
                     if (null != UIFormManager.Instance.FindUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new"))
                     {
-                        GuildNoticeDlg_new uiForm = UIFormManager.Instance.GetUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new", "UI Root");
-                        if (uiForm != null)
+                        GuildNoticeDlg_new noticeDlg = UIFormManager.Instance.GetUIForm<GuildNoticeDlg_new>("GuildNoticeDlg_new", "UI Root");
+                        if (noticeDlg != null)
                         {
-                            uiForm.DeleteNotice(indexOfGuildNotice);
+                            noticeDlg.DeleteNotice(indexOfGuildNotice);
                         }
                     }
                     if (null != UIFormManager.Instance.FindUIForm<GuildMenuDlg_new>("GuildMenuDlg_new"))
@@ -142,9 +142,9 @@ namespace PROTOCOL
                 PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_SET_ACK gS_GUILD_NOTICE_BOARD_SET_ACK = PROTOCOL.FLATBUFFERS.GS_GUILD_NOTICE_BOARD_SET_ACK.GetRootAsGS_GUILD_NOTICE_BOARD_SET_ACK(byteBuffer, packetPool.NewPacket());
                 if (gS_GUILD_NOTICE_BOARD_SET_ACK.Result == 0)
                 {
-                    PopUpAlarmDlg uiForm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-                    uiForm.Set(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_NOTICE_MESSAGE_REGISTER"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
-                    uiForm.Open();
+                    PopUpAlarmDlg alarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+                    alarmDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_NOTICE_MESSAGE_REGISTER"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                    alarmDlg.Open();
                     // The notice must be stored before the guild menu count and the board list
                     // below read guild data.
                     NrTSingleton<GuildManager>.Instance.GetGuild().AddNoticeBoard(gS_GUILD_NOTICE_BOARD_SET_ACK.GuildNotice, true);
@@ -193,9 +193,9 @@ namespace PROTOCOL
                 }
                 else
                 {
-                    GuildMenuDlg_new uiForm = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
+                    GuildMenuDlg_new menuDlg = UIFormManager.Instance.GetUIForm<GuildMenuDlg_new>("GuildMenuDlg_new", "UI Root");
                     // The log dialog is opened or filled only while the guild menu is visible.
-                    if (uiForm != null && uiForm.Visible)
+                    if (menuDlg != null && menuDlg.Visible)
                     {
                         GuildLogDlg guildLogDlg = UIFormManager.Instance.GetUIForm<GuildLogDlg>("GuildLogDlg", "UI Root");
                         if (guildLogDlg != null)
@@ -237,10 +237,10 @@ namespace PROTOCOL
                 {
                     if (null != UIFormManager.Instance.FindUIForm<GuildInvitationDlg>("GuildInvitationDlg"))
                     {
-                        GuildInvitationDlg uiForm = UIFormManager.Instance.GetUIForm<GuildInvitationDlg>("GuildInvitationDlg", "UI Root");
-                        if (uiForm != null && uiForm.Visible)
+                        GuildInvitationDlg invitationDlg = UIFormManager.Instance.GetUIForm<GuildInvitationDlg>("GuildInvitationDlg", "UI Root");
+                        if (invitationDlg != null && invitationDlg.Visible)
                         {
-                            uiForm.SetInvitedUser(gS_GUILD_INVITE_ACK.TUserID);
+                            invitationDlg.SetInvitedUser(gS_GUILD_INVITE_ACK.TUserID);
                         }
                     }
                     PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
@@ -333,10 +333,10 @@ namespace PROTOCOL
                 NrTSingleton<Inventory>.Instance.AddNewEquipKind(newEquipKinds);
                 NrTSingleton<Inventory>.Instance.AddNewItemKind(newItemKinds);
                 NrTSingleton<Inventory>.Instance.AddNewMaterialKind(newMaterialKinds);
-                MainBottomDlg uiForm = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
+                MainBottomDlg bottomDlg = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
                 // The badge count is read from the inventory after the marks are added, so it
                 // covers all marks, not just this reply's.
-                uiForm.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
+                bottomDlg.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
                 MainItemDlg mainItemDlg = UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg");
                 // Only a visible item dialog is refreshed. This handler also updates the marks,
                 // while the list and delete handlers only update the count.
@@ -401,8 +401,8 @@ namespace PROTOCOL
                 NrTSingleton<Inventory>.Instance.SetNewEquipKinds(newEquipKinds);
                 NrTSingleton<Inventory>.Instance.SetNewItemKinds(newItemKinds);
                 NrTSingleton<Inventory>.Instance.SetNewMaterialKinds(newMaterialKinds);
-                MainBottomDlg uiForm = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
-                uiForm.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
+                MainBottomDlg bottomDlg = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
+                bottomDlg.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
                 if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                 {
                     MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
@@ -455,8 +455,8 @@ namespace PROTOCOL
                         }
                     }
                 }
-                MainBottomDlg uiForm = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
-                uiForm.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
+                MainBottomDlg bottomDlg = UIFormManager.Instance.GetUIForm<MainBottomDlg>("MainBottomDlg", "UI Root");
+                bottomDlg.UpdateNewItemCount(NrTSingleton<Inventory>.Instance.NewItemCount());
                 if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                 {
                     MainItemDlg mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg", "UI Root");
@@ -481,12 +481,12 @@ namespace PROTOCOL
                 NrTSingleton<User>.Instance.HonorPoint = gS_GM_HONORPOINT_SET_ACK.HonorCur;
                 if (null != UIFormManager.Instance.FindUIForm<GuildResearchDlg>("GuildResearchDlg"))
                 {
-                    GuildResearchDlg uiForm = UIFormManager.Instance.GetUIForm<GuildResearchDlg>("GuildResearchDlg", "UI Root");
+                    GuildResearchDlg researchDlg = UIFormManager.Instance.GetUIForm<GuildResearchDlg>("GuildResearchDlg", "UI Root");
                     // Testing the form as a bool follows Unity's object check, which is false for
                     // a destroyed object as well as for null.
-                    if (uiForm && uiForm.Visible)
+                    if (researchDlg && researchDlg.Visible)
                     {
-                        uiForm.UIUpdate();
+                        researchDlg.UIUpdate();
                     }
                 }
             }
@@ -523,10 +523,10 @@ namespace PROTOCOL
                     }
                     if (null != UIFormManager.Instance.FindUIForm<LordTreeDlg>("LordTreeDlg"))
                     {
-                        LordTreeDlg uiForm = UIFormManager.Instance.GetUIForm<LordTreeDlg>("LordTreeDlg", "UI Root");
-                        if (uiForm && uiForm.Visible)
+                        LordTreeDlg treeDlg = UIFormManager.Instance.GetUIForm<LordTreeDlg>("LordTreeDlg", "UI Root");
+                        if (treeDlg && treeDlg.Visible)
                         {
-                            uiForm.GoldInitTree();
+                            treeDlg.GoldInitTree();
                         }
                     }
                     if (null != UIFormManager.Instance.FindUIForm<MainTopDlg>("MainTopDlg"))
@@ -583,11 +583,11 @@ namespace PROTOCOL
                 PROTOCOL.FLATBUFFERS.GS_GM_ROYALSOCIETY_SKILL_INIT_ACK gS_GM_ROYALSOCIETY_SKILL_INIT_ACK = PROTOCOL.FLATBUFFERS.GS_GM_ROYALSOCIETY_SKILL_INIT_ACK.GetRootAsGS_GM_ROYALSOCIETY_SKILL_INIT_ACK(bytebuff);
                 if (gS_GM_ROYALSOCIETY_SKILL_INIT_ACK.Result == 0)
                 {
-                    PopUpAlarmDlg uiForm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+                    PopUpAlarmDlg alarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
                     // With an empty argument array the text comes back as is. A "{n}" placeholder
                     // in it would make string.Format throw FormatException.
                     string msg = string.Format(ValtaNix.NTextManager.Instance.GetText("PUSH_MESSAGE_RESEARCH_COMPLETE"), new object[0]);
-                    uiForm.Add(msg, "Round_Alarm", "Atlas_Common", false);
+                    alarmDlg.Add(msg, "Round_Alarm", "Atlas_Common", false);
                     // The tree is cleared before the dialogs below refresh, so they show the reset
                     // state.
                     NrTSingleton<User>.Instance._rsSkillTree.Clear();
