@@ -185,15 +185,15 @@ public class QuestGuideStep_TreeNodeClick : TutorialStep
 		
 		_infinityGrid = dlg.GetInfinityGrid();
 		
-		GameObject obj = null;
-		// Also true for subclasses; any other dialog type leaves obj null and ends the guide.
+		GameObject nodeObject = null;
+		// Also true for subclasses; any other dialog type leaves nodeObject null and ends the guide.
 		if(typeof(MainRoyalTreeDlg).IsAssignableFrom(dlg.GetType()))
 		{
-			obj = ((MainRoyalTreeDlg) dlg).GetItem(_nodeKind);
+			nodeObject = ((MainRoyalTreeDlg) dlg).GetItem(_nodeKind);
 		}
-		if (obj != null)
+		if (nodeObject != null)
 		{
-			NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(obj);
+			NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(nodeObject);
 		}
 		else
 		{
