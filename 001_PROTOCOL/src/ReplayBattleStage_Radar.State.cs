@@ -345,11 +345,11 @@ public partial class ReplayBattleStage_Radar : CoState
 				if (ship == null || dicShips.ContainsKey(ship.GetUID()))
 					continue;
 				int shipClass = user.m_DestroyerList.Contains(ship) ? 0 : (user.m_FrigateList.Contains(ship) ? 1 : 2);
-				GameObject obj = InstantiateReplayObject(shipPaths[shipClass]);
-				if (obj == null)
+				GameObject shipObject = InstantiateReplayObject(shipPaths[shipClass]);
+				if (shipObject == null)
 					continue;
-				obj.AddComponent<BattleShip>().Init(true, ship, ship.GetUID(), ship.GetKind(), isAttacker);
-				dicShips.Add(ship.GetUID(), obj);
+				shipObject.AddComponent<BattleShip>().Init(true, ship, ship.GetUID(), ship.GetKind(), isAttacker);
+				dicShips.Add(ship.GetUID(), shipObject);
 			}
 
 			for (int i = 0; i < user.m_AircraftList.Count; ++i)
@@ -357,11 +357,11 @@ public partial class ReplayBattleStage_Radar : CoState
 				CombatAircraft aircraft = user.m_AircraftList[i];
 				if (aircraft == null || dicAircrafts.ContainsKey(aircraft.GetUID()))
 					continue;
-				GameObject obj = InstantiateReplayObject(isAttacker ? m_AtkAircraftPath : m_DefAircraftPath);
-				if (obj == null)
+				GameObject aircraftObject = InstantiateReplayObject(isAttacker ? m_AtkAircraftPath : m_DefAircraftPath);
+				if (aircraftObject == null)
 					continue;
-				obj.AddComponent<BattleAircraft>().Init(true, aircraft, aircraft.GetUID(), aircraft.GetKind(), isAttacker);
-				dicAircrafts.Add(aircraft.GetUID(), obj);
+				aircraftObject.AddComponent<BattleAircraft>().Init(true, aircraft, aircraft.GetUID(), aircraft.GetKind(), isAttacker);
+				dicAircrafts.Add(aircraft.GetUID(), aircraftObject);
 			}
 			yield return null;
 		}
@@ -372,10 +372,10 @@ public partial class ReplayBattleStage_Radar : CoState
 		GameObject prefab = Resources.Load<GameObject>(path);
 		if (prefab == null)
 			return null;
-		GameObject obj = GameObject.Instantiate(prefab) as GameObject;
-		obj.transform.SetParent(ReplayMapMono.Instance.transform, false);
-		obj.SetActive(false);
-		return obj;
+		GameObject replayObject = GameObject.Instantiate(prefab) as GameObject;
+		replayObject.transform.SetParent(ReplayMapMono.Instance.transform, false);
+		replayObject.SetActive(false);
+		return replayObject;
 	}
 
 	/// <summary>
