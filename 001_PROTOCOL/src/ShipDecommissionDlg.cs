@@ -62,8 +62,8 @@ internal class ShipDecommissionDlg : UIForm
 
 	private void InitGrid()
 	{
-		List<object> list = new List<object>();
-		list.Clear();
+		List<object> rows = new List<object>();
+		rows.Clear();
 		for (int i = 0; i < Datas.ShipInfo.Length; i++)
 		{
 			Datas.ShipInfoData shipInfoData = Datas.ShipInfo.Get(i);
@@ -71,10 +71,10 @@ internal class ShipDecommissionDlg : UIForm
 			{
 				ShipDecommissionManager.DecommissionInfo decommissionInfo =
 					NrTSingleton<User>.Instance.ShipDecommissionManager.GetDecommissionInfo(shipInfoData.Kind);
-				list.Add(new GridItem_ShipDecommissionInfo(shipInfoData, decommissionInfo));
+				rows.Add(new GridItem_ShipDecommissionInfo(shipInfoData, decommissionInfo));
 			}
 		}
-		_shipDecommissionGrid.InsertRange(0, list);
+		_shipDecommissionGrid.InsertRange(0, rows);
 		_shipDecommissionGrid.JumpOnTarget(0);
 		UIPanel uIPanel = GetGameObject(Components.ScrollView_Shiplist).gameObject.GetComponent<UIPanel>();
 		uIPanel.Update();
