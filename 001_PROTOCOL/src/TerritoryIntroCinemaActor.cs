@@ -47,8 +47,8 @@ public class TerritoryIntroCinemaActor : MonoBehaviour
     public static void Run()
     {
         UIFormManager.Instance.HideShowingDlg(false);
-        GameObject obj = Instantiate(Assets.Bundles.Load<GameObject>("Assets/Bundles/Background/Territory/Territory_Ground/Prefabs/TerritoryCameraIntroRoot.prefab"));
-        TerritoryIntroCinemaActor actor = obj.GetComponent<TerritoryIntroCinemaActor>();
+        GameObject introRoot = Instantiate(Assets.Bundles.Load<GameObject>("Assets/Bundles/Background/Territory/Territory_Ground/Prefabs/TerritoryCameraIntroRoot.prefab"));
+        TerritoryIntroCinemaActor actor = introRoot.GetComponent<TerritoryIntroCinemaActor>();
         actor.EndCallback = () =>
         {
             UIFormManager.Instance.ShowHidingDlg(false);
