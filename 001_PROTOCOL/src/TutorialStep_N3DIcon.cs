@@ -76,27 +76,27 @@ public class TutorialStep_N3DIcon : TutorialStep
     
     void GuideObject()
     {        
-        GameObject go = _wiDlg.GetGameObject("Button_Confirm_2");
+        GameObject confirmButton = _wiDlg.GetGameObject("Button_Confirm_2");
 
         // Without the button, the guide is cleared by force rather than left waiting for a click
         // that cannot happen.
-        if ( go == null )
+        if ( confirmButton == null )
         {
             NrTSingleton<TutorialManager>.Instance.ClearCurrentGuideByForce();
             return;
         }
 
-        AttachEffect(go);          
+        AttachEffect(confirmButton);          
     }
 
-    void AttachEffect(GameObject go)
+    void AttachEffect(GameObject guideTarget)
     {        
-        NrTSingleton<TutorialManager>.Instance.SpotGuide(go, SpotGuide.FOLLOW_TYPE.TRACKING, true, null);
+        NrTSingleton<TutorialManager>.Instance.SpotGuide(guideTarget, SpotGuide.FOLLOW_TYPE.TRACKING, true, null);
 
         // Keeps a single arrow instance even if GuideObject runs again.
         if (_effect == null)
         {
-            _effect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.PREFAB_IGUI_TUTORIAL_ARROW, go, Vector3.zero, null, null);
+            _effect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.PREFAB_IGUI_TUTORIAL_ARROW, guideTarget, Vector3.zero, null, null);
             // The arrow is drawn on layer "C4" while shown. DetachEffect sets it back to "NGUI_2D"
             // before returning it to the pool.
             _effect.transform.SetLayersRecursively("C4");
