@@ -796,11 +796,11 @@ public class ShipColorDlg : UIForm
             // The second argument is 0 here and 1 in OnClick_GuildColorSave. That value is the
             // only difference between painting this ship and saving the guild scheme. Every
             // painting field is narrowed to a byte.
-            var obj = GS_SHIP_SAILCOLOR_SET_REQ.CreateGS_SHIP_SAILCOLOR_SET_REQ(NFlatBufferBuilder.FBB, curSailPaintingInfo.i64ShipID, 0,
+            var request = GS_SHIP_SAILCOLOR_SET_REQ.CreateGS_SHIP_SAILCOLOR_SET_REQ(NFlatBufferBuilder.FBB, curSailPaintingInfo.i64ShipID, 0,
                           SHIP_SAIL_PAINTING_INFO.CreateSHIP_SAIL_PAINTING_INFO(NFlatBufferBuilder.FBB, curSailPaintingInfo.i64ShipID,
                           (byte)curSailPaintingInfo.mShipType, (byte)curSailPaintingInfo.mShipPattern, (byte)curSailPaintingInfo.mShipColor, (byte)curSailPaintingInfo.shipScale)
                       );
-            return obj;
+            return request;
         }, false);
     }
 
@@ -823,11 +823,11 @@ public class ShipColorDlg : UIForm
         {
             // Sent with the user's UID rather than a ship ID. The current ship ID is still carried
             // inside the painting info.
-            var obj = GS_SHIP_SAILCOLOR_ALL_SET_REQ.CreateGS_SHIP_SAILCOLOR_ALL_SET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID,
+            var request = GS_SHIP_SAILCOLOR_ALL_SET_REQ.CreateGS_SHIP_SAILCOLOR_ALL_SET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID,
                   SHIP_SAIL_PAINTING_INFO.CreateSHIP_SAIL_PAINTING_INFO(NFlatBufferBuilder.FBB, curSailPaintingInfo.i64ShipID,
                   (byte)curSailPaintingInfo.mShipType, (byte)curSailPaintingInfo.mShipPattern, (byte)curSailPaintingInfo.mShipColor, (byte)curSailPaintingInfo.shipScale)
                   );
-            return obj;
+            return request;
         },false);
     }
 
@@ -912,9 +912,9 @@ public class ShipColorDlg : UIForm
 
         NFlatBufferBuilder.SendBytes<GS_GUILD_SAILCOLOR_GET_REQ>(ePACKET_ID.GS_GUILD_SAILCOLOR_GET_REQ, ePACKET_ID.GS_GUILD_SAILCOLOR_GET_ACK, () =>
         {
-            var obj = GS_GUILD_SAILCOLOR_GET_REQ.CreateGS_GUILD_SAILCOLOR_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID
+            var request = GS_GUILD_SAILCOLOR_GET_REQ.CreateGS_GUILD_SAILCOLOR_GET_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID
                   , NrTSingleton<User>.Instance.GUILDID);
-            return obj;
+            return request;
         }, true);
     }
 
@@ -936,11 +936,11 @@ public class ShipColorDlg : UIForm
 
         NFlatBufferBuilder.SendBytes<GS_SHIP_SAILCOLOR_SET_REQ>(ePACKET_ID.GS_SHIP_SAILCOLOR_SET_REQ, ePACKET_ID.GS_SHIP_SAILCOLOR_SET_ACK, () =>
         {
-            var obj = GS_SHIP_SAILCOLOR_SET_REQ.CreateGS_SHIP_SAILCOLOR_SET_REQ(NFlatBufferBuilder.FBB, curSailPaintingInfo.i64ShipID, 1,
+            var request = GS_SHIP_SAILCOLOR_SET_REQ.CreateGS_SHIP_SAILCOLOR_SET_REQ(NFlatBufferBuilder.FBB, curSailPaintingInfo.i64ShipID, 1,
                         SHIP_SAIL_PAINTING_INFO.CreateSHIP_SAIL_PAINTING_INFO(NFlatBufferBuilder.FBB, curSailPaintingInfo.i64ShipID,
                             (byte)curSailPaintingInfo.mShipType, (byte)curSailPaintingInfo.mShipPattern, (byte)curSailPaintingInfo.mShipColor, (byte)curSailPaintingInfo.shipScale)
                         );
-            return obj;
+            return request;
         }, false);
     }
 
