@@ -493,9 +493,9 @@ public class Shipacceleration : UIForm
 		checkInvenItemNum = NrTSingleton<Inventory>.Instance.GetItemKindNum (itemKind);
 
 		if (itemCount > checkInvenItemNum) {
-			PopUpAlarmDlg uiForm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg> ("PopUpAlarmDlg", "UI Root", true);
-			if (uiForm != null) {
-				uiForm.Set (ValtaNix.NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_SELECTED_ITEM"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg> ("PopUpAlarmDlg", "UI Root", true);
+			if (alarmDlg != null) {
+				alarmDlg.Set (ValtaNix.NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_SELECTED_ITEM"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			}
 			PublicSoundMethod.PlayClickCommon (AudioManager.ePlayType.FORCE);
 			return;
@@ -566,9 +566,9 @@ public class Shipacceleration : UIForm
 		}
 
 		if (itemCount > checkInvenItemNum) {
-			PopUpAlarmDlg uiForm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg> ("PopUpAlarmDlg", "UI Root", true);
-			if (uiForm != null) {
-				uiForm.Set (ValtaNix.NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_SELECTED_ITEM"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg> ("PopUpAlarmDlg", "UI Root", true);
+			if (alarmDlg != null) {
+				alarmDlg.Set (ValtaNix.NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_SELECTED_ITEM"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			}
 			PublicSoundMethod.PlayClickCommon (AudioManager.ePlayType.FORCE);
 			return;
