@@ -500,34 +500,34 @@ public partial class TerritoryUnit_GuildMember : TerritoryUnit
 	/// A characterKind of 0 means no character, so nothing is played. Gender 1 uses the male lines,
 	/// 2 the female lines, and any other value plays nothing.
 	/// </summary>
-	public void PlayLordSound(int characterKind, GameObject obj)
+	public void PlayLordSound(int characterKind, GameObject speaker)
 	{
 		if (characterKind == 0)
 			return;
 		
-		if (obj == null)
+		if (speaker == null)
 			return;
 		
 		var data = Datas.LordCharacterInfo.Find(characterKind);
 		if (data == null)
 			return;
 		
-		List<string> list = null;
+		List<string> voiceLines = null;
 		if (data.Gender == 1)
 		{
-			list = maleSoundList;
+			voiceLines = maleSoundList;
 		}
 		else if (data.Gender == 2)
 		{
-			list = femaleSoundList;
+			voiceLines = femaleSoundList;
 		}
 
 		string soundName = string.Empty;
-		if (list != null && list.Count > 0)
+		if (voiceLines != null && voiceLines.Count > 0)
 		{
-			soundName = list[lordSoundIndex++];
+			soundName = voiceLines[lordSoundIndex++];
 		
-			if (lordSoundIndex >= list.Count)
+			if (lordSoundIndex >= voiceLines.Count)
 			{
 				lordSoundIndex = 0;
 			}		
