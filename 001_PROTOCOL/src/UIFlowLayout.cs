@@ -44,10 +44,10 @@ public class UIFlowLayout : MonoBehaviour
         bool isChanged = false;
         if (this.childs != null)
         {
-            UIFlowLayout.Data[] array = this.childs;
-            for (int i = 0; i < array.Length; i++)
+            UIFlowLayout.Data[] children = this.childs;
+            for (int i = 0; i < children.Length; i++)
             {
-                UIFlowLayout.Data data = array[i];
+                UIFlowLayout.Data data = children[i];
                 if (data != null && !(data.obj == null))
                 {
                     // This checks activeSelf, not activeInHierarchy, so hiding an ancestor does
@@ -69,10 +69,10 @@ public class UIFlowLayout : MonoBehaviour
     private void SetChildsPosition()
     {
         Vector2 zero = Vector2.zero;
-        UIFlowLayout.Data[] array = this.childs;
-        for (int i = 0; i < array.Length; i++)
+        UIFlowLayout.Data[] children = this.childs;
+        for (int i = 0; i < children.Length; i++)
         {
-            UIFlowLayout.Data data = array[i];
+            UIFlowLayout.Data data = children[i];
             if (data != null)
             {
                 if (!(data.obj == null))
