@@ -172,10 +172,10 @@ public static class UIPanelCache
 			return cachePanels[name];
 
 
-		GameObject obj = UIFormManager.Instance.__uiForm_Load_Instantiate(name, UIRoot);
-        if (obj == null) { return null; }
+		GameObject panelObject = UIFormManager.Instance.__uiForm_Load_Instantiate(name, UIRoot);
+        if (panelObject == null) { return null; }
 
-       UIPanel panel = obj.GetComponent<UIPanel>();
+       UIPanel panel = panelObject.GetComponent<UIPanel>();
 	   if (panel != null)
 			cachePanels.Add(name, panel);
 
@@ -192,9 +192,9 @@ public static class UIPanelCache
 	현재 캐싱기능이 없이 매번 Find() 를 하기 때문에
 	반드시 초기화에서만 호출하고 나중에는 사용하지 않아야 합니다.
 	 */
-	public static UIPanel GetPanel(GameObject obj, string name)
+	public static UIPanel GetPanel(GameObject rootObject, string name)
 	{
-		Transform child = NkUtil.GetChild<Transform>( obj.transform, name);
+		Transform child = NkUtil.GetChild<Transform>( rootObject.transform, name);
         if (child == null) { return null; }
 
         UIPanel panel = child.gameObject.GetComponent<UIPanel>();
@@ -218,14 +218,14 @@ public static class UIPanelCache
 		return child;
 	}
 
-	public static Transform GetChild(GameObject obj, string name)
+	public static Transform GetChild(GameObject rootObject, string name)
 	{
-		if (obj.name.Equals(name))
+		if (rootObject.name.Equals(name))
 		{
-			return obj.transform;
+			return rootObject.transform;
 		}
 
-		Transform child = obj.transform.Find(name);
+		Transform child = rootObject.transform.Find(name);
 		return child;
 	}
 
