@@ -14,8 +14,8 @@ namespace Datas
 
         public static void Load()
         {
-            TextAsset text = Assets.Bundles.Load<TextAsset>("Assets/Bundles/Datas/ShipSkillInfo.bytes");
-            var bytes = text.bytes;
+            TextAsset tableAsset = Assets.Bundles.Load<TextAsset>("Assets/Bundles/Datas/ShipSkillInfo.bytes");
+            var bytes = tableAsset.bytes;
             FlatBuffers.ByteBuffer dataBuffer = new FlatBuffers.ByteBuffer(bytes);
             ShipSkillInfoDatas data = ShipSkillInfoDatas.GetRootAsShipSkillInfoDatas(dataBuffer);
             for (int i = 0; i < data.ShipSkillInfosLength; i++)
