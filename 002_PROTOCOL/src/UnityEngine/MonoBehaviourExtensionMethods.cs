@@ -9,11 +9,11 @@ namespace UnityEngine
             GameObject objRoot = Assets.Bundles.Load<GameObject>(prefabName);
             if (objRoot != null)
             {
-                GameObject obj = GameObject.Instantiate(objRoot);
+                GameObject instance = GameObject.Instantiate(objRoot);
                 // Instantiate appends "(Clone)" to the name; copying the prefab's name keeps
                 // lookups by name working.
-                obj.name = objRoot.name.ToString();
-                return obj;
+                instance.name = objRoot.name.ToString();
+                return instance;
             }
             // Null when the load yields no prefab.
             return null;
