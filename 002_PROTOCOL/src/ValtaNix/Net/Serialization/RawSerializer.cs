@@ -85,11 +85,11 @@ namespace ValtaNix.Net.Serialization
                 else if (field.FieldType.IsArray)
                 {
                     int count = FixedLength(field, value);
-                    Array array = (Array)fieldValue;
+                    Array elements = (Array)fieldValue;
                     Type elementType = field.FieldType.GetElementType();
                     for (int i = 0; i < count; ++i)
                     {
-                        object element = (array != null && i < array.Length) ? array.GetValue(i) : Activator.CreateInstance(elementType);
+                        object element = (elements != null && i < elements.Length) ? elements.GetValue(i) : Activator.CreateInstance(elementType);
                         WriteValue(elementType, element, stream);
                     }
                 }
@@ -112,10 +112,10 @@ namespace ValtaNix.Net.Serialization
                 {
                     int count = FixedLength(field, value);
                     Type elementType = field.FieldType.GetElementType();
-                    Array array = Array.CreateInstance(elementType, count);
+                    Array elements = Array.CreateInstance(elementType, count);
                     for (int i = 0; i < count; ++i)
-                        array.SetValue(ReadValue(elementType, stream), i);
-                    field.SetValue(value, array);
+                        elements.SetValue(ReadValue(elementType, stream), i);
+                    field.SetValue(value, elements);
                 }
                 else
                 {
