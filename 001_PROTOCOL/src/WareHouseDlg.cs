@@ -253,12 +253,12 @@ public class WareHouseDlg : UIForm
                 PublicUIMethod.SetPopUpAlarmMsg(NTextManager.Instance.GetText("ERROR_TRADE_ANNOUNCE_CITY_WAR"));
                 return;
             }
-            TradeCityFreightDlg uIForm = UIFormManager.Instance.GetUIForm<TradeCityFreightDlg>("TradeCityFreightDlg", "UI Root");
-            if (null != uIForm)
+            TradeCityFreightDlg freightDlg = UIFormManager.Instance.GetUIForm<TradeCityFreightDlg>("TradeCityFreightDlg", "UI Root");
+            if (null != freightDlg)
             {
-                uIForm.selectCityKind = selectCityId;
-                uIForm._tradeShipGroupID = 0L;
-                uIForm.Open();
+                freightDlg.selectCityKind = selectCityId;
+                freightDlg._tradeShipGroupID = 0L;
+                freightDlg.Open();
             }
         }
     }
