@@ -93,10 +93,10 @@ public class ChatHomeBottomDlg : UIForm
 		lstChat = new List<BottomChatLine>();
 		foreach (float posY in new float[] { 0f, 22f })
 		{
-			GameObject go = NGUITools.AddChild(back, child);
-			go.SetActive(true);
-			go.transform.localPosition = go.transform.localPosition + new Vector3(0f, posY, 0f);
-			BottomChatLine item = new BottomChatLine(go, NkUtil.GetChild<UILabel>(go, "Label_User"), NkUtil.GetChild<UILabel>(go, "Label_UserLevel1"), NkUtil.GetChild<EmojiLabel>(go, "Label_Content_01_Emoji"), NkUtil.GetChild<UISprite>(go, "Sprite_ChatMarigold"), NkUtil.GetChild<UISprite>(go, "Sprite_LevelBack1"));
+			GameObject lineObject = NGUITools.AddChild(back, child);
+			lineObject.SetActive(true);
+			lineObject.transform.localPosition = lineObject.transform.localPosition + new Vector3(0f, posY, 0f);
+			BottomChatLine item = new BottomChatLine(lineObject, NkUtil.GetChild<UILabel>(lineObject, "Label_User"), NkUtil.GetChild<UILabel>(lineObject, "Label_UserLevel1"), NkUtil.GetChild<EmojiLabel>(lineObject, "Label_Content_01_Emoji"), NkUtil.GetChild<UISprite>(lineObject, "Sprite_ChatMarigold"), NkUtil.GetChild<UISprite>(lineObject, "Sprite_LevelBack1"));
 			item.AddCategory("UI_CHAT_NOTEXT_ALL", GameDefine.eCHAT_CATEGORY.GLOBAL, GameDefine.eCHAT_CATEGORY.GUILD, GameDefine.eCHAT_CATEGORY.PERSONAL);
 			lstChat.Add(item);
 		}
