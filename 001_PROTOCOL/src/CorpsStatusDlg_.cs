@@ -55,13 +55,13 @@ public class CorpsStatusDlg_ : UIForm
 	{
 		base.BindUIEvents();
 		base.BindEvent<UIButton>(CorpsStatusDlg_.Components.Button_Return, new EventDelegate.Callback(this.OnClick_Button_Return), 0);
-		List<object> list = new List<object>();
+		List<object> emptyRows = new List<object>();
 		// The template is renamed and given GridItem_CorpsStatus before Init receives it, so rows
 		// are built from the prepared template.
 		this._grid._serializeInfo.item.name = "GridItem";
 		this._grid._serializeInfo.item.AddComponent<GridItem_CorpsStatus>();
 		// The grid starts empty; rows are inserted later by one of the Init methods.
-		this._grid.Init(list, this._grid._serializeInfo.item, new Type[0]);
+		this._grid.Init(emptyRows, this._grid._serializeInfo.item, new Type[0]);
 	}
 
 	public override void Init()
@@ -89,7 +89,7 @@ public class CorpsStatusDlg_ : UIForm
 		}, true);
 	}
 
-	private void Territory_onUpdateUnitInfo(UNIT_INFO obj)
+	private void Territory_onUpdateUnitInfo(UNIT_INFO unitInfo)
 	{
 		if (this.m_isCarrier)
 		{
@@ -245,21 +245,21 @@ public class CorpsStatusDlg_ : UIForm
 	public void InitFromTerriroty()
 	{
 		this.m_isCarrier = false;
-		List<object> list = new List<object>();
+		List<object> rows = new List<object>();
 		// Territory mode shows troop and armory rows, neither tied to a carrier (id 0).
-		list.Add(new GridItem_CorpsStatusInfo(0, NTextManager.Instance.GetText("UI_REVIEWINGSTAND_TROOP_TITLE"), GridItem_CorpsStatusInfo.GridSettingItemType.TerritoryUnit, 0L));
-		list.Add(new GridItem_CorpsStatusInfo(1, NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMORY_TITLE"), GridItem_CorpsStatusInfo.GridSettingItemType.ForgeNCannon, 0L));
-		this._grid.InsertRange(0, list);
+		rows.Add(new GridItem_CorpsStatusInfo(0, NTextManager.Instance.GetText("UI_REVIEWINGSTAND_TROOP_TITLE"), GridItem_CorpsStatusInfo.GridSettingItemType.TerritoryUnit, 0L));
+		rows.Add(new GridItem_CorpsStatusInfo(1, NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMORY_TITLE"), GridItem_CorpsStatusInfo.GridSettingItemType.ForgeNCannon, 0L));
+		this._grid.InsertRange(0, rows);
 		this.UpdateInfo();
 	}
 
 	public void InitFromCarrier(long carrierID)
 	{
 		this.m_isCarrier = true;
-		List<object> list = new List<object>();
+		List<object> rows = new List<object>();
 		// Carrier mode has a single troop row bound to carrierID.
-		list.Add(new GridItem_CorpsStatusInfo(0, NTextManager.Instance.GetText("UI_REVIEWINGSTAND_TROOP_TITLE"), GridItem_CorpsStatusInfo.GridSettingItemType.CarrierUnit, carrierID));
-		this._grid.InsertRange(0, list);
+		rows.Add(new GridItem_CorpsStatusInfo(0, NTextManager.Instance.GetText("UI_REVIEWINGSTAND_TROOP_TITLE"), GridItem_CorpsStatusInfo.GridSettingItemType.CarrierUnit, carrierID));
+		this._grid.InsertRange(0, rows);
 		this.UpdateCarrierInfo(carrierID);
 	}
 }
