@@ -45,11 +45,11 @@ public class EmojiLabel : UIWidget
                 return child;
         }
 
-        GameObject go = new GameObject("Label");
-        go.layer = gameObject.layer;
-        go.transform.parent = transform;
-        go.transform.localPosition = Vector3.zero;
-        go.transform.localScale = Vector3.one;
-        return go.AddComponent<UILabel>();
+        GameObject labelObject = new GameObject("Label");
+        labelObject.layer = gameObject.layer;
+        labelObject.transform.parent = transform;
+        labelObject.transform.localPosition = Vector3.zero;
+        labelObject.transform.localScale = Vector3.one;
+        return labelObject.AddComponent<UILabel>();
     }
 }
