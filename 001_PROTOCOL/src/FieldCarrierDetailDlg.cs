@@ -112,33 +112,33 @@ public class FieldCarrierDetailDlg : UIForm
         // One empty list is shared by all four grids. They start with no rows, and each tab fills
         // its own grid later through InsertRange.
         List<object> _objectList = new List<object>();
-        GameObject obj;
+        GameObject template;
 
         // Carrier Detail
-        obj = _GridCarrierDetail._serializeInfo.item;
+        template = _GridCarrierDetail._serializeInfo.item;
         // The row component is added to the template and the template is hidden, so rows are built
         // from it by the grid.
-        obj.AddComponent<GridItem_CarrierDetail>();
-        obj.SetActive(false);
-        _GridCarrierDetail.Init(_objectList, obj);
+        template.AddComponent<GridItem_CarrierDetail>();
+        template.SetActive(false);
+        _GridCarrierDetail.Init(_objectList, template);
 
         // Ship Detail
-        obj = _GridShiDetail._serializeInfo.item;
-        obj.AddComponent<GridItem_FieldCarrierUnitDetail>();
-        obj.SetActive(false);
-        _GridShiDetail.Init(_objectList, obj);
+        template = _GridShiDetail._serializeInfo.item;
+        template.AddComponent<GridItem_FieldCarrierUnitDetail>();
+        template.SetActive(false);
+        _GridShiDetail.Init(_objectList, template);
 
         // Air Detail
-        obj = _GridAirDetail._serializeInfo.item;
-        obj.AddComponent<GridItem_FieldCarrierUnitDetail>();
-        obj.SetActive(false);
-        _GridAirDetail.Init(_objectList, obj);
+        template = _GridAirDetail._serializeInfo.item;
+        template.AddComponent<GridItem_FieldCarrierUnitDetail>();
+        template.SetActive(false);
+        _GridAirDetail.Init(_objectList, template);
 
         // Army Detail
-        obj = _GridArmyDetail._serializeInfo.item;
-        obj.AddComponent<GridItem_FieldCarrierUnitDetail>();
-        obj.SetActive(false);
-        _GridArmyDetail.Init(_objectList, obj);
+        template = _GridArmyDetail._serializeInfo.item;
+        template.AddComponent<GridItem_FieldCarrierUnitDetail>();
+        template.SetActive(false);
+        _GridArmyDetail.Init(_objectList, template);
 
         // This initial button state matches the carrier tab, which UISetting opens first.
         SetActive(Components.Btn_Repair, true);
@@ -330,11 +330,11 @@ public class FieldCarrierDetailDlg : UIForm
 
         // The grid's parent carries the UIPanel and UIScrollView. The panel is updated before
         // ResetPosition so the scroll position is computed from the new content.
-        GameObject obj = (_GridCarrierDetail.transform.parent).gameObject;
-        if (obj != null)
+        GameObject scrollViewObject = (_GridCarrierDetail.transform.parent).gameObject;
+        if (scrollViewObject != null)
         {
-            obj.GetComponent<UIPanel>().Update();
-            obj.GetComponent<UIScrollView>().ResetPosition();
+            scrollViewObject.GetComponent<UIPanel>().Update();
+            scrollViewObject.GetComponent<UIScrollView>().ResetPosition();
         }
     }
 
@@ -590,11 +590,11 @@ public class FieldCarrierDetailDlg : UIForm
 
         _GridShiDetail.InsertRange(0, objList);
 
-        GameObject obj = (_GridShiDetail.transform.parent).gameObject;
-        if (obj != null)
+        GameObject scrollViewObject = (_GridShiDetail.transform.parent).gameObject;
+        if (scrollViewObject != null)
         {
-            obj.GetComponent<UIPanel>().Update();
-            obj.GetComponent<UIScrollView>().ResetPosition();
+            scrollViewObject.GetComponent<UIPanel>().Update();
+            scrollViewObject.GetComponent<UIScrollView>().ResetPosition();
         }
     }
 
@@ -735,11 +735,11 @@ public class FieldCarrierDetailDlg : UIForm
         }
 
         _GridAirDetail.InsertRange(0, objList);
-        GameObject obj = (_GridAirDetail.transform.parent).gameObject;
-        if (obj != null)
+        GameObject scrollViewObject = (_GridAirDetail.transform.parent).gameObject;
+        if (scrollViewObject != null)
         {
-            obj.GetComponent<UIPanel>().Update();
-            obj.GetComponent<UIScrollView>().ResetPosition();
+            scrollViewObject.GetComponent<UIPanel>().Update();
+            scrollViewObject.GetComponent<UIScrollView>().ResetPosition();
         }
     }
 
@@ -820,11 +820,11 @@ public class FieldCarrierDetailDlg : UIForm
 
         _GridArmyDetail.InsertRange(0, objList);
 
-        GameObject obj = (_GridArmyDetail.transform.parent).gameObject;
-        if (obj != null)
+        GameObject scrollViewObject = (_GridArmyDetail.transform.parent).gameObject;
+        if (scrollViewObject != null)
         {
-            obj.GetComponent<UIPanel>().Update();
-            obj.GetComponent<UIScrollView>().ResetPosition();
+            scrollViewObject.GetComponent<UIPanel>().Update();
+            scrollViewObject.GetComponent<UIScrollView>().ResetPosition();
         }
     }
 
