@@ -152,9 +152,9 @@ public class FleetSupportDlg : UIForm
 		}
 
 		var field = FieldMapManager.Get(GameLogic.Field.FieldType.MAIN);
-		var obj = field.fManager.GetFieldObject(TargetCellX, TargetCellY);
+		var targetObject = field.fManager.GetFieldObject(TargetCellX, TargetCellY);
 
-		if (obj == null)
+		if (targetObject == null)
 		{
 			User.Instance.ForceMoveFieldStage(new Vector3(TargetCellX, 0, TargetCellY));
 		}
@@ -168,14 +168,14 @@ public class FleetSupportDlg : UIForm
 			var dlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_MilSpt>("AttackOrganizationDlg");
 			// The organization dialog is only configured when the target object was found both
 			// here and by the coroutine.
-			if (dlg && obj != null && CurFieldObject != null)
+			if (dlg && targetObject != null && CurFieldObject != null)
 			{
 				dlg.SetUI_GuildSpt(data as AttackOrganizationData_MilSpt, side);
 				dlg.SetPanelDepth(depth + 100);
 				dlg.SetCurFieldObject(CurFieldObject);
 			}
 
-		}, new AttackOrganizationData_MilSpt(obj)); // 2016-10-05 AttackOrganizationData_MilSpt 를 넘김
+		}, new AttackOrganizationData_MilSpt(targetObject)); // 2016-10-05 AttackOrganizationData_MilSpt 를 넘김
 
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 		UIFormManager.Instance.CloseUIForm<FleetSupportDlg>("FleetSupportDlg");
