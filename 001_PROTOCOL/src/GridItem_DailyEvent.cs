@@ -100,7 +100,7 @@ public class GridItem_DailyEvent : InfinityGridItem
 		
 		if(_info.isPointExplain)
 		{
-			List<object> list = new List<object>();
+			List<object> explainItems = new List<object>();
 			// Only the first point kind's list supplies the method name, but the whole pointKind
 			// list goes to the single explain item. With no match the window is set up with zero
 			// items.
@@ -112,16 +112,16 @@ public class GridItem_DailyEvent : InfinityGridItem
 					string methodName = string.Empty;
 					methodName = pointListInfo[0].MethodName;
 					
-					list.Add(new ExtWindowItem_DailyEventExplainInfo( methodName , _info.pointKind, true ));
+					explainItems.Add(new ExtWindowItem_DailyEventExplainInfo( methodName , _info.pointKind, true ));
 				}
 			}
 
-			this.InitExtensionWindow<ExtWindowItem_DailyEventExplain>(list.Count);
-			SetExtesionWindowItemInfo(list);
+			this.InitExtensionWindow<ExtWindowItem_DailyEventExplain>(explainItems.Count);
+			SetExtesionWindowItemInfo(explainItems);
 		}
 		else
 		{
-			List<object> list = new List<object>();
+			List<object> rewardRows = new List<object>();
 			
 			// Returns before InitExtensionWindow, so the window keeps its previous items.
 			if(_info.dailyEventData == null)
@@ -155,7 +155,7 @@ public class GridItem_DailyEvent : InfinityGridItem
 				}
 				// A header entry with a null item list precedes rows of up to 7 items. For
 				// example, 16 items give the header plus rows of 7, 7 and 2.
-				list.Add(new ExtWindowItem_DailyEventRewardItemListInfo(currentPointGrade, summonPoint, null));
+				rewardRows.Add(new ExtWindowItem_DailyEventRewardItemListInfo(currentPointGrade, summonPoint, null));
 				
 				List<ITEM_INFO> tempItemInfoList = new List<ITEM_INFO>();
 				for(int j = 0; j < rewardItemInfoList.Count; j++)
@@ -167,18 +167,18 @@ public class GridItem_DailyEvent : InfinityGridItem
 						// Copied because tempItemInfoList is cleared and reused. The final partial
 						// row takes the list itself, since it is not cleared afterwards.
 						insertItemInfoList.AddRange(tempItemInfoList);
-						list.Add(new ExtWindowItem_DailyEventRewardItemListInfo(currentPointGrade, summonPoint, insertItemInfoList));
+						rewardRows.Add(new ExtWindowItem_DailyEventRewardItemListInfo(currentPointGrade, summonPoint, insertItemInfoList));
 						tempItemInfoList.Clear();
 					}
 				}
 				if(tempItemInfoList.Count > 0)
 				{
-					list.Add(new ExtWindowItem_DailyEventRewardItemListInfo(currentPointGrade, summonPoint, tempItemInfoList));
+					rewardRows.Add(new ExtWindowItem_DailyEventRewardItemListInfo(currentPointGrade, summonPoint, tempItemInfoList));
 				}
 			}
 
-			this.InitExtensionWindow<ExtWindowItem_DailyEventRewardItemList>(list.Count);
-			SetExtesionWindowItemInfo(list);
+			this.InitExtensionWindow<ExtWindowItem_DailyEventRewardItemList>(rewardRows.Count);
+			SetExtesionWindowItemInfo(rewardRows);
 		}
 	}
 
