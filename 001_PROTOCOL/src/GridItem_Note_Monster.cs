@@ -199,12 +199,12 @@ public class GridItem_Note_Monster : InfinityGridItem
     {
         for (int i = 0; i < count; ++i)
         {
-            GameObject go = GameObject.Instantiate(_original) as GameObject;
-            go.transform.parent = _original.transform.parent;
-            go.transform.localPosition = _original.transform.localPosition;
-            go.transform.localScale = _original.transform.localScale;
+            GameObject clone = GameObject.Instantiate(_original) as GameObject;
+            clone.transform.parent = _original.transform.parent;
+            clone.transform.localPosition = _original.transform.localPosition;
+            clone.transform.localScale = _original.transform.localScale;
 
-            _clones.Add(go);
+            _clones.Add(clone);
         }
     }
 
