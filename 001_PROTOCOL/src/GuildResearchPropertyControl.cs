@@ -492,8 +492,8 @@ public class GuildResearchPropertyControl : UIControl
         if (node == null)
             return null;
         
-        var go = UnityEngine.Object.Instantiate(_prefabButton) as GameObject;
-        go.SetActive(true);
+        var button = UnityEngine.Object.Instantiate(_prefabButton) as GameObject;
+        button.SetActive(true);
 
         // Active only when every condition is possible. A node with no conditions is active.
         bool isActive = true;
@@ -512,20 +512,20 @@ public class GuildResearchPropertyControl : UIControl
         int level = node.STOCK._level;
         int maxLevel = Datas.GuildResearchInfo.GetMaxLevel(node.STOCK._kind);
 
-        _uiTreeNode.SetNodeTransform(_parent, go, uiInfo.PositionX, uiInfo.PositionY);
+        _uiTreeNode.SetNodeTransform(_parent, button, uiInfo.PositionX, uiInfo.PositionY);
 
-        _uiTreeNode.SetLabelInfo(go, level, maxLevel, ValtaNix.NTextManager.Instance.GetText(uiInfo.Name), isActive);
-        _uiTreeNode.SetSpriteInfo(go, uiInfo.Icon, level, maxLevel, isActive);
+        _uiTreeNode.SetLabelInfo(button, level, maxLevel, ValtaNix.NTextManager.Instance.GetText(uiInfo.Name), isActive);
+        _uiTreeNode.SetSpriteInfo(button, uiInfo.Icon, level, maxLevel, isActive);
 
         // The click handler and MakeTree read the node back from this component.
-        go.AddComponent<COM_Node>()._node = node;
+        button.AddComponent<COM_Node>()._node = node;
 
-        UIEventListener.Get(go).onClick = Click_TreeButton;
+        UIEventListener.Get(button).onClick = Click_TreeButton;
 
-        UITreeNodeButton treeNodeButton = new UITreeNodeButton(go, isActive);
+        UITreeNodeButton treeNodeButton = new UITreeNodeButton(button, isActive);
         _treeButtons.Add(treeNodeButton);
 
-        node._go = go;
+        node._go = button;
 
         GUILD_SKILL_INFO skill = NrTSingleton<GuildManager>.Instance.GetGuild().GetSkill(node.STOCK._kind);
         if (skill != null && skill._state == NkUserSkill.eSTATE_SKILL_STATE.SSS_USE)
@@ -533,7 +533,7 @@ public class GuildResearchPropertyControl : UIControl
             OnEffect(node._go);
         }
 
-        return go;
+        return button;
     }
 
     /// <summary>
@@ -604,9 +604,9 @@ public class GuildResearchPropertyControl : UIControl
         return isActive;
     }
 
-    void Click_TreeButton(GameObject go)
+    void Click_TreeButton(GameObject button)
     {
-        COM_Node con = go.GetComponent<COM_Node>();
+        COM_Node con = button.GetComponent<COM_Node>();
         if (con == null)
             return;
 
