@@ -1237,17 +1237,17 @@ public class IndustryDlg : UIForm
 		PublicSoundMethod.PlayClickCommon();
 		TerritoryBuildingController buildingController_ByKind = TerritoryController.Instance.GetBuildingController_ByKind(23);
 		long workIDX = NrTSingleton<Territory>.Instance.GetWorkIDXFromObjectID(buildingController_ByKind.BuildingData.idx);
-		AccelerationDlg uIForm = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
-		if (PublicUIMethod.canAccelerate(workIDX) && uIForm.SetBuilding_PosIndex(workshopBuildingController.BuildingData.posIndex))
+		AccelerationDlg accelerationDlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
+		if (PublicUIMethod.canAccelerate(workIDX) && accelerationDlg.SetBuilding_PosIndex(workshopBuildingController.BuildingData.posIndex))
 		{
-			UIPanel panel = uIForm.GetComponent<UIPanel>();
+			UIPanel panel = accelerationDlg.GetComponent<UIPanel>();
 			// The speed-up dialog starts at render queue 4000 so that it draws above this screen's
 			// panels.
 			panel.renderQueue = UIPanel.RenderQueue.StartAt;
 			panel.startingRenderQueue = 4000;
 			// This refreshes the speed-up button colours after the acceleration dialog closes.
-			uIForm._closeFunc += UpdateButtons;
-			uIForm.Open();
+			accelerationDlg._closeFunc += UpdateButtons;
+			accelerationDlg.Open();
 		}
 		else
 		{
