@@ -78,20 +78,20 @@ public class IntelligenceSkillInfoPopupDlg : global::UIForm
 		string[] lines = text.Split(new char[1] { '\n' });
 		if (Datas.ConstInfo.DailyEventExplainLangth < lines.Length)
 		{
-			IntelligenceSkillInfoPopupDlg uIForm = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
-			if (null != uIForm)
+			IntelligenceSkillInfoPopupDlg popupDlg = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
+			if (null != popupDlg)
 			{
-				uIForm.Open();
-				uIForm.SetText_For_DailyEventExplain(lines);
+				popupDlg.Open();
+				popupDlg.SetText_For_DailyEventExplain(lines);
 			}
 		}
 		else
 		{
-			IntelligenceSkillInfoPopupDlg uIForm2 = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
-			if (null != uIForm2)
+			IntelligenceSkillInfoPopupDlg popupDlg = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
+			if (null != popupDlg)
 			{
-				uIForm2.Open();
-				uIForm2.SetText_For_DailyEventExplain(lines);
+				popupDlg.Open();
+				popupDlg.SetText_For_DailyEventExplain(lines);
 			}
 		}
 	}
