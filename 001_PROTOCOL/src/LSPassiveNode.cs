@@ -16,10 +16,10 @@ public class LSPassiveNode : LordSkillNode
         {
             // The request carries category, skill kind and point count. By default it asks for one
             // point per request.
-            var obj = GS_LORD_SKILLUPGRADE_REQ.CreateGS_LORD_SKILLUPGRADE_REQ(
+            var request = GS_LORD_SKILLUPGRADE_REQ.CreateGS_LORD_SKILLUPGRADE_REQ(
                 NFlatBufferBuilder.FBB, skillCategory,		// 리디자인 전 스킬 카테고리 0. 군사 1. 개발 2. 내정
                 _stock._kind, skillPointCnt);
-            return obj;
+            return request;
         };
 
 
