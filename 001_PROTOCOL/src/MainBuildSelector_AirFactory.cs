@@ -38,10 +38,10 @@ public class MainBuildSelector_AirFactory : MainBuildSelectDlg.MainBuildSelector
 	{
 		base.BindUIEvents();
 
-		MainBuildSelectDlg.Components component = MainBuildSelectDlg.Components.Button_03;	// 기본 - 항공기 생산
+		MainBuildSelectDlg.Components productionButton = MainBuildSelectDlg.Components.Button_03;	// 기본 - 항공기 생산
 		if( BuildLevelMax >= 24 && NrTSingleton<User>.Instance.GetLaunchingCeremonySquadron() == null && _canWork() )	// 24레벨 이고 진수식 대기 부대가 없으면 앞 버튼 사용
-			component = MainBuildSelectDlg.Components.Button_02;
-		_mainBuildSelectDlg.BindEvent<UIButton>( component, Click_AirFactory );
+			productionButton = MainBuildSelectDlg.Components.Button_02;
+		_mainBuildSelectDlg.BindEvent<UIButton>( productionButton, Click_AirFactory );
 
 		if ( NrTSingleton<User>.Instance.GetLaunchingCeremonySquadron() != null )	// 진수식 대기 부대 있을때
 		{
