@@ -175,8 +175,8 @@ public class MainRoyalTreeDlg : UIForm
 		{
 			// The parent dialog is refreshed only if the opener asked for it. OpenTreeDlg's
 			// default is false.
-			RoyalSocietyDlg uIForm = UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
-			uIForm.Refresh();
+			RoyalSocietyDlg royalSocietyDlg = UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
+			royalSocietyDlg.Refresh();
 		}
 		this._scroll.transform.localPosition = this._initPos;
 	}
@@ -221,17 +221,17 @@ public class MainRoyalTreeDlg : UIForm
 		{
 			while (enumerator.MoveNext())
 			{
-				COM_Node component = enumerator.Current._go.GetComponent<COM_Node>();
-				Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData = Datas.RoyalsocietyUiInfo.Find(component._node.STOCK._kind);
+				COM_Node comNode = enumerator.Current._go.GetComponent<COM_Node>();
+				Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData = Datas.RoyalsocietyUiInfo.Find(comNode._node.STOCK._kind);
 				if (royalsocietyUiInfoData != null)
 				{
 					if (royalsocietyUiInfoData.Group == this.GroupKind)
 					{
-						RSNode current = enumerator.Current;
-						current._go = enumerator.Current._go;
-						COM_Node nodeComponent = current._go.GetComponent<COM_Node>();
-						nodeComponent._node = current;
-						RSStock rSStock = current.STOCK as RSStock;
+						RSNode node = enumerator.Current;
+						node._go = enumerator.Current._go;
+						COM_Node nodeComponent = node._go.GetComponent<COM_Node>();
+						nodeComponent._node = node;
+						RSStock rSStock = node.STOCK as RSStock;
 						WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(rSStock._workIDX);
 						bool isWorking = workInfo != null;
 						// Max level or above counts as mastered. A mastered node shows the green
@@ -240,7 +240,7 @@ public class MainRoyalTreeDlg : UIForm
 						bool isPossible = true;
 						bool isParentLearned = true;
 						bool isLearned = 0 < rSStock._level;
-						ICondition[] conditions = current.GetConditions();
+						ICondition[] conditions = node.GetConditions();
 						if (conditions != null)
 						{
 							for (int i = 0; i < conditions.Length; i++)
@@ -266,9 +266,9 @@ public class MainRoyalTreeDlg : UIForm
 								}
 							}
 						}
-						for (int j = 0; j < current._go.transform.childCount; j++)
+						for (int j = 0; j < node._go.transform.childCount; j++)
 						{
-							Transform child = current._go.transform.GetChild(j);
+							Transform child = node._go.transform.GetChild(j);
 							if (!(null == child))
 							{
 								if (child.name == "Label_Tier")
@@ -399,7 +399,7 @@ public class MainRoyalTreeDlg : UIForm
 						// duplicated.
 						for (int k = 0; k < royalsocietyUiInfoData.TreeBranchLength; k++)
 						{
-							this.DrawLine(current, royalsocietyUiInfoData.GetTreeBranch(k).Key - royalsocietyUiInfoData.PositionX, royalsocietyUiInfoData.GetTreeBranch(k).Value - royalsocietyUiInfoData.PositionY, isParentLearned, k, true);
+							this.DrawLine(node, royalsocietyUiInfoData.GetTreeBranch(k).Key - royalsocietyUiInfoData.PositionX, royalsocietyUiInfoData.GetTreeBranch(k).Value - royalsocietyUiInfoData.PositionY, isParentLearned, k, true);
 						}
 					}
 				}
@@ -442,13 +442,13 @@ public class MainRoyalTreeDlg : UIForm
 		// The tutorial step is cleared for any non-null click, even if the object turns out not to
 		// be a node.
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.ROYALSOCIETY, string.Empty, string.Empty);
-		COM_Node component = i_go.GetComponent<COM_Node>();
-		if (null == component)
+		COM_Node clickedNode = i_go.GetComponent<COM_Node>();
+		if (null == clickedNode)
 		{
 			return;
 		}
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_skill_tree", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-		RSStock rSStock = component._node.STOCK as RSStock;
+		RSStock rSStock = clickedNode._node.STOCK as RSStock;
 		WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(rSStock._workIDX);
 		// Remembered so that the next tree rebuild puts the background back where it was.
 		this._savePos = this.GetGameObject(MainRoyalTreeDlg.Components.Sprite_FullBackground).transform.position;
@@ -463,9 +463,9 @@ public class MainRoyalTreeDlg : UIForm
 				}
 				else
 				{
-					foreach (WORK_INFO current in NrTSingleton<Territory>.Instance.WorkDic.Values)
+					foreach (WORK_INFO work in NrTSingleton<Territory>.Instance.WorkDic.Values)
 					{
-						if (current.COMMANDTYPE == 13)
+						if (work.COMMANDTYPE == 13)
 						{
 							result = true;
 							return result;
@@ -477,29 +477,29 @@ public class MainRoyalTreeDlg : UIForm
 			};
 			if (!hasResearchWork())
 			{
-				if (component._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(component._node.STOCK._kind))
+				if (clickedNode._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(clickedNode._node.STOCK._kind))
 				{
 					MainRoyalDetailMasterDlg masterDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
-					masterDlg.SetNode(component._node);
+					masterDlg.SetNode(clickedNode._node);
 					masterDlg.Open();
 				}
 				else
 				{
 					MainRoyalDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
-					detailDlg.SetNode(component._node);
+					detailDlg.SetNode(clickedNode._node);
 					detailDlg.Open();
 				}
 			}
-			else if (component._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(component._node.STOCK._kind))
+			else if (clickedNode._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(clickedNode._node.STOCK._kind))
 			{
 				MainRoyalDetailMasterDlg masterDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
-				masterDlg.SetNode(component._node);
+				masterDlg.SetNode(clickedNode._node);
 				masterDlg.Open();
 			}
 			else
 			{
 				MainRoyalDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
-				detailDlg.SetNode(component._node);
+				detailDlg.SetNode(clickedNode._node);
 				detailDlg.Open();
 			}
 		}
@@ -516,9 +516,9 @@ public class MainRoyalTreeDlg : UIForm
 				}
 				else
 				{
-					foreach (WORK_INFO current in NrTSingleton<Territory>.Instance.WorkDic.Values)
+					foreach (WORK_INFO work in NrTSingleton<Territory>.Instance.WorkDic.Values)
 					{
-						if (current == pWorkInfo)
+						if (work == pWorkInfo)
 						{
 							result = true;
 							return result;
@@ -532,7 +532,7 @@ public class MainRoyalTreeDlg : UIForm
 			{
 				TerritoryBuildingController buildingController_ByKind = TerritoryController.Instance.GetBuildingController_ByKind(17);
 				MainRoyalDetailWorkDlg workDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailWorkDlg>("MainRoyalDetailWorkDlg", "UI Root");
-				workDlg.SetNode(component._node, buildingController_ByKind.BuildingData.workInfo);
+				workDlg.SetNode(clickedNode._node, buildingController_ByKind.BuildingData.workInfo);
 				workDlg.Open();
 			}
 		}
@@ -883,14 +883,14 @@ public class MainRoyalTreeDlg : UIForm
 		// Lines are named "<prefab name>_<branch index>". The update pass finds an existing line
 		// by this exact name, so creation and lookup must build it the same way.
 		string lineName = string.Format("{0}_{1}", prefabName, iIndex);
-		GameObject gameObject = null;
+		GameObject line = null;
 		if (!update)
 		{
-			gameObject = UnityEngine.Object.Instantiate<GameObject>(this._prefabLine);
+			line = UnityEngine.Object.Instantiate<GameObject>(this._prefabLine);
 			// Instantiate gives the copy a "(Clone)" suffix. Renaming it is what lets a later
 			// update pass find it.
-			gameObject.name = lineName;
-			gameObject.SetActive(true);
+			line.name = lineName;
+			line.SetActive(true);
 		}
 		else
 		{
@@ -901,25 +901,25 @@ public class MainRoyalTreeDlg : UIForm
 				{
 					if (child.name == lineName)
 					{
-						gameObject = child.gameObject;
+						line = child.gameObject;
 						break;
 					}
 				}
 			}
 		}
 		// In update mode a missing line is skipped silently rather than recreated.
-		if (null == gameObject)
+		if (null == line)
 		{
 			return;
 		}
-		gameObject.transform.localPosition = this._prefabLine.transform.localPosition;
-		gameObject.transform.localScale = this._prefabLine.transform.localScale;
+		line.transform.localPosition = this._prefabLine.transform.localPosition;
+		line.transform.localScale = this._prefabLine.transform.localScale;
 		// Rotate below turns relative to the current rotation, so the prefab rotation is restored
 		// first; otherwise each update pass would add another turn to a reused line.
-		gameObject.transform.localRotation = this._prefabLine.transform.localRotation;
-		for (int j = 0; j < gameObject.transform.childCount; j++)
+		line.transform.localRotation = this._prefabLine.transform.localRotation;
+		for (int j = 0; j < line.transform.childCount; j++)
 		{
-			Transform lineChild = gameObject.transform.GetChild(j);
+			Transform lineChild = line.transform.GetChild(j);
 			if (!(null == lineChild))
 			{
 				if (lineChild.name == "Sprite_Line")
@@ -949,23 +949,23 @@ public class MainRoyalTreeDlg : UIForm
 		// Branch offsets are in grid cells, 120 units across and 230 down. For relativeX 1 and
 		// relativeY 1 the vector is (120, -230), about 259.4 long: x scale 25.9, placed at the
 		// midpoint (60, -115), turned about -152.4 degrees.
-		Vector3 vector = new Vector3(relativeX * 120f, relativeY * -230f, 0f);
-		Vector3 localScale = gameObject.transform.localScale;
-		localScale.x = vector.magnitude * 0.1f;
+		Vector3 offset = new Vector3(relativeX * 120f, relativeY * -230f, 0f);
+		Vector3 localScale = line.transform.localScale;
+		localScale.x = offset.magnitude * 0.1f;
 		// Reparent before setting the local position so the midpoint is measured from the node's
 		// own origin.
-		gameObject.transform.parent = node._go.transform;
-		gameObject.transform.localScale = localScale;
-		gameObject.transform.localPosition = vector * 0.5f;
+		line.transform.parent = node._go.transform;
+		line.transform.localScale = localScale;
+		line.transform.localPosition = offset * 0.5f;
 		// Vector3.Angle is unsigned (0 to 180), so lines heading right are negated to turn
 		// clockwise.
-		float angle = Vector3.Angle(Vector3.up, vector);
-		if (vector.x > 0f)
+		float angle = Vector3.Angle(Vector3.up, offset);
+		if (offset.x > 0f)
 		{
 			angle = -angle;
 		}
-		gameObject.transform.Rotate(0f, 0f, angle);
-		node._lines.Add(gameObject);
+		line.transform.Rotate(0f, 0f, angle);
+		node._lines.Add(line);
 	}
 
 	private void ReleaseEffect()
@@ -1020,12 +1020,12 @@ public class MainRoyalTreeDlg : UIForm
 
 	public static void OpenTreeDlg(Datas.RoyalsocietyGroup i_kind, string i_title, bool isPlaySfx = true, bool openRoyalSocietyDlgWhenClose = false)
 	{
-		MainRoyalTreeDlg uIForm = UIFormManager.Instance.OpenUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root", true);
+		MainRoyalTreeDlg treeDlg = UIFormManager.Instance.OpenUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root", true);
 		// GroupKind is set before GenerateTree because _Init filters by it. The close flag is set
 		// afterwards and only matters when the dialog closes.
-		uIForm.GroupKind = i_kind;
-		uIForm.GenerateTree(i_title);
-		uIForm.openRoyalSocietyDlgWhenClose = openRoyalSocietyDlgWhenClose;
+		treeDlg.GroupKind = i_kind;
+		treeDlg.GenerateTree(i_title);
+		treeDlg.openRoyalSocietyDlgWhenClose = openRoyalSocietyDlgWhenClose;
 		if (isPlaySfx)
 		{
 			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_royal society book", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
