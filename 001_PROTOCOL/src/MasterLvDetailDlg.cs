@@ -102,7 +102,7 @@ public class MasterLvDetailDlg : UIForm
         if (group == null)
             return;
 
-        List<object> list = new List<object>();
+        List<object> rows = new List<object>();
 
         short max = (short)Datas.MasterLevel.GetMaxLevel(_masterKind);
 
@@ -132,11 +132,11 @@ public class MasterLvDetailDlg : UIForm
                     continue;
 
                 // i == 0 marks the first buff row of each level.
-                list.Add(new GridItem_MasterDetailInfo(_masterKind, e.Current.Key, buffKind, guildbuff, i == 0));
+                rows.Add(new GridItem_MasterDetailInfo(_masterKind, e.Current.Key, buffKind, guildbuff, i == 0));
             }
         }
 
-        _detailGrid.InsertRange(0, list);
+        _detailGrid.InsertRange(0, rows);
         _detailGrid.JumpOnTarget(0, true, true);
     }
 
