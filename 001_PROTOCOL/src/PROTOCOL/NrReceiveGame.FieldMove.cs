@@ -36,15 +36,15 @@ namespace PROTOCOL
                     // Dialogs are touched only when Find reports them and they are visible.
                     if (null != UIFormManager.Instance.FindUIForm<GuildResearchDlg>("GuildResearchDlg"))
                     {
-                        GuildResearchDlg uIForm = UIFormManager.Instance.GetUIForm<GuildResearchDlg>("GuildResearchDlg", "UI Root");
-                        if ((null != uIForm) && uIForm.Visible)
+                        GuildResearchDlg researchDlg = UIFormManager.Instance.GetUIForm<GuildResearchDlg>("GuildResearchDlg", "UI Root");
+                        if ((null != researchDlg) && researchDlg.Visible)
                         {
-                            uIForm.Refresh();
+                            researchDlg.Refresh();
                         }
                         if (null != UIFormManager.Instance.FindUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2"))
                         {
                             GuildResearchDetailDlg2 researchDetailDlg = UIFormManager.Instance.GetUIForm<GuildResearchDetailDlg2>("GuildResearchDetailDlg2", "UI Root");
-                            if ((null != researchDetailDlg) && uIForm.Visible)
+                            if ((null != researchDetailDlg) && researchDlg.Visible)
                             {
                                 researchDetailDlg.Refresh(researchDetailDlg._kind);
                             }
