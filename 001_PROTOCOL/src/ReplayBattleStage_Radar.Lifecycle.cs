@@ -373,17 +373,17 @@ public partial class ReplayBattleStage_Radar : CoState {
 				// Target lines are refreshed only during normal play; paused or stepping states
 				// leave them as they are.
 				if (Status == ReplayStatus.Play) {
-					BattleAircraft component = dicAircrafts [lUID].GetComponent<BattleAircraft> ();
-					if (component != null) {
+					BattleAircraft battleAircraft = dicAircrafts [lUID].GetComponent<BattleAircraft> ();
+					if (battleAircraft != null) {
 						BattleAircraft bEnemy = null;
 						// The target is taken from the first attack entry only. It stays null
 						// unless that UID is positive and present in dicAircrafts.
 						if (aircraft.damage.m_AttackData [0].m_TargetUID > 0 && dicAircrafts.ContainsKey (aircraft.damage.m_AttackData [0].m_TargetUID))
 							bEnemy = dicAircrafts [aircraft.damage.m_AttackData [0].m_TargetUID].GetComponent<BattleAircraft> ();
-						if (component.CheckIndicate (bEnemy))
-							component.GenerateTargetLine (component.m_Damage.m_AttackData [0].m_TargetUID, component.transform.position, bEnemy.transform.position);
+						if (battleAircraft.CheckIndicate (bEnemy))
+							battleAircraft.GenerateTargetLine (battleAircraft.m_Damage.m_AttackData [0].m_TargetUID, battleAircraft.transform.position, bEnemy.transform.position);
 						else
-							component.DisableLines ();
+							battleAircraft.DisableLines ();
 					}
 				}
 			}
@@ -396,17 +396,17 @@ public partial class ReplayBattleStage_Radar : CoState {
 			long lUID = ship.combatShip.GetUID ();
 			if (dicShips.ContainsKey (lUID)) {
 				if (Status == ReplayStatus.Play) {
-					BattleShip component = dicShips [lUID].GetComponent<BattleShip> ();
-					if (component != null) {
+					BattleShip battleShip = dicShips [lUID].GetComponent<BattleShip> ();
+					if (battleShip != null) {
 						BattleShip bEnemy = null;
 						// As with aircraft, only the first attack entry is used, and a target
 						// missing from dicShips leaves bEnemy null.
 						if (ship.damage.m_AttackData [0].m_TargetUID > 0 && dicShips.ContainsKey (ship.damage.m_AttackData [0].m_TargetUID))
 							bEnemy = dicShips [ship.damage.m_AttackData [0].m_TargetUID].GetComponent<BattleShip> ();
-						if (component.CheckIndicate (bEnemy))
-							component.GenerateTargetLine (component.m_Damage.m_AttackData [0].m_TargetUID, component.transform.position, bEnemy.transform.position);
+						if (battleShip.CheckIndicate (bEnemy))
+							battleShip.GenerateTargetLine (battleShip.m_Damage.m_AttackData [0].m_TargetUID, battleShip.transform.position, bEnemy.transform.position);
 						else
-							component.DisableLines ();
+							battleShip.DisableLines ();
 					}
 				}				
 			}
