@@ -59,10 +59,10 @@ public class ReplayIntroPhase3Data : ButtonMonoBehaviour {
                 return;
             }
 
-            GameObject obj = objectManager.GetObject(combatData.index);
-            if (obj != null) {
-                obj.transform.SetParent(t, false);
-                obj.SetActive(true);
+            GameObject targetObject = objectManager.GetObject(combatData.index);
+            if (targetObject != null) {
+                targetObject.transform.SetParent(t, false);
+                targetObject.SetActive(true);
             }
             t.gameObject.SetActive(true);
         };
