@@ -328,10 +328,10 @@ public class ShipyardHeadupDlg : HeadupDlg
 		}
 		if (!NrTSingleton<User>.Instance.CheckMakeableShip(1))
 		{
-			PopUpAlarmDlg uIForm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-			if (uIForm != null)
+			PopUpAlarmDlg alarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+			if (alarmDlg != null)
 			{
-				uIForm.Set(string.Format(NTextManager.Instance.GetText("ERROR_SHIPYARD_REQUIRE_SHIPYARD"), new object[0]), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+				alarmDlg.Set(string.Format(NTextManager.Instance.GetText("ERROR_SHIPYARD_REQUIRE_SHIPYARD"), new object[0]), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			}
 			return;
 		}
