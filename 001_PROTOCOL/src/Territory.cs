@@ -272,13 +272,13 @@ public partial class Territory : NrTSingleton<Territory>
 
     public List<long> GetWorkIDXFromObjectIDList(long targetIdx)
     {
-        var list = new List<long>();
+        var workIds = new List<long>();
         foreach (WORK_INFO work in WorkDic.Values)
         {
             if (work.TARGET_IDX == targetIdx)
-                list.Add(work.IDX);
+                workIds.Add(work.IDX);
         }
-        return list;
+        return workIds;
     }
 
     public WORK_INFO GetWorkInfoByTargetIDX(long targetIdx)
@@ -293,13 +293,13 @@ public partial class Territory : NrTSingleton<Territory>
 
     public List<WORK_INFO> GetWorkInfoListByTargetIDX(long targetIdx)
     {
-        var list = new List<WORK_INFO>();
+        var works = new List<WORK_INFO>();
         foreach (WORK_INFO work in WorkDic.Values)
         {
             if (work.TARGET_IDX == targetIdx)
-                list.Add(work);
+                works.Add(work);
         }
-        return list;
+        return works;
     }
 
     /// <summary>
