@@ -144,8 +144,8 @@ public class TerritorySquadronController : MonoBehaviour
         // The transform needs at least one child.
         if (this.enableCameraCulling)
         {
-            Vector3 vector = GameCameraController.Instance.GetCurrentCamera().WorldToViewportPoint(base.transform.position);
-            if (-0.2f > vector.x || 1.2f < vector.x || -0.6f > vector.y || 1.2f < vector.y)
+            Vector3 viewportPos = GameCameraController.Instance.GetCurrentCamera().WorldToViewportPoint(base.transform.position);
+            if (-0.2f > viewportPos.x || 1.2f < viewportPos.x || -0.6f > viewportPos.y || 1.2f < viewportPos.y)
             {
                 if (null != base.transform.GetChild(0))
                 {
