@@ -191,10 +191,10 @@ public abstract class TerritoryUnit : MonoBehaviour
     // placement from the first call.
     if ((UnityEngine.Object) this.castleInfoDlg != (UnityEngine.Object) null)
       return this.castleInfoDlg;
-    Transform transform = this.transform.FindChildRecursive("DM_Headup");
-    if (transform == null)
-      transform = this.transform;
-    this.castleInfoDlg = UIFormManager.Instance.InstantiateUIForm3D<CastleInfoDlg>("CastleInfoDlg", transform.gameObject, "UI Root");
+    Transform headupAnchor = this.transform.FindChildRecursive("DM_Headup");
+    if (headupAnchor == null)
+      headupAnchor = this.transform;
+    this.castleInfoDlg = UIFormManager.Instance.InstantiateUIForm3D<CastleInfoDlg>("CastleInfoDlg", headupAnchor.gameObject, "UI Root");
     if ((UnityEngine.Object) this.castleInfoDlg != (UnityEngine.Object) null)
     {
       // Controls are bound before events, and Init runs last.
@@ -232,9 +232,9 @@ public abstract class TerritoryUnit : MonoBehaviour
 
   public void CreateNameDlg(string nameKey)
   {
-    Transform transform = this.transform.FindChildRecursive("DM_Headup");
-    if (transform == null)
-      transform = this.transform;
+    Transform headupAnchor = this.transform.FindChildRecursive("DM_Headup");
+    if (headupAnchor == null)
+      headupAnchor = this.transform;
     if (!((UnityEngine.Object) this.n3dNameDlg == (UnityEngine.Object) null))
       return;
     this.n3dNameDlg = UIFormManager.Instance.InstantiateUIForm3D<N3DBuildingNameDlg>("N3DBuildingNameDlg", this.gameObject, "UI Root");
@@ -264,9 +264,9 @@ public abstract class TerritoryUnit : MonoBehaviour
   {
     if ((UnityEngine.Object) this.lordToolTipDlg != (UnityEngine.Object) null)
       return this.lordToolTipDlg;
-    Transform transform = this.transform.FindChildRecursive("DM_Headup");
-    if (transform == null)
-      transform = this.transform;
+    Transform headupAnchor = this.transform.FindChildRecursive("DM_Headup");
+    if (headupAnchor == null)
+      headupAnchor = this.transform;
     return null;
   }
 
