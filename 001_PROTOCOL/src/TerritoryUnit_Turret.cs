@@ -223,15 +223,15 @@ public class TerritoryUnit_Turret : TerritoryUnit
         int objKind = (int)kindObj;
         int recycleKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.PROJECTILE, objKind);
 
-        GameObject go = RecycleManager.Instance.AcquireInstance(recycleKind);
-        if (null != go)
+        GameObject projectile = RecycleManager.Instance.AcquireInstance(recycleKind);
+        if (null != projectile)
         {
-            go.SetActive(true);
-            go.transform.SetParent(TerritoryController.Instance.territoryUnitRoot);
-            go.transform.localScale = Vector3.one;
+            projectile.SetActive(true);
+            projectile.transform.SetParent(TerritoryController.Instance.territoryUnitRoot);
+            projectile.transform.localScale = Vector3.one;
 
-            TerritoryUnit_Turret cmp = go.SetComponent<TerritoryUnit_Turret>();
-            TerritoryUnitMovement nonMoveCmp = go.SetComponent<TerritoryUnitMovement>();
+            TerritoryUnit_Turret cmp = projectile.SetComponent<TerritoryUnit_Turret>();
+            TerritoryUnitMovement nonMoveCmp = projectile.SetComponent<TerritoryUnitMovement>();
 
             cmp.BindComponents();
             cmp.recycleKind = recycleKind;
