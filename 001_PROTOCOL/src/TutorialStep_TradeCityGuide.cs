@@ -198,10 +198,10 @@ public class TutorialStep_TradeCityGuide : TutorialStep
     /// </summary>
     Vector2 GetTradecityPosition()
     {
-        TutorialGuide current = NrTSingleton<TutorialManager>.Instance.CurrentGuide;
-        if (null != current)
+        TutorialGuide guide = NrTSingleton<TutorialManager>.Instance.CurrentGuide;
+        if (null != guide)
         {
-            return current.Coord;
+            return guide.Coord;
         }
         return Vector2.zero;
     }
@@ -211,21 +211,21 @@ public class TutorialStep_TradeCityGuide : TutorialStep
         NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.TRADECITY_GUIDE, string.Empty, string.Empty);
     }
 
-    void AttachGuideArrow(GameObject obj, int size, GameObject dummy)
+    void AttachGuideArrow(GameObject target, int size, GameObject dummy)
     {
         //타겟 지정.
-        NrTSingleton<TutorialManager>.Instance.SpotGuide(obj, SpotGuide.FOLLOW_TYPE.TRACKING, true);
+        NrTSingleton<TutorialManager>.Instance.SpotGuide(target, SpotGuide.FOLLOW_TYPE.TRACKING, true);
         AttachEffect(dummy, size);
     }
 
     /// <summary>
     /// Only one ring exists per step, so later calls keep the first one and its size.
     /// </summary>
-    void AttachEffect(GameObject go, int size)
+    void AttachEffect(GameObject anchor, int size)
     {
         if (null == _effectRing)
         {
-            _effectRing = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.kParticle_Ring, go);
+            _effectRing = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.kParticle_Ring, anchor);
             ScalingEffect(size);
         }
     }
@@ -257,10 +257,10 @@ public class TutorialStep_TradeCityGuide : TutorialStep
         }
     }
 
-    void AttachGuideArrowToObject(GameObject go)
+    void AttachGuideArrowToObject(GameObject target)
     {
-        NrTSingleton<TutorialManager>.Instance.SpotGuide(go, SpotGuide.FOLLOW_TYPE.TRACKING, true);
-        NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(go);
+        NrTSingleton<TutorialManager>.Instance.SpotGuide(target, SpotGuide.FOLLOW_TYPE.TRACKING, true);
+        NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(target);
     }
 
     void DetachGuideArrow()
