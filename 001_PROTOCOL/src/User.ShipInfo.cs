@@ -275,7 +275,7 @@ public partial class User : NrTSingleton<User>
 
     public List<Ship> GetOrganShipList(GameDefine.eDEPARTURE_SIDE side, OrganizationInfoData info)
     {
-        List<Ship> list = new List<Ship>();
+        List<Ship> ships = new List<Ship>();
 
         // 보유 중인 함선 중에
         for (int i = 0; i < _ListShipInfo.Count; i++)
@@ -286,7 +286,7 @@ public partial class User : NrTSingleton<User>
             if (!ship.IsShipOrganable(side))
                 continue;
 
-            list.Add(ship);
+            ships.Add(ship);
         }
 
         // 방어 시뮬레이션일 경우, Bunker 함선도 출진리스트에 추가
@@ -301,19 +301,19 @@ public partial class User : NrTSingleton<User>
                 if (!bunkerShip.IsShipOrganable(side))
                     continue;
 
-                list.Add(bunkerShip);
+                ships.Add(bunkerShip);
             }
         }
 
         // 정렬
-        list.Sort(new Ship.ShipComparer(info.Type, info.QuickType));
+        ships.Sort(new Ship.ShipComparer(info.Type, info.QuickType));
 
-        return list;
+        return ships;
     }
 
     internal List<Squadron> GetOrganSquadronList(GameDefine.eDEPARTURE_SIDE side, OrganizationInfoData info, float distanceToTarget = 0, float rallyDistance = 0)
     {
-        List<Squadron> list = new List<Squadron>();
+        List<Squadron> squadrons = new List<Squadron>();
 
         foreach (KeyValuePair<long, Squadron> iter in m_DicSquadron)
         {
@@ -324,7 +324,7 @@ public partial class User : NrTSingleton<User>
             if (squadron.IsSquadronOrganable(side, distanceToTarget, rallyDistance) != GameDefine.READY_STATE_ERRCODE.FLEET_SHIP_READY)
                 continue;
 
-            list.Add(squadron);
+            squadrons.Add(squadron);
         }
 
         // 방어 시뮬레이션일 경우, Bunker 함선도 출진리스트에 추가
@@ -340,22 +340,22 @@ public partial class User : NrTSingleton<User>
                 if (squadron.IsSquadronOrganable(side, distanceToTarget, rallyDistance ) != GameDefine.READY_STATE_ERRCODE.FLEET_SHIP_READY)
                     continue;
 
-                list.Add(squadron);
+                squadrons.Add(squadron);
             }
         }
 
         // 정렬
         if (info != null)
-            list.Sort(new Squadron.SquadronComparer(info.Type, info.QuickType));
+            squadrons.Sort(new Squadron.SquadronComparer(info.Type, info.QuickType));
         else
-            list.Sort(new Squadron.SquadronComparer(info.Type, Datas.eQUICK_SORT_TYPE.ATTACK));
+            squadrons.Sort(new Squadron.SquadronComparer(info.Type, Datas.eQUICK_SORT_TYPE.ATTACK));
 
-        return list;
+        return squadrons;
     }
 
     public List<KeyValuePair<int, int>> GetOrganArmyList(GameDefine.eDEPARTURE_SIDE mCurBeginPos)
     {
-        List<KeyValuePair<int, int>> list = new List<KeyValuePair<int, int>>();
+        List<KeyValuePair<int, int>> armyCounts = new List<KeyValuePair<int, int>>();
 
         // Attack lists the territory's units; any other side lists the freight of the carrier
         // CARRIERID. Each pair is kind and count, and zero counts are left out.
@@ -368,7 +368,7 @@ public partial class User : NrTSingleton<User>
 
                 if (iter.Value.i32Cnt > 0)
                 {
-                    list.Add(new KeyValuePair<int, int>(iter.Key, iter.Value.i32Cnt));
+                    armyCounts.Add(new KeyValuePair<int, int>(iter.Key, iter.Value.i32Cnt));
                 }
             }
         }
@@ -381,20 +381,20 @@ public partial class User : NrTSingleton<User>
                 {
                     if (iter.Value.curLodage > 0)
                     {
-                        list.Add(new KeyValuePair<int, int>(iter.Value.freightKind, iter.Value.curLodage));
+                        armyCounts.Add(new KeyValuePair<int, int>(iter.Value.freightKind, iter.Value.curLodage));
                     }
                 }
             }
 
         }
 
-        list.Sort(new ArmyComparer());
-        return list;
+        armyCounts.Sort(new ArmyComparer());
+        return armyCounts;
     }
 
     public List<KeyValuePair<int, int>> GetOrganArmyWithHospitalList(GameDefine.eDEPARTURE_SIDE mCurBeginPos)
     {
-        List<KeyValuePair<int, int>> list = new List<KeyValuePair<int, int>>();
+        List<KeyValuePair<int, int>> armyCounts = new List<KeyValuePair<int, int>>();
 
         if( mCurBeginPos == GameDefine.eDEPARTURE_SIDE.ATTACK)
         {
@@ -403,7 +403,7 @@ public partial class User : NrTSingleton<User>
             {
                 if (iter.Value.i32Cnt > 0)
                 {
-                    list.Add(new KeyValuePair<int, int>(iter.Key, iter.Value.i32Cnt));
+                    armyCounts.Add(new KeyValuePair<int, int>(iter.Key, iter.Value.i32Cnt));
                 }
             }
         }
@@ -424,7 +424,7 @@ public partial class User : NrTSingleton<User>
                             // those lodged: 20 lodged and 5 in hospital gives 25. A kind with
                             // nothing lodged is left out even if the hospital holds some.
                             int curNum = carrier.carrierHospital.GetUnitCount(iter.Value.freightKind) + iter.Value.curLodage;
-                            list.Add(new KeyValuePair<int, int>(iter.Value.freightKind, curNum));
+                            armyCounts.Add(new KeyValuePair<int, int>(iter.Value.freightKind, curNum));
                         }
                     }
 
@@ -432,8 +432,8 @@ public partial class User : NrTSingleton<User>
             }
         }
 
-        list.Sort(new ArmyComparer());
-        return list;
+        armyCounts.Sort(new ArmyComparer());
+        return armyCounts;
     }
 
     /// <summary>
