@@ -145,15 +145,15 @@ public class WareHouseRecommendDlg : UIForm
 		{
 			while (enumerator.MoveNext())
 			{
-				RollingObject current = enumerator.Current;
-				if (current != null && current._idx != -1 && !(current._obj == null))
+				RollingObject rollingObject = enumerator.Current;
+				if (rollingObject != null && rollingObject._idx != -1 && !(rollingObject._obj == null))
 				{
-					WareHouseGridItem_Stock component = current._obj.GetComponent<WareHouseGridItem_Stock>();
-					if (!(component == null))
+					WareHouseGridItem_Stock stockItem = rollingObject._obj.GetComponent<WareHouseGridItem_Stock>();
+					if (!(stockItem == null))
 					{
-						if (!NrTSingleton<Territory>.Instance.IsShipAheadTradeCity(component._GridItemInfo.TradeCity.CityKind) && !NrTSingleton<Territory>.Instance.IsTradeCityTroop(component._GridItemInfo.TradeCity.CityKind))
+						if (!NrTSingleton<Territory>.Instance.IsShipAheadTradeCity(stockItem._GridItemInfo.TradeCity.CityKind) && !NrTSingleton<Territory>.Instance.IsTradeCityTroop(stockItem._GridItemInfo.TradeCity.CityKind))
 						{
-							return component.GetCoord();
+							return stockItem.GetCoord();
 						}
 					}
 				}
@@ -172,15 +172,15 @@ public class WareHouseRecommendDlg : UIForm
 		{
 			while (enumerator.MoveNext())
 			{
-				RollingObject current = enumerator.Current;
-				if (current != null && current._idx != -1 && !(current._obj == null))
+				RollingObject rollingObject = enumerator.Current;
+				if (rollingObject != null && rollingObject._idx != -1 && !(rollingObject._obj == null))
 				{
-					WareHouseGridItem_Stock component = current._obj.GetComponent<WareHouseGridItem_Stock>();
-					if (!(component == null))
+					WareHouseGridItem_Stock stockItem = rollingObject._obj.GetComponent<WareHouseGridItem_Stock>();
+					if (!(stockItem == null))
 					{
-						if (!NrTSingleton<Territory>.Instance.IsShipAheadTradeCity(component._GridItemInfo.TradeCity.CityKind) && !NrTSingleton<Territory>.Instance.IsTradeCityTroop(component._GridItemInfo.TradeCity.CityKind))
+						if (!NrTSingleton<Territory>.Instance.IsShipAheadTradeCity(stockItem._GridItemInfo.TradeCity.CityKind) && !NrTSingleton<Territory>.Instance.IsTradeCityTroop(stockItem._GridItemInfo.TradeCity.CityKind))
 						{
-							return component.GetPosition();
+							return stockItem.GetPosition();
 						}
 					}
 				}
@@ -483,10 +483,10 @@ public class WareHouseRecommendDlg : UIForm
 					Dictionary<int, QUOTES_TRADEITEM_INFO>.Enumerator itemEnumerator = city.m_dicTradeItemInfo.GetEnumerator();
 					while (itemEnumerator.MoveNext())
 					{
-						KeyValuePair<int, QUOTES_TRADEITEM_INFO> current = itemEnumerator.Current;
+						KeyValuePair<int, QUOTES_TRADEITEM_INFO> tradeItemEntry = itemEnumerator.Current;
 						int toCityKind = 0;
 						float profit = 0f;
-						QUOTES_TRADEITEM_INFO tradeItemInfo = current.Value;
+						QUOTES_TRADEITEM_INFO tradeItemInfo = tradeItemEntry.Value;
 						if (tradeItemInfo != null)
 						{
 							NrTSingleton<global::User>.Instance.GetTradeItemHighestProfitCityKind(tradeItemInfo, out toCityKind, out profit);
@@ -685,15 +685,15 @@ public class WareHouseRecommendDlg : UIForm
 					{
 						if (rollingObject._idx == this.Tutorial_FindIndex)
 						{
-							WareHouseGridItem_Quotation component = rollingObject._obj.GetComponent<WareHouseGridItem_Quotation>();
-							if (component != null)
+							WareHouseGridItem_Quotation quotationItem = rollingObject._obj.GetComponent<WareHouseGridItem_Quotation>();
+							if (quotationItem != null)
 							{
-								if (component.GetInfo() != null)
+								if (quotationItem.GetInfo() != null)
 								{
 									// As a side effect, the tutorial receives the buy city
 									// position before the move object is returned.
-									NrTSingleton<TutorialManager>.Instance.tradeCityPos = component.GetInfo().buyCityPosition;
-									return component.GetTradeCityMoveObj();
+									NrTSingleton<TutorialManager>.Instance.tradeCityPos = quotationItem.GetInfo().buyCityPosition;
+									return quotationItem.GetTradeCityMoveObj();
 								}
 							}
 						}
