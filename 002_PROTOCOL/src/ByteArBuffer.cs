@@ -65,14 +65,14 @@ public class ByteArBuffer
             NDebug.Log("ByteArBuffer total length is invalid.");
         }
 
-        ByteArBuffer obj = ObjectPoolManager.Acquire<ByteArBuffer>();
+        ByteArBuffer buffer = ObjectPoolManager.Acquire<ByteArBuffer>();
 
-        if (obj.mTotalByteLen != TotalByteLen)
+        if (buffer.mTotalByteLen != TotalByteLen)
         {
-            obj.SetAlloc(TotalByteLen);
+            buffer.SetAlloc(TotalByteLen);
         }
 
-        return obj;
+        return buffer;
     }
 
     public void Delete()
