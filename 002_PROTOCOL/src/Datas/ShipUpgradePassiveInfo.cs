@@ -83,15 +83,15 @@ namespace Datas
         /// <summary>Every passive row of a ship kind, in table order.</summary>
         public static List<ShipUpgradePassiveInfoData> GetDatas(this int shipKind)
         {
-            var list = new List<ShipUpgradePassiveInfoData>();
+            var rows = new List<ShipUpgradePassiveInfoData>();
             for (int i = 0; i < ShipUpgradePassiveInfo.Length; ++i)
             {
                 ShipUpgradePassiveInfoData row = ShipUpgradePassiveInfo.Get(i);
                 if (row.ShipKind == shipKind)
-                    list.Add(row);
+                    rows.Add(row);
             }
 
-            return list;
+            return rows;
         }
 
         /// <summary>The lowest and highest upgrade score a ship kind's passive rows cover.</summary>
