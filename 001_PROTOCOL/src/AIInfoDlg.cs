@@ -47,8 +47,8 @@ public class AIInfoDlg : UIForm
         _infos._serializeInfo.item.name = "GridItem_InfoList";
         _infos._serializeInfo.item.AddComponent<GridItem_AIInfo>();
         _infos._serializeInfo.item.SetActive(false);
-        List<object> list = new List<object>();
-        _infos.Init(list, _infos._serializeInfo.item);
+        List<object> emptyRows = new List<object>();
+        _infos.Init(emptyRows, _infos._serializeInfo.item);
     }
 
     public void Set(GS_AIINFO_ACK i_info)
@@ -95,17 +95,17 @@ public class AIInfoDlg : UIForm
         // Closing the dialog clears the grid so the next call rebuilds it.
         if (_infos._dataManager._TotalDataCount == 0)
         {
-            List<object> list = new List<object>();
+            List<object> profileRows = new List<object>();
 
             //모든 프로파일 데이터
             var prof = GameProfiler.Instance.profileCategory;            
             List<GameProfiler.ProfData> getTotalProfData = prof[GameProfiler.Category.max];
 
-            list.Add(new AIGridItemInfo("TOTAL ------------", String.Empty));
+            profileRows.Add(new AIGridItemInfo("TOTAL ------------", String.Empty));
             for (int i = 0; i < getTotalProfData.Count; ++i)
             {
                 GameProfiler.ProfData data = getTotalProfData[i];
-                list.Add(new AIGridItemInfo(String.Format("- Tot. {0}", data.name),
+                profileRows.Add(new AIGridItemInfo(String.Format("- Tot. {0}", data.name),
                                              String.Format("[{0:D4}] {1:F2}sec = {2:F2}~{3:F2}sec \n", data.frame, data.complete - data.start, data.start, data.complete)));
             }
 
@@ -121,7 +121,7 @@ public class AIInfoDlg : UIForm
                     if (getTotalProfData[i].name.Equals(item.Key.ToString()))
                     {
                         GameProfiler.ProfData data = getTotalProfData[i];
-                        list.Add(new AIGridItemInfo(String.Format("TOTAL --- {0} ---", data.name),
+                        profileRows.Add(new AIGridItemInfo(String.Format("TOTAL --- {0} ---", data.name),
                                                      String.Format("[{0:D4}] {1:F2}sec = {2:F2}~{3:F2}sec \n", data.frame, data.complete - data.start, data.start, data.complete)));
                         break;
                     }
@@ -133,12 +133,12 @@ public class AIInfoDlg : UIForm
                 for (int i = 0; i < getSetDataProf.Count; ++i)
                 {
                     GameProfiler.ProfData data = getSetDataProf[i];
-                    list.Add(new AIGridItemInfo(String.Format("- {0}", data.name),
+                    profileRows.Add(new AIGridItemInfo(String.Format("- {0}", data.name),
                                                  String.Format("[{0:D4}] {1:F2}sec = {2:F2}~{3:F2}sec \n", data.frame, data.complete - data.start, data.start, data.complete)));
                 }
             }
 
-            _infos.InsertRange(0, list);
+            _infos.InsertRange(0, profileRows);
         }
     }
 
