@@ -322,7 +322,7 @@ public class BarrackDetailDlg: UIForm
 
 				// Entries 0, 1 and 2 feed the attack, defense and durability tooltips, so the list
 				// needs at least three entries.
-				List<Datas.HelpTooltipInfoData> list = Datas.HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 3);
+				List<Datas.HelpTooltipInfoData> tooltips = Datas.HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 3);
 
 				switch ((eStats)i)
 				{
@@ -338,7 +338,7 @@ public class BarrackDetailDlg: UIForm
 							else
 								localstr.AppendFormat("{0:n0}", data.SpecGunpower);
 
-							SetTooltip(Components.Label_KindInfo2, list[0].Title, list[0].Desc, Datas.eHelpPivot.LEFT);
+							SetTooltip(Components.Label_KindInfo2, tooltips[0].Title, tooltips[0].Desc, Datas.eHelpPivot.LEFT);
 						}
 						break;
 					case eStats.Defense:
@@ -350,7 +350,7 @@ public class BarrackDetailDlg: UIForm
 							else
 								localstr.AppendFormat("{0:n0}", data.SpecArmor);
 
-							SetTooltip(Components.Label_KindInfo3, list[1].Title, list[1].Desc, Datas.eHelpPivot.LEFT);
+							SetTooltip(Components.Label_KindInfo3, tooltips[1].Title, tooltips[1].Desc, Datas.eHelpPivot.LEFT);
 						}
 						break;
 					case eStats.Health:
@@ -362,7 +362,7 @@ public class BarrackDetailDlg: UIForm
 							else
 								localstr.AppendFormat("{0:n0}", data.SpecDurability);
 
-							SetTooltip(Components.Label_KindInfo4, list[2].Title, list[2].Desc, Datas.eHelpPivot.LEFT);
+							SetTooltip(Components.Label_KindInfo4, tooltips[2].Title, tooltips[2].Desc, Datas.eHelpPivot.LEFT);
 						}
 						break;
 
