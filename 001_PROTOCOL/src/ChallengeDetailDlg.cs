@@ -405,26 +405,26 @@ public class ChallengeDetailDlg : UIForm
 			return;
 		}
 
-		var list = new List<object>();
+		var rewardItems = new List<object>();
         if (isAlreadyClearEmperor)
         {
             for (int i = 0; i < info.RewardPackage02Length; ++i)
             {
-                list.Add(new GridItem_ReawrdItemInfo(info.GetRewardPackage02(i).Key, info.GetRewardPackage02(i).Value));
+                rewardItems.Add(new GridItem_ReawrdItemInfo(info.GetRewardPackage02(i).Key, info.GetRewardPackage02(i).Value));
             }
         }
         else
         {
             for (int i = 0; i < info.RewardPackage01Length; ++i)
             {
-                list.Add(new GridItem_ReawrdItemInfo(info.GetRewardPackage01(i).Key, info.GetRewardPackage01(i).Value));
+                rewardItems.Add(new GridItem_ReawrdItemInfo(info.GetRewardPackage01(i).Key, info.GetRewardPackage01(i).Value));
             }
         }
 
-        _grid.InsertRange(0, list);
+        _grid.InsertRange(0, rewardItems);
 		// Centres on the middle reward using integer division: 5 rewards jump to index 2, and 4
 		// also give 2.
-		_grid.JumpOnTarget(list.Count / 2, true, true);
+		_grid.JumpOnTarget(rewardItems.Count / 2, true, true);
 	}
 
 }
