@@ -87,16 +87,16 @@ namespace EVENT
 
                 // The actor's EndCallback is OnEnd, so ending the cinema clears isStart and
                 // removes this direction.
-                GameObject obj = GameObject.Instantiate(rr.asset as GameObject) as GameObject;
-                if (obj != null)
+                GameObject cinemaObject = GameObject.Instantiate(rr.asset as GameObject) as GameObject;
+                if (cinemaObject != null)
                 {
-                    CinemaActor actor = obj.GetComponent<CinemaActor>();
+                    CinemaActor actor = cinemaObject.GetComponent<CinemaActor>();
                     actor.EndCallback = OnEnd;
                     actor.StartAction();
 
                     if (OnStart != null)
                     {
-                        OnStart(obj);
+                        OnStart(cinemaObject);
                     }
 
                     // Keeps the coroutine alive until OnEnd clears isStart.
