@@ -44,14 +44,14 @@ public class FieldBuildingCellController : MonoBehaviour
   {
     int buildingKindID = KindId.GetKindValue(RecycleType.BUILDING, 1501);  //건물타입 에디터의 가중치 1501 건물의 종류만큼 Load
 
-    GameObject obj = RecycleManager.Instance.AcquireInstance(buildingKindID);
+    GameObject cellObject = RecycleManager.Instance.AcquireInstance(buildingKindID);
 
     // Parented to target, but each cell still sets its own world position in LateUpdate.
-    obj.transform.parent = target.transform;
-    obj.GetComponent<FieldBuildingCell>().Init(target, x, y, regionHalfSize , inregion);
+    cellObject.transform.parent = target.transform;
+    cellObject.GetComponent<FieldBuildingCell>().Init(target, x, y, regionHalfSize , inregion);
 
-    obj.SetActive(true);
-    _activeCells.Add(obj);
+    cellObject.SetActive(true);
+    _activeCells.Add(cellObject);
   }
 
   public int GetCellX()
