@@ -80,24 +80,24 @@ public class GridItem_DailyEventRankingHistroy : InfinityGridItem
 	void UpdateExtWindowItem_Rank()
 	{
 		base.UpdateExtWindowItem();
-		List<object> list = new List<object>();
+		List<object> rankSlots = new List<object>();
 		
 		// Always exactly 10 slots. Slots past the list get null info, and entries past the tenth
 		// are not shown.
 		for(int i = 0; i < 10; i++)
 		{
 			if(_info._listRankInfos.Count <= i)
-				list.Add(new ExtWindowItem_DailyEventRankHistoryInfo(i, null));
+				rankSlots.Add(new ExtWindowItem_DailyEventRankHistoryInfo(i, null));
 			else
 			{
 				if(_info._listRankInfos[i] == null)
-					list.Add(new ExtWindowItem_DailyEventRankHistoryInfo(i, null));
+					rankSlots.Add(new ExtWindowItem_DailyEventRankHistoryInfo(i, null));
 				else
-					list.Add(new ExtWindowItem_DailyEventRankHistoryInfo(i, _info._listRankInfos[i]));
+					rankSlots.Add(new ExtWindowItem_DailyEventRankHistoryInfo(i, _info._listRankInfos[i]));
 			}
 		}
 
-		this.InitExtensionWindow<ExtWindowItem_DailyEventRankHistory>(list.Count);
-		SetExtesionWindowItemInfo(list);
+		this.InitExtensionWindow<ExtWindowItem_DailyEventRankHistory>(rankSlots.Count);
+		SetExtesionWindowItemInfo(rankSlots);
 	}
 }
