@@ -85,16 +85,16 @@ public class GuildCannonNoteDlg : UIForm {
 	
 	//_get_mail_report_cannon_ack 처리!
 	public void AckNewCannon( MAILCONTENTS_GUILD_CANNON cannon ) {
-		List<object> list = new List<object>();
-		list.Add( new GridItem_GuildObjectInfo( cannon, GridItem_GuildObjectInfo.Guild_Mail_Type.CANNON));
+		List<object> newRows = new List<object>();
+		newRows.Add( new GridItem_GuildObjectInfo( cannon, GridItem_GuildObjectInfo.Guild_Mail_Type.CANNON));
 		// Index 0 keeps the grid newest first, matching the order built in UpdateGrid.
-		this._grid.InsertRange(0,list);	//가장 상단에 위풰시키자!
+		this._grid.InsertRange(0,newRows);	//가장 상단에 위풰시키자!
 	}
 
 	public void AckNewGuildObject( MAIL_GUILD_OBJECT guildObject){
-		List<object> list = new List<object>();
-		list.Add( new GridItem_GuildObjectInfo( guildObject, GridItem_GuildObjectInfo.Guild_Mail_Type.OBJECT));
-		this._grid.InsertRange(0,list);	//가장 상단에 위풰시키자!		
+		List<object> newRows = new List<object>();
+		newRows.Add( new GridItem_GuildObjectInfo( guildObject, GridItem_GuildObjectInfo.Guild_Mail_Type.OBJECT));
+		this._grid.InsertRange(0,newRows);	//가장 상단에 위풰시키자!		
 	}
 	
 	#region Click Event Handler
