@@ -102,8 +102,8 @@ public class GuildRecommendGridItem : InfinityGridItem
 	{
 		// Any open member dialog is closed before it is fetched again, filled and opened.
 		UIFormManager.Instance.CloseUIForm<GuildMemberDlg>("GuildMemberDlg");
-		GuildMemberDlg uIForm = UIFormManager.Instance.GetUIForm<GuildMemberDlg>("GuildMemberDlg", "UI Root");
-		if (null != uIForm)
+		GuildMemberDlg memberDlg = UIFormManager.Instance.GetUIForm<GuildMemberDlg>("GuildMemberDlg", "UI Root");
+		if (null != memberDlg)
 		{
 			// The dialog opens only while the player belongs to a guild. The guild object itself
 			// is not otherwise used.
@@ -112,8 +112,8 @@ public class GuildRecommendGridItem : InfinityGridItem
 			{
 				// info is read without a null check, so the tile must have had data bound before a
 				// tap.
-				uIForm.SetData(this.info.UserID, this.info.GuildNickName, this.info.LordName, this.info.MemberRank, this.info.IsleLevel, this.info.LoginTime, this.info.CellX, this.info.CellY, this.info.LordImage, this.info.profilePath);
-				uIForm.Open();
+				memberDlg.SetData(this.info.UserID, this.info.GuildNickName, this.info.LordName, this.info.MemberRank, this.info.IsleLevel, this.info.LoginTime, this.info.CellX, this.info.CellY, this.info.LordImage, this.info.profilePath);
+				memberDlg.Open();
 			}
 		}
 	}
