@@ -37,9 +37,9 @@ public class HelpGuideDlg : UIForm
         BindEvent<UIButton>(Components.Button_Close, OnClick_Close);
     }
 
-    public void SetGuide(UIForm uiForm, Datas.HelpInfoDic helpInfo, int index)
+    public void SetGuide(UIForm guidedForm, Datas.HelpInfoDic helpInfo, int index)
     {
-        _dlgName = uiForm.DlgName();
+        _dlgName = guidedForm.DlgName();
         _index = index;
 
         foreach (UILabel label in _labels)
@@ -58,18 +58,18 @@ public class HelpGuideDlg : UIForm
             if (string.IsNullOrEmpty(datas.Key) || !datas.Value.TryGetValue(index, out infos) || infos.Count == 0)
                 continue;
 
-            Transform target = uiForm.transform.FindChildRecursive(datas.Key);
+            Transform target = guidedForm.transform.FindChildRecursive(datas.Key);
             if (target == null || target.name != datas.Key)
                 continue;
 
             Datas.HelpTooltipInfoData main = infos[0];
 
-            GameObject go = NGUITools.AddChild(_template.transform.parent.gameObject, _template.gameObject);
-            go.name = string.Format("{0}_{1}", _template.name, datas.Key);
-            go.SetActive(true);
-            go.transform.position = target.position;
+            GameObject labelObject = NGUITools.AddChild(_template.transform.parent.gameObject, _template.gameObject);
+            labelObject.name = string.Format("{0}_{1}", _template.name, datas.Key);
+            labelObject.SetActive(true);
+            labelObject.transform.position = target.position;
 
-            UILabel label = go.GetComponent<UILabel>();
+            UILabel label = labelObject.GetComponent<UILabel>();
             label.text = string.Format("[FFFFFF]{0}[-]\n[AAAAAA]{1}[-]",
                 ValtaNix.NTextManager.Instance.GetText(main.Title),
                 ValtaNix.NTextManager.Instance.GetText(main.Desc));
