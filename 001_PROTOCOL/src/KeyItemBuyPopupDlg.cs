@@ -163,17 +163,17 @@ public class KeyItemBuyPopupDlg : UIForm
 
     public static void OpenBuyKeyItemDlg(int iNeedItemKind, long lNeedItemCount, CallBackFunc callback = null)
     {
-        KeyItemBuyPopupDlg uiForm = UIFormManager.Instance.FindUIForm<KeyItemBuyPopupDlg>("KeyItemBuyPopupDlg");
-        if (null == uiForm)
+        KeyItemBuyPopupDlg buyDlg = UIFormManager.Instance.FindUIForm<KeyItemBuyPopupDlg>("KeyItemBuyPopupDlg");
+        if (null == buyDlg)
         {
             // Opens a new form only when none with this name exists. Otherwise the existing one is
             // refilled.
-            uiForm = UIFormManager.Instance.OpenUIForm<KeyItemBuyPopupDlg>("MainItemPopupDlg", "UI Root", true);
+            buyDlg = UIFormManager.Instance.OpenUIForm<KeyItemBuyPopupDlg>("MainItemPopupDlg", "UI Root", true);
 
         }
-        if (null != uiForm)
+        if (null != buyDlg)
         {
-            uiForm.SetItemInfo(iNeedItemKind, lNeedItemCount, callback);
+            buyDlg.SetItemInfo(iNeedItemKind, lNeedItemCount, callback);
         }
     }
 
