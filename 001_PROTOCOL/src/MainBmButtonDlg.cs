@@ -716,11 +716,11 @@ public class MainBmButtonDlg : UIForm
 	
 	private void SetEventButton(int iIndex, string spriteName, UIEventListener.VoidDelegate pCallBack)
 	{
-		GameObject go = _listButton[iIndex].gameObject;
+		GameObject buttonObject = _listButton[iIndex].gameObject;
 		_listBtnSprite[iIndex].spriteName = spriteName;
 		// Assigning onClick replaces any delegate already on the listener rather than adding to
 		// it.
-		UIEventListener.Get(go).onClick = pCallBack;
+		UIEventListener.Get(buttonObject).onClick = pCallBack;
 	}
 
 	private void SetToggleMainChild( bool isEnable )
