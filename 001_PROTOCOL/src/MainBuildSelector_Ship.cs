@@ -38,23 +38,23 @@ public class MainBuildSelector_Ship : MainBuildSelectDlg.MainBuildSelector
 			// kept.
 			this.m_eShipType = (GameDefine.eSHIP_CLASS_TYPE)shipInfoData.UnitClass;
 		}
-		List<GameDefine.eCOMMAND_TYPE> list = this._GetCurWorkType();
+		List<GameDefine.eCOMMAND_TYPE> workTypes = this._GetCurWorkType();
 		// Button_03 starts as repair. A repair-turbo entry in the list rebinds the same slot to
 		// the repair speed-up.
 		this._mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_03, new UIEventListener.VoidDelegate(this.Click_Button3));
 		this._mainBuildSelectDlg.GetControl<UIButton>(MainBuildSelectDlg.Components.Button_03).gameObject.SetActive(true);
 		this._mainBuildSelectDlg.GetControl<UISprite>(MainBuildSelectDlg.Components.Sprite_03).spriteName = "icon_ShipRepair";
 		this._mainBuildSelectDlg.GetControl<UILabel>(MainBuildSelectDlg.Components.Label_03).text = NTextManager.Instance.GetText("UI_SHIP_BUTTON_REPAIR");
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < workTypes.Count; i++)
 		{
-			if (list[i] == GameDefine.eCOMMAND_TYPE.COMMAND_SHIP_LV_UP)
+			if (workTypes[i] == GameDefine.eCOMMAND_TYPE.COMMAND_SHIP_LV_UP)
 			{
 				this._mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_02, new UIEventListener.VoidDelegate(this.ClickAccelerate_Upgrade));
 				this._mainBuildSelectDlg.GetControl<UIButton>(MainBuildSelectDlg.Components.Button_02).gameObject.SetActive(true);
 				this._mainBuildSelectDlg.GetControl<UISprite>(MainBuildSelectDlg.Components.Sprite_02).spriteName = "icon_Speedup";
 				this._mainBuildSelectDlg.GetControl<UILabel>(MainBuildSelectDlg.Components.Label_02).text = NTextManager.Instance.GetText("UI_SHIP_BUTTON_UPGRADE_SPEEDUP");
 			}
-			else if (list[i] == GameDefine.eCOMMAND_TYPE.COMMAND_SHIP_REPAIRING_TIME_TURBO)
+			else if (workTypes[i] == GameDefine.eCOMMAND_TYPE.COMMAND_SHIP_REPAIRING_TIME_TURBO)
 			{
 				this._mainBuildSelectDlg.BindEvent<UIButton>(MainBuildSelectDlg.Components.Button_03, new UIEventListener.VoidDelegate(this.ClickAccelerate_Repair));
 				this._mainBuildSelectDlg.GetControl<UIButton>(MainBuildSelectDlg.Components.Button_03).gameObject.SetActive(true);
@@ -68,8 +68,8 @@ public class MainBuildSelector_Ship : MainBuildSelectDlg.MainBuildSelector
 	{
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, this._mainBuildSelectDlg.name, pSender.name);
 		// The existing AccelerationDlg instance gets the works before it is opened.
-		AccelerationDlg uIForm = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
-		if (null == uIForm)
+		AccelerationDlg accelerationDlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
+		if (null == accelerationDlg)
 		{
 			return;
 		}
@@ -80,7 +80,7 @@ public class MainBuildSelector_Ship : MainBuildSelectDlg.MainBuildSelector
 			WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(this._mainBuildSelectDlg.CurWorkID[i]);
 			if (workInfo != null && workInfo.COMMANDTYPE == 10)
 			{
-				if (!uIForm.SetUnit_ByWorkID(this._mainBuildSelectDlg.CurWorkID[i]))
+				if (!accelerationDlg.SetUnit_ByWorkID(this._mainBuildSelectDlg.CurWorkID[i]))
 				{
 					PublicUIMethod.WarningEnoughGold();
 					return;
@@ -94,8 +94,8 @@ public class MainBuildSelector_Ship : MainBuildSelectDlg.MainBuildSelector
 	public void ClickAccelerate_Repair(GameObject pSender)
 	{
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, this._mainBuildSelectDlg.name, pSender.name);
-		AccelerationDlg uIForm = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
-		if (null == uIForm)
+		AccelerationDlg accelerationDlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
+		if (null == accelerationDlg)
 		{
 			return;
 		}
@@ -105,7 +105,7 @@ public class MainBuildSelector_Ship : MainBuildSelectDlg.MainBuildSelector
 			WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(this._mainBuildSelectDlg.CurWorkID[i]);
 			if (workInfo != null && workInfo.COMMANDTYPE == 49)
 			{
-				if (!uIForm.SetUnit_ByWorkID(this._mainBuildSelectDlg.CurWorkID[i]))
+				if (!accelerationDlg.SetUnit_ByWorkID(this._mainBuildSelectDlg.CurWorkID[i]))
 				{
 					PublicUIMethod.WarningEnoughGold();
 					return;
@@ -247,10 +247,10 @@ public class MainBuildSelector_Ship : MainBuildSelectDlg.MainBuildSelector
 		{
 			return;
 		}
-		List<GameDefine.eCOMMAND_TYPE> list = this._GetCurWorkType();
-		for (int i = 0; i < list.Count; i++)
+		List<GameDefine.eCOMMAND_TYPE> workTypes = this._GetCurWorkType();
+		for (int i = 0; i < workTypes.Count; i++)
 		{
-			if (list[i] == GameDefine.eCOMMAND_TYPE.COMMAND_SHIP_LV_UP)
+			if (workTypes[i] == GameDefine.eCOMMAND_TYPE.COMMAND_SHIP_LV_UP)
 			{
 				this._mainBuildSelectDlg.GetControl<UILabel>(MainBuildSelectDlg.Components.Label_03).text = NTextManager.Instance.GetText("UI_SHIP_BUTTON_REPAIR");
 			}
@@ -258,7 +258,7 @@ public class MainBuildSelector_Ship : MainBuildSelectDlg.MainBuildSelector
 			{
 				// Repair-turbo entries are skipped so that the speed-up text on Label_03 is not
 				// overwritten with the repair text.
-				if (list[i] == GameDefine.eCOMMAND_TYPE.COMMAND_SHIP_REPAIRING_TIME_TURBO)
+				if (workTypes[i] == GameDefine.eCOMMAND_TYPE.COMMAND_SHIP_REPAIRING_TIME_TURBO)
 				{
 					continue;
 				}
