@@ -77,12 +77,12 @@ public class MainDetailShipDlg : UIForm
 
 		_InfinityGrid = GetControl<InfinityGrid>(Components.Grid_Info) as InfinityGrid;
 
-		GameObject obj = _InfinityGrid._serializeInfo.item;
-		obj.AddComponent<GridItem_MainDetailShip>();
-		obj.SetActive(false);
-		List<object> list = new List<object>();
+		GameObject templateItem = _InfinityGrid._serializeInfo.item;
+		templateItem.AddComponent<GridItem_MainDetailShip>();
+		templateItem.SetActive(false);
+		List<object> emptyRows = new List<object>();
 
-		_InfinityGrid.Init(list, obj);
+		_InfinityGrid.Init(emptyRows, templateItem);
 	}
 
 	public override void BindUIEvents()
