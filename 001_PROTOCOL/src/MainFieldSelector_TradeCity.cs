@@ -426,11 +426,11 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			}
 		}
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _dlg.gameObject.name, pSender.name);
-		TradeCityFreightDlg uIForm = UIFormManager.Instance.GetUIForm<TradeCityFreightDlg>("TradeCityFreightDlg");
-		if (null != uIForm)
+		TradeCityFreightDlg freightDlg = UIFormManager.Instance.GetUIForm<TradeCityFreightDlg>("TradeCityFreightDlg");
+		if (null != freightDlg)
 		{
-			uIForm.selectCityKind = selectCityKind;
-			uIForm.Open();
+			freightDlg.selectCityKind = selectCityKind;
+			freightDlg.Open();
 		}
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 	}
@@ -583,12 +583,12 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			return;
 		}
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _dlg.name, pSender.name);
-		TradeCityLobbyDlg uIForm = UIFormManager.Instance.GetUIForm<TradeCityLobbyDlg>("TradeCityLobbyDlg");
-		if ((bool)uIForm)
+		TradeCityLobbyDlg lobbyDlg = UIFormManager.Instance.GetUIForm<TradeCityLobbyDlg>("TradeCityLobbyDlg");
+		if ((bool)lobbyDlg)
 		{
 			// portId is the value Open copied into selectCityKind, so both name the same city.
-			uIForm.selectCityKind = _FieldFixturePort.portId;
-			uIForm.Open();
+			lobbyDlg.selectCityKind = _FieldFixturePort.portId;
+			lobbyDlg.Open();
 		}
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 	}
@@ -597,13 +597,13 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 	{
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _dlg.name, pSender.name);
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
-		TradeCityDetailDlg uIForm = UIFormManager.Instance.GetUIForm<TradeCityDetailDlg>("TradeCityDetailDlg");
-		if (uIForm != null)
+		TradeCityDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<TradeCityDetailDlg>("TradeCityDetailDlg");
+		if (detailDlg != null)
 		{
-			uIForm.Open();
-			uIForm.SetSelectTradeCityKind(selectCityKind, TradeCityDetailDlg.eDlgType.eType_Normal);
-			uIForm.RequestTradeCityInfo();
-			uIForm.MoveCameraTradeCity();
+			detailDlg.Open();
+			detailDlg.SetSelectTradeCityKind(selectCityKind, TradeCityDetailDlg.eDlgType.eType_Normal);
+			detailDlg.RequestTradeCityInfo();
+			detailDlg.MoveCameraTradeCity();
 		}
 		_dlg.Close();
 	}
@@ -612,13 +612,13 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 	{
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _dlg.name, pSender.name);
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
-		TradeCityDetailDlg uIForm = UIFormManager.Instance.GetUIForm<TradeCityDetailDlg>("TradeCityDetailDlg");
-		if (uIForm != null)
+		TradeCityDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<TradeCityDetailDlg>("TradeCityDetailDlg");
+		if (detailDlg != null)
 		{
-			uIForm.Open();
-			uIForm.SetSelectTradeCityKind(selectCityKind, TradeCityDetailDlg.eDlgType.eType_OccuaptionTime);
-			uIForm.RequestTradeCityInfo();
-			uIForm.MoveCameraTradeCity();
+			detailDlg.Open();
+			detailDlg.SetSelectTradeCityKind(selectCityKind, TradeCityDetailDlg.eDlgType.eType_OccuaptionTime);
+			detailDlg.RequestTradeCityInfo();
+			detailDlg.MoveCameraTradeCity();
 		}
 		_dlg.Close();
 	}
@@ -647,10 +647,10 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		// open.
 		CheckShieldAndExcuteFunc(delegate
 		{
-			AssembleTimeDlg uIForm = UIFormManager.Instance.OpenUIForm<AssembleTimeDlg>("AssembleTimeDlg", "UI Root", true);
-			if (null != uIForm)
+			AssembleTimeDlg assembleTimeDlg = UIFormManager.Instance.OpenUIForm<AssembleTimeDlg>("AssembleTimeDlg", "UI Root", true);
+			if (null != assembleTimeDlg)
 			{
-				uIForm.SetSelectCityKind(selectCityKind);
+				assembleTimeDlg.SetSelectCityKind(selectCityKind);
 			}
 			UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 			_dlg.Close();
@@ -685,10 +685,10 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			attackData = new AttackOrganizationData(cellX, cellY, Datas.eATTACK_MODE.etype_for_sm_preemptive);
 			AttackOrganizationDlg.OpenUI(delegate(DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 			{
-				AttackOrganizationDlg_Trade uIForm = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Trade>("AttackOrganizationDlg", "UI Root", true);
-				if (null != uIForm)
+				AttackOrganizationDlg_Trade organizationDlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Trade>("AttackOrganizationDlg", "UI Root", true);
+				if (null != organizationDlg)
 				{
-					uIForm.SetUI_Trade(data, selectCityKind, 0);
+					organizationDlg.SetUI_Trade(data, selectCityKind, 0);
 				}
 			}, attackData);
 			UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
@@ -806,10 +806,10 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		attackData = new AttackOrganizationData(cellX, cellY, Datas.eATTACK_MODE.etype_to_ann_strike);
 		AttackOrganizationDlg.OpenUI(delegate(DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 		{
-			AttackOrganizationDlg_Strike uIForm = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Strike>("AttackOrganizationDlg", "UI Root", true);
-			if (null != uIForm)
+			AttackOrganizationDlg_Strike organizationDlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Strike>("AttackOrganizationDlg", "UI Root", true);
+			if (null != organizationDlg)
 			{
-				uIForm.SetUI_StrikeTradeCity(selectCityKind, data, side);
+				organizationDlg.SetUI_StrikeTradeCity(selectCityKind, data, side);
 			}
 		}, attackData);
 	}
