@@ -168,10 +168,10 @@ public class MariTutorial : NrTSingleton<MariTutorial>
 		// at that moment.
 		Func<object> func = () =>
 		{
-			var obj = PROTOCOL.FLATBUFFERS.GS_USERINFO_TUTORIAL_SET_REQ.CreateGS_USERINFO_TUTORIAL_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
+			var request = PROTOCOL.FLATBUFFERS.GS_USERINFO_TUTORIAL_SET_REQ.CreateGS_USERINFO_TUTORIAL_SET_REQ(FlatBuffers.NFlatBufferBuilder.FBB,
 				                                                                                                                                         NrTSingleton<User>.Instance.UID,
 				                                                                                                                                         (int)tutorialStatus);
-			return obj;
+			return request;
 		};
 		
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_USERINFO_TUTORIAL_SET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_USERINFO_TUTORIAL_SET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_USERINFO_TUTORIAL_SET_ACK, func);
