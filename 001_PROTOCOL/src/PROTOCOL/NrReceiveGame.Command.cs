@@ -144,9 +144,9 @@ namespace PROTOCOL
                         serverTimeCallback();
                         if (UIFormManager.Instance.FindUIForm<BaseBuffDlg>("BaseBuffDlg") != null)
                         {
-                            BaseBuffDlg uIForm = UIFormManager.Instance.GetUIForm<BaseBuffDlg>("BaseBuffDlg", "UI Root");
-                            uIForm.setCityBuffLeftTime(ackWorkInfo.KIND, ackWorkInfo.COMPLETETIME);
-                            uIForm.RefreshData();
+                            BaseBuffDlg buffDlg = UIFormManager.Instance.GetUIForm<BaseBuffDlg>("BaseBuffDlg", "UI Root");
+                            buffDlg.setCityBuffLeftTime(ackWorkInfo.KIND, ackWorkInfo.COMPLETETIME);
+                            buffDlg.RefreshData();
                         }
                         if (UIFormManager.Instance.FindUIForm<BuffDetailDlg>("BuffDetailDlg") != null)
                         {
