@@ -259,11 +259,11 @@ namespace PROTOCOL
             {
                 var answer = FLATBUFFERS.GS_QUOTES_TRADE_GET_ACK.GetRootAsGS_QUOTES_TRADE_GET_ACK(bytebuff, packetPool.NewPacket());
 
-                var current = FieldType.RVR;
+                var fieldType = FieldType.RVR;
                 // Without the RVR field the handler returns before InitQuotesTradeCityInfo, so the
                 // quotes already stored stay untouched; the request is no longer pending, so the
                 // next refresh asks again.
-                if (null == FieldMapManager.Get(current))
+                if (null == FieldMapManager.Get(fieldType))
                 {
                     NrTSingleton<User>.Instance.isRequestQuotesRefresh = false;
                     return;
@@ -280,7 +280,7 @@ namespace PROTOCOL
                     var citydata = Datas.TradecityInfo.Find(quotesTradeCity.CityKind);
                     if (citydata == null) continue;
 
-                    var pos = FieldMapManager.Get(current).fMap.GetTradePortPosition(quotesTradeCity.CityKind);
+                    var pos = FieldMapManager.Get(fieldType).fMap.GetTradePortPosition(quotesTradeCity.CityKind);
                     NrTSingleton<User>.Instance.SetQuotesTradingCityInfo(quotesTradeCity.CityKind, (short)pos.x, (short)pos.y, citydata.Tax);
                 }
 
