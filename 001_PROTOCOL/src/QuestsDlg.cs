@@ -134,12 +134,12 @@ public class QuestsDlg : UIForm
 
 		_lblCloseTime		= GetControl<UILabel>(Components.Label_Close_Time);
 
-		GameObject go = GetGameObject(Components.PointTab);
-		if(null != go)
+		GameObject pointTab = GetGameObject(Components.PointTab);
+		if(null != pointTab)
 		{
 			// The slider exists only if the PointTab object is present. Every later use checks it
 			// for null.
-			_dailyPointSlider = go.SetComponent<DailyPointSlider>();
+			_dailyPointSlider = pointTab.SetComponent<DailyPointSlider>();
 		}
 	}
 
