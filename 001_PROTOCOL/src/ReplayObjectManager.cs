@@ -190,10 +190,10 @@ public class ReplayObjectManager
 	/// <summary>Destroys every instance and forgets everything loaded or reserved.</summary>
 	public void ClearObjects()
 	{
-		foreach (GameObject go in instances)
+		foreach (GameObject instance in instances)
 		{
-			if (go != null)
-				Object.Destroy(go);
+			if (instance != null)
+				Object.Destroy(instance);
 		}
 		instances.Clear();
 		pools.Clear();
@@ -246,10 +246,10 @@ public class ReplayObjectManager
 			Queue<GameObject> pool = Pool(pair.Key);
 			while (pool.Count < pair.Value)
 			{
-				GameObject go = Create(pair.Key);
-				if (go == null)
+				GameObject instance = Create(pair.Key);
+				if (instance == null)
 					break;
-				pool.Enqueue(go);
+				pool.Enqueue(instance);
 			}
 		}
 	}
@@ -275,10 +275,10 @@ public class ReplayObjectManager
 		}
 		if (prefab == null)
 			return null;
-		GameObject go = Object.Instantiate(prefab);
-		go.SetActive(false);
-		instances.Add(go);
-		return go;
+		GameObject instance = Object.Instantiate(prefab);
+		instance.SetActive(false);
+		instances.Add(instance);
+		return instance;
 	}
 
 	GameObject Get(string path)
