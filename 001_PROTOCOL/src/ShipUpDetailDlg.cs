@@ -61,8 +61,8 @@ public class ShipUpDetailDlg : UIForm
 		// grid starts empty.
 		this._gridNeedResource._serializeInfo.item.AddComponent<GridItem_NeedResource>();
 		this._gridNeedResource._serializeInfo.item.SetActive(false);
-		List<object> list = new List<object>();
-		this._gridNeedResource.Init(list, this._gridNeedResource._serializeInfo.item, new Type[0]);
+		List<object> emptyRows = new List<object>();
+		this._gridNeedResource.Init(emptyRows, this._gridNeedResource._serializeInfo.item, new Type[0]);
 	}
 
 	public override void BindUIControls()
