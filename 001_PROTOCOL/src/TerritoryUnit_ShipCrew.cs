@@ -357,16 +357,16 @@ public class TerritoryUnit_ShipCrew : TerritoryUnit
         int objKind = (int)kindObj;
         int recycleKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.PROJECTILE, objKind);
 
-        GameObject go = RecycleManager.Instance.AcquireInstance(recycleKind);
-        if (null != go)
+        GameObject crewObject = RecycleManager.Instance.AcquireInstance(recycleKind);
+        if (null != crewObject)
         {
-            go.SetActive(true);
-            go.transform.SetParent(parent);
-            go.transform.localPosition = Vector3.zero;
-            go.transform.localRotation = Quaternion.identity;
-            go.transform.localScale = Vector3.one;
+            crewObject.SetActive(true);
+            crewObject.transform.SetParent(parent);
+            crewObject.transform.localPosition = Vector3.zero;
+            crewObject.transform.localRotation = Quaternion.identity;
+            crewObject.transform.localScale = Vector3.one;
 
-            TerritoryUnit_ShipCrew cmp = go.SetComponent<TerritoryUnit_ShipCrew>();
+            TerritoryUnit_ShipCrew cmp = crewObject.SetComponent<TerritoryUnit_ShipCrew>();
 
             cmp.BindComponents();
 
