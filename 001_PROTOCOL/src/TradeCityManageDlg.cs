@@ -552,7 +552,7 @@ public class TradeCityManageDlg : UIForm
 	/// </summary>
 	public void ChangeTax(int tax, long startTime)
 	{
-		TexRateDlg uIForm = UIFormManager.Instance.GetUIForm<TexRateDlg>("TexRateDlg", "UI Root");
+		TexRateDlg taxRateDlg = UIFormManager.Instance.GetUIForm<TexRateDlg>("TexRateDlg", "UI Root");
 		this.curTaxRate = tax;
 		if (startTime > 0L)
 		{
@@ -614,19 +614,19 @@ public class TradeCityManageDlg : UIForm
 			// taxValue.
 			lastGraphinfo.curTaxRate = tax;
 		}
-		if (uIForm)
+		if (taxRateDlg)
 		{
-			uIForm.SetSelectCityKind(this.selectCityKind);
-			uIForm.SetCurTax(this.curTaxRate);
+			taxRateDlg.SetSelectCityKind(this.selectCityKind);
+			taxRateDlg.SetCurTax(this.curTaxRate);
 		}
 	}
 
 	private void OnClickCityTaxDlg()
 	{
-		TexRateDlg uIForm = UIFormManager.Instance.OpenUIForm<TexRateDlg>("TexRateDlg", "UI Root", true);
-		uIForm.SetSelectCityKind(this.selectCityKind);
-		uIForm.SetCurTax(this.curTaxRate);
-		uIForm.parentDlg = this;
+		TexRateDlg taxRateDlg = UIFormManager.Instance.OpenUIForm<TexRateDlg>("TexRateDlg", "UI Root", true);
+		taxRateDlg.SetSelectCityKind(this.selectCityKind);
+		taxRateDlg.SetCurTax(this.curTaxRate);
+		taxRateDlg.parentDlg = this;
 		// Hides the graph while the tax dialog is over this screen.
 		this.ShowTaxGraph(false);
 	}
@@ -638,10 +638,10 @@ public class TradeCityManageDlg : UIForm
 	{
 		if (!this.bShowLogDlg)
 		{
-			TradeCityLogDlg uIForm = UIFormManager.Instance.OpenUIForm<TradeCityLogDlg>("TradeCityLogDlg", "UI Root", true);
-			if (uIForm)
+			TradeCityLogDlg logDlg = UIFormManager.Instance.OpenUIForm<TradeCityLogDlg>("TradeCityLogDlg", "UI Root", true);
+			if (logDlg)
 			{
-				uIForm.parentDlg = this;
+				logDlg.parentDlg = this;
 				// The log request is sent only after the dialog has opened, so the reply has
 				// somewhere to go.
 				Func<object> serializeFunction = () => GS_TRADECITY_LOG_REQ.CreateGS_TRADECITY_LOG_REQ(NFlatBufferBuilder.FBB, this.selectCityKind);
