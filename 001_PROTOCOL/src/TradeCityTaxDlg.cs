@@ -212,8 +212,8 @@ public class TradeCityTaxDlg : UIForm
 		infinityGrid.RemoveRange(0, infinityGrid._dataManager._TotalDataCount);
 		int i = 0;
 		TradeCityGridTaxItemInfo itemInfo = null;
-		List<object> list = new List<object>();
-		list.Clear();
+		List<object> itemRows = new List<object>();
+		itemRows.Clear();
 		List<TRADEITEM_INFO> tradeItemList = NrTSingleton<User>.Instance.tradeItemList;
 		if (tradeItemList.Count <= 0)
 		{
@@ -224,9 +224,9 @@ public class TradeCityTaxDlg : UIForm
 			itemInfo = new TradeCityGridTaxItemInfo(curTradeCityKind, tradeItemList[i]);
 			itemInfo.maxFreight = NrTSingleton<User>.Instance.GetMaxShipGroupFreight(curShipGroupID);
 			itemInfo.curShipGroupFreight = shipGroupFreight;
-			list.Add(itemInfo);
+			itemRows.Add(itemInfo);
 		}
-		infinityGrid.InsertRange(0, list);
+		infinityGrid.InsertRange(0, itemRows);
 		infinityGrid.JumpOnTarget(0, true, true);
 		UIPanel panel = GetControl<UIPanel>(Components.ScrollView_TradeItemLoad);
 		panel.Update();
@@ -314,7 +314,7 @@ public class TradeCityTaxDlg : UIForm
 		itemHistoryDic.Clear();
 		for (int i = 0; i < pAck.ItemTradingHistoryLength; i++)
 		{
-			List<TRADING_HISTORY> list = new List<TRADING_HISTORY>();
+			List<TRADING_HISTORY> itemHistories = new List<TRADING_HISTORY>();
 			int itemKind = 0;
 			for (int j = 0; j < pAck.GetItemTradingHistory(i).TradingHistoryLength; j++)
 			{
@@ -328,11 +328,11 @@ public class TradeCityTaxDlg : UIForm
 				history.RefreshTime = tradingHistory.RefreshTime;
 				history.TradeItemKind = tradingHistory.TradeItemKind;
 				itemKind = history.TradeItemKind;
-				list.Add(history);
+				itemHistories.Add(history);
 			}
-			if (list.Count > 0)
+			if (itemHistories.Count > 0)
 			{
-				itemHistoryDic.Add(itemKind, list);
+				itemHistoryDic.Add(itemKind, itemHistories);
 			}
 		}
 	}
