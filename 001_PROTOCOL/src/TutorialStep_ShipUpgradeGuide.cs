@@ -56,7 +56,7 @@ public class TutorialStep_ShipUpgradeGuide : TutorialStep
         // no guide is shown and only an outside clear ends the step.
         yield return null;
 
-        GameObject go = null;
+        GameObject guideTarget = null;
 
         // The form is registered under "ShipUpgradeDlg" even though its type is ShipUpgrade2Dlg.
         // The lookup must use that registered name.
@@ -65,22 +65,22 @@ public class TutorialStep_ShipUpgradeGuide : TutorialStep
 
         switch (_buttontype)
         {
-            case Button_Type.UPGRADEBUTTON: go = dlg.GetFirstUpgradeButton(); break;
-            case Button_Type.UPGRADEITEM: go = dlg.GetFirstUpgradeItem(); break;
+            case Button_Type.UPGRADEBUTTON: guideTarget = dlg.GetFirstUpgradeButton(); break;
+            case Button_Type.UPGRADEITEM: guideTarget = dlg.GetFirstUpgradeItem(); break;
         }
 
-        GuideObject(go);
+        GuideObject(guideTarget);
     }
 
-    private void GuideObject(GameObject go)
+    private void GuideObject(GameObject guideTarget)
     {
-        AttachGuideArrowToObject(go);
-        NrTSingleton<TutorialManager>.Instance.SpotGuide(go, SpotGuide.FOLLOW_TYPE.TRACKING, true);
+        AttachGuideArrowToObject(guideTarget);
+        NrTSingleton<TutorialManager>.Instance.SpotGuide(guideTarget, SpotGuide.FOLLOW_TYPE.TRACKING, true);
     }
 
-    private void AttachGuideArrowToObject(GameObject go)
+    private void AttachGuideArrowToObject(GameObject guideTarget)
     {
-        NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(go);
+        NrTSingleton<TutorialManager>.Instance.AttachGuideArrowToObject(guideTarget);
     }
 
     private void DetachGuideArrow()
