@@ -204,12 +204,12 @@ public sealed class UISheetBlock : MonoBehaviour
         this.myTr.localPosition = UISheetBlock.POS_UNUSED;
         // Every collider, including inactive ones, gets a UIDragScrollView so dragging on the
         // block still scrolls the sheet.
-        var array = base.GetComponentsInChildren<BoxCollider>(true);
-        if (array != null)
+        var boxColliders = base.GetComponentsInChildren<BoxCollider>(true);
+        if (boxColliders != null)
         {
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < boxColliders.Length; i++)
             {
-                var boxCollider = array[i];
+                var boxCollider = boxColliders[i];
                 if (boxCollider.GetComponent<UIDragScrollView>() == null)
                     boxCollider.gameObject.AddComponent<UIDragScrollView>();
             }
@@ -308,18 +308,18 @@ public sealed class UISheetBlock : MonoBehaviour
             // Deactivation runs before activation, so an object listed in both arrays ends up
             // active.
             var onSelectObjects = select ? this.m_onUnselectObjects : this.m_onSelectObjects;
-            foreach (var go in onSelectObjects)
+            foreach (var hiddenObject in onSelectObjects)
             {
-                if (go)
-                    go.SetActive(false);
+                if (hiddenObject)
+                    hiddenObject.SetActive(false);
             }
         }
         {
             var onUnselectObjects = select ? this.m_onSelectObjects : this.m_onUnselectObjects;
-            foreach (var go in onUnselectObjects)
+            foreach (var shownObject in onUnselectObjects)
             {
-                if (go)
-                    go.SetActive(true);
+                if (shownObject)
+                    shownObject.SetActive(true);
             }
         }
         if (this.m_handler != null)
