@@ -153,18 +153,18 @@ public class WorldMapController : MonoBehaviour
         {
             while (itr.MoveNext())
             {
-                GameObject obj = itr.Current.Value._obj;
-                if (null == obj)
+                GameObject castleObject = itr.Current.Value._obj;
+                if (null == castleObject)
                     continue;
 
-                Vector3 pos = GameCameraController.Instance.GetCurrentCamera().WorldToViewportPoint(obj.transform.position);
+                Vector3 pos = GameCameraController.Instance.GetCurrentCamera().WorldToViewportPoint(castleObject.transform.position);
                 if (pos.x < -0.2f || 1.2f < pos.x || pos.y < -0.6f || 1.2f < pos.y)
                 {
-                    if (obj.activeInHierarchy)
+                    if (castleObject.activeInHierarchy)
                     {
                         // If the dialog child is missing, the object stays active and is checked
                         // again next frame.
-                        Transform child = obj.transform.Find("DM_CastleInfo");
+                        Transform child = castleObject.transform.Find("DM_CastleInfo");
                         if (null == child)
                             continue;
 
@@ -176,18 +176,18 @@ public class WorldMapController : MonoBehaviour
                         // The dialog goes back to the recycler before the object is hidden, so it
                         // can serve another server.
                         RecycleManager.Instance.ReleaseInstance(kind_id, child2.gameObject);
-                        obj.SetActive(false);
+                        castleObject.SetActive(false);
                     }
                 }
                 else
                 {
-                    if (!obj.activeInHierarchy)
+                    if (!castleObject.activeInHierarchy)
                     {
                         // Activated before the child lookup, so an object without DM_CastleInfo
                         // shows without a dialog.
-                        obj.SetActive(true);
+                        castleObject.SetActive(true);
 
-                        Transform child = obj.transform.Find("DM_CastleInfo");
+                        Transform child = castleObject.transform.Find("DM_CastleInfo");
                         if (null == child)
                             continue;
 
