@@ -82,13 +82,13 @@ public static class ShipUpgradeInfoExtensions
     /// <summary>Every row of an upgrade group, in table order.</summary>
     public static List<Datas.ShipUpgradeInfoData> GetGroup(this int group)
     {
-        var list = new List<Datas.ShipUpgradeInfoData>();
+        var groupRows = new List<Datas.ShipUpgradeInfoData>();
         foreach (var row in Datas.ShipUpgradeInfo.Rows)
         {
             if (row.Group == group)
-                list.Add(row);
+                groupRows.Add(row);
         }
 
-        return list;
+        return groupRows;
     }
 }
