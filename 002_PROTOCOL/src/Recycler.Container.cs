@@ -24,9 +24,9 @@ namespace Recycler
             this.prefab = prefab;
             for (int i = 0; i < preloadCount; ++i)
             {
-                GameObject go = Create();
-                go.SetActive(false);
-                idle.Push(go);
+                GameObject instance = Create();
+                instance.SetActive(false);
+                idle.Push(instance);
             }
         }
 
@@ -48,35 +48,35 @@ namespace Recycler
 
         private GameObject Create()
         {
-            GameObject go = Object.Instantiate(prefab, ParkingRoot);
-            go.name = prefab.name;
-            RecycleProp prop = go.GetComponent<RecycleProp>();
+            GameObject instance = Object.Instantiate(prefab, ParkingRoot);
+            instance.name = prefab.name;
+            RecycleProp prop = instance.GetComponent<RecycleProp>();
             if (prop != null && prop.CastleInfoDlg != null && RecycleManager.SetCastleInfo != null)
                 RecycleManager.SetCastleInfo(prop.CastleInfoDlg);
-            return go;
+            return instance;
         }
 
         public GameObject AcqureInstance()
         {
             if (prefab == null)
                 return null;
-            GameObject go = null;
-            while (idle.Count > 0 && go == null)
-                go = idle.Pop();
-            if (go == null)
-                go = Create();
-            go.SetActive(true);
+            GameObject instance = null;
+            while (idle.Count > 0 && instance == null)
+                instance = idle.Pop();
+            if (instance == null)
+                instance = Create();
+            instance.SetActive(true);
             ++inUse;
-            return go;
+            return instance;
         }
 
-        public void ReleaseInstance(GameObject go)
+        public void ReleaseInstance(GameObject instance)
         {
-            if (go == null)
+            if (instance == null)
                 return;
-            go.SetActive(false);
-            go.transform.SetParent(ParkingRoot, false);
-            idle.Push(go);
+            instance.SetActive(false);
+            instance.transform.SetParent(ParkingRoot, false);
+            idle.Push(instance);
             if (inUse > 0)
                 --inUse;
         }
@@ -86,9 +86,9 @@ namespace Recycler
         {
             while (idle.Count > 0)
             {
-                GameObject go = idle.Pop();
-                if (go != null)
-                    Object.Destroy(go);
+                GameObject instance = idle.Pop();
+                if (instance != null)
+                    Object.Destroy(instance);
             }
             inUse = 0;
         }
