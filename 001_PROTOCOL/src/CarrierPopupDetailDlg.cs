@@ -124,8 +124,8 @@ public class CarrierPopupDetailDlg : UIForm
             gridItem.AddComponent<GridItem_MainDetailCarrier>();
         gridItem.SetActive(false);
 
-        List<object> list = new List<object>();
-        gridDetail.Init(list, gridItem);
+        List<object> emptyRows = new List<object>();
+        gridDetail.Init(emptyRows, gridItem);
     }
     public override void Close()
     {
