@@ -423,13 +423,13 @@ public class CorpsStatusDlg : UIForm
 			return;
 		}
 		GridItem_SlotArmyData gridItem_SlotArmyData = data as GridItem_SlotArmyData;
-		BarrackDetailDlg uIForm = UIFormManager.Instance.GetUIForm<BarrackDetailDlg>(typeof(BarrackDetailDlg).Name);
-		if ((bool)uIForm)
+		BarrackDetailDlg barrackDetailDlg = UIFormManager.Instance.GetUIForm<BarrackDetailDlg>(typeof(BarrackDetailDlg).Name);
+		if ((bool)barrackDetailDlg)
 		{
 			// Both fields are set before Open so they are in place when the form opens.
-			uIForm.currentTier = armyPair.Key;
-			uIForm.SetOnlyDetialInfo(false);
-			uIForm.Open();
+			barrackDetailDlg.currentTier = armyPair.Key;
+			barrackDetailDlg.SetOnlyDetialInfo(false);
+			barrackDetailDlg.Open();
 		}
 	}
 
@@ -458,23 +458,23 @@ public class CorpsStatusDlg : UIForm
 	}
 
 	/// <summary>
-	/// Instantiates the prefab under the grid, hands it its data and records it in list so the next
+	/// Instantiates the prefab under the grid, hands it its data and records it in rows so the next
 	/// rebuild destroys it.
 	/// </summary>
-	private JCGridItem CreateItem(List<JCGridItem> list, GameObject itemPrefab, GridItemData data)
+	private JCGridItem CreateItem(List<JCGridItem> rows, GameObject itemPrefab, GridItemData data)
 	{
 		GameObject itemObject = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
 		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
 		gridItem.SetData(data);
-		list.Add(gridItem);
+		rows.Add(gridItem);
 		return gridItem;
 	}
 
-	private void CreateItem(List<JCGridItem> list, GameObject itemPrefab)
+	private void CreateItem(List<JCGridItem> rows, GameObject itemPrefab)
 	{
 		GameObject itemObject = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
 		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
-		list.Add(gridItem);
+		rows.Add(gridItem);
 	}
 
 	private void OnClick_MoveBtn(eUICorpsType type)
