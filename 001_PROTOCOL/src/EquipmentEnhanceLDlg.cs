@@ -736,13 +736,13 @@ public class EquipmentEnhanceLDlg : UIForm
                 SetIsReforgeEffect(false);
 
                 // 등급이 올랐다면 뉴 발생
-                List<int> list = new List<int>();
-                list.Add((int)equipInfo._id);
+                List<int> equipIds = new List<int>();
+                equipIds.Add((int)equipInfo._id);
                 // The new marker is added for this item kind only when the grade went up.
                 // Otherwise any existing marker is removed.
                 if (equipInfo._grade > oldinfo._grade)
                 {
-                    NrTSingleton<Inventory>.Instance.AddNewEquipKind(list);
+                    NrTSingleton<Inventory>.Instance.AddNewEquipKind(equipIds);
                 }
                 else
                 {
