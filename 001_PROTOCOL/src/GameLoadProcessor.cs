@@ -144,12 +144,12 @@ public class GameLoadProcessor : MonoBehaviour {
 		while( rr.operation.isDone == false )
 			yield return null;
 
-		GameObject go = rr.asset as GameObject;
-		if (go == null) {
+		GameObject loadedPrefab = rr.asset as GameObject;
+		if (loadedPrefab == null) {
 		}
 		else
 		{
-			GameObject inst = Instantiate(go);
+			GameObject inst = Instantiate(loadedPrefab);
 			// Renamed so the instance carries the prefab name instead of the "(Clone)" suffix.
 			inst.name = prefab;
 			yield return null;
