@@ -41,8 +41,8 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
 					return true;
 				}
@@ -118,10 +118,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
-					FieldFleetBuilder result = current;
+					FieldFleetBuilder result = fleet;
                     if (result.state == FleetState.COMBAT)
 					{
 						return result;
@@ -174,10 +174,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.state == pFleetState)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.state == pFleetState)
 				{
-					return current.UserId;
+					return fleet.UserId;
 				}
 			}
 			return 0L;
@@ -192,10 +192,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.state == pFleetState)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.state == pFleetState)
 				{
-					return current.guildName;
+					return fleet.guildName;
 				}
 			}
 			return string.Empty;
@@ -212,15 +212,15 @@ namespace GameLogic.Field
 				return false;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			{
                 while (_enum.MoveNext())
                 {
-                    current = _enum.Current.Value;
-                    if (current.state == currentState)
+                    fleet = _enum.Current.Value;
+                    if (fleet.state == currentState)
                     {
-                        GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+                        GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
                         if (myGuildInfo != null)
                         {
 							return true;
@@ -234,10 +234,10 @@ namespace GameLogic.Field
             _enum = this.fleetDict.GetEnumerator();
             while (_enum.MoveNext())
             {
-                current = _enum.Current.Value;
-                if (current.state == currentState)
+                fleet = _enum.Current.Value;
+                if (fleet.state == currentState)
                 {
-                    GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+                    GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
                     if (myGuildInfo != null)
                     {
                         return true;
@@ -258,12 +258,12 @@ namespace GameLogic.Field
 				return fleetCount;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
 					fleetCount++;
 				}
@@ -275,8 +275,8 @@ namespace GameLogic.Field
 			_enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
 					fleetCount++;
 				}
@@ -291,14 +291,14 @@ namespace GameLogic.Field
 				return false;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
-					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
 					if (myGuildInfo == null)
 					{
 						return true;
@@ -311,10 +311,10 @@ namespace GameLogic.Field
 			_enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
-					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
 					if (myGuildInfo == null)
 					{
 						return true;
@@ -339,16 +339,16 @@ namespace GameLogic.Field
 				return null;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == fleetState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == fleetState)
 				{
-					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
 					if (myGuildInfo == null)
 					{
-						return new FieldFleetBuilder?(current);
+						return new FieldFleetBuilder?(fleet);
 					}
 				}
 			}
@@ -363,12 +363,12 @@ namespace GameLogic.Field
 			}
 			int lordCount = 0;
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
 					lordCount++;
 				}
@@ -386,16 +386,16 @@ namespace GameLogic.Field
 				return false;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.UserId != ignoreUserId)
+				fleet = _enum.Current.Value;
+				if (fleet.UserId != ignoreUserId)
 				{
-					if (current.state == currentState)
+					if (fleet.state == currentState)
 					{
-						GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+						GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
 						if (myGuildInfo != null)
 						{
 							return true;
@@ -415,10 +415,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.UserId == NrTSingleton<User>.Instance.UID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == NrTSingleton<User>.Instance.UID)
 				{
-					if (current.state == FleetState.COLLECT)
+					if (fleet.state == FleetState.COLLECT)
 					{
 						return true;
 					}
@@ -439,10 +439,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-                if (current.UserId == NrTSingleton<User>.Instance.UID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+                if (fleet.UserId == NrTSingleton<User>.Instance.UID)
                 {
-                    if (current.state == FleetState.MOVING)
+                    if (fleet.state == FleetState.MOVING)
                     {
                         return true;
                     }
@@ -464,12 +464,12 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-                if (current.UserId == userId)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+                if (fleet.UserId == userId)
                 {
-                    if (current.state == fleetState)
+                    if (fleet.state == fleetState)
                     {
-                        GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+                        GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
                         if (myGuildInfo != null)
                         {
                             return true;
