@@ -246,15 +246,15 @@ public class GridItem_GuildSetting : InfinityGridItem
 		// none matches.
 		if (_selectedFlagPrefabIdx > 0)
 		{
-			var component = listNationalFlagPrefab[_selectedFlagPrefabIdx].GetComponent<GridItem_NationalFlag>();
-			if (component != null)
+			var selectedFlag = listNationalFlagPrefab[_selectedFlagPrefabIdx].GetComponent<GridItem_NationalFlag>();
+			if (selectedFlag != null)
 			{
 				// Row, then grid, then scroll view: the UICenterOnChild sits on the grid's parent,
 				// the same object InitNationalFlagGrid wires to its UIScrollView.
 				var UIScrollView = listNationalFlagPrefab[_selectedFlagPrefabIdx].transform.parent.parent.GetComponent<UICenterOnChild>();
 				if (null != UIScrollView)
 				{
-					UIScrollView.CenterOn(component.transform);
+					UIScrollView.CenterOn(selectedFlag.transform);
 				}
 			}
 		}
@@ -548,14 +548,14 @@ public class GridItem_GuildSetting : InfinityGridItem
 
 	        if (!isCheck)
 			{
-	            var uiForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+	            var messageBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
 				
-		        uiForm.Set(NTextManager.Instance.GetText("UI_COMMON_WARNING"), 
+		        messageBox.Set(NTextManager.Instance.GetText("UI_COMMON_WARNING"), 
 			        NTextManager.Instance.GetText("ERROR_GUILD_INSULT_NUM_TYPE"),
 			        NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK")
 			        );
 
-	            uiForm.Open();
+	            messageBox.Open();
 
 	            return;
 	        }
