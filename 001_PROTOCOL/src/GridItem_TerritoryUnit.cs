@@ -180,8 +180,8 @@ public class GridItem_TerritoryUnit : InfinityGridItem
     {
         // On the ship tab an open slot's info must be GridItem_TerritoryUnitInfo_Ship. The cast
         // result is dereferenced directly.
-        var obj = GetInfo as GridItem_TerritoryUnitInfo_Ship;
-        Ship ship = obj.m_Ship;
+        var shipInfo = GetInfo as GridItem_TerritoryUnitInfo_Ship;
+        Ship ship = shipInfo.m_Ship;
         if (ship == null)
         {
             return;
@@ -279,9 +279,9 @@ public class GridItem_TerritoryUnit : InfinityGridItem
 
     private void SetGridItemSquadron()
     {
-        var obj = GetInfo as GridItem_TerritoryUnitInfo_Squadron;
+        var squadronInfo = GetInfo as GridItem_TerritoryUnitInfo_Squadron;
 
-        Squadron squadron = obj.m_Squadron;
+        Squadron squadron = squadronInfo.m_Squadron;
         if (squadron == null)
         {
             return;
@@ -605,10 +605,10 @@ public class GridItem_TerritoryUnit : InfinityGridItem
     {
         // The previous territory cell is looked up by the stored index, and a null result is
         // skipped. The bunker selection is always cleared.
-        var obj = parentDlg.GetTerritoryGridItem(parentDlg.m_iTerritorySelectedSlotIndex);
-        if (obj != null)
+        var selectedGridItem = parentDlg.GetTerritoryGridItem(parentDlg.m_iTerritorySelectedSlotIndex);
+        if (selectedGridItem != null)
         {
-            obj.DeselectedGridItem();
+            selectedGridItem.DeselectedGridItem();
         }
         parentDlg.DeselectedBunkerGridItem();
     }
@@ -651,11 +651,11 @@ public class GridItem_TerritoryUnit : InfinityGridItem
                 SetActive((Components.Btn_Equip), true);                
 
                 SetText(Components.Label_Menu_2, ValtaNix.NTextManager.Instance.GetText("UI_GUILD_BUILDING_PLACE"));
-                var obj = GetControl<UISprite>(Components.Sprite_ItemImage_2);
-                obj.spriteName = "icon_unitsetting_repair";
+                var repairIcon = GetControl<UISprite>(Components.Sprite_ItemImage_2);
+                repairIcon.spriteName = "icon_unitsetting_repair";
                 // The second button starts greyed out. Only an available unit removes the grey and
                 // gets the equip handler bound.
-                obj.gray = true;
+                repairIcon.gray = true;
 
                 switch (parentDlg.CurTab)
                 {
@@ -665,7 +665,7 @@ public class GridItem_TerritoryUnit : InfinityGridItem
                         Ship ship = shipObj.m_Ship;
                         if (ship != null && ship.IsShipAvailable())
                         {
-                            obj.gray = false;
+                            repairIcon.gray = false;
                             BindEvent<UIButton>(Components.Btn_Equip, ClickShipEquip);
                             // Only ships get a target focus in the dialog. DeselectedGridItem
                             // releases it.
@@ -680,7 +680,7 @@ public class GridItem_TerritoryUnit : InfinityGridItem
                         Squadron squadron = squadronObj.m_Squadron;
                         if (squadron != null && squadron.IsSquadronAvailable())
                         {
-                            obj.gray = false;
+                            repairIcon.gray = false;
                             BindEvent<UIButton>(Components.Btn_Equip, ClickSquadronEquip);
                         }
                     }
