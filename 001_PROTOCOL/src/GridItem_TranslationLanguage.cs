@@ -351,10 +351,10 @@ public class GridItem_TreasureBookList : InfinityGridItem
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE);
         // The list dialog is closed before the page dialog is fetched and opened on this set.
         UIFormManager.Instance.CloseUIForm<IntelligenceAgencyDlg>("IntelligenceAgencyDlg");
-        IntelligenceAgencyPageDlg uiForm = UIFormManager.Instance.GetUIForm<IntelligenceAgencyPageDlg>("IntelligenceAgencyPageDlg");
-		if(uiForm)
+        IntelligenceAgencyPageDlg agencyPageDlg = UIFormManager.Instance.GetUIForm<IntelligenceAgencyPageDlg>("IntelligenceAgencyPageDlg");
+		if(agencyPageDlg)
 		{
-			uiForm.OpenPage(_info.setKind);
+			agencyPageDlg.OpenPage(_info.setKind);
 		}
 	}
 	
@@ -376,12 +376,12 @@ public class GridItem_TreasureBookList : InfinityGridItem
         }
         else
         {
-            IntelligenceSkillPopupDlg uiForm = UIFormManager.Instance.GetUIForm<IntelligenceSkillPopupDlg>("IntelligenceSkillPopupDlg");
-            if (uiForm != null)
+            IntelligenceSkillPopupDlg skillPopupDlg = UIFormManager.Instance.GetUIForm<IntelligenceSkillPopupDlg>("IntelligenceSkillPopupDlg");
+            if (skillPopupDlg != null)
             {
                 // The popup gets the skill kind from the collection table, not from _skill.
-                uiForm.Set(setTable.SkillKind, _skill == null ? (short)1 : _skill.Level);
-                uiForm.Open();
+                skillPopupDlg.Set(setTable.SkillKind, _skill == null ? (short)1 : _skill.Level);
+                skillPopupDlg.Open();
             }
         }
 	}
@@ -390,10 +390,10 @@ public class GridItem_TreasureBookList : InfinityGridItem
     {
         PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
 
-        IntelligenceSkillInfoPopupDlg uiForm = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
-        if (uiForm != null)
+        IntelligenceSkillInfoPopupDlg skillInfoPopupDlg = UIFormManager.Instance.GetUIForm<IntelligenceSkillInfoPopupDlg>("IntelligenceSkillInfoPopupDlg");
+        if (skillInfoPopupDlg != null)
         {
-            uiForm.OpenWith(_skill.Kind);
+            skillInfoPopupDlg.OpenWith(_skill.Kind);
         }
     }
     #endregion
