@@ -222,7 +222,7 @@ public class GuildFortBuffDlg : UIForm
 			category = 600;
 		}
 
-		List<System.Object> list = new List<System.Object>();
+		List<System.Object> buffRows = new List<System.Object>();
 
 		// 길드 정보를 한번에 가져온다
 		if (null != NrTSingleton<GuildManager>.Instance.GetGuild() )
@@ -257,12 +257,12 @@ public class GuildFortBuffDlg : UIForm
 
 				GridItem_FortBuffInfo FortBuffInfo = new GridItem_FortBuffInfo(guildActiveskillInfoData.Kind, _cell_x, _cell_y, starttime, expiretime, guildActiveskillInfoData.Order, guild_skill_info._info.SkillLevel, cooltime);
 
-				list.Add(FortBuffInfo);
+				buffRows.Add(FortBuffInfo);
 			}
 		}
 
 		// 랭크, 순서 정렬
-		list.Sort((left, right) =>
+		buffRows.Sort((left, right) =>
 		{
 			GridItem_FortBuffInfo l = left as GridItem_FortBuffInfo;
 			GridItem_FortBuffInfo r = right as GridItem_FortBuffInfo;
@@ -280,7 +280,7 @@ public class GuildFortBuffDlg : UIForm
 		});
 
 		_grid.RemoveRange(0, _grid._dataManager._TotalDataCount);
-		_grid.InsertRange(0, list);
+		_grid.InsertRange(0, buffRows);
 	}
 
 	private void ChangeTab(TAB_CATEGORY eCategory, bool UpdateUI_Forced = false)
