@@ -471,11 +471,11 @@ public class GuildMemberDlg : UIForm
             return;
         }
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-        ChatSystemDlg uIForm = UIFormManager.Instance.OpenUIForm<ChatSystemDlg>("ChatSystemDlg", "UI Root", true);
-        if (uIForm != null)
+        ChatSystemDlg chatDlg = UIFormManager.Instance.OpenUIForm<ChatSystemDlg>("ChatSystemDlg", "UI Root", true);
+        if (chatDlg != null)
         {
-            uIForm.ChangePage(GameDefine.eCHAT_CATEGORY.THEWHISPER, this._uid);
-            uIForm.SetPersonalChat(this._uid, this._guildNickName, this._charname);
+            chatDlg.ChangePage(GameDefine.eCHAT_CATEGORY.THEWHISPER, this._uid);
+            chatDlg.SetPersonalChat(this._uid, this._guildNickName, this._charname);
         }
     }
 
@@ -508,14 +508,14 @@ public class GuildMemberDlg : UIForm
         // isle cell. The int cell fields are narrowed back to short here.
         FieldStage._FuncOnInitComplete = delegate
         {
-            FleetSupportDlg uIForm = UIFormManager.Instance.GetUIForm<FleetSupportDlg>("FleetSupportDlg", "UI Root");
-            if (null != uIForm)
+            FleetSupportDlg fleetSupportDlg = UIFormManager.Instance.GetUIForm<FleetSupportDlg>("FleetSupportDlg", "UI Root");
+            if (null != fleetSupportDlg)
             {
-                uIForm.TargetUID = this._uid;
-                uIForm.TargetCellX = (short)this._cellX;
-                uIForm.TargetCellY = (short)this._cellY;
-                uIForm.TargetFieldType = GameLogic.Field.FieldType.ISLE;
-                uIForm.Open();
+                fleetSupportDlg.TargetUID = this._uid;
+                fleetSupportDlg.TargetCellX = (short)this._cellX;
+                fleetSupportDlg.TargetCellY = (short)this._cellY;
+                fleetSupportDlg.TargetFieldType = GameLogic.Field.FieldType.ISLE;
+                fleetSupportDlg.Open();
             }
         };
         this.Close();
@@ -534,8 +534,8 @@ public class GuildMemberDlg : UIForm
             return;
         }
         AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_common_click", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-        PopUpAlarmDlg uIForm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-        uIForm.Add(ValtaNix.NTextManager.Instance.GetText("ERROR_NOT_DEVELOPMENT_YET"), "Round_Alarm", "Atlas_Common", false);
+        PopUpAlarmDlg alarmDlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+        alarmDlg.Add(ValtaNix.NTextManager.Instance.GetText("ERROR_NOT_DEVELOPMENT_YET"), "Round_Alarm", "Atlas_Common", false);
     }
 
     private void Click_LordInfo()
@@ -622,9 +622,9 @@ public class GuildMemberDlg : UIForm
         {
             return;
         }
-        MessageBoxDlg uIForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
-        uIForm.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_KICKOFF_CONFIRM"), this._charname), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), new MessageBoxDlg.VoidDelegate(this.KickOff), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), null, MessageBoxDlg.DlgTypeFlag.None, null);
-        uIForm.Open();
+        MessageBoxDlg messageBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+        messageBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_KICKOFF_CONFIRM"), this._charname), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), new MessageBoxDlg.VoidDelegate(this.KickOff), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL"), null, MessageBoxDlg.DlgTypeFlag.None, null);
+        messageBox.Open();
     }
 
     private void KickOff()
@@ -670,9 +670,9 @@ public class GuildMemberDlg : UIForm
         }
         else
         {
-            MessageBoxDlg uIForm = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
-            uIForm.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_LEADER_BY_RANK"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
-            uIForm.Open();
+            MessageBoxDlg messageBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+            messageBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_GUILD_CHANGE_LEADER_BY_RANK"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+            messageBox.Open();
         }
     }
 
