@@ -103,8 +103,8 @@ public class GuildSituationReportDlg : UIForm
 		
 		List<object> addList = new List<object>();
 
-		List<GuildBattleReport> list = NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildBattleList();
-		for(int i = 0; i < list.Count; ++i)
+		List<GuildBattleReport> battleReports = NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildBattleList();
+		for(int i = 0; i < battleReports.Count; ++i)
 		{
 			if(i < i_curPage * Datas.ConstInfo.GuildBattleReportPagerMax)
 			{
@@ -117,11 +117,11 @@ public class GuildSituationReportDlg : UIForm
 			}
 			
 			// As in Refresh, reports with no days left are dropped.
-			if( PublicMethod.leftUTCDueDay( list[i].CompleteTime ) <= 0 ) {
+			if( PublicMethod.leftUTCDueDay( battleReports[i].CompleteTime ) <= 0 ) {
 				continue;
 			}
 			
-			addList.Add(new GridItem_GuildBattleInfo(list[i], this));
+			addList.Add(new GridItem_GuildBattleInfo(battleReports[i], this));
 		}
 
 		_grid.InsertRange(index, addList);		
