@@ -69,8 +69,8 @@ public class IntelligenceAgencyHelpDlg : UIForm
         // Removes the previous rows, so reopening does not add the four entries again.
         _grid.RemoveRange(0, _grid._dataManager._TotalDataCount);
 
-        List<object> list = new List<object>();
-        list.Clear();
+        List<object> helpRows = new List<object>();
+        helpRows.Clear();
 
         GridItem_SimpleHelpInfo itemInfo = null;
 
@@ -85,11 +85,11 @@ public class IntelligenceAgencyHelpDlg : UIForm
         {
             itemInfo = new GridItem_SimpleHelpInfo();
             itemInfo._explanation = ValtaNix.NTextManager.Instance.GetText(strList[i]);
-            list.Add(itemInfo);
+            helpRows.Add(itemInfo);
         }
 
         // One row per key, in the order the keys are listed.
-        _grid.InsertRange(0, list);
+        _grid.InsertRange(0, helpRows);
     }
 
 
