@@ -241,7 +241,7 @@ public class LetterWriteDlg : UIForm
 	private void Click_FindBookmark()
 	{
 		PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
-		LetterBookmarkDlg uIForm = UIFormManager.Instance.GetUIForm<LetterBookmarkDlg>("LetterBookmarkDlg", "UI Root");
+		LetterBookmarkDlg bookmarkDlg = UIFormManager.Instance.GetUIForm<LetterBookmarkDlg>("LetterBookmarkDlg", "UI Root");
 		// If the bookmark list has not been fetched yet, only the request is sent and no dialog
 		// opens here.
 		if (!NrTSingleton<User>.Instance.IsGetBookmarkInfos)
@@ -254,9 +254,9 @@ public class LetterWriteDlg : UIForm
 			};
 			NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_BOOKMARK_LIST_GET_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_LIST_GET_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_BOOKMARK_LIST_GET_ACK, fnOffset, false);
 		}
-		else if (null != uIForm)
+		else if (null != bookmarkDlg)
 		{
-			uIForm.Open();
+			bookmarkDlg.Open();
 		}
 	}
 
