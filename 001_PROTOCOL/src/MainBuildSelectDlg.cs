@@ -167,22 +167,22 @@ public class MainBuildSelectDlg : UIForm
         /// </summary>
         protected void AttachQuestEffect()
         {
-			// Collects highlight sprite names without duplicates; list.Find returns null when the
+			// Collects highlight sprite names without duplicates; spriteNames.Find returns null when the
 			// name is absent. A guide with BuildingKind <= 0 applies to any building, otherwise
 			// only to the selected building of that kind.
-			Action<List<string>, QuestGuideInfoData> action = delegate(List<string> list, QuestGuideInfoData questGuideInfo)
+			Action<List<string>, QuestGuideInfoData> action = delegate(List<string> spriteNames, QuestGuideInfoData questGuideInfo)
 			{
-				if (list != null && questGuideInfo != null)
+				if (spriteNames != null && questGuideInfo != null)
 				{
 					for (int i = 0; i < questGuideInfo.HighlightRingMenuSpriteLength; i++)
 					{
 						string highlightRingMenuSprite = questGuideInfo.GetHighlightRingMenuSprite(i);
-						if (!string.IsNullOrEmpty(highlightRingMenuSprite) && string.IsNullOrEmpty(list.Find((string s) => { return s.Equals(highlightRingMenuSprite); })))
+						if (!string.IsNullOrEmpty(highlightRingMenuSprite) && string.IsNullOrEmpty(spriteNames.Find((string s) => { return s.Equals(highlightRingMenuSprite); })))
 						{
 							TerritoryBuildingController curBuildingController = TerritoryBuildingController.CurBuildingController;
 							if (questGuideInfo.BuildingKind <= 0 || (curBuildingController != null && curBuildingController.BuildingData != null && curBuildingController.BuildingData.kind == questGuideInfo.BuildingKind))
 							{
-								list.Add(highlightRingMenuSprite);
+								spriteNames.Add(highlightRingMenuSprite);
 							}
 						}
 					}
@@ -1413,24 +1413,24 @@ public class MainBuildSelectDlg : UIForm
 	private IEnumerator CoAttacthBtnEffect(Components buttonEnum)
 	{
 		yield return YieldInstructionCache.WaitForSeconds (0.4f);
-        var go = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_2317, GetGameObject(buttonEnum), true, LayerMask.NameToLayer("C4"));
-		go.transform.localEulerAngles = Vector3.zero;
+        var effectObject = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_2317, GetGameObject(buttonEnum), true, LayerMask.NameToLayer("C4"));
+		effectObject.transform.localEulerAngles = Vector3.zero;
 
-		_effect.Add (go);
+		_effect.Add (effectObject);
 	}
 
 	private void ReleaseButtonEffect()
 	{
 		for (int i = 0; i < _effect.Count; i++)
 		{
-			GameObject go = _effect[i];
-			if (go != null)
+			GameObject effectObject = _effect[i];
+			if (effectObject != null)
 			{
 				// The pooled instance is moved back to NGUI_2D before release, because it was
 				// acquired on C4.
-				go.transform.SetLayersRecursively("NGUI_2D");
+				effectObject.transform.SetLayersRecursively("NGUI_2D");
 
-                FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_2317, go);
+                FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_2317, effectObject);
 				}
 		}
 		_effect.Clear();
@@ -1500,9 +1500,9 @@ public class MainBuildSelectDlg : UIForm
 		}
 	}
 
-	private void PlayAlphaTween(GameObject go, float from, float to, float duration)
+	private void PlayAlphaTween(GameObject buttonObject, float from, float to, float duration)
 	{
-		UISprite tmpSprite = go.GetComponent<UISprite>();
+		UISprite tmpSprite = buttonObject.GetComponent<UISprite>();
 		StartCoroutine (TweenAlphaButtonSprite (tmpSprite, duration));
 	}
 
