@@ -33,12 +33,12 @@ public class MainFieldSelector_Fence : MainFieldSelectDlg.MainFieldSelector
 
 	private void SetButtonEvents(FieldObject pFieldObject)
 	{
-		string[] array = null;
+		string[] buttonLabels = null;
 		// The uid test uses OR, so a uid of 999 or less skips the attack entry even when it
 		// belongs to another guild.
 		if (_selectFieldObj.foBuild.uid == NrTSingleton<User>.Instance.GUILDID || _selectFieldObj.foBuild.uid <= 999L)
 		{
-			array = new string[]
+			buttonLabels = new string[]
 			{
 				string.Empty,
 				string.Empty,
@@ -51,7 +51,7 @@ public class MainFieldSelector_Fence : MainFieldSelectDlg.MainFieldSelector
 		}
 		else
 		{
-			array = new string[]
+			buttonLabels = new string[]
 			{
 				string.Empty,
 				NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK"),
@@ -66,9 +66,9 @@ public class MainFieldSelector_Fence : MainFieldSelectDlg.MainFieldSelector
 		}
 		// Clears every button before re-enabling as many as there are labels.
 		_dlg.SetButtonActive(false, -1, new string[0]);
-		if (array != null)
+		if (buttonLabels != null)
 		{
-			_dlg.SetButtonActive(true, array.Length, array);
+			_dlg.SetButtonActive(true, buttonLabels.Length, buttonLabels);
 		}
 	}
 
@@ -91,8 +91,8 @@ public class MainFieldSelector_Fence : MainFieldSelectDlg.MainFieldSelector
 		// first. Cancel passes a null callback, so the attack is dropped.
 		if (FieldObject.CurFieldObject.occupancy != GameField.Field.Occupancy.PEACEGROUND && NrTSingleton<Territory>.Instance.IsleStateShield())
 		{
-			MessageBoxDlg uIForm = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
-			uIForm.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_ITEM_PROTECT_CONFIRM_CLEAR_ALERT"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), delegate
+			MessageBoxDlg messageBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+			messageBox.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_ITEM_PROTECT_CONFIRM_CLEAR_ALERT"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), delegate
 			{
 				AttackOrganizationDlg.OpenUI(delegate(GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 				{
