@@ -17,9 +17,9 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
                 _instance = FindObjectOfType<T>();
                 if (_instance == null)
                 {
-                    GameObject go = new GameObject(typeof(T).Name);
-                    DontDestroyOnLoad(go);
-                    _instance = go.AddComponent<T>();
+                    GameObject singletonObject = new GameObject(typeof(T).Name);
+                    DontDestroyOnLoad(singletonObject);
+                    _instance = singletonObject.AddComponent<T>();
                 }
             }
             return _instance;
