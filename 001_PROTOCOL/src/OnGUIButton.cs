@@ -91,8 +91,8 @@ public class OnGUIButton : MonoBehaviour
 	{
 		  // Requests the territory for slot 0's uid and names GS_TERRITORY_SELECT_ANS as the
 		  // answer. Disabling hides the overlay after one choice.
-		  System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[0], 0);
-		  NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
+		  System.Func<object> makeRequest = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[0], 0);
+		  NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, makeRequest, false);
 
 		  enabled = false;
 
@@ -101,32 +101,32 @@ public class OnGUIButton : MonoBehaviour
 	
 	void OnClick_1()
 	{
-        System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[1], 0);
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
+        System.Func<object> makeRequest = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[1], 0);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, makeRequest, false);
 
 		  enabled = false;
 	}
 	
 	void OnClick_2()
 	{
-        System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[2], 0);
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
+        System.Func<object> makeRequest = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[2], 0);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, makeRequest, false);
 
 		  enabled = false;
 	}
 	
 	void OnClick_3()
 	{
-        System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[3], 0);
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
+        System.Func<object> makeRequest = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[3], 0);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, makeRequest, false);
 
 		  enabled = false;
 	}
 	
 	void OnClick_4()
 	{
-        System.Func<object> obj = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[4], 0);
-        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, obj, false);
+        System.Func<object> makeRequest = () => GS_TERRITORY_SELECT_REQ.CreateGS_TERRITORY_SELECT_REQ(NFlatBufferBuilder.FBB, m_uid[4], 0);
+        NFlatBufferBuilder.SendBytes<GS_TERRITORY_SELECT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_TERRITORY_SELECT_ACK, makeRequest, false);
 
 		  enabled = false;
 	}
