@@ -298,10 +298,10 @@ namespace PROTOCOL
 				GameCameraController.Instance.SetTargetPos(buildingController_ByKind.transform.position, true, true);
 				// GetUIForm looks up an already open form and does not open one, so a null result
 				// is expected.
-				UnderBunkerDlg uIForm = UIFormManager.Instance.GetUIForm<UnderBunkerDlg>("UnderBunkerDlg", "UI Root");
-				if (uIForm != null)
+				UnderBunkerDlg bunkerDlg = UIFormManager.Instance.GetUIForm<UnderBunkerDlg>("UnderBunkerDlg", "UI Root");
+				if (bunkerDlg != null)
 				{
-					uIForm.SetBuildingState(GameDefine.eCOMMON_UNIT_TYPE.CUT_BUILDING);
+					bunkerDlg.SetBuildingState(GameDefine.eCOMMON_UNIT_TYPE.CUT_BUILDING);
 				}
 			}
 		}
