@@ -648,10 +648,10 @@ public class Popup_equipEnhance : UIControl
             ++materialCount;
         }
 
-        Popup_equip_result uiForm = UIFormManager.Instance.OpenUIForm<Popup_equip_result>("Popup_equip_result", "UI Root", true);
-        uiForm.SetEquipReforgeInfo(equipInfo, oldinfo._grade, stepnumber, stepnumber_max);
+        Popup_equip_result resultPopup = UIFormManager.Instance.OpenUIForm<Popup_equip_result>("Popup_equip_result", "UI Root", true);
+        resultPopup.SetEquipReforgeInfo(equipInfo, oldinfo._grade, stepnumber, stepnumber_max);
         // The callback is assigned after the result popup is filled and is used when that popup
         // closes.
-        uiForm._closeFunc = callback;
+        resultPopup._closeFunc = callback;
     }
 }
