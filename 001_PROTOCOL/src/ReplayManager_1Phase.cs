@@ -546,15 +546,15 @@ public class ReplayManager_1Phase : MonoBehaviour
     void LoadCases(int index) {
         var cs = cutscenes[index];
         var path = string.Format("Assets/Bundles/Background/Replay/P1/Phase1/{0}.prefab", cs.path);
-        GameObject go = Instantiate(Assets.Bundles.Load<GameObject>(path));
-        go.transform.SetParent(ReplayManager.Instance.transform);
-        cases.Add(go);
+        GameObject caseObject = Instantiate(Assets.Bundles.Load<GameObject>(path));
+        caseObject.transform.SetParent(ReplayManager.Instance.transform);
+        cases.Add(caseObject);
     }
 
     void LoadOutro() {
         var path = string.Format("Assets/Bundles/Background/Replay/P1/Phase1/{0}.prefab", outroPaths[(int)resultClass]);
-        GameObject go = Instantiate(Assets.Bundles.Load<GameObject>(path));
-        go.transform.SetParent(ReplayManager.Instance.transform);
-        cases.Add(go);
+        GameObject outroObject = Instantiate(Assets.Bundles.Load<GameObject>(path));
+        outroObject.transform.SetParent(ReplayManager.Instance.transform);
+        cases.Add(outroObject);
     }
 }
