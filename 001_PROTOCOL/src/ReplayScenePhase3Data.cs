@@ -90,15 +90,15 @@ public class ReplayScenePhase3Data : ObjectCollector
 			if (t == null)
 				return;
 
-			var obj = objectManager.GetObject(data.index);
+			var combatObject = objectManager.GetObject(data.index);
 
-			if (obj != null)
+			if (combatObject != null)
 			{
-				obj.transform.SetParent(t, false);
+				combatObject.transform.SetParent(t, false);
 
 				if (data.objectType == ReplayManager_3Phase.CombatObject.Army)
 				{
-					var army = obj.AddComponent<ReplayScenePhase3Army>();
+					var army = combatObject.AddComponent<ReplayScenePhase3Army>();
 					this.armys.Add(army);
 
 					army.SetFollowParent(t);
@@ -112,7 +112,7 @@ public class ReplayScenePhase3Data : ObjectCollector
 						headMark.gameObject.SetActive(true);					
 				}
 				
-				obj.SetActive(true);
+				combatObject.SetActive(true);
 			}
 		});
 
