@@ -26,12 +26,12 @@ public partial class Territory
         if (territory == null || territory.GetShipController(shipId) != null)
             return;
         TerritoryShipEmptyDummy dock = territory.GetShipPositionDummy(posIndex + 1);
-        UnityEngine.GameObject go = dock != null ? RecycleManager.Instance.AcquireInstance(Recycler.KindId.GetKindValue(Recycler.RecycleType.ISLAND, 1)) : null;
-        TerritoryObjectController ship = go != null ? go.GetComponent<TerritoryObjectController>() : null;
+        UnityEngine.GameObject shipObject = dock != null ? RecycleManager.Instance.AcquireInstance(Recycler.KindId.GetKindValue(Recycler.RecycleType.ISLAND, 1)) : null;
+        TerritoryObjectController ship = shipObject != null ? shipObject.GetComponent<TerritoryObjectController>() : null;
         if (ship == null)
             return;
-        go.transform.SetParent(dock.transform, false);
-        go.SetActive(true);
+        shipObject.transform.SetParent(dock.transform, false);
+        shipObject.SetActive(true);
         ship.ObjectData = new TerritoryShip();
         ship.ObjectData.SetTerritoryShip(GetShipInfo(shipId));
         ship.CreateFromRecyclerTerritoryShip(ship.ObjectData.shipKind, UnityEngine.Vector3.zero, posIndex, shipId);
