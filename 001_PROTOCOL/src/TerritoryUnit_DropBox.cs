@@ -373,17 +373,17 @@ public class TerritoryUnit_DropBox : TerritoryUnit
         if (unitList[rewardSlotIndex] != null)
             return null;
 
-        GameObject go =
+        GameObject boxObject =
             FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.MM_DropBox, TerritoryController.Instance.territoryUnitRoot.gameObject,
                 false);
-        if (go != null)
+        if (boxObject != null)
         {
-            PublicMethod.ReyclerShipScriptDefaultSetting(go);
-            PublicMethod.VisibleHeadUpIcon( go, false );
+            PublicMethod.ReyclerShipScriptDefaultSetting(boxObject);
+            PublicMethod.VisibleHeadUpIcon( boxObject, false );
 
-            go.SetActive( true );
-            go.transform.SetParent(TerritoryController.Instance.territoryUnitRoot);
-            go.transform.localScale = Vector3.one;
+            boxObject.SetActive( true );
+            boxObject.transform.SetParent(TerritoryController.Instance.territoryUnitRoot);
+            boxObject.transform.localScale = Vector3.one;
 
             float speed = 0.0f;
             float desX = 0.0f;
@@ -426,14 +426,14 @@ public class TerritoryUnit_DropBox : TerritoryUnit
             // Without a plane, the crate starts wherever the pooled object already is.
             if (_airPlane != null)
             {
-                go.transform.localPosition = _airPlane.transform.localPosition;
+                boxObject.transform.localPosition = _airPlane.transform.localPosition;
             }
 
-            TerritoryUnit_DropBox script = go.SetComponent<TerritoryUnit_DropBox>();
+            TerritoryUnit_DropBox script = boxObject.SetComponent<TerritoryUnit_DropBox>();
             script.dropBoxSpeed = speed;
             script.dropBoxDesPos = new Vector3(desX, desY, desZ);
 
-            Vector3 vCurPos = go.transform.position;
+            Vector3 vCurPos = boxObject.transform.position;
             Vector3 vDstPos = script.dropBoxDesPos;
             Vector3 vDir = vDstPos - vCurPos;
             vDir.Normalize();
@@ -441,7 +441,7 @@ public class TerritoryUnit_DropBox : TerritoryUnit
 
             Quaternion q = Quaternion.LookRotation(vDir);
 
-            go.transform.rotation = q;
+            boxObject.transform.rotation = q;
 
             script.enabled = true;
             // This turns the script on so Update starts with the appear animation.
