@@ -43,23 +43,23 @@ public partial class TerritoryUnit_GuildMember : TerritoryUnit
 			return;
 		
 		
-		List<TerritoryUnit_GuildMember> list = new List<TerritoryUnit_GuildMember>();
+		List<TerritoryUnit_GuildMember> tooltipCandidates = new List<TerritoryUnit_GuildMember>();
 		for (int i = 0; i < unitList.Length; ++i)
 		{
 			if (unitList[i] != null && unitList[i].IsVisibleTooltip() == false)
 			{
-				list.Add(unitList[i]);
+				tooltipCandidates.Add(unitList[i]);
 			}
 		}
 
-		if (list.Count == 0)
+		if (tooltipCandidates.Count == 0)
 			return;
 		
-		list.Shuffle();
+		tooltipCandidates.Shuffle();
 		
-		for (int i = 0; i < enableTooltipCount && i < list.Count; ++i)
+		for (int i = 0; i < enableTooltipCount && i < tooltipCandidates.Count; ++i)
 		{
-			list[i].OpenRandomTooltip();
+			tooltipCandidates[i].OpenRandomTooltip();
 		}
 	}
 	
@@ -95,23 +95,23 @@ public partial class TerritoryUnit_GuildMember : TerritoryUnit
 
 		var recyclerKind = (int)kindObj;
 		int recycleKind	= Recycler.KindId.GetKindValue(Recycler.RecycleType.GuildMember, recyclerKind);
-		GameObject obj	= RecycleManager.Instance.AcquireInstance(recycleKind);
-		if ( null == obj )
+		GameObject memberObject	= RecycleManager.Instance.AcquireInstance(recycleKind);
+		if ( null == memberObject )
 		{
 			return null;
 		}
 		
 		// The object name is built as kind_uid.
-		obj.name		= string.Format("{0}_{1}", kindObj.ToString(), memberUID.ToString());
-		PublicMethod.VisibleHeadUpIcon(obj, false);
+		memberObject.name		= string.Format("{0}_{1}", kindObj.ToString(), memberUID.ToString());
+		PublicMethod.VisibleHeadUpIcon(memberObject, false);
 
-		obj.SetActive(true);
-		obj.transform.SetParent(TerritoryController.Instance.territoryUnitRoot, false);
-		obj.transform.localScale		= Vector3.one;
-		obj.transform.localPosition		= Vector3.one;
+		memberObject.SetActive(true);
+		memberObject.transform.SetParent(TerritoryController.Instance.territoryUnitRoot, false);
+		memberObject.transform.localScale		= Vector3.one;
+		memberObject.transform.localPosition		= Vector3.one;
 		
 
-		TerritoryUnit_GuildMember unit	= obj.SetComponent<TerritoryUnit_GuildMember>();
+		TerritoryUnit_GuildMember unit	= memberObject.SetComponent<TerritoryUnit_GuildMember>();
 
 		TerritoryUnitMovement3D 		unitMovement = unit.gameObject.SetComponent<TerritoryUnitMovement3D>();
 		unit.enabled 					= true;	
