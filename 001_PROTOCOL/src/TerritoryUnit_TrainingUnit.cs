@@ -99,12 +99,12 @@ public class TerritoryUnit_TrainingUnit : TerritoryUnit
 
         int objKind = (int)kindObj;
         int recycleKind = Recycler.KindId.GetKindValue(Recycler.RecycleType.PROJECTILE, objKind);
-        GameObject go = RecycleManager.Instance.AcquireInstance(recycleKind);
-        if (null != go)
+        GameObject unitObject = RecycleManager.Instance.AcquireInstance(recycleKind);
+        if (null != unitObject)
         {
-            go.SetActive(true);
-            go.transform.SetParent(TerritoryController.Instance.territoryUnitRoot);
-            TerritoryUnit_TrainingUnit cmp = go.SetComponent<TerritoryUnit_TrainingUnit>();
+            unitObject.SetActive(true);
+            unitObject.transform.SetParent(TerritoryController.Instance.territoryUnitRoot);
+            TerritoryUnit_TrainingUnit cmp = unitObject.SetComponent<TerritoryUnit_TrainingUnit>();
 
             cmp.BindComponents();
             cmp.recycleKind = recycleKind;
@@ -167,10 +167,10 @@ public class TerritoryUnit_TrainingUnit : TerritoryUnit
     {
         if(territoryUnitList.ContainsKey(id))
         {
-            GameObject go = null != territoryUnitList[id] ? territoryUnitList[id].gameObject : null;
-            if (go != null)
+            GameObject unitObject = null != territoryUnitList[id] ? territoryUnitList[id].gameObject : null;
+            if (unitObject != null)
             {
-                go.transform.SetParent(null);
+                unitObject.transform.SetParent(null);
                 RecycleManager.Instance.ReleaseInstance(territoryUnitList[id].recycleKind, territoryUnitList[id].gameObject);
             }
 
@@ -191,10 +191,10 @@ public class TerritoryUnit_TrainingUnit : TerritoryUnit
                 continue;
             }
 
-            GameObject go = territoryUnitList[id].gameObject;
-            if (go != null)
+            GameObject unitObject = territoryUnitList[id].gameObject;
+            if (unitObject != null)
             {
-                go.transform.SetParent(null);
+                unitObject.transform.SetParent(null);
                 RecycleManager.Instance.ReleaseInstance(territoryUnitList[id].recycleKind, territoryUnitList[id].gameObject);
             }
         }
