@@ -53,9 +53,9 @@ public class TutorialStep_HeaupIcon : TutorialStep
 
         // FindObject returns null for SHIP and TERRITORYOBJ, so those types end in
         // ClearCurrentGuideByForce.
-        GameObject go = FindObject();
+        GameObject targetObject = FindObject();
 
-        GameObject control = FindControl(go);
+        GameObject control = FindControl(targetObject);
 
         GuideObject(control);
     }
@@ -123,13 +123,13 @@ public class TutorialStep_HeaupIcon : TutorialStep
         return ret;
     }
 
-    GameObject FindControl(GameObject go)
+    GameObject FindControl(GameObject targetObject)
     {
         GameObject ret = null;
 
-        if (go != null)
+        if (targetObject != null)
         {
-            Transform t = go.transform.FindChildRecursive(_controlName);
+            Transform t = targetObject.transform.FindChildRecursive(_controlName);
             if (t != null)
             {
                 ret = t.gameObject;
@@ -139,9 +139,9 @@ public class TutorialStep_HeaupIcon : TutorialStep
         return ret;
     }
 
-    void GuideObject(GameObject go)
+    void GuideObject(GameObject controlObject)
     {
-        if (go == null)
+        if (controlObject == null)
         {
             // With no control found, the current guide is cleared by force instead of waiting for
             // the player.
@@ -149,18 +149,18 @@ public class TutorialStep_HeaupIcon : TutorialStep
             return;
         }
 
-        AttachEffect(go);
+        AttachEffect(controlObject);
     }
 
-    void AttachEffect(GameObject go)
+    void AttachEffect(GameObject controlObject)
     {
-        NrTSingleton<TutorialManager>.Instance.SpotGuide(go, SpotGuide.FOLLOW_TYPE.TRACKING);
+        NrTSingleton<TutorialManager>.Instance.SpotGuide(controlObject, SpotGuide.FOLLOW_TYPE.TRACKING);
 
         if (_effect == null)
         {
             // The effect attaches to a child named DM_FX if there is one, otherwise to the control
             // itself.
-            Transform fxPoint = UnityEngine.TransformExtensionMethods.FindChildRecursive(go.transform, "DM_FX");
+            Transform fxPoint = UnityEngine.TransformExtensionMethods.FindChildRecursive(controlObject.transform, "DM_FX");
             if (null != fxPoint)
             {
                 // A prefab fallback is flagged so that DetachEffect destroys it instead of
@@ -177,11 +177,11 @@ public class TutorialStep_HeaupIcon : TutorialStep
             }
             else
             {
-                _effect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_UI_GUIDE_BTN, go);
+                _effect = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_UI_GUIDE_BTN, controlObject);
 
                 if(_effect == null)
                 {
-                    _effect = FXManager.Instance.AcquireInstance("Assets/Bundles/Effects/Prefabs/UI/FX_UI_Strengthen_Button.prefab", go);
+                    _effect = FXManager.Instance.AcquireInstance("Assets/Bundles/Effects/Prefabs/UI/FX_UI_Strengthen_Button.prefab", controlObject);
                     if(_effect != null)
                     {
                         m_bManualLoadEffect = true;
@@ -219,9 +219,9 @@ public class TutorialStep_HeaupIcon : TutorialStep
         }
     }
 
-    public void SetManualObject(GameObject gameObject)
+    public void SetManualObject(GameObject manualObject)
     {
-        m_ManualObject = gameObject;
+        m_ManualObject = manualObject;
     }
 
 }
