@@ -2608,10 +2608,10 @@ public class UIFormManager : MonoBehaviour
     #region 스택관리
     public void Push_UI<T>(string uiName) where T : UIForm, new()
     {
-        T uiForm = GetUIForm<T>(uiName);
-        if (null != uiForm)
+        T form = GetUIForm<T>(uiName);
+        if (null != form)
         {
-            Push_UI(uiForm);
+            Push_UI(form);
         }
     }
 
@@ -2872,9 +2872,9 @@ public class UIFormManager : MonoBehaviour
         return _pickedGo;
     }
 
-    public void SetPickedGameObject(GameObject go)
+    public void SetPickedGameObject(GameObject pickedObject)
     {
-        _pickedGo = go;
+        _pickedGo = pickedObject;
     }
 
     #region 특수 상황에서 특수 에러 UI 를 띄우기 위한 함수
