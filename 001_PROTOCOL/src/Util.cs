@@ -24,9 +24,9 @@ public partial class Util
             {
                 if (_instance == null)
                 {
-                    GameObject go = new GameObject("StaticCoroutine");
-                    DontDestroyOnLoad(go);
-                    _instance = go.AddComponent<StaticCoroutine>();
+                    GameObject hostObject = new GameObject("StaticCoroutine");
+                    DontDestroyOnLoad(hostObject);
+                    _instance = hostObject.AddComponent<StaticCoroutine>();
                 }
                 return _instance;
             }
