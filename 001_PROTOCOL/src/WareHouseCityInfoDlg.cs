@@ -460,7 +460,7 @@ public class WareHouseCityInfoDlg : UIForm
 		
 		
 		WareHouseGridItem_StockItemInfo cityInfo = null;
-		List<WareHouseGridItem_StockItemInfo> list = new List<WareHouseGridItem_StockItemInfo>();
+		List<WareHouseGridItem_StockItemInfo> stockRows = new List<WareHouseGridItem_StockItemInfo>();
 
 		for (int i=0; i<listTradingItemInfo.Count; i++)
 		{	
@@ -482,11 +482,11 @@ public class WareHouseCityInfoDlg : UIForm
 			cityInfo.TradeItemCount 		 = listTradingItemInfo[i].TradeItemCount;
 
 			cityInfo.cityPosition = new Vector2(TradeCity.GetPosition_X(),TradeCity.GetPosition_Y());
-			list.Add(cityInfo);
+			stockRows.Add(cityInfo);
 		}
 		
 		// Sorted by CalcProfitDistance, highest first.
-		list.Sort((a, b) => { 
+		stockRows.Sort((a, b) => { 
 			return b.CalcProfitDistance(null).CompareTo(a.CalcProfitDistance(null));
 		}
 		);
@@ -497,14 +497,14 @@ public class WareHouseCityInfoDlg : UIForm
 		// not to a row position.
 		RequestSailTimeInfo info = new RequestSailTimeInfo(0, start_CityPos, RequestSailTimeInfo.ePATH_KEY_TYPE.ePATH_KEY_TYPE_CITY_KIND );
 		
-		for (int i=0; i< list.Count; i++)
+		for (int i=0; i< stockRows.Count; i++)
 		{
-			if( list[i] != null )
+			if( stockRows[i] != null )
 			{
-				listGridItemStock.Add(list[i]);
+				listGridItemStock.Add(stockRows[i]);
 
 				// 항구 -> 항구1 로 작살나는 경로 확인하기
-				int Kind = list[i].TradeCity.CityKind;
+				int Kind = stockRows[i].TradeCity.CityKind;
 				// Single-point path from the current field position to that city's trade port.
 				Vector2 goal_CityPos = FieldMapManager.Get(NrTSingleton<User>.Instance.Field_Type).fMap.GetTradePortPosition(Kind);
 
@@ -587,7 +587,7 @@ public class WareHouseCityInfoDlg : UIForm
 		}
 
 		WareHouseGridItem_QuotationInfo cityInfo = null;
-		List<WareHouseGridItem_QuotationInfo> list = new List<WareHouseGridItem_QuotationInfo>();
+		List<WareHouseGridItem_QuotationInfo> candidates = new List<WareHouseGridItem_QuotationInfo>();
 
 		for (int i=0; i<listTradingItemInfo.Count; i++)
 		{	
@@ -621,22 +621,22 @@ public class WareHouseCityInfoDlg : UIForm
 			// kilometre limit. Longer routes are never recommended.
 			if(cityInfo.CalcTotalDistance() * 6.0 > Datas.ConstInfo.TradecityRecommendKmMax)	continue;
 
-			list.Add(cityInfo);
+			candidates.Add(cityInfo);
 
 		}
 
-		// The recommendation list lives on User and is only rebuilt when empty. Until it is
+		// The recommendation candidates lives on User and is only rebuilt when empty. Until it is
 		// cleared elsewhere, later calls show the same random picks.
 		if( NrTSingleton<User>.Instance.recommandQuotesList.Count <= 0 )
 		{
-			while(0 < list.Count)
+			while(0 < candidates.Count)
 			{
 				// Picks candidates at random without repeats. Candidates with no profit, buy price
 				// or sell price are discarded. Picking stops once the configured count is reached
 				// or candidates run out.
-				int random = UnityEngine.Random.Range(0, list.Count);
-				WareHouseGridItem_QuotationInfo tradeCityTradeItem = list[random];
-				list.RemoveAt(random);
+				int random = UnityEngine.Random.Range(0, candidates.Count);
+				WareHouseGridItem_QuotationInfo tradeCityTradeItem = candidates[random];
+				candidates.RemoveAt(random);
 				if(null== tradeCityTradeItem || tradeCityTradeItem.CalcProfit() <= 0 || tradeCityTradeItem.GetBuyPricePerUnit(true) <= 0 || tradeCityTradeItem.GetSellPricePerUnit() <= 0)	
 					continue;
 				NrTSingleton<User>.Instance.recommandQuotesList.Add( tradeCityTradeItem );
