@@ -52,28 +52,28 @@ namespace Datas
 				var element = clazz.GetDailyEventPointInfos (i);
 				datas.Add (element);
 
-				List<DailyEventPointListInfo> list = null;
+				List<DailyEventPointListInfo> conditionEntries = null;
 
-				if ( dicDatas.TryGetValue(element.EventConditionKind, out list) == false )
+				if ( dicDatas.TryGetValue(element.EventConditionKind, out conditionEntries) == false )
 				{
-					list = new List<DailyEventPointListInfo> ();
-					dicDatas.Add (element.EventConditionKind, list);					
+					conditionEntries = new List<DailyEventPointListInfo> ();
+					dicDatas.Add (element.EventConditionKind, conditionEntries);					
 					// The argument order is desc, text, point, min tier, target value; MaxTier and
 					// IsTierCollect start at their defaults.
 					DailyEventPointListInfo info = new DailyEventPointListInfo (element.EventConditionDesc, element.GetDesc, element.GetPoint, element.TargetTier, element.TargetValue);
-					list.Add ( info );
+					conditionEntries.Add ( info );
 
 				} else {			
 					bool isExsit = false;
 
-					for (int j = 0; j < list.Count; j++) {
+					for (int j = 0; j < conditionEntries.Count; j++) {
 
 						// A later row with the same point folds into an existing entry that has a
 						// nonzero MinTier: its TargetTier becomes MaxTier, so the entry covers a
 						// tier range instead of adding a new line.
-						if (list [j].MinTier != 0 && list [j].Point == element.GetPoint) {							
-							list [j].MaxTier = element.TargetTier;
-							list [j].IsTierCollect = true;
+						if (conditionEntries [j].MinTier != 0 && conditionEntries [j].Point == element.GetPoint) {							
+							conditionEntries [j].MaxTier = element.TargetTier;
+							conditionEntries [j].IsTierCollect = true;
 							isExsit = true;
 							break;
 						}
@@ -81,7 +81,7 @@ namespace Datas
 
 					if (isExsit == false) {
 						DailyEventPointListInfo info = new DailyEventPointListInfo (element.EventConditionDesc, element.GetDesc, element.GetPoint, element.TargetTier, element.TargetValue);
-						list.Add ( info );							
+						conditionEntries.Add ( info );							
 					}
 				}
 			}
