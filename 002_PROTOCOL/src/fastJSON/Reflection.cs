@@ -34,9 +34,9 @@ namespace fastJSON
         {
             FieldInfo f = m as FieldInfo;
             if (f != null)
-                return obj => f.GetValue(obj);
+                return target => f.GetValue(target);
             PropertyInfo p = (PropertyInfo)m;
-            return obj => p.GetValue(obj, null);
+            return target => p.GetValue(target, null);
         }
 
         /// <summary>Returns the target, so a boxed struct keeps the value set.</summary>
@@ -54,16 +54,16 @@ namespace fastJSON
             Getters[] getters;
             if (getterCache.TryGetValue(type, out getters))
                 return getters;
-            List<Getters> list = new List<Getters>();
+            List<Getters> memberGetters = new List<Getters>();
             foreach (MemberInfo m in Members(type))
             {
                 Getters g = new Getters();
                 g.Name = m.Name;
                 g.lcName = m.Name.ToLowerInvariant();
                 g.Getter = Getter(m);
-                list.Add(g);
+                memberGetters.Add(g);
             }
-            getters = list.ToArray();
+            getters = memberGetters.ToArray();
             getterCache[type] = getters;
             return getters;
         }
