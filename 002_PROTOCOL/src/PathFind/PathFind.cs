@@ -1051,19 +1051,19 @@ namespace PathFind {
 		/// the goal when a ray enters that run.
 		/// </summary>
 		void set_end_space() {
-			List<short> list = xBoundaries[ePNT.y];
-			for(int i=0; i<list.Count-1; i+=1 ) {
-				if(list[i] <= ePNT.x && list[i+1] > ePNT.x) {
-					eXSpace.s = list[i];
-					eXSpace.e = list[i+1];
+			List<short> boundaries = xBoundaries[ePNT.y];
+			for(int i=0; i<boundaries.Count-1; i+=1 ) {
+				if(boundaries[i] <= ePNT.x && boundaries[i+1] > ePNT.x) {
+					eXSpace.s = boundaries[i];
+					eXSpace.e = boundaries[i+1];
 					break;
 				}
 			}
-			list = yBoundaries[ePNT.x];
-			for(int i=0; i<list.Count-1; i+=1) {
-				if(list[i] <= ePNT.y && list[i+1] > ePNT.y) {
-					eYSpace.s = list[i];
-					eYSpace.e = list[i+1];
+			boundaries = yBoundaries[ePNT.x];
+			for(int i=0; i<boundaries.Count-1; i+=1) {
+				if(boundaries[i] <= ePNT.y && boundaries[i+1] > ePNT.y) {
+					eYSpace.s = boundaries[i];
+					eYSpace.e = boundaries[i+1];
 					break;
 				}
 			}
@@ -1111,25 +1111,25 @@ namespace PathFind {
 			}
 		}
 
-		private void insert_cardinal_jp_ordered(List<Bound> list, Bound bnd) {
-			for(int i=0; i<list.Count; ++i) {
+		private void insert_cardinal_jp_ordered(List<Bound> segments, Bound bnd) {
+			for(int i=0; i<segments.Count; ++i) {
 				// Keeps west and south lists sorted by e ascending, which CompareL needs for
 				// BinarySearch.
-				if(list[i].e > bnd.e ) {
-					list.Insert(i, bnd);
+				if(segments[i].e > bnd.e ) {
+					segments.Insert(i, bnd);
 					return;
 				}
 			}
-			list.Add(bnd);
+			segments.Add(bnd);
 		}
 		
 		// jpLookup index: 0 = N, 1 = E, 2 = S, 3 = W
 		public void preprocess_cardinal_jp() {
-			List<Bound> list;
+			List<Bound> segments;
 			Point? tp = null;
 			for (short y=0; y< gyMAX; ++y) {
-				list = new List<Bound>();
-				jpLookup[1].Add(list);
+				segments = new List<Bound>();
+				jpLookup[1].Add(segments);
 				// Even entries are run starts, so eastward scans begin at the first open cell of
 				// each run.
 				for(int i=0; i<xBoundaries[y].Count; i+=2) {
@@ -1140,14 +1140,14 @@ namespace PathFind {
 						tp = find_jp_loop_axis( new DirPoint(new Point(x, y), DirPoint.DIR.E), ePNT);
 						if (tp.HasValue) {
 							short nx = tp.Value.x;
-							list.Add( new Bound(x, nx));
+							segments.Add( new Bound(x, nx));
 							x = nx;
 						}
 					} while (tp.HasValue);
 				}
 
-				list = new List<Bound>();
-				jpLookup[3].Add(list);
+				segments = new List<Bound>();
+				jpLookup[3].Add(segments);
 				// Odd entries are the first blocked cell after a run, so westward scans start one
 				// cell before it.
 				for(int i=1; i<xBoundaries[y].Count; i+=2) {
@@ -1156,36 +1156,36 @@ namespace PathFind {
 						tp = find_jp_loop_axis( new DirPoint(new Point(x, y), DirPoint.DIR.W), ePNT);
 						if (tp.HasValue) {
 							short nx = tp.Value.x;
-							insert_cardinal_jp_ordered(list, new Bound(x, nx));
+							insert_cardinal_jp_ordered(segments, new Bound(x, nx));
 							x = nx;
 						}
 					} while (tp.HasValue);
 				}
 			}
 			for (short x=0; x < gxMAX; ++x) {
-				list = new List<Bound>();
-				jpLookup[0].Add(list);
+				segments = new List<Bound>();
+				jpLookup[0].Add(segments);
 				for(int i=0; i<yBoundaries[x].Count; i+=2) {
 					short y = yBoundaries[x][i];
 					do {
 						tp = find_jp_loop_axis( new DirPoint(new Point(x, y), DirPoint.DIR.N), ePNT);
 						if (tp.HasValue) {
 							short ny = tp.Value.y;
-							list.Add( new Bound(y, ny));
+							segments.Add( new Bound(y, ny));
 							y = ny;
 						}
 					} while (tp.HasValue);
 				}
 
-				list = new List<Bound>();
-				jpLookup[2].Add(list);
+				segments = new List<Bound>();
+				jpLookup[2].Add(segments);
 				for(int i=1; i<yBoundaries[x].Count; i+=2) {
 					short y = (short)(yBoundaries[x][i] - 1);
 					do {
 						tp = find_jp_loop_axis( new DirPoint(new Point(x, y), DirPoint.DIR.S), ePNT);
 						if (tp.HasValue) {
 							short ny = tp.Value.y;
-							insert_cardinal_jp_ordered(list, new Bound(y, ny));
+							insert_cardinal_jp_ordered(segments, new Bound(y, ny));
 							y = ny;
 						}
 					} while (tp.HasValue);
