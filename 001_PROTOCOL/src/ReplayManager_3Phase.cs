@@ -853,7 +853,7 @@ public class ReplayManager_3Phase : MonoBehaviour
     }
 
     /// <summary>
-    /// Sizes the skirmish crowd. Despite its name, leastUnitCount holds the larger side's total,
+    /// Sizes the skirmish crowd. largerUnitCount holds the larger side's total,
     /// and ties count the defender as larger. If the larger side has at most 12 units, both sides
     /// are shown in full. Otherwise the larger side shows a centre of 12 plus min(15, larger - 12)
     /// around it. The smaller side is scaled by other/larger with floors of 5 and 1. Example: 60
@@ -875,8 +875,8 @@ public class ReplayManager_3Phase : MonoBehaviour
         {
             bool attackerBigger = attackerUnitCount > defenderUnitCount;
 
-            int leastUnitCount = attackerBigger ? attackerUnitCount : defenderUnitCount;
-            if (leastUnitCount <= defenderRange.max)
+            int largerUnitCount = attackerBigger ? attackerUnitCount : defenderUnitCount;
+            if (largerUnitCount <= defenderRange.max)
             {
                 CollectSkirmishUnit(skirmishData.attackerUnits, attackerUnits, attackerUnitCount, attackerUnitCount);
                 CollectSkirmishUnit(skirmishData.defenderUnits, defenderUnits, defenderUnitCount, defenderUnitCount);
@@ -887,8 +887,8 @@ public class ReplayManager_3Phase : MonoBehaviour
             else
             {
                 int otherCount = attackerBigger ? defenderUnitCount : attackerUnitCount;
-                int randomSubCount = Mathf.Max(attackerRange.min, Mathf.RoundToInt((otherCount * attackerRange.max) / (float)leastUnitCount));
-                int centerCount = Mathf.Max(defenderRange.min, Mathf.RoundToInt((otherCount * defenderRange.max) / (float)leastUnitCount));
+                int randomSubCount = Mathf.Max(attackerRange.min, Mathf.RoundToInt((otherCount * attackerRange.max) / (float)largerUnitCount));
+                int centerCount = Mathf.Max(defenderRange.min, Mathf.RoundToInt((otherCount * defenderRange.max) / (float)largerUnitCount));
 
                 // When both groups together exceed the smaller side, either branch ends with every
                 // unit of that side in the centre and none around it. Example: 30 against 6 gives
@@ -907,9 +907,9 @@ public class ReplayManager_3Phase : MonoBehaviour
                 }
 
                 int randomCount = attackerRange.max;
-                if (leastUnitCount < defenderRange.max + attackerRange.max)
+                if (largerUnitCount < defenderRange.max + attackerRange.max)
                 {
-                    randomCount = leastUnitCount - defenderRange.max;
+                    randomCount = largerUnitCount - defenderRange.max;
                 }
 
                 int attackerSubCount = attackerBigger ? randomCount : randomSubCount;
