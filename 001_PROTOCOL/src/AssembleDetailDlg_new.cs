@@ -742,21 +742,21 @@ public class AssembleDetailDlg_new : UIForm
             // set in CheckShortenedButtonGray.
             if(_rallyInfo.CurUserCount <= 1)
             {
-                PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                dlg.Set(NTextManager.Instance.GetText("UI_MASSATTACK_CANNOT_SHORTEN_TIME"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+                PopUpAlarmDlg cannotShortenAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                cannotShortenAlarm.Set(NTextManager.Instance.GetText("UI_MASSATTACK_CANNOT_SHORTEN_TIME"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
                 return;
             }
             
             int itemKind = 4016;
 
-            MessageBoxDlg dlg1 = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+            MessageBoxDlg shortenConfirmBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
             string strTitle = NTextManager.Instance.GetText("UI_POPUP_GANGUP_DEPARTURE_TITLE");              //1회 출병 준비 진행 단축하기
             string strContent = NTextManager.Instance.GetText("UI_POPUP_GANGUP_DEPARTURE_CONTENT");           //연합 원정의 출병시간이 단축됩니다.비용을 지불 하시겠습니까? ?
             string strCheck = NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK");
             string strCancle = NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL");
 
 
-            dlg1.Set(strTitle, strContent, strCheck,
+            shortenConfirmBox.Set(strTitle, strContent, strCheck,
                      delegate ()
                      {
                          // Checked when the player confirms, not when the box opens.
