@@ -352,8 +352,8 @@ public class ChallengeDoorDlg : UIForm
 		}
 		if (haveAutoBattleItemCount < 1)
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
-			popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_CHALLENGE_CHANCE_ITEM"));
+			PopUpAlarmDlg noAutoBattleItemAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
+			noAutoBattleItemAlarm.Set(NTextManager.Instance.GetText("ERROR_CHALLENGE_CHANCE_ITEM"));
 		}
 		else
 		{
@@ -362,8 +362,8 @@ public class ChallengeDoorDlg : UIForm
 			// having no item.
 			if (!mainItemDlg.SpringToPanel(haveAutoBattleItemKind, OnFinished_ItemClick))
 			{
-				PopUpAlarmDlg popUpAlarmDlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
-				popUpAlarmDlg2.Set(NTextManager.Instance.GetText("ERROR_CHALLENGE_CHANCE_ITEM"));
+				PopUpAlarmDlg itemNotShownAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
+				itemNotShownAlarm.Set(NTextManager.Instance.GetText("ERROR_CHALLENGE_CHANCE_ITEM"));
 			}
 		}
 	}
