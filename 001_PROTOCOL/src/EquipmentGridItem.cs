@@ -1137,10 +1137,10 @@ public class EquipmentGridItem : InfinityGridItem
 		if (itemInfo._state == 1)
 		{
 			// 사용중인 장비는 분해가 불가능합니다.
-			PopUpAlarmDlg dlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
-			if (dlg != null)
+			PopUpAlarmDlg usingEquipmentAlarm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
+			if (usingEquipmentAlarm != null)
 			{
-				dlg.Set(NTextManager.Instance.GetText("ERROR_WORKSHOP_FORBID_DISASSEMBLE_USING_EQUIPMENT")
+				usingEquipmentAlarm.Set(NTextManager.Instance.GetText("ERROR_WORKSHOP_FORBID_DISASSEMBLE_USING_EQUIPMENT")
 					, "Round_Alarm"
 					, UICom_AlarmInfo.ALARM_TYPE.NONE
 					, "Atlas_Common");
@@ -1151,20 +1151,20 @@ public class EquipmentGridItem : InfinityGridItem
 		// 이미 대기중인 장비가 존재
 		if (NrTSingleton<Inventory>.Instance.DisassemblingEquipment != null)
 		{
-			MessageBoxDlg dlg2 = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
-			(dlg2 as MessageBoxDlg).Set(NTextManager.Instance.GetText("UI_COMMON_WARNING"),
+			MessageBoxDlg alreadyPendingBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
+			(alreadyPendingBox as MessageBoxDlg).Set(NTextManager.Instance.GetText("UI_COMMON_WARNING"),
 												NTextManager.Instance.GetText("ERROR_WORKSHOP_DISASSEMBLE_ALREADY_EXISTS"),
 												NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null,
 												null, MessageBoxDlg.DlgTypeFlag.None);
 		}
 		else
 		{
-			MainItemDlg dlg3 = UIFormManager.Instance.OpenUIForm<MainItemDlg>("MainItemDlg");
-			if (dlg3 != null)
+			MainItemDlg mainItemDlg = UIFormManager.Instance.OpenUIForm<MainItemDlg>("MainItemDlg");
+			if (mainItemDlg != null)
 			{
-				dlg3.OpenWorkshopDlg = false;
-				dlg3.IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
-				dlg3.Close();		
+				mainItemDlg.OpenWorkshopDlg = false;
+				mainItemDlg.IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
+				mainItemDlg.Close();		
 			}
 		}
 	}
