@@ -75,22 +75,22 @@ public class GridItem_PopUpHangar : InfinityGridItem
 			SetText(Components.Label_KindInfo01, Info.m_KindString);
 			SetText(Components.Label_Contetns01, PublicUIMethod.GetUnitizedString(Info.m_iValue));
 			// Numeric types read tooltip set 2, and the ship string types read set 1.
-			List<HelpTooltipInfoData> tooltip01 = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 2);
+			List<HelpTooltipInfoData> noneAddTooltips = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 2);
 			// m_iItemIndex is one-based and must be 1 or more. Index 3 needs at least 3 tooltip
 			// entries; with fewer, no tooltip is set.
-			if (tooltip01.Count > info.m_iItemIndex - 1)
+			if (noneAddTooltips.Count > info.m_iItemIndex - 1)
 			{
-				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo01), tooltip01[info.m_iItemIndex - 1].Title, tooltip01[info.m_iItemIndex - 1].Desc);
+				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo01), noneAddTooltips[info.m_iItemIndex - 1].Title, noneAddTooltips[info.m_iItemIndex - 1].Desc);
 			}
 		}
 		else if (Info.m_eType == GridItem_PopUpHangarInfo.GridItem_PopUpHangarType.eTypeNoneAddShip)
 		{
 			SetText(Components.Label_KindInfo01, Info.m_KindString);
 			SetText(Components.Label_Contetns01, info.m_ValueString);
-			List<HelpTooltipInfoData> tooltip02 = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 1);
-			if (tooltip02.Count > info.m_iItemIndex - 1)
+			List<HelpTooltipInfoData> noneAddShipTooltips = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 1);
+			if (noneAddShipTooltips.Count > info.m_iItemIndex - 1)
 			{
-				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo01), tooltip02[info.m_iItemIndex - 1].Title, tooltip02[info.m_iItemIndex - 1].Desc);
+				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo01), noneAddShipTooltips[info.m_iItemIndex - 1].Title, noneAddShipTooltips[info.m_iItemIndex - 1].Desc);
 			}
 		}
 		else if (Info.m_eType == GridItem_PopUpHangarInfo.GridItem_PopUpHangarType.eTypeAdd)
@@ -104,30 +104,30 @@ public class GridItem_PopUpHangar : InfinityGridItem
 				strValue = string.Format("{0}[A5E945](+{1})[-]", Info.m_iValue.ToString(), Info.m_iAddValue);
 			}
 			SetText(Components.Label_Contetns01, strValue);
-			List<HelpTooltipInfoData> tooltip03 = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 2);
-			if (tooltip03.Count > info.m_iItemIndex - 1)
+			List<HelpTooltipInfoData> addTooltips = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 2);
+			if (addTooltips.Count > info.m_iItemIndex - 1)
 			{
-				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo01), tooltip03[info.m_iItemIndex - 1].Title, tooltip03[info.m_iItemIndex - 1].Desc);
+				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo01), addTooltips[info.m_iItemIndex - 1].Title, addTooltips[info.m_iItemIndex - 1].Desc);
 			}
 		}
 		else if (Info.m_eType == GridItem_PopUpHangarInfo.GridItem_PopUpHangarType.eTypeAddShip)
 		{
 			SetText(Components.Label_KindInfo01, Info.m_KindString);
 			SetText(Components.Label_Contetns01, info.m_ValueString);
-			List<HelpTooltipInfoData> tooltip04 = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 1);
-			if (tooltip04.Count > info.m_iItemIndex - 1)
+			List<HelpTooltipInfoData> addShipTooltips = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 1);
+			if (addShipTooltips.Count > info.m_iItemIndex - 1)
 			{
-				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo01), tooltip04[info.m_iItemIndex - 1].Title, tooltip04[info.m_iItemIndex - 1].Desc);
+				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo01), addShipTooltips[info.m_iItemIndex - 1].Title, addShipTooltips[info.m_iItemIndex - 1].Desc);
 			}
 		}
 		else if (Info.m_eType == GridItem_PopUpHangarInfo.GridItem_PopUpHangarType.eTypeUpgrade)
 		{
 			SetText(Components.Label_KindInfo02, Info.m_KindString);
 			SetText(Components.Label_Contetns02, PublicUIMethod.GetUnitizedString(Info.m_iValue));
-			List<HelpTooltipInfoData> tooltip05 = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 2);
-			if (tooltip05.Count > info.m_iItemIndex - 1)
+			List<HelpTooltipInfoData> upgradeTooltips = HelpTooltipInfo.FindTooltip("Popup_Hangar", "Label_KindInfo01", 2);
+			if (upgradeTooltips.Count > info.m_iItemIndex - 1)
 			{
-				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo02), tooltip05[info.m_iItemIndex - 1].Title, tooltip05[info.m_iItemIndex - 1].Desc);
+				SetTooltip(GetControl<UIWidget>(Components.Label_KindInfo02), upgradeTooltips[info.m_iItemIndex - 1].Title, upgradeTooltips[info.m_iItemIndex - 1].Desc);
 			}
 
 			// Hidden first so a reused row doesn't keep the markers from earlier data.
