@@ -317,23 +317,23 @@ public class GridItem_ShipUpgrade2 : InfinityGridItem
 	{
 		if( ! IsEnableBuy )
 		{
-			PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg","UI Root");
-			dlg.Set( "키아이템이 없습니다.", "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common" );
+			PopUpAlarmDlg noKeyItemAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg","UI Root");
+			noKeyItemAlarm.Set( "키아이템이 없습니다.", "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common" );
 			return;
 		}
 		
-		ShipUpgrade2Dlg dlg2 = UIFormManager.Instance.GetUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg","UI Root");
-		if( null != dlg2 )
+		ShipUpgrade2Dlg upgradeDlg = UIFormManager.Instance.GetUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg","UI Root");
+		if( null != upgradeDlg )
 		{
 			// 비동기 서버 콜 중(서버에서 응답이 돌아오지 않음) 에는 iMM 방지 
-			if (dlg2.WaitImmUpgradeComplete)
+			if (upgradeDlg.WaitImmUpgradeComplete)
 				return;
 		}
 
-		if( null != dlg2.WorkInfo )
+		if( null != upgradeDlg.WorkInfo )
 		{
-			MessageBoxDlg dlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
-			dlg.Set(	NTextManager.Instance.GetText("UI_COMMON_WARNING"),
+			MessageBoxDlg queueFullBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
+			queueFullBox.Set(	NTextManager.Instance.GetText("UI_COMMON_WARNING"),
 			        	NTextManager.Instance.GetText("ERROR_SHIPYARD_FULL_UPGRADE_QUEUE"),
 			        	NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"),
 			        	UpgradeMsgDelegate,
@@ -350,15 +350,15 @@ public class GridItem_ShipUpgrade2 : InfinityGridItem
 		}
 		else
 		{
-			long shipId = dlg2.GetSelectShipID();
-			int shipKind = dlg2.GetSelectShipKind();
+			long shipId = upgradeDlg.GetSelectShipID();
+			int shipKind = upgradeDlg.GetSelectShipKind();
 			// The last argument true marks the request as instant (paid with gold) rather than
 			// timed.
 			NrTSingleton<Territory>.Instance.Send_GS_COMMAND_SHIP_UPGRADE_REQ_ShipUpgrade(shipId, _info.shipUpgradeData[_itemIndex].Kind, _info.shipUpgradeData[_itemIndex].Level, true);
 
-			if (null != dlg2)
+			if (null != upgradeDlg)
 			{
-				dlg2.WaitImmUpgradeComplete = true;
+				upgradeDlg.WaitImmUpgradeComplete = true;
 			}
 		}
 	}
@@ -368,8 +368,8 @@ public class GridItem_ShipUpgrade2 : InfinityGridItem
 	{
 		if( ! IsEnableBuy )
 		{
-			PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg","UI Root");
-			dlg.Set( "키아이템이 없습니다.", "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common" );
+			PopUpAlarmDlg noKeyItemAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg","UI Root");
+			noKeyItemAlarm.Set( "키아이템이 없습니다.", "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common" );
 			return;
 		}
 
@@ -378,12 +378,12 @@ public class GridItem_ShipUpgrade2 : InfinityGridItem
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "selectIcon_T_upgrade", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.SHIP_UPGRADE);
 		
-		ShipUpgrade2Dlg dlg2 = UIFormManager.Instance.GetUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg","UI Root");
+		ShipUpgrade2Dlg upgradeDlg = UIFormManager.Instance.GetUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg","UI Root");
 
-		if( null != dlg2.WorkInfo )
+		if( null != upgradeDlg.WorkInfo )
 		{
-			MessageBoxDlg dlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
-			dlg.Set(	NTextManager.Instance.GetText("UI_COMMON_WARNING"),
+			MessageBoxDlg queueFullBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
+			queueFullBox.Set(	NTextManager.Instance.GetText("UI_COMMON_WARNING"),
 			        	NTextManager.Instance.GetText("ERROR_SHIPYARD_FULL_UPGRADE_QUEUE"),
 			        	NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"),
 			        	UpgradeMsgDelegate,
@@ -402,19 +402,19 @@ public class GridItem_ShipUpgrade2 : InfinityGridItem
 		    ||	Check_Resource(GameDefine.eRESOURCE_TYPE.IRON, out nLeft) == false
 		    ||	Check_Resource(GameDefine.eRESOURCE_TYPE.SILVER, out nLeft) == false )
 		{
-			PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg","UI Root");
-			dlg.Set( NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_RESOURCE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common" );
+			PopUpAlarmDlg notEnoughResourceAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg","UI Root");
+			notEnoughResourceAlarm.Set( NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_RESOURCE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common" );
 			return;
 		}
 
-		Ship shipInfo = NrTSingleton<User>.Instance.GetSearchShipInfo(dlg2.GetSelectShipID());
+		Ship shipInfo = NrTSingleton<User>.Instance.GetSearchShipInfo(upgradeDlg.GetSelectShipID());
 		if(shipInfo==null)
 		{
 			return;
 		}
 
-		long shipId2 = dlg2.GetSelectShipID();
-        int shipKind2 = dlg2.GetSelectShipKind();
+		long shipId2 = upgradeDlg.GetSelectShipID();
+        int shipKind2 = upgradeDlg.GetSelectShipKind();
 		// The last argument false sends a normal, timed upgrade.
 		NrTSingleton<Territory>.Instance.Send_GS_COMMAND_SHIP_UPGRADE_REQ_ShipUpgrade(shipId2, _info.shipUpgradeData[_itemIndex].Kind, _info.shipUpgradeData[_itemIndex].Level, false);	
 	}
