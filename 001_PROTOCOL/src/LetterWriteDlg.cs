@@ -286,15 +286,15 @@ public class LetterWriteDlg : UIForm
 		if (!PublicMethod.CheckNickNameFilteringText(this._inputTitle.value, out format))
 		{
 			PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
-			MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
-			messageBoxDlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_ENTER_BLACKLIST"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+			MessageBoxDlg titleBlockedBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+			titleBlockedBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_ENTER_BLACKLIST"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
 			return;
 		}
 		if (!PublicMethod.CheckNickNameFilteringText(this._inputContents.value, out format))
 		{
 			PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
-			MessageBoxDlg messageBoxDlg2 = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
-			messageBoxDlg2.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_ENTER_BLACKLIST"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+			MessageBoxDlg contentsBlockedBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+			contentsBlockedBox.Set(ValtaNix.NTextManager.Instance.GetText("UI_COMMON_WARNING"), ValtaNix.NTextManager.Instance.GetText("ERROR_ENTER_BLACKLIST"), ValtaNix.NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
 			return;
 		}
 		this.Send_Mail();
