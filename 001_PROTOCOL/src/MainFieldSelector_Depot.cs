@@ -90,8 +90,8 @@ public class MainFieldSelector_Depot : MainFieldSelectDlg.MainFieldSelector
 		// cell fails the complete-zone test of the player's guild.
 		if (!FieldMapManager.Get(GameField.FieldType.NATION).fManager.InRegionMyGuildCompleteZone(FieldObject.CurFieldObject.foBuild.x, FieldObject.CurFieldObject.foBuild.y, 2))
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-			popUpAlarmDlg.Set(NTextManager.Instance.GetText("ERROR_BUILDING_DESTROY"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg buildingDestroyedAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+			buildingDestroyedAlarm.Set(NTextManager.Instance.GetText("ERROR_BUILDING_DESTROY"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			return;
 		}
 		// The depot stock is looked up by the user's UID, not by the building at the tapped cell.
@@ -107,8 +107,8 @@ public class MainFieldSelector_Depot : MainFieldSelectDlg.MainFieldSelector
 		}
 		else
 		{
-			PopUpAlarmDlg popUpAlarmDlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-			popUpAlarmDlg2.Set(NTextManager.Instance.GetText("ERROR_GUILD_DEPOT_NO_RESOURCE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg noResourceAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+			noResourceAlarm.Set(NTextManager.Instance.GetText("ERROR_GUILD_DEPOT_NO_RESOURCE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 		}
 	}
 
