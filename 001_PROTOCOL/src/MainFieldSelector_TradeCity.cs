@@ -731,13 +731,13 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		int squadronCount = NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_NORMAL, organizationInfoData).Count + NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_ADVANTAGE, organizationInfoData).Count;
 		if (squadronCount <= 0)
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-			popUpAlarmDlg.Set(NTextManager.Instance.GetText("UI_MESSAGE_CANNOT_ATTACK_NO_AIRCRAFT"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg noAircraftAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+			noAircraftAlarm.Set(NTextManager.Instance.GetText("UI_MESSAGE_CANNOT_ATTACK_NO_AIRCRAFT"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 		}
 		else if (!NrTSingleton<User>.Instance.CheckStrikeRange(_FieldFixturePort.transform.position, 0f) && !NrTSingleton<User>.Instance.CheckStrikeRangeFromCarrier(_FieldFixturePort.transform.position, 0f))
 		{
-			PopUpAlarmDlg popUpAlarmDlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-			popUpAlarmDlg2.Set(NTextManager.Instance.GetText("UI_MESSAGE_OUT_OF_RANGE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg outOfRangeAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+			outOfRangeAlarm.Set(NTextManager.Instance.GetText("UI_MESSAGE_OUT_OF_RANGE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 		}
 		else
 		{
