@@ -150,12 +150,12 @@ namespace PROTOCOL
                         }
                         if (UIFormManager.Instance.FindUIForm<BuffDetailDlg>("BuffDetailDlg") != null)
                         {
-                            BuffDetailDlg dlg2 = UIFormManager.Instance.GetUIForm<BuffDetailDlg>("BuffDetailDlg", "UI Root");
-                            dlg2.setUsingItemKind(ackWorkInfo.KIND);
+                            BuffDetailDlg buffDetailDlg = UIFormManager.Instance.GetUIForm<BuffDetailDlg>("BuffDetailDlg", "UI Root");
+                            buffDetailDlg.setUsingItemKind(ackWorkInfo.KIND);
                             // The detail dialog marks the item as in use only while COMPLETETIME
                             // is above 0.
-                            dlg2.setIsUseItem(ackWorkInfo.COMPLETETIME > 0L);
-                            dlg2.Refresh();
+                            buffDetailDlg.setIsUseItem(ackWorkInfo.COMPLETETIME > 0L);
+                            buffDetailDlg.Refresh();
                         }
                     }
                     else if (ack.CommandType == 0x19)
@@ -163,16 +163,16 @@ namespace PROTOCOL
                         serverTimeCallback();
                         if (UIFormManager.Instance.FindUIForm<BaseBuffDlg>("BaseBuffDlg") != null)
                         {
-                            BaseBuffDlg dlg3 = UIFormManager.Instance.GetUIForm<BaseBuffDlg>("BaseBuffDlg", "UI Root");
-                            dlg3.setCityBuffLeftTime(ackWorkInfo.KIND, ackWorkInfo.COMPLETETIME);
-                            dlg3.RefreshData();
+                            BaseBuffDlg shieldBuffDlg = UIFormManager.Instance.GetUIForm<BaseBuffDlg>("BaseBuffDlg", "UI Root");
+                            shieldBuffDlg.setCityBuffLeftTime(ackWorkInfo.KIND, ackWorkInfo.COMPLETETIME);
+                            shieldBuffDlg.RefreshData();
                         }
                         if (UIFormManager.Instance.FindUIForm<BuffDetailDlg>("BuffDetailDlg") != null)
                         {
-                            BuffDetailDlg dlg4 = UIFormManager.Instance.GetUIForm<BuffDetailDlg>("BuffDetailDlg", "UI Root");
-                            dlg4.setUsingItemKind(ackWorkInfo.KIND);
-                            dlg4.setIsUseItem(ackWorkInfo.COMPLETETIME > 0L);
-                            dlg4.Refresh();
+                            BuffDetailDlg shieldBuffDetailDlg = UIFormManager.Instance.GetUIForm<BuffDetailDlg>("BuffDetailDlg", "UI Root");
+                            shieldBuffDetailDlg.setUsingItemKind(ackWorkInfo.KIND);
+                            shieldBuffDetailDlg.setIsUseItem(ackWorkInfo.COMPLETETIME > 0L);
+                            shieldBuffDetailDlg.Refresh();
                         }
                         // Keeps the stored job's completion time from moving backwards. Only a
                         // later CompleteTime replaces it. Example: stored 1000 and ack 1200 gives
@@ -212,11 +212,11 @@ namespace PROTOCOL
                             if (carrierController != null)
                             {
                                 carrierController.SetUpgrade(ackWorkInfo);
-                                CarrierHeadupDlg dlg = UIFormManager.Instance.InstantiateUIForm3D<CarrierHeadupDlg>("HeadupDlg", carrierController.gameObject, "UI Root");
-                                if (dlg != null)
+                                CarrierHeadupDlg carrierHeadupDlg = UIFormManager.Instance.InstantiateUIForm3D<CarrierHeadupDlg>("HeadupDlg", carrierController.gameObject, "UI Root");
+                                if (carrierHeadupDlg != null)
                                 {
-                                    dlg.territoryCarrierContoller = carrierController;
-                                    dlg.SetControl();
+                                    carrierHeadupDlg.territoryCarrierContoller = carrierController;
+                                    carrierHeadupDlg.SetControl();
                                 }
                             }
                         }
@@ -306,11 +306,11 @@ namespace PROTOCOL
                                 // This runs after every type-10 failure, whatever the result. It
                                 // clears the upgrade dialog's immediate-upgrade wait flag and
                                 // refreshes the dialog.
-                                ShipUpgrade2Dlg dlg5 = UIFormManager.Instance.FindUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg");
-                                if (dlg5!=null)
+                                ShipUpgrade2Dlg failedShipUpgradeDlg = UIFormManager.Instance.FindUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg");
+                                if (failedShipUpgradeDlg!=null)
                                 {
-                                    dlg5.WaitImmUpgradeComplete = false;
-                                    dlg5.RefreshWithoutCreate(true);
+                                    failedShipUpgradeDlg.WaitImmUpgradeComplete = false;
+                                    failedShipUpgradeDlg.RefreshWithoutCreate(true);
                                 }
                                 break;
 
@@ -345,10 +345,10 @@ namespace PROTOCOL
                                     // is still shown.
                                     case 0x17b7:
                                     {
-                                        MainShipyardDlg dlg6 = UIFormManager.Instance.GetUIForm<MainShipyardDlg>("MainShipyardDlg", "UI Root");
-                                        if ((dlg6 != null) && dlg6.Visible)
+                                        MainShipyardDlg shipyardDlg = UIFormManager.Instance.GetUIForm<MainShipyardDlg>("MainShipyardDlg", "UI Root");
+                                        if ((shipyardDlg != null) && shipyardDlg.Visible)
                                         {
-                                            dlg6.ProduceComplete();
+                                            shipyardDlg.ProduceComplete();
                                         }
                                         ErrorNetworkHandler.OnError(ack.Result);
                                         break;
@@ -580,10 +580,10 @@ namespace PROTOCOL
                             NrTSingleton<Inventory>.Instance.SetItemNum(ack.DeleteItemKind, ack.CurItemCnt);
                             if (null != UIFormManager.Instance.FindUIForm<AccelerationDlg>("AccelerationDlg"))
                             {
-                                AccelerationDlg dlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
-                                if ((dlg != null) && dlg.Visible)
+                                AccelerationDlg itemAccelDlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
+                                if ((itemAccelDlg != null) && itemAccelDlg.Visible)
                                 {
-                                    dlg.UpdateData();
+                                    itemAccelDlg.UpdateData();
                                 }
                             }
                         }
@@ -592,34 +592,34 @@ namespace PROTOCOL
                             // Types 0x1a and 0x21 reapply Gold from the reply and refresh the top
                             // bar.
                             NrTSingleton<User>.Instance.Gold = (int) ack.Gold;
-                            MainTopDlg dlg2 = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
-                            if (dlg2 != null)
+                            MainTopDlg goldAccelTopDlg = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
+                            if (goldAccelTopDlg != null)
                             {
-                                dlg2.UpdateData();
+                                goldAccelTopDlg.UpdateData();
                             }
                             if (null != UIFormManager.Instance.FindUIForm<AccelerationDlg>("AccelerationDlg"))
                             {
-                                AccelerationDlg dlg3 = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
-                                if ((dlg3 != null) && dlg3.Visible)
+                                AccelerationDlg goldAccelDlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
+                                if ((goldAccelDlg != null) && goldAccelDlg.Visible)
                                 {
-                                    dlg3.UpdateData();
+                                    goldAccelDlg.UpdateData();
                                 }
                             }
                         }
                         else if (ack.CommandType == 0x21)
                         {
                             NrTSingleton<User>.Instance.Gold = (int) ack.Gold;
-                            MainTopDlg dlg4 = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
-                            if (dlg4 != null)
+                            MainTopDlg npcAccelTopDlg = UIFormManager.Instance.GetUIForm<MainTopDlg>("MainTopDlg", "UI Root");
+                            if (npcAccelTopDlg != null)
                             {
-                                dlg4.UpdateData();
+                                npcAccelTopDlg.UpdateData();
                             }
                             if (null != UIFormManager.Instance.FindUIForm<AccelerationDlg>("AccelerationDlg"))
                             {
-                                AccelerationDlg dlg5 = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
-                                if ((dlg5 != null) && dlg5.Visible)
+                                AccelerationDlg npcAccelDlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
+                                if ((npcAccelDlg != null) && npcAccelDlg.Visible)
                                 {
-                                    dlg5.UpdateData();
+                                    npcAccelDlg.UpdateData();
                                 }
                             }
                         }
@@ -627,10 +627,10 @@ namespace PROTOCOL
                         {
                             if (GameMain.Instance.mainStage.Equals("FieldStage"))
                             {
-                                UnitSettingDlg dlg6 = UIFormManager.Instance.FindUIForm<UnitSettingDlg>("UnitSetting_Dlg");
-                                if (dlg6 != null)
+                                UnitSettingDlg cooldownUnitSettingDlg = UIFormManager.Instance.FindUIForm<UnitSettingDlg>("UnitSetting_Dlg");
+                                if (cooldownUnitSettingDlg != null)
                                 {
-                                    dlg6.UpdateSquadronInfo();
+                                    cooldownUnitSettingDlg.UpdateSquadronInfo();
                                 }
                             }
                         }
@@ -638,19 +638,19 @@ namespace PROTOCOL
                         {
                             if (GameMain.Instance.mainStage.Equals("FieldStage"))
                             {
-                                UnitSettingDlg dlg7 = UIFormManager.Instance.FindUIForm<UnitSettingDlg>("UnitSetting_Dlg");
-                                if (dlg7 != null)
+                                UnitSettingDlg accelRepairUnitSettingDlg = UIFormManager.Instance.FindUIForm<UnitSettingDlg>("UnitSetting_Dlg");
+                                if (accelRepairUnitSettingDlg != null)
                                 {
-                                    dlg7.UpdateArmyInfo();
+                                    accelRepairUnitSettingDlg.UpdateArmyInfo();
                                 }
                             }
-                            PopUpAlarmDlg dlg8 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                            dlg8.Add(NTextManager.Instance.GetText("PUSH_MESSAGE_TROOP_CURE_COM"), "Round_Alarm", "Atlas_Common", false);
+                            PopUpAlarmDlg troopCureAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                            troopCureAlarm.Add(NTextManager.Instance.GetText("PUSH_MESSAGE_TROOP_CURE_COM"), "Round_Alarm", "Atlas_Common", false);
                         }
                         else if ((storedWorkInfo.COMMANDTYPE == 0x2e) && (ackWorkInfo.STARTTIME >= ackWorkInfo.COMPLETETIME))
                         {
-                            PopUpAlarmDlg dlg9 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                            dlg9.Add(NTextManager.Instance.GetText("PUSH_MESSAGE_CARRIER_UPGRADE_COMPLETE"), "Round_Alarm", "Atlas_Common", false);
+                            PopUpAlarmDlg carrierUpgradeAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                            carrierUpgradeAlarm.Add(NTextManager.Instance.GetText("PUSH_MESSAGE_CARRIER_UPGRADE_COMPLETE"), "Round_Alarm", "Atlas_Common", false);
                         }
                         break;
                     }
@@ -658,15 +658,15 @@ namespace PROTOCOL
                     {
                         ackWorkInfo.Value[0] = ack.Value1;
                         ackWorkInfo.Value[1] = ack.Value2;
-                        MainAirFactoryDlg dlg10 = UIFormManager.Instance.FindUIForm<MainAirFactoryDlg>(typeof(MainAirFactoryDlg).Name);
-                        if (null != dlg10)
+                        MainAirFactoryDlg airFactoryDlg = UIFormManager.Instance.FindUIForm<MainAirFactoryDlg>(typeof(MainAirFactoryDlg).Name);
+                        if (null != airFactoryDlg)
                         {
-                            dlg10.Recv(ackWorkInfo);
+                            airFactoryDlg.Recv(ackWorkInfo);
                         }
-                        Hangar_Dlg dlg11 = UIFormManager.Instance.FindUIForm<Hangar_Dlg>("Hangar_Dlg");
-                        if ((dlg11 != null) && dlg11.Visible)
+                        Hangar_Dlg hangarDlg = UIFormManager.Instance.FindUIForm<Hangar_Dlg>("Hangar_Dlg");
+                        if ((hangarDlg != null) && hangarDlg.Visible)
                         {
-                            dlg11.SetHangarList(false);
+                            hangarDlg.SetHangarList(false);
                         }
                         COMMON.BUILD_INFO build_AirFactory = NrTSingleton<Territory>.Instance.GetBuildInfo_AirFactory();
                         if (build_AirFactory != null)
@@ -706,9 +706,9 @@ namespace PROTOCOL
                             stock._workIDX = ackWorkInfo.IDX;
                             if (null != UIFormManager.Instance.FindUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2"))
                             {
-                                MainRoyalTreeDlg dlg12 = UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root");
-                                dlg12.Refresh();
-                                dlg12.OnEffect(node._go);
+                                MainRoyalTreeDlg royalTreeDlg = UIFormManager.Instance.GetUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root");
+                                royalTreeDlg.Refresh();
+                                royalTreeDlg.OnEffect(node._go);
                             }
                         }
                         TerritoryBuildingController controller7 = TerritoryController.Instance.GetBuildingController_ByKind(0x11);
@@ -737,16 +737,16 @@ namespace PROTOCOL
                             }
                             if (timedJobStarted)
                             {
-                                ShipUpgradeInCarrierDlg dlg13 = UIFormManager.Instance.GetUIForm<ShipUpgradeInCarrierDlg>("ShipUpgrade2Dlg", "UI Root");
-                                if ((dlg13 != null) && dlg13.Visible)
+                                ShipUpgradeInCarrierDlg carrierShipUpgradeDlg = UIFormManager.Instance.GetUIForm<ShipUpgradeInCarrierDlg>("ShipUpgrade2Dlg", "UI Root");
+                                if ((carrierShipUpgradeDlg != null) && carrierShipUpgradeDlg.Visible)
                                 {
-                                    dlg13.Close();
+                                    carrierShipUpgradeDlg.Close();
                                 }
                             }
-                            UnitSettingDlg dlg14 = UIFormManager.Instance.GetUIForm<UnitSettingDlg>("UnitSetting_Dlg", "UI Root");
-                            if ((dlg14 != null) && dlg14.Visible)
+                            UnitSettingDlg unitSettingDlg = UIFormManager.Instance.GetUIForm<UnitSettingDlg>("UnitSetting_Dlg", "UI Root");
+                            if ((unitSettingDlg != null) && unitSettingDlg.Visible)
                             {
-                                dlg14.UpdateShipInfo();
+                                unitSettingDlg.UpdateShipInfo();
                             }
                         }
                         else
@@ -763,10 +763,10 @@ namespace PROTOCOL
                             }
                             if (timedUpgradeStarted && (null != UIFormManager.Instance.FindUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg")))
                             {
-                                ShipUpgrade2Dlg dlg15 = UIFormManager.Instance.GetUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg", "UI Root");
-                                if (dlg15.Visible)
+                                ShipUpgrade2Dlg shipUpgradeDlg = UIFormManager.Instance.GetUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg", "UI Root");
+                                if (shipUpgradeDlg.Visible)
                                 {
-                                    dlg15.Close();
+                                    shipUpgradeDlg.Close();
                                 }
                             }
                         }
@@ -795,12 +795,12 @@ namespace PROTOCOL
                         if (controller12 != null)
                         {
                             controller12.SetWorking(ackWorkInfo);
-                            IndustryDlg_new dlg16 = UIFormManager.Instance.FindUIForm<IndustryDlg_new>("IndustryDlg_new");
-                            if ((null != dlg16) && dlg16.Visible)
+                            IndustryDlg_new industryDlg = UIFormManager.Instance.FindUIForm<IndustryDlg_new>("IndustryDlg_new");
+                            if ((null != industryDlg) && industryDlg.Visible)
                             {
-                                dlg16.IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
+                                industryDlg.IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
                                 TerritoryBuildingController building = TerritoryController.Instance.GetBuildingController_ByKind(0x17);
-                                dlg16.SetWorkState(building.BuildingData.workInfo, ack.CurItemCnt);
+                                industryDlg.SetWorkState(building.BuildingData.workInfo, ack.CurItemCnt);
                             }
                         }
                         break;
@@ -848,10 +848,10 @@ namespace PROTOCOL
                                     progressTotalSecond = ackWorkInfo.COMPLETETIME - ackWorkInfo.STARTTIME
                                 };
                                 carrierObject.SetTimeInfo(repairTimeInfo);
-                                UnitSettingDlg dlg17 = UIFormManager.Instance.FindUIForm<UnitSettingDlg>("UnitSetting_Dlg");
-                                if (dlg17 != null)
+                                UnitSettingDlg repairUnitSettingDlg = UIFormManager.Instance.FindUIForm<UnitSettingDlg>("UnitSetting_Dlg");
+                                if (repairUnitSettingDlg != null)
                                 {
-                                    dlg17.UpdateArmyInfo();
+                                    repairUnitSettingDlg.UpdateArmyInfo();
                                 }
                             }
                         }
@@ -888,10 +888,10 @@ namespace PROTOCOL
                             BuildingInfoData castleLevelData = BuildingInfo.Find(1, controller17.BuildingData.Level);
                             if (castleLevelData != null)
                             {
-                                CastleDurabilityDlg dlg18 = UIFormManager.Instance.FindUIForm<CastleDurabilityDlg>("CastleDurabilityDlg");
-                                if (dlg18 != null)
+                                CastleDurabilityDlg castleDurabilityDlg = UIFormManager.Instance.FindUIForm<CastleDurabilityDlg>("CastleDurabilityDlg");
+                                if (castleDurabilityDlg != null)
                                 {
-                                    dlg18.refreshData();
+                                    castleDurabilityDlg.refreshData();
                                 }
                             }
                         }
@@ -938,15 +938,15 @@ namespace PROTOCOL
                     {
                         ackWorkInfo.Value[0] = ack.Value1;
                         ackWorkInfo.Value[1] = ack.Value2;
-                        MainHangarDlg dlg19 = UIFormManager.Instance.FindUIForm<MainHangarDlg>("MainHangarDlg");
-                        if (null != dlg19)
+                        MainHangarDlg mainHangarDlg = UIFormManager.Instance.FindUIForm<MainHangarDlg>("MainHangarDlg");
+                        if (null != mainHangarDlg)
                         {
-                            dlg19.Update_HangarSquadronInfo(ackWorkInfo.TARGET_IDX);
+                            mainHangarDlg.Update_HangarSquadronInfo(ackWorkInfo.TARGET_IDX);
                         }
-                        Hangar_Dlg dlg20 = UIFormManager.Instance.FindUIForm<Hangar_Dlg>("Hangar_Dlg");
-                        if ((dlg20 != null) && dlg20.Visible)
+                        Hangar_Dlg repairHangarDlg = UIFormManager.Instance.FindUIForm<Hangar_Dlg>("Hangar_Dlg");
+                        if ((repairHangarDlg != null) && repairHangarDlg.Visible)
                         {
-                            dlg20.SetHangarList(false);
+                            repairHangarDlg.SetHangarList(false);
                         }
                         COMMON.BUILD_INFO build_Hangar = NrTSingleton<Territory>.Instance.GetBuildInfo_Hangar();
                         if (build_Hangar != null)
