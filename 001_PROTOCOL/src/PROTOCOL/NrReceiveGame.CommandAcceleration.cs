@@ -100,14 +100,14 @@ namespace PROTOCOL
                     {
                         // The research is not finished, so an alarm popup is shown instead of the
                         // common error handler.
-                        var dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                        dlg.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                        var researchIncompleteAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                        researchIncompleteAlarm.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         return;
                     }
                     else if (result.Result == (int)eERROR_APPLICATION.ACK_FAIL_NO_EMPTY_PLATE)
                     {
-                        var dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                        dlg.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                        var noEmptyPlateAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                        noEmptyPlateAlarm.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         return;
                     }
                     else if (result.Result == 1)
@@ -155,13 +155,13 @@ namespace PROTOCOL
                         }
 
                         // refresh repairDlg if activemode
-                        RepairDlg dlg2 =
+                        RepairDlg shipRepairDlg =
                             UIFormManager.Instance.GetUIForm<RepairDlg>(
                                 "RepairDlg", "UI Root");
                         // Only rise-repair refreshes the repair dialog. A ship upgrade leaves it
                         // as it is.
-                        if (dlg2 != null && currentWork.COMMANDTYPE == (Int32)DEFINE.GameDefine.eCOMMAND_TYPE.SHIP_RISE_REPAIR)
-                            dlg2.UIUpdateData((DEFINE.GameDefine.eCOMMAND_TYPE)currentWork.COMMANDTYPE);
+                        if (shipRepairDlg != null && currentWork.COMMANDTYPE == (Int32)DEFINE.GameDefine.eCOMMAND_TYPE.SHIP_RISE_REPAIR)
+                            shipRepairDlg.UIUpdateData((DEFINE.GameDefine.eCOMMAND_TYPE)currentWork.COMMANDTYPE);
                     }
                     else if (currentWork.COMMANDTYPE == (Int32)DEFINE.GameDefine.eCOMMAND_TYPE.HANGAR_REPAIR)
                     {
@@ -185,13 +185,13 @@ namespace PROTOCOL
                         }
 
                         // refresh repairDlg if activemode
-                        RepairDlg dlg2 =
+                        RepairDlg hangarRepairDlg =
                             UIFormManager.Instance.GetUIForm<RepairDlg>(
                                 "RepairDlg", "UI Root");
                         // Hangar repair refreshes the repair dialog on every stage, including
                         // FieldStage.
-                        if (dlg2 != null)
-                            dlg2.UIUpdateData((DEFINE.GameDefine.eCOMMAND_TYPE)currentWork.COMMANDTYPE);
+                        if (hangarRepairDlg != null)
+                            hangarRepairDlg.UIUpdateData((DEFINE.GameDefine.eCOMMAND_TYPE)currentWork.COMMANDTYPE);
                     }
                     else if (currentWork.COMMANDTYPE == (Int32)DEFINE.GameDefine.eCOMMAND_TYPE.SHIP_RISE_DAMAGED)
                     {
@@ -202,12 +202,12 @@ namespace PROTOCOL
                         // if that dialog is open and visible.
                         if (GameMain.Instance.mainStage.Equals("FieldStage"))
                         {
-                            CarrierHospitalDlg dlg = UIFormManager.Instance.FindUIForm<CarrierHospitalDlg>(string.Empty);
-                            if (null != dlg)
+                            CarrierHospitalDlg carrierHospitalDlg = UIFormManager.Instance.FindUIForm<CarrierHospitalDlg>(string.Empty);
+                            if (null != carrierHospitalDlg)
                             {
-                                if (dlg.Visible == true)
+                                if (carrierHospitalDlg.Visible == true)
                                 {
-                                    dlg.UpdateGridItem();
+                                    carrierHospitalDlg.UpdateGridItem();
                                 }
                             }
                         }
@@ -218,12 +218,12 @@ namespace PROTOCOL
                         workInfo.Value[0] = result.Value1;
                         // Unlike the carrier hospital case, this refresh does not depend on the
                         // current stage.
-                        HospitalDlg dlg = UIFormManager.Instance.FindUIForm<HospitalDlg>(string.Empty);
-                        if (null != dlg)
+                        HospitalDlg hospitalDlg = UIFormManager.Instance.FindUIForm<HospitalDlg>(string.Empty);
+                        if (null != hospitalDlg)
                         {
-                            if (dlg.Visible == true)
+                            if (hospitalDlg.Visible == true)
                             {
-                                dlg.RefreshGridItem();
+                                hospitalDlg.RefreshGridItem();
                             }
                         }
                     }
