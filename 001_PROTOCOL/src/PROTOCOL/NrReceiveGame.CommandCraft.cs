@@ -103,8 +103,8 @@ internal partial class NrReceiveGame
 					}
 					case 6310:
 						{
-							PopUpAlarmDlg dlg1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-							dlg1.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+							PopUpAlarmDlg researchIncompleteAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+							researchIncompleteAlarm.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 
 							return;
 						}
@@ -198,11 +198,11 @@ internal partial class NrReceiveGame
 				if (buildingController != null)
 				{
 					buildingController.SetWorking(work_info);
-					IndustryDlg_new dlg = UIFormManager.Instance.FindUIForm<IndustryDlg_new>("IndustryDlg_new");
-					if (null != dlg && dlg.Visible)
+					IndustryDlg_new industryDlg = UIFormManager.Instance.FindUIForm<IndustryDlg_new>("IndustryDlg_new");
+					if (null != industryDlg && industryDlg.Visible)
 					{
-						dlg.IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
-						dlg.SetWorkState(buildingController.BuildingData.workInfo, ack.OptionCount);
+						industryDlg.IsPlayTweenOpenClose = UIForm.ePlayTween.SkipTween;
+						industryDlg.SetWorkState(buildingController.BuildingData.workInfo, ack.OptionCount);
 					}
 				}
 			}
@@ -232,14 +232,14 @@ internal partial class NrReceiveGame
 					}
 					case 6063: // 연구실이 없습니다. 
 						{
-							PopUpAlarmDlg dlg1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-							dlg1.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+							PopUpAlarmDlg researchIncompleteAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+							researchIncompleteAlarm.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}
 						return;
 					case 6122: // 배치된 슬롯이 없습니다. 
 						{
-							PopUpAlarmDlg dlg1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-							dlg1.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+							PopUpAlarmDlg noEmptyPlateAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+							noEmptyPlateAlarm.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}
 						return;
 					default:
@@ -365,14 +365,14 @@ internal partial class NrReceiveGame
 				}
 				case 6063: // 연구실이 없습니다. 
 					{
-						PopUpAlarmDlg dlg1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-						dlg1.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+						PopUpAlarmDlg researchIncompleteAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+						researchIncompleteAlarm.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 					}
 					return;
 				case 6122: // 배치된 슬롯이 없습니다. 
 					{
-						PopUpAlarmDlg dlg1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-						dlg1.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+						PopUpAlarmDlg noEmptyPlateAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+						noEmptyPlateAlarm.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 					}
 					return;
 				default:
@@ -418,10 +418,10 @@ internal partial class NrReceiveGame
 				}
 				else if (buildingController.BuildingData.kind == BuildingKind.BUILDING_INTELVITALSPACE)
 				{
-					UnderBunkerDlg dlg = UIFormManager.Instance.GetUIForm<UnderBunkerDlg>("UnderBunkerDlg");
-					if (dlg != null)
+					UnderBunkerDlg underBunkerDlg = UIFormManager.Instance.GetUIForm<UnderBunkerDlg>("UnderBunkerDlg");
+					if (underBunkerDlg != null)
 					{
-						dlg.ClearBuildingState();
+						underBunkerDlg.ClearBuildingState();
 					}
 					// The bunker's squadron data is requested again at the cave ship position
 					// index after its dialog state is cleared.
@@ -520,14 +520,14 @@ internal partial class NrReceiveGame
 					}
 					case 6063: // 연구실이 없습니다. 
 						{
-							PopUpAlarmDlg dlg1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-							dlg1.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+							PopUpAlarmDlg researchIncompleteAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+							researchIncompleteAlarm.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}
 						return;
 					case 6122: // 배치된 슬롯이 없습니다. 
 						{
-							PopUpAlarmDlg dlg1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-							dlg1.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+							PopUpAlarmDlg noEmptyPlateAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+							noEmptyPlateAlarm.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}
 						return;
 					// Result 1 shows the gambling-house free-charge message instead of the generic
@@ -610,8 +610,8 @@ internal partial class NrReceiveGame
 			// ErrorNetworkHandler.
 			if (ack.Result == 6075)	// 6075 : 진료할 수 있는 병사가 없습니다.
 			{
-				PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-				dlg.Set(NTextManager.Instance.GetText("UI_MEALPLACE_TROOP_FULL_MESSAGE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+				PopUpAlarmDlg troopFullAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+				troopFullAlarm.Set(NTextManager.Instance.GetText("UI_MEALPLACE_TROOP_FULL_MESSAGE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 				return;
 			}
 
@@ -639,14 +639,14 @@ internal partial class NrReceiveGame
 				}
 				case 6063: // 연구실이 없습니다. 
 					{
-						PopUpAlarmDlg dlg1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-						dlg1.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+						PopUpAlarmDlg researchIncompleteAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+						researchIncompleteAlarm.Set(NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 					}
 					return;
 				case 6122: // 배치된 슬롯이 없습니다. 
 					{
-						PopUpAlarmDlg dlg1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-						dlg1.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+						PopUpAlarmDlg noEmptyPlateAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+						noEmptyPlateAlarm.Set(NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 					}
 					return;
 				default:
@@ -682,10 +682,10 @@ internal partial class NrReceiveGame
 		// On the field stage, the isle headup is refreshed so it reflects the new treatment work.
 		if (GameMain.Instance.mainStage.Equals("FieldStage"))
 		{
-			MainFieldSelectDlg dlg = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>();
-			if (dlg != null)
+			MainFieldSelectDlg fieldSelectDlg = UIFormManager.Instance.GetUIForm<MainFieldSelectDlg>();
+			if (fieldSelectDlg != null)
 			{
-				MainFieldSelector_Isle fieldSelector = dlg.GetFieldSelector<MainFieldSelector_Isle>((int)MainFieldSelectDlg.Selector.Isle);
+				MainFieldSelector_Isle fieldSelector = fieldSelectDlg.GetFieldSelector<MainFieldSelector_Isle>((int)MainFieldSelectDlg.Selector.Isle);
 				if (fieldSelector != null)
 				{
 					fieldSelector.IsleHeadupUpdate(true);
