@@ -225,8 +225,8 @@ namespace PROTOCOL
 					NrTSingleton<GuildManager>.Instance.SetGuildFlag();
 					if (null != UIFormManager.Instance.FindUIForm<GuildFlagDlg_new>("GuildFlagDlg_new"))
 					{
-						GuildFlagDlg_new dlg = UIFormManager.Instance.GetUIForm<GuildFlagDlg_new>("GuildFlagDlg_new");
-						dlg.Refresh();
+						GuildFlagDlg_new guildFlagDlg = UIFormManager.Instance.GetUIForm<GuildFlagDlg_new>("GuildFlagDlg_new");
+						guildFlagDlg.Refresh();
 					}
 				}
 				else
@@ -237,20 +237,20 @@ namespace PROTOCOL
 					switch((eRESULT)recv.Result)
 					{
 						case eRESULT.ERROR_GUILD_NAME_DUPLICATED:
-							PopUpAlarmDlg popup = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-							popup.Set(NTextManager.Instance.GetText("ERROR_GUILD_NAME_DUPLICATED"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+							PopUpAlarmDlg nameDuplicatedAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+							nameDuplicatedAlarm.Set(NTextManager.Instance.GetText("ERROR_GUILD_NAME_DUPLICATED"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 							break;
 						case eRESULT.ERROR_GUILD_ABBREVIATION_DUPLICATED:
-							PopUpAlarmDlg popup1 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-							popup1.Set(NTextManager.Instance.GetText("ERROR_GUILD_ABBREVIATION_DUPLICATED"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+							PopUpAlarmDlg abbreviationDuplicatedAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+							abbreviationDuplicatedAlarm.Set(NTextManager.Instance.GetText("ERROR_GUILD_ABBREVIATION_DUPLICATED"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 							break;
 						case eRESULT.ERROR_GUILD_NICKNAME_DUPLICATED:
-							PopUpAlarmDlg popup2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-							popup2.Set(NTextManager.Instance.GetText("ERROR_NAME_INVALID"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+							PopUpAlarmDlg nicknameDuplicatedAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+							nicknameDuplicatedAlarm.Set(NTextManager.Instance.GetText("ERROR_NAME_INVALID"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 							break;
 						case eRESULT.ERROR_GUILD_TEXT_INVALID:
-							PopUpAlarmDlg popup3 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-							popup3.Set(NTextManager.Instance.GetText("ERROR_NAME_INVALID"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+							PopUpAlarmDlg textInvalidAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+							textInvalidAlarm.Set(NTextManager.Instance.GetText("ERROR_NAME_INVALID"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 							break;
 						default:
 							break;
