@@ -32,10 +32,10 @@ namespace PROTOCOL
 					Datas.MissileInfoData missileInfo = Datas.MissileInfo.Find(packet.Kind);
 					if (missileInfo != null)
 					{
-						PopUpAlarmDlg dlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+						PopUpAlarmDlg trainCompleteAlarm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
 
 						string name = string.Format("{0}", ValtaNix.NTextManager.Instance.GetText(missileInfo.Name));
-						dlg.Set(string.Format(ValtaNix.NTextManager.Instance.GetText("UI_MESSAGE_COMPLETE_TRAIN_FORMAT"), name), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						trainCompleteAlarm.Set(string.Format(ValtaNix.NTextManager.Instance.GetText("UI_MESSAGE_COMPLETE_TRAIN_FORMAT"), name), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 					}
 
 					// 이번에 추가한 미사일 치수 구하기
@@ -72,18 +72,18 @@ namespace PROTOCOL
 					{
 						// 6063, 6122 and 6068 open the alarm popup with a fixed message instead of
 						// going through the generic error handler.
-						PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-						dlg.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						PopUpAlarmDlg researchIncompleteAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+						researchIncompleteAlarm.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 					}
 					else if (packet.Result == 6122)
 					{
-						PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-						dlg.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						PopUpAlarmDlg noEmptyPlateAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+						noEmptyPlateAlarm.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 					}
 					else if (packet.Result == 6068)
 					{
-						PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-						dlg.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_TRY_AGAIN_LATER"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						PopUpAlarmDlg tryAgainAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+						tryAgainAlarm.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_TRY_AGAIN_LATER"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 
 						// On 6068 the barrack dialog is closed if it is open.
 						MainBarrackDlg mainBarrackDlg = UIFormManager.Instance.FindUIForm<MainBarrackDlg>(typeof(MainBarrackDlg).Name);
@@ -164,11 +164,11 @@ namespace PROTOCOL
 						Datas.RoyalsocietyUiInfoData royalSocietyUiInfoData = Datas.RoyalsocietyUiInfo.Find(node.STOCK._kind);
 						if (royalSocietyUiInfoData != null)
 						{
-							PopUpAlarmDlg dlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+							PopUpAlarmDlg researchCompleteAlarm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
 
 							string owner = string.Format("{0} : {1}", royalSocietyUiInfoData.GetGroupName(), ValtaNix.NTextManager.Instance.GetText(royalSocietyUiInfoData.Name));
 							string msg = string.Format(ValtaNix.NTextManager.Instance.GetText("UI_MESSAGE_COMPLETE_RESEARCH_FORMAT"), owner);
-							dlg.Set(msg, "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+							researchCompleteAlarm.Set(msg, "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 						}
 
 						Skill.Tree.RSStock stock = node.STOCK as Skill.Tree.RSStock;
@@ -238,13 +238,13 @@ namespace PROTOCOL
 					}
 					else if (packet.Result == 6063)
 					{
-						PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-						dlg.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						PopUpAlarmDlg researchIncompleteAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+						researchIncompleteAlarm.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 					}
 					else if (packet.Result == 6122)
 					{
-						PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-						dlg.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						PopUpAlarmDlg noEmptyPlateAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+						noEmptyPlateAlarm.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 					}
 					else if (packet.Result == -5)
 					{
@@ -295,7 +295,7 @@ namespace PROTOCOL
 
 					// The completion message is set only when the ship is found, so an unknown
 					// ShipID shows no popup.
-					PopUpAlarmDlg dlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+					PopUpAlarmDlg upgradeCompleteAlarm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
 
 					//동기화
 					Ship ship = NrTSingleton<User>.Instance.GetSearchShipInfo(packet.ShipID);
@@ -304,7 +304,7 @@ namespace PROTOCOL
 						ship.m_upgradePoint = packet.CurUpgradePoint;
 						ship.SetShipUpgradeInfo(packet.ShipID, packet.UpgradeKind, packet.UpgradeLevel);
 
-						dlg.Set(ValtaNix.NTextManager.Instance.GetText("UI_MESSAGE_COMPLETE_SHIPUPGRADE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						upgradeCompleteAlarm.Set(ValtaNix.NTextManager.Instance.GetText("UI_MESSAGE_COMPLETE_SHIPUPGRADE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 
                         ship.SetShipUpgradeBuff(packet.UpgradeKind);
                         ship.SetPassiveSkillBuff();
@@ -320,14 +320,14 @@ namespace PROTOCOL
 						if (buildingController != null)
 							buildingController.ShowHeadupDlg(false);
 
-						ShipUpgrade2Dlg dlg2 = UIFormManager.Instance.FindUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg");
-						if (null != dlg2)
+						ShipUpgrade2Dlg shipUpgradeDlg = UIFormManager.Instance.FindUIForm<ShipUpgrade2Dlg>("ShipUpgradeDlg");
+						if (null != shipUpgradeDlg)
 						{
-							dlg2.WaitImmUpgradeComplete = false;
-							dlg2.RefreshWithoutCreate(true);
+							shipUpgradeDlg.WaitImmUpgradeComplete = false;
+							shipUpgradeDlg.RefreshWithoutCreate(true);
 
 							// 내정보창 초기화위해 호출
-							dlg2.UpdatePassiveData();
+							shipUpgradeDlg.UpdatePassiveData();
 						}
 
 						TerritoryObjectController controller = TerritoryController.Instance.GetShipController(packet.ShipID);
@@ -363,18 +363,18 @@ namespace PROTOCOL
 					}
 					else if (packet.Result == 6063)
 					{
-						PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-						dlg.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						PopUpAlarmDlg researchIncompleteAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+						researchIncompleteAlarm.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NOT_COMPLETE_RESEARCH"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 					}
 					else if (packet.Result == 6122)
 					{
-						PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-						dlg.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						PopUpAlarmDlg noEmptyPlateAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+						noEmptyPlateAlarm.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_NO_EMPTY_PLATE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 					}
 					else if (packet.Result == 6068)
 					{
-						PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-						dlg.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_TRY_AGAIN_LATER"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+						PopUpAlarmDlg tryAgainAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+						tryAgainAlarm.Set(ValtaNix.NTextManager.Instance.GetText("ERROR_TRY_AGAIN_LATER"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 
 						MainBarrackDlg mainBarrackDlg = UIFormManager.Instance.FindUIForm<MainBarrackDlg>(typeof(MainBarrackDlg).Name);
 						if (null != mainBarrackDlg)
