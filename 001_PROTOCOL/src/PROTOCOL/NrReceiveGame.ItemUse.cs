@@ -37,12 +37,12 @@ namespace PROTOCOL
                 NrTSingleton<Inventory>.Instance.AddItemNum(ack.DeleteItem.ItemKind, -ack.DeleteItem.ItemNum);
                 if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                 {
-                    var dlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg");
-                    if (dlg != null)
+                    var mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg");
+                    if (mainItemDlg != null)
                     {
-                        if (dlg.Visible)
+                        if (mainItemDlg.Visible)
                         {
-                            dlg.UpdateItemData(ack.DeleteItem.ItemKind);
+                            mainItemDlg.UpdateItemData(ack.DeleteItem.ItemKind);
                         }
                     }
                 }
@@ -133,10 +133,10 @@ namespace PROTOCOL
                                     GameCameraController.Instance.SetTargetPos(bunkerBuilding.transform.position);
                                 }
 
-                                var dlg = UIFormManager.Instance.GetUIForm<UnderBunkerDlg>("UnderBunkerDlg");
-                                if (dlg != null)
+                                var underBunkerDlg = UIFormManager.Instance.GetUIForm<UnderBunkerDlg>("UnderBunkerDlg");
+                                if (underBunkerDlg != null)
                                 {
-                                    dlg.SetBuildingState(DEFINE.GameDefine.eCOMMON_UNIT_TYPE.eCUT_SHIP);
+                                    underBunkerDlg.SetBuildingState(DEFINE.GameDefine.eCOMMON_UNIT_TYPE.eCUT_SHIP);
                                 }
                                 
                                 strMessage = NTextManager.Instance.GetText("UI_MESSAGE_SHIP_GET_BUNKER");
@@ -293,21 +293,21 @@ namespace PROTOCOL
                                     if (info.UseType == (int)DEFINE.GameDefine.eITEM_USE_TYPE.ITEM_ONLY_USE &&
                                         info.Value1 == (int)eITEM_USETYPE_ADDVIPPOINT.ADDVIPPOINT)
                                     {
-                                        VIPDlg2 dlg = UIFormManager.Instance.FindUIForm<VIPDlg2>("VIPDlg");
-                                        if (null != dlg)
+                                        VIPDlg2 vipDlg = UIFormManager.Instance.FindUIForm<VIPDlg2>("VIPDlg");
+                                        if (null != vipDlg)
                                         {
-                                            if (dlg.Visible)
+                                            if (vipDlg.Visible)
                                             {
-                                                dlg.UpdateUIData();
+                                                vipDlg.UpdateUIData();
                                             }
                                         }
 
-                                        VipPointShopDlg dlg2 = UIFormManager.Instance.FindUIForm<VipPointShopDlg>("VIPShopDlg");
-                                        if(null != dlg2)
+                                        VipPointShopDlg vipShopDlg = UIFormManager.Instance.FindUIForm<VipPointShopDlg>("VIPShopDlg");
+                                        if(null != vipShopDlg)
                                         {
-                                            if(dlg2.Visible)
+                                            if(vipShopDlg.Visible)
                                             {
-                                                dlg2.Open();
+                                                vipShopDlg.Open();
                                             }
                                         }
                                     }
@@ -481,7 +481,7 @@ namespace PROTOCOL
                     // off. The same dialog also carries the resource message.
                     if(null != info && false == info.NoticePopupDisplay)
                     {
-                        PopUpAlarmDlg dlg = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
+                        PopUpAlarmDlg useNoticeAlarm = UIFormManager.Instance.GetUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
                         if (ack.UseItem.ItemKind > 0)
                         {
                             string strMessage = string.Empty;
@@ -512,11 +512,11 @@ namespace PROTOCOL
                                 // An empty IconAtlas falls back to the shared item atlas.
                                 if (info.IconAtlas == string.Empty)
                                 {
-                                    dlg.Set(strMessage, info.Icon, UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Item_new");
+                                    useNoticeAlarm.Set(strMessage, info.Icon, UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Item_new");
                                 }
                                 else
                                 {
-                                    dlg.Set(strMessage, info.Icon, UICom_AlarmInfo.ALARM_TYPE.NONE, info.IconAtlas);
+                                    useNoticeAlarm.Set(strMessage, info.Icon, UICom_AlarmInfo.ALARM_TYPE.NONE, info.IconAtlas);
                                 }
                             }
 
@@ -542,24 +542,24 @@ namespace PROTOCOL
 						if(addFood > 0)
 						{
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.FOOD);
-							dlg.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addFood)), 
+							useNoticeAlarm.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addFood)), 
 								"icon_resource_bread", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						} else if(addIron > 0) {
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.IRON);
-							dlg.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addIron)), 
+							useNoticeAlarm.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addIron)), 
 								"icon_resource_iron", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}else if(addOil > 0){
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.OIL);
-							dlg.Set (string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addOil)), 
+							useNoticeAlarm.Set (string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addOil)), 
 								"icon_resource_wood", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}else if(addSilver > 0){
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.SILVER);
-							dlg.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addSilver)), 
+							useNoticeAlarm.Set(string.Format(NTextManager.Instance.GetText ("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"),NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addSilver)), 
 								"icon_resource_silver", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						} else if (addGold > 0)
 						{
 							Datas.ItemInfoData addItemInfo = Datas.ItemInfo.Find((int)DEFINE.Const.GOLD);
-							dlg.Set(string.Format(NTextManager.Instance.GetText("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"), NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addGold)),
+							useNoticeAlarm.Set(string.Format(NTextManager.Instance.GetText("UI_ITEM_RESOURCE_USE_SUCCESS_MESSAGE"), NTextManager.Instance.GetText(addItemInfo.Name), PublicUIMethod.ThousandSeparateString(addGold)),
 								"item_Gold_base", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
 						}
 					}
@@ -574,12 +574,12 @@ namespace PROTOCOL
 
                     if (null != UIFormManager.Instance.FindUIForm<MainItemDlg>("MainItemDlg"))
                     {
-                        var dlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg");
-                        if (dlg != null)
+                        var mainItemDlg = UIFormManager.Instance.GetUIForm<MainItemDlg>("MainItemDlg");
+                        if (mainItemDlg != null)
                         {
-                            if (dlg.Visible)
+                            if (mainItemDlg.Visible)
                             {
-                                dlg.UpdateItemData(ack.UseItem != null ? ack.UseItem.ItemKind : 0);
+                                mainItemDlg.UpdateItemData(ack.UseItem != null ? ack.UseItem.ItemKind : 0);
                             }
                         }
                     }
@@ -593,10 +593,10 @@ namespace PROTOCOL
                     //PurchaseResourceDlg
                     if(null != UIFormManager.Instance.FindUIForm<PurchaseResourceDlg>("PurchaseResourceDlg"))
                     {
-                        var dlg = UIFormManager.Instance.GetUIForm<PurchaseResourceDlg>("PurchaseResourceDlg");
-                        if(dlg != null)
+                        var purchaseResourceDlg = UIFormManager.Instance.GetUIForm<PurchaseResourceDlg>("PurchaseResourceDlg");
+                        if(purchaseResourceDlg != null)
                         {
-                            if (dlg.isActiveAndEnabled == true)
+                            if (purchaseResourceDlg.isActiveAndEnabled == true)
                             {
                                 int itemKind = ack.UseItem.ItemKind;
                                 Item item = NrTSingleton<Inventory>.Instance.GetItem(itemKind);
@@ -606,11 +606,11 @@ namespace PROTOCOL
                                 bool bUpdateAll = !bHaveResource && ShopResourceInfo.Find(itemKind) == null;
                                 if (bUpdateAll)
                                 {
-                                    dlg.UpdateData();
+                                    purchaseResourceDlg.UpdateData();
                                 }
                                 else
                                 {
-                                    dlg.UpdateGridData();
+                                    purchaseResourceDlg.UpdateGridData();
                                 }
                             }
                         }
@@ -633,13 +633,13 @@ namespace PROTOCOL
                 }
                 else if (ack.Result == -10)
                 {
-                    MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
-                    messageBoxDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("ERROR_LORD_STAMINA_IS_ALREADY_FULL"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+                    MessageBoxDlg staminaFullBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
+                    staminaFullBox.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("ERROR_LORD_STAMINA_IS_ALREADY_FULL"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
                 }
                 else if(ack.Result == -11)
                 {
-                    MessageBoxDlg messageBoxDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
-                    messageBoxDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("ERROR_LORD_LEVEL_MAXIMUM"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
+                    MessageBoxDlg lordLevelMaxBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
+                    lordLevelMaxBox.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("ERROR_LORD_LEVEL_MAXIMUM"), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), null, null, null, MessageBoxDlg.DlgTypeFlag.None, null);
                 }
                 else if (ack.Result == (ushort)ErrorCodeData.DEFINE.LIMIT_RESOURCE)
                 {
