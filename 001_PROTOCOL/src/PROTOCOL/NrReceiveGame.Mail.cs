@@ -246,8 +246,8 @@ internal partial class NrReceiveGame
                 }
                 // The popup opens once, after the loop. It shows only the text set for the last
                 // ship handled, and it shows an empty string when every ship was skipped.
-                PopUpAlarmDlg popUpdlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                popUpdlg.Set(notCreated, "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                PopUpAlarmDlg shipDeliveredAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                shipDeliveredAlarm.Set(notCreated, "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
             }
 
             if (ack.SquadronLength > 0)
@@ -292,8 +292,8 @@ internal partial class NrReceiveGame
                 }
                 // As with ships, one popup opens after the loop with the last message set, which
                 // may be empty.
-                PopUpAlarmDlg popUpdlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                popUpdlg.Set(notCreated, "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                PopUpAlarmDlg squadronDeliveredAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                squadronDeliveredAlarm.Set(notCreated, "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
             }
         }
         finally
@@ -338,23 +338,23 @@ internal partial class NrReceiveGame
                 switch (complete.DefeatType)
                 {
                     case 1:
-                        PopUpAlarmDlg popUpdlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                        popUpdlg.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_1"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                        PopUpAlarmDlg defeat1Alarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                        defeat1Alarm.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_1"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         break;
 
                     case 2:
-                        PopUpAlarmDlg popUpdlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                        popUpdlg2.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_2"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                        PopUpAlarmDlg defeat2Alarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                        defeat2Alarm.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_2"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         break;
 
                     case 3:
-                        PopUpAlarmDlg popUpdlg3 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                        popUpdlg3.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_3"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                        PopUpAlarmDlg defeat3Alarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                        defeat3Alarm.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_3"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         break;
 
                     case 4:
-                        PopUpAlarmDlg popUpdlg4 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                        popUpdlg4.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_4"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                        PopUpAlarmDlg defeat4Alarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                        defeat4Alarm.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_4"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         break;
 
                     // Defeat type 5 shows no popup, but it still sets the completion flag below.
@@ -362,8 +362,8 @@ internal partial class NrReceiveGame
                         break;
 
                     case 6:
-                        PopUpAlarmDlg popUpdlg6 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                        popUpdlg6.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_6"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+                        PopUpAlarmDlg defeat6Alarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                        defeat6Alarm.Set(NTextManager.Instance.GetText("ERROR_MANUAL_BATTLE_DEFEAT_6"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
                         break;
 
                     default:
