@@ -345,26 +345,26 @@ namespace PROTOCOL
         // Failure reasons 1 and 2 return before any ship or resource is touched.
         if (ack.FalieReason == 1) //자원부족
         {
-          PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>(ePopUpAlarm.PopUpAlarmDlg.ToString(), "UI Root");
-          dlg.Set(NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_RESOURCE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, ePopUpAlarm.Atlas_Common.ToString(), string.Empty);
+          PopUpAlarmDlg noResourceAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>(ePopUpAlarm.PopUpAlarmDlg.ToString(), "UI Root");
+          noResourceAlarm.Set(NTextManager.Instance.GetText("ERROR_NOT_ENOUGH_RESOURCE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, ePopUpAlarm.Atlas_Common.ToString(), string.Empty);
           AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, eUISound.ui_common_click.ToString(), AudioManager.ePlayType.FORCE);
 
           if (isTerritoryResist && ack.AllRepair)
           {
-            ShipAllRepairDlg dlg2 = UIFormManager.Instance.OpenUIForm<ShipAllRepairDlg>(eUIFormType.ShipAllRepairDlg.ToString(), "UI Root");
+            ShipAllRepairDlg noResourceRepairDlg = UIFormManager.Instance.OpenUIForm<ShipAllRepairDlg>(eUIFormType.ShipAllRepairDlg.ToString(), "UI Root");
           }
 
           return;
         }
         else if (ack.FalieReason == 2) //제작소 재료 부족
         {
-          PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>(ePopUpAlarm.PopUpAlarmDlg.ToString(), "UI Root");
-          dlg.Set(NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_ENOUGH_MATERIAL"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, ePopUpAlarm.Atlas_Common.ToString(), string.Empty);
+          PopUpAlarmDlg noMaterialAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>(ePopUpAlarm.PopUpAlarmDlg.ToString(), "UI Root");
+          noMaterialAlarm.Set(NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_ENOUGH_MATERIAL"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, ePopUpAlarm.Atlas_Common.ToString(), string.Empty);
           AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, eUISound.ui_common_click.ToString(), AudioManager.ePlayType.FORCE);
 
           if (isTerritoryResist && ack.AllRepair)
           {
-            ShipAllRepairDlg dlg2 = UIFormManager.Instance.OpenUIForm<ShipAllRepairDlg>(eUIFormType.ShipAllRepairDlg.ToString(), "UI Root");
+            ShipAllRepairDlg noMaterialRepairDlg = UIFormManager.Instance.OpenUIForm<ShipAllRepairDlg>(eUIFormType.ShipAllRepairDlg.ToString(), "UI Root");
           }
 
           return;
@@ -442,8 +442,8 @@ namespace PROTOCOL
         if (ack.ShowAlram)
         {
           AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, eUISound.selectIcon_T_upgrade.ToString(), AudioManager.ePlayType.FORCE);
-          PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>(ePopUpAlarm.PopUpAlarmDlg.ToString(), "UI Root");
-          dlg.Set(NTextManager.Instance.GetText("UI_SHIP_REPAIR_MESSAGE_SUCCESS"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, ePopUpAlarm.Atlas_Common.ToString(), string.Empty);
+          PopUpAlarmDlg repairSuccessAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>(ePopUpAlarm.PopUpAlarmDlg.ToString(), "UI Root");
+          repairSuccessAlarm.Set(NTextManager.Instance.GetText("UI_SHIP_REPAIR_MESSAGE_SUCCESS"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, ePopUpAlarm.Atlas_Common.ToString(), string.Empty);
         }
       }
       finally
