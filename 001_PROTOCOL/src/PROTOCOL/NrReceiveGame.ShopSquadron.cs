@@ -610,10 +610,10 @@ namespace PROTOCOL
 				// 비행단 창이 열려 있으면 갱신
 				if( GameMain.Instance.mainStage.Equals( "FieldStage" ) )
 				{
-					UnitSettingDlg dlg1 = UIFormManager.Instance.FindUIForm<UnitSettingDlg>( "UnitSetting_Dlg" );
+					UnitSettingDlg unitSettingDlg = UIFormManager.Instance.FindUIForm<UnitSettingDlg>( "UnitSetting_Dlg" );
 					
-					if( dlg1 != null )
-						dlg1.UpdateSquadronInfo();
+					if( unitSettingDlg != null )
+						unitSettingDlg.UpdateSquadronInfo();
 				}
 				else // 수리 버튼이 보인다면 갱신한다.
 				{
