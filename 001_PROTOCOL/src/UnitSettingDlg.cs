@@ -172,24 +172,24 @@ public class UnitSettingDlg : BaseGridDlg
 		// detail popup. The early return keeps both from opening.
 		if ( curShip.IsShipRepairing )
 		{
-            AccelerationDlg dlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
-            if (dlg != null)
+            AccelerationDlg accelerationDlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
+            if (accelerationDlg != null)
             {
                 long workIDX = NrTSingleton<Territory>.Instance.GetWorkIDXFromObjectID(uid);
                 // The work is set on the existing form before OpenUIForm, so the dialog opens
                 // already showing this unit.
-                dlg.SetUnit_ByWorkID(workIDX);
+                accelerationDlg.SetUnit_ByWorkID(workIDX);
                 UIFormManager.Instance.OpenUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
             }
 
             return;
 		}
 		
-		ShipyardDetailDlg dlg2 = UIFormManager.Instance.OpenUIForm<ShipyardDetailDlg>( "Popup_Hangar_2", "UI Root" );
-		if ( dlg2 != null )
+		ShipyardDetailDlg shipDetailDlg = UIFormManager.Instance.OpenUIForm<ShipyardDetailDlg>( "Popup_Hangar_2", "UI Root" );
+		if ( shipDetailDlg != null )
 		{
-			dlg2.IsFromBunker = false;
-			dlg2.InitPopUp( curShip.ShipKind, curShip );			
+			shipDetailDlg.IsFromBunker = false;
+			shipDetailDlg.InitPopUp( curShip.ShipKind, curShip );			
 		}
 	}
 
@@ -207,20 +207,20 @@ public class UnitSettingDlg : BaseGridDlg
 
 		if (squadron.IsSquadronRepairing() == true)
 		{
-			AccelerationDlg dlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
-			if (dlg != null)
+			AccelerationDlg accelerationDlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
+			if (accelerationDlg != null)
 			{
 				long workIDX = NrTSingleton<Territory>.Instance.GetWorkIDXFromObjectID(uid);
-				dlg.SetUnit_ByWorkID(workIDX);
+				accelerationDlg.SetUnit_ByWorkID(workIDX);
 				UIFormManager.Instance.OpenUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
 			}
 
 			return;
 		}
 		
-		Popup_Hangar dlg2 = UIFormManager.Instance.OpenUIForm<Popup_Hangar>("Popup_Hangar_2", "UI Root");
-		if (dlg2 != null)
-			dlg2.InitPopUp(Popup_Hangar.eCurrentType.eTypeMoreInfoHaveSquadron, squadron, data);
+		Popup_Hangar squadronDetailDlg = UIFormManager.Instance.OpenUIForm<Popup_Hangar>("Popup_Hangar_2", "UI Root");
+		if (squadronDetailDlg != null)
+			squadronDetailDlg.InitPopUp(Popup_Hangar.eCurrentType.eTypeMoreInfoHaveSquadron, squadron, data);
 	}
 
 	public void SelectArmy(System.Action func, long uid)
