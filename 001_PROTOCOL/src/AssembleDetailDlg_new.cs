@@ -108,10 +108,10 @@ public class AssembleDetailDlg_new : UIForm
         _reqRallyID = 0;
 
         listGridItem.Clear();
-        _grid.RemoveRange((int) 0, (int) _grid._dataManager._TotalDataCount);
+        _grid.RemoveRange(0, _grid._dataManager._TotalDataCount);
 
         listGridBattleReport.Clear();
-        _gridBattle.RemoveRange((int) 0, (int) _gridBattle._dataManager._TotalDataCount);
+        _gridBattle.RemoveRange(0, _gridBattle._dataManager._TotalDataCount);
     }
 
     public override void Close()
@@ -171,7 +171,7 @@ public class AssembleDetailDlg_new : UIForm
             listGridItem.Clear();
             // Cleared before refilling so a repeated ack for the same rally does not duplicate
             // rows.
-            _grid.RemoveRange((int)0, (int)_grid._dataManager._TotalDataCount);
+            _grid.RemoveRange(0, _grid._dataManager._TotalDataCount);
 
             _rallyInfo = new RallyInfo();
             _rallyInfo.RallyID    = ack.RallyID;    //길드 결집 ID
@@ -261,7 +261,7 @@ public class AssembleDetailDlg_new : UIForm
                             ship.ShipGroupID, 
                             ship.CarrierID, 
                             ship.ShipPositionIndex,
-                            (short)ship.ShipStatus);
+                            ship.ShipStatus);
                                                             
                         itemInfo.Ships.Add(ship.ShipID, itemShipInfo);
                     }
@@ -356,7 +356,7 @@ public class AssembleDetailDlg_new : UIForm
         if ( _reqRallyID <= 0 ) return;
 
         listGridBattleReport.Clear();
-        _gridBattle.RemoveRange((int) 0, (int) _gridBattle._dataManager._TotalDataCount);
+        _gridBattle.RemoveRange(0, _gridBattle._dataManager._TotalDataCount);
 
         GuildBattleReport guildRally = NrTSingleton<GuildManager>.Instance.GetGuild().GetGuildBattleReportByRallyID(_reqRallyID);
 
@@ -558,7 +558,7 @@ public class AssembleDetailDlg_new : UIForm
         {
             Func<object> sendFunc = () =>
             {
-                var req = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(NFlatBufferBuilder.FBB, (short)0, NrTSingleton<User>.Instance.GUILDID);
+                var req = PROTOCOL.FLATBUFFERS.GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(NFlatBufferBuilder.FBB, 0, NrTSingleton<User>.Instance.GUILDID);
                 return req;
             };
 
@@ -742,21 +742,21 @@ public class AssembleDetailDlg_new : UIForm
             // set in CheckShortenedButtonGray.
             if(_rallyInfo.CurUserCount <= 1)
             {
-                PopUpAlarmDlg dlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-                dlg.Set(NTextManager.Instance.GetText("UI_MASSATTACK_CANNOT_SHORTEN_TIME"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
+                PopUpAlarmDlg cannotShortenAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+                cannotShortenAlarm.Set(NTextManager.Instance.GetText("UI_MASSATTACK_CANNOT_SHORTEN_TIME"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common");
                 return;
             }
             
             int itemKind = 4016;
 
-            MessageBoxDlg dlg1 = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
+            MessageBoxDlg shortenConfirmBox = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root", true);
             string strTitle = NTextManager.Instance.GetText("UI_POPUP_GANGUP_DEPARTURE_TITLE");              //1회 출병 준비 진행 단축하기
             string strContent = NTextManager.Instance.GetText("UI_POPUP_GANGUP_DEPARTURE_CONTENT");           //연합 원정의 출병시간이 단축됩니다.비용을 지불 하시겠습니까? ?
             string strCheck = NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK");
             string strCancle = NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CANCEL");
 
 
-            dlg1.Set(strTitle, strContent, strCheck,
+            shortenConfirmBox.Set(strTitle, strContent, strCheck,
                      delegate ()
                      {
                          // Checked when the player confirms, not when the box opens.

@@ -229,11 +229,11 @@ public class BattleReplayDlg02 : UIForm
         /// Activates the passed object before reading its children. Init at the end records its y
         /// and shows the normal subtree.
         /// </summary>
-        public SideInfo(eTEAM team, DEFINE.GameDefine.ReplayStep step, GameObject obj)
+        public SideInfo(eTEAM team, DEFINE.GameDefine.ReplayStep step, GameObject rowObject)
         {
             m_CurStep = step;
 
-            go = obj;
+            go = rowObject;
             go.SetActive(true);
 
             string sub = (team == eTEAM.ALLY) ? "Left" : "Right";
@@ -281,9 +281,9 @@ public class BattleReplayDlg02 : UIForm
             Init();
         }
 
-        public void SetActive(bool flag)
+        public void SetActive(bool active)
         {
-            go.SetActive(flag);
+            go.SetActive(active);
         }
 
         public void Init()
@@ -573,7 +573,7 @@ public class BattleReplayDlg02 : UIForm
                     lstLabelHP[i].text = strHP;
                 }
             }
-            float hpValue = Mathf.Max(0, (float)iCurDurability / (float)iMaxDurability);
+            float hpValue = Mathf.Max(0, iCurDurability / (float)iMaxDurability);
             for (int i = 0; i < lstProgressBarHP.Count; i++)
             {
                 if (lstProgressBarHP[i] != null)
@@ -838,8 +838,7 @@ public class BattleReplayDlg02 : UIForm
             {
                 DicAircraftMaxDurability.Add(enumeratorMax.Current.Key, enumeratorMax.Current.Value);
             }
-            CalculateSquadron data = new CalculateSquadron(this.SquadronUID, this.Kind, this.Level, DicAircraftMaxDurability, DicAircraftDurability);
-            return data;
+            return new CalculateSquadron(this.SquadronUID, this.Kind, this.Level, DicAircraftMaxDurability, DicAircraftDurability);
         }
 
         public void SetState(eSTATE s) { state = s; }
@@ -1012,10 +1011,10 @@ public class BattleReplayDlg02 : UIForm
         // everything after keep their state.
         for (Components i = Components.Handfight; i < Components.ReplayUI; i++)
         {
-            GameObject go = GetGameObject(i);
-            if (go)
+            GameObject control = GetGameObject(i);
+            if (control)
             {
-                go.SetActive(false);
+                control.SetActive(false);
             }
         }
 
@@ -1673,7 +1672,7 @@ public class BattleReplayDlg02 : UIForm
 
                         // Looked up by the enemy's lord level. Without a match, Monster_pic_01 is
                         // used.
-                        var monsterInfo = MonsterInfo.Find((int)enemy.m_lordlevel);
+                        var monsterInfo = MonsterInfo.Find(enemy.m_lordlevel);
                         if (monsterInfo != null)
                         {
                             SetSprite(comp, string.Format("Monster_pic_{0:d2}", monsterInfo.RecyclerKind));
@@ -1743,20 +1742,20 @@ public class BattleReplayDlg02 : UIForm
             };
 
         // Attacker TOP
-        wrapImageDetector(ally.m_uid, ally.m_lordname, ally.m_guildname, (int)ally.m_lordImageID);
+        wrapImageDetector(ally.m_uid, ally.m_lordname, ally.m_guildname, ally.m_lordImageID);
         // wrapName and wrapImageID hold the ally values set by the detector call just above.
         wrapName2Label(Components.Label_AttackerTop_Name, wrapName);
-        wrapLevel2Label(Components.Label_AttackerTop_Level, (int)ally.m_lordlevel);
+        wrapLevel2Label(Components.Label_AttackerTop_Level, ally.m_lordlevel);
         wrapImage2Sprite(Components.Sprite_AttackerTop_Img, Components.Texture_Portrait, wrapImageID, true);
-        wrapGuildFlag2Sprite(Components.Sprite_AttackerTop_GuildMark, Components.Sprite_AttackerTop_Guild_Symbol, (int)(ally.m_guildFlagID));
+        wrapGuildFlag2Sprite(Components.Sprite_AttackerTop_GuildMark, Components.Sprite_AttackerTop_Guild_Symbol, ally.m_guildFlagID);
 
         // Defender TOP
-        wrapImageDetector(enemy.m_uid, enemy.m_lordname, enemy.m_guildname, (int)enemy.m_lordImageID);
+        wrapImageDetector(enemy.m_uid, enemy.m_lordname, enemy.m_guildname, enemy.m_lordImageID);
         // These now hold the enemy values set by the detector call just above.
         wrapName2Label(Components.Label_DefenderTop_Name, wrapName);
-        wrapLevel2Label(Components.Label_DefenderTop_Level, (int)enemy.m_lordlevel);
+        wrapLevel2Label(Components.Label_DefenderTop_Level, enemy.m_lordlevel);
         wrapImage2Sprite(Components.Sprite_DefenderTop_Img, Components.Texture_Portrait01, wrapImageID, false);
-        wrapGuildFlag2Sprite(Components.Sprite_DefenderTop_GuildMark, Components.Sprite_DefenderTop_Guild_Symbol, (int)(enemy.m_guildFlagID));
+        wrapGuildFlag2Sprite(Components.Sprite_DefenderTop_GuildMark, Components.Sprite_DefenderTop_Guild_Symbol, enemy.m_guildFlagID);
     }
 
     public void SetShowTimer(bool bShowTimer)
@@ -1956,7 +1955,7 @@ public class BattleReplayDlg02 : UIForm
         System.Action<Components, int, int, int> wrapUnitGage =
             delegate (Components spriteComp, int cur, int max, int width)
         {
-            float fRatio = (float)cur / (float)max;
+            float fRatio = cur / (float)max;
 
             UISprite uiSprite_SpriteComp = GetControl<UISprite>(spriteComp);
             if (uiSprite_SpriteComp != null)
@@ -1978,27 +1977,27 @@ public class BattleReplayDlg02 : UIForm
             float fRatio = 0;
             if (max > 0)
             {
-                fRatio = (float)cur / (float)max;
+                fRatio = cur / (float)max;
             }
             else
             {
                 fRatio = 0.5f;
             }
 
-            GameObject go = GetGameObject(comp);
-            if (go != null)
+            GameObject markerObject = GetGameObject(comp);
+            if (markerObject != null)
             {
-                TweenPosition tweenPosition = go.GetComponent<TweenPosition>();
+                TweenPosition tweenPosition = markerObject.GetComponent<TweenPosition>();
                 if (tweenPosition == null)
                 {
-                    go.AddComponent<TweenPosition>();
+                    markerObject.AddComponent<TweenPosition>();
                 }
 
-                Vector3 vector_LocalPosition = go.transform.localPosition;
+                Vector3 vector_LocalPosition = markerObject.transform.localPosition;
 
                 // x = width * (share - 0.5). Example: ally 300 and enemy 100 across a width of 400
                 // gives x = 400 * (0.75 - 0.5) = 100.
-                TweenPosition.Begin(go, 0.5f, new Vector3(width*(fRatio-0.5f), vector_LocalPosition.y, vector_LocalPosition.z));
+                TweenPosition.Begin(markerObject, 0.5f, new Vector3(width*(fRatio-0.5f), vector_LocalPosition.y, vector_LocalPosition.z));
             }
         };
 
@@ -2351,8 +2350,8 @@ public class BattleReplayDlg02 : UIForm
             {
                 // New rows are copies of the phase template under the same parent, so they inherit
                 // its layout. The template itself stays hidden.
-                GameObject go = NGUITools.AddChild(_dicSideOriginal[team].go.transform.parent.gameObject, _dicSideOriginal[team].go);
-                SideInfo info = new SideInfo(team, Step, go);
+                GameObject rowObject = NGUITools.AddChild(_dicSideOriginal[team].go.transform.parent.gameObject, _dicSideOriginal[team].go);
+                SideInfo info = new SideInfo(team, Step, rowObject);
                 _dicSide[team].Add(info);
             }
 
@@ -3359,7 +3358,7 @@ public class BattleReplayDlg02 : UIForm
     /// <summary>
     /// Press selects the attack and shows its info. Release starts the 3 s hide timer.
     /// </summary>
-    public void OnPress_NormalAttack(GameObject go, bool state)
+    public void OnPress_NormalAttack(GameObject button, bool state)
     {
         if (state == true)
         {
@@ -3367,7 +3366,7 @@ public class BattleReplayDlg02 : UIForm
         }
         else
         {
-            onHover_HideSkillInfo(go, false);
+            onHover_HideSkillInfo(button, false);
         }        
     }
 
@@ -3377,7 +3376,7 @@ public class BattleReplayDlg02 : UIForm
         onHover_HideSkillInfo(null, false);
     }
 
-    public void OnPress_SkillAttack1(GameObject go, bool state)
+    public void OnPress_SkillAttack1(GameObject button, bool state)
     {
         if(state == true)
         {
@@ -3385,11 +3384,11 @@ public class BattleReplayDlg02 : UIForm
         }
         else
         {
-            onHover_HideSkillInfo(go, false);
+            onHover_HideSkillInfo(button, false);
         }
     }
 
-    public void OnPress_SkillAttack2(GameObject go, bool state)
+    public void OnPress_SkillAttack2(GameObject button, bool state)
     {
         if (state == true)
         {
@@ -3397,7 +3396,7 @@ public class BattleReplayDlg02 : UIForm
         }
         else
         {
-            onHover_HideSkillInfo(go, false);
+            onHover_HideSkillInfo(button, false);
         }
     }
 
@@ -3543,7 +3542,7 @@ public class BattleReplayDlg02 : UIForm
         UIProgressBar uiProgressBar_EnemyShip_Leaf_01_Gauge = GetControl<UIProgressBar>(Components.EnemyShip_Leaf_01_Gauge);
         if(uiProgressBar_EnemyShip_Leaf_01_Gauge != null)
         {
-            uiProgressBar_EnemyShip_Leaf_01_Gauge.value = (float)m_CurTargetShip.m_iCurDurability / (float)m_CurTargetShip.GetCombatShip().GetMaxDurability();
+            uiProgressBar_EnemyShip_Leaf_01_Gauge.value = m_CurTargetShip.m_iCurDurability / (float)m_CurTargetShip.GetCombatShip().GetMaxDurability();
         }
         
         SetText(Components.Label_EnemyShipName, PublicUIMethod.GetShipTypeString_Common((int)m_CurTargetShip.GetCombatShip().m_eShipClass));
@@ -3898,7 +3897,7 @@ public class BattleReplayDlg02 : UIForm
         m_HideSkillInfoCoroutine = null;
     }
 
-    void onHover_HideSkillInfo(GameObject go, bool bHover)
+    void onHover_HideSkillInfo(GameObject button, bool bHover)
     {
         if(m_isShowSkillInfo == false)
         {

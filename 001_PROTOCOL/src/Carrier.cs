@@ -242,7 +242,7 @@ public class Carrier
 
 	internal void SetCarrierSailPaintingInfo(ref PROTOCOL.FLATBUFFERS.CARRIER_SAIL_PAINTING_INFO data)
 	{
-		SetCarrierSailPaintingInfo(data.CarrierID, (uint)data.CType, (uint)data.CPattern, data.CMask);
+		SetCarrierSailPaintingInfo(data.CarrierID, data.CType, data.CPattern, data.CMask);
 	}
 
 	public void SetCarrierSailPaintingInfo(long carrierid, uint type, uint pattern, ushort mask)
@@ -500,8 +500,8 @@ public class Carrier
 		enumerator = instance._dicShipBunkerInfo.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			Ship ship2 = enumerator.Current.Value;
-			if (ship2 != null && ship2.IsDeploy)
+			Ship bunkerShip = enumerator.Current.Value;
+			if (bunkerShip != null && bunkerShip.IsDeploy)
 			{
 				totalCnt++;
 			}
@@ -528,8 +528,8 @@ public class Carrier
 		enumerator = instance.m_DicSquadronBunkerInfo.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			Squadron squadron2 = enumerator.Current.Value;
-			if (squadron2 != null && squadron2.IsDeploy)
+			Squadron bunkerSquadron = enumerator.Current.Value;
+			if (bunkerSquadron != null && bunkerSquadron.IsDeploy)
 			{
 				totalCnt++;
 			}
@@ -556,79 +556,79 @@ public class Carrier
 		float fAmount = 0f;
 		// The delegate reads fAmount when it is called. Only the durability row sets it, and later
 		// rows reuse whatever value it was left at.
-		Action<int, string, string> itemAdd = delegate(int num, string curInfo, string addInfo)
+		Action<int, string, string> itemAdd = delegate(int index, string curInfo, string addInfo)
 		{
 			GridItem_CarrierDetailInfo objGrid = new GridItem_CarrierDetailInfo();
-			objGrid.SetInfo(num, curInfo, addInfo, IsField, true, fAmount);
+			objGrid.SetInfo(index, curInfo, addInfo, IsField, true, fAmount);
 			objectListTemp.Add(objGrid);
 		};
-		int num2 = 0;
-		string curInfo2 = string.Empty;
-		string addInfo2 = string.Empty;
-		double fCur2 = 0.0;
-		double fAdd2 = 0.0;
+		int rowIndex = 0;
+		string curText = string.Empty;
+		string addText = string.Empty;
+		double fCur = 0.0;
+		double fAdd = 0.0;
 		// In the field, the row shows current durability against the repair cap. Elsewhere it
 		// shows buffed max durability and the gain over the group base.
-		fCur2 = (IsField ? m_iCarrierDuability.Value : curCarrierMaxDurability);
-		fAdd2 = (IsField ? m_iCarrierMaxRepairDuability : fCur2 - nrOriginalInfo.SpecDurability);
-		curInfo2 = fCur2.ToString();
-		addInfo2 = ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		num2 = 3;
+		fCur = (IsField ? m_iCarrierDuability.Value : curCarrierMaxDurability);
+		fAdd = (IsField ? m_iCarrierMaxRepairDuability : fCur - nrOriginalInfo.SpecDurability);
+		curText = fCur.ToString();
+		addText = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
+		rowIndex = 3;
 		// Fill ratio, e.g. 600 durability against a 800 cap gives 0.75.
-		fAmount = (IsField ? ((float)m_iCarrierDuability.Value / (float)fAdd2) : 0f);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 4;
+		fAmount = (IsField ? (m_iCarrierDuability.Value / (float)fAdd) : 0f);
+		itemAdd(rowIndex, curText, addText);
+		rowIndex = 4;
 		// Repair cap as a percent of max, e.g. 800 / 1000 * 100 = 80.0.
-		double num3 = (float)m_iCarrierMaxRepairDuability / (float)curCarrierMaxDurability * 100f;
-		fCur2 = (IsField ? num3 : 100.0);
-		fAdd2 = 0.0;
-		curInfo2 = fCur2.ToString("F1") + "%";
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? (fAdd2.ToString("F1") + "%") : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 5;
-		fCur2 = curSquadronCapacity;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecSquadronCapacity;
-		curInfo2 = fCur2.ToString();
+		double repairPercent = m_iCarrierMaxRepairDuability / (float)curCarrierMaxDurability * 100f;
+		fCur = (IsField ? repairPercent : 100.0);
+		fAdd = 0.0;
+		curText = fCur.ToString("F1") + "%";
+		addText = ((!IsField && 0.0 < fAdd) ? (fAdd.ToString("F1") + "%") : string.Empty);
+		itemAdd(rowIndex, curText, addText);
+		rowIndex = 5;
+		fCur = curSquadronCapacity;
+		fAdd = fCur - nrOriginalInfo.SpecSquadronCapacity;
+		curText = fCur.ToString();
 		// In the field, the second column shows the count on board instead of the gain.
-		addInfo2 = (IsField ? GetSquadronCountInCarrier().ToString() : ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty));
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 6;
-		fCur2 = curSpecShipCapacity;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecShipCapacity;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = (IsField ? GetShipCountInCarrier().ToString() : ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty));
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 7;
-		fCur2 = curSpecArmyCapacity;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecArmyCapacity;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = (IsField ? GetTotalFreightCount().ToString() : ((0.0 < fAdd2) ? fAdd2.ToString() : string.Empty));
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 8;
-		fCur2 = curAirCraftRange;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecAircraftRange;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 9;
+		addText = (IsField ? GetSquadronCountInCarrier().ToString() : ((0.0 < fAdd) ? fAdd.ToString() : string.Empty));
+		itemAdd(rowIndex, curText, addText);
+		rowIndex = 6;
+		fCur = curSpecShipCapacity;
+		fAdd = fCur - nrOriginalInfo.SpecShipCapacity;
+		curText = fCur.ToString();
+		addText = (IsField ? GetShipCountInCarrier().ToString() : ((0.0 < fAdd) ? fAdd.ToString() : string.Empty));
+		itemAdd(rowIndex, curText, addText);
+		rowIndex = 7;
+		fCur = curSpecArmyCapacity;
+		fAdd = fCur - nrOriginalInfo.SpecArmyCapacity;
+		curText = fCur.ToString();
+		addText = (IsField ? GetTotalFreightCount().ToString() : ((0.0 < fAdd) ? fAdd.ToString() : string.Empty));
+		itemAdd(rowIndex, curText, addText);
+		rowIndex = 8;
+		fCur = curAirCraftRange;
+		fAdd = fCur - nrOriginalInfo.SpecAircraftRange;
+		curText = fCur.ToString();
+		addText = ((!IsField && 0.0 < fAdd) ? fAdd.ToString() : string.Empty);
+		itemAdd(rowIndex, curText, addText);
+		rowIndex = 9;
 		// The stored ratio is divided by 100 before display, e.g. 1550 becomes "15.5%".
-		fCur2 = (float)curCarrierInterceptionMissileRatio / 100f;
-		fAdd2 = fCur2 - (float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f;
-		curInfo2 = fCur2.ToString("F1") + "%";
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? (fAdd2.ToString("F1") + "%") : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 10;
-		fCur2 = m_NrCarrierDataInfo.SpecArmour;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecArmour;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
-		num2 = 11;
-		fCur2 = m_NrCarrierDataInfo.SpecSpeed;
-		fAdd2 = fCur2 - (double)nrOriginalInfo.SpecSpeed;
-		curInfo2 = fCur2.ToString();
-		addInfo2 = ((!IsField && 0.0 < fAdd2) ? fAdd2.ToString() : string.Empty);
-		itemAdd(num2, curInfo2, addInfo2);
+		fCur = curCarrierInterceptionMissileRatio / 100f;
+		fAdd = fCur - (float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f;
+		curText = fCur.ToString("F1") + "%";
+		addText = ((!IsField && 0.0 < fAdd) ? (fAdd.ToString("F1") + "%") : string.Empty);
+		itemAdd(rowIndex, curText, addText);
+		rowIndex = 10;
+		fCur = m_NrCarrierDataInfo.SpecArmour;
+		fAdd = fCur - (double)nrOriginalInfo.SpecArmour;
+		curText = fCur.ToString();
+		addText = ((!IsField && 0.0 < fAdd) ? fAdd.ToString() : string.Empty);
+		itemAdd(rowIndex, curText, addText);
+		rowIndex = 11;
+		fCur = m_NrCarrierDataInfo.SpecSpeed;
+		fAdd = fCur - (double)nrOriginalInfo.SpecSpeed;
+		curText = fCur.ToString();
+		addText = ((!IsField && 0.0 < fAdd) ? fAdd.ToString() : string.Empty);
+		itemAdd(rowIndex, curText, addText);
 		objectList = objectListTemp;
 	}
 
@@ -641,13 +641,13 @@ public class Carrier
 			return;
 		}
 		float fAmount = 0f;
-		Action<int, string, string> itemAdd = delegate(int num, string curInfo, string addInfo)
+		Action<int, string, string> itemAdd = delegate(int index, string curInfo, string addInfo)
 		{
 			GridItem_CarrierDetailInfo objGrid = new GridItem_CarrierDetailInfo();
-			objGrid.SetInfo(num, curInfo, addInfo, false, true, fAmount);
+			objGrid.SetInfo(index, curInfo, addInfo, false, true, fAmount);
 			objectListTemp.Add(objGrid);
 		};
-		int num = 0;
+		int rowIndex = 0;
 		string curInfo = string.Empty;
 		string addInfo = string.Empty;
 		double lhs = 0.0;
@@ -660,63 +660,63 @@ public class Carrier
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		num = 3;
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 4;
+		rowIndex = 3;
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
+		rowIndex = 4;
 		// The repair capacity row is always 100% with no gain.
 		lhs = 100.0;
 		rhs = 0.0;
 		curInfo = lhs + "%";
 		addInfo = ((0.0 < rhs) ? (rhs + "%") : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 5;
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
+		rowIndex = 5;
 		lhs = curSquadronCapacity;
 		rhs = NrNextInfo.SpecSquadronCapacity;
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 6;
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
+		rowIndex = 6;
 		lhs = curSpecShipCapacity;
 		rhs = NrNextInfo.SpecShipCapacity;
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 7;
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
+		rowIndex = 7;
 		lhs = curSpecArmyCapacity;
 		rhs = NrNextInfo.SpecArmyCapacity;
 		curInfo = lhs.ToString();
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 8;
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
+		rowIndex = 8;
 		lhs = curAirCraftRange;
 		curInfo = lhs.ToString();
 		// Armour and speed further down take their current value from the data entry, not from a
 		// buffed field.
-		fAdd = (float)NrNextInfo.SpecAircraftRange - lhs;
+		fAdd = NrNextInfo.SpecAircraftRange - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 9;
-		lhs = (float)curCarrierInterceptionMissileRatio / 100f;
-		rhs = (float)NrNextInfo.CarrierInterceptionMissileRatio / 100f;
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
+		rowIndex = 9;
+		lhs = curCarrierInterceptionMissileRatio / 100f;
+		rhs = NrNextInfo.CarrierInterceptionMissileRatio / 100f;
 		curInfo = lhs.ToString("F1") + "%";
 		fAdd = rhs - lhs;
 		addInfo = ((0.0 < fAdd) ? (fAdd.ToString("F1") + "%") : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 10;
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
+		rowIndex = 10;
 		lhs = m_NrCarrierDataInfo.SpecArmour;
 		curInfo = lhs.ToString();
 		fAdd = (float)NrNextInfo.SpecArmour - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
-		num = 11;
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
+		rowIndex = 11;
 		lhs = m_NrCarrierDataInfo.SpecSpeed;
 		curInfo = lhs.ToString();
 		fAdd = (float)NrNextInfo.SpecSpeed - lhs;
 		addInfo = ((0.0 < fAdd) ? fAdd.ToString() : string.Empty);
-		itemAdd(num, curInfo, ((object)addInfo).ToString());
+		itemAdd(rowIndex, curInfo, addInfo.ToString());
 		objectList = objectListTemp;
 	}
 
@@ -782,17 +782,17 @@ public class Carrier
 	public void VaildBuffCount()
 	{
 		Datas.CarrierUiInfoData nrUiInfo = Datas.CarrierUiInfo.Find(m_iCarrierKind);
-		int num = m_NrCarrierDataInfo.BuffKindLength;
+		int buffKindCount = m_NrCarrierDataInfo.BuffKindLength;
 		string errorMsg = string.Empty;
-		if (num != nrUiInfo.BuffNameLength)
+		if (buffKindCount != nrUiInfo.BuffNameLength)
 		{
 			errorMsg = string.Format("client_carrier_ui_info 'BUFF_NAME'column count[{0}] :: common_carrier_info 'BUFF_KIND'column count[{1}]", nrUiInfo.BuffNameLength, m_NrCarrierDataInfo.BuffKindLength);
 		}
-		if (num != nrUiInfo.BuffDescLength)
+		if (buffKindCount != nrUiInfo.BuffDescLength)
 		{
 			errorMsg = string.Format("client_carrier_ui_info 'BUFF_DESC'column count[{0}] :: common_carrier_info 'BUFF_KIND'column count[{1}]", nrUiInfo.BuffDescLength, m_NrCarrierDataInfo.BuffKindLength);
 		}
-		if (num != nrUiInfo.IconLength)
+		if (buffKindCount != nrUiInfo.IconLength)
 		{
 			errorMsg = string.Format("client_carrier_ui_info 'ICON'column count[{0}] :: common_carrier_info 'BUFF_KIND'column count[{1}]", nrUiInfo.IconLength, m_NrCarrierDataInfo.BuffKindLength);
 		}
@@ -811,7 +811,7 @@ public class Carrier
 			return;
 		}
 		SelectCarrierInfo.VaildBuffCount();
-		int num = 0;
+		int rowIndex = 0;
 		string szStat = string.Empty;
 		string curInfo = string.Empty;
 		float buffValue = 0f;
@@ -834,7 +834,7 @@ public class Carrier
 					}
 					szStat = NTextManager.Instance.GetText(nrUiInfo.GetBuffName(j));
 					// The buff value is truncated to a whole number, e.g. 15.5 becomes 15.
-					GridItem_MainDetailCarrierInfo objGrid = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, (long)buffValue, nrUiInfo.GetIcon(j), curInfo);
+					GridItem_MainDetailCarrierInfo objGrid = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, (long)buffValue, nrUiInfo.GetIcon(j), curInfo);
 					objectListTemp.Add(objGrid);
 				}
 			}
@@ -845,57 +845,57 @@ public class Carrier
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_DURABILITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curCarrierMaxDurability : nrOriginalInfo.SpecDurability);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curCarrierMaxDurability - nrOriginalInfo.SpecDurability) : 0.0);
-		GridItem_MainDetailCarrierInfo objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		GridItem_MainDetailCarrierInfo statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_REPAIR_CAPACITY");
 		fCur = 100.0;
 		fAdd = 0.0;
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SQUADRON_CAPACITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curSquadronCapacity : nrOriginalInfo.SpecSquadronCapacity);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curSquadronCapacity - nrOriginalInfo.SpecSquadronCapacity) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_CAPACITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curSpecShipCapacity : nrOriginalInfo.SpecShipCapacity);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curSpecShipCapacity - nrOriginalInfo.SpecShipCapacity) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_ARMY_CAPACITY");
 		fCur = (IsCarrier ? SelectCarrierInfo.curSpecArmyCapacity : nrOriginalInfo.SpecArmyCapacity);
 		fAdd = (IsCarrier ? ((double)SelectCarrierInfo.curSpecArmyCapacity - nrOriginalInfo.SpecArmyCapacity) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_AIRCRAFT_RANGE");
 		fCur = (IsCarrier ? SelectCarrierInfo.curAirCraftRange : nrOriginalInfo.SpecAircraftRange);
-		fAdd = (IsCarrier ? ((float)SelectCarrierInfo.curAirCraftRange - (float)nrOriginalInfo.SpecAircraftRange) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		fAdd = (IsCarrier ? (SelectCarrierInfo.curAirCraftRange - (float)nrOriginalInfo.SpecAircraftRange) : 0.0);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_RATIO_INTERCEPT_MISSILE");
 		fCur = (IsCarrier ? ((float)SelectCarrierInfo.curCarrierInterceptionMissileRatio / 100f) : ((float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f));
 		fAdd = (IsCarrier ? ((float)SelectCarrierInfo.curCarrierInterceptionMissileRatio / 100f - (float)(int)nrOriginalInfo.CarrierInterceptionMissileRatio / 100f) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, curInfo, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_ARMOUR");
 		fCur = (IsCarrier ? nrInfo.SpecArmour : nrOriginalInfo.SpecArmour);
 		fAdd = (IsCarrier ? ((float)nrInfo.SpecArmour - (float)nrOriginalInfo.SpecArmour) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		szStat = NTextManager.Instance.GetText("UI_CARRIER_SHIP_SPEED");
 		fCur = (IsCarrier ? nrInfo.SpecSpeed : nrOriginalInfo.SpecSpeed);
 		fAdd = (IsCarrier ? ((float)nrInfo.SpecSpeed - (float)nrOriginalInfo.SpecSpeed) : 0.0);
-		objGrid2 = new GridItem_MainDetailCarrierInfo(num++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
-		objGrid2.SetDataPos(!IsCarrier);
-		objectListTemp.Add(objGrid2);
+		statRow = new GridItem_MainDetailCarrierInfo(rowIndex++, SelectCarrierInfo, szStat, fCur, string.Empty, string.Empty, fAdd);
+		statRow.SetDataPos(!IsCarrier);
+		objectListTemp.Add(statRow);
 		objectList = objectListTemp;
 	}
 }

@@ -56,8 +56,8 @@ public class CarrierSquadronOrganizationDlg : UIForm
             gridItem.AddComponent<GridItem_CarrierSquadronOrganiztion>();
         gridItem.SetActive(false);
 
-        List<object> list = new List<object>();
-        _GridAircraft.Init(list, gridItem);
+        List<object> aircraftItems = new List<object>();
+        _GridAircraft.Init(aircraftItems, gridItem);
 
         m_iMaxHPRate = Datas.ConstInfo.SquadronHpMaxRate;
     }
@@ -172,7 +172,7 @@ public class CarrierSquadronOrganizationDlg : UIForm
         PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
         loadable = true;
 
-        GridItem_CarrierSquadronOrganiztion[] gridList = ((Component)_GridAircraft).gameObject.GetComponentsInChildren<GridItem_CarrierSquadronOrganiztion>();
+        GridItem_CarrierSquadronOrganiztion[] gridList = _GridAircraft.gameObject.GetComponentsInChildren<GridItem_CarrierSquadronOrganiztion>();
         for (int i = 0; i < gridList.Length; i++ )
         {
             if (gridList[i] == null)

@@ -123,8 +123,8 @@ public class CastleHeadupDlg : HeadupDlg
 	public override void OnClick_FreeComplete( GameObject pGO )
 	{
 		Func<System.Object> del = () => {
-			System.Object obj = PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
-			return obj;
+			System.Object request = PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
+			return request;
 		};
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_COMMAND_FREE_COMPLETE_REQ>( ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, ePACKET_ID.GS_COMMAND_FREE_COMPLETE_REQ, del, true);
 	}
@@ -134,8 +134,8 @@ public class CastleHeadupDlg : HeadupDlg
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "n3dicon_T_guildsupport", AudioManager.ePlayType.FORCE, 0.0f, 0.0f, 1.0f);
 
 		Func<System.Object> del = () => {
-			System.Object obj = PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
-			return obj;
+			System.Object request = PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(FlatBuffers.NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
+			return request;
 		};
 		FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_WORK_SUPPORT_REQUEST_REQ>( ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, ePACKET_ID.GS_GUILD_WORK_SUPPORT_REQUEST_REQ, del, true);
 
@@ -243,7 +243,7 @@ public class CastleHeadupDlg : HeadupDlg
 		
 		_label_slider.text = PublicMethod.TimeToString(remainSec);
 		// For example, totalSec 600 with remainSec 150 gives a fill of 0.75.
-		_slider.value = 1f - ( (float)remainSec / (float)totalSec );
+		_slider.value = 1f - (remainSec / (float)totalSec );
 		// Read on every tick, so a change in the user's free build time moves the threshold at
 		// once.
 		CalcFreeWorkingTime();

@@ -537,12 +537,11 @@ public class ChatItem : DynamicGridItem
         string authToken = "Bearer" + " " + admin.GetAccessToken().access_token;
         string uri = "https://api.microsofttranslator.com/v2/Http.svc/Detect?text=" + WWW.EscapeURL(text);
 
-        // Despite the name, these are sent as request headers carrying the bearer token, and both
-        // calls reuse them.
-        var responseHeaders = new Dictionary<string, string>();
-        responseHeaders.Add("Authorization", authToken);
+        // The bearer token goes in the request headers, and both calls reuse them.
+        var requestHeaders = new Dictionary<string, string>();
+        requestHeaders.Add("Authorization", authToken);
 
-        using (WWW www = new WWW(uri, null, responseHeaders))
+        using (WWW www = new WWW(uri, null, requestHeaders))
         {
             yield return www;
             if (string.IsNullOrEmpty(www.error))
@@ -557,7 +556,7 @@ public class ChatItem : DynamicGridItem
                 {
                     uri = "https://api.microsofttranslator.com/v2/Http.svc/Translate?text=" + WWW.EscapeURL(text) + "&from=" + _sourceLanguage + "&to=" + targetLanguage;
 
-                    using (WWW wwwinner = new WWW(uri, null, responseHeaders))
+                    using (WWW wwwinner = new WWW(uri, null, requestHeaders))
                     {
                         yield return wwwinner;
                         if (string.IsNullOrEmpty(wwwinner.error))
@@ -633,10 +632,10 @@ public class ChatItem : DynamicGridItem
         string authToken = "Bearer" + " " + admin.GetAccessToken().access_token;
         string uri = "https://api.microsofttranslator.com/v2/Http.svc/Detect?text=" + WWW.EscapeURL(sourceText);
 
-        var responseHeaders = new Dictionary<string, string>();
-        responseHeaders.Add("Authorization", authToken);
+        var requestHeaders = new Dictionary<string, string>();
+        requestHeaders.Add("Authorization", authToken);
 
-        using (WWW www = new WWW(uri, null, responseHeaders))
+        using (WWW www = new WWW(uri, null, requestHeaders))
         {
             yield return www;
             if (string.IsNullOrEmpty(www.error))
@@ -668,10 +667,10 @@ public class ChatItem : DynamicGridItem
         string uri = "https://api.microsofttranslator.com/v2/Http.svc/Translate?text=" + WWW.EscapeURL(sourceText) + "&from=" + _sourceLanguage + "&to=" + targetLanguage;
 
         string authToken = "Bearer" + " " + admin.GetAccessToken().access_token;
-        var responseHeaders = new Dictionary<string, string>();
-        responseHeaders.Add("Authorization", authToken);
+        var requestHeaders = new Dictionary<string, string>();
+        requestHeaders.Add("Authorization", authToken);
 
-        using (WWW www = new WWW(uri, null, responseHeaders))
+        using (WWW www = new WWW(uri, null, requestHeaders))
         {
             yield return www;
             DataContractSerializer dcs = new DataContractSerializer(Type.GetType("System.String"));
@@ -891,7 +890,7 @@ public class ChatItem : DynamicGridItem
 
             // A non-zero seventh field means field 5 is a text key. Zero means field 5 is an AI
             // name read by AiNameInfo.Parse.
-            bool byUser = int.Parse(param_split[6]) == (int)0 ? false : true;
+            bool byUser = int.Parse(param_split[6]) == 0 ? false : true;
 
             string name = string.Empty;
             // An optional eighth field is a level shown before the name: the level text, the
@@ -1456,7 +1455,7 @@ public class ChatItem : DynamicGridItem
             GetGameObject(Components.Sprite_LevelBox1).SetActive(true);
             GetGameObject(Components.Sprite_Marigold).SetActive(false);
 
-            GetControl<UILabel>(Components.Label_LordName_01).color = new Color32((byte)173, (byte)184, (byte)204, 255);
+            GetControl<UILabel>(Components.Label_LordName_01).color = new Color32(173, 184, 204, 255);
         }
     }
 
@@ -1479,7 +1478,7 @@ public class ChatItem : DynamicGridItem
         else
         {
             UserProfile.ProfileImageManager other_manager = new UserProfile.ProfileImageManager();
-            UserProfile.ProfileImage other_image = new UserProfile.ProfileImage(chat.LordProfilePath, (int)chat.LordImage, null);
+            UserProfile.ProfileImage other_image = new UserProfile.ProfileImage(chat.LordProfilePath, chat.LordImage, null);
             other_manager.GetOtherProfileImage(other_image, (img) =>
             {
                 if (img.imageID != 0)
@@ -1520,12 +1519,12 @@ public class ChatItem : DynamicGridItem
 
         pData.RefreshDisplayInfo(false, 0, 0);
 
-        string str;
+        string message;
 
         switch ((GameDefine.eCHAT_TYPE)chat.ChatType)
         {
             case GameDefine.eCHAT_TYPE.SYSTEM_GACHA_2TIER:
-                str = string.Format(NTextManager.Instance.GetText("UI_CHAT_SYSTEM_TWO_TIER_GRADE_ENCHANT"),
+                message = string.Format(NTextManager.Instance.GetText("UI_CHAT_SYSTEM_TWO_TIER_GRADE_ENCHANT"),
                                               PublicUIMethod.GetEquipmentGradeColorForText(pData._grade),
                                               pData.GetDisplayInfo().Name);
             break;
@@ -1538,7 +1537,7 @@ public class ChatItem : DynamicGridItem
                 if (sharedMessage.Length != 3)
                     return;
 
-                str = string.Format(NTextManager.Instance.GetText(sharedMessage[0]),
+                message = string.Format(NTextManager.Instance.GetText(sharedMessage[0]),
                     sharedMessage[1],
                     sharedMessage[2]);
             break;
@@ -1546,7 +1545,7 @@ public class ChatItem : DynamicGridItem
                 return;
         }
 
-        SetMessage(index, str);
+        SetMessage(index, message);
         SetName((Components)((int)Components.Label_LordName_01 + (int)index), chat);
         SetLevel((Components)((int)Components.Label_UserLevel1 + (int)index), chat.LordLevel);
         SetTime((Components)((int)Components.Label_Time_01 + (int)index), chat);
@@ -1721,7 +1720,7 @@ public class ChatItem : DynamicGridItem
             buf_buff.AppendLine(PublicUIMethod.GetBuffString(buffValue, unitValueType));
         }
 
-        CraftEquipmentAppearanceInfoData appearanceInfo = Datas.CraftEquipmentAppearanceInfo.Find((int)appearance);
+        CraftEquipmentAppearanceInfoData appearanceInfo = Datas.CraftEquipmentAppearanceInfo.Find(appearance);
         // Returns before the icon, name and tier widgets are set, so they keep whatever they
         // showed before.
         if (appearanceInfo == null)

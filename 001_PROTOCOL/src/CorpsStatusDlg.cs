@@ -98,78 +98,78 @@ public class CorpsStatusDlg : UIForm
 	/// </summary>
 	private void SetUI(bool scrollLock = true)
 	{
-		List<Carrier> list = new List<Carrier>();
+		List<Carrier> carriers = new List<Carrier>();
 		Dictionary<long, Carrier> carrierList = NrTSingleton<User>.Instance.GetCarrierList();
-		foreach (KeyValuePair<long, Carrier> item in carrierList)
+		foreach (KeyValuePair<long, Carrier> carrierPair in carrierList)
 		{
-			Carrier value = item.Value;
+			Carrier carrier = carrierPair.Value;
 			// Carriers with bit 1 set in m_iCarrierStatus are left out of the scroll list; other
 			// bits are ignored.
-			if ((value.m_iCarrierStatus & 1) != 1)
+			if ((carrier.m_iCarrierStatus & 1) != 1)
 			{
-				list.Add(value);
+				carriers.Add(carrier);
 			}
 		}
-		List<Ship> list2 = new List<Ship>();
-		foreach (Ship item2 in NrTSingleton<User>.Instance._ListShipInfo)
+		List<Ship> ships = new List<Ship>();
+		foreach (Ship ship in NrTSingleton<User>.Instance._ListShipInfo)
 		{
-			if (item2.IsOnTerritoryShip())
+			if (ship.IsOnTerritoryShip())
 			{
-				list2.Add(item2);
+				ships.Add(ship);
 			}
 		}
 		// Bunker ships are counted only while neither deployed nor sailing, and are sorted along
 		// with the territory ships.
-		foreach (KeyValuePair<long, Ship> item3 in NrTSingleton<User>.Instance._dicShipBunkerInfo)
+		foreach (KeyValuePair<long, Ship> bunkerShipPair in NrTSingleton<User>.Instance._dicShipBunkerInfo)
 		{
-			Ship value2 = item3.Value;
-			if (value2.IsBunkerUnit && !value2.IsDeploy && !value2.IsSailing)
+			Ship bunkerShip = bunkerShipPair.Value;
+			if (bunkerShip.IsBunkerUnit && !bunkerShip.IsDeploy && !bunkerShip.IsSailing)
 			{
-				list2.Add(value2);
+				ships.Add(bunkerShip);
 			}
 		}
-		list2.Sort(new Ship.ShipComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ATTACK_DIVISION));
-		List<Squadron> list3 = new List<Squadron>();
+		ships.Sort(new Ship.ShipComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ATTACK_DIVISION));
+		List<Squadron> squadrons = new List<Squadron>();
 		Dictionary<long, Squadron> m_DicSquadron = NrTSingleton<User>.Instance.m_DicSquadron;
-		foreach (KeyValuePair<long, Squadron> item4 in m_DicSquadron)
+		foreach (KeyValuePair<long, Squadron> squadronPair in m_DicSquadron)
 		{
-			if (item4.Value.IsOnTerritory())
+			if (squadronPair.Value.IsOnTerritory())
 			{
-				list3.Add(item4.Value);
+				squadrons.Add(squadronPair.Value);
 			}
 		}
 		// The sort runs before bunker squadrons are appended, so those stay after the sorted
 		// territory squadrons, in dictionary order. Ships, by contrast, are sorted together with
 		// their bunker entries.
-		list3.Sort(new Squadron.SquadronComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ALL));
+		squadrons.Sort(new Squadron.SquadronComparer(Datas.eATTACK_MODE.NORMAL, Datas.eQUICK_SORT_TYPE.ALL));
 		Dictionary<long, Squadron> m_DicSquadronBunkerInfo = NrTSingleton<User>.Instance.m_DicSquadronBunkerInfo;
-		foreach (KeyValuePair<long, Squadron> item5 in m_DicSquadronBunkerInfo)
+		foreach (KeyValuePair<long, Squadron> bunkerSquadronPair in m_DicSquadronBunkerInfo)
 		{
-			Squadron value3 = item5.Value;
+			Squadron bunkerSquadron = bunkerSquadronPair.Value;
 			// Bunker squadrons with an aircraft kind of 0 or less are left out.
-			if (value3.m_iAircraftKind > 0 && value3.IsBunkerUnit && !value3.IsDeploy && !value3.IsSailing)
+			if (bunkerSquadron.m_iAircraftKind > 0 && bunkerSquadron.IsBunkerUnit && !bunkerSquadron.IsDeploy && !bunkerSquadron.IsSailing)
 			{
-				list3.Add(item5.Value);
+				squadrons.Add(bunkerSquadronPair.Value);
 			}
 		}
-		List<KeyValuePair<int, int>> list4 = new List<KeyValuePair<int, int>>();
+		List<KeyValuePair<int, int>> armyPairs = new List<KeyValuePair<int, int>>();
 		Dictionary<int, PROTOCOL.COMMON.UNIT_INFO> unitDic = NrTSingleton<Territory>.Instance.UnitDic;
-		foreach (KeyValuePair<int, PROTOCOL.COMMON.UNIT_INFO> item6 in unitDic)
+		foreach (KeyValuePair<int, PROTOCOL.COMMON.UNIT_INFO> unitPair in unitDic)
 		{
-			int key = item6.Key;
-			PROTOCOL.COMMON.UNIT_INFO value4 = item6.Value;
+			int key = unitPair.Key;
+			PROTOCOL.COMMON.UNIT_INFO unitInfo = unitPair.Value;
 			// Unit kinds with a zero count are dropped, so each pair is (key, count) for a kind
 			// actually present.
-			if (item6.Value.i32Cnt > 0)
+			if (unitPair.Value.i32Cnt > 0)
 			{
-				list4.Add(new KeyValuePair<int, int>(key, value4.i32Cnt));
+				armyPairs.Add(new KeyValuePair<int, int>(key, unitInfo.i32Cnt));
 			}
 		}
-		list4.Sort(new ArmyComparer());
+		armyPairs.Sort(new ArmyComparer());
 		List<PROTOCOL.COMMON.MISSILE_INFO> missileList = NrTSingleton<Territory>.Instance.GetMissileList();
 		missileList.Sort(new MissileComparer());
-		SetUI_Title(list2, list3, list4, missileList);
-		SetUI_ScrollView(list, list2, list3, list4, missileList, scrollLock);
+		SetUI_Title(ships, squadrons, armyPairs, missileList);
+		SetUI_ScrollView(carriers, ships, squadrons, armyPairs, missileList, scrollLock);
 	}
 
 	private void SetUI_Title(List<Ship> shipList, List<Squadron> squadronList, List<KeyValuePair<int, int>> army, List<PROTOCOL.COMMON.MISSILE_INFO> missileList)
@@ -183,44 +183,44 @@ public class CorpsStatusDlg : UIForm
 		SetText(Components.Label_Detail_Consume, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIER"));
 		// Stays 0 when the building or its data row is missing, leaving only the bunker slots as
 		// ship capacity.
-		int num = 0;
+		int shipCapacity = 0;
 		TerritoryBuildingController buildingController_ByKind = TerritoryController.Instance.GetBuildingController_ByKind(7);
 		if (null != buildingController_ByKind)
 		{
 			Datas.BuildingInfoData buildingInfoData = Datas.BuildingInfo.Find(buildingController_ByKind.BuildingData.kind, buildingController_ByKind.BuildingData.Level);
 			if (buildingInfoData != null)
 			{
-				num = (int)buildingInfoData.Value3;
+				shipCapacity = (int)buildingInfoData.Value3;
 			}
 		}
-		int value = NrTSingleton<User>.Instance.MaxSquadronSlotCountByHangarLv();
+		int aircraftCapacity = NrTSingleton<User>.Instance.MaxSquadronSlotCountByHangarLv();
 		int underBunkerOpenSlotCount = NrTSingleton<Territory>.Instance.GetUnderBunkerOpenSlotCount();
 		// Ship capacity is the building's Value3 plus the open bunker slots: Value3 10, 2 open
 		// slots and 7 ships shows "7 / 12". The same bunker slots are added to aircraft capacity.
-		SetText(Components.Label_Detail_Ship_Num, $"{shipList.Count} / {num + underBunkerOpenSlotCount}");
-		SetText(Components.Label_Detail_Aircraft_Num, $"{squadronList.Count} / {value + underBunkerOpenSlotCount}");
-		int num2 = 0;
-		foreach (KeyValuePair<int, int> item in army)
+		SetText(Components.Label_Detail_Ship_Num, $"{shipList.Count} / {shipCapacity + underBunkerOpenSlotCount}");
+		SetText(Components.Label_Detail_Aircraft_Num, $"{squadronList.Count} / {aircraftCapacity + underBunkerOpenSlotCount}");
+		int armyCount = 0;
+		foreach (KeyValuePair<int, int> armyPair in army)
 		{
-			num2 += item.Value;
+			armyCount += armyPair.Value;
 		}
 		// The army total also counts units in the hospital, on top of the stationed counts.
-		num2 += NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
-		int num3 = (int)PublicMethod.GetCurrentBuildingMaxAmount(25, 0);
+		armyCount += NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
+		int armyCapacity = (int)PublicMethod.GetCurrentBuildingMaxAmount(25, 0);
 		// The base capacity is passed through the buff manager so buffs raise the shown maximum.
-		num3 = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(8003, num3, default(GameLogic.BuffEx.BuffCondition));
-		SetText(Components.Label_Detail_Army_Num, $"{num2} / {num3}");
-		int num4 = 0;
-		foreach (PROTOCOL.COMMON.MISSILE_INFO item2 in missileList)
+		armyCapacity = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(8003, armyCapacity, default(GameLogic.BuffEx.BuffCondition));
+		SetText(Components.Label_Detail_Army_Num, $"{armyCount} / {armyCapacity}");
+		int missileCount = 0;
+		foreach (PROTOCOL.COMMON.MISSILE_INFO missile in missileList)
 		{
-			num4 += item2.i32Cnt;
+			missileCount += missile.i32Cnt;
 		}
-		int num5 = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
-		num5 = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(4208, num5, default(GameLogic.BuffEx.BuffCondition));
-		SetText(Components.Label_Detail_Missile_Num, $"{num4} / {num5}");
+		int missileCapacity = NrTSingleton<Territory>.Instance.TotalMissileGetMax();
+		missileCapacity = (int)NrTSingleton<User>.Instance.GetBuffStatManager().GetTotal(4208, missileCapacity, default(GameLogic.BuffEx.BuffCondition));
+		SetText(Components.Label_Detail_Missile_Num, $"{missileCount} / {missileCapacity}");
 		SetText(Components.Label_Detail_Power_Num, $"{NrTSingleton<User>.Instance.LORD.GetBattlePower()}");
-		long num6 = NrTSingleton<Territory>.Instance.BuffedConsumeFoodPerHour();
-		PublicUIMethod.ThousandSeparateString(num6);
+		long foodPerHour = NrTSingleton<Territory>.Instance.BuffedConsumeFoodPerHour();
+		PublicUIMethod.ThousandSeparateString(foodPerHour);
 		// This counts every carrier GetCarrierList returns, including those filtered out of the
 		// scroll list by status bit 1.
 		SetText(Components.Label_Detail_Consume_Num, $"{NrTSingleton<User>.Instance.GetCarrierList().Count}");
@@ -246,31 +246,31 @@ public class CorpsStatusDlg : UIForm
 		if (NrTSingleton<Territory>.Instance.IsCarrierUnlock())
 		{
 			CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OnlyTitle, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIER"), false, null));
-			EventDelegate eventDelegate = new EventDelegate(this, "OnClick_MoveBtn");
-			EventDelegate.Parameter parameter = new EventDelegate.Parameter();
-			parameter.value = eUICorpsType.CARRIER;
+			EventDelegate carrierMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+			EventDelegate.Parameter carrierMoveParam = new EventDelegate.Parameter();
+			carrierMoveParam.value = eUICorpsType.CARRIER;
 			// NGUI's EventDelegate finds OnClick_MoveBtn by name and sizes parameters to its
 			// single argument, so index 0 carries the section type. Renaming the method breaks
 			// these buttons without a compile error.
-			eventDelegate.parameters[0] = parameter;
+			carrierMoveDelegate.parameters[0] = carrierMoveParam;
 			SAssetUnitTexture sAssetUnitTexture = SAssetUnitTexture.Load();
 			// Rows hold five entries, so (Count - 1) / 5 is the last row index: 12 carriers gives
 			// 11 / 5 = 2, three rows. With no carriers, -1 / 5 truncates to 0, so one row is still
 			// built; the other sections skip their rows when empty.
-			int num = (carrierList.Count - 1) / 5;
-			for (int i = 0; i <= num; i++)
+			int lastCarrierRow = (carrierList.Count - 1) / 5;
+			for (int i = 0; i <= lastCarrierRow; i++)
 			{
-				JCGridItem jCGridItem = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotCarrierData(i, 0, carrierList));
-				GridItem_Slot gridItem_Slot = jCGridItem as GridItem_Slot;
-				gridItem_Slot.OnClickCarrierEvent += OnClick_SlotEventCarrier;
+				JCGridItem carrierRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotCarrierData(i, 0, carrierList));
+				GridItem_Slot carrierSlot = carrierRow as GridItem_Slot;
+				carrierSlot.OnClickCarrierEvent += OnClick_SlotEventCarrier;
 			}
 			if (carrierList.Count > 0)
 			{
-				CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
+				CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(carrierMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
 			}
 			else
 			{
-				CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
+				CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(carrierMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_CARRIERSSHIPYARD_BUTTON")));
 			}
 		}
 		// The fold handlers are also bound by method-name strings and must match OnClick_ShipOpen
@@ -278,102 +278,102 @@ public class CorpsStatusDlg : UIForm
 		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIP"), shipOpen, new EventDelegate(this, "OnClick_ShipOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{shipList.Count}"));
 		if (shipOpen && shipList.Count > 0)
 		{
-			int num2 = (shipList.Count - 1) / 5;
-			for (int j = 0; j <= num2; j++)
+			int lastShipRow = (shipList.Count - 1) / 5;
+			for (int j = 0; j <= lastShipRow; j++)
 			{
-				JCGridItem jCGridItem2 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotShipData(j, shipList.Count, 0, shipList));
-				GridItem_Slot gridItem_Slot2 = jCGridItem2 as GridItem_Slot;
-				gridItem_Slot2.OnClickShipEvent += OnClick_SlotEventShip;
+				JCGridItem shipRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotShipData(j, shipList.Count, 0, shipList));
+				GridItem_Slot shipSlot = shipRow as GridItem_Slot;
+				shipSlot.OnClickShipEvent += OnClick_SlotEventShip;
 			}
 		}
-		EventDelegate eventDelegate2 = new EventDelegate(this, "OnClick_MoveBtn");
-		EventDelegate.Parameter parameter2 = new EventDelegate.Parameter();
-		parameter2.value = eUICorpsType.SHIP;
-		eventDelegate2.parameters[0] = parameter2;
+		EventDelegate shipMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter shipMoveParam = new EventDelegate.Parameter();
+		shipMoveParam.value = eUICorpsType.SHIP;
+		shipMoveDelegate.parameters[0] = shipMoveParam;
 		// A move button is added even when the section is empty; only the prefab changes.
 		if (shipList.Count > 0)
 		{
-			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate2, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(shipMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
 		}
 		else
 		{
-			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate2, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(shipMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_SHIPYARD_BUTTON")));
 		}
 		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AIRCRAFT"), airOpen, new EventDelegate(this, "OnClick_AirOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{squadronList.Count}"));
 		if (airOpen && squadronList.Count > 0)
 		{
-			int num3 = (squadronList.Count - 1) / 5;
-			for (int k = 0; k <= num3; k++)
+			int lastAirRow = (squadronList.Count - 1) / 5;
+			for (int k = 0; k <= lastAirRow; k++)
 			{
-				JCGridItem jCGridItem3 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotAirData(k, 0, squadronList));
-				GridItem_Slot gridItem_Slot3 = jCGridItem3 as GridItem_Slot;
-				gridItem_Slot3.OnClickAirEvent += OnClick_SlotEventSquadron;
+				JCGridItem airRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotAirData(k, 0, squadronList));
+				GridItem_Slot airSlot = airRow as GridItem_Slot;
+				airSlot.OnClickAirEvent += OnClick_SlotEventSquadron;
 			}
 		}
-		EventDelegate eventDelegate3 = new EventDelegate(this, "OnClick_MoveBtn");
-		EventDelegate.Parameter parameter3 = new EventDelegate.Parameter();
-		parameter3.value = eUICorpsType.SQUADRON;
-		eventDelegate3.parameters[0] = parameter3;
+		EventDelegate airMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter airMoveParam = new EventDelegate.Parameter();
+		airMoveParam.value = eUICorpsType.SQUADRON;
+		airMoveDelegate.parameters[0] = airMoveParam;
 		if (squadronList.Count > 0)
 		{
-			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate3, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(airMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
 		}
 		else
 		{
-			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate3, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(airMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_STARPORT_TITLE")));
 		}
-		int num4 = NrTSingleton<Territory>.Instance.TerritoryUnitCount();
-		int num5 = NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
-		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.TwoValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY"), armyOpen, new EventDelegate(this, "OnClick_ArmyOpen"), ValtaNix.NTextManager.Instance.GetText("UI_CARRIER_CURRENT_ARMY"), $"{num4}", ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY_DAMAGED"), $"{num5}"));
+		int stationedUnitCount = NrTSingleton<Territory>.Instance.TerritoryUnitCount();
+		int injuredUnitCount = NrTSingleton<User>.Instance._Hospital.GetUnitTotalCount();
+		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.TwoValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY"), armyOpen, new EventDelegate(this, "OnClick_ArmyOpen"), ValtaNix.NTextManager.Instance.GetText("UI_CARRIER_CURRENT_ARMY"), $"{stationedUnitCount}", ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_ARMY_DAMAGED"), $"{injuredUnitCount}"));
 		if (armyOpen && armyList.Count > 0)
 		{
-			int num6 = (armyList.Count - 1) / 5;
-			for (int l = 0; l <= num6; l++)
+			int lastArmyRow = (armyList.Count - 1) / 5;
+			for (int l = 0; l <= lastArmyRow; l++)
 			{
-				JCGridItem jCGridItem4 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotArmyData(l, armyList.Count, 0, armyList));
-				GridItem_Slot gridItem_Slot4 = jCGridItem4 as GridItem_Slot;
-				gridItem_Slot4.OnClickArmyEvent += OnClick_SlotEventArmy;
+				JCGridItem armyRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotArmyData(l, armyList.Count, 0, armyList));
+				GridItem_Slot armySlot = armyRow as GridItem_Slot;
+				armySlot.OnClickArmyEvent += OnClick_SlotEventArmy;
 			}
 		}
-		EventDelegate eventDelegate4 = new EventDelegate(this, "OnClick_MoveBtn");
-		EventDelegate.Parameter parameter4 = new EventDelegate.Parameter();
-		parameter4.value = eUICorpsType.ARMY;
-		eventDelegate4.parameters[0] = parameter4;
+		EventDelegate armyMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter armyMoveParam = new EventDelegate.Parameter();
+		armyMoveParam.value = eUICorpsType.ARMY;
+		armyMoveDelegate.parameters[0] = armyMoveParam;
 		if (armyList.Count > 0)
 		{
-			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate4, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(armyMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
 		}
 		else
 		{
-			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate4, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(armyMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_ARMORY_BUTTON")));
 		}
-		int num7 = 0;
+		int missileCount = 0;
 		for (int m = 0; m < missileList.Count; m++)
 		{
-			num7 += missileList[m].i32Cnt;
+			missileCount += missileList[m].i32Cnt;
 		}
-		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MISSILE"), missileOpen, new EventDelegate(this, "OnClick_MissileOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{num7}"));
+		CreateItem(list, sasset.Corps_Subtitle_Btn, new GridItem_SubTitle.Data(GridItem_SubTitle.eSubTitleType.OneValue, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MISSILE"), missileOpen, new EventDelegate(this, "OnClick_MissileOpen"), ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_AVAILABLE"), $"{missileCount}"));
 		if (missileOpen && missileList.Count > 0)
 		{
-			int num8 = (missileList.Count - 1) / 5;
-			for (int n = 0; n <= num8; n++)
+			int lastMissileRow = (missileList.Count - 1) / 5;
+			for (int n = 0; n <= lastMissileRow; n++)
 			{
-				JCGridItem jCGridItem5 = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotMissileData(n, missileList.Count, 0, missileList));
-				GridItem_Slot gridItem_Slot5 = jCGridItem5 as GridItem_Slot;
-				gridItem_Slot5.OnClickMissileEvent += OnClick_SlotEventMissile;
+				JCGridItem missileRow = CreateItem(list, sasset.Corps_Slot_CorpsStatus, new GridItem_SlotMissileData(n, missileList.Count, 0, missileList));
+				GridItem_Slot missileSlot = missileRow as GridItem_Slot;
+				missileSlot.OnClickMissileEvent += OnClick_SlotEventMissile;
 			}
 		}
-		EventDelegate eventDelegate5 = new EventDelegate(this, "OnClick_MoveBtn");
-		EventDelegate.Parameter parameter5 = new EventDelegate.Parameter();
-		parameter5.value = eUICorpsType.MISSILE;
-		eventDelegate5.parameters[0] = parameter5;
+		EventDelegate missileMoveDelegate = new EventDelegate(this, "OnClick_MoveBtn");
+		EventDelegate.Parameter missileMoveParam = new EventDelegate.Parameter();
+		missileMoveParam.value = eUICorpsType.MISSILE;
+		missileMoveDelegate.parameters[0] = missileMoveParam;
 		if (missileList.Count > 0)
 		{
-			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(eventDelegate5, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn, new GridItem_MoveBtn.Data(missileMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
 		}
 		else
 		{
-			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(eventDelegate5, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
+			CreateItem(list, sasset.Corps_MoveBtn_NoUnit, new GridItem_MoveBtn.Data(missileMoveDelegate, ValtaNix.NTextManager.Instance.GetText("UI_REVIEWINGSTAND_MOVE_MISSILE_FACTORY_BUTTON")));
 		}
 		uiGrid.ResetPosition(list);
 		// Fold toggles call SetUI with the default true and keep the current scroll offset. Open
@@ -392,7 +392,7 @@ public class CorpsStatusDlg : UIForm
 		}
 		GridItem_SlotShipData gridItem_SlotShipData = data as GridItem_SlotShipData;
 		ShipyardDetailDlg shipyardDetailDlg = UIFormManager.Instance.OpenUIForm<ShipyardDetailDlg>("Popup_Hangar_2");
-		if ((UnityEngine.Object)shipyardDetailDlg != (UnityEngine.Object)null)
+		if (shipyardDetailDlg != null)
 		{
 			// Set before InitPopUp, which fills the pop-up for this ship.
 			shipyardDetailDlg.IsFromBunker = false;
@@ -423,13 +423,13 @@ public class CorpsStatusDlg : UIForm
 			return;
 		}
 		GridItem_SlotArmyData gridItem_SlotArmyData = data as GridItem_SlotArmyData;
-		BarrackDetailDlg uIForm = UIFormManager.Instance.GetUIForm<BarrackDetailDlg>(typeof(BarrackDetailDlg).Name);
-		if ((bool)uIForm)
+		BarrackDetailDlg barrackDetailDlg = UIFormManager.Instance.GetUIForm<BarrackDetailDlg>(typeof(BarrackDetailDlg).Name);
+		if ((bool)barrackDetailDlg)
 		{
 			// Both fields are set before Open so they are in place when the form opens.
-			uIForm.currentTier = armyPair.Key;
-			uIForm.SetOnlyDetialInfo(false);
-			uIForm.Open();
+			barrackDetailDlg.currentTier = armyPair.Key;
+			barrackDetailDlg.SetOnlyDetialInfo(false);
+			barrackDetailDlg.Open();
 		}
 	}
 
@@ -458,23 +458,23 @@ public class CorpsStatusDlg : UIForm
 	}
 
 	/// <summary>
-	/// Instantiates the prefab under the grid, hands it its data and records it in list so the next
+	/// Instantiates the prefab under the grid, hands it its data and records it in rows so the next
 	/// rebuild destroys it.
 	/// </summary>
-	private JCGridItem CreateItem(List<JCGridItem> list, GameObject itemPrefab, GridItemData data)
+	private JCGridItem CreateItem(List<JCGridItem> rows, GameObject itemPrefab, GridItemData data)
 	{
-		GameObject item = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
-		JCGridItem component = item.GetComponent<JCGridItem>();
-		component.SetData(data);
-		list.Add(component);
-		return component;
+		GameObject itemObject = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
+		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
+		gridItem.SetData(data);
+		rows.Add(gridItem);
+		return gridItem;
 	}
 
-	private void CreateItem(List<JCGridItem> list, GameObject itemPrefab)
+	private void CreateItem(List<JCGridItem> rows, GameObject itemPrefab)
 	{
-		GameObject item = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
-		JCGridItem component = item.GetComponent<JCGridItem>();
-		list.Add(component);
+		GameObject itemObject = UnityEngine.Object.Instantiate(itemPrefab, uiGrid.transform);
+		JCGridItem gridItem = itemObject.GetComponent<JCGridItem>();
+		rows.Add(gridItem);
 	}
 
 	private void OnClick_MoveBtn(eUICorpsType type)
@@ -535,7 +535,7 @@ public class CorpsStatusDlg : UIForm
 		SetUI();
 	}
 
-	private void Territory_onUpdateUnitInfo(PROTOCOL.COMMON.UNIT_INFO obj)
+	private void Territory_onUpdateUnitInfo(PROTOCOL.COMMON.UNIT_INFO unitInfo)
 	{
 		// SetUI(false) resets the scroll view, so its position is saved and restored around the
 		// rebuild, and the anchors are refreshed to follow it.
@@ -545,7 +545,7 @@ public class CorpsStatusDlg : UIForm
 		firstPanel.UpdateAnchors();
 	}
 
-	private void Territory_onUpdateMissileInfo(PROTOCOL.COMMON.MISSILE_INFO obj)
+	private void Territory_onUpdateMissileInfo(PROTOCOL.COMMON.MISSILE_INFO missileInfo)
 	{
 		Vector3 position = scrollView.transform.position;
 		SetUI(false);

@@ -166,7 +166,7 @@ public class CraftItemPopupDlg : UIForm
 		else if (this.itemInfo.Value1 == 20 && this.itemInfo.Type == 4)
 		{
 			this.AvailableCount = this.MaxItemCount;
-			PublicUIMethod.SliderLimitedCount(1L, (long)NrTSingleton<User>.Instance.ChallengeGateInfo.CharableCount(), ref this.AvailableCount, 1);
+			PublicUIMethod.SliderLimitedCount(1L, NrTSingleton<User>.Instance.ChallengeGateInfo.CharableCount(), ref this.AvailableCount, 1);
 			this.CurItemCount = ((this.AvailableCount >= this.CurItemCount) ? this.CurItemCount : this.AvailableCount);
 			base.SetActive(CraftItemPopupDlg.Components.Label_HaveResource_2, true);
 			base.SetText(CraftItemPopupDlg.Components.Label_HaveResource_2, PublicUIMethod.ToChallengeGateFormat(this.CurItemCount));
@@ -211,8 +211,7 @@ public class CraftItemPopupDlg : UIForm
 		Func<object> func = delegate
 		{
 			Offset<USE_ITEM> value = USE_ITEM.CreateUSE_ITEM(NFlatBufferBuilder.FBB, kind, count, curItemCount);
-			object result = GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(NFlatBufferBuilder.FBB, value, 0, 0L);
-			return result;
+			return GS_ITEM_USE_REQ.CreateGS_ITEM_USE_REQ(NFlatBufferBuilder.FBB, value, 0, 0L);
 		};
 		NFlatBufferBuilder.SendBytes<GS_ITEM_USE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_ITEM_USE_REQ, func, false);
 	}

@@ -179,7 +179,7 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 
 		//임시로 마크 붙여줌
 
-		for (int i = 0; i < (int)(Components.Label_Mark_03_2 - Components.Label_Mark_03_0 + 1); ++i)
+		for (int i = 0; i < Components.Label_Mark_03_2 - Components.Label_Mark_03_0 + 1; ++i)
 		{
 			// Fills Label_Mark_03_0 through Label_Mark_03_2. The bound is last minus first plus
 			// one, which is 3 while the three members stay contiguous.
@@ -257,8 +257,8 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 		// time.
 		FIELD_GUILD_INFO guildbuild = NrTSingleton<GuildManager>.Instance.GetBuildInfoFromFieldObjectID(info.GuildBuildInfo.FieldObjectID);
 
-		MessageBoxDlg dlg2 = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
-		dlg2.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_GUILD_BUILDING_CONFIRM_DELETE_MESSAGE"),
+		MessageBoxDlg confirmDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
+		confirmDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), NTextManager.Instance.GetText("UI_GUILD_BUILDING_CONFIRM_DELETE_MESSAGE"),
 			NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), () =>
 			{
 				Func<object> protocol = () =>
@@ -479,7 +479,7 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 
 		// The condition dialog gets the slot index, kind and level of this row.
 		GuildBuildConditionDlg dlg = UIFormManager.Instance.GetUIForm<GuildBuildConditionDlg>("GuildBuildConditionDlg");
-		dlg.Set(info.Index, (int)info.GuildBuildInfo.Kind, info.GuildBuildInfo.Level);
+		dlg.Set(info.Index, info.GuildBuildInfo.Kind, info.GuildBuildInfo.Level);
 		dlg.Open();
 	}
 
@@ -843,12 +843,12 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 				int nowAmount = foodAmount + oilAmount + ironAmount + silverAmount;
 				// Percent is nowAmount over baitAst. For example, 100 of 400 gives 25.0, so the
 				// slider sits at 0.25 and reads "25.0%".
-				sliderAmount = (float)nowAmount / (float)baitAst * 100.0f;
+				sliderAmount = nowAmount / (float)baitAst * 100.0f;
 			}
 			else
 			{
 				//건설완료일 떄는 내구도 기준으로
-				sliderAmount = (int)((float)info.GuildBuildInfo.Durability / (float)gbid.Durability * 100f);
+				sliderAmount = (int)(info.GuildBuildInfo.Durability / (float)gbid.Durability * 100f);
 			}
 
 			// For a built building the percent is truncated to an int first. Durability 999 of
@@ -1120,11 +1120,11 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 		}
 
 		int totalAvailableCount = NrTSingleton<GuildManager>.Instance.GetGuild().GetBuildCountFromKind(KIND_RAMPART);
-		double value3 = Datas.ConstInfo.GuildBuildCountRampart;
+		double baseRampartCount = Datas.ConstInfo.GuildBuildCountRampart;
 		// The shown maximum is ConstInfo.GuildBuildCountRampart passed through GetTotal of the
 		// guild's buff stat manager with 7306, so it can differ from the constant. IsPossible
 		// below compares the guild's rampart count against this value.
-		int maxCount = (int)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7306, value3);
+		int maxCount = (int)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7306, baseRampartCount);
 
 		// Reads "placed / max", e.g. "3 / 5".
 		SetText(Components.Label_rampart_01_1, string.Format("{0} / {1}", fenseLocationCnt, maxCount));
@@ -1577,8 +1577,8 @@ public class ExtWindowItem_GuildBuild : ExtensionWindowItem
 		// Nothing happens beyond the sound when no wall has a location.
 		if (NrTSingleton<GuildManager>.Instance.GetFense_LocationCnt() == 0) return;
 
-		double value3 = Datas.ConstInfo.GuildBuildCountRampart;
-		int max = (int)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7306, value3);
+		double baseRampartCount = Datas.ConstInfo.GuildBuildCountRampart;
+		int max = (int)NrTSingleton<GuildManager>.Instance.GetGuild().GetBuffStatManager().GetTotal(7306, baseRampartCount);
 
 		//위치가 있는 건설물 중 존재하는 친구 찾아서 위치 이동
 		for (int i = 0; i < max; i++)

@@ -355,7 +355,7 @@ public class FieldObject : MonoBehaviour
 			// zero. Example: 995/1000 gives 99.5, not cracked; 994/1000 gives 99.4, cracked.
 			if (foBuild.maxDurability > 0)
 			{
-				per = (float)foBuild.durability / (float)foBuild.maxDurability * 100.0f;
+				per = foBuild.durability / (float)foBuild.maxDurability * 100.0f;
 			}
 
 			if (per < 99.5f)
@@ -588,16 +588,16 @@ public class FieldObject : MonoBehaviour
 
 		Vector3 curPos = GameCameraController.Instance.CamGroundPosition;
 
-		float distance = pos.x - curPos.x;
-		float distance2 = pos.y - curPos.y;
-		float distance3 = pos.z - curPos.z;
+		float dx = pos.x - curPos.x;
+		float dy = pos.y - curPos.y;
+		float dz = pos.z - curPos.z;
 
-		float distance4 = (distance * distance) + (distance2 * distance2) + (distance3 * distance3);
+		float sqrDistance = (dx * dx) + (dy * dy) + (dz * dz);
 
 		// Squared distances are compared to avoid a square root. With BLOCK_CELL_SIZE 10 the
 		// radius is 23, so the threshold is 529. Beyond it the map instance is deleted outright;
 		// inside it only the model is held or released by the frustum test.
-		if (distance4 >= (fMapMono.fMap.BLOCK_CELL_SIZE * 2.3f) * (fMapMono.fMap.BLOCK_CELL_SIZE * 2.3f))
+		if (sqrDistance >= (fMapMono.fMap.BLOCK_CELL_SIZE * 2.3f) * (fMapMono.fMap.BLOCK_CELL_SIZE * 2.3f))
 		{
 			x = (int)pos.x;
 			y = (int)pos.z;
@@ -1263,14 +1263,14 @@ public class FieldObject : MonoBehaviour
 			if (dummy != null)
 			{
 				// 폭음
-				GameObject go = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_FIELD_INSTANTBURNING, null, true);
-				if (go != null)
+				GameObject burnFx = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.FX_FIELD_INSTANTBURNING, null, true);
+				if (burnFx != null)
 				{
-					go.transform.position = dummy.position;
-					go.transform.localScale = dummy.localScale;
+					burnFx.transform.position = dummy.position;
+					burnFx.transform.localScale = dummy.localScale;
 				}
 
-				AudioManager.Instance.Play3DSound(go, "battle_explosion_rampart", false, 1, 16, 1f, 0f);
+				AudioManager.Instance.Play3DSound(burnFx, "battle_explosion_rampart", false, 1, 16, 1f, 0f);
 			}
 		}
 
@@ -1776,7 +1776,7 @@ public class FieldObject : MonoBehaviour
 		MeshRenderer mr = statusFlagMat.GetComponent<MeshRenderer>();
 		Material mat = mr.materials[0];
 
-		switch ((int)selectFlagIndex)
+		switch (selectFlagIndex)
 		{
 			case 0:
 				mat.SetColor("_Color", new Color32(0, 149, 255, 255)); // Mine
@@ -2086,9 +2086,9 @@ public class FieldObject : MonoBehaviour
 			dmHeadup = myTransform.FindChildRecursive("DM_FX");
 		}
 
-		GameObject go = (dmHeadup != null) ? dmHeadup.gameObject : gameObject;
+		GameObject ringAnchor = (dmHeadup != null) ? dmHeadup.gameObject : gameObject;
 
-		fxGuideRing.AttachGuideRingEffect(go);
+		fxGuideRing.AttachGuideRingEffect(ringAnchor);
 
 		// 리스트에 등록한다.
 		NrTSingleton<TutorialManager>.Instance._tutorialGuideFieldObject.Add(this);
@@ -2309,7 +2309,7 @@ public class FieldObject : MonoBehaviour
 				{
 					long ResType = foBuild.resSupport.Value1;
 
-					resDlg.SetPopupTypeSend((short)foBuild.x, (short)foBuild.y, (short)ResType);
+					resDlg.SetPopupTypeSend(foBuild.x, foBuild.y, (short)ResType);
 				}
 			};
 		}

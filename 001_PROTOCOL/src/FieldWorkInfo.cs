@@ -304,12 +304,12 @@ public class FieldWorkInfo
         {
             return string.Empty;
         }
-        float num = PublicMethod.leftUTCDueDay(this.compleateTime);
-        if (num <= 0f)
+        float remainSeconds = PublicMethod.leftUTCDueDay(this.compleateTime);
+        if (remainSeconds <= 0f)
         {
             return string.Empty;
         }
-        return PublicMethod.TimeToString((long)num);
+        return PublicMethod.TimeToString((long)remainSeconds);
     }
 
     /// <summary>
@@ -427,8 +427,8 @@ public class FieldWorkInfo
         {
             while (enumerator.MoveNext())
             {
-                PROTOCOL.COMMON.ARMY_FREIGHT_INFO armyItem = this.GetArmyItem((int)enumerator.Current.freightKind);
-                if ((object)armyItem != null)
+                PROTOCOL.COMMON.ARMY_FREIGHT_INFO armyItem = this.GetArmyItem(enumerator.Current.freightKind);
+                if (armyItem != null)
                 {
                     armyItem.Update(enumerator.Current.ShipGroupID, enumerator.Current.freightKind, enumerator.Current.curLodage);
                 }

@@ -263,8 +263,8 @@ public class GambleHeadupDlg : HeadupDlg
 		// Only game type 1 is handled, and it shows an alarm popup.
 		if (_gameType == 1)
 		{
-			PopUpAlarmDlg obj = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
-			obj.Set(NTextManager.Instance.GetText("UI_GAMBLEHOUSE_UNKNOWN_GAME"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root");
+			alarmDlg.Set(NTextManager.Instance.GetText("UI_GAMBLEHOUSE_UNKNOWN_GAME"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 		}
 	}
 
@@ -319,7 +319,7 @@ public class GambleHeadupDlg : HeadupDlg
 		{
 			_label_slider.text = PublicMethod.TimeToString(remainSec);
 			// Fraction done. Example: 150 of 600 seconds left gives 0.75.
-			_slider.value = 1f - (float)remainSec / (float)totalSec;
+			_slider.value = 1f - remainSec / (float)totalSec;
 			// The FREE check makes this switch happen once, not on every tick.
 			if (remainSec <= _freeWorkTime && (_curState & State.FREE) == 0)
 			{

@@ -221,12 +221,12 @@ public class GridItem_GuildMenu : InfinityGridItem
         // The count is read once the accumulated time passes 0.2, then the timer restarts from 0.
         if(updateRallyTime > 0.2f)
         {
-            int num = NrTSingleton<GuildManager>.Instance.GetGuild().GetAttackRallyCount();
+            int rallyCount = NrTSingleton<GuildManager>.Instance.GetGuild().GetAttackRallyCount();
             // The badge is shown only for a positive count and hidden otherwise.
-            if (num > 0)
+            if (rallyCount > 0)
             {
                 _objRallyNum.SetActive(true);
-                _lblRallyNum.text = num.ToString();
+                _lblRallyNum.text = rallyCount.ToString();
             }
             else
             {
@@ -244,7 +244,7 @@ public class GridItem_GuildMenu : InfinityGridItem
         System.Func<object> func = (() =>
                 GS_GUILD_BATTLE_REPORT_REQ.CreateGS_GUILD_BATTLE_REPORT_REQ(
                 FlatBuffers.NFlatBufferBuilder.FBB,
-                (short)0,
+                0,
                 NrTSingleton<User>.Instance.GUILDID));
 
         FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_BATTLE_REPORT_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BATTLE_REPORT_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_BATTLE_REPORT_ACK, func, false);
@@ -255,7 +255,7 @@ public class GridItem_GuildMenu : InfinityGridItem
         System.Func<object> func = (() =>
                             GS_GUILD_WORK_SUPPORT_LIST_REQ.CreateGS_GUILD_WORK_SUPPORT_LIST_REQ(
                             FlatBuffers.NFlatBufferBuilder.FBB,
-                            (sbyte)0));
+                            0));
 
             FlatBuffers.NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_LIST_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_WORK_SUPPORT_LIST_ACK, func, false);
         NrTSingleton<User>.Instance.isActiveUI_GS_GUILD_WORK_SUPPORT_LIST_REQ = true;

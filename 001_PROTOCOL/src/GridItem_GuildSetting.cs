@@ -118,16 +118,14 @@ public class GridItem_GuildSetting : InfinityGridItem
 
 		if (null != meg)
 		{
-			var text = 0.ToString();
-			meg.value = meg.defaultText = text;
+			meg.value = meg.defaultText = 0.ToString();
 			meg.onReturnKey = UIInput.OnReturnKey.Submit;
 			EventDelegate.Add(meg.onSubmit, OnSubmit_CastleLv);
 		}
 
 		if (null != title)
 		{
-			var text = 0.ToString();
-			title.value = title.defaultText = text;
+			title.value = title.defaultText = 0.ToString();
 			title.onReturnKey = UIInput.OnReturnKey.Submit;
 			EventDelegate.Add(title.onSubmit, OnSubmit_BattlePoint);
 		}
@@ -136,8 +134,7 @@ public class GridItem_GuildSetting : InfinityGridItem
 		
 		if (null != inputDeclareEdit)
 		{
-			var text = string.Empty;
-			inputDeclareEdit.value = inputDeclareEdit.defaultText = text;
+			inputDeclareEdit.value = inputDeclareEdit.defaultText = string.Empty;
 			inputDeclareEdit.onReturnKey = UIInput.OnReturnKey.NewLine;
 			// The message label follows onChange, so it tracks every keystroke; the name and tag
 			// labels update only on submit. NewLine lets Return add a line break instead of
@@ -150,16 +147,14 @@ public class GridItem_GuildSetting : InfinityGridItem
 		
 		if (null != input_GuildName)
 		{
-			var text = string.Empty;
-			input_GuildName.value = input_GuildName.defaultText = text;
+			input_GuildName.value = input_GuildName.defaultText = string.Empty;
 			input_GuildName.onReturnKey = UIInput.OnReturnKey.Submit;
 			EventDelegate.Add(input_GuildName.onSubmit, OnSubmit_GuildName);
 		}
 		
 		if (null != input_GuildNick)
 		{
-			var text = string.Empty;
-			input_GuildNick.value = input_GuildNick.defaultText = text;
+			input_GuildNick.value = input_GuildNick.defaultText = string.Empty;
 			input_GuildNick.onReturnKey = UIInput.OnReturnKey.Submit;
 			
 			EventDelegate.Add(input_GuildNick.onSubmit, OnSubmit_GuildNickName);
@@ -251,15 +246,15 @@ public class GridItem_GuildSetting : InfinityGridItem
 		// none matches.
 		if (_selectedFlagPrefabIdx > 0)
 		{
-			var component = listNationalFlagPrefab[_selectedFlagPrefabIdx].GetComponent<GridItem_NationalFlag>();
-			if (component != null)
+			var selectedFlag = listNationalFlagPrefab[_selectedFlagPrefabIdx].GetComponent<GridItem_NationalFlag>();
+			if (selectedFlag != null)
 			{
 				// Row, then grid, then scroll view: the UICenterOnChild sits on the grid's parent,
 				// the same object InitNationalFlagGrid wires to its UIScrollView.
 				var UIScrollView = listNationalFlagPrefab[_selectedFlagPrefabIdx].transform.parent.parent.GetComponent<UICenterOnChild>();
 				if (null != UIScrollView)
 				{
-					UIScrollView.CenterOn(component.transform);
+					UIScrollView.CenterOn(selectedFlag.transform);
 				}
 			}
 		}
@@ -553,14 +548,14 @@ public class GridItem_GuildSetting : InfinityGridItem
 
 	        if (!isCheck)
 			{
-	            var uiForm = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
+	            var messageBox = UIFormManager.Instance.GetUIForm<MessageBoxDlg>("MessageBoxDlg", "UI Root");
 				
-		        uiForm.Set(NTextManager.Instance.GetText("UI_COMMON_WARNING"), 
+		        messageBox.Set(NTextManager.Instance.GetText("UI_COMMON_WARNING"), 
 			        NTextManager.Instance.GetText("ERROR_GUILD_INSULT_NUM_TYPE"),
 			        NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK")
 			        );
 
-	            uiForm.Open();
+	            messageBox.Open();
 
 	            return;
 	        }

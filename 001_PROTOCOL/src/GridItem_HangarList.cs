@@ -478,7 +478,7 @@ public class GridItem_HangarList : InfinityGridItem
 
 		// Worked example: if SquadronHpMaxRate were 10000, an m_iHPRate of 7500 gives 0.75. The
 		// value is not clamped, so a rate at or above the max lights the full animation.
-		pct = (float)Info.m_Squadron[iIndex].m_iHPRate / ( float )Datas.ConstInfo.SquadronHpMaxRate;
+		pct = Info.m_Squadron[iIndex].m_iHPRate / ( float )Datas.ConstInfo.SquadronHpMaxRate;
 
 		if(pct >= 1.0f)
 		{
@@ -566,7 +566,7 @@ public class GridItem_HangarList : InfinityGridItem
 			// Worked example: 12 of 30 parts gives 0.4. 45 of 30 is clamped to 1.0 while the label
 			// still reads "45 / 30". A required count of zero yields infinity under float
 			// division, which the clamp also turns into 1.0.
-			pct = (float)iBuildItemCount / (float)kAircraftData.BuildItemCount;
+			pct = iBuildItemCount / (float)kAircraftData.BuildItemCount;
             if (pct > 1.0f)
             {
                 pct = 1.0f;
@@ -710,7 +710,7 @@ public class GridItem_HangarList : InfinityGridItem
         else
         {
             // Same ratio and clamp as in SetGridItemNoHaveAircraft.
-            pct = (float)iBuildItemCount / kAircraftData.BuildItemCount;
+            pct = iBuildItemCount / kAircraftData.BuildItemCount;
             if (pct > 1.0f)
             {
                 pct = 1.0f;
@@ -867,11 +867,11 @@ public class GridItem_HangarList : InfinityGridItem
 
             // The unlock message depends on the row index, not the slot. The row is compared with
             // the slot quantities at level LevelLength of the two buffs.
-            Datas.BuffInfoData data = Datas.BuffInfo.Find((int)Datas.ConstInfo.CaveStorageBuffId1);
-            Datas.BuffInfoData data2 = Datas.BuffInfo.Find((int)Datas.ConstInfo.CaveStorageBuffId2);
+            Datas.BuffInfoData caveBuff1Info = Datas.BuffInfo.Find((int)Datas.ConstInfo.CaveStorageBuffId1);
+            Datas.BuffInfoData caveBuff2Info = Datas.BuffInfo.Find((int)Datas.ConstInfo.CaveStorageBuffId2);
 
-            var buffData1 = BuffInfoDataExtensions.GetLevelData(data, data.LevelLength);
-            var buffData2 = BuffInfoDataExtensions.GetLevelData(data2, data2.LevelLength);
+            var buffData1 = BuffInfoDataExtensions.GetLevelData(caveBuff1Info, caveBuff1Info.LevelLength);
+            var buffData2 = BuffInfoDataExtensions.GetLevelData(caveBuff2Info, caveBuff2Info.LevelLength);
 
             // Worked example: quantities of 2 and 3 give message 01 for rows 0 and 1, message 02
             // for rows 2 to 4, and no popup from row 5 on.

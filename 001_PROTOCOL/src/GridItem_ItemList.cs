@@ -162,7 +162,7 @@ public class GridItem_ItemList : InfinityGridItem
 
 		// 아이템 이미지 세팅
 		UISprite spriteBase = null;
-		Datas.CraftEquipmentAppearanceInfoData PlunderEquipData = Datas.CraftEquipmentAppearanceInfo.Find((int)_info._equipitem._image);
+		Datas.CraftEquipmentAppearanceInfoData PlunderEquipData = Datas.CraftEquipmentAppearanceInfo.Find(_info._equipitem._image);
 		if(PlunderEquipData != null)
 		{
 			UIAtlas atlas = AtlasManager.Instance.Get(PlunderEquipData.IconAtlas);
@@ -189,12 +189,12 @@ public class GridItem_ItemList : InfinityGridItem
 	protected override void UpdateExtWindowItem ()
 	{
 		base.UpdateExtWindowItem ();
-		List<object> list = new List<object>();
+		List<object> subItemInfos = new List<object>();
 
 		// The list is empty, so the extension window gets no sub-items. Its content comes from the
 		// labels that Update_ExtensionWindowData fills.
-		InitExtensionWindow<ExtWindowItem_PlunderEquip> (list.Count);
-		SetExtesionWindowItemInfo (list);
+		InitExtensionWindow<ExtWindowItem_PlunderEquip> (subItemInfos.Count);
+		SetExtesionWindowItemInfo (subItemInfos);
 
 		Update_ExtensionWindowData ();
 	}
@@ -202,7 +202,7 @@ public class GridItem_ItemList : InfinityGridItem
 	void Update_ExtensionWindowData() {
 		_tierBarometer.UpdateTier (_info._equipitem._grade);
 
-		Datas.CraftEquipmentAppearanceInfoData equipmentData = Datas.CraftEquipmentAppearanceInfo.Find ((int)_info._equipitem._image);
+		Datas.CraftEquipmentAppearanceInfoData equipmentData = Datas.CraftEquipmentAppearanceInfo.Find (_info._equipitem._image);
 		if (equipmentData != null) {
 			SetText (Components.Label_ItemTitleEx1, PublicUIMethod.AddPrefixToEquipmentByMaterialKind (_info._equipitem.GetMaterialKind (), ValtaNix.NTextManager.Instance.GetText(equipmentData.Name)));
 		}
@@ -246,7 +246,7 @@ public class GridItem_ItemList : InfinityGridItem
             // 버프 수치 종류
             Datas.StatDefineData sateDefine = Datas.StatDefine.Find(buffInfo.GetStatKind(0));
             // 버프의 소수점 처리된 수치
-            double value = buffInfo.MakeQuantity((int)i_info._grade, false);
+            double value = buffInfo.MakeQuantity(i_info._grade, false);
             double value_option = 0f;
             string szBuffUnitText = string.Empty;
 
@@ -367,7 +367,7 @@ public class GridItem_ItemList : InfinityGridItem
 		else {
 			// Fraction of time elapsed. Example: start 1000, complete 1600, now 1300 gives
 			// timeLeft 300 and value 1 - 300/600 = 0.5.
-			_sliderTimeLeft.value = 1.0f - (float)((float)timeLeft / (float)(_info._completetime - _info._starttime));
+			_sliderTimeLeft.value = 1.0f - (float)(timeLeft / (float)(_info._completetime - _info._starttime));
 		}
     }
 
@@ -385,8 +385,7 @@ public class GridItem_ItemList : InfinityGridItem
 			{
 				// The claim request carries only the equipment id. The give-up request also sends
 				// the user UID.
-				var obj = GS_PLUNDER_EQUIPMENTITEM_RECEIVE_SET_REQ.CreateGS_PLUNDER_EQUIPMENTITEM_RECEIVE_SET_REQ(NFlatBufferBuilder.FBB, _info._equipitem._id);
-				return obj; 
+				return GS_PLUNDER_EQUIPMENTITEM_RECEIVE_SET_REQ.CreateGS_PLUNDER_EQUIPMENTITEM_RECEIVE_SET_REQ(NFlatBufferBuilder.FBB, _info._equipitem._id); 
 			},
 		false); 
 	}
@@ -402,8 +401,7 @@ public class GridItem_ItemList : InfinityGridItem
 			PROTOCOL.GAME.ID.ePACKET_ID.GS_PLUNDER_EQUIPMENTITEM_GIVEUP_ACK,
 			delegate() 
 			{
-				var obj = GS_PLUNDER_EQUIPMENTITEM_GIVEUP_REQ.CreateGS_PLUNDER_EQUIPMENTITEM_GIVEUP_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID, _info._equipitem._id);
-				return obj; 
+				return GS_PLUNDER_EQUIPMENTITEM_GIVEUP_REQ.CreateGS_PLUNDER_EQUIPMENTITEM_GIVEUP_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.UID, _info._equipitem._id); 
 			},
 		false); 
 	}

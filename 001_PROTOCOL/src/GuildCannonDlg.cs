@@ -66,10 +66,10 @@ public class GuildCannonDlg : UIForm
 		// 1421 is also sent in the demolition request and must name the same building kind. With
 		// no row for this level, nothing below runs, so the labels and the remove button keep
 		// their previous state.
-		Datas.GuildBuildingInfoData data = Datas.GuildBuildingInfo.Find(1421,_level);
-		if (null != data)
+		Datas.GuildBuildingInfoData cannonTowerInfo = Datas.GuildBuildingInfo.Find(1421,_level);
+		if (null != cannonTowerInfo)
 		{
-			SetText(Components.Label_Title, string.Format("{0}", NTextManager.Instance.GetText(data.Name)));
+			SetText(Components.Label_Title, string.Format("{0}", NTextManager.Instance.GetText(cannonTowerInfo.Name)));
 			SetText(Components.Label_Explanation, NTextManager.Instance.GetText("UI_GUILD_CANNON_TOWER_DESC"));
 
 			//GunPowerForShip
@@ -151,8 +151,7 @@ public class GuildCannonDlg : UIForm
 		{
 			Func<object> func = delegate()
 			{
-				object obj = (object)(GS_GUILD_BUILD_UPDATE_REQ.CreateGS_GUILD_BUILD_UPDATE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, fieldGuild.FieldObjectID, 1421, _cellx, _celly, 0, 0, (sbyte)DEFINE.eGUILD_BUILD_UPDATE.BUILD_DROP, 0, 0, 0, 0, 0));
-				return obj;
+				return GS_GUILD_BUILD_UPDATE_REQ.CreateGS_GUILD_BUILD_UPDATE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, fieldGuild.FieldObjectID, 1421, _cellx, _celly, 0, 0, (sbyte)DEFINE.eGUILD_BUILD_UPDATE.BUILD_DROP, 0, 0, 0, 0, 0);
 			};
 
 			NFlatBufferBuilder.SendBytes<GS_GUILD_BUILD_UPDATE_REQ>(ePACKET_ID.GS_GUILD_BUILD_UPDATE_REQ, ePACKET_ID.GS_GUILD_BUILD_UPDATE_ACK, func, false);

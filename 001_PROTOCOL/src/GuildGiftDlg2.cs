@@ -124,11 +124,11 @@ public class GuildGiftDlg2 : UIForm
 		if (null != presentitem)
 		{
 			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "event_giftpopup_2", AudioManager.ePlayType.FORCE);
-			Datas.ItemInfoData data = Datas.ItemInfo.Find(presentitem.ItemKind);
-			if (null != data)
+			Datas.ItemInfoData presentItemInfo = Datas.ItemInfo.Find(presentitem.ItemKind);
+			if (null != presentItemInfo)
 			{
-				SetText(Components.Label_SelectTitle, NTextManager.Instance.GetText(data.Name));
-				SetSprite(Components.Sprite_SelectGift, data.IconAtlas, data.Icon);
+				SetText(Components.Label_SelectTitle, NTextManager.Instance.GetText(presentItemInfo.Name));
+				SetSprite(Components.Sprite_SelectGift, presentItemInfo.IconAtlas, presentItemInfo.Icon);
 			}
 			// Each selection takes the next depth, starting at 10000, so it draws above earlier
 			// boxes.
@@ -175,11 +175,11 @@ public class GuildGiftDlg2 : UIForm
 		if (null != presentitem)
 		{
 			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "event_giftpopup_3", AudioManager.ePlayType.FORCE);
-			Datas.ItemInfoData data = Datas.ItemInfo.Find(presentitem.ItemKind);
-			if (null != data)
+			Datas.ItemInfoData presentItemInfo = Datas.ItemInfo.Find(presentitem.ItemKind);
+			if (null != presentItemInfo)
 			{
 				// The atlas must contain a sprite named after the icon with "_Open" appended.
-				SetSprite(Components.Sprite_GiftOpen, data.IconAtlas, data.Icon+"_Open");
+				SetSprite(Components.Sprite_GiftOpen, presentItemInfo.IconAtlas, presentItemInfo.Icon+"_Open");
 			}
 
 			// The previous effect is released before a new one is acquired, so only one pooled
@@ -311,11 +311,11 @@ public class GuildGiftDlg2 : UIForm
 				GuildPresentItem presentitem = NrTSingleton<GuildPresent>.Instance.GetItem(giftidx);
 				if (null != presentitem)
 				{
-					Datas.ItemInfoData data = Datas.ItemInfo.Find(presentitem.ItemKind);
-					if (null != data)
+					Datas.ItemInfoData presentItemInfo = Datas.ItemInfo.Find(presentitem.ItemKind);
+					if (null != presentItemInfo)
 					{
-						NewGiftBox.GetComponent<UISprite>().atlas = AtlasManager.Instance.Get(data.IconAtlas);
-						NewGiftBox.GetComponent<UISprite>().spriteName = data.Icon;
+						NewGiftBox.GetComponent<UISprite>().atlas = AtlasManager.Instance.Get(presentItemInfo.IconAtlas);
+						NewGiftBox.GetComponent<UISprite>().spriteName = presentItemInfo.Icon;
 						NewGiftBox.GetComponent<UISprite>().depth = _defaultpresentdepth;
 						_defaultpresentdepth++;
 					}
@@ -414,11 +414,11 @@ public class GuildGiftDlg2 : UIForm
 				GuildPresentItem presentitem = NrTSingleton<GuildPresent>.Instance.GetItem(i);
 				if (null != presentitem)
 				{
-					Datas.ItemInfoData data = Datas.ItemInfo.Find(presentitem.ItemKind);
-					if (null != data)
+					Datas.ItemInfoData presentItemInfo = Datas.ItemInfo.Find(presentitem.ItemKind);
+					if (null != presentItemInfo)
 					{
-						_gameobj_Giftbox[i].GetComponent<UISprite>().atlas = AtlasManager.Instance.Get(data.IconAtlas);
-						_gameobj_Giftbox[i].GetComponent<UISprite>().spriteName = data.Icon;
+						_gameobj_Giftbox[i].GetComponent<UISprite>().atlas = AtlasManager.Instance.Get(presentItemInfo.IconAtlas);
+						_gameobj_Giftbox[i].GetComponent<UISprite>().spriteName = presentItemInfo.Icon;
 						AttachTweenPosition(_gameobj_Giftbox[i]);
 						FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ.GIFT_BOX, _gameobj_Giftbox[i].GetComponent<UISprite>().gameObject, false);
 					}
@@ -459,9 +459,7 @@ public class GuildGiftDlg2 : UIForm
 			System.Func<object> body = delegate ()
 			{
 				// Open-all sends idx 0, while a single open sends the gift's Idx.
-				object obj = PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0);
-
-				return obj;
+				return PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, 0);
 			};
 
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, body);
@@ -476,9 +474,7 @@ public class GuildGiftDlg2 : UIForm
 
 			System.Func<object> body = delegate ()
 			{
-				object obj = PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, presentitem.Idx);
-
-				return obj;
+				return PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ.CreateGS_GUILD_PRESENT_OPEN_REQ(FlatBuffers.NFlatBufferBuilder.FBB, presentitem.Idx);
 			};
 
 			FlatBuffers.NFlatBufferBuilder.SendBytes<PROTOCOL.FLATBUFFERS.GS_GUILD_PRESENT_OPEN_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_GUILD_PRESENT_OPEN_REQ, body);
@@ -514,16 +510,16 @@ public class GuildGiftDlg2 : UIForm
 		_bNoExit = false;
 	}
 
-	private void AttachTweenPosition(GameObject obj)
+	private void AttachTweenPosition(GameObject boxObject)
 	{
 		// The box bobs 10 to 30 units up and back over 1 second. A random delay of 0.1 to 1.0
 		// seconds keeps the boxes out of step.
-		obj.AddComponent<TweenPosition>();
-		obj.GetComponent<TweenPosition>().from = obj.transform.localPosition;
-		obj.GetComponent<TweenPosition>().to = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y + Random.Range(10f, 30f), obj.transform.localPosition.z);
-		obj.GetComponent<TweenPosition>().delay = Random.Range(0.1f, 1.0f);
-		obj.GetComponent<TweenPosition>().duration = 1;
-		obj.GetComponent<TweenPosition>().style = UITweener.Style.PingPong;
+		boxObject.AddComponent<TweenPosition>();
+		boxObject.GetComponent<TweenPosition>().from = boxObject.transform.localPosition;
+		boxObject.GetComponent<TweenPosition>().to = new Vector3(boxObject.transform.localPosition.x, boxObject.transform.localPosition.y + Random.Range(10f, 30f), boxObject.transform.localPosition.z);
+		boxObject.GetComponent<TweenPosition>().delay = Random.Range(0.1f, 1.0f);
+		boxObject.GetComponent<TweenPosition>().duration = 1;
+		boxObject.GetComponent<TweenPosition>().style = UITweener.Style.PingPong;
 	}
 
 	/// <summary>

@@ -458,8 +458,7 @@ public class GuildLordInfoDlg : UIForm
         // the viewer's guild id and the target's user id.
         System.Func<object> fun = () =>
         {
-            object obj = DataMessages.GS_GUILD_INVITE_REQ.CreateGS_GUILD_INVITE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, _UserID);
-            return obj;
+            return DataMessages.GS_GUILD_INVITE_REQ.CreateGS_GUILD_INVITE_REQ(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.GUILDID, _UserID);
         };
         NFlatBufferBuilder.SendBytes<DataMessages.GS_GUILD_INVITE_REQ>((PROTOCOL.GAME.ID.ePACKET_ID)193, (PROTOCOL.GAME.ID.ePACKET_ID)461, fun, true);
 	}
@@ -587,7 +586,7 @@ public class GuildLordInfoDlg : UIForm
 				value -= baseLevel.RequireExp;
 			}
 
-			_sldExp.value = (float)value / (float)maxValue;
+			_sldExp.value = value / (float)maxValue;
 			_lblExpRate.text = string.Format("{0}/{1}", PublicUIMethod.ThousandSeparateString(value), PublicUIMethod.ThousandSeparateString(maxValue));
 		}
 

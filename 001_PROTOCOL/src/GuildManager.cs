@@ -446,7 +446,7 @@ public class GuildManager : NrTSingleton<GuildManager>
 			// freeWorkTime. Work that would finish within the free time cannot be supported.
 			if ( workInfo.COMMANDTYPE == (int)eWORK_COMMAND.BUILD || workInfo.COMMANDTYPE == (int)eWORK_COMMAND.UPGRADE)
 			{
-				if ((PublicMethod.leftUTCDueDay(workInfo.COMPLETETIME) <= (long)freeWorkTime))
+				if ((PublicMethod.leftUTCDueDay(workInfo.COMPLETETIME) <= freeWorkTime))
 					return false;
 				else
 					return true;
@@ -462,7 +462,7 @@ public class GuildManager : NrTSingleton<GuildManager>
 			else if (workInfo.COMMANDTYPE == (int)eWORK_COMMAND.TRAP_GUILD_BUILD || workInfo.COMMANDTYPE == (int)eWORK_COMMAND.TRAP_GUILD_UPGRADE)
 			{
 				// Trap build and upgrade follow the same remaining-time rule as BUILD and UPGRADE.
-				if ((PublicMethod.leftUTCDueDay(workInfo.COMPLETETIME) <= (long)freeWorkTime))
+				if ((PublicMethod.leftUTCDueDay(workInfo.COMPLETETIME) <= freeWorkTime))
 					return false;
 				else
 					return true;
@@ -782,8 +782,8 @@ public class GuildManager : NrTSingleton<GuildManager>
 	private bool CheckEmptySpace(string name)
 	{
 		// Only plain spaces are removed, so at least 4 non-space characters are required.
-		string str = name.Replace(" ", string.Empty);
-		if (str.Length >= 4)
+		string trimmedName = name.Replace(" ", string.Empty);
+		if (trimmedName.Length >= 4)
 			return true;
 
 		return false;
@@ -872,9 +872,9 @@ public class GuildManager : NrTSingleton<GuildManager>
 			if (m_Guild.GetGuildBuildList()[i].Kind == 1701)
 			{
 				// Buildings with no field object at their cell are skipped.
-				FieldObject obj = FieldMapManager.Get(default(FieldType)).fManager.GetFieldObject(m_Guild.GetGuildBuildList()[i].Cell_X, m_Guild.GetGuildBuildList()[i].Cell_Y);
+				FieldObject fieldObject = FieldMapManager.Get(default(FieldType)).fManager.GetFieldObject(m_Guild.GetGuildBuildList()[i].Cell_X, m_Guild.GetGuildBuildList()[i].Cell_Y);
 
-				if (obj != null)
+				if (fieldObject != null)
 				{
 					TimeInfo timeInfo = new TimeInfo();
 					timeInfo.timeType = TimeInfo.TimeType.BATTLE;
@@ -883,11 +883,11 @@ public class GuildManager : NrTSingleton<GuildManager>
 					// STARTTIME 1000 and COMPLETETIME 1600 give 600.
 					timeInfo.progressTotalSecond = (work.COMPLETETIME - work.STARTTIME);
 
-					obj.SetTimeInfo(timeInfo);
+					fieldObject.SetTimeInfo(timeInfo);
 
 					// The radar is shown only when the field object has a real scene object.
-					if(obj.GetRealObject() != null)
-						obj.GetRealObject().GetComponentInChildren<RadarController>().SetVisible(true, timeInfo.progressTotalSecond);
+					if(fieldObject.GetRealObject() != null)
+						fieldObject.GetRealObject().GetComponentInChildren<RadarController>().SetVisible(true, timeInfo.progressTotalSecond);
 				}
 			}
 		}
@@ -1092,8 +1092,7 @@ public class GuildManager : NrTSingleton<GuildManager>
 	{
 		// The end time uses the same leavedTime + GuildLeaveLimitTime * 60 as CheckGuildLimitTime;
 		// both must change together.
-		string text = string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_JOIN_LIMIT_TIME"), PublicMethod.leftUTCString(leavedTime + ConstInfo.GuildLeaveLimitTime * 60));
-		return text;
+		return string.Format(ValtaNix.NTextManager.Instance.GetText("UI_GUILD_JOIN_LIMIT_TIME"), PublicMethod.leftUTCString(leavedTime + ConstInfo.GuildLeaveLimitTime * 60));
 	}
 
 	public void GuildBuffSkillEffect(long userID)

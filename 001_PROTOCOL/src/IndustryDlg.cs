@@ -385,12 +385,12 @@ public class IndustryDlg : UIForm
 			// Lock_1 is 81, Select_1 is 87 and Open_1 is 93, each run six long. The arguments
 			// follow the constructor order (icon, quantity, lock, select, open), not the enum
 			// order.
-			UISprite arg = GetControl<UISprite>((Components)(69 + i));
-			UILabel arg2 = GetControl<UILabel>((Components)(75 + i));
-			UISprite arg3 = GetControl<UISprite>((Components)(81 + i));
-			UISprite arg4 = GetControl<UISprite>((Components)(87 + i));
-			UISprite arg5 = GetControl<UISprite>((Components)(93 + i));
-			materialSlots.Add(new MaterialSlot(arg, arg2, arg3, arg4, arg5));
+			UISprite iconSprite = GetControl<UISprite>((Components)(69 + i));
+			UILabel quantityLabel = GetControl<UILabel>((Components)(75 + i));
+			UISprite lockSprite = GetControl<UISprite>((Components)(81 + i));
+			UISprite selectSprite = GetControl<UISprite>((Components)(87 + i));
+			UISprite openSprite = GetControl<UISprite>((Components)(93 + i));
+			materialSlots.Add(new MaterialSlot(iconSprite, quantityLabel, lockSprite, selectSprite, openSprite));
 		}
 		parts.Add(eEquipType.Head, new Parts("UI_INDUSTRY_PARTS_TITLE_01_HELMET", "UI_INDUSTRY_PARTS_DESC_01_HELMET", "equipment_icon_symbol_01_helmet"));
 		parts.Add(eEquipType.Body, new Parts("UI_INDUSTRY_PARTS_TITLE_02_CLOTHES", "UI_INDUSTRY_PARTS_DESC_02_CLOTHES", "equipment_icon_symbol_02_clothes"));
@@ -406,11 +406,11 @@ public class IndustryDlg : UIForm
 			// follows the current culture).
 			SetText((Components)(60 + j), $"{0.00m}%");
 		}
-		GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Food);
-		GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Iron);
-		GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Oil);
-		GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Silver);
-		GetControl<UILabel>(Components.Label_Cash).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Gold);
+		GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Food);
+		GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Iron);
+		GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Oil);
+		GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Silver);
+		GetControl<UILabel>(Components.Label_Cash).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Gold);
 		SetActive(Components.TierInfo, false);
 		SetActive(Components.NeedSilver, false);
 		timeLeft = GetControl<UILabel>(Components.Label_TimeLeft);
@@ -445,12 +445,12 @@ public class IndustryDlg : UIForm
 		for (int i = 0; i < 6; i++)
 		{
 			UIEventTrigger control = GetControl<UIEventTrigger>((Components)(125 + i));
-			EventDelegate eventDelegate = new EventDelegate(this, "BindButtonPress");
-			eventDelegate.parameters[0] = new EventDelegate.Parameter(i);
-			control.onPress.Add(eventDelegate);
-			EventDelegate eventDelegate2 = new EventDelegate(this, "BindButtonRelease");
-			eventDelegate2.parameters[0] = new EventDelegate.Parameter(i);
-			control.onRelease.Add(eventDelegate2);
+			EventDelegate pressDelegate = new EventDelegate(this, "BindButtonPress");
+			pressDelegate.parameters[0] = new EventDelegate.Parameter(i);
+			control.onPress.Add(pressDelegate);
+			EventDelegate releaseDelegate = new EventDelegate(this, "BindButtonRelease");
+			releaseDelegate.parameters[0] = new EventDelegate.Parameter(i);
+			control.onRelease.Add(releaseDelegate);
 		}
 	}
 
@@ -541,19 +541,19 @@ public class IndustryDlg : UIForm
 		{
 			return;
 		}
-		long num = PublicMethod.leftUTCDueDay(_workInfo.COMPLETETIME);
+		long secondsLeft = PublicMethod.leftUTCDueDay(_workInfo.COMPLETETIME);
 		// Reaching zero only hides the bar. uiState stays CRAFTING until SetCompletedState runs.
-		if (num <= 0)
+		if (secondsLeft <= 0)
 		{
 			SetActive(Components.ProgressBar_Timeleft, false);
 			_progressBar.value = 0f;
 		}
 		else
 		{
-			timeLeft.text = PublicMethod.TimeToString(num);
+			timeLeft.text = PublicMethod.TimeToString(secondsLeft);
 			// This is the elapsed fraction. For example, with totalSec 600 and 150 seconds left,
 			// the value is 1 - 150/600 = 0.75.
-			_progressBar.value = 1f - (float)num / (float)totalSec;
+			_progressBar.value = 1f - secondsLeft / (float)totalSec;
 			SetText(Components.Label_GoldNumber, MainBuildSelectDlg.GetAccelerateGold(_workInfo.IDX).ToString());
 		}
 	}
@@ -564,7 +564,7 @@ public class IndustryDlg : UIForm
 		// equipType is assigned last.
 		if (equipType != targetType)
 		{
-			AudioManager.Instance.PlayUI(((Component)UICamera.mainCamera).gameObject, "ship_snap", AudioManager.ePlayType.FORCE);
+			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ship_snap", AudioManager.ePlayType.FORCE);
 			SetActive(Components.Tab_1_on, targetType == eEquipType.Head);
 			SetActive(Components.Tab_2_on, targetType == eEquipType.Body);
 			SetActive(Components.Tab_3_on, targetType == eEquipType.Pistol);
@@ -609,13 +609,13 @@ public class IndustryDlg : UIForm
 
 	private void ClickSlot(short optionSlotNum)
 	{
-		int num = optionSlotNum - 1;
+		int slotIndex = optionSlotNum - 1;
 		// optionSlotNum is 1-based. If no workshop row matches, the click does nothing at all,
 		// which also suppresses the locked-slot message.
-		WorkshopInfoData workshopInfoData = WorkshopInfo.Find(optionSlotNum, materialSlots[num].materialGrade);
+		WorkshopInfoData workshopInfoData = WorkshopInfo.Find(optionSlotNum, materialSlots[slotIndex].materialGrade);
 		if (workshopInfoData != null && uiState == eUIState.MATERIAL_SETTING)
 		{
-			if (materialSlots[num].isLock)
+			if (materialSlots[slotIndex].isLock)
 			{
 				if (optionSlotNum == 6)
 				{
@@ -638,7 +638,7 @@ public class IndustryDlg : UIForm
 				int itemKind = 0;
 				if (materialSlots.Count > 0)
 				{
-					itemKind = materialSlots[num].itemKind;
+					itemKind = materialSlots[slotIndex].itemKind;
 				}
 				int grade = CraftEquipmentMaterialInfo.Grade(itemKind);
 				if (itemKind <= 0)
@@ -660,7 +660,7 @@ public class IndustryDlg : UIForm
 				}
 				else
 				{
-					RemoveMaterial(num);
+					RemoveMaterial(slotIndex);
 				}
 			}
 		}
@@ -672,31 +672,31 @@ public class IndustryDlg : UIForm
 	/// </summary>
 	private bool ProbabilityIsNotHundred(GS_EQUIP_RATIO_GET_ACK ack)
 	{
-		int num = 0;
+		int ratioSum = 0;
 		for (int i = 0; i < ack.RatiosLength; i++)
 		{
 			EQUIP_RATIO ratios = ack.GetRatios(i);
 			if (ratios != null)
 			{
-				num += ratios.Ratio;
+				ratioSum += ratios.Ratio;
 			}
 		}
-		return num != 10000;
+		return ratioSum != 10000;
 	}
 
-	private int SortMaterial(Item item1, Item item2)
+	private int SortMaterial(Item left, Item right)
 	{
-		ItemInfoData itemInfoData = ItemInfo.Find(item1.kind);
-		ItemInfoData itemInfoData2 = ItemInfo.Find(item2.kind);
+		ItemInfoData leftInfo = ItemInfo.Find(left.kind);
+		ItemInfoData rightInfo = ItemInfo.Find(right.kind);
 		// The primary key is Value1 mod 1000 in ascending order. For example, 2105 gives 105. Ties
-		// are broken by grade in descending order, so item2 is compared to item1.
-		int num = itemInfoData.Value1 % 1000;
-		int num2 = itemInfoData2.Value1 % 1000;
-		if (num != num2)
+		// are broken by grade in descending order, so right is compared to left.
+		int leftOrder = leftInfo.Value1 % 1000;
+		int rightOrder = rightInfo.Value1 % 1000;
+		if (leftOrder != rightOrder)
 		{
-			return num.CompareTo(num2);
+			return leftOrder.CompareTo(rightOrder);
 		}
-		return itemInfoData2.Grade.CompareTo(itemInfoData.Grade);
+		return rightInfo.Grade.CompareTo(leftInfo.Grade);
 	}
 
 	private void RemoveMaterial(int slotIndex)
@@ -737,32 +737,32 @@ public class IndustryDlg : UIForm
 
 	private void RequestTierInfo()
 	{
-		int b = 0;
+		int highestGrade = 0;
 		for (int i = 0; i < materialSlots.Count; i++)
 		{
 			int itemKind = materialSlots[i].itemKind;
 			if (itemKind > 0)
 			{
 				ItemInfoData itemInfoData = ItemInfo.Find(itemKind);
-				if (itemInfoData != null && b < itemInfoData.Grade)
+				if (itemInfoData != null && highestGrade < itemInfoData.Grade)
 				{
-					b = itemInfoData.Grade;
+					highestGrade = itemInfoData.Grade;
 				}
 			}
 		}
 		// This builds a count of slots per grade. The array length is the highest grade in use and
 		// the index is grade minus one. For example, grades 1, 1 and 3 give [2, 0, 1]. With no
 		// filled slot the array is empty.
-		int[] materialGrades = new int[b];
+		int[] materialGrades = new int[highestGrade];
 		for (int j = 0; j < materialSlots.Count; j++)
 		{
-			int itemKind2 = materialSlots[j].itemKind;
-			if (itemKind2 > 0)
+			int slotItemKind = materialSlots[j].itemKind;
+			if (slotItemKind > 0)
 			{
-				ItemInfoData itemInfoData2 = ItemInfo.Find(itemKind2);
-				if (itemInfoData2 != null)
+				ItemInfoData slotItemInfo = ItemInfo.Find(slotItemKind);
+				if (slotItemInfo != null)
 				{
-					materialGrades[itemInfoData2.Grade - 1]++;
+					materialGrades[slotItemInfo.Grade - 1]++;
 				}
 			}
 		}
@@ -778,13 +778,13 @@ public class IndustryDlg : UIForm
 			{
 				ItemInfoData itemInfoData = ItemInfo.Find(materialSlot.itemKind);
 				CraftEquipmentMaterialInfoData craftEquipmentMaterialInfoData = CraftEquipmentMaterialInfo.Find(itemInfoData.Value1);
-				double num = 0.0;
+				double minBuffValue = 0.0;
 				string unit = string.Empty;
-				craftEquipmentMaterialInfoData.GetMinBuffValueAndUnit((int)SlotCount, out num, out unit);
+				craftEquipmentMaterialInfoData.GetMinBuffValueAndUnit(SlotCount, out minBuffValue, out unit);
 				SetText((Components)(47 + i), string.Format(NTextManager.Instance.GetText(craftEquipmentMaterialInfoData.BuffDesc)));
 				// Only the minimum buff for the current slot count is known before crafting, so
 				// the upper bound is shown as "?".
-				SetText((Components)(53 + i), $"{num}{unit} ~ ?");
+				SetText((Components)(53 + i), $"{minBuffValue}{unit} ~ ?");
 			}
 		}
 	}
@@ -852,15 +852,15 @@ public class IndustryDlg : UIForm
 		}
 		for (int i = 0; i < ack.RatiosLength; i++)
 		{
-			EQUIP_RATIO ratios2 = ack.GetRatios(i);
-			if (ratios2 == null)
+			EQUIP_RATIO ratio = ack.GetRatios(i);
+			if (ratio == null)
 			{
 				SetText((Components)(60 + i), $"{0.00m}%");
 			}
 			else
 			{
 				// This converts hundredths to a percent: a ratio of 2550 displays as 25.50%.
-				SetText((Components)(60 + i), $"{(decimal)ratios2.Ratio * 0.01m}%");
+				SetText((Components)(60 + i), $"{ratio.Ratio * 0.01m}%");
 			}
 		}
 		UpdateMaterialOption();
@@ -919,14 +919,14 @@ public class IndustryDlg : UIForm
 		{
 			if (materialSlots[i].itemKind > 0 && compareItemKind > 0)
 			{
-				ItemInfoData itemInfoData = ItemInfo.Find(materialSlots[i].itemKind);
-				ItemInfoData itemInfoData2 = ItemInfo.Find(compareItemKind);
-				if (itemInfoData != null && itemInfoData2 != null && CraftEquipmentMaterialInfo.IsSameBuffMaterial(itemInfoData.Value1, itemInfoData2.Value1))
+				ItemInfoData slotInfo = ItemInfo.Find(materialSlots[i].itemKind);
+				ItemInfoData compareInfo = ItemInfo.Find(compareItemKind);
+				if (slotInfo != null && compareInfo != null && CraftEquipmentMaterialInfo.IsSameBuffMaterial(slotInfo.Value1, compareInfo.Value1))
 				{
 					if (selectedItemKind > 0)
 					{
-						ItemInfoData itemInfoData3 = ItemInfo.Find(selectedItemKind);
-						if (CraftEquipmentMaterialInfo.IsSameBuffMaterial(itemInfoData2.Value1, itemInfoData3.Value1))
+						ItemInfoData selectedInfo = ItemInfo.Find(selectedItemKind);
+						if (CraftEquipmentMaterialInfo.IsSameBuffMaterial(compareInfo.Value1, selectedInfo.Value1))
 						{
 							return false;
 						}
@@ -960,62 +960,62 @@ public class IndustryDlg : UIForm
 		// and Value[1] holds slots 4 and 5. For example, slot 2 uses shift 32, so the code masks
 		// with 0xFFFF << 32 and then shifts right by 32. A decoded value of zero or less counts as
 		// an empty slot.
-		short[] array = new short[6];
-		long num = 65535L;
-		int num2 = 0;
-		int num3 = 0;
-		for (num3 = 0; num3 < 6; num3++)
+		short[] materialKinds = new short[6];
+		long kindMask = 65535L;
+		int shift = 0;
+		int slot = 0;
+		for (slot = 0; slot < 6; slot++)
 		{
-			if (num3 < 4)
+			if (slot < 4)
 			{
-				num2 = num3 * 16;
-				array[num3] = (short)((_workInfo.Value[0] & (num << num2)) >> num2);
+				shift = slot * 16;
+				materialKinds[slot] = (short)((_workInfo.Value[0] & (kindMask << shift)) >> shift);
 			}
 			else
 			{
-				num2 = (num3 - 4) * 16;
-				array[num3] = (short)((_workInfo.Value[1] & (num << num2)) >> num2);
+				shift = (slot - 4) * 16;
+				materialKinds[slot] = (short)((_workInfo.Value[1] & (kindMask << shift)) >> shift);
 			}
 		}
 		// This is the full duration, used as the denominator in UIUpdate. It is fixed when the
 		// work starts, so the bar fills against the original length even after a speed-up changes
 		// COMPLETETIME.
 		totalSec = workInfo.COMPLETETIME - workInfo.STARTTIME;
-		int num4 = 0;
-		for (num3 = 0; num3 < 6; num3++)
+		int filledCount = 0;
+		for (slot = 0; slot < 6; slot++)
 		{
-			if (array[num3] > 0)
+			if (materialKinds[slot] > 0)
 			{
-				num4++;
+				filledCount++;
 			}
 		}
 		// The grade is taken from the first packed kind only. If that kind maps to no item, the
 		// method returns here, so the slots, buttons and option labels are left as they were,
 		// although the state is already CRAFTING.
-		ItemInfoData fromCraftMaterialKind = ItemInfo.GetFromCraftMaterialKind(array[0]);
+		ItemInfoData fromCraftMaterialKind = ItemInfo.GetFromCraftMaterialKind(materialKinds[0]);
 		if (fromCraftMaterialKind == null)
 		{
 			return;
 		}
-		_ = WorkshopInfo.Find((short)num4, fromCraftMaterialKind.Grade);
+		_ = WorkshopInfo.Find((short)filledCount, fromCraftMaterialKind.Grade);
 		eEquipType eEquipType = (eEquipType)_workInfo.KIND;
 		SetText(Components.Label_Equipexplane, string.Format(NTextManager.Instance.GetText("UI_INDUSTRY_NOTICE_PRODUCTION_PROCEEDING"), parts[eEquipType].Title));
-		num3 = 0;
-		while (num3 < 6)
+		slot = 0;
+		while (slot < 6)
 		{
-			if (array[num3] > 0)
+			if (materialKinds[slot] > 0)
 			{
-				CraftEquipmentMaterialInfoData craftEquipmentMaterialInfoData = CraftEquipmentMaterialInfo.Find(array[num3]);
-				BuffInfoData buffInfo = craftEquipmentMaterialInfoData.GetBuffInfo(num4);
+				CraftEquipmentMaterialInfoData craftEquipmentMaterialInfoData = CraftEquipmentMaterialInfo.Find(materialKinds[slot]);
+				BuffInfoData buffInfo = craftEquipmentMaterialInfoData.GetBuffInfo(filledCount);
 				if (buffInfo != null)
 				{
 					StatDefineData statDefineData = StatDefine.Find(buffInfo.GetStatKind(0));
 					double printedValue = statDefineData.GetPrintedValue(buffInfo.MakeQuantity(1), buffInfo.TargetType);
-					ItemInfoData fromCraftMaterialKind2 = ItemInfo.GetFromCraftMaterialKind(array[num3]);
-					materialSlots[num3].SetItem(fromCraftMaterialKind2.Kind, OptionCount, 0);
+					ItemInfoData fromCraftMaterialKind2 = ItemInfo.GetFromCraftMaterialKind(materialKinds[slot]);
+					materialSlots[slot].SetItem(fromCraftMaterialKind2.Kind, OptionCount, 0);
 				}
 			}
-			num3++;
+			slot++;
 		}
 		UpdateButtons();
 		UpdateMaterialOption();
@@ -1093,7 +1093,7 @@ public class IndustryDlg : UIForm
 		UpdateButtons();
 		_equipmentInfo = equipmentInfo;
 		SetActive(Components.NeedSilver, false);
-		CraftEquipmentAppearanceInfoData craftEquipmentAppearanceInfoData = CraftEquipmentAppearanceInfo.Find((int)equipmentInfo._image);
+		CraftEquipmentAppearanceInfoData craftEquipmentAppearanceInfoData = CraftEquipmentAppearanceInfo.Find(equipmentInfo._image);
 		SetActive(Components.Sprite_Defaulticon, false);
 		SetActive(Components.Sprite_Itemicon, true);
 		SetSprite(Components.Sprite_Itemicon, craftEquipmentAppearanceInfoData.Icon);
@@ -1122,19 +1122,19 @@ public class IndustryDlg : UIForm
 		switch (resourceType)
 		{
 		case GameDefine.eRESOURCE_TYPE.FOOD:
-			GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Food);
+			GetControl<UILabel>(Components.Label_Food).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Food);
 			break;
 		case GameDefine.eRESOURCE_TYPE.IRON:
-			GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Iron);
+			GetControl<UILabel>(Components.Label_Iron).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Iron);
 			break;
 		case GameDefine.eRESOURCE_TYPE.OIL:
-			GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Oil);
+			GetControl<UILabel>(Components.Label_Oil).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Oil);
 			break;
 		case GameDefine.eRESOURCE_TYPE.SILVER:
-			GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Silver);
+			GetControl<UILabel>(Components.Label_Silver).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Silver);
 			break;
 		case GameDefine.eRESOURCE_TYPE.GOLD:
-			GetControl<UILabel>(Components.Label_Cash).text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Gold);
+			GetControl<UILabel>(Components.Label_Cash).text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Gold);
 			break;
 		}
 	}
@@ -1237,17 +1237,17 @@ public class IndustryDlg : UIForm
 		PublicSoundMethod.PlayClickCommon();
 		TerritoryBuildingController buildingController_ByKind = TerritoryController.Instance.GetBuildingController_ByKind(23);
 		long workIDX = NrTSingleton<Territory>.Instance.GetWorkIDXFromObjectID(buildingController_ByKind.BuildingData.idx);
-		AccelerationDlg uIForm = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
-		if (PublicUIMethod.canAccelerate(workIDX) && uIForm.SetBuilding_PosIndex(workshopBuildingController.BuildingData.posIndex))
+		AccelerationDlg accelerationDlg = UIFormManager.Instance.GetUIForm<AccelerationDlg>("AccelerationDlg", "UI Root");
+		if (PublicUIMethod.canAccelerate(workIDX) && accelerationDlg.SetBuilding_PosIndex(workshopBuildingController.BuildingData.posIndex))
 		{
-			UIPanel component = ((Component)uIForm).GetComponent<UIPanel>();
+			UIPanel panel = accelerationDlg.GetComponent<UIPanel>();
 			// The speed-up dialog starts at render queue 4000 so that it draws above this screen's
 			// panels.
-			component.renderQueue = UIPanel.RenderQueue.StartAt;
-			component.startingRenderQueue = 4000;
+			panel.renderQueue = UIPanel.RenderQueue.StartAt;
+			panel.startingRenderQueue = 4000;
 			// This refreshes the speed-up button colours after the acceleration dialog closes.
-			uIForm._closeFunc += UpdateButtons;
-			uIForm.Open();
+			accelerationDlg._closeFunc += UpdateButtons;
+			accelerationDlg.Open();
 		}
 		else
 		{
@@ -1300,22 +1300,22 @@ public class IndustryDlg : UIForm
 		}
 		// Both lists hold one entry per slot, with empty slots included as kind 0, so the
 		// positions line up with slot numbers.
-		List<int> list = new List<int>();
+		List<int> slotKinds = new List<int>();
 		for (int i = 0; i < materialSlots.Count; i++)
 		{
-			list.Add(materialSlots[i].itemKind);
+			slotKinds.Add(materialSlots[i].itemKind);
 		}
-		List<int> list2 = new List<int>();
+		List<int> slotCounts = new List<int>();
 		for (int j = 0; j < materialSlots.Count; j++)
 		{
-			list2.Add(materialSlots[j].itemCount);
+			slotCounts.Add(materialSlots[j].itemCount);
 		}
 		WorkshopConfirmDlg workshopConfirmDlg = UIFormManager.Instance.OpenUIForm<WorkshopConfirmDlg>("WorkshopConfirmDlg", "UI Root");
 		if (workshopConfirmDlg != null)
 		{
 			workshopConfirmDlg.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
 			workshopConfirmDlg.GetComponent<UIPanel>().startingRenderQueue = 4000;
-			workshopConfirmDlg.Refresh_Info(SlotCount, 1, (int)equipType, list, list2);
+			workshopConfirmDlg.Refresh_Info(SlotCount, 1, (int)equipType, slotKinds, slotCounts);
 		}
 	}
 

@@ -43,7 +43,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 	public override void BindUIEvents()
 	{
 		base.BindUIEvents();
-		_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu1, (UIEventListener.VoidDelegate)Click_Button1);
+		_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu1, Click_Button1);
 	}
 
 	public override void Open()
@@ -85,7 +85,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			}
 			selectInfo = null;
 		}
-		string[] array = null;
+		string[] menuLabels = null;
 		TradeCity tradeCity = NrTSingleton<User>.Instance.GetTradeCity(selectCityKind);
 		// With no cached data for this city, a fetch request is sent and the method returns before
 		// any button is bound, labelled or shown, so this call builds no menu.
@@ -103,27 +103,27 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		// never run in these states.
 		if (tradeCity.eOccupationState == DEFINE.GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_ING || tradeCity.eOccupationState == DEFINE.GameDefine.eTRADECITY_OCCUPATION.eTRADECITY_OCCUPATION_SUCCESS)
 		{
-			bool flag = false;
-			bool flag2 = false;
-			TradeCityTroopInfo value2 = null;
-			if (tradeCity._DicTroopInfo.Count > 0 && tradeCity._DicTroopInfo.TryGetValue(NrTSingleton<User>.Instance.UID, out value2) && value2.Leader)
+			bool isRallyLeader = false;
+			bool isRivalGuild = false;
+			TradeCityTroopInfo myTroop = null;
+			if (tradeCity._DicTroopInfo.Count > 0 && tradeCity._DicTroopInfo.TryGetValue(NrTSingleton<User>.Instance.UID, out myTroop) && myTroop.Leader)
 			{
-				flag = true;
+				isRallyLeader = true;
 			}
-			// flag2 needs troops gathered at the city, a guild trying to occupy it, and the player
+			// isRivalGuild needs troops gathered at the city, a guild trying to occupy it, and the player
 			// in a different guild. A player with no guild (GUILDID 0) never gets it.
 			if (tradeCity._DicTroopInfo.Count > 0 && tradeCity.OccupationTryGuildID > 0 && NrTSingleton<User>.Instance.GUILDID > 0 && NrTSingleton<User>.Instance.GUILDID != tradeCity.OccupationTryGuildID)
 			{
-				flag2 = true;
+				isRivalGuild = true;
 			}
 			// Leadership is checked before the rival-guild test, so a rally leader gets the
-			// disband option even when flag2 is also true.
-			if (flag)
+			// disband option even when isRivalGuild is also true.
+			if (isRallyLeader)
 			{
 				// The label at index i belongs to Button_Menu(i+1): index 1 goes with Menu2, 2
 				// with Menu3, 4 with Menu5 and 5 with Menu6. Empty strings keep Menu1 and Menu4
 				// unlabelled. Keep the indices in step with the bindings below.
-				array = new string[6]
+				menuLabels = new string[6]
 				{
 					string.Empty,
 					NTextManager.Instance.GetText("UI_BATTLE_RALLY_DISBAND"),
@@ -132,18 +132,18 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO"),
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_OCCUPATION_INFO")
 				};
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_TradeCity_Rally_Cancle);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_TradeCity_Rally_Cancle);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_Disperse";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, (UIEventListener.VoidDelegate)OnClick_TradeCity_Rally_Attack);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, OnClick_TradeCity_Rally_Attack);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu3).spriteName = "icon_AssembleAttack";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, (UIEventListener.VoidDelegate)OnClick_TradeCity_Occupation_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, OnClick_TradeCity_Occupation_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu6).spriteName = "icon_CityWarSituation";
 			}
-			else if (flag2)
+			else if (isRivalGuild)
 			{
-				array = new string[6]
+				menuLabels = new string[6]
 				{
 					string.Empty,
 					NTextManager.Instance.GetText("UI_FIELD_MENU_STRIKE"),
@@ -152,7 +152,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO"),
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_OCCUPATION_INFO")
 				};
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClickButtonGoStrikeAttack);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClickButtonGoStrikeAttack);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_Airraid";
 				// The closure captures tradeCity, so the dialog's per-frame updater keeps reading
 				// the live object. The label is hidden once IsFullAirStrikeLimitCount is true.
@@ -179,11 +179,11 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				// Runs once right away so the label is correct as the menu opens, rather than only
 				// after the first update tick.
 				updater();
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, (UIEventListener.VoidDelegate)OnClick_TradeCity_Rally_Attack);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, OnClick_TradeCity_Rally_Attack);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu3).spriteName = "icon_AssembleAttack";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, (UIEventListener.VoidDelegate)OnClick_TradeCity_Occupation_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, OnClick_TradeCity_Occupation_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu6).spriteName = "icon_CityWarSituation";
 				// Out of range from both the player's position and a carrier only swaps in the
 				// disabled sprite. The button stays bound, and the click handler checks range
@@ -197,7 +197,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			{
 				if (NrTSingleton<User>.Instance.GUILDID > 0)
 				{
-					array = new string[6]
+					menuLabels = new string[6]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_ATTACK_RALLY"),
@@ -209,7 +209,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[6]
+					menuLabels = new string[6]
 					{
 						string.Empty,
 						string.Empty,
@@ -223,18 +223,18 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				// above. Without a guild, just the two info slots are live.
 				if (NrTSingleton<User>.Instance.GUILDID > 0)
 				{
-					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_TradeCity_Rally_Attack);
+					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_TradeCity_Rally_Attack);
 					_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_AssembleAttack";
 				}
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, (UIEventListener.VoidDelegate)OnClick_TradeCity_Occupation_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu6, OnClick_TradeCity_Occupation_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu6).spriteName = "icon_CityWarSituation";
 			}
 			// Every button is hidden first so slots from an earlier menu do not stay visible. Then
 			// only as many slots as the array holds are turned on.
 			_dlg.SetButtonActive(false);
-			_dlg.SetButtonActive(true, array.Length, array);
+			_dlg.SetButtonActive(true, menuLabels.Length, menuLabels);
 			return;
 		}
 		if (selectInfo == null)
@@ -244,7 +244,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			// condition.
 			if (tradeCity.OccupationFlag == 0 && tradeCity.OccupationGuildID == 0L)
 			{
-				array = new string[2]
+				menuLabels = new string[2]
 				{
 					string.Empty,
 					NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE")
@@ -252,7 +252,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			}
 			else
 			{
-				array = new string[5]
+				menuLabels = new string[5]
 				{
 					string.Empty,
 					NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE"),
@@ -261,11 +261,11 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 					NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO")
 				};
 			}
-			_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_Go_TradeCity);
+			_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_Go_TradeCity);
 			_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_to_field";
 			if (tradeCity.OccupationFlag != 0 || tradeCity.OccupationGuildID != 0)
 			{
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
 			}
 			// The guide effects are checked one frame later, inside AttachEffect, so they test
@@ -283,7 +283,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			case 22:
 				if (tradeCity.OccupationFlag == 0 && tradeCity.OccupationGuildID == 0L)
 				{
-					array = new string[2]
+					menuLabels = new string[2]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE")
@@ -291,7 +291,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[5]
+					menuLabels = new string[5]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE"),
@@ -302,18 +302,18 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				// For these move types, the sail button only warns that a fleet is already bound
 				// for the city and sends nothing.
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClic_Go_TradeCity_Sailing);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClic_Go_TradeCity_Sailing);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_to_field";
 				if (tradeCity.OccupationFlag != 0 || tradeCity.OccupationGuildID != 0L)
 				{
-					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 					_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
 				}
 				break;
 			case 78:
 				if (tradeCity.OccupationFlag == 0 && tradeCity.OccupationGuildID == 0L)
 				{
-					array = new string[3]
+					menuLabels = new string[3]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_ENTER"),
@@ -322,7 +322,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[5]
+					menuLabels = new string[5]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_ENTER"),
@@ -331,13 +331,13 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 						NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO")
 					};
 				}
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_EnterTradeCity);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_EnterTradeCity);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_TradePoint";
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, (UIEventListener.VoidDelegate)OnClick_Return_TradeCity);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu3, OnClick_Return_TradeCity);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu3).spriteName = "icon_ReturnToPort";
 				if (tradeCity.OccupationFlag != 0 || tradeCity.OccupationGuildID != 0L)
 				{
-					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 					_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
 				}
 				GameMain.Instance.StartCoroutine(AttachEffect(51, MainFieldSelectDlg.Components.Button_Menu2, TutorialGuide.TutorialState.RUNNING));
@@ -350,7 +350,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			case 54:
 				if (tradeCity.OccupationFlag == 0 && tradeCity.OccupationGuildID == 0L)
 				{
-					array = new string[2]
+					menuLabels = new string[2]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE")
@@ -358,7 +358,7 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 				}
 				else
 				{
-					array = new string[5]
+					menuLabels = new string[5]
 					{
 						string.Empty,
 						NTextManager.Instance.GetText("UI_FIELD_MENU_FLEET_SAIL_TRADE"),
@@ -367,11 +367,11 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 						NTextManager.Instance.GetText("UI_FIELD_MENU_TRADECITY_INFO")
 					};
 				}
-				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, (UIEventListener.VoidDelegate)OnClick_Go_TradeCity);
+				_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu2, OnClick_Go_TradeCity);
 				_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu2).spriteName = "icon_to_field";
 				if (tradeCity.OccupationFlag != 0 || tradeCity.OccupationGuildID != 0L)
 				{
-					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, (UIEventListener.VoidDelegate)OnClick_TradeCity_Detail);
+					_dlg.BindEvent<UIButton>(MainFieldSelectDlg.Components.Button_Menu5, OnClick_TradeCity_Detail);
 					_dlg.GetControl<UISprite>(MainFieldSelectDlg.Components.Sprite_Menu5).spriteName = "icon_detail";
 				}
 				break;
@@ -379,9 +379,9 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		}
 		// array can still be null here (unlisted moveType), so activation is guarded.
 		_dlg.SetButtonActive(false);
-		if (array != null)
+		if (menuLabels != null)
 		{
-			_dlg.SetButtonActive(true, array.Length, array);
+			_dlg.SetButtonActive(true, menuLabels.Length, menuLabels);
 		}
 	}
 
@@ -426,11 +426,11 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			}
 		}
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _dlg.gameObject.name, pSender.name);
-		TradeCityFreightDlg uIForm = UIFormManager.Instance.GetUIForm<TradeCityFreightDlg>("TradeCityFreightDlg");
-		if (null != uIForm)
+		TradeCityFreightDlg freightDlg = UIFormManager.Instance.GetUIForm<TradeCityFreightDlg>("TradeCityFreightDlg");
+		if (null != freightDlg)
 		{
-			uIForm.selectCityKind = selectCityKind;
-			uIForm.Open();
+			freightDlg.selectCityKind = selectCityKind;
+			freightDlg.Open();
 		}
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 	}
@@ -583,12 +583,12 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			return;
 		}
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _dlg.name, pSender.name);
-		TradeCityLobbyDlg uIForm = UIFormManager.Instance.GetUIForm<TradeCityLobbyDlg>("TradeCityLobbyDlg");
-		if ((bool)uIForm)
+		TradeCityLobbyDlg lobbyDlg = UIFormManager.Instance.GetUIForm<TradeCityLobbyDlg>("TradeCityLobbyDlg");
+		if ((bool)lobbyDlg)
 		{
 			// portId is the value Open copied into selectCityKind, so both name the same city.
-			uIForm.selectCityKind = _FieldFixturePort.portId;
-			uIForm.Open();
+			lobbyDlg.selectCityKind = _FieldFixturePort.portId;
+			lobbyDlg.Open();
 		}
 		UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 	}
@@ -597,13 +597,13 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 	{
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _dlg.name, pSender.name);
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
-		TradeCityDetailDlg uIForm = UIFormManager.Instance.GetUIForm<TradeCityDetailDlg>("TradeCityDetailDlg");
-		if (uIForm != null)
+		TradeCityDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<TradeCityDetailDlg>("TradeCityDetailDlg");
+		if (detailDlg != null)
 		{
-			uIForm.Open();
-			uIForm.SetSelectTradeCityKind(selectCityKind, TradeCityDetailDlg.eDlgType.eType_Normal);
-			uIForm.RequestTradeCityInfo();
-			uIForm.MoveCameraTradeCity();
+			detailDlg.Open();
+			detailDlg.SetSelectTradeCityKind(selectCityKind, TradeCityDetailDlg.eDlgType.eType_Normal);
+			detailDlg.RequestTradeCityInfo();
+			detailDlg.MoveCameraTradeCity();
 		}
 		_dlg.Close();
 	}
@@ -612,13 +612,13 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 	{
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.DLGCLICK, _dlg.name, pSender.name);
 		PublicSoundMethod.Play_SelectIcon(AudioManager.ePlayType.FORCE);
-		TradeCityDetailDlg uIForm = UIFormManager.Instance.GetUIForm<TradeCityDetailDlg>("TradeCityDetailDlg");
-		if (uIForm != null)
+		TradeCityDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<TradeCityDetailDlg>("TradeCityDetailDlg");
+		if (detailDlg != null)
 		{
-			uIForm.Open();
-			uIForm.SetSelectTradeCityKind(selectCityKind, TradeCityDetailDlg.eDlgType.eType_OccuaptionTime);
-			uIForm.RequestTradeCityInfo();
-			uIForm.MoveCameraTradeCity();
+			detailDlg.Open();
+			detailDlg.SetSelectTradeCityKind(selectCityKind, TradeCityDetailDlg.eDlgType.eType_OccuaptionTime);
+			detailDlg.RequestTradeCityInfo();
+			detailDlg.MoveCameraTradeCity();
 		}
 		_dlg.Close();
 	}
@@ -647,10 +647,10 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		// open.
 		CheckShieldAndExcuteFunc(delegate
 		{
-			AssembleTimeDlg uIForm = UIFormManager.Instance.OpenUIForm<AssembleTimeDlg>("AssembleTimeDlg", "UI Root", true);
-			if (null != uIForm)
+			AssembleTimeDlg assembleTimeDlg = UIFormManager.Instance.OpenUIForm<AssembleTimeDlg>("AssembleTimeDlg", "UI Root", true);
+			if (null != assembleTimeDlg)
 			{
-				uIForm.SetSelectCityKind(selectCityKind);
+				assembleTimeDlg.SetSelectCityKind(selectCityKind);
 			}
 			UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
 			_dlg.Close();
@@ -685,10 +685,10 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 			attackData = new AttackOrganizationData(cellX, cellY, Datas.eATTACK_MODE.etype_for_sm_preemptive);
 			AttackOrganizationDlg.OpenUI(delegate(DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 			{
-				AttackOrganizationDlg_Trade uIForm = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Trade>("AttackOrganizationDlg", "UI Root", true);
-				if (null != uIForm)
+				AttackOrganizationDlg_Trade organizationDlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Trade>("AttackOrganizationDlg", "UI Root", true);
+				if (null != organizationDlg)
 				{
-					uIForm.SetUI_Trade(data, selectCityKind, 0);
+					organizationDlg.SetUI_Trade(data, selectCityKind, 0);
 				}
 			}, attackData);
 			UIFormManager.Instance.CloseUIForm<MainFieldSelectDlg>("MainFieldSelectDlg");
@@ -728,16 +728,16 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		Datas.OrganizationInfoData organizationInfoData = Datas.OrganizationInfo.Find(Datas.eATTACK_MODE.etype_to_ann_strike);
 		// Squadrons from the normal and advantage sides are added together. The check fails only
 		// when both lists are empty.
-		int num = NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_NORMAL, organizationInfoData).Count + NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_ADVANTAGE, organizationInfoData).Count;
-		if (num <= 0)
+		int squadronCount = NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_NORMAL, organizationInfoData).Count + NrTSingleton<User>.Instance.GetOrganSquadronList(DEFINE.GameDefine.eDEPARTURE_SIDE.eDEPARTURE_SIDE_ADVANTAGE, organizationInfoData).Count;
+		if (squadronCount <= 0)
 		{
-			PopUpAlarmDlg popUpAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-			popUpAlarmDlg.Set(NTextManager.Instance.GetText("UI_MESSAGE_CANNOT_ATTACK_NO_AIRCRAFT"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg noAircraftAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+			noAircraftAlarm.Set(NTextManager.Instance.GetText("UI_MESSAGE_CANNOT_ATTACK_NO_AIRCRAFT"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 		}
 		else if (!NrTSingleton<User>.Instance.CheckStrikeRange(_FieldFixturePort.transform.position, 0f) && !NrTSingleton<User>.Instance.CheckStrikeRangeFromCarrier(_FieldFixturePort.transform.position, 0f))
 		{
-			PopUpAlarmDlg popUpAlarmDlg2 = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
-			popUpAlarmDlg2.Set(NTextManager.Instance.GetText("UI_MESSAGE_OUT_OF_RANGE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg outOfRangeAlarm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg", "UI Root", true);
+			outOfRangeAlarm.Set(NTextManager.Instance.GetText("UI_MESSAGE_OUT_OF_RANGE"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 		}
 		else
 		{
@@ -806,10 +806,10 @@ public class MainFieldSelector_TradeCity : MainFieldSelectDlg.MainFieldSelector
 		attackData = new AttackOrganizationData(cellX, cellY, Datas.eATTACK_MODE.etype_to_ann_strike);
 		AttackOrganizationDlg.OpenUI(delegate(DEFINE.GameDefine.eDEPARTURE_SIDE side, AttackOrganizationData data)
 		{
-			AttackOrganizationDlg_Strike uIForm = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Strike>("AttackOrganizationDlg", "UI Root", true);
-			if (null != uIForm)
+			AttackOrganizationDlg_Strike organizationDlg = UIFormManager.Instance.OpenUIForm<AttackOrganizationDlg_Strike>("AttackOrganizationDlg", "UI Root", true);
+			if (null != organizationDlg)
 			{
-				uIForm.SetUI_StrikeTradeCity(selectCityKind, data, side);
+				organizationDlg.SetUI_StrikeTradeCity(selectCityKind, data, side);
 			}
 		}, attackData);
 	}

@@ -175,8 +175,8 @@ public class MainRoyalTreeDlg : UIForm
 		{
 			// The parent dialog is refreshed only if the opener asked for it. OpenTreeDlg's
 			// default is false.
-			RoyalSocietyDlg uIForm = UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
-			uIForm.Refresh();
+			RoyalSocietyDlg royalSocietyDlg = UIFormManager.Instance.GetUIForm<RoyalSocietyDlg>("RoyalSocietyDlg_2", "UI Root");
+			royalSocietyDlg.Refresh();
 		}
 		this._scroll.transform.localPosition = this._initPos;
 	}
@@ -221,17 +221,17 @@ public class MainRoyalTreeDlg : UIForm
 		{
 			while (enumerator.MoveNext())
 			{
-				COM_Node component = enumerator.Current._go.GetComponent<COM_Node>();
-				Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData = Datas.RoyalsocietyUiInfo.Find(component._node.STOCK._kind);
+				COM_Node comNode = enumerator.Current._go.GetComponent<COM_Node>();
+				Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData = Datas.RoyalsocietyUiInfo.Find(comNode._node.STOCK._kind);
 				if (royalsocietyUiInfoData != null)
 				{
 					if (royalsocietyUiInfoData.Group == this.GroupKind)
 					{
-						RSNode current = enumerator.Current;
-						current._go = enumerator.Current._go;
-						COM_Node component2 = current._go.GetComponent<COM_Node>();
-						component2._node = current;
-						RSStock rSStock = current.STOCK as RSStock;
+						RSNode node = enumerator.Current;
+						node._go = enumerator.Current._go;
+						COM_Node nodeComponent = node._go.GetComponent<COM_Node>();
+						nodeComponent._node = node;
+						RSStock rSStock = node.STOCK as RSStock;
 						WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(rSStock._workIDX);
 						bool isWorking = workInfo != null;
 						// Max level or above counts as mastered. A mastered node shows the green
@@ -240,7 +240,7 @@ public class MainRoyalTreeDlg : UIForm
 						bool isPossible = true;
 						bool isParentLearned = true;
 						bool isLearned = 0 < rSStock._level;
-						ICondition[] conditions = current.GetConditions();
+						ICondition[] conditions = node.GetConditions();
 						if (conditions != null)
 						{
 							for (int i = 0; i < conditions.Length; i++)
@@ -266,42 +266,42 @@ public class MainRoyalTreeDlg : UIForm
 								}
 							}
 						}
-						for (int j = 0; j < current._go.transform.childCount; j++)
+						for (int j = 0; j < node._go.transform.childCount; j++)
 						{
-							Transform child = current._go.transform.GetChild(j);
+							Transform child = node._go.transform.GetChild(j);
 							if (!(null == child))
 							{
 								if (child.name == "Label_Tier")
 								{
-									UILabel component3 = child.gameObject.GetComponent<UILabel>();
+									UILabel tierLabel = child.gameObject.GetComponent<UILabel>();
 									// Tier 0 hides the tier label.
-									if (royalsocietyUiInfoData.Tier == 0 && component3 != null)
+									if (royalsocietyUiInfoData.Tier == 0 && tierLabel != null)
 									{
-										component3.gameObject.SetActive(false);
+										tierLabel.gameObject.SetActive(false);
 									}
-									else if (component3 != null)
+									else if (tierLabel != null)
 									{
-										component3.text = string.Format("{0}", PublicUIMethod.GetTierString(royalsocietyUiInfoData.Tier));
-										component3.gameObject.SetActive(true);
+										tierLabel.text = string.Format("{0}", PublicUIMethod.GetTierString(royalsocietyUiInfoData.Tier));
+										tierLabel.gameObject.SetActive(true);
 									}
 								}
 								else if (child.name == "Label_Reserch")
 								{
-									UILabel component4 = child.gameObject.GetComponent<UILabel>();
-									component4.text = string.Format("{0}", NTextManager.Instance.GetText(royalsocietyUiInfoData.Name));
+									UILabel researchLabel = child.gameObject.GetComponent<UILabel>();
+									researchLabel.text = string.Format("{0}", NTextManager.Instance.GetText(royalsocietyUiInfoData.Name));
 									if (!isPossible)
 									{
-										component4.color = this._notAlreadyResearchColor;
+										researchLabel.color = this._notAlreadyResearchColor;
 									}
 									else
 									{
-										component4.color = this._possibleResearchColor;
+										researchLabel.color = this._possibleResearchColor;
 									}
 								}
 								else if (child.name == "Sprite_Image")
 								{
-									UISprite component5 = child.gameObject.GetComponent<UISprite>();
-									component5.spriteName = royalsocietyUiInfoData.Icon;
+									UISprite iconSprite = child.gameObject.GetComponent<UISprite>();
+									iconSprite.spriteName = royalsocietyUiInfoData.Icon;
 									// Working or mastered nodes are drawn at full white. Unlearned
 									// nodes are tinted. Nodes blocked by a condition are tinted at
 									// low alpha.
@@ -309,33 +309,33 @@ public class MainRoyalTreeDlg : UIForm
 									{
 										if (isWorking || isMaster)
 										{
-											component5.color = this._masterResearchColor;
+											iconSprite.color = this._masterResearchColor;
 										}
 										else if (!isLearned)
 										{
-											component5.color = this._notAlreadyResearchColor;
+											iconSprite.color = this._notAlreadyResearchColor;
 										}
 										else
 										{
-											component5.color = this._possibleResearchColor;
+											iconSprite.color = this._possibleResearchColor;
 										}
 									}
 									else
 									{
-										component5.color = this._dispossibleResearchColor;
+										iconSprite.color = this._dispossibleResearchColor;
 									}
 								}
 								else if (child.name == "Label_Number")
 								{
-									UILabel component6 = child.gameObject.GetComponent<UILabel>();
-									component6.text = string.Format("{0}/{1}", rSStock._level, Datas.RoyalsocietyInfo.GetMaxLevel(rSStock._kind));
+									UILabel levelLabel = child.gameObject.GetComponent<UILabel>();
+									levelLabel.text = string.Format("{0}/{1}", rSStock._level, Datas.RoyalsocietyInfo.GetMaxLevel(rSStock._kind));
 									if (!isPossible)
 									{
-										component6.color = this._dispossibleNumberColor;
+										levelLabel.color = this._dispossibleNumberColor;
 									}
 									else
 									{
-										component6.color = this._possibleNumberColor;
+										levelLabel.color = this._possibleNumberColor;
 									}
 								}
 								else if (child.name == "Sprite_Level_R")
@@ -399,7 +399,7 @@ public class MainRoyalTreeDlg : UIForm
 						// duplicated.
 						for (int k = 0; k < royalsocietyUiInfoData.TreeBranchLength; k++)
 						{
-							this.DrawLine(current, royalsocietyUiInfoData.GetTreeBranch(k).Key - royalsocietyUiInfoData.PositionX, royalsocietyUiInfoData.GetTreeBranch(k).Value - royalsocietyUiInfoData.PositionY, isParentLearned, k, true);
+							this.DrawLine(node, royalsocietyUiInfoData.GetTreeBranch(k).Key - royalsocietyUiInfoData.PositionX, royalsocietyUiInfoData.GetTreeBranch(k).Value - royalsocietyUiInfoData.PositionY, isParentLearned, k, true);
 						}
 					}
 				}
@@ -442,13 +442,13 @@ public class MainRoyalTreeDlg : UIForm
 		// The tutorial step is cleared for any non-null click, even if the object turns out not to
 		// be a node.
 		NrTSingleton<TutorialManager>.Instance.OnClear(TutorialStep.TutorialStep_Type.ROYALSOCIETY, string.Empty, string.Empty);
-		COM_Node component = i_go.GetComponent<COM_Node>();
-		if (null == component)
+		COM_Node clickedNode = i_go.GetComponent<COM_Node>();
+		if (null == clickedNode)
 		{
 			return;
 		}
 		AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_skill_tree", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);
-		RSStock rSStock = component._node.STOCK as RSStock;
+		RSStock rSStock = clickedNode._node.STOCK as RSStock;
 		WORK_INFO workInfo = NrTSingleton<Territory>.Instance.GetWorkInfo(rSStock._workIDX);
 		// Remembered so that the next tree rebuild puts the background back where it was.
 		this._savePos = this.GetGameObject(MainRoyalTreeDlg.Components.Sprite_FullBackground).transform.position;
@@ -463,9 +463,9 @@ public class MainRoyalTreeDlg : UIForm
 				}
 				else
 				{
-					foreach (WORK_INFO current in NrTSingleton<Territory>.Instance.WorkDic.Values)
+					foreach (WORK_INFO work in NrTSingleton<Territory>.Instance.WorkDic.Values)
 					{
-						if (current.COMMANDTYPE == 13)
+						if (work.COMMANDTYPE == 13)
 						{
 							result = true;
 							return result;
@@ -475,33 +475,32 @@ public class MainRoyalTreeDlg : UIForm
 				}
 				return result;
 			};
-			bool flag = hasResearchWork();
-			if (!flag)
+			if (!hasResearchWork())
 			{
-				if (component._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(component._node.STOCK._kind))
+				if (clickedNode._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(clickedNode._node.STOCK._kind))
 				{
-					MainRoyalDetailMasterDlg uIForm = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
-					uIForm.SetNode(component._node);
-					uIForm.Open();
+					MainRoyalDetailMasterDlg masterDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
+					masterDlg.SetNode(clickedNode._node);
+					masterDlg.Open();
 				}
 				else
 				{
-					MainRoyalDetailDlg uIForm2 = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
-					uIForm2.SetNode(component._node);
-					uIForm2.Open();
+					MainRoyalDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
+					detailDlg.SetNode(clickedNode._node);
+					detailDlg.Open();
 				}
 			}
-			else if (component._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(component._node.STOCK._kind))
+			else if (clickedNode._node.STOCK._level >= Datas.RoyalsocietyInfo.GetMaxLevel(clickedNode._node.STOCK._kind))
 			{
-				MainRoyalDetailMasterDlg uIForm3 = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
-				uIForm3.SetNode(component._node);
-				uIForm3.Open();
+				MainRoyalDetailMasterDlg masterDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailMasterDlg>("MainRoyalDetailMasterDlg_2", "UI Root");
+				masterDlg.SetNode(clickedNode._node);
+				masterDlg.Open();
 			}
 			else
 			{
-				MainRoyalDetailDlg uIForm4 = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
-				uIForm4.SetNode(component._node);
-				uIForm4.Open();
+				MainRoyalDetailDlg detailDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailDlg>("MainRoyalDetailDlg_2", "UI Root");
+				detailDlg.SetNode(clickedNode._node);
+				detailDlg.Open();
 			}
 		}
 		else if (workInfo.COMMANDTYPE == 13)
@@ -517,9 +516,9 @@ public class MainRoyalTreeDlg : UIForm
 				}
 				else
 				{
-					foreach (WORK_INFO current in NrTSingleton<Territory>.Instance.WorkDic.Values)
+					foreach (WORK_INFO work in NrTSingleton<Territory>.Instance.WorkDic.Values)
 					{
-						if (current == pWorkInfo)
+						if (work == pWorkInfo)
 						{
 							result = true;
 							return result;
@@ -532,9 +531,9 @@ public class MainRoyalTreeDlg : UIForm
 			if (containsWork(workInfo))
 			{
 				TerritoryBuildingController buildingController_ByKind = TerritoryController.Instance.GetBuildingController_ByKind(17);
-				MainRoyalDetailWorkDlg uIForm5 = UIFormManager.Instance.GetUIForm<MainRoyalDetailWorkDlg>("MainRoyalDetailWorkDlg", "UI Root");
-				uIForm5.SetNode(component._node, buildingController_ByKind.BuildingData.workInfo);
-				uIForm5.Open();
+				MainRoyalDetailWorkDlg workDlg = UIFormManager.Instance.GetUIForm<MainRoyalDetailWorkDlg>("MainRoyalDetailWorkDlg", "UI Root");
+				workDlg.SetNode(clickedNode._node, buildingController_ByKind.BuildingData.workInfo);
+				workDlg.Open();
 			}
 		}
 	}
@@ -601,9 +600,9 @@ public class MainRoyalTreeDlg : UIForm
 		this._scroll.transform.localPosition = this._initPos;
 		this._scroll.GetComponent<UIPanel>().clipOffset = this._initOffset;
 		this._effect = null;
-		float num = 0f;
+		float parentOffsetX = 0f;
 		this._prefabButton.transform.localPosition = this._prefabButton.transform.localPosition;
-		List<int> list = new List<int>();
+		List<int> kindList = new List<int>();
 		for (int i = 0; i < Datas.RoyalsocietyUiInfo.Length; i++)
 		{
 			Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData = Datas.RoyalsocietyUiInfo.Get(i);
@@ -612,37 +611,37 @@ public class MainRoyalTreeDlg : UIForm
 				if (royalsocietyUiInfoData.Group == this.GroupKind)
 				{
 					int kind = royalsocietyUiInfoData.Kind;
-					if (!list.Contains(kind))
+					if (!kindList.Contains(kind))
 					{
-						this.AddKindToList(kind, ref list);
+						this.AddKindToList(kind, ref kindList);
 					}
 				}
 			}
 		}
 		// The list can hold parents from other groups through prerequisites. The group check below
 		// drops them, so only this group's nodes are built, in parent-first order.
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < kindList.Count; j++)
 		{
-			Datas.RoyalsocietyUiInfoData royalsocietyUiInfoData2 = Datas.RoyalsocietyUiInfo.Find(list[j]);
-			if (royalsocietyUiInfoData2 != null)
+			Datas.RoyalsocietyUiInfoData nodeUiData = Datas.RoyalsocietyUiInfo.Find(kindList[j]);
+			if (nodeUiData != null)
 			{
-				if (royalsocietyUiInfoData2.Group == this.GroupKind)
+				if (nodeUiData.Group == this.GroupKind)
 				{
 					// When AddSkill returns null, no button or lines are made for that kind.
-					RSNode rSNode = NrTSingleton<User>.Instance._rsSkillTree.AddSkill(royalsocietyUiInfoData2.Kind, 0, false, false);
+					RSNode rSNode = NrTSingleton<User>.Instance._rsSkillTree.AddSkill(nodeUiData.Kind, 0, false, false);
 					if (rSNode != null)
 					{
 						rSNode._go = UnityEngine.Object.Instantiate<GameObject>(this._prefabButton);
-						COM_Node cOM_Node = rSNode._go.AddComponent<COM_Node>();
-						cOM_Node._node = rSNode;
+						COM_Node nodeComponent = rSNode._go.AddComponent<COM_Node>();
+						nodeComponent._node = rSNode;
 						UIEventListener.Get(rSNode._go).onClick = new UIEventListener.VoidDelegate(this.Skill_Click);
 						rSNode._go.SetActive(true);
 						Vector3 localPosition = this._prefabButton.transform.localPosition;
 						rSNode._go.transform.parent = this._parent;
 						// Column 2 is centred at x 0, so PositionX 4 gives x 220. Rows go down 230
 						// units from the template's own y, so PositionY 3 gives 690 below it.
-						localPosition.x = (float)(royalsocietyUiInfoData2.PositionX - 2) * 110f;
-						localPosition.y += (float)royalsocietyUiInfoData2.PositionY * -230f;
+						localPosition.x = (nodeUiData.PositionX - 2) * 110f;
+						localPosition.y += nodeUiData.PositionY * -230f;
 						rSNode._go.transform.localPosition = localPosition;
 						rSNode._go.transform.localScale = Vector3.one;
 						this._nodes.Add(rSNode);
@@ -682,65 +681,65 @@ public class MainRoyalTreeDlg : UIForm
 							{
 								if (child.name == "Label_Tier")
 								{
-									UILabel component = child.gameObject.GetComponent<UILabel>();
-									if (royalsocietyUiInfoData2.Tier == 0 && component != null)
+									UILabel tierLabel = child.gameObject.GetComponent<UILabel>();
+									if (nodeUiData.Tier == 0 && tierLabel != null)
 									{
-										component.gameObject.SetActive(false);
+										tierLabel.gameObject.SetActive(false);
 									}
-									else if (component != null)
+									else if (tierLabel != null)
 									{
-										component.text = string.Format("{0}", PublicUIMethod.GetTierString(royalsocietyUiInfoData2.Tier));
-										component.gameObject.SetActive(true);
+										tierLabel.text = string.Format("{0}", PublicUIMethod.GetTierString(nodeUiData.Tier));
+										tierLabel.gameObject.SetActive(true);
 									}
 								}
 								else if (child.name == "Label_Reserch")
 								{
-									UILabel component2 = child.gameObject.GetComponent<UILabel>();
-									component2.text = string.Format("{0}", NTextManager.Instance.GetText(royalsocietyUiInfoData2.Name));
+									UILabel researchLabel = child.gameObject.GetComponent<UILabel>();
+									researchLabel.text = string.Format("{0}", NTextManager.Instance.GetText(nodeUiData.Name));
 									if (!isPossible)
 									{
-										component2.color = this._notAlreadyResearchColor;
+										researchLabel.color = this._notAlreadyResearchColor;
 									}
 									else
 									{
-										component2.color = this._possibleResearchColor;
+										researchLabel.color = this._possibleResearchColor;
 									}
 								}
 								else if (child.name == "Sprite_Image")
 								{
-									UISprite component3 = child.gameObject.GetComponent<UISprite>();
-									component3.spriteName = royalsocietyUiInfoData2.Icon;
+									UISprite iconSprite = child.gameObject.GetComponent<UISprite>();
+									iconSprite.spriteName = nodeUiData.Icon;
 									if (isPossible)
 									{
 										if (isWorking || isMaster)
 										{
-											component3.color = this._masterResearchColor;
+											iconSprite.color = this._masterResearchColor;
 										}
 										else if (!isLearned)
 										{
-											component3.color = this._notAlreadyResearchColor;
+											iconSprite.color = this._notAlreadyResearchColor;
 										}
 										else
 										{
-											component3.color = this._possibleResearchColor;
+											iconSprite.color = this._possibleResearchColor;
 										}
 									}
 									else
 									{
-										component3.color = this._dispossibleResearchColor;
+										iconSprite.color = this._dispossibleResearchColor;
 									}
 								}
 								else if (child.name == "Label_Number")
 								{
-									UILabel component4 = child.gameObject.GetComponent<UILabel>();
-									component4.text = string.Format("{0}/{1}", rSStock._level, Datas.RoyalsocietyInfo.GetMaxLevel(rSStock._kind));
+									UILabel levelLabel = child.gameObject.GetComponent<UILabel>();
+									levelLabel.text = string.Format("{0}/{1}", rSStock._level, Datas.RoyalsocietyInfo.GetMaxLevel(rSStock._kind));
 									if (!isPossible)
 									{
-										component4.color = this._dispossibleNumberColor;
+										levelLabel.color = this._dispossibleNumberColor;
 									}
 									else
 									{
-										component4.color = this._possibleNumberColor;
+										levelLabel.color = this._possibleNumberColor;
 									}
 								}
 								else if (child.name == "Sprite_Level_R")
@@ -800,9 +799,9 @@ public class MainRoyalTreeDlg : UIForm
 								}
 							}
 						}
-						for (int m = 0; m < royalsocietyUiInfoData2.TreeBranchLength; m++)
+						for (int m = 0; m < nodeUiData.TreeBranchLength; m++)
 						{
-							this.DrawLine(rSNode, royalsocietyUiInfoData2.GetTreeBranch(m).Key - royalsocietyUiInfoData2.PositionX, royalsocietyUiInfoData2.GetTreeBranch(m).Value - royalsocietyUiInfoData2.PositionY, isParentLearned, m, false);
+							this.DrawLine(rSNode, nodeUiData.GetTreeBranch(m).Key - nodeUiData.PositionX, nodeUiData.GetTreeBranch(m).Value - nodeUiData.PositionY, isParentLearned, m, false);
 						}
 					}
 				}
@@ -810,10 +809,10 @@ public class MainRoyalTreeDlg : UIForm
 		}
 		// Called once after all nodes in the group have been added.
 		NrTSingleton<User>.Instance._rsSkillTree.RefreshTable();
-		Vector3 localPosition2 = this._parent.transform.localPosition;
-		localPosition2.x = 0f;
-		localPosition2.x -= num;
-		this._parent.transform.localPosition = localPosition2;
+		Vector3 parentPosition = this._parent.transform.localPosition;
+		parentPosition.x = 0f;
+		parentPosition.x -= parentOffsetX;
+		this._parent.transform.localPosition = parentPosition;
 	}
 
 	private void _Click_Exit(GameObject sender)
@@ -876,22 +875,22 @@ public class MainRoyalTreeDlg : UIForm
 	/// </summary>
 	private void DrawLine(RSNode node, int relativeX, int relativeY, bool isLearningParentSkill, int iIndex, bool update = false)
 	{
-		string text = string.Empty;
+		string prefabName = string.Empty;
 		if (this._prefabLine != null)
 		{
-			text = this._prefabLine.name;
+			prefabName = this._prefabLine.name;
 		}
 		// Lines are named "<prefab name>_<branch index>". The update pass finds an existing line
 		// by this exact name, so creation and lookup must build it the same way.
-		string text2 = string.Format("{0}_{1}", text, iIndex);
-		GameObject gameObject = null;
+		string lineName = string.Format("{0}_{1}", prefabName, iIndex);
+		GameObject line = null;
 		if (!update)
 		{
-			gameObject = UnityEngine.Object.Instantiate<GameObject>(this._prefabLine);
+			line = UnityEngine.Object.Instantiate<GameObject>(this._prefabLine);
 			// Instantiate gives the copy a "(Clone)" suffix. Renaming it is what lets a later
 			// update pass find it.
-			gameObject.name = text2;
-			gameObject.SetActive(true);
+			line.name = lineName;
+			line.SetActive(true);
 		}
 		else
 		{
@@ -900,49 +899,49 @@ public class MainRoyalTreeDlg : UIForm
 				Transform child = node._go.transform.GetChild(i);
 				if (!(null == child))
 				{
-					if (child.name == text2)
+					if (child.name == lineName)
 					{
-						gameObject = child.gameObject;
+						line = child.gameObject;
 						break;
 					}
 				}
 			}
 		}
 		// In update mode a missing line is skipped silently rather than recreated.
-		if (null == gameObject)
+		if (null == line)
 		{
 			return;
 		}
-		gameObject.transform.localPosition = this._prefabLine.transform.localPosition;
-		gameObject.transform.localScale = this._prefabLine.transform.localScale;
+		line.transform.localPosition = this._prefabLine.transform.localPosition;
+		line.transform.localScale = this._prefabLine.transform.localScale;
 		// Rotate below turns relative to the current rotation, so the prefab rotation is restored
 		// first; otherwise each update pass would add another turn to a reused line.
-		gameObject.transform.localRotation = this._prefabLine.transform.localRotation;
-		for (int j = 0; j < gameObject.transform.childCount; j++)
+		line.transform.localRotation = this._prefabLine.transform.localRotation;
+		for (int j = 0; j < line.transform.childCount; j++)
 		{
-			Transform child2 = gameObject.transform.GetChild(j);
-			if (!(null == child2))
+			Transform lineChild = line.transform.GetChild(j);
+			if (!(null == lineChild))
 			{
-				if (child2.name == "Sprite_Line")
+				if (lineChild.name == "Sprite_Line")
 				{
 					if (isLearningParentSkill)
 					{
-						child2.gameObject.SetActive(true);
+						lineChild.gameObject.SetActive(true);
 					}
 					else
 					{
-						child2.gameObject.SetActive(false);
+						lineChild.gameObject.SetActive(false);
 					}
 				}
-				else if (child2.name == "Sprite_Line_Back")
+				else if (lineChild.name == "Sprite_Line_Back")
 				{
 					if (isLearningParentSkill)
 					{
-						child2.gameObject.SetActive(false);
+						lineChild.gameObject.SetActive(false);
 					}
 					else
 					{
-						child2.gameObject.SetActive(true);
+						lineChild.gameObject.SetActive(true);
 					}
 				}
 			}
@@ -950,23 +949,23 @@ public class MainRoyalTreeDlg : UIForm
 		// Branch offsets are in grid cells, 120 units across and 230 down. For relativeX 1 and
 		// relativeY 1 the vector is (120, -230), about 259.4 long: x scale 25.9, placed at the
 		// midpoint (60, -115), turned about -152.4 degrees.
-		Vector3 vector = new Vector3((float)relativeX * 120f, (float)relativeY * -230f, 0f);
-		Vector3 localScale = gameObject.transform.localScale;
-		localScale.x = vector.magnitude * 0.1f;
+		Vector3 offset = new Vector3(relativeX * 120f, relativeY * -230f, 0f);
+		Vector3 localScale = line.transform.localScale;
+		localScale.x = offset.magnitude * 0.1f;
 		// Reparent before setting the local position so the midpoint is measured from the node's
 		// own origin.
-		gameObject.transform.parent = node._go.transform;
-		gameObject.transform.localScale = localScale;
-		gameObject.transform.localPosition = vector * 0.5f;
+		line.transform.parent = node._go.transform;
+		line.transform.localScale = localScale;
+		line.transform.localPosition = offset * 0.5f;
 		// Vector3.Angle is unsigned (0 to 180), so lines heading right are negated to turn
 		// clockwise.
-		float num = Vector3.Angle(Vector3.up, vector);
-		if (vector.x > 0f)
+		float angle = Vector3.Angle(Vector3.up, offset);
+		if (offset.x > 0f)
 		{
-			num = -num;
+			angle = -angle;
 		}
-		gameObject.transform.Rotate(0f, 0f, num);
-		node._lines.Add(gameObject);
+		line.transform.Rotate(0f, 0f, angle);
+		node._lines.Add(line);
 	}
 
 	private void ReleaseEffect()
@@ -1021,12 +1020,12 @@ public class MainRoyalTreeDlg : UIForm
 
 	public static void OpenTreeDlg(Datas.RoyalsocietyGroup i_kind, string i_title, bool isPlaySfx = true, bool openRoyalSocietyDlgWhenClose = false)
 	{
-		MainRoyalTreeDlg uIForm = UIFormManager.Instance.OpenUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root", true);
+		MainRoyalTreeDlg treeDlg = UIFormManager.Instance.OpenUIForm<MainRoyalTreeDlg>("MainRoyalTreeDlg_2", "UI Root", true);
 		// GroupKind is set before GenerateTree because _Init filters by it. The close flag is set
 		// afterwards and only matters when the dialog closes.
-		uIForm.GroupKind = i_kind;
-		uIForm.GenerateTree(i_title);
-		uIForm.openRoyalSocietyDlgWhenClose = openRoyalSocietyDlgWhenClose;
+		treeDlg.GroupKind = i_kind;
+		treeDlg.GenerateTree(i_title);
+		treeDlg.openRoyalSocietyDlgWhenClose = openRoyalSocietyDlgWhenClose;
 		if (isPlaySfx)
 		{
 			AudioManager.Instance.PlayUI(UICamera.mainCamera.gameObject, "ui_royal society book", AudioManager.ePlayType.FORCE, 0f, 0f, 1f);

@@ -888,7 +888,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 			_sliderTimeleft.gameObject.SetActive(true);
 		}
 
-		this._totalTime = (long)(this._workinfo.COMPLETETIME - this._workinfo.STARTTIME);
+		this._totalTime = this._workinfo.COMPLETETIME - this._workinfo.STARTTIME;
 
 		UILabel label_Built = this.GetControl<UILabel>(Components.Label_Built);
 		if (null != label_Built)
@@ -971,7 +971,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 		{
 			// Progress runs from 0 to 1 as time passes. With 600 s in total and 150 s left, the
 			// value is 1 - 150/600 = 0.75.
-			this._sliderTimeleft.value = 1 - ((float)lefttime / (float)_totalTime);
+			this._sliderTimeleft.value = 1 - (lefttime / (float)_totalTime);
 		}
 		string timeStr = PublicMethod.TimeToString(lefttime);
 		if (null != _lblTimeLeft)
@@ -1009,7 +1009,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 		{
 			_sliderTimeleft.gameObject.SetActive(true);
 		}
-		this._totalTime = (long)(this._workinfo.COMPLETETIME - this._workinfo.STARTTIME);
+		this._totalTime = this._workinfo.COMPLETETIME - this._workinfo.STARTTIME;
 		this._bIsProducing = true;
 
 		base.CancelInvoke("Update_TimeLeft");
@@ -1110,7 +1110,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 			Func<System.Object> func =
 				() =>
 				{
-					System.Object obj =
+					System.Object packet =
 						GS_COMMAND_SHIP_TYPE_REQ.CreateGS_COMMAND_SHIP_TYPE_REQ(NFlatBufferBuilder.FBB,
 						(sbyte)GameDefine.eWORK_TYPE.KIND_ADD,
 						shipKind,
@@ -1118,7 +1118,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 						(System.Int16)controller.BuildingData.posIndex,
 						(sbyte)0,
 						ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold));
-					return obj;
+					return packet;
 				};
 			NFlatBufferBuilder.SendBytes<GS_COMMAND_SHIP_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_ACK, func);
 			// Marks the dialog as producing right after sending. Later presses of the build button
@@ -1341,10 +1341,10 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 	// 기본 리소스 UI 갱신, TopResourceBar.
 	private void RefreshUserResources()
 	{
-		this._Label_Oil.text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Oil);
-		this._Label_Iron.text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Iron);
-		this._Label_Food.text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Food);
-		this._Label_Silver.text = PublicUIMethod.GetUnitizedString((long)NrTSingleton<User>.Instance.Silver);
+		this._Label_Oil.text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Oil);
+		this._Label_Iron.text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Iron);
+		this._Label_Food.text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Food);
+		this._Label_Silver.text = PublicUIMethod.GetUnitizedString(NrTSingleton<User>.Instance.Silver);
 	}
 
 	private void SetGlow_AllGridItem(bool pState)
@@ -1665,7 +1665,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 		}
 	}
 
-	private void OnChangeForge(int kind, int num)
+	private void OnChangeForge(int kind, int count)
 	{
 		if (this._selectedGridItemUnit != null)
 		{
@@ -1692,7 +1692,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 				{
 					// Convert.ToByte(true) is 1, which marks this request as the instant gold
 					// build. The resource build in BuildProcess sends 0 in the same position.
-					object obj =
+					object packet =
 						GS_COMMAND_SHIP_TYPE_REQ.CreateGS_COMMAND_SHIP_TYPE_REQ(NFlatBufferBuilder.FBB,
 						commandType,
 						shipKind,
@@ -1700,7 +1700,7 @@ public class MainShipyardDlg : UIForm, Hangar360PreviewDlg.IHangar360Caller
 						(System.Int16)controller.BuildingData.posIndex,
                         (sbyte)Convert.ToByte(true),
 						ASSET.CreateASSET(NFlatBufferBuilder.FBB, NrTSingleton<User>.Instance.Food, NrTSingleton<User>.Instance.Iron, NrTSingleton<User>.Instance.Oil, NrTSingleton<User>.Instance.Silver, NrTSingleton<User>.Instance.Gold));
-					return obj;
+					return packet;
 				};
 			NFlatBufferBuilder.SendBytes<GS_COMMAND_SHIP_TYPE_REQ>(PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_REQ, PROTOCOL.GAME.ID.ePACKET_ID.GS_COMMAND_SHIP_TYPE_ACK, func);
 

@@ -102,7 +102,7 @@ public class MasterLvDetailDlg : UIForm
         if (group == null)
             return;
 
-        List<object> list = new List<object>();
+        List<object> rows = new List<object>();
 
         short max = (short)Datas.MasterLevel.GetMaxLevel(_masterKind);
 
@@ -132,11 +132,11 @@ public class MasterLvDetailDlg : UIForm
                     continue;
 
                 // i == 0 marks the first buff row of each level.
-                list.Add(new GridItem_MasterDetailInfo(_masterKind, e.Current.Key, buffKind, guildbuff, i == 0));
+                rows.Add(new GridItem_MasterDetailInfo(_masterKind, e.Current.Key, buffKind, guildbuff, i == 0));
             }
         }
 
-        _detailGrid.InsertRange(0, list);
+        _detailGrid.InsertRange(0, rows);
         _detailGrid.JumpOnTarget(0, true, true);
     }
 
@@ -146,7 +146,7 @@ public class MasterLvDetailDlg : UIForm
     private void SetTitle()
     {
         // The title comes from the level-0 entry of this kind.
-        Datas.MasterLevelData data = Datas.MasterLevel.Find(_masterKind, (short)0);
+        Datas.MasterLevelData data = Datas.MasterLevel.Find(_masterKind, 0);
         if (data != null)
         {
             SetText(Components.Label_Title, ValtaNix.NTextManager.Instance.GetText(data.Name));

@@ -273,7 +273,7 @@ public class Popup_equipEnhance : UIControl
         _equipDisplay.Set(equip, false, 0, 0);
 
         SetText(Components.Label_equip_tier_2, PublicUIMethod.GetEquipTierName(equip._grade));
-        SetTextColor(Components.Label_equip_tier_2, TierColorInfo.GetTextColor((int)equip._grade));
+        SetTextColor(Components.Label_equip_tier_2, TierColorInfo.GetTextColor(equip._grade));
     }
 
     private void SetEnchantEquip(EQUIPMENT_INFO equip, List<EquipRatio> ratios)
@@ -432,7 +432,7 @@ public class Popup_equipEnhance : UIControl
                 }
             }
             // The time label is written even when the buff lookup fails.
-            SetText(Components.Label_Amount, PublicMethod.TimeToString((long)remaintime));
+            SetText(Components.Label_Amount, PublicMethod.TimeToString(remaintime));
         }
     }
 
@@ -494,53 +494,52 @@ public class Popup_equipEnhance : UIControl
 
     private void OnChange_Input()
     {
-        int num = 0;
+        int useNum = 0;
         try
         {
-            num = int.Parse(_quantityInput.value);
+            useNum = int.Parse(_quantityInput.value);
         }
         catch (Exception)
         {
             // int.Parse throws on empty, non-numeric or overflowing text. In that case the
             // slider's current step is kept.
-            num = PublicUIMethod.SliderCountFrom1(_quantitySlider.value, GetDivNum());
+            useNum = PublicUIMethod.SliderCountFrom1(_quantitySlider.value, GetDivNum());
         }
 
         // The step is clamped to 1..GetDivNum(). With 3 steps, typing 9 sets the field and slider
         // to 3.
-        if (num < 1)
+        if (useNum < 1)
         {
             _quantityInput.value = "1";
-            num = 1;
+            useNum = 1;
         }
-        else if (num > GetDivNum())
+        else if (useNum > GetDivNum())
         {
             _quantityInput.value = GetDivNum().ToString();
-            num = GetDivNum();
+            useNum = GetDivNum();
         }
 
-        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(num, GetDivNum());
+        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(useNum, GetDivNum());
     }
 
     private void OnClick_Minus()
     {
-        int num = Math.Max(1, GetUseNum() - 1);
+        int useNum = Math.Max(1, GetUseNum() - 1);
         // Step 1 always maps to the start of the slider.
-        if (num == 1)
+        if (useNum == 1)
         {
             _quantitySlider.value = 0f;
         }
         else
         {
-            _quantitySlider.value = PublicUIMethod.SliderValueFrom1(num, GetDivNum());
+            _quantitySlider.value = PublicUIMethod.SliderValueFrom1(useNum, GetDivNum());
         }
     }
 
     private void OnClick_Plus()
     {
         // 5 matches the upper cap that GetDivNum applies.
-        int num = Math.Min(5, GetUseNum() + 1);
-        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(num, GetDivNum());
+        _quantitySlider.value = PublicUIMethod.SliderValueFrom1(Math.Min(5, GetUseNum() + 1), GetDivNum());
     }
 
     /// <summary>
@@ -649,10 +648,10 @@ public class Popup_equipEnhance : UIControl
             ++materialCount;
         }
 
-        Popup_equip_result uiForm = UIFormManager.Instance.OpenUIForm<Popup_equip_result>("Popup_equip_result", "UI Root", true);
-        uiForm.SetEquipReforgeInfo(equipInfo, oldinfo._grade, stepnumber, stepnumber_max);
+        Popup_equip_result resultPopup = UIFormManager.Instance.OpenUIForm<Popup_equip_result>("Popup_equip_result", "UI Root", true);
+        resultPopup.SetEquipReforgeInfo(equipInfo, oldinfo._grade, stepnumber, stepnumber_max);
         // The callback is assigned after the result popup is filled and is used when that popup
         // closes.
-        uiForm._closeFunc = callback;
+        resultPopup._closeFunc = callback;
     }
 }

@@ -272,7 +272,7 @@ public class Popup_equip_result : UIForm
             Datas.CraftEquipmentMaterialInfoData materialData = Datas.CraftEquipmentMaterialInfo.Find(materialKind);
             // The buff chosen depends on the total number of filled options, not on this slot's
             // position.
-            Datas.BuffInfoData buffInfo = materialData.GetBuffInfo((int)optionCount);
+            Datas.BuffInfoData buffInfo = materialData.GetBuffInfo(optionCount);
             Datas.StatDefineData statDefineData = Datas.StatDefine.Find(buffInfo.GetStatKind(0));
             double calcedBaseValue = buffInfo.MakeQuantity(i_info._grade, false);
             double value = 0;
@@ -378,11 +378,11 @@ public class EquipmentOpt
 
         // Display info must be refreshed with the tier range before it is read.
         equip.RefreshDisplayInfo(range, mintier, maxtier);
-        EQUIPMENT_INFO.DISPLAY_INFO info = equip.GetDisplayInfo();
+        EQUIPMENT_INFO.DISPLAY_INFO displayInfo = equip.GetDisplayInfo();
 
-        SetName(info.Name);
-        SetIcon(info.IconName, info.AtlasName, equip._grade);
-        SetOption(info);
+        SetName(displayInfo.Name);
+        SetIcon(displayInfo.IconName, displayInfo.AtlasName, equip._grade);
+        SetOption(displayInfo);
     }
 
     public void Clear()

@@ -352,21 +352,21 @@ public static class PublicUIMethod
     /// Example: 12.34 with the default "0.#" gives "+12.3". A null or empty format falls back to
     /// "0.#".
     /// </summary>
-    public static string GetPrintedStatString(string format, double num, bool useBBCode)
+    public static string GetPrintedStatString(string format, double value, bool useBBCode)
     {
         if (string.IsNullOrEmpty(format))
             format = "0.#";
 
         localstr.Length = 0;
-        localstr.Append(num.ToString(format));
+        localstr.Append(value.ToString(format));
 
         Color textColor = COLOR_STAT_NEUTRAL;
         // Because of the float cast, anything with a magnitude up to float.Epsilon counts as zero.
-        if (Mathf.Abs((float)num) <= float.Epsilon)
+        if (Mathf.Abs((float)value) <= float.Epsilon)
         {
             textColor = COLOR_STAT_NEUTRAL;
         }
-        else if (num > double.Epsilon)
+        else if (value > double.Epsilon)
         {
             textColor = COLOR_STAT_POSITIVE;
             localstr.Insert(0, '+');
@@ -566,8 +566,7 @@ public static class PublicUIMethod
     }
     public static string GetAircraftTypeString(int type)
     {
-        string result = string.Empty;
-        return result;
+        return string.Empty;
     }
     /// <summary>
     /// Unknown types return the text "null", not a null reference. Types 7 and 8 have names only;
@@ -833,7 +832,7 @@ public static class PublicUIMethod
     /// </summary>
     public static long GetRelativeTime(long time)
     {
-        return (long)(Math.Abs(PublicMethod.GetDueDay() - time));
+        return Math.Abs(PublicMethod.GetDueDay() - time);
     }
 
     /// <summary>
@@ -976,7 +975,7 @@ public static class PublicUIMethod
             return;
 
         Datas.ItemInfoData materialInfo = Datas.ItemInfo.GetFromCraftMaterialKind(equipinfo.GetMaterialKind());
-        UpdateEquipAppearance(icon, name, equipinfo._id, (int)equipinfo._image, materialInfo == null ? 1 : materialInfo.Grade);
+        UpdateEquipAppearance(icon, name, equipinfo._id, equipinfo._image, materialInfo == null ? 1 : materialInfo.Grade);
     }
 
     public static void UpdateEquipAppearance(UISprite icon, UILabel name, long equipID, int imageID, int materialGrade)
@@ -1270,7 +1269,7 @@ public static class PublicUIMethod
     {
         if (maxCount > 1)
         {
-            float value = (float)count / (float)maxCount - 0.5f / maxCount;
+            float value = count / (float)maxCount - 0.5f / maxCount;
             if (count < 1)
             {
                 value = 0f;
@@ -1319,7 +1318,7 @@ public static class PublicUIMethod
     {
         if (maxCount > 0)
         {
-            return (float)count / (float)maxCount;
+            return count / (float)maxCount;
         }
         return 0f;
     }

@@ -119,12 +119,12 @@ public class ReplayManager_3Phase : MonoBehaviour
             return (x.objectType == y.objectType && x.kind == y.kind);
         }
 
-        public int GetHashCode(CombatObjectData obj)
+        public int GetHashCode(CombatObjectData objectData)
         {
             // Kinds of 1000 or more can collide with the next type's hashes. Equals still decides,
             // so this only slows lookups. Every hash computation is logged.
-            int hash = obj.objectType.GetHashCode() * 1000 + obj.kind.GetHashCode();
-            Debug.LogFormat("{0} - hash of {1}{2}", hash, obj.objectType, obj.kind);
+            int hash = objectData.objectType.GetHashCode() * 1000 + objectData.kind.GetHashCode();
+            Debug.LogFormat("{0} - hash of {1}{2}", hash, objectData.objectType, objectData.kind);
             return hash;
         }
     }
@@ -286,8 +286,8 @@ public class ReplayManager_3Phase : MonoBehaviour
         defender = IsPlayerAttacker ? enemy : ally;
 
         // Army totals at Init are the denominators for GetResultClass.
-        allyTotalCountBase = ally.GetTotalUnitCount((DEFINE.GameDefine.eUNIT_CLASS_TYPE)DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY);
-        enemyTotalCountBase = enemy.GetTotalUnitCount((DEFINE.GameDefine.eUNIT_CLASS_TYPE)DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY);
+        allyTotalCountBase = ally.GetTotalUnitCount(DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY);
+        enemyTotalCountBase = enemy.GetTotalUnitCount(DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY);
 
         InitUI();
 
@@ -372,11 +372,11 @@ public class ReplayManager_3Phase : MonoBehaviour
         if (count == 0)
             return new List<CombatObjectData>();
 
-        var list = units.Select(p => new UnitEntry<int, int, ICombatable>(p.GetUnitKind(), p.GetUnitClass(), p)).ToList();
-        list.Sort((p, q) => p.kind.CompareTo(q.kind));
-        list.Reverse();
+        var workingList = units.Select(p => new UnitEntry<int, int, ICombatable>(p.GetUnitKind(), p.GetUnitClass(), p)).ToList();
+        workingList.Sort((p, q) => p.kind.CompareTo(q.kind));
+        workingList.Reverse();
 
-        var reservedList = list.ToList();
+        var reservedList = workingList.ToList();
         var dataList = new List<CombatObjectData>();
 
 
@@ -389,24 +389,24 @@ public class ReplayManager_3Phase : MonoBehaviour
 
         // Only these classes are ever taken, so other units are left out; otherwise the working
         // list never empties once the last of them is taken, and the loop never ends.
-        list.RemoveAll(p => !tierOrder.Any(t => p.unitClass == (int)t));
-        reservedList = list.ToList();
-        if (list.Count == 0)
+        workingList.RemoveAll(p => !tierOrder.Any(t => p.unitClass == (int)t));
+        reservedList = workingList.ToList();
+        if (workingList.Count == 0)
             return dataList;
 
         int index = 0;
         while (dataList.Count < 3)
         {
-            if (list.Count == 0)
-                list = reservedList.ToList();
+            if (workingList.Count == 0)
+                workingList = reservedList.ToList();
 
             var order = tierOrder[index];
-            var squad = list.FirstOrDefault(p => p.unitClass == (int)order);
+            var squad = workingList.FirstOrDefault(p => p.unitClass == (int)order);
             if (squad != null)
             {
                 var data = CreateCombatObjectData(CombatObject.Army, squad.kind, squad.combatable);
                 dataList.Add(data);
-                list.Remove(squad);
+                workingList.Remove(squad);
             }
 
             index++;
@@ -596,7 +596,7 @@ public class ReplayManager_3Phase : MonoBehaviour
             if (allyTotalCountBase == 0)
                 return ResultClass.Admirable;
 
-            float score = ((float)allyUser.GetUnitCount((DEFINE.GameDefine.eUNIT_CLASS_TYPE)DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY) / allyTotalCountBase);
+            float score = ((float)allyUser.GetUnitCount(DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY) / allyTotalCountBase);
             if (score > 0.9)
             {
                 return ResultClass.Admirable;
@@ -615,7 +615,7 @@ public class ReplayManager_3Phase : MonoBehaviour
             if (enemyTotalCountBase == 0)
                 return ResultClass.Excuted;
 
-            float score = ((float)enemyUser.GetUnitCount((DEFINE.GameDefine.eUNIT_CLASS_TYPE)DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY) / enemyTotalCountBase);
+            float score = ((float)enemyUser.GetUnitCount(DEFINE.GameDefine.eUNIT_CLASS_TYPE.ARMY) / enemyTotalCountBase);
             if (score > 0.8)
             {
                 return ResultClass.Excuted;
@@ -853,7 +853,7 @@ public class ReplayManager_3Phase : MonoBehaviour
     }
 
     /// <summary>
-    /// Sizes the skirmish crowd. Despite its name, leastUnitCount holds the larger side's total,
+    /// Sizes the skirmish crowd. largerUnitCount holds the larger side's total,
     /// and ties count the defender as larger. If the larger side has at most 12 units, both sides
     /// are shown in full. Otherwise the larger side shows a centre of 12 plus min(15, larger - 12)
     /// around it. The smaller side is scaled by other/larger with floors of 5 and 1. Example: 60
@@ -875,8 +875,8 @@ public class ReplayManager_3Phase : MonoBehaviour
         {
             bool attackerBigger = attackerUnitCount > defenderUnitCount;
 
-            int leastUnitCount = attackerBigger ? attackerUnitCount : defenderUnitCount;
-            if (leastUnitCount <= defenderRange.max)
+            int largerUnitCount = attackerBigger ? attackerUnitCount : defenderUnitCount;
+            if (largerUnitCount <= defenderRange.max)
             {
                 CollectSkirmishUnit(skirmishData.attackerUnits, attackerUnits, attackerUnitCount, attackerUnitCount);
                 CollectSkirmishUnit(skirmishData.defenderUnits, defenderUnits, defenderUnitCount, defenderUnitCount);
@@ -887,8 +887,8 @@ public class ReplayManager_3Phase : MonoBehaviour
             else
             {
                 int otherCount = attackerBigger ? defenderUnitCount : attackerUnitCount;
-                int randomSubCount = Mathf.Max(attackerRange.min, Mathf.RoundToInt((otherCount * attackerRange.max) / (float)leastUnitCount));
-                int centerCount = Mathf.Max(defenderRange.min, Mathf.RoundToInt((otherCount * defenderRange.max) / (float)leastUnitCount));
+                int randomSubCount = Mathf.Max(attackerRange.min, Mathf.RoundToInt((otherCount * attackerRange.max) / (float)largerUnitCount));
+                int centerCount = Mathf.Max(defenderRange.min, Mathf.RoundToInt((otherCount * defenderRange.max) / (float)largerUnitCount));
 
                 // When both groups together exceed the smaller side, either branch ends with every
                 // unit of that side in the centre and none around it. Example: 30 against 6 gives
@@ -907,9 +907,9 @@ public class ReplayManager_3Phase : MonoBehaviour
                 }
 
                 int randomCount = attackerRange.max;
-                if (leastUnitCount < defenderRange.max + attackerRange.max)
+                if (largerUnitCount < defenderRange.max + attackerRange.max)
                 {
-                    randomCount = leastUnitCount - defenderRange.max;
+                    randomCount = largerUnitCount - defenderRange.max;
                 }
 
                 int attackerSubCount = attackerBigger ? randomCount : randomSubCount;
@@ -1013,11 +1013,11 @@ public class ReplayManager_3Phase : MonoBehaviour
     /// <summary>
     /// Hidden and parented under this manager until the replay activates it.
     /// </summary>
-    public void EnqueueSceneObject(GameObject obj)
+    public void EnqueueSceneObject(GameObject cutsceneObject)
     {
-        obj.SetActive(false);
-        obj.transform.SetParent(this.transform);
-        CurrentCutsceneData.sceneObject = obj;
+        cutsceneObject.SetActive(false);
+        cutsceneObject.transform.SetParent(this.transform);
+        CurrentCutsceneData.sceneObject = cutsceneObject;
     }
 
     internal IEnumerator StartReplay()
@@ -1170,13 +1170,13 @@ public class ReplayManager_3Phase : MonoBehaviour
     /// </summary>
     public static SkirmishObject InitiateSkirmishObjects(Transform root, SkirmishData skirmishData, ReplaySkirmishObjectManager skirmishObjectManager)
     {
-        Action<List<GameObject>, GameObject> collect = (list, obj) =>
+        Action<List<GameObject>, GameObject> collect = (targetList, spawned) =>
         {
-            if (obj == null)
+            if (spawned == null)
                 return;
 
-            obj.transform.SetParent(root, false);
-            list.Add(obj);
+            spawned.transform.SetParent(root, false);
+            targetList.Add(spawned);
         };
 
         var objects = new SkirmishObject();

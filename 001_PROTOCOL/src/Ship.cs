@@ -170,8 +170,8 @@
     {
       // Kinds up to 12 are their own tier, and larger kinds use the last two digits. Kind 7 gives
       // 7, and kind 305 gives 5.
-      if ((int)ShipKind <= 12) return (int)ShipKind;
-      return (int)ShipKind % 100;
+      if (ShipKind <= 12) return ShipKind;
+      return ShipKind % 100;
     }
 
     public bool IsShipUpgrading()
@@ -221,12 +221,12 @@
       ShipUpgradePassiveInfoData shipUpgradePassiveInfoData = shipUpgradePassiveInfoDatas.GetScoreType(battleKinds, craftKinds); // 정각 데이터
       if (shipUpgradePassiveInfoData != null)
       {
-        int num8 = shipUpgradePassiveInfoData.BuffUid; // 버프번호(UID)
-        BuffInfoData buffInfoData = BuffInfo.Find(num8);
+        int buffUid = shipUpgradePassiveInfoData.BuffUid; // 버프번호(UID)
+        BuffInfoData buffInfoData = BuffInfo.Find(buffUid);
         if (buffInfoData == null)
           return;
         BuffShipManager bufMgr = this.GetBuffShipManager();
-        bufMgr[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(num8, shipUpgradePassiveInfoData.BuffLevel);  // 버프리스트에 LEVEL 적용
+        bufMgr[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, shipUpgradePassiveInfoData.BuffLevel);  // 버프리스트에 LEVEL 적용
         this.passiveSkill.Kind = shipUpgradePassiveInfoData.Kind;   // 스킬 종류( 정각 종류 )
         this.passiveSkill.ShipKind = shipUpgradePassiveInfoData.ShipKind;
         this.passiveSkill.UpgradeType = shipUpgradePassiveInfoData.UpgradeType;
@@ -257,11 +257,11 @@
           {
             for (int i = 0; i < shipUpgradeInfoData.BuffUidLength; ++i)
             {
-              int num = shipUpgradeInfoData.GetBuffUid(i);
-              BuffInfoData buffInfoData = BuffInfo.Find(num);
+              int buffUid = shipUpgradeInfoData.GetBuffUid(i);
+              BuffInfoData buffInfoData = BuffInfo.Find(buffUid);
               if (buffInfoData == null) continue;
               BuffShipManager bufMgrShip = this.GetBuffShipManager();
-              bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(num, (int)shipUpgradeInfoData.Level);
+              bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, shipUpgradeInfoData.Level);
             }
           }
         }
@@ -278,11 +278,11 @@
           if (shipUpgradeInfoData == null) return;
           for (int i = 0; i != shipUpgradeInfoData.BuffUidLength; i++)
           {
-            int num = shipUpgradeInfoData.GetBuffUid(i);
-            BuffInfoData buffInfoData = BuffInfo.Find(num);
+            int buffUid = shipUpgradeInfoData.GetBuffUid(i);
+            BuffInfoData buffInfoData = BuffInfo.Find(buffUid);
             if (buffInfoData == null) continue;
             BuffShipManager bufMgrShip = this.GetBuffShipManager();
-            bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(num, (int)shipUpgradeInfoData.Level);
+            bufMgrShip[buffInfoData.GetOwnerType(buffInfoData.OwnerType)].AddBuff(buffUid, shipUpgradeInfoData.Level);
           }
           group = shipUpgradeInfoData.Group;
           if (!groupedResults.ContainsKey(group))
@@ -308,9 +308,9 @@
 
         for (int i = 0; i != shipUpgradeInfoData.BuffUidLength; i++)
         {
-          int num = shipUpgradeInfoData.GetBuffUid(i);
+          int buffUid = shipUpgradeInfoData.GetBuffUid(i);
           BuffShipManager bufMgrShip = this.GetBuffShipManager();
-          bufMgrShip[2].DeleteBuff(num);
+          bufMgrShip[2].DeleteBuff(buffUid);
         }
       }
 
@@ -387,7 +387,7 @@
     
     private int GetTotalUpgradeValue(int kind, int level)
     {
-      int num1 = 0;
+      int totalValue = 0;
       ShipUpgradeInfoData shipUpgradeInfoData = null;
       for (int index = 1; index <= level; ++index)
       {
@@ -395,7 +395,7 @@
         if (shipUpgradeInfoData == null)
           continue;
       }
-      return num1;
+      return totalValue;
     }
 
     public int GetBaseStatData( DEFINE.GameDefine.eBUFF_STAT_KIND statKind )
@@ -798,7 +798,7 @@
     {
       if (m_maxDurability <= 0) return 0f;
 
-      return 1 - ((float)ShipDuability / (float)m_maxDurability);
+      return 1 - (ShipDuability / (float)m_maxDurability);
     }
     public float PercentDurability()
     {
@@ -807,9 +807,9 @@
       // This is the lost percentage. At 300 of 1200 it is 75.0. Anything that reaches 100 or more,
       // including zero or negative durability, shows as 99.9. Otherwise it is floored to one
       // decimal, so 33.36 becomes 33.3.
-      double result = 100-( (float)ShipDuability / (float)m_maxDurability ) * 100;
+      double result = 100-(ShipDuability / (float)m_maxDurability ) * 100;
 
-      if( (float)100 <= result )
+      if(100 <= result )
         return 99.9f;
 
       result = System.Math.Floor(result *= 10);
@@ -1099,7 +1099,7 @@
       // SendBytes invokes it.
       System.Func<object> f = () =>
       {
-        return (object)PROTOCOL.FLATBUFFERS.GS_SHIP_SELL_REQ.CreateGS_SHIP_SELL_REQ(
+        return PROTOCOL.FLATBUFFERS.GS_SHIP_SELL_REQ.CreateGS_SHIP_SELL_REQ(
            FlatBuffers.NFlatBufferBuilder.FBB,
            lShipID,
            iShipKind,

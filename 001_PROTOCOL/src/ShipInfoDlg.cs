@@ -1,68 +1,89 @@
-using UnityEngine;
+using System.Collections.Generic;
 using ValtaNix;
+using PROTOCOL.COMMON;
+using UnityEngine;
 
-public class GridItem_ShipDetail : InfinityGridItem
+public class ShipInfoDlg : UIForm
 {
-    private ShipDetailInfo _info = null;
+	public enum Components
+	{
+		Label_UserName,
+		Label_Num,
+		Grid_Ship
+	}
 
-    public override void BindControls()
-    {
-        base.BindControls();
+	private FieldWorkInfo _fieldWorkInfo;
 
-        BindControl<Components>();
-    }
+	private ScrollGrid.InfinityGrid _gridShip;
 
-    protected override void BindEvents()
-    {
-        base.BindEvents();
-    }
+	private UILabel _label_Num;
 
-    public override void SetGridData(object[] obj)
-    {
-        base.SetGridData(obj);
+	public override void Init()
+	{
+		base.Init();
+		_gridShip = GetControl<ScrollGrid.InfinityGrid>(Components.Grid_Ship);
+		GameObject item = _gridShip._serializeInfo.item;
+		item.AddComponent<GridItem_WorkingShip>();
+		item.SetActive(false);
+		_gridShip.Init(new List<object>(), item);
+	}
 
-        _info = obj[1] as ShipDetailInfo;
-        if (_info == null)
-            return;
+	public override void BindUIControls()
+	{
+		base.BindUIControls();
+		BindControl<Components>();
+		_label_Num = GetControl<UILabel>(Components.Label_Num);
+	}
 
-        // Kinds above 100 share the sprites of kind minus 100. For example, 103 gives "Ship_003"
-        // and tier "03".
-        var shipKind = _info.ship.ShipKind > 100 ? _info.ship.ShipKind - 100 : _info.ship.ShipKind;
-        SetSprite(Components.Sprite_ShipPortrait, string.Format("Ship_{0:D3}", shipKind));
-        SetSprite(Components.Sprite_Tier, string.Format("{0:D2}", shipKind));
+	public override void BindUIEvents()
+	{
+	}
 
-        // Relies on Box1 to Box5 being consecutive in the enum, so Box1 + i reaches each box.
-        for (int i = 0; i < 5; i++)
-        {
-            GetGameObject(Components.Box1 + i).SetActive(false);
-        }
-    }
+	public override void Close()
+	{
+		base.Close();
+	}
 
-    public enum Components
-    {
-        Sprite_ShipPortrait,    // 아이콘 표시
-        Sprite_Tier,            // 티어 표시
-        Box1,
-        Box2,
-        Box3,
-        Box4,
-        Box5,
+	public override void Open()
+	{
+		base.Open();
+		SetGridItem();
+	}
 
-        Label_UnitNum1, // 숫자
-        Label_UnitNum2, // 숫자
-        Label_UnitNum3, // 숫자
-        Label_UnitNum4, // 숫자
-        Label_UnitNum5, // 숫자
+	public void SetFieldWorkInfo(FieldWorkInfo info)
+	{
+		_fieldWorkInfo = info;
+	}
 
-        Sprite_UnitTier1,
-        Sprite_UnitTier2,
-        Sprite_UnitTier3,
-        Sprite_UnitTier4,
-        Sprite_UnitTier5,
-    }
-}
+	private void SetGridItem()
+	{
+		if (_gridShip._dataManager != null)
+		{
+			_gridShip.RemoveRange(0, _gridShip._dataManager._TotalDataCount);
+		}
 
-public class ShipDetailInfo : InfinityGridItemInfo
-{
-    public Ship ship = null;
+		List<object> shipItems = new List<object>();
+		shipItems.Clear();
+		if (NrTSingleton<Territory>.Instance.ShipDic.Count <= 0)
+			return;
+		int shipCount = 0;
+		for (int i = 0; i < _fieldWorkInfo.ShipID.Count; i++)
+		{
+			SHIP_INFO shipInfo = NrTSingleton<Territory>.Instance.GetShipInfo(_fieldWorkInfo.ShipID[i]);
+			if (shipInfo == null)
+				continue;
+			Datas.ShipInfoData shipInfoData = Datas.ShipInfo.Find(shipInfo.ShipKind);
+			if (shipInfoData == null)
+				continue;
+			shipCount++;
+			GridItem_ShipInfo gridItem_ShipInfo = new GridItem_ShipInfo(shipInfoData);
+			shipItems.Add(gridItem_ShipInfo);
+		}
+
+		_gridShip.InsertRange(0, shipItems);
+		_gridShip.CenterOnTarget(0);
+		int pirateCount = 0;
+		string shipCountText = string.Format(NTextManager.Instance.GetText("MEASURE_SHIP_COUNT_FORMAT"), shipCount);
+		_label_Num.text = $"해적선 : {shipCountText}     총해적수 : {pirateCount}";
+	}
 }

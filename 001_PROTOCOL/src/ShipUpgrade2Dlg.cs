@@ -202,8 +202,7 @@ public class ShipUpgrade2Dlg : UIForm
 
         objItemPrefab.SetActive(false);
 
-        List<System.Object> data = new List<System.Object>();
-        _GridInfinity.Init(data, objItemPrefab, new Type[0]);
+        _GridInfinity.Init(new List<System.Object>(), objItemPrefab, new Type[0]);
 
         labelUpgradeScore = GetControl<UILabel>(Components.Label_UpgradeScoreValue);
         labelUpgradeScoreMin = GetControl<UILabel>(Components.Label_Red_Value);
@@ -872,7 +871,7 @@ public class ShipUpgrade2Dlg : UIForm
 
                 // The group comes from the data stored in the slot, not from the ship's kind
                 // layout.
-                listShipUpgradeInfoData = ShipUpgradeInfoExtensions.GetGroup((int)oGridItem_ShipUpgradeInfo2.shipUpgradeData[j].Group);
+                listShipUpgradeInfoData = ShipUpgradeInfoExtensions.GetGroup(oGridItem_ShipUpgradeInfo2.shipUpgradeData[j].Group);
                 shipUpgradeInfo = shipInfo.GetShipUpgradeInfo_FromKindGroup(oGridItem_ShipUpgradeInfo2.shipUpgradeData[j].Group);
 
                 if (shipUpgradeInfo == null)

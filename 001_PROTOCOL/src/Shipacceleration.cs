@@ -388,31 +388,30 @@ public class Shipacceleration : UIForm
 
 	void SetAccelButtonEnable(bool enable)
 	{
-		// Despite the variable names, this covers both Use and both Buy buttons.
-		UIButton buttonBuy1 = this.GetControl<UIButton>(Components.Button_Use1);
-		UIButton buttonBuy2 = this.GetControl<UIButton>(Components.Button_Use2);
+		UIButton buttonUse1 = this.GetControl<UIButton>(Components.Button_Use1);
+		UIButton buttonUse2 = this.GetControl<UIButton>(Components.Button_Use2);
 
-		UIButton buttonUse1 = this.GetControl<UIButton>(Components.Button_Buy1);
-		UIButton buttonUse2 = this.GetControl<UIButton>(Components.Button_Buy2);
+		UIButton buttonBuy1 = this.GetControl<UIButton>(Components.Button_Buy1);
+		UIButton buttonBuy2 = this.GetControl<UIButton>(Components.Button_Buy2);
 
-		UISprite sprBuy1 = this.GetControl<UISprite>(Components.Button_Use1);
-		UISprite sprBuy2 = this.GetControl<UISprite>(Components.Button_Use2);
+		UISprite sprUse1 = this.GetControl<UISprite>(Components.Button_Use1);
+		UISprite sprUse2 = this.GetControl<UISprite>(Components.Button_Use2);
 
-		UISprite sprUse1 = this.GetControl<UISprite>(Components.Button_Buy1);
-		UISprite sprUse2 = this.GetControl<UISprite>(Components.Button_Buy2);
-
-		buttonBuy1.isEnabled = enable;
-		buttonBuy2.isEnabled = enable;
+		UISprite sprBuy1 = this.GetControl<UISprite>(Components.Button_Buy1);
+		UISprite sprBuy2 = this.GetControl<UISprite>(Components.Button_Buy2);
 
 		buttonUse1.isEnabled = enable;
 		buttonUse2.isEnabled = enable;
 
+		buttonBuy1.isEnabled = enable;
+		buttonBuy2.isEnabled = enable;
+
 		// Gray is only cleared here. Disabling does not gray the sprites.
 		if (enable) {
-			sprBuy1.gray = false;
-			sprBuy2.gray = false;
 			sprUse1.gray = false;
 			sprUse2.gray = false;
+			sprBuy1.gray = false;
+			sprBuy2.gray = false;
 		}
 	}
 
@@ -493,9 +492,9 @@ public class Shipacceleration : UIForm
 		checkInvenItemNum = NrTSingleton<Inventory>.Instance.GetItemKindNum (itemKind);
 
 		if (itemCount > checkInvenItemNum) {
-			PopUpAlarmDlg uiForm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg> ("PopUpAlarmDlg", "UI Root", true);
-			if (uiForm != null) {
-				uiForm.Set (ValtaNix.NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_SELECTED_ITEM"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg> ("PopUpAlarmDlg", "UI Root", true);
+			if (alarmDlg != null) {
+				alarmDlg.Set (ValtaNix.NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_SELECTED_ITEM"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			}
 			PublicSoundMethod.PlayClickCommon (AudioManager.ePlayType.FORCE);
 			return;
@@ -566,9 +565,9 @@ public class Shipacceleration : UIForm
 		}
 
 		if (itemCount > checkInvenItemNum) {
-			PopUpAlarmDlg uiForm = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg> ("PopUpAlarmDlg", "UI Root", true);
-			if (uiForm != null) {
-				uiForm.Set (ValtaNix.NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_SELECTED_ITEM"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
+			PopUpAlarmDlg alarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg> ("PopUpAlarmDlg", "UI Root", true);
+			if (alarmDlg != null) {
+				alarmDlg.Set (ValtaNix.NTextManager.Instance.GetText("ERROR_WORKSHOP_NOT_SELECTED_ITEM"), "Round_Alarm", UICom_AlarmInfo.ALARM_TYPE.NONE, "Atlas_Common", string.Empty);
 			}
 			PublicSoundMethod.PlayClickCommon (AudioManager.ePlayType.FORCE);
 			return;

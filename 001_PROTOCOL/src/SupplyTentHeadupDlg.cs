@@ -164,8 +164,7 @@ public class SupplyTentHeadupDlg : HeadupDlg
 
         object OnCreate()
         {
-            object data = GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
-            return data;
+            return GS_GUILD_WORK_SUPPORT_REQUEST_REQ.CreateGS_GUILD_WORK_SUPPORT_REQUEST_REQ(NFlatBufferBuilder.FBB, _buildingData.workInfo.IDX);
         }
 
         NFlatBufferBuilder.SendBytes<GS_GUILD_WORK_SUPPORT_REQUEST_REQ>(
@@ -189,8 +188,7 @@ public class SupplyTentHeadupDlg : HeadupDlg
 
         object OnCreate()
         {
-            object data = GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, workID);
-            return data;
+            return GS_COMMAND_FREE_COMPLETE_REQ.CreateGS_COMMAND_FREE_COMPLETE_REQ(NFlatBufferBuilder.FBB, workID);
         }
 
         NFlatBufferBuilder.SendBytes<GS_COMMAND_FREE_COMPLETE_REQ>(
@@ -237,7 +235,7 @@ public class SupplyTentHeadupDlg : HeadupDlg
         _label_slider.text = PublicMethod.TimeToString(remainSec);
 
         // 슬라이더
-        _slider.value = 1f - (float)remainSec / (float)totalSec;
+        _slider.value = 1f - remainSec / (float)totalSec;
 
         // With _freeWorkTime 300, FREE appears when 300 seconds or fewer remain. The flag check
         // makes the switch happen only once.

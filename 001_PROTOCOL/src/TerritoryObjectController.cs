@@ -373,7 +373,7 @@ public class TerritoryObjectController : MonoBehaviour
         float durationTotal = 0.15f;
         int frameCount = 5;
 
-        float durationFrame = durationTotal / (float)frameCount;
+        float durationFrame = durationTotal / frameCount;
 
         //Bright =========== base color 에서 focus 색으로 바뀜
         for (int iter = 0; iter < frameCount; ++iter)
@@ -382,7 +382,7 @@ public class TerritoryObjectController : MonoBehaviour
 
             for (int imesh = 0; imesh < meshRender.Length; ++imesh)
             {
-                focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_baseColor, _focusColor, (float)iter / (float)(frameCount - 1)));
+                focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_baseColor, _focusColor, iter / (float)(frameCount - 1)));
                 // A property block tints each renderer without making material copies. The last
                 // step leaves every renderer on the base colour.
                 meshRender[imesh].SetPropertyBlock(focusMaterialPropertyBolck);
@@ -398,7 +398,7 @@ public class TerritoryObjectController : MonoBehaviour
 
             for (int imesh = 0; imesh < meshRender.Length; ++imesh)
             {
-                focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_focusColor, _baseColor, (float)iter / (float)(frameCount - 1)));
+                focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(_focusColor, _baseColor, iter / (float)(frameCount - 1)));
                 meshRender[imesh].SetPropertyBlock(focusMaterialPropertyBolck);
             }
         }
@@ -828,14 +828,14 @@ public class TerritoryObjectController : MonoBehaviour
 
     private IEnumerator CoSetFocusShipRepair()
     {
-        Ship info = NrTSingleton<User>.Instance.GetShipInfo(ObjectData.shipID);
+        Ship ship = NrTSingleton<User>.Instance.GetShipInfo(ObjectData.shipID);
         // Only a placed ship (position index 0 or more) that is not launching is focused. The
         // check is repeated after 0.5 s on the same ship info, so the tap is skipped if the ship
         // has since launched or left its slot.
-        if (info != null && info.m_posIndex >= 0 && !info.m_launching)
+        if (ship != null && ship.m_posIndex >= 0 && !ship.m_launching)
             Focus();
         yield return YieldInstructionCache.WaitForSeconds(0.5f);
-        if (info != null && info.m_posIndex >= 0 && !info.m_launching)
+        if (ship != null && ship.m_posIndex >= 0 && !ship.m_launching)
             OnClick();
     }
 }

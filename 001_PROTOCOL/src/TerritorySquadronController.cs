@@ -144,8 +144,8 @@ public class TerritorySquadronController : MonoBehaviour
         // The transform needs at least one child.
         if (this.enableCameraCulling)
         {
-            Vector3 vector = GameCameraController.Instance.GetCurrentCamera().WorldToViewportPoint(base.transform.position);
-            if (-0.2f > vector.x || 1.2f < vector.x || -0.6f > vector.y || 1.2f < vector.y)
+            Vector3 viewportPos = GameCameraController.Instance.GetCurrentCamera().WorldToViewportPoint(base.transform.position);
+            if (-0.2f > viewportPos.x || 1.2f < viewportPos.x || -0.6f > viewportPos.y || 1.2f < viewportPos.y)
             {
                 if (null != base.transform.GetChild(0))
                 {
@@ -284,7 +284,7 @@ public class TerritorySquadronController : MonoBehaviour
             yield return YieldInstructionCache.WaitForSeconds(durationFrame);
             for (int m = 0; m < meshRender.Length; m++)
             {
-                this.focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(this._baseColor, this._focusColor, (float)i / (float)(frameCount - 1)));
+                this.focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(this._baseColor, this._focusColor, i / (float)(frameCount - 1)));
                 meshRender[m].SetPropertyBlock(this.focusMaterialPropertyBolck);
             }
         }
@@ -293,7 +293,7 @@ public class TerritorySquadronController : MonoBehaviour
             yield return YieldInstructionCache.WaitForSeconds(durationFrame);
             for (int n = 0; n < meshRender.Length; n++)
             {
-                this.focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(this._focusColor, this._baseColor, (float)j / (float)(frameCount - 1)));
+                this.focusMaterialPropertyBolck.SetColor("_Color", Color.Lerp(this._focusColor, this._baseColor, j / (float)(frameCount - 1)));
                 meshRender[n].SetPropertyBlock(this.focusMaterialPropertyBolck);
             }
         }

@@ -24,8 +24,8 @@ public class TerritoryUnit_DropBoxAirPlane : TerritoryUnit
   private void Awake()
   {
     // Config stores coordinates as integers scaled by 10000, so 25000 becomes 2.5.
-    this.airPlaneStartPos = new Vector3((float) Datas.ConstInfo.DropboxPlaneStart.First * 0.0001f, (float) Datas.ConstInfo.DropboxPlaneStart.Second * 0.0001f, (float) Datas.ConstInfo.DropboxPlaneStart.Third * 0.0001f);
-    this.airPlaneDesPos = new Vector3((float) Datas.ConstInfo.DropboxPlaneEnd.First * 0.0001f, (float) Datas.ConstInfo.DropboxPlaneEnd.Second * 0.0001f, (float) Datas.ConstInfo.DropboxPlaneEnd.Third * 0.0001f);
+    this.airPlaneStartPos = new Vector3(Datas.ConstInfo.DropboxPlaneStart.First * 0.0001f, Datas.ConstInfo.DropboxPlaneStart.Second * 0.0001f, Datas.ConstInfo.DropboxPlaneStart.Third * 0.0001f);
+    this.airPlaneDesPos = new Vector3(Datas.ConstInfo.DropboxPlaneEnd.First * 0.0001f, Datas.ConstInfo.DropboxPlaneEnd.Second * 0.0001f, Datas.ConstInfo.DropboxPlaneEnd.Third * 0.0001f);
     this.airPlaneSpeed = Datas.ConstInfo.DropboxPlaneSpeed;
   }
 
@@ -62,9 +62,9 @@ public class TerritoryUnit_DropBoxAirPlane : TerritoryUnit
     // arrival.
     if (this.timeSpan <= checkTime)
       return;
-    float num = this.airPlaneSpeed * Time.deltaTime;
+    float step = this.airPlaneSpeed * Time.deltaTime;
     // MoveTowards never overshoots, so the exact equality check below is reached.
-    this.transform.localPosition = Vector3.MoveTowards(this.transform.localPosition, this.airPlaneDesPos, num);
+    this.transform.localPosition = Vector3.MoveTowards(this.transform.localPosition, this.airPlaneDesPos, step);
     if (!(this.transform.localPosition == this.airPlaneDesPos))
       return;
     this.isMoveAirPlane = false;
@@ -77,18 +77,18 @@ public class TerritoryUnit_DropBoxAirPlane : TerritoryUnit
     ((Component) this).gameObject.SetActive(true);
     this.isMoveAirPlane = true;
     this.transform.localPosition = this.airPlaneStartPos;
-    Vector3 vector3 = this.airPlaneDesPos - this.airPlaneStartPos;
-    vector3.Normalize();
+    Vector3 travelDirection = this.airPlaneDesPos - this.airPlaneStartPos;
+    travelDirection.Normalize();
     // The plane faces its direction of travel.
-    Quaternion quaternion = Quaternion.LookRotation(vector3);
+    Quaternion quaternion = Quaternion.LookRotation(travelDirection);
     this.transform.rotation = quaternion;
-    AudioSource component = ((Component) this).gameObject.GetComponent<AudioSource>();
-    if (!((Object) component != (Object) null))
+    AudioSource planeAudio = this.gameObject.GetComponent<AudioSource>();
+    if (!(planeAudio != null))
       return;
     // The sound follows the current SFX option, which is read again on each flight.
     if (!AudioManager.Instance.GetPlaySFXOption())
-      component.enabled = false;
+      planeAudio.enabled = false;
     else
-      component.enabled = true;
+      planeAudio.enabled = true;
   }
 }

@@ -199,8 +199,8 @@ public class UnderBunkerHeadupDlg : HeadupDlg
 		TerritoryBuildingController controller = TerritoryController.Instance.GetBuildingController_ByKind(63);
 		if (null != controller)
 		{
-			int kind = (int)controller.BuildingData.kind;
-			int level = (int)controller.BuildingData.Level;
+			int kind = controller.BuildingData.kind;
+			int level = controller.BuildingData.Level;
 			BuildingInfoData buildData = BuildingInfo.Find(kind, level);
 			if (null != buildData)
 			{
@@ -369,11 +369,11 @@ public class UnderBunkerHeadupDlg : HeadupDlg
 	private bool CheckGuildReq()
 	{
 		bool result = true;
-		long num2 = User.GetFreeBuildTime();
+		long freeBuildTime = User.GetFreeBuildTime();
 
 		if( this._buildingData.workInfo.COMMANDTYPE == 1 || this._buildingData.workInfo.COMMANDTYPE == 2)
 		{
-			if (PublicMethod.leftUTCDueDay(this._buildingData.workInfo.COMPLETETIME) <= num2)
+			if (PublicMethod.leftUTCDueDay(this._buildingData.workInfo.COMPLETETIME) <= freeBuildTime)
 			{
 				result = false;
 			}

@@ -225,7 +225,7 @@ namespace PathFind {
 		bool is_near_end(Point pnt) {
 			// True within one cell including diagonals, since squared distance 2 is a diagonal
 			// step.
-			if( (pnt - ePNT).sqrtMagnitude <= 2) return true;
+			if( (pnt - ePNT).sqrMagnitude <= 2) return true;
 			return false;
 		}
 
@@ -752,7 +752,7 @@ namespace PathFind {
 				}
 
 			} else {
-				if(fMAP.IsJumpTunnel((int)cDP.pnt.x, (int)cDP.pnt.y)) {
+				if(fMAP.IsJumpTunnel(cDP.pnt.x, cDP.pnt.y)) {
 					// { Cartinal-Forward = 7 }
 					// { Cartinal-Forward = 1 }
 					if(!implies(enterable(cDP, 7), enterable(cDP, 6))) {
@@ -866,7 +866,7 @@ namespace PathFind {
 					Point diff = pos - spnt;
 					// Without diagonals, a diagonal line step with both side cells blocked is
 					// treated as a wall.
-					if(!allowDIAGONAL && diff.sqrtMagnitude > 1 && !is_passable(spnt.x + diff.x, spnt.y) && !is_passable(spnt.x, spnt.y + diff.y)) {
+					if(!allowDIAGONAL && diff.sqrMagnitude > 1 && !is_passable(spnt.x + diff.x, spnt.y) && !is_passable(spnt.x, spnt.y + diff.y)) {
 						return true;
 					}
 					spnt = pos;
@@ -887,7 +887,7 @@ namespace PathFind {
 					if(!fCell.isWater) return true;
 					
 					Point diff = pos - spnt;
-					if(!allowDIAGONAL && diff.sqrtMagnitude > 1 && !is_passable(spnt.x + diff.x, spnt.y) && !is_passable(spnt.x, spnt.y + diff.y)) {
+					if(!allowDIAGONAL && diff.sqrMagnitude > 1 && !is_passable(spnt.x + diff.x, spnt.y) && !is_passable(spnt.x, spnt.y + diff.y)) {
 						return true;
 					}
 					spnt = pos;
@@ -1051,19 +1051,19 @@ namespace PathFind {
 		/// the goal when a ray enters that run.
 		/// </summary>
 		void set_end_space() {
-			List<short> list = xBoundaries[ePNT.y];
-			for(int i=0; i<list.Count-1; i+=1 ) {
-				if(list[i] <= ePNT.x && list[i+1] > ePNT.x) {
-					eXSpace.s = list[i];
-					eXSpace.e = list[i+1];
+			List<short> boundaries = xBoundaries[ePNT.y];
+			for(int i=0; i<boundaries.Count-1; i+=1 ) {
+				if(boundaries[i] <= ePNT.x && boundaries[i+1] > ePNT.x) {
+					eXSpace.s = boundaries[i];
+					eXSpace.e = boundaries[i+1];
 					break;
 				}
 			}
-			list = yBoundaries[ePNT.x];
-			for(int i=0; i<list.Count-1; i+=1) {
-				if(list[i] <= ePNT.y && list[i+1] > ePNT.y) {
-					eYSpace.s = list[i];
-					eYSpace.e = list[i+1];
+			boundaries = yBoundaries[ePNT.x];
+			for(int i=0; i<boundaries.Count-1; i+=1) {
+				if(boundaries[i] <= ePNT.y && boundaries[i+1] > ePNT.y) {
+					eYSpace.s = boundaries[i];
+					eYSpace.e = boundaries[i+1];
 					break;
 				}
 			}
@@ -1111,25 +1111,25 @@ namespace PathFind {
 			}
 		}
 
-		private void insert_cardinal_jp_ordered(List<Bound> list, Bound bnd) {
-			for(int i=0; i<list.Count; ++i) {
+		private void insert_cardinal_jp_ordered(List<Bound> segments, Bound bnd) {
+			for(int i=0; i<segments.Count; ++i) {
 				// Keeps west and south lists sorted by e ascending, which CompareL needs for
 				// BinarySearch.
-				if(list[i].e > bnd.e ) {
-					list.Insert(i, bnd);
+				if(segments[i].e > bnd.e ) {
+					segments.Insert(i, bnd);
 					return;
 				}
 			}
-			list.Add(bnd);
+			segments.Add(bnd);
 		}
 		
 		// jpLookup index: 0 = N, 1 = E, 2 = S, 3 = W
 		public void preprocess_cardinal_jp() {
-			List<Bound> list;
+			List<Bound> segments;
 			Point? tp = null;
 			for (short y=0; y< gyMAX; ++y) {
-				list = new List<Bound>();
-				jpLookup[1].Add(list);
+				segments = new List<Bound>();
+				jpLookup[1].Add(segments);
 				// Even entries are run starts, so eastward scans begin at the first open cell of
 				// each run.
 				for(int i=0; i<xBoundaries[y].Count; i+=2) {
@@ -1140,14 +1140,14 @@ namespace PathFind {
 						tp = find_jp_loop_axis( new DirPoint(new Point(x, y), DirPoint.DIR.E), ePNT);
 						if (tp.HasValue) {
 							short nx = tp.Value.x;
-							list.Add( new Bound(x, nx));
+							segments.Add( new Bound(x, nx));
 							x = nx;
 						}
 					} while (tp.HasValue);
 				}
 
-				list = new List<Bound>();
-				jpLookup[3].Add(list);
+				segments = new List<Bound>();
+				jpLookup[3].Add(segments);
 				// Odd entries are the first blocked cell after a run, so westward scans start one
 				// cell before it.
 				for(int i=1; i<xBoundaries[y].Count; i+=2) {
@@ -1156,36 +1156,36 @@ namespace PathFind {
 						tp = find_jp_loop_axis( new DirPoint(new Point(x, y), DirPoint.DIR.W), ePNT);
 						if (tp.HasValue) {
 							short nx = tp.Value.x;
-							insert_cardinal_jp_ordered(list, new Bound(x, nx));
+							insert_cardinal_jp_ordered(segments, new Bound(x, nx));
 							x = nx;
 						}
 					} while (tp.HasValue);
 				}
 			}
 			for (short x=0; x < gxMAX; ++x) {
-				list = new List<Bound>();
-				jpLookup[0].Add(list);
+				segments = new List<Bound>();
+				jpLookup[0].Add(segments);
 				for(int i=0; i<yBoundaries[x].Count; i+=2) {
 					short y = yBoundaries[x][i];
 					do {
 						tp = find_jp_loop_axis( new DirPoint(new Point(x, y), DirPoint.DIR.N), ePNT);
 						if (tp.HasValue) {
 							short ny = tp.Value.y;
-							list.Add( new Bound(y, ny));
+							segments.Add( new Bound(y, ny));
 							y = ny;
 						}
 					} while (tp.HasValue);
 				}
 
-				list = new List<Bound>();
-				jpLookup[2].Add(list);
+				segments = new List<Bound>();
+				jpLookup[2].Add(segments);
 				for(int i=1; i<yBoundaries[x].Count; i+=2) {
 					short y = (short)(yBoundaries[x][i] - 1);
 					do {
 						tp = find_jp_loop_axis( new DirPoint(new Point(x, y), DirPoint.DIR.S), ePNT);
 						if (tp.HasValue) {
 							short ny = tp.Value.y;
-							insert_cardinal_jp_ordered(list, new Bound(y, ny));
+							insert_cardinal_jp_ordered(segments, new Bound(y, ny));
 							y = ny;
 						}
 					} while (tp.HasValue);
@@ -1380,26 +1380,26 @@ namespace PathFind {
 				switch(cDP.dir) {
 				case DirPoint.DIR.N:
 					judge_X = find_jp_bs_yblock(true, cPnt, ref dist);
-					bound.SetAscendingOrder((short)cPnt.y, (short)(cPnt.y+dist));
+					bound.SetAscendingOrder(cPnt.y, (short)(cPnt.y+dist));
 					judge_Y = ePNT.x == cPnt.x && bound.InBound(ePNT.y);
 					cPnt.y = bound.e;
 					break;
 				case DirPoint.DIR.S :
 					judge_X = find_jp_bs_yblock(false, cPnt, ref dist);
-					bound.SetAscendingOrder((short)(cPnt.y-dist), (short)cPnt.y);
+					bound.SetAscendingOrder((short)(cPnt.y-dist), cPnt.y);
 					judge_Y = ePNT.x == cPnt.x && bound.InBound(ePNT.y);
 					cPnt.y = bound.s;
 					break;
 				case DirPoint.DIR.E :
 					judge_X = find_jp_bs_xblock(true, cPnt, ref dist);
-					bound.SetAscendingOrder((short)cPnt.x, (short)(cPnt.x+dist));
+					bound.SetAscendingOrder(cPnt.x, (short)(cPnt.x+dist));
 					judge_Y = ePNT.y == cPnt.y && bound.InBound(ePNT.x);
 					cPnt.x = bound.e;
 
 					break;
 				case DirPoint.DIR.W :
 					judge_X = find_jp_bs_xblock(false, cPnt, ref dist);
-					bound.SetAscendingOrder((short)(cPnt.x-dist), (short)cPnt.x);
+					bound.SetAscendingOrder((short)(cPnt.x-dist), cPnt.x);
 					judge_Y = ePNT.y == cPnt.y && bound.InBound(ePNT.x);
 					cPnt.x = bound.s;
 					break;
@@ -1413,7 +1413,7 @@ namespace PathFind {
 				// so the ray ends here.
 				if(dist <= 0 || !is_in_bounds(cPnt)) return null;
 
-				if(fMAP.IsJumpTunnel((int)cPnt.x, (int)cPnt.y)) return cPnt;
+				if(fMAP.IsJumpTunnel(cPnt.x, cPnt.y)) return cPnt;
 					
 				// The depth budget is spent by cells covered, so one 63-cell jump uses 63 of
 				// limitDepth.

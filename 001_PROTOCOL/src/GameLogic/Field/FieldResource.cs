@@ -41,8 +41,8 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
 					return true;
 				}
@@ -64,13 +64,13 @@ namespace GameLogic.Field
 
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
-					FieldFleetBuilder result = current;
-					if (result.state == FleetState.MOVING)
+					FieldFleetBuilder foundFleet = fleet;
+					if (foundFleet.state == FleetState.MOVING)
 					{
-						return result;
+						return foundFleet;
 					}
 				}
 			}
@@ -80,13 +80,13 @@ namespace GameLogic.Field
 			
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current2 = _enum.Current.Value;
-				if (current2.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
-					FieldFleetBuilder result2 = current2;
-					if (result2.state == FleetState.COLLECT)
+					FieldFleetBuilder foundFleet = fleet;
+					if (foundFleet.state == FleetState.COLLECT)
 					{
-						return result2;
+						return foundFleet;
 					}
 				}
 			}
@@ -96,13 +96,13 @@ namespace GameLogic.Field
 			
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current2 = _enum.Current.Value;
-				if (current2.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
-					FieldFleetBuilder result2 = current2;
-					if (result2.state == FleetState.GOTO)
+					FieldFleetBuilder foundFleet = fleet;
+					if (foundFleet.state == FleetState.GOTO)
 					{
-						return result2;
+						return foundFleet;
 					}
 				}
 			}
@@ -118,10 +118,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.UserId == pUID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == pUID)
 				{
-					FieldFleetBuilder result = current;
+					FieldFleetBuilder result = fleet;
                     if (result.state == FleetState.COMBAT)
 					{
 						return result;
@@ -146,16 +146,15 @@ namespace GameLogic.Field
 			
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current2 = _enum.Current.Value;
-                if (current2.UserId == 0)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+                if (fleet.UserId == 0)
                 {
                     continue;
                 }
-                GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current2.UserId);
+                GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
                 if (myGuildInfo == null)
                 {
-                    FieldFleetBuilder result2 = current2;
-                    return result2;
+                    return fleet;
                 }
 			}
 
@@ -175,10 +174,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.state == pFleetState)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.state == pFleetState)
 				{
-					return current.UserId;
+					return fleet.UserId;
 				}
 			}
 			return 0L;
@@ -193,10 +192,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.state == pFleetState)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.state == pFleetState)
 				{
-					return current.guildName;
+					return fleet.guildName;
 				}
 			}
 			return string.Empty;
@@ -213,15 +212,15 @@ namespace GameLogic.Field
 				return false;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			{
                 while (_enum.MoveNext())
                 {
-                    current = _enum.Current.Value;
-                    if (current.state == currentState)
+                    fleet = _enum.Current.Value;
+                    if (fleet.state == currentState)
                     {
-                        GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+                        GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
                         if (myGuildInfo != null)
                         {
 							return true;
@@ -235,10 +234,10 @@ namespace GameLogic.Field
             _enum = this.fleetDict.GetEnumerator();
             while (_enum.MoveNext())
             {
-                current = _enum.Current.Value;
-                if (current.state == currentState)
+                fleet = _enum.Current.Value;
+                if (fleet.state == currentState)
                 {
-                    GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+                    GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
                     if (myGuildInfo != null)
                     {
                         return true;
@@ -253,20 +252,20 @@ namespace GameLogic.Field
 		/// </summary>
 		public int GetVaildFleetCount()
 		{
-			int num = 0;
+			int fleetCount = 0;
 			if (this.fleetDict == null || this.fleetDict.Values.Count == 0)
 			{
-				return num;
+				return fleetCount;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
-					num++;
+					fleetCount++;
 				}
 			}
 
@@ -276,13 +275,13 @@ namespace GameLogic.Field
 			_enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
-					num++;
+					fleetCount++;
 				}
 			}
-			return num;
+			return fleetCount;
 		}
 
 		public bool HasEnemyFleet()
@@ -292,14 +291,14 @@ namespace GameLogic.Field
 				return false;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
-					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
 					if (myGuildInfo == null)
 					{
 						return true;
@@ -312,10 +311,10 @@ namespace GameLogic.Field
 			_enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
-					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
 					if (myGuildInfo == null)
 					{
 						return true;
@@ -340,16 +339,16 @@ namespace GameLogic.Field
 				return null;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == fleetState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == fleetState)
 				{
-					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+					GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
 					if (myGuildInfo == null)
 					{
-						return new FieldFleetBuilder?(current);
+						return new FieldFleetBuilder?(fleet);
 					}
 				}
 			}
@@ -362,19 +361,19 @@ namespace GameLogic.Field
 			{
 				return 0;
 			}
-			int num = 0;
+			int lordCount = 0;
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.state == currentState)
+				fleet = _enum.Current.Value;
+				if (fleet.state == currentState)
 				{
-					num++;
+					lordCount++;
 				}
 			}
-			return num;
+			return lordCount;
 		}
 		
 		/// <summary>
@@ -387,16 +386,16 @@ namespace GameLogic.Field
 				return false;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
-			FieldFleetBuilder current;
+			FieldFleetBuilder fleet;
 			FleetState currentState = FleetState.COLLECT;
 			while(_enum.MoveNext())
 			{
-				current = _enum.Current.Value;
-				if (current.UserId != ignoreUserId)
+				fleet = _enum.Current.Value;
+				if (fleet.UserId != ignoreUserId)
 				{
-					if (current.state == currentState)
+					if (fleet.state == currentState)
 					{
-						GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+						GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
 						if (myGuildInfo != null)
 						{
 							return true;
@@ -416,10 +415,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-				if (current.UserId == NrTSingleton<User>.Instance.UID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+				if (fleet.UserId == NrTSingleton<User>.Instance.UID)
 				{
-					if (current.state == FleetState.COLLECT)
+					if (fleet.state == FleetState.COLLECT)
 					{
 						return true;
 					}
@@ -440,10 +439,10 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-                if (current.UserId == NrTSingleton<User>.Instance.UID)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+                if (fleet.UserId == NrTSingleton<User>.Instance.UID)
                 {
-                    if (current.state == FleetState.MOVING)
+                    if (fleet.state == FleetState.MOVING)
                     {
                         return true;
                     }
@@ -465,12 +464,12 @@ namespace GameLogic.Field
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				FieldFleetBuilder current = _enum.Current.Value;
-                if (current.UserId == userId)
+				FieldFleetBuilder fleet = _enum.Current.Value;
+                if (fleet.UserId == userId)
                 {
-                    if (current.state == fleetState)
+                    if (fleet.state == fleetState)
                     {
-                        GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(current.UserId);
+                        GuildMember myGuildInfo = NrTSingleton<GuildManager>.Instance.GetMemberInfoFromPersonID(fleet.UserId);
                         if (myGuildInfo != null)
                         {
                             return true;
@@ -503,21 +502,21 @@ namespace GameLogic.Field
 		/// </summary>
 		public int GetAmount()
 		{
-			int num = this.GetRemainCount();
+			int amount = this.GetRemainCount();
 			if (this.fleetDict == null)
 			{
-				return num;
+				return amount;
 			}
 			var _enum = this.fleetDict.GetEnumerator();
 			while(_enum.MoveNext())
 			{
-				num -= (int)_enum.Current.Value.value[0];
-				if (0 >= num)
+				amount -= (int)_enum.Current.Value.value[0];
+				if (0 >= amount)
 				{
 					return 0;
 				}
 			}
-			return num;
+			return amount;
 		}
 	}
 }
