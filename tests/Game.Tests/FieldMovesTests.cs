@@ -335,8 +335,9 @@ namespace Game.Tests
                 // The moved isle's model is the one the field's window gives the isle (the one with its banner).
                 Assert.Equal(Recycler.KindId.GetKindValue(Recycler.RecycleType.Building, (int)DEFINE.GlobalDefine.eBUILDING_ASSET.ISLE + user.CastleLevel), field.GetFieldObject(user.CellX, user.CellY).foBuild.realKind);
                 // A block away and back (the isle's block stays in the field's window): the window's answer shows the isle at its new cell with its banner.
+                // The camera stays on the old cell through the flight, so the block away lies on the far side from it: a block the field has not just asked for.
                 Click("MainBottomDlg/Button_Coordinate");
-                GameSession.Run("type CoordinateDlg/Input_X " + user.CellX, "type CoordinateDlg/Input_Y " + (user.CellY + (user.CellY < 64 ? 16 : -16)));
+                GameSession.Run("type CoordinateDlg/Input_X " + user.CellX, "type CoordinateDlg/Input_Y " + (user.CellY + (user.CellY >= y ? 16 : -16)));
                 Click("CoordinateDlg/Button_Move");
                 GameSession.Frames(30);
                 GameSession.Run("type CoordinateDlg/Input_Y " + (user.CellY - 2));
