@@ -215,8 +215,8 @@ internal partial class NrReceiveGame
                             if (ship != null)
                             {
                                 ship.SetShipSailPaintingInfo(data.ShipID);
+                                notCreated = string.Format(NTextManager.Instance.GetText("UI_MESSAGE_SHIP_GET_DOCK"), ship.GetShipName(false));
                             }
-                            notCreated = string.Format(NTextManager.Instance.GetText("UI_MESSAGE_SHIP_GET_DOCK"), ship.GetShipName(false));
                             NrTSingleton<User>.Instance.UpdateShipInfo(data.ShipID, data.ShipDuarbility, 0);
                             break;
                         case 1:
