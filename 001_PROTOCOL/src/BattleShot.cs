@@ -141,9 +141,9 @@ public class BattleShot : MonoBehaviour
 			m_CollCheckPassName = "FX_Field_ShipCannonball";
 			m_CollCheckPassNameMulti = "FX_Field_ShipCannonball_Multi";
 			if (playMulti == true)
-				bullet = this.gameObject.transform.Find(m_CollCheckPassName).gameObject;
-			else
 				bullet = this.gameObject.transform.Find(m_CollCheckPassNameMulti).gameObject;
+			else
+				bullet = this.gameObject.transform.Find(m_CollCheckPassName).gameObject;
 
 			if (bullet != null)
 			{
