@@ -50,7 +50,8 @@ public class DailyEventInfoPopupDlg : UIForm
 	private EVENT.DailyEventData dailyEventData;
 	private int _currentWeekDay = 1;
 	/// <summary>
-	/// Replaced in Open by DAILY_EVENT_DAY_COUNT; it bounds every per-day loop.
+	/// Replaced in Open by DAILY_EVENT_DAY_COUNT, at most the five days each group holds; it
+	/// bounds every per-day loop.
 	/// </summary>
 	private int _maxDayCount = 5;
 
@@ -78,7 +79,7 @@ public class DailyEventInfoPopupDlg : UIForm
 		base.Open();
 
 		_currentWeekDay = EVENT.EventManager.Instance.CurrentWeekDay();
-		_maxDayCount = EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT;
+		_maxDayCount = Math.Min(EVENT.EventManager.Instance.DAILY_EVENT_DAY_COUNT, Components.Label_EventTitle_01 - Components.Label_Day_01);
 		EVENT.DailyEventData dailyEventData = EVENT.EventManager.Instance.GetDailyEventData(_currentWeekDay);
 		// With no data for the current day, nothing is filled and no timer starts.
 		if (dailyEventData == null)
