@@ -152,7 +152,7 @@ public class DailyQuest : IQuest
 	{
 		if (this.CompleteType == QuestList.QuestCompleteType.PROCESSING)
 		{
-			return this.Info.GetTargetValue(this.MaxLevel - 1);
+			return this.CurrentValue;
 		}
 		if (this.CompleteType == QuestList.QuestCompleteType.COMPLETED)
 		{
