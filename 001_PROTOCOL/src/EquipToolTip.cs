@@ -7,7 +7,8 @@ using ValtaNix;
 using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
-/// Single-entry tooltip showing an equipment appearance name, pinned to the bottom centre.
+/// Single-entry tooltip showing an equipment appearance's name and description, pinned to the
+/// bottom centre.
 /// </summary>
 public class EquipToolTip : ITooltip {
     long equipKind;
@@ -44,7 +45,7 @@ public class EquipToolTip : ITooltip {
     }
 
     public string TooltipString() {
-        string descStr = AppearanceInfo.Name;
+        string descStr = AppearanceInfo.EquipmentDesc;
         if (string.IsNullOrEmpty(descStr)) {
             // [FFFFFF]...[-] is NGUI colour markup: white title, grey second line.
             return string.Format("[FFFFFF]{0}[-]",
