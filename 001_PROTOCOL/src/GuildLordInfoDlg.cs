@@ -145,9 +145,9 @@ public class GuildLordInfoDlg : UIForm
         }
 
         _spBacks.Add(this.GetControl<UISprite>(Components.Sprite_Head_Basic));
+        _spBacks.Add(this.GetControl<UISprite>(Components.Sprite_Body_Basic));
         _spBacks.Add(this.GetControl<UISprite>(Components.Sprite_Hand_Basic));
         _spBacks.Add(this.GetControl<UISprite>(Components.Sprite_Foot_Basic));
-        _spBacks.Add(this.GetControl<UISprite>(Components.Sprite_Body_Basic));
         _spBacks.Add(this.GetControl<UISprite>(Components.Sprite_Weapon_Basic));
         _spBacks.Add(this.GetControl<UISprite>(Components.Sprite_Accessory_Basic));
 
