@@ -120,19 +120,19 @@ public class MainBuildSelector_Castle : MainBuildSelectDlg.MainBuildSelector
 	}
 
 	/// <summary>
-	/// The target is the slot that holds the city buff button in each layout: Button_02 at level 24
-	/// or above, Button_03 below it.
+	/// The target is the slot that holds the castle durability button in each layout: Button_03 at
+	/// level 24 or above, Button_04 below it.
 	/// </summary>
 	public void AttacthBtnEffect()
 	{
 		int buildLevelFromKind = NrTSingleton<Territory>.Instance.GetBuildLevelFromKind(1);
 		if (buildLevelFromKind >= 24)
 		{
-			AttachBuildUpgrade(MainBuildSelectDlg.Components.Button_02);
+			AttachBuildUpgrade(MainBuildSelectDlg.Components.Button_03);
 		}
 		else
 		{
-			AttachBuildUpgrade(MainBuildSelectDlg.Components.Button_03);
+			AttachBuildUpgrade(MainBuildSelectDlg.Components.Button_04);
 		}
 		// Consumed here, so the effect is attached only once for each request.
 		_castleDurabilityEffect = false;

@@ -153,6 +153,20 @@ namespace Game.Tests
             Assert.Empty(user.Works);
         }
 
+        // The low-durability mail's button touches the headquarters and asks its menu for the glow on
+        // the durability button: below level 24 the fourth, after the city buff's.
+        [Fact]
+        public void TheHeadquartersMenuAskedForTheDurabilityGlowShowsItOnTheDurabilityButton()
+        {
+            GameSession.Run("click Plate_01/Castle");
+            UIFormManager.Instance.GetUIForm<MainBuildSelectDlg>("MainBuildSelectDlg", "UI Root").openAttacthBtnEffect_Castle();
+            GameSession.WaitFor(() => Player.Commands.Find("MainBuildSelectDlg/Button_04") != null, 20);
+            GameSession.Run("wait 30");
+
+            Assert.NotNull(Player.Commands.Find("MainBuildSelectDlg/Button_04/FxButtonGlow"));
+            Assert.Null(Player.Commands.Find("MainBuildSelectDlg/Button_03/FxButtonGlow"));
+        }
+
         // The headquarters' level 2 costs 50,000 iron, more than a new player holds: the upgrade
         // screen's button shows the game's message and nothing is asked of the server.
         [Fact]
