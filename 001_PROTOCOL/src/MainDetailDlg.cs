@@ -193,7 +193,10 @@ public class MainDetailDlg : UIForm
     {
         // Returns the pooled gold box effect to FXManager before the base close finishes.
         if (null != _goldBoxEffect)
+        {
             FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ.FX_UI_GOLDBOX, _goldBoxEffect);
+            _goldBoxEffect = null;
+        }
 
         base.Close_End();
 
