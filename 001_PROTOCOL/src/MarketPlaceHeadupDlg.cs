@@ -182,7 +182,7 @@ public class MarketPlaceHeadupDlg : HeadupDlg
 	{
 		PublicSoundMethod.Play_SelectIcon();
 		NrTSingleton<User>.Instance.BlackMarket.SendGetList(false);
-		_curState |= State.NONE;
+		this.NextState(State.NPC_COMMING);
 	}
 
 	private void OnClick_GUILD_WORK_SUPPORT_REQUEST_REQ(GameObject pGO)
