@@ -691,6 +691,7 @@ public class MainItemPopupDlg : UIForm
                             ErrorNetworkHandler.OnError(6027);
                             PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
                             OnClick_Return();
+                            return;
                         }
                         // The count is copied at click time. The deferred packet below runs after
                         // a stage change and sends this copy, not whatever CurItemCount holds by
@@ -723,6 +724,7 @@ public class MainItemPopupDlg : UIForm
                         {
                             ErrorNetworkHandler.OnError(6027);
                             OnClick_Return();
+                            return;
                         }
                         MessageBoxDlg guildMoveDlg = UIFormManager.Instance.OpenUIForm<MessageBoxDlg>("MessageBoxDlg");
                         guildMoveDlg.Set(NTextManager.Instance.GetText("UI_COMMON_NOTICE"), string.Format(NTextManager.Instance.GetText("UI_ALLIANCE_BASE_MOVE_CONFIRM"), NTextManager.Instance.GetText(itemInfo.Name)), NTextManager.Instance.GetText("UI_COMMON_CONFIRM_CHECK"), delegate
@@ -995,6 +997,7 @@ public class MainItemPopupDlg : UIForm
                             PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
                             ErrorNetworkHandler.OnError(6040);
                             OnClick_Return();
+                            return;
                         }
                         if (NrTSingleton<Territory>.Instance.IsleStateShield())
                         {
