@@ -25,7 +25,7 @@ namespace PROTOCOL
             {
                 var vAnswer = FLATBUFFERS.GS_TRADE_FAIL_ACK.GetRootAsGS_TRADE_FAIL_ACK(bytebuff, packetPool.NewPacket());
 
-                if (vAnswer.Reason == 2 || vAnswer.Reason == 2)
+                if (vAnswer.Reason == 2 || vAnswer.Reason == 3)
                 {
                     // The dictionary is emptied first so the stored trade info holds only the
                     // items in this reply. Null entries are skipped, and every item is added under
