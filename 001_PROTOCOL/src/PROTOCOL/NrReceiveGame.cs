@@ -253,13 +253,13 @@ namespace PROTOCOL
             using (var pakcetpool = new PacketPool<GS_ACTIVE_VIP_SKILL_ACK>())
             {
                 GS_ACTIVE_VIP_SKILL_ACK ack = PROTOCOL.FLATBUFFERS.GS_ACTIVE_VIP_SKILL_ACK.GetRootAsGS_ACTIVE_VIP_SKILL_ACK(bytebuff, pakcetpool.NewPacket());
-                // The active flag and the start and complete times are stored before Result is
-                // checked, so they are set even when Result is nonzero.
-                NrTSingleton<global::User>.Instance.vipInfo.SetActiveBuff(true);
-                NrTSingleton<global::User>.Instance.vipInfo.StartGameTime = ack.StartTime;
-                NrTSingleton<global::User>.Instance.vipInfo.CompleteGameTime = ack.CompleteTime;
                 if (ack.Result == 0)
                 {
+                    // The active flag and the start and complete times are stored only when the
+                    // activation succeeded.
+                    NrTSingleton<global::User>.Instance.vipInfo.SetActiveBuff(true);
+                    NrTSingleton<global::User>.Instance.vipInfo.StartGameTime = ack.StartTime;
+                    NrTSingleton<global::User>.Instance.vipInfo.CompleteGameTime = ack.CompleteTime;
                     // A positive ResultGold replaces the gold total. Otherwise, including when it
                     // is 0, the result is applied as an item count.
                     if (ack.ResultGold > 0)
