@@ -300,9 +300,9 @@ public class Mail_MariPackageDlg : UIForm
 			{
 				base.SetActive(Mail_MariPackageDlg.Components.Package, true);
 				base.SetActive(Mail_MariPackageDlg.Components.Gift, false);
-				// Stays 0 when parsing fails or for gift mails. Click_PackMore and Click_Purchase
-				// use it to look up the package info.
-				int.TryParse(contents.mailPackageInfo.Info1.CASHPACK_KIND, out this._cashpackKind);
+				// Stays 0 when parsing fails, without package info or for gift mails. Click_PackMore
+				// and Click_Purchase use it to look up the package info.
+				int.TryParse(contents.mailPackageInfo?.Info1.CASHPACK_KIND, out this._cashpackKind);
 				this.SetPakageInfo(contents);
 			}
 			else
