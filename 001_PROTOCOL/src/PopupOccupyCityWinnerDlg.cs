@@ -46,7 +46,8 @@ public class PopupOccupyCityWinnerDlg : UIForm
     {
         base.Open();
 
-        // Ambient sound and BGM are muted while this is open; Close ramps BGM back up to 1.
+        // Ambient sound and BGM are muted while this is open; Close puts the ambience back and
+        // ramps BGM back up over 1 second.
         AudioManager.Instance.SetVolume_AMB_BGM(0f);
 
         SetInfo();
@@ -57,6 +58,7 @@ public class PopupOccupyCityWinnerDlg : UIForm
     public override void Close()
     {
         base.Close();
+        AudioManager.Instance.Recovery_AMB_BGM();
         // Runs on GameMain so the ramp is not tied to this popup's own coroutines.
         GameMain.Instance.StartCoroutine(AudioManager.Instance.Increasing_VolumBGM(1f));
         StopAnimation();
