@@ -171,7 +171,7 @@ public class TopResourceBar : MonoBehaviour
 		if((int)resourceType < (int)DEFINE.GameDefine.eRESOURCE_TYPE.eRESOURCE_GOLD)
 		{
 			// SAFE means at or below the protected amount, SACK means above it but under the cap,
-			// and MAX means at or above the cap.
+			// and MAX means at or above the cap. Only MAX has a colour of its own.
 			RESOURCE_STATE currentStaus;
 			if(totalValue <= safety)
 				currentStaus = RESOURCE_STATE.SAFE;
@@ -186,7 +186,7 @@ public class TopResourceBar : MonoBehaviour
             if (sliderResource != null)
             {
                 sliderResource.value = sliderValue;
-                sliderResource.foregroundWidget.color = PublicUIMethod.TOP_RESOURCE_SAFE_COLOR;
+                sliderResource.foregroundWidget.color = currentStaus == RESOURCE_STATE.MAX ? PublicUIMethod.TOP_RESOURCE_MAX_COLOR : PublicUIMethod.TOP_RESOURCE_SAFE_COLOR;
             }
 		}
 	}
