@@ -48,8 +48,8 @@ public class GridItem_TradeCityDetail : InfinityGridItem
 
 	private TradeCityDetailGridItemInfo info;
 	/// <summary>
-	/// This is the last remaining time written to the name label. The label is rewritten only when
-	/// the value changes.
+	/// This is the last remaining time written to the name label. Update rewrites the label only
+	/// when the value changes.
 	/// </summary>
 	private long m_lCurOccupationRemainTime = 0;
 	private UILabel m_userNameLabel = null;
@@ -79,9 +79,9 @@ public class GridItem_TradeCityDetail : InfinityGridItem
 
 		SetSprite(Components.Sprite_LordPortrait,	UserProfile.Common.GetSmallImageName2(info.LordImageID));
 
-		// TradePattern rows show "[guild]user". OccupationTime rows replace the user name with the
-		// guild's remaining occupation time.
-		if (info.pPrentDlg.DlgType == TradeCityDetailDlg.eDlgType.eType_TradePattern)
+		// Normal and TradePattern rows show "[guild]user". OccupationTime rows replace the user
+		// name with the guild's remaining occupation time.
+		if (info.pPrentDlg.DlgType != TradeCityDetailDlg.eDlgType.eType_OccuaptionTime)
 		{
 			if (m_userNameLabel != null)
 				m_userNameLabel.text = string.Format("[{0}]{1}", info.GuildName, info.UserName);
@@ -90,15 +90,13 @@ public class GridItem_TradeCityDetail : InfinityGridItem
 		{
 			if (m_userNameLabel != null)
 			{
-				// At bind time the value comes from the row's own end time. Afterwards Update
-				// follows the dialog's countdown.
+				// At bind time the value comes from the row's own end time and is always written,
+				// since a reused row may hold another guild. Afterwards Update follows the
+				// dialog's countdown.
 				long lLeftTime = PublicMethod.leftUTCDueDay(info.OccupationEndTime);
-				if (lLeftTime != m_lCurOccupationRemainTime)
-				{
-					m_lCurOccupationRemainTime = lLeftTime;
+				m_lCurOccupationRemainTime = lLeftTime;
 
-					m_userNameLabel.text = string.Format("[{0}] Remain Time : {1}", info.GuildName, PublicMethod.TimeToString(m_lCurOccupationRemainTime));
-				}
+				m_userNameLabel.text = string.Format("[{0}] Remain Time : {1}", info.GuildName, PublicMethod.TimeToString(m_lCurOccupationRemainTime));
 			}
 		}
 
