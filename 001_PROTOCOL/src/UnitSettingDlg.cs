@@ -84,6 +84,7 @@ public class UnitSettingDlg : BaseGridDlg
 	public void OnClick_Return()
 	{
 		PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
+		Close();
 	}
 
 	/// <summary>
