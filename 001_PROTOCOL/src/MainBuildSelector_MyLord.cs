@@ -61,7 +61,7 @@ public class MainBuildSelector_MyLord : MainBuildSelectDlg.MainBuildSelector
 			_mainBuildSelectDlg.BindEvent<UIButton>((MainBuildSelectDlg.Components)_SubscriptionIdx, Click_Subscribe);
 			_mainBuildSelectDlg.GetControl<UIButton>((MainBuildSelectDlg.Components)_SubscriptionIdx).gameObject.SetActive(true);
 			_mainBuildSelectDlg.GetControl<UISprite>((MainBuildSelectDlg.Components)(11 + _SubscriptionIdx)).spriteName = "icon_Subscribe";
-			_mainBuildSelectDlg.GetControl<UILabel>((MainBuildSelectDlg.Components)(6 + _SubscriptionIdx)).text = NTextManager.Instance.GetText("UI_FIRSTKILL");
+			_mainBuildSelectDlg.GetControl<UILabel>((MainBuildSelectDlg.Components)(6 + _SubscriptionIdx)).text = NTextManager.Instance.GetText("UI_SUBSCRIPTION_GOODS_TITLE");
 		}
 
 		if( 0 <= _FirstKillIdx )
@@ -163,7 +163,7 @@ public class MainBuildSelector_MyLord : MainBuildSelectDlg.MainBuildSelector
 
 		if (_openSubscription && _SubscriptionIdx >= 0)
 		{
-			_mainBuildSelectDlg.GetControl<UILabel>((MainBuildSelectDlg.Components)(6 + _SubscriptionIdx)).text = NTextManager.Instance.GetText("UI_FIRSTKILL");
+			_mainBuildSelectDlg.GetControl<UILabel>((MainBuildSelectDlg.Components)(6 + _SubscriptionIdx)).text = NTextManager.Instance.GetText("UI_SUBSCRIPTION_GOODS_TITLE");
 		}
 
 		if( _FirstKillIdx >= 0 )
