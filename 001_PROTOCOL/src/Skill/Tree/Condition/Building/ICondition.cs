@@ -283,10 +283,10 @@ namespace Skill.Tree.Condition
                         switch( _target.STOCK._operations[i - 1] )
                         {
                             case INode.Operation.AND:
-                                value |= cp.Value <= p.STOCK._level;
+                                value &= cp.Value <= p.STOCK._level;
                                 break;
                             case INode.Operation.OR:
-                                value &= cp.Value <= p.STOCK._level;
+                                value |= cp.Value <= p.STOCK._level;
                                 break;
                         }
                     }
