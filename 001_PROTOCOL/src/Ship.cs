@@ -650,7 +650,7 @@
       if (this.m_curFireSpeed > 0)
         return this.m_curFireSpeed;
 
-      this.m_curFireSpeed = Mathf.CeilToInt((float)this.GetBuffShipManager().GetCriticalRate(this.m_baseFireSpeed, this.m_shipDataInfo.UnitClass, new GameLogic.BuffEx.BuffCondition(), null));
+      this.m_curFireSpeed = Mathf.CeilToInt((float)this.GetBuffShipManager().GetFireSpeed(this.m_baseFireSpeed, this.m_shipDataInfo.UnitClass, new GameLogic.BuffEx.BuffCondition(), null));
 
       return this.m_curFireSpeed;
     }
