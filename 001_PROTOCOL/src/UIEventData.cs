@@ -110,8 +110,12 @@ public class UIEventData : MonoBehaviour
 				}
 				else if (uiControl is UIInput)
 				{
+					// Set_UITarget records change and submit handlers alike; the recorded control's lists
+					// tell them apart by method name.
+					string methodName = this.MethodList[i].methodName;
+					bool isChange = (uiControl as UIInput).onChange.Exists(d => d.methodName == methodName);
 					this.MethodList[i].target = this.uievent.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-					EventDelegate.Set(controlChild.GetComponent<UIInput>().onSubmit, this.MethodList[i]);
+					EventDelegate.Set(isChange ? controlChild.GetComponent<UIInput>().onChange : controlChild.GetComponent<UIInput>().onSubmit, this.MethodList[i]);
 				}
 				else if (uiControl is UISlider)
 				{
@@ -312,8 +316,11 @@ public class UIEventData : MonoBehaviour
 			{
 				return false;
 			}
+			UIInput input = this.ControlList[i] as UIInput;
+			string methodName = this.MethodList[i].methodName;
+			bool isChange = input.onChange.Exists(d => d.methodName == methodName);
 			this.MethodList[i].target = uiroot.Find(this.TargetList[i]).gameObject.GetComponent<MonoBehaviour>();
-			EventDelegate.Set((this.ControlList[i] as UIInput).onSubmit, this.MethodList[i]);
+			EventDelegate.Set(isChange ? input.onChange : input.onSubmit, this.MethodList[i]);
 		}
 		else if (this.ControlList[i] is UISlider)
 		{
