@@ -55,32 +55,32 @@ internal static class UIExtensions
 
 		curValue = ship.GetCurGunPowerToShip();
 		bonus = (ship.GetCurGunPowerToShip() - shipInfoData.SpecGunpowerToShip);
-		labels[4].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
+		labels[5].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
 		curValue = ship.GetCurGunPowerToTroop();
 		bonus = (ship.GetCurGunPowerToTroop() - shipInfoData.SpecGunpowerToTroop);
-		labels[5].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
+		labels[6].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
 		curValue = ship.GetCurFireSpeed();
 		bonus = (ship.GetCurFireSpeed() - shipInfoData.SpecFireSpeed);
-		labels[6].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
+		labels[7].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
 		curValue = ship.GetCurArmor();
 		bonus = (ship.GetCurArmor() - shipInfoData.SpecArmor);
-		labels[7].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
+		labels[8].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
 		// Speed is read with no buff kind applied.
 		curValue = ship.GetCurSpeed(GameDefine.eBUFF_STAT_KIND.None);
 		bonus = (ship.GetCurSpeed(GameDefine.eBUFF_STAT_KIND.None) - shipInfoData.SpecSpeed);
-		labels[8].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
+		labels[9].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 
 		curValue = ship.GetCurTurn();
 		bonus = (ship.GetCurTurn() - shipInfoData.SpecTurn);
-		labels[9].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
+		labels[10].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 		
 		curValue = ship.GetCurCapGunpowder();
 		bonus = (ship.GetCurCapGunpowder() - shipInfoData.SpecGunpowder);
-		labels[10].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
+		labels[11].text = string.Format("{0}", GetUpgradeString(curValue, bonus));
 	}
 
 	/// <summary>
