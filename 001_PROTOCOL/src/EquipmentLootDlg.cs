@@ -263,14 +263,14 @@ public class EquipmentLootDlg : UIForm
 	}
 
 	/// <summary>
-	/// Only rows of type GridItem_ItemList are checked, and only the first match is disabled.
+	/// Only the rows currently made for the grid are checked, and only the first match is disabled.
 	/// </summary>
 	public void InvalidObtainButton(long equipId)
 	{
-		for (int i = 0; i < _grid._dataManager._TotalDataList.Count; i++)
+		for (int i = 0; i < _grid._rollingObjManager.RollingObjList.Count; i++)
 		{
-			GridItem_ItemList gridItem_ItemList = _grid._dataManager._TotalDataList[i] as GridItem_ItemList;
-			if (gridItem_ItemList == null)
+			GridItem_ItemList gridItem_ItemList = _grid._rollingObjManager.RollingObjList[i]._obj.GetComponent<GridItem_ItemList>();
+			if (gridItem_ItemList == null || gridItem_ItemList._info == null)
 			{
 				continue;
 			}
