@@ -503,12 +503,12 @@ public class GuildLordInfoDlg : UIForm
         };
         NFlatBufferBuilder.SendBytes<DataMessages.GS_GUILD_DETAILINFO_REQ>((PROTOCOL.GAME.ID.ePACKET_ID)188, (PROTOCOL.GAME.ID.ePACKET_ID)456, fun);
 
+        UIFormManager.Instance.CloseUIForm<GuildMemberListDlg_new>();
         GuildMemberListDlg_new memberListDlg = UIFormManager.Instance.GetUIForm<GuildMemberListDlg_new>("GuildMemberListDlg_new");
         memberListDlg.SetMyGuild(_lord == NrTSingleton<User>.Instance.LORD);
         memberListDlg.Open();
 
         UIFormManager.Instance.CloseUIForm<GuildMemberDlg>();
-        UIFormManager.Instance.CloseUIForm<GuildMemberListDlg_new>();
 
         // The guild list is hidden so it does not sit over the member list.
         GuildListDlg guildListDlg = UIFormManager.Instance.FindUIForm<GuildListDlg>("GuildListDlg");
