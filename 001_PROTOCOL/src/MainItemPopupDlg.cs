@@ -1051,6 +1051,7 @@ public class MainItemPopupDlg : UIForm
                                 SetActive(Components.Button_01, true);
                                 PopUpAlarmDlg castleLevelAlarmDlg = UIFormManager.Instance.OpenUIForm<PopUpAlarmDlg>("PopUpAlarmDlg");
                                 castleLevelAlarmDlg.Add(NTextManager.Instance.GetText("ERROR_CANT_USE_IT_NEED_CASTLE_LEVEL"), "Round_Alarm", "Atlas_Common", false);
+                                break;
                             }
                         }
                     }
