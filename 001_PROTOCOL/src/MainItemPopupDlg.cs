@@ -497,10 +497,10 @@ public class MainItemPopupDlg : UIForm
                 SetSprite(Components.Sprite_key_4, itemInfoData.IconAtlas, itemInfoData.Icon);
             }
             int value = itemInfo.Value2;
-            // Integer division gives the number of boxes the held keys can open. For example, 7
-            // keys at 3 per box gives 2, and 2 keys gives 0. This value is both the start count
-            // and the cap kept while the slider moves.
-            CurItemCount = (AvailableCount = itemNum / value);
+            // Integer division gives the number of boxes the held keys can open, at most the boxes
+            // held. For example, 7 keys at 3 per box gives 2, and 2 keys gives 0. This value is
+            // both the start count and the cap kept while the slider moves.
+            CurItemCount = (AvailableCount = Mathf.Min(itemNum / value, MaxItemCount));
             sliderUseNum.value = PublicUIMethod.SliderValueFrom1(CurItemCount, MaxItemCount);
         }
         else
@@ -874,6 +874,7 @@ public class MainItemPopupDlg : UIForm
                             {
                                 PublicSoundMethod.PlayClickCommon(AudioManager.ePlayType.FORCE);
                                 OnClick_Return();
+                                return;
                             }
                         }
                         else

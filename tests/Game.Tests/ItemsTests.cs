@@ -10,7 +10,7 @@ namespace Game.Tests
     /// </summary>
     public class ItemsTests
     {
-        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, ATTACK_BUFF = 8001, ATTACK = 102, LOGBOOK_PAGE = 100001, LOGBOOK = 200001, NAVY_PACKAGE = 5101;
+        const int FOOD_CRATE = 1011, IRON_CRATE = 1021, SUPPLY_BOX = 5001, SUPPLY_PACKAGE = 5002, SPEEDUP_BOX = 5003, BLUEPRINT = 6001, ATTACK_ORDER = 7001, ATTACK_BUFF = 8001, ATTACK = 102, LOGBOOK_PAGE = 100001, LOGBOOK = 200001, NAVY_PACKAGE = 5101, ARMADA_CHEST = 1071, ARMADA_KEY = 1072;
         const long STORAGE_CAP = 15000; // DepotInfo's level 0: a new player has no depot
 
         // The player holds count of the kind after, whatever other tests gave before.
@@ -223,6 +223,30 @@ namespace Game.Tests
             Assert.True(GameSession.WaitFor(() => !user.Items.ContainsKey(FOOD_CRATE)));
             Assert.Equal(food + 2000, user.Food);
             GameSession.Home();
+        }
+
+        // A chest opens with its keys (one a chest): the popup counts the chests the held keys open,
+        // but no more than the chests held, so its use asks for no chest that is not there.
+        [Fact]
+        public void KeysForMoreChestsThanHeldCountTheHeldChests()
+        {
+            GameSession.Home();
+            Servers.GameUser user = GameSession.User;
+            Give(ARMADA_CHEST, 1);
+            Give(ARMADA_KEY, 3);
+            try
+            {
+                GameSession.Run("click Button_Item", "wait 10");
+                string screen = GameSession.Run("click " + Slot(ARMADA_CHEST), "wait 5", "show");
+                Assert.Contains("Input_UseNum_4\n  1\n  [FFD800FF]1[-] / 1\n", screen);
+            }
+            finally
+            {
+                GameSession.Servers.Game.GiveItem(user, ARMADA_CHEST, -user.Items[ARMADA_CHEST]);
+                GameSession.Servers.Game.GiveItem(user, ARMADA_KEY, -user.Items[ARMADA_KEY]);
+                UIFormManager.Instance.CloseAllForms();
+                GameSession.Home();
+            }
         }
 
         // The treasure book: the held treasures of a set go into its treasure item's exp when the
