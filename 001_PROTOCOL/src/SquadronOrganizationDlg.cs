@@ -65,9 +65,12 @@ public class SquadronOrganizationDlg : UIForm
         GameObject itemPrefab = _GridAircraft._serializeInfo.item;
         _LabelBoading = this.GetControl<UILabel>(Components.Label_Boarding);
 
-        // The component is added to the prefab before grid Init so every cloned row carries it.
-        // The prefab itself is kept inactive.
-        itemPrefab.AddComponent<GridItem_CarrierSquadronOrganiztion>();
+        // The component is added to the prefab before grid Init so every cloned row carries it,
+        // once only, as SetInfo runs Init again. The prefab itself is kept inactive.
+        if (itemPrefab.GetComponent<GridItem_CarrierSquadronOrganiztion>() == null)
+        {
+            itemPrefab.AddComponent<GridItem_CarrierSquadronOrganiztion>();
+        }
         itemPrefab.SetActive(false);
 
         List<object> dataList = new List<object>();
