@@ -227,7 +227,8 @@ public class TerritoryBuildingState_Working : TerritoryBuildingState
     public void CreateShipBuildEffectObject(Recycler.KIND_OBJ shipRecyclerEffect)
     {
         // Any existing instance of the requested effect is released first, so repeated calls do
-        // not stack live instances. Only the slot matching the requested kind is cleared.
+        // not stack live instances; a new one is then spawned at the building's center into the
+        // slot matching the requested kind.
         if (shipRecyclerEffect == Recycler.KIND_OBJ._57_FXT_Ship_01)
         {
             if (null != _buildingController.shipBuildEffectObject01)
@@ -235,6 +236,7 @@ public class TerritoryBuildingState_Working : TerritoryBuildingState
                 FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ._57_FXT_Ship_01, _buildingController.shipBuildEffectObject01);
                 _buildingController.shipBuildEffectObject01 = null;
             }
+            _buildingController.shipBuildEffectObject01 = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ._57_FXT_Ship_01, _buildingController.GetBuildingCenterDummy());
         }
         else if (shipRecyclerEffect == Recycler.KIND_OBJ._58_FXT_Ship_02)
         {
@@ -243,6 +245,7 @@ public class TerritoryBuildingState_Working : TerritoryBuildingState
                 FXManager.Instance.ReleaseInstance(Recycler.KIND_OBJ._58_FXT_Ship_02, _buildingController.shipBuildEffectObject02);
                 _buildingController.shipBuildEffectObject02 = null;
             }
+            _buildingController.shipBuildEffectObject02 = FXManager.Instance.AcquireInstance(Recycler.KIND_OBJ._58_FXT_Ship_02, _buildingController.GetBuildingCenterDummy());
         }
 
         //shipCreateAni
