@@ -219,9 +219,8 @@ public class ShipUpgradeInCarrierDlg : UIForm
             _goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ.TERRITORY_INFO_SHIP, ship.ShipKind, ref RecyclerKind);
             if (_goShipModel == null)
             {
-                // The dialog's own object takes the place of the missing model so the field is not
-                // null. Returning here skips the name, camera, shadow and gold box setup.
-                _goShipModel = this.gameObject;
+                // No model is stored, so the next pick tries again. Returning here skips the name,
+                // camera, shadow and gold box setup.
                 return;
             }
 
@@ -253,8 +252,7 @@ public class ShipUpgradeInCarrierDlg : UIForm
             if (shipSilhouetteController != null)
             {
                 // One camera point "p0", "p1", … is looked up for each entry in objData.
-                // CancelUpgradeButton and Select_UpgradeButton index into this list, so it must be
-                // filled before they run.
+                // CancelUpgradeButton and Select_UpgradeButton move the camera onto these points.
                 for (int i = 0; i < shipSilhouetteController.objData.Count; i++)
                 {
                     _trShipCamPoint.Add(transform.FindChildRecursive("p" + i));
@@ -356,7 +354,6 @@ public class ShipUpgradeInCarrierDlg : UIForm
             _goShipModel = ShipInfoDataExtensions.MakeShipRecycleModel(Recycler.KIND_OBJ.TERRITORY_INFO_SHIP, instanceShip.ShipKind, ref RecyclerKind);
             if (_goShipModel == null)
             {
-                _goShipModel = this.gameObject;
                 return;
             }
 
@@ -483,15 +480,20 @@ public class ShipUpgradeInCarrierDlg : UIForm
                 index = i;
         }
         // The pivot moves to the parent of the chosen point and turns to face the point, while the
-        // camera slides onto the point. Both tweens take one second.
-        _trCamRot.transform.position = _trShipCamPoint[index].parent.position;
-        Vector3 dir = _trShipCamPoint[index].position - _trCamRot.position;
-        Quaternion rotation = Quaternion.LookRotation(dir);
-        iTween.RotateTo(_trCamRot.gameObject, rotation.eulerAngles, 1f);
-        iTween.MoveTo(_trCamera_ShipUpgrade.gameObject, _trShipCamPoint[index].position, 1f);
-        ShipSilhouetteController shipSilhouetteController = _goShipModel.GetComponent<ShipSilhouetteController>();
+        // camera slides onto the point. Both tweens take one second. With no camera point the
+        // camera stays, and a model without a silhouette controller has no part to show.
+        if (_trShipCamPoint.Count > 0)
+        {
+            _trCamRot.transform.position = _trShipCamPoint[index].parent.position;
+            Vector3 dir = _trShipCamPoint[index].position - _trCamRot.position;
+            Quaternion rotation = Quaternion.LookRotation(dir);
+            iTween.RotateTo(_trCamRot.gameObject, rotation.eulerAngles, 1f);
+            iTween.MoveTo(_trCamera_ShipUpgrade.gameObject, _trShipCamPoint[index].position, 1f);
+        }
+        ShipSilhouetteController shipSilhouetteController = _goShipModel != null ? _goShipModel.GetComponent<ShipSilhouetteController>() : null;
         int partsIndex = GetPartsIndex(partsName);
-        shipSilhouetteController.UpgradePart(partsIndex);
+        if (shipSilhouetteController != null)
+            shipSilhouetteController.UpgradePart(partsIndex);
 
         // The shadow is hidden while a part is in focus. CancelUpgradeButton shows it again.
         if (_goShadow != null)
@@ -499,18 +501,22 @@ public class ShipUpgradeInCarrierDlg : UIForm
     }
 
     /// <summary>
-    /// Returns the camera to point 0 and resets the silhouette to part 0. It needs at least one
-    /// camera point and a model that has a ShipSilhouetteController.
+    /// Returns the camera to point 0 and resets the silhouette to part 0. Without a camera point
+    /// the camera stays, and without a model that has a ShipSilhouetteController no part is reset.
     /// </summary>
     public void CancelUpgradeButton()
     {
-        _trCamRot.transform.position = _trShipCamPoint[0].parent.position;
-        Vector3 dir = _trShipCamPoint[0].position - _trCamRot.position;
-        Quaternion rotation = Quaternion.LookRotation(dir);
-        iTween.RotateTo(_trCamRot.gameObject, rotation.eulerAngles, 1f);
-        iTween.MoveTo(_trCamera_ShipUpgrade.gameObject, _trShipCamPoint[0].position, 1f);
-        ShipSilhouetteController shipSilhouetteController = _goShipModel.GetComponent<ShipSilhouetteController>();
-        shipSilhouetteController.UpgradePart(0);
+        if (_trShipCamPoint.Count > 0)
+        {
+            _trCamRot.transform.position = _trShipCamPoint[0].parent.position;
+            Vector3 dir = _trShipCamPoint[0].position - _trCamRot.position;
+            Quaternion rotation = Quaternion.LookRotation(dir);
+            iTween.RotateTo(_trCamRot.gameObject, rotation.eulerAngles, 1f);
+            iTween.MoveTo(_trCamera_ShipUpgrade.gameObject, _trShipCamPoint[0].position, 1f);
+        }
+        ShipSilhouetteController shipSilhouetteController = _goShipModel != null ? _goShipModel.GetComponent<ShipSilhouetteController>() : null;
+        if (shipSilhouetteController != null)
+            shipSilhouetteController.UpgradePart(0);
 
         if (_goShadow != null)
             _goShadow.SetActive(true);
