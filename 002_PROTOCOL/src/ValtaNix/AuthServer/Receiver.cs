@@ -94,10 +94,10 @@ namespace ValtaNix.AuthServer
                             // Any complete reply stops the reconnect timeout.
                             _parent.StopTimeoutCheck();
 
-                            OnDispatch((COMMAND)_recvheader.Command, recvBuffer);
-                            // Returns to header state only after dispatch, so an exception in a
-                            // handler is swallowed and leaves the reader in body state.
+                            // Returns to header state before dispatch, so an exception in a
+                            // handler still leaves the reader at the next packet's header.
                             _eRecvState = RecvState.Recv_Header;
+                            OnDispatch((COMMAND)_recvheader.Command, recvBuffer);
                         }
                     }
                 }
