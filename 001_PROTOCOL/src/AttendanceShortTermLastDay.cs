@@ -98,8 +98,7 @@ public class AttendanceShortTermLastDay : UIControl
     public void SetDataInfo()
     {
         // If entry 6 is missing, this returns before _data is set and before the buttons are
-        // bound. UpdateInfo reads _data with no null check, so it needs this call to have
-        // succeeded first.
+        // bound; UpdateInfo then leaves the panel as it is.
         EventAttendShortTermData data = Datas.EventAttendShortTerm.Get(lastDay - 1);
         if (data == null)
             return;
@@ -111,6 +110,9 @@ public class AttendanceShortTermLastDay : UIControl
 
     public void UpdateInfo()
     {
+        if (_data == null)
+            return;
+
         // Every state group is hidden first, so switching state leaves only the new group visible.
         InitActiveAll();
 
