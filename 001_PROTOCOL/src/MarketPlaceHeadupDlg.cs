@@ -146,6 +146,7 @@ public class MarketPlaceHeadupDlg : HeadupDlg
 		else
 		{
 			this.SetProgress(false, HeadupDlg.Components.BottomProgress);
+			this.CancelInvoke("Update_TimeProgress");
 		}
 		if (string.IsNullOrEmpty(pSprite))
 		{
