@@ -1635,13 +1635,6 @@ public class TradeCityLobbyDlg : UIForm
 
             for(int i = 0; i < infinityGrid._dataManager._TotalDataList.Count; ++i)
             {
-                // Only the first eight grid rows are gathered for the buy request. Rows beyond
-                // that are skipped even when they carry a count.
-                if (i >= 8)
-                {
-                    continue;
-                }
-
                 TradeCityGridItemInfo info = infinityGrid._dataManager._TotalDataList[i] as TradeCityGridItemInfo;
                 if (info.TradeItemInfo.ItemKind <= 0 || info.ItemCount <= 0)
                 {
