@@ -142,6 +142,7 @@ public class ExtWindowItem_TradeCityRecommand : ExtensionWindowItem
 	protected override void BindEvents()
 	{
 		base.BindEvents();
+		BindEvent<UIButton>(Components.Button_Coordinate, MoveTradeCity);
 	}
 
 	public override void SetInfo(ExtensionWindowItemInfo pInfo)
