@@ -453,6 +453,8 @@ public class TradeCityDetailDlg : UIForm
                 victorySlider.gameObject.SetActive(false);
                 buttonAssemble.gameObject.SetActive(false);
                 objBuff.SetActive(true);
+
+                completeTimeValue = tradeCity.buffedPeaceTime;
                 break;
             case GameDefine.eTRADECITY_OCCUPATION.BATTLEWAIT:
                 guardListObject.SetActive(false);
@@ -462,8 +464,8 @@ public class TradeCityDetailDlg : UIForm
                 buttonAssemble.gameObject.SetActive(false);
                 SetActive(Components.Label_Alarm, false);
 
-                // Only BATTLEWAIT, BATTLEREADY and OCCUPY assign completeTimeValue. Every other
-                // state keeps the last value set.
+                // Every timed state but FINISHBATTLEWAIT assigns completeTimeValue; that one keeps
+                // the last value set.
                 completeTimeValue = ConstInfo.CityOccupationBattleWaitTime;
                 break;
             case GameDefine.eTRADECITY_OCCUPATION.BATTLEREADY:
@@ -631,6 +633,8 @@ public class TradeCityDetailDlg : UIForm
                 victorySlider.gameObject.SetActive(false);
                 buttonAssemble.gameObject.SetActive(false);
                 objBuff.SetActive(false);
+
+                completeTimeValue = tradeCity.buffedPeaceTime;
                 break;
         }
 
