@@ -655,9 +655,9 @@ public class GridItem_ChatSystem : InfinityGridItem
 
     /// <summary>
     /// Finds digit pairs "a:b" where each part has 1 to 4 digits and wraps each pair in
-    /// [url=a:b][u]colour...[-][/u][/url], so UILabel.GetUrlAtPosition returns "a:b". A pair
-    /// followed by more text is coloured 0000FF. A pair still pending when the scan ends is
-    /// coloured A5E945 and added to _coordStrings. Example: "at 12:7" becomes "at
+    /// [url=a:b][u]colour...[-][/u][/url], so UILabel.GetUrlAtPosition returns "a:b", and adds
+    /// each pair to _coordStrings. A pair followed by more text is coloured 0000FF. A pair still
+    /// pending when the scan ends is coloured A5E945. Example: "at 12:7" becomes "at
     /// [url=12:7][u][A5E945]12:7[-][/u][/url]", and "12:7" is recorded. message must not be null.
     /// </summary>
     string ParseCoordinate( string message )
@@ -703,6 +703,8 @@ public class GridItem_ChatSystem : InfinityGridItem
                         if (numBuilder.Length > 0 && numBuilder.Length < 5 &&
                             secondNumBuilder.Length > 0 && secondNumBuilder.Length < 5)
                         {
+                            _coordStrings.Add( string.Format("{0}:{1}", numBuilder.ToString(), secondNumBuilder.ToString() ) );
+
                             if (nonCoordIndex != 0)
                             {
                                 // Text before a pair is stored as its own piece, and the scan
