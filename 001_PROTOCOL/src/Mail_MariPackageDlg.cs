@@ -145,9 +145,12 @@ public class Mail_MariPackageDlg : UIForm
 	private List<GameObject> _itemClones = new List<GameObject>();
 
 	/// <summary>
-	/// Slot positions before the centering offset, one per slot.
+	/// Slot positions before the centering offset, one per slot: the package row's, then the gift
+	/// row's. Both are read once, when the controls are bound.
 	/// </summary>
 	private UnityEngine.Vector3[] OriginPosition = new Vector3[5];
+
+	private UnityEngine.Vector3[] GiftOriginPosition = new Vector3[5];
 
 	private bool _bDeleteMailAfterAppending;
 
@@ -163,6 +166,11 @@ public class Mail_MariPackageDlg : UIForm
 	{
 		base.BindUIControls();
 		base.BindControl<Mail_MariPackageDlg.Components>();
+		for (int i = 0; i < 5; i++)
+		{
+			this.OriginPosition[i] = base.GetGameObject(Mail_MariPackageDlg.Components.PackList_01 + i).transform.localPosition;
+			this.GiftOriginPosition[i] = base.GetGameObject(Mail_MariPackageDlg.Components.GiftList_01 + i).transform.localPosition;
+		}
 	}
 
 	public override void BindUIEvents()
@@ -378,9 +386,6 @@ public class Mail_MariPackageDlg : UIForm
 				frameSprites[i] = base.GetControl<UISprite>(Mail_MariPackageDlg.Components.Sprite_GiftFrame_01 + i);
 				darkSprites[i] = base.GetControl<UISprite>(Mail_MariPackageDlg.Components.Sprite_GiftDark01 + i);
 				volLabels[i] = base.GetControl<UILabel>(Mail_MariPackageDlg.Components.Label_GiftVol_01 + i);
-				// Slot positions are read here, before the centering offset below is applied to
-				// them.
-				this.OriginPosition[i] = base.GetGameObject(Mail_MariPackageDlg.Components.GiftList_01 + i).transform.localPosition;
 			}
 			else
 			{
@@ -388,7 +393,6 @@ public class Mail_MariPackageDlg : UIForm
 				frameSprites[i] = base.GetControl<UISprite>(Mail_MariPackageDlg.Components.Sprite_PackFrame_01 + i);
 				darkSprites[i] = base.GetControl<UISprite>(Mail_MariPackageDlg.Components.Sprite_PackDark01 + i);
 				volLabels[i] = base.GetControl<UILabel>(Mail_MariPackageDlg.Components.Label_PackVol_01 + i);
-				this.OriginPosition[i] = base.GetGameObject(Mail_MariPackageDlg.Components.PackList_01 + i).transform.localPosition;
 			}
 		}
 		Mail_MariPackageDlg.Components nameLabelStart;
@@ -399,6 +403,7 @@ public class Mail_MariPackageDlg : UIForm
 		UISprite[] frames;
 		UISprite[] darks;
 		UILabel[] vols;
+		UnityEngine.Vector3[] origins;
 		if (gifts != null)
 		{
 			nameLabelStart = Mail_MariPackageDlg.Components.Label_Gift_Number_01;
@@ -409,6 +414,7 @@ public class Mail_MariPackageDlg : UIForm
 			frames = frameSprites;
 			darks = darkSprites;
 			vols = volLabels;
+			origins = this.GiftOriginPosition;
 		}
 		else
 		{
@@ -420,6 +426,7 @@ public class Mail_MariPackageDlg : UIForm
 			frames = frameSprites;
 			darks = darkSprites;
 			vols = volLabels;
+			origins = this.OriginPosition;
 		}
 		int displayCount = 0;
 		List<Item> items = new List<Item>();
@@ -517,7 +524,7 @@ public class Mail_MariPackageDlg : UIForm
 				// empty slot. With 100-wide frames and 3 items, every slot shifts by 50 * (5 - 3)
 				// = 100.
 				float offsetX = frames[m].localSize.x / 2f * (5 - displayCount);
-				this.SetPositionCenter(base.GetGameObject(listStart + m), this.OriginPosition[m], offsetX, 0f, 0f);
+				this.SetPositionCenter(base.GetGameObject(listStart + m), origins[m], offsetX, 0f, 0f);
 				ItemInfoData info = Datas.ItemInfo.Find(items[index].kind);
 				if (info != null)
 				{
