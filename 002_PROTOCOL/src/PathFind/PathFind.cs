@@ -204,9 +204,7 @@ namespace PathFind {
 		}
 
 		bool is_in_bounds(Point pnt) {
-			// Column 0 is treated as out of bounds here, unlike is_out_bounds, so jump scans never
-			// step onto x == 0.
-			return  0 < pnt.x && 0 <= pnt.y && pnt.x < gxMAX && pnt.y < gyMAX;
+			return  0 <= pnt.x && 0 <= pnt.y && pnt.x < gxMAX && pnt.y < gyMAX;
 		}
 		
 		bool is_out_bounds(Point pnt) {
